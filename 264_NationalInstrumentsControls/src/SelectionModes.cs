@@ -157,7 +157,16 @@ namespace NationalInstruments.Controls
         ReadOnly,
 
         /// <summary>The text can be edited.</summary>
-        Allowed
+        Allowed,
+
+        /// <summary>Typed text is inserted (362's byte commands offer it).</summary>
+        Insert,
+
+        /// <summary>Typed text overwrites (362's byte commands offer it).</summary>
+        Overwrite,
+
+        /// <summary>The view is split (362's byte commands leave it unchanged).</summary>
+        Split
     }
 
     /// <summary>

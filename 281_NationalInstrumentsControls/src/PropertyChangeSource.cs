@@ -40,6 +40,11 @@ namespace NationalInstruments.Controls
         MouseWheel,
 
         /// <summary>Value was changed by another source.</summary>
-        Other
+        Other,
+
+        // The names 362's designer view models test for a change the user made on the control.
+        User = Interactive,
+        UserInteraction = Interactive,
+        UserInterface = Interactive
     }
 }

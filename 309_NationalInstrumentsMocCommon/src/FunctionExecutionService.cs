@@ -309,7 +309,7 @@ namespace NationalInstruments.MocCommon
             // With no execution target there is nothing to register, so an already completed task
             // is returned.
             if (ExecutionTarget == null)
-                return Core.AsyncHelpers.CompletedTask;
+                return NationalInstruments.Core.AsyncHelpers.CompletedTask;
             return ExecutionTarget.RegisterRequestForAllCloneExecutablesToBeCreatedAsync(
                 new CompilableDefinitionName(RegisteredName, RegisteredComponentName));
         }

@@ -31,6 +31,15 @@ namespace NationalInstruments
             throw new ArgumentException(message);
         }
 
+        /// <summary>
+        /// Throws an <see cref="InvalidStateException"/> with <paramref name="message"/> (the component editor calls it
+        /// as a statement).
+        /// </summary>
+        public static Exception ThrowInvalidState(string message)
+        {
+            throw InvalidState(message);
+        }
+
         public static Exception InvalidState(string message)
         {
             return new InvalidStateException(message);

@@ -79,6 +79,21 @@ namespace NationalInstruments
             }
         }
 
+        /// <summary>
+        /// Verifies that a sequence argument is given and holds at least one item (the form of the array overload for
+        /// any sequence).
+        /// </summary>
+        /// <param name="values">The sequence.</param>
+        /// <param name="parameterName">The name of the parameter.</param>
+        public static void VerifyArgumentIsNotNullOrEmpty<T>(System.Collections.Generic.IEnumerable<T> values, string parameterName)
+        {
+            VerifyArgumentIsNotNull(values, parameterName);
+            if (!System.Linq.Enumerable.Any(values))
+            {
+                throw new ArgumentException("The collection must not be empty.", parameterName);
+            }
+        }
+
         public static void VerifyArgumentIsNotNullOrContainsNull(IEnumerable values, string parameterName)
         {
             VerifyArgumentIsNotNull(values, parameterName);
@@ -135,7 +150,7 @@ namespace NationalInstruments
             }
         }
 
-        public static void VerifyValueIsNotNull(object value, string message = null)
+        public static void VerifyValueIsNotNull(this object value, string message = null)
         {
             if (value == null)
             {

@@ -8,9 +8,10 @@ using Xunit;
 
 namespace NationalInstruments.MocCommon.Tests
 {
-    // Two of the MocCommon file-upgrade mutations (MocCommonNamespaceSchema lists them): an older class file's control
+    // Three of the MocCommon file-upgrade mutations (MocCommonNamespaceSchema lists them): an older class file's control
     // definition gains the data item its value binds to, with the next free content id; a saved signature cache lists
-    // its parameters again in the canonical order (inputs, then outputs, each by side index).
+    // its parameters again in the canonical order (inputs, then outputs, each by side index); an older type definition
+    // file's root definition is wrapped in the envoy manager's file, target and embedded reference.
     public class FileUpgradeMutationTests
     {
         private const string MocCommon = "http://www.ni.com/MocCommon";
@@ -51,6 +52,32 @@ namespace NationalInstruments.MocCommon.Tests
             Assert.Equal(new[] { "in0", "in2", "out0", "out1" }, root.Elements().Select(e => (string)e.Attribute("Name")));
 
             // An ordered cache is not touched.
+            Assert.False(mutation.MutateForward(ref root, out IDictionary<string, Version> _));
+        }
+
+        [Fact]
+        public void AnOldTypeDefinitionFilesDefinitionIsWrappedInTheEnvoyManagerWithNewIdsAndTheReferenceTableLast()
+        {
+            const string PlatformFramework = "http://www.ni.com/PlatformFramework";
+            const string PanelCommon = "http://www.ni.com/PanelCommon";
+            var root = new XElement(XName.Get("SourceFile", MocCommon),
+                new XElement(XName.Get("ControlDefinition", PanelCommon), new XAttribute("Id", "5"),
+                    new XElement(XName.Get("StringControl", ControlsDesign), new XAttribute("Id", "9"))),
+                new XElement(XName.Get("DataTypeReferenceTable", PlatformFramework), new XAttribute("Id", "2")));
+            var mutation = new TypeDefinitionToEnvoyManagerMutation();
+
+            Assert.True(mutation.MutateForward(ref root, out IDictionary<string, Version> _));
+
+            var file = root.Element(XName.Get("EnvoyManagerFile", PlatformFramework));
+            Assert.Equal("10", (string)file.Attribute("Id"));
+            var envoy = file.Element(XName.Get("NameScopingEnvoy", PlatformFramework));
+            Assert.Equal("12", (string)envoy.Attribute("Id"));
+            var reference = envoy.Element(XName.Get("EmbeddedDefinitionReference", PlatformFramework));
+            Assert.Equal("13", (string)reference.Attribute("Id"));
+            Assert.Equal("5", (string)reference.Element(XName.Get("ControlDefinition", PanelCommon)).Attribute("Id"));
+            Assert.Equal("DataTypeReferenceTable", root.Elements().Last().Name.LocalName);
+
+            // A file that has its envoy manager already is left as it is.
             Assert.False(mutation.MutateForward(ref root, out IDictionary<string, Version> _));
         }
     }

@@ -254,7 +254,7 @@ namespace NationalInstruments.Comparison
         /// </summary>
         /// <param name="elementWrapper">The element wrapper</param>
         /// <returns>Unioned rect</returns>
-        public static SMRect GetAbsoluteBoundsWithFollowers(ElementWrapper elementWrapper)
+        public static SMRect GetAbsoluteBoundsWithFollowers(this ElementWrapper elementWrapper)
         {
             var dockedConstantWrapper = elementWrapper as LiteralWrapper;
             // A docked constant reports its view bounds alone. Followers are not added, and the

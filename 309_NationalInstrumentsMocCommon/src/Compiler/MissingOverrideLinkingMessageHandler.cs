@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel.Envoys;
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel.Composition;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.Compiler
 {
@@ -47,7 +48,7 @@ namespace NationalInstruments.MocCommon.Compiler
             // target name, so the error points at the derived type itself rather than at the base
             // type that declares the required members. Severity is always Error.
             return CreateLinkingMessageInternal(reportingEnvoy, compileSpecification, buildSpecSource, compilePhase, reportingEnvoy.Name,
-                reportingEnvoy, dependencyStatus, messageString, CommonModel.MessageSeverity.Error, Descriptor);
+                reportingEnvoy, dependencyStatus, messageString, NationalInstruments.SourceModel.MessageSeverity.Error, Descriptor);
         }
 
         /// <inheritdoc/>

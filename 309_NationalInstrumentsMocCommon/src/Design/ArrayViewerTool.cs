@@ -7,7 +7,7 @@ using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.MocCommon.Resources;
-using Expander = NationalInstruments.Core.Expander;
+using Expander = System.Windows.Controls.Expander;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -10,7 +10,6 @@ using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using Command = NationalInstruments.Core.Command;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.Controls;
+using NationalInstruments.Core.Platform;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -33,7 +33,7 @@ namespace NationalInstruments.MocCommon.Design
         /// </summary>
         /// <param name="terminal">terminal to create visual onto.</param>
         /// <returns>Returns a <see cref="NationalInstruments.Core.ViewModelView"/> type visual for the terminal.</returns>
-        public PlatformVisual? CreateTerminalVisual(Terminal terminal)
+        public PlatformVisual CreateTerminalVisual(Terminal terminal)
         {
             return PlatformVisual.NullVisual;
         }
@@ -43,7 +43,7 @@ namespace NationalInstruments.MocCommon.Design
         /// </summary>
         /// <param name="joint">Wire joint to create the visual onto.</param>
         /// <returns>Returns a <see cref="NationalInstruments.Core.ViewModelView"/> type visual for the wire joint.</returns>
-        public PlatformVisual? CreateWireVisual(WireJoint joint)
+        public PlatformVisual CreateWireVisual(WireJoint joint)
         {
             return PlatformVisual.NullVisual;
         }

@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.Design;
 
 namespace NationalInstruments.MocCommon.Design
 {

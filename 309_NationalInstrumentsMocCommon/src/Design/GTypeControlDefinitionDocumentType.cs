@@ -38,7 +38,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // The assert only logs; if the definition is not a GTypeControlDefinition, the cast
             // below throws InvalidCastException.
-            Core.Log.Assert(13107286, envoy.ReferenceDefinition is GTypeControlDefinition, "The given envoy's definition must be loaded and must be a control definition");
+            NationalInstruments.Core.Log.Assert(13107286, envoy.ReferenceDefinition is GTypeControlDefinition, "The given envoy's definition must be loaded and must be a control definition");
 
             // Opens the referencing envoy of the owning type definition, so the control definition
             // is shown inside its type document.

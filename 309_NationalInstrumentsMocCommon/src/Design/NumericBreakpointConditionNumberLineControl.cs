@@ -39,7 +39,7 @@ namespace NationalInstruments.MocCommon.Design
 			ForegroundPen = new Pen(PlatformBrushes.NIGrayNeutral68, 1);
 			ForegroundPen.Freeze();
 
-			RangeForegroundPen = new Pen(PlatformBrushes.NIHighlight, 3);
+			RangeForegroundPen = new Pen(PlatformBrushes.NIHighlightBrush, 3);
 			RangeForegroundPen.Freeze();
 
 			// The axis sits half a circle image down, so circles drawn with a top of zero are

@@ -46,7 +46,7 @@ namespace NationalInstruments.MocCommon.Design
 			Verifier.VerifyArgumentIsOfType<Probe>(modelElement, nameof(modelElement));
 			if (Probe != modelElement)
 			{
-				Core.Log.ReportError(2773901405, "The detached model " + modelElement + " is not the same model " + Probe + " that " + "ProbeViewModel" + " is representing.");
+				NationalInstruments.Core.Log.ReportError(2773901405, "The detached model " + modelElement + " is not the same model " + Probe + " that " + "ProbeViewModel" + " is representing.");
 			}
 
 			// Clearing the observer unsubscribes from value changes, so a detached model stops
@@ -380,7 +380,7 @@ namespace NationalInstruments.MocCommon.Design
 				var reportError = $"Failed to find IDataElementInfo for '{GetType().FullName}' with data type '{dataType}' - Element.Rooted = {rootedStr}";
 				// A missing element info is logged but not fatal; the factory lookup still runs
 				// with a null info.
-				Core.Log.ReportErrorInternal(3742022186u, reportError);
+				NationalInstruments.Core.Log.ReportErrorInternal(3742022186u, reportError);
 			}
 
 			IDataViewFactory factory = null;

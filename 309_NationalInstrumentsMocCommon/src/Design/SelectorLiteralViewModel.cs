@@ -19,7 +19,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 using Point = System.Windows.Point;
-using Rect = NationalInstruments.Core.Rect;
+using Rect = System.Windows.Rect;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -17,7 +17,7 @@ namespace NationalInstruments.MocCommon.Design
 			OverridableMethods = new ObservableCollection<TypeDefinitionOverridableMethod>();
 			// The load is fire-and-forget. The list starts empty and fills once the async fetch
 			// completes. Failures are not observed here.
-			Core.AsyncHelpers.IgnoreAwait(UpdateOverridableMethodsAsync(typeDefinition));
+			NationalInstruments.Core.AsyncHelpers.IgnoreAwait(UpdateOverridableMethodsAsync(typeDefinition));
 		}
 
 		public TypeDefinitionMemberOverrideWindowViewModel(SM.GTypeDefinition typeDefinition, IEnumerable<TypeDefinitionOverridableMethod> overridableMethods)

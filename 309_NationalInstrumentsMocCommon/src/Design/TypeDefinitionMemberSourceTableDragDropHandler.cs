@@ -19,7 +19,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.Controls.Tables;
 using DataObject = NationalInstruments.Core.DataObject;
-using DragDropKeyStates = NationalInstruments.Core.DragDropKeyStates;
+using DragDropKeyStates = System.Windows.DragDropKeyStates;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -76,7 +76,7 @@ namespace NationalInstruments.MocCommon.Design
             IEnumerable<IViewModel> selection,
             ICompositionHost host, DocumentEditSite site)
         {
-            parameter.IsChecked = GetShowData(selection);
+            parameter.SetChecked(GetShowData(selection));
             // The command is offered only when every selected item is a variant.
             return selection.All(vm => vm.Model.QueryService<IVariantModel>().FirstOrDefault() != null);
         }
@@ -122,7 +122,7 @@ namespace NationalInstruments.MocCommon.Design
             IEnumerable<IViewModel> selection,
             ICompositionHost host, DocumentEditSite site)
         {
-            parameter.IsChecked = GetShowInnerType(selection);
+            parameter.SetChecked(GetShowInnerType(selection));
             return selection.All(vm => vm.Model.QueryService<IVariantModel>().FirstOrDefault() != null);
         }
 

@@ -1067,7 +1067,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             // Type-specific documentation is only built when rooted, since it needs the host's
             // asset and resource lookups.
-            if (!UseSpecificInstanceTypeDocumentation || State != ElementState.Rooted)
+            if (!UseSpecificInstanceTypeDocumentation || State != ElementState.Attached)
                 return base.CreateDocumentation();
 
             var fromAssetProvider = GetDocumentationFromAssetProvider();

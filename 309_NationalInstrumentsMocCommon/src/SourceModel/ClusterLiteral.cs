@@ -10,9 +10,8 @@ using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using static NationalInstruments.Core.Debug;
+using static System.Diagnostics.Debug;
 using NationalInstruments.DynamicProperties;
-using static NationalInstruments.PanelCommon.SourceModel.CommonProperties;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {
@@ -115,7 +114,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // we need to register for a type definition dependency
             if (newType.IsTypedef())
             {
-                TypeDefinitionSupport.SetTypeDefinitionDependenciesIncludingControlDefinitionDependency(newType, this);
+                TypeDefinitionSupport.SetTypeDefinitionDependenciesIncludingControlDefinitionDependency(newType, this, false);
             }
         }
 
@@ -172,7 +171,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             // The view is only ensured after every element has been rebuilt, so layout sees the
             // complete field list.
-            clusterLiteral.EnsureView();
+            clusterLiteral.EnsureView(EnsureViewHints.None);
         }
 
         #endregion
@@ -384,7 +383,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             if (ContainsName(literal.Name, model))
             {
                 // The unique name is built against every literal name, including the model's own.
-                name = Core.UniqueNameHelpers.CreateUniqueName(this.Components.OfType<Literal>().Select(l => l.Name), name);
+                name = NationalInstruments.Core.UniqueNameHelpers.CreateUniqueName(this.Components.OfType<Literal>().Select(l => l.Name), name);
                 SetLiteralName(literal, name);
             }
 
@@ -435,6 +434,11 @@ namespace NationalInstruments.MocCommon.SourceModel
 
         /// <inheritdoc />
         public bool CanArrangeHorizontalAndVertical => true;
+
+        /// <summary>
+        /// Gets the largest size the cluster constant may take on the diagram (the cluster arrangement never grows it past this).
+        /// </summary>
+        public SMSize MaximumSize => StockDiagramGeometries.MaximumSize;
 
         /// <inheritdoc />
         public bool ShouldSetChildPosition(IViewElement viewElement)
@@ -845,7 +849,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // components unchanged.
             if (!toMerge.All(element => CanMergeElement(element)))
             {
-                throw new Persistence.InvalidParseException(
+                throw new NationalInstruments.SourceModel.Persistence.InvalidParseException(
                     "Some or all of the merged elements are not allowed in a Cluster Literal.");
             }
 

@@ -19,7 +19,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             List<NodeTerminal> terminals = new List<NodeTerminal>();
             foreach (var terminal in info)
             {
-                var terminalWithInfoUsage = new NodeTerminal(terminal.Direction, terminal.DataType, terminal.Name);
+                var terminalWithInfoUsage = new NodeTerminal(NationalInstruments.Dfir.DirectionExtensions.ToSourceModelDirection(terminal.Direction), terminal.DataType, terminal.Name);
                 // Usage is not a constructor argument, so it is copied separately or every
                 // terminal would keep the default usage.
                 terminalWithInfoUsage.Usage = terminal.Usage;

@@ -60,7 +60,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             // Set before base initialization, so the field already holds Default while the base
             // class initializes.
-            _defaultDirection = Directionality.Default;
+            _defaultDirection = Directionality.Unset;
             base.Init(info);
 
             // The panel size is set after base initialization, because the control panel only
@@ -90,7 +90,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             (ControlDefinition owner) => (object)owner.DefaultDirection,
             (owner, value) => owner.DefaultDirection = (Directionality)value,
             PropertySerializers.DirectionalitySerializer,
-            Directionality.Default);
+            Directionality.Unset);
 
         /// <summary>
         /// The name of the DefaultDirection property.
@@ -160,7 +160,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             // Only a still-Default direction is replaced; any explicit value, set earlier, is
             // kept.
-            if (DefaultDirection == Directionality.Default)
+            if (DefaultDirection == Directionality.Unset)
             {
                 DefaultDirection = defaultDirection;
             }

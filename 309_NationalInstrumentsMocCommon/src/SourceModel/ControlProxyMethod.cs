@@ -12,6 +12,7 @@ using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.CommonModel;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

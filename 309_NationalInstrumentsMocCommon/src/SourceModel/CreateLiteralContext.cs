@@ -192,6 +192,36 @@ namespace NationalInstruments.MocCommon.SourceModel
         public bool ApplyFixedConstantFacade { get; set; }
 
         /// <summary>
+        /// Initializes every setting of the context; the public constructors and the Create*Context methods pass on
+        /// to it. A value handed in as a read locked array view (or a provider of one) is stored unwrapped for the
+        /// given type, as <see cref="GetUnwrappedValue"/> takes it.
+        /// </summary>
+        private CreateLiteralContext(IScopedLiteralBuilder scopedLiteralBuilder, IQualifiedScope targetScope, ValriTor type, object value,
+            BuiltInLiteral? builtInLiteral, ICreateLiteralContext contextOwner)
+        {
+            ScopedLiteralBuilder = scopedLiteralBuilder;
+            TargetScope = targetScope;
+            Type = type;
+            BuiltInLiteral = builtInLiteral;
+            ContextOwner = contextOwner;
+            if (value is IReadLockedArrayView arrayView)
+            {
+                Value = GetUnwrappedValue(arrayView, type);
+            }
+            else if (value is IReadLockedArrayViewProvider arrayViewProvider && !type.Equals(ValriTor.Unset))
+            {
+                using (var lockedView = arrayViewProvider.GetReadLockedDataView())
+                {
+                    Value = GetUnwrappedValue(lockedView, type);
+                }
+            }
+            else
+            {
+                Value = value;
+            }
+        }
+
+        /// <summary>
         /// An unwrapped single item is returned only for a one-dimensional view holding exactly one
         /// element whose runtime type matches the expected type. Any other view yields its whole
         /// backing array, and a null view yields null.

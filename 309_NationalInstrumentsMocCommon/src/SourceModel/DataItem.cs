@@ -22,6 +22,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Design;
 using NationalInstruments.DataValues;
 using NationalInstruments;
+using UniqueNameHelpers = NationalInstruments.SourceModel.UniqueNameHelpers;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {
@@ -1570,7 +1572,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 {
                     // don't recursively call delete on the control if "I" am the one making 
                     // it get deleted, this may have shown up in a fix Bug 329398
-                    if (binding.Bindable.Element.State == ElementState.Rooted)
+                    if (binding.Bindable.Element.State == ElementState.Attached)
                     {
                         if (this.DataItemOwner.BindingManager != null)
                         {
@@ -2499,7 +2501,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             }
 
             ICreateControls creator = controlCreator ?? GetControlCreator();
-            Directionality directionality = createIndicator ? Directionality.Outgoing : Directionality.Incoming;
+            Directionality directionality = createIndicator ? Directionality.Output : Directionality.Input;
             CreateControlContext context = new CreateControlContext(
                 Host, this.GetPanelPaletteIdentifier(), terminal?.ParentScope, DataType, directionality, IsBuffered);
             IEnumerable<MergeScriptBuildResult> newModels = Enumerable.Empty<MergeScriptBuildResult>();
@@ -2549,7 +2551,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
                     foreach (var directionalControl in elementsAdded.OfType<IDirectionalControl>())
                     {
-                        directionalControl.Directionality = createIndicator ? Directionality.Outgoing : Directionality.Incoming;
+                        directionalControl.Directionality = createIndicator ? Directionality.Output : Directionality.Input;
                     }
                 }
 
@@ -2616,7 +2618,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         private Task<MergeScriptBuildResult> GetControlMergeScriptAsync(bool createReadDataAccessor, Terminal terminal,
             ICreateControls controlCreator)
         {
-            var directionality = createReadDataAccessor ? Directionality.Incoming : Directionality.Outgoing;
+            var directionality = createReadDataAccessor ? Directionality.Input : Directionality.Output;
             if (terminal != null)
             {
                 return terminal.CreateControlMergeScriptAsync(controlCreator, directionality);

@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Composition;
+using UniqueNameHelpers = NationalInstruments.SourceModel.UniqueNameHelpers;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {
@@ -329,7 +330,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             {
                 //There are certain times, for example when cleaning up Constants that our tool will not be the
                 //one to change the BD references.  Provide an opt-out for those cases.
-                return TransactionResultStatus.Unmodified;
+                return TransactionResultStatus.NoChange;
             }
             var functionDefinition = GetFunctionDefinition(transactions);
             // Without a function definition there is no binding manager or unplaced item set to
@@ -416,7 +417,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             }
 
             // The status is always Unmodified, including when items were deleted or created.
-            return TransactionResultStatus.Unmodified;
+            return TransactionResultStatus.NoChange;
         }
 
         private static void AttemptToCreateDefaultControlIfNoneExists(DataItem dataItem, ITransactionInfo parentTransaction, bool forceControlCreation)
@@ -434,7 +435,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             var firstDataAccessor = dataItem.DataAccessors.First();
             // A read-only accessor gets an output control, and every other direction gets an input
             // control.
-            var direction = firstDataAccessor.Direction == Direction.ReadOnly ? Directionality.Output : Directionality.Input;
+            var direction = firstDataAccessor.Direction == Direction.Output ? Directionality.Output : Directionality.Input;
 
             var host = dataItem.Host;
             var mergeScriptTask = dataItem.CreateControlMergeScriptAsync(firstDataAccessor, direction);
@@ -473,7 +474,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 var controlDirection = context.GetTag<ControlDirectionTag>().Where(tag => tag.Control == associatedControl).FirstOrDefault();
                 if (controlDirection != null)
                 {
-                    dataAccessor.Direction = controlDirection.Direction == Directionality.Output ? Direction.ReadOnly : Direction.WriteOnly;
+                    dataAccessor.Direction = controlDirection.Direction == Directionality.Output ? Direction.Output : Direction.Input;
                 }
             }
         }

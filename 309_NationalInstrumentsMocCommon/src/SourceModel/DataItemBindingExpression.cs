@@ -338,9 +338,9 @@ namespace NationalInstruments.MocCommon.SourceModel
             {
                 switch (data)
                 {
-                    case Direction.Out:
+                    case Direction.Output:
                         return "writeOnly";
-                    case Direction.In:
+                    case Direction.Input:
                         return "readOnly";
                 }
             }

@@ -10,6 +10,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using System.Linq;
 using System.Collections;
+using UniqueNameHelpers = NationalInstruments.SourceModel.UniqueNameHelpers;
+using UniqueName = NationalInstruments.SourceModel.UniqueName;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {
@@ -239,7 +242,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             // Enumerations are rejected before this primitive check, so an enum type never reaches
             // it.
-            if (type.IsPrimitive)
+            if (type.IsPrimitive())
             {
                 return true;
             }

@@ -2,6 +2,7 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using UniqueNameHelpers = NationalInstruments.SourceModel.UniqueNameHelpers;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

@@ -6,6 +6,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {
@@ -310,9 +311,9 @@ namespace NationalInstruments.MocCommon.SourceModel
                     {
                         var comparison = moderator.IsCompatibleBehavior(
                             property.Name,
-                            new CommonModel.PropertyBindingBehavior(dataItem.DataType, dataItem.AdaptToDiagramType, dataItem.BufferSize, dataItem.IsLatched));
+                            new NationalInstruments.CommonModel.PropertyBindingBehavior(dataItem.DataType, dataItem.AdaptToDiagramType, dataItem.BufferSize, dataItem.IsLatched));
                         // An Incompatible result leaves the data item's type and values untouched.
-                        cancelUpdate = comparison.Compatibility == CommonModel.PropertyTypeCompatibility.Incompatible;
+                        cancelUpdate = comparison.Compatibility == NationalInstruments.CommonModel.PropertyTypeCompatibility.Incompatible;
                     }
                 }
 

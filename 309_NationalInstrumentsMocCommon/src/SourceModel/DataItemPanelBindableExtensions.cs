@@ -110,13 +110,13 @@ namespace NationalInstruments.MocCommon.SourceModel
             // are left alone.
             if (defaultDataItem.DataAccessors.TryGetSingleElement(out var accessor))
             {
-                if ((!readOnly) && (accessor.Direction == CommonModel.Direction.ReadOnly))
+                if ((!readOnly) && (accessor.Direction == NationalInstruments.SourceModel.Direction.Output))
                 {
-                    accessor.Direction = CommonModel.Direction.ReadWrite;
+                    accessor.Direction = NationalInstruments.SourceModel.Direction.InputOutput;
                 }
-                else if (readOnly && (accessor.Direction == CommonModel.Direction.ReadWrite))
+                else if (readOnly && (accessor.Direction == NationalInstruments.SourceModel.Direction.InputOutput))
                 {
-                    accessor.Direction = CommonModel.Direction.ReadOnly;
+                    accessor.Direction = NationalInstruments.SourceModel.Direction.Output;
                 }
 
                 dataItemOwner.TransactionRecruiter.EnlistPropertyChanged(accessor, "ControlIndicatorChange");

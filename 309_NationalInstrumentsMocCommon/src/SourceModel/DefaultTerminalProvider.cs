@@ -5,8 +5,8 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// <summary>
     /// The provider for connections to NodeHosts (like pointers).
     /// </summary>
-    [ExportConnectionProvider]
-    public class DefaultTerminalProvider : ConnectionProviderBase
+    [ExportConnectionProviderForInsert(null, null)]
+    public class DefaultTerminalProvider : ConnectionProviderForInsertBase
     {
         /// <inheritdoc />
         public override double GetMatchScoreForTerminals(Node node)

@@ -31,9 +31,9 @@ namespace NationalInstruments.MocCommon.SourceModel
 			// transaction have been seen.
 			if (context.IsRootElementUnsetOrMatches<DataItemControlPanelModel>())
             {
-				return ModelBatchRuleExecuteLevels.Deferred;
+				return ModelBatchRuleExecuteLevels.Final;
             }
-            return ModelBatchRuleExecuteLevels.Never;
+            return ModelBatchRuleExecuteLevels.None;
 		}
 
         /// <summary>
@@ -81,8 +81,8 @@ namespace NationalInstruments.MocCommon.SourceModel
                     {
                         // Only In and Out are passed on; None or any other value leaves the
                         // cluster and data item unchanged.
-                        case Directionality.In:
-                        case Directionality.Out:
+                        case Directionality.Input:
+                        case Directionality.Output:
                             cluster.Directionality = dirControl.Directionality;
                             break;
                         default:
@@ -96,8 +96,8 @@ namespace NationalInstruments.MocCommon.SourceModel
                     var dirControl = ((IDirectionalControl)control);
                     switch (dirControl.Directionality)
                     {
-                        case Directionality.In:
-                        case Directionality.Out:
+                        case Directionality.Input:
+                        case Directionality.Output:
                             uiControl.SetDirectionality(dirControl.Directionality);
                             break;
                         default:

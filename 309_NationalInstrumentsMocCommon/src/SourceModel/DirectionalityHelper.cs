@@ -45,7 +45,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             {
                 // With the flag set, a None on the control falls through to the data item, as
                 // described above.
-                if(checkDataItemIfNeither == false  || directional.Directionality != Directionality.None) 
+                if(checkDataItemIfNeither == false  || directional.Directionality != Directionality.Unset) 
                     return directional.Directionality;
             }
           
@@ -56,25 +56,25 @@ namespace NationalInstruments.MocCommon.SourceModel
             }
 
             // Neither a directional control nor a data item gave a value.
-            return Directionality.None;
+            return Directionality.Unset;
         }
 
         /// <summary>
         /// Call direction wins; otherwise a single data accessor decides, and anything else yields
         /// None.
         /// </summary>
-        public static Directionality GetDirectionalityFromDataItem(DataItem dataItem)
+        public static Directionality GetDirectionalityFromDataItem(this DataItem dataItem)
         {
-            Directionality controlDir = Directionality.None;
+            Directionality controlDir = Directionality.Unset;
 
             // If call direction is set, we use this over anything else
             if (dataItem.CallDirection == ParameterCallDirection.InputOnly)
             {
-                controlDir = Directionality.In;
+                controlDir = Directionality.Input;
             }
             else if (dataItem.CallDirection == ParameterCallDirection.OutputOnly)
             {
-                controlDir = Directionality.Out;
+                controlDir = Directionality.Output;
             }
             else
             {
@@ -88,11 +88,11 @@ namespace NationalInstruments.MocCommon.SourceModel
                     // control counts as In, and vice versa.
                     if (singleAccessor.Direction == Direction.Output)
                     {
-                        controlDir = Directionality.In;
+                        controlDir = Directionality.Input;
                     }
                     else if (singleAccessor.Direction == Direction.Input)
                     {
-                        controlDir = Directionality.Out;
+                        controlDir = Directionality.Output;
                     }
                 }
             }

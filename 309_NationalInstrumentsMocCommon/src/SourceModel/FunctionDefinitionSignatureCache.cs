@@ -257,16 +257,16 @@ namespace NationalInstruments.MocCommon.SourceModel
             // Changes to direction, to ForCall and to call index always alter the signature, even
             // for an item that has no call direction.
             if ((transaction.TargetElement is IDataItem)
-                && (transaction.PropertyName == DataItem.CallDirectionPropertyName ||
-                    transaction.PropertyName == DataItem.ForCallPropertyName ||
-                    transaction.PropertyName == DataItem.CallIndexPropertyName))
+                && (transaction.PropertyName == IDataItemExtensions.CallDirectionPropertyName ||
+                    transaction.PropertyName == IDataItemExtensions.ForCallPropertyName ||
+                    transaction.PropertyName == IDataItemExtensions.CallIndexPropertyName))
             {
                 return true;
             }
             else if ((transaction.TargetElement is IDataItem)
-                && (transaction.PropertyName == DataItem.NamePropertyName
-                    || transaction.PropertyName == DataItem.DataTypePropertyName
-                    || transaction.PropertyName == DataItem.CallUsagePropertyName))
+                && (transaction.PropertyName == IDataItemExtensions.NamePropertyName
+                    || transaction.PropertyName == IDataItemExtensions.DataTypePropertyName
+                    || transaction.PropertyName == IDataItemExtensions.CallUsagePropertyName))
             {
                 dataItem = transaction.TargetElement as IDataItem;
             }
@@ -341,10 +341,10 @@ namespace NationalInstruments.MocCommon.SourceModel
                 nameof(IDataItem.CallUsage) => true,
                 nameof(IDataItem.CallDirection) => true,
                 nameof(DataItem.PreferredDirection) => true,
-                DataItem.ForCallPropertyName => true,
-                DataItem.DefaultValuePropertyName => true,
-                DataItem.DefaultTerminalDirectionPropertyName => true,
-                DataItem.IsLatchedPropertyName => true,
+                IDataItemExtensions.ForCallPropertyName => true,
+                IDataItemExtensions.DefaultValuePropertyName => true,
+                IDataItemExtensions.DefaultTerminalDirectionPropertyName => true,
+                IDataItemExtensions.IsLatchedPropertyName => true,
                 "CallIndex" => true,
                 // Otherwise
                 _ => false,

@@ -44,7 +44,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             owner => owner.DefaultDirection,
             (owner, value) => owner.DefaultDirection = (Directionality)value,
             PropertySerializers.DirectionalitySerializer,
-            Directionality.None);
+            Directionality.Unset);
 
         /// <summary>
         /// Name of the DefaultDirection property.
@@ -79,7 +79,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         protected override void Initialize(IElementCreateInfo info)
         {
-            _defaultDirection = Directionality.None;
+            _defaultDirection = Directionality.Unset;
             base.Initialize(info);
 
             // The panel size is reset to the default width and height for the resizable panel
@@ -145,7 +145,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             // None counts as "not set", so this never overwrites a direction that was already
             // chosen.
-            if (DefaultDirection == Directionality.None)
+            if (DefaultDirection == Directionality.Unset)
             {
                 DefaultDirection = defaultDirection;
             }

@@ -16,6 +16,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
+using UniqueNameHelpers = NationalInstruments.SourceModel.UniqueNameHelpers;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

@@ -20,7 +20,7 @@ namespace NationalInstruments.MocCommon.SourceModel
       /// <param name="dataItems">The data items.</param>
       public HtmlDataItemMap(IEnumerable<DataItem> dataItems)
       {
-         _dataItemToDcoIndexMap = dataItems.CreateDataItemDcoIndexMap();
+         _dataItemToDcoIndexMap = SortableDataItemExtensions.CreateDataItemDcoIndexMap(dataItems);
       }
 
       private HtmlDataItemMap()

@@ -495,7 +495,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 				data.Reason == ExportsChangeReason.Deleted &&
 				MessageScope != null &&
 				MessageScope.AllMessages.GetMessages((Element)this).Any(
-					m => m.Severity == NationalInstruments.CommonModel.MessageSeverity.Error))
+					m => m.Severity == NationalInstruments.SourceModel.MessageSeverity.Error))
 			{
 				TransactionRecruiter.EnlistToTriggerSemanticAnalysis(
 					this,

@@ -159,7 +159,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             {
                 appendix = StripPeriodsAndSpaces(appendix);
             }
-            return string.Concat(behaviorName.GetSubstringOrSpan(0, lastIndex), ModelFacadeHelpers.ReplaceSlashAndAsterisk(appendix).AsSpan());
+            return string.Concat(behaviorName.GetSubstringOrSpan(0, lastIndex).ToString(), ModelFacadeHelpers.ReplaceSlashAndAsterisk(appendix));
         }
 
         private string StripPeriodsAndSpaces(string? name)
@@ -169,7 +169,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 // A null or empty name is returned as it is.
                 return name!;
             }
-            return StringUtilities.RemoveSpaces(name).Replace(".", string.Empty);
+            return name.RemoveAllWhiteSpace().Replace(".", string.Empty);
         }
 
 		/// <summary>
@@ -1428,7 +1428,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 result = UpdateForTypeDefinitionChange(resolvedEnvoy, data, exportChangedIsRejecting);
             }
 
-            if (result == TypeDefinitionUpdateResult.Modified)
+            if (result == TypeDefinitionUpdateResult.Updated)
             {
                 // change occurred, defer link update and post transaction side effect again
                 attachSideEffect = true;
@@ -1438,7 +1438,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             shouldNotifyLinks = !exportChangedIsRejecting && data.IsForResolve;
 
             // Set new rejection status if update still rejects to the non-undo version
-            if (exportChangedIsRejecting && !currentlyRejecting && result == TypeDefinitionUpdateResult.Rejected)
+            if (exportChangedIsRejecting && !currentlyRejecting && result == TypeDefinitionUpdateResult.UpdateRejected)
             {
                 TypeDefinitionSupport.SetTypeDefinitionUpdateRejectionReasons(this, exportChangedRejectUpdates);
             }
@@ -1460,13 +1460,13 @@ namespace NationalInstruments.MocCommon.SourceModel
                 else
                 {
                     // no update (rejecting updates)
-                    return TypeDefinitionUpdateResult.Rejected;
+                    return TypeDefinitionUpdateResult.UpdateRejected;
                 }
             }
             else
             {
                 // no change detected
-                return TypeDefinitionUpdateResult.NoChange;
+                return TypeDefinitionUpdateResult.NoUpdateRequired;
             }
         }
 
@@ -1527,19 +1527,19 @@ namespace NationalInstruments.MocCommon.SourceModel
 		{
 			// Returning NoChange here prevents a replace loop once the replacement already carries
 			// the new type.
-			if (literal.State != ElementState.Rooted || newType == literal.DataType)
+			if (literal.State != ElementState.Attached || newType == literal.DataType)
 			{
-				return TypeDefinitionUpdateResult.NoChange;
+				return TypeDefinitionUpdateResult.NoUpdateRequired;
 			}
 			else if (forRename)
 			{
 				literal.UpdateDataTypeWithoutSideEffects(newType);
-				return TypeDefinitionUpdateResult.Modified;
+				return TypeDefinitionUpdateResult.Updated;
 			}
 			else if (isRejectingUpdates)
 			{
 				// reject, but do not perform another literal replace
-				return TypeDefinitionUpdateResult.Rejected;
+				return TypeDefinitionUpdateResult.UpdateRejected;
 			}
 			else
 			{
@@ -1547,7 +1547,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 				var typeDef = (TypeDefinition)envoy.ReferenceDefinition;
 				ReplaceTypeDefinitionLiteralInstance(literal, envoy, typeDef, newType);
 
-				return TypeDefinitionUpdateResult.Modified;
+				return TypeDefinitionUpdateResult.Updated;
 			}
 		}
 
@@ -1570,10 +1570,10 @@ namespace NationalInstruments.MocCommon.SourceModel
 			// target, when the literal is unrooted, or when the static test switch is set.
 			if (literal.Dependencies.IsEmpty
 				|| !DependsOnTypeDefinition(literal, envoy)
-				|| literal.State != ElementState.Rooted
+				|| literal.State != ElementState.Attached
 				|| ShouldIgnoreControlDefinitionChecksums)
 			{
-				return TypeDefinitionUpdateResult.NoChange;
+				return TypeDefinitionUpdateResult.NoUpdateRequired;
 			}
 
 			// We got a change form the beta version of the control definition.
@@ -1582,12 +1582,12 @@ namespace NationalInstruments.MocCommon.SourceModel
 			var controlDefinition = envoy.ReferenceDefinition as TypedControlDefinition;
 			if (controlDefinition == null || !controlDefinition.IsValid)
 			{
-				return TypeDefinitionUpdateResult.NoChange;
+				return TypeDefinitionUpdateResult.NoUpdateRequired;
 			}
 
 			if (TypeDefinitionSupport.HasMatchingControlDefinitionChecksum(literal, controlDefinition, out var sourceChecksum))
 			{
-				return TypeDefinitionUpdateResult.NoChange;
+				return TypeDefinitionUpdateResult.NoUpdateRequired;
 			}
 			else if (sourceChecksum.Checksum == "!")
 			{
@@ -1596,18 +1596,18 @@ namespace NationalInstruments.MocCommon.SourceModel
 				// here is to recache the checksum.
 				TypeDefinitionSupport.SetControlDefinitionChecksum(literal, controlDefinition.Checksum);
 
-				return TypeDefinitionUpdateResult.NoChange;
+				return TypeDefinitionUpdateResult.NoUpdateRequired;
 			}
 			else if (isRejectingUpdate)
 			{
-				return TypeDefinitionUpdateResult.Rejected;
+				return TypeDefinitionUpdateResult.UpdateRejected;
 			}
 			else
 			{
 				var typeDef = (TypeDefinition)controlDefinition.TypeDefinition;
 				ReplaceTypeDefinitionLiteralInstance(literal, envoy, typeDef, TypeDefinitionHelpers.GetDataTypeFromCacheOrCreate(typeDef));
 
-				return TypeDefinitionUpdateResult.Modified;
+				return TypeDefinitionUpdateResult.Updated;
 			}
 		}
 

@@ -1026,7 +1026,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="constant">The constant to changed the bounds of</param>
         /// <param name="terminal">Node terminal that the constant is docked to</param>
-        internal static void SetDockedBounds(IViewElement constant, WireableTerminal terminal)
+        internal static void SetDockedBounds(this IViewElement constant, WireableTerminal terminal)
         {
             float constantOffset;
             float locationOffset;
@@ -1121,7 +1121,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="constant">The constant to undock.</param>
         [Obsolete("Should be passing the constant as Literal, not Wireable (3/23/2020)")]
-        public static void UndockConstantTransacted(Wireable constant)
+        public static void UndockConstantTransacted(this Wireable constant)
         {
             UndockConstantTransacted((Literal)constant);
         }

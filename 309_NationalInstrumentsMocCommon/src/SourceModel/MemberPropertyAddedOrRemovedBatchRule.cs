@@ -26,12 +26,12 @@ namespace NationalInstruments.MocCommon.SourceModel
             // On Added the new owner is enlisted, on Removed the old one, so the type definition
             // that gained or lost the property hears of it; owners that are not GTypeDefinition
             // are skipped.
-            if (ownerComponentItem.ChangeType == OwnerComponentChangeType.Added
+            if (ownerComponentItem.ChangeType == OwnerComponentChangeType.ChildAdded
                 && ownerComponentItem.NewOwner as GTypeDefinition != null)
             {
                 ((GTypeDefinition)ownerComponentItem.NewOwner).EnlistDataTypePropertyChanged();
             }
-            else if (ownerComponentItem.ChangeType == OwnerComponentChangeType.Removed
+            else if (ownerComponentItem.ChangeType == OwnerComponentChangeType.ChildDeleted
                 && ownerComponentItem.OldOwner as GTypeDefinition != null)
             {
                 ((GTypeDefinition)ownerComponentItem.OldOwner).EnlistDataTypePropertyChanged();

@@ -22,7 +22,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// <summary>
     /// This type provides all of the data for behavior of the Numeric facade for literal constants.
     /// </summary>
-    public class NumericBehavior : LiteralBehavior, INumericBehavior, ILiteralTypeConvertingBehavior
+    public class NumericBehavior : LiteralBehavior, INumericBehavior, ILiteralTypeConvertingBehavior, INumericModel
     {
         #region XMLKeys and Symbols
 

@@ -19,14 +19,14 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// XmlElementName OpaqueRefnumLiteralBehavior
         /// </summary>
-        public override XName XmlElementName { get { return XName.Get(ElementName, Namespace); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, XmlNamespaces.MocCommon); } }
 
         /// <summary>
         /// Factory method for element creation from XML and source text
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>A newly created opaque refnum literal behavior.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespace)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static OpaqueRefnumLiteralBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             OpaqueRefnumLiteralBehavior newElement = new OpaqueRefnumLiteralBehavior();

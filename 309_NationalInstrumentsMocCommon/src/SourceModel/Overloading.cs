@@ -2,6 +2,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using System;

@@ -21,14 +21,14 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// XmlElementName PathBehavior
         /// </summary>
-        public override XName XmlElementName { get { return XName.Get(ElementName, Namespace); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, XmlNamespaces.MocCommon); } }
 
         /// <summary>
         /// Factory method for element creation from XML and source text
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>A newly created path behavior.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespace)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static PathBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             PathBehavior newElement = new PathBehavior();

@@ -13,6 +13,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PlatformFramework;
+using Terminal = NationalInstruments.SourceModel.Terminal;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

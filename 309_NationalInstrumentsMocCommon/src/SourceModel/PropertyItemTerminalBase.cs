@@ -43,7 +43,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// identifies it within the parent node.</param>
         /// <param name="hotspot">The hotspot of the terminal.</param>
         protected PropertyItemTerminalBase(string identifier, NationalInstruments.Core.SMPoint hotspot)
-            : base(Direction.None, SolvaNia.Void, identifier, hotspot)
+            : base(Direction.Unknown, SolvaNia.Void, identifier, hotspot)
         {
         }
         #endregion

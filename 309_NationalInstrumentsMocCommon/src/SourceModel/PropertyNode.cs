@@ -299,8 +299,8 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// <summary>
     /// Support for terminal wiring on PropertyNode
     /// </summary>
-    [NationalInstruments.SourceModel.ExportConnectionProvider]
-    internal sealed class PropertyNodeTerminalProvider : NationalInstruments.SourceModel.ConnectionProviderBase
+    [NationalInstruments.SourceModel.ExportConnectionProviderForInsert(null, null)]
+    internal sealed class PropertyNodeTerminalProvider : NationalInstruments.SourceModel.ConnectionProviderForInsertBase
     {
         /// <inheritdoc/>
         public override double GetMatchScoreForTerminals(NationalInstruments.SourceModel.Node node)

@@ -19,7 +19,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// <summary>
     /// Ring behavior for a string or integer enumeration.
     /// </summary>
-    public class RingBehavior : LiteralBehavior, IRingBehavior
+    public class RingBehavior : LiteralBehavior, IRingBehavior, INumericModel
     {
         /// <summary>
         /// Holds the ring's items; built with this behaviour as owner, so added components are
@@ -280,7 +280,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Gets or sets the radix for display.
         /// </summary>
-        public RadixBase Radix { get => RadixBase.Signed10; set { } }
+        public RadixBase Radix { get => RadixBase.Decimal; set { } }
 
         /// <summary>
         /// Gets or sets the unit annotation

@@ -12,6 +12,73 @@ namespace NationalInstruments.MocCommon.SourceModel
     public static class TypeDefinitionElementExtensions
     {
         /// <summary>
+        /// Gets the type definition dependencies an element targets (the extension form of
+        /// <see cref="TypeDefinitionSupport.GetTypeDefinitionTargets(Element)"/>, as the model's callers use it).
+        /// </summary>
+        /// <param name="element">Element.</param>
+        /// <returns>The element's type definition dependencies.</returns>
+        public static System.Collections.Generic.IEnumerable<TypeDefinitionDependency> GetTypeDefinitionTargets(this Element element)
+        {
+            return TypeDefinitionSupport.GetTypeDefinitionTargets(element);
+        }
+
+        /// <summary>
+        /// Records the checksum of the control definition the element was made from (the extension form of
+        /// <see cref="TypeDefinitionSupport.SetControlDefinitionChecksum(Element, string)"/>).
+        /// </summary>
+        /// <param name="element">Element.</param>
+        /// <param name="value">The checksum.</param>
+        public static void SetControlDefinitionChecksum(this Element element, string value)
+        {
+            TypeDefinitionSupport.SetControlDefinitionChecksum(element, value);
+        }
+
+        /// <summary>
+        /// Records the versioned checksum of the control definition the element was made from (the extension form of
+        /// <see cref="TypeDefinitionSupport.SetControlDefinitionChecksum(Element, ControlDefinitionChecksum)"/>).
+        /// </summary>
+        /// <param name="element">Element.</param>
+        /// <param name="value">The checksum.</param>
+        public static void SetControlDefinitionChecksum(this Element element, ControlDefinitionChecksum value)
+        {
+            TypeDefinitionSupport.SetControlDefinitionChecksum(element, value);
+        }
+
+        /// <summary>
+        /// Sets the element's type definition dependencies to those a type names (the extension form of
+        /// <see cref="TypeDefinitionSupport.SetTypeDefinitionDependencies(DataTypes.ValriTor, Element, bool)"/>).
+        /// </summary>
+        /// <param name="owningElement">Element.</param>
+        /// <param name="type">The type.</param>
+        /// <param name="topLevelOnly">Whether only the type's top-level type definitions count.</param>
+        public static void SetTypeDefinitionDependencies(this Element owningElement, DataTypes.ValriTor type, bool topLevelOnly)
+        {
+            TypeDefinitionSupport.SetTypeDefinitionDependencies(type, owningElement, topLevelOnly);
+        }
+
+        /// <summary>
+        /// Sets the type definition dependencies of an element to those the type names (the extension form, on the
+        /// type, of <see cref="TypeDefinitionSupport.SetTypeDefinitionDependencies(DataTypes.ValriTor, Element)"/>).
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <param name="owningElement">Element.</param>
+        public static void SetTypeDefinitionDependencies(this DataTypes.ValriTor type, Element owningElement)
+        {
+            TypeDefinitionSupport.SetTypeDefinitionDependencies(type, owningElement);
+        }
+
+        /// <summary>
+        /// Sets the element's type definition dependencies to the given targets (the extension form of
+        /// <see cref="TypeDefinitionSupport.SetTypeDefinitionDependencies(Element, System.Collections.Generic.HashSet{QualifiedName})"/>).
+        /// </summary>
+        /// <param name="owningElement">Element.</param>
+        /// <param name="newDependencyTargets">The names of the type definitions it depends on.</param>
+        public static void SetTypeDefinitionDependencies(this Element owningElement, System.Collections.Generic.HashSet<QualifiedName> newDependencyTargets)
+        {
+            TypeDefinitionSupport.SetTypeDefinitionDependencies(owningElement, newDependencyTargets);
+        }
+
+        /// <summary>
         /// Determines whether or not an element or its ancestors are part of a type definition.
         /// </summary>
         /// <param name="element">Element.</param>

@@ -497,7 +497,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 || !StillResolvedToEnvoy(envoy, data)
                 || DeferredExportsChangedHandler.DeferHandling(this, envoy, data))
             {
-                return Core.AsyncHelpers.CompletedTask;
+                return NationalInstruments.Core.AsyncHelpers.CompletedTask;
             }
 
             // This runs before the hint is overwritten below, because its change test compares the
@@ -516,7 +516,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 _propertyAccessorDirection = NIFieldAccessPolicies.None;
             }
 
-            return (data.IsForResolve || hintChangedModes) ? TypeDefinition.OnExportsChangedAsync(envoy, data) : Core.AsyncHelpers.CompletedTask;
+            return (data.IsForResolve || hintChangedModes) ? TypeDefinition.OnExportsChangedAsync(envoy, data) : NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }
 
         private void HandleExportsChangeForPropertyAccessor(Envoy envoy, ExportsChangedData data)

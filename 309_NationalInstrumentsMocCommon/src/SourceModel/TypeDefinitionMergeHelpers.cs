@@ -24,7 +24,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 			if (typeDefinition != null)
 			{
 				// Only the first script with a matching clipboard format is used.
-				var mergeScriptData = typeDefinition.ReferencingEnvoy.GetMergeScriptData().FirstOrDefault(data => data.ClipboardDataFormat == clipboardFormat);
+				var mergeScriptData = ProvideMergeScriptDataHelpers.GetMergeScriptData(typeDefinition.ReferencingEnvoy).FirstOrDefault(data => data.ClipboardDataFormat == clipboardFormat);
 				if (mergeScriptData != null)
 				{
 					return mergeScriptData.MergeText;

@@ -13,6 +13,25 @@ namespace NationalInstruments.MocCommon.SourceModel
     internal sealed class TypeDefinitionToEnvoyManagerMutation : IXmlMutation
     {
         /// <summary>
+        /// The persisted names the mutation reads and writes: the old root definition (PanelCommon), the envoy
+        /// elements wrapped around it (PlatformFramework) and their unqualified attributes.
+        /// </summary>
+        private static class Names
+        {
+            public static readonly XName ControlDefinition = XName.Get("ControlDefinition", NationalInstruments.PanelCommon.SourceModel.PanelCommonNamespace.NamespaceName);
+            public static readonly XName DataTypeReferenceTable = XName.Get("DataTypeReferenceTable", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
+            public static readonly XName EnvoyManagerFile = XName.Get("EnvoyManagerFile", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
+            public static readonly XName ProjectSettings = XName.Get("ProjectSettings", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
+            public static readonly XName NameScopingEnvoy = XName.Get("NameScopingEnvoy", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
+            public static readonly XName EmbeddedDefinitionReference = XName.Get("EmbeddedDefinitionReference", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
+            public static readonly XName Id = "Id";
+            public static readonly XName ModelDefinitionType = "ModelDefinitionType";
+            public static readonly XName Name = "Name";
+            public static readonly XName Bindings = "Bindings";
+            public static readonly XName NameTracksFileName = "NameTracksFileName";
+        }
+
+        /// <summary>
         /// Mutations are placed by this version; documents already at or past it do not need this
         /// rewrite.
         /// </summary>

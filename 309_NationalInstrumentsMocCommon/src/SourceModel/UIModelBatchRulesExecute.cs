@@ -49,9 +49,9 @@ namespace NationalInstruments.MocCommon.SourceModel
             // transaction.
             if (context.IsRootElementUnsetOrMatches<Diagram>())
             {
-                return ModelBatchRuleExecuteLevels.Deferred;
+                return ModelBatchRuleExecuteLevels.Final;
             }
-            return ModelBatchRuleExecuteLevels.Never;
+            return ModelBatchRuleExecuteLevels.None;
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             }
 
             var ownerTransaction = item as OwnerComponentTransactionItem;
-            if (ownerTransaction != null && ownerTransaction.ChangeType == OwnerComponentChangeType.Added)
+            if (ownerTransaction != null && ownerTransaction.ChangeType == OwnerComponentChangeType.ChildAdded)
             {
                 var constant = ownerTransaction.TargetElement as Literal;
                 if (constant != null && constant.IsDocked)
@@ -106,7 +106,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             var wireTerminalOwnerChange = item.AsOwnerChange<WireTerminal, Wire>();
             if (wireTerminalOwnerChange.IsValid)
             {
-                if (wireTerminalOwnerChange.ChangeType == OwnerComponentChangeType.Removed)
+                if (wireTerminalOwnerChange.ChangeType == OwnerComponentChangeType.ChildDeleted)
                 {
                     // During a replace, a docked constant on a wire that now joins only one
                     // wireable is undocked and its hidden wire shown again.
@@ -130,7 +130,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                     }
                 }
 
-                if (wireTerminalOwnerChange.ChangeType == OwnerComponentChangeType.Added
+                if (wireTerminalOwnerChange.ChangeType == OwnerComponentChangeType.ChildAdded
                     && wireTerminalOwnerChange.Component.Direction == NationalInstruments.SourceModel.Direction.Output)
                 {
                     // A new output (source) end on a wire may leave a docked constant invalid, so
@@ -138,7 +138,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                     this.EnlistDummyDockedTerminalChangeTransaction(wireTerminalOwnerChange.NewOwner);
                 }
 
-                if (wireTerminalOwnerChange.ChangeType == OwnerComponentChangeType.Added
+                if (wireTerminalOwnerChange.ChangeType == OwnerComponentChangeType.ChildAdded
                     && context.Tags.OfType<EndWiringTransactionTag>().Any())
                 {
                     var wire = wireTerminalOwnerChange.NewOwner;
@@ -278,7 +278,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
                 if (srcTerm != null)
                 {
-                    Core.Log.Assert(2282622981u, constantOutput.ConnectedWire == wire, "The wire in the transaction does not match the wire the constant is wired to.");
+                    NationalInstruments.Core.Log.Assert(2282622981u, constantOutput.ConnectedWire == wire, "The wire in the transaction does not match the wire the constant is wired to.");
 
                     // Redock only on a plain two-terminal wire whose source is not already a
                     // constant; otherwise undock.

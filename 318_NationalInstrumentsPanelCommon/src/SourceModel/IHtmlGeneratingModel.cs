@@ -36,5 +36,32 @@ public enum HtmlFrontPanelLocation
     /// <summary>
     /// The location of the front panel in the source panel.
     /// </summary>
-    SourcePanel = 3
+    SourcePanel = 3,
+
+    // The eight below are named by 351's native (non-HTML) panel pages (FrontPanelTargetImplementation,
+    // NativeHtmlFrontPanelXamlHelper, NativeHtmlDomModel); no part declared them.
+
+    /// <summary>The panel page shown in the editor's front panel.</summary>
+    FrontPanel = 4,
+
+    /// <summary>The panel page served to a remote panel connection.</summary>
+    RemotePanel = 5,
+
+    /// <summary>The panel page without its window frame.</summary>
+    FramelessPanel = 6,
+
+    /// <summary>The panel page shown by the debugger.</summary>
+    Debugger = 7,
+
+    /// <summary>The panel page of a run-mode popout window (it loads no static resources).</summary>
+    RunModePopout = 8,
+
+    /// <summary>The panel page live-edited in a web browser.</summary>
+    WebBrowserLiveEdit = 9,
+
+    /// <summary>The panel page previewed in a web browser.</summary>
+    WebBrowserPreview = 10,
+
+    /// <summary>The panel page shown by the execution engine.</summary>
+    ExecutionEngineFrontPanel = 11,
 }

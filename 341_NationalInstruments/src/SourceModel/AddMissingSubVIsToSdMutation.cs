@@ -207,7 +207,7 @@ namespace NationalInstruments.SourceModel
 
             internal void ValidateAddMissingSubVIsToSdMutation()
             {
-                if(NationalInstruments.Core.GlobalTestingState.IsDebugOrTestCode)
+                if(NationalInstruments.GlobalTestingState.IsDebugOrTestCode)
                 {
                     if (_mutationHelper.SoftwareInstancesWithInvalidEnvoyId(_mutationHelper.GetAllContents(true)).Any())
                     {

@@ -18,7 +18,7 @@ namespace NationalInstruments.SourceModel
 		/// </summary>
 		/// <param name="associatedNamespace">The associated <see cref="ICatalogBuilder"/> namespace.</param>
 		public CatalogBuilderAttribute(string associatedNamespace)
-			: base(typeof(ICatalogBuilder), new[] { associatedNamespace }, enforceSingleType: true)
+			: base(typeof(ICatalogBuilder), new[] { associatedNamespace }, true)
 		{
 		}
 	}

@@ -43,7 +43,7 @@ namespace NationalInstruments.SourceModel
 			// Only a path beginning with a brace, as an expanded XName with a namespace does, is
 			// tried as a catalog path; anything else returns false without parsing. A null path
 			// throws instead.
-			if (catalogPath.StartsWith('{'))
+			if (catalogPath.StartsWith("{", StringComparison.Ordinal))
 			{
 				try
 				{

@@ -19,6 +19,8 @@ namespace NationalInstruments.SourceModel
         // Any forward slashes in catalog paths will be escaped by prepending this string. Then we can ensure
         // that '/' is always a catalog path token separator.
         public const string ForwardSlashEscape = "_SD_ESCAPE_FD_SLASH_";
+        // The separator of the tokens of an escaped path (Escape leaves '/' as it is).
+        public const string EscapedPathSeparator = "/";
         private static readonly Regex _escapeForwardSlashRegex = new Regex(@"/");
         /// <summary>
         /// Splits at slashes not preceded by the escape marker, so escaped slashes stay inside
@@ -73,7 +75,7 @@ namespace NationalInstruments.SourceModel
             var root = ((Content)content).GetFirstAncestorOfType<ISerializationRoot>();
             if (root != null)
             {
-                return root.GetEscapedContentIdentifier(content);
+                return root.GetEscapedContentIdentifier((Content)content);
             }
             return Escape(((Content)content).Identifier.IdToString());
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Restricted.SourceModel;
 
@@ -31,7 +32,7 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public bool OnCleared(ISystemModelContent content, DynamicPropertySymbol clearedProperty, object oldValue)
         {
-            (content.Dependencies.FirstOrDefault(x => x.Symbol == clearedProperty) as Element)?.Delete();
+            (GetDependencies(content).FirstOrDefault(x => x.Symbol == clearedProperty) as Element)?.Delete();
             // Clearing the property removes its dependency directly, without calling
             // UpdateDependency.
             return false;
@@ -43,6 +44,14 @@ namespace NationalInstruments.SourceModel
         /// <param name="newValue">The value changed.</param>
         /// <param name="helper">Helper object used to create, retrieve and delete the dependency.</param>
         protected abstract void UpdateDependency(T newValue, ISymbolDependencyUpdater<T> helper);
+
+        /// <summary>
+        /// Gets the symbol dependencies of a content (those of a <see cref="SystemModelContent"/>; other content has none).
+        /// </summary>
+        private static IEnumerable<ISymbolDependency> GetDependencies(ISystemModelContent content)
+        {
+            return (content as SystemModelContent)?.Dependencies ?? Enumerable.Empty<ISymbolDependency>();
+        }
 
         /// <remarks>
         /// Helper for deriving classes, used to work with the ISymbolDependency associated with the changed dynamic property.
@@ -99,7 +108,7 @@ namespace NationalInstruments.SourceModel
             private ISymbolDependency GetSymbolDependency(ISystemModelContent content, DynamicPropertySymbol<T> dynamicPropertySymbol)
             {
                 // At most one dependency per symbol is expected; only the first match is used.
-                return content.Dependencies.FirstOrDefault(x => x.Symbol == dynamicPropertySymbol);
+                return GetDependencies(content).FirstOrDefault(x => x.Symbol == dynamicPropertySymbol);
             }
         }
     }

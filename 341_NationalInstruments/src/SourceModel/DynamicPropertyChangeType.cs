@@ -21,6 +21,16 @@ namespace NationalInstruments.SourceModel
 		/// <summary>
 		/// The value was cleared.
 		/// </summary>
-		Clear = 2
+		Clear = 2,
+
+		/// <summary>
+		/// The name some callers give <see cref="Replace"/> (a value set over an existing one).
+		/// </summary>
+		Set = Replace,
+
+		/// <summary>
+		/// The name some callers give <see cref="Clear"/> (the value removed).
+		/// </summary>
+		Remove = Clear
 	}
 }

@@ -23,7 +23,7 @@ namespace NationalInstruments.SourceModel
         {
             // The marker token is registered as a service keyed on the symbol's owning type. As a
             // result, every symbol sharing that owner type reports support.
-            return builder.WithPostBuildAction(s => s.SetService<SupportsAliasNameSynchronizationToken>(SupportsAliasNameSynchronizationToken.Instance, s.OwningType));
+            return builder.WithPostBuildAction(s => s.AttachService(SupportsAliasNameSynchronizationToken.Instance, s.OwningType));
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace NationalInstruments.SourceModel
         public static bool SupportsAliasNameSynchronization(this DynamicPropertySymbol symbol)
         {
             // Support is tested by whether the token service is present, not by its value.
-            return symbol.QueryService<SupportsAliasNameSynchronizationToken>(symbol.OwningType).Any();
+            return symbol.GetMetadata(symbol.OwningType).QueryService<SupportsAliasNameSynchronizationToken>().Any();
         }
 
         /// <summary>

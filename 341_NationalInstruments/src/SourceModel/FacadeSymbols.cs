@@ -16,6 +16,11 @@ namespace NationalInstruments.SourceModel
         private static readonly XNamespace XmlNamespace = SourceModelNamespaceSchema.XmlNamespace;
 
         /// <summary>
+        /// The local name of the element the envoy facade manager is saved under (in the envoy management namespace).
+        /// </summary>
+        internal const string EnvoyFacadeManagerXmlName = "EnvoyFacadeManager";
+
+        /// <summary>
         /// Symbol for catalog item name.
         /// </summary>
         public static readonly DynamicPropertySymbol<XName> CatalogItemName = DynamicPropertySymbol.CreateBuilder<XName>("Process.CatalogItemName", XmlNamespace)

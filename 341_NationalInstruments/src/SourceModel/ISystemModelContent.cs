@@ -37,6 +37,23 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         ITree Tree { get; }
 
+        // The element members the newer callers read through this interface (the content is an element).
+
+        /// <summary>
+        /// Gets the state of the content's element (normal, deleting, ...).
+        /// </summary>
+        ElementState State { get; }
+
+        /// <summary>
+        /// Gets the definition the content belongs to.
+        /// </summary>
+        Definition Definition { get; }
+
+        /// <summary>
+        /// Gets the recruiter of the transactions that change the content.
+        /// </summary>
+        ITransactionRecruiter TransactionRecruiter { get; }
+
         /// <summary>
         /// Gets the value of the specified symbol in an unsafe manner -- that is, not taking into account user facing symbols
         /// or other promoted scenarios.

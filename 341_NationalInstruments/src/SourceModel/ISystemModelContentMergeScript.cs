@@ -15,6 +15,12 @@ namespace NationalInstruments.SourceModel
         /// not pass the link on to the owner as it does for DelegateToOwner.
         /// </summary>
         Handled,
+
+        /// <summary>
+        /// The name the image persistence callers give <see cref="DelegateToOwner"/> (the element did not prepare the
+        /// merge script itself).
+        /// </summary>
+        NotHandled = DelegateToOwner,
     }
 
     /// <summary>
@@ -29,6 +35,8 @@ namespace NationalInstruments.SourceModel
         /// <summary>A piece of content is getting copied and pasted from another diagram.  </summary>    
         Paste,                                       
         /// <summary>A piece of content is getting physically removed from the diagram.    </summary>  
-        Remove                                       
+        Remove,
+        /// <summary>The name older callers give <see cref="Insert"/>.</summary>
+        Add = Insert
     }
 }

@@ -30,6 +30,17 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets a kind name instance in an XML namespace (as the kinds declare their names).
+        /// </summary>
+        /// <param name="localName">Name of the kind.</param>
+        /// <param name="xmlNamespace">Namespace of the kind.</param>
+        /// <returns>A new or existing instance</returns>
+        public static KindName Get(string localName, XNamespace xmlNamespace)
+        {
+            return Get(xmlNamespace + localName);
+        }
+
+        /// <summary>
         /// Creates a KindName from a KindInfo name.
         /// </summary>
         public static implicit operator KindName(KindInfo kind)

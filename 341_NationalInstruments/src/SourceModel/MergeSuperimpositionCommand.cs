@@ -203,7 +203,7 @@ namespace NationalInstruments.SourceModel
         {
             // Only a SystemFacade can set alias names; for any other facade the names are left
             // unchanged.
-            if (!(facade is NationalInstruments.SourceModel.Envoys.SystemFacade envoyFacade))
+            if (!(facade is NationalInstruments.SourceModel.SystemFacade envoyFacade))
             {
                 return;
             }
@@ -249,7 +249,7 @@ namespace NationalInstruments.SourceModel
         {
             // Only symbol proxies that hold at least one local dynamic value are kept; every other
             // component is dropped.
-            if (component is NationalInstruments.SourceModel.Persistence.SymbolsProxy symbolProxy && symbolProxy.LocalDynamicValues.Any())
+            if (component is NationalInstruments.SourceModel.SymbolsProxy symbolProxy && symbolProxy.LocalDynamicValues.Any())
             {
                 base.AddParsedComponent(component);
             }

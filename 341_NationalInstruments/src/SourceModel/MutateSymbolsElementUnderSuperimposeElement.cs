@@ -123,7 +123,7 @@ namespace NationalInstruments.SourceModel
 
                     // A leading "{ns}" prefix is stripped, so "{a}B.C" becomes "B.C". A path with
                     // no prefix is kept as is.
-                    if (symbolsElementPath.StartsWith('{'))
+                    if (symbolsElementPath.StartsWith("{", System.StringComparison.Ordinal))
                     {
                         symbolsElementPath = symbolsElementPath.Substring(symbolsElementPath.IndexOf('}') + 1);
                     }

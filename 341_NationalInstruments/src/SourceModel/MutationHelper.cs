@@ -646,7 +646,11 @@ namespace NationalInstruments.SourceModel
             FpgaSclSubtarget,
             HlsTarget,
             FpgaHardwareSubtarget,
-            NullTarget
+            NullTarget,
+            // The names some mutations give Unknown (target envoys of an unknown type are left out of TargetEnvoys).
+            Invalid = Unknown,
+            None = Unknown,
+            Undefined = Unknown
         }
 
         /// <summary>

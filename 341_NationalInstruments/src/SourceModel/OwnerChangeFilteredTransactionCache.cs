@@ -42,19 +42,19 @@ namespace NationalInstruments.SourceModel
         {
           switch (ownerComponentTransactionItem.ChangeType)
           {
-            case OwnerComponentChangeType.Insert:
+            case OwnerComponentChangeType.ChildAdded:
               {
                 updatedChange.SetKind(OwnerChangeKind.Insert);
                 updatedChange.SetNewOwner(ownerComponentTransactionItem.NewOwner);
               }
               break;
-            case OwnerComponentChangeType.Remove:
+            case OwnerComponentChangeType.ChildDeleted:
               {
                 updatedChange.SetKind(OwnerChangeKind.Remove);
                 updatedChange.SetOldOwner(ownerComponentTransactionItem.OldOwner);
               }
               break;
-            case OwnerComponentChangeType.Move:
+            case OwnerComponentChangeType.ChildMoved:
               {
                 updatedChange.SetKind(OwnerChangeKind.Move);
                 updatedChange.SetOldOwner(ownerComponentTransactionItem.OldOwner);
@@ -73,20 +73,20 @@ namespace NationalInstruments.SourceModel
           // An element inserted and then moved within the same transaction is reported as a Paste
           // carrying the last move's owners.
           if ((existingChange.Kind == OwnerChangeKind.Insert || existingChange.Kind == OwnerChangeKind.Paste) &&
-              (ownerComponentTransactionItem.ChangeType == OwnerComponentChangeType.Move))
+              (ownerComponentTransactionItem.ChangeType == OwnerComponentChangeType.ChildMoved))
           {
             updatedChange.SetKind(OwnerChangeKind.Paste);
             updatedChange.SetOldOwner(ownerComponentTransactionItem.OldOwner);
             updatedChange.SetNewOwner(ownerComponentTransactionItem.NewOwner);
           }
           else if (existingChange.Kind == OwnerChangeKind.Remove &&
-              ownerComponentTransactionItem.ChangeType == OwnerComponentChangeType.Insert)
+              ownerComponentTransactionItem.ChangeType == OwnerComponentChangeType.ChildAdded)
           {
             updatedChange.SetKind(OwnerChangeKind.Move);
             updatedChange.SetNewOwner(ownerComponentTransactionItem.NewOwner);
           }
           else if (existingChange.Kind != OwnerChangeKind.Remove &&
-              ownerComponentTransactionItem.ChangeType == OwnerComponentChangeType.Remove)
+              ownerComponentTransactionItem.ChangeType == OwnerComponentChangeType.ChildDeleted)
           {
             updatedChange.SetKind(OwnerChangeKind.Remove);
             // Keeps the earliest old owner, so a Move followed by a Remove reports the owner the
@@ -98,7 +98,7 @@ namespace NationalInstruments.SourceModel
             updatedChange.SetNewOwner(null);
           }
           else if (existingChange.Kind == OwnerChangeKind.Move &&
-              ownerComponentTransactionItem.ChangeType == OwnerComponentChangeType.Move)
+              ownerComponentTransactionItem.ChangeType == OwnerComponentChangeType.ChildMoved)
           {
             // Chained moves keep the first old owner and take the last new owner.
             updatedChange.SetNewOwner(ownerComponentTransactionItem.NewOwner);

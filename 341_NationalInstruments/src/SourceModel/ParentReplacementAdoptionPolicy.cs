@@ -11,5 +11,7 @@ namespace NationalInstruments.SourceModel
         ReparentOnlyToReplacement,
         /// <summary>Children are always reparented.</summary>
         AlwaysReparent,
+        /// <summary>No adoption policy: the content's children are left to the facade's default handling.</summary>
+        Null,
     }
 }

@@ -68,7 +68,7 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     private bool ContentIsMissingSymbol(ISystemModelContent content, DynamicPropertySymbol symbol)
     {
-      return !content.TryGetValueUnsafe(symbol, out var _);
+      return !content.TryGetValueUnsafe(symbol, out object _);
     }
 
     #endregion

@@ -187,7 +187,7 @@ namespace NationalInstruments.SourceModel
 		public static NationalInstruments.SourceModel.TypeDefinitionDependencySymbolTargetExportChanged Create(NationalInstruments.PanelCommon.SourceModel.TypeDefinitionDependency dependency, NationalInstruments.SourceModel.DynamicPropertySymbol symbol)
 		{
 			var element = new NationalInstruments.SourceModel.TypeDefinitionDependencySymbolTargetExportChanged(dependency, symbol);
-			element.Initialize(NationalInstruments.DynamicProperties.ElementCreateInfo.ForNew);
+			element.Initialize(NationalInstruments.SourceModel.ElementCreateInfo.ForNew);
 			return element;
 		}
 		

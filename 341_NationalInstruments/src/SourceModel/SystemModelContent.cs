@@ -816,7 +816,7 @@ namespace NationalInstruments.SourceModel
                 cloneMap.Add(process, clone);
                 foreach (var port in process.Ports)
                 {
-                    CreateClone(link, cloneMap, port, FindCloneName(port, renameDictionary));
+                    CreateClone(link, cloneMap, (SystemModelContent)port, FindCloneName(port, renameDictionary));
                 }
 
                 SystemModelContent parent;
@@ -1133,6 +1133,11 @@ namespace NationalInstruments.SourceModel
         {
             _isPropertiesReadOnly = true;
         }
+
+        /// <summary>
+        /// Gets the dependencies of this element (<see cref="AddDependency"/>): its components that are symbol dependencies.
+        /// </summary>
+        public IEnumerable<ISymbolDependency> Dependencies => Components.OfType<ISymbolDependency>();
 
         /// <summary>
         /// Adds a dependency to this element: it becomes one of its components.

@@ -14,6 +14,12 @@ namespace NationalInstruments.SourceModel
     internal sealed class SystemModelContentPath
     {
         /// <summary>
+        /// The start of a path that begins at the root superimposition: "{:/" (its id segment is
+        /// <see cref="SystemModelSerializationUtilities.RootSuperimpositionSystemModelPathSegment"/>).
+        /// </summary>
+        internal const string RootSuperimpositionSystemModelPathSegmentPrefix = "{" + SystemModelSerializationUtilities.RootSuperimpositionSystemModelPathSegment + "/";
+
+        /// <summary>
         /// Cached version of the source ID chain.  Lazily parsed from the escaped absolute content path.
         /// </summary>
         private IList<string> _sourceIdChain;

@@ -39,7 +39,7 @@ namespace NationalInstruments.SourceModel
                 new RemoveTopLevelVICatalogItemMutation(VersionExtensions.Parse("4.0.0d2"), new DateTime(2015, 8, 29)),
                 new ExpressComponentMutation("4.0.0d3", new DateTime(2015, 8, 31)),
                 new MutateHlsTargetsToComponents("4.0.0d4", new DateTime(2015, 9, 18)),
-                new MutateMissingFpgaFeatureSet("4.0.0d5", new DateTime(2015, 10, 6), portedFromVersion: "4.0.0d0"),
+                new MutateMissingFpgaFeatureSet("4.0.0d5", new DateTime(2015, 10, 6), missingFpgaNamespaceVersion: "4.0.0d0"),
                 new RemoveEnvoyManagerKeywordFromGResourceSourceFileReference("4.0.0d6", new DateTime(2015, 10, 15)),
                 new DiscoverySymbolMutations("4.0.0d7", new DateTime(2015, 10, 15)),
                 new MutateAltairBitfileBuildSpecsToComponent("4.0.0d9", new DateTime(2015, 10, 31)),
@@ -56,7 +56,7 @@ namespace NationalInstruments.SourceModel
                 new CheckSymbolElementsAndAddMissingFpgaFeatureSet("4.9.0d0", new DateTime(2016, 11, 11)),
                 new MutateSymbolsElementUnderSuperimposeElement("4.9.0d0", new DateTime(2016, 11, 11)),
                 new ReplaceVisibleSymbolWithInDiagramOrInPaletteMutation("4.9.0f0", new DateTime(2017, 3, 9)),
-                new MutateMissingFpgaFeatureSet("5.1.0d1", new DateTime(2017, 5, 4), portedFromVersion: "5.0.0f0"),
+                new MutateMissingFpgaFeatureSet("5.1.0d1", new DateTime(2017, 5, 4), missingFpgaNamespaceVersion: "5.0.0f0"),
                 new CreateDevSystemIfNonexistentMutation("5.1.0d2",new DateTime(2017, 5, 23)),
                 new DevSystemMutationForCardAProject("5.1.0d3", new DateTime(2017, 6, 5)),
                 new RemoveSoftwareOnRoot("5.1.0d4", new DateTime(2017, 6, 7))

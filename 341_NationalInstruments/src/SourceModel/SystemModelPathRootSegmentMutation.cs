@@ -119,7 +119,7 @@ namespace NationalInstruments.SourceModel
                             if (referenceValue.StartsWith(_startsWith, StringComparison.Ordinal))
                             {
                                 referenceValue = string.Concat(SystemModelContentPath.RootSuperimpositionSystemModelPathSegmentPrefix,
-                                    referenceValue.GetSubstringOrSpan(_startsWithStringLength));
+                                    referenceValue.GetSubstringOrSpan(_startsWithStringLength).ToString());
                                 update = true;
                             }
                             return new KeyValuePair<string, string>(referenceName, referenceValue);
@@ -179,7 +179,7 @@ namespace NationalInstruments.SourceModel
                 if (endPoints.StartsWith(_startsWith, StringComparison.Ordinal))
                 {
                     string newValue = string.Concat(SystemModelContentPath.RootSuperimpositionSystemModelPathSegmentPrefix,
-                        endPoints.GetSubstringOrSpan(_startsWithStringLength));
+                        endPoints.GetSubstringOrSpan(_startsWithStringLength).ToString());
                     element.SetAttributeValue(attributeName, newValue);
                     _mutated = true;
                     return true;
@@ -248,7 +248,7 @@ namespace NationalInstruments.SourceModel
                     if (endPoints.StartsWith(_startsWith, StringComparison.Ordinal))
                     {
                         endPoints = string.Concat(SystemModelContentPath.RootSuperimpositionSystemModelPathSegmentPrefix,
-                            endPoints.GetSubstringOrSpan(_startsWithStringLength));
+                            endPoints.GetSubstringOrSpan(_startsWithStringLength).ToString());
                         mutate = true;
                     }
                     parentData.Add(endPoints);

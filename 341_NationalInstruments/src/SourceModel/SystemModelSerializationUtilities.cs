@@ -23,6 +23,12 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         internal const string CatalogItemNamePattern = @"\[(.*?)\]";
 
+        /// <summary>
+        /// The XML namespace the mapping commands (superimpositions, superimposes) are written in; their parser
+        /// factories read them from the system model core namespace.
+        /// </summary>
+        internal const string Namespace = SystemModelCoreNamespaceSchema.ParsableNamespaceName;
+
         internal static string ParseSourceInfo(string parsedSourceMappingId, out ContentId sourceContentId)
         {
             string fromSourceResolutionId = ContentReferenceHelpers.Unescape(parsedSourceMappingId);

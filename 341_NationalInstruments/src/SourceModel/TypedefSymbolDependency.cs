@@ -201,7 +201,7 @@ namespace NationalInstruments.SourceModel
                 {
                     // A deferred cache signature change still triggers analysis. The transaction
                     // may be null, and it is committed only when this call opened it.
-                    using (var transaction = TransactionManager.BeginTransactionIfNecessary("Trigger semantic analysis"))
+                    using (var transaction = TransactionManager.BeginTransactionIfNecessary("Trigger semantic analysis", TransactionPurpose.User))
                     {
                         TransactionRecruiter.EnlistToTriggerSemanticAnalysis(Owner, "Trigger semantic analysis");
                         transaction?.Commit();

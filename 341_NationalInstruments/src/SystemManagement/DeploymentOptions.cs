@@ -8,19 +8,21 @@ namespace NationalInstruments.SystemManagement
 		/// <summary>
 		/// Initializes a new instance of the <see cref="DeploymentOptions"/> class.
 		/// </summary>
-		/// <param name="isHardwareReadOnly">Indicates that the hardware will be read only.</param>
+		/// <param name="supportsOtherExpertTypes">Indicates that the hardware's deployment allows expert types other than
+		/// its own (true for accessories, false for hardware, as SystemManagementServiceBuilder registers them).</param>
 		/// <param name="hardwareDetection">Indicates that the hardware detection will be controlled.</param>
-		public DeploymentOptions(bool isHardwareReadOnly, HardwareDetection hardwareDetection)
+		/// <remarks>The older copy of this class named the first flag isHardwareReadOnly (IsHardwareAliasReadOnly), which
+		/// nothing reads; the newer callers name it supportsOtherExpertTypes.</remarks>
+		public DeploymentOptions(bool supportsOtherExpertTypes, HardwareDetection hardwareDetection)
 		{
-			// The first parameter sets the alias read-only flag.
-			IsHardwareAliasReadOnly = isHardwareReadOnly;
+			SupportsOtherExpertTypes = supportsOtherExpertTypes;
 			HardwareDetection = hardwareDetection;
 		}
 
 		/// <summary>
-		/// Gets a value indicating the hardware alias is read only.
+		/// Gets a value indicating whether the deployment allows expert types other than the hardware's own.
 		/// </summary>
-		public bool IsHardwareAliasReadOnly { get; }
+		public bool SupportsOtherExpertTypes { get; }
 
 		/// <summary>
 		/// Gets a value indicating the hardware detection is to be controlled.

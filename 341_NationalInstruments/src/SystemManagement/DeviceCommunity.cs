@@ -307,6 +307,9 @@ namespace NationalInstruments.SystemManagement
         MatchMade = 0,
         
         MatchBroken = 1,
+
+        /// <summary>The name the unmatched hardware collection gives <see cref="MatchMade"/>.</summary>
+        MatchEstablished = MatchMade,
     }
     
     /// <summary>
@@ -417,6 +420,11 @@ namespace NationalInstruments.SystemManagement
         RegistrationRequiresSetup = 3,
         RegistrationNotSupported = 4,
         RegistrationUnknown = 5,
+        /// <summary>
+        /// The names the hardware details give <see cref="RegisteredToOther"/> and <see cref="NotRegistered"/>.
+        /// </summary>
+        RegisteredToOtherSystem = RegisteredToOther,
+        UnRegistered = NotRegistered,
     }
     
     public enum RemoteSystemConnectionState
@@ -428,6 +436,13 @@ namespace NationalInstruments.SystemManagement
         AttemptingConnection = 1,
         ConnectionFailed = 2,
         ConnectionSucceeded = 3,
+        /// <summary>
+        /// The names some callers give <see cref="NoConnectionAttempted"/>: the system is not connected (callers test
+        /// for it beside <see cref="ConnectionFailed"/> to know whether to connect).
+        /// </summary>
+        NotConnected = NoConnectionAttempted,
+        Disconnected = NoConnectionAttempted,
+        Offline = NoConnectionAttempted,
     }
     
     public static class RemoteSystemConstants
@@ -498,6 +513,10 @@ namespace NationalInstruments.SystemManagement
         RefreshRequired = 1,
         Connected = 2,
         Disconnected = 3,
+        /// <summary>
+        /// The name the status services' callers give <see cref="NotSpecified"/>: the service has no status to report.
+        /// </summary>
+        Undefined = NotSpecified,
     }
     
     public enum ResourceDependencyMode
@@ -545,6 +564,11 @@ namespace NationalInstruments.SystemModel
         None = 0,
         Upstream = 1,
         Downstream = 2,
+        /// <summary>
+        /// The names the icon and connector-image callers give <see cref="None"/> (no direction set, the default).
+        /// </summary>
+        Unknown = None,
+        Unassigned = None,
     }
     
     /// <summary>
@@ -708,6 +732,8 @@ namespace NationalInstruments.SystemModel
         /// Temperature, Voltage and Power.
         /// </summary>
         ControllerMonitoringTypes = 13,
+        /// <summary>The source of a PXI chassis' 10 MHz clock (<see cref="NationalInstruments.SystemModel.MonitorData.Clock10SourceData"/>).</summary>
+        Clock10Source = 128,
     }
     
     /// <summary>

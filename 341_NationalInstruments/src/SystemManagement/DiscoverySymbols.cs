@@ -425,7 +425,7 @@ namespace NationalInstruments.SystemManagement
             .CreateBuilder<bool>("Process.IsReadyForUse", _xmlNamespace)
             .WithDefaultValue(true)
             .AsNonPersistent()
-            .WithObserver(new SystemManagementSymbolObserver())
+            .WithObserver(new InstalledSoftwarePackagesSymbolObserver())
             .ToSymbol();
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.SystemManagement
 {

@@ -161,7 +161,7 @@ namespace NationalInstruments.SystemManagement
                     // diagram content are skipped without a check.
                     cancellationToken.ThrowIfCancellationRequested();
                     var contentHardware =
-                        await HardwareDriverCache.FindInstalledDriverPackageDetailsAsync(diagramContent);
+                        await HardwareDriverCache.FindInstalledDriverStorePackageDetailsAsync(diagramContent);
                     driverPackages.AddRange(contentHardware);
                 }
             }

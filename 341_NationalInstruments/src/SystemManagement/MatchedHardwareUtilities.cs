@@ -4,6 +4,7 @@ using System.Linq;
 using NationalInstruments.SourceModel;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Core;
+using NationalInstruments.Restricted;
 
 
 namespace NationalInstruments.SystemManagement

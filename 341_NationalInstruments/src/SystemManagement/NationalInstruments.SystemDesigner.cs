@@ -21,21 +21,21 @@ namespace NationalInstruments.SystemManagement
         {
             // The service is registered against the owning type, and its presence is the whole
             // flag. IsSynchronizable only checks for existence.
-            return builder.WithPostBuildAction(s => s.SetService(SynchronizableToken.Instance, s.OwningType));
+            return builder.WithPostBuildAction(s => s.AttachService(SynchronizableToken.Instance, s.OwningType));
         }
         public static bool IsSynchronizable(this DynamicPropertySymbol symbol)
         {
-            return symbol.QueryService<SynchronizableToken>(symbol.OwningType).Any();
+            return symbol.GetMetadata(symbol.OwningType).QueryService<SynchronizableToken>().Any();
         }
         public static DynamicPropertySymbolBuilder<T> AsTransientForDeployment<T>(this DynamicPropertySymbolBuilder<T> builder)
         {
             // Transient-for-deployment properties are also made non-persistent, so they are never
             // saved.
-            return builder.AsNonPersistent().WithPostBuildAction(s => s.SetService(AsTransientForDeploymentToken.Instance, s.OwningType));
+            return builder.AsNonPersistent().WithPostBuildAction(s => s.AttachService(AsTransientForDeploymentToken.Instance, s.OwningType));
         }
         public static bool IsTransientForDeployment(this DynamicPropertySymbol symbol)
         {
-            return symbol.QueryService<AsTransientForDeploymentToken>(symbol.OwningType).Any();
+            return symbol.GetMetadata(symbol.OwningType).QueryService<AsTransientForDeploymentToken>().Any();
         }
         private sealed class SynchronizableToken
         {

@@ -44,7 +44,7 @@ namespace NationalInstruments.SystemManagement
         /// <summary>
         /// Gets the request mode of this adapter.
         /// </summary>
-        public TcpIPv4RequestModes IPv4RequestMode
+        public TcpIpv4RequestModes IPv4RequestMode
         {
             get;
             private set;
@@ -53,7 +53,7 @@ namespace NationalInstruments.SystemManagement
         /// <summary>
         /// Gets the supported request modes of this adapter.
         /// </summary>
-        public TcpIPv4RequestModes SupportedIPv4RequestModes
+        public TcpIpv4RequestModes SupportedIPv4RequestModes
         {
             get;
             private set;
@@ -180,8 +180,8 @@ namespace NationalInstruments.SystemManagement
             private string _interfaceId;
             private SystemModel.NetworkAdapterModes _adapterMode;
             private SystemModel.NetworkAdapterModes _supportedAdapterModes;
-            private SystemModel.TcpIPv4RequestModes _ipv4RequestMode;
-            private SystemModel.TcpIPv4RequestModes _supportedIPv4RequestModes;
+            private SystemModel.TcpIpv4RequestModes _ipv4RequestMode;
+            private SystemModel.TcpIpv4RequestModes _supportedIPv4RequestModes;
             private string _macAddress;
             private string _label;
             private IPAddress _ipv4Address;
@@ -259,13 +259,13 @@ namespace NationalInstruments.SystemManagement
                 return this;
             }
 
-            public override NetworkConfigurationBuilder WithIPv4RequestMode(TcpIPv4RequestModes ipv4RequestMode)
+            public override NetworkConfigurationBuilder WithIPv4RequestMode(TcpIpv4RequestModes ipv4RequestMode)
             {
                 _ipv4RequestMode = ipv4RequestMode;
                 return this;
             }
 
-            public override NetworkConfigurationBuilder WithSupportedIPv4RequestModes(TcpIPv4RequestModes supportedIPv4RequestModes)
+            public override NetworkConfigurationBuilder WithSupportedIPv4RequestModes(TcpIpv4RequestModes supportedIPv4RequestModes)
             {
                 _supportedIPv4RequestModes = supportedIPv4RequestModes;
                 return this;

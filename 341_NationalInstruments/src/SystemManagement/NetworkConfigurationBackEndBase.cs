@@ -164,7 +164,7 @@ namespace NationalInstruments.SystemManagement
       DeploymentResult aggregatedResult = DeploymentResult.Aggregate((IEnumerable<DeploymentResult>) results);
       // A refresh happens only on full success, so partial failures leave the cached resources as
       // they were.
-      if (aggregatedResult.StatusCode == DeploymentStatusCode.NoError)
+      if (aggregatedResult.StatusCode == DeploymentResult.SuccessStatus)
         await this.RefreshAsync();
       return new ResourceChangeDeploymentResult(aggregatedResult);
     }

@@ -47,14 +47,14 @@ namespace NationalInstruments.SystemManagement
         /// </summary>
         /// <param name="ipv4RequestMode">The IPv4 request mode.</param>
         /// <returns>A reference to the current builder, following the builder pattern.</returns>
-        public abstract NetworkConfigurationBuilder WithIPv4RequestMode(TcpIPv4RequestModes ipv4RequestMode);
+        public abstract NetworkConfigurationBuilder WithIPv4RequestMode(TcpIpv4RequestModes ipv4RequestMode);
 
         /// <summary>
         /// Sets the supported IPv4 request modes.
         /// </summary>
         /// <param name="supportedIPv4RequestModes">The supported IPv4 request modes.</param>
         /// <returns>A reference to the current builder, following the builder pattern.</returns>
-        public abstract NetworkConfigurationBuilder WithSupportedIPv4RequestModes(TcpIPv4RequestModes supportedIPv4RequestModes);
+        public abstract NetworkConfigurationBuilder WithSupportedIPv4RequestModes(TcpIpv4RequestModes supportedIPv4RequestModes);
 
         /// <summary>
         /// Sets the MAC address.

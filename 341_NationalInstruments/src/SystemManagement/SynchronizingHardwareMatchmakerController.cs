@@ -414,7 +414,7 @@ namespace NationalInstruments.SystemManagement
             // the tag to exist across multiple deployments. As a result, we look for a tag between the last top-level transaction.
             var transaction = _diagramFacade.TransactionManager.ActiveCompositeTransaction;
             // One tag is shared by every copy made in the same transaction.
-            var tag = transaction.GetFirstTag<PlaceDiscoveredContentsTag>();
+            var tag = TagCollectionHelpers.GetFirstTag<PlaceDiscoveredContentsTag>(transaction);
             if (tag == null)
             {
                 tag = new PlaceDiscoveredContentsTag();
@@ -571,7 +571,7 @@ namespace NationalInstruments.SystemManagement
         private bool EventMatchesSystemFilter(HardwareEventArgs hardwareEventArgs)
         {
             // With remote system discovery turned off, every event passes the filter.
-            if (!NationalInstruments.Restricted.FeatureToggles.SystemDiagramFeatureToggles.IsRemoteSystemDiscoveryEnabled)
+            if (!NationalInstruments.SourceModel.SystemDiagramFeatureToggles.IsRemoteSystemDiscoveryEnabled)
             {
                 return true;
             }

@@ -31,7 +31,7 @@ namespace NationalInstruments.SystemManagement
             .AsNonSemantic()
             .AsNonPersistent()
             .WithSynchronization()
-            .WithObserver(new SystemManagementSymbolObserver())
+            .WithObserver(new InstalledSoftwarePackagesSymbolObserver())
             .ToSymbol();
 
         /// <summary>

@@ -28,13 +28,13 @@ namespace NationalInstruments.SystemManagement
         /// Ensures a system with the given persistent ID is available and selected on the provided
         /// filter manager, or else throws if such a system cannot be found or selected.
         /// </summary>
-        public static async Task EnsureSystemSelectedAsync(this ISystemFilterManager systemFilterManger, string persistentSystemId, ITransactionManager transactionManager, CancellationToken token)
+        public static async Task EnsureSystemSelectedAsync(this ISystemFilterManager systemFilterManger, string persistentSystemId, ITransactionManager transactionManager, CancellationToken token = default)
         {
             // If the requested system is already selected, the method returns at once without
             // touching the list or any events.
             if (systemFilterManger.SelectedSystemFilter?.Id != persistentSystemId)
             {
-                var completionSource = new NITaskCompletionSource<bool>();
+                var completionSource = new NITaskCompletionSource<bool>(nameof(EnsureSystemSelectedAsync));
 
                 // The handler is subscribed before the first lookup, so an entry added between the
                 // lookup and the wait still completes the task.

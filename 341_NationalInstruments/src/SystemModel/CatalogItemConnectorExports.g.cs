@@ -84,8 +84,8 @@ namespace NationalInstruments.SystemModel
             // Initialize ConfigurationInfo metadata
             builder.SetValue(process, NetworkConfigurationSymbols.SupportedAdapterModes, NetworkAdapterModes.Disabled | NetworkAdapterModes.TcpIpEthernet);
             builder.SetValue(process, NetworkConfigurationSymbols.AdapterMode, NetworkAdapterModes.TcpIpEthernet);
-            builder.SetValue(process, NetworkConfigurationSymbols.SupportedIPv4RequestModes, TcpIPv4RequestModes.All);
-            builder.SetValue(process, NetworkConfigurationSymbols.IPv4RequestMode, TcpIPv4RequestModes.DhcpLinkLocal);
+            builder.SetValue(process, NetworkConfigurationSymbols.SupportedIPv4RequestModes, TcpIpv4RequestModes.All);
+            builder.SetValue(process, NetworkConfigurationSymbols.IPv4RequestMode, TcpIpv4RequestModes.DhcpLinkLocal);
             IPAddress ipAddressAny = IPAddress.Any;
             builder.SetValue(process, NetworkConfigurationSymbols.IPv4Address, ipAddressAny);
             builder.SetValue(process, NetworkConfigurationSymbols.IPv4SubnetMask, ipAddressAny);

@@ -82,7 +82,7 @@ namespace NationalInstruments.SystemModel
             foreach (var connector in connectors)
             {
                 var chassisConnector = Helper.InstantiateCatalogItem(connector.DefinitionName, connector.Name);
-                Helper.AddSubprocess(chassisSlot, chassisConnector);
+                Helper.AddSubprocess(chassisSlot, (IProcess)chassisConnector);
             }
         }
 

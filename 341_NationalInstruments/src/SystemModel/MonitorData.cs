@@ -41,5 +41,10 @@ namespace NationalInstruments.SystemModel
         /// Gets or sets the power sensor data.
         /// </summary>
         public IEnumerable<PowerSensorMonitorData> PowerSensorData { get; set; }
+
+        /// <summary>
+        /// Gets or sets the source of the 10 MHz clock (of a PXI chassis); <see cref="ClockSource.Unknown"/> when not read.
+        /// </summary>
+        public ClockSource Clock10SourceData { get; set; } = ClockSource.Unknown;
     }
 }

@@ -62,9 +62,9 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// Identifies the addressing mode how the IP address is retrieved.
         /// </summary>
-        public static readonly DynamicPropertySymbol<TcpIPv4RequestModes> IPv4RequestMode = DynamicPropertySymbol.CreateBuilder<TcpIPv4RequestModes>("Process.NetworkConfig.IPv4RequestMode", _xmlNamespace)
-                                                .WithDefaultValue(TcpIPv4RequestModes.None)
-                                                .WithSerializer(PropertySerializers.CreateEnumSerializer<TcpIPv4RequestModes>())
+        public static readonly DynamicPropertySymbol<TcpIpv4RequestModes> IPv4RequestMode = DynamicPropertySymbol.CreateBuilder<TcpIpv4RequestModes>("Process.NetworkConfig.IPv4RequestMode", _xmlNamespace)
+                                                .WithDefaultValue(TcpIpv4RequestModes.None)
+                                                .WithSerializer(PropertySerializers.CreateEnumSerializer<TcpIpv4RequestModes>())
                                                 .AsNonSemantic()
                                                 .AsNonPersistent()
                                                 .ToSymbol();
@@ -72,9 +72,9 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// Identifies the addressing modes supported by the hardware.
         /// </summary>
-        public static readonly DynamicPropertySymbol<TcpIPv4RequestModes> SupportedIPv4RequestModes =
-            DynamicPropertySymbol.CreateBuilder<TcpIPv4RequestModes>("Process.NetworkConfig.SupportedIPv4RequestModes", _xmlNamespace)
-                                 .WithDefaultValue(TcpIPv4RequestModes.None)
+        public static readonly DynamicPropertySymbol<TcpIpv4RequestModes> SupportedIPv4RequestModes =
+            DynamicPropertySymbol.CreateBuilder<TcpIpv4RequestModes>("Process.NetworkConfig.SupportedIPv4RequestModes", _xmlNamespace)
+                                 .WithDefaultValue(TcpIpv4RequestModes.None)
                                  .AsNonSemantic()
                                  .AsNonPersistent()
                                  .AsNonCopyable()

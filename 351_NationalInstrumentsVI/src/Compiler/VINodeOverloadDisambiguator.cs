@@ -342,7 +342,7 @@ namespace NationalInstruments.VI.Compiler
         private async Task<NationalInstruments.Dfir.Node> UpdateToUseBestFitNodeAsync(
             NationalInstruments.Dfir.Node originalNode,
             List<NodeAndOverloadInstanceInfo> overloads,
-            NationalInstruments.VI.SourceModel.CaseStructure wrappingCaseStructure,
+            NationalInstruments.Dfir.CaseStructure wrappingCaseStructure,
             NodeToCaseStructureSubstitutionHelper caseWrapperHelper,
             ISemanticAnalysisTargetInfo targetInfo,
             NodeToCaseStructureSubstitutionHelper.ContentNodeTerminalToTargetNodeTerminalMapper nameMatchTerminalMapper,
@@ -485,7 +485,7 @@ namespace NationalInstruments.VI.Compiler
             IEnumerable<NodeAndOverloadInstanceInfo> overloads,
             InternalTypePropagationVisitor typePropagationVisitor,
             CompileCancellationToken cancellationToken,
-            NationalInstruments.VI.SourceModel.CaseStructure wrappingCaseStructure)
+            NationalInstruments.Dfir.CaseStructure wrappingCaseStructure)
         {
             // mark all nodes in the overload set as currently being disambiguated
             foreach (var info in overloads)
@@ -780,7 +780,7 @@ namespace NationalInstruments.VI.Compiler
         /// <param name="hasExistingPhantomTerminals">Whether the closest node already contains phantom terminals</param>
         /// <returns>the index of the winning overload</returns>
         private int FindBestFitNode(
-            NationalInstruments.VI.SourceModel.CaseStructure wrappingCaseStructure,
+            NationalInstruments.Dfir.CaseStructure wrappingCaseStructure,
             NodeToCaseStructureSubstitutionHelper caseWrapperHelper,
             ISemanticAnalysisTargetInfo targetInfo,
             List<NodeAndOverloadInstanceInfo> overloads,

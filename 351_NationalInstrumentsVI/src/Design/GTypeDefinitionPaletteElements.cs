@@ -370,7 +370,7 @@ namespace NationalInstruments.VI.Design
 
       #region Public Override Functions
 
-      public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+      public override PlatformImage CreatePaletteImage(IViewModel destination, ICompositionHost host, SMSize renderSize)
       {
          var envoy = AssociatedEnvoy;
          var methodCallTarget = envoy?.QueryService<IMethodCallTarget>().FirstOrDefault();
@@ -379,7 +379,7 @@ namespace NationalInstruments.VI.Design
          {
             return methodCallTarget.GetIcon();
          }
-         return base.CreatePaletteImage(destination, renderSize);
+         return base.CreatePaletteImage(destination, host, renderSize);
       }
       #endregion Public Override Functions
       #region Private Functions

@@ -156,14 +156,14 @@ namespace NationalInstruments.VI.Dfir
 
         #region Node Interface implementation
 
-        /// <inheritdoc />
-        public override int ResourceId
+        /// <summary>The compiler's resource id of the primitive (<see cref="StaticResourceId"/>).</summary>
+        public int ResourceId
         {
             get { return StaticResourceId; }
         }
 
-        /// <inheritdoc />
-        public override TypeSpecificPrimitiveData TypeSpecificData
+        /// <summary>The primitive's type-specific data: its resource id and terminal count.</summary>
+        public TypeSpecificPrimitiveData TypeSpecificData
         {
             get { return _primitiveData; }
         }

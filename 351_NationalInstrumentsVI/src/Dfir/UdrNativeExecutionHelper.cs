@@ -112,7 +112,7 @@ namespace NationalInstruments.VI.Dfir
         /// Only the three class flavors are mapped; any other native type, or a UDR whose class is
         /// not registered here, gives ValriTor.Unset rather than an exception.
         /// </summary>
-        public ValriTor GetValriTor(NativeDataType nativeDataType, IJsonTypeSerialization serializer)
+        public ValriTor GetValriTor(NativeDataType nativeDataType, IEnumerable<IRefnumNativeDataTypeToValriTorExecutionHelper> refnumHelpersForNativeDataTypeToValriTor)
         {
             // Create a refnum type a UDR
             if ((nativeDataType.RefnumFlavor == NativeDataLibrary.RefnumFlavor.ClassTypedef) ||

@@ -1032,6 +1032,30 @@ namespace NationalInstruments.VI.Resources
             }
         }
         
+        internal static string LoopCondition_DisplayName {
+            get {
+                return ResourceManager.GetString("LoopCondition_DisplayName", resourceCulture);
+            }
+        }
+        
+        internal static string LoopIteration_DisplayName {
+            get {
+                return ResourceManager.GetString("LoopIteration_DisplayName", resourceCulture);
+            }
+        }
+        
+        internal static string LoopMax_DisplayName {
+            get {
+                return ResourceManager.GetString("LoopMax_DisplayName", resourceCulture);
+            }
+        }
+        
+        internal static string LoopTimer_DisplayName {
+            get {
+                return ResourceManager.GetString("LoopTimer_DisplayName", resourceCulture);
+            }
+        }
+        
         internal static string LoopCondition_Continue_TerminalName {
             get {
                 return ResourceManager.GetString("LoopCondition_Continue_TerminalName", resourceCulture);

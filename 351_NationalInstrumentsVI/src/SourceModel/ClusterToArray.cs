@@ -7,6 +7,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using JetBrains.Annotations;
 
 namespace NationalInstruments.VI.SourceModel
 {

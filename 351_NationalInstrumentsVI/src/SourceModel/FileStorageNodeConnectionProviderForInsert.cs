@@ -8,7 +8,7 @@ using NationalInstruments.MocCommon.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
 {
-    [ExportConnectionProvider("NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument")]
+    [ExportConnectionProviderForInsert("NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument", null)]
     internal class FileStorageNodeConnectionProviderForInsert : DefaultTerminalProvider
     {
         /// <summary>

@@ -179,7 +179,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        protected override DomModel CreateDomModelCore(HtmlFrontPanelLocation destination, Uri relativeUri)
+        protected override NationalInstruments.PanelCommon.SourceModel.DomModel CreateDomModelCore(NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation destination, Uri relativeUri)
         {
             return new NativeHtmlDomModel(destination, relativeUri);
         }

@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Builds the page DOM for a given destination; the steps run in a fixed order because later
     /// ones edit sections created by earlier ones.
     /// </summary>
-    internal DomModel CreateDomModel(TypelessHtmlElement panelHtmlElement, HtmlFrontPanelLocation destination)
+    internal NationalInstruments.PanelCommon.SourceModel.DomModel CreateDomModel(TypelessHtmlElement panelHtmlElement, NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation destination)
     {
       var virtualInstrumentDomModelRelativePath = this.GetRelativeUriPathForVI();
 
@@ -83,14 +83,14 @@ namespace NationalInstruments.VI.SourceModel
 
       // The debugger page gets the panel section and id but the panel element is not placed at top
       // level.
-      if (destination != HtmlFrontPanelLocation.Debugger)
+      if (destination != NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.Debugger)
         result.AddFrontPanelToTopLevel(panelHtmlElement);
 
       result.SetFrontPanelId((ControlPanelModel) FrontPanel);
 
       // Run-mode popout skips static resources and the web application element; every other
       // destination gets both, after the panel section exists.
-      if (destination != HtmlFrontPanelLocation.RunModePopout) //popout does not have to load static resources
+      if (destination != NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.RunModePopout) //popout does not have to load static resources
       {
         result.AddStaticResources(destination); //important to be after setting the sections!
         var virtualInstrumentQualifiedName = GetVIName();
@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.SourceModel
       return result;
     }
 
-    protected abstract DomModel CreateDomModelCore(HtmlFrontPanelLocation destination, System.Uri relativeUri);
+    protected abstract NationalInstruments.PanelCommon.SourceModel.DomModel CreateDomModelCore(NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation destination, System.Uri relativeUri);
 
     protected abstract string GetHtmlPageTemplate();
 

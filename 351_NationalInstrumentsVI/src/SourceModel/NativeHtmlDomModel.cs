@@ -15,9 +15,9 @@ namespace NationalInstruments.VI.SourceModel
   /// Web page model for a native panel: it fixes the panel size, the engine, the remote address and
   /// where static resources are loaded from.
   /// </summary>
-  internal class NativeHtmlDomModel : DomModel
+  internal class NativeHtmlDomModel : NationalInstruments.PanelCommon.SourceModel.DomModel
   {
-    internal NativeHtmlDomModel(HtmlFrontPanelLocation location, Uri relativeUriForVI)
+    internal NativeHtmlDomModel(NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation location, Uri relativeUriForVI)
       : base(location, relativeUriForVI)
     {
     }
@@ -43,12 +43,12 @@ namespace NationalInstruments.VI.SourceModel
       HtmlNode body,
       HtmlNode webAppElement,
       QualifiedName absoluteName,
-      HtmlFrontPanelLocation location)
+      NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation location)
     {
       webAppElement.SetAttributeValue("engine", "NATIVE");
       // Only browser live edit and preview talk to the remote panel on port 8181 of the page's own
       // host; every other location has the attribute removed.
-      if (location == HtmlFrontPanelLocation.WebBrowserLiveEdit || location == HtmlFrontPanelLocation.WebBrowserPreview)
+      if (location == NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.WebBrowserLiveEdit || location == NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.WebBrowserPreview)
         webAppElement.SetAttributeValue("remote-address", ":8181/remotepanel");
       else
         webAppElement.Attributes.Remove("remote-address");
@@ -56,25 +56,25 @@ namespace NationalInstruments.VI.SourceModel
 
     public override Uri GetRelativeUriForStaticResource(
       HtmlResource resource,
-      HtmlFrontPanelLocation location)
+      NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation location)
     {
       // Preview and any location not listed load resources from the site root; the execution
       // engine and live edit load them under the versioned resource folder.
       string path = "/";
       switch (location)
       {
-        case HtmlFrontPanelLocation.ExecutionEngineFrontPanel:
-        case HtmlFrontPanelLocation.WebBrowserLiveEdit:
+        case NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.ExecutionEngineFrontPanel:
+        case NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.WebBrowserLiveEdit:
           path = "ni-webvi-resource-v0/";
           break;
-        case HtmlFrontPanelLocation.WebBrowserPreview:
+        case NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.WebBrowserPreview:
           break;
       }
       return new Uri(path + resource.Path, UriKind.Relative);
     }
 
     public override IReadOnlyList<HtmlResource> GetStaticResources(
-      HtmlFrontPanelLocation location)
+      NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation location)
     {
       return (IReadOnlyList<HtmlResource>) NativeVIHtmlResources.Instance.ForConfiguration(location);
     }

@@ -80,9 +80,9 @@ namespace NationalInstruments.VI.SourceModel
         private void AddHtmlContent(TypelessXamlElement xaml, XamlGenerationContext context)
         {
             _compileCancellationToken?.ThrowIfCanceled();
-            DomModel frontPanelDom = null;
-            DomModel remotePanelDom = null;
-            DomModel framelessPanelDom;
+            NationalInstruments.PanelCommon.SourceModel.DomModel frontPanelDom = null;
+            NationalInstruments.PanelCommon.SourceModel.DomModel remotePanelDom = null;
+            NationalInstruments.PanelCommon.SourceModel.DomModel framelessPanelDom;
             string frontPanelContent;
             string frontPanelContentBytes;
             string framelessPanelContent;
@@ -96,16 +96,16 @@ namespace NationalInstruments.VI.SourceModel
                 var htmlElement = _frontPanel.GenerateHtml(context.IdGeneratorForRuntime);
 
                 _compileCancellationToken?.ThrowIfCanceled();
-                frontPanelDom = TargetImplementation.CreateDomModel(htmlElement, HtmlFrontPanelLocation.FrontPanel);
+                frontPanelDom = TargetImplementation.CreateDomModel(htmlElement, NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.FrontPanel);
                 // The remote DOM is built only when the remote panel is enabled; it stays null
                 // otherwise, and no HtmlRemotePanelContent property is written below.
                 if (TargetImplementation.EnableRemotePanel)
                 {
-                    remotePanelDom = TargetImplementation.CreateDomModel(htmlElement, HtmlFrontPanelLocation.RemotePanel);
+                    remotePanelDom = TargetImplementation.CreateDomModel(htmlElement, NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.RemotePanel);
                 }
 
                 _compileCancellationToken?.ThrowIfCanceled();
-                framelessPanelDom = TargetImplementation.CreateDomModel(htmlElement, HtmlFrontPanelLocation.FramelessPanel);
+                framelessPanelDom = TargetImplementation.CreateDomModel(htmlElement, NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.FramelessPanel);
             }
 
             //Generate front panel html blob

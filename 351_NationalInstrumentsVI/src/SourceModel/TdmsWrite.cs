@@ -216,7 +216,7 @@ namespace NationalInstruments.VI.SourceModel
         public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The DFIR primitive is built without using the terminal info or helper passed in.
-            return TdmsWritePrimitive.Create(null);
+            return TDMSWritePrimitive.Create(null);
         }
     }
 }

@@ -13,8 +13,8 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// A connection provider to create additional connections when there are suitable existing error wires not connected to the insert wire
     /// </summary>
-    [ExportConnectionProvider("NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument", null)]
-    class ErrorWireConnectionProvider : IConnectionProvider
+    [ExportConnectionProviderForInsert("NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument", null)]
+    class ErrorWireConnectionProvider : IConnectionProviderForInsert
     {
         /// <summary>
         /// Gets the terminals that should be used to make the input and output connections for insertion in the provided wire segment

@@ -33,6 +33,13 @@ namespace NationalInstruments.Compiler
         /// Non-user changes should not interfere with the definition load status of an item, so we need some way to
         /// distinguish non-user changes.
         /// </summary>
-        InvalidateCompileForNonUserEdit
+        InvalidateCompileForNonUserEdit,
+
+        // Named by the components' compiler service: the invalidation a semantic change makes by default.
+        Default = InvalidateCompile,
+
+        // Named by the type definitions' compiler service on a save: the compile is invalidated for an edit the user
+        // did not make, and redone only if semantic analysis changes the graph.
+        InvalidateIfSemanticAnalysisChangesDfir = InvalidateCompileForNonUserEdit
     }
 }

@@ -19,5 +19,17 @@ namespace NationalInstruments.Compiler
         /// Compilation phase where we convert DFIR to CodeGen input and call CodeGen.
         /// </summary>
         TargetCompile,
+
+        // Named by the common model: the errors its preprocessing transforms reflect, and the linking messages of link
+        // time analysis, are those of semantic analysis.
+        Preprocessing = SemanticAnalysis,
+        LinkTimeAnalysis = SemanticAnalysis,
+
+        // Named by the component editor and its licence definitions: analysis and linking, and the errors reflected
+        // after (or by) the reflection of errors, are those of semantic analysis as well.
+        Analyze = SemanticAnalysis,
+        Linking = SemanticAnalysis,
+        Reflection = SemanticAnalysis,
+        PostReflect = SemanticAnalysis,
     }
 }

@@ -40,6 +40,9 @@ namespace NationalInstruments.Compiler
         /// Represents a state of the compile having previously had an error but in the process
         /// of running (which could produce another error).
         /// </summary>
-        PreviouslyHadErrorAndNotYetFinished
+        PreviouslyHadErrorAndNotYetFinished,
+
+        // Named by the common model's non-compiling types: their compile completes with an empty built package.
+        EmptyBuiltPackage = Complete
     }
 }

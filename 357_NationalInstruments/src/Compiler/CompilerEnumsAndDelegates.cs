@@ -65,39 +65,6 @@ namespace NationalInstruments.Compiler
         YesBecauseStaleOrCompilingDependencies
     }
 
-    public enum ParameterCallUsage
-    {
-        None,
-        Required,
-        Optional,
-        Recommended,
-        DynamicDispatch,
-
-        // Written new: the values 309's data items and function definitions name (how a parameter may be given in a
-        // call, where it shows, and not yet known).
-        FrontPanel,
-        Unknown,
-        UseWireOnly,
-        AllowConstant,
-        AllowResetValue,
-        AllowStaticConstant,
-
-        // Written new: the values the external code's parameters name (295: the default usage and the defaults of an
-        // entry point's input and output, the directions a shared-library parameter may be called in, the access
-        // a library parameter may be called with, the scalar in/out of a .NET parameter).
-        Default,
-        DefaultInput,
-        DefaultOutput,
-        In,
-        Out,
-        InOut,
-        ReadOnly,
-        Write,
-        ReadWrite,
-        RequiredReadOnly,
-        Scalar_In,
-        Scalar_Out
-    }
 
     public delegate void PostCompileErrorClearingEventHandler(TargetCompiler compiler, BuildSpec buildSpec, IEnumerable<CompileSpecification> oldDependencies, bool matchLVBitFile);
 
@@ -106,7 +73,18 @@ namespace NationalInstruments.Compiler
         TaskStarted,
         TaskFinished,
         AllFinished,
-        Canceled
+        Canceled,
+
+        // Named by the common model's compile progress dialog, which counts the updates of the progress: each task's
+        // start (a definition being analyzed or compiled) is one.
+        Update = TaskStarted,
+
+        // Named by the component editor's build queue (NationalInstruments.MocCommon.Components): a task started or
+        // finished, all finished, canceled.
+        Started = TaskStarted,
+        Finished = TaskFinished,
+        Completed = AllFinished,
+        Cancelled = Canceled
     }
 
     /// <summary>
@@ -171,14 +149,24 @@ namespace NationalInstruments.Compiler
     {
         Target,
         Component,
-        BuildSpecification
+        BuildSpecification,
+
+        // Named by the component editor: its build specification symbol table provider's level (the envoy manager of
+        // the build specifications).
+        EnvoyManager = BuildSpecification
     }
 
     public enum SymbolType
     {
         CompilerInternalSymbol,
         ReservedConditionalDisableSymbol,
-        ConditionalDisableSymbol
+        ConditionalDisableSymbol,
+
+        // Named by the components' symbol table provider: a symbol holding a plain value, a declared type (a component
+        // subtype), a file.
+        Value,
+        DeclaredType,
+        File
     }
 
     public enum ThreadAffinity
@@ -192,7 +180,17 @@ namespace NationalInstruments.Compiler
         /// <summary>
         /// SameAsCaller follows the calling thread instead of naming a fixed affinity.
         /// </summary>
-        SameAsCaller
+        SameAsCaller,
+
+        /// <summary>
+        /// Either thread (the common model's non-compiling types, which run no code): follows the calling thread.
+        /// </summary>
+        Either = SameAsCaller,
+
+        /// <summary>
+        /// The user interface thread (the components' compile signatures name it so).
+        /// </summary>
+        User = UserInterface
     }
 
     /// <summary>

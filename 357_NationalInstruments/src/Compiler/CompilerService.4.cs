@@ -91,7 +91,7 @@ namespace NationalInstruments.Compiler
         /// A signature property (<see cref="GetSignatureObserverProperties"/>) of an observed method call target
         /// changed: the graph that calls it is no longer current, so it is analyzed and compiled again.
         /// </summary>
-        public void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
+        public virtual void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
         {
             if (modelElement is IMethodCallTarget methodCallTarget
                 && _cachedDependencyObservees.Values.Any(observees => observees.GetBucketsThisPhaseAndEarlier(CompilePhase.TargetCompile).Contains(methodCallTarget)))

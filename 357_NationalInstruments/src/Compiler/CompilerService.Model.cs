@@ -376,13 +376,14 @@ namespace NationalInstruments.Compiler
         /// Gets the text of the message about a recursive cycle through a document that can't call itself (it is not
         /// reentrant); the cycle is put in at {0}.
         /// </summary>
-        internal virtual string InvalidRecursiveCycleMessageFormatString => Resources.LocalizedStrings.RecursionMessageChanges_FileIsNotReentrantMessageFormat;
+        protected internal virtual string InvalidRecursiveCycleMessageFormatString => Resources.LocalizedStrings.RecursionMessageChanges_FileIsNotReentrantMessageFormat;
 
         /// <summary>
         /// Gets whether the service checks the recursive cycles its document takes part in: while it is attached to a
-        /// target it compiles for.
+        /// target it compiles for. A kind of document that never takes part in one (the type definitions) or always checks
+        /// (the user-defined refnum classes) overrides it.
         /// </summary>
-        internal bool ShouldDoRecursionCheck => IsCompilerServiceInValidState && _targetCompiler != null;
+        protected internal virtual bool ShouldDoRecursionCheck => IsCompilerServiceInValidState && _targetCompiler != null;
 
         /// <summary>
         /// Gets the element a build spec's source envoy stands for: the element the compiler's messages name as their

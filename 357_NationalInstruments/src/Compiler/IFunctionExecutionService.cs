@@ -46,6 +46,12 @@ namespace NationalInstruments.Compiler
         }
 
         /// <summary>
+        /// Gets the executable of the master function (the <see cref="IExecutionService.MasterExecutable"/> of a function's
+        /// execution service); null when there is none. The common model's clone paths and the VI's run panels read it.
+        /// </summary>
+        ITopLevelExecutable? MasterExecutableFunction { get; }
+
+        /// <summary>
         /// Returns the on-disk resource associated with this execution service.
         /// </summary>
         IDataspace FunctionDataspace { get; }

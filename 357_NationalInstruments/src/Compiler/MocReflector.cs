@@ -15,7 +15,7 @@ namespace NationalInstruments.Compiler
     /// transforms whose interface the reflector implements. A reflector belongs to one compile specification; a newer
     /// compile makes it stale, and a stale reflector reflects nothing.
     /// </summary>
-    public abstract class MocReflector
+    public abstract class MocReflector : IRedirectMessages
     {
         private readonly IMessageDescriptorTranslator _additionalErrorTexts;
 
@@ -95,6 +95,18 @@ namespace NationalInstruments.Compiler
         /// <summary>Called once the semantic analysis of the reflected compile completed (a derived reflector acts on it).</summary>
         public virtual void OnSemanticAnalysisComplete()
         {
+        }
+
+        /// <summary>
+        /// Places a message the reflector made on another model element (a reflector may reword it for its new place):
+        /// by default the message as it is.
+        /// </summary>
+        /// <param name="originalMessage">The message's creator.</param>
+        /// <param name="newRecipient">The element the message goes to.</param>
+        /// <param name="newSubpartId">The part of the element it points at, or null.</param>
+        public virtual void RedirectMessage(MessageCreator originalMessage, Element newRecipient, string newSubpartId)
+        {
+            newRecipient.ReportMessage(originalMessage, newSubpartId);
         }
 
         /// <summary>
@@ -326,7 +338,7 @@ namespace NationalInstruments.Compiler
                 ErrorToDescription(dfirMessage.Descriptor),
                 dfirMessage.Attributes,
                 CompileSpecification,
-                null);
+                this);
         }
 
         /// <summary>

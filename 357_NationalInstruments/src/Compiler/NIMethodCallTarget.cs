@@ -25,7 +25,7 @@ namespace NationalInstruments.DataTypes
         /// <summary>Gets whether <paramref name="methodType"/> is marked as implemented by no compiler.</summary>
         /// <param name="methodType">A method signature.</param>
         /// <returns>Whether it is marked.</returns>
-        public static bool DoesNotImplementMocCompilerAttribute(ValriTor methodType)
+        public static bool DoesNotImplementMocCompilerAttribute(this ValriTor methodType)
         {
             return !methodType.IsUnset()
                 && methodType.TryGetAttributeValue(DoesNotImplementMocCompilerAttributeName)?.Value is bool marked

@@ -10,5 +10,9 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>Any thread but the application's main thread.</summary>
         NotApplicationMainThread,
+
+        /// <summary>The user interface thread (the application's main thread; the VI's native method serializer's
+        /// default names it so).</summary>
+        UIThread = ApplicationMainThread,
     }
 }

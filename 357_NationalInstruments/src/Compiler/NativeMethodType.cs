@@ -31,12 +31,18 @@ namespace NationalInstruments.DataTypes
         /// <summary>The attribute holding the name of the library function called when the call is unreserved.</summary>
         public const string UnreserveCallbackAttributeName = "NativeMethod.UnreserveCallback";
 
+        /// <summary>The attribute of how the call checks for errors.</summary>
+        public const string ErrorCheckingLevelAttributeName = "NativeMethod.ErrorCheckingLevel";
+
+        /// <summary>The attribute of how the call encodes its strings.</summary>
+        public const string StringEncodingAttributeName = "NativeMethod.StringEncoding";
+
         /// <summary>Indicates whether the type is a native method type.</summary>
         public static bool IsNativeMethodType(ValriTor type) =>
             !type.IsUnset() && type.IsFunction() && type.TryGetAttributeValue(LibraryPathAttributeName).HasValue;
 
         /// <summary>Gets the path (or name) of the library the method is in, as written.</summary>
-        public static string GetLibraryPath(ValriTor nativeMethod) => GetString(nativeMethod, LibraryPathAttributeName);
+        public static string GetLibraryPath(this ValriTor nativeMethod) => GetString(nativeMethod, LibraryPathAttributeName);
 
         /// <summary>Gets the library path with its wildcards resolved (see <see cref="GetLibraryPathWithWildcardsResolved(string)"/>).</summary>
         public static string GetLibraryPathWithWildcardsResolved(ValriTor nativeMethod) => GetLibraryPathWithWildcardsResolved(GetLibraryPath(nativeMethod));
@@ -72,13 +78,25 @@ namespace NationalInstruments.DataTypes
                 : NativeMethodThreadingRestriction.ApplicationMainThread;
 
         /// <summary>Gets the name of the library function called when the call is aborted, or an empty string.</summary>
-        public static string GetAbortCallbackMethodName(ValriTor nativeMethod) => GetString(nativeMethod, AbortCallbackAttributeName);
+        public static string GetAbortCallbackMethodName(this ValriTor nativeMethod) => GetString(nativeMethod, AbortCallbackAttributeName);
 
         /// <summary>Gets the name of the library function called when the call is reserved, or an empty string.</summary>
-        public static string GetReserveCallbackMethodName(ValriTor nativeMethod) => GetString(nativeMethod, ReserveCallbackAttributeName);
+        public static string GetReserveCallbackMethodName(this ValriTor nativeMethod) => GetString(nativeMethod, ReserveCallbackAttributeName);
 
         /// <summary>Gets the name of the library function called when the call is unreserved, or an empty string.</summary>
-        public static string GetUnreserveCallbackMethodName(ValriTor nativeMethod) => GetString(nativeMethod, UnreserveCallbackAttributeName);
+        public static string GetUnreserveCallbackMethodName(this ValriTor nativeMethod) => GetString(nativeMethod, UnreserveCallbackAttributeName);
+
+        /// <summary>Gets how the call checks for errors (<see cref="NativeMethodErrorCheckingLevel.Default"/> when none is given).</summary>
+        public static NativeMethodErrorCheckingLevel GetErrorCheckingLevel(this ValriTor nativeMethod) =>
+            !nativeMethod.IsUnset() && nativeMethod.TryGetAttributeValue(ErrorCheckingLevelAttributeName)?.Value is NativeMethodErrorCheckingLevel level
+                ? level
+                : NativeMethodErrorCheckingLevel.Default;
+
+        /// <summary>Gets how the call encodes its strings (<see cref="NativeMethodStringEncoding.Utf8"/> when none is given).</summary>
+        public static NativeMethodStringEncoding GetStringEncoding(this ValriTor nativeMethod) =>
+            !nativeMethod.IsUnset() && nativeMethod.TryGetAttributeValue(StringEncodingAttributeName)?.Value is NativeMethodStringEncoding encoding
+                ? encoding
+                : NativeMethodStringEncoding.Utf8;
 
         private static string GetString(ValriTor type, string attributeName) =>
             type.IsUnset() ? string.Empty : type.TryGetAttributeValue(attributeName)?.Value as string ?? string.Empty;
@@ -86,35 +104,69 @@ namespace NationalInstruments.DataTypes
 
     /// <summary>
     /// Builds a native method type: a function named after the library function, with its parameters and return
-    /// type, attributed with the library, calling convention, thread and callbacks of the call.
+    /// type, attributed with the library, calling convention, thread, callbacks, error checking and string encoding of
+    /// the call. Built either with the library fixed in the type or (from the function name alone) with the library
+    /// path wired on the diagram.
     /// </summary>
-    public sealed class NativeMethodTypeBuilder
+    public class NativeMethodTypeBuilder
     {
-        private readonly List<(ValriTor Type, string Name, NIParameterPassingRule Input, NIParameterPassingRule Output)> _parameters =
-            new List<(ValriTor, string, NIParameterPassingRule, NIParameterPassingRule)>();
+        private readonly NIFunctionBuilder _function;
 
         /// <summary>Starts a native method of the function <paramref name="functionName"/> in the library <paramref name="libraryPath"/>.</summary>
         public NativeMethodTypeBuilder(string libraryPath, string functionName, CallingConvention callingConvention)
+            : this(functionName, libraryPath)
         {
-            LibraryPath = libraryPath ?? string.Empty;
-            FunctionName = functionName;
-            CallingConvention = callingConvention;
+            NativeCallingConvention = callingConvention;
         }
 
-        /// <summary>Gets the path (or name) of the library.</summary>
-        public string LibraryPath { get; }
+        /// <summary>Starts a native method of the function <paramref name="functionName"/> whose library path is wired on
+        /// the diagram.</summary>
+        public NativeMethodTypeBuilder(string functionName)
+            : this(functionName, string.Empty)
+        {
+            SpecifyPathOnDiagram = true;
+        }
+
+        /// <summary>Starts a native method of the function <paramref name="functionName"/> in the library <paramref name="libraryPath"/>
+        /// (C calling convention, main thread).</summary>
+        public NativeMethodTypeBuilder(string functionName, string libraryPath)
+        {
+            FunctionName = functionName ?? string.Empty;
+            LibraryPath = libraryPath ?? string.Empty;
+            NativeCallingConvention = CallingConvention.Cdecl;
+            _function = SolvaNia.Factory.DefineFunction(FunctionName);
+        }
+
+        /// <summary>Gets or sets the path (or name) of the library.</summary>
+        public string LibraryPath { get; set; }
 
         /// <summary>Gets the name of the library function.</summary>
         public string FunctionName { get; }
 
-        /// <summary>Gets the calling convention.</summary>
-        public CallingConvention CallingConvention { get; }
+        /// <summary>Gets the name of the library function (as <see cref="FunctionName"/>).</summary>
+        public string MethodName => FunctionName;
+
+        /// <summary>Gets or sets the calling convention.</summary>
+        public CallingConvention NativeCallingConvention { get; set; }
+
+        /// <summary>Gets the calling convention (as <see cref="NativeCallingConvention"/>).</summary>
+        public CallingConvention CallingConvention => NativeCallingConvention;
 
         /// <summary>Gets or sets whether the library path is wired on the diagram.</summary>
         public bool SpecifyPathOnDiagram { get; set; }
 
         /// <summary>Gets or sets the thread the call must run on.</summary>
         public NativeMethodThreadingRestriction ThreadingRestriction { get; set; }
+
+        /// <summary>Gets or sets how the call checks for errors.</summary>
+        public NativeMethodErrorCheckingLevel ErrorCheckingLevel { get; set; }
+
+        /// <summary>Gets or sets how the call encodes its strings.</summary>
+        public NativeMethodStringEncoding StringEncoding { get; set; }
+
+        /// <summary>Gets or sets whether a model of computation's compiler compiles the method (false marks it with
+        /// <see cref="NIMethodCallTarget.AddDoesNotImplementMocCompilerAttribute"/>).</summary>
+        public bool MocCompilable { get; set; } = true;
 
         /// <summary>Gets or sets the return type (void when unset).</summary>
         public ValriTor ReturnType { get; set; }
@@ -128,30 +180,82 @@ namespace NationalInstruments.DataTypes
         /// <summary>Gets or sets the name of the library function called when the call is unreserved.</summary>
         public string UnreserveCallbackMethodName { get; set; } = string.Empty;
 
+        /// <summary>Gets the parameters added so far, in order.</summary>
+        public IEnumerable<NIParameterBuilder> Parameters => _function.ParameterBuilders;
+
         /// <summary>Adds a parameter after the ones added before.</summary>
         public void AddParameter(ValriTor type, string name, NIParameterPassingRule inputRule, NIParameterPassingRule outputRule)
         {
-            _parameters.Add((type, name, inputRule, outputRule));
+            _function.DefineParameter(type, name, inputRule, outputRule);
+        }
+
+        /// <summary>Adds a parameter after the ones added before, which a call may wire in and out.</summary>
+        public void AddParameter(ValriTor type, string name)
+        {
+            AddParameter(type, name, NIParameterPassingRule.Optional, NIParameterPassingRule.Optional);
         }
 
         /// <summary>Makes the native method type.</summary>
-        public ValriTor CreateNativeMethodType()
+        public ValriTor CreateType()
         {
-            var function = SolvaNia.Factory.DefineFunction(FunctionName);
-            foreach (var parameter in _parameters)
-            {
-                function.DefineParameter(parameter.Type, parameter.Name, parameter.Input, parameter.Output);
-            }
-            function.SetReturnType(ReturnType.IsUnset() ? SolvaNia.Void : ReturnType);
-            var attributed = function.CreateType().DefineAttributed();
-            attributed.AddAttribute(NativeMethodType.LibraryPathAttributeName, LibraryPath, true);
+            _function.SetReturnType(ReturnType.IsUnset() ? SolvaNia.Void : ReturnType);
+            var attributed = _function.CreateType().DefineAttributed();
+            attributed.AddAttribute(NativeMethodType.LibraryPathAttributeName, LibraryPath ?? string.Empty, true);
             attributed.AddAttribute(NativeMethodType.SpecifyPathOnDiagramAttributeName, SpecifyPathOnDiagram, true);
-            attributed.AddAttribute(NativeMethodType.CallingConventionAttributeName, CallingConvention, true);
+            attributed.AddAttribute(NativeMethodType.CallingConventionAttributeName, NativeCallingConvention, true);
             attributed.AddAttribute(NativeMethodType.ThreadingRestrictionAttributeName, ThreadingRestriction, true);
             attributed.AddAttribute(NativeMethodType.AbortCallbackAttributeName, AbortCallbackMethodName ?? string.Empty, true);
             attributed.AddAttribute(NativeMethodType.ReserveCallbackAttributeName, ReserveCallbackMethodName ?? string.Empty, true);
             attributed.AddAttribute(NativeMethodType.UnreserveCallbackAttributeName, UnreserveCallbackMethodName ?? string.Empty, true);
-            return attributed.CreateType();
+            attributed.AddAttribute(NativeMethodType.ErrorCheckingLevelAttributeName, ErrorCheckingLevel, true);
+            attributed.AddAttribute(NativeMethodType.StringEncodingAttributeName, StringEncoding, true);
+            var type = attributed.CreateType();
+            return MocCompilable ? type : type.AddDoesNotImplementMocCompilerAttribute();
         }
+
+        /// <summary>Makes the native method type (as <see cref="CreateType"/>).</summary>
+        public ValriTor CreateNativeMethodType() => CreateType();
+    }
+
+    /// <summary>
+    /// How a native method call checks for errors.
+    /// </summary>
+    public enum NativeMethodErrorCheckingLevel
+    {
+        /// <summary>The default checks.</summary>
+        Default,
+
+        /// <summary>The most checks (of the parameters and the call).</summary>
+        Maximum,
+
+        /// <summary>No checks.</summary>
+        Disabled,
+
+        /// <summary>The parameters' checks, then the system's.</summary>
+        ParamsThenSystem,
+
+        /// <summary>The error code the native function returns.</summary>
+        UseNativeErrorCode,
+    }
+
+    /// <summary>
+    /// How a native method call encodes its strings.
+    /// </summary>
+    public enum NativeMethodStringEncoding
+    {
+        /// <summary>UTF-8.</summary>
+        Utf8,
+
+        /// <summary>UTF-8 (as <see cref="Utf8"/>).</summary>
+        UTF8 = Utf8,
+
+        /// <summary>The system's active code page.</summary>
+        Acp,
+
+        /// <summary>A given code page.</summary>
+        CodePage,
+
+        /// <summary>ANSI.</summary>
+        Ansi,
     }
 }

@@ -85,6 +85,11 @@ namespace NationalInstruments.Dfir
         public static readonly DfirRootRuntimeType GllType = new DfirRootRuntimeType("Gll");
 
         /// <summary>
+        /// The runtime type of a source library (the component editor's source library compile handler compiles it).
+        /// </summary>
+        public static readonly DfirRootRuntimeType SourceLibraryType = new DfirRootRuntimeType("SourceLibrary");
+
+        /// <summary>
         /// Identity rests on this string alone; two instances built from equal strings compare
         /// equal and hash alike.
         /// </summary>

@@ -677,7 +677,7 @@ namespace NationalInstruments.Dfir
 
         /// <summary>Tells the root's listeners that a property of this node changed.</summary>
         /// <param name="propertyChanged">The property's name.</param>
-        internal void NotifyPropertyChange(string propertyChanged)
+        protected internal void NotifyPropertyChange(string propertyChanged)
         {
             var root = DfirRoot;
             if (root != null && root.EnableNotificationOnChange)

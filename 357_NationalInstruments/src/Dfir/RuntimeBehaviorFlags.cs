@@ -18,5 +18,11 @@ namespace NationalInstruments.Dfir
         /// Equals 30: every side-effect and state bit, but not IsYielding.
         /// </summary>
         AllSideEffectsAndState = CausesRuntimeSideEffects | CausesDfirRootInvariantSideEffects | ReliesOnRuntimeState | ReliesOnDfirRootInvariantState,
+
+        // Named by the common model's control method nodes: run only when an output is needed; sensitive to the agent
+        // (the host) it runs on; calls the host directly.
+        OnlyWhenNeeded = 32,
+        AgentSensitive = 64,
+        HasDirectHostCall = 128,
     }
 }

@@ -68,5 +68,7 @@ namespace NationalInstruments.Dfir
         NotAllowed = 37,
         Ignored = 38,
         XNode = 39,
+        // Named by the common model's control method nodes: a terminal a wire may connect to.
+        Connectable = ConnectableInTerm,
     }
 }

@@ -45,7 +45,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="type">the valritor of a method</param>
         /// <returns>The thrall map if it exists, otherwise returns null</returns>
-        public static ThrallMap GetThrallMapAttribute(ValriTor type)
+        public static ThrallMap GetThrallMapAttribute(this ValriTor type)
         {
             AttributeValue? attriValue = type.TryGetAttributeValue(_attributeName);
             if (attriValue != null)

@@ -96,6 +96,27 @@ namespace NationalInstruments.Composition
         public string DisplayVersion { get; set; }
 
         /// <summary>
+        /// Gets or sets the product the packaged content supports (the distribution build records the application it was
+        /// built with); null when not given.
+        /// </summary>
+        public string SoftwareSupportProduct { get; set; }
+
+        /// <summary>
+        /// Gets or sets the version of <see cref="SoftwareSupportProduct"/>; null when not given.
+        /// </summary>
+        public string SoftwareSupportProductVersion { get; set; }
+
+        /// <summary>
+        /// Reads a manifest file (its file path is the one the manifest reports).
+        /// </summary>
+        /// <param name="manifestFilePath">The path of the manifest file.</param>
+        /// <returns>The manifest.</returns>
+        public static NIManifest Load(string manifestFilePath)
+        {
+            return ComponentLocation.ReadManifest(manifestFilePath);
+        }
+
+        /// <summary>
         /// Adds this definition's fields to the specified metadata dictionary.
         /// </summary>
         public void AddToMetadata(IDictionary<string, object> metadata)
@@ -150,6 +171,8 @@ namespace NationalInstruments.Composition
             DisplayName = reader["DisplayName"];
             MaintainerName = reader["MaintainerName"];
             DisplayVersion = reader["DisplayVersion"];
+            SoftwareSupportProduct = reader["SoftwareSupportProduct"];
+            SoftwareSupportProductVersion = reader["SoftwareSupportProductVersion"];
 
             // The description sits in a child element; the extra Read moves from the element onto
             // its text node before Value is taken.
@@ -175,6 +198,11 @@ namespace NationalInstruments.Composition
             writer.WriteAttributeString("DisplayVersion", DisplayVersion);
             writer.WriteAttributeString("DisplayName", DisplayName);
             writer.WriteAttributeString("MaintainerName", MaintainerName);
+            if (!string.IsNullOrEmpty(SoftwareSupportProduct))
+            {
+                writer.WriteAttributeString("SoftwareSupportProduct", SoftwareSupportProduct);
+                writer.WriteAttributeString("SoftwareSupportProductVersion", SoftwareSupportProductVersion ?? string.Empty);
+            }
 
             // In a separate element to prevent XmlWriter from writing action characters to the output and prevent the writer from altering the whitespace within the element's body.
             writer.WriteStartElement("Description");

@@ -45,6 +45,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Lets a task run on without awaiting it (as <see cref="IgnoreAwait(Task)"/>; the component editor's name).
+        /// </summary>
+        public static void IgnoreAwait2(this Task task, string reason = null)
+        {
+            IgnoreAwait(task);
+        }
+
+        /// <summary>
         /// Lets a task run on without awaiting it. A task that has already faulted throws at once; a failure
         /// that comes later (other than a cancellation) is reported as an error.
         /// </summary>

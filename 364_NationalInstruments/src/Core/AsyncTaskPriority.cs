@@ -63,5 +63,11 @@ namespace NationalInstruments.Core
 
         /// <summary>The UI's updates of data shown as it comes (a graph's plots): at the highest priority, as RealTime.</summary>
         RealtimeFast = Priority9,
+        // Named by the component editor: the highest worker priority; a background update.
+        VeryHigh = WorkerHighest,
+        BackgroundUpdate = Background,
+        // Named by the comparison: a background task of normal priority; no priority asked for.
+        BackgroundNormal = WorkerNormal,
+        None = DoNotCare,
     }
 }

@@ -22,6 +22,12 @@ namespace NationalInstruments.Core
         public static AsyncTaskPriorityToken MaxPriorityOrCurrentBackgroundThread(AsyncTaskPriorityToken priority) => MaxPriority(PrioritizedTaskSchedulerManager.CurrentBackgroundThreadAsyncPriority, priority);
 
         /// <summary>
+        /// The higher of <paramref name="priority"/> and the priority of the current background thread (the common
+        /// model's project optimizer opens envoys at it).
+        /// </summary>
+        public static AsyncTaskPriorityToken MaxPriorityOrCurrentBackgroundThread(this AsyncTaskPriority priority) => MaxPriorityOrCurrentBackgroundThread(new AsyncTaskPriorityToken(priority));
+
+        /// <summary>
         /// Max priority of the 2
         /// </summary>
         public static AsyncTaskPriority MaxPriority(AsyncTaskPriority priority1, AsyncTaskPriority priority2) => MaxPriority(priority1, priority2, false);

@@ -80,6 +80,17 @@ namespace NationalInstruments.Core
 		/// Determines if the command parameter is checked.
 		/// </summary>
 		/// <param name="parameter">parameter to query</param>
+		/// <returns>true if the parameter is checked, otherwise false</returns>
+		public static bool IsCheckedOrDefault(object parameter)
+		{
+			// An indeterminate parameter counts as not checked (the common model's icon editor asks so).
+			return IsCheckedOrDefault(parameter, false);
+		}
+
+		/// <summary>
+		/// Determines if the command parameter is checked.
+		/// </summary>
+		/// <param name="parameter">parameter to query</param>
 		/// <param name="defaultValue">default value if the parameter is indeterminate</param>
 		/// <returns>true if the parameter is checked, otherwise false</returns>
 		public static bool IsCheckedOrDefault(object parameter, bool defaultValue)

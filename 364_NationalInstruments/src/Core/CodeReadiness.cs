@@ -83,5 +83,16 @@ namespace NationalInstruments.Core
         // Named by the comparison's type definition compare engine: ready, with a few changes still to come (a
         // release candidate).
         ReadyWithChanges = RC1,
+
+        // Named by the common model's feature toggles (NationalInstruments.MocCommon): UserPreviewSoftware, a prerelease
+        // shown to users; UserPreviewSoftwareOpportunistic, one shown when the chance comes, before it (exploratory code);
+        // Investigation, an exploratory spike; ForShipping, production-ready code (a release); Obsolete, a feature that is
+        // switched off; DataHungry, a level of its own, the least ready.
+        UserPreviewSoftware = PreRelease,
+        UserPreviewSoftwareOpportunistic = Explore,
+        Investigation = Spike,
+        ForShipping = Release,
+        Obsolete = Inactive,
+        DataHungry = InitializedFromDefaults + 3,
     }
 }

@@ -32,7 +32,7 @@ namespace NationalInstruments.Core
         /// </summary>
         /// <param name="command">Command to create the separator adjacent to</param>
         /// <returns>Returns the separator command</returns>
-        public static ICommandEx CreateAdjacentSeparator(ICommandEx command)
+        public static ICommandEx CreateAdjacentSeparator(this ICommandEx command)
         {
             return CreateAdjacentSeparator(command, true);
         }
@@ -183,7 +183,7 @@ namespace NationalInstruments.Core
         /// Compares commands based on the underlying command type and not ShellCommandInstance
         /// type or how they are casting in command sources.
         /// </summary>
-        public static bool AreEqual(ICommand one, ICommand two)
+        public static bool AreEqual(this ICommand one, ICommand two)
         {
             // Trust the commands are valid unless they are ShellCommandInstances, which are stateful and
             // compare against their internal command instead.

@@ -152,6 +152,31 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Returns true when the given IO exception is caused by exclusive access to a file being denied (as
+        /// <see cref="IsProcessSharingAccessViolationExecption"/>, under the spelling the distribution builder uses).
+        /// </summary>
+        public static bool IsProcessSharingAccessViolationException(IOException ioException) => IsProcessSharingAccessViolationExecption(ioException);
+
+        /// <summary>
+        /// Returns true when the given IO exception is a failure to replace a file: the replaced file could not be removed
+        /// or the replacement not moved into its place (Win32 errors 1175 to 1177).
+        /// </summary>
+        public static bool IsUnableToReplaceException(IOException ioException)
+        {
+            var win32ExceptionErrorCode = ioException.HResult & 0xFFFF;
+            return win32ExceptionErrorCode >= 0x00000497 && win32ExceptionErrorCode <= 0x00000499;
+        }
+
+        /// <summary>
+        /// Returns true when the given IO exception is caused by the file already existing (Win32 errors 80 and 183).
+        /// </summary>
+        public static bool IsFileAlreadyExistsException(IOException ioException)
+        {
+            var win32ExceptionErrorCode = ioException.HResult & 0xFFFF;
+            return win32ExceptionErrorCode == 0x00000050 || win32ExceptionErrorCode == 0x000000B7;
+        }
+
+        /// <summary>
         /// Returns true when the exception comes from reading or writing storage (an I/O failure, or access to the
         /// file or folder denied); false for null.
         /// </summary>

@@ -19,6 +19,13 @@ namespace NationalInstruments.Core
         /// <summary>Gets or sets the text of the No button, or null for the default one.</summary>
         public string NoButtonText { get; set; }
 
+        /// <summary>Gets or sets the text of the Cancel button (its default text when null; the comparison's and the
+        /// component editor's boxes name their buttons so).</summary>
+        public string CancelButtonText { get; set; }
+
+        /// <summary>Gets or sets the text of the OK button (its default text when null).</summary>
+        public string OkayButtonText { get; set; }
+
         /// <summary>Gets or sets the answer Enter gives (and the no-op mode returns).</summary>
         public MessageBoxResult DefaultResult { get; set; } = MessageBoxResult.None;
     }

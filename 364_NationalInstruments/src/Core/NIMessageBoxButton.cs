@@ -10,5 +10,8 @@ namespace NationalInstruments.Core
         YesNoCancel,
         YesNo,
         Close,
+
+        // Named by the comparison's report box, shown while a report is made: no button at all (the program closes it).
+        None,
     }
 }

@@ -965,6 +965,10 @@ namespace NationalInstruments.Core
             _dontShow.Visibility = Visibility.Collapsed;
             switch (Button)
             {
+                case NIMessageBoxButton.None:
+                    // No button: the box stays until the program closes it.
+                    CloseButtonVisible = false;
+                    break;
                 case NIMessageBoxButton.OK:
                     CloseButtonVisible = false;
                     OkayButtonVisible = true;

@@ -316,6 +316,19 @@ namespace NationalInstruments.Core
             }
         }
 
+        /// <summary>Gets the highlight brush (as <see cref="NIHighlightBrush"/>; the common model and the component
+        /// editor name it so).</summary>
+        public static PlatformBrush NIHighlight => NIHighlightBrush;
+
+        /// <summary>Gets the true white brush (as <see cref="NITrueWhiteBrush"/>).</summary>
+        public static PlatformBrush NITrueWhite => NITrueWhiteBrush;
+
+        /// <summary>Gets the error brush (as <see cref="NIErrorBrush"/>).</summary>
+        public static PlatformBrush NIError => NIErrorBrush;
+
+        /// <summary>Gets the cool white brush (as <see cref="NICoolWhiteBrush"/>).</summary>
+        public static PlatformBrush NICoolWhite => NICoolWhiteBrush;
+
         public static PlatformBrush NIHighlightBrush
         {
             get

@@ -86,6 +86,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Adds a new overview counter (an ETW-backed counter that is not verbose), returning the index.
+        /// </summary>
+        public int AddOverviewCounter(string name, string description)
+        {
+            return DoAddCounter(name, description, true, false);
+        }
+
+        /// <summary>
         /// Adds a new ETW-backed verbose counter, returning the index.
         /// </summary>
         public int AddEtwTrackedVerboseCounter(string name, string description)

@@ -15,6 +15,9 @@ namespace NationalInstruments.Core
 
         /// <summary>The monitor nearest to the point.</summary>
         DefaultToNearest,
+
+        /// <summary>The monitor nearest to the point (as <see cref="DefaultToNearest"/>).</summary>
+        UseNearest = DefaultToNearest,
     }
 
     /// <summary>

@@ -192,6 +192,12 @@ namespace NationalInstruments.Core
         public static T FindAncestorOfType<T>(this DependencyObject obj) where T : class => VisualTreeWalker.FindAncestorOfType<T>(obj);
 
         /// <summary>
+        /// Returns the visual a command source is (<see cref="PlatformVisual.CastToVisual"/>; the component editor's commands
+        /// ask their parameter's associated visual so).
+        /// </summary>
+        public static PlatformVisual CastToVisual(this ICommandSourceEx commandSource) => PlatformVisual.CastToVisual(commandSource);
+
+        /// <summary>
         /// Returns the dependency object when it is of type <typeparamref name="T"/>, else its first visual ancestor of that type.
         /// </summary>
         public static T FindSelfOrAncestorOfType<T>(this DependencyObject obj) where T : class => ((PlatformVisual)obj).FindSelfOrAncestorOfType<T>();

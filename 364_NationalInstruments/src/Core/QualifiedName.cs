@@ -53,6 +53,11 @@ namespace NationalInstruments.Core
         public QualifiedName BeginningSegment => new QualifiedName(_identifiers.Take(Math.Max(0, _identifiers.Length - 1)).ToArray());
 
         /// <summary>
+        /// The name without its first identifier (the counterpart of <see cref="BeginningSegment"/>).
+        /// </summary>
+        public QualifiedName EndingSegment => new QualifiedName(_identifiers.Skip(Math.Min(1, _identifiers.Length)).ToArray());
+
+        /// <summary>
         /// The first identifier, or an empty string.
         /// </summary>
         public string First => _identifiers.Length == 0 ? string.Empty : _identifiers[0];
@@ -120,6 +125,26 @@ namespace NationalInstruments.Core
         public static QualifiedName MakeRelativeQualifiedName(QualifiedName basis, QualifiedName name)
         {
             return name.TrimCommonBeginningSegment(basis);
+        }
+
+        /// <summary>
+        /// Whether the name's first identifiers are those of another name (a name begins with itself).
+        /// </summary>
+        public bool BeginsWith(QualifiedName beginning)
+        {
+            var beginningIdentifiers = beginning?._identifiers ?? new string[0];
+            if (beginningIdentifiers.Length > _identifiers.Length)
+            {
+                return false;
+            }
+            for (var i = 0; i < beginningIdentifiers.Length; ++i)
+            {
+                if (_identifiers[i] != beginningIdentifiers[i])
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         /// <summary>

@@ -45,6 +45,13 @@ namespace NationalInstruments.Core
 
         /// <summary>What the inline converter reads normally: data, with identifiers read as numbers.</summary>
         Normal = Data | IdentifiersAsNumerics,
+
+        /// <summary>The common model's strict conversion: the text must be a value of the target type as it stands.</summary>
+        Strict = None,
+
+        /// <summary>The common model's flexible conversion (of numbers): a number the target type cannot hold exactly is
+        /// coerced to it.</summary>
+        Flexible = ForceConversion,
     }
 
     /// <summary>

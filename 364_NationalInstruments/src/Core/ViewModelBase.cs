@@ -20,6 +20,22 @@ namespace NationalInstruments.Core
         /// <inheritdoc />
         public event PropertyChangedEventHandler PropertyChanged;
 
+        /// <summary>Initializes a new instance of the <see cref="ViewModelBase"/> class.</summary>
+        protected ViewModelBase()
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="ViewModelBase"/> class over the model it presents
+        /// (212's compare result view models present their compare results).</summary>
+        /// <param name="model">The model.</param>
+        protected ViewModelBase(object model)
+        {
+            Model = model;
+        }
+
+        /// <summary>Gets the model the view model presents, or null.</summary>
+        public object Model { get; }
+
         /// <summary>
         /// Sets the view model of a visual.
         /// </summary>
@@ -53,10 +69,26 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Receives the events of the weak event managers the view model listens to; overrides handle theirs.
         /// </summary>
-        /// <returns>Whether the event was handled; the base handles none.</returns>
+        /// <returns>Whether the event was handled; the base handles the property changes of
+        /// <see cref="PropertyChangedEventManager"/> (through <see cref="HandlePropertyChanged"/>).</returns>
         public virtual bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
         {
+            if (managerType == typeof(PropertyChangedEventManager) && e is PropertyChangedEventArgs args)
+            {
+                HandlePropertyChanged(sender, args);
+                return true;
+            }
             return false;
+        }
+
+        /// <summary>
+        /// Called when a property of an object the view model listens to through <see cref="PropertyChangedEventManager"/>
+        /// changes; nothing by default.
+        /// </summary>
+        /// <param name="sender">The object whose property changed.</param>
+        /// <param name="args">The change.</param>
+        protected virtual void HandlePropertyChanged(object sender, PropertyChangedEventArgs args)
+        {
         }
 
         /// <summary>

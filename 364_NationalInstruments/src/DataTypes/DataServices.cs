@@ -59,7 +59,7 @@ namespace NationalInstruments.DataTypes
         /// <summary>
         /// Converts data to a type, or gives the type's default value when it cannot (null for a type that is or holds void).
         /// </summary>
-        public static object TryConvertDataOrDefaultValue(object sourceData, ValriTor destinationType) =>
+        public static object TryConvertDataOrDefaultValue(this object sourceData, ValriTor destinationType) =>
             ConvertValriTorData.TryConvertOrDefaultValue(sourceData, destinationType);
 
         /// <summary>

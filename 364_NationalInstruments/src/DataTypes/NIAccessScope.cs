@@ -25,5 +25,8 @@ namespace NationalInstruments.DataTypes
         /// Accessible from within the same library.
         /// </summary>
         Internal = 4,
+
+        // Named by the common model's type definitions: the scope of an accessor a member property lacks.
+        None = 5,
     }
 }

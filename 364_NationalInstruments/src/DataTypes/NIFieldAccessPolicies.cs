@@ -32,5 +32,7 @@ namespace NationalInstruments.DataTypes
         Launch = 32,
         /// <summary>A bundle's write of a cluster's fields (the cluster it writes comes in on its instance terminal).</summary>
         WriteCreatingIf0 = Write,
+        // Named by the common model's member property decomposition: an assignment (a write), beside Get.
+        Assign = Write,
     }
 }

@@ -21,6 +21,10 @@ namespace NationalInstruments.DataTypes
         /// <summary>Another name of <see cref="NotAllowed"/>: no passing rule is given.</summary>
         Unspecified = NotAllowed,
 
+        /// <summary>Another name of <see cref="NotAllowed"/>: the external code's parameters keep it for a direction
+        /// that has no terminal.</summary>
+        Unknown = NotAllowed,
+
         /// <summary>The caller may wire the parameter.</summary>
         Optional,
 

@@ -398,5 +398,55 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>Gets whether a type carries the refnum attribute that names a user-defined class.</summary>
         public static bool HasRefnumUdrClassAttribute(this ValriTor type) => RefnumAttributes.HasRefnumUdrClassAttribute(type);
+
+        /// <summary>
+        /// Gets the passing rule of a parameter from how a call may wire it: a required, recommended or dynamic-dispatch
+        /// parameter keeps that rule, one whose usage is not yet known is inferred by the compiler, and any other usage
+        /// (none given, optional, the ways of passing a value) leaves the parameter optional. The VI's graph builder, the
+        /// external code's and the web library's entry points and the signature caches ask it.
+        /// </summary>
+        /// <param name="callUsage">The parameter's call usage.</param>
+        /// <returns>The passing rule.</returns>
+        public static NIParameterPassingRule ParameterCallUsageToParameterPassingRule(this NationalInstruments.Compiler.ParameterCallUsage callUsage)
+        {
+            switch (callUsage)
+            {
+                case NationalInstruments.Compiler.ParameterCallUsage.Required:
+                case NationalInstruments.Compiler.ParameterCallUsage.RequiredReadOnly:
+                    return NIParameterPassingRule.Required;
+                case NationalInstruments.Compiler.ParameterCallUsage.Recommended:
+                    return NIParameterPassingRule.Recommended;
+                case NationalInstruments.Compiler.ParameterCallUsage.DynamicDispatch:
+                    return NIParameterPassingRule.DynamicDispatch;
+                case NationalInstruments.Compiler.ParameterCallUsage.Unknown:
+                    return NIParameterPassingRule.InferenceNeeded;
+                default:
+                    return NIParameterPassingRule.Optional;
+            }
+        }
+
+        /// <summary>Gets the name of a type's user-defined class (<see cref="RefnumAttributes.GetRefnumUdrClass"/>).</summary>
+        public static string GetRefnumUdrClass(this ValriTor type) => RefnumAttributes.GetRefnumUdrClass(type);
+
+        /// <summary>Gets the namespace of a type's user-defined class (<see cref="RefnumAttributes.GetRefnumUdrNamespace"/>).</summary>
+        public static string GetRefnumUdrNamespace(this ValriTor type) => RefnumAttributes.GetRefnumUdrNamespace(type);
+
+        /// <summary>Gets the refnum attribute that names a type's user-defined class (<see cref="RefnumAttributes.TryGetRefnumUdrClass"/>).</summary>
+        public static bool TryGetRefnumUdrClass(this ValriTor type, out AttributeValue attributeValue) => RefnumAttributes.TryGetRefnumUdrClass(type, out attributeValue);
+
+        /// <summary>Gets the refnum attribute that names the namespace of a type's user-defined class
+        /// (<see cref="RefnumAttributes.TryGetRefnumUdrNamespace"/>).</summary>
+        public static bool TryGetRefnumUdrNamespace(this ValriTor type, out AttributeValue? attributeValue) => RefnumAttributes.TryGetRefnumUdrNamespace(type, out attributeValue);
+
+        /// <summary>
+        /// Gets the type definitions that a type definition uses at its top level inside itself: those of its underlying
+        /// type (not the type definition itself). For a type that is no type definition, those of the type.
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The typedef types.</returns>
+        public static IEnumerable<ValriTor> FindAllTopLevelTypeDefinitionsInsideThisTypeDefinition(this ValriTor type)
+        {
+            return type.GetUnderlyingTypeIfTypeDefinition().FindAllTopLevelTypeDefinitions();
+        }
     }
 }

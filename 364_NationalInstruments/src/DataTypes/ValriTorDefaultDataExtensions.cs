@@ -74,6 +74,29 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Gets whether a value is the default value of a type (<see cref="CreateDefaultValueOrNullIfNone"/>), compared as
+        /// <see cref="DataServices.AreDataValuesEquivalent"/> compares values.
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <param name="value">The value.</param>
+        /// <returns>Whether the value is the type's default.</returns>
+        public static bool IsDefaultValue(this ValriTor type, object value)
+        {
+            return type.CanHaveValues() && DataServices.AreDataValuesEquivalent(type, type.CreateDefaultValueOrNullIfNone(), value);
+        }
+
+        /// <summary>
+        /// Creates the default value of a fixed size array type as the editor holds it: an array allocated to the type's
+        /// sizes, each element its type's default.
+        /// </summary>
+        /// <param name="type">The array type.</param>
+        /// <returns>The array.</returns>
+        public static object CreateAllocatedDefaultArrayValueForEditTime(this ValriTor type)
+        {
+            return CreateDefaultArray(type.IsModifier() ? type.GetModifiedType() : type);
+        }
+
+        /// <summary>
         /// Returns whether null stands for a type's default value: the type's default value is null (void, unknown)
         /// or it has none (309's data space copy then gives a null value the destination type's default).
         /// </summary>

@@ -3452,6 +3452,30 @@ namespace NationalInstruments.DataTypes
         {
             return type.IsProperty() && !string.IsNullOrEmpty(type.GetPropertySetterName());
         }
+
+        /// <summary>
+        /// Gets the name of the accessor of a property that an access uses: the getter's for a read, the setter's for a
+        /// write (an assignment); null for another access or a type that is no property.
+        /// </summary>
+        /// <param name="type">The property.</param>
+        /// <param name="action">The access.</param>
+        /// <returns>The accessor's name, or null.</returns>
+        public static string GetPropertyAccessorName(this ValriTor type, NIFieldAccessPolicies action)
+        {
+            if (!type.IsProperty())
+            {
+                return null;
+            }
+            switch (action)
+            {
+                case NIFieldAccessPolicies.Read:
+                    return type.GetPropertyGetterName();
+                case NIFieldAccessPolicies.Write:
+                    return type.GetPropertySetterName();
+                default:
+                    return null;
+            }
+        }
         #endregion Property Methods
 
         #region Event Methods

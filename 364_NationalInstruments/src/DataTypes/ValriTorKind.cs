@@ -58,5 +58,8 @@ namespace NationalInstruments.DataTypes
         /// AttributeValueListItem has no matching method in INITypeVisitor.
         /// </summary>
         AttributeValueListItem = 45,
+
+        // Named by the common model's member property decomposition: the kind of a class's member property (a property).
+        MemberProperty = Property,
     }
 }

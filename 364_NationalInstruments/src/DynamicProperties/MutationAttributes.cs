@@ -124,5 +124,16 @@ namespace NationalInstruments.DynamicProperties
         SupportsPartialLoading = 67108864,
 
         IsUnsafe = 134217728,
+
+        // Named by the component editor's mutations (NationalInstruments.MocCommon.Components); like the others they
+        // only describe a mutation: a plain or forward mutation (forward), one that breaks backward compatibility
+        // (forward only), and four of their own.
+        Mutate = Forward,
+        MutateForward = Forward,
+        BreaksBackward = ForwardOnly,
+        IsGenerated = 1 << 28,
+        UpdatesWorkspaceModelNamespaces = 1 << 29,
+        TopLevel = 1 << 30,
+        ForwardCompatible = 1 << 31,
     }
 }

@@ -74,5 +74,33 @@ namespace NationalInstruments.DynamicProperties
 
         /// <summary>The property has no serialization (a plain, not serializable symbol): the same as <see cref="DoNotPersist"/>.</summary>
         HasNoSerializationOption = DoNotPersist,
+
+        // Named by the common model (NationalInstruments.MocCommon): AutomationIgnore, a property automation does not
+        // expose (as Unscriptable); DisallowCopyPaste, one a copy does not take (as DoNotCopy); CategoryHidden, one the
+        // property categories do not show (as Invisible); Private, one neither shown nor scripted. The others are flags
+        // of their own: BasicElement and XmlAttribute (a data item's values, written as basic elements or attributes),
+        // NeedsSyncWriteTrap (a thrall map's writes are trapped in step), FailOnSerializationError (a cached default
+        // value fails its writer instead of being dropped), DataTypeDependent (a value that follows its data type),
+        // ConfigurationProperty (a literal's data shown in its configuration), UIModelOnly (an attached property of the
+        // UI model only).
+        AutomationIgnore = Unscriptable,
+        DisallowCopyPaste = DoNotCopy,
+        CategoryHidden = Invisible,
+        Private = Invisible | Unscriptable,
+        BasicElement = 1,
+        XmlAttribute = 4,
+        NeedsSyncWriteTrap = 1 << 27,
+        FailOnSerializationError = 1 << 28,
+        DataTypeDependent = 1 << 29,
+        ConfigurationProperty = 1 << 30,
+        UIModelOnly = 1 << 31,
+
+        // Named by the common model's comment, whose content these mark to be serialized: it is written when its merge
+        // script is generated (as GenerationRequired) and when it holds its default (as SerializationRequired).
+        SerializeMergeAdditive = GenerationRequired,
+        SerializeDefaultIfNoAttributes = SerializationRequired,
+        // Named by 362's time stamp text box (its value formatter): the value is compared as it stands, by its own
+        // Equals, as every property's value is; no flag of its own.
+        UseLiteralComparison = None,
     }
 }

@@ -103,6 +103,42 @@ namespace NationalInstruments.FeatureToggles
         }
 
         /// <summary>
+        /// Constructs the feature toggle export attribute from the preference name and the user visible name; the
+        /// category, if any, is set through <see cref="Category"/>.
+        /// </summary>
+        /// <param name="preferenceName">The preference name</param>
+        /// <param name="featureName">The user visible name for the feature</param>
+        public ExposeFeatureToggleAttribute(string preferenceName, string featureName)
+            : this(null, FeatureToggleSupport.DefaultUserVisibleReadiness, null, featureName, preferenceName, Array.Empty<string>())
+        {
+        }
+
+        /// <summary>
+        /// Constructs the feature toggle export attribute
+        /// </summary>
+        /// <param name="preferenceName">The preference name</param>
+        /// <param name="featureName">The user visible name for the feature</param>
+        /// <param name="enabledAtReadiness">The readiness this feature is enabled at</param>
+        /// <param name="requiredFeatureToggle">A feature toggle that can't be enabled if this one is not, or null</param>
+        /// <param name="category">The category for the feature</param>
+        public ExposeFeatureToggleAttribute(string preferenceName, string featureName, CodeReadiness enabledAtReadiness, string requiredFeatureToggle = null, string category = null)
+            : this(enabledAtReadiness, FeatureToggleSupport.DefaultUserVisibleReadiness, category, featureName, preferenceName, requiredFeatureToggle == null ? Array.Empty<string>() : new[] { requiredFeatureToggle })
+        {
+        }
+
+        /// <summary>
+        /// Constructs the feature toggle export attribute
+        /// </summary>
+        /// <param name="preferenceName">The preference name</param>
+        /// <param name="featureName">The user visible name for the feature</param>
+        /// <param name="requiredFeatureToggle">A feature toggle that can't be enabled if this one is not</param>
+        /// <param name="category">The category for the feature</param>
+        public ExposeFeatureToggleAttribute(string preferenceName, string featureName, string requiredFeatureToggle, string category)
+            : this(null, FeatureToggleSupport.DefaultUserVisibleReadiness, category, featureName, preferenceName, new[] { requiredFeatureToggle })
+        {
+        }
+
+        /// <summary>
         /// Forwards with a null learn-more link. The params array is passed through unchanged, so a
         /// null array reaches the property as null.
         /// </summary>
@@ -131,7 +167,16 @@ namespace NationalInstruments.FeatureToggles
         /// <summary>
         /// The feature category - will be displayed as the heading for group until this value changes in feature toggle ui.
         /// </summary>
-        public string FeatureCategory { get; }
+        public string FeatureCategory { get; private set; }
+
+        /// <summary>
+        /// The feature category, as a named argument of the attribute (the same value as <see cref="FeatureCategory"/>).
+        /// </summary>
+        public string Category
+        {
+            get => FeatureCategory;
+            set => FeatureCategory = value;
+        }
 
         /// <summary>
         /// User friendly name of feature.

@@ -34,5 +34,8 @@ namespace NationalInstruments.UsageDataLogging
         /// The standard frequency of a summary logged once per project session
         /// </summary>
         Standard,
+
+        // Named by the component editor's usage logging: a message logged often.
+        Often = HighFrequency,
     }
 }

@@ -19,5 +19,8 @@ namespace NationalInstruments.UsageDataLogging
 
         /// <summary>Unique identifier of the usage message of an executed command.</summary>
         public const string CommandExecutedEvent = "NationalInstruments.UsageDataLogging.LogMessageKeys.CommandExecutedEvent";
+
+        /// <summary>The event a user action is logged under (<see cref="UserActionUsageEvent.LogUserAction"/>).</summary>
+        public const string UserActionEvent = "NationalInstruments.UsageDataLogging.LogMessageKeys.UserActionEvent";
     }
 }

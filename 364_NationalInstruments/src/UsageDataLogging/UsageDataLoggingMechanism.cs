@@ -43,6 +43,10 @@ namespace NationalInstruments.UsageDataLogging
         /// <summary>
         /// The global opt-in of the delivery channel (191's CeipPreferences).
         /// </summary>
-        Global
+        Global,
+        /// <summary>
+        /// The usage is logged as aggregated counts (212's compare application).
+        /// </summary>
+        AggregateUsage
     }
 }

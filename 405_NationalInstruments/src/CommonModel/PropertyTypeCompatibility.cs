@@ -45,7 +45,21 @@ namespace NationalInstruments.CommonModel
 
         // 362's variant control moderator: a type that is no variant, or a property other than the value.
         IncompatibleWithInsert = Incompatible,
-        IncompatibleWithReplace = Incompatible
+        IncompatibleWithReplace = Incompatible,
+        // 362's graph, table, data grid, waveform viewer and content control moderators: a type that fits, one that
+        // doesn't, and a property they don't decide on (or a data type not set yet).
+        Yes = Compatible,
+        DataTypeCompatible = Compatible,
+        No = Incompatible,
+        IncompatibleTypes = Incompatible,
+        IncompatibleNames = Incompatible,
+        PropertyTypeMismatch = Incompatible,
+        DataTypeIncompatible = Incompatible,
+        ConversionFailure = Incompatible,
+        SourceModelCompatibilityError = Incompatible,
+        Unknown = Other,
+        NoSuchProperty = Other,
+        DataTypeNeedsToBeSet = Other
     }
 
     /// <summary>

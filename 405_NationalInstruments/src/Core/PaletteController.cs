@@ -81,6 +81,10 @@ namespace NationalInstruments.Core
         public Palette GetPalette(Envoy envoyForPalette, string paletteIdentifier, IEnumerable<BindingKeyword> bindingKeywords)
         {
             var keywords = new HashSet<string>((bindingKeywords ?? envoyForPalette?.FullBindingKeywords ?? Enumerable.Empty<BindingKeyword>()).Select(keyword => keyword.ToString()));
+            if (bindingKeywords == null && envoyForPalette != null)
+            {
+                keywords.UnionWith(envoyForPalette.QueryService<IPaletteBindingKeywordProvider>().SelectMany(provider => provider.BindingKeywords).Select(keyword => keyword.ToString()));
+            }
             var key = Tuple.Create(paletteIdentifier, string.Join("|", keywords.OrderBy(keyword => keyword, StringComparer.Ordinal)));
             var palettes = envoyForPalette == null ? _palettes : _documentPalettes.GetOrCreateValue(envoyForPalette);
             Palette palette;

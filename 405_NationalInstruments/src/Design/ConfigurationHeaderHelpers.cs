@@ -81,6 +81,17 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>
+        /// Adds the command that shows the icon in the header being built (the first cell of a header layout, as
+        /// <see cref="AddConfigurationHeaderContent"/> places it).
+        /// </summary>
+        /// <param name="context">The context.</param>
+        /// <param name="iconCommand">The command that shows the icon.</param>
+        public static void AddHeaderIconCommand(this ICommandPresentationContext context, ICommandEx iconCommand)
+        {
+            context.Add(iconCommand);
+        }
+
+        /// <summary>
         /// Adds the header's row: the icon, the name (an editable box) above and the type (read only) below; a null
         /// name or type command leaves its place out.
         /// </summary>

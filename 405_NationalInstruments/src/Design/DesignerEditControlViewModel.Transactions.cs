@@ -14,10 +14,12 @@ namespace NationalInstruments.Design
         /// <param name="description">The transaction's description.</param>
         /// <param name="owner">The owner, asked what to do when another interactive transaction starts.</param>
         /// <param name="kind">The kind of the operation.</param>
-        /// <returns>The transaction.</returns>
+        /// <returns>The transaction, tagged with an <see cref="InteractiveOperationTag"/> of the kind.</returns>
         public IActiveTransaction BeginInteractiveTransaction(string description, IInteractiveTransactionOwner owner, InteractiveOperationKind kind)
         {
-            return TransactionManager.BeginInteractiveTransaction(description, owner);
+            var transaction = TransactionManager.BeginInteractiveTransaction(description, owner);
+            transaction?.AddTag(new InteractiveOperationTag(kind));
+            return transaction;
         }
     }
 }

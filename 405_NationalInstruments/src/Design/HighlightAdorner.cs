@@ -16,6 +16,12 @@ namespace NationalInstruments.Design
         private static readonly Pen HighlightPen = CreatePen();
 
         /// <summary>
+        /// Gets the colour a highlight is drawn in (the system's highlight colour, as the highlight pen); 351's, 381's
+        /// and 362's drag-line adorners draw in it.
+        /// </summary>
+        public static Color DefaultHighlightColor => SystemColors.HighlightColor;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="HighlightAdorner"/> class.
         /// </summary>
         /// <param name="adornedElement">The element to highlight.</param>

@@ -28,5 +28,8 @@ namespace NationalInstruments.Design
         /// text, image or shape), which its <see cref="IQueryService.QueryService{T}"/> gives.</summary>
         /// <param name="service">The service.</param>
         void AttachService(object service);
+
+        /// <summary>Gets the view model of the designer that shows the element, or null.</summary>
+        DesignerEditControlViewModel EditControl { get; }
     }
 }

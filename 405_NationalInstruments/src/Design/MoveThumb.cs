@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 
@@ -35,6 +36,7 @@ namespace NationalInstruments.Design
         private bool _pressed;
         private bool _dragging;
         private Vector _offset;
+        private Vector _reportedOffset;
 
         /// <summary>Gets or sets the shape the thumb draws.</summary>
         public Geometry Shape
@@ -67,6 +69,22 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether a drag of the thumb is under way.</summary>
         public bool IsDragging => _dragging;
 
+        /// <summary>Gets or sets whether the thumb is drawn as hard selected (<see cref="IsHardSelected"/>).</summary>
+        public bool HardSelected
+        {
+            get { return IsHardSelected; }
+            set { IsHardSelected = value; }
+        }
+
+        /// <summary>Raised when a drag of the thumb starts (with the offset from the press).</summary>
+        public event DragStartedEventHandler DragStarted;
+
+        /// <summary>Raised as the thumb is dragged, with the movement since the last time it was raised.</summary>
+        public event DragDeltaEventHandler DragDelta;
+
+        /// <summary>Raised when a drag of the thumb ends, with the whole offset and whether it was canceled.</summary>
+        public event DragCompletedEventHandler DragCompleted;
+
         /// <inheritdoc />
         protected override void OnRender(DrawingContext drawingContext)
         {
@@ -87,6 +105,7 @@ namespace NationalInstruments.Design
                 _pressPoint = e.GetPosition(Reference);
                 _pressed = true;
                 _offset = new Vector();
+                _reportedOffset = new Vector();
                 Focus();
                 e.Handled = true;
             }
@@ -110,11 +129,15 @@ namespace NationalInstruments.Design
                 }
                 _dragging = true;
                 OnDragStarted((float)_offset.X, (float)_offset.Y);
+                DragStarted?.Invoke(this, new DragStartedEventArgs(_offset.X, _offset.Y));
             }
             else
             {
+                var change = _offset - _reportedOffset;
                 OnDragDelta((float)_offset.X, (float)_offset.Y);
+                DragDelta?.Invoke(this, new DragDeltaEventArgs(change.X, change.Y));
             }
+            _reportedOffset = _offset;
             e.Handled = true;
         }
 
@@ -184,6 +207,7 @@ namespace NationalInstruments.Design
             if (wasDragging)
             {
                 OnDragCompleted((float)_offset.X, (float)_offset.Y, canceled);
+                DragCompleted?.Invoke(this, new DragCompletedEventArgs(_offset.X, _offset.Y, canceled));
             }
         }
     }

@@ -7,7 +7,7 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Design
 {
     /// <summary>The view model of a node.</summary>
-    public class NodeViewModel : ViewElementViewModel
+    public class NodeViewModel : TerminalOwnerViewModel
     {
         /// <summary>The parent of the node commands in the node's popup menu.</summary>
         public static readonly ICommandEx OpenPopupMenuCommand = new ShellRelayCommand
@@ -24,9 +24,6 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the node.</summary>
         public new Node Model => (Node)base.Model;
-
-        /// <summary>Gets the notification manager of the node's model, or null outside a model.</summary>
-        public IModelNotificationManager NotificationManager => Element?.GetModelNotificationManager();
     }
 
     /// <summary>The view model of the icon facade (the node that stands for a definition's icon).</summary>

@@ -1,20 +1,159 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
 {
     // Written new (no part holds it): the base the panel parts' view models of non-visual UI components derive from.
+    // Its view (an axis, a plot, a renderer, grid lines, a column) is no visual of its own: it is created by CreateView
+    // and handed to the owning control's view model (AddComponent), or bound to a view the owning control's view made
+    // (RebindView, 362's graphs); the model's properties are then applied to it (SetProperty), as VisualViewModel does
+    // for a visual's view.
 
     /// <summary>
     /// The view model of a <see cref="UIComponentModel"/>: a part of a panel control that is not placed on its own (a
     /// plot, a scale, a column); the control's view shows it.
     /// </summary>
-    public class NonVisualUIViewModel : ElementViewModel
+    public class NonVisualUIViewModel : ElementViewModel, IUIViewModel
     {
+        private ViewEntry _entry;
+
         /// <summary>Initializes a new instance of the <see cref="NonVisualUIViewModel"/> class.</summary>
         /// <param name="model">The component shown.</param>
         public NonVisualUIViewModel(Element model)
             : base(model)
         {
+            model?.AddObserver(this);
+        }
+
+        /// <summary>Gets the component's view (the object CreateView made or RebindView bound), or null.</summary>
+        public object ProxiedElement { get; private set; }
+
+        /// <summary>Gets or sets the entry of the view (whether the owner's view manages it).</summary>
+        public ViewEntry Entry
+        {
+            get { return _entry ?? (_entry = new ViewEntry(false)); }
+            set { _entry = value; }
+        }
+
+        /// <summary>Gets the skin types of the view: none by default.</summary>
+        public virtual IEnumerable<System.Type> SkinTypes => Enumerable.Empty<System.Type>();
+
+        /// <summary>Gets whether the model's properties are being applied to a new view.</summary>
+        protected bool IsInitializingProxiedObject { get; private set; }
+
+        /// <summary>Creates the component's view; none by default.</summary>
+        /// <returns>The view, or null.</returns>
+        public virtual object CreateView()
+        {
+            return null;
+        }
+
+        /// <summary>Creates the view if there is none yet and applies the model's properties to it.</summary>
+        public void EnsureViewCreated()
+        {
+            if (ProxiedElement == null)
+            {
+                RebindView(CreateView());
+            }
+        }
+
+        /// <summary>
+        /// Binds the view model to a view (one the owner's view made, or a new one) and applies the model's properties to
+        /// it.
+        /// </summary>
+        /// <param name="view">The view.</param>
+        public void RebindView(object view)
+        {
+            ProxiedElement = view;
+            if (view == null)
+            {
+                return;
+            }
+            var entry = Entry;
+            entry.BindToView(view, view);
+            var model = Element as UIModel;
+            if (model == null)
+            {
+                return;
+            }
+            IsInitializingProxiedObject = true;
+            try
+            {
+                foreach (var property in model.AllPropertyExpressions.ToList())
+                {
+                    SetProperty(property.Key, model.ImmediateValueOrDefault<object>(property.Key));
+                }
+            }
+            finally
+            {
+                IsInitializingProxiedObject = false;
+            }
+        }
+
+        /// <summary>Sets a property of the view when there is one.</summary>
+        /// <param name="identifier">The property.</param>
+        /// <param name="value">The value.</param>
+        public void UpdateViewProperty(PropertySymbol identifier, object value)
+        {
+            if (ProxiedElement != null)
+            {
+                SetProperty(identifier, value);
+            }
+        }
+
+        /// <summary>Sets up a view that was just created (a derived view model hooks its events).</summary>
+        /// <param name="view">The view.</param>
+        protected virtual void InitializeView(object view)
+        {
+        }
+
+        /// <summary>Applies a model property to the view; nothing by default.</summary>
+        /// <param name="identifier">The property.</param>
+        /// <param name="value">The value.</param>
+        protected virtual void SetProperty(PropertySymbol identifier, object value)
+        {
+        }
+
+        /// <summary>Binds the views of the component's own components (a plot's renderers) to their view models.</summary>
+        public virtual void BindChildViewsToViewModels()
+        {
+        }
+
+        /// <summary>Takes the view of a component of this component (a plot's renderer).</summary>
+        /// <param name="componentViewModel">The component's view model.</param>
+        public virtual void AddComponent(IUIViewModel componentViewModel)
+        {
+        }
+
+        /// <summary>Lets go of the view of a component of this component.</summary>
+        /// <param name="componentViewModel">The component's view model.</param>
+        public virtual void RemoveComponent(IUIViewModel componentViewModel)
+        {
+        }
+
+        /// <inheritdoc />
+        public override void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
+        {
+            base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
+            var model = Element as UIModel;
+            if (modelElement != Element || propertyName == null || model == null)
+            {
+                return;
+            }
+            var symbol = model.GetDefinedSymbolsForType(model.GetType()).FirstOrDefault(s => s.Name == propertyName);
+            if (symbol != null)
+            {
+                UpdateViewProperty(symbol, model.ImmediateValueOrDefault<object>(symbol));
+            }
+        }
+
+        /// <inheritdoc />
+        public override void Removed()
+        {
+            base.Removed();
+            Element?.RemoveObserver(this);
         }
     }
 }

@@ -18,6 +18,19 @@ namespace NationalInstruments.Design
 
         /// <summary>The view sizes its height itself.</summary>
         Height = 2,
+
+        /// <summary>The view sizes both dimensions itself.</summary>
+        Both = Width | Height,
+
+        /// <summary>The view's size is written to its model (a view that sizes itself to its content; see
+        /// <see cref="ViewControlsSizeBehavior"/>).</summary>
+        ControlDriven = 4,
+
+        /// <summary>The size written to the model is kept at least its minimum size.</summary>
+        Constrained = 8,
+
+        /// <summary>The view's rendered (actual) size is written, rather than the size set on it.</summary>
+        UseActualSize = 16,
     }
 
     /// <summary>

@@ -20,10 +20,99 @@ namespace NationalInstruments.Shell
     /// The base of an application's feature set: its identity, its version and the licence activation state that its
     /// start recorded.
     /// </summary>
-    public abstract class ApplicationFeatureSet : IApplicationFeatureSet, IQueryService, ICompositionFilter
+    public abstract class ApplicationFeatureSet : IApplicationFeatureSet, IQueryService, ICompositionFilter, IPushCommandContent
     {
+        private readonly StartupInfo _startupInfo;
+
+        /// <summary>Initializes a new instance of the <see cref="ApplicationFeatureSet"/> class.</summary>
+        protected ApplicationFeatureSet()
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="ApplicationFeatureSet"/> class from its application's
+        /// start information (212's compare application: its identifier and version).</summary>
+        /// <param name="startupInfo">The start information.</param>
+        protected ApplicationFeatureSet(StartupInfo startupInfo)
+        {
+            _startupInfo = startupInfo;
+        }
+
         /// <inheritdoc />
-        public abstract string ApplicationNameIdentifier { get; }
+        /// <remarks>That of the start information the feature set was made with, unless overridden.</remarks>
+        public virtual string ApplicationNameIdentifier => _startupInfo?.ApplicationIdentifier;
+
+        /// <summary>Gets or sets the composition host of the application.</summary>
+        [System.ComponentModel.Composition.Import(AllowDefault = true)]
+        public ICompositionHost Host { get; set; }
+
+        /// <summary>Gets the names of the languages the application offers: the installed cultures unless overridden.</summary>
+        public virtual IEnumerable<string> AvailableLanguages => LocalizationHelpers.GetAvailableCultures().Select(culture => culture.Name);
+
+        /// <summary>Gets whether the application holds a single project only.</summary>
+        public virtual bool SingleProjectOnly => false;
+
+        /// <summary>Gets the build number of the application: that of the feature set's assembly unless overridden.</summary>
+        public virtual Version BuildNumber => GetType().Assembly.GetName().Version;
+
+        /// <summary>Gets whether the application uses a tool window; all unless overridden.</summary>
+        /// <param name="toolWindowInfo">The tool window's type.</param>
+        /// <returns>Whether the tool window is allowed.</returns>
+        public virtual bool AllowToolWindow(IToolWindowTypeInfo toolWindowInfo) => true;
+
+        /// <summary>Gets whether the application makes use of projects.</summary>
+        public virtual bool EnableProjectSupport => true;
+
+        /// <summary>Gets the icon of the application; none unless overridden.</summary>
+        public virtual PlatformImage ApplicationIcon => PlatformImage.NullImage;
+
+        /// <summary>Gets the resources the application adds to the application's resources; none unless overridden.</summary>
+        /// <returns>The resources, or null.</returns>
+        public virtual System.Windows.ResourceDictionary GetApplicationResources() => null;
+
+        /// <summary>Initializes the application: adds the feature set's resources (<see cref="GetApplicationResources"/>)
+        /// to the application's.</summary>
+        /// <param name="app">The application.</param>
+        public virtual void InitializeApplication(PlatformApplication app)
+        {
+            var resources = GetApplicationResources();
+            if (resources != null && app.Application != null && !app.Application.Resources.MergedDictionaries.Contains(resources))
+            {
+                app.Application.Resources.MergedDictionaries.Add(resources);
+            }
+        }
+
+        /// <summary>Initializes a project the application made; nothing unless overridden.</summary>
+        /// <param name="project">The project.</param>
+        /// <param name="projectCreateInfo">How it was made.</param>
+        public virtual void InitializeNewProject(Project project, ProjectCreateInfo projectCreateInfo)
+        {
+        }
+
+        /// <summary>Initializes the project the application made for its command line; nothing unless overridden.</summary>
+        /// <param name="project">The project.</param>
+        /// <param name="arguments">The command line's arguments.</param>
+        public virtual void InitializeNewProjectFromCommandLine(Project project, CommandLineArguments arguments)
+        {
+        }
+
+        /// <summary>Gets whether a command can execute in the application: every command unless overridden.</summary>
+        /// <param name="command">The command.</param>
+        /// <param name="sender">The visual or target.</param>
+        /// <param name="commandParameter">The parameter.</param>
+        /// <param name="editSite">The edit site.</param>
+        /// <param name="handled">Set when the feature set decided.</param>
+        /// <returns>Whether the command can execute.</returns>
+        public virtual bool CanExecuteCommand(ICommandEx command, object sender, object commandParameter, DocumentEditSite editSite, ref bool handled) => true;
+
+        /// <summary>Lets the application execute a command itself; none unless overridden.</summary>
+        /// <param name="command">The command.</param>
+        /// <param name="sender">The visual or target.</param>
+        /// <param name="commandParameter">The parameter.</param>
+        /// <param name="editSite">The edit site.</param>
+        /// <param name="handled">Set when the feature set executed it.</param>
+        public virtual void ExecuteCommand(ICommandEx command, object sender, object commandParameter, DocumentEditSite editSite, ref bool handled)
+        {
+        }
 
         /// <inheritdoc />
         public virtual bool AllowParsingOfUnknownElementsAndProperties => false;

@@ -32,18 +32,41 @@ namespace NationalInstruments.Shell
     /// <summary>
     /// A document that edits the definition of an envoy.
     /// </summary>
-    public abstract class DefinitionDocument : SourceFileDocument
+    public abstract class DefinitionDocument : SourceFileDocument, IModelObserver
     {
         /// <summary>Raised when the name the document shows changed.</summary>
         public event EventHandler DocumentDisplayNameChanged;
 
-        /// <summary>Called when a property of an element of the document's model changed; by default nothing happens.</summary>
+        /// <summary>Called when a property of an element of the document's model changed (the document observes its model as an
+        /// <see cref="IModelObserver"/>, e.g. 212's project difference document its project); by default nothing happens.</summary>
         /// <param name="modelElement">The element.</param>
         /// <param name="propertyName">The property.</param>
         /// <param name="transactionItem">The change.</param>
         public virtual void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
         {
         }
+
+        /// <summary>Called when an element was added to an element the document observes; by default nothing happens.</summary>
+        /// <param name="owner">The owner.</param>
+        /// <param name="newComponent">The element added.</param>
+        /// <param name="insertedAtIndex">Its index.</param>
+        /// <param name="transactionItem">The change.</param>
+        public virtual void ComponentAdded(Element owner, Element newComponent, int insertedAtIndex, TransactionItem transactionItem)
+        {
+        }
+
+        /// <summary>Called when an element was removed from an element the document observes; by default nothing happens.</summary>
+        /// <param name="owner">The owner.</param>
+        /// <param name="oldComponent">The element removed.</param>
+        /// <param name="transactionItem">The change.</param>
+        public virtual void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
+        {
+        }
+
+        /// <summary>Called when an observed element left the model; the document keeps observing it.</summary>
+        /// <param name="modelElement">The element.</param>
+        /// <returns>True: the document goes on observing.</returns>
+        public virtual bool ModelDetached(Element modelElement) => true;
 
         /// <summary>Raises <see cref="DocumentDisplayNameChanged"/>.</summary>
         protected void OnDocumentDisplayNameChanged() => DocumentDisplayNameChanged?.Invoke(this, EventArgs.Empty);

@@ -50,6 +50,22 @@ namespace NationalInstruments.Shell
             WindowZoom = GetZoomToFit(new Size(ActualWidth, ActualHeight), bounds.Size);
         }
 
+        /// <summary>Gets the zoom at which the designer's content fits into the edit control (see <see cref="ZoomToFit"/>);
+        /// the present zoom when there is no designer's panel.</summary>
+        public virtual double AutoZoomScale
+        {
+            get
+            {
+                var panel = Designer?.EditPanel.AsUIElement;
+                if (panel == null)
+                {
+                    return WindowZoom;
+                }
+                Rect bounds = VisualTreeHelper.GetDescendantBounds(panel);
+                return GetZoomToFit(new Size(ActualWidth, ActualHeight), bounds.IsEmpty ? panel.DesiredSize : bounds.Size);
+            }
+        }
+
         /// <summary>Gets the zoom at which content of a size fits into a view of a size.</summary>
         /// <param name="viewSize">The size of the view.</param>
         /// <param name="contentSize">The size of the content.</param>

@@ -51,6 +51,17 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the parent view model: none, the view model of an edit control is a root.</summary>
         public IViewModel ParentViewModel => null;
 
+        /// <summary>Gets the services of a type of the edit control (212's compare edit control's view model merges those
+        /// of its two sides): the view model itself where it is one, then its edit control's.</summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <returns>The services.</returns>
+        public virtual QueryResult<T> QueryService<T>() where T : class
+        {
+            return this is T self
+                ? new QueryResult<T>(self)
+                : EditControl?.QueryService<T>() ?? new QueryResult<T>(Enumerable.Empty<object>());
+        }
+
         /// <summary>Gets the designer layout behavior of the editor.</summary>
         public IDesignerLayoutBehavior DesignerLayoutBehavior => _designerLayoutBehavior.Value;
 

@@ -86,6 +86,11 @@ namespace NationalInstruments.Shell
         /// <param name="findComplete">Gets the view model found, or null; may be null.</param>
         public virtual void FindViewModelForModelElement(Element modelElement, FindViewModelOptions options, Action<IViewModel> findComplete)
         {
+            if (Content is DocumentEditControl editControl)
+            {
+                editControl.FindViewModelForModelElement(modelElement, options, findComplete);
+                return;
+            }
             var designer = GetDesigner(Content as DocumentEditControl);
             if (designer == null)
             {
@@ -101,6 +106,27 @@ namespace NationalInstruments.Shell
         internal static DesignerEditControlViewModel GetDesigner(DocumentEditControl editControl)
         {
             return editControl?.Designer?.ViewModel ?? DesignerEditControlViewModel.GetDesignerOfEditControl(editControl);
+        }
+    }
+
+    /// <summary>The edit control's find service (212's compare edit control looks in its two sides' edit controls).</summary>
+    public partial class DocumentEditControl
+    {
+        /// <summary>Finds (or creates) the view model of an element in the edit control's designer; an edit control with
+        /// no designer finds none, silently.</summary>
+        /// <param name="modelElement">The element.</param>
+        /// <param name="options">Whether the view model is selected; gets the error info.</param>
+        /// <param name="findComplete">Gets the view model found, or null; may be null.</param>
+        public virtual void FindViewModelForModelElement(Element modelElement, FindViewModelOptions options, Action<IViewModel> findComplete)
+        {
+            var designer = DocumentEditor.GetDesigner(this);
+            if (designer == null)
+            {
+                options.AttachService(new FindViewModelErrorInfo(ErrorType.Silent, null));
+                findComplete?.Invoke(null);
+                return;
+            }
+            designer.FindViewModelForModelElement(modelElement, options, findComplete);
         }
     }
 

@@ -110,6 +110,12 @@ namespace NationalInstruments.Shell
 
         /// <summary>The large (32x32) icon.</summary>
         LargeIcon,
+
+        /// <summary>The name 259's document types use for <see cref="SmallIcon"/>.</summary>
+        Small = SmallIcon,
+
+        /// <summary>The name 259's document types use for <see cref="LargeIcon"/>.</summary>
+        Large = LargeIcon,
     }
 
     /// <summary>The document manager of the application.</summary>
@@ -172,6 +178,10 @@ namespace NationalInstruments.Shell
                 document.InitializeToEnvoy(envoy);
                 _documents.Add(document);
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
+                foreach (var alertService in envoy.QueryService<IPushDocumentAlert>())
+                {
+                    alertService.OnDocumentOpened(document);
+                }
             }
             return document;
         }
@@ -262,6 +272,10 @@ namespace NationalInstruments.Shell
             }
             if (_documents.Remove(document))
             {
+                foreach (var alertService in document.Envoy?.QueryService<IPushDocumentAlert>() ?? Enumerable.Empty<IPushDocumentAlert>())
+                {
+                    alertService.OnDocumentClosed();
+                }
                 document.FinalizeClose();
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
             }
@@ -392,6 +406,7 @@ namespace NationalInstruments.Shell
             {
                 document.Editor = this;
             }
+            TakeOverInputBindings(null, document);
             ToolBar = new DocumentToolBar { ViewModel = new DocumentToolBarViewModel() };
         }
 
@@ -410,6 +425,7 @@ namespace NationalInstruments.Shell
                     {
                         _document.Editor = null;
                     }
+                    TakeOverInputBindings(_document, value);
                     _document = value;
                     if (value != null)
                     {

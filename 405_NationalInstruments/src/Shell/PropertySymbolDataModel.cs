@@ -13,10 +13,11 @@ namespace NationalInstruments.Shell
     /// <summary>
     /// The value of one property across a set of models, for the visual of a property-symbol command.
     /// </summary>
-    public class PropertySymbolDataModel : INotifyPropertyChanged
+    public class PropertySymbolDataModel : INotifyPropertyChanged, IModelObserver
     {
         private static readonly PropertySymbolDataModelCreator _creator = new DefaultCreator();
         private readonly List<Element> _models;
+        private readonly HashSet<string> _observedProperties = new HashSet<string>();
 
         /// <summary>
         /// Gets the creator of the plain data model, which reads and writes the property on the elements themselves.
@@ -138,10 +139,50 @@ namespace NationalInstruments.Shell
 
         private void OnModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == Identifier.Name)
+            if (e.PropertyName == Identifier.Name || _observedProperties.Contains(e.PropertyName))
             {
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
             }
+        }
+
+        /// <summary>
+        /// Adds a property of the models whose change changes the value shown too (a value the model caches from it).
+        /// </summary>
+        /// <param name="propertyName">The name of the models' property.</param>
+        protected void AddObservedProperty(string propertyName)
+        {
+            _observedProperties.Add(propertyName);
+        }
+
+        /// <summary>
+        /// Called when a property of a model changed (by the default-value and buffer-size providers the data model
+        /// registers with): the value shown is refreshed when it is the data model's property or an observed one.
+        /// </summary>
+        /// <param name="modelElement">The element.</param>
+        /// <param name="propertyName">The property name.</param>
+        /// <param name="transactionItem">The item that made the change.</param>
+        public virtual void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
+        {
+            if (propertyName == Identifier.Name || _observedProperties.Contains(propertyName))
+            {
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+            }
+        }
+
+        /// <inheritdoc />
+        public virtual void ComponentAdded(Element owner, Element newComponent, int insertedAtIndex, TransactionItem transactionItem)
+        {
+        }
+
+        /// <inheritdoc />
+        public virtual void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
+        {
+        }
+
+        /// <inheritdoc />
+        public virtual bool ModelDetached(Element modelElement)
+        {
+            return false;
         }
 
         private sealed class DefaultCreator : PropertySymbolDataModelCreator

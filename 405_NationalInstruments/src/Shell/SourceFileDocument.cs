@@ -32,6 +32,7 @@ namespace NationalInstruments.Shell
         /// <summary>Ends the document once the document manager closed it.</summary>
         public virtual void FinalizeClose()
         {
+            FinalizeCloseInternal(false);
         }
     }
 
@@ -47,6 +48,15 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the editors the document offers, made once on first use.</summary>
         public IEnumerable<IDocumentEditControlInfo> EditControlInfos
             => _editControlInfos ?? (_editControlInfos = (CreateDefaultEditControls() ?? Enumerable.Empty<IDocumentEditControlInfo>()).ToList());
+
+        /// <summary>Makes the document describe its editors anew (<see cref="CreateDefaultEditControls"/> runs again on the
+        /// next use of <see cref="EditControlInfos"/>): 212's compare document offers the editors of the files it compares,
+        /// which change with them.</summary>
+        protected void RefreshAvailableEditControls()
+        {
+            _editControlInfos = null;
+            NotifyPropertyChanged(nameof(EditControlInfos));
+        }
 
         /// <summary>Gets the edit controls open on the document.</summary>
         public IEnumerable<DocumentEditControl> EditControls => _editControls;

@@ -14,5 +14,41 @@ namespace NationalInstruments.Shell
 
         /// <summary>Creates the provider that activates the application's licences.</summary>
         public abstract ILicensingProvider CreateLicensingProvider();
+
+        /// <summary>Gets the identifier of the application, or null where the start names none.</summary>
+        public virtual string ApplicationIdentifier => null;
+    }
+
+    /// <summary>
+    /// The start information of an application that names its identifier and version (212's compare application): its
+    /// feature set is a new <typeparamref name="TFeatureSet"/>; the licensing provider is the licence manager's, made
+    /// without licence information (the provider that refuses, as the command-line host's).
+    /// </summary>
+    /// <typeparam name="TFeatureSet">The type of the application's feature set.</typeparam>
+    public class ApplicationStartupInfo<TFeatureSet> : StartupInfo
+        where TFeatureSet : IApplicationFeatureSet, new()
+    {
+        /// <summary>Initializes a new instance of the <see cref="ApplicationStartupInfo{TFeatureSet}"/> class.</summary>
+        /// <param name="applicationIdentifier">The identifier of the application.</param>
+        /// <param name="applicationVersion">The version of the application.</param>
+        public ApplicationStartupInfo(string applicationIdentifier, System.Version applicationVersion)
+        {
+            _applicationIdentifier = applicationIdentifier;
+            ApplicationVersion = applicationVersion;
+        }
+
+        private readonly string _applicationIdentifier;
+
+        /// <inheritdoc />
+        public override string ApplicationIdentifier => _applicationIdentifier;
+
+        /// <summary>Gets the version of the application.</summary>
+        public System.Version ApplicationVersion { get; }
+
+        /// <inheritdoc />
+        public override IApplicationFeatureSet CreateFeatureSet() => new TFeatureSet();
+
+        /// <inheritdoc />
+        public override ILicensingProvider CreateLicensingProvider() => PririZoLicensingProviderHelper.CreateLicensingProvider(null);
     }
 }

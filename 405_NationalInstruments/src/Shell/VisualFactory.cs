@@ -25,6 +25,10 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets the design of the control.</summary>
         public object ControlDesign { get; set; }
 
+        /// <summary>Gets or sets whether the control's overlay help title is the command's label (212's navigation
+        /// buttons, 259's and 371's factories set it).</summary>
+        public bool InitializeToolTipTitleFromCommand { get; set; }
+
         /// <summary>Gets or sets the margin of the control; null leaves the control's own.</summary>
         public Thickness? Margin { get; set; }
 
@@ -50,6 +54,10 @@ namespace NationalInstruments.Shell
             if (ShowToolTip && command != null && visual.Visual is FrameworkElement element)
             {
                 element.ToolTip = command.LabelTitle;
+            }
+            if (InitializeToolTipTitleFromCommand && command != null && visual.Visual is DependencyObject titled)
+            {
+                NationalInstruments.ContextualHelp.View.OverlayHelp.SetTitle(titled, command.LabelTitle);
             }
         }
 

@@ -10,8 +10,16 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public abstract class BasicModelCache : Element
     {
+        /// <summary>The name of the exported property whose change tells that the cached signature changed (a function
+        /// signature cache's <c>Signature</c>); dependencies observe their target's cache for it.</summary>
+        public const string CacheSignaturePropertyName = "Signature";
+
         /// <summary>Gets or sets whether the cache holds the model's current data.</summary>
         public bool IsValid { get; protected set; }
+
+        /// <summary>Gets or sets the envoy of the cached model (the cache service sets it; the caches read the model's
+        /// name and definition through it).</summary>
+        public NationalInstruments.SourceModel.Envoys.Envoy AssociatedEnvoy { get; set; }
 
         /// <summary>Gets whether the cached model may refer to itself.</summary>
         public abstract RecursionSupport Recursion { get; }

@@ -20,6 +20,13 @@ namespace NationalInstruments.SourceModel
         DiscardTransaction = NotAllowed,
         Disallow = NotAllowed,
         AllowOnlyMuteEvent = NotAllowed,
-        Ignore = NotAllowed
+        Ignore = NotAllowed,
+        Disallowed = NotAllowed,
+        // The names 362's list box and cursor view models switch on: a transaction may begin.
+        NormalTransaction = Allowed,
+        MenuInitiator = Allowed,
+        TransactionInitiator = AllowedAndDestinationDirty,
+        /// <summary>A transaction is already open: the change is made within it.</summary>
+        PerformInTransactionContext
     }
 }

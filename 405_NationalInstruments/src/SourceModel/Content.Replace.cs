@@ -54,6 +54,10 @@ namespace NationalInstruments.SourceModel
                 }
                 owner.InsertComponent(insertAt, element);
                 index = insertAt + 1;
+                foreach (var participant in owner.QueryService<IParticipateInReplacement>())
+                {
+                    participant.Replace(replaced, element);
+                }
                 if (replaced is IViewElement replacedView && element is IViewElement view)
                 {
                     view.Left = replacedView.Left;

@@ -31,14 +31,22 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
-        /// Hands a notification back to the linker of the envoy's project, which holds it until its deferral ends.
+        /// Hands a notification back to the linker of the envoy's project while it defers them, which holds it until its
+        /// deferral ends; the observers call it first in their handler (`if (DeferHandling(...)) return;`).
         /// </summary>
         /// <param name="observer">The observer the notification is for.</param>
         /// <param name="envoy">The envoy whose exports changed.</param>
         /// <param name="data">What changed.</param>
-        public static void DeferHandling(this IDependencyTargetExportChanged observer, Envoy envoy, ExportsChangedData data)
+        /// <returns>True when the notification is held back (the observer handles it later); false when the linker
+        /// defers nothing now and the observer handles it itself.</returns>
+        public static bool DeferHandling(this IDependencyTargetExportChanged observer, Envoy envoy, ExportsChangedData data)
         {
-            envoy?.Project?.Linker.NotifyExportsChanged(observer, envoy, data).IgnoreAwait();
+            if (!envoy.IsDeferringExportsChangedNotifications())
+            {
+                return false;
+            }
+            envoy.Project.Linker.NotifyExportsChanged(observer, envoy, data).IgnoreAwait();
+            return true;
         }
 
         /// <summary>

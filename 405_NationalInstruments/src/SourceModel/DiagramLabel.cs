@@ -7,10 +7,13 @@ using NationalInstruments.Linking;
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// A label on a diagram.
+    /// A label on a diagram: the text of the node or literal it is a component of (see <see cref="AttachedTo"/>).
     /// </summary>
-    public class DiagramLabel : Content
+    public class DiagramLabel : DiagramText
     {
+        /// <summary>Gets the element the label names: its owner, or null for a label standing free on a diagram.</summary>
+        public Element AttachedTo => Owner is Diagram ? null : Owner;
+
         private bool _visible = true;
 
         /// <summary>Gets or sets whether the label is shown.</summary>

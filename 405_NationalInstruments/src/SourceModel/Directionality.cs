@@ -38,6 +38,14 @@ namespace NationalInstruments.SourceModel
         Source = Input,
 
         /// <summary>A binding's sink, an indicator: the same as <see cref="Output"/>.</summary>
-        Sink = Output
+        Sink = Output,
+        // The names 362's list box, data grid, waveform viewer and numeric commands use.
+        InputOutput = Both,
+        ToServer = Input,
+        FrontPanelIndicator = Output,
+        DirectionIndicator = Output,
+        // The time stamp text box's names: a box the user can write is a control, a read-only one an indicator.
+        Writable = Input,
+        ReadOnly = Output
     }
 }

@@ -20,7 +20,7 @@ namespace NationalInstruments.SourceModel
             var index = owner.Components.ToList().IndexOf(this);
             owner.RemoveComponent(this);
             owner.InsertComponent(index, newElement);
-            transaction?.AddTag(new ReplaceTag());
+            transaction?.AddTag(new ReplaceTag(this as Content, newElement as Content));
         }
     }
 
@@ -29,10 +29,29 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class ReplaceTag : BasicTag
     {
+        /// <summary>The name of the tag.</summary>
+        public const string ReplaceTagName = nameof(ReplaceTag);
+
         /// <summary>Initializes a new instance of the <see cref="ReplaceTag"/> class.</summary>
         public ReplaceTag()
-            : base(nameof(ReplaceTag))
+            : base(ReplaceTagName)
         {
         }
+
+        /// <summary>Initializes a new instance of the <see cref="ReplaceTag"/> class for a replacement.</summary>
+        /// <param name="oldContent">The content replaced.</param>
+        /// <param name="newContent">The content put in its place.</param>
+        public ReplaceTag(Content oldContent, Content newContent)
+            : this()
+        {
+            OldContent = oldContent;
+            NewContent = newContent;
+        }
+
+        /// <summary>Gets the content replaced, or null.</summary>
+        public Content OldContent { get; }
+
+        /// <summary>Gets the content put in its place, or null.</summary>
+        public Content NewContent { get; }
     }
 }

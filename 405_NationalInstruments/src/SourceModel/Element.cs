@@ -34,6 +34,12 @@ namespace NationalInstruments.SourceModel
         public Element Owner { get; private set; }
 
         /// <summary>
+        /// The name under which an edit of a parameter's element itself is reported (the signature caches follow it,
+        /// beside the parameter's name, type, call usage and direction).
+        /// </summary>
+        public const string ElementPropertyName = "Element";
+
+        /// <summary>
         /// Gets the owned components, in order. Elements that own components return an <see cref="OwnerComponentCollection"/>.
         /// </summary>
         public virtual IEnumerable<Element> Components => Enumerable.Empty<Element>();

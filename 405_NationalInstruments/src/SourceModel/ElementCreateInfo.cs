@@ -45,6 +45,12 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public Persistence.IFixupRegistrar FixupRegistrar => QueryService<Persistence.IFixupRegistrar>().FirstOrDefault();
 
+        /// <summary>Gets the reader of the XML the element is parsed from: that of the parser among the services, or null.</summary>
+        public System.Xml.XmlReader XmlReader => QueryService<Persistence.XmlModelParser>().FirstOrDefault()?.XmlReader;
+
+        /// <summary>Gets or sets the element that is to own the new element, or null.</summary>
+        public Element NewOwner { get; set; }
+
         /// <inheritdoc />
         public QueryResult<T> QueryService<T>() where T : class
         {

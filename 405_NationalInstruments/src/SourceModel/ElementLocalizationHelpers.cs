@@ -30,6 +30,18 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Marks the property localizable for an owner type (its value is put in the localized content): the same marking
+        /// as <see cref="AsLocalizablePropertyExpression"/>, under the name the common model's data items give it.
+        /// </summary>
+        /// <param name="symbol">The symbol.</param>
+        /// <param name="ownerType">The owner type, and the types derived from it.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol AsLocalizable(this PropertySymbol symbol, Type ownerType)
+        {
+            return symbol.AsLocalizablePropertyExpression(ownerType);
+        }
+
+        /// <summary>
         /// Marks the property's expression localizable for an owner type (its text is put in the localized content).
         /// </summary>
         /// <param name="symbol">The symbol.</param>

@@ -72,3 +72,24 @@ namespace NationalInstruments.SourceModel
         All = ~0,
     }
 }
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new: the hint tests 309's nodes make in EnsureView.
+
+    /// <summary>
+    /// Tests of <see cref="EnsureViewHints"/>.
+    /// </summary>
+    public static class EnsureViewHintsExtensions
+    {
+        /// <summary>Gets whether the hints ask for the template.</summary>
+        /// <param name="hints">The hints.</param>
+        /// <returns>Whether they do.</returns>
+        public static bool HasTemplateHint(this EnsureViewHints hints) => (hints & EnsureViewHints.Template) != 0;
+
+        /// <summary>Gets whether the hints ask for the bounds (the size or the location).</summary>
+        /// <param name="hints">The hints.</param>
+        /// <returns>Whether they do.</returns>
+        public static bool HasBoundsHint(this EnsureViewHints hints) => (hints & EnsureViewHints.Bounds) != 0;
+    }
+}

@@ -48,6 +48,11 @@ namespace NationalInstruments.SourceModel
         /// <returns>Whether it changed.</returns>
         public bool HasChangedProperty(string propertyName) => ChangedProperties != null && ChangedProperties.Contains(propertyName);
 
+        /// <summary>Gets whether any of <paramref name="propertyNames"/> is one of the changed properties.</summary>
+        /// <param name="propertyNames">The properties' names.</param>
+        /// <returns>Whether one of them changed.</returns>
+        public bool HasAnyChangedProperty(params string[] propertyNames) => propertyNames != null && propertyNames.Any(HasChangedProperty);
+
         /// <summary>
         /// Creates the data of a change of properties.
         /// </summary>

@@ -1,104 +1,61 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Threading.Tasks;
-using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
     /// The base of the envoy services that cache the signature of a callable item (its method call target), with the
-    /// link to its help.
+    /// link to its help: a method call target service whose cache is a <see cref="SourceModel.FunctionSignatureCache"/>.
     /// </summary>
-    public abstract class FunctionSignatureCacheService : BasicCacheService, IMethodCallTarget
+    public abstract class FunctionSignatureCacheService : MethodCallTargetService
     {
-        private readonly HashSet<IDependencyTargetExportChanged> _observers = new HashSet<IDependencyTargetExportChanged>();
+        /// <summary>Gets the cached signature of the item (the model cache the service keeps), or null before it is
+        /// made.</summary>
+        public FunctionSignatureCache FunctionSignatureCache => BasicModelCache as FunctionSignatureCache;
 
         /// <summary>Gets or sets the link to the item's help, or null.</summary>
         public string MoreHelpLink { get; set; }
 
         /// <inheritdoc />
-        public abstract bool Initialized { get; }
+        public override ValriTor Signature => FunctionSignatureCache?.Signature ?? base.Signature;
 
         /// <inheritdoc />
-        public abstract ValriTor Signature { get; }
+        public override RecursionSupport Recursion => FunctionSignatureCache?.Recursion ?? base.Recursion;
 
-        /// <inheritdoc />
-        public abstract NationalInstruments.SourceModel.Persistence.RecursionSupport Recursion { get; }
-
-        /// <inheritdoc />
-        public Envoy QualifiedTarget => AssociatedEnvoy;
-
-        /// <inheritdoc />
-        public abstract Icon IconModel { get; }
-
-        /// <inheritdoc />
-        public abstract void Initialize(InitializationToken token, Action<IMethodCallTarget, Exception> initializeComplete);
-
-        /// <inheritdoc />
-        public abstract PlatformImage GetIcon(ViewElementTemplate viewTemplate);
-
-        /// <summary>
-        /// Initializes the cache (see <see cref="Initialize"/>): completes when it is done, faulted with its error.
-        /// </summary>
-        /// <param name="progressToken">The state of the initialization this is part of, or null.</param>
-        /// <returns>The initialization.</returns>
-        public Task InitializeAsync(InitializationToken progressToken)
+        /// <summary>Gets the default value of a parameter of the item, where the cache knows it.</summary>
+        /// <param name="parameterName">The parameter.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <returns>Whether there is one.</returns>
+        public virtual bool TryGetDefaultValue(string parameterName, out object defaultValue)
         {
-            var completion = new TaskCompletionSource<bool>();
-            Initialize(progressToken, (target, error) =>
-            {
-                if (error != null)
-                {
-                    completion.TrySetException(error);
-                }
-                else
-                {
-                    completion.TrySetResult(true);
-                }
-            });
-            return completion.Task;
+            defaultValue = null;
+            return false;
         }
 
-        /// <summary>
-        /// Registers an observer of the cached signature (<see cref="SignalCacheSignatureChanged"/> tells it of a change).
-        /// </summary>
-        /// <param name="observer">The observer.</param>
-        /// <param name="propertyNames">The properties it observes (the signature is the only one the cache tells of).</param>
-        public void AddObserver(IDependencyTargetExportChanged observer, IEnumerable<string> propertyNames)
+        /// <summary>Gets the text of the default value of a parameter of the item, where the cache knows it.</summary>
+        /// <param name="parameterName">The parameter.</param>
+        /// <param name="defaultValueText">The text.</param>
+        /// <returns>Whether there is one.</returns>
+        public virtual bool TryGetDefaultValueText(string parameterName, out string defaultValueText)
         {
-            lock (_observers)
-            {
-                _observers.Add(observer);
-            }
+            defaultValueText = null;
+            return false;
         }
 
-        /// <inheritdoc />
-        public void RemoveObserver(IDependencyTargetExportChanged observer)
+        /// <summary>Gets the value a parameter of the item has now, where the cache knows it.</summary>
+        /// <param name="parameterName">The parameter.</param>
+        /// <param name="currentValue">The value.</param>
+        /// <returns>Whether there is one.</returns>
+        public virtual bool TryGetCurrentValue(string parameterName, out object currentValue)
         {
-            lock (_observers)
-            {
-                _observers.Remove(observer);
-            }
+            currentValue = null;
+            return false;
         }
 
-        /// <summary>
-        /// Tells the observers that the cached signature changed.
-        /// </summary>
+        /// <summary>Tells the observers that the cached signature changed.</summary>
         protected void SignalCacheSignatureChanged()
         {
-            IDependencyTargetExportChanged[] observers;
-            lock (_observers)
-            {
-                observers = _observers.ToArray();
-            }
-            var data = ExportsChangedData.CreateForPropertyChange(new[] { nameof(Signature) });
-            foreach (var observer in observers)
-            {
-                observer.OnExportsChangedAsync(AssociatedEnvoy, data).IgnoreAwait();
-            }
+            SignalStateChanged(new[] { BasicModelCache.CacheSignaturePropertyName });
         }
     }
 }

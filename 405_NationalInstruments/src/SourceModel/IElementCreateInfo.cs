@@ -19,5 +19,11 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets where a parsed element registers the actions that complete it, or null when it is created new.</summary>
         Persistence.IFixupRegistrar FixupRegistrar { get; }
+
+        /// <summary>Gets the reader of the XML the element is parsed from, at the element (while it is parsed), or null.</summary>
+        System.Xml.XmlReader XmlReader { get; }
+
+        /// <summary>Gets the element that is to own the new element, where its creator says, or null.</summary>
+        Element NewOwner { get; }
     }
 }

@@ -33,5 +33,13 @@ namespace NationalInstruments.SourceModel
         /// <param name="viewTemplate">The view template.</param>
         /// <returns>The image.</returns>
         PlatformImage GetIcon(ViewElementTemplate viewTemplate);
+
+        /// <summary>Gets the name of the target's envoy.</summary>
+        QualifiedName Name { get; }
+
+        /// <summary>Gets where the terminal of a parameter of the target's signature sits on a node that calls it.</summary>
+        /// <param name="parameter">The parameter (of <see cref="Signature"/>).</param>
+        /// <returns>Its side and index, or <see cref="NationalInstruments.CommonModel.SideIndex.Unknown"/>.</returns>
+        NationalInstruments.CommonModel.SideIndex GetParameterSideIndex(ValriTor parameter);
     }
 }

@@ -14,6 +14,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the transaction whose rules run; the rules' changes and tags join it.</summary>
         IActiveTransaction ParentTransaction { get; }
 
+        /// <summary>Gets the tags of the transaction the rule runs in.</summary>
+        TagCollection Tags { get; }
+
         /// <summary>Gets whether the rules run in the intermediate pass.</summary>
         bool ShouldRunIntermediateRules { get; }
 
@@ -48,6 +51,15 @@ namespace NationalInstruments.SourceModel
         public static IEnumerable<ITag> GetTag(this IRuleExecuteContext context, string tagName)
         {
             return context.ParentTransaction.Tags.Where(tag => tag.TagName == tagName);
+        }
+
+        /// <summary>Gets whether a tag of a name is attached to the transaction the rule runs in.</summary>
+        /// <param name="context">The rule's context.</param>
+        /// <param name="tagName">The name.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool HasTag(this IRuleExecuteContext context, string tagName)
+        {
+            return context.GetTag(tagName).Any();
         }
 
         /// <summary>Gets the transaction's first tag of a type, or null.</summary>

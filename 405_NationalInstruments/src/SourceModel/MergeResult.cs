@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.SourceModel
@@ -28,6 +29,23 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the parse tables the script's elements need.</summary>
         public IEnumerable<IParseTable> ParseTables { get; }
+
+        /// <summary>
+        /// Merges the script's elements into a target (a diagram, a panel: an <see cref="IMergeTarget"/>), in the open
+        /// transaction, and gives the first element of a type that the target added (a constant merged onto a diagram).
+        /// </summary>
+        /// <typeparam name="T">The type of the element wanted.</typeparam>
+        /// <param name="target">The target.</param>
+        /// <returns>The first element of the type added, or null.</returns>
+        public T MergeInto<T>(Element target) where T : Element
+        {
+            if (target == null || string.IsNullOrEmpty(Script))
+            {
+                return null;
+            }
+            var merged = new MergeScriptResolver(MergeScript.FromString(Script, target.Host), target.Host).Merge(target);
+            return merged?.ElementsAdded?.OfType<T>().FirstOrDefault();
+        }
     }
 
     /// <summary>

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using NationalInstruments.Core;
@@ -5,50 +7,16 @@ using NationalInstruments.Core;
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// The icon of an item (a palette item, a method call target): its drawing and size.
+    /// A model drawn as an icon (a palette item's icon, the panel of a method call target's icon): a canvas whose
+    /// children are drawn at their positions, clipped to its size.
     /// </summary>
-    public class ModelIcon
+    public abstract class ModelIcon : CanvasModel
     {
-        /// <summary>Initializes a new instance of the <see cref="ModelIcon"/> class.</summary>
-        /// <param name="drawing">The drawing.</param>
-        /// <param name="width">The width.</param>
-        /// <param name="height">The height.</param>
-        public ModelIcon(Drawing drawing, float width, float height)
+        /// <summary>Removes the view child at an index.</summary>
+        /// <param name="index">The index among the view children.</param>
+        public void RemoveChildAt(int index)
         {
-            Drawing = drawing;
-            Width = width;
-            Height = height;
-        }
-
-        /// <summary>Gets the drawing.</summary>
-        public Drawing Drawing { get; }
-
-        /// <summary>Gets the width.</summary>
-        public float Width { get; }
-
-        /// <summary>Gets the height.</summary>
-        public float Height { get; }
-    }
-
-    /// <summary>
-    /// The icon of a method call target, holding its model.
-    /// </summary>
-    public class Icon
-    {
-        /// <summary>Initializes a new instance of the <see cref="Icon"/> class.</summary>
-        /// <param name="model">The icon's model.</param>
-        public Icon(ModelIcon model)
-        {
-            Model = model;
-        }
-
-        /// <summary>Gets the icon's model.</summary>
-        public ModelIcon Model { get; }
-
-        /// <summary>Gets the icon's rectangle in model coordinates: at the origin, the size of its model.</summary>
-        public SMRect GetModelRect()
-        {
-            return new SMRect(0, 0, Model?.Width ?? 0, Model?.Height ?? 0);
+            RemoveChild(Children.ElementAt(index));
         }
     }
 
@@ -72,17 +40,35 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public static class IconDrawingHelpers
     {
-        /// <summary>Gets the drawing of an icon, clipped to its size.</summary>
-        /// <param name="icon">The icon.</param>
+        /// <summary>Gets the drawing of a model (an icon's panel, a layer, a shape), clipped to its size: the ellipses
+        /// and other shapes of it and of its layout children, at their positions, with their fill and stroke.</summary>
+        /// <param name="icon">The model.</param>
         /// <returns>The drawing.</returns>
-        public static DrawingGroup ToDrawingGroup(ModelIcon icon)
+        public static DrawingGroup ToDrawingGroup(this VisualModel icon)
         {
             var group = new DrawingGroup { ClipGeometry = new RectangleGeometry(new Rect(0, 0, icon.Width, icon.Height)) };
-            if (icon.Drawing != null)
-            {
-                group.Children.Add(icon.Drawing);
-            }
+            AddDrawings(group, icon, 0, 0, true);
             return group;
+        }
+
+        private static void AddDrawings(DrawingGroup group, VisualModel model, double left, double top, bool isRoot)
+        {
+            if (!isRoot)
+            {
+                left += model.Left;
+                top += model.Top;
+            }
+            if (model is ShapeModel shape)
+            {
+                var bounds = new Rect(left, top, Math.Max(0, model.Width), Math.Max(0, model.Height));
+                Geometry geometry = shape is EllipseModel ? new EllipseGeometry(bounds) : (Geometry)new RectangleGeometry(bounds);
+                var stroke = shape.Stroke?.ToBrush();
+                group.Children.Add(new GeometryDrawing(shape.Fill?.ToBrush(), stroke == null ? null : new Pen(stroke, 1), geometry));
+            }
+            foreach (var child in model.Components.OfType<VisualModel>())
+            {
+                AddDrawings(group, child, left, top, false);
+            }
         }
     }
 
@@ -96,9 +82,9 @@ namespace NationalInstruments.SourceModel
         /// <param name="bounds">The bounds the icon's drawing is fitted to.</param>
         /// <param name="stretch">Whether the image stretches to fill the bounds (else it keeps its aspect).</param>
         /// <returns>The render data.</returns>
-        public static RenderDataCollection ToNineGrid(ModelIcon icon, SMRect bounds, bool stretch)
+        public static RenderDataCollection ToNineGrid(VisualModel icon, SMRect bounds, bool stretch)
         {
-            var drawing = IconDrawingHelpers.ToDrawingGroup(icon);
+            var drawing = icon.ToDrawingGroup();
             return new RenderDataCollection
             {
                 new NineGridData

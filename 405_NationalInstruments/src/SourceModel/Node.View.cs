@@ -46,6 +46,9 @@ namespace NationalInstruments.SourceModel
             set { Bounds = new SMRect(_bounds.Left, value, _bounds.Width, _bounds.Height); }
         }
 
+        /// <summary>Gets the top left corner of the node on its diagram.</summary>
+        public SMPoint TopLeft => new SMPoint(_bounds.Left, _bounds.Top);
+
         /// <inheritdoc />
         public float Width
         {

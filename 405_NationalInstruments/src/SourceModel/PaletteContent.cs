@@ -178,6 +178,14 @@ namespace NationalInstruments.SourceModel
         {
             AddComponent(child);
         }
+
+        /// <summary>Inserts an item among the category's items.</summary>
+        /// <param name="index">Its index among the category's components.</param>
+        /// <param name="child">The item.</param>
+        public void InsertChild(int index, PaletteContent child)
+        {
+            InsertComponent(index, child);
+        }
     }
 
     /// <summary>

@@ -129,6 +129,15 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the unique identifier.</summary>
         public string UniqueId { get; set; }
 
+        /// <summary>Makes the unique identifier of the palette item of a method target: its qualified name's
+        /// serialized form (as <see cref="ModesHelpers.GetUniqueIdFromQualifiedName"/> writes it).</summary>
+        /// <param name="methodTarget">The method target.</param>
+        /// <returns>The identifier.</returns>
+        public static string CreateQualifiedNameIdentifier(QualifiedName methodTarget)
+        {
+            return ModesHelpers.GetUniqueIdFromQualifiedName(methodTarget);
+        }
+
         /// <summary>Gets or sets the identifier of the kind of element the item places (the same for every palette
         /// item that places it); shortcuts and favorites fall back on it.</summary>
         public string ElementId { get; set; }

@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel
     /// The change of a property of a panel model (<see cref="UIModel"/>) from one expression to another; its old and
     /// new values are the expressions' current values (null where the property was not set).
     /// </summary>
-    public class PropertyExpressionTransactionItem : PropertyTransactionItem
+    public class PropertyExpressionTransactionItem : UIModelTransactionItem
     {
         private readonly PropertySetter<PropertyExpression> _setter;
 
@@ -29,9 +29,6 @@ namespace NationalInstruments.SourceModel
             NewExpression = newExpression;
             _setter = setter;
         }
-
-        /// <summary>Gets the model.</summary>
-        public UIModel TargetModel => (UIModel)TargetElement;
 
         /// <summary>Gets the property.</summary>
         public PropertySymbol Property { get; }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -230,11 +231,33 @@ namespace NationalInstruments.SourceModel
     public interface IHtmlGenerationRoot
     {
         /// <summary>
-        /// Creates the generation helper of a model below the root.
+        /// Creates the generator of a model below the root (the form the roots implement: 235's and 351's front
+        /// panels, 219's data grid aggregates; 318's HTML generation context asks it).
         /// </summary>
+        /// <param name="uiModel">The model.</param>
+        /// <param name="htmlGeneratorProvider">The model's own generator provider, or null.</param>
+        /// <returns>The generator.</returns>
+        HtmlGenerator CreateHtmlGenerator(UIModel uiModel, IHtmlGeneratorProvider htmlGeneratorProvider);
+    }
+
+    /// <summary>
+    /// The generation helper a root gives a model below it.
+    /// </summary>
+    public static class HtmlGenerationRootExtensions
+    {
+        /// <summary>
+        /// Creates the generation helper of a model below the root: the root's generator for it (with the model's own
+        /// generator provider), else the model's own helper.
+        /// </summary>
+        /// <param name="root">The root.</param>
         /// <param name="htmlGenerable">The model.</param>
         /// <returns>The helper.</returns>
-        HtmlGenerationHelper2 CreateHtmlGenerationHelper(IHtmlGenerable htmlGenerable);
+        public static HtmlGenerationHelper2 CreateHtmlGenerationHelper(this IHtmlGenerationRoot root, IHtmlGenerable htmlGenerable)
+        {
+            var model = htmlGenerable as UIModel;
+            var generator = model == null ? null : root.CreateHtmlGenerator(model, model.QueryService<IHtmlGeneratorProvider>().FirstOrDefault());
+            return (HtmlGenerationHelper2)generator ?? htmlGenerable.HtmlGenerationHelper;
+        }
     }
 
     /// <summary>

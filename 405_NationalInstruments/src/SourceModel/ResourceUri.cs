@@ -14,6 +14,7 @@ namespace NationalInstruments.SourceModel
         public ResourceUri(Type assemblyType, string path)
         {
             AssemblyType = assemblyType;
+            BasePath = path;
             Uri = new Uri("/" + assemblyType.Assembly.GetName().Name + ";component/" + path.TrimStart('/'), UriKind.Relative);
         }
 
@@ -29,5 +30,8 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the pack address of the resource.</summary>
         public Uri Uri { get; }
+
+        /// <summary>Gets the path of the resource in its assembly, as given.</summary>
+        public string BasePath { get; }
     }
 }

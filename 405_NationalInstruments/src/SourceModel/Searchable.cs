@@ -119,6 +119,39 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets or sets whether the element is the root of an editor (indexed as a document of its own).</summary>
         bool IsRootElementForEditor { get; set; }
+
+        /// <summary>Gets or sets the name a search shows for the element with its owners, or null for the name made
+        /// from its owners' names.</summary>
+        string FullDisplayName { get; set; }
+
+        /// <summary>Gets or sets the name a search shows for the element as the root of an editor, or null for its own
+        /// name.</summary>
+        string EditorRootDisplayName { get; set; }
+
+        /// <summary>Gets or sets what a replace of found text in the element does, or null where text can't be
+        /// replaced.</summary>
+        Action<ReplaceInfo> ReplaceFunction { get; set; }
+    }
+
+    /// <summary>
+    /// A replace of found text: the text found and the text put in its place.
+    /// </summary>
+    public class ReplaceInfo
+    {
+        /// <summary>Initializes a new instance of the <see cref="ReplaceInfo"/> class.</summary>
+        /// <param name="oldText">The text found.</param>
+        /// <param name="newText">The text put in its place.</param>
+        public ReplaceInfo(string oldText, string newText)
+        {
+            OldText = oldText;
+            NewText = newText;
+        }
+
+        /// <summary>Gets the text found.</summary>
+        public string OldText { get; }
+
+        /// <summary>Gets the text put in its place.</summary>
+        public string NewText { get; }
     }
 
     /// <summary>The searchable service of an element that declares none: searched, by its components, with no texts.</summary>
@@ -159,6 +192,15 @@ namespace NationalInstruments.SourceModel
 
         /// <inheritdoc />
         public bool IsRootElementForEditor { get; set; }
+
+        /// <inheritdoc />
+        public string FullDisplayName { get; set; }
+
+        /// <inheritdoc />
+        public string EditorRootDisplayName { get; set; }
+
+        /// <inheritdoc />
+        public Action<ReplaceInfo> ReplaceFunction { get; set; }
     }
 
     /// <summary>Holds the read locks of the models a walk of the source hierarchy visits, until it is disposed.</summary>
@@ -191,6 +233,20 @@ namespace NationalInstruments.SourceModel
     /// <summary>Reads what a search finds in the elements of the source model.</summary>
     public static class SearchableHelper
     {
+        /// <summary>Replaces every occurrence of a text in a field's text (a replace of found text).</summary>
+        /// <param name="field">The field's text.</param>
+        /// <param name="oldText">The text found.</param>
+        /// <param name="newText">The text put in its place.</param>
+        /// <returns>The field's new text.</returns>
+        public static string ReplaceTextInField(string field, string oldText, string newText)
+        {
+            if (string.IsNullOrEmpty(field) || string.IsNullOrEmpty(oldText))
+            {
+                return field;
+            }
+            return field.Replace(oldText, newText ?? string.Empty);
+        }
+
         /// <summary>Gets the searchable service of an element: its own, or the default one.</summary>
         /// <param name="element">The element.</param>
         /// <returns>The service.</returns>
@@ -237,6 +293,11 @@ namespace NationalInstruments.SourceModel
         /// <returns>The full display name.</returns>
         public static string GetFullDisplayName(Element element)
         {
+            var fullDisplayName = element?.QueryService<ISearchable>().FirstOrDefault()?.FullDisplayName;
+            if (fullDisplayName != null)
+            {
+                return fullDisplayName;
+            }
             var names = new List<string>();
             for (var current = element; current is Content && !(current is Envoy) && !(current is Definition); current = current.Owner)
             {
@@ -254,6 +315,11 @@ namespace NationalInstruments.SourceModel
         /// <returns>The display name.</returns>
         public static string GetEditorRootDisplayName(this Element editorRoot)
         {
+            var displayName = editorRoot?.QueryService<ISearchable>().FirstOrDefault()?.EditorRootDisplayName;
+            if (displayName != null)
+            {
+                return displayName;
+            }
             return editorRoot is Definition ? string.Empty : GetName(editorRoot);
         }
 

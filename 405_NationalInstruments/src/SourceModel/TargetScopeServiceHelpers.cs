@@ -74,6 +74,17 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets whether the envoy itself scopes a target (has its own target scope service), as the envoy services kept
+        /// once a target (such as its type notification service) bind only to it.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>True when the envoy scopes a target.</returns>
+        public static bool IsTrueTargetScopingEnvoy(this Envoy envoy)
+        {
+            return envoy.GetTargetScopeService() != null;
+        }
+
+        /// <summary>
         /// Gets the target scope service of an element that is an envoy, or null.
         /// </summary>
         /// <param name="element">The element.</param>

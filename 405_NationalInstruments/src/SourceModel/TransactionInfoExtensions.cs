@@ -43,6 +43,80 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>The name of the tag of such a transaction.</summary>
         public const string UpdateFromDependencyTagName = "UpdateFromDependency";
+
+        /// <summary>
+        /// Gets whether an element should react to a change of the exports of one of its dependencies' envoys: while it
+        /// stands in a model (it is rooted) and the change names an envoy.
+        /// </summary>
+        /// <param name="target">The element.</param>
+        /// <param name="envoy">The envoy whose exports changed.</param>
+        /// <param name="data">What changed.</param>
+        /// <returns>Whether to react.</returns>
+        public static bool ShouldProcessExportChange(this Element target, NationalInstruments.SourceModel.Envoys.Envoy envoy, ExportsChangedData data)
+        {
+            return target != null && envoy != null && data != null && target.Rooted;
+        }
+
+        /// <summary>
+        /// Brings an element up to date with a dependency in the element's model: in the transaction already open, or
+        /// in a transaction of its own (a semantic update, tagged <see cref="UpdateFromDependencyTagName"/>).
+        /// </summary>
+        /// <param name="target">The element.</param>
+        /// <param name="envoy">The envoy whose exports changed.</param>
+        /// <param name="data">What changed.</param>
+        /// <param name="description">The description of the transaction.</param>
+        /// <param name="operation">The update.</param>
+        public static void TransactUpdateFromDependency(this Element target, NationalInstruments.SourceModel.Envoys.Envoy envoy, ExportsChangedData data, string description, Action operation)
+        {
+            TransactUpdateFromDependency(target, envoy, data, target?.TransactionManager, description, false, operation);
+        }
+
+        /// <inheritdoc cref="TransactUpdateFromDependency(Element, NationalInstruments.SourceModel.Envoys.Envoy, ExportsChangedData, ITransactionManager, string, bool, Action)"/>
+        public static void TransactUpdateFromDependency(this Element target, NationalInstruments.SourceModel.Envoys.Envoy envoy, ExportsChangedData data, string description, bool beLax, Action operation)
+        {
+            TransactUpdateFromDependency(target, envoy, data, target?.TransactionManager, description, beLax, operation);
+        }
+
+        /// <summary>
+        /// Brings an element up to date with a dependency in a model's transaction manager: in the transaction already
+        /// open, or in a transaction of its own (a semantic update, tagged <see cref="UpdateFromDependencyTagName"/>).
+        /// </summary>
+        /// <param name="target">The element.</param>
+        /// <param name="envoy">The envoy whose exports changed.</param>
+        /// <param name="data">What changed.</param>
+        /// <param name="transactionManager">The transaction manager of the model, or null for the element's.</param>
+        /// <param name="description">The description of the transaction.</param>
+        /// <param name="beLax">Whether the update runs also for an element no longer in its model (else it is skipped).</param>
+        /// <param name="operation">The update.</param>
+        public static void TransactUpdateFromDependency(this Element target, NationalInstruments.SourceModel.Envoys.Envoy envoy, ExportsChangedData data, ITransactionManager transactionManager, string description, bool beLax, Action operation)
+        {
+            if (target == null || operation == null || (!beLax && !target.Rooted))
+            {
+                return;
+            }
+            transactionManager = transactionManager ?? target.TransactionManager;
+            if (transactionManager == null)
+            {
+                operation();
+                return;
+            }
+            if (transactionManager.IsTransacting)
+            {
+                var active = transactionManager.ActiveCompositeTransaction;
+                if (active != null)
+                {
+                    TagCollectionHelpers.AddTag(active, new BasicTag(UpdateFromDependencyTagName));
+                }
+                operation();
+                return;
+            }
+            using (var transaction = transactionManager.BeginTransaction(description, TransactionPurpose.Semantic))
+            {
+                TagCollectionHelpers.AddTag(transaction, new BasicTag(UpdateFromDependencyTagName));
+                operation();
+                transaction.Commit();
+            }
+        }
     }
 
     /// <summary>

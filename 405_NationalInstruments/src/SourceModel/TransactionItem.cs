@@ -3,7 +3,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// One change recorded by a transaction, which can be undone and redone.
     /// </summary>
-    public abstract class TransactionItem
+    public abstract partial class TransactionItem
     {
         /// <summary>
         /// Creates an item of a change of an element.

@@ -695,6 +695,8 @@ namespace NationalInstruments.SourceModel
             public bool ShouldRunFinalRules { get; }
 
             public Element RootEditElement => null;
+
+            public TagCollection Tags => ParentTransaction?.Tags;
         }
 
         private sealed class RuleInitializeContext : IRuleInitializeContext

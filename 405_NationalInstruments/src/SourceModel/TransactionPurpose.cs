@@ -68,5 +68,16 @@ namespace NationalInstruments.SourceModel
         SystemGenerated = NonUser,
         MutationDisallowed = NonUser,
         SourceModelChange = NonUser,
+        // The purposes 362's designer view models and editors name: a user's edit in the editor, and the view's own
+        // bookkeeping (not a user edit); Run is a change while the panel runs.
+        Interactive = User,
+        InteractiveOperation = User,
+        BindingEditor = User,
+        Nominal = User,
+        Other = User,
+        Undefined = NonUser,
+        Internal = NonUser,
+        NotApplicable = NonUser,
+        Run = Ephemeral,
     }
 }

@@ -22,6 +22,11 @@ namespace NationalInstruments.SourceModel
         IfNoRedoUndoEntries,
 
         /// <summary>The open transaction is never transferred: it is completed before the new one begins.</summary>
-        Never
+        Never,
+
+        // The names 362's list box adorner answers with: the text tool's transaction takes over once the open one is
+        // completed; any other owner's is not transferred.
+        CompleteExisting = ImmediatelyTransfer,
+        NotSupported = Never
     }
 }

@@ -57,6 +57,17 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Records a problem when a condition of the model does not hold, where the caller gives no text for it
+        /// (309's breakpoint conditions check their values so).
+        /// </summary>
+        /// <param name="condition">The condition.</param>
+        /// <returns>The condition.</returns>
+        public bool Assert(bool condition)
+        {
+            return Assert(condition, "A condition of the model does not hold.");
+        }
+
+        /// <summary>
         /// Records a problem.
         /// </summary>
         /// <param name="message">The problem.</param>

@@ -29,7 +29,28 @@ namespace NationalInstruments.SourceModel
             }
         }
 
-        /// <summary>Gets whether the wire is shown: not when one of its ends is wired to a terminal that is hidden.</summary>
-        public bool Visible => Terminals.All(terminal => (terminal.ConnectedTerminal as WireableTerminal)?.Visible ?? true);
+        /// <summary>
+        /// Gets or sets whether the wire is shown: not when it is hidden (309's docked constants hide the wire to their
+        /// terminal), nor when one of its ends is wired to a terminal that is hidden.
+        /// </summary>
+        public bool Visible
+        {
+            get
+            {
+                return !_hidden && Terminals.All(terminal => (terminal.ConnectedTerminal as WireableTerminal)?.Visible ?? true);
+            }
+
+            set
+            {
+                if (_hidden == value)
+                {
+                    var oldValue = _hidden;
+                    _hidden = !value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Visible), !oldValue, value, (v, _) => _hidden = !v);
+                }
+            }
+        }
+
+        private bool _hidden;
     }
 }

@@ -105,7 +105,13 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The XAML only maps a model's properties to the control's, with no typed values (362's name
         /// control then keeps its selected resource attribute).</summary>
-        TypelessMapping = 1 << 26
+        TypelessMapping = 1 << 26,
+
+        /// <summary>The XAML is generated for an instrument library (362's waveform viewer writes its indicators so).</summary>
+        InstrumentLibrary = 1 << 27,
+
+        /// <summary>The XAML is generated for a preview of the panel (362's time stamp text box stays usable in it).</summary>
+        IsForPreview = 1 << 28
     }
 
     /// <summary>

@@ -47,6 +47,18 @@ namespace NationalInstruments.PackageManagement.Resources {
             }
         }
         
+        internal static string PackageDependenciesUpdate_SummaryFormat {
+            get {
+                return ResourceManager.GetString("PackageDependenciesUpdate_SummaryFormat", resourceCulture);
+            }
+        }
+        
+        internal static string PackageDependenciesUpdate_NoChangesFormat {
+            get {
+                return ResourceManager.GetString("PackageDependenciesUpdate_NoChangesFormat", resourceCulture);
+            }
+        }
+        
         internal static string CannotLaunchSecondInstanceOfPackageManager {
             get {
                 return ResourceManager.GetString("CannotLaunchSecondInstanceOfPackageManager", resourceCulture);

@@ -34,7 +34,7 @@ namespace NationalInstruments.Comparison.SourceModel
         /// <returns>The top level wrappers.</returns>
         public IDictionary<Content, ContentWrapper> Build(
             IEnumerable<Element> elements,
-            Predicate<Element> needToWrap)
+            Predicate<Element> needToWrap = null)
         {
             // Holds every non-intermediate ContentWrapper at any depth, not only top-level ones.
             // Add throws ArgumentException if the same Content is reached twice.

@@ -11,6 +11,9 @@ namespace NationalInstruments.Comparison.ViewModel
         /// <summary>Raised when a filter changes.</summary>
         event EventHandler<FilterChangedEventArgs> FilterChanged;
 
+        /// <summary>Gets the view of the filter (shown by the filter drop-down button of the compare document's tool bar).</summary>
+        NationalInstruments.Core.PlatformVisual View { get; }
+
         /// <summary>The filter view model of the root component shown.</summary>
         RootComponentFilterViewModel CompareResultFilterViewModel { get; }
 

@@ -27,6 +27,17 @@ namespace NationalInstruments.ComponentEditor.Design
         private DispatcherTimer _timer;
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="BuildQueueJobViewModel"/> class for a job of a type no view model
+        /// factory knows: its output is not opened (opening the job opens its associated document).
+        /// </summary>
+        /// <param name="host">ICompositionHost instance.</param>
+        /// <param name="job">Job for the viewModel.</param>
+        public BuildQueueJobViewModel(ICompositionHost host, IBuildQueueJob job)
+            : this(host, job, false)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="BuildQueueJobViewModel"/> class.
         /// </summary>
         /// <param name="host">ICompositionHost instance.</param>
@@ -232,7 +243,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             get
             {
-                return Job.CurrentActionName;
+                return Job.CurrentActionDisplayName;
             }
         }
 
@@ -287,6 +298,36 @@ namespace NationalInstruments.ComponentEditor.Design
         public virtual string Message
         {
             get { return BuildQueueStrings.JobStateFailedToolTipMessage; }
+        }
+
+        /// <summary>
+        /// Raised when the job reaches a final state (succeeded, failed or canceled).
+        /// </summary>
+        public event EventHandler JobCompleted;
+
+        /// <summary>
+        /// Gets whether the job is stale (its saved record no longer matches the project, so it can't be opened).
+        /// </summary>
+        public bool IsStale => Job.IsStale;
+
+        /// <summary>
+        /// Gets whether the job's row flashes when it completes: a top-level job's does, its child jobs' don't.
+        /// </summary>
+        public bool ShouldFlashJobItemOnComplete => !IsChild;
+
+        /// <summary>
+        /// Gets whether the build queue's tab header flashes when the job completes: for top-level jobs.
+        /// </summary>
+        public bool ShouldFlashTabHeaderOnComplete => !IsChild;
+
+        /// <summary>
+        /// Opens the job's document (its output, or the document its errors are in) as <see cref="TryOpenDocumentForJob"/>.
+        /// </summary>
+        /// <param name="site">The edit site.</param>
+        /// <returns>True when the document couldn't be opened.</returns>
+        public System.Threading.Tasks.Task<bool> TryOpenDocumentForJobAsync(DocumentEditSite site)
+        {
+            return System.Threading.Tasks.Task.FromResult(TryOpenDocumentForJob(site));
         }
 
         /// <summary>
@@ -440,6 +481,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 {
                     _timer.Stop();
                     OnPropertyChanged(nameof(Duration));
+                    JobCompleted?.Invoke(this, EventArgs.Empty);
                 }
             }
 

@@ -26,7 +26,6 @@ using ComponentsResourceStrings = NationalInstruments.MocCommon.Components.Resou
 using System.Windows.Shell;
 using System.Threading.Tasks;
 using System.ComponentModel.Composition;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Controls.LabVIEW;
 using NationalInstruments.ComponentEditor.Design;

@@ -14,7 +14,6 @@ namespace NationalInstruments.ComponentEditor.Design
   using NationalInstruments.FeatureToggles;
   using NationalInstruments.PackageManagement;
   using NationalInstruments.PackageManagement.Design;
-  using NationalInstruments.PackageManagement.Design.Resources;
   using NationalInstruments.PackageManagement.SourceModel;
   using NationalInstruments.Restricted.ComponentEditor.Design;
   using NationalInstruments.Restricted.Shell;

@@ -9,7 +9,6 @@ using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.Design;
 
 namespace NationalInstruments.ComponentEditor.Design
 {

@@ -35,13 +35,11 @@ namespace NationalInstruments.ComponentEditor.Design
                 yield break;
             }
 
-            var contentType = distributionDefinition.ContentType;
-
             // Remote targets are included. A target must support component model definitions and
-            // also support distributions of this definition's content type.
+            // also support distributions (the newer schema has no content type).
             var distributionTargets = TargetedEnvoy.Project.GetTargets(GetTargetsOptions.IncludeRemoteTargets).
                 Where(target => CreateItemsInScopeRulesHelper.SupportsModelDefinitionType(target, ComponentDefinition.ModelDefinitionTypeKeyword)).
-                Where(target => PackageBuildHelpers.DoesTargetSupportDistributionsOfType(target.Envoy, contentType));
+                Where(target => PackageBuildHelpers.DoesTargetSupportDistributions(target.Envoy));
 
             foreach (var distributionTarget in distributionTargets)
             {

@@ -16,7 +16,6 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.ComponentEditor.Resources;
-using ProjectViewModel = NationalInstruments.ComponentEditor.Design.ProjectViewModel;
 using System.Threading.Tasks;
 using System.Windows.Markup;
 

@@ -6,7 +6,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.Shell;
-using Kind = NationalInstruments.VIPackageEditor.SourceModel.Kind;
 using System.Windows;
 using NationalInstruments.ComponentEditor.SourceModel;
 

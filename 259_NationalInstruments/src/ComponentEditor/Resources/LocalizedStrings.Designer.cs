@@ -48,6 +48,132 @@ namespace NationalInstruments.ComponentEditor.Resources
             }
         }
 
+        internal static string ComponentDocument_CannotDebugMultipleTimes {
+            get {
+                return ResourceManager.GetString("ComponentDocument_CannotDebugMultipleTimes", resourceCulture);
+            }
+        }
+        
+        internal static string ComponentEditor_CompileSymbolsToggleFeatureName {
+            get {
+                return ResourceManager.GetString("ComponentEditor_CompileSymbolsToggleFeatureName", resourceCulture);
+            }
+        }
+        
+        internal static string ComponentEditor_ComponentCompileSymbolsToggleFeatureName {
+            get {
+                return ResourceManager.GetString("ComponentEditor_ComponentCompileSymbolsToggleFeatureName", resourceCulture);
+            }
+        }
+        
+        internal static string ComponentEditor_ComponentToggleFeatureCategory {
+            get {
+                return ResourceManager.GetString("ComponentEditor_ComponentToggleFeatureCategory", resourceCulture);
+            }
+        }
+        
+        internal static string ComponentEditor_EmbeddedComponentDefinitionNewSourceModelToggleFeatureName {
+            get {
+                return ResourceManager.GetString("ComponentEditor_EmbeddedComponentDefinitionNewSourceModelToggleFeatureName", resourceCulture);
+            }
+        }
+        
+        internal static string ComponentEditor_EnableDeletingActiveConfigurationsFeatureName {
+            get {
+                return ResourceManager.GetString("ComponentEditor_EnableDeletingActiveConfigurationsFeatureName", resourceCulture);
+            }
+        }
+        
+        internal static string ComponentEditor_EnableDontReferencePackageFeatureName {
+            get {
+                return ResourceManager.GetString("ComponentEditor_EnableDontReferencePackageFeatureName", resourceCulture);
+            }
+        }
+        
+        internal static string ComponentEditor_EnableDragDropFromExplorerFeatureToggle {
+            get {
+                return ResourceManager.GetString("ComponentEditor_EnableDragDropFromExplorerFeatureToggle", resourceCulture);
+            }
+        }
+        
+        internal static string ComponentEditor_EnableIconForWindowsBuiltExecutable {
+            get {
+                return ResourceManager.GetString("ComponentEditor_EnableIconForWindowsBuiltExecutable", resourceCulture);
+            }
+        }
+        
+        internal static string ComponentEditor_EnableMultipleComponentConfigurationsFeatureName {
+            get {
+                return ResourceManager.GetString("ComponentEditor_EnableMultipleComponentConfigurationsFeatureName", resourceCulture);
+            }
+        }
+        
+        internal static string DistributionDocument_AddOtherFileDialog {
+            get {
+                return ResourceManager.GetString("DistributionDocument_AddOtherFileDialog", resourceCulture);
+            }
+        }
+        
+        internal static string DistributionDocument_InformationTitle {
+            get {
+                return ResourceManager.GetString("DistributionDocument_InformationTitle", resourceCulture);
+            }
+        }
+        
+        internal static string EnableComponentEagerCompileAndMemberDependenciesFeatureToggle {
+            get {
+                return ResourceManager.GetString("EnableComponentEagerCompileAndMemberDependenciesFeatureToggle", resourceCulture);
+            }
+        }
+        
+        internal static string PackageDependencyCalculation_FailedToFindNameControlProvider {
+            get {
+                return ResourceManager.GetString("PackageDependencyCalculation_FailedToFindNameControlProvider", resourceCulture);
+            }
+        }
+        
+        internal static string PackageDependencyCalculation_FailedToGetRuntimeDependenciesFromVellevia {
+            get {
+                return ResourceManager.GetString("PackageDependencyCalculation_FailedToGetRuntimeDependenciesFromVellevia", resourceCulture);
+            }
+        }
+        
+        internal static string PackageDependencyCalculation_ItemContainsUnloadableItem {
+            get {
+                return ResourceManager.GetString("PackageDependencyCalculation_ItemContainsUnloadableItem", resourceCulture);
+            }
+        }
+        
+        internal static string PackageDependencyCalculation_ItemContainsUnrecognizedContent {
+            get {
+                return ResourceManager.GetString("PackageDependencyCalculation_ItemContainsUnrecognizedContent", resourceCulture);
+            }
+        }
+        
+        internal static string PackageDependencyCalculation_ItemRefersToLooseItem {
+            get {
+                return ResourceManager.GetString("PackageDependencyCalculation_ItemRefersToLooseItem", resourceCulture);
+            }
+        }
+        
+        internal static string PackageDependencyCalculation_VelleviaErrorSource {
+            get {
+                return ResourceManager.GetString("PackageDependencyCalculation_VelleviaErrorSource", resourceCulture);
+            }
+        }
+        
+        internal static string SelectPackagesDialog_PackageVersionColumnLabel {
+            get {
+                return ResourceManager.GetString("SelectPackagesDialog_PackageVersionColumnLabel", resourceCulture);
+            }
+        }
+        
+        internal static string Tooltip_ComponentDocumentLocked_ReservedMembers {
+            get {
+                return ResourceManager.GetString("Tooltip_ComponentDocumentLocked_ReservedMembers", resourceCulture);
+            }
+        }
+        
         internal static string AddDependenciesDialog_Title {
             get {
                 return ResourceManager.GetString("AddDependenciesDialog_Title", resourceCulture);

@@ -27,9 +27,9 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         }
 
         /// <summary>
-        /// This is an exact string comparison against the component content type Id.
+        /// A component member is one whose content type is one of the component content types (source, add-on, rebuild).
         /// </summary>
-        public static bool IsComponentMember(this IDistributionMemberContent distributionMember) => distributionMember.MemberContentTypeId == ComponentDistributionMemberContentType.Id;
+        public static bool IsComponentMember(this IDistributionMemberContent distributionMember) => distributionMember.GetDistributionMemberContentType() is ComponentDistributionMemberContentType;
 
         public static DistributionMemberContentType GetMemberContentType(this IDistributionMemberContent memberContent)
         {

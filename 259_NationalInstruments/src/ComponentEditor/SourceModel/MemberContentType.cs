@@ -33,6 +33,11 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Content that backs a creation license.
         /// </summary>
-        License
+        License,
+
+        /// <summary>
+        /// No content type chosen (an add-dialog item that has none).
+        /// </summary>
+        None
     }
 }

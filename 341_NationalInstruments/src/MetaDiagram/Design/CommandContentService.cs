@@ -79,6 +79,33 @@ namespace NationalInstruments.MetaDiagram.Design
         }
 
         /// <summary>
+        /// Gets the label of the content's hardware alias as the user sees it (the alias is a host name for some
+        /// content): the first of the content's command content services that names it, else "device name".
+        /// </summary>
+        /// <param name="content">The content.</param>
+        public static string GetUserFacingHardwareAliasString(ISystemModelContent content)
+        {
+            foreach (var service in content.QueryService<CommandContentService>())
+            {
+                var aliasString = service.GetUserFacingHardwareAliasStringCore(content);
+                if (aliasString != null)
+                {
+                    return aliasString;
+                }
+            }
+            return NationalInstruments.Restricted.SystemDesigner.Resources.LocalizedStrings.SystemDiagramCommands_DeviceName;
+        }
+
+        /// <summary>
+        /// Gets the label of the content's hardware alias as the user sees it, or null to leave it to other services.
+        /// </summary>
+        /// <param name="content">The content.</param>
+        protected virtual string GetUserFacingHardwareAliasStringCore(ISystemModelContent content)
+        {
+            return null;
+        }
+
+        /// <summary>
         /// Adds configuration pane command content based on a particular model content item.
         /// </summary>
         /// <param name="context"><see cref="ICommandPresentationContext"/>.</param>

@@ -672,8 +672,8 @@ namespace NationalInstruments.MetaDiagram.Design
             switch (e.TransactionInfo.State)
             {
                 case TransactionState.Committed:
-                case TransactionState.Undone:
-                case TransactionState.Redone:
+                case TransactionState.RolledBack:
+                case TransactionState.RolledForward:
                     // If we don't get here, Undo/Redo can result in non-enabled ports still appearing in
                     // the palette.
                 

@@ -336,10 +336,10 @@ namespace NationalInstruments.MetaDiagram.Design
       /// </summary>
       public static void AddStatusButtonContent(ICommandPresentationContext context, ISystemModelContent content, MonitorDataTypes dataTypes)
       {
-         using (context.AddGroup(SystemManagementCommands.Group, CategoryLayoutFactory.ForConfigurationPaneCollapsedWithoutMargin))
-         using (context.AddGroup(SystemManagementCommands.MainSubgroup, WrapPanelLayoutFactory.ForConfigurationPaneWithoutExpander))
+         using (context.AddGroup(DeviceDetailsCommands.Group, CategoryLayoutFactory.ForConfigurationPaneCollapsedWithoutMargin))
+         using (context.AddGroup(DeviceDetailsCommands.MainSubgroup, WrapPanelLayoutFactory.ForConfigurationPaneWithoutExpander))
          {
-            context.Add(SystemManagementCommands.StatusDialog.SetParameter(dataTypes));
+            context.Add(DeviceDetailsCommands.StatusDialog.SetParameter(dataTypes));
          }
       }
 
@@ -349,7 +349,7 @@ namespace NationalInstruments.MetaDiagram.Design
          // display type must pass null, because only the combo box branch uses it.
          Log.Assert(0u, (displayType == SystemDocumentCommandHardwareNameDisplayType.ComboBox) || (choiceCommandParameter == null),
             "You passed combo box options, but did not request a combo box control.");
-         var hardwareAliasCommand = IdentityCommands.HardwareAlias;
+         var hardwareAliasCommand = IdentityCommands.DeviceName;
          string hardwareAliasDisplayName = CommandContentService.GetUserFacingHardwareAliasString(content);
          if (displayType == SystemDocumentCommandHardwareNameDisplayType.HostNameButton)
          {
@@ -363,8 +363,8 @@ namespace NationalInstruments.MetaDiagram.Design
                   TextTrimming = TextTrimming.CharacterEllipsis,
                   CreateLabel = false
                });
-               context.Add(IdentityCommands.HostNameChangeButton, ButtonFactory.ForConfigurationPane);
-               context.Add(IdentityCommands.HostNameUpdateButton, ButtonFactory.ForConfigurationPane);
+               context.Add(RemoteSystemManagementCommands.HostnameChangeButton, ButtonFactory.ForConfigurationPane);
+               context.Add(RemoteSystemManagementCommands.HostnameUpdateButton, ButtonFactory.ForConfigurationPane);
             }
          }
          else
@@ -401,7 +401,7 @@ namespace NationalInstruments.MetaDiagram.Design
          {
             using (context.AddGroup(SystemCommentCommands.Group, CategoryLayoutFactory.ForConfigurationPaneCollapsed))
             {
-               context.Add(SystemCommentCommands.SystemComments, new TextBoxFactory
+               context.Add(SystemCommentCommands.SystemControllerComments, new TextBoxFactory
                {
                   CreateLabel = false,
                   Height = 36,

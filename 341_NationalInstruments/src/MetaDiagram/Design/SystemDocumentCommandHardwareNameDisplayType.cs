@@ -21,6 +21,11 @@ namespace NationalInstruments.MetaDiagram.Design
 		/// Hardware name will be shown using a combo box that allows the user to switch between different names associated with a device.
 		/// Typically, this only refers to "aliases".
 		/// </summary>
-		ComboBox = 2
+		ComboBox = 2,
+
+		/// <summary>
+		/// Hardware name will be shown as static text in the host name group.
+		/// </summary>
+		HostNameButton = 3
 	}
 }

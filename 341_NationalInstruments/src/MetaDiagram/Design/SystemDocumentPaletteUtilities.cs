@@ -26,7 +26,7 @@ namespace NationalInstruments.MetaDiagram.Design
         {
             // The cast assumes every ISystemModelContent is also an Element; content that is not
             // one throws InvalidCastException here.
-            ModelNotificationManagerExtensions.AddObserver((Element)content, observer);
+            ElementObserverExtensions.AddObserver((Element)content, observer);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace NationalInstruments.MetaDiagram.Design
         {
             // Must be given the same observer instance that was added, or the content keeps
             // notifying it.
-            ModelNotificationManagerExtensions.RemoveObserver((Element)content, observer);
+            ElementObserverExtensions.RemoveObserver((Element)content, observer);
         }
 
         /// <summary>

@@ -279,7 +279,7 @@ namespace NationalInstruments.MetaDiagram.Design
                 return (Element != null &&
                  Element.MessageScope != null &&
                   Element.MessageScope.AllMessages != null &&
-                   Element.MessageScope.AllMessages.Any(m => m.Message.HintElement == Element && m.Message.Severity == CommonModel.MessageSeverity.Error));
+                   Element.MessageScope.AllMessages.Any(m => m.Message.HintElement == Element && m.Message.Severity == NationalInstruments.SourceModel.MessageSeverity.Error));
             }
         }
 

@@ -29,5 +29,17 @@ namespace NationalInstruments.MetaDiagram.SourceModel
 		/// Gets or sets whether the content is visible or not.
 		/// </summary>
 		bool IsContentVisible { get; set; }
+
+		// The element members the newer callers read through this interface (the content is an element).
+
+		/// <summary>
+		/// Gets the element that owns the content.
+		/// </summary>
+		Element Owner { get; }
+
+		/// <summary>
+		/// Gets the content's ancestors, nearest first.
+		/// </summary>
+		System.Collections.Generic.IEnumerable<Element> GetAncestors();
 	}
 }

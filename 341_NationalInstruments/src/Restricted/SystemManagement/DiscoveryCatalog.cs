@@ -44,10 +44,10 @@ namespace NationalInstruments.Restricted.SystemManagement
         public DiscoveryCatalog(ICurator curator)
         {
             _host = curator.Host;
-            var superimpositionContainer = new Restricted.SystemModel.Envoys.EnvoySuperimpositionContainer();
+            var superimpositionContainer = new NationalInstruments.SystemModel.Envoys.EnvoySuperimpositionContainer();
             AddComponent(superimpositionContainer);
 
-            _systemFacade = new Lazy<ISystemFacade>(() => new SourceModel.SystemFacade(superimpositionContainer, curator));
+            _systemFacade = new Lazy<ISystemFacade>(() => new NationalInstruments.SourceModel.SystemFacade(superimpositionContainer, curator));
             _hardware = new LazySortedList<ISystemModelContent>(new DiscoveredHardwareComparer());
         }
 
@@ -68,7 +68,7 @@ namespace NationalInstruments.Restricted.SystemManagement
         {
             using (AcquireModelReadLock())
             {
-                return IsAncestorOf(content);
+                return IsAncestorOf((Element)content);
             }
         }
 
@@ -296,7 +296,7 @@ namespace NationalInstruments.Restricted.SystemManagement
 
                 // Several placements inside one composite transaction share a single tag, so the
                 // discovered-to-diagram map accumulates across calls.
-                var tag = placementTransaction.GetFirstTag<PlaceDiscoveredContentsTag>();
+                var tag = TagCollectionHelpers.GetFirstTag<PlaceDiscoveredContentsTag>(placementTransaction);
                 if (tag == null)
                 {
                     tag = new PlaceDiscoveredContentsTag();
@@ -622,11 +622,11 @@ namespace NationalInstruments.Restricted.SystemManagement
 
                 if (symbolExistedBefore)
                 {
-                    eventArgs.ChangedSymbols.Add(new SymbolValueUpdate(modifiedSymbol, oldValue, newValue));
+                    eventArgs.ChangedSymbols.Add(SymbolValueUpdate.CreateReplace(modifiedSymbol, oldValue, newValue));
                 }
                 else
                 {
-                    eventArgs.AddedSymbols.Add(new SymbolValueUpdate(modifiedSymbol, null, newValue));
+                    eventArgs.AddedSymbols.Add(SymbolValueUpdate.CreateAdd(modifiedSymbol, newValue));
                 }
             }
         }

@@ -162,7 +162,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
 
                     // A paste is detected by the transaction's interactive tag so the usage log
                     // can tell copy-paste apart from other drops.
-                    var tag = transactionItem.ParentTransaction.GetFirstTag<InteractiveOperationTag>();
+                    var tag = TagCollectionHelpers.GetFirstTag<InteractiveOperationTag>(transactionItem.ParentTransaction);
                     NodeDropUsageEvent.Log(
                         tag != null && tag.Kind.HasFlag(InteractiveOperationKind.Paste)
                             ? "CopyPaste"

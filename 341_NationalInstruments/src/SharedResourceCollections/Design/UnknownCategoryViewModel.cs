@@ -15,7 +15,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
     public UnknownCategoryViewModel(IEnumerable<KindName> kinds, IFacade facade, SharedResourceCollectionRootViewModel parent)
       : base(kinds, facade, parent)
     {
-      this.Name = Restricted.LocalizedStrings.SystemHardwareGroup_Unknown;
+      this.Name = Restricted.SystemDesigner.Resources.LocalizedStrings.SystemHardwareGroup_Unknown;
     }
 
     public override bool CanAddResource

@@ -196,7 +196,7 @@ namespace NationalInstruments.SharedResourceCollections.SourceModel
         /// <inheritdoc />
         public override Content FindContent(string contentName)
         {
-            return SystemModelSerializationUtilities.ResolveSuperimposedContent(EnvoySuperimpositionContainer.Superimposition.Identifier, TransactionRecruiter, contentName, false);
+            return (Content)SystemModelSerializationUtilities.ResolveSuperimposedContent(EnvoySuperimpositionContainer.Superimposition.Identifier, TransactionRecruiter, contentName, false);
         }
 
         /// <inheritdoc />
@@ -236,7 +236,7 @@ namespace NationalInstruments.SharedResourceCollections.SourceModel
                     () =>
                     {
                         SyncSystemModelContentId(sharedResourceCollectionSource, this);
-                        if (Core.GlobalTestingState.IsDebugOrTestCode)
+                        if (GlobalTestingState.IsDebugOrTestCode)
                         {
                             ResourceModelSanityCheck.SanityCheck(SystemModelFacade, true);
                         }
@@ -247,7 +247,7 @@ namespace NationalInstruments.SharedResourceCollections.SourceModel
                 TransactionManager.TransactTopLevelAndDiscard(
                     "Create Content References",
                     () => SystemModelFacade.SynchronizeContentAndEnvoysOnLoad());
-                if (Core.GlobalTestingState.IsDebugOrTestCode)
+                if (GlobalTestingState.IsDebugOrTestCode)
                 {
                     ResourceModelSanityCheck.SanityCheck(SystemModelFacade, true);
                 }
@@ -402,7 +402,7 @@ namespace NationalInstruments.SharedResourceCollections.SourceModel
                     // Update envoy identifiers, recursively through envoys
                     UpdateEnvoyIdentifiers(destinationEnvoy, sourceEnvoy);
 
-                    ((IPropertyValueSetter)destinationFacade).SetValue(destinationSystemModelContent, SystemModel.Symbols.EnvoyIdentifier, destinationEnvoy.Identifier);
+                    ((IPropertyValueSetter)destinationFacade).SetValue(destinationSystemModelContent, NationalInstruments.SystemModel.Symbols.EnvoyIdentifier, destinationEnvoy.Identifier);
                     destinationFacade.AddEnvoyProcessMapping(destinationEnvoy, destinationSystemModelContent);
                 }
             }
@@ -458,8 +458,8 @@ namespace NationalInstruments.SharedResourceCollections.SourceModel
         private static void UpdateIdentifier(Content content, ContentId newId)
         {
             if (content.Identifier == newId) return;
-            if (content is ISystemModelContent || content.IsContentReference()) content.SetIdentifier(newId);
-            else if (content is DependencySymbolTargetExportChanged) content.SetIdentifier(newId);
+            if (content is ISystemModelContent || (content as Envoy)?.IsContentReference() == true) content.Identifier = newId;
+            else if (content is DependencySymbolTargetExportChanged) content.Identifier = newId;
             else throw new InvalidParseException("Based on the type of the object further patching may be required");
         }
 

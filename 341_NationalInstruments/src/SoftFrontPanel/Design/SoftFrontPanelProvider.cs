@@ -91,7 +91,7 @@ namespace NationalInstruments.SoftFrontPanel.Design
                         UniqueId = "NI.SoftFrontPanel:" + softFrontPanel.UniqueName() + "Command",
                         SmallImageSource = softFrontPanel.IconSmall,
                         LargeImageSource = (ImageSource)documentTypeInfo.LargeImage,
-                        MultipleSelectionBehavior = MultipleSelectionSupport.Any,
+                        MultipleSelectionBehavior = MultipleSelectionSupport.Enabled,
                     };
 
                     // The panel becomes the command parameter; CanOpenSoftFrontPanel and
@@ -161,7 +161,7 @@ namespace NationalInstruments.SoftFrontPanel.Design
                 // and the visual is a FrameworkElement; it is not removed here when the match
                 // later succeeds.
                 var infoTipProvider = new CustomInfoTipProvider(string.Empty, LocalizedStrings.UnmatchedHardwareInfoTip, _configureDeviceMatchHelpUri);
-                InfoTipHelper.SetupInfoTip(element, infoTipProvider);
+                InfoTipFramework.SetupInfoTip(element, infoTipProvider);
             }
 
             return canRun;

@@ -72,7 +72,7 @@ namespace NationalInstruments.SoftFrontPanel.Launcher
                 softFrontPanel = GetSoftFrontPanelInCompositionHost(softFrontPanel, newHost);
             }
 
-            await softFrontPanel.OpenAsync(compatibleDevices, selectedDevices);
+            await softFrontPanel.OpenAsync(compatibleDevices, selectedDevices, null);
         }
 
         private static ISoftFrontPanel GetSoftFrontPanelInCompositionHost(ISoftFrontPanel softFrontPanel, ICompositionHost host)
@@ -160,7 +160,7 @@ namespace NationalInstruments.SoftFrontPanel.Launcher
                 // The project was just saved to the temp folder, yet it must still count as
                 // unsaved so the user is asked where to keep it.
                 project.MarkAsConsiderUnsaved();
-                await softFrontPanel.OpenAsync(compatibleDevices, selectedDevices);
+                await softFrontPanel.OpenAsync(compatibleDevices, selectedDevices, null);
                 // Transactions from opening the panel are dropped so they cannot be undone.
                 project.TransactionManager.DiscardAllTransactions();
             }

@@ -41,7 +41,7 @@ namespace NationalInstruments.SystemDiagram.Compiler
             var symbols = SymbolTable.Create();
             // GetSubsystemName parses this value back with QualifiedName.Parse, so this string and
             // that parse must round-trip.
-            symbols.Add(new Symbol(SubsystemBuildSpecSymbolKey, targetName.ToSerializedString(), SymbolType.String));
+            symbols.Add(new Symbol(SubsystemBuildSpecSymbolKey, targetName.ToSerializedString(), SymbolType.Value));
 
             return symbols;
         }

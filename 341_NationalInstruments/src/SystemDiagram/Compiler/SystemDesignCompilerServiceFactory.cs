@@ -125,7 +125,7 @@ namespace NationalInstruments.SystemDiagram.Compiler
 				foreach (var element in project.GetDescendantsBreadthFirst())
 				{
 					var reference = element.AsContentReference();
-					if (element.IsEmbeddedDefinitionReferenceEnvoy())
+					if ((element as Envoy)?.IsEmbeddedDefinitionReferenceEnvoy() == true)
 					{
 						// Only references found at connect time are recorded in
 						// _buildSpecReferences. References added later are observed but not
@@ -140,7 +140,7 @@ namespace NationalInstruments.SystemDiagram.Compiler
 			public override void ComponentAdded(Element owner, Element newComponent, int insertedAtIndex, TransactionItem transactionItem)
 			{
 				base.ComponentAdded(owner, newComponent, insertedAtIndex, transactionItem);
-				if (newComponent.IsEmbeddedDefinitionReferenceEnvoy())
+				if ((newComponent as Envoy)?.IsEmbeddedDefinitionReferenceEnvoy() == true)
 				{
 					newComponent.AddObserver(this);
 				}
@@ -150,7 +150,7 @@ namespace NationalInstruments.SystemDiagram.Compiler
 			public override void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
 			{
 				base.ComponentRemoved(owner, oldComponent, transactionItem);
-				if (oldComponent.IsEmbeddedDefinitionReferenceEnvoy())
+				if ((oldComponent as Envoy)?.IsEmbeddedDefinitionReferenceEnvoy() == true)
 				{
 					oldComponent.RemoveObserver(this);
 				}

@@ -160,7 +160,7 @@ namespace NationalInstruments.SystemDiagram.Design
         private bool ConfirmForgetHardware(HardwareDetails hardwareDetails)
         {
             string content = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.AddHardwareDialog_ForgetDialogMessage, hardwareDetails.HardwareInfo.DisplayName);
-            return NIMessageBox.Show(content, LocalizedStrings.AddHardwareDialog_ForgetDialogCaption, NIMessageBoxButton.OKCancel) == NIMessageBoxResult.OK;
+            return (NIMessageBoxResult)NIMessageBox.Show(content, LocalizedStrings.AddHardwareDialog_ForgetDialogCaption, NIMessageBoxButton.OKCancel) == NIMessageBoxResult.OK;
         }
 
         private void HandleRemovalException(AvailableHardwareInfo hardwareInfo, Exception e)

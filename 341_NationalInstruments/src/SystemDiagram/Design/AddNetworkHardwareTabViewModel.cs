@@ -77,7 +77,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <summary>
         /// Gets the boolean value indicating whether the real-time not supported text is to show
         /// </summary>
-        public bool ShowRealTimeNotSupportedText => !SystemDiagramFeatureToggles.IsRemoteSystemDiscoveryEnabled;
+        public bool ShowRealTimeNotSupportedText => !NationalInstruments.SourceModel.SystemDiagramFeatureToggles.IsRemoteSystemDiscoveryEnabled;
 
         /// <summary>
         /// Gets the command for installing support for specific hardware

@@ -211,14 +211,14 @@ namespace NationalInstruments.SystemDiagram.Design
 		private void DisplayWarningMessage(string message)
 		{
 			_warningMessageTextBlock.Text = message;
-			_warningMessageTextBlock.Foreground = PlatformBrushes.NIWarning;
+			_warningMessageTextBlock.Foreground = PlatformBrushes.NIWarningBrush;
 			_hostNameTextBox.State = "Warning";
 		}
 
 		private void ClearWarningMessage()
 		{
 			_warningMessageTextBlock.Text = DefaultWarningText;
-			_warningMessageTextBlock.Foreground = PlatformBrushes.NIBlack;
+			_warningMessageTextBlock.Foreground = PlatformBrushes.NIBlackBrush;
 			_hostNameTextBox.State = null;
 		}
 

@@ -172,7 +172,7 @@ namespace NationalInstruments.SystemDiagram.Design
         private void DisplayWarningMessage(string message)
         {
             _warningMessageTextBlock.Text = message;
-            _warningMessageTextBlock.Foreground = PlatformBrushes.NIWarning;
+            _warningMessageTextBlock.Foreground = PlatformBrushes.NIWarningBrush;
             // The "Warning" state styles the text box; ClearWarningMessage resets it to null.
             _hostnameTextBox.State = "Warning";
         }
@@ -180,7 +180,7 @@ namespace NationalInstruments.SystemDiagram.Design
         private void ClearWarningMessage()
         {
             _warningMessageTextBlock.Text = DefaultWarningText;
-            _warningMessageTextBlock.Foreground = PlatformBrushes.NIBlack;
+            _warningMessageTextBlock.Foreground = PlatformBrushes.NIBlackBrush;
             _hostnameTextBox.State = null;
         }
     }

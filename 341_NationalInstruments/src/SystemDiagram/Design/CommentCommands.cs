@@ -210,8 +210,8 @@ namespace NationalInstruments.SystemDiagram.Design
             // When the styles differ or are absent, an empty set is chosen, so no style appears
             // selected. A shared style is split into its individual flags for the multiple-choice
             // parameter.
-            var commonFontStyles = documentationNodeViewModels
-                .GetSelectedValue<DocumentationNode, SMFontStyles>(model => model.Font.Style)
+            var commonFontStyles = ShellCommandHelpers
+                .GetSelectedValue<DocumentationNode, SMFontStyles>(documentationNodeViewModels, model => model.Font.Style)
                 ?.GetFlagValues()
                 ?? Enumerable.Empty<object>();
 

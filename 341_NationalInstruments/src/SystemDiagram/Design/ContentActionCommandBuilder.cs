@@ -42,7 +42,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         /// <param name="shouldDisable">When true the command is disabled when there is an active deployment in progress.</param>
         /// <returns>The <see cref="ContentActionCommandBuilder"/> itself.</returns>
-        public ContentActionCommandBuilder AsDisabledWhenOperationInProgress(bool shouldDisable)
+        public ContentActionCommandBuilder AsDisabledWhenOperationInProgress(bool shouldDisable = true)
         {
             if (shouldDisable)
             {

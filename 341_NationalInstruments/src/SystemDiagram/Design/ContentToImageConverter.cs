@@ -25,11 +25,11 @@ namespace NationalInstruments.SystemDiagram.Design
             return null;
          }
 
-         if (propertySymbolUsed == NotLocalized("Detection"))
+         if (propertySymbolUsed == "Detection".NotLocalized())
          {
             iconSource = content.GetIconResourceForHardwareDetection();
          }
-         else if (propertySymbolUsed == NotLocalized("MatchState"))
+         else if (propertySymbolUsed == "MatchState".NotLocalized())
          {
             var rootContent = content.GetRootAncestorOrSelf();
             //If the content is the same then it's a hardware root icon.

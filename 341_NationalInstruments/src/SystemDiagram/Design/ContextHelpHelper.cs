@@ -46,7 +46,7 @@ namespace NationalInstruments.SystemDiagram.Design
             LabelTitle = LocalizedStrings.ContextHelp_UserManualCommandLabel,
             LargeImageSource = ResourceHelpers.LoadImage(typeof(PlatformFrameworkResourceKey), @"ContextHelp/Images/Manual_32x32.png"),
             UIType = "button",
-            MultipleSelectionBehavior = MultipleSelectionSupport.FirstItem,
+            MultipleSelectionBehavior = MultipleSelectionSupport.FirstElementOnly,
         };
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace NationalInstruments.SystemDiagram.Design
             LabelTitle = LocalizedStrings.ContextHelp_SpecsCommandLabel,
             LargeImageSource = ResourceHelpers.LoadImage(typeof(PlatformFrameworkResourceKey), @"ContextHelp/Images/Specifications_32x32.png"),
             UIType = "button",
-            MultipleSelectionBehavior = MultipleSelectionSupport.FirstItem,
+            MultipleSelectionBehavior = MultipleSelectionSupport.FirstElementOnly,
         };
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 UniqueId = uniqueId,
                 LargeImageSource = SystemDiagramCommandImages.DeviceRoutesLarge.Value,
                 RequiredKeywords = OSInformation.WindowsKeyword.ToEnumerable(),
-                MultipleSelectionBehavior = MultipleSelectionSupport.FirstItem
+                MultipleSelectionBehavior = MultipleSelectionSupport.FirstElementOnly
             };
         }
 

@@ -78,7 +78,11 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             if (!string.IsNullOrEmpty(filePath))
             {
-                var rootElement = filePath.LoadXElement();
+                XElement rootElement;
+                using (var stream = LongPathFile.OpenRead(filePath))
+                {
+                    rootElement = XElement.Load(stream);
+                }
 
                 foreach (var helpElement in rootElement.Elements())
                 {

@@ -77,7 +77,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
             // The work above is synchronous; an already completed task is returned to meet the
             // interface.
-            var tcs = new NITaskCompletionSource<string>();
+            var tcs = new NITaskCompletionSource<string>(nameof(ChangeSourceVisualAsync));
             tcs.SetResult(string.Empty);
             return tcs.Task;
         }

@@ -184,7 +184,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             // Registration uses kind names, so lookups in GetItems match by the content kind and
             // target kind names.
-            helper.RegisterServiceForDoubleDispatch(
+            helper.RegisterServiceForDoubleDispatch<ContextMenuItemsService>(
                 KindUtilities.GetName<TContentKind>(),
                 KindUtilities.GetName<TTargetKind>(),
                 service);

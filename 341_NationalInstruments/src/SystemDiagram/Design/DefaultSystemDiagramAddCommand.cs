@@ -27,7 +27,7 @@ namespace NationalInstruments.SystemDiagram.Design
 			{
 				// The tag goes on the transaction before instantiation; the created process is
 				// attached to it afterwards.
-				ProcessSelectAfterCreationTag processSelectAfterCreationTag = new ProcessSelectAfterCreationTag(runValidationOnSelection: true);
+				ProcessSelectAfterCreationTag processSelectAfterCreationTag = new ProcessSelectAfterCreationTag(true);
 				TagCollectionHelpers.AddTag(activeTransaction, (ITag)processSelectAfterCreationTag);
 				// With no process given, the item is instantiated without a parent process.
 				processSelectAfterCreationTag.ProcessToSelect = ((process == null) ? ((ICatalogItemInstantiator)facade).Instantiate(CatalogItemName) : ((ICatalogItemInstantiator)facade).Instantiate(CatalogItemName, process));

@@ -264,7 +264,8 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             // A drag lock tag on the active composite transaction shows the lock adorner; with no
             // transaction manager or transaction, the result is false.
-            DragLockStatusTransactionTag firstTag = info.ViewModel.Element.TransactionManager?.ActiveCompositeTransaction?.GetFirstTag<DragLockStatusTransactionTag>();
+            var activeTransaction = info.ViewModel.Element.TransactionManager?.ActiveCompositeTransaction;
+            DragLockStatusTransactionTag firstTag = activeTransaction == null ? null : TagCollectionHelpers.GetFirstTag<DragLockStatusTransactionTag>(activeTransaction);
             return firstTag?.HasAdorner ?? false;
         }
 

@@ -68,7 +68,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
             // UI Type to display the commands in the group in two columns instead of one single column.
             UIType = "group",
-            MultipleSelectionBehavior = MultipleSelectionSupport.Single,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
             Weight = MainSubgroupWeight,
         };
         public const double MainSubgroupWeight = 0.5;
@@ -207,7 +207,7 @@ namespace NationalInstruments.SystemDiagram.Design
             UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemManagementCommands", nameof(StatusDialog)),
             LargeImageSource = SystemDiagramCommandImages.StatusDialogLarge.Value,
             UIType = "button",
-            MultipleSelectionBehavior = MultipleSelectionSupport.Single,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
             Weight = StatusDialogWeight,
         };
 
@@ -251,7 +251,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // An existing dialog for the same resource is brought to the front instead of opening
             // a second one. This relies on the title from FormatTitle being unique per resource.
             if (discoveryContent != null
-                && !WindowUtilities.BringWindowToForeground<ResourceStatusDialog>(ResourceStatusDialog.FormatTitle(discoveryContent)))
+                && !WindowUtilities.BringWindowToForeground<SystemResourceDialog>(SystemResourceDialog.FormatTitle(discoveryContent)))
             {
                 var deploymentManager = host.GetSharedExportedValue<IDeploymentManager>();
                 var operations = host.GetSharedExportedValue<IProductDeploymentOperations>();
@@ -259,7 +259,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 // None requests no monitoring data, so no dialog is opened.
                 if (monitorDataType != MonitorDataTypes.None)
                 {
-                    var dialog = new ResourceStatusDialog(monitorDataType);
+                    var dialog = new SystemResourceDialog(monitorDataType);
                     dialog.ShowUpdatingDialog(
                         statusContent.GetModelName(),
                         site?.RootVisual.Window,

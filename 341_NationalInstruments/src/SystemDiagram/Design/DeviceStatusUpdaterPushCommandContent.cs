@@ -60,7 +60,7 @@ namespace NationalInstruments.SystemDiagram.Design
             var systemDefinition = GetSystemDesignDefinition(site);
             // The change goes through a user transaction so it can be undone. An unchecked or
             // indeterminate box, where IsChecked is null, counts as disabled.
-            ITransactionManagerExtensions.TransactUser(systemDefinition.TransactionManager, "Toggle enable hardware matching", () =>
+            TransactionManagerExtensions.TransactUser(systemDefinition.TransactionManager, "Toggle enable hardware matching", () =>
             {
                 systemDefinition.DeviceStatusUpdaterEnabled = checkBoxParameter.IsChecked.GetValueOrDefault();
             });

@@ -25,7 +25,7 @@ namespace NationalInstruments.SystemDiagram.Design
     /// command only displays the original image size.
     /// </summary>
     public static readonly ICommandEx OriginalImageSizeCommand = new ShellSelectionRelayCommand(
-      notExecuteableHandler: null,
+      null,
       HandleCanExecuteOriginalImageSizeCommand)
     {
       LabelTitle = LocalizedStrings.DecorationCommands_OriginalImageSize,
@@ -38,8 +38,8 @@ namespace NationalInstruments.SystemDiagram.Design
     /// original size command.
     /// </summary>
     public static readonly ICommandEx ActualImageSizeCommand = new ShellSelectionRelayCommand(
-      notExecuteableHandler: null,
-      canExecuteHandler: HandleCanExecuteActualImageSizeCommand)
+      null,
+      HandleCanExecuteActualImageSizeCommand)
     {
       LabelTitle = LocalizedStrings.DecorationCommands_ActualImageSize,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:ActualImageSizeCommand"),
@@ -48,7 +48,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
     public static readonly ICommandEx TitleCommand = new ShellSelectionRelayCommand(
       HandleExecuteTitleCommand,
-      canExecuteHandler: HandleCanExecuteTitleCommand)
+      HandleCanExecuteTitleCommand)
     {
       LabelTitle = LocalizedStrings.DecorationCommands_DocumentationNodeTitle,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:TitleCommand")
@@ -56,7 +56,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
     public static readonly ICommandEx SubtitleCommand = new ShellSelectionRelayCommand(
       HandleExecuteSubtitleCommand,
-      canExecuteHandler: HandleCanExecuteSubtitleCommand)
+      HandleCanExecuteSubtitleCommand)
     {
       LabelTitle = LocalizedStrings.DecorationCommands_DocumentationNodeSubtitle,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:SubtitleCommand")
@@ -64,7 +64,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
     public static readonly ICommandEx TitleVisibilityCommand = new ShellSelectionRelayCommand(
       OnToggleTitleVisibility,
-      canExecuteHandler: CanToggleTitleVisibility)
+      CanToggleTitleVisibility)
     {
       LabelTitle = LocalizedStrings.DecorationCommands_DocumentationNodeTitleVisibility,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:TitleVisibilityCommand")
@@ -72,7 +72,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
     public static readonly ICommandEx SubtitleVisibilityCommand = new ShellSelectionRelayCommand(
       OnToggleSubtitleVisibility,
-      canExecuteHandler: CanToggleSubtitleVisibility)
+      CanToggleSubtitleVisibility)
     {
       LabelTitle = LocalizedStrings.DecorationCommands_DocumentationNodeSubtitleVisibility,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:SubtitleVisibilityCommand")
@@ -80,7 +80,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
     public static readonly ICommandEx DescriptionVisibilityCommand = new ShellSelectionRelayCommand(
       OnToggleDescriptionVisibility,
-      canExecuteHandler: CanToggleDescriptionVisibility)
+      CanToggleDescriptionVisibility)
     {
       LabelTitle = LocalizedStrings.DecorationCommands_DocumentationNodeDescriptionVisibility,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:DescriptionVisibilityCommand")
@@ -90,8 +90,8 @@ namespace NationalInstruments.SystemDiagram.Design
     /// A plain relay command that supplies only the text of the image section label.
     /// </summary>
     public static readonly ICommandEx ImageVisibilityLabelCommand = new ShellRelayCommand(
-      notExecuteableHandler: null,
-      canExecuteHandler: OnSetupImageVisibilityLabel)
+      null,
+      OnSetupImageVisibilityLabel)
     {
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:ImageVisibilityLabelCommand")
     };
@@ -105,14 +105,14 @@ namespace NationalInstruments.SystemDiagram.Design
     };
     public static readonly ICommandEx ImageVisibilityCommand = new ShellSelectionRelayCommand(
       OnToggleImageVisibility,
-      canExecuteHandler: CanToggleImageVisibility)
+      CanToggleImageVisibility)
     {
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:ImageVisibilityCommand"),
     };
 
     public static readonly ICommandEx FixedImagePaddingCommand = new ShellSelectionRelayCommand(
       SetFixedImagePadding,
-      canExecuteHandler: CanSetFixedImagePadding)
+      CanSetFixedImagePadding)
     {
       LabelTitle = LocalizedStrings.DecorationCommands_FixedImagePadding,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:FixedImagePaddingCommand")

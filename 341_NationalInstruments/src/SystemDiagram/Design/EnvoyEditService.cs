@@ -49,11 +49,11 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <returns><see cref="EditDocumentInfo"/>Document information for an edited item.</returns>
         private EditDocumentInfo CreateEditDocumentInfo(Type editorType, DocumentEditSite editSite)
         {
-            // With ActivateExistingMode.Always, an editor already open for the item is brought
+            // With ActivateExistingMode.ActivateAny, an editor already open for the item is brought
             // forward instead of a second one being opened.
             return new EditDocumentInfo
             {
-                ActivateExistingMode = ActivateExistingMode.Always,
+                ActivateExistingMode = ActivateExistingMode.ActivateAny,
                 EditorType = editorType,
                 EditSite = editSite,
             };

@@ -33,7 +33,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 SmallImageSource = DocumentAlertIcons.Info,
                 LargeImageSource = DocumentAlertIcons.Info,
                 UIType = "button",
-                MultipleSelectionBehavior = MultipleSelectionSupport.RequireSingleSelection,
+                MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
                 Weight = AddInfoBannerWeight,
             };
             AddWarningBanner = new ShellSelectionRelayCommand(OnAddWarningBanner)
@@ -43,7 +43,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 SmallImageSource = DocumentAlertIcons.Warning,
                 LargeImageSource = DocumentAlertIcons.Warning,
                 UIType = "button",
-                MultipleSelectionBehavior = MultipleSelectionSupport.RequireSingleSelection,
+                MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
                 Weight = AddWarningBannerWeight,
             };
             AddErrorBanner = new ShellSelectionRelayCommand(OnAddErrorBanner)
@@ -53,7 +53,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 SmallImageSource = DocumentAlertIcons.Error,
                 LargeImageSource = DocumentAlertIcons.Error,
                 UIType = "button",
-                MultipleSelectionBehavior = MultipleSelectionSupport.RequireSingleSelection,
+                MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
                 Weight = AddErrorBannerWeight,
             };
         }

@@ -65,7 +65,7 @@ namespace NationalInstruments.SystemDiagram.Design
             var newFilter = LocalizedStrings.FirmwareCommands_FirmwareImageFiles;
             var dialog = new LongPathOpenFileDialog
             {
-                Filter = StringUtilities.MakeFileNameFilter(newFilter, fileFilter.Extensions),
+                Filter = StringUtilities.MakeFileNameFilter(newFilter, System.Linq.Enumerable.ToArray(fileFilter.Extensions)),
                 Multiselect = false,
                 InitialDirectory = initialDirectory
             };
@@ -142,7 +142,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <returns><see langword="true"/> if user clicks "OK". Otherwise, <see langword="false"/>.</returns>
         public virtual bool ShowPrompt(string question, string caption)
         {
-            return NIMessageBox.Show(
+            return (NIMessageBoxResult)NIMessageBox.Show(
                 question,
                 caption,
                 NIMessageBoxButton.OKCancel) == NIMessageBoxResult.OK;

@@ -95,7 +95,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 LabelTitle = LocalizedStrings.FirmwareCommands_UpdateFirmwareTitle,
                 UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, "UpdateFirmware"),
                 LargeImageSource = SystemDiagramCommandImages.FirmwareUpdateLarge.Value,
-                MultipleSelectionBehavior = MultipleSelectionSupport.RequireSingleElement,
+                MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
                 Weight = UpdateDeviceFirmwareWeight
             };
 
@@ -118,7 +118,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 LabelTitle = LocalizedStrings.FirmwareCommands_EraseFirmwareTitle,
                 UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, "EraseFirmware"),
                 LargeImageSource = SystemDiagramCommandImages.FirmwareEraseLarge.Value,
-                MultipleSelectionBehavior = MultipleSelectionSupport.RequireSingleElement,
+                MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
                 Weight = EraseFirmwareWeight
             };
         #endregion

@@ -22,8 +22,8 @@ namespace NationalInstruments.SystemDiagram.Design
         /// Command that toggles port visibility
         /// </summary>
         internal static readonly ICommandEx PortVisibility = new ShellSelectionRelayCommand(
-            executeHandler: OnTogglePortVisibility,
-            canExecuteHandler: CanTogglePortVisibility)
+            OnTogglePortVisibility,
+            CanTogglePortVisibility)
         {
             MultipleSelectionBehavior = MultipleSelectionSupport.Enabled,
             Weight = 1

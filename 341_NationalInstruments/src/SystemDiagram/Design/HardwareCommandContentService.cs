@@ -63,6 +63,16 @@ namespace NationalInstruments.SystemDiagram.Design
       Margin = SystemDocumentCommands.HeaderChildrenStandardMargin
     };
 
+    /// <inheritdoc />
+    /// <remarks>System controllers are addressed by host name, every other item by device name (as the older copy,
+    /// src/Restricted/SystemDiagram/Design/HardwareCommandContentService.cs, does).</remarks>
+    protected override string GetUserFacingHardwareAliasStringCore(ISystemModelContent content)
+    {
+      return DiscoveryUtilities.IsSystemController(content)
+        ? LocalizedStrings.SystemDiagramCommands_Hostname
+        : LocalizedStrings.SystemDiagramCommands_DeviceName;
+    }
+
     protected override void CreateConfigurationPaneCommandContentCore(
       ICommandPresentationContext context,
       ISystemModelContent content)
@@ -401,7 +411,7 @@ namespace NationalInstruments.SystemDiagram.Design
       // Discovery content that is null or not rooted counts as not supporting the symbol; a value
       // counts only when it is non-empty.
       ISystemModelContent rootedDiscoveryContent = content.FindMatchingDiscoveryContent();
-      return rootedDiscoveryContent.IsRooted() && rootedDiscoveryContent.CheckValue<string>((DynamicPropertySymbol) dynamicPropertySymbol, (Func<string, bool>) (x => !string.IsNullOrEmpty(x)));
+      return rootedDiscoveryContent.IsRooted() && rootedDiscoveryContent.CheckValue<string>(dynamicPropertySymbol, (Func<string, bool>) (x => !string.IsNullOrEmpty(x)));
     }
 
     private void AddAdvancedConfigurationContent(

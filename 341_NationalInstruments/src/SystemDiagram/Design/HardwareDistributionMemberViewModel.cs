@@ -94,8 +94,8 @@ namespace NationalInstruments.SystemDiagram.Design
                 {
                     context.AddHeaderIconCommand(LargeIconCommand);
 
-                    context.Add(TopLabelPlaceholderCommand, new Shell.StaticTextFactory { Text = DisplayName, TextVerticalAlignment = VerticalAlignment.Center });
-                    context.Add(BottomLabelPlaceholderCommand, new Shell.StaticTextFactory { Text = SecondColumnText, TextVerticalAlignment = VerticalAlignment.Center });
+                    context.Add(TopLabelPlaceholderCommand, new NationalInstruments.Design.StaticTextFactory { Text = DisplayName, TextVerticalAlignment = VerticalAlignment.Center });
+                    context.Add(BottomLabelPlaceholderCommand, new NationalInstruments.Design.StaticTextFactory { Text = SecondColumnText, TextVerticalAlignment = VerticalAlignment.Center });
                 }
             }
         }

@@ -111,7 +111,7 @@ namespace NationalInstruments.SystemDiagram.Design
             var smallIconPath = !string.IsNullOrEmpty(paletteDisplayInfo.SmallIconPath)
                 ? paletteDisplayInfo.SmallIconPath
                 : paletteDisplayInfo.PaletteIconPath;
-            SmallIconSource = new Uri(smallIconPath).LoadToImage();
+            SmallIconSource = NineGridParsing.LoadToImage(new Uri(smallIconPath));
             LargeIconUri = new Uri(paletteDisplayInfo.PaletteIconPath);
 
             // A slot number of 0 hides the prefix. For example, slot 3 shows the prefix "3", while

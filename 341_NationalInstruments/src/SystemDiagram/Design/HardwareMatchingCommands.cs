@@ -534,7 +534,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // other visual gets the icon without an info tip.
             if (parameter.AssociatedVisual is FrameworkElement frameworkElement)
             {
-                InfoTipHelper.SetupInfoTip(frameworkElement, new ExplicitTooltipProvider(tooltipSelector.Invoke(content)));
+                InfoTipFramework.SetupInfoTip(frameworkElement, new ExplicitTooltipProvider(tooltipSelector.Invoke(content)));
             }
             return true;
         }

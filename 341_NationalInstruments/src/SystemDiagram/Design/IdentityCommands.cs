@@ -85,7 +85,7 @@ namespace NationalInstruments.SystemDiagram.Design
 		{
 			LabelTitle = LocalizedStrings.SystemDiagramCommands_Hostname,
 			UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, "HardwareAliasGroup"),
-			MultipleSelectionBehavior = MultipleSelectionSupport.FirstSelection,
+			MultipleSelectionBehavior = MultipleSelectionSupport.FirstElementOnly,
 			Weight = HardwareAliasGroupWeight
 		};
 
@@ -118,7 +118,7 @@ namespace NationalInstruments.SystemDiagram.Design
 		{
 			LabelTitle = LocalizedStrings.SystemDiagramCommands_DeviceName,
 			UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, "DeviceName"),
-			MultipleSelectionBehavior = MultipleSelectionSupport.FirstSelection,
+			MultipleSelectionBehavior = MultipleSelectionSupport.FirstElementOnly,
 			Weight = HardwareAliasWeight
 		};
 
@@ -291,7 +291,7 @@ namespace NationalInstruments.SystemDiagram.Design
 		{
 			LabelTitle = LocalizedStrings.SystemDiagramCommands_Model,
 			UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, "ModelSwap"),
-			MultipleSelectionBehavior = MultipleSelectionSupport.FirstSelection,
+			MultipleSelectionBehavior = MultipleSelectionSupport.FirstElementOnly,
 			Weight = ModelSwapWeight
 		};
 
@@ -422,7 +422,7 @@ namespace NationalInstruments.SystemDiagram.Design
 			if (lockStatus.IsLocked)
 			{
 				SystemDiagramCommandHelpers.ShowLockedTargetErrorMessage(lockStatus);
-				site.RefreshCommandContent(RefreshCommandOption.Content);
+				site.RefreshCommandContent(RefreshCommandOption.Default);
 				return;
 			}
 
@@ -440,7 +440,7 @@ namespace NationalInstruments.SystemDiagram.Design
 			if (nonReparentableSoftware.Any())
 			{
 				PromptUnableToModelSwapDueToUnsupportedSoftware(nonReparentableSoftware);
-				site.RefreshCommandContent(RefreshCommandOption.Content);
+				site.RefreshCommandContent(RefreshCommandOption.Default);
 			}
 			else
 			{
@@ -461,7 +461,7 @@ namespace NationalInstruments.SystemDiagram.Design
 		{
 			LabelTitle = LocalizedStrings.SystemDiagramCommands_Model,
 			UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, "SelectAccessoryModel"),
-			MultipleSelectionBehavior = MultipleSelectionSupport.FirstSelection,
+			MultipleSelectionBehavior = MultipleSelectionSupport.FirstElementOnly,
 			Weight = 0.01
 		};
 
@@ -471,7 +471,7 @@ namespace NationalInstruments.SystemDiagram.Design
 			if (lockStatus.IsLocked)
 			{
 				SystemDiagramCommandHelpers.ShowLockedTargetErrorMessage(lockStatus);
-				site.RefreshCommandContent(RefreshCommandOption.Content);
+				site.RefreshCommandContent(RefreshCommandOption.Default);
 				return;
 			}
 
@@ -674,7 +674,7 @@ namespace NationalInstruments.SystemDiagram.Design
 		public static readonly ICommandEx CounterfeitHardwareIcon = new ShellSelectionRelayCommand(null, UpdateCounterfeitHardwareIcon)
 		{
 			UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, "CounterfeitHardwareIcon"),
-			MultipleSelectionBehavior = MultipleSelectionSupport.FirstSelection
+			MultipleSelectionBehavior = MultipleSelectionSupport.FirstElementOnly
 		};
 
 		private static bool UpdateCounterfeitHardwareIcon(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
@@ -761,7 +761,7 @@ namespace NationalInstruments.SystemDiagram.Design
 			Func<Task<DeploymentResult>> action;
 			action = () => DeployDeviceHostnameChangeAsync(site, networkController, alias, dialog.RequestedHostname);
 			var deployResult = await diagramContent.ConnectAndPerformOperationAsync(site, action);
-			if (deployResult.StatusCode == DeploymentStatusCode.Success)
+			if (deployResult.StatusCode == DeploymentResult.SuccessStatus)
 			{
 				action = () => RemoteSystemManagementCommands.RestartSystemAsync(networkController, alias, site);
 				await diagramContent.ConnectAndPerformOperationAsync(site, action);

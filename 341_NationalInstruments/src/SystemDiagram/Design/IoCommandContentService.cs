@@ -141,7 +141,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     // For a mixed selection the parameter is left untouched rather than cleared.
                     if (!anyOfDifferentType)
                     {
-                            parameter.SetChosen(currentItem);
+                            ChoiceCommandParameter.SetChosen(parameter, currentItem);
                     }
                     // Checked after SetChosen, so the chosen value may be set even when the
                     // command ends up disabled.
@@ -169,7 +169,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     var anyOfDifferentType = SystemDiagramCommandHelpers.GetSelectedSystemModelContents(selection).Skip(1).Any(ct => !ct.IsValueSet(symbol) || !(ct.GetValue(symbol) == currentItem));
                     if (!anyOfDifferentType)
                     {
-                        parameter.SetChosen(currentItem);
+                        ChoiceCommandParameter.SetChosen(parameter, currentItem);
                     }
                     var validKinds = new[] { DigitalInputAndOutputIntTristatePortKind.Name };
                     return systemDiagramViewModels.All(viewModel => validKinds.Any(kind => viewModel.SystemModelContent.IsKind(kind)));
@@ -195,7 +195,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     var anyOfDifferentType = SystemDiagramCommandHelpers.GetSelectedSystemModelContents(selection).Skip(1).Any(ct => !ct.IsValueSet(symbol) || !(ct.GetValue(symbol) == currentItem));
                     if (!anyOfDifferentType)
                     {
-                        parameter.SetChosen(currentItem);
+                        ChoiceCommandParameter.SetChosen(parameter, currentItem);
                     }
                     var validKinds = new[] {DigitalInputPortKind.Name, TriggerInputKind.Name, DigitalInputAndOutputIntTristatePortKind.Name, DigitalOutputWithReadBackPortKind.Name };
                     return systemDiagramViewModels.All(viewModel => validKinds.Any(kind => viewModel.SystemModelContent.IsKind(kind)));

@@ -277,7 +277,7 @@ namespace NationalInstruments.SystemDiagram.Design
             var currentController = Host.GetSharedExportedValue<IDiscoveryCatalog>().Hardware.FirstOrDefault(
                 x => DiscoveryUtilities.IsSystemController(x) && DiscoveryUtilities.IsContentInSystem(x, hostname));
 
-            return SystemDiagramViewModelUtilities.SelectHardwareInCurrentSystemAsync(currentController, this);
+            return SystemDiagramViewModelUtilities.SelectHardwareInCurrentSystemAsync(currentController, this, false);
         }
 
         private void RemoteSystemsChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs eventArgs)

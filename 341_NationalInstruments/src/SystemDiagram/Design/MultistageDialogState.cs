@@ -5,6 +5,8 @@ namespace NationalInstruments.SystemDiagram.Design
     /// </summary>
     public enum MultistageDialogState
     {
+        /// <summary>No dialog operation is under way (the value of an operation not yet started).</summary>
+        None,
         /// <summary>The dialog is open.</summary>
         Open,
         /// <summary>The dialog is waiting for user input.</summary>

@@ -73,7 +73,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
              Filter = StringUtilities.MakeFileNameFilter(
                             LocalizedStrings.ProjectInformationDialog_ImageFilesFilter,
-                            new List<string> { ".png", ".jpg", ".bmp", ".gif" })
+                            ".png", ".jpg", ".bmp", ".gif")
             };
             // ShowDialog returns bool?, so a cancelled or closed dialog (false or null) keeps the
             // result null.

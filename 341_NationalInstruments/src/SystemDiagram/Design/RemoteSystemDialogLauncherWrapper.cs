@@ -283,7 +283,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             RelayCommandEx? command = CreateCommandForAlert(alertManager, state.State);
             // Only Failed is shown as an error. Succeeded is shown as information.
-            AlertCategory alertCategory = state.State == MultistageDialogState.Failed ? AlertCategory.Error : AlertCategory.Information;
+            AlertCategory alertCategory = state.State == MultistageDialogState.Failed ? AlertCategory.Error : AlertCategory.Status;
 
             alertManager.AddAlert(_persistentSystemId,
                 alertCategory.GetIcon(),

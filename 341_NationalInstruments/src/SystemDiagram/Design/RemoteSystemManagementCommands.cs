@@ -62,7 +62,7 @@ namespace NationalInstruments.SystemDiagram.Design
             LabelTitle = LocalizedStrings.RightRail_FormatDiskButtonTitle,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("RemoteSoftwareCommands", "FormatDisk"),
             Weight = FormatDiskWeight,
-            MultipleSelectionBehavior = MultipleSelectionSupport.AllowMultipleSelect,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Enabled,
         };
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace NationalInstruments.SystemDiagram.Design
             LabelTitle = LocalizedStrings.SystemDiagramCommands_RestartController,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("AdvancedCommands", "RestartSystem"),
             UIType = "button",
-            MultipleSelectionBehavior = MultipleSelectionSupport.AllowMultipleSelect,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Enabled,
             Weight = RestartSystemWeight,
         };
 
@@ -107,7 +107,7 @@ namespace NationalInstruments.SystemDiagram.Design
             UniqueId = ContextHelpHelper.CreateCommandHelpId("IdentityCommands", "HostNameChangeButton"),
             SmallImageSource = SystemDiagramCommandImages.HostnameSmall.Value,
             UIType = "button",
-            MultipleSelectionBehavior = MultipleSelectionSupport.AllowMultipleSelect,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Enabled,
             Weight = HostnameChangeButtonWeight,
             RequiredKeywords = SystemDiagramCommandHelpers.LiveViewSpecificKeywords,
         };
@@ -122,7 +122,7 @@ namespace NationalInstruments.SystemDiagram.Design
             UniqueId = ContextHelpHelper.CreateCommandHelpId("IdentityCommands", "HostNameUpdateButton"),
             SmallImageSource = SystemDiagramCommandImages.HostnameSmall.Value,
             UIType = "button",
-            MultipleSelectionBehavior = MultipleSelectionSupport.AllowMultipleSelect,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Enabled,
             Weight = HostnameChangeButtonWeight,
             RequiredKeywords = SystemDiagramCommandHelpers.DesignViewSpecificKeywords,
         };
@@ -308,7 +308,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // separate failure dialog can be shown instead of the usual result display.
             try
             {
-                if (messageBox.Show() == NIMessageBoxResult.OK)
+                if ((NIMessageBoxResult)messageBox.Show() == NIMessageBoxResult.OK)
                 {
                     await RestartSystemAsync(controller, hostname, site);
                 }

@@ -16,7 +16,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // The element type is the context help ID for the content, so search results are
             // labelled with the same type key that help uses.
             searchable.ElementType = GetElementTypeForContent(content);
-            searchable.Icon = (ImageSource)SystemDiagramIconService.GetPartsViewIconForContent(content);
+            searchable.Icon = (ImageSource)SystemDiagramIconService.GetPartsViewIconForContent(content, NationalInstruments.Core.PlatformBrush.NullBrush);
         }
 
         #endregion

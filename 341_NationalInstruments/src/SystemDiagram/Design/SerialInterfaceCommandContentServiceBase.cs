@@ -156,7 +156,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
         static SerialInterfaceCommandContentServiceBase()
         {
-            _portDetailsGroup = new ShellSelectionRelayCommand(null) { MultipleSelectionBehavior = NationalInstruments.Controls.Shell.MultipleSelectionSupport.NotSupported };
+            _portDetailsGroup = new ShellSelectionRelayCommand(null) { MultipleSelectionBehavior = NationalInstruments.Shell.MultipleSelectionSupport.Disabled };
         }
     }
 }

@@ -47,8 +47,8 @@ namespace NationalInstruments.SystemDiagram.Design
             var curator = SlotProcess.Curator;
             // Extended catalog elements are excluded, so items nested under them are not added.
             var metadataRegistry = curator.Host.GetSharedExportedValue<IMetadataRegistry>();
-            var builder = new CatalogPaletteItemsBuilder(curator, metadataRegistry,
-                includeAllExtendedCatalogElements: false);
+            // (false: the built builder's third flag, showAllPaletteCategories — no empty categories in the slot's palette)
+            var builder = new CatalogPaletteItemsBuilder(curator, metadataRegistry, false);
             // Modify builder to not include recursive (Extended) catalog items.
             var catalogItems = new List<PaletteElement>();
             // The discovered module is added before the catalog items, so it is listed ahead of
@@ -102,7 +102,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 FlattenCategoryAndDescendants(category);
                 if (IsSinglePaletteCategory(category.Elements))
                 {
-                    parentCategory.RemoveElement(category);
+                    parentCategory.RemoveElement(category, false);
                     // The category's only child takes its place; it is added after the parent's
                     // other elements.
                     parentCategory.AddElement(category.Elements.First());

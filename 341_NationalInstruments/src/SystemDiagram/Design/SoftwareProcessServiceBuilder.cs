@@ -22,7 +22,7 @@ internal sealed class SoftwareProcessServiceBuilder : IProcessServiceBuilder
 
                 // Keeps only the text after the last dot. For example, "A.B.Tool" gives "Tool",
                 // and a name with no dot is returned whole.
-                return softwareKindUniqueIdentifier[((index >= 0) ? (index + 1) : 0)..];
+                return softwareKindUniqueIdentifier.Substring((index >= 0) ? (index + 1) : 0);
             }));
     }
 }

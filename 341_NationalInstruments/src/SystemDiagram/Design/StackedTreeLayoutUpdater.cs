@@ -92,11 +92,11 @@ internal sealed class StackedTreeLayoutUpdater
             // that.
             float clampedWidth = Clamp(maxAvailableSpace, MinNodeWidth, MaxNodeWidth);
 
-            rightMostExtentForNodes = MathF.Max(rightMostExtentForNodes, hardwareNode.Left + clampedWidth);
+            rightMostExtentForNodes = Math.Max(rightMostExtentForNodes, hardwareNode.Left + clampedWidth);
         }
 
         // Floored so that all nodes share a whole-number right edge.
-        return MathF.Floor(rightMostExtentForNodes);
+        return (float)Math.Floor(rightMostExtentForNodes);
     }
 
     private void RefreshCanvas()
@@ -112,8 +112,8 @@ internal sealed class StackedTreeLayoutUpdater
         SMRect inflatedExtent = Canvas.ChildrenExtent.Inflated(InflateAmount, InflateAmount);
 
         // Desired, viewport, and diagram coordinates are all in the same coordinate system for movement.
-        float desiredWidth = MathF.Max(0, inflatedExtent.Width - (float)DesignerEditControl.ActualWidth);
-        float desiredHeight = MathF.Max(0, inflatedExtent.Height - (float)DesignerEditControl.ActualHeight);
+        float desiredWidth = Math.Max(0, inflatedExtent.Width - (float)DesignerEditControl.ActualWidth);
+        float desiredHeight = Math.Max(0, inflatedExtent.Height - (float)DesignerEditControl.ActualHeight);
 
         float currentHorizontalOffset = (float)Canvas.ModelOffset.X;
         float currentVerticalOffset = (float)Canvas.ModelOffset.Y;
@@ -171,5 +171,8 @@ internal sealed class StackedTreeLayoutUpdater
     /// </summary>
     private const float MinNodeWidth = 560;
     private const float MaxNodeWidth = 1200;
+
+    // net48 has no Math.Clamp: the value kept between min and max.
+    private static float Clamp(float value, float min, float max) => Math.Min(Math.Max(value, min), max);
     public const float InflateAmount = 8;
 }

@@ -28,7 +28,7 @@ public sealed class SystemControllerCommandContentService : CommandContentServic
     {
         // Hostname editing needs a selected process. Without one the command is disabled and the
         // displayed text is left unchanged.
-        IProcess? diagram = Enumerable.OfType<IProcess>(GetSelectedSystemModelContents(selection)).FirstOrDefault();
+        IProcess? diagram = Enumerable.OfType<IProcess>(SystemDiagramCommandHelpers.GetSelectedSystemModelContents(selection)).FirstOrDefault();
         if (diagram is null)
         {
             return false;
@@ -56,7 +56,7 @@ public sealed class SystemControllerCommandContentService : CommandContentServic
     }
 
     private static ISystemModelContent? TryGetFirstSystemControllerFromSelection(IEnumerable<IViewModel> selection)
-        => GetSelectedSystemModelContents(selection)
+        => SystemDiagramCommandHelpers.GetSelectedSystemModelContents(selection)
             .SelectMany(selected => selected.SelfAndDescendantContent)
             .FirstOrDefault(DiscoveryUtilities.IsSystemController);
 
@@ -173,7 +173,7 @@ public sealed class SystemControllerCommandContentService : CommandContentServic
         {
             LabelTitle = LocalizedStrings.SystemDiagramCommands_Hostname,
             UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(IdentityCommands), "Hostname"),
-            MultipleSelectionBehavior = MultipleSelectionSupport.HandlesSingleSelection,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
             Weight = HostnameWeight,
         };
     }

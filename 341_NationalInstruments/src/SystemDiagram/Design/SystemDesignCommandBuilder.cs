@@ -51,7 +51,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <summary>
         /// Commands accept multiple selections unless a builder opts out.
         /// </summary>
-        private MultipleSelectionSupport _multipleSelectionBehavior = MultipleSelectionSupport.Yes;
+        private MultipleSelectionSupport _multipleSelectionBehavior = MultipleSelectionSupport.Enabled;
         private IEnumerable<BindingKeyword> _requiredKeywords;
         private IEnumerable<BindingKeyword> _bindsToKeywords;
         private IEnumerable<BindingKeyword> _excludedIfKeywords;
@@ -611,7 +611,7 @@ namespace NationalInstruments.SystemDiagram.Design
                         // Installation is evaluated once per attach, not each time the tip opens.
                         // The help-ID lambda reuses that result.
                         bool isInstalled = isInstalledPredicate(content, host);
-                        InfoTipHelper.SetupInfoTip(
+                        InfoTipFramework.SetupInfoTip(
                             visual,
                             labelTitle,
                             () => (isInstalled ? uniqueId : helpId));
@@ -621,7 +621,7 @@ namespace NationalInstruments.SystemDiagram.Design
                         // This assumes customToolTipSelector is non-null. The condition above
                         // guarantees that whenever the predicate is null.
                         var toolTipProvider = new CustomInfoTipProvider(string.Empty, customToolTipSelector(content), null);
-                        InfoTipHelper.SetupInfoTip(visual, toolTipProvider);
+                        InfoTipFramework.SetupInfoTip(visual, toolTipProvider);
                         if (useLongDuration)
                         {
                             // The duration is in milliseconds: 30 * 1000 gives 30 seconds.

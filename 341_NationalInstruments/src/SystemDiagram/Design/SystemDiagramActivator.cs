@@ -109,7 +109,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 return AsyncHelpers.CompletedTask;
             }
             // Always reuse an existing editor rather than opening a second one.
-            var editInfo = new EditDocumentInfo { ActivateExistingMode = ActivateExistingMode.Always };
+            var editInfo = new EditDocumentInfo { ActivateExistingMode = ActivateExistingMode.ActivateAny };
 
             return GetDefaultSystemDiagramEnvoy().EditAsync(editInfo);
         }

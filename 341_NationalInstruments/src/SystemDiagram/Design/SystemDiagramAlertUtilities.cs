@@ -130,7 +130,7 @@ namespace NationalInstruments.SystemDiagram.Design
                                             OperationProgressPriority,
                                             id,
                                             string.Empty,
-                                            AlertCategory.Information,
+                                            AlertCategory.Status,
                                             AlertCloseBehavior.ClosedForSession,
                                             true);
             }
@@ -156,7 +156,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     CalibrationCountdownPriority,
                     _calibrationAlertId,
                     string.Empty,
-                    AlertCategory.Information,
+                    AlertCategory.Status,
                     AlertCloseBehavior.ClosedForSession,
                     true);
             }

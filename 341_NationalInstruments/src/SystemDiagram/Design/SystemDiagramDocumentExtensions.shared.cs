@@ -30,7 +30,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 tooltip: tooltip,
                 alertId: alertId,
                 alertImage: String.Empty,
-                closeBehavior: NationalInstruments.Design.AlertCloseBehavior.Disabled);
+                closeBehavior: NationalInstruments.Shell.AlertCloseBehavior.IgnoreClosable);
         }
         
         /// <summary>

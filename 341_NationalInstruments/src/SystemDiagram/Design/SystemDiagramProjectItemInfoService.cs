@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.ProjectExplorer.Design;

@@ -252,25 +252,25 @@ namespace NationalInstruments.SystemDiagram.Design
                 // If the transaction is complete and we aren't within some other larger transaction,
                 // manage that system diagram model changes should be immediately pushed to the
                 // hardware device.
-                if (e.Scope == TransactionScope.TopLevel)
+                if (e.Scope == TransactionScope.None)
                 {
                     BeginDeployingHardwareUpdatesFromDiagram(transactionInfo, EditSite);
                 }
 
                 if (DocumentEditor != null && DiagramPolicy.FitNodesToEditControl)
                 {
-                    if (transactionInfo.Tags.HasTag(typeof(AutoLayoutTag)) || transactionInfo.Tags.HasTag(typeof(PerformedStackTreeLayoutTag)))
+                    if (transactionInfo.HasTag(typeof(AutoLayoutTag)) || transactionInfo.HasTag(typeof(PerformedStackTreeLayoutTag)))
                     {
                         RefreshNodeWidths();
 
-                        var renameProcessTag = transactionInfo.Tags.GetFirstTag<RenamedProcessesTag>();
+                        var renameProcessTag = transactionInfo.Tags.OfType<RenamedProcessesTag>().FirstOrDefault();
                         if (renameProcessTag != null)
                         {
                             RefreshRenamedChildProcessLayout(renameProcessTag.Processes);
                             // Without a stack tree layout task, content is shown at once;
                             // otherwise it waits until the layout has finished, so the final
                             // positions are used.
-                            Task layoutTask = transactionInfo.Tags.GetFirstTag<PerformedStackTreeLayoutTag>()?.LayoutTask ?? Task.CompletedTask;
+                            Task layoutTask = transactionInfo.Tags.OfType<PerformedStackTreeLayoutTag>().FirstOrDefault()?.LayoutTask ?? Task.CompletedTask;
 
                             SelectionToolViewModel selectionTool = EditControl.FindTool<SelectionToolViewModel>();
                             // Only renamed processes that are currently selected are brought into
@@ -328,7 +328,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         private bool RollbackTransactionWithRevertTransactionTag(ICompletedTransaction transactionInfo)
         {
-            var tag = transactionInfo.Tags.GetFirstTag<RevertTransactionTag>();
+            var tag = transactionInfo.Tags.OfType<RevertTransactionTag>().FirstOrDefault();
             bool retVal = tag != null;
             if (tag != null)
             {
@@ -402,8 +402,8 @@ namespace NationalInstruments.SystemDiagram.Design
         private bool RollbackDirtyDefinitionReferenceReparentIfDocumentsNotClosed(ICompletedTransaction transactionInfo,
             IEnumerable<TransactionItem> transactions)
         {
-            InteractiveOperationKind kind = transactionInfo.Tags.GetFirstTag<InteractiveOperationTag>()?.Kind ?? InteractiveOperationKind.None;
-            ProcessReparentTag processReparentTag = transactionInfo.Tags.GetFirstTag<ProcessReparentTag>();
+            InteractiveOperationKind kind = transactionInfo.Tags.OfType<InteractiveOperationTag>().FirstOrDefault()?.Kind ?? InteractiveOperationKind.None;
+            ProcessReparentTag processReparentTag = transactionInfo.Tags.OfType<ProcessReparentTag>().FirstOrDefault();
 
             // Runs only for an undo or redo that carried a process reparent. A reparent that is
             // reversed this way can add or remove definition references whose files have unsaved
@@ -476,7 +476,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // A deployment that has already completed shows no progress or result.
             if (!deploymentTask.IsCompleted)
             {
-                DiagramUpdateDeploymentDescriptorTag updateTag = transaction.GetFirstTag<DiagramUpdateDeploymentDescriptorTag>();
+                DiagramUpdateDeploymentDescriptorTag updateTag = transaction.Tags.OfType<DiagramUpdateDeploymentDescriptorTag>().FirstOrDefault();
                 AsyncHelpers.IgnoreAwait(ShowSpinningProgressAndResultForDeploymentAsync(deploymentTask, updateTag, site), nameof(BeginDeployingHardwareUpdatesFromDiagram), "C:\\dev\\_r\\2\\Source\\SystemDesign\\SystemDesign\\SystemDiagram\\Design\\SystemDiagramRootDiagramViewModel.cs", 429);
             }
         }
@@ -585,11 +585,11 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             switch (transactionInfo.State)
             {
-                case TransactionState.Undone:
+                case TransactionState.RolledBack:
                 case TransactionState.UndoIncomplete:
                 case TransactionState.UndoCompletedWithErrors:
                     return DirtyDefinitionReferences(transactions, (OwnerComponentTransactionItem t) => t.NewOwner);
-                case TransactionState.Redone:
+                case TransactionState.RolledForward:
                     return DirtyDefinitionReferences(transactions, (OwnerComponentTransactionItem t) => t.OldOwner);
                 default:
                     return Enumerable.Empty<Envoy>();
@@ -887,7 +887,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// True only for definition reference envoys that are not detached or detaching and that
         /// expose at least one referenced file service.
         /// </summary>
-        internal static bool IsDefinitionReferenceWithDirtyFile(Element element) => element.IsDefinitionReferenceEnvoy() && !element.IsDetachedOrDetaching() &&
+        internal static bool IsDefinitionReferenceWithDirtyFile(Element element) => (element as Envoy)?.IsDefinitionReferenceEnvoy() == true && !element.IsDetachedOrDetaching() &&
             element.QueryService<IReferencedFileService>().Any();
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace NationalInstruments.SystemDiagram.Design
 				{
 					_arrowModel.HeadCoordinate = new Point { X = posSpecified.X, Y = posSpecified.Y };
 					_possibleTarget = _anchoringHelper.GetAnchorableElement(_parentCanvas, posSpecified);
-					_anchoringHelper.HandleAnchoringOperation(_arrowModel, EndpointOperation.Head, _possibleTarget);
+					_anchoringHelper.HandleAnchoringOperation(_arrowModel, EndpointOperation.Head, _possibleTarget, false);
 
 					trans.Commit();
 				}
@@ -135,7 +135,7 @@ namespace NationalInstruments.SystemDiagram.Design
 				{
 					_arrowModel.TailCoordinate = new Point { X = posSpecified.X, Y = posSpecified.Y };
 					_possibleTarget = _anchoringHelper.GetAnchorableElement(_parentCanvas, posSpecified);
-					_anchoringHelper.HandleAnchoringOperation(_arrowModel, EndpointOperation.Tail, _possibleTarget);
+					_anchoringHelper.HandleAnchoringOperation(_arrowModel, EndpointOperation.Tail, _possibleTarget, false);
 
 					trans.Commit();
 				}

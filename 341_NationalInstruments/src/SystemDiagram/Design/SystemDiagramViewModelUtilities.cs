@@ -564,7 +564,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 {
                     var viewModelsPossiblyReparented = infos.Select(i => i.ViewModel);
                     var moveTransaction = targetViewModel.Element.TransactionManager.UndoStackLastUserTransaction;
-                    var interactiveMoveTag = moveTransaction.GetFirstTag<InteractiveOperationTag>();
+                    var interactiveMoveTag = moveTransaction.Tags.OfType<InteractiveOperationTag>().FirstOrDefault();
                     if (interactiveMoveTag?.Kind != InteractiveOperationKind.MoveAndReparent)
                     {
                         Log.ReportErrorInternal(1357793978u, "The last user transaction should have been a move and reparent");

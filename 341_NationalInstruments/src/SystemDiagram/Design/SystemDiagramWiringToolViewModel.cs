@@ -634,8 +634,8 @@ namespace NationalInstruments.SystemDiagram.Design
                 lastPreviewJoint.Wire.GetWiringBehavior().SimplifyWire(
                     lastPreviewJoint.Wire,
                     preserveJoints,
-                    WireOverlapHandling.Always,
-                    WireDanglingEndHandling.AlwaysRemove);
+                    WireOverlapHandling.PruneOverlaps,
+                    WireDanglingEndHandling.RemoveDanglingEnds);
             }
             else if (nearestWire.Model.Child is WireJoint || nearestWire.Model.Child is WireSegment)
             {
@@ -873,8 +873,8 @@ namespace NationalInstruments.SystemDiagram.Design
                 joint.Wire.GetWiringBehavior().SimplifyWire(
                     joint.Wire,
                     preserveJoints,
-                    WireOverlapHandling.Always,
-                    WireDanglingEndHandling.AlwaysRemove);
+                    WireOverlapHandling.PruneOverlaps,
+                    WireDanglingEndHandling.RemoveDanglingEnds);
             }
 
             return joint;

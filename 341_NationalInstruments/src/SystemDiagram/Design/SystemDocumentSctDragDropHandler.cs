@@ -113,7 +113,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 // Only Ctrl alone copies; any other key combination, including Ctrl with Shift,
                 // moves.
-                if (keyStates == NationalInstruments.Core.DragDropKeyStates.ControlKey)
+                if (keyStates == System.Windows.DragDropKeyStates.ControlKey)
                 {
                     // After a copy, the first copy made becomes the content that is tagged and
                     // selected, not the original.

@@ -407,7 +407,7 @@ namespace NationalInstruments.SystemDiagram.Design
         private Task SetLabelNameAsync(ISystemModelContent content, string newAlias)
         {
             var defaultLabel = LabelService.GetDefaultLabelValue(content);
-            return AliasLabelService.SetLabelStringAsync(content, defaultLabel, newAlias);
+            return AliasLabelService.SetLabelStringAsync(content, defaultLabel, newAlias, DocumentEditSite.GuessEditSite(Host));
         }
 
         /// <summary>

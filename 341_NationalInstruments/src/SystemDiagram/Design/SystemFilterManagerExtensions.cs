@@ -19,7 +19,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             // Only definition documents can have a filter manager; only the first manager's
             // selected filter is used.
-            var selectedSystemFilter = (document as DefinitionDocument)?.Definition.QueryService<ISystemFilterManager>()?.FirstOrDefault()?.SelectedSystemFilter;
+            var selectedSystemFilter = (document as DefinitionDocument)?.Definition.QueryService<ISystemFilterManager>().FirstOrDefault()?.SelectedSystemFilter;
             // Any missing link along the way, or a null Id, falls back to "localhost".
             return selectedSystemFilter?.Id ?? "localhost";
         }

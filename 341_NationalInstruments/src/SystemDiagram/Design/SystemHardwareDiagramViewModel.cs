@@ -69,7 +69,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 // Group diagrams have no hardware content of their own, so the owning hardware is
                 // found by walking up the element tree to the owning root. The result is null if
                 // no SystemHardware ancestor exists.
-                return ((SourceModel.Element)SystemHardwareDiagram).GetAncestors(StopAtAncestor.OwningRoot).OfType<SystemHardware>().FirstOrDefault()?.SystemModelContent;
+                return ((NationalInstruments.SourceModel.Element)SystemHardwareDiagram).GetAncestors(StopAtAncestor.NeverStop).OfType<SystemHardware>().FirstOrDefault()?.SystemModelContent;
             }
 
             // Defect 1236292 - Special handling of Slot because we don't have a NA root
@@ -1384,7 +1384,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 // Each slot container that a multi-slot module covers has its own view model.
                 // Skipping this one avoids notifying it twice, since the caller already did.
-                var viewModel = EditControl.TryGetViewModelForModel(container) as SystemHardwareDiagramViewModel;
+                var viewModel = EditControl.TryGetViewModelForModel((NationalInstruments.SourceModel.Element)container) as SystemHardwareDiagramViewModel;
 
                 if (viewModel is not null && viewModel != this)
                 {

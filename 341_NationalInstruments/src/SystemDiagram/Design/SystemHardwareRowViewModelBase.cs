@@ -32,13 +32,13 @@ namespace NationalInstruments.SystemDiagram.Design
         /// red of 200 becomes (byte)(200*0.1 + 255*0.9) = 249.
         /// </summary>
         internal static readonly SolidColorBrush ErrorBackgroundBrush = BlendBrushOnWhite(PlatformBrushes.NIError, 0.1);
-        internal static readonly SolidColorBrush WarningBackgroundBrush = BlendBrushOnWhite(PlatformBrushes.NIWarning, 0.1);
+        internal static readonly SolidColorBrush WarningBackgroundBrush = BlendBrushOnWhite(PlatformBrushes.NIWarningBrush, 0.1);
         /// <summary>
         /// The soft-select tints keep half of the source colour, so an error red of 200 becomes
         /// (byte)(100 + 127.5) = 227.
         /// </summary>
         internal static readonly SolidColorBrush ErrorSoftSelectBrush = BlendBrushOnWhite(PlatformBrushes.NIError, 0.5);
-        internal static readonly SolidColorBrush WarningSoftSelectBrush = BlendBrushOnWhite(PlatformBrushes.NIWarning, 0.5);
+        internal static readonly SolidColorBrush WarningSoftSelectBrush = BlendBrushOnWhite(PlatformBrushes.NIWarningBrush, 0.5);
         internal static readonly SolidColorBrush SoftSelectBrush = BlendBrushOnWhite(SystemDiagramBrushes.SDSelection, 0.5);
 
         private readonly NineGridData _defaultBackground;
@@ -191,7 +191,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     }
                     if (HasMessageGlyph)
                     {
-                        return PlatformBrushes.NIWarning;
+                        return PlatformBrushes.NIWarningBrush;
                     }
                     return SystemDiagramBrushes.SDSelection;
                 }

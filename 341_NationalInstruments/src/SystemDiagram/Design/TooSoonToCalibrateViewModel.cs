@@ -66,7 +66,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 // calls made after it set the mode.
                 _mode = value;
 
-                if (_mode == NIMessageBoxModes.TestNoOp)
+                if (_mode == NIMessageBoxModes.NoOp)
                 {
                     TestNoOpHitCount = 0;
                 }
@@ -79,7 +79,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             // In TestNoOp mode no window or timer is created; the call only counts the hit and
             // returns the preset NoOpResult.
-            if (Mode == NIMessageBoxModes.TestNoOp)
+            if (Mode == NIMessageBoxModes.NoOp)
             {
                 TestNoOpHitCount += 1;
                 return NoOpResult;

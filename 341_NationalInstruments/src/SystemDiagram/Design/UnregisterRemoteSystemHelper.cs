@@ -42,7 +42,7 @@ public static class UnregisterRemoteSystemHelper
                     // is only logged with the hostname.
                     if (!ex.Message.IsNullOrEmpty())
                     {
-                        NIMessageBox.Show(null, string.Format(CultureInfo.CurrentCulture, LocalizedStrings.SkylineUnregistrationErrorDialogTitle, remoteSystem.Hostname), ex.Message, NIMessageBoxButton.OK);
+                        NIMessageBox.Show(ex.Message, string.Format(CultureInfo.CurrentCulture, LocalizedStrings.SkylineUnregistrationErrorDialogTitle, remoteSystem.Hostname), NIMessageBoxButton.OK);
                     }
                     else
                     {

@@ -212,7 +212,7 @@ namespace NationalInstruments.SystemDiagram.Design
             });
         }
 
-        public TDerived AsDisabledWhenOperationInProgress(bool shouldDisable)
+        public TDerived AsDisabledWhenOperationInProgress(bool shouldDisable = true)
         {
             _disableWhenOperationInProgress = shouldDisable;
             _disableWhenOperationInProgressSpecified = true;

@@ -130,7 +130,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
             // Matches by arrow reference and endpoint rather than by the info instance, so an
             // equal-valued copy removes the stored entry.
-            bool removed = anchoringInfoList.RemoveWhere(el => ReferenceEquals(el.Arrow, info.Arrow) && el.Endpoint == info.Endpoint);
+            bool removed = anchoringInfoList.RemoveWhere(el => ReferenceEquals(el.Arrow, info.Arrow) && el.Endpoint == info.Endpoint) > 0;
             // Dropping the empty list keeps TryGetAnchoringInfo returning false for nodes that no
             // longer have anchors.
             if (!anchoringInfoList.Any())

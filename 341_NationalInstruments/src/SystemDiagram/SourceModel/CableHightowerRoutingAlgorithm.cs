@@ -156,7 +156,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     AdjustSeedPointOverlapWithObstacle(topFacePoint, true, false);
                     // The stored hint is the opposite list of the one set by AdjustForWhisker,
                     // because these points are approached from outside the face.
-                    routePoints.SeedPoints.Add(new SeedPoint() { Hint = HightowerHelper.GetOtherList(topPointHint), Point = topFacePoint, Location = PointLocation.Normal, Penalty = penalty });
+                    routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(topPointHint), Point = topFacePoint, Location = PointLocation.Normal, Penalty = penalty });
                 }
                 #endregion
 
@@ -169,7 +169,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     AdjustForWhisker(moveableTerminal, CommonModelTerminalSide.Bottom, ref bottomFacePoint,
                         ref bottomFaceHint, source, true);
                     AdjustSeedPointOverlapWithObstacle(bottomFacePoint, true, false);
-                    routePoints.SeedPoints.Add(new SeedPoint() { Hint = HightowerHelper.GetOtherList(bottomFaceHint), Point = bottomFacePoint, Location = PointLocation.Normal, Penalty = penalty });
+                    routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(bottomFaceHint), Point = bottomFacePoint, Location = PointLocation.Normal, Penalty = penalty });
                 }
                 #endregion
             }
@@ -200,7 +200,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 {
                     AdjustForWhisker(moveableTerminal, CommonModelTerminalSide.Left, ref leftFacePoint, ref leftPointHint, source, true);
                     AdjustSeedPointOverlapWithObstacle(leftFacePoint, true, false);
-                    routePoints.SeedPoints.Add(new SeedPoint() { Hint = HightowerHelper.GetOtherList(leftPointHint), Point = leftFacePoint, Location = PointLocation.Normal, Penalty = penalty });
+                    routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(leftPointHint), Point = leftFacePoint, Location = PointLocation.Normal, Penalty = penalty });
                 }
                 #endregion
 
@@ -212,7 +212,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 {
                     AdjustForWhisker(moveableTerminal, CommonModelTerminalSide.Right, ref rightFacePoint, ref rightFaceHint, source, true);
                     AdjustSeedPointOverlapWithObstacle(rightFacePoint, true, false);
-                    routePoints.SeedPoints.Add(new SeedPoint() { Hint = HightowerHelper.GetOtherList(rightFaceHint), Point = rightFacePoint, Location = PointLocation.Normal, Penalty = penalty });
+                    routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(rightFaceHint), Point = rightFacePoint, Location = PointLocation.Normal, Penalty = penalty });
                 }
                 #endregion
             }
@@ -240,7 +240,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             routePoints.Hotpoint = hotspot;
             seedPoint = hotspot;
 
-            hint = HightowerHelper.IsWireDirectionHorizontal(source ? AutoRouter.StartDirection :
+            hint = HighTowerHelper.IsWireDirectionHorizontal(source ? AutoRouter.StartDirection :
                 AutoRouter.EndDirection) ? (source ? LineListType.RightFirst : LineListType.LeftFirst)
                 : (source ? LineListType.UpFirst : LineListType.DownFirst);
             // Grid snapping is requested only when SnapTunnelsToGrid is on and the route crosses
@@ -253,7 +253,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             // again with the opposite hint.
             if (!source && AutoRouter.EndDirection == WireRouteDirections.Radial)
             {
-                routePoints.SeedPoints.Add(new SeedPoint() { Hint = HightowerHelper.GetOtherList(hint), Point = seedPoint, Location = PointLocation.Center });
+                routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(hint), Point = seedPoint, Location = PointLocation.Center });
             }
 
             // weighted seed point on nearest other edge of component
@@ -265,7 +265,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             hotspot = new SMPoint(xCoord, hotY);
             hotspot.X += offset.X; hotspot.Y += offset.Y;
             seedPoint = hotspot;
-            hint = HightowerHelper.IsWireDirectionHorizontal(source ? AutoRouter.StartDirection :
+            hint = HighTowerHelper.IsWireDirectionHorizontal(source ? AutoRouter.StartDirection :
                 AutoRouter.EndDirection) ? (source ? LineListType.RightFirst : LineListType.LeftFirst)
                 : (source ? LineListType.UpFirst : LineListType.DownFirst);
             // The whisker pushes outward from the opposite face, so the side passed in is flipped
@@ -276,7 +276,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             routePoints.SeedPoints.Add(new SeedPoint() { Hint = hint, Point = seedPoint, Location = PointLocation.Center });
             if (!source && AutoRouter.EndDirection == WireRouteDirections.Radial)
             {
-                routePoints.SeedPoints.Add(new SeedPoint() { Hint = HightowerHelper.GetOtherList(hint), Point = seedPoint, Location = PointLocation.Center });
+                routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(hint), Point = seedPoint, Location = PointLocation.Center });
             }
         }
 

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -10,11 +12,13 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <summary>
     /// Written new from its callers (the cable wiring behaviour, context and rules, the wiring tool, the view model
     /// provider): a cable on the system diagram, a Manhattan wire whose joints are <see cref="CableWireJoint"/>s and
-    /// which stands for the system model's channel between the ports it joins.
+    /// which stands for the system model's channel between the ports it joins (the content manager maps that channel to
+    /// it, so it is the channel's document content).
     /// </summary>
-    public class CableWire : ManhattanWire
+    public class CableWire : ManhattanWire, ISystemDocumentContent
     {
         private const string ElementName = "CableWire";
+        private bool _isContentVisible = true;
 
         /// <summary>The data type of a cable, by which its terminals, images and brushes are found.</summary>
         public static readonly ValriTor CableType = SolvaNia.UInt16.MakeEnumeration(ElementName);
@@ -33,6 +37,29 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
         /// <summary>The system model content of this cable: its channel.</summary>
         public ISystemModelContent SystemModelContent => Channel;
+
+        /// <summary>The name of the cable's element (the content manager maps its channel to it as document content).</summary>
+        public string ModelName => ElementName;
+
+        /// <inheritdoc/>
+        public void OnSymbolChanged(DynamicPropertySymbol symbol)
+        {
+            DocumentModelUtilities.OnSymbolChanged(symbol, this);
+        }
+
+        /// <summary>Gets or sets whether the cable is shown; a change is undoable.</summary>
+        public bool IsContentVisible
+        {
+            get => _isContentVisible;
+            set
+            {
+                if (_isContentVisible != value)
+                {
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(IsContentVisible), _isContentVisible, value, (v, _) => _isContentVisible = v, TransactionHints.Visual);
+                    _isContentVisible = value;
+                }
+            }
+        }
 
         /// <summary>A cable can still be wired while it has a dangling end.</summary>
         public bool CurrentlyWireable => Joints.Any(j => j.Dangling);

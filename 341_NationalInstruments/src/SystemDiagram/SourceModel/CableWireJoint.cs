@@ -74,7 +74,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 				}
 				// Overlapping runs are erased, while every joint gathered above keeps its loose
 				// end.
-				result.SingleResults.First().Wire.GetWiringBehavior().SimplifyWire(result.SingleResults.First().Wire, jointsToPreserve, WireOverlapHandling.Erase, WireDanglingEndHandling.Preserve);
+				result.SingleResults.First().Wire.GetWiringBehavior().SimplifyWire(result.SingleResults.First().Wire, jointsToPreserve, WireOverlapHandling.PruneOverlaps, WireDanglingEndHandling.None);
 			}
 			return result;
 		}

@@ -62,7 +62,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 					jointsToPreserve.Add(((CableWire)wire).GetClosestOrFarthestDanglingJoint(result.Joints.First(), true, jointsToPreserve));
 				}
 				// Overlaps are erased and the protected dangling joints are kept.
-				wire.GetWiringBehavior().SimplifyWire(wire, jointsToPreserve, WireOverlapHandling.Erase, WireDanglingEndHandling.Preserve);
+				wire.GetWiringBehavior().SimplifyWire(wire, jointsToPreserve, WireOverlapHandling.PruneOverlaps, WireDanglingEndHandling.None);
 			}
 			return result;
 		}

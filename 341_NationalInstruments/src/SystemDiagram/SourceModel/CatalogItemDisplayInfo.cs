@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.MetaDiagram.SourceModel;
@@ -61,6 +62,9 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
         /// <inheritdoc />
         public string BackgroundImagePath { get; set; }
+
+        /// <inheritdoc/>
+        public Guid ExampleIdentifier { get; set; }
 
         /// <inheritdoc />
         public string ContextHelpDomain { get; set; } = string.Empty;

@@ -39,7 +39,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     if (content.Parent == null)
                     {
                         // Make sure content is software kind
-                        if (content.KindIs<SoftwareKind>())
+                        if (content.IsKind<SoftwareKind>())
                         {
                             // Check if change is rooted to this facade
                             if (content.GetTree() == facade.RootTree)

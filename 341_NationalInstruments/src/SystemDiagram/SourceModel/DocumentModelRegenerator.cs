@@ -80,7 +80,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     }
                     else
                     {
-                        processMappings.Add(systemContent, systemDiagramContent);
+                        processMappings.Add((Content)systemContent, (Content)systemDiagramContent);
                     }
                 }
                 else

@@ -154,6 +154,16 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         }
 
         /// <summary>
+        /// Rebuilds the custom content (the custom groups and their leaf rows) of a system hardware document content
+        /// from its system model content; other document content has none and is left as it is.
+        /// </summary>
+        /// <param name="systemDocumentContent">The system document content.</param>
+        public static void RegenerateCustomContent(ISystemDocumentContent systemDocumentContent)
+        {
+            (systemDocumentContent as SystemHardware)?.RegenerateCustomContent();
+        }
+
+        /// <summary>
         /// Will change the view facade and minimized state to ensure the
         /// content is visible. Will do in a separate transaction.
         /// </summary>

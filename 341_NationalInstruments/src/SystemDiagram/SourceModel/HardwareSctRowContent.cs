@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Controls.Tables.Model;
+using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel;
@@ -127,14 +128,14 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 return vendorName;
             }
 
-            // Vendor names are taken from the identifier first. Only known vendor ids on VISA or
-            // network buses map to a fixed name, and anything else gives an empty string.
-            if (identifier?.BusType == HardwareBusType.Visa && identifier.VendorId == 14627)
+            // Vendor names are taken from the identifier first. Only the native vendor ids on the USB (0x3923)
+            // and PCI/PXI (0x1093) buses map to a fixed name (as IdentityCommands.GetVendorFromMetadata), and anything else gives an empty string.
+            if (identifier?.BusType == HardwareIdentifier.UsbBusType && identifier.VendorId == HardwareIdentifier.GaltaVoVendorNumber)
             {
                 return "National Instruments";
             }
 
-            if (identifier?.BusType == HardwareBusType.Network && identifier.VendorId == 4243)
+            if (identifier?.BusType == HardwareIdentifier.PciPxiBusType && identifier.VendorId == HardwareIdentifier.GaldaLorBlockVendorNumber)
             {
                 return "National Instruments";
             }

@@ -1,3 +1,4 @@
+using System;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.SourceModel;
@@ -33,5 +34,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// Gets the DocumentView background image path.
         /// </summary>
         string BackgroundImagePath { get; }
+
+        /// <summary>
+        /// Gets the identifier of the example of the catalog item (<see cref="Guid.Empty"/> when it has none); the legacy
+        /// palette metadata carries it (<see cref="ExampleIdentifierMetadata"/>).
+        /// </summary>
+        Guid ExampleIdentifier { get; }
     }
 }

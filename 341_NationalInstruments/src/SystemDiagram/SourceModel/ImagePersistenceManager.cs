@@ -208,7 +208,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             {
                 switch (storageManager.ValidateStoragePath(imagePath))
                 {
-                    case StoragePathValidationResult.Valid:
+                    case StoragePathValidationResult.NoError:
                         if (imageSource != null)
                         {
                             // The cast assumes imageData is a BitmapSource. Any other ImageSource
@@ -241,7 +241,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     case StoragePathValidationResult.PathTooLong:
                         resultString = "The path made by combining the given file location and image name is too long";
                         break;
-                    case StoragePathValidationResult.PathInvalid:
+                    case StoragePathValidationResult.InvalidPath:
                         resultString = "File path is invalid";
                         break;
                     case StoragePathValidationResult.NameOrLocationInvalid:
@@ -281,7 +281,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 var path = storageManager.ValidateStoragePath(destinationPath);
                 switch (path)
                 {
-                    case StoragePathValidationResult.Valid:
+                    case StoragePathValidationResult.NoError:
                         using (var sourceStream = LongPathFile.OpenRead(sourcePath))
                         {
                             Stream stream = storageManager.BeginSave(null, destinationPath);
@@ -298,7 +298,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     case StoragePathValidationResult.PathTooLong:
                         resultString = "The path made by combining the given file location and image name is too long";
                         break;
-                    case StoragePathValidationResult.PathInvalid:
+                    case StoragePathValidationResult.InvalidPath:
                         resultString = "File path is invalid";
                         break;
                     case StoragePathValidationResult.NameOrLocationInvalid:
@@ -528,7 +528,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
         private static bool ImageExistsOnDisk(string imageFileName, IStorageManager storageManager)
         {
-            var absolutePath = storageManager.GetAbsolutePath(imageFileName);
+            var absolutePath = storageManager.GetAbsolutePath(imageFileName, null);
             return storageManager.FileExists(absolutePath) && IsPathAnImage(imageFileName);
         }
 
@@ -587,7 +587,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 return string.Empty;
             }
 
-            return _tempProjectRootDirectories.GetValueOrDefault(project.Guid, string.Empty);
+            return _tempProjectRootDirectories.TryGetValue(project.Guid, out var directory) ? directory : string.Empty;
         }
 
         /// <summary>

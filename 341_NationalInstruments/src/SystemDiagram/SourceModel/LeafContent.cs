@@ -67,7 +67,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
       /// </summary>
       ILayoutable ILayoutableFactory.Create(LayoutPolicy policy) => new LeafContentLayouter(this, policy);
 
-      public override XName XmlElementName => XName.Get(ElementName, SystemDiagramNamespaceSchema.XmlNamespace);
+      public override XName XmlElementName => XName.Get(ElementName, SystemDiagramNamespaceSchema.ParsableNamespaceName);
 
       /// <summary>
       /// XmlParser factory method.

@@ -239,7 +239,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         public override QueryResult<T> QueryService<T>()
         {
             if (typeof(T) == typeof(ISystemFilterManager) &&
-                Restricted.FeatureToggles.SystemDiagramFeatureToggles.IsRemoteSystemDiscoveryEnabled)
+                NationalInstruments.SourceModel.SystemDiagramFeatureToggles.IsRemoteSystemDiscoveryEnabled)
             {
                 return HardwareMatchmakerController.QueryService<T>();
             }

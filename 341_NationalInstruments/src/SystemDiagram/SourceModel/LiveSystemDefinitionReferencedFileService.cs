@@ -241,7 +241,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             private static bool ShouldRunErrorDetectors(TransactionEventArgs e)
             {
                 var transactionSucceeded = TransactionManager.IsSuccessfulReason(e.Reason);
-                var scopeIsTopLevel = e.Scope == TransactionScope.TopLevel;
+                var scopeIsTopLevel = e.Scope == TransactionScope.None;
                 var isNotBackground = e.TransactionInfo.Purpose != TransactionPurpose.Background;
 
                 return transactionSucceeded && scopeIsTopLevel && isNotBackground && ContainsSemanticTransactions(e);
@@ -400,7 +400,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         public void SetErrorOnResource(ISystemModelContent systemModelContent, MessageDescriptor messageDescriptor)
         {
             var message = CreateMessage(MessageSeverity.Error, systemModelContent, messageDescriptor);
-            ((Element)systemModelContent).ReportMessage(message);
+            ((Element)systemModelContent).ReportMessage(message, null);
         }
 
         /// <inheritdoc />
@@ -408,14 +408,14 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         {
             // The attribute value has to be a string or null, or this cast throws.
             var message = CreateMessage(MessageSeverity.Error, systemModelContent, messageDescriptor, attributeName, (string)attributeValue);
-            ((Element)systemModelContent).ReportMessage(message);
+            ((Element)systemModelContent).ReportMessage(message, null);
         }
 
         /// <inheritdoc />
         public void SetWarningOnResource(ISystemModelContent systemModelContent, MessageDescriptor messageDescriptor)
         {
             var message = CreateMessage(MessageSeverity.Warning, systemModelContent, messageDescriptor);
-            ((Element)systemModelContent).ReportMessage(message);
+            ((Element)systemModelContent).ReportMessage(message, null);
         }
 
         /// <inheritdoc />
@@ -423,7 +423,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         {
             // The attribute value has to be a string or null, or this cast throws.
             var message = CreateMessage(MessageSeverity.Warning, systemModelContent, messageDescriptor, attributeName, (string)attributeValue);
-            ((Element)systemModelContent).ReportMessage(message);
+            ((Element)systemModelContent).ReportMessage(message, null);
         }
 
         private LiveSystemErrorMessage CreateMessage(MessageSeverity severity, ISystemModelContent systemModelContent, MessageDescriptor messageDescriptor)

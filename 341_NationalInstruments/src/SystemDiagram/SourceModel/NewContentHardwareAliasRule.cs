@@ -97,7 +97,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         {
             return content.IsRooted() &&
                 content.IsKind<HardwareKind>() &&
-                provider.Context.HasTag(typeof(PlaceDiscoveredContentsTag)) == false;
+                provider.Context.ParentTransaction.HasTag(typeof(PlaceDiscoveredContentsTag)) == false;
         }
 
         private string GetDefaultHardwareAliasForContent(ISystemModelContent content)
@@ -108,8 +108,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
         private bool IsNewContentOrPaletteDrop(IProvideFilteredTransactionCaches provider)
         {
-            return provider.Context.HasTag(typeof(PaletteDropTag)) ||
-                   provider.Context.HasTag(typeof(CreateSlotContentTag));
+            return provider.Context.ParentTransaction.HasTag(typeof(PaletteDropTag)) ||
+                   provider.Context.ParentTransaction.HasTag(typeof(CreateSlotContentTag));
         }
 
         /// <summary>

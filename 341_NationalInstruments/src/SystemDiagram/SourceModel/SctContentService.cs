@@ -9,10 +9,12 @@ using NationalInstruments.SystemModel;
 using System.Collections.Generic;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using Resources = NationalInstruments.Restricted.SystemDesigner.Resources.LocalizedStrings;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {
+    // Inside the namespace, so that it is found before the NationalInstruments.Resources namespace.
+    using Resources = NationalInstruments.Restricted.SystemDesigner.Resources.LocalizedStrings;
+
     /// <summary>
     /// Table content for I/O ports: one row per port, with name, palette, data type and register
     /// columns.

@@ -164,7 +164,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             AddSystemDocumentContent(systemDiagramContent);
             if (((Element)systemDiagramContent).TransactionManager?.ActiveCompositeTransaction != null)
             {
-                var selectTag = ((Element)systemDiagramContent).TransactionManager.ActiveCompositeTransaction.GetFirstTag<ProcessSelectAfterCreationTag>();
+                var selectTag = TagCollectionHelpers.GetFirstTag<ProcessSelectAfterCreationTag>(((Element)systemDiagramContent).TransactionManager.ActiveCompositeTransaction);
                 if (selectTag != null)
                 {
                     // Only the first matching creation fills the tag; later additions in the same
@@ -190,7 +190,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                         }
                     }
                 }
-                var renameTag = ((Element)systemDiagramContent).TransactionManager.ActiveCompositeTransaction.GetFirstTag<ProcessRenameAfterCreationTag>();
+                var renameTag = TagCollectionHelpers.GetFirstTag<ProcessRenameAfterCreationTag>(((Element)systemDiagramContent).TransactionManager.ActiveCompositeTransaction);
                 if (renameTag != null)
                 {
                     if (renameTag.AddedSystemDocumentContent == null)

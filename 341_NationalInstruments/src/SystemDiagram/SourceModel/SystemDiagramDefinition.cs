@@ -4,11 +4,13 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel.Envoys;
 
@@ -40,6 +42,71 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// The XML namespace of the system diagram's elements.
         /// </summary>
         public const string SystemDiagramXmlNamespace = SystemDiagramNamespaceSchema.ParsableNamespaceName;
+
+        /// <summary>
+        /// The keyword of the system diagram definition (its model definition type, the one the services and rules
+        /// bind to); it also qualifies the diagram's icon metadata keys.
+        /// </summary>
+        public const string KeywordName = "NationalInstruments.SystemDesigner.SystemDiagram.SystemDiagramDefinition";
+
+        /// <summary>
+        /// The opacity decorations (arrows, documentation nodes) are shown at when the diagram makes them visible by
+        /// itself (a decoration created while they were hidden); placing a decoration shows them fully opaque.
+        /// </summary>
+        public const double DecorationsOpacityDefaultValue = 0.5;
+
+        /// <summary>Whether the diagram's decorations are shown (saved with the definition).</summary>
+        public static readonly PropertySymbol DecorationsAreVisibleProperty = ExposeStaticProperty<SystemDiagramDefinition>(
+            nameof(DecorationsAreVisible), d => d.DecorationsAreVisible, (d, v) => d._decorationsAreVisible = (bool)v,
+            PropertySerializers.BooleanSerializer, true);
+
+        /// <summary>The opacity of the diagram's decorations (saved with the definition).</summary>
+        public static readonly PropertySymbol DecorationsOpacityProperty = ExposeStaticProperty<SystemDiagramDefinition>(
+            nameof(DecorationsOpacity), d => d.DecorationsOpacity, (d, v) => d._decorationsOpacity = (double)v,
+            PropertySerializers.DoubleSerializer, DecorationsOpacityDefaultValue);
+
+        /// <summary>
+        /// Gets or sets how the alias names of the diagram's contents are set; the document that opens the definition
+        /// chooses (renamed with refactoring in a system design, without in a live system).
+        /// </summary>
+        internal IAsyncSymbolValueSetter<string> AliasNameSetter { get; set; }
+
+        private bool _decorationsAreVisible = true;
+        private double _decorationsOpacity = DecorationsOpacityDefaultValue;
+
+        /// <summary>
+        /// Gets or sets whether the diagram's decorations are shown; a change is undoable.
+        /// </summary>
+        public bool DecorationsAreVisible
+        {
+            get => _decorationsAreVisible;
+            set
+            {
+                if (_decorationsAreVisible != value)
+                {
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(DecorationsAreVisible), _decorationsAreVisible, value,
+                        (v, _) => _decorationsAreVisible = v, TransactionHints.Visual);
+                    _decorationsAreVisible = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the opacity of the diagram's decorations; a change is undoable.
+        /// </summary>
+        public double DecorationsOpacity
+        {
+            get => _decorationsOpacity;
+            set
+            {
+                if (_decorationsOpacity != value)
+                {
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(DecorationsOpacity), _decorationsOpacity, value,
+                        (v, _) => _decorationsOpacity = v, TransactionHints.Visual);
+                    _decorationsOpacity = value;
+                }
+            }
+        }
 
         private SystemDesignerContentManager _contentManager;
 

@@ -537,7 +537,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
             // Type metadata is not read while the box is being detached, when the content may be
             // going away.
-            if (SystemModelContent != null && !IsDetachedOrDetaching)
+            if (SystemModelContent != null && !IsDetachedOrDetaching())
             {
                 /// In order to show the actual target type instead of simply I/O, we must first retrieve the metadata off the symbol.  
                 var displayName = string.Empty;

@@ -93,7 +93,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
       private static IHardwareMatchmakerController GetMatchmakerControllerFromFacade(IFacade facade)
       {
-         var definition = facade.CastTo<IEnvoyFacade>().Definition as SystemDiagramDefinition;
+         var definition = ((IEnvoyFacade)facade).Definition as SystemDiagramDefinition;
          return definition?.HardwareMatchmakerController;
       }
 
@@ -146,7 +146,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
          Log.AssertIsNotNull(3270562066u, transaction,
              "There must be an active transaction in progress when making changes to the diagram that require deployment.");
 
-         var tag = transaction.GetFirstTag<DiagramUpdateDeploymentDescriptorTag>();
+         var tag = TagCollectionHelpers.GetFirstTag<DiagramUpdateDeploymentDescriptorTag>(transaction);
          if (tag == null)
          {
             // Matching is paused only when the tag is first created. The tag owns the returned
@@ -308,7 +308,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
       public static async Task<DeploymentResult> DeployUpdatesFromCompletedTransactionIfNeededAsync(ICompletedTransaction transaction, ITransactionManager transactionManager)
       {
-         var tag = transaction.GetFirstTag<DiagramUpdateDeploymentDescriptorTag>();
+         var tag = transaction.Tags.OfType<DiagramUpdateDeploymentDescriptorTag>().FirstOrDefault();
          // Handled stops a second deployment of the same transaction, for example when completion
          // is reported more than once.
          if (tag == null || tag.Handled)

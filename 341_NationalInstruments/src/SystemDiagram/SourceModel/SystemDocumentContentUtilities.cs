@@ -59,7 +59,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             // content is used; the first match wins when several bind.
             var bindingKeywords = new BindingKeyword[] { systemModelContent.Definition.ModelDefinitionType };
             var service = content.QueryService<ISystemHardwareContentService>()
-                .FirstOrDefault(s => BindingKeyword.ShouldBind(bindingKeywords, s));
+                .FirstOrDefault(s => s is IBindableService bindable && BindingKeyword.ShouldBind(bindingKeywords, bindable));
+            // (The services are SystemHardwareContentService, which is IBindableService; ISystemHardwareContentService itself isn't.)
             // Callers always get a service object, never null, so they need no null check.
             return service ?? NullSystemHardwareContentService.Instance;
         }

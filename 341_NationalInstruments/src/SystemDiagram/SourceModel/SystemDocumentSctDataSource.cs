@@ -139,6 +139,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <returns>The row's index, or -1.</returns>
         public int FindRowIndexForSystemModelContent(ISystemModelContent content) => FindRowForSystemModelContent(content, out _);
 
+        /// <summary>Gets the index of a row among the rows shown, or -1 when it is not shown.</summary>
+        /// <param name="row">The row.</param>
+        public int IndexOf(IRowContent row) => ActiveRows.IndexOf(row);
+
         /// <summary>Finds the row of a system model content among all the rows, those filtered out included.</summary>
         /// <param name="content">The content.</param>
         /// <param name="rowContent">The row, or null.</param>
@@ -147,6 +151,55 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         {
             rowContent = UnderlyingRows.OfType<SystemDocumentSctRowContent>().FirstOrDefault(row => row.Content == content);
             return rowContent != null;
+        }
+
+        /// <summary>
+        /// Updates the rows after contents were added to, moved within or removed from the document's system model (the
+        /// table's creation rule calls it with the changes of one kind). An insert adds the rows of the contents
+        /// themselves; a paste those of the contents and all their descendants; a move puts the contents' rows back
+        /// under their new owner; a remove takes away the rows of the contents and their descendants.
+        /// </summary>
+        /// <param name="contents">The contents whose owner changed.</param>
+        /// <param name="kind">The kind of the change.</param>
+        public virtual void ContentOwnerChanged(IEnumerable<ISystemModelContent> contents, OwnerChangeKind kind)
+        {
+            var changed = contents.ToList();
+            switch (kind)
+            {
+                case OwnerChangeKind.Insert:
+                    AddRowsFor(changed);
+                    break;
+                case OwnerChangeKind.Paste:
+                    AddRowsFor(changed.SelectMany(content => content.SelfAndDescendantContent));
+                    break;
+                case OwnerChangeKind.Move:
+                    RemoveRowsFor(changed);
+                    AddRowsFor(changed);
+                    break;
+                case OwnerChangeKind.Remove:
+                    RemoveRowsFor(changed.SelectMany(content => content.SelfAndDescendantContent));
+                    break;
+            }
+        }
+
+        private void AddRowsFor(IEnumerable<ISystemModelContent> contents)
+        {
+            var rows = contents
+                .Where(ShouldCreateRowContentFor)
+                .SelectMany(content => GetServices(content.Kind)
+                    .Where(service => service.HasRowContent)
+                    .SelectMany(service => service.CreateRowContents(content, this)))
+                .ToList();
+            if (rows.Count > 0)
+            {
+                AddItems(rows);
+            }
+        }
+
+        private void RemoveRowsFor(IEnumerable<ISystemModelContent> contents)
+        {
+            var removed = new HashSet<ISystemModelContent>(contents);
+            RemoveWhere(row => row is SystemDocumentSctRowContent sctRow && removed.Contains(sctRow.Content));
         }
 
         /// <summary>

@@ -215,7 +215,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         public bool CanChangeVerticalSize()
         {
             // With the collapsed parts view off, this is always false.
-            if (FeatureToggles.SystemDiagramFeatureToggles.IsCollapsedPartsViewEnabled)
+            if (NationalInstruments.SourceModel.SystemDiagramFeatureToggles.IsCollapsedPartsViewEnabled)
             {
                 foreach (var nestedDiagram in this.NestedDiagrams.OfType<SystemHardwareDiagram>())
                 {
@@ -249,7 +249,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             {
                 // With the collapsed parts view off, every hardware reports FullyExpanded whatever
                 // is stored in the model.
-                if (FeatureToggles.SystemDiagramFeatureToggles.IsCollapsedPartsViewEnabled)
+                if (NationalInstruments.SourceModel.SystemDiagramFeatureToggles.IsCollapsedPartsViewEnabled)
                 {
                     return GetPartsViewVerticalSizeSymbolValue();
                 }
@@ -489,11 +489,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             // ignoring its weight.
             if (diagram.IsDefaultGroup && InherentResourcesTop)
             {
-                InsertComponentOfType(0, diagram);
+                InsertComponentOfType<SystemHardwareDiagram>(0, diagram);
             }
             else
             {
-                InsertComponentOfType(index, diagram);
+                InsertComponentOfType<SystemHardwareDiagram>(index, diagram);
             }
 
             if (LayoutManager != null)
@@ -519,7 +519,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             // Each adoptable catalog kind gets its group diagram up front, so groups exist before
             // any child is added. The catalog is looked up lazily, only when there is at least one
             // item, and items without metadata are skipped.
-            if (systemModelContent.InternalsIfDefined() is IProcess parent && systemModelContent.CanAddChildProcess() &&
+            if (systemModelContent.GetInternalsIfDefined() is IProcess parent && systemModelContent.CanAddChildProcess() &&
                 parent.IsRooted())
             {
                 ICatalog catalog = null;
@@ -533,6 +533,61 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Rebuilds the hardware's custom content: when its system model content declares custom content
+        /// (<see cref="SystemHardwareSymbols.CustomContentCount"/> above 0), the group its
+        /// <see cref="CustomSystemHardwareGroupService"/> gives replaces any group diagram of the same id; a group whose
+        /// parsed contents don't number CustomContentCount gets as many "not available" rows instead.
+        /// (Taken from the older copy, src/Restricted/SystemDiagram/SourceModel/SystemHardware.cs.)
+        /// </summary>
+        internal void RegenerateCustomContent()
+        {
+            if (SystemModelContent.IsRooted())
+            {
+                AddCustomDiagramContent(SystemModelContent);
+            }
+        }
+
+        private void AddCustomDiagramContent(ISystemModelContent content)
+        {
+            var customContentCount = content == null ? 0 : content.GetValueOrProvidedSymbolDefault(SystemHardwareSymbols.CustomContentCount);
+            if (customContentCount <= 0)
+            {
+                return;
+            }
+            var customGroup = content.QueryService<CustomSystemHardwareGroupService>().First().GetCustomGroup(content);
+            if (customContentCount != customGroup.Contents.Count)
+            {
+                Log.ReportErrorInternal(0x26EF89DBu, "Number of custom content is not the same as the CustomContentCount symbol. These values are expected to be equal.");
+                var defaultDiagram = AddOrReplaceCustomDiagram(customGroup.UniqueId, NationalInstruments.Restricted.SystemDesigner.Resources.LocalizedStrings.SystemDiagramCommands_NotAvailable);
+                for (var i = 0; i < customContentCount; i++)
+                {
+                    defaultDiagram.AddSystemDocumentContent(new LeafContent(string.Empty));
+                }
+            }
+            else
+            {
+                var diagram = AddOrReplaceCustomDiagram(customGroup.UniqueId, customGroup.Header);
+                foreach (var customContent in customGroup.Contents)
+                {
+                    diagram.AddSystemDocumentContent(new LeafContent(customContent.Name, customContent.IconPath));
+                }
+            }
+        }
+
+        private SystemHardwareGroupDiagram AddOrReplaceCustomDiagram(string groupUniqueId, string groupHeader)
+        {
+            var existingDiagram = Components.OfType<SystemHardwareGroupDiagram>().FirstOrDefault(x => x.Group.UniqueId == groupUniqueId);
+            if (existingDiagram != null)
+            {
+                RemoveSystemDocumentContent(existingDiagram);
+            }
+            var group = SystemHardwareGroupProvider.CreateOrRetrieveSystemHardwareGroup(groupUniqueId, groupHeader);
+            var diagram = new SystemHardwareGroupDiagram(group);
+            AddHardwareDiagram(diagram);
+            return diagram;
         }
 
         internal override SystemDiagramFacade GetPartsViewFacade()
@@ -674,7 +729,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             SetCustomIconPathIfNotEqualToCurrentValue(hardware.SystemModelContent, systemModelFacade,
                 relativeImagePath);
 
-            if (FeatureToggles.SystemDiagramFeatureToggles.IsCollapsedPartsViewEnabled)
+            if (NationalInstruments.SourceModel.SystemDiagramFeatureToggles.IsCollapsedPartsViewEnabled)
             {
                 // Only root diagram hardware with a stored non-default size needs visibility
                 // applied here; FullyExpanded needs no change, and nested hardware is covered by

@@ -103,7 +103,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 var systemHardwareArrow = transaction.TargetElement as SystemHardwareArrow;
                 // A deleted arrow only drops its anchors; its ancestor registrations are not
                 // unwound because the arrow itself goes away.
-                if (systemHardwareArrow != null && transaction.ChangeType == OwnerComponentChangeType.Remove)
+                if (systemHardwareArrow != null && transaction.ChangeType == OwnerComponentChangeType.ChildDeleted)
                 {
                     // Since Arrow is being deleted, no need to handle Unregistration for head and tail
                     systemHardwareArrow.Unanchor(EndpointOperation.Head);
@@ -122,10 +122,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     {
                         // Insert is not handled here; inserted arrows are anchored after this
                         // loop, and inserted nodes have no anchoring entries yet.
-                        case OwnerComponentChangeType.Remove:
+                        case OwnerComponentChangeType.ChildDeleted:
                             HandleOwnerComponentRemove(allAnchoringInformation, node, transaction);
                             break;
-                        case OwnerComponentChangeType.Move:
+                        case OwnerComponentChangeType.ChildMoved:
                             HandleOwnerComponentMove(transaction, allAnchoringInformation);
                             break;
                     }
@@ -144,7 +144,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         {
             // Handle Arrow Insert
             var arrowInsertTransactions = provider.QueryFilter<TypeFilteredTransactionCache>().OfType<OwnerComponentTransactionItem>().
-                Where(t => t.ChangeType == OwnerComponentChangeType.Insert && t.TargetElement is SystemHardwareArrow).ToArray();
+                Where(t => t.ChangeType == OwnerComponentChangeType.ChildAdded && t.TargetElement is SystemHardwareArrow).ToArray();
 
             // Nothing to anchor, so the process scan below is skipped.
             if (!arrowInsertTransactions.Any())
@@ -157,7 +157,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             HashSet<Process> insertedProcesses = new HashSet<Process>();
 
             foreach (var createdProcessTransaction in provider.QueryFilter<TypeFilteredTransactionCache>().OfType<OwnerComponentTransactionItem>().
-                Where(t => t.ChangeType == OwnerComponentChangeType.Insert && t.TargetElement is Process))
+                Where(t => t.ChangeType == OwnerComponentChangeType.ChildAdded && t.TargetElement is Process))
             {
                 insertedProcesses.Add((Process)createdProcessTransaction.TargetElement);
             }
@@ -357,7 +357,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             // The old owner comes from the parent transaction, because the remove of the swapped
             // document may not appear in this rule's filtered cache.
             var oldOwner = provider.Context.ParentTransaction.Transactions.OfType<OwnerComponentTransactionItem>()
-                            .Where(t => t.ChangeType == OwnerComponentChangeType.Remove && t.TargetElement == removedDocumentContent)
+                            .Where(t => t.ChangeType == OwnerComponentChangeType.ChildDeleted && t.TargetElement == removedDocumentContent)
                             .Select(t => t.OldOwner).FirstOrDefault();
 
             // No remove of this document found, so there is nothing to unregister.

@@ -68,7 +68,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
         public override double Weight => Group?.Weight ?? 0;
         
-        public override XName XmlElementName => XName.Get(ElementName, SystemDiagramNamespaceSchema.XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, SystemDiagramNamespaceSchema.ParsableNamespaceName);
         
         /// <summary>
         /// Keeps the saved id and name in step with the group; a null group throws here.

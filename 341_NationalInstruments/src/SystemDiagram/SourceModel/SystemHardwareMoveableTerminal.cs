@@ -170,7 +170,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, SystemDiagramNamespaceSchema.XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, SystemDiagramNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Parser factory method to create a SystemHardwareMoveableTerminal.

@@ -134,7 +134,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
             // A failed lookup is ignored, and the sort conversion receives whatever value came
             // back.
-            content.TryGetValueUnsafe(Symbols.First(), out var value);
+            content.TryGetValueUnsafe(Symbols.First(), out object value);
             return ToSortableFunction(value);
         }
 

@@ -38,7 +38,7 @@ namespace NationalInstruments.SystemModel.Envoys
 			where TTargetKind : TargetKind
 		{
 			// The service is keyed on the pair of kind names, content first and target second.
-			helper.RegisterServiceForDoubleDispatch(KindUtilities.GetName<TContentKind>(), KindUtilities.GetName<TTargetKind>(), service);
+			helper.RegisterServiceForDoubleDispatch<IEnvoyBindingKeywordService>(KindUtilities.GetName<TContentKind>(), KindUtilities.GetName<TTargetKind>(), service);
 		}
 	}
 }

@@ -335,7 +335,7 @@ namespace NationalInstruments.SystemModel.Envoys
             {
                 // The transaction is opened only when none is active, so tx may be null. That is
                 // why Commit is called through ?.
-                using (var tx = TransactionManager.BeginTransactionIfNecessary("Sync envoys with content"))
+                using (var tx = TransactionManager.BeginTransactionIfNecessary("Sync envoys with content", TransactionPurpose.User))
                 {
                     // If the envoy was a file envoy, we must also recreate the envoys in content.
                     SyncEnvoysWithContentTree(content, null);
@@ -604,7 +604,7 @@ namespace NationalInstruments.SystemModel.Envoys
                     {
                         // Both removals share one transaction, so undo brings back the process and
                         // the embed together.
-                        using (var tx = TransactionManager.BeginTransactionIfNecessary("Delete embedded project reference"))
+                        using (var tx = TransactionManager.BeginTransactionIfNecessary("Delete embedded project reference", TransactionPurpose.User))
                         {
                             // Deleting process and Envoy under same transaction.
                             base.RemoveContent(content);
@@ -652,7 +652,7 @@ namespace NationalInstruments.SystemModel.Envoys
         {
             // Editing a file envoy/content causes a new instance to be created.
             // Any other documents/content bound to the old envoy instance must be closed before deleting
-            if (envoyToDelete.QueryService<IReferencedFileService>().FirstOrDefault() != null && !EnvoyManagementUtilities.IsEnvoyLinked(envoyToDelete))
+            if (envoyToDelete.QueryService<IReferencedFileService>().FirstOrDefault() != null && !EnvoyManagementUtilities.IsEnvoyLinked(envoyToDelete, true))
             {
                 CloseDocumentAndRemoveContent(deletedContent, documentManager, envoyToDelete, deletedContentParent);
                 return;
@@ -761,7 +761,7 @@ namespace NationalInstruments.SystemModel.Envoys
 
         private void RemoveContentOrReparentEnvoy(ISystemModelContent content, Envoy associatedEnvoy, IProcess oldParent)
         {
-            using (var tx = TransactionManager.BeginTransactionIfNecessary("Delete embedded definition reference"))
+            using (var tx = TransactionManager.BeginTransactionIfNecessary("Delete embedded definition reference", TransactionPurpose.User))
             {
                 if (content != null)
                 {
@@ -865,7 +865,7 @@ namespace NationalInstruments.SystemModel.Envoys
                 // new envoys.
                 var oldParentReplacedEnvoy = EnvoyCoordinator.ReparentAssociatedEnvoyIfNecessary((IProcess)child, oldParent);
                 var newTarget = child.FindOwningTargetProcess();
-                EnvoyCoordinator.UpdateEnvoyBindingKeywords(child, initialTarget, newTarget);
+                EnvoyCoordinator.UpdateEnvoyBindingKeywords(child, initialTarget, newTarget, false);
                 if (oldParentReplacedEnvoy)
                 {
                     SyncEnvoysWithContentTree(child, null);
@@ -922,7 +922,7 @@ namespace NationalInstruments.SystemModel.Envoys
             IProcess newContent;
             // The transaction comes from the root envoy's model, so this needs RootEnvoy to be
             // non-null.
-            using (var tx = ((Element)RootEnvoy).TransactionManager.BeginTransactionIfNecessary("Add existing software"))
+            using (var tx = ((Element)RootEnvoy).TransactionManager.BeginTransactionIfNecessary("Add existing software", TransactionPurpose.User))
             {
                 var softwareMetadata = SoftwareMetadata.GetFrom(Catalog.GetMetadata(catalogItemName));
                 Log.AssertIsNotNull(844060060, softwareMetadata, "Creating existing software process called with catalog item that isn't software");
@@ -984,7 +984,7 @@ namespace NationalInstruments.SystemModel.Envoys
                 // An existing tag in the transaction is reused, so nested replacements share one
                 // tag. Only the wrapper that created the tag, or one replacing the same process,
                 // sets what gets selected.
-                _tag = _facade.TransactionManager.ActiveCompositeTransaction.GetFirstTag<ProcessSelectAfterCreationTag>();
+                _tag = TagCollectionHelpers.GetFirstTag<ProcessSelectAfterCreationTag>(_facade.TransactionManager.ActiveCompositeTransaction);
                 if (_tag == null)
                 {
                     _tag = new ProcessSelectAfterCreationTag(true);

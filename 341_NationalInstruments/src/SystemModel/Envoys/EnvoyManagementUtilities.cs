@@ -371,7 +371,7 @@ namespace NationalInstruments.SystemModel.Envoys
                                 var otherEnvoysBeingDeleted =
                                     fileService.Envoy.TransactionManager
                                               .ActiveCompositeTransaction
-                                              .GetTag<DeleteContextTag>()
+                                              .Tags.OfType<DeleteContextTag>()
                                               .SelectMany(tag => tag.Context.Selection)
                                               .OfType<IProvideSystemDocumentContent>()
                                               .Select(viewModel => viewModel.SystemModelContent)

@@ -160,7 +160,7 @@ namespace NationalInstruments.SystemModel.Envoys
 				return;
 			}
 
-			site.ShowToolWindow(StandardToolWindowIDs.ProjectExplorerWindowID, host: true);
+			site.ShowToolWindow(StandardToolWindowIDs.ProjectExplorerWindowID, true);
 			// The flash is queued above normal priority so it runs after the tool window shown
 			// above is laid out.
 			envoy.Host.BeginInvoke(AsyncTaskPriority.AboveNormal, viewModel.FlashHighlight, nameof(HighlightInProjectExplorer));

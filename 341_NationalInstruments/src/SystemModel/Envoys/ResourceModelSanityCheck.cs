@@ -181,7 +181,7 @@ namespace NationalInstruments.SystemModel.Envoys
                         {
                             ReportInsanities("Associated envoy must exist", null, null, content);
                         }
-                        _ = EnvoyExtensions.MakeAbsoluteQualifiedName(associatedEnvoy) != qualifiedName;
+                        _ = associatedEnvoy.MakeAbsoluteQualifiedName() != qualifiedName;
                     }
 
                     if (content.IsKind<SoftwareKind>() && associatedEnvoy == null)
@@ -1044,7 +1044,7 @@ namespace NationalInstruments.SystemModel.Envoys
             {
                 // Tree nodes are excluded, so only process content is resolved by path.
                 var allContents = mapping.GetDescendantsBreadthFirst().OfType<ISystemModelContent>().Where(x => !(x is ITree)).ToList();
-                var pathMap = allContents.Select(SystemModelContentPath.ConstructSystemModelContentPath).Distinct().ToList().Select(x => SystemModelSerializationUtilities.ResolveSuperimposedContent(facade.RootSuperimpositionIdentifier, (ITransactionRecruiter)facade.TransactionRecruiter, x)).ToList();
+                var pathMap = allContents.Select(SystemModelContentPath.ConstructSystemModelContentPath).Distinct().ToList().Select(x => SystemModelSerializationUtilities.ResolveSuperimposedContent(facade.RootSuperimpositionIdentifier, (ITransactionRecruiter)facade.TransactionRecruiter, x, true)).ToList();
                 mapping.ContentToPathCache.Count(x => !(x.Value is ITree)); // resulting count should be 0
                 VerifyCacheDictionariesAreInSync(mapping.PathToContentCache, mapping.ContentToPathCache);
             }

@@ -322,11 +322,11 @@ namespace NationalInstruments.SystemModel.Envoys
                 // Change types other than Added and Removed pass through unchanged, even on undo.
                 switch (changeType)
                 {
-                    case OwnerComponentChangeType.Added:
-                        result = OwnerComponentChangeType.Removed;
+                    case OwnerComponentChangeType.ChildAdded:
+                        result = OwnerComponentChangeType.ChildDeleted;
                         break;
-                    case OwnerComponentChangeType.Removed:
-                        result = OwnerComponentChangeType.Added;
+                    case OwnerComponentChangeType.ChildDeleted:
+                        result = OwnerComponentChangeType.ChildAdded;
                         break;
                 }
             }

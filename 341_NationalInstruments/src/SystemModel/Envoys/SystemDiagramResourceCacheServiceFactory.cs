@@ -83,7 +83,9 @@ namespace NationalInstruments.SystemModel.Envoys
                 _observerRegistrar = associatedEnvoy.QueryInheritedService<ISystemDiagramProcessChangedObserverRegistrar>().First();
                 // This registers only for this service's own envoy. OnDetach removes the
                 // registration from every envoy.
-                _observerRegistrar.AddObserver(this, associatedEnvoy.ToEnumerable());
+                // Priority 1: observers run in descending priority, so the cache is brought up to date before the shared
+                // resource compiler's observer (0.5) reads it.
+                _observerRegistrar.AddObserver(this, associatedEnvoy.ToEnumerable(), 1);
             }
 
             /// <inheritdoc/>

@@ -49,10 +49,10 @@ namespace NationalInstruments.VI.SourceModel.Mutation
             {
                 // The old element name, in the VI namespace. The first three steps select elements
                 // by this name, so it must still be in place when they run.
-                XName nodeClassName = XName.Get(className, XMLConstants.ViNamespaceURI);
+                XName nodeClassName = XName.Get(className, XmlConstants.LabViewNamespaceV2009);
                 // The new name is in a different namespace from the old one, so the rename moves
                 // the element into the MocCommon namespace as well as changing its local name.
-                XName methodCallElementName = XName.Get("MethodCall", XMLConstants.MocCommonNamespaceURI);
+                XName methodCallElementName = XName.Get("MethodCall", XmlConstants.MocCommonNamespaceV2008);
                 
                 // Encode the method name held in the target attribute.
                 var methodNameMutation = new QualifiedNameEncodingMutation(Version.ToString(), DateAdded, nodeClassName, "Target");

@@ -20,7 +20,7 @@ namespace NationalInstruments.VI.SourceModel.Mutation
         /// Only elements with this local name in the VI namespace are visited.
         /// </summary>
         private static readonly XName _automationReferenceBehaviorXName = XName.Get("AutomationRefnumBehavior",
-            XMLConstants.ViNamespaceURI);
+            XmlConstants.LabViewNamespaceV2009);
 
         /// <summary>
         /// These names are compared with the attribute's full name as text, so only attributes

@@ -7,9 +7,9 @@ namespace NationalInstruments.VI.SourceModel.Mutation
 {
 	/// <summary>
 	/// Mutation for "Error Cluster From Error Code.gvi". 
-	/// See <see cref="MethodCallTerminalIdMutation"/> for an explanation of how this works.
+	/// See <see cref="VirtualInstrumentTerminalIdMutation"/> for an explanation of how this works.
 	/// </summary>
-	internal class ErrorClusterFromErrorCodeTerminalIdMutation : MethodCallTerminalIdMutation
+	internal class ErrorClusterFromErrorCodeTerminalIdMutation : VirtualInstrumentTerminalIdMutation
 	{
 		private static readonly Dictionary<string, IEnumerable<TerminalRenameMutationInfo>> _mutationInfo = new Dictionary<string, IEnumerable<TerminalRenameMutationInfo>>
 		{

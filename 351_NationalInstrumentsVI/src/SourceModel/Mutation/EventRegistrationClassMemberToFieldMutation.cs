@@ -65,7 +65,7 @@ namespace NationalInstruments.VI.SourceModel.Mutation
                 var attributedType = attributeTypeId.Value;
                 // Drops everything up to and including the first '@'; with no '@' IndexOf gives
                 // -1, so the whole value is kept.
-                var strippedAttributeType = attributedType[(attributedType.IndexOf('@') + 1)..];
+                var strippedAttributeType = attributedType.Substring(attributedType.IndexOf('@') + 1);
 
                 // Looks up the type whose TypeId equals the stripped id; only the first match is
                 // used, and a missing match leaves eventName null so the member is skipped.

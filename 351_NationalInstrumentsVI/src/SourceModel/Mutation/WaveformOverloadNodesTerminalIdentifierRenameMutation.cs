@@ -27,14 +27,14 @@ namespace NationalInstruments.VI.SourceModel.Mutation
         private static readonly Dictionary<XName, IEnumerable<TerminalRenameMutationInfo>> _mutationInfo = new Dictionary<XName, IEnumerable<TerminalRenameMutationInfo>>()
         {
             {
-                XName.Get("WaveformComplexToPolar", Constants.VINamespace),
+                XName.Get("WaveformComplexToPolar", XmlConstants.LabViewNamespaceV2009),
                 new []
                 {
                     new TerminalRenameMutationInfo(@"r * e^(i*theta\)", "z"),
                 }
             },
             {
-                XName.Get("WaveformIndexArray", Constants.VINamespace),
+                XName.Get("WaveformIndexArray", XmlConstants.LabViewNamespaceV2009),
                 new []
                 {
                     new TerminalRenameMutationInfo("c0t0v", "index"),
@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.SourceModel.Mutation
                 }
             },
             {
-                XName.Get("WaveformArraySize", Constants.VINamespace),
+                XName.Get("WaveformArraySize", XmlConstants.LabViewNamespaceV2009),
                 new []
                 {
                     new TerminalRenameMutationInfo("size", "size(s\\)"),

@@ -29,5 +29,7 @@ namespace NationalInstruments.DataInfrastructure.Descriptors
 
         /// <summary>The conversion failed: the same as <see cref="Unsupported"/>.</summary>
         Error = Unsupported,
+        // 362's selector value converter: the text converts to the value already held.
+        NoChange = 5,
     }
 }

@@ -100,9 +100,15 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// <summary>Fields or members whose names conflict.</summary>
         NamingConflict,
     }
+}
+
+namespace NationalInstruments.DataTypes
+{
+    using NationalInstruments.Compiler.SemanticAnalysis;
 
     /// <summary>
-    /// The severity of a <see cref="CopyCompareResult"/>.
+    /// The severity of a <see cref="CopyCompareResult"/> (beside <see cref="CompareDataTypes"/>, whose results it reads;
+    /// the common model's literal helpers ask it so).
     /// </summary>
     public static class CopyCompareResultExtensions
     {

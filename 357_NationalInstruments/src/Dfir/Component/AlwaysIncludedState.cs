@@ -7,5 +7,9 @@ namespace NationalInstruments.Dfir.Component
     {
         NotAlwaysIncluded = 0,
         AlwaysIncluded = 1,
+
+        // Named by the component target compile helpers (two versions): always included in the build.
+        AlwaysIncludedInBuild = AlwaysIncluded,
+        Always = AlwaysIncluded,
     }
 }

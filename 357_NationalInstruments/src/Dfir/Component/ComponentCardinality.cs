@@ -9,5 +9,11 @@ namespace NationalInstruments.Dfir.Component
         One = 1,
         ZeroOrMore = 2,
         OneOrMore = 3,
+
+        // Named by the component editor's subtypes: none allowed (never), any number allowed, at most one.
+        Disallowed = Zero,
+        Never = Zero,
+        Allowed = ZeroOrMore,
+        ZeroOrOne = 4,
     }
 }

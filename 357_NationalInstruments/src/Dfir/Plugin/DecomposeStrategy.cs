@@ -8,5 +8,12 @@ namespace NationalInstruments.Dfir.Plugin
         BeforeSemanticAnalysis = 0,
         AfterSemanticAnalysis = 1,
         Never = 2,
+
+        // Named by the common model's member property decomposition: after the first stage (semantic analysis) of an
+        // advanced compile.
+        AdvancedCompileOnlyAfterStageOne = AfterSemanticAnalysis,
+
+        // Named by the VI's waveform nodes: decomposed early, before semantic analysis.
+        Early = BeforeSemanticAnalysis,
     }
 }

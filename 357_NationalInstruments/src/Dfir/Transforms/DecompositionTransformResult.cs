@@ -8,5 +8,8 @@ namespace NationalInstruments.Dfir.Transforms
         DidNotDecompose = 0,
         DecomposedIntoSameDiagram = 1,
         DecomposedIntoNewStructure = 2,
+
+        // Named by the common model's member property decomposition: the node was decomposed in place.
+        Decomposed = DecomposedIntoSameDiagram,
     }
 }

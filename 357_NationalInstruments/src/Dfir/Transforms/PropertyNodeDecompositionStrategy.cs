@@ -9,5 +9,8 @@ namespace NationalInstruments.Dfir.Transforms
         OneAtTheTime = 1,
         ReadsOrWrites = 2,
         ReadsOrIndividualWrites = 3,
+
+        // Named by the common model's member property decomposition: the whole node is always decomposed at once.
+        Always = AllAtOnce,
     }
 }

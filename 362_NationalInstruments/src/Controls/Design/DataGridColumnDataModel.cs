@@ -57,7 +57,7 @@ namespace NationalInstruments.Controls.Design
             var columnsModel = ColumnModel.DataGridOwner;
             if (columnsModel != null)
             {
-                return UniqueNameHelpers.CreateUniqueName(columnsModel.Columns.Where(x =>
+                return NationalInstruments.Core.UniqueNameHelpers.CreateUniqueName(columnsModel.Columns.Where(x =>
                     x != ColumnModel).Select(x => x.Header), header);
             }
             return header;

@@ -347,7 +347,7 @@ namespace NationalInstruments.Controls.Design
             LVDataGridColumnModel columnModel = Model.CreateColumnModel();
             columnModel.ColumnElement = type.ElementFactoryMethod(ElementCreateInfo.ForNew);
             columnModel.ContentFont = Model.Font;
-            columnModel.Header = UniqueNameHelpers.CreateUniqueName(Columns.Select(x => x.Header), type.Label);
+            columnModel.Header = NationalInstruments.Core.UniqueNameHelpers.CreateUniqueName(Columns.Select(x => x.Header), type.Label);
             columnModel.Index = count;
             columnModel.Width = LVDataGridModelBase.DefaultDataGridColumnWidth;
             // New columns are editable only for a grid that takes its data from the diagram.

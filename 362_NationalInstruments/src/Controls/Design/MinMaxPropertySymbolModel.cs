@@ -183,7 +183,7 @@ namespace NationalInstruments.Controls.Design
 
             if (converter != null)
             {
-                var success = converter.TryConvert(oldValue, out newValue);
+                var success = converter.TryConvert(oldValue, out newValue) != ConversionResult.Unsupported;
                 Debug.Assert(success, NationalInstruments.Core.LocalizationHelpers.NotLocalized("Unable to perform conversion"));
             }
             else

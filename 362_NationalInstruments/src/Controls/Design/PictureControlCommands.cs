@@ -10,6 +10,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Controls.Design
 {

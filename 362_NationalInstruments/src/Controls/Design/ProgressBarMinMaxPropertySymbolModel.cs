@@ -63,8 +63,8 @@ namespace NationalInstruments.Controls.Design
                 // The comparer is built for the runtime type of the incoming value, so both limits
                 // are converted to that type before being compared.
                 var comparison = _compare.Make(valueType);
-                var max = progressBarModel.Maximum;
-                var min = progressBarModel.Minimum;
+                var max = (object)progressBarModel.Maximum;
+                var min = (object)progressBarModel.Minimum;
 
                 var maxType = max.GetType();
                 var minType = min.GetType();
@@ -135,7 +135,7 @@ namespace NationalInstruments.Controls.Design
             {
                 // The converter's failure is only asserted in debug builds; in release a failed
                 // conversion yields newValue as left by TryConvert.
-                var success = converter.TryConvert(oldValue, out newValue);
+                var success = converter.TryConvert(oldValue, out newValue) != ConversionResult.Unsupported;
                 Debug.Assert(success, NationalInstruments.Core.LocalizationHelpers.NotLocalized("Unable to perform conversion"));
             }
             else

@@ -170,7 +170,7 @@ namespace NationalInstruments.Controls.SourceModel
             // Built-in mappings bind a named control kind to a fixed factory and configure pair,
             // regardless of the data type. The Graph entry uses the same pair as the waveform
             // predicate on line 184, so both produce the same default graph.
-            AddBuiltInMapping (BuiltInControl.Graph, Resources.LocalizedStrings.GraphControlBaseName, CreateCartesianGraph, ConfigureCartesianGraph);
+            AddBuiltInMapping (BuiltInControl.CartesianGraph, Resources.LocalizedStrings.GraphControlBaseName, CreateCartesianGraph, ConfigureCartesianGraph);
             AddBuiltInMapping (BuiltInControl.RoundSwitch, Resources.LocalizedStrings.RoundSwitchBaseName, CreateBooleanSwitch, ConfigureRoundSwitch);
             AddBuiltInMapping (BuiltInControl.StopButton, Resources.LocalizedStrings.BooleanControlButtonContent_Stop, CreateBooleanButton, ConfigureStopButton);
 
@@ -179,7 +179,7 @@ namespace NationalInstruments.Controls.SourceModel
             // terminal.
             AddTypeKindMapping (ValriTorKind.Boolean, Directionality.Input, Resources.LocalizedStrings.SwitchBaseName, CreateBooleanSwitch, ConfigureVerticalSliderSwitch);
             AddTypeKindMapping (ValriTorKind.Boolean, Directionality.Output, Resources.LocalizedStrings.SquareLEDBaseName, CreateBooleanLED, ConfigureSquareLED);
-            AddTypeKindMapping (ValriTorKind.Enum, Resources.LocalizedStrings.EnumBaseName, CreateEnum, ConfigureEnum);
+            AddTypeKindMapping (ValriTorKind.Enumeration, Resources.LocalizedStrings.EnumBaseName, CreateEnum, ConfigureEnum);
 
             // Every context that matches this predicate also matches the plain string predicate on
             // the next line. The narrower combo box rule is registered first and should stay ahead
@@ -625,7 +625,7 @@ namespace NationalInstruments.Controls.SourceModel
             BooleanSwitchModel model = controlModel as BooleanSwitchModel;
             if (model != null)
             {
-                model.Shape = SwitchShape.Rocker;
+                model.Shape = SwitchShape.Round;
                 model.TrueContent = Resources.LocalizedStrings.BooleanControlTrueContent_On;
                 model.FalseContent = Resources.LocalizedStrings.BooleanControlFalseContent_Off;
                 model.Height = 72;
@@ -647,7 +647,7 @@ namespace NationalInstruments.Controls.SourceModel
             BooleanLEDModel model = controlModel as BooleanLEDModel;
             if (model != null)
             {
-                model.Shape = LEDShape.Rectangle;
+                model.Shape = LEDShape.Square;
                 model.TrueContent = Resources.LocalizedStrings.BooleanControlTrueContent_On;
                 model.FalseContent = Resources.LocalizedStrings.BooleanControlFalseContent_Off;
                 // The LED is read-only because line 179 uses it only for boolean outputs.
@@ -748,7 +748,7 @@ namespace NationalInstruments.Controls.SourceModel
             BooleanSwitchModel model = controlModel as BooleanSwitchModel;
             if (model != null)
             {
-                model.Shape = SwitchShape.SliderSwitch;
+                model.Shape = SwitchShape.Slider;
                 model.Orientation = SMOrientation.Vertical;
                 model.TrueContent = Resources.LocalizedStrings.BooleanControlTrueContent_On;
                 model.FalseContent = Resources.LocalizedStrings.BooleanControlFalseContent_Off;

@@ -251,7 +251,7 @@ namespace NationalInstruments.Controls.SourceModel
             newColumn.Width = DefaultDataGridColumnWidth;
             // Returns the field name unchanged or a variant of it, so that two columns never share
             // a header.
-            newColumn.Header = UniqueNameHelpers.CreateUniqueName(currentColumnHeaders, header);
+            newColumn.Header = NationalInstruments.Core.UniqueNameHelpers.CreateUniqueName(currentColumnHeaders, header);
             // New columns can be edited only when the grid is an input. Any other directionality
             // makes them read-only.
             newColumn.IsReadOnly = Directionality != Directionality.Input;

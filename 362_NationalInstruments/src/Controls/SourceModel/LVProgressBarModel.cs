@@ -192,10 +192,8 @@ namespace NationalInstruments.Controls.SourceModel
                     return SMOrientation.Horizontal;
                 case IsIndeterminateName:
                     return false;
-                // The symbol above exposes Maximum with 100.0, while this reports 1.0, so the two
-                // disagree on the default maximum.
                 case MaximumName:
-                    return 1.0;
+                    return 100.0;
                 case MinimumName:
                     return 0.0;
                 case ValueName:

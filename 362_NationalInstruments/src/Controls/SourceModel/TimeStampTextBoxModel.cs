@@ -362,7 +362,7 @@ namespace NationalInstruments.Controls.SourceModel
             get
             {
                  // Any nonzero flag combination, even Keyboard alone, counts as Writable.
-                 if (InteractionMode != TimeStampTextBoxInteractionModes.None)
+                 if (InteractionMode != TimeStampTextBoxInteractionModes.ReadOnly)
                  {
                      return Directionality.Writable;
                  }
@@ -378,7 +378,7 @@ namespace NationalInstruments.Controls.SourceModel
                         InteractionMode = AllInteractionModes;
                         break;
                     case Directionality.ReadOnly:
-                        InteractionMode = TimeStampTextBoxInteractionModes.None;
+                        InteractionMode = TimeStampTextBoxInteractionModes.ReadOnly;
                         break;
                     default:
                         // Only Writable and ReadOnly are accepted. Any other Directionality value
@@ -567,7 +567,7 @@ namespace NationalInstruments.Controls.SourceModel
 
                 // This applies only to preview XAML when the box is read-only. The saved mode
                 // stays None, and only the generated XAML gets Keyboard.
-                if (propertySymbol.Name == InteractionModeName && context.Hints == XamlGeneratingHints.IsForPreview && (TimeStampTextBoxInteractionModes)propertyValue.CurrentValue == TimeStampTextBoxInteractionModes.None)
+                if (propertySymbol.Name == InteractionModeName && context.Hints == XamlGeneratingHints.IsForPreview && (TimeStampTextBoxInteractionModes)propertyValue.CurrentValue == TimeStampTextBoxInteractionModes.ReadOnly)
                 {
                     // To allow the user to interact with a readonly Timestamp that is on a strictly locked FP,
                     // we temporarily enable keyboard editing while tagging the UIElement with an Attached Property

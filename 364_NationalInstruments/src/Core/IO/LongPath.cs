@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 
 namespace NationalInstruments.Core.IO
 {
@@ -11,10 +12,18 @@ namespace NationalInstruments.Core.IO
     public static class LongPath
     {
         private const int MaxPath = 260;
-        private const string LongPathPrefix = @"\\?\";
+        /// <summary>The prefix that marks a long path (the component editor's package builder strips it).</summary>
+        public const string LongPathPrefix = @"\\?\";
         private const string LongUncPathPrefix = @"\\?\UNC\";
 
         public static readonly char DirectorySeparatorChar = Path.DirectorySeparatorChar;
+
+        /// <summary>The alternate directory separator of the platform (<see cref="Path.AltDirectorySeparatorChar"/>).</summary>
+        public static readonly char AltDirectorySeparatorChar = Path.AltDirectorySeparatorChar;
+
+        /// <summary>Compares paths as <see cref="PathNameEquals"/> does (a path and its hash without regard to case or
+        /// separator form).</summary>
+        public static readonly IEqualityComparer<string> PathEqualityComparer = new PathNameComparer();
 
         /// <summary>
         /// The path in a form the file functions accept: on Windows, a rooted path of the maximum length
@@ -163,6 +172,44 @@ namespace NationalInstruments.Core.IO
         public static string GetTempPath()
         {
             return Path.GetTempPath();
+        }
+
+        /// <summary>A random name for a file or folder (<see cref="Path.GetRandomFileName"/>).</summary>
+        public static string GetRandomFileName() => Path.GetRandomFileName();
+
+        /// <summary>
+        /// Orders two paths as <see cref="PathNameEquals"/> compares them: zero when they name the same file.
+        /// </summary>
+        public static int Compare(string first, string second)
+        {
+            if (first == null || second == null)
+            {
+                return first == null ? (second == null ? 0 : -1) : 1;
+            }
+            return string.Compare(NormalizeSeparators(first), NormalizeSeparators(second), StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Whether <paramref name="path"/> lies in <paramref name="directory"/> or one of its subdirectories (compared as
+        /// <see cref="PathNameEquals"/> compares paths).
+        /// </summary>
+        public static bool IsPathInDirectory(string path, string directory)
+        {
+            if (string.IsNullOrEmpty(path) || string.IsNullOrEmpty(directory))
+            {
+                return false;
+            }
+            var normalizedDirectory = NormalizeSeparators(directory) + "\\";
+            return NormalizeSeparators(path).StartsWith(normalizedDirectory, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private static string NormalizeSeparators(string path) => path.Replace('/', '\\').TrimEnd('\\');
+
+        private sealed class PathNameComparer : IEqualityComparer<string>
+        {
+            public bool Equals(string x, string y) => PathNameEquals(x, y);
+
+            public int GetHashCode(string obj) => obj == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(NormalizeSeparators(obj));
         }
     }
 }

@@ -8,7 +8,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.LabVIEW.VI.Resources;
+using NationalInstruments.VI.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;

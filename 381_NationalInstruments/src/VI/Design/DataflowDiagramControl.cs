@@ -19,7 +19,7 @@ using NationalInstruments.DataValues;
 using NationalInstruments.Design;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.LabVIEW.VI.Resources;
+using NationalInstruments.VI.Resources;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.Execution;

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using NationalInstruments.Core;
 using System.Collections;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.LabVIEW.VI.Resources;
+using NationalInstruments.VI.Resources;
 
 namespace NationalInstruments.VI.Design
 {

@@ -12,7 +12,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.LabVIEW.VI.Resources;
+using NationalInstruments.VI.Resources;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
+using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 
 namespace NationalInstruments.VI.FloatToFixed
@@ -39,7 +40,7 @@ namespace NationalInstruments.VI.FloatToFixed
         /// <summary>
         /// Whether the analysis contains data for nodeId and terminalName.
         /// </summary>
-        public bool Contains(UInt32 nodeId, String terminalName)
+        public bool Contains(ContentId nodeId, String terminalName)
         {
             return Contains(new TerminalInformation(nodeId, terminalName));
         }
@@ -57,7 +58,7 @@ namespace NationalInstruments.VI.FloatToFixed
         /// <summary>
         /// Returns the datasummary for the given node and terminal name.
         /// </summary>
-        public T GetFor(UInt32 nodeId, String terminalName)
+        public T GetFor(ContentId nodeId, String terminalName)
         {
             return GetFor(new TerminalInformation(nodeId, terminalName));
         }

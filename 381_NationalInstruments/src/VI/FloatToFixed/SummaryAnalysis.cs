@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Threading;
+using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 
 namespace NationalInstruments.VI.FloatToFixed
@@ -42,7 +43,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// <param name="nodeId">Node Id</param>
     /// <param name="terminalName">Terminal in terms of a well-known display name</param>
     /// <returns>True if a summary exists for node and terminal.</returns>
-    public bool Contains(uint nodeId, string terminalName)
+    public bool Contains(ContentId nodeId, string terminalName)
     {
       return Contains(new TerminalInformation(nodeId, terminalName));
     }
@@ -64,7 +65,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// <param name="nodeId">Node Id</param>
     /// <param name="terminalName">Terminal in terms of a well-known display name</param>
     /// <returns>Summary Information</returns>
-    public T GetFor(uint nodeId, string terminalName)
+    public T GetFor(ContentId nodeId, string terminalName)
     {
       return GetFor(new TerminalInformation(nodeId, terminalName));
     }

@@ -79,7 +79,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Gets the InverseTangent2 kind.
         /// </summary>
-        public override PrimitiveKind Kind
+        public PrimitiveKind Kind
         {
             get { return PrimitiveKind.InverseTangent2; }
         }

@@ -565,6 +565,16 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             return new RunnableExistenceDependency(componentMember.NameAsDependencyName);
         }
 
+        /// <summary>
+        /// The dependencies on a root member when its envoy is at hand (the older form, which GllIRBuilder still
+        /// overrides for libraries built as GLLs); by default the member's existence dependency.
+        /// </summary>
+        [Obsolete("The builder works from envoy snapshots; kept for the GLL builder's override until the TreatSourceLibrariesAsGlls toggle goes.")]
+        protected virtual IEnumerable<DfirDependency> GetDfirDependencyForRootMember(Envoy memberEnvoy, ComponentMember componentMember)
+        {
+            yield return GetDfirDependencyForRootMember(componentMember);
+        }
+
         private DfirDependency GetDfirDependencyForAlwaysIncludedSupportFile(SupportFile supportFile)
         {
             return new RunnableExistenceDependency(supportFile.CompileSpecification.AsDependencyName);

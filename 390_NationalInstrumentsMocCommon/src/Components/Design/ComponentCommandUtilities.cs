@@ -226,7 +226,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
                 // The tag decides whether the rename starts in the project item or in the document
                 // tab.
-                if (renameNewDistributionMode == RenameNewDistributionMode.RenameWithoutStartingRenameUi)
+                if (renameNewDistributionMode == RenameNewDistributionMode.RenameInFilesPane)
                 {
                     transaction.AddTag(new BasicTag(TransactionTagNames.RenameProjectItemTag));
                 }

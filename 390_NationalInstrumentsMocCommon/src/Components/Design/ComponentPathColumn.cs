@@ -46,7 +46,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             {
                 // A non-path value is reported rather than thrown and always sorts before the
                 // other, so a mixed column still sorts without stopping the table.
-                Core.Log.ReportErrorInternal("Tried to compare objects that are not of type ComponentPathData");
+                NationalInstruments.Core.Log.ReportErrorInternal("Tried to compare objects that are not of type ComponentPathData");
                 return -1;
             }
         }

@@ -30,7 +30,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using static NationalInstruments.MocCommon.Components.SourceModel.ComponentElementExtensions;
 using static NationalInstruments.MocCommon.Components.Resources.LocalizedStrings;
-using ComponentSourceTableViewModelHelpers = NationalInstruments.MocCommon.Components.ViewModelElements.ComponentSourceTableViewModelHelpers;
 
 namespace NationalInstruments.MocCommon.Components.Design
 {

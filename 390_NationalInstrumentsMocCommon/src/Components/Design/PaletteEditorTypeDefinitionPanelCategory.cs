@@ -18,6 +18,12 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// The image to use for GType control in the palette. 
         /// </summary>
         public static readonly string GenericControlImagePath = ResourceHelpers.MakeResourceString(typeof(PanelCommonResource), "Resources/FrontPanel/NeutralGenericControl_40x40.xml");
+
+        /// <summary>
+        /// The name of the root category, the container the palette loaders import from (empty, as for the other
+        /// loaders' "RootContainer" metadata).
+        /// </summary>
+        public const string RootCategoryDisplayName = "";
         /// <summary>
         /// Held so the control leaf can be tracked; it stays null when no control merge script is
         /// available.

@@ -103,7 +103,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <param name="cancellationToken">Optional. The token to cancel the operation.</param>
         /// <param name="progressToken">Optional. The progress token to track progress.</param>
         /// <returns><see langword="true"/> if the build failed and errors were encountered; otherwise, <see langword="false"/>.</returns>
-        internal static Task<bool> BuildComponentAsync(Envoy referencingEnvoy, CompileCancellationToken cancellationToken = null, ProgressToken progressToken = null)
+        internal static Task<bool> BuildComponentAsync(this Envoy referencingEnvoy, CompileCancellationToken cancellationToken = null, ProgressToken progressToken = null)
         {
             // Messages from the previous deploy and build are removed first so only errors from
             // this build remain afterwards.

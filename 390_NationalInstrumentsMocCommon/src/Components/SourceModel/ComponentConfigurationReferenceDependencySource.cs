@@ -254,7 +254,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 		{
 			// The feature toggle chooses between the weak and the normal dependency kind when the
 			// element is initialized.
-			if (FeatureToggles.IsWeakDependencyFromConfigurationReferenceToForEditConfigurationEnabled)
+			if (ComponentEditorFeatureToggles.IsWeakDependencyFromConfigurationReferenceToForEditConfigurationEnabled)
 			{
 				return new WeakComponentConfigurationDependency(this);
 			}

@@ -94,6 +94,11 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 		public const string ComponentCompleteNamespaceName = SchemaUri;
 
 		/// <summary>
+		/// The expanded XML name of the component definition element (the license definition takes its namespace).
+		/// </summary>
+		public static readonly XName ComponentCompleteName = XName.Get(ElementName, SchemaUri);
+
+		/// <summary>
 		/// The model definition type under the name other files read it by.
 		/// </summary>
 		public const string ModelDefinitionTypeName = ModelDefinitionTypeString;
@@ -1030,7 +1035,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 					if (mergescript.MergeData[identifier + "OwningEnvoyManagerOverridingType"] == "NationalInstruments.MocCommon.Modeling.TypeDefinition")
 					{
 						var message = string.Format(CultureInfo.CurrentCulture, Resources.LocalizedStrings.ComponentDocument_ItemCannotBePlaced, ComponentType.GetComponentDisplayName());
-						throw new Core.UserVisibleException(message);
+						throw new NationalInstruments.Core.UserVisibleException(message);
 					}
 
 					VerifyMergeIsAllowed(envoyModelDefinitionType, envoyOverridingModelDefinitionType, envoyForMergeFilePath, savedAndNotDirty);

@@ -1,6 +1,5 @@
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
 using System.ComponentModel;

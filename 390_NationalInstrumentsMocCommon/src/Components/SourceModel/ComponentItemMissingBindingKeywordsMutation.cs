@@ -55,7 +55,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
       }
 
       var mutated = false;
-      var fileReferenceXName = XName.Get("SourceFileReference", NationalInstruments.PlatformFramework.Presentation.PlatformNamespaces.PlatformFrameworkNamespace.ParsableNamespaceName);
+      var fileReferenceXName = XName.Get("SourceFileReference", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
       foreach (var sourceFile in rootElement.Descendants(fileReferenceXName))
       {
         var bindingKeywordElement = sourceFile.Attribute("Bindings");

@@ -45,8 +45,8 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 	public bool MutateForward(ref System.Xml.Linq.XElement rootElement, out IDictionary<string, Version> addedNamespaces)
 	{
       // Update any references
-      var embeddedDefinitionReferenceTagName = XName.Get("EmbeddedDefinitionReference", NationalInstruments.PlatformFramework.Presentation.PlatformNamespaces.PlatformFrameworkNamespace.ParsableNamespaceName);
-      var sourceFileReferenceTagName = XName.Get("SourceFileReference", NationalInstruments.PlatformFramework.Presentation.PlatformNamespaces.PlatformFrameworkNamespace.ParsableNamespaceName);
+      var embeddedDefinitionReferenceTagName = XName.Get("EmbeddedDefinitionReference", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
+      var sourceFileReferenceTagName = XName.Get("SourceFileReference", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
       var oldName = "NationalInstruments.MocCommon.Modeling.ComponentDefinition";
       var newName = "ComponentDefinition";
 

@@ -50,6 +50,18 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// </summary>
         public string DisplayName => ComponentSubtypeSemanticProperties.ComponentSubtypeDisplayName;
 
+        /// <inheritdoc />
+        public bool SupportsPlatform(System.Xml.Linq.XName platformXName) => ComponentSubtypeSemanticProperties.SupportsPlatform(platformXName);
+
+        /// <inheritdoc />
+        public bool CanBeExported(BindingKeyword modelDefinitionType) => ComponentSubtypeSemanticProperties.CanBeExported(modelDefinitionType);
+
+        /// <inheritdoc />
+        public bool CanBeTopLevel(BindingKeyword modelDefinitionType) => ComponentSubtypeSemanticProperties.CanBeTopLevel(modelDefinitionType);
+
+        /// <inheritdoc />
+        public bool CanBeAlwaysIncluded(BindingKeyword modelDefinitionType) => ComponentSubtypeSemanticProperties.CanBeAlwaysIncluded(modelDefinitionType);
+
         /// <summary>
         /// <see cref="NationalInstruments.Dfir.Component.IComponentSubtypeSemanticProperties.ExportCardinality"/>
         /// </summary>

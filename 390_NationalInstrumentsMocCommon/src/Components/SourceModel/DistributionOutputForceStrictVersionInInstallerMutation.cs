@@ -30,7 +30,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 {
                     // If IncludeDependenciesInInstaller is false, then the previous state was previewing dependencies.
                     // In this case, set ForceStrictVersionInInstaller to true
-                    distributionOutput.SetAttributeValue(XName.Get("ForceStrictVersionInInstaller", DistributionOutputNamespace), bool.TrueString);
+                    distributionOutput.SetAttributeValue(XName.Get("ForceStrictVersionInInstaller", ComponentNamespaceSchema.ParsableNamespaceName), bool.TrueString);
                     result = true;
                 }
             }
@@ -47,13 +47,13 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
         private static XElement GetDistributionOutput(XElement rootElement)
         {
-            XName distributionOutputName = XName.Get("DistributionOutput", DistributionOutputNamespace);
+            XName distributionOutputName = XName.Get("DistributionOutput", ComponentNamespaceSchema.ParsableNamespaceName);
             return rootElement.Descendants(distributionOutputName).FirstOrDefault();
         }
 
         private static string GetIncludeDependenciesInInstallerAttributeValue(XElement distributionOutput)
         {
-            XAttribute includeDependenciesInInstallerAttribute = distributionOutput?.Attribute(XName.Get("IncludeDependenciesInInstaller", DistributionOutputNamespace));
+            XAttribute includeDependenciesInInstallerAttribute = distributionOutput?.Attribute(XName.Get("IncludeDependenciesInInstaller", ComponentNamespaceSchema.ParsableNamespaceName));
             return includeDependenciesInInstallerAttribute?.Value;
         }
 
@@ -64,7 +64,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
             // Only direct children of the root are searched, not deeper descendants.
             var sourceModelFeatureSetElement = rootElement.Elements(sourceModelFeatureSetName).FirstOrDefault();
-            var parsableNamespaceElement = sourceModelFeatureSetElement?.Elements(parsableNamespaceName).FirstOrDefault(e => e.Attribute("FeatureSetName")?.Value == GComponentFeatureSetName);
+            var parsableNamespaceElement = sourceModelFeatureSetElement?.Elements(parsableNamespaceName).FirstOrDefault(e => e.Attribute("FeatureSetName")?.Value == ComponentNamespaceSchema.ComponentFeatureSetName);
             string assemblyFileVersionValue = parsableNamespaceElement?.Attribute("AssemblyFileVersion")?.Value;
 
             if (!string.IsNullOrEmpty(assemblyFileVersionValue) && Version.TryParse(assemblyFileVersionValue, out Version assemblyFileVersion))

@@ -58,7 +58,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             XName parsableNamespaceName = XName.Get("ParsableNamespace", "http://www.ni.com/PlatformFramework");
 
             var sourceModelFeatureSetElement = rootElement.Elements(sourceModelFeatureSetName).FirstOrDefault();
-            var parsableNamespaceElement = sourceModelFeatureSetElement?.Elements(parsableNamespaceName).FirstOrDefault(e => e.Attribute("FeatureSetName")?.Value == GComponentFeatureSetName);
+            var parsableNamespaceElement = sourceModelFeatureSetElement?.Elements(parsableNamespaceName).FirstOrDefault(e => e.Attribute("FeatureSetName")?.Value == ComponentNamespaceSchema.ComponentFeatureSetName);
             string assemblyFileVersionValue = parsableNamespaceElement?.Attribute("AssemblyFileVersion")?.Value;
 
             if (!string.IsNullOrEmpty(assemblyFileVersionValue) && Version.TryParse(assemblyFileVersionValue, out Version assemblyFileVersion))

@@ -126,6 +126,34 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <param name="newEnvoyForRefactor">The envoy after the refactor.</param>
         void OnFileRefactored(Envoy componentEnvoy, Envoy originalEnvoyBeforeRefactor, Envoy newEnvoyForRefactor);
 
+        /// <summary>
+        /// Determines whether a platform is supported.
+        /// </summary>
+        /// <param name="platformXName">The XML name for the platform.</param>
+        /// <returns>True if supported; otherwise false.</returns>
+        bool SupportsPlatform(System.Xml.Linq.XName platformXName);
+
+        /// <summary>
+        /// Determines whether a member of the model definition type can be exported from a component of this subtype.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <returns>True if it can, false otherwise.</returns>
+        bool CanBeExported(BindingKeyword modelDefinitionType);
+
+        /// <summary>
+        /// Determines whether a member of the model definition type can be a top-level item of a component of this subtype.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <returns>True if it can, false otherwise.</returns>
+        bool CanBeTopLevel(BindingKeyword modelDefinitionType);
+
+        /// <summary>
+        /// Determines whether a member of the model definition type can be always included in a component of this subtype.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <returns>True if it can, false otherwise.</returns>
+        bool CanBeAlwaysIncluded(BindingKeyword modelDefinitionType);
+
         #endregion
     }
 }

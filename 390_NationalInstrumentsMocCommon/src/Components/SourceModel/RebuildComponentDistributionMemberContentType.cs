@@ -81,7 +81,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             }
 
             // The rebuild step is always yielded after all base steps.
-            yield return new DistributionBuild.RebuildComponentMemberDistributionBuildStep(member);
+            yield return new Distributions.DistributionBuild.RebuildComponentMemberDistributionBuildStep(member);
         }
 
         /// <inheritdoc cref="ComponentDistributionMemberContentType" />
@@ -94,7 +94,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 return Task.FromResult(new PackageDependencyCalculationResult());
             }
 
-            if (!FeatureToggles.ComponentEditorFeatureToggles.IsTargetSpecificComponentRuntimePackageDependenciesCalculation)
+            if (!ComponentEditorFeatureToggles.IsTargetSpecificComponentRuntimePackageDependenciesCalculation)
             {
                 return ComponentPackageDependencyCalculator.CalculateRuntimeDependenciesOfComponentsAsync(componentEnvoys, cancellationToken);
             }

@@ -13,12 +13,10 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
     /// <summary>
     /// The source code component distribution member type.
     /// </summary>
-    [ExportDistributionMemberContentType(LocalName,
-        IsDefault = true,
-        ModelDefinitionTypeNames = new[] { ComponentDefinition.ModelDefinitionTypeName },
-        FileExtensions = new[] { ComponentEnvoyTypes.ComponentFileExtension },
-        Priority = DistributionMemberContentTypePriority.Specialized,
-        NamespaceUri = ComponentDefinition.ComponentNamespaceUri)]
+    [ExportDistributionMemberContentType(ComponentDefinition.ComponentNamespaceUri, LocalName, true, null, true,
+        new[] { ComponentDefinition.ModelDefinitionTypeName },
+        new[] { ComponentDefinition.FileExtension },
+        0.1)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     public sealed class SourceComponentDistributionMemberContentType : LibraryComponentDistributionMemberContentType
     {
@@ -37,7 +35,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         // required.
         private static readonly IEnumerable<BindingKeyword> _keywordsForDefaultSource = new[] { ComponentDefinition.ModelDefinitionTypeKeyword, ComponentDefinition.LibraryComponentTypeKeyword };
         /// <inheritdoc />
-        protected override IEnumerable<BindingKeyword> BindingKeywords => FeatureToggles.PackageManagementFeatureToggles.IsRelativeFilePackageEnabled ? RequiredKeywords : _keywordsForDefaultSource;
+        protected override IEnumerable<BindingKeyword> BindingKeywords => PackageManagementFeatureToggles.IsRelativeFilePackageEnabled ? RequiredKeywords : _keywordsForDefaultSource;
 
         /// <inheritdoc />
         protected override IEnumerable<IDistributionBuildStep> GenerateBuildStepsForMember(DistributionMemberDependencySource member)
@@ -48,7 +46,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 yield return step;
             }
 
-            if (!FeatureToggles.PackageManagementFeatureToggles.IsRelativeFilePackageEnabled)
+            if (!PackageManagementFeatureToggles.IsRelativeFilePackageEnabled)
             {
                 // Files in the same directory, or a relative-file package output, need caches,
                 // add-on entries, palettes and licensing built in this fixed order.

@@ -249,7 +249,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             UniqueId = DistributionCommandsUniqueIdPrefix + "AddDependencyCommand",
             LabelTitle = Components.Resources.LocalizedStrings.DistributionDocument_AddDependenciesCommand,
             Weight = 2,
-            SmallImageSource = Core.NineGridParsing.LoadToImage(ResourceHelpers.MakeResourceUri(typeof(DistributionDocument), "Resources/Distribution_16x16.xml"))
+            SmallImageSource = NationalInstruments.Core.NineGridParsing.LoadToImage(ResourceHelpers.MakeResourceUri(typeof(DistributionDocument), "Resources/Distribution_16x16.xml"))
         };
 
         public static readonly ShellRelayCommand CalculateDependenciesCommand = new DistributionShellRelayCommand(HandleCalculateDependencies, CanCalculateDependencies)

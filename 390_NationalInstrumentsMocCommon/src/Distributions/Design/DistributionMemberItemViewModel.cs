@@ -201,7 +201,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         }
 
         private static readonly string _distributionMemberItemViewModelUniqueIdPrefix = 
-            $"{Components.Design.ComponentCommands.ComponentEditorUniqueIdPrefix}DistributionMemberItemViewModel.";
+            $"{NationalInstruments.ComponentEditor.Design.ComponentCommands.ComponentEditorUniqueIdPrefix}DistributionMemberItemViewModel.";
 
         public static readonly ICommandEx MemberContentTypeSelectorCommand =
             new DistributionShellRelayCommand(ExecuteMemberContentTypeSelector, CanExecuteMemberContentTypeSelector)

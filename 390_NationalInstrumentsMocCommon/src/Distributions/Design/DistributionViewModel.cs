@@ -160,7 +160,8 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         /// <summary>
         /// Adds the dependencies a calculation found to the distribution, in one transaction, and updates the version of
         /// those it already has when <paramref name="updateVersions"/> is set (an automatic calculation only adds). The
-        /// transaction carries no update tag yet: PackageManagement's PackageDependenciesUpdateTag is declared in no part.
+        /// transaction carries a <see cref="PackageManagement.Design.PackageDependenciesUpdateTag"/> with what changed and
+        /// the calculation's messages, which the distribution editor shows in an alert.
         /// </summary>
         /// <param name="result">The calculation's result; null changes nothing.</param>
         /// <param name="updateVersions">Whether a dependency already held gets the calculated package's version.</param>
@@ -170,7 +171,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             {
                 return;
             }
-            AddOrUpdateDependenciesOnPackages(result.Dependencies, updateVersions);
+            AddOrUpdateDependenciesOnPackages(result.Dependencies, updateVersions, result.Messages);
         }
 
         /// <summary>
@@ -181,14 +182,27 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         /// <param name="updateVersions">Whether a dependency already held gets the package's version.</param>
         public void AddOrUpdateDependenciesOnPackages(IEnumerable<Package> packages, bool updateVersions = true)
         {
+            AddOrUpdateDependenciesOnPackages(packages, updateVersions, null);
+        }
+
+        private void AddOrUpdateDependenciesOnPackages(IEnumerable<Package> packages, bool updateVersions, IEnumerable<PackageDependencyMessage> calculationMessages)
+        {
             using (var transaction = TransactionManager.BeginTransaction("Update distribution dependencies", TransactionPurpose.User))
             {
+                var added = new List<Package>();
+                var updated = new List<Package>();
                 foreach (var package in packages)
                 {
-                    if (updateVersions || DistributionDefinition.FindDependencyOnPackage(package) == null)
+                    bool isNew = DistributionDefinition.FindDependencyOnPackage(package) == null;
+                    if (updateVersions || isNew)
                     {
                         DistributionDefinition.AddOrUpdateDependencyOnPackage(package);
+                        (isNew ? added : updated).Add(package);
                     }
+                }
+                if (calculationMessages != null)
+                {
+                    transaction.AddTag(new PackageManagement.Design.PackageDependenciesUpdateTag(added, updated, calculationMessages));
                 }
                 transaction.Commit();
             }

@@ -2,6 +2,7 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.Tables;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.MocCommon.Distributions.SourceModel;

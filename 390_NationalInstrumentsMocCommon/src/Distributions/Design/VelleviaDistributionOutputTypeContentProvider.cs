@@ -644,7 +644,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                     // The relative file package checkbox is shown when the feature toggle is on,
                     // or when the distribution already uses relative file packaging, so an
                     // existing setting can still be seen and cleared with the toggle off.
-                    if (FeatureToggles.PackageManagementFeatureToggles.IsRelativeFilePackageEnabled ||
+                    if (PackageManagementFeatureToggles.IsRelativeFilePackageEnabled ||
                         ((DistributionDocument)document).DistributionDefinition.DistributionOutput.GetIsRelativeFilePackage())
                     {
                         using (context.AddGroup(DistributionCommands.DistributionBuildGroupCommand))

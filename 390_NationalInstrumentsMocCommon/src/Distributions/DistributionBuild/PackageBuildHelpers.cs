@@ -383,7 +383,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
         internal static bool DoesTargetSupportDistributions(Envoy buildTarget)
         {
             // A target offering no support service counts as not supporting distributions.
-            return buildTarget.QueryService<IDistributionBuildTargetSupport>().FirstOrDefault()?.SupportsDistributionBuild ?? false;
+            return buildTarget.QueryService<SourceModel.IDistributionBuildTargetSupport>().FirstOrDefault()?.SupportsDistributionBuild ?? false;
         }
     }
 }

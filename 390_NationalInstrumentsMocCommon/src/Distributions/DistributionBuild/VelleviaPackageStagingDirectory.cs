@@ -15,11 +15,11 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
         private readonly IDistributionBuildFileIOService _fileService;
         private readonly Lazy<string> _temporaryBuildDirectory;
 
-        public string BaseDirectory => Core.IO.LongPath.Combine(_temporaryBuildDirectory.Value, _distributionName);
+        public string BaseDirectory => NationalInstruments.Core.IO.LongPath.Combine(_temporaryBuildDirectory.Value, _distributionName);
 
-        public string ControlDirectory => Core.IO.LongPath.Combine(this.BaseDirectory, "control");
+        public string ControlDirectory => NationalInstruments.Core.IO.LongPath.Combine(this.BaseDirectory, "control");
 
-        public string PayloadDirectory => Core.IO.LongPath.Combine(this.BaseDirectory, "data");
+        public string PayloadDirectory => NationalInstruments.Core.IO.LongPath.Combine(this.BaseDirectory, "data");
 
         public VelleviaPackageStagingDirectory(string distributionOutputDirectory, string distributionName, IDistributionBuildFileIOService fileService)
         {

@@ -8,5 +8,9 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 
       /// <summary>LabVIEW</summary>
       LabVIEW,
+
+      /// <summary>The end users of a built application: its add-ons install under the application files, since where the
+      /// application is installed isn't known at build time (added: the Vellevia output strategy names it)</summary>
+      EndUser,
    }
 }

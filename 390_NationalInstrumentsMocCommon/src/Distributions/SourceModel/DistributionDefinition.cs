@@ -448,7 +448,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 // so it always points at the first build target.
                 _buildTarget = Components.OfType<DistributionBuildTarget>().First();
             }
-            else if (FeatureToggles.PackageManagementFeatureToggles.IsFixUpAddonOutputTypeEnabled)
+            else if (PackageManagementFeatureToggles.IsFixUpAddonOutputTypeEnabled)
             {
                 // The fix-up runs after parse, so all members are present when their content type
                 // is rewritten.
@@ -792,7 +792,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 
         internal bool GetIsAddonDistribution()
         {
-            if (FeatureToggles.PackageManagementFeatureToggles.IsRelativeFilePackageEnabled)
+            if (PackageManagementFeatureToggles.IsRelativeFilePackageEnabled)
             {
                 // With this toggle on, a distribution is an add-on only when some member has the
                 // add-on content type. Otherwise it is decided by application-rooted installable

@@ -241,7 +241,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
             var defaultInstallLocation = initializationInfo.QueryService<IDefaultInstallLocationProviderService>().FirstOrDefault();
             // The project fallback runs only when the feature toggle is on; otherwise a missing
             // provider stays null and location setup is skipped.
-            if (defaultInstallLocation == null && FeatureToggles.ComponentEditorFeatureToggles.IsTargetSpecificComponentRuntimePackageDependenciesCalculation)
+            if (defaultInstallLocation == null && ComponentEditorFeatureToggles.IsTargetSpecificComponentRuntimePackageDependenciesCalculation)
             {
                 var project = Project.GetProject(initializationInfo.DistributionDefinition);
                 if (project != null)

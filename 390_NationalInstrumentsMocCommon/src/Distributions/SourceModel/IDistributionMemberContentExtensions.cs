@@ -377,7 +377,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
             {
                 // With the feature toggle off, the add-on component type is hidden from every
                 // lookup, so its ids resolve as unsupported.
-                if (FeatureToggles.PackageManagementFeatureToggles.IsRelativeFilePackageEnabled)
+                if (PackageManagementFeatureToggles.IsRelativeFilePackageEnabled)
                 {
                     OrderedDistributionMemberContentTypes = DistributionMemberContentTypes.OrderBy(t => t.Metadata.Weight).ToList();
                 }

@@ -258,7 +258,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
             if (project != null)
             {
                 // The project file name without extension becomes the project part of the name.
-                var projectName = Core.IO.LongPath.GetFileNameWithoutExtension(project.ProjectFileName);
+                var projectName = NationalInstruments.Core.IO.LongPath.GetFileNameWithoutExtension(project.ProjectFileName);
 
                 // Counts every distribution definition envoy in the project, including this one.
                 int builtPackageId = project.EnvoysInSourceFile.Count(e => e.ModelDefinitionType == DistributionDefinition.ModelDefinitionTypeKeyword);
@@ -404,7 +404,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         internal static string GetDefaultDescription(this DistributionOutput distributionOutput)
         {
             // This throws if ReferencingEnvoy or its Project is null.
-            var projectName = Core.IO.LongPath.GetFileNameWithoutExtension(distributionOutput.DistributionDefinition.ReferencingEnvoy.Project.ProjectFileName);
+            var projectName = NationalInstruments.Core.IO.LongPath.GetFileNameWithoutExtension(distributionOutput.DistributionDefinition.ReferencingEnvoy.Project.ProjectFileName);
             // With no maintainer name the result begins with a space.
             return distributionOutput.GetMaintainerName() + @" " + projectName;
         }

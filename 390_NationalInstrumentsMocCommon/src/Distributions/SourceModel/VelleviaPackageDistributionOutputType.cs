@@ -92,7 +92,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 				// The agent type is fixed when the strategy is created; changing the
 				// relative-file-package setting later does not affect a strategy that already
 				// exists.
-				var agentType = VelleviaDistributionOutputTypeHelpers.GetIsRelativeFilePackage(distributionOutput) ? VelleviaPackageAgentType.RelativeFilePackage : VelleviaPackageAgentType.LabVIEWProject;
+				var agentType = VelleviaDistributionOutputTypeHelpers.GetIsRelativeFilePackage(distributionOutput) ? VelleviaPackageAgentType.RelativeFileAgent : VelleviaPackageAgentType.FileAgent;
 				return new VelleviaPackageOutputStrategy(agentType);
 			}
 		}

@@ -103,7 +103,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
             {
                 // The relative-file setting decides which package agent URL the build strategy
                 // uses.
-                var packageAgent = distributionOutput.GetIsRelativeFilePackage() ? VelleviaPackageAgentType.RelativeFilePackageUrl : VelleviaPackageAgentType.InstallerUrl;
+                var packageAgent = distributionOutput.GetIsRelativeFilePackage() ? VelleviaPackageAgentType.RelativeFileAgent : VelleviaPackageAgentType.FileAgent;
                 return new Distributions.DistributionBuild.VelleviaPackageInstallerOutputStrategy(packageAgent);
             }
         }

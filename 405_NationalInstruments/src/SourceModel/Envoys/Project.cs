@@ -76,6 +76,10 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets whether the project was never saved.</summary>
         public bool IsNewAndUnsaved => string.IsNullOrEmpty(StoragePath);
 
+        /// <summary>Gets whether the project was made new (and not yet saved), as against opened from its file (the name
+        /// 341's image persistence reads; see <see cref="IsNewAndUnsaved"/>).</summary>
+        public bool NewlyCreated => IsNewAndUnsaved;
+
         /// <summary>
         /// Gets the identifier of this open project, unique among the projects opened (the data of a project not yet
         /// saved is kept in a temporary folder named after it).

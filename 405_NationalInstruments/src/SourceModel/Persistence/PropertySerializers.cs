@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.SourceModel.Persistence
@@ -55,6 +56,66 @@ namespace NationalInstruments.SourceModel.Persistence
             {
                 v = SMPoint.TryParse(text);
                 return !SMPoint.InvalidSMPoint.Equals(v);
+            });
+
+        /// <summary>
+        /// Writes data types as their XML form (an unset type as empty text) and reads them back (a node's or a literal's
+        /// data type).
+        /// </summary>
+        public static readonly IElementPropertySerializer DataTypeSerializer = new ValueSerializer<NationalInstruments.DataTypes.ValriTor>(
+            v =>
+            {
+                if (v.IsUnset())
+                {
+                    return string.Empty;
+                }
+                var xml = new System.Text.StringBuilder();
+                using (var writer = System.Xml.XmlWriter.Create(xml, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+                using (var generator = new NationalInstruments.DataTypes.ValriTorXmlGeneratorWalker(writer, v.Factory))
+                {
+                    v.AcceptVisitor(generator);
+                }
+                return xml.ToString();
+            },
+            (string text, out NationalInstruments.DataTypes.ValriTor v) =>
+            {
+                v = string.IsNullOrEmpty(text)
+                    ? NationalInstruments.DataTypes.ValriTor.Unset
+                    : new NationalInstruments.DataTypes.ValriTorXmlParserBase(NationalInstruments.DataTypes.SolvaNia.Factory).ParseXmlType(text);
+                return true;
+            });
+
+        /// <summary>Writes the directionality of a control definition (its name).</summary>
+        public static readonly IElementPropertySerializer DirectionalitySerializer = CreateEnumSerializer<Directionality>();
+
+        /// <summary>Writes colors as #AARRGGBB and reads them back.</summary>
+        public static readonly IElementPropertySerializer SMColorSerializer = new ValueSerializer<SMColor>(
+            v => ((System.Windows.Media.Color)v).ToString(CultureInfo.InvariantCulture),
+            (string text, out SMColor v) =>
+            {
+                v = default(SMColor);
+                if (string.IsNullOrEmpty(text))
+                {
+                    return false;
+                }
+                try
+                {
+                    v = (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(text);
+                    return true;
+                }
+                catch (FormatException)
+                {
+                    return false;
+                }
+            });
+
+        /// <summary>Writes rectangles as their left, top, width and height (an icon's list view crop).</summary>
+        public static readonly IElementPropertySerializer SMRectSerializer = new ValueSerializer<SMRect>(
+            v => v.ToString(),
+            (string text, out SMRect v) =>
+            {
+                v = SMRect.TryParse(text);
+                return v != SMRect.InvalidSMRect;
             });
 
         /// <summary>Writes nothing: for properties that are never saved (their value is computed).</summary>

@@ -14,6 +14,9 @@ namespace NationalInstruments.SourceModel.Persistence
         Supported = AllowsRecursion,
         /// <summary>The name the compiler's recursion checks use for <see cref="DisallowsRecursion"/>.</summary>
         Unsupported = DisallowsRecursion,
+        /// <summary>The name the model caches use for <see cref="DisallowsRecursion"/> (a type or a resource, which can't
+        /// call itself).</summary>
+        NotSupported = DisallowsRecursion,
         /// <summary>Recursion is switched off for the function (it may not call itself while it runs at the top).</summary>
         Disabled,
         /// <summary>A function may call itself, except from the instance that started the call chain.</summary>

@@ -123,19 +123,19 @@ namespace NationalInstruments.Comparison.CompareEngine.ElementWrappers
         private string CallDirectionToDataAcessorType(Direction callDirection)
         {
             StringBuilder dataAccessorType = new StringBuilder();
-            // Source maps to the Indicator text and Sink to the Control text.
+            // Input (the data source side) maps to the Indicator text and Output (the sink side) to the Control text.
             switch(callDirection)
             {
-                case Direction.Source:
+                case Direction.Input:
                     dataAccessorType.Append(LocalizedStrings.Indicator);
                     break;
-                case Direction.Sink:
+                case Direction.Output:
                     dataAccessorType.Append(LocalizedStrings.Control);
                     break;
-                case Direction.Undefined:
+                case Direction.Unknown:
                     dataAccessorType.Append(LocalizedStrings.Unknown);
                     break;
-                case Direction.Conflicted:
+                case Direction.Conflict:
                     dataAccessorType.Append(LocalizedStrings.Conflicted);
                     break;
             }

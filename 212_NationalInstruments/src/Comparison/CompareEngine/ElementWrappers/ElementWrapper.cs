@@ -262,7 +262,7 @@ namespace NationalInstruments.Comparison.CompareEngine.ElementWrappers
         /// <returns>A CompareResult containing differences between this ElementWrapper and the target one;
         /// null if this ElementWrapper this ElementWrapper is exactly the same with target one.
         /// </returns>
-        public CompareResultModified Compare(ElementWrapper target, IMatchResultSet matchResult)
+        public CompareResultModified Compare(ElementWrapper target, IMatchResultSet matchResult = null)
         {
             var result = new CompareResultModified(this, target);
 

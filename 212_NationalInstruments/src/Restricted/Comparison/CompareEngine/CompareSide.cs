@@ -9,6 +9,18 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
         Source,
 
         /// <summary>The target file.</summary>
-        Target
+        Target,
+
+        // The names the file headers, the panel decorator and the document manager give the sides: the first version,
+        // shown on the left, is the source; the second the target.
+
+        /// <summary>The first version (the source).</summary>
+        VersionA = Source,
+
+        /// <summary>The second version (the target).</summary>
+        VersionB = Target,
+
+        /// <summary>The left side (the source).</summary>
+        LeftSide = Source
     }
 }

@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
         bool SupportsShowingDocumentPropertyChangesInToolbar { get; }
 
         /// <summary>Loads the file.</summary>
-        Task<ILockedSourceFile> LoadAsync(EnvoyLoadOptions loadOptions);
+        Task<ILockedSourceFile> LoadAsync(EnvoyLoadOptions loadOptions = null);
 
         /// <summary>Keeps the loaded file in memory while the handle lives.</summary>
         ILockedSourceFile KeepReferencedFileInMemory();

@@ -26,6 +26,14 @@ public enum AdornerPlacementType
     /// <summary>
     /// Specifies that the placement of an object adorners is to the custom position.
     /// </summary>
-    Custom
+    Custom,
+    /// <summary>
+    /// Specifies that the placement of an object adorners is at the mouse cursor (a popup opened where the user clicked).
+    /// </summary>
+    MouseCursor,
+    /// <summary>
+    /// Specifies that the placement of an object adorners is outside the lower left corner, touching it.
+    /// </summary>
+    TouchingOutsideEdgeBottomLeft
 }
 }

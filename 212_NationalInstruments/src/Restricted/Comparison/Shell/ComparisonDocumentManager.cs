@@ -8,9 +8,11 @@ using NationalInstruments.Composition;
 using NationalInstruments.Comparison;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Shell;
 using NationalInstruments.Linking;
 using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Restricted.Comparison.CompareEngine;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Resources;
@@ -448,7 +450,7 @@ var showMessageTask = asyncTaskManager.RunUIActivityAsync("show compare error me
                 // Only CompareException is handled here, and any other exception propagates to the
                 // caller. After the error is reported, focus goes back to the active document's
                 // editor.
-                await CompareErrorHandlingUtility.HandleOpenInCompareErrorAsync(ex, compareDefinition, DocumentManager, Host, arguments);
+                await CompareErrorHandlingUtility.HandleOpenInCompareErrorAsync(ex, compareDefinition, DocumentManager, Host, arguments, false);
                 Document.GetActiveDocument(Host)?.LastActiveEditor.Activate();
             }
             return null;
@@ -496,7 +498,7 @@ var showMessageTask = asyncTaskManager.RunUIActivityAsync("show compare error me
             }
             catch (EnvoyLoadException ex)
             {
-                CompareErrorHandlingUtility.HandleOpenFileError(compareFile.StoragePath, compareFile, DocumentManager, Host, arguments, showMessageBox: true, ex);
+                CompareErrorHandlingUtility.HandleOpenFileError(compareFile.StoragePath, compareFile, DocumentManager, Host, arguments, notifyBackgroundProcess: false, exception: ex);
 
                 // The side is identified by Equals against the definition. If the same file object
                 // sits on both sides, only the source side is cleared.
@@ -876,7 +878,7 @@ var showMessageTask = asyncTaskManager.RunUIActivityAsync("show compare error me
             catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
             {
                 // Refresh failures are reported and then turned into a null side.
-                CompareErrorHandlingUtility.HandleRefreshError(fileToRefresh, DocumentManager, Host, arguments, showMessageBox: true, ex);
+                CompareErrorHandlingUtility.HandleRefreshError(fileToRefresh, DocumentManager, Host, arguments, notifyBackgroundProcess: false, exception: ex);
             }
             return null;
         }

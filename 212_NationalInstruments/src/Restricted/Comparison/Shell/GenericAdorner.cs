@@ -43,6 +43,9 @@ namespace NationalInstruments.Restricted.Comparison.Shell
         /// <summary>Gets the layer the adorner is shown on.</summary>
         public AdornerLayer AdornerLayer { get; }
 
+        /// <summary>Gets whether the adorner takes the adorned element's size (not its control's).</summary>
+        public bool SizeToAdornedElement => !_forceMeasureByChildSize;
+
         /// <summary>Gets or sets where the control is placed against the adorned element.</summary>
         public AdornerPlacementType AdornerPlacement { get; set; } = AdornerPlacementType.BottomLeft;
 
@@ -145,6 +148,15 @@ namespace NationalInstruments.Restricted.Comparison.Shell
                 case AdornerPlacementType.UpperRight:
                     x = adorned.Width - childSize.Width;
                     y = -childSize.Height;
+                    break;
+                case AdornerPlacementType.MouseCursor:
+                    var mouse = System.Windows.Input.Mouse.GetPosition(AdornedElement);
+                    x = mouse.X;
+                    y = mouse.Y;
+                    break;
+                case AdornerPlacementType.TouchingOutsideEdgeBottomLeft:
+                    x = -childSize.Width;
+                    y = adorned.Height;
                     break;
             }
             return new Point(x + OffsetPoint.X, y + OffsetPoint.Y);

@@ -73,7 +73,7 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
         /// </summary>
         /// <param name="element">The element.</param>
         /// <returns>System.String.</returns>
-        public static string GetDisplayName(Element element)
+        public static string GetDisplayName(this Element element)
         {
             return BuildObjectDisplayName(element.Documentation);
         }
@@ -83,7 +83,7 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
         /// </summary>
         /// <param name="element">The element.</param>
         /// <returns>System.String.</returns>
-        public static string GetDisplayName(ElementWrapper element)
+        public static string GetDisplayName(this ElementWrapper element)
         {
             return BuildObjectDisplayName(GetDocumentation(element));
         }

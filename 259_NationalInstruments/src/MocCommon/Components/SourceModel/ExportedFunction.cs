@@ -234,6 +234,21 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// </summary>
         public IEnumerable<ExportedFunctionDiagramParameter> DiagramParameters => ConnectorPane.Components.OfType<ExportedFunctionDiagramParameter>();
 
+        /// <inheritdoc/>
+        bool ICompilableModel.NeedsLoading => false;
+
+        /// <inheritdoc/>
+        Envoy ICompilableModel.ModelReference => ReferencingEnvoy;
+
+        /// <inheritdoc/>
+        Linking.IQualifiedScope ICompilableModel.Scope => ParentScope;
+
+        /// <inheritdoc/>
+        Element ICompilableModel.TopLevelMessageTarget => this;
+
+        /// <inheritdoc/>
+        System.IDisposable ICompilableModel.AcquireReadLock() => AcquireModelReadLock();
+
         #endregion
 
         #region Drawing Model

@@ -76,7 +76,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             definition.Init(elementCreateInfo);
             // The identifier is fixed to the same value for every instance, overwriting whatever
             // Init assigned.
-            definition.Identifier = Core.ContentId.Parse(RootDefinitionIdentifier);
+            definition.Identifier = NationalInstruments.Core.ContentId.Parse(RootDefinitionIdentifier);
             return definition;
         }
 

@@ -51,13 +51,13 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
                     }
 
                     // Find component name for GLL.
-                    Envoys.Envoy envoyGllInterface = MocCommon.Components.SourceModel.GllInterfaceUtilities.GetSelfOrOwningGllInterfaceDefinitionEnvoy(envoy);
+                    Envoys.Envoy envoyGllInterface = NationalInstruments.MocCommon.Components.SourceModel.GllInterfaceUtilities.GetSelfOrOwningGllInterfaceDefinitionEnvoy(envoy);
                     if (envoyGllInterface != null)
                     {
-                        MocCommon.Components.SourceModel.GllInterfaceDefinition gllInterfaceReferenceDefinition = (MocCommon.Components.SourceModel.GllInterfaceDefinition)envoyGllInterface.ReferenceDefinition;
+                        NationalInstruments.MocCommon.Components.SourceModel.GllInterfaceDefinition gllInterfaceReferenceDefinition = (NationalInstruments.MocCommon.Components.SourceModel.GllInterfaceDefinition)envoyGllInterface.ReferenceDefinition;
                         // A GLL interface yields a component name only for exported functions.
                         // Other members under it fall through to the empty string.
-                        if (envoy.ReferenceElement is MocCommon.Components.SourceModel.ExportedFunction)
+                        if (envoy.ReferenceElement is NationalInstruments.MocCommon.Components.SourceModel.ExportedFunction)
                         {
                             return gllInterfaceReferenceDefinition.Name.Last;
                         }

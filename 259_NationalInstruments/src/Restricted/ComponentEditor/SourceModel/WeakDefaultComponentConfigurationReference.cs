@@ -313,7 +313,7 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
             {
                 // Only two or more candidates are reported, as an ambiguous resolve. Zero is
                 // silent and one is accepted.
-                Core.Log.ReportErrorInternal(0x43D34BC0u, GetAmbiguousResolveErrorString(resolvedEnvoys));
+                NationalInstruments.Core.Log.ReportErrorInternal(0x43D34BC0u, GetAmbiguousResolveErrorString(resolvedEnvoys));
             }
         }
 

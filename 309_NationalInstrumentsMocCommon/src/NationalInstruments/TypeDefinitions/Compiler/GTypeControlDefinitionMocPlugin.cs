@@ -39,7 +39,7 @@ namespace NationalInstruments.TypeDefinitions.Compiler
             dfirRoot.SetSourceModelIds(controlDefinition.ReferencingEnvoy.CreateExtendedQualifiedName());
             
             var reflector = new GTypeControlDefinitionMocReflector(
-                    controlDefinition,
+                    creationArguments.SourceModel as IReflectableModel,
                     creationArguments.ReflectionCancellationToken, 
                     _scheduledActivityManager, 
                     AdditionalErrorTexts, 

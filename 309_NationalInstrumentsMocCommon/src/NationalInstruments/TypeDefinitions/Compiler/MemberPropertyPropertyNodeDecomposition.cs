@@ -75,7 +75,7 @@ public sealed class MemberPropertyPropertyNodeDecomposition : IPropertyNodeDecom
     /// <param name="targetInfo">The target information.</param>
     /// <returns>A <see cref="Task{DecompositionTransformResult}"/> with a result of
     /// <see cref="DecompositionTransformResult.Decomposed"/> if <paramref name="propertyNode"/> was
-    /// decomposed, or <see cref="DecompositionTransformResult.NotDecomposed"/> otherwise.</returns>
+    /// decomposed, or <see cref="DecompositionTransformResult.DidNotDecompose"/> otherwise.</returns>
     public Task<DecompositionTransformResult> DecomposeAsync(
         PropertyNode propertyNode,
         Diagram diagram,
@@ -98,7 +98,7 @@ public sealed class MemberPropertyPropertyNodeDecomposition : IPropertyNodeDecom
         }
         else
         {
-            return Task.FromResult(DecompositionTransformResult.NotDecomposed);
+            return Task.FromResult(DecompositionTransformResult.DidNotDecompose);
         }
     }
 
@@ -177,7 +177,7 @@ public sealed class MemberPropertyPropertyNodeDecomposition : IPropertyNodeDecom
         }
         else
         {
-            return DecompositionTransformResult.NotDecomposed;
+            return DecompositionTransformResult.DidNotDecompose;
         }
 
         return DecompositionTransformResult.Decomposed;

@@ -118,7 +118,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Compiler
                 foreach (var element in embeddedRefs)
                 {
                     var envoy = element.AsContentReference();
-                    if (element.IsEmbeddedDefinitionReferenceEnvoy())
+                    if ((element as Envoy)?.IsEmbeddedDefinitionReferenceEnvoy() == true)
                     {
                         _buildSpecReferences.Add(envoy);
                         element.AddObserver(this);
@@ -134,7 +134,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Compiler
                 base.ComponentAdded(owner, newComponent, insertedAtIndex, transactionItem);
 
                 // New embedded definition references need to get an observer
-                if (newComponent.IsEmbeddedDefinitionReferenceEnvoy())
+                if ((newComponent as Envoy)?.IsEmbeddedDefinitionReferenceEnvoy() == true)
                 {
                     newComponent.AddObserver(this);
                 }
@@ -145,7 +145,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Compiler
                 base.ComponentRemoved(owner, oldComponent, transactionItem);
 
                 // Remove the observer from removed embedded definition references.
-                if (oldComponent.IsEmbeddedDefinitionReferenceEnvoy())
+                if ((oldComponent as Envoy)?.IsEmbeddedDefinitionReferenceEnvoy() == true)
                 {
                     oldComponent.RemoveObserver(this);
                 }

@@ -465,7 +465,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 // For example, 10:00 at +02:00 becomes 08:00 UTC.
                 composite -= _selectedTimeZoneUtcOffset;  // SystemModel.DateTimeData expects UTC
 
-                DataToSave = new SystemModel.DateTimeData(composite, ReferenceLocation);
+                DataToSave = new NationalInstruments.SystemModel.DateTimeData(composite, ReferenceLocation);
             }
             catch (ArgumentOutOfRangeException)
             {

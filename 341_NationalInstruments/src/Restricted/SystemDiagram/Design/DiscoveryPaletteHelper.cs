@@ -199,7 +199,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             var matchmaker = HardwareMatchmaker.GetMatchmaker(facade.RootTree);
             // Relies on a PlaceDiscoveredContentsTag on the active transaction; without it or a
             // matchmaker no ports are found.
-            var discoveryTag = facade.TransactionManager.ActiveCompositeTransaction.GetFirstTag<PlaceDiscoveredContentsTag>();
+            var discoveryTag = TagCollectionHelpers.GetFirstTag<PlaceDiscoveredContentsTag>(facade.TransactionManager.ActiveCompositeTransaction);
             if (matchmaker == null || discoveryTag == null)
             {
                 return Enumerable.Empty<IPort>();

@@ -24,7 +24,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 // Reuses a transaction that is already open; in that case null comes back and the
                 // outer owner commits.
                 using (IActiveTransaction transaction =
-                    shdViewModel.TransactionManager.BeginTransactionIfNecessary("Expand / collapse diagram"))
+                    shdViewModel.TransactionManager.BeginTransactionIfNecessary("Expand / collapse diagram", TransactionPurpose.User))
                 {
                     // The toggle goes through the transaction so it can be undone as a single
                     // step.

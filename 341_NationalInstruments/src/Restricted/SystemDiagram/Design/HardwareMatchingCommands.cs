@@ -589,7 +589,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 
             var element = parameter.AssociatedVisual as FrameworkElement;
             if (element != null)
-                InfoTipHelper.SetupInfoTip(element, new ExplicitTooltipProvider(tooltipSelector(systemModelContent)));
+                InfoTipFramework.SetupInfoTip(element, new ExplicitTooltipProvider(tooltipSelector(systemModelContent)));
 
             return true;
         }

@@ -421,6 +421,30 @@ namespace NationalInstruments.SystemDiagram.Design
             return resourceChange;
         }
 
+        /// <summary>Gets the changes of this interface to its discovered content (<see cref="GetChanges"/> of
+        /// <see cref="DiscoveredContent"/>); null when nothing was edited.</summary>
+        public ResourceChangeDescriptorBuilder GetResourceChanges()
+        {
+            return GetChanges(DiscoveredContent);
+        }
+
+        /// <summary>Gets the TCP/IP request mode of the chosen <see cref="IPMode"/> (None while no choice matches).</summary>
+        public TcpIpv4RequestModes RequestMode => IPMode == null ? TcpIpv4RequestModes.None : GetRequestMode(IPMode);
+
+        /// <summary>Gets the adapter mode of the chosen <see cref="IPMode"/> (None while no choice matches).</summary>
+        public NetworkAdapterModes AdapterMode
+        {
+            get
+            {
+                if (IPMode == null)
+                {
+                    return NetworkAdapterModes.None;
+                }
+                ParseMode(IPMode, out var adapterMode);
+                return adapterMode;
+            }
+        }
+
         private static TcpIpv4RequestModes ParseMode(ChoiceCommandParameterChoice mode, out NetworkAdapterModes adapterMode)
         {
             var choice = (Tuple<NetworkAdapterModes, TcpIpv4RequestModes>)mode.Value;

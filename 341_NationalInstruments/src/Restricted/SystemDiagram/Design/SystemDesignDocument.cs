@@ -142,7 +142,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 
             // Remote controllers are offered for export only while the remote export toggle is on;
             // local controllers always qualify.
-            if (!FeatureToggles.SystemDiagramFeatureToggles.IsExportRemoteHardwareConfigurationEnabled && content.IsInRemoteSystem())
+            if (!NationalInstruments.SourceModel.SystemDiagramFeatureToggles.IsExportRemoteHardwareConfigurationEnabled && content.IsInRemoteSystem())
             {
                 return false;
             }

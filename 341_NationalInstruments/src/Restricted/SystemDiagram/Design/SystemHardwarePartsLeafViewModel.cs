@@ -17,6 +17,7 @@ using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 
 namespace NationalInstruments.SystemDiagram.Design

@@ -528,7 +528,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 
             if (info.ViewModel is ISystemDocumentContentViewModel)
             {
-                var lockStatus = TransactionManager.ActiveCompositeTransaction.GetFirstTag<DragLockStatusTransactionTag>();
+                var lockStatus = TagCollectionHelpers.GetFirstTag<DragLockStatusTransactionTag>(TransactionManager.ActiveCompositeTransaction);
                 if (lockStatus != null && lockStatus.IsLocked)
                 {
                     return false; // Don't allow parenting if this is part of a dragging operation and the target is locked.

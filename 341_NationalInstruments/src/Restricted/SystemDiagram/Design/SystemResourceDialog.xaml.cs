@@ -51,6 +51,20 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 		public MonitorDataTypes SectionsToDisplay { get; private set; }
 
 		/// <summary>
+		/// Gets the title of the status dialog of a discovered resource (its hardware alias in the status title), by which
+		/// an open dialog of the same resource is found again.
+		/// </summary>
+		/// <param name="discoveryContent">The discovered content.</param>
+		public static string FormatTitle(ISystemModelContent discoveryContent)
+		{
+			var hardwareAlias = discoveryContent.GetValueOrProvidedSymbolDefault<string>(DiscoverySymbols.HardwareAlias);
+			return string.Format(
+				CultureInfo.CurrentCulture,
+				SystemDesigner.Resources.LocalizedStrings.SystemDiagramCommands_StatusDialogTitle,
+				hardwareAlias);
+		}
+
+		/// <summary>
 		/// Shows the dialog
 		/// </summary>
 		/// <param name="modelName"> The name of the system</param>
@@ -70,11 +84,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 			{
 				return;
 			}
-			var hardwareAlias = latestDiscoveryContent.GetValueOrProvidedSymbolDefault<string>(DiscoverySymbols.HardwareAlias);
-			Title = string.Format(
-				CultureInfo.CurrentCulture,
-				SystemDesigner.Resources.LocalizedStrings.SystemDiagramCommands_StatusDialogTitle,
-				hardwareAlias);
+			Title = FormatTitle(latestDiscoveryContent);
 			TitleTextBlock.Text = string.Format(
 				CultureInfo.CurrentCulture,
 				SystemDesigner.Resources.LocalizedStrings.SystemResourceDialog_SystemResourcesTitleText,

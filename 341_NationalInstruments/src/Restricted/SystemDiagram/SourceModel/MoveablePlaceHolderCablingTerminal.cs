@@ -4,6 +4,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.Core;
+using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 {
@@ -28,12 +29,30 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             AssociatedSystemHardware = systemHardware;
         }
 
+        private ConnectionFacilitator _connectionFacilitator;
+
+        /// <summary>
+        /// Created on first use, like the placeholder terminal's: it stands for the associated hardware's content.
+        /// </summary>
+        internal override ConnectionFacilitator ConnectionFacilitator
+        {
+            get
+            {
+                if (_connectionFacilitator == null)
+                {
+                    _connectionFacilitator = new PlaceholderConnectionFacilitator(AssociatedSystemHardware.SystemModelContent);
+                    _connectionFacilitator.Owner = this;
+                }
+                return _connectionFacilitator;
+            }
+        }
+
         /// <summary>
         /// Only cable terminals of the associated hardware that are not yet connected are offered.
         /// </summary>
-        internal IEnumerable<MoveableCablingTerminal> SupportedTerminals => AssociatedSystemHardware.MyCableTerminals.Where(ct => !ct.Connected);
+        internal IEnumerable<MoveableCablingTerminal> SupportedTerminals => AssociatedSystemHardware.MyCableTerminals.OfType<MoveableCablingTerminal>().Where(ct => !ct.Connected);
 
-        public override WiringContext CreateWiringContext(IWiringBehavior wiringBehavior, WiringScope scope = WiringScope.Local, WireDanglingEndHandling danglingEndHandling = WireDanglingEndHandling.Default)
+        public override WiringContext CreateWiringContext(IWiringBehavior wiringBehavior, WiringScope scope = WiringScope.Local, WireDanglingEndHandling danglingEndHandling = default)
         {
             // The wiring behavior passed in is ignored; the terminal's own behavior from its
             // definition is used instead.

@@ -102,7 +102,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 var arrow = item.TargetElement as SystemHardwareArrow;
                 if (arrow != null)
                 {
-                    if (item.ChangeType == OwnerComponentChangeType.Removed)
+                    if (item.ChangeType == OwnerComponentChangeType.ChildDeleted)
                     {
                         arrow.Unanchor(EndpointOperation.Head);
                         arrow.Unanchor(EndpointOperation.Tail);
@@ -114,10 +114,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 {
                     switch (item.ChangeType)
                     {
-                        case OwnerComponentChangeType.Removed:
+                        case OwnerComponentChangeType.ChildDeleted:
                             HandleOwnerComponentRemove(anchoringInfos, node, item);
                             break;
-                        case OwnerComponentChangeType.Moved:
+                        case OwnerComponentChangeType.ChildMoved:
                             HandleOwnerComponentMove(item, anchoringInfos);
                             break;
                     }
@@ -136,7 +136,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         {
             var ownerChangeTransactions = provider.QueryFilter<TypeFilteredTransactionCache>().OfType<OwnerComponentTransactionItem>();
             var arrowInsertTransactions = ownerChangeTransactions.Where(t =>
-                t.ChangeType == OwnerComponentChangeType.Added &&
+                t.ChangeType == OwnerComponentChangeType.ChildAdded &&
                 t.TargetElement is SystemHardwareArrow).ToArray();
 
             if(!arrowInsertTransactions.Any())
@@ -145,7 +145,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             }
 
             var processInsertTransactions = ownerChangeTransactions.Where(t =>
-                t.ChangeType == OwnerComponentChangeType.Added &&
+                t.ChangeType == OwnerComponentChangeType.ChildAdded &&
                 t.TargetElement is Restricted.SourceModel.Process);
 
             var processesInserted = new HashSet<Restricted.SourceModel.Process>();
@@ -307,7 +307,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             // because the removal that matters may belong to a sibling item.
             var oldOwner = provider.Context.ParentTransaction.Transactions
                 .OfType<OwnerComponentTransactionItem>()
-                .Where(t => t.ChangeType == OwnerComponentChangeType.Removed && t.TargetElement == removedDocumentContent)
+                .Where(t => t.ChangeType == OwnerComponentChangeType.ChildDeleted && t.TargetElement == removedDocumentContent)
                 .Select(t => t.OldOwner).FirstOrDefault();
 
             if (oldOwner == null)

@@ -20,7 +20,7 @@ namespace NationalInstruments.SharedResourceCollections.SystemDiagram.Compiler
         private static bool IsResourceRenameItem(TransactionItem transactionItem)
         {
             // Only the property name is compared, not the element's type.
-            return transactionItem.PropertyName.Equals(SystemModel.Symbols.AliasName.Name);
+            return transactionItem.PropertyName.Equals(NationalInstruments.SystemModel.Symbols.AliasName.Name);
         }
 
         private static bool AppliesToSharedResource(TransactionItem transactionItem)

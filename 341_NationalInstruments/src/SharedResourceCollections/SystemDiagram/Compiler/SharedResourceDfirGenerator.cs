@@ -124,7 +124,7 @@ namespace NationalInstruments.SharedResourceCollections.SystemDiagram.Compiler
             IEnumerable<TypeDefinitionDependency> allTypeDefDependencies = process.AllDependencies.OfType<TypeDefinitionDependency>();
 
             // Want to get all type defs of particular resource.
-            process.TryGetValue(SystemModel.Symbols.DataType, out ValriTor dataType);
+            process.TryGetValue(NationalInstruments.SystemModel.Symbols.DataType, out ValriTor dataType);
             IList<ValriTor> allTypeDefinitions = dataType.FindAllTopLevelTypeDefinitions().ToList();
 
             List<DfirDependency> codeDependencies = new List<DfirDependency>();

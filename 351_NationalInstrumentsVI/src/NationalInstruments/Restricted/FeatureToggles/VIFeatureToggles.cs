@@ -21,7 +21,7 @@ namespace NationalInstruments.Restricted.FeatureToggles
     [ExposeFeatureToggle(NativeWindowConfigurationCommands, CodeReadiness.Complete)]
     [ExposeFeatureToggle(NativeMethodCallConfigurationDialog, CodeReadiness.Complete)]
     [ExposeFeatureToggle(ConfigureVIReferenceNodesFromRightRail, CodeReadiness.PreRelease)]
-    [ExposeUserVisibleFeatureToggle(typeof(VI.VIResourceKey), RemotePanels, CodeReadiness.Complete)]
+    [ExposeUserVisibleFeatureToggle(typeof(NationalInstruments.VI.VIResourceKey), RemotePanels, CodeReadiness.Complete)]
     [ExposeFeatureToggle(FrontPanelCategory, DisablePanelSoftSelectionDescription, DisablePanelSoftSelection)]
     [ExposeFeatureToggle(FrontPanelCategory, DisablePanelLayoutModeDescription, DisablePanelLayoutMode)]
     [ExposeFeatureToggle(FrontPanelCategory, DataEntryModeDescription, DataEntryMode)]

@@ -262,7 +262,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             {
                 var workingDirectory = LongPath.GetDirectoryName(filePath);
 
-                if ((project.StorageManager.ValidateStoragePermissions(workingDirectory) & Core.FileAccess.Write) != Core.FileAccess.Write)
+                if ((project.StorageManager.ValidateStoragePermissions(workingDirectory) & NationalInstruments.Core.FileAccess.Write) != NationalInstruments.Core.FileAccess.Write)
                 {
                     ret = false;
                 }
@@ -444,7 +444,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// </summary>
         private static void PromptStorageError(Exception e)
         {
-            NIMessageBox.Show(StorageManagerException.GetUserVisibleMessage(e), Core.Resources.LocalizedStrings.Error);
+            NIMessageBox.Show(StorageManagerException.GetUserVisibleMessage(e), NationalInstruments.Core.Resources.LocalizedStrings.Error);
         }
     }
 }

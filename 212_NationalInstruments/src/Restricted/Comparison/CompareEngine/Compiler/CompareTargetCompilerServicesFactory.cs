@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Compiler
                 base.OnAttached(associatedEnvoy);
                 // The envoy's absolute qualified name becomes the compiler's TargetName, which
                 // labels every package this compiler builds.
-                var targetName = associatedEnvoy.MakeAbsoluteQualifiedName();
+                var targetName = new TargetCompilerIdentity(associatedEnvoy);
                 // Compiler stays null until OnAttached has run. The compile handler factories come
                 // from the same envoy.
                 _compiler = new CompareTargetCompiler(
@@ -48,7 +48,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Compiler
                     Host.GetSharedExportedValue<ScheduledActivityManager>(),
                     associatedEnvoy.Project.GetPersistentCache(),
                     targetName,
-                    associatedEnvoy.QueryService<ITargetCompileHandlerFactory>());
+                    associatedEnvoy.QueryService<ITargetCompileHandlerFactory>(),
+                    associatedEnvoy.Project.GetTargetCompilerLookup());
             }
         }
         /// <summary> Implementation of target compiler</summary>
@@ -57,15 +58,15 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Compiler
             /// <summary>
             /// Constructor for CompareTargetCompiler class
             /// </summary> 
-            public CompareTargetCompiler(IAnyMocCompiler mocCompiler, IScheduledActivityManager scheduledActivityManager, IPersistentCache cache, QualifiedName targetQualifiedName, IEnumerable<ITargetCompileHandlerFactory> factories)
-                : base(mocCompiler, scheduledActivityManager, cache, targetQualifiedName, factories)
+            public CompareTargetCompiler(IAnyMocCompiler mocCompiler, IScheduledActivityManager scheduledActivityManager, IPersistentCache cache, TargetCompilerIdentity targetQualifiedName, IEnumerable<ITargetCompileHandlerFactory> factories, ITargetCompilerLookup targetCompilerLookup)
+                : base(mocCompiler, scheduledActivityManager, cache, targetQualifiedName, factories, targetCompilerLookup)
             {
             }
             /// <inheritdoc/>
             public override CodeId TargetCodeId
             {
                 // Reports VC64 as its code id even though no native code is ever emitted.
-                get { return CodeId.VC64; }
+                get { return CodeId.kx86Win64CodeID; }
             }
 
             /// <inheritdoc/>
@@ -116,30 +117,28 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Compiler
             /// </summary>
             /// <param name="parentBuildSpec"> The build specification of parent</param>
             /// <param name="childQualifiedName"> Extended qualified name</param>
-            public override NationalInstruments.Dfir.BuildSpec CreateChildBuildSpec(NationalInstruments.Dfir.BuildSpec parentBuildSpec, ExtendedQualifiedName childQualifiedName)
+            public override NationalInstruments.Dfir.BuildSpec CreateChildBuildSpec(NationalInstruments.Dfir.BuildSpec parentBuildSpec, CompilableDefinitionName childQualifiedName)
             {
-                // The child spec inherits from its parent and names only the child itself as its
-                // single entry.
-                return new NationalInstruments.Dfir.BuildSpec(parentBuildSpec, childQualifiedName, new ExtendedQualifiedName[] { childQualifiedName });
+                // The child spec inherits from its parent (its target, symbols and source name).
+                return parentBuildSpec.CreateChildBuildSpec(childQualifiedName);
             }
             /// <summary>
             /// Creates the default build specification
             /// </summary>
             /// <param name="topLevelSourceModelName"> Qualified name of the top level source model</param>
             /// <param name="symbolTable"> The symbol table to use</param>
-            public override NationalInstruments.Dfir.BuildSpec CreateDefaultBuildSpec(ExtendedQualifiedName topLevelSourceModelName, IReadOnlySymbolTable symbolTable)
+            public override NationalInstruments.Dfir.BuildSpec CreateDefaultBuildSpec(CompilableDefinitionName topLevelSourceModelName, IReadOnlySymbolTable symbolTable)
             {
-                // The top-level name fills both name positions, so, like a child spec, the default
-                // spec covers just that one model.
-                return new NationalInstruments.Dfir.BuildSpec(topLevelSourceModelName, "Component",symbolTable, this, topLevelSourceModelName);
+                // The default spec: this compiler's target with the given symbols.
+                return new NationalInstruments.Dfir.BuildSpec(TargetCompilerIdentity, symbolTable);
             }
 
             /// <inheritdoc/>
-            protected override async Task<Tuple<CompileCacheEntry, CompileSignature>> BackEndCompileAsyncCore(SpecAndQName specAndQName, NationalInstruments.Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
+            protected override async Task<Tuple<CompileCacheEntry, CompileSignature>> CompileCoreAsync(CompileSpecification specAndQName, NationalInstruments.Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
             {
                 // The back end generates no code. The output is an empty package with no dependent
                 // specs.
-                var builtPackage = new EmptyBuiltPackage(specAndQName, TargetName, Enumerable.Empty<SpecAndQName>());
+                var builtPackage = new EmptyBuiltPackage(specAndQName, TargetName, Enumerable.Empty<CompileSpecification>(), targetDfir.GetCompileMetadata());
                 // The package must be in the built-packages cache before the cache entry is made,
                 // because that entry refers to it through builtPackage.Token.
                 AddToBuiltPackagesCache(builtPackage);
@@ -163,13 +162,13 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Compiler
                 // this same method, its returned signature always equals the predicted one.
                 return new CompileSignature
                     (
-                        targetDfir.BuildSpec.OutputName,
+                        targetDfir.Name,
                         Enumerable.Empty<CompileSignatureParameter>(),
                         targetDfir.GetDeclaringType(),
                         targetDfir.Reentrancy,
                         false,
                         false,
-                        ThreadAffinity.AnyThread,
+                        ThreadAffinity.Either,
                         targetDfir.InlineIntoCaller,
                         targetDfir.InlineIntoCaller,
                         ExecutionPriority.Normal,

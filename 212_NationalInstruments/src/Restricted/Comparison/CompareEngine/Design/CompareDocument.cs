@@ -52,7 +52,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
     /// </summary>
     [Export(typeof(CompareDocument))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public partial class CompareDocument : Document, IMultipleFileDocument, IProvideOverlayHelp
+    public partial class CompareDocument : SourceFileDocument, IMultipleFileDocument, IProvideOverlayHelp
     {
         /// <summary>
         /// Identifier for the compare document.
@@ -277,7 +277,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
                 // next read build a new one from the current sides.
                 if (_leftFileHeaderViewModel == null)
                 {
-                    _leftFileHeaderViewModel = new FileHeaderViewModel(this, isLeftHeader: true);
+                    _leftFileHeaderViewModel = new FileHeaderViewModel(this, onLeftSide: true);
                     _leftFileHeaderViewModel.Update();
                     _leftFileHeaderViewModel.UpdateRootElementAndFilePropertyResult();
                 }
@@ -302,7 +302,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             {
                 if (_rightFileHeaderViewModel == null)
                 {
-                    _rightFileHeaderViewModel = new FileHeaderViewModel(this, isLeftHeader: false);
+                    _rightFileHeaderViewModel = new FileHeaderViewModel(this, onLeftSide: false);
                     _rightFileHeaderViewModel.Update();
                     _rightFileHeaderViewModel.UpdateRootElementAndFilePropertyResult();
                 }
@@ -1027,7 +1027,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
                 NIMessageBoxButton.OK,
                 Host,
                 Arguments,
-                notifyProcessToClose: false,
+                notifyBackgroundProcess: false,
                 exception: exception);
         }
 
@@ -2428,7 +2428,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
 
                     var response = messageBoxWindow.Show();
 
-                    if (response == NIMessageBoxResult.OK)
+                    if ((NIMessageBoxResult)response == NIMessageBoxResult.OK)
                     {
                         LaunchWebBrowserHelpers.LaunchWebBrowser(new Uri(reportPath));
                     }
@@ -2792,7 +2792,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             // on the sub document never matches.
             var subDocumentEditInfos = subDocument.EditorInfos?.Where(info => !(info is SplitEditControlInfo)).ToList();
             var thisDocumentEditInfos = EditorInfos;
-            if (thisDocumentEditInfos.Count == subDocumentEditInfos?.Count)
+            if (thisDocumentEditInfos.Count() == subDocumentEditInfos?.Count)
             {
                 IEnumerable<string> thisKeyList = EditorInfos.Select(info => info.Name);
                 IEnumerable<string> subKeyList = subDocumentEditInfos.Select(info => info.Name);

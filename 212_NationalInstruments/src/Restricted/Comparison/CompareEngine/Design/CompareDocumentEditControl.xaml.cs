@@ -541,7 +541,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             }
 
             UserControl fileSelectionControl;
-            if(FeatureToggles.CompareEngineFeatureToggles.IsNewLobbyLayoutEnabled)
+            if(NationalInstruments.FeatureToggles.CompareEngineFeatureToggles.IsNewLobbyLayoutEnabled)
             {
                 fileSelectionControl = new NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelection.CompareFileSelectionControl(Host, CompareDocument, side);
             }
@@ -1072,8 +1072,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             // value. The editor, the control and this side's zoom property therefore always agree.
             zoomPropsBinding.Source = this;
             zoomPropsBinding.Mode = PlatformBindingMode.TwoWay;
-            documentEditControl.SetBinding(DocumentEditControl.WindowZoomProperty, zoomPropsBinding.AsSystemBinding());
-            zoomControl.SetBinding(ZoomControl.ZoomValueProperty, zoomPropsBinding.AsSystemBinding());
+            documentEditControl.SetBinding(DocumentEditControl.WindowZoomProperty, zoomPropsBinding.Binding);
+            zoomControl.SetBinding(ZoomControl.ZoomValueProperty, zoomPropsBinding.Binding);
 
             // Needed to list zoom levels in the zoomControl
             // Returns an empty ReadOnlyCollection if sub-document does not provide zoom levels
@@ -1081,7 +1081,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             // Zoom stops come from the sub-editor, so the zoom control lists that editor's levels.
             zoomStopsBinding.Source = documentEditControl;
 
-            zoomControl.SetBinding(ZoomControl.ZoomStopsProperty, zoomStopsBinding.AsSystemBinding());
+            zoomControl.SetBinding(ZoomControl.ZoomStopsProperty, zoomStopsBinding.Binding);
         }
 
 
@@ -1185,7 +1185,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             
             if(generatingReport)
             {
-                CompareFile file = Equals(documentEditControl, SourceEditor) ? CompareDocument.SourceFile : CompareDocument.TargetFile;
+                ICompareFile file = Equals(documentEditControl, SourceEditor) ? CompareDocument.SourceFile : CompareDocument.TargetFile;
                 shouldShowDecorators = file.ReportGenerationShouldShowDecorators;
             }
             else

@@ -43,7 +43,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
         {
             if (view != null && view.ViewModel != null)
             {
-                return ((ViewModelBase)view.ViewModel).QueryService<T>();
+                return view.ViewModel.QueryService<T>();
             }
             // A side with no editor or no view model adds this default result to the union.
             return default(QueryResult<T>);

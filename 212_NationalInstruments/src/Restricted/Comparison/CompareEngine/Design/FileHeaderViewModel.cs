@@ -13,6 +13,7 @@ using NationalInstruments.Restricted.Comparison.CompareEngine.Resources;
 using NationalInstruments.Restricted.Comparison.Shell;
 using NationalInstruments.Restricted.Comparison.ViewModel;
 using NationalInstruments.Shell;
+using NationalInstruments.Controls.Shell;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design

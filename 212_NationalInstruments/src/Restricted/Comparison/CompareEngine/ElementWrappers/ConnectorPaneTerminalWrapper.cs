@@ -224,8 +224,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
 				{
 					// Source and target must be ParameterCallUsage values, as read from
 					// Parameter.CallUsage above.
-					Verify.VerifyArgumentIsOfType<ParameterCallUsage>(source, "Argument must of type correct type");
-					Verify.VerifyArgumentIsOfType<ParameterCallUsage>(target, "Argument must of type correct type");
+					Verify.VerifyArgumentIsOfType<NationalInstruments.Compiler.ParameterCallUsage>(source, "Argument must of type correct type");
+					Verify.VerifyArgumentIsOfType<NationalInstruments.Compiler.ParameterCallUsage>(target, "Argument must of type correct type");
 					return new ArtificialPropertyDifferenceDescription(owner, source, target,
 						ConnectorPaneTerminalCallUsagePropertySymbol, types);
 				});
@@ -239,8 +239,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
 				{
 					// Source and target must be ParameterCallDirection values, as read from
 					// Parameter.CallDirection above.
-					Verify.VerifyArgumentIsOfType<CommonModel.ParameterCallDirection>(source, "Argument must of type correct type");
-					Verify.VerifyArgumentIsOfType<CommonModel.ParameterCallDirection>(target, "Argument must of type correct type");
+					Verify.VerifyArgumentIsOfType<ParameterCallDirection>(source, "Argument must of type correct type");
+					Verify.VerifyArgumentIsOfType<ParameterCallDirection>(target, "Argument must of type correct type");
 					return new ArtificialPropertyDifferenceDescription(owner, source, target,
 						ConnectorPaneTerminalCallDirectionPropertySymbol, types);
 				});
@@ -254,8 +254,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
 				{
 					// Source and target must be ValriTor instances, as read from Parameter.DataType
 					// above.
-					Verify.VerifyArgumentIsOfType<DataTypes.ValriTor>(source, "Argument must of type correct type");
-					Verify.VerifyArgumentIsOfType<DataTypes.ValriTor>(target, "Argument must of type correct type");
+					Verify.VerifyArgumentIsOfType<NationalInstruments.DataTypes.ValriTor>(source, "Argument must of type correct type");
+					Verify.VerifyArgumentIsOfType<NationalInstruments.DataTypes.ValriTor>(target, "Argument must of type correct type");
 					return new ArtificialPropertyDifferenceDescription(owner, source, target,
 						ConnectorPaneTerminalDataTypePropertySymbol, types);
 				});

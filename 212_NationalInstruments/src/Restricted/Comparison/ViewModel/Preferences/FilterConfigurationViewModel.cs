@@ -426,6 +426,16 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel.Preferences
         }
 
         /// <summary>
+        /// Get rolled-up parent value from the members' values (the icon and connector pane page passes its three).
+        /// </summary>
+        /// <param name="memberValues">The member values</param>
+        /// <returns>Rolled up parent value, could be true / false / null(mixed)</returns>
+        public static bool? GetParentValueFromMembers(params bool[] memberValues)
+        {
+            return GetParentValueFromMembers((IEnumerable<bool>)memberValues);
+        }
+
+        /// <summary>
         /// Get rolled-up parent value from list of content filters
         /// </summary>
         /// <param name="contentFilters">A list of memeber values</param>

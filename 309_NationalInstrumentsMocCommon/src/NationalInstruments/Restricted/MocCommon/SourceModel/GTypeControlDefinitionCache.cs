@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.MocCommon.SourceModel
         /// <value>
         /// The XML element name.
         /// </value>
-        public override XName XmlElementName => XName.Get(ElementName, Namespaces.Domain);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// Gets the parsable namespaces and versions that this element understands.
@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.MocCommon.SourceModel
 
                 // Base compatibilities come first, then the Domain namespace at version zero is
                 // added on top of them.
-                yield return new ParsableNamespaceVersionCompatibility(Namespaces.Domain, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(XmlNamespaces.MocCommon, NamespaceSchema.VersionZero);
             }
         }
 
@@ -68,7 +68,7 @@ namespace NationalInstruments.Restricted.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>A newly created element.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.Domain)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static GTypeControlDefinitionCache Create(IElementCreateInfo elementCreateInfo)
         {
             var elem = new GTypeControlDefinitionCache();

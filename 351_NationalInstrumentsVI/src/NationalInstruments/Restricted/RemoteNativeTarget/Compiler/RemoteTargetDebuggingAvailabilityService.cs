@@ -76,6 +76,29 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
         }
 
         /// <summary>
+        /// The debugging commands of the service's envoy follow <see cref="CanExecuteDebuggingCommands(Envoy)"/>.
+        /// </summary>
+        public bool CanExecuteDebuggingCommands(object sender, object commandParameter, NationalInstruments.Shell.DocumentEditSite editSite)
+        {
+            return CanExecuteDebuggingCommands(AssociatedEnvoy);
+        }
+
+        /// <summary>
+        /// The debugging commands of a diagram flag (a probe, a breakpoint) follow <see cref="CanExecuteDebuggingCommands(Envoy)"/>
+        /// for the flag's envoy.
+        /// </summary>
+        public bool CanExecuteDebuggingCommands(NationalInstruments.SourceModel.DiagramFlag diagramFlag)
+        {
+            return CanExecuteDebuggingCommands(diagramFlag.Envoy);
+        }
+
+        /// <inheritdoc />
+        DebuggingCommandsAvailability IDebuggingCommandsAvailability.CanRetainWireValues()
+        {
+            return CanRetainWireValues() ? DebuggingCommandsAvailability.Supported : DebuggingCommandsAvailability.NotSupported;
+        }
+
+        /// <summary>
         /// Checks if wire values can be retained.
         /// GV's inside remote targets of reentrant VI's do not store wire values.
         /// </summary>

@@ -14,6 +14,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using System.IO;
 using NationalInstruments.Core.IO;
+using SystemParameters = System.Windows.SystemParameters;
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine.Report.ScreenCapture
 {

@@ -69,7 +69,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelecti
             DataContext = _viewModel;
 
             // Drag and drop is registered only when the new lobby layout toggle is on.
-            if (FeatureToggles.CompareEngineFeatureToggles.IsNewLobbyLayoutEnabled)
+            if (NationalInstruments.FeatureToggles.CompareEngineFeatureToggles.IsNewLobbyLayoutEnabled)
             {
                 CompareFileSelectionControlDragDropBehavior.RegisterDragDrop(this);
             }

@@ -16,7 +16,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelecti
     /// <summary>
     /// An entry in the recent files list
     /// </summary>
-    public class RecentComparisonFileEntry : BaseLauncherEntry
+    public class RecentComparisonFileEntry : LauncherProjectEntry
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="RecentComparisonFileEntry"/> class with the specified file path.

@@ -57,6 +57,12 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.Design
         }
 
         /// <inheritdoc/>
+        public void InitializeProject()
+        {
+            // A protected VI needs nothing set up for its project.
+        }
+
+        /// <inheritdoc/>
         public BindingKeyword InitializeItem(Envoy envoy, IList<BindingKeyword> addKeywords,
             IList<BindingKeyword> removeKeywords, bool newDefinition)
         {

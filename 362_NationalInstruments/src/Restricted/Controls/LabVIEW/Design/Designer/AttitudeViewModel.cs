@@ -19,6 +19,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
   /// </summary>
   public class AttitudeViewModel : VisualViewModel
   {
+    // The designer's indicator is always editable (its drags set the default value); the model's mode is not applied.
+    private const NumericPointerInteractionModes DefaultInteractionMode = AttitudeModel.AllInteractionModes;
+
     /// <summary>
     /// Create a AttitudeViewModel based on the AttitudeIndicator model
     /// </summary>

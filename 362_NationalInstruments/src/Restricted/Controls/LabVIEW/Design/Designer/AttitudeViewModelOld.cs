@@ -16,6 +16,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
   /// </summary>
   public class AttitudeViewModelOld : VisualViewModel
   {
+    // The designer's indicator is always editable (its drags set the default value); the model's mode is not applied.
+    private const NumericPointerInteractionModes DefaultInteractionMode = AttitudeModelOld.AllInteractionModes;
+
     /// <summary>
     /// Create a AttitudeViewModelOld based on the AttitudeIndicator model
     /// </summary>

@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc />
-        public sealed override object CreateView()
+        public override object CreateView()
         {
             var view = CreateLegendView();
             InitializeLegend(view);
@@ -172,10 +172,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         public sealed override bool Reparentable => false;
 
         /// <inheritdoc />
-        public sealed override ResizeDirections ResizeDirections => ResizeDirections.Width | ResizeDirections.Height;
+        public override ResizeDirections ResizeDirections => ResizeDirections.Width | ResizeDirections.Height;
 
         /// <inheritdoc />
-        public sealed override void OnRunFinished(PlatformVisual runtimeVisual)
+        public override void OnRunFinished(PlatformVisual runtimeVisual)
         {
             base.OnRunFinished(runtimeVisual);
 
@@ -192,7 +192,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc />
-        public sealed override ViewSizeMode ViewSizeMode => ViewSizeMode.AutoSize;
+        public override ViewSizeMode ViewSizeMode => ViewSizeMode.AutoSize;
 
         #region Mouse Handling
 
@@ -427,7 +427,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         #region Context menus
 
         /// <inheritdoc />
-        public sealed override void CreateCommandContent(ICommandPresentationContext context)
+        public override void CreateCommandContent(ICommandPresentationContext context)
         {
             base.CreateCommandContent(context);
             

@@ -148,12 +148,12 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             if (viewValue.GetType() == typeof(Visibility))
             {
-                return SMVisibilityConverter.FromVisibility((Visibility)viewValue);
+                return NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility((Visibility)viewValue);
             }
 
             if (viewValue.GetType() == typeof(System.Windows.Controls.Orientation))
             {
-                return SMOrientationConverter.FromOrientation((System.Windows.Controls.Orientation)viewValue);
+                return NationalInstruments.Controls.Runtime.SMOrientationConverter.FromOrientation((System.Windows.Controls.Orientation)viewValue);
             }
 
             return viewValue;

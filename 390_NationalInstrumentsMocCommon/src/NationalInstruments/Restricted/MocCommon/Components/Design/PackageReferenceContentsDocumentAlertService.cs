@@ -292,7 +292,7 @@ namespace NationalInstruments.Restricted.MocCommon.Components.Design
 				Caption = LocalizedStrings.SaveBeforeContinuingDialog_Title,
 				MessageBoxText = LocalizedStrings.DuplicateAddon_ProjectMustBeSaved,
 				Button = NIMessageBoxButton.OKCancel,
-				OkayButtonText = Core.Resources.LocalizedStrings.CommonStrings_Save
+				OkayButtonText = NationalInstruments.Core.Resources.LocalizedStrings.CommonStrings_Save
 			}).Show();
 
 			// Any answer other than OK, including closing the dialog, returns false and cancels

@@ -4,7 +4,7 @@ namespace NationalInstruments.SourceModel
 {
     // Written new (no part declares it; 309's function definitions, 259's component definitions and exported
     // functions, 295's library entry points implement it, their signature caches take it): a function whose
-    // signature a function signature cache holds. It stands here, beside ConnectorPane.
+    // signature a function signature cache holds.
 
     /// <summary>
     /// A function whose signature is cached: the envoy that scopes its services and its connector pane.

@@ -32,6 +32,10 @@ namespace NationalInstruments.CommonModel
         /// <summary>The side index of a terminal whose side is not given: its side follows its direction.</summary>
         public static readonly SideIndex Unknown = new SideIndex((TerminalSide)(-1), -1);
 
+        /// <summary>The same as <see cref="Unknown"/>: the place of a parameter that has no terminal on the connector pane
+        /// (309's data items name it so).</summary>
+        public static readonly SideIndex Invalid = Unknown;
+
         /// <summary>Makes the first place (index 0) on a side.</summary>
         /// <param name="side">The side.</param>
         public SideIndex(TerminalSide side)
@@ -73,6 +77,12 @@ namespace NationalInstruments.CommonModel
 
         /// <summary>Orders two side indexes as <see cref="CompareTo"/> does.</summary>
         public static bool operator >(SideIndex left, SideIndex right) => left.CompareTo(right) > 0;
+
+        /// <summary>Whether two side indexes stand at the same place (309's signature cache compares them).</summary>
+        public static bool operator ==(SideIndex left, SideIndex right) => left.Equals(right);
+
+        /// <summary>Whether two side indexes stand at different places.</summary>
+        public static bool operator !=(SideIndex left, SideIndex right) => !left.Equals(right);
 
         /// <inheritdoc />
         public override int GetHashCode() => ((int)Side * 397) ^ Index;

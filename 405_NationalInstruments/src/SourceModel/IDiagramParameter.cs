@@ -4,8 +4,8 @@ using NationalInstruments.DataTypes;
 namespace NationalInstruments.SourceModel
 {
     // Written new (no part declares it; 309's data items, 259's exported function parameters and the function
-    // definitions' Parameters name it in this namespace): a parameter of a diagram's function. It stands here,
-    // beside the compiler's ParameterCallUsage, which 405 cannot see.
+    // definitions' Parameters name it in this namespace): a parameter of a diagram's function (its call
+    // usage is the compiler's ParameterCallUsage, which NationalInstruments.Core holds).
 
     /// <summary>
     /// A parameter of a diagram's function: its name, type, and how it is passed in a call.

@@ -10,8 +10,7 @@ namespace NationalInstruments.SourceModel
 {
     // Written new (no part declares it; 309's function and type definitions and data items, 212, 259, 295, 351 and 381
     // name it in this namespace, the PlatformFramework XML namespace): the connector pane of a function, the
-    // terminals a caller wires to, each of which may be connected to one of the function's parameters. It stands
-    // here, beside IDiagramParameter, which 405 cannot see.
+    // terminals a caller wires to, each of which may be connected to one of the function's parameters.
 
     /// <summary>
     /// The connector pane of a function: a rectangle with terminals on its sides, each connected to a parameter or free.

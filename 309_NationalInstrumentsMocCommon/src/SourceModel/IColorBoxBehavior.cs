@@ -1,0 +1,12 @@
+namespace NationalInstruments.MocCommon.SourceModel
+{
+    // Written new (no part declares it): marks the literal behavior of a color box literal (ColorBoxBehavior), which the literal view models
+    // find among a literal's services and tell apart from the other behaviors.
+
+    /// <summary>
+    /// The behavior of a color box literal.
+    /// </summary>
+    public interface IColorBoxBehavior
+    {
+    }
+}

@@ -1,0 +1,93 @@
+using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new (declared in no part of this generation): the base of the texts placed on a diagram, 309's comments and
+    // the labels of nodes and literals (DiagramLabel), whose Text 309's rules watch by name.
+
+    /// <summary>
+    /// A text on a diagram: its text, its bounds and the smallest size it may be given.
+    /// </summary>
+    public abstract class DiagramText : Content
+    {
+        /// <summary>The symbol of <see cref="Text"/>.</summary>
+        public static readonly PropertySymbol ContentPropertySymbol = ExposeStaticProperty<DiagramText>(
+            nameof(Text), text => text.Text, (text, value) => text.Text = (string)value, PropertySerializers.StringSerializer, string.Empty)
+            .WithOverridableMetadata();
+
+        private string _text = string.Empty;
+        private SMRect _bounds;
+        private SMSize _minimumSize;
+        private bool _isReadOnly = true;
+
+        /// <summary>Gets or sets the text.</summary>
+        public string Text
+        {
+            get
+            {
+                return _text;
+            }
+
+            set
+            {
+                value = value ?? string.Empty;
+                if (_text != value)
+                {
+                    var oldValue = _text;
+                    _text = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Text), oldValue, value, (v, _) => _text = v);
+                    RaisePropertyChanged(nameof(Text));
+                }
+            }
+        }
+
+        /// <summary>Gets or sets whether the user may not edit the text.</summary>
+        public bool IsReadOnly
+        {
+            get
+            {
+                return _isReadOnly;
+            }
+
+            set
+            {
+                if (_isReadOnly != value)
+                {
+                    var oldValue = _isReadOnly;
+                    _isReadOnly = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(IsReadOnly), oldValue, value, (v, _) => _isReadOnly = v);
+                    RaisePropertyChanged(nameof(IsReadOnly));
+                }
+            }
+        }
+
+        /// <summary>Gets or sets the bounds of the text on its diagram.</summary>
+        public SMRect Bounds
+        {
+            get
+            {
+                return _bounds;
+            }
+
+            set
+            {
+                if (_bounds != value)
+                {
+                    var oldValue = _bounds;
+                    _bounds = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Bounds), oldValue, value, (v, _) => _bounds = v);
+                    RaisePropertyChanged(nameof(Bounds));
+                }
+            }
+        }
+
+        /// <summary>Gets or sets the smallest size the text may be given.</summary>
+        public virtual SMSize MinimumSize
+        {
+            get { return _minimumSize; }
+            set { _minimumSize = value; }
+        }
+    }
+}
