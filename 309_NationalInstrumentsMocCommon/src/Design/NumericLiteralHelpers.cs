@@ -205,7 +205,7 @@ namespace NationalInstruments.MocCommon.Design
             InlineConverterModes inlineConverterModes = dataType.GetElementTypeIfArrayUsingEphemeral().IsNumeric() ? InlineConverterModes.ArrayValues : InlineConverterModes.Default;
             var radixMaintainer = formatter as RadixValueFormatter;
 
-            if (null == radixMaintainer || radixMaintainer.RadixBase == RadixBase.Base10)
+            if (null == radixMaintainer || radixMaintainer.RadixBase == RadixBase.Decimal)
             {
                 if (interpretation == LiteralInterpretation.Exact)
                 {
@@ -264,7 +264,7 @@ namespace NationalInstruments.MocCommon.Design
                 // always takes this path, whatever the other conditions say.
                 if (((null != result) || ((CoercionMode.CoerceToExact == coercionMode) || (((typeof(double) == type) || (typeof(float) == type) || (typeof(ComplexDouble) == type) || (typeof(ComplexSingle) == type)) && (CoercionMode.CoerceToAny == coercionMode)))
                         && (null != view) && (null != formatter))
-                    || ((null != radixMaintainer) && (radixMaintainer.RadixBase != RadixBase.Base10)))
+                    || ((null != radixMaintainer) && (radixMaintainer.RadixBase != RadixBase.Decimal)))
                 {
                     // Assume that if we have a formatter and a view the exact checks have been run
                     result = _parseInput.Make(type)(inputText, formatter, view, cultureInfo);

@@ -20,7 +20,7 @@ namespace NationalInstruments.MocCommon.Design
             // The commands are added in the order base 10, 16, 8, 2, which is the order callers
             // receive them.
             List<SwitchNumericProbeRadixBaseCommandParameter> commands = new List<SwitchNumericProbeRadixBaseCommandParameter>();
-            var switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Base10, probe);
+            var switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Decimal, probe);
             commands.Add(switchDisplayTimeFormat);
             switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Base16, probe);
             commands.Add(switchDisplayTimeFormat);

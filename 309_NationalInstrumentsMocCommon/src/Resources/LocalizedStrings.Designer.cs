@@ -2979,5 +2979,53 @@ namespace NationalInstruments.MocCommon.Resources {
                 return ResourceManager.GetString("Write", resourceCulture);
             }
         }
+        
+        public static string LiteralCommands_ChangeToArrayTransactionName {
+            get {
+                return ResourceManager.GetString("LiteralCommands_ChangeToArrayTransactionName", resourceCulture);
+            }
+        }
+        
+        public static string LiteralCommands_ChangeToScalarTransactionName {
+            get {
+                return ResourceManager.GetString("LiteralCommands_ChangeToScalarTransactionName", resourceCulture);
+            }
+        }
+        
+        public static string TypeDefinitionAddOverrideToChildClassDialog_CancelButtonLabel {
+            get {
+                return ResourceManager.GetString("TypeDefinitionAddOverrideToChildClassDialog_CancelButtonLabel", resourceCulture);
+            }
+        }
+        
+        public static string TypeDefinitionAddOverrideToChildClassDialog_CommitButtonLabel {
+            get {
+                return ResourceManager.GetString("TypeDefinitionAddOverrideToChildClassDialog_CommitButtonLabel", resourceCulture);
+            }
+        }
+        
+        public static string TypeDefinitionAddOverrideToChildClassDialog_Title {
+            get {
+                return ResourceManager.GetString("TypeDefinitionAddOverrideToChildClassDialog_Title", resourceCulture);
+            }
+        }
+        
+        public static string TypePickerControl_AutoAdaptEntryLabel {
+            get {
+                return ResourceManager.GetString("TypePickerControl_AutoAdaptEntryLabel", resourceCulture);
+            }
+        }
+        
+        public static string TypePickerControl_AutoAdaptLabel {
+            get {
+                return ResourceManager.GetString("TypePickerControl_AutoAdaptLabel", resourceCulture);
+            }
+        }
+        
+        public static string TypePickerControl_NoAutoAdaptEntryLabel {
+            get {
+                return ResourceManager.GetString("TypePickerControl_NoAutoAdaptEntryLabel", resourceCulture);
+            }
+        }
     }
 }

@@ -21,5 +21,10 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// The terminal that carries the literal's value onto the diagram.
         /// </summary>
         NodeTerminal OutputTerminal { get; }
+
+        /// <summary>
+        /// The element that owns the literal (a cluster or array constant, or the diagram).
+        /// </summary>
+        Element Owner { get; }
     }
 }

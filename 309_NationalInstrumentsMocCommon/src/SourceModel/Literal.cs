@@ -1504,13 +1504,13 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             if (this.ShouldRejectTypeDefinitionUpdateToPreserveCustomData(envoyType))
             {
-                rejectionReasons |= TypeDefinitionRejectionReasons.PreserveCustomData;
+                rejectionReasons |= TypeDefinitionRejectionReasons.PreservingCustomValue;
             }
 
             var parent = Owner as Literal;
             if (parent != null && parent.DoesChildTypeResultInInvalidLiteralHierarchy(envoyType))
             {
-                rejectionReasons |= TypeDefinitionRejectionReasons.InvalidChildHierarchy;
+                rejectionReasons |= TypeDefinitionRejectionReasons.InvalidControlHierarchy;
             }
 
             return rejectionReasons;

@@ -418,7 +418,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 else
                 {
                     // Default behavior
-                    numericLiteral.Radix = RadixBase.Base10;                    
+                    numericLiteral.Radix = RadixBase.Decimal;                    
                     numericLiteral.UnitAnnotation = string.Empty;
 
                     // The type is checked on the literal, but the fixed-point format string is

@@ -10,7 +10,9 @@ namespace NationalInstruments.Compiler
     /// <summary>
     /// Create and/or destroy the debug clone executables for a program.
     /// </summary>
-    public interface IExecutionService : IEnvoyPermissions, INotifyPropertyChanged
+    /// <remarks>It is also its function's document lock (<see cref="ILockDocument.IsLocked"/>, raised through PropertyChanged):
+    /// the component lock services and the data editors read it from the execution service.</remarks>
+    public interface IExecutionService : IEnvoyPermissions, INotifyPropertyChanged, ILockDocument
     {
         #region Methods
 

@@ -3,7 +3,7 @@ namespace NationalInstruments.Core
     /// <summary>
     /// A command parameter that carries a value.
     /// </summary>
-    public partial class ValueCommandParameter : BaseCommandParameter
+    public partial class ValueCommandParameter : BaseCommandParameter, IValueCommandParameter
     {
         private object _value;
 

@@ -131,6 +131,11 @@ namespace NationalInstruments.DynamicProperties
         }
 
         /// <summary>
+        /// Gets the attributes of the property's metadata for the type (259's distribution outputs pick their symbols by them).
+        /// </summary>
+        public PropertySymbolAttributes GetAttributes(Type forType) => GetMetadata(forType).Attributes;
+
+        /// <summary>
         /// Gives the property, for the type and the types derived from it, the attributes of its metadata there with
         /// some set and others cleared.
         /// </summary>

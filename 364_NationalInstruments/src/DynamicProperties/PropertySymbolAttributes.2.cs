@@ -102,5 +102,12 @@ namespace NationalInstruments.DynamicProperties
         // Named by 362's time stamp text box (its value formatter): the value is compared as it stands, by its own
         // Equals, as every property's value is; no flag of its own.
         UseLiteralComparison = None,
+        // Named by the common model's type definition cache (its default value): a cache property whose change is an
+        // export change. The cache service compares every property of a cache made again with the one held, so this
+        // needs no flag of its own.
+        ExportRelevant = None,
+        // Named by the distributions' output type: a property that is written with its element, as every property is
+        // unless it is marked DoNotPersist; no flag of its own.
+        Serialized = None,
     }
 }

@@ -36,6 +36,12 @@ namespace NationalInstruments.ContextualHelp
         {
         }
 
+        /// <summary>Initializes a new instance of the <see cref="InfoTipProvider"/> class, without an image.</summary>
+        public InfoTipProvider(string title, Func<string> getFullHelpId)
+            : this(title, null, getFullHelpId)
+        {
+        }
+
         /// <summary>Initializes a new instance of the <see cref="InfoTipProvider"/> class, for an item without help.</summary>
         public InfoTipProvider(string title, ImageSource image, InfoTipBehavior behavior)
             : this(title, image, null, behavior)

@@ -63,5 +63,8 @@ namespace NationalInstruments.Design
 
         /// <summary>The edit is cancelled.</summary>
         CancelEdit,
+
+        /// <summary>The edit is cancelled (the name 341's, 351's and 362's text editors use).</summary>
+        Cancel = CancelEdit,
     }
 }

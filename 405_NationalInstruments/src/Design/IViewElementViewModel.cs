@@ -16,5 +16,8 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the smallest size the element can be given in the designer (empty: no limit).</summary>
         SMSize MinimumSize { get; }
+
+        /// <summary>Gets the place and size of the element in its diagram or panel.</summary>
+        SMRect Bounds { get; }
     }
 }

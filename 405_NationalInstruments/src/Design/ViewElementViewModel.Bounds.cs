@@ -8,6 +8,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets the left position of the element: its view element's.</summary>
         public float Left => ViewElement?.Left ?? 0;
 
+        /// <summary>Gets the place and size of the view element (empty when there is none).</summary>
+        public SMRect Bounds => ViewElement?.Bounds ?? default(SMRect);
+
         /// <summary>Gets the top position of the element: its view element's.</summary>
         public float Top => ViewElement?.Top ?? 0;
 

@@ -4,8 +4,8 @@ namespace NationalInstruments.Design
     // parents' views.
     public partial class ViewEntry
     {
-        /// <summary>Gets the control made for the model, or null before the view is made.</summary>
-        public object ProxiedElement { get; private set; }
+        /// <summary>Gets or sets the control made for the model (a plot renderer view model points it at the plot's renderer), or null before the view is made.</summary>
+        public object ProxiedElement { get; set; }
 
         /// <summary>Gets the element the designer places for the model (the control in its editing presenter), or null
         /// before the view is made.</summary>

@@ -31,6 +31,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>The alert can't be closed by the user; its owner removes it.</summary>
         IgnoreClosable,
+
+        /// <summary>The user may close the alert, for the rest of the session (341's system diagram alerts).</summary>
+        ClosedForSession,
     }
 
     /// <summary>An alert shown over an edit control.</summary>

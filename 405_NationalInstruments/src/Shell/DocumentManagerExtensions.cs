@@ -39,5 +39,13 @@ namespace NationalInstruments.Shell
         {
             manager.CloseDocument(document);
         }
+
+        /// <summary>Closes a document (see <see cref="CloseDocument(IDocumentManager, Document, bool)"/>) and then tells
+        /// <paramref name="closed"/> whether it closed: whether the manager no longer holds it open.</summary>
+        public static void CloseDocument(this IDocumentManager manager, Document document, bool checkToSave, System.Action<bool> closed)
+        {
+            manager.CloseDocument(document, checkToSave);
+            closed?.Invoke(!manager.OpenDocuments.Contains(document));
+        }
     }
 }

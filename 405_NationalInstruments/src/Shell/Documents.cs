@@ -812,7 +812,7 @@ namespace NationalInstruments.Shell
     /// <summary>Creates the activities that warm up the application after it starts.</summary>
     public interface IApplicationWarmUp
     {
-        /// <summary>Creates the warm-up activities.</summary>
-        IEnumerable<ScheduledActivity> CreateWarmUpActivities(ICompositionHost host);
+        /// <summary>Creates the warm-up activity, or null when there is none (any more).</summary>
+        ScheduledActivity CreateWarmUpActivity(ICompositionHost host);
     }
 }

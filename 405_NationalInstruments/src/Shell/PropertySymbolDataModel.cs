@@ -43,6 +43,27 @@ namespace NationalInstruments.Shell
             }
         }
 
+        /// <summary>
+        /// Creates the data model of a property of models, with the name its transactions carry and whether a value the
+        /// models refuse (an ArgumentException) is passed over.
+        /// </summary>
+        /// <param name="models">The models.</param>
+        /// <param name="property">The property.</param>
+        /// <param name="propertyType">The type of the property.</param>
+        /// <param name="propertyDisplayName">The name the transactions carry; the property's name when null.</param>
+        /// <param name="startTransaction">Whether a value is written in a transaction of the data model's own.</param>
+        /// <param name="catchExceptions">Whether a value the models refuse is passed over instead of thrown.</param>
+        protected PropertySymbolDataModel(IEnumerable<Element> models, PropertySymbol property, System.Type propertyType, string propertyDisplayName, bool startTransaction, bool catchExceptions)
+            : this(models, property)
+        {
+            _propertyDisplayName = propertyDisplayName;
+            _catchExceptions = catchExceptions;
+            StartTransaction = startTransaction;
+        }
+
+        private readonly string _propertyDisplayName;
+        private readonly bool _catchExceptions;
+
         /// <inheritdoc />
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -71,7 +92,7 @@ namespace NationalInstruments.Shell
             {
                 if (!CanSetValueOnElements(value))
                 {
-                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+                    RaiseValueChanged();
                     return;
                 }
                 value = ModifyValueBeforeValueSetOnAllElements(value);
@@ -88,8 +109,49 @@ namespace NationalInstruments.Shell
                         transaction.Commit();
                     }
                 }
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+                RaiseValueChanged();
             }
+        }
+
+        /// <summary>
+        /// Gets whether the models hold more than one value of the property.
+        /// </summary>
+        public bool IsMixed => DistinctValues.Skip(1).Any();
+
+        /// <summary>
+        /// Gets the distinct values the models hold.
+        /// </summary>
+        public IEnumerable<object> DistinctValues => _models.Select(GetValueOnOneElement).Distinct().ToList();
+
+        /// <summary>
+        /// Sets a value on every model, in a transaction named after the given property name (a derived class passes a
+        /// value its SetValueOnOneElement reads, such as one of a property's parts), then raises the change of Value.
+        /// </summary>
+        /// <param name="propertyDisplayName">The name the transaction carries.</param>
+        /// <param name="value">The value.</param>
+        protected void SetValueOnAllElementsAndNotify(string propertyDisplayName, object value)
+        {
+            value = ModifyValueBeforeValueSetOnAllElements(value);
+            var transactionManager = StartTransaction ? _models.Select(model => model.TransactionManager).FirstOrDefault(manager => manager != null) : null;
+            try
+            {
+                if (transactionManager == null)
+                {
+                    _models.ForEach(model => SetValueOnOneElement(model, value));
+                }
+                else
+                {
+                    using (var transaction = transactionManager.BeginTransaction("Changed " + (propertyDisplayName ?? _propertyDisplayName ?? Identifier.Name), TransactionPurpose.User))
+                    {
+                        _models.ForEach(model => SetValueOnOneElement(model, value));
+                        transaction.Commit();
+                    }
+                }
+            }
+            catch (System.ArgumentException) when (_catchExceptions)
+            {
+            }
+            RaiseValueChanged();
         }
 
         /// <summary>Gets the models whose property the data model shows.</summary>
@@ -137,11 +199,34 @@ namespace NationalInstruments.Shell
             return model.GetPropertyValue(Identifier);
         }
 
+        /// <summary>
+        /// Raises a property change of the data model.
+        /// </summary>
+        /// <param name="propertyName">The name of the property.</param>
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        private void RaiseValueChanged()
+        {
+            RaisePropertyChanged(nameof(Value));
+            RaisePropertiesChangedCore();
+        }
+
+        /// <summary>
+        /// A derived class can override this and raise property changes of the properties it reads from the value,
+        /// after the change of Value (362's arc sweep raises its start and sweep angles).
+        /// </summary>
+        protected virtual void RaisePropertiesChangedCore()
+        {
+        }
+
         private void OnModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == Identifier.Name || _observedProperties.Contains(e.PropertyName))
             {
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+                RaiseValueChanged();
             }
         }
 
@@ -165,7 +250,7 @@ namespace NationalInstruments.Shell
         {
             if (propertyName == Identifier.Name || _observedProperties.Contains(propertyName))
             {
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+                RaiseValueChanged();
             }
         }
 

@@ -28,6 +28,12 @@ namespace NationalInstruments.Shell
 
         /// <summary>The command acts on the first of the selected items only.</summary>
         FirstElementOnly,
+
+        /// <summary>The command acts on all the selected items when they are all of one type.</summary>
+        AllSameType,
+
+        /// <summary>The command acts on all the selected items when each of them alone allows it.</summary>
+        AllEqual,
     }
 
     /// <summary>The document commands of the application, found by their unique ids.</summary>

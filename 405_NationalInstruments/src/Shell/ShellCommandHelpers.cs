@@ -13,6 +13,17 @@ namespace NationalInstruments.Shell
     public static class ShellCommandHelpers
     {
         /// <summary>
+        /// Gets the models of the selected view models that are of type <typeparamref name="T"/>, in selection order.
+        /// </summary>
+        /// <typeparam name="T">The type of model wanted.</typeparam>
+        /// <param name="selection">The selected view models.</param>
+        /// <returns>The selected models of that type.</returns>
+        public static IEnumerable<T> GetSelectedModels<T>(IEnumerable<IViewModel> selection)
+        {
+            return selection.GetSelectedModels<T>();
+        }
+
+        /// <summary>
         /// Gets the value of a value type the selected models of a type share, or null when they differ or none is selected.
         /// </summary>
         /// <typeparam name="TModel">The type of model.</typeparam>

@@ -35,6 +35,15 @@ namespace NationalInstruments.Shell
         {
         }
 
+        /// <summary>
+        /// Creates the data model of a property of panel models, with the name its transactions carry and whether a value
+        /// the models refuse is passed over.
+        /// </summary>
+        protected UIModelPropertySymbolDataModel(IEnumerable<Element> models, PropertySymbol property, Type propertyType, string propertyDisplayName, bool startTransaction, bool catchExceptions)
+            : base(models, property, propertyType, propertyDisplayName, startTransaction, catchExceptions)
+        {
+        }
+
         /// <inheritdoc />
         protected override void SetValueOnOneElement(Element model, object value)
         {

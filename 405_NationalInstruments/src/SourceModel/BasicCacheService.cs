@@ -67,6 +67,7 @@ namespace NationalInstruments.SourceModel
                 if (cache == null)
                 {
                     cache = await CreateCacheFromModelAsync();
+                    PersistCache(cache);
                 }
                 else
                 {
@@ -153,7 +154,18 @@ namespace NationalInstruments.SourceModel
             cache.InitializeFromModel(model);
             var changes = GetExportChangesFromReplacementCache(cache)?.ToList() ?? new List<string>();
             BasicModelCache = cache;
+            PersistCache(cache);
             return changes;
+        }
+
+        /// <summary>Keeps a cache made from the definition in the envoy's user settings, where the service persists it.</summary>
+        /// <param name="cache">The cache.</param>
+        protected void PersistCache(BasicModelCache cache)
+        {
+            if (ShouldPersistCache && cache != null)
+            {
+                DefinitionCacheUserSetting.SetDefinitionCache(AssociatedEnvoy, cache);
+            }
         }
 
         /// <inheritdoc />

@@ -11,5 +11,13 @@ namespace NationalInstruments.SourceModel
         {
             MessageScope?.AllMessages.Add(this, message.GetMessage(this));
         }
+
+        /// <summary>Places a message on this element, in its message scope (341's file services report theirs so).</summary>
+        /// <param name="message">The message.</param>
+        /// <param name="subpartId">The part of the element the message points at, or null.</param>
+        public void ReportMessage(Message message, string subpartId)
+        {
+            MessageScope?.AllMessages.Add(this, message);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -50,6 +51,23 @@ namespace NationalInstruments.SourceModel
         {
             currentValue = null;
             return false;
+        }
+
+        /// <summary>
+        /// Gets the names of the exported properties a committed transaction of the function changed: the signature cache
+        /// takes the transaction's edits itself (<see cref="SourceModel.FunctionSignatureCache.HandleModelEdits"/>).
+        /// </summary>
+        /// <param name="e">The transaction.</param>
+        /// <returns>The names.</returns>
+        protected override IEnumerable<string> GetExportChangesFromTransaction(TransactionEventArgs e)
+        {
+            var cache = FunctionSignatureCache;
+            if (!Initialized || cache == null)
+            {
+                return base.GetExportChangesFromTransaction(e);
+            }
+            cache.AssociatedEnvoy = AssociatedEnvoy;
+            return cache.HandleModelEdits(e).ExportedPropertyChanges;
         }
 
         /// <summary>Tells the observers that the cached signature changed.</summary>

@@ -18,7 +18,9 @@ namespace NationalInstruments.SourceModel
         public IEnumerable<Element> Elements => _elements.Select(info => info.Element);
 
         /// <summary>Gets the cookies the script refers to.</summary>
-        public IEnumerable<Cookie> CookieReferences => _cookies;
+        public IEnumerable<Cookie> CookieReferences => _cookies.Concat(_weakCookies.Select(reference => reference.TryGetTarget(out var cookie) ? cookie : null).Where(cookie => cookie != null));
+
+        private readonly List<System.WeakReference<Cookie>> _weakCookies = new List<System.WeakReference<Cookie>>();
 
         /// <summary>Adds a datum the script carries (a later one of the key replaces it).</summary>
         /// <param name="key">The key.</param>
@@ -32,6 +34,11 @@ namespace NationalInstruments.SourceModel
         /// <param name="cookie">The cookie.</param>
         public void AddCookieReference(Cookie cookie)
         {
+            if (UseWeakCookies)
+            {
+                _weakCookies.Add(new System.WeakReference<Cookie>(cookie));
+                return;
+            }
             _cookies.Add(cookie);
         }
     }

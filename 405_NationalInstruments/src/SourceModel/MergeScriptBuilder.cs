@@ -36,6 +36,22 @@ namespace NationalInstruments.SourceModel
             ScriptType = scriptType;
         }
 
+        /// <summary>
+        /// Creates a builder of a script for a kind of merge whose cookies it may refer to weakly (a transient script
+        /// does not keep them alive).
+        /// </summary>
+        /// <param name="host">The composition host of the elements.</param>
+        /// <param name="scriptType">The kind of merge the script is for.</param>
+        /// <param name="useWeakCookies">Whether the script refers to its cookies weakly.</param>
+        public MergeScriptBuilder(ICompositionHost host, MergeScriptType scriptType, bool useWeakCookies)
+            : this(host, scriptType)
+        {
+            UseWeakCookies = useWeakCookies;
+        }
+
+        /// <summary>Gets whether the script refers to its cookies weakly.</summary>
+        public bool UseWeakCookies { get; }
+
         /// <summary>Gets the kind of merge the script is for.</summary>
         public MergeScriptType ScriptType { get; }
 
@@ -75,6 +91,15 @@ namespace NationalInstruments.SourceModel
             {
                 AddElement(item, false);
             }
+        }
+
+        /// <summary>
+        /// Gets the merge script with the parse tables of the files its elements come from.
+        /// </summary>
+        /// <returns>The script.</returns>
+        public MergeScriptBuildResult CreateResult()
+        {
+            return CreateResult(true);
         }
 
         /// <summary>

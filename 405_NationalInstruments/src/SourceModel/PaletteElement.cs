@@ -235,5 +235,17 @@ namespace NationalInstruments.SourceModel
             : base(display, image, uniqueId, weight)
         {
         }
+
+        /// <summary>Initializes a new item that drops a merge script (341's catalog palette items).</summary>
+        /// <param name="display">The name shown.</param>
+        /// <param name="image">The path of its image.</param>
+        /// <param name="target">What it drops: the merge script of its item.</param>
+        /// <param name="uniqueId">Its unique identifier.</param>
+        /// <param name="weight">Its weight (the order among its siblings).</param>
+        public PaletteElementLeaf(string display, string image, string target, string uniqueId, double weight)
+            : base(display, image, uniqueId, weight)
+        {
+            Target = target;
+        }
     }
 }

@@ -32,5 +32,18 @@ namespace NationalInstruments.SourceModel
         {
             return symbol.WithService(service, typeof(TOwner));
         }
+
+        /// <summary>
+        /// Gets the services of a type attached to the symbol's metadata for an owner (the metadata of the owner's type).
+        /// </summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <param name="symbol">The symbol.</param>
+        /// <param name="owner">The owner of the property.</param>
+        /// <returns>The services.</returns>
+        public static Core.QueryResult<T> QueryService<T>(this PropertySymbol symbol, object owner)
+            where T : class
+        {
+            return symbol.GetMetadata(owner).QueryService<T>();
+        }
     }
 }

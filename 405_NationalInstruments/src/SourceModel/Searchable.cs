@@ -208,6 +208,38 @@ namespace NationalInstruments.SourceModel
     {
         private readonly Dictionary<ITransactionManager, IDisposable> _locks = new Dictionary<ITransactionManager, IDisposable>();
 
+        /// <summary>Initializes a manager that holds no lock yet.</summary>
+        public SourceModelHierarchyLockingManager()
+            : this(ReadLockType.ContentRead)
+        {
+        }
+
+        /// <summary>Initializes a manager that locks the given elements' models with a kind of lock (none for
+        /// <see cref="ReadLockType.NoLock"/>); the models reached later are locked by <see cref="Lock"/>.</summary>
+        /// <param name="lockType">The kind of lock the given elements get.</param>
+        /// <param name="elements">The elements the walk starts from, or none.</param>
+        public SourceModelHierarchyLockingManager(ReadLockType lockType, IEnumerable<Element> elements = null)
+        {
+            LockType = lockType;
+            if (lockType != ReadLockType.NoLock)
+            {
+                foreach (var element in elements ?? Enumerable.Empty<Element>())
+                {
+                    AcquireReadLock(element);
+                }
+            }
+        }
+
+        /// <summary>Gets the kind of lock the elements the walk started from got.</summary>
+        public ReadLockType LockType { get; }
+
+        /// <summary>Locks the model of an element the walk reached (once per model), until the manager is disposed.</summary>
+        /// <param name="element">The element.</param>
+        public void Lock(Element element)
+        {
+            AcquireReadLock(element);
+        }
+
         /// <summary>Takes the read lock of the element's model, once per model.</summary>
         /// <param name="element">The element.</param>
         public void AcquireReadLock(Element element)

@@ -22,6 +22,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the scope in which the dependencies of an envoy's definition are resolved: the scope the envoy stands in.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The scope, or null when the envoy is not in one.</returns>
+        public static IQualifiedScope GetDependencyResolutionScope(this Envoy envoy)
+        {
+            return envoy?.ParentScope;
+        }
+
+        /// <summary>
         /// Gets the scope in which the dependencies of the items of a scope are resolved: the scope itself.
         /// </summary>
         /// <param name="scope">The scope.</param>

@@ -65,28 +65,28 @@ namespace NationalInstruments.Controls.Design
                 {
                     new ChoiceCommandParameterChoice(
                         value: PointShape.Ellipse,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStyleEllipse.png"),
-                        text: LocalizedStrings.GraphCommands_PointStyleEllipseCommandName),
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStyleEllipse.png"),
+                        label: LocalizedStrings.GraphCommands_PointStyleEllipseCommandName),
 
                     new ChoiceCommandParameterChoice(
                         value: PointShape.Rectangle,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStyleRectangle.png"),
-                        text: LocalizedStrings.GraphCommands_PointStyleRectangleCommandName),
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStyleRectangle.png"),
+                        label: LocalizedStrings.GraphCommands_PointStyleRectangleCommandName),
 
                     new ChoiceCommandParameterChoice(
                         value: PointShape.Diamond,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStyleDiamond.png"),
-                        text: LocalizedStrings.GraphCommands_PointStyleDiamondCommandName),
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStyleDiamond.png"),
+                        label: LocalizedStrings.GraphCommands_PointStyleDiamondCommandName),
 
                     new ChoiceCommandParameterChoice(
                         value: PointShape.Cross,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStyleCross.png"),
-                        text: LocalizedStrings.GraphCommands_PointStyleCrossCommandName),
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStyleCross.png"),
+                        label: LocalizedStrings.GraphCommands_PointStyleCrossCommandName),
 
                     new ChoiceCommandParameterChoice(
                         value: PointShape.Plus,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStylePlus.png"),
-                        text: LocalizedStrings.GraphCommands_PointStylePlusCommandName)
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(ShapeViewModel), "SourceModel/Design/Resources/PointStylePlus.png"),
+                        label: LocalizedStrings.GraphCommands_PointStylePlusCommandName)
                 }
             };
 
@@ -147,19 +147,19 @@ namespace NationalInstruments.Controls.Design
             {
                     new ChoiceCommandParameterChoice(
                         value: CursorSnapBehaviorSetting.SnapToAnyPlot,
-                        image: null,
-                        text: LocalizedStrings.GraphCommands_SetSnapToAnyPlotCommandName),
+                        imageSource: null,
+                        label: LocalizedStrings.GraphCommands_SetSnapToAnyPlotCommandName),
                     new ChoiceCommandParameterChoice(
                         value: CursorSnapBehaviorSetting.FreePosition,
-                        image: null,
-                        text: LocalizedStrings.GraphCommands_SetFreePositionCommandName),
+                        imageSource: null,
+                        label: LocalizedStrings.GraphCommands_SetFreePositionCommandName),
             };
             // This choice is kept out of the public array because it is added only when all
             // selected cursors can snap to watched plots.
             CursorSnapToWatchedPlots = new ChoiceCommandParameterChoice(
                 value: CursorSnapBehaviorSetting.SnapToWatchedPlots,
-                image: null,
-                text: LocalizedStrings.GraphCommands_SetSnapToWatchedPlotsCommandName);
+                imageSource: null,
+                label: LocalizedStrings.GraphCommands_SetSnapToWatchedPlotsCommandName);
             CursorSnapBehaviorCommand = new ShellSelectionRelayCommand(SetCursorSnapBehavior, CanSetCursorSnapBehavior)
             {
                 LabelTitle = LocalizedStrings.GraphCommands_CursorSnapBehaviorCommandName,
@@ -172,20 +172,20 @@ namespace NationalInstruments.Controls.Design
                 {
                     new ChoiceCommandParameterChoice(
                         value: CrosshairSettings.None,
-                        image: null,
-                        text: LocalizedStrings.GraphCommands_SetNoCrosshairsCommandName),
+                        imageSource: null,
+                        label: LocalizedStrings.GraphCommands_SetNoCrosshairsCommandName),
                     new ChoiceCommandParameterChoice(
                         value: CrosshairSettings.All,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/AllCrosshairs_16x16.png"),
-                        text: LocalizedStrings.GraphCommands_SetAllCrosshairsCommandName),
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/AllCrosshairs_16x16.png"),
+                        label: LocalizedStrings.GraphCommands_SetAllCrosshairsCommandName),
                     new ChoiceCommandParameterChoice(
                         value: CrosshairSettings.Vertical,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/VerticalCrosshair_16x16.png"),
-                        text: LocalizedStrings.GraphCommands_SetOnlyVerticalCrosshairCommandName),
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/VerticalCrosshair_16x16.png"),
+                        label: LocalizedStrings.GraphCommands_SetOnlyVerticalCrosshairCommandName),
                     new ChoiceCommandParameterChoice(
                         value: CrosshairSettings.Horizontal,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/HorizontalCrosshair_16x16.png"),
-                        text: LocalizedStrings.GraphCommands_SetOnlyHorizontalCrosshairCommandName)
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/HorizontalCrosshair_16x16.png"),
+                        label: LocalizedStrings.GraphCommands_SetOnlyHorizontalCrosshairCommandName)
                 }
             };
 
@@ -198,20 +198,20 @@ namespace NationalInstruments.Controls.Design
                 {
                     new ChoiceCommandParameterChoice(
                         value: CrosshairSettings.None,
-                        image: null,
-                        text: LocalizedStrings.GraphCommands_SetNoCrosshairsCommandName),
+                        imageSource: null,
+                        label: LocalizedStrings.GraphCommands_SetNoCrosshairsCommandName),
                     new ChoiceCommandParameterChoice(
                         value: CrosshairSettings.All,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/PolarCursorAllCrosshairs_16x16.png"),
-                        text: LocalizedStrings.GraphCommands_SetAllCrosshairsCommandName),
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/PolarCursorAllCrosshairs_16x16.png"),
+                        label: LocalizedStrings.GraphCommands_SetAllCrosshairsCommandName),
                     new ChoiceCommandParameterChoice(
                         value: CrosshairSettings.Vertical,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/PolarCursorAngleCrosshair_16x16.png"),
-                        text: LocalizedStrings.GraphCommands_SetOnlyAngleCrosshairCommandName),
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/PolarCursorAngleCrosshair_16x16.png"),
+                        label: LocalizedStrings.GraphCommands_SetOnlyAngleCrosshairCommandName),
                     new ChoiceCommandParameterChoice(
                         value: CrosshairSettings.Horizontal,
-                        image: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/PolarCursorRadiusCrosshair_16x16.png"),
-                        text: LocalizedStrings.GraphCommands_SetOnlyRadiusCrosshairCommandName)
+                        imageSource: ResourceHelpers.LoadBitmapImage(typeof(GraphCommands),"Resources/PolarCursorRadiusCrosshair_16x16.png"),
+                        label: LocalizedStrings.GraphCommands_SetOnlyRadiusCrosshairCommandName)
                 }
             };
 

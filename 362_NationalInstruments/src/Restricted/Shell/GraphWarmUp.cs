@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
+using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.SkinProviders;
 using NationalInstruments.Core;
@@ -220,8 +221,8 @@ namespace NationalInstruments.Restricted.Shell
                 Graph graph = new Graph();
                 // Asking for both default axes creates them, so the axis templates are part of
                 // what gets warmed up.
-                graph.GetDefaultAxis(Orientation.Horizontal);
-                graph.GetDefaultAxis(Orientation.Vertical);
+                ((IQueryableGraph)graph).GetDefaultAxis(Orientation.Horizontal);
+                ((IQueryableGraph)graph).GetDefaultAxis(Orientation.Vertical);
 
                 // Closing the window is posted at idle priority, after the unload has finished.
                 // Closing then stops the dispatcher through the Closed handler.
@@ -277,7 +278,7 @@ namespace NationalInstruments.Restricted.Shell
                 /// </summary>
                 public SupportedRenderModes SupportedRenderModes
                 {
-                    get { return SupportedRenderModes.Opaque; }
+                    get { return SupportedRenderModes.All; }
                 }
 
                 /// <summary>

@@ -293,7 +293,7 @@ namespace NationalInstruments.Controls.Shell
                 // Single selection is supported when there is a single selection item or multi-selection is enabled.
                 if ((EnumerableHelper.HasExactly(selectedItems, 0) && SupportsEmptySelection) ||
                     EnumerableHelper.HasExactly(selectedItems, 1) ||
-                    (EnumerableHelper.HasMoreThan(selectedItems, 1) && SupportsMultipleSelection))
+                    (EnumerableHelper.HasMoreThan(selectedItems, 1) && (SupportsMultipleSelection || SupportsSelectionOfSameType(selectedItems) || MultipleSelectionBehavior == MultipleSelectionSupport.AllEqual)))
                 {
                     try
                     {
@@ -307,6 +307,10 @@ namespace NationalInstruments.Controls.Shell
                             return canExecute;
                         }
 
+                        if (MultipleSelectionBehavior == MultipleSelectionSupport.AllEqual && EnumerableHelper.HasMoreThan(selectedItems, 1))
+                        {
+                            return selectedItems.ToList().All(item => CanExecute(commandParameter, new[] { item }, selectedSite, site));
+                        }
                         return CanExecute(commandParameter, selectedItems, selectedSite, site);
                     }
                     catch (OperationCanceledException)
@@ -320,6 +324,12 @@ namespace NationalInstruments.Controls.Shell
 
             // With no selection parameter, or no live host, the command is enabled by default.
             return true;
+        }
+
+        // A command for selections of one type takes a multiple selection whose items are all of one type.
+        private bool SupportsSelectionOfSameType(IEnumerable<IViewModel> selectedItems)
+        {
+            return MultipleSelectionBehavior == MultipleSelectionSupport.AllSameType && selectedItems.Select(item => item?.GetType()).Distinct().Count() == 1;
         }
 
         // The items the command acts on: the first only for a command that takes the first element of a selection.

@@ -104,6 +104,17 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the envoy manager an element stands in: the element itself or its nearest owner that is one (309's rules
+        /// ask the old owner of a removed envoy so), or null.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>The manager, or null.</returns>
+        public static EnvoyManager GetEnvoyManager(this Element element)
+        {
+            return element?.GetFirstSelfAndAncestorOfType<EnvoyManager>();
+        }
+
+        /// <summary>
         /// Gets the envoy manager that owns an envoy when an envoy of an outer scope references it (a library's), or null
         /// (for an envoy of the project itself).
         /// </summary>

@@ -24,6 +24,34 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the descendants of an element, breadth first, going on into the envoy managers its envoys stand for (the
+        /// loaded ones: no file is loaded), each manager once; each model reached is read locked by the locking manager,
+        /// where one is given, until it is disposed.
+        /// </summary>
+        /// <param name="element">The element (an envoy manager).</param>
+        /// <param name="lockingManager">Holds the read locks, or null.</param>
+        /// <returns>The descendants.</returns>
+        public static IEnumerable<Element> GetDescendantsBreadthFirstRecurseIntoEnvoyManagers(this Element element, SourceModelHierarchyLockingManager lockingManager = null)
+        {
+            var visited = new HashSet<Element> { element };
+            var queue = new Queue<Element>();
+            lockingManager?.AcquireReadLock(element);
+            element.Components.ToList().ForEach(queue.Enqueue);
+            while (queue.Count > 0)
+            {
+                var current = queue.Dequeue();
+                yield return current;
+                current.Components.ToList().ForEach(queue.Enqueue);
+                var nested = (current as Envoy)?.ReferenceDefinition as EnvoyManager;
+                if (nested != null && visited.Add(nested))
+                {
+                    lockingManager?.AcquireReadLock(nested);
+                    nested.Components.ToList().ForEach(queue.Enqueue);
+                }
+            }
+        }
+
+        /// <summary>
         /// Gets an envoy manager and the envoy managers nested in it (those its envoys stand for), loading the files of
         /// the nested ones that are not loaded.
         /// </summary>

@@ -260,6 +260,18 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the other envoys of the project that share an envoy's link: those of every target, or only those of the
+        /// envoy's own target.
+        /// </summary>
+        /// <param name="envoy">The envoy (left out).</param>
+        /// <param name="allTargets">Whether the envoys of every target count.</param>
+        /// <returns>The envoys.</returns>
+        public IEnumerable<Envoy> GetLinkedEnvoys(Envoy envoy, bool allTargets)
+        {
+            return GetLinkedEnvoys(envoy.LinkId).Where(linked => linked != envoy && (allTargets || linked.Target == envoy.Target));
+        }
+
+        /// <summary>
         /// Adds an envoy to the link index: it shares the link identifier of the envoys with its link reference name.
         /// </summary>
         /// <param name="envoy">The envoy.</param>

@@ -54,14 +54,14 @@ namespace NationalInstruments.TypeDefinitions.Compiler
                             var updateRejectionReasons = rejectingModel.GetTypeDefinitionUpdateRejectionReasons();
                             // Both flags can be set on one model, in which case two separate
                             // messages are added to the same DFIR data item.
-                            if (updateRejectionReasons.FlagIsSet(TypeDefinitionRejectionReasons.ActualTypeIsNotCompatibleWithRequiredType))
+                            if (updateRejectionReasons.FlagIsSet(TypeDefinitionRejectionReasons.InvalidControlHierarchy))
                             {
                                 dfirDataItem.SetDfirMessage(
                                     TypeDefinitionUserMessages.CreateControlDefinitionUpdateRejectedToMaintainValidControlHierarchyMessage(
                                         rejectingModel.Identifier));
                             }
 
-                            if (updateRejectionReasons.FlagIsSet(TypeDefinitionRejectionReasons.ControlTypeRequiredProperties))
+                            if (updateRejectionReasons.FlagIsSet(TypeDefinitionRejectionReasons.PreservingCustomValue))
                             {
                                 dfirDataItem.SetDfirMessage(
                                     TypeDefinitionUserMessages.CreateTypeDefinitionUpdateRejectedByControlToPreserveValues(

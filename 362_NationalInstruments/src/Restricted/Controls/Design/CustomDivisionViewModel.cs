@@ -45,7 +45,7 @@ namespace NationalInstruments.Restricted.Controls.Design
                 case "LabelVisibility":
                     // Model visibility is its own enum and is converted to the WPF Visibility
                     // before it reaches the view.
-                    customDivisionView.LabelVisibility = ((SMVisibility)value).ToVisibility();
+                    customDivisionView.LabelVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                     break;
                 case "Label":
                     string newLabel = (string)value;
@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.Controls.Design
                     customDivisionView.LabelPresenter = new CustomDivisionLabelPresenter(newLabel);
                     break;
                 case "TickVisibility":
-                    customDivisionView.TickVisibility = ((SMVisibility)value).ToVisibility();
+                    customDivisionView.TickVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                     break;
                 case "Value":
                     customDivisionView.Value = value;

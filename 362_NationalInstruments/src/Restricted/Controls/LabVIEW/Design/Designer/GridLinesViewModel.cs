@@ -45,7 +45,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 case "Visibility":
                     {
                         // Converts the saved model visibility to WPF Visibility.
-                        var visibility = SMVisibilityConverter.ToVisibility(((SMVisibility)value));
+                        var visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility(((SMVisibility)value));
                         GridLinesElement.Visibility = visibility;
                         break;
                     }

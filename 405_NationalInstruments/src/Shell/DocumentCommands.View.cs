@@ -1,0 +1,50 @@
+using System.Windows.Input;
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Shell
+{
+    // Written new (declared in no part of this generation; 309, 341, 238 and 267 put them on their context menus and bind
+    // them): the document's standard view and selection commands, routed to the edit controls and views that bind them,
+    // as the clipboard commands are.
+    public static partial class DocumentCommands
+    {
+        /// <summary>Shows the properties of the selection; routed to the editors that bind it.</summary>
+        public static readonly ICommandEx ShowSelectionPropertiesCommand = new ShellRoutedCommand
+        {
+            UniqueId = "Document.ShowSelectionProperties"
+        };
+
+        /// <summary>Shows the properties of the document; routed to the editors that bind it.</summary>
+        public static readonly ICommandEx ShowDocumentPropertiesCommand = new ShellRoutedCommand
+        {
+            UniqueId = "Document.ShowDocumentProperties"
+        };
+
+        /// <summary>Shows the errors and warnings of the document; routed to the editors that bind it.</summary>
+        public static readonly ICommandEx ShowErrors = new ShellRoutedCommand
+        {
+            UniqueId = "Document.ShowErrors"
+        };
+
+        /// <summary>Shows or hides the editor's grid lines; routed to the editors that bind it.</summary>
+        public static readonly ICommandEx ShowGridlines = new ShellRoutedCommand
+        {
+            UniqueId = "Document.ShowGridlines"
+        };
+
+        /// <summary>Selects everything in the editor; routed to the views that bind it.</summary>
+        public static readonly ICommandEx SelectAll = new ShellRoutedCommand
+        {
+            UniqueId = "Document.SelectAll",
+            Shortcut = new ShellKeyGesture(Key.A, PlatformModifierKeys.Control)
+        };
+
+        /// <summary>Deletes backwards (the Backspace key); routed to the views that bind it.</summary>
+        public static readonly ICommandEx Backspace = new ShellRoutedCommand
+        {
+            UniqueId = "Document.Backspace",
+            Shortcut = new ShellKeyGesture(Key.Back, PlatformModifierKeys.None)
+        };
+    }
+}
