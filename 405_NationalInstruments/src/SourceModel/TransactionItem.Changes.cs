@@ -12,7 +12,7 @@ namespace NationalInstruments.SourceModel
         /// <typeparam name="TComponent">The type of the component.</typeparam>
         /// <typeparam name="TOwner">The type of the owners.</typeparam>
         /// <returns>The change; not valid when the item is no such change.</returns>
-        public OwnerChange<TComponent, TOwner> AsOwnerChange<TComponent, TOwner>()
+        public TransactionOwnerChange<TComponent, TOwner> AsOwnerChange<TComponent, TOwner>()
             where TComponent : Element
             where TOwner : Element
         {
@@ -21,7 +21,7 @@ namespace NationalInstruments.SourceModel
             var oldOwner = item?.OldOwner as TOwner;
             var newOwner = item?.NewOwner as TOwner;
             var isValid = item != null && component != null && (oldOwner != null || newOwner != null);
-            return new OwnerChange<TComponent, TOwner>(isValid, component, oldOwner, newOwner, isValid ? item.ChangeType : default(OwnerComponentChangeType));
+            return new TransactionOwnerChange<TComponent, TOwner>(isValid, component, oldOwner, newOwner, isValid ? item.ChangeType : default(OwnerComponentChangeType));
         }
 
         /// <summary>
@@ -72,21 +72,22 @@ namespace NationalInstruments.SourceModel
     }
 
     /// <summary>
-    /// A change of owner of a component, read from a transaction item (<see cref="TransactionItem.AsOwnerChange{TComponent, TOwner}"/>).
+    /// A change of owner of a component, read from a transaction item (<see cref="TransactionItem.AsOwnerChange{TComponent, TOwner}"/>); named apart from 341's
+    /// OwnerChange, the system model's own change class of the same namespace.
     /// </summary>
     /// <typeparam name="TComponent">The type of the component.</typeparam>
     /// <typeparam name="TOwner">The type of the owners.</typeparam>
-    public struct OwnerChange<TComponent, TOwner>
+    public struct TransactionOwnerChange<TComponent, TOwner>
         where TComponent : Element
         where TOwner : Element
     {
-        /// <summary>Initializes a new instance of the <see cref="OwnerChange{TComponent, TOwner}"/> struct.</summary>
+        /// <summary>Initializes a new instance of the <see cref="TransactionOwnerChange{TComponent, TOwner}"/> struct.</summary>
         /// <param name="isValid">Whether the item was such a change.</param>
         /// <param name="component">The component.</param>
         /// <param name="oldOwner">The owner before, or null.</param>
         /// <param name="newOwner">The owner after, or null.</param>
         /// <param name="changeType">The kind of the change.</param>
-        public OwnerChange(bool isValid, TComponent component, TOwner oldOwner, TOwner newOwner, OwnerComponentChangeType changeType)
+        public TransactionOwnerChange(bool isValid, TComponent component, TOwner oldOwner, TOwner newOwner, OwnerComponentChangeType changeType)
         {
             IsValid = isValid;
             Component = component;
