@@ -50,6 +50,20 @@ namespace NationalInstruments.Controls
         None = ReadOnly,
         Visible = ReadOnly,
         TypeableTextBox = TextInput,
-        InteractiveTextBox = ArrowKeys | ScrollWheel | ButtonClicks | TextInput
+        InteractiveTextBox = ArrowKeys | ScrollWheel | ButtonClicks | TextInput,
+
+        // The names 309's breakpoint condition boxes combine, on the flags above.
+        /// <summary>The text can be edited (typed over).</summary>
+        BackscrollEditMode = TextInput,
+        /// <summary>The value can be stepped with the up and down buttons.</summary>
+        UpDownControl = ButtonClicks,
+        /// <summary>The value can be stepped with the keyboard's arrow keys.</summary>
+        KeyboardNavigation = ArrowKeys,
+
+        // The names 362's numeric text box commands and color scale editor use, on the flags above.
+        /// <summary>The up and down buttons are shown (and can be clicked).</summary>
+        ButtonsAreShown = ButtonClicks,
+        /// <summary>The text is edited after a double click.</summary>
+        MouseDoubleClickInteraction = TextInput
     }
 }

@@ -38,6 +38,19 @@ namespace NationalInstruments.Controls
         SaveFiles,
 
         /// <summary>A file or folder to save.</summary>
-        SaveFilesOrFolders
+        SaveFilesOrFolders,
+
+        /// <summary>The other name of <see cref="ExistingFiles"/> (the path constant's browse command).</summary>
+        File = ExistingFiles,
+
+        // The names 362's path control dialog-type commands use.
+        /// <summary>The other name of <see cref="ExistingFiles"/>: a file to open.</summary>
+        ChooseFile = ExistingFiles,
+
+        /// <summary>The other name of <see cref="ExistingFolders"/>: a folder to select.</summary>
+        ChooseFolder = ExistingFolders,
+
+        /// <summary>The other name of <see cref="SaveFiles"/>: a file to save as.</summary>
+        SaveFile = SaveFiles
     }
 }

@@ -32,6 +32,10 @@ namespace NationalInstruments.Controls
         Horizontally = Horizontal,
 
         /// <summary>The other name of <see cref="Vertical"/> (the arrange helper's).</summary>
-        Vertically = Vertical
+        Vertically = Vertical,
+
+        /// <summary>The other name of <see cref="SizeToFit"/> (the literal factory's: the error cluster, once laid out,
+        /// keeps its elements where they are and is sized to fit them).</summary>
+        Automatic = SizeToFit
     }
 }

@@ -35,5 +35,11 @@ namespace NationalInstruments.Controls
 
         /// <summary>Gets the icon of the selected resource.</summary>
         NineGridData GetIcon(InstanceDataDictionary instanceData, string selectedResource, NameControlIconSize iconSize);
+
+        /// <summary>Registers a provider under an identifier (it takes over from an earlier one of that identifier).</summary>
+        void RegisterProvider(string identifier, INameControlProvider provider);
+
+        /// <summary>Gets the provider registered under an identifier.</summary>
+        bool TryGetProvider(string identifier, out INameControlProvider provider);
     }
 }

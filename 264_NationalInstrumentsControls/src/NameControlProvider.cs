@@ -13,8 +13,63 @@ namespace NationalInstruments.ExecutionFramework
     /// user-defined-refnum namespace and class that pick its provider, the provider's identifier,
     /// and the provider's own entries (filters and settings by name).
     /// </summary>
-    public class InstanceDataDictionary : Dictionary<string, object>
+    public class InstanceDataDictionary : Dictionary<string, object>, System.Collections.Specialized.INotifyCollectionChanged
     {
+        /// <summary>
+        /// Raised when an entry is added, replaced or removed through this class (the name elements mirror the entries
+        /// in their models): the items are the entries' key/value pairs.
+        /// </summary>
+        public event System.Collections.Specialized.NotifyCollectionChangedEventHandler CollectionChanged;
+
+        /// <summary>Gets or sets the entry of <paramref name="key"/>; setting raises an Add or a Replace.</summary>
+        /// <param name="key">The entry's key.</param>
+        public new object this[string key]
+        {
+            get => base[key];
+            set
+            {
+                bool replaces = TryGetValue(key, out var oldValue);
+                base[key] = value;
+                var newItem = new KeyValuePair<string, object>(key, value);
+                CollectionChanged?.Invoke(this, replaces
+                    ? new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Replace, newItem, new KeyValuePair<string, object>(key, oldValue))
+                    : new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Add, newItem));
+            }
+        }
+
+        /// <summary>Adds an entry and raises an Add.</summary>
+        /// <param name="key">The entry's key.</param>
+        /// <param name="value">The entry's value.</param>
+        public new void Add(string key, object value)
+        {
+            base.Add(key, value);
+            CollectionChanged?.Invoke(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Add, new KeyValuePair<string, object>(key, value)));
+        }
+
+        /// <summary>Removes the entry of <paramref name="key"/> and raises a Remove when there was one.</summary>
+        /// <param name="key">The entry's key.</param>
+        /// <returns>Whether there was an entry.</returns>
+        public new bool Remove(string key)
+        {
+            if (!TryGetValue(key, out var oldValue) || !base.Remove(key))
+            {
+                return false;
+            }
+            CollectionChanged?.Invoke(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Remove, new KeyValuePair<string, object>(key, oldValue)));
+            return true;
+        }
+
+        /// <summary>Removes every entry and raises a Remove of them (when there were any).</summary>
+        public new void Clear()
+        {
+            var removed = new List<KeyValuePair<string, object>>(this);
+            base.Clear();
+            if (removed.Count > 0)
+            {
+                CollectionChanged?.Invoke(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Remove, removed));
+            }
+        }
+
         /// <summary>Gets or sets the namespace of the user-defined refnum; it picks the provider.</summary>
         public string UdrNamespace { get; set; }
 

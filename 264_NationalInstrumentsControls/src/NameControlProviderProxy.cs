@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 
@@ -15,6 +16,7 @@ namespace NationalInstruments.Controls
         private readonly IDictionary<string, INameControlProvider> _providers = new Dictionary<string, INameControlProvider>();
         private readonly IList<Lazy<INameControlProvider, INameControlProviderMetadata>> _lazyProviders = new List<Lazy<INameControlProvider, INameControlProviderMetadata>>();
         private readonly IList<string> _supportedUdrNamespaces = new List<string>();
+        private readonly IDictionary<string, INameControlProvider> _registeredProviders = new Dictionary<string, INameControlProvider>();
 
         public NameControlProviderProxy(INameControlTarget target, IEnumerable<INameControlProvider> providers)
         {
@@ -40,6 +42,36 @@ namespace NationalInstruments.Controls
                 _lazyProviders.Add(lazyProvider);
             }
             _target = target;
+        }
+
+        /// <summary>
+        /// Creates a proxy over the name control providers the composition host exports (created when a request
+        /// first needs them).
+        /// </summary>
+        public NameControlProviderProxy(INameControlTarget target, ICompositionHost host)
+            : this(target, host?.GetExports<INameControlProvider, INameControlProviderMetadata>() ?? Enumerable.Empty<Lazy<INameControlProvider, INameControlProviderMetadata>>())
+        {
+        }
+
+        /// <summary>
+        /// Registers a provider under an identifier; it takes over from an earlier one of that identifier and serves
+        /// the instance data whose <see cref="InstanceDataDictionary.ProviderIdentifier"/> names it.
+        /// </summary>
+        public void RegisterProvider(string identifier, INameControlProvider provider)
+        {
+            if (identifier != null && provider != null)
+            {
+                _registeredProviders[identifier] = provider;
+            }
+        }
+
+        /// <summary>
+        /// Gets the provider registered under an identifier.
+        /// </summary>
+        public bool TryGetProvider(string identifier, out INameControlProvider provider)
+        {
+            provider = null;
+            return identifier != null && _registeredProviders.TryGetValue(identifier, out provider);
         }
 
         public string Browse(InstanceDataDictionary instanceData)
@@ -102,6 +134,10 @@ namespace NationalInstruments.Controls
 
         private bool TryGetProvider(InstanceDataDictionary instanceData, out INameControlProvider provider)
         {
+            // A provider registered for the data's provider identifier serves it first.
+            if (TryGetProvider(instanceData?.ProviderIdentifier, out provider))
+                return true;
+
             string udrNamespace = instanceData?.UdrNamespace;
             if (udrNamespace == null)
             {

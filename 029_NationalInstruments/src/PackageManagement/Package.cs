@@ -55,6 +55,12 @@ namespace NationalInstruments.PackageManagement
         /// <summary>Gets the architecture, or null when none is set.</summary>
         public string Architecture => GetSingle(ArchitectureKey);
 
+        /// <summary>Gets the name of the package's maintainer (its Maintainer field).</summary>
+        public string MaintainerName => GetSingle(MaintainerKey);
+
+        /// <summary>Gets the package's category (its Section field).</summary>
+        public string Category => GetSingle(SectionKey);
+
         /// <summary>Gets whether a user is meant to see the package.</summary>
         public bool IsUserVisible => IsTrue(GetSingle(UserVisibleKey));
 

@@ -45,6 +45,17 @@ namespace NationalInstruments.Controls.Primitives
         }
 
         /// <summary>
+        /// Opens a native dialog for file/folder selection, with no prompt, filters or button text, starting at the
+        /// desktop.
+        /// </summary>
+        /// <param name="options">What to select.</param>
+        /// <returns>Selected path or null if no selection was made.</returns>
+        public string ChooseFile(Controls.BrowseOption options)
+        {
+            return ChooseFile(options, null, null, null, null);
+        }
+
+        /// <summary>
         /// Opens a native dialog for file/folder selection.
         /// </summary>
         /// <param name="options">Controls wether to select existing files or folders, or create new files or folders. File selection can be combined with folder selection.</param>

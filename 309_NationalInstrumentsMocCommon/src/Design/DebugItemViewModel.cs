@@ -1,6 +1,7 @@
 namespace NationalInstruments.MocCommon.Design
 {
     using Compiler;
+    using NationalInstruments.Compiler;
     using DataManagement.Design;
     using DataManagement.SourceModel;
     using SourceModel;
@@ -171,7 +172,7 @@ namespace NationalInstruments.MocCommon.Design
 
                     // When a clone path is set, the window identifier is appended after a colon,
                     // for example "Main.gvi:3", so clones of the same container can be told apart.
-                    if (ClonePath != null)
+                    if (ClonePath is not null)
                     {
                         // Only the concrete FunctionExecutionService can map a clone path to a
                         // window; any other implementation leaves the name without a suffix.

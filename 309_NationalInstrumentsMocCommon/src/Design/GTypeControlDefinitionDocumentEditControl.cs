@@ -131,7 +131,7 @@ namespace NationalInstruments.MocCommon.Design
             _horizontalRuler = GetTemplateChild("PART_HorizontalRuler") as GuidelineRulerControl;
             _verticalRuler = GetTemplateChild("PART_VerticalRuler") as GuidelineRulerControl;
 
-            if (PlatformFrameworkFeatureToggles.IsUserDefinedPanelLayoutAndSizeEnabled && _horizontalRuler != null && _verticalRuler != null)
+            if (NationalInstruments.FeatureToggles.PlatformFrameworkFeatureToggles.IsUserDefinedPanelLayoutAndSizeEnabled && _horizontalRuler != null && _verticalRuler != null)
             {
                 _horizontalRuler.Visibility = Visibility.Visible;
                 _horizontalRuler.EditControl = this;
@@ -171,7 +171,7 @@ namespace NationalInstruments.MocCommon.Design
                 if (_designTool == null)
                 {
                     var tools = new System.Collections.ObjectModel.Collection<IDesignerToolViewModel>();
-                    if (Core.CodeReadinessSupport.AllowReadiness(CodeReadiness.ForShipping))
+                    if (NationalInstruments.Core.CodeReadinessSupport.AllowReadiness(CodeReadiness.ForShipping))
                     {
                         // The guideline tool must come first in the list; it is only included when
                         // shipping readiness is allowed.
@@ -198,7 +198,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // Assumes both rulers exist whenever shipping readiness is allowed; a template without
             // them would throw here.
-            if (Core.CodeReadinessSupport.AllowReadiness(CodeReadiness.ForShipping))
+            if (NationalInstruments.Core.CodeReadinessSupport.AllowReadiness(CodeReadiness.ForShipping))
             {
                 _horizontalRuler.MeasureObject = ControlPanelCanvas;
                 _verticalRuler.MeasureObject = ControlPanelCanvas;

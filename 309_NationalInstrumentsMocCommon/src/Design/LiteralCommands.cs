@@ -592,7 +592,7 @@ namespace NationalInstruments.MocCommon.Design
                 dataTypeParam.SelectionFilter = vm => vm is LiteralViewModel;
                 // Auto is offered only when some selected numeric literal is not fixed and adapts
                 // its data type.
-                dataTypeParam.ShowAuto = selection.OfType<NumericLiteralViewModel>().Any(vm => !(vm is FixedNumericLiteralViewModel) && vm.DataAdapt != DataAdapt.NoAdapt);
+                dataTypeParam.ShowAuto = selection.OfType<NumericLiteralViewModel>().Any(vm => !(vm is FixedNumericLiteralViewModel) && vm.DataAdapt != AutoAdaptOption.NoAdapt);
                 dataTypeParam.ShowFixedPoint = true;
             }
 
@@ -696,7 +696,7 @@ namespace NationalInstruments.MocCommon.Design
             var value = CheckableCommandParameter.IsCheckedOrDefault(parameter);
             // Every selected model is assumed to share the transaction manager of the first one;
             // First also throws on an empty selection.
-            using (var trx = selection.First().Model.TransactionManager.BeginTransaction("Set property"))
+            using (var trx = ((Element)selection.First().Model).TransactionManager.BeginTransaction("Set property"))
             {
                 foreach (var viewModel in selection)
                 {
@@ -763,7 +763,7 @@ namespace NationalInstruments.MocCommon.Design
             DocumentEditSite site)
         {
             var value = CheckableCommandParameter.IsCheckedOrDefault(parameter);
-            using (var trx = selection.First().Model.TransactionManager.BeginTransaction("Set property"))
+            using (var trx = ((Element)selection.First().Model).TransactionManager.BeginTransaction("Set property"))
             {
                 foreach (var viewModel in selection)
                 {

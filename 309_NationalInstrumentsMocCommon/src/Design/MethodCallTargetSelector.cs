@@ -12,6 +12,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.DataTypes;
 using NationalInstruments.CommonModel;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -57,7 +57,7 @@ namespace NationalInstruments.MocCommon.Design
       // One transaction covers the whole selection so the change is undone in one step. First()
       // throws on an empty selection, and the transaction manager comes from the first item even
       // if that item is not an array constant.
-      using (var transaction = selection.First().Model.TransactionManager.BeginTransaction("Set property"))
+      using (var transaction = ((Element)selection.First().Model).TransactionManager.BeginTransaction("Set property"))
       {
         foreach (var viewModel in selection)
         {
@@ -87,7 +87,7 @@ namespace NationalInstruments.MocCommon.Design
     private static void SetVerticalScrollBarVisibility(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, Shell.DocumentEditSite site)
     {
       var visible = parameter.IsCheckedOrDefault(false);
-      using (var transaction = selection.First().Model.TransactionManager.BeginTransaction("Set property"))
+      using (var transaction = ((Element)selection.First().Model).TransactionManager.BeginTransaction("Set property"))
       {
         foreach (var viewModel in selection)
         {
@@ -116,7 +116,7 @@ namespace NationalInstruments.MocCommon.Design
     private static void SetIndexVisibility(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, Shell.DocumentEditSite site)
     {
       var visible = parameter.IsCheckedOrDefault(false);
-      using (var transaction = selection.First().Model.TransactionManager.BeginTransaction("Set property"))
+      using (var transaction = ((Element)selection.First().Model).TransactionManager.BeginTransaction("Set property"))
       {
         foreach (var viewModel in selection)
         {

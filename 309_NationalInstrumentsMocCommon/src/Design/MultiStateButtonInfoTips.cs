@@ -1,6 +1,7 @@
 using System;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.Shell;
 

@@ -219,7 +219,7 @@ namespace NationalInstruments.MocCommon.Design
 				// box can no longer write back into the condition.
 				if (_singleValueNumericTextBox != null)
 				{
-					BindingOperations.ClearBinding(_singleValueNumericTextBox, FuseShellNumericTextBox.ValueProperty);
+					BindingOperations.ClearBinding(_singleValueNumericTextBox, ShellNumericTextBox.ValueProperty);
 				}
 				_singleValueNumericTextBox = value;
 				NotifyPropertyChanged(nameof(SingleValueNumericTextBox));
@@ -236,7 +236,7 @@ namespace NationalInstruments.MocCommon.Design
 			{
 				if (_leftValueNumericTextBox != null)
 				{
-					BindingOperations.ClearBinding(_leftValueNumericTextBox, FuseShellNumericTextBox.ValueProperty);
+					BindingOperations.ClearBinding(_leftValueNumericTextBox, ShellNumericTextBox.ValueProperty);
 				}
 				_leftValueNumericTextBox = value;
 				NotifyPropertyChanged(nameof(LeftValueNumericTextBox));
@@ -253,7 +253,7 @@ namespace NationalInstruments.MocCommon.Design
 			{
 				if (_rightValueNumericTextBox != null)
 				{
-					BindingOperations.ClearBinding(_rightValueNumericTextBox, FuseShellNumericTextBox.ValueProperty);
+					BindingOperations.ClearBinding(_rightValueNumericTextBox, ShellNumericTextBox.ValueProperty);
 				}
 				_rightValueNumericTextBox = value;
 				NotifyPropertyChanged(nameof(RightValueNumericTextBox));
@@ -338,7 +338,7 @@ namespace NationalInstruments.MocCommon.Design
 				Path = property,
 				Mode = BindingMode.TwoWay
 			};
-			textBox.SetBinding(FuseShellNumericTextBox.ValueProperty, valueBinding);
+			textBox.SetBinding(ShellNumericTextBox.ValueProperty, valueBinding);
 		}
 
 		private void CreateNumericTextBoxes()

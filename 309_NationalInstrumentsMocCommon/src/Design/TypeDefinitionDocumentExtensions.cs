@@ -198,11 +198,11 @@ namespace NationalInstruments.MocCommon.Design
                     // starts when it commits; DoNotRename adds no tag.
                     if (renameMemberLocation == RenameMemberLocation.RenameAfterTransaction)
                     {
-                        transaction.AddTag(new BasicTag(Core.TransactionTagNames.RenameProjectItemTag));
+                        transaction.AddTag(new BasicTag(NationalInstruments.Core.TransactionTagNames.RenameProjectItemTag));
                     }
                     else if (renameMemberLocation == RenameMemberLocation.RenameInDocumentTab)
                     {
-                        transaction.AddTag(new BasicTag(Core.TransactionTagNames.RenameProjectItemInDocumentTabTag));
+                        transaction.AddTag(new BasicTag(NationalInstruments.Core.TransactionTagNames.RenameProjectItemInDocumentTabTag));
                     }
 
                     // Leaving the using block without this commit, for example when an exception

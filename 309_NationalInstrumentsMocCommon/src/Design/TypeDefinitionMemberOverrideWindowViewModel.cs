@@ -29,7 +29,7 @@ namespace NationalInstruments.MocCommon.Design
 
 		public virtual string Title => LocalizedStrings.TypeDefinitionAddOverrideDialog_Title;
 		public virtual string OkButtonLabel => LocalizedStrings.TypeDefinitionAddOverrideDialog_OkButtonLabel;
-		public virtual string CancelButtonLabel => Core.Resources.LocalizedStrings.CommonStrings_Cancel;
+		public virtual string CancelButtonLabel => NationalInstruments.Core.Resources.LocalizedStrings.CommonStrings_Cancel;
 
 		public ObservableCollection<TypeDefinitionOverridableMethod> OverridableMethods { get; }
 

@@ -4,6 +4,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -19,6 +19,7 @@ using NationalInstruments.Restricted.Compiler;
 using NationalInstruments.Restricted.Dfir;
 using NationalInstruments.Dfir;
 using Terminal = NationalInstruments.SourceModel.Terminal;
+using Direction = NationalInstruments.SourceModel.Direction;
 using NationalInstruments.Linking;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Envoys;
@@ -1859,9 +1860,9 @@ namespace NationalInstruments.MocCommon.SourceModel
             // property changed, even when the rest of the handling stops below.
             if (envoy.ReferenceDefinition is GTypeDefinition && ((GTypeDefinition)envoy.ReferenceDefinition).IsClass)
             {
-                if (data.IsForResolve || data.HasChangedProperty(nameof(TypeAppearanceProperty)))
+                if (data.IsForResolve || data.HasChangedProperty(nameof(TypeAppearanceDependency.TypeAppearanceProperty)))
                 {
-                    TransactionRecruiter.EnlistPropertyChanged(this, nameof(TypeAppearanceProperty));
+                    TransactionRecruiter.EnlistPropertyChanged(this, nameof(TypeAppearanceDependency.TypeAppearanceProperty));
                 }
             }
 

@@ -55,7 +55,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// Gets the TpeeDefinition's BaseTypeDependency
         /// </summary>
         /// <param name="element">The TypeDefinition to fetch the BaseTypeDependency from</param>
-        public static BaseTypeDependency GetBaseTypeTarget(Element element)
+        public static BaseTypeDependency GetBaseTypeTarget(this Element element)
         {
             using (element.AcquireModelReadLock())
             {

@@ -178,6 +178,14 @@ namespace NationalInstruments.MocCommon.SourceModel
         }
 
         /// <summary>
+        /// Sets <see cref="Identifier"/> for the breakpoint's envoy and element; the kinds of breakpoint set it (351's VI
+        /// breakpoint, 267's text code breakpoint, when their envoy or owning names change), this base leaves it as it is.
+        /// </summary>
+        protected virtual void UpdateIdentifier()
+        {
+        }
+
+        /// <summary>
         /// Called when the value of <see cref="Enabled"/> changes.
         /// </summary>
         protected virtual void OnEnabledChanged() { }

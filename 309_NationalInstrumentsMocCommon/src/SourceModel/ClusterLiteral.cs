@@ -694,7 +694,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
                 // ToDictionary throws if two labelled children share a name.
                 var childrenByName = Children.OfType<Literal>().Where(m => m.Label != null).ToDictionary(m => m.Name);
-                return ClusterType.GetMembers().Select(type => (IViewElement)childrenByName.GetValueOrDefault(type.GetName())).Where(x => x != null);
+                return ClusterType.GetMembers().Select(type => (IViewElement)(childrenByName.TryGetValue(type.GetName(), out var literal) ? literal : null)).Where(x => x != null);
             }
         }
 

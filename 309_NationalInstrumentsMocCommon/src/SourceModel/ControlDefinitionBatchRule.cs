@@ -256,7 +256,11 @@ namespace NationalInstruments.MocCommon.SourceModel
             if (dataItem == null) { return false; }
             var typeDef = dataItem.Owner as TypeDefinition;
             if (typeDef == null || typeDef.DefaultControl == null) { return false; }
-            controlDefinition = typeDef.DefaultControl;
+            // A type definition's default control is a GTypeControlDefinition, whose own rule
+            // (GTypeControlDefinitionBatchRule) handles its data items; only a ControlDefinition is
+            // this rule's.
+            controlDefinition = (Element)typeDef.DefaultControl as ControlDefinition;
+            if (controlDefinition == null) { return false; }
 
             var propertyName = change.PropertyName;
             // These properties affect the display of the control (on both sides of the terminal), not the actual type of the control

@@ -9,6 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using RelativeLocation = NationalInstruments.SourceModel.RelativeLocation;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.CommonModel;
 using System.Linq;

@@ -53,7 +53,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 		private void HandleDataAccessor(TransactionItem item)
 		{
 			// Only a change to Bounds moves the terminals.
-			if (item.TargetElement is DataAccessor dataAccessor && item.PropertyName == nameof(ModelObject.Bounds))
+			if (item.TargetElement is DataAccessor dataAccessor && item.PropertyName == nameof(Node.Bounds))
 			{
 				dataAccessor.UpdateTerminalGeometry();
 			}

@@ -1314,6 +1314,38 @@ namespace NationalInstruments.MocCommon.SourceModel
         }
 
         /// <summary>
+        /// Adds the size score of a data value to <paramref name="dataSize"/>: one for each scalar value it holds (the
+        /// elements of arrays and the fields of clusters counted one by one), the length of each string.
+        /// </summary>
+        /// <param name="dataType">The type of the value.</param>
+        /// <param name="dataValue">The value.</param>
+        /// <param name="dataSize">The score so far.</param>
+        private static void ScoreDataValueSize(ValriTor dataType, object dataValue, ref long dataSize)
+        {
+            switch (dataValue)
+            {
+                case null:
+                    return;
+                case string text:
+                    dataSize += text.Length;
+                    return;
+                case System.Collections.IEnumerable values:
+                    foreach (var value in values)
+                    {
+                        ScoreDataValueSize(dataType, value, ref dataSize);
+                        if (dataSize >= _largeDataThreshold)
+                        {
+                            return;
+                        }
+                    }
+                    return;
+                default:
+                    dataSize += 1;
+                    return;
+            }
+        }
+
+        /// <summary>
         /// Indicates whether any of the values are large enough to store in a separate Vi Stream. This method is
         /// used by the Host Controller to determine whether the model needs to be saved to a separate file in
         /// order to calculate checksums.
@@ -2221,7 +2253,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             if (dataItemOwner != null)
             {
                 Name = resolver.GetUniqueName(this.Name,
-                    dataItemOwner,
+                    (Element)dataItemOwner,
                     dataItemOwner.DataItems.Select(item => item.Name));
             }
         }

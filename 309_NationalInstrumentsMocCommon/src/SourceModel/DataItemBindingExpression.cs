@@ -82,7 +82,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             XName propertyName = propertyParser.PropertyName;
             propertyParser.RegisterPostParseFixup(
-                    (el, services) => SetupBinding(el, el.GetSymbolForParsing(propertyName), propertyParser.ParseReason));
+                    (el, services) => SetupBinding((UIModel)el, el.GetSymbolForParsing(propertyName), propertyParser.ParseReason));
         }
 
         /// <inheritdoc/>

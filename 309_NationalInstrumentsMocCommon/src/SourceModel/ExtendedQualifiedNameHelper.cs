@@ -15,9 +15,9 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <returns>The extended qualified name for the specified data item</returns>
         public static ExtendedQualifiedName CreateExtendedQualifiedName(this DataItem dataItem)
         {
-            // Fully qualified to call the SourceModel helper, since this class has the same name;
+            // Fully qualified to call the compiler's helper, since this class has the same name;
             // the name is built from the referencing envoy and the item's identifier.
-            return global::NationalInstruments.SourceModel.ExtendedQualifiedNameHelper.CreateContentExtendedQualifiedName(dataItem.ElementServices.ReferencingEnvoy, dataItem.Identifier);
+            return global::NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateContentExtendedQualifiedName(dataItem.ElementServices.ReferencingEnvoy, dataItem.Identifier);
         }
     }
 }

@@ -192,6 +192,48 @@ namespace NationalInstruments.MocCommon.SourceModel
             return true;
         }
 
+        /// <summary>
+        /// Reads back an operator entry written by <see cref="SerializeParameter"/>: its word length limit (and the offset
+        /// of a target-relative limit), its limit strategy and its overflow and quantization modes ("overflow:quantize").
+        /// </summary>
+        /// <param name="xmlReader">The reader, on the operator's element.</param>
+        /// <param name="overflow">The overflow mode of the entry.</param>
+        /// <param name="rounding">The quantization mode of the entry.</param>
+        /// <returns>The output limits of the entry.</returns>
+        private static FixedPointOutputLimits ConvertToParameter(XmlReader xmlReader, out OverflowMode overflow, out QuantizationMode rounding)
+        {
+            var limit = FixedPointWordLengthLimit.MaximumWordLength;
+            var offset = 0;
+            var strategy = FixedPointOutputLimitsStrategy.FullPrecision;
+            overflow = default(OverflowMode);
+            rounding = default(QuantizationMode);
+            while (xmlReader.MoveToNextAttribute())
+            {
+                switch (xmlReader.LocalName)
+                {
+                    case "WordLengthLimit":
+                        limit = FixedPointWordLengthLimit.Parse(xmlReader.Value);
+                        break;
+                    case "WordLengthLimitOffset":
+                        offset = int.Parse(xmlReader.Value, CultureInfo.InvariantCulture);
+                        break;
+                    case "LimitStrategy":
+                        strategy = (FixedPointOutputLimitsStrategy)Enum.Parse(typeof(FixedPointOutputLimitsStrategy), xmlReader.Value);
+                        break;
+                    case "WordLengthReductionMode":
+                        var modes = xmlReader.Value.Split(':');
+                        overflow = (OverflowMode)Enum.Parse(typeof(OverflowMode), modes[0]);
+                        if (modes.Length > 1)
+                        {
+                            rounding = (QuantizationMode)Enum.Parse(typeof(QuantizationMode), modes[1]);
+                        }
+                        break;
+                }
+            }
+            xmlReader.MoveToElement();
+            return FixedPointOutputLimits.Create(strategy, FixedPointWordLengthLimit.FixedPointRange, limit, offset);
+        }
+
         private void SerializeParameter(XmlWriter xmlWriter, string operatorClass, FixedPointOutputLimits outputLimits, OverflowMode overflow, QuantizationMode quantize)
         {
             xmlWriter.WriteStartElement(operatorClass);

@@ -277,7 +277,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
         private bool IsSignatureChangeOnFunctionDefinition(TransactionItem transaction)
         {
-            if (transaction.PropertyName == FunctionDefinition.NamePropertyName)
+            if (transaction.PropertyName == nameof(FunctionDefinition.Name))
             {
                 return true;
             }

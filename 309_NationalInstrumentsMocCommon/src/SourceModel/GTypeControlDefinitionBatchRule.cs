@@ -386,7 +386,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // Only these four properties change merged output; other data item edits leave the
             // checksum valid.
             if (string.Equals(propertyName, nameof(DataItem.DefaultValue), StringComparison.Ordinal) ||
-                string.Equals(propertyName, nameof(DataItem.UserDescription), StringComparison.Ordinal) ||
+                string.Equals(propertyName, "UserDescription", StringComparison.Ordinal) ||
                 string.Equals(propertyName, nameof(DataItem.BufferSize), StringComparison.Ordinal) ||
                 string.Equals(propertyName, nameof(DataItem.IsLatched), StringComparison.Ordinal))
             {

@@ -20,7 +20,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Synchronizes changes to the InstanceData dictionaries on INameElements that have InstanceDataEntryModel children of their their NameElement Owner.
         /// </summary>
-        public static void SynchronizeInstanceDataDictionaryChangesIfNecessary(INameElement nameElement, NotifyCollectionChangedEventArgs e)
+        public static void SynchronizeInstanceDataDictionaryChangesIfNecessary(this INameElement nameElement, NotifyCollectionChangedEventArgs e)
         {
             Element element = nameElement.Element;
 

@@ -1667,7 +1667,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 // of this literal being deleted outright.
                 if (preserveIdentifier)
                 {
-                    TypedControlDefinitionHelper.ReplaceAndPreserveIdentifier(this, newLiteral);
+                    ControlDefinitionHelper.ReplaceAndPreserveIdentifier(this, newLiteral);
                 }
                 else
                 {

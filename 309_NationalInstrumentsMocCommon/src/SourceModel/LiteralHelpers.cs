@@ -10,6 +10,7 @@ using NationalInstruments.Linking;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
+using RelativeLocation = NationalInstruments.SourceModel.RelativeLocation;
 using NationalInstruments.PanelCommon.SourceModel;
 using System;
 using System.Collections;
@@ -842,7 +843,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <param name="nodeTerminal">The input terminal of the node</param>
         /// <param name="docked">Indicates whether the constant is docked</param>
         /// <returns>True if there is a valid connection between the constant and the node</returns>
-        public static bool CanDockConstantToNode(WireableTerminal constantTerminal, WireableTerminal nodeTerminal, bool docked)
+        public static bool CanDockConstantToNode(this WireableTerminal constantTerminal, WireableTerminal nodeTerminal, bool docked)
         {
             if (constantTerminal == null || nodeTerminal == null)
             {
@@ -1268,17 +1269,17 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             // Only connected inputs are returned; the docking code still checks each one for a
             // constant and a single connection.
-            return node.InputTerminals.Where(t => t.Connected);
+            return node.InputTerminals.OfType<WireableTerminal>().Where(t => t.Connected);
         }
 
-        internal static Literal GetConnectedDockedConstant(WireableTerminal nodeInputTerminal)
+        internal static Literal GetConnectedDockedConstant(this WireableTerminal nodeInputTerminal)
         {
             // Throws on a null terminal; a terminal with no wire gives null through the wire
             // overload.
             return GetConnectedDockedConstant(nodeInputTerminal.ConnectedWire);
         }
 
-        internal static Literal GetConnectedDockedConstant(Wire wire)
+        internal static Literal GetConnectedDockedConstant(this Wire wire)
         {
             Literal constant = GetConnectedConstant(wire);
             // A missing constant and an undocked constant both give null.

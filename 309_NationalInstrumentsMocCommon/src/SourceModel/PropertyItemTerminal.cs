@@ -470,7 +470,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 // OR-ing in None when the value is false leaves the flag as it is, so this setter
                 // can turn the placeholder flag on but never clear it.
                 var item = obj.Property;
-                item.Options |= ((bool)value) ? PropertyItemOptions.IsPlaceholder : PropertyItemOptions.None;
+                item.Options |= ((bool)value) ? PropertyItemOptions.Placeholder : PropertyItemOptions.None;
                 obj.Property = item;
             },
             PropertySerializers.BooleanSerializer,
@@ -479,7 +479,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Method that returns the Index of this Item In the PropertyItemTerminalsInSemanticOrder List in Base Property Node
         /// </summary>
-        public int ItemIndexInSemanticOrder => this.PropertyNode.PropertyItemTerminalsInSemanticOrder.IndexOf(this);
+        public int ItemIndexInSemanticOrder => this.PropertyNode.PropertyItemTerminalsInSemanticOrder.ToList().IndexOf(this);
 
         #endregion Property
 

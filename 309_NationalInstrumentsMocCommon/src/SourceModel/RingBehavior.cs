@@ -19,7 +19,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// <summary>
     /// Ring behavior for a string or integer enumeration.
     /// </summary>
-    public class RingBehavior : LiteralBehavior, IRingBehavior, INumericModel
+    public class RingBehavior : LiteralBehavior, IRingBehavior, INumericModel, IRingSelectorModel
     {
         /// <summary>
         /// Holds the ring's items; built with this behaviour as owner, so added components are
@@ -409,7 +409,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // the ring's items are left behind.
             if (destination is EnumBehavior)
             {
-                this.TransferSelectorInfoComponents(destination as ISelectorModel);
+                SelectorHelpers.TransferSelectorInfoComponents(this, destination as ISelectorModel);
             }
         }
     }

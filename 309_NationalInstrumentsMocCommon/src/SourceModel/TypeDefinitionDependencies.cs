@@ -29,7 +29,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <param name="dfirRoot">Root containing dependent block diagram.</param>
         /// <returns>GUIDs of type definitions dependencies and type strings related to the <see cref="ValriTor"/>.</returns>
         public static IEnumerable<DfirDependency> GetDfirDependenciesForType(
-            ValriTor type,
+            this ValriTor type,
             Element owningElement,
             DfirRoot dfirRoot)
         {
@@ -62,7 +62,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// callers should expect a list three times the typedef count.
         /// </summary>
         public static IEnumerable<DfirDependency> GetDfirDependenciesForType(
-            ValriTor type,
+            this ValriTor type,
             Element owningElement,
             DfirRoot dfirRoot,
             bool ignoreThisTypeDefinition,

@@ -119,5 +119,59 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             return false;
         }
+
+        /// <summary>
+        /// Whether the element rejects updates from its type definition (the extension form of
+        /// <see cref="TypeDefinitionSupport.GetIsRejectingTypeDefinitionUpdates(Element)"/>).
+        /// </summary>
+        /// <param name="element">Element.</param>
+        /// <returns>True if it rejects them.</returns>
+        public static bool GetIsRejectingTypeDefinitionUpdates(this Element element)
+        {
+            return TypeDefinitionSupport.GetIsRejectingTypeDefinitionUpdates(element);
+        }
+
+        /// <summary>
+        /// Gets why the element rejects updates from its type definition (the extension form of
+        /// <see cref="TypeDefinitionSupport.GetTypeDefinitionUpdateRejectionReasons(Element)"/>).
+        /// </summary>
+        /// <param name="element">Element.</param>
+        /// <returns>The reasons.</returns>
+        public static TypeDefinitionRejectionReasons GetTypeDefinitionUpdateRejectionReasons(this Element element)
+        {
+            return TypeDefinitionSupport.GetTypeDefinitionUpdateRejectionReasons(element);
+        }
+
+        /// <summary>
+        /// Whether the element depends on a control definition (the extension form of
+        /// <see cref="TypeDefinitionSupport.HasControlDefinitionDependency(Element)"/>).
+        /// </summary>
+        /// <param name="element">Element.</param>
+        /// <returns>True if it has a control definition dependency.</returns>
+        public static bool HasControlDefinitionDependency(this Element element)
+        {
+            return TypeDefinitionSupport.HasControlDefinitionDependency(element);
+        }
+
+        /// <summary>
+        /// Removes the element's type definition dependencies (the extension form of
+        /// <see cref="TypeDefinitionSupport.RemoveTypeDefinitionDependencies(Element)"/>).
+        /// </summary>
+        /// <param name="owningElement">Element.</param>
+        /// <returns>True if any was removed.</returns>
+        public static bool RemoveTypeDefinitionDependencies(this Element owningElement)
+        {
+            return TypeDefinitionSupport.RemoveTypeDefinitionDependencies(owningElement);
+        }
+
+        /// <summary>
+        /// Unbinds the element from its type definition (the extension form of
+        /// <see cref="TypeDefinitionSupport.UnresolveFromTypeDefinition(Element)"/>).
+        /// </summary>
+        /// <param name="element">Element.</param>
+        public static void UnresolveFromTypeDefinition(this Element element)
+        {
+            TypeDefinitionSupport.UnresolveFromTypeDefinition(element);
+        }
     }
 }

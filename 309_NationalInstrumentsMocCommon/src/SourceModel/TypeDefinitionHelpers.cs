@@ -308,7 +308,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="element">Element containing the dependency.</param>
         /// <returns>Target of the dependenc if it exists, otherwise null.</returns>
-        public static TypeDefinitionDependency? GetTopLevelTypeDefinitionTarget(Element element)
+        public static TypeDefinitionDependency? GetTopLevelTypeDefinitionTarget(this Element element)
         {
             Element? effectiveElement = GetTypeDefinitionElement(element);
             // A literal only counts as connected at top level when its own type is a typedef or a
@@ -325,7 +325,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Indicates if the given element or element it is bound to is connected to type def
         /// </summary>
-        public static bool IsConnectedToTypeDefinition(Element element)
+        public static bool IsConnectedToTypeDefinition(this Element element)
         {
             var effectiveElement = GetTypeDefinitionElement(element);
             // Controls defer to their panel service when they have one. Data items check their
@@ -452,7 +452,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // No overrides are required for non-classes, for direct children of GObject, or for a
             // class that passes its overrides on to its own descendants.
             if (!gtypeDefinition.IsClass ||
-                gtypeDefinition.BaseTypeQualifiedName == Compiler.TargetCommonTypes.GObjectQualifiedName ||
+                gtypeDefinition.BaseTypeQualifiedName == NationalInstruments.Compiler.TargetCommonTypes.GObjectQualifiedName ||
                 gtypeDefinition.TransferOverrides)
             {
                 return result;

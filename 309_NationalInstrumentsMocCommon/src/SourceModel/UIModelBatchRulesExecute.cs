@@ -189,11 +189,11 @@ namespace NationalInstruments.MocCommon.SourceModel
                 return;
             }
 
-            var terminalUsageChange = item.AsPropertyChange<NodeTerminal, CommonModel.TerminalUsage>("Usage");
+            var terminalUsageChange = item.AsPropertyChange<NodeTerminal, NationalInstruments.CommonModel.TerminalUsage>("Usage");
 
             // A terminal whose usage becomes SourceConstant gets its docked constant undocked.
             if (terminalUsageChange.IsValid
-                && terminalUsageChange.NewValue == CommonModel.TerminalUsage.SourceConstant)
+                && terminalUsageChange.NewValue == NationalInstruments.CommonModel.TerminalUsage.SourceConstant)
             {
                 var constant = terminalUsageChange.TargetElement.GetOppositeTerminal()?.Owner as Literal;
                 if (constant != null)

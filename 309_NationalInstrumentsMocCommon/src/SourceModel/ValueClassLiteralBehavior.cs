@@ -56,9 +56,9 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             get
             {
-                // The owner is reached through the explicit interface, so this needs the behavior
-                // to be attached to a literal.
-                ValriTor dataType = ((ILiteralBehavior)this).Owner.DataType;
+                // The owner is the literal the behavior belongs to, so this needs the behavior to be
+                // attached to a literal.
+                ValriTor dataType = ((ILiteralModel)Owner).DataType;
 
                 // User-defined classes show their short display name; any other type falls back to
                 // the generic resource name.

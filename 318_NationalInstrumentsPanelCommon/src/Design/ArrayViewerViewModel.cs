@@ -1,4 +1,13 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using NationalInstruments.Composition;
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.PanelCommon.Resources;
+using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.Design
@@ -9,13 +18,107 @@ namespace NationalInstruments.PanelCommon.Design
     /// <summary>
     /// The view model of the array control (<see cref="SourceModel.ArrayViewerModel"/>).
     /// </summary>
-    public class ArrayViewerViewModel : PanelLayoutControlViewModel
+    public class ArrayViewerViewModel : PanelLayoutControlViewModel, IArrayViewerViewModel
     {
+        /// <summary>
+        /// Shows or hides the horizontal scroll bar of the selected array controls (a check box: checked when it is
+        /// not hidden).
+        /// </summary>
+        public static readonly ICommandEx HorizontalScrollBarVisibilityCommand = new ShellSelectionRelayCommand(
+            (parameter, selection, host, site) => SetScrollBarVisibility(parameter, selection, true),
+            (parameter, selection, host, site) => CanSetScrollBarVisibility(parameter, selection, true))
+        {
+            LabelTitle = LocalizedStrings.ArrayViewerViewModel_HorizontalScrollBarVisibilityCommandName,
+            UniqueId = "NI.ArrayViewerViewModel:HorizontalScrollBarVisibilityCommand"
+        };
+
+        /// <summary>
+        /// Shows or hides the vertical scroll bar of the selected array controls (a check box: checked when it is not
+        /// hidden).
+        /// </summary>
+        public static readonly ICommandEx VerticalScrollBarVisibilityCommand = new ShellSelectionRelayCommand(
+            (parameter, selection, host, site) => SetScrollBarVisibility(parameter, selection, false),
+            (parameter, selection, host, site) => CanSetScrollBarVisibility(parameter, selection, false))
+        {
+            LabelTitle = LocalizedStrings.ArrayViewerViewModel_VerticalScrollBarVisibilityCommandName,
+            UniqueId = "NI.ArrayViewerViewModel:VerticalScrollBarVisibilityCommand"
+        };
+
+        /// <summary>
+        /// Shows or hides the index editor of the selected array controls (a check box: checked when it is visible).
+        /// </summary>
+        public static readonly ICommandEx IndexEditorVisibilityCommand = new ShellSelectionRelayCommand(OnSetIndexEditorVisibility, OnCanSetIndexEditorVisibility)
+        {
+            LabelTitle = LocalizedStrings.ArrayCommands_IndexVisiblityName,
+            UniqueId = "NI.ArrayViewerViewModel:IndexEditorVisibilityCommand"
+        };
+
         /// <summary>Initializes a new instance of the <see cref="ArrayViewerViewModel"/> class.</summary>
         /// <param name="model">The array control.</param>
         public ArrayViewerViewModel(Element model)
             : base(model)
         {
         }
+
+        /// <summary>Gets the model of the array's element control, or null when the array has none yet.</summary>
+        public Element ArrayElementModel => (Element as ArrayViewerModel)?.ArrayElement;
+
+        private static bool CanSetScrollBarVisibility(ICommandParameter parameter, IEnumerable<IViewModel> selection, bool horizontal)
+        {
+            var arrays = ShellCommandHelpers.GetSelectedModels<ArrayViewerModel>(selection).ToList();
+            if (parameter is ICheckableCommandParameter checkable)
+            {
+                checkable.IsChecked = arrays.Count > 0
+                    && arrays.All(array => (horizontal ? array.HorizontalScrollBarVisibility : array.VerticalScrollBarVisibility) != SMScrollBarVisibility.Hidden);
+            }
+            return arrays.Count > 0;
+        }
+
+        private static void SetScrollBarVisibility(ICommandParameter parameter, IEnumerable<IViewModel> selection, bool horizontal)
+        {
+            var arrays = ShellCommandHelpers.GetSelectedModels<ArrayViewerModel>(selection).ToList();
+            // A check box parameter already holds its toggled state when the command runs.
+            bool visible = (parameter as ICheckableCommandParameter)?.IsChecked
+                ?? arrays.Any(array => (horizontal ? array.HorizontalScrollBarVisibility : array.VerticalScrollBarVisibility) == SMScrollBarVisibility.Hidden);
+            var visibility = visible ? SMScrollBarVisibility.Visible : SMScrollBarVisibility.Hidden;
+            arrays.TransactOnElements(
+                horizontal ? "Set Horizontal ScrollBar Visibility" : "Set Vertical ScrollBar Visibility",
+                array =>
+                {
+                    if (horizontal)
+                    {
+                        array.HorizontalScrollBarVisibility = visibility;
+                    }
+                    else
+                    {
+                        array.VerticalScrollBarVisibility = visibility;
+                    }
+                });
+        }
+
+        private static bool OnCanSetIndexEditorVisibility(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var arrays = ShellCommandHelpers.GetSelectedModels<ArrayViewerModel>(selection).ToList();
+            if (parameter is ICheckableCommandParameter checkable)
+            {
+                checkable.IsChecked = arrays.Count > 0 && arrays.All(array => array.IndexVisibility == Visibility.Visible);
+            }
+            return arrays.Count > 0;
+        }
+
+        private static void OnSetIndexEditorVisibility(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var arrays = ShellCommandHelpers.GetSelectedModels<ArrayViewerModel>(selection).ToList();
+            bool visible = (parameter as ICheckableCommandParameter)?.IsChecked ?? arrays.Any(array => array.IndexVisibility != Visibility.Visible);
+            arrays.TransactOnElements("Set Index Visibility", array => array.IndexVisibility = visible ? Visibility.Visible : Visibility.Collapsed);
+        }
+    }
+
+    /// <summary>
+    /// Marks the view model of an array (the array control and 309's array constant): the array viewer tool shows its
+    /// commands for it, and a numeric inside one does not adapt to entered data.
+    /// </summary>
+    public interface IArrayViewerViewModel
+    {
     }
 }

@@ -84,9 +84,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>
         /// Gets or sets the element control (the array's single component); null removes it.
         /// </summary>
-        public Element ArrayElement
+        public UIModel ArrayElement
         {
-            get => Components.FirstOrDefault();
+            get => Components.FirstOrDefault() as UIModel;
             set
             {
                 var element = ArrayElement;
@@ -103,6 +103,13 @@ namespace NationalInstruments.PanelCommon.SourceModel
                     AddComponent(value);
                 }
             }
+        }
+
+        /// <inheritdoc />
+        Element IArrayModel.ArrayElement
+        {
+            get => ArrayElement;
+            set => ArrayElement = (UIModel)value;
         }
 
         /// <summary>Gets or sets the array value.</summary>

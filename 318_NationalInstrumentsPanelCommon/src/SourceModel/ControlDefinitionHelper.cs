@@ -10,6 +10,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.PanelCommon.Common;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.PanelCommon.SourceModel       
 {

@@ -64,4 +64,15 @@ public enum HtmlFrontPanelLocation
 
     /// <summary>The panel page shown by the execution engine.</summary>
     ExecutionEngineFrontPanel = 11,
+
+    // The two below are named by 309's type definition panels (GTypeControlDefinitionPanelModel.CreateDomModel and
+    // its DOM model).
+
+    /// <summary>The panel page of a native front panel view: it renders the panel itself and loads its static
+    /// resources under the versioned resource folder.</summary>
+    FromNativeFrontPanelView = 12,
+
+    /// <summary>The page of a single control or indicator: it loads no static resources and has no web application
+    /// element.</summary>
+    FromIndividualControlAndIndicator = 13,
 }

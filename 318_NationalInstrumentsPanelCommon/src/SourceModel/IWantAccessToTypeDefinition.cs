@@ -78,6 +78,16 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// Get whether the definition is valid.
         /// </summary>
         bool IsValid { get; }
+
+        /// <summary>
+        /// Gets the services of the type definition's element (its file, definition and referencing envoy).
+        /// </summary>
+        IElementServices ElementServices { get; }
+
+        /// <summary>
+        /// Gets the envoy that references the type definition.
+        /// </summary>
+        Envoy ReferencingEnvoy { get; }
     }
 
     /// <summary>
@@ -112,7 +122,34 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>
         /// There was a custom value in the control that would not be preserved by the type definition.
         /// </summary>
-        PreservingCustomValue = 2
+        PreservingCustomValue = 2,
+
+        /// <summary>
+        /// The type definition dependency is not resolved in every linked context of the control.
+        /// </summary>
+        DependencyNotResolvedInAllContexts = 4,
+
+        /// <summary>
+        /// The type definition dependency of a linked context resolved to another type definition.
+        /// </summary>
+        DependencyFromLinkedContextResolvedToDifferentType = 8
+    }
+
+    /// <summary>
+    /// Extensions of <see cref="TypeDefinitionRejectionReasons"/>.
+    /// </summary>
+    public static class TypeDefinitionRejectionReasonsExtensions
+    {
+        /// <summary>
+        /// Gets whether every bit of <paramref name="flag"/> is set in <paramref name="reasons"/>.
+        /// </summary>
+        /// <param name="reasons">The reasons.</param>
+        /// <param name="flag">The reason (or reasons) looked for.</param>
+        /// <returns>True if they are all set.</returns>
+        public static bool FlagIsSet(this TypeDefinitionRejectionReasons reasons, TypeDefinitionRejectionReasons flag)
+        {
+            return (reasons & flag) == flag;
+        }
     }
 
     /// <summary>

@@ -142,6 +142,17 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>
         /// Automatic format.
         /// </summary>
-        Automatic = 9
+        Automatic = 9,
+
+        /// <summary>
+        /// Absolute time format (the value shown as a time stamp); its digits are written as the automatic format's.
+        /// </summary>
+        AbsoluteTime = 10,
+
+        /// <summary>
+        /// Engineering format (exponents in multiples of three; 309's numeric constants offer it beside scientific); its
+        /// digits are written as the automatic format's.
+        /// </summary>
+        Engineering = 11
     }
 }

@@ -13,5 +13,13 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>Determines if native HTML panels are supported.</summary>
         public static bool IsNativeHtmlPanelEnabled =>
             NationalInstruments.FeatureToggles.FeatureToggleSupport.IsFeatureEnabled("PanelCommon.FeatureToggle.NativeHtmlPanel");
+
+        /// <summary>
+        /// Determines if new documents get a native HTML panel (the cache's "NativeHtmlPanelForNewDocuments" toggle,
+        /// which requires the native HTML panel toggle).
+        /// </summary>
+        public static bool IsNativeHtmlPanelForNewDocumentsEnabled =>
+            IsNativeHtmlPanelEnabled
+            && NationalInstruments.FeatureToggles.FeatureToggleSupport.IsFeatureEnabled("PanelCommon.FeatureToggle.NativeHtmlPanelForNewDocuments");
     }
 }

@@ -37,11 +37,27 @@ namespace NationalInstruments.PanelCommon.SourceModel
             }
         }
 
-        /// <summary>Gets the name of the type definition.</summary>
-        public QualifiedName Target => TargetName;
+        /// <summary>Gets or sets the name of the type definition.</summary>
+        public QualifiedName Target
+        {
+            get => TargetName;
+            set => TargetName = value;
+        }
 
         /// <summary>Gets the name the type definition was last resolved under, or an empty name.</summary>
         public QualifiedName LastResolvedTargetName => TypeDefinitionSupport.GetLastResolvedTargetName(this);
+
+        /// <summary>
+        /// Gets the name the type definition was last resolved under, or an empty name.
+        /// </summary>
+        /// <returns>The name.</returns>
+        public QualifiedName GetLastResolvedTargetName() => TypeDefinitionSupport.GetLastResolvedTargetName(this);
+
+        /// <summary>
+        /// Sets the name the type definition was last resolved under (an empty name clears it).
+        /// </summary>
+        /// <param name="name">The name.</param>
+        public void SetLastResolvedTargetName(QualifiedName name) => TypeDefinitionSupport.SetLastResolvedTargetName(this, name);
 
         /// <summary>Gets the envoy of the type definition the dependency resolved to, or null.</summary>
         public Envoy SelectedTargetEnvoy => SelectedQualifiedTarget;

@@ -41,6 +41,9 @@ namespace NationalInstruments.VI.Design
             EditControlViewModel.Info.RootElement is FrontPanel ? FrontPanelUnplacedItems : DiagramUnplacedItems;
 
         private readonly DockedUnplacedItemsPaletteControl _unplacedItemsControl;
+
+        /// <inheritdoc />
+        IDockedPaletteControl IDockedPaletteViewModel.DockedPaletteControl => _unplacedItemsControl;
         private readonly List<ILockVIDocument> _lockVIDocuments = new List<ILockVIDocument>();
         private readonly List<ILockDocument> _lockDocuments = new List<ILockDocument>();
         private ImageSource _imageHasItems;

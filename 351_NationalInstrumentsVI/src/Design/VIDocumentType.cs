@@ -23,7 +23,7 @@ namespace NationalInstruments.VI.Design
     /// Export definition for <see cref="VIDocumentType"/>.
     /// </summary>
     [PreserveAttribute(AllMembers = true)]
-    [ExportDocumentAndFileType(typeof(VIDocument), VirtualInstrument.ModelDefinitionTypeKeyword,
+    [ExportDocumentAndFileType(typeof(VIDocument), VirtualInstrument.VIModelDefinitionType,
         typeof(VIDocumentType),
         ".gvi", true, "Icons\\NationalInstruments.VI.ico",
         keywordSortOrder: 0.109, editorSortOrder: 0,

@@ -101,7 +101,7 @@ namespace NationalInstruments.VI.Dfir
         /// <inheritdoc/>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.DuringAssetExtraction;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc/>

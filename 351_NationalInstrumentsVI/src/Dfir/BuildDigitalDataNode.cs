@@ -109,7 +109,7 @@ namespace NationalInstruments.VI.Dfir
         /// <inheritdoc/>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.DecomposeWhenPolymorphic;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc/>

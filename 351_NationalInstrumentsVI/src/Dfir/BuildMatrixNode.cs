@@ -181,7 +181,7 @@ namespace NationalInstruments.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // The node is never decomposed, so DecomposeAsync must not be reached.
-            return DecomposeStrategy.NeverDecompose;
+            return DecomposeStrategy.Never;
         }
 
         /// <inheritdoc/>

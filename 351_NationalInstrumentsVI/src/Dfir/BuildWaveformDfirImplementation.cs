@@ -160,7 +160,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // This node has no lowered form of its own and is always replaced by the property
             // node.
-            return DecomposeStrategy.Always;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         /// <inheritdoc />

@@ -138,7 +138,7 @@ namespace NationalInstruments.VI.Dfir
         /// <returns>The DecomposeStrategy that dictates when this node should be decomposed.</returns>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.DecomposeWhenPolymorphic;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc/>

@@ -143,7 +143,7 @@ namespace NationalInstruments.VI.Dfir
 		public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
 		{
 			// Always lowered, since the node has no behaviour of its own beyond the method call.
-			return DecomposeStrategy.Always;
+			return DecomposeStrategy.BeforeSemanticAnalysis;
 		}
 
 		protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)

@@ -90,7 +90,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Always decompose, so this node never reaches code generation itself and is replaced
             // by a Method Call node every time.
-            return DecomposeStrategy.Always;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         /// <summary>

@@ -127,7 +127,7 @@ namespace NationalInstruments.VI.Dfir
         /// <inheritdoc />
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.BeforeTypePropagation;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
     }
 }

@@ -709,7 +709,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // The node never runs as itself; it is always replaced by the native call subgraph
             // built in DecomposeAsync.
-            return DecomposeStrategy.Always;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
     }
 }

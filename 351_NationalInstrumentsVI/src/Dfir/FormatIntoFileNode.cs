@@ -209,7 +209,7 @@ namespace NationalInstruments.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // Decomposition is handled elsewhere, so DecomposeAsync is not expected to be called.
-            return DecomposeStrategy.DecomposeManually;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <summary> This node is always Decomposed Manually </summary>

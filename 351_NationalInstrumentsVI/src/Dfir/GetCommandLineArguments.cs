@@ -188,7 +188,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Decomposed only during compilation, so the editor sees this plug-in node rather than
             // its native call.
-            return DecomposeStrategy.Compilation;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc />

@@ -103,7 +103,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Decomposition is deferred until compiling, so analysis works on this node's own
             // terminals rather than the native call.
-            return DecomposeStrategy.WhenCompiling;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
         
         /// <summary>

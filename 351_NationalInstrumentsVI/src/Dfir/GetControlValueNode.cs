@@ -161,7 +161,7 @@ namespace NationalInstruments.VI.Dfir
         /// <inheritdoc />
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.Compilation;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc />

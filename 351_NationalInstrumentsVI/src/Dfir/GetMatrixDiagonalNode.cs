@@ -151,7 +151,7 @@ namespace NationalInstruments.VI.Dfir
             // Compiled code code generator does not understand how to lower this node, it
             // is up to the plugin to lower themselves into something that the compiled code
             // code generator can handle.
-            return DecomposeStrategy.DuringLoweringPass2;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc />

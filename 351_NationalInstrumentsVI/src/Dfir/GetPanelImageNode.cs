@@ -80,7 +80,7 @@ namespace NationalInstruments.VI.Dfir
 
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.DuringAssetExtraction;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         public override Task DecomposeAsync(NationalInstruments.Dfir.Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)

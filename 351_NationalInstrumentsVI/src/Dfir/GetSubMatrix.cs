@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.Dfir
         }
 
         /// <inheritdoc/>
-        public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo) => DecomposeStrategy.DecomposeAfterAnalysis;
+        public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo) => DecomposeStrategy.AfterSemanticAnalysis;
 
         /// <inheritdoc/>
 #pragma warning disable CS0672

@@ -285,7 +285,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // The node never reaches code generation itself. It is always replaced by a function
             // call during compile.
-            return DecomposeStrategy.DecomposeWhenCompiling;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <summary>

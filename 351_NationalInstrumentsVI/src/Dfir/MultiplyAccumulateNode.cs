@@ -273,7 +273,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // The node is always broken down into primitives when DFIR is created, never kept as a
             // single node.
-            return DecomposeStrategy.DecomposeAtDfirCreation;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         /// <summary>

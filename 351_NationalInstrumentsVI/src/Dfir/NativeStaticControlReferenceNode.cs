@@ -203,7 +203,7 @@ namespace NationalInstruments.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // Decomposition happens only when a target needs it. Otherwise the node stays whole.
-            return DecomposeStrategy.WhenRequired;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)

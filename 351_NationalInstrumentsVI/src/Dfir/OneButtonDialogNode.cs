@@ -94,7 +94,7 @@ namespace NationalInstruments.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // Replaced during semantic analysis, so DecomposeAsync is never expected to run.
-            return DecomposeStrategy.SemanticAnalysis;
+            return DecomposeStrategy.Never;
         }
 
         /// <inheritdoc />

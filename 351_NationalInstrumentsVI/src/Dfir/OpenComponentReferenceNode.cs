@@ -140,7 +140,7 @@ namespace NationalInstruments.VI.Dfir
 		public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
 		{
 			// Replaced during semantic analysis, so DecomposeAsync throws instead of decomposing.
-			return DecomposeStrategy.SemanticAnalysis;
+			return DecomposeStrategy.Never;
         }
 		#endregion
 

@@ -68,7 +68,7 @@ namespace NationalInstruments.VI.Dfir
         /// </summary>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.Always;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         /// <summary>

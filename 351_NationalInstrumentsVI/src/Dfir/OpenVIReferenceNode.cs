@@ -186,7 +186,7 @@ namespace NationalInstruments.VI.Dfir
       {
           // The node is always replaced by its native call form at compile time, whatever the
           // target.
-          return DecomposeStrategy.DecomposeWhenCompiling;
+          return DecomposeStrategy.AfterSemanticAnalysis;
       }
 
     /// <inheritdoc />

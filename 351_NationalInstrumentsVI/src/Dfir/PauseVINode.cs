@@ -160,7 +160,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Lowering happens at untyped time, so DecomposeAsync runs before the typed node
             // stage.
-            return DecomposeStrategy.DecomposeAtUntypedTime;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         /// <inheritdoc/>

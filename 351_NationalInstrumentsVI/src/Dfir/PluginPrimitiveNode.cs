@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Every plugin primitive is lowered at compile time, because these primitives have no
             // native implementation.
-            return DecomposeStrategy.DecomposeAtCompileTime;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc />

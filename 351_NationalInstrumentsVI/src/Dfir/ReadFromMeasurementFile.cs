@@ -192,7 +192,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Decomposition into the subroutine call happens only on demand rather than at every
             // compile.
-            return DecomposeStrategy.OnDemand;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
     }
 }

@@ -174,7 +174,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Decomposition happens before type propagation, so the native calls built here must
             // get their types from the decomposed graph.
-            return DecomposeStrategy.BeforeTypePropagation;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         /// <inheritdoc/>

@@ -326,7 +326,7 @@ namespace NationalInstruments.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // The node is not decomposed in this pass. DecomposeAsync below always throws.
-            return DecomposeStrategy.Later;
+            return DecomposeStrategy.Never;
         }
 
         /// <summary>

@@ -267,7 +267,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // There is no direct implementation of this node, so it must always be lowered to the
             // native call.
-            return Dfir.Plugin.DecomposeStrategy.Always;
+            return Dfir.Plugin.DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         /// <inheritdoc/>

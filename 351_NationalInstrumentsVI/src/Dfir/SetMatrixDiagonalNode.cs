@@ -206,7 +206,7 @@ namespace NationalInstruments.VI.Dfir
         /// <inheritdoc/>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.Normal;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc/>

@@ -238,7 +238,7 @@ namespace NationalInstruments.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             //When In doubt, decompose.
-            return DecomposeStrategy.WhenInDoubt;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)

@@ -298,7 +298,7 @@ public sealed class ThreeButtonDialogNode : PluginNode
     {
         // Decomposition is requested during the decomposition phase, yet DecomposeAsync throws;
         // the node relies on being handled before its DecomposeAsync is ever reached.
-        return DecomposeStrategy.DuringDecomposition;
+        return DecomposeStrategy.Never;
     }
 
     /// <summary>

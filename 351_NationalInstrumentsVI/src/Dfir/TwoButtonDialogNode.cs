@@ -151,7 +151,7 @@ namespace NationalInstruments.VI.Dfir
             // Decomposition is requested after data volatility propagation, yet DecomposeAsync
             // below throws, so this strategy must not lead to an actual decompose call for this
             // node.
-            return DecomposeStrategy.AfterDataVolatilityPropagation;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <summary>The default text to use for the "true" button ("OK")</summary>

@@ -135,7 +135,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // DecomposeInPlace is returned for every target, so this node is always replaced by
             // the native call built in DecomposeAsync and never reaches code generation itself.
-            return DecomposeStrategy.DecomposeInPlace;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <summary>

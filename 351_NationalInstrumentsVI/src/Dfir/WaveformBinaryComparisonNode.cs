@@ -324,7 +324,7 @@ namespace NationalInstruments.VI.Dfir
                 return AsyncHelpers.CompletedTask;
             }
 
-            PropertyNode analogWaveformDestructuringProperty = PropertyNode.Create(diagram, SolvaNia.DoubleAnalogWaveform, isBoundToInstance: false);
+            PropertyNode analogWaveformDestructuringProperty = PropertyNode.Create(diagram, SolvaNia.DoubleAnalogWaveform, false);
             analogWaveformDestructuringProperty.PullInstanceTypeFromConnectedTerminal = true;
             analogWaveformDestructuringProperty.AddPropertyItem(NIFieldAccessPolicies.ReadOnly, SolvaNia.DoubleArray1D, "Y");
             var analogWaveformDataBuffer = analogWaveformDestructuringProperty.PropertyItems[0].Terminal;

@@ -113,7 +113,7 @@ namespace NationalInstruments.VI.Dfir
         // its dynamic override, which is choosen by checking the input error terminal's wired status.
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.Dataflow;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         public override Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)

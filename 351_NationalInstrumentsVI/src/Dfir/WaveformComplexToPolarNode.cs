@@ -87,7 +87,7 @@ namespace NationalInstruments.VI.Dfir
         public override Dfir.Plugin.DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // This node has no runtime form of its own and is always rewritten into primitives.
-            return Dfir.Plugin.DecomposeStrategy.Always;
+            return Dfir.Plugin.DecomposeStrategy.BeforeSemanticAnalysis;
         }
         
         /// <inheritdoc/>

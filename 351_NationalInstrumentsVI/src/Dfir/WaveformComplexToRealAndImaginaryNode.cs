@@ -85,7 +85,7 @@ namespace NationalInstruments.VI.Dfir
         public override Dfir.Plugin.DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // This node is always replaced by primitives during decomposition.
-            return Dfir.Plugin.DecomposeStrategy.Always;
+            return Dfir.Plugin.DecomposeStrategy.BeforeSemanticAnalysis;
         }
         
         /// <inheritdoc/>

@@ -176,7 +176,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // The node has no direct implementation and is always replaced by the scripted
             // diagram.
-            return DecomposeStrategy.Always;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         public override Task DecomposeAsync(NationalInstruments.Dfir.Diagram diagram, DecompositionTerminalAssociator terminalAssociator, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)

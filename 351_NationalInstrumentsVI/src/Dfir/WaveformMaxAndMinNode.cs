@@ -244,7 +244,7 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="targetInfo"></param>
         /// <include file="..\VI.Dfir\DataTypes\usertypedoc.xml" path="Types/Docs/UserType[@Name='WaveformMaxAndMinNode']/Method[@Name='DecomposeWhen']/*" />
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
-            => DecomposeStrategy.Smart;
+            => DecomposeStrategy.AfterSemanticAnalysis;
 
         /// <summary>
         /// Build waveform from the instanceInTerminal of the PropertyNode.

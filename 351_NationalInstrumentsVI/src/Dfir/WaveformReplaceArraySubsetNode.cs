@@ -169,7 +169,7 @@ namespace NationalInstruments.VI.Dfir
         /// <inheritdoc />
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.DuringReplacementPhase;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc />

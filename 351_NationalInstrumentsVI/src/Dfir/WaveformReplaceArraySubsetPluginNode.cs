@@ -196,7 +196,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Decomposition replaces this node where it stands with the property and
             // ReplaceArraySubset nodes built below.
-            return DecomposeStrategy.InPlace;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <inheritdoc />

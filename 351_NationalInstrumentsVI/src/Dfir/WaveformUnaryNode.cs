@@ -156,11 +156,11 @@ namespace NationalInstruments.VI.Dfir
         }
 
         /// <summary>
-        /// Overridden to return DecomposeStrategy.Always.
+        /// Overridden to return DecomposeStrategy.BeforeSemanticAnalysis.
         /// </summary>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.Always;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         /// <summary>

@@ -510,6 +510,6 @@ namespace NationalInstruments.VI.Dfir
 		/// Returns when this node should be decomposed in relation to DFIR optimization.
 		/// </summary>
 		/// <param name="targetInfo">Target info.</param>
-        public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo) { return DecomposeStrategy.DecomposeDuringDfirOptimization; }
+        public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo) { return DecomposeStrategy.AfterSemanticAnalysis; }
 	}
 }

@@ -129,7 +129,7 @@ namespace NationalInstruments.VI.DfirBuilder
 
         public DecomposeStrategy DecomposeWhen(PropertyNode propertyNode, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.Overriden;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <summary>

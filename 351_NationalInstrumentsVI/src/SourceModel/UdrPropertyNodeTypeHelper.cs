@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public bool IncludeFilterInRightRail { get; set; }
 
-        public IPropertyNodeFilter CreateFilter(string identifier)
+        public virtual IPropertyNodeFilter CreateFilter(string identifier)
         {
             return new UdrPropertyNodeFilter(identifier);
         }

@@ -31,5 +31,8 @@ namespace NationalInstruments.Compiler
         Linking = SemanticAnalysis,
         Reflection = SemanticAnalysis,
         PostReflect = SemanticAnalysis,
+
+        // Named by the system designer: a message without an original phase is a front end (semantic analysis) error.
+        FrontEnd = SemanticAnalysis,
     }
 }

@@ -43,6 +43,10 @@ namespace NationalInstruments.Compiler
         PreviouslyHadErrorAndNotYetFinished,
 
         // Named by the common model's non-compiling types: their compile completes with an empty built package.
-        EmptyBuiltPackage = Complete
+        EmptyBuiltPackage = Complete,
+
+        // Named by the system designer's shared resource compile handler: the cache entry of a rebuilt top level is that
+        // of a completed compile.
+        RebuiltTopLevel = Complete,
     }
 }

@@ -271,6 +271,28 @@ namespace NationalInstruments.Dfir
             return _terminals.FirstOrDefault(terminal => terminal.Identifier == identifier);
         }
 
+        /// <summary>
+        /// Gets the terminal named <paramref name="name"/> (see <see cref="Terminal.Name"/>), or null when the node has none;
+        /// nodes that keep their own table of names override it.
+        /// </summary>
+        /// <param name="name">The terminal's name.</param>
+        /// <returns>The first terminal of that name.</returns>
+        public virtual Terminal GetTerminalByName(string name)
+        {
+            return _terminals.FirstOrDefault(terminal => terminal.Name == name);
+        }
+
+        /// <summary>
+        /// Gets the name of the terminal at <paramref name="index"/>: its identifier, unless the node names its terminals
+        /// itself.
+        /// </summary>
+        /// <param name="index">The terminal's index.</param>
+        /// <returns>The name.</returns>
+        protected internal virtual string GetTerminalNameByIndex(int index)
+        {
+            return _terminals[index].Identifier;
+        }
+
         /// <summary>Adds a named terminal of <paramref name="direction"/> and no type at the end.</summary>
         /// <param name="direction">The direction.</param>
         /// <param name="identifier">The terminal's name.</param>

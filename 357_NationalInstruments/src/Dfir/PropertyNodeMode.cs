@@ -7,5 +7,10 @@ namespace NationalInstruments.Dfir
     {
         InstanceProperties = 0,
         SharedProperties = 1,
+
+        // The names the common model's property node gives the modes: Reference, a node wired to an instance (it has the
+        // instance in/out terminals); Value, a node without an instance terminal.
+        Reference = InstanceProperties,
+        Value = SharedProperties,
     }
 }

@@ -163,6 +163,9 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public int Index { get; internal set; }
 
+        /// <summary>Gets the terminal's name, as its node names the terminal at its index.</summary>
+        public string Name => ParentNode.GetTerminalNameByIndex(Index);
+
         /// <summary>
         /// Gets the First DFIR structure or Diagram that contains the Terminal.
         /// </summary>

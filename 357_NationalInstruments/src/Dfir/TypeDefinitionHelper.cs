@@ -190,7 +190,7 @@ namespace NationalInstruments.Dfir
         /// <param name="propertyType">The type of the data being read or written from the property.</param>
         /// <param name="fieldAccess">Whether the owner allows read access, write access, or both.</param>
         public static ValriTor CreatePlaceholderMethodTypeForPropertyAccess(
-            CompilableDefinitionName methodCallTargetName,
+            this CompilableDefinitionName methodCallTargetName,
             ValriTor instanceDataType,
             ValriTor propertyType,
             NIFieldAccessPolicies fieldAccess)

@@ -213,6 +213,17 @@ namespace NationalInstruments.Core
 		}
 
 		/// <summary>
+		/// Initializes a new instance of the <see cref="ChoiceCommandParameterChoice"/> class shown by its text alone
+		/// (362's graph command choices).
+		/// </summary>
+		/// <param name="value">value of the choice that the property containing this choice will be set to</param>
+		/// <param name="label">text denoting the value of the choice</param>
+		public ChoiceCommandParameterChoice(object value, string label)
+			: this(value, PlatformImage.NullImage, label)
+		{
+		}
+
+		/// <summary>
 		/// Convenience constructor to create a choice from a <see cref="ICommandEx"/> object.
 		/// </summary>
 		/// <param name="value">value to associate with the choice to enable selecting it</param>

@@ -115,6 +115,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Shows a message owned by <paramref name="owner"/> under <paramref name="caption"/> with an OK button, and waits for
+        /// the box to close (362's image commands and 259's package editors call it).
+        /// </summary>
+        public static MessageBoxResult Show(Window owner, string messageBoxText, string caption)
+        {
+            return Show(owner, messageBoxText, caption, NIMessageBoxButton.OK, null, null, null, null, NIMessageBoxImage.None);
+        }
+
+        /// <summary>
         /// Shows a message box with <paramref name="button"/> and <paramref name="image"/>, and waits for it to close.
         /// </summary>
         public static MessageBoxResult Show(string messageBoxText, string caption, NIMessageBoxButton button, MessageBoxImage image)

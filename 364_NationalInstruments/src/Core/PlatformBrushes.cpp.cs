@@ -329,6 +329,12 @@ namespace NationalInstruments.Core
         /// <summary>Gets the cool white brush (as <see cref="NICoolWhiteBrush"/>).</summary>
         public static PlatformBrush NICoolWhite => NICoolWhiteBrush;
 
+        /// <summary>Gets the white brush (as <see cref="NIWhiteBrush"/>; the system designer names it so).</summary>
+        public static PlatformBrush NIWhite => NIWhiteBrush;
+
+        /// <summary>Gets the backdrop gray brush (as <see cref="NIBackdropGrayBrush"/>; the system designer names it so).</summary>
+        public static PlatformBrush NIBackdropGray => NIBackdropGrayBrush;
+
         public static PlatformBrush NIHighlightBrush
         {
             get

@@ -8,6 +8,9 @@ namespace NationalInstruments.Core
         Visible = 0,
         Hidden = 1,
         Collapsed = 2,
+
+        // Named by the common model's tool bar items (a separator, a drop-down): shown always, that is visible.
+        Always = Visible,
     }
 }
 

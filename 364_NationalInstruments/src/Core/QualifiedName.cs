@@ -177,6 +177,15 @@ namespace NationalInstruments.Core
             return other != null && !IsEmpty && other.EndsWith(this);
         }
 
+        /// <summary>
+        /// Whether the name is another name, or its beginning identifiers (the counterpart of
+        /// <see cref="MatchesAllOrEndingSegmentOf"/>; the common model matches a base type dependency's target so).
+        /// </summary>
+        public bool MatchesAllOrBeginningSegmentOf(QualifiedName other)
+        {
+            return other != null && !IsEmpty && other.BeginsWith(this);
+        }
+
         public QualifiedName Add(string identifier)
         {
             return new QualifiedName(_identifiers.Concat(new[] { identifier }).ToArray());

@@ -370,5 +370,86 @@ namespace NationalInstruments.DataTypes
         {
             visitor.VisitClassBuilder(this);
         }
+
+        /// <summary>
+        /// Points the members of this class (fields, properties, parameters, also of nested types) whose type stands for
+        /// <paramref name="otherClass"/> (a class of the same qualified name) at <paramref name="otherClass"/> itself, and
+        /// the members of <paramref name="otherClass"/> that stand for this class at this builder, so that classes that
+        /// refer to each other are built against each other's builders.
+        /// </summary>
+        /// <param name="otherClass">The builder of a class this class refers to.</param>
+        public void UpdateClassesToPointToEachOther(NIClassBuilder otherClass)
+        {
+            if (otherClass == null || otherClass == this)
+            {
+                return;
+            }
+            ClassReferenceWalker.PointAt(this, otherClass);
+            ClassReferenceWalker.PointAt(otherClass, this);
+        }
+
+        /// <summary>
+        /// Walks a class's builders and points the members whose type stands for a class at that class's builder.
+        /// </summary>
+        private sealed class ClassReferenceWalker : RecursiveTypeBuilderWalker
+        {
+            private readonly NIClassBuilder _target;
+            private readonly QualifiedName _targetName;
+
+            private ClassReferenceWalker(NIClassBuilder target)
+            {
+                _target = target;
+                _targetName = target.GetTypeDefinitionQualifiedName();
+            }
+
+            public static void PointAt(NIClassBuilder root, NIClassBuilder target)
+            {
+                new ClassReferenceWalker(target).DispatchToTypeBuilder(root);
+            }
+
+            public override void VisitFieldBuilder(NIFieldBuilder fieldBuilder)
+            {
+                if (!PointAtTarget(fieldBuilder))
+                {
+                    base.VisitFieldBuilder(fieldBuilder);
+                }
+            }
+
+            public override void VisitPropertyBuilder(NIPropertyBuilder propertyBuilder)
+            {
+                if (!PointAtTarget(propertyBuilder))
+                {
+                    base.VisitPropertyBuilder(propertyBuilder);
+                }
+            }
+
+            public override void VisitParameterBuilder(NIParameterBuilder parameterBuilder)
+            {
+                if (!PointAtTarget(parameterBuilder))
+                {
+                    base.VisitParameterBuilder(parameterBuilder);
+                }
+            }
+
+            // True when the member's type is the target (now or after this call): its type is then not walked.
+            private bool PointAtTarget(ValriTorNamePairBuilder member)
+            {
+                var typeBuilder = member.DataTypeBuilder;
+                if (typeBuilder == _target)
+                {
+                    return true;
+                }
+                bool standsForTarget = typeBuilder is NIClassBuilder classBuilder
+                    ? classBuilder.GetTypeDefinitionQualifiedName() == _targetName
+                    : typeBuilder is NIAttributedBuilder attributedBuilder
+                        && attributedBuilder.AttributedType.IsClass()
+                        && attributedBuilder.AttributedType.GetTypeDefinitionQualifiedName() == _targetName;
+                if (standsForTarget)
+                {
+                    member.DataTypeBuilder = _target;
+                }
+                return standsForTarget;
+            }
+        }
     }
 }

@@ -109,5 +109,15 @@ namespace NationalInstruments.DynamicProperties
         // Named by the distributions' output type: a property that is written with its element, as every property is
         // unless it is marked DoNotPersist; no flag of its own.
         Serialized = None,
+        // Named by the common model's property item terminal, which overrides its direction's metadata (not serialized
+        // on wireable terminals) with it so the saved direction goes with the terminal: written even at its default.
+        OutputSerializableProperty = SerializationRequired,
+        // Named by the system designer's dynamic property symbols (AsNonPersistent, AsNonCopyable) and its merge source
+        // (an internal symbol, neither shown nor scriptable): the flags of those meanings.
+        NonPersistent = DoNotPersist,
+        NonCopyable = DoNotCopy,
+        Internal = Private,
+        // Named by the components' debug-launch flag: its value is set as every property's is; no flag of its own.
+        PreferRawCompareExchangeSet = None,
     }
 }

@@ -27,6 +27,8 @@ namespace NationalInstruments.CommonModel
 
         /// <summary>The control must adapt to take the type.</summary>
         AdaptionRequired,
+        // A binding fits only when the data is latched (309's data items then make a latched default data item).
+        CompatibleIfLatched,
 
         // 362's graph type moderators answer so for the data types a graph plots: the same as Compatible.
         CanCompile = Compatible,

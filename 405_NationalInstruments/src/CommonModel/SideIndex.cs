@@ -21,7 +21,30 @@ namespace NationalInstruments.CommonModel
         LeftTop,
 
         /// <summary>The right or the bottom side.</summary>
-        RightOrBottom
+        RightOrBottom,
+
+        /// <summary>A terminal that can't be wired on any side (341's system diagram ports).</summary>
+        NotConnectable = 6,
+
+        /// <summary>No side is known (the side of <see cref="SideIndex.Unknown"/>).</summary>
+        Unknown = -1,
+
+        /// <summary>The name 341's system diagram gives a terminal with no side: <see cref="Unknown"/>.</summary>
+        None = Unknown,
+
+        // The compass names 341's system diagram (and 307) give the sides.
+
+        /// <summary>The top side: <see cref="Top"/>.</summary>
+        North = Top,
+
+        /// <summary>The right side: <see cref="Right"/>.</summary>
+        East = Right,
+
+        /// <summary>The bottom side: <see cref="Bottom"/>.</summary>
+        South = Bottom,
+
+        /// <summary>The left side: <see cref="Left"/>.</summary>
+        West = Left
     }
 
     /// <summary>

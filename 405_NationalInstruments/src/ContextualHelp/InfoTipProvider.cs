@@ -19,6 +19,9 @@ namespace NationalInstruments.ContextualHelp
 
         /// <summary>The tip shows when its element is clicked (a disabled entry that tells why it is disabled).</summary>
         OnMouseClick,
+
+        /// <summary>No behavior of its own: the same as <see cref="ConditionallyHide"/>.</summary>
+        None = ConditionallyHide,
     }
 
     /// <summary>
@@ -85,9 +88,22 @@ namespace NationalInstruments.ContextualHelp
                 return;
             }
             provider.Description = description;
-            toolTip.DataContext = provider;
-            toolTip.Content = provider.Title;
+            provider.ConfigureToolTip(toolTip, null);
             ToolTipService.SetIsEnabled(element, provider.ShouldShow);
+        }
+
+        /// <summary>Makes a tool tip show this provider: its data context and title, and the given style when there is one
+        /// (a provider whose items have their own look passes its style in).</summary>
+        /// <param name="toolTip">The tool tip.</param>
+        /// <param name="explicitStyle">The style of the tool tip, or null to keep its style.</param>
+        protected virtual void ConfigureToolTip(ToolTip toolTip, Style explicitStyle)
+        {
+            toolTip.DataContext = this;
+            toolTip.Content = Title;
+            if (explicitStyle != null)
+            {
+                toolTip.Style = explicitStyle;
+            }
         }
 
         /// <summary>Detaches the provider from a tool tip.</summary>

@@ -64,6 +64,31 @@ namespace NationalInstruments.ContextualHelp
         /// <summary>Sets the info tip of an element; null or an empty text removes it.</summary>
         /// <param name="element">The element.</param>
         /// <param name="description">The text.</param>
+        /// <summary>Gets the description the user wrote for an element (its context help text).</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="emptyWhenNone">Whether an element with no description gives an empty string (else null).</param>
+        /// <returns>The description.</returns>
+        public static string GetUserCreatedDescription(Element element, bool emptyWhenNone)
+        {
+            return GetDocumentationForHelpType(element, HelpTypes.ContextHelp) ?? (emptyWhenNone ? string.Empty : null);
+        }
+
+        /// <summary>Sets the description the user wrote for an element (its context help text); an empty one clears it.</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="description">The description.</param>
+        public static void SetUserCreatedDescription(this Element element, string description)
+        {
+            var symbol = GetPropertySymbol(HelpTypes.ContextHelp);
+            if (string.IsNullOrEmpty(description))
+            {
+                element.ClearValue(symbol);
+            }
+            else
+            {
+                element.TrySetValue(symbol, description);
+            }
+        }
+
         public static void SetInfoTipDescription(this Element element, string description)
         {
             if (string.IsNullOrEmpty(description))

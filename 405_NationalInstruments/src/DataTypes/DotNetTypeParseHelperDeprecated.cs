@@ -138,6 +138,18 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Converts a .Net type to an ValriTor, resolving the type ids of its properties with
+        /// <paramref name="propertyTypeResolver"/> (no property describer or host).
+        /// </summary>
+        /// <param name="mainType">Input .Net type.</param>
+        /// <param name="propertyTypeResolver">The type resolver for the type ids of the properties.</param>
+        /// <returns>An ValriTor based on mainType. Will have an assigned parent.</returns>
+        public static ValriTor ConvertDotNetTypeToValriTorDeprecated(this Type mainType, IDiagramTypeIdResolver propertyTypeResolver)
+        {
+            return ConvertDotNetTypeToValriTorCoreDeprecated(mainType, null, null, propertyTypeResolver, null);
+        }
+
+        /// <summary>
         /// Converts a .Net type to an ValriTor.
         /// </summary>
         /// <param name="mainType">Input .Net type.</param>

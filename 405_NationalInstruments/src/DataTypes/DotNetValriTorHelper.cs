@@ -124,9 +124,21 @@ namespace NationalInstruments.DataTypes
         /// <param name="host">The composition host, or null.</param>
         /// <param name="typeResolver">Resolves the custom type ids of the proxy's properties, or null.</param>
         /// <returns>The reference type.</returns>
-        public static ValriTor CreateControlReferenceValriTorForDotNetType(Type proxyType, NationalInstruments.SourceModel.IDescribePropertyType propertyDescriber, NationalInstruments.Composition.ICompositionHost host, IDiagramTypeIdResolver typeResolver = null)
+        public static ValriTor CreateControlReferenceValriTorForDotNetType(Type proxyType, NationalInstruments.SourceModel.IDescribePropertyType propertyDescriber, NationalInstruments.Composition.ICompositionHost host = null, IDiagramTypeIdResolver typeResolver = null)
         {
             return proxyType.ConvertDotNetTypeToValriTorDeprecated(propertyDescriber, host, typeResolver);
+        }
+
+        /// <summary>
+        /// Makes the type of a reference to a control whose proxy is the .NET class <paramref name="proxyType"/>, with no
+        /// composition host (the form 309's control method nodes and 351's VI reference helpers call).
+        /// </summary>
+        /// <param name="proxyType">The .NET type of the proxy.</param>
+        /// <param name="propertyDescriber">Describes the types of the proxy's properties, or null.</param>
+        /// <returns>The reference type.</returns>
+        public static ValriTor CreateControlReferenceValriTorForDotNetType(Type proxyType, NationalInstruments.SourceModel.IDescribePropertyType propertyDescriber)
+        {
+            return CreateControlReferenceValriTorForDotNetType(proxyType, propertyDescriber, null);
         }
     }
 }

@@ -49,6 +49,35 @@ namespace NationalInstruments.Design
 
         /// <summary>The smallest height of a large button.</summary>
         public const double LargeButtonMinimumHeight = 48;
+
+        /// <summary>
+        /// Attaches the command to the button and, unless the button shows the command's label as a plain tool tip,
+        /// sets up its info tip (<see cref="SetupInfoTip"/>).
+        /// </summary>
+        /// <param name="command">The command.</param>
+        /// <param name="visual">The button.</param>
+        /// <param name="context">The attach context.</param>
+        public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
+        {
+            base.Attach(command, visual, context);
+            if (command != null && !ShowToolTip && visual.Visual is System.Windows.FrameworkElement)
+            {
+                SetupInfoTip(command, visual);
+            }
+        }
+
+        /// <summary>
+        /// Sets up the button's info tip: the command's label as its title (derived factories change how it shows).
+        /// </summary>
+        /// <param name="command">The command.</param>
+        /// <param name="visual">The button.</param>
+        protected virtual void SetupInfoTip(ICommandEx command, PlatformVisual visual)
+        {
+            if (!string.IsNullOrEmpty(command.LabelTitle))
+            {
+                NationalInstruments.ContextualHelp.InfoTipFramework.SetupInfoTip(visual, command.LabelTitle, (string)null);
+            }
+        }
     }
 
     /// <summary>

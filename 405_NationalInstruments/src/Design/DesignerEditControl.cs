@@ -47,6 +47,15 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets whether the designer shows errors on its elements.</summary>
         public bool ShowErrorAdorners { get; set; }
 
+        /// <summary>Gets the edit control that was active last in the active document of a host's document manager, or
+        /// null when no document is active.</summary>
+        /// <param name="host">The host.</param>
+        /// <returns>The edit control, or null.</returns>
+        public static DocumentEditControl GetActiveDesignerControl(NationalInstruments.Composition.ICompositionHost host)
+        {
+            return Document.GetActiveDocument(host)?.LastActiveEditor;
+        }
+
         /// <summary>Gets the view model of the designer a visual is in, or null when it is in none.</summary>
         /// <param name="visual">The visual.</param>
         /// <returns>The designer's view model.</returns>
@@ -82,6 +91,8 @@ namespace NationalInstruments.Design
                 EditPanel = EditPanel,
             };
             SetValue(DesignerProperty, ViewModel);
+            _shownDefinition = ViewModel.Definition;
+            _shownDefinition?.AttachUI();
             if (root != null && editControl.DataContext == root && ViewModel.FindOrCreateViewModelForModel(null, root) is ElementViewModel rootViewModel
                 && rootViewModel.GetType() != typeof(ElementViewModel))
             {
@@ -125,6 +136,11 @@ namespace NationalInstruments.Design
             ActiveTool = null;
             DetachContextPalette();
             ClearValue(DesignerProperty);
+            _shownDefinition?.DetachUI();
+            _shownDefinition = null;
         }
+
+        // The definition the designer told it shows it (Definition.UIAttached), told again when the designer stops.
+        private Definition _shownDefinition;
     }
 }

@@ -111,6 +111,7 @@ namespace NationalInstruments.Design
                     ?? (element is Wire wire ? new WireViewModel(wire)
                     : element is LayoutControlModel ? new LayoutControlViewModel(element)
                     : element is TextModel ? new TextViewModel(element)
+                    : element is ShapeModel ? new ShapeViewModel(element)
                     : element is VisualModel ? new VisualViewModel(element)
                     : element is IViewElement ? new ViewElementViewModel(element)
                     : new ElementViewModel(element));

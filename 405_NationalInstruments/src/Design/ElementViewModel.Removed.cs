@@ -17,6 +17,17 @@ namespace NationalInstruments.Design
         public virtual void Removed()
         {
             Element?.RemoveObserver(this);
+            if (Element != null)
+            {
+                RemoveElement(Element);
+            }
+        }
+
+        /// <summary>Called when the view model lets go of its model element (it left the designer), the counterpart of
+        /// <see cref="AddElement"/>; derived view models stop watching what they watched of it. Nothing by default.</summary>
+        /// <param name="element">The model element.</param>
+        protected virtual void RemoveElement(Element element)
+        {
         }
     }
 }

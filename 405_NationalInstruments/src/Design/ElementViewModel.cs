@@ -59,6 +59,9 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public virtual bool Moveable => false;
 
+        /// <summary>Gets whether the element can be moved into another container: one that can't be moved can't.</summary>
+        public virtual bool Reparentable => Moveable;
+
         /// <inheritdoc />
         public virtual bool CanCopy => Element != null;
 
@@ -185,6 +188,15 @@ namespace NationalInstruments.Design
         /// <summary>Called when a property of an object the view model listens to (through the weak event managers)
         /// changes.</summary>
         protected virtual void HandlePropertyChanged(object sender, PropertyChangedEventArgs args)
+        {
+        }
+
+        /// <summary>Gets the editing context of the view model's command content (the commands of selections of one
+        /// context are shown together): its type's name by default.</summary>
+        public virtual string EditingContext => GetType().FullName;
+
+        /// <summary>Makes the context help services of the view model; none by default.</summary>
+        public virtual void CreateContextHelpServices()
         {
         }
 

@@ -37,7 +37,7 @@ namespace NationalInstruments.Design
         public virtual RenderDataCollection ListViewIconDataSource => null;
 
         /// <summary>Gets the image drawn under <see cref="ViewElementViewModel.ForegroundUri"/>; none by default.</summary>
-        protected virtual ResourceUri BackgroundUri => null;
+        protected override ResourceUri BackgroundUri => null;
 
         /// <summary>Gets the terminals the list view shows, each of the node's terminals that
         /// <see cref="FilterTerminalForListView"/> keeps.</summary>

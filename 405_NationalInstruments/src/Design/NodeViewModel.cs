@@ -7,7 +7,7 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Design
 {
     /// <summary>The view model of a node.</summary>
-    public class NodeViewModel : TerminalOwnerViewModel
+    public partial class NodeViewModel : TerminalOwnerViewModel
     {
         /// <summary>The parent of the node commands in the node's popup menu.</summary>
         public static readonly ICommandEx OpenPopupMenuCommand = new ShellRelayCommand

@@ -125,19 +125,19 @@ namespace NationalInstruments.Design
         public virtual string Target => ElementModel?.Target;
 
         /// <inheritdoc />
-        public string UniqueId => ElementModel?.UniqueId;
+        public virtual string UniqueId => ElementModel?.UniqueId;
 
         /// <inheritdoc />
-        public string ElementId => ElementModel?.ElementId ?? ElementModel?.UniqueId;
+        public virtual string ElementId => ElementModel?.ElementId ?? ElementModel?.UniqueId;
 
         /// <inheritdoc />
         public bool CanBeAFavorite => ElementModel != null && !string.IsNullOrEmpty(UniqueId);
 
         /// <inheritdoc />
-        public virtual bool ParticipatesInMultiSelection => true;
+        public virtual bool ParticipatesInMultiSelection => ElementModel?.ParticipatesInMultiSelection ?? true;
 
         /// <inheritdoc />
-        public virtual bool ShowOverlay => false;
+        public virtual bool ShowOverlay => ElementModel?.DisplayNumberOfElements ?? false;
 
         /// <inheritdoc />
         public virtual bool ShowInTopShelf => false;
@@ -158,7 +158,8 @@ namespace NationalInstruments.Design
         public string HelpId => ContextPaletteHelper.GetHelpId(ElementId, MocHostViewModel);
 
         /// <inheritdoc />
-        public InfoTipProvider InfoTipProvider => _infoTipProvider ?? (_infoTipProvider = new InfoTipProvider(InfoTipTitle, null, () => HelpId, InfoTipBehavior.AlwaysShow));
+        public InfoTipProvider InfoTipProvider => _infoTipProvider ?? (_infoTipProvider = (ElementModel as PaletteElementLeaf)?.CreateInfoTipProvider(InfoTipTitle, null, () => HelpId)
+            ?? new InfoTipProvider(InfoTipTitle, null, () => HelpId, InfoTipBehavior.AlwaysShow));
 
         /// <inheritdoc />
         public Style InfoTipStyle => null;
@@ -314,7 +315,7 @@ namespace NationalInstruments.Design
             {
                 return Enumerable.Empty<IPaletteItemViewModel>();
             }
-            return category.Elements.Select(element => _getViewModel(element, MocHostViewModel)).ToList();
+            return category.Elements.Where(element => element.Visible).Select(element => _getViewModel(element, MocHostViewModel)).ToList();
         }
     }
 

@@ -16,13 +16,13 @@ namespace NationalInstruments.Design
         public virtual bool SnapTo => ViewElement != null;
 
         /// <summary>Gets whether the element can be moved into another container: by default, any view element.</summary>
-        public virtual bool Reparentable => ViewElement != null;
+        public override bool Reparentable => ViewElement != null;
 
         /// <summary>Gets whether the element shows a selection adorner while selected: the standard one by default.</summary>
         protected virtual bool ShouldHaveSelectionAdorner => ShowStandardSelectionAdorner;
 
         /// <summary>Makes the context help services of the view model; none by default.</summary>
-        public virtual void CreateContextHelpServices()
+        public override void CreateContextHelpServices()
         {
         }
 

@@ -31,6 +31,10 @@ namespace NationalInstruments.Design
 
         /// <summary>The view's rendered (actual) size is written, rather than the size set on it.</summary>
         UseActualSize = 16,
+
+        /// <summary>The view keeps both dimensions of its bounds and writes them to the model, never below the model's
+        /// minimum size (309's array literal element views).</summary>
+        MaintainBoundsAndMinimumSize = Both | Constrained,
     }
 
     /// <summary>

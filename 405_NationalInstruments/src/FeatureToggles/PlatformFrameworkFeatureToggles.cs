@@ -129,6 +129,9 @@ namespace NationalInstruments.FeatureToggles
 
     // Compiler loads unattached shared-libraries rather than the non-shared dev build.
     [ExposeFeatureToggle(UnattachedLoad)]
+
+    // Linked contexts are synchronized by hand (the panel's control definitions don't signal their linked copies).
+    [ExposeFeatureToggle(ManualLinkedContextSynchronization)]
     #endregion
 
     #region Web Server Category
@@ -776,6 +779,21 @@ namespace NationalInstruments.FeatureToggles
         /// Gets a value indicating whether loading unattached shared-libraries is enabled.
         /// </summary>
         public static bool IsUnattachedLoadEnabled => _unattachedLoad.IsEnabled;
+
+        /// <summary>
+        /// Linked contexts are synchronized by hand: a control updated from its control definition neither checks nor
+        /// signals its copies in the linked contexts.
+        /// </summary>
+        public const string ManualLinkedContextSynchronization =
+            FeaturePrefix + nameof(ManualLinkedContextSynchronization);
+
+        private static readonly FeatureToggleValueCache _manualLinkedContextSynchronization =
+            CreateFeatureToggleValueCache(ManualLinkedContextSynchronization);
+
+        /// <summary>
+        /// Gets a value indicating whether linked contexts are synchronized by hand.
+        /// </summary>
+        public static bool IsManualLinkedContextSynchronizationEnabled => _manualLinkedContextSynchronization.IsEnabled;
 
         #endregion
 

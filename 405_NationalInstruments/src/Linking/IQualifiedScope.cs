@@ -41,5 +41,8 @@ namespace NationalInstruments.Linking
         /// <param name="name">The name, relative to the scope.</param>
         /// <returns>The envoys found.</returns>
         IEnumerable<Envoy> LocalResolve(QualifiedName name);
+
+        /// <summary>Gets the envoys qualified by the scope (all that stand in it, in the order of its tree).</summary>
+        IEnumerable<Envoy> AllQualifiedTargets { get; }
     }
 }

@@ -47,6 +47,10 @@ namespace NationalInstruments.ProjectExplorer
         /// <inheritdoc />
         public virtual bool CanRename => true;
 
+        /// <summary>Gets whether a rename of the item refactors the items that refer to it (those under it that are files
+        /// of their own); a plain item's rename changes only its name.</summary>
+        public virtual bool SupportsRenameRefactoring => false;
+
         /// <inheritdoc />
         public virtual bool CanDelete => true;
 

@@ -188,7 +188,7 @@ namespace NationalInstruments.Shell
         }
 
         /// <summary>The keywords of the active views: the application window, the active edit control's types and the
-        /// active document's envoy.</summary>
+        /// active document's keywords (its envoy's and its own).</summary>
         private IEnumerable<BindingKeyword> GetActiveViewKeywords()
         {
             var keywords = new List<BindingKeyword> { new BindingKeyword(StudioWindowKeyword) };
@@ -197,10 +197,10 @@ namespace NationalInstruments.Shell
             {
                 keywords.Add(new BindingKeyword(type.FullName));
             }
-            var envoy = _site.ActiveDocument?.Envoy;
-            if (envoy != null)
+            var document = _site.ActiveDocument;
+            if (document?.Envoy != null)
             {
-                keywords.AddRange(envoy.FullBindingKeywords);
+                keywords.AddRange(document.BindingKeywords);
             }
             return keywords.Distinct().ToList();
         }

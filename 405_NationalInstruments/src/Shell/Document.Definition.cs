@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Shell
@@ -13,5 +14,12 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets a value indicating whether the document shows its tool bar; by default it does not.</summary>
         public virtual bool ShowToolBar => false;
+
+        /// <summary>
+        /// Gets the keywords the document's commands (and the schemas of what it holds) are bound by: its envoy's, to
+        /// which a derived document adds its own.
+        /// </summary>
+        public virtual System.Collections.Generic.IEnumerable<BindingKeyword> BindingKeywords =>
+            Envoy?.FullBindingKeywords ?? System.Linq.Enumerable.Empty<BindingKeyword>();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
@@ -59,6 +60,18 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets or sets whether a clear of all alerts removes this one too.</summary>
         public bool CanAlwaysClear { get; set; }
+
+        /// <summary>Gets or sets more text about the alert (shown when the pointer rests on it), or null.</summary>
+        public string Details { get; set; }
+
+        /// <summary>Gets or sets the alert's priority: a greater one is shown first.</summary>
+        public double Priority { get; set; }
+
+        /// <summary>Gets or sets whether the alert shows a close button.</summary>
+        public bool ShowCloseButton { get; set; }
+
+        /// <summary>Gets or sets the commands the alert offers.</summary>
+        public IList<NationalInstruments.Core.ICommandEx> Commands { get; set; } = new NationalInstruments.Core.ICommandEx[0];
     }
 
     /// <summary>The edit control's alerts, zoom and printing.</summary>

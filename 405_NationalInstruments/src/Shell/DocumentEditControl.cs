@@ -42,8 +42,27 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets whether the user can zoom the edit control's content.</summary>
         public bool ZoomEnabled { get; set; } = true;
 
-        /// <summary>Gets or sets whether the edit control only shows its document (the editing commands are off).</summary>
-        public bool IsReadOnly { get; set; }
+        /// <summary>Gets or sets whether the edit control only shows its document (the editing commands are off);
+        /// <see cref="OnReadOnlyChanged"/> is called when it changes.</summary>
+        public bool IsReadOnly
+        {
+            get => _isReadOnly;
+            set
+            {
+                if (_isReadOnly != value)
+                {
+                    _isReadOnly = value;
+                    OnReadOnlyChanged();
+                }
+            }
+        }
+
+        private bool _isReadOnly;
+
+        /// <summary>Called when <see cref="IsReadOnly"/> changed (a run starts or ends); nothing by default.</summary>
+        protected virtual void OnReadOnlyChanged()
+        {
+        }
 
         /// <summary>Gets or sets the zoom factor of the edit control's content (1 is 100%).</summary>
         public double ControlZoomValue { get; set; } = 1.0;
@@ -74,6 +93,7 @@ namespace NationalInstruments.Shell
                 DocumentEditSite.SetEditSite(this, editSite);
             }
             Designer?.Initialize(this);
+            (DataContext as DocumentEditControlViewModel)?.InitializeForEditor(editorInfo);
             Initialize();
             RestoreScrollAndZoom();
         }
@@ -121,6 +141,17 @@ namespace NationalInstruments.Shell
         /// <summary>Initializes the edit control once its editor, edit site and designer are set.</summary>
         protected virtual void Initialize()
         {
+        }
+
+        /// <summary>
+        /// Gives the message that tells why the dragged data can't be dropped on the edit control, or null where none
+        /// is known (derived edit controls tell their own reasons, and fall back on a general one).
+        /// </summary>
+        /// <param name="dataObject">The dragged data.</param>
+        /// <returns>The message, or null.</returns>
+        public virtual string GetDragOverErrorMessage(System.Windows.IDataObject dataObject)
+        {
+            return null;
         }
 
         /// <summary>Called when the edit control becomes its document's active edit control; it tells the edit control

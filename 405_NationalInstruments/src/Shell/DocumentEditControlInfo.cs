@@ -69,6 +69,17 @@ namespace NationalInstruments.Shell
         /// <inheritdoc />
         public virtual Element RootElement => _determineRootElementOfInfo?.Invoke() ?? DataContext as Element;
 
+        /// <summary>
+        /// Gets whether the editor edits a model element: by default, the root element and the elements under it.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>True when the editor edits the element.</returns>
+        public virtual bool EditsModelElement(Element element)
+        {
+            var root = RootElement;
+            return root != null && element != null && (ReferenceEquals(root, element) || root.IsAncestorOf(element));
+        }
+
         /// <inheritdoc />
         public string Name { get; }
 

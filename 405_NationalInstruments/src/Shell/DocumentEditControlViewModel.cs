@@ -11,7 +11,7 @@ namespace NationalInstruments.Shell
     /// its designer layout behavior, made once by <see cref="CreateDesignerLayoutBehavior"/>; a panel or diagram editor
     /// gives its own.
     /// </summary>
-    public class DocumentEditControlViewModel : IViewModel
+    public partial class DocumentEditControlViewModel : IViewModel
     {
         private readonly Lazy<IDesignerLayoutBehavior> _designerLayoutBehavior;
 
@@ -31,6 +31,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the document the edit control edits, or null.</summary>
         public Document Document => EditControl?.Document;
 
+        /// <summary>Gets the information of the editor the edit control shows (its root element, its palette), or null.</summary>
+        public IDocumentEditControlInfo Info => EditControl?.EditorInfo;
+
         /// <summary>Gets the identifier of the palette the editor shows.</summary>
         public string PaletteIdentifier => EditControl?.EditorInfo?.PaletteIdentifier;
 
@@ -40,10 +43,17 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the edit site of the edit control.</summary>
         public DocumentEditSite EditSite => EditControl == null ? null : DocumentEditSite.GetEditSite(EditControl);
 
-        /// <summary>Gets the root element the editor shows (written new, with <see cref="View"/> and
+        /// <summary>Gets or sets the model the editor shows: the one an editor's view model sets as it initializes
+        /// (<see cref="Initialize(IDocumentEditControlInfo)"/>), else the root element of the editor (written new, with <see cref="View"/> and
         /// <see cref="ParentViewModel"/>: the view model is the parent of its panel's view model in 318's visual
         /// definition edit control).</summary>
-        public object Model => EditControl?.EditorInfo?.RootElement;
+        public object Model
+        {
+            get => _model ?? EditControl?.EditorInfo?.RootElement;
+            set => _model = value;
+        }
+
+        private object _model;
 
         /// <summary>Gets the edit control.</summary>
         public PlatformVisual View => EditControl == null ? PlatformVisual.NullVisual : new PlatformVisual(EditControl);

@@ -13,9 +13,10 @@ namespace NationalInstruments.Shell
     /// <summary>The edit controls open on a document.</summary>
     public partial class Document
     {
-        /// <summary>Gets the edit controls open on the document (a source file's document's).</summary>
-        public IEnumerable<DocumentEditControl> Editors
-            => (this as SourceFileDocument)?.EditControls ?? Enumerable.Empty<DocumentEditControl>();
+        /// <summary>Gets the edit controls open on the document (a source file's document's; none for another document),
+        /// as a collection that tells of its changes.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<DocumentEditControl> Editors
+            => (this as SourceFileDocument)?.EditControlCollection ?? new System.Collections.ObjectModel.ObservableCollection<DocumentEditControl>();
 
         /// <summary>Gets the edit control opened last, or null.</summary>
         public virtual DocumentEditControl ActiveEditControl { get; protected set; }

@@ -68,7 +68,8 @@ namespace NationalInstruments.Shell
         Document ActiveDocument { get; }
 
         /// <summary>Opens a document for editing: it becomes the active document.</summary>
-        void EditDocument(Document document, EditDocumentInfo info);
+        /// <returns>The edit control that shows it (for a document with no edit control of its own, its active one, or null).</returns>
+        DocumentEditControl EditDocument(Document document, EditDocumentInfo info);
 
         /// <summary>Saves the active project; <paramref name="saveComplete"/> gets whether it saved and the error.</summary>
         void SaveProject(Action<bool, Exception> saveComplete);
@@ -224,11 +225,11 @@ namespace NationalInstruments.Shell
         }
 
         /// <inheritdoc />
-        public void EditDocument(Document document, EditDocumentInfo info)
+        public DocumentEditControl EditDocument(Document document, EditDocumentInfo info)
         {
-            if (document == null || (document == ActiveDocument && info?.EditorType == null))
+            if (document == null || (document == ActiveDocument && info?.EditorType == null && info?.MatchPredicate == null))
             {
-                return;
+                return document?.ActiveEditControl;
             }
             if (!_documents.Contains(document))
             {
@@ -245,7 +246,7 @@ namespace NationalInstruments.Shell
                 // The editor of the type asked for, else the document's default one.
                 var sourceFileDocument = (SourceFileDocument)document;
                 var editorInfo = info?.EditorType == null ? null : sourceFileDocument.EditControlInfos.FirstOrDefault(candidate => candidate.EditorType == info.EditorType);
-                var editControl = sourceFileDocument.OpenEditControl(site, editorInfo, info?.CreationInfo);
+                var editControl = sourceFileDocument.OpenEditControl(site, editorInfo, info?.CreationInfo, info?.MatchPredicate);
                 var editor = site.DocumentEditor as DocumentEditor;
                 if (editor == null)
                 {
@@ -259,7 +260,9 @@ namespace NationalInstruments.Shell
                 }
                 editor.Document = document;
                 editor.Content = editControl;
+                return editControl;
             }
+            return document.ActiveEditControl;
         }
 
         /// <inheritdoc />

@@ -22,6 +22,13 @@ namespace NationalInstruments.Shell
 
         /// <summary>The document's open editor, else a new one.</summary>
         ActivateExistingOrCreateNew,
+
+        /// <summary>The open editor of the document that <see cref="EditDocumentInfo.MatchPredicate"/> picks (309's
+        /// editors of a clone path), else a new one.</summary>
+        ContainsClonePath,
+
+        /// <summary>The name 309's clone paths use for <see cref="ActivateAny"/>.</summary>
+        Always = ActivateAny,
     }
 
     /// <summary>Whether the editor opened takes the focus.</summary>
@@ -32,6 +39,15 @@ namespace NationalInstruments.Shell
 
         /// <summary>The editor never takes the focus.</summary>
         NeverFocus,
+
+        /// <summary>The name 309's clone paths use for an editor that takes the focus: <see cref="Default"/>.</summary>
+        Activate = Default,
+
+        /// <summary>The name 309's clone paths use for an editor that keeps the focus as it stands: <see cref="Default"/>.</summary>
+        Inherit = Default,
+
+        /// <summary>The name 309's clone paths use for an editor opened behind the others: <see cref="NeverFocus"/>.</summary>
+        Background = NeverFocus,
     }
 
     /// <summary>
@@ -71,6 +87,10 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets what a new edit control is opened with (its view model's
         /// <see cref="DocumentEditControlViewModel.CreationInfo"/>), or null.</summary>
         public object CreationInfo { get; set; }
+
+        /// <summary>Gets or sets which of the document's open edit controls is activated, or null for the one of the
+        /// editor asked for.</summary>
+        public Predicate<DocumentEditControl> MatchPredicate { get; set; }
     }
 
     /// <summary>Opens envoys for editing.</summary>

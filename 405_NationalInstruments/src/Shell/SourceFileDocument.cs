@@ -42,7 +42,7 @@ namespace NationalInstruments.Shell
     /// </summary>
     public abstract class SourceFileDocument : Document
     {
-        private readonly List<DocumentEditControl> _editControls = new List<DocumentEditControl>();
+        private readonly System.Collections.ObjectModel.ObservableCollection<DocumentEditControl> _editControls = new System.Collections.ObjectModel.ObservableCollection<DocumentEditControl>();
         private List<IDocumentEditControlInfo> _editControlInfos;
 
         /// <summary>Gets the editors the document offers, made once on first use.</summary>
@@ -61,6 +61,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the edit controls open on the document.</summary>
         public IEnumerable<DocumentEditControl> EditControls => _editControls;
 
+        /// <summary>Gets the document's open edit controls as the collection that tells of its changes.</summary>
+        internal System.Collections.ObjectModel.ObservableCollection<DocumentEditControl> EditControlCollection => _editControls;
+
         /// <summary>
         /// Opens an edit control of the document in an edit site: the one of an editor that is open already, else the
         /// editor's new edit control (its data context what the editor gives it), initialized with the edit site. It
@@ -73,6 +76,25 @@ namespace NationalInstruments.Shell
         /// <exception cref="InvalidOperationException">The document offers no editor.</exception>
         public DocumentEditControl OpenEditControl(DocumentEditSite editSite, IDocumentEditControlInfo editorInfo = null, object creationInfo = null)
         {
+            return OpenEditControl(editSite, editorInfo, creationInfo, null);
+        }
+
+        /// <summary>Opens (or activates) an edit control of the document: an open one that <paramref name="match"/>
+        /// picks, else the one of the editor asked for.</summary>
+        /// <param name="editSite">The edit site.</param>
+        /// <param name="editorInfo">The editor, or null for the document's first.</param>
+        /// <param name="creationInfo">What a new edit control is made with, or null.</param>
+        /// <param name="match">Picks an open edit control, or null.</param>
+        /// <returns>The edit control.</returns>
+        public DocumentEditControl OpenEditControl(DocumentEditSite editSite, IDocumentEditControlInfo editorInfo, object creationInfo, Predicate<DocumentEditControl> match)
+        {
+            var matching = match == null ? null : _editControls.FirstOrDefault(control => match(control));
+            if (matching != null)
+            {
+                ActiveEditControl = matching;
+                matching.Activate();
+                return matching;
+            }
             editorInfo = editorInfo ?? EditControlInfos.FirstOrDefault();
             if (editorInfo == null)
             {
@@ -88,10 +110,44 @@ namespace NationalInstruments.Shell
                 }
                 editControl.Initialize(editorInfo, editSite);
                 _editControls.Add(editControl);
+                foreach (var alert in DocumentAlerts)
+                {
+                    editControl.Alerts.Add(alert);
+                }
+                OnEditorAdded(editControl);
             }
             ActiveEditControl = editControl;
             editControl.Activate();
             return editControl;
+        }
+
+        /// <summary>Shows a new alert of the document over each of its edit controls.</summary>
+        /// <param name="alert">The alert.</param>
+        protected override void OnAlertAdded(EditControlAlert alert)
+        {
+            base.OnAlertAdded(alert);
+            foreach (var editControl in _editControls)
+            {
+                editControl.Alerts.Add(alert);
+            }
+        }
+
+        /// <summary>Takes an alert of the document off its edit controls.</summary>
+        /// <param name="alert">The alert.</param>
+        protected override void OnAlertRemoved(EditControlAlert alert)
+        {
+            base.OnAlertRemoved(alert);
+            foreach (var editControl in _editControls)
+            {
+                editControl.Alerts.Remove(alert);
+            }
+        }
+
+        /// <summary>Called when a new edit control of the document was made and initialized, before it is activated;
+        /// nothing by default.</summary>
+        /// <param name="editControl">The edit control.</param>
+        protected virtual void OnEditorAdded(DocumentEditControl editControl)
+        {
         }
 
         /// <summary>Cleans up the document's edit controls.</summary>

@@ -12,7 +12,7 @@ namespace NationalInstruments.Shell
     /// <summary>
     /// The document type of a kind of source file: makes the document that a file of that kind is opened in.
     /// </summary>
-    public abstract class SourceFileDocumentType : IDocumentType
+    public abstract partial class SourceFileDocumentType : IDocumentType
     {
         /// <inheritdoc />
         [Import(AllowDefault = true)]

@@ -18,5 +18,14 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets or sets the handler that makes the tool window's view.</summary>
         public Func<PlatformVisual> CreateViewHandler { get; set; }
+
+        /// <summary>
+        /// Initializes the view model with the tool window type it was made for (derived view models fill their content
+        /// here); nothing by default.
+        /// </summary>
+        /// <param name="info">The tool window type's information.</param>
+        public virtual void Initialize(IToolWindowTypeInfo info)
+        {
+        }
     }
 }

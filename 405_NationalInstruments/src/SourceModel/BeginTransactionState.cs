@@ -27,6 +27,10 @@ namespace NationalInstruments.SourceModel
         MenuInitiator = Allowed,
         TransactionInitiator = AllowedAndDestinationDirty,
         /// <summary>A transaction is already open: the change is made within it.</summary>
-        PerformInTransactionContext
+        PerformInTransactionContext,
+        /// <summary>The name 309's constants use for <see cref="PerformInTransactionContext"/>.</summary>
+        ActiveTransactionFound = PerformInTransactionContext,
+        /// <summary>The name 309's literals use for <see cref="Allowed"/>: the work begins a transaction of its own.</summary>
+        TransactionRequired = Allowed
     }
 }

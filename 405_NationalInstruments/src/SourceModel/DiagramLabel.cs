@@ -15,6 +15,26 @@ namespace NationalInstruments.SourceModel
         public Element AttachedTo => Owner is Diagram ? null : Owner;
 
         private bool _visible = true;
+        private LabelPosition _position;
+
+        /// <summary>Gets or sets where the label stands beside the element it names (<see cref="LabelHelpers.SetLabelPosition"/>).</summary>
+        public LabelPosition Position
+        {
+            get
+            {
+                return _position;
+            }
+
+            set
+            {
+                if (_position != value)
+                {
+                    var oldValue = _position;
+                    _position = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Position), oldValue, value, (v, _) => _position = v);
+                }
+            }
+        }
 
         /// <summary>Gets or sets whether the label is shown.</summary>
         public bool Visible

@@ -83,6 +83,34 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>Gets or sets the left edge of the text's bounds.</summary>
+        public float Left
+        {
+            get { return _bounds.Left; }
+            set { Bounds = new SMRect(value, _bounds.Top, _bounds.Width, _bounds.Height); }
+        }
+
+        /// <summary>Gets or sets the top edge of the text's bounds.</summary>
+        public float Top
+        {
+            get { return _bounds.Top; }
+            set { Bounds = new SMRect(_bounds.Left, value, _bounds.Width, _bounds.Height); }
+        }
+
+        /// <summary>Gets or sets the width of the text's bounds.</summary>
+        public float Width
+        {
+            get { return _bounds.Width; }
+            set { Bounds = new SMRect(_bounds.Left, _bounds.Top, value, _bounds.Height); }
+        }
+
+        /// <summary>Gets or sets the height of the text's bounds.</summary>
+        public float Height
+        {
+            get { return _bounds.Height; }
+            set { Bounds = new SMRect(_bounds.Left, _bounds.Top, _bounds.Width, value); }
+        }
+
         /// <summary>Gets or sets the smallest size the text may be given.</summary>
         public virtual SMSize MinimumSize
         {

@@ -35,5 +35,39 @@ namespace NationalInstruments.SourceModel
         protected internal virtual void OnOwnerChangedFromNewTransaction(Element oldOwner)
         {
         }
+
+        /// <summary>
+        /// Gets the hints the move of the element to another owner (or out of its owner) is recorded with: semantic,
+        /// unless the element's owner only changes how the model looks.
+        /// </summary>
+        /// <param name="newOwner">The owner after the move, or null.</param>
+        /// <returns>The hints of the owner change.</returns>
+        protected internal virtual TransactionHints GetTransactionHintsForOwnerChange(Element newOwner)
+        {
+            return TransactionHints.Semantic;
+        }
+
+        /// <summary>Gets the hints the element's next addition to an owner is recorded with, when its adder names them
+        /// (<see cref="AddComponent(Element, TransactionHints)"/>), else null.</summary>
+        internal TransactionHints? OwnerChangeHintsOverride { get; private set; }
+
+        /// <summary>
+        /// Adds a component at the end, its addition recorded with the hints given (a literal's facade is added as a
+        /// visual change).
+        /// </summary>
+        /// <param name="component">The component.</param>
+        /// <param name="hints">The hints of the owner change.</param>
+        public void AddComponent(Element component, TransactionHints hints)
+        {
+            component.OwnerChangeHintsOverride = hints;
+            try
+            {
+                AddComponent(component);
+            }
+            finally
+            {
+                component.OwnerChangeHintsOverride = null;
+            }
+        }
     }
 }

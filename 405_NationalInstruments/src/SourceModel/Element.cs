@@ -114,7 +114,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets where the element stands in the life of its tree.
         /// </summary>
-        public virtual ElementState State { get; private set; }
+        public virtual ElementState State { get; private set; } = ElementState.New;
 
         /// <summary>
         /// Gets whether the element belongs to a tree with services.
@@ -404,6 +404,24 @@ namespace NationalInstruments.SourceModel
                     yield break;
                 }
                 yield return element;
+                if (stopAt == StopAtAncestor.Owner && element != this)
+                {
+                    yield break;
+                }
+                if (stopAt == StopAtAncestor.FileDefinition && element is Definition && element.Owner?.GetFirstSelfAndAncestorOfType<Definition>() == null)
+                {
+                    yield break;
+                }
+                if (stopAt == StopAtAncestor.IndependentElement
+                    && (element is Definition || element is GuidelinePanelModel || element is Diagram
+                        || element.Owner is Definition || element.Owner is GuidelinePanelModel || element.Owner is Diagram))
+                {
+                    yield break;
+                }
+                if (stopAt == StopAtAncestor.UIModel && element is UIModel)
+                {
+                    yield break;
+                }
                 if (stopAt == StopAtAncestor.StopAtDefinition && element is Definition)
                 {
                     yield break;
@@ -465,7 +483,22 @@ namespace NationalInstruments.SourceModel
         /// <returns>The owner, or null.</returns>
         public T GetFirstAncestorOfType<T>(StopAtAncestor stopAt) where T : class
         {
-            return (stopAt == StopAtAncestor.Self ? this : Owner)?.GetSelfAndAncestors(stopAt).OfType<T>().FirstOrDefault();
+            return (stopAt == StopAtAncestor.Self ? GetSelfAndAncestors(stopAt) : GetAncestors(stopAt)).OfType<T>().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Gets the owners of the element, nearest first, up to where the search stops (<see cref="StopAtAncestor.Owner"/>:
+        /// the nearest owner only).
+        /// </summary>
+        /// <param name="stopAt">Where the search stops.</param>
+        /// <returns>The owners.</returns>
+        public IEnumerable<Element> GetAncestors(StopAtAncestor stopAt)
+        {
+            if (stopAt == StopAtAncestor.Owner)
+            {
+                return Owner != null ? new[] { Owner } : Enumerable.Empty<Element>();
+            }
+            return Owner?.GetSelfAndAncestors(stopAt) ?? Enumerable.Empty<Element>();
         }
 
         /// <summary>
@@ -476,6 +509,10 @@ namespace NationalInstruments.SourceModel
         /// <returns>The element, or null.</returns>
         public T GetFirstSelfAndAncestorOfType<T>(StopAtAncestor stopAt = StopAtAncestor.NeverStop) where T : class
         {
+            if (stopAt != StopAtAncestor.NeverStop && stopAt != StopAtAncestor.StopAtDefinition)
+            {
+                return GetSelfAndAncestors(stopAt).OfType<T>().FirstOrDefault();
+            }
             for (var element = this; element != null; element = element.Owner)
             {
                 if (element is T found)

@@ -30,7 +30,7 @@ namespace NationalInstruments.SourceModel
         /// The element is not yet placed in a tree (made, or parsed, and not yet added): the name the cluster's data
         /// rules check to find the models a change adds.
         /// </summary>
-        Unplaced = Detached,
+        Unplaced = New,
 
         /// <summary>
         /// The element stands in its tree (not being parsed into it or removed from it): the name the label's view model
@@ -42,6 +42,18 @@ namespace NationalInstruments.SourceModel
         /// The element stands in its tree in the normal way (the name the compiler's dependencies check before they
         /// react to a target that was removed).
         /// </summary>
-        Normal = Attached
+        Normal = Attached,
+        /// <summary>The element was made (or parsed) and has never yet joined a tree with services: the state an element
+        /// starts in; once attached it is <see cref="Attached"/>, once removed <see cref="Detached"/>.</summary>
+        New,
+        /// <summary>The name the data item rules check for an element that was made and stands in its tree:
+        /// <see cref="Attached"/>.</summary>
+        Created = Attached,
+        /// <summary>The name the caches check for an element that was added to the model: <see cref="Attached"/>.</summary>
+        AddedToModel = Attached,
+        /// <summary>The name a constant checks as its load completes (it stands in the loaded model): <see cref="Attached"/>.</summary>
+        Finalizing = Attached,
+        /// <summary>The name the caches check for an element that was taken out of its tree: <see cref="Detached"/>.</summary>
+        Destroyed = Detached
     }
 }

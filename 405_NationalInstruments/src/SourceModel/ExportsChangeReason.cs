@@ -18,6 +18,12 @@ namespace NationalInstruments.SourceModel
         Unresolve,
 
         /// <summary>The target was renamed.</summary>
-        Rename
+        Rename,
+        /// <summary>A file that belongs with the target (one its definition reads, such as an image) changed.</summary>
+        RelatedFileChanged,
+        /// <summary>The name a resource's observers use for <see cref="Resolve"/>: the target came to be.</summary>
+        Created = Resolve,
+        /// <summary>The name a resource's observers use for <see cref="Unresolve"/>: the target is gone.</summary>
+        Deleted = Unresolve
     }
 }

@@ -62,5 +62,17 @@ namespace NationalInstruments.SourceModel
         {
             return new ExportsChangedData(ExportsChangeReason.PropertyChange, propertyNames);
         }
+
+        /// <summary>
+        /// Creates the data of a resolve of a dependency (sent to a dependency's owner even when its target's exports did
+        /// not change, to bring it up to date with the target).
+        /// </summary>
+        /// <param name="targetName">The name the dependency resolved to.</param>
+        /// <param name="lastResolvedName">The name it was last resolved under (the old name), or null.</param>
+        /// <returns>The data.</returns>
+        public static ExportsChangedData CreateForResolve(QualifiedName targetName, QualifiedName lastResolvedName)
+        {
+            return new ExportsChangedData(ExportsChangeReason.Resolve, null, lastResolvedName != null && !lastResolvedName.IsEmpty ? lastResolvedName : targetName);
+        }
     }
 }

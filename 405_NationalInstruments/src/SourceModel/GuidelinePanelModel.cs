@@ -19,6 +19,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Whether the panel grows to hold its controls when they move or grow beyond its edges.</summary>
         public static readonly PropertySymbol AutoAdjustSizeSymbol = ExposePropertySymbol<GuidelinePanelModel>(nameof(AutoAdjustSize), false);
 
+        /// <summary>Whether the panel is resizable (its controls follow its size); the default panel sizes depend on it.</summary>
+        public static readonly PropertySymbol ResizablePanelSymbol = ExposePropertySymbol<GuidelinePanelModel>(nameof(ResizablePanel), false);
+
         /// <inheritdoc />
         public override XName XmlElementName => XName.Get(ElementName, PlatformFrameworkNamespace.NamespaceName);
 
@@ -40,6 +43,13 @@ namespace NationalInstruments.SourceModel
         {
             get => ImmediateValueOrDefault<bool>(AutoAdjustSizeSymbol);
             set => SetOrReplaceImmediateValue(AutoAdjustSizeSymbol, value);
+        }
+
+        /// <summary>Gets or sets whether the panel is resizable (the panel and type definition models' default sizes take it).</summary>
+        public bool ResizablePanel
+        {
+            get => ImmediateValueOrDefault<bool>(ResizablePanelSymbol);
+            set => SetOrReplaceImmediateValue(ResizablePanelSymbol, value);
         }
 
         /// <summary>Gets the guidelines positioned along the panel's width, in order.</summary>

@@ -246,6 +246,14 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Puts the options back to their default (standard) values.
+        /// </summary>
+        public void ResetToDefaults()
+        {
+            InitializeToDefaults();
+        }
+
+        /// <summary>
         /// Initializes the options object to the default (standard) options used when no options are
         /// explicitly specified.
         /// </summary>

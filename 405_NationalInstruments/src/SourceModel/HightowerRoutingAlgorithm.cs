@@ -73,6 +73,32 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class HightowerRouter
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="HightowerRouter"/> class with its options (see
+        /// <see cref="CreateRoutingOptions"/>).
+        /// </summary>
+        public HightowerRouter()
+        {
+            CreateRoutingOptions();
+        }
+
+        /// <summary>Gets or sets the options the router routes with.</summary>
+        public HighTowerOptions Options { get; protected set; }
+
+        /// <summary>Makes the router's options: the standard ones by default (a router of its own kind of wires makes
+        /// its own kind of options).</summary>
+        protected virtual void CreateRoutingOptions()
+        {
+            Options = new HighTowerOptions();
+        }
+
+        /// <summary>Puts options back to the values this router routes with: the standard ones by default.</summary>
+        /// <param name="options">The options.</param>
+        public virtual void ResetToDefaults(HighTowerOptions options)
+        {
+            options?.ResetToDefaults();
+        }
+
         /// <summary>Gets or sets the terminal the route starts at.</summary>
         public TerminalRoutingInfo StartTerminalInfo { get; set; }
 

@@ -24,7 +24,13 @@ namespace NationalInstruments.SourceModel
         EndPoint = 8,
 
         /// <summary>The properties are written as HTML attributes (rather than as JSON).</summary>
-        GenerateHtmlProperties = 16
+        GenerateHtmlProperties = 16,
+
+        /// <summary>The elements are named by their code identifiers (compiled names) rather than their display names.</summary>
+        UseCodeIdentifiers = 32,
+
+        /// <summary>The HTML is generated for the running panel, which names its elements by their code identifiers.</summary>
+        Runtime = 64 | UseCodeIdentifiers
     }
 
     /// <summary>

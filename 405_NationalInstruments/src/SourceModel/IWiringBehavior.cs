@@ -33,6 +33,30 @@ namespace NationalInstruments.SourceModel
         void SimplifyWire(Wire wire, IList<Mapping<WireJoint>> collapsedJoints, WireOverlapHandling overlapHandling, WireDanglingEndHandling danglingEndHandling);
     }
 
+    /// <summary>
+    /// The clean-up of a wire that 309's constants ask of a diagram's wiring behavior (written new: declared in no part of
+    /// this generation).
+    /// </summary>
+    public static class WiringBehaviorExtensions
+    {
+        /// <summary>
+        /// Cleans a wire up after the elements it connects moved or changed: its loose ends are removed, it is laid again
+        /// from its source to each terminal it drives, and simplified with its overlapping runs pruned.
+        /// </summary>
+        /// <param name="behavior">The wiring behavior of the wire's diagram.</param>
+        /// <param name="wire">The wire.</param>
+        public static void CleanUpWire(this IWiringBehavior behavior, Wire wire)
+        {
+            if (behavior == null || wire == null)
+            {
+                return;
+            }
+            wire.RemoveDanglingSegments();
+            behavior.RouteWire(wire);
+            behavior.SimplifyWire(wire, null, WireOverlapHandling.PruneOverlaps, WireDanglingEndHandling.RemoveDanglingEnds);
+        }
+    }
+
     /// <summary>Whether a wire's runs that overlap are pruned when it is simplified.</summary>
     public enum WireOverlapHandling
     {

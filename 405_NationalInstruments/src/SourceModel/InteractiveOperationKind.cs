@@ -24,5 +24,7 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The selection is transferred to a newly placed element.</summary>
         TransferSelection = 1 << 3,
+        // An element created from a palette selection (dropped or placed from the palette).
+        SelectFromPalette = 1 << 4,
     }
 }

@@ -18,6 +18,8 @@ namespace NationalInstruments.SourceModel
         Clear,
 
         /// <summary>The item at an index was replaced by another.</summary>
-        Set
+        Set,
+        /// <summary>The name 309's literals use for <see cref="Set"/>: the item at an index was replaced.</summary>
+        Replace = Set
     }
 }

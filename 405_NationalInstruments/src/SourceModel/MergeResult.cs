@@ -118,5 +118,21 @@ namespace NationalInstruments.SourceModel
         /// <param name="target">The target it is merged into.</param>
         /// <param name="startingMergeLocation">The element the merge starts at.</param>
         void ProcessItem(UIModel forModel, MergeScriptResolver resolver, IMergeTarget target, Element startingMergeLocation);
+
+        /// <summary>Gets the elements selected along with a model.</summary>
+        /// <param name="forModel">The model.</param>
+        /// <returns>The elements.</returns>
+        IEnumerable<Element> ItemsToAddToSelection(UIModel forModel);
+
+        /// <summary>Gets the elements written into a merge script along with a model.</summary>
+        /// <param name="forModel">The model.</param>
+        /// <param name="isPrimary">Whether the model is one of those the script was asked for.</param>
+        /// <returns>The elements.</returns>
+        IEnumerable<MergeElement> GetItemsToAddToBuilder(UIModel forModel, bool isPrimary);
+
+        /// <summary>Adds the data that travels with a model to a merge script being built.</summary>
+        /// <param name="forModel">The model.</param>
+        /// <param name="builder">The merge script builder.</param>
+        void AddFusedParameters(UIModel forModel, MergeScriptBuilder builder);
     }
 }

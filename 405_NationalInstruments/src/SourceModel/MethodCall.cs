@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel
     /// MocCommonMethodCall, 351's and 381's CallByReference, 238's BaseMethodCall, 341's SystemDiagramMethodCall) and the
     /// comparison's MethodCallWrapper (212) use.
     /// </summary>
-    public abstract class MethodCall : Node
+    public abstract class MethodCall : Node, IDependencyTargetExportChanged
     {
         /// <summary>The suffix of the output terminal's identifier of an in/out parameter.</summary>
         public const string InOutOutputTerminalSuffix = "Out";
@@ -49,6 +49,26 @@ namespace NationalInstruments.SourceModel
 
         /// <inheritdoc />
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
+
+        /// <summary>
+        /// Called by the call's <see cref="MethodCallDependency"/> when the exports of its target change; nothing by default
+        /// (a kind of call that shows what its target exports, such as its icon, follows the change here).
+        /// </summary>
+        /// <param name="envoy">The target.</param>
+        /// <param name="data">What changed.</param>
+        /// <returns>The task of the update.</returns>
+        public virtual System.Threading.Tasks.Task OnExportsChangedAsync(Envoys.Envoy envoy, ExportsChangedData data)
+        {
+            return AsyncHelpers.CompletedTask;
+        }
+
+        /// <summary>
+        /// Called when the icon the call shows for its target changed (a kind of call that draws its target's icon tells
+        /// its views here); nothing by default.
+        /// </summary>
+        public virtual void OnIconChanged()
+        {
+        }
 
         /// <summary>Gets or sets the method call target chosen for the call, or null.</summary>
         public IMethodCallTarget SelectedMethodCallTarget { get; set; }
@@ -201,6 +221,23 @@ namespace NationalInstruments.SourceModel
                 Signature = target.Signature;
             }
             CreateTerminalLayout().LayoutMethodCall(reason);
+        }
+
+        /// <summary>
+        /// Gets the target scope the call's overloads are looked for in: the scope that owns the envoy referencing the
+        /// call's file (null while the call is in no envoy's file). Calls on other targets override it.
+        /// </summary>
+        public virtual ITargetScopeService TargetScopeForOverload => ElementServices?.ReferencingEnvoy?.GetSelfOwningTargetScope();
+
+        /// <summary>
+        /// True if the given envoy may stand as an overload of this call; a plain call takes every overload, calls that
+        /// care about the overload's target override it.
+        /// </summary>
+        /// <param name="overloadTarget">The envoy of the overload.</param>
+        /// <returns>True if the overload may be used.</returns>
+        public virtual bool IsValidOverloadTarget(Envoys.Envoy overloadTarget)
+        {
+            return overloadTarget != null;
         }
 
         /// <summary>

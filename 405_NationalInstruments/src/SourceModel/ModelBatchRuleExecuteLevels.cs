@@ -29,6 +29,14 @@ namespace NationalInstruments.SourceModel
         Final = 2,
 
         /// <summary>The same as <see cref="Final"/>.</summary>
-        FinalRules = Final
+        FinalRules = Final,
+
+        // The names 309's batch rules use: a rule that runs while the transaction's changes are made, before the final
+        // pass, runs in the intermediate pass; one that runs after them in the final pass; AllLevels in both.
+        PreExecuteRule = Intermediate,
+        DuringTransaction = Intermediate,
+        Transaction = Intermediate,
+        AfterTransaction = Final,
+        AllLevels = Intermediate | Final
     }
 }

@@ -33,6 +33,18 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>A node drawn as the list of its terminals, one row each, under its icon.</summary>
         ListView,
+
+        /// <summary>A node drawn as a diagram of its own (a property node's diagram view).</summary>
+        Diagram,
+
+        /// <summary>The name the nodes use for their icon view, the default view: <see cref="Default"/>.</summary>
+        Icon = Default,
+
+        /// <summary>The same as <see cref="Icon"/>.</summary>
+        IconView = Default,
+
+        /// <summary>No template set: a node is drawn in its icon view, <see cref="Default"/>.</summary>
+        None = Default,
     }
 
     /// <summary>

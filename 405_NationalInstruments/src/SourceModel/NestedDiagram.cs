@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel
@@ -12,5 +13,23 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the bounds of the diagram in its structure, where it is a view element (else empty).</summary>
         public SMRect Bounds => (this as IViewElement)?.Bounds ?? default(SMRect);
+
+        /// <summary>Gets the smallest size the diagram may have; none by default.</summary>
+        public virtual SMSize MinimumSize => SMSize.Empty;
+
+        /// <summary>Gets the position of the diagram among its structure's nested diagrams, or -1 outside a structure.</summary>
+        public int Index => Structure?.NestedDiagrams.ToList().IndexOf(this) ?? -1;
+
+        /// <summary>Gets the nested diagram after this one in its structure, or null.</summary>
+        public NestedDiagram NextNestedDiagram => Index >= 0 ? Structure.NestedDiagrams.ElementAtOrDefault(Index + 1) : null;
+
+        /// <summary>Gets the nested diagram before this one in its structure, or null.</summary>
+        public NestedDiagram PreviousNestedDiagram => Index > 0 ? Structure.NestedDiagrams.ElementAtOrDefault(Index - 1) : null;
+
+        /// <summary>Gets whether this is its structure's first nested diagram.</summary>
+        public bool IsFirstNestedDiagram => Index == 0;
+
+        /// <summary>Gets whether this is its structure's last nested diagram.</summary>
+        public bool IsLastNestedDiagram => Structure != null && ReferenceEquals(Structure.NestedDiagrams.LastOrDefault(), this);
     }
 }

@@ -18,7 +18,7 @@ namespace NationalInstruments.SourceModel
             nameof(Scale), node => node.Scale, (node, value) => node.Scale = (float)value, null, 1f, PropertySymbolAttributes.DoNotPersist);
 
         private float _scale = 1f;
-        private ViewElementTemplate _template = ViewElementTemplate.Default;
+        private ViewElementTemplate? _template;
 
         /// <summary>Gets or sets the scale the node is drawn at (1: its own size).</summary>
         public float Scale
@@ -44,19 +44,22 @@ namespace NationalInstruments.SourceModel
         {
             get
             {
-                return _template;
+                return _template ?? DefaultTemplate;
             }
 
             set
             {
-                if (_template != value)
+                if (Template != value)
                 {
-                    var oldValue = _template;
+                    var oldValue = Template;
                     _template = value;
                     TransactionRecruiter.EnlistPropertyItem(this, nameof(Template), oldValue, value, (v, _) => _template = v);
                 }
             }
         }
+
+        /// <summary>Gets the view a node is drawn in until one is set (a node drawn as the list of its terminals overrides it).</summary>
+        protected virtual ViewElementTemplate DefaultTemplate => ViewElementTemplate.Default;
 
         /// <summary>Gets the node's own terminals (those of its border nodes or labels are not among them).</summary>
         public IEnumerable<NodeTerminal> NodeTerminals => Terminals.OfType<NodeTerminal>();

@@ -46,8 +46,12 @@ namespace NationalInstruments.SourceModel
             set { Bounds = new SMRect(_bounds.Left, value, _bounds.Width, _bounds.Height); }
         }
 
-        /// <summary>Gets the top left corner of the node on its diagram.</summary>
-        public SMPoint TopLeft => new SMPoint(_bounds.Left, _bounds.Top);
+        /// <summary>Gets or sets the top left corner of the node on its diagram (setting it moves the node, its size kept).</summary>
+        public SMPoint TopLeft
+        {
+            get { return new SMPoint(_bounds.Left, _bounds.Top); }
+            set { Bounds = new SMRect((float)value.X, (float)value.Y, _bounds.Width, _bounds.Height); }
+        }
 
         /// <inheritdoc />
         public float Width

@@ -34,6 +34,15 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets its owner after the transaction, or null when it was removed.</summary>
         public TOwner NewOwner { get; internal set; }
+
+        /// <summary>Gets whether the change names a component and an owner it left or joined.</summary>
+        public bool IsValid => Component != null && (OldOwner != null || NewOwner != null);
+
+        /// <summary>Gets what the change did to the component: added it to an owner, took it out of its owner, or moved it.</summary>
+        public OwnerComponentChangeType ChangeType =>
+            OldOwner == null ? OwnerComponentChangeType.ChildAdded
+            : NewOwner == null ? OwnerComponentChangeType.ChildDeleted
+            : OwnerComponentChangeType.ChildMoved;
     }
 
     /// <summary>

@@ -26,5 +26,45 @@ namespace NationalInstruments.SourceModel
             }
             return merger;
         }
+
+        /// <summary>Reads the items that are changes of owner of a <typeparamref name="TComponent"/> between owners of type
+        /// <typeparamref name="TOwner"/> (<see cref="TransactionItem.AsOwnerChange{TComponent, TOwner}"/>).</summary>
+        /// <typeparam name="TComponent">The type of the component.</typeparam>
+        /// <typeparam name="TOwner">The type of the owners.</typeparam>
+        /// <param name="items">The items.</param>
+        /// <returns>The changes, in the order of the items.</returns>
+        public static IEnumerable<TransactionOwnerChange<TComponent, TOwner>> OwnerChanges<TComponent, TOwner>(this IEnumerable<TransactionItem> items)
+            where TComponent : Element
+            where TOwner : Element
+        {
+            foreach (var item in items)
+            {
+                var change = item.AsOwnerChange<TComponent, TOwner>();
+                if (change.IsValid)
+                {
+                    yield return change;
+                }
+            }
+        }
+
+        /// <summary>Gets the <typeparamref name="TComponent"/>s the items inserted into an owner of type
+        /// <typeparamref name="TOwner"/> (each once).</summary>
+        /// <typeparam name="TComponent">The type of the component.</typeparam>
+        /// <typeparam name="TOwner">The type of the owner.</typeparam>
+        /// <param name="items">The items.</param>
+        /// <returns>The components inserted.</returns>
+        public static IEnumerable<TComponent> ComponentInsertChanges<TComponent, TOwner>(this IEnumerable<TransactionItem> items)
+            where TComponent : Element
+            where TOwner : Element
+        {
+            var seen = new HashSet<TComponent>();
+            foreach (var change in items.OwnerChanges<TComponent, TOwner>())
+            {
+                if (change.NewOwner != null && seen.Add(change.Component))
+                {
+                    yield return change.Component;
+                }
+            }
+        }
     }
 }

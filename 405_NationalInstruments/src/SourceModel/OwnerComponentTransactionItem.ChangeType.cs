@@ -24,5 +24,15 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The component moved within its owner or to another.</summary>
         ChildMoved,
+        // The names 309's batch rules test: an owner set or a component added or inserted (at once or later) is an
+        // addition, an owner cleared or a component removed a deletion, a reparenting or another change of owner a move.
+        Add = ChildAdded,
+        Insert = ChildAdded,
+        Set = ChildAdded,
+        DelayAdd = ChildAdded,
+        Remove = ChildDeleted,
+        Clear = ChildDeleted,
+        Reparented = ChildMoved,
+        Changed = ChildMoved,
     }
 }

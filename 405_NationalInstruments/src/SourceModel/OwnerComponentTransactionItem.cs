@@ -32,6 +32,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the owner after the change, or null when the element was removed.</summary>
         public Element NewOwner { get; }
 
+        /// <summary>Gets the owner the component joined, else the one it left.</summary>
+        public Element AnyOwner => NewOwner ?? OldOwner;
+
         /// <summary>Gets the index in the new owner's components.</summary>
         public int NewComponentIndex { get; }
 

@@ -161,6 +161,36 @@ namespace NationalInstruments.SourceModel
         /// elements).</summary>
         public virtual int NumberOfElementsToDisplay => 0;
 
+        private bool _displayNumberOfElements;
+
+        /// <summary>Gets or sets whether the element's palette item shows <see cref="NumberOfElementsToDisplay"/> on its
+        /// overlay; the palette's observers hear of a change.</summary>
+        public virtual bool DisplayNumberOfElements
+        {
+            get { return _displayNumberOfElements; }
+            set
+            {
+                if (_displayNumberOfElements != value)
+                {
+                    _displayNumberOfElements = value;
+                    Notify(nameof(DisplayNumberOfElements));
+                }
+            }
+        }
+
+        /// <summary>Gets whether the element is shown in its palette; a category's hidden elements get no palette item.</summary>
+        public virtual bool Visible => true;
+
+        /// <summary>Gets whether the element's palette item takes part in a multiple selection of the palette.</summary>
+        public virtual bool ParticipatesInMultiSelection => true;
+
+        /// <summary>Tells the palette's observers that a property of the element changed.</summary>
+        /// <param name="propertyName">The name of the property.</param>
+        protected void Notify(string propertyName)
+        {
+            Palette?.NotificationManager.NotifyPropertyChanged(this, propertyName);
+        }
+
         /// <summary>
         /// Makes the image of the element's palette item: <see cref="Image"/> when it is an image, or the image of
         /// the resource it names (a vector image for an .xml resource, a bitmap otherwise), else the element's
@@ -246,6 +276,18 @@ namespace NationalInstruments.SourceModel
             : base(display, image, uniqueId, weight)
         {
             Target = target;
+        }
+
+        /// <summary>
+        /// Makes the info tip of the element's palette item.
+        /// </summary>
+        /// <param name="title">The title of the tip (the item's name).</param>
+        /// <param name="image">The image of the tip, or null.</param>
+        /// <param name="helpId">Reads the full help id of the item.</param>
+        /// <returns>The info tip, shown even when it has no title.</returns>
+        public virtual ContextualHelp.InfoTipProvider CreateInfoTipProvider(string title, System.Windows.Media.ImageSource image, System.Func<string> helpId)
+        {
+            return new ContextualHelp.InfoTipProvider(title, image, helpId, ContextualHelp.InfoTipBehavior.AlwaysShow);
         }
     }
 }

@@ -76,6 +76,17 @@ namespace NationalInstruments.SourceModel
     {
         /// <inheritdoc />
         public virtual IEnumerable<BindingKeyword> KeywordsForPaletteCreation => Enumerable.Empty<BindingKeyword>();
+
+        /// <summary>
+        /// Makes the content a palette file of this type gets for the palette definition (the palette editors add it to
+        /// the definition); none by default.
+        /// </summary>
+        /// <param name="paletteDefinition">The palette definition the content is made for.</param>
+        /// <returns>The content, or null when the type has no entries for the definition.</returns>
+        public virtual Task<PaletteContent> CreatePaletteContentForEnvoyAsync(PaletteDefinition paletteDefinition)
+        {
+            return Task.FromResult<PaletteContent>(null);
+        }
     }
 
     /// <summary>

@@ -12,6 +12,9 @@ namespace NationalInstruments.SourceModel
         Implicit,
 
         /// <summary>A value set explicitly.</summary>
-        Explicit
+        Explicit,
+
+        /// <summary>The value comes from a binding to the element's data context (a data item).</summary>
+        DataContext
     }
 }

@@ -32,6 +32,18 @@ namespace NationalInstruments.SourceModel
         /// <summary>The spacing of the diagram grid that places snap to.</summary>
         private const int SnapToGridSize = 7;
 
+        /// <summary>The width a node drawn as a list of its terminals takes when none of its terminals is matched (six grid
+        /// units).</summary>
+        public const float ListViewNoMatchedTerminalsDefaultWidth = 6 * SnapToGridSize;
+
+        /// <summary>Gets how far a point must move to stand on the diagram's grid.</summary>
+        /// <param name="point">The point.</param>
+        /// <returns>The offset (X and Y) from the point to the nearest grid point.</returns>
+        public static SMPoint GetSnapToGridOffset(SMPoint point)
+        {
+            return new SMPoint(point.X.CoerceToGrid() - point.X, point.Y.CoerceToGrid() - point.Y);
+        }
+
         /// <summary>Rounds a coordinate to the nearest line of the diagram grid.</summary>
         /// <param name="value">The coordinate.</param>
         public static float CoerceToGrid(this float value)

@@ -41,6 +41,16 @@ namespace NationalInstruments.SourceModel
                 .ToList();
         }
 
+        /// <summary>Gets the services of kind <typeparamref name="T"/> offered for the data type of an element.</summary>
+        /// <typeparam name="T">The kind of service.</typeparam>
+        /// <param name="element">The element whose data type it is.</param>
+        /// <param name="type">The data type.</param>
+        /// <returns>The services.</returns>
+        public IEnumerable<T> QueryTypeService<T>(Element element, ValriTor type) where T : class
+        {
+            return QueryTypeService<T>(type);
+        }
+
         private static bool ServesKind(IDictionary<string, object> metadata, Type serviceType)
         {
             if (metadata == null || !metadata.TryGetValue(ExportTypeServiceProviderAttribute.ServiceTypeMetadataName, out var value))

@@ -18,7 +18,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="host">The composition host.</param>
         /// <param name="defaultDomainName">The element's own domain name.</param>
         /// <returns>The domain name: the element's own, since no type asset names a domain.</returns>
-        public static string GetDomainName(ValriTor type, ICompositionHost host, string defaultDomainName)
+        public static string GetDomainName(this ValriTor type, ICompositionHost host, string defaultDomainName)
         {
             return defaultDomainName;
         }

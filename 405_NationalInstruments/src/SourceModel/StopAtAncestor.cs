@@ -28,6 +28,32 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The search ends at the element container that holds the element: the panel or the definition (which
         /// is still looked at).</summary>
-        IsElementContainerModel
+        IsElementContainerModel,
+        /// <summary>The search looks at the element and its nearest owner only (from an owner's search, at that owner).</summary>
+        Owner,
+        /// <summary>The search ends at the definition that no other definition holds: the definition of the file (which
+        /// is still looked at); a definition nested in it does not stop it.</summary>
+        FileDefinition,
+        /// <summary>The search ends at the nearest element that stands on its own in its container (the element whose
+        /// owner is a panel, a diagram or a definition), which is still looked at.</summary>
+        IndependentElement,
+        /// <summary>The search ends at the UI model (a control) that holds the element, which is still looked at.</summary>
+        UIModel,
+        /// <summary>The name 309's cluster literals use for <see cref="Owner"/>: the model the element is part of.</summary>
+        Model = Owner,
+        /// <summary>The name the literals use for <see cref="Owner"/>: the element's parent only.</summary>
+        ElementParent = Owner,
+        /// <summary>The name the control definitions use for <see cref="StopAtDefinition"/>: the search does not pass the
+        /// model definition that holds the element.</summary>
+        ModelDefinition = StopAtDefinition,
+        /// <summary>The name a search that must not cross into an outer definition uses: a nested definition bounds it
+        /// (<see cref="StopAtDefinition"/>).</summary>
+        BoundaryObject = StopAtDefinition,
+        /// <summary>The name a search that goes through definitions of any order uses: it goes on to the root
+        /// (<see cref="NeverStop"/>).</summary>
+        SameOrDifferentOrder = NeverStop,
+        /// <summary>The name the panel's control definition helper uses for <see cref="Panel"/>: the search ends at the
+        /// panel (the page) that holds the control.</summary>
+        Page = Panel
     }
 }

@@ -21,6 +21,15 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Adds a tag to a transaction, unless it already holds a tag of the same name.</summary>
+        /// <summary>Gets whether a tag owner holds a tag of a type.</summary>
+        /// <param name="owner">The owner (a transaction).</param>
+        /// <param name="tagType">The type of the tag.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool HasTag(ITagCollectionOwner owner, System.Type tagType)
+        {
+            return owner != null && owner.HasTag(tagType);
+        }
+
         public static void AddTag(IActiveTransaction transaction, ITag tag)
         {
             if (transaction.Tags[tag.TagName] == null)

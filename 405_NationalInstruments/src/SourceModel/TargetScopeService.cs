@@ -91,6 +91,11 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
+        public IEnumerable<Envoy> AllQualifiedTargets
+            => AssociatedEnvoy?.GetDescendantsBreadthFirst().OfType<Envoy>().Where(child => child != AssociatedEnvoy).ToList()
+               ?? Enumerable.Empty<Envoy>();
+
+        /// <inheritdoc />
         public IEnumerable<Envoy> LocalResolve(QualifiedName name)
         {
             var envoy = AssociatedEnvoy;

@@ -36,6 +36,23 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="scope">The scope.</param>
         /// <returns>The scope.</returns>
+        /// <summary>Gets the scope an element's dependencies are resolved in: the one of the definition that holds it.</summary>
+        /// <param name="element">The element.</param>
+        /// <returns>The scope, or null when the element stands in no definition.</returns>
+        public static IQualifiedScope GetDependencyResolutionScope(this Element element)
+        {
+            return element?.GetFirstSelfAndAncestorOfType<Definition>().GetDependencyResolutionScope();
+        }
+
+        /// <summary>Gets whether an element is one of the unplaced items of a diagram or a panel (it or an owner stands in
+        /// an <see cref="IUnplacedItems"/>).</summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsUnplacedItem(this Element element)
+        {
+            return element != null && element.GetAncestors().Any(ancestor => ancestor is IUnplacedItems);
+        }
+
         public static IQualifiedScope GetDependencyResolutionScope(this IQualifiedScope scope)
         {
             return scope;

@@ -112,6 +112,11 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the element the terminal belongs to (a wireable's terminal, or a wire's end).</summary>
         public Connectable Connectable => Owner as Connectable;
 
+        /// <summary>Gets the wireable terminal (of a node or a constant) this terminal is connected to, or null: for a wire's
+        /// end, its <see cref="WireTerminal.ConnectedWireableTerminal"/>.</summary>
+        public WireableTerminal ConnectedWireableTerminal
+            => this is WireTerminal wireTerminal ? wireTerminal.ConnectedWireableTerminal : ConnectedTerminal as WireableTerminal;
+
         /// <summary>Gets the direction opposite to a direction (input for output and back; the others stay).</summary>
         public static Direction GetOppositeDirection(Direction direction)
         {

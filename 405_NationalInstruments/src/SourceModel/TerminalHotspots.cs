@@ -1,7 +1,19 @@
+using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel
 {
+    /// <summary>How terminals are given their rows down a node's sides (<see cref="TerminalHotspots.ArrangeTerminalsVertically"/>).</summary>
+    public enum TerminalVerticalPlacement
+    {
+        /// <summary>Each side is filled from the top on its own (inputs on the left, outputs on the right).</summary>
+        Top,
+
+        /// <summary>Each terminal takes a row of its own, in order, whatever its side.</summary>
+        Odd,
+    }
+
     /// <summary>
     /// The row size of a node's terminals.
     /// </summary>
@@ -54,6 +66,50 @@ namespace NationalInstruments.SourceModel
         public static SMPoint CreateOutputTerminalHotspot(TerminalSize size, float width, uint index)
         {
             return new SMPoint(width, (index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size));
+        }
+        /// <summary>Gets the terminal size whose row height a height is (large from the large size up, else small).</summary>
+        /// <param name="height">The height of a terminal's row.</param>
+        /// <returns>The size.</returns>
+        public static TerminalSize TerminalSizeFromHeight(float height)
+        {
+            return height >= LargeTerminalSize ? TerminalSize.Large : TerminalSize.Small;
+        }
+
+        /// <summary>
+        /// Lays a node's terminals out down its sides from its top: inputs on the left edge, outputs on the right.
+        /// </summary>
+        /// <param name="node">The node.</param>
+        /// <param name="placement">How the rows are given out.</param>
+        /// <returns>The height the rows take.</returns>
+        public static float ArrangeTerminals(Node node, TerminalVerticalPlacement placement = TerminalVerticalPlacement.Top)
+        {
+            return ArrangeTerminalsVertically(node.NodeTerminals, 0, TerminalSize.Small, placement);
+        }
+
+        /// <summary>
+        /// Lays terminals out down their node's sides, from a height on, in rows of the terminal size: inputs on the left
+        /// edge, outputs on the right. With <see cref="TerminalVerticalPlacement.Top"/> each side is filled from the top
+        /// on its own; with <see cref="TerminalVerticalPlacement.Odd"/> each terminal takes a row of its own, in order.
+        /// </summary>
+        /// <param name="terminals">The terminals.</param>
+        /// <param name="top">The height of the first row.</param>
+        /// <param name="size">The terminal size (a row's height).</param>
+        /// <param name="placement">How the rows are given out.</param>
+        /// <returns>The height below the last row.</returns>
+        public static float ArrangeTerminalsVertically(this IEnumerable<NodeTerminal> terminals, float top = 0, TerminalSize size = TerminalSize.Small, TerminalVerticalPlacement placement = TerminalVerticalPlacement.Top)
+        {
+            var rowHeight = HeightForTerminalSize(size);
+            var offset = HotspotVerticalOffsetForTerminalSize(size);
+            int inputRow = 0, outputRow = 0, row = 0;
+            foreach (var terminal in terminals.ToList())
+            {
+                var isOutput = terminal.Direction == Direction.Output;
+                int index = placement == TerminalVerticalPlacement.Odd ? row++ : (isOutput ? outputRow++ : inputRow++);
+                var x = isOutput ? (terminal.Node?.Width ?? terminal.Hotspot.X) : 0f;
+                terminal.Hotspot = new SMPoint(x, top + (index * rowHeight) + offset);
+            }
+            var rows = placement == TerminalVerticalPlacement.Odd ? row : System.Math.Max(inputRow, outputRow);
+            return top + (rows * rowHeight);
         }
     }
 }

@@ -30,6 +30,36 @@ namespace NationalInstruments.SourceModel
         /// <param name="hints">The hints of a transaction item.</param>
         /// <param name="flags">The hints looked for.</param>
         /// <returns>Whether they are.</returns>
+        /// <summary>Tags a transaction (once for each tag name).</summary>
+        /// <param name="transaction">The transaction.</param>
+        /// <param name="tag">The tag.</param>
+        public static void AddTag(this ITransactionInfo transaction, ITag tag)
+        {
+            if (transaction?.Tags != null && transaction.Tags[tag.TagName] == null)
+            {
+                transaction.Tags.Add(tag);
+            }
+        }
+
+        /// <summary>
+        /// Gets whether a transaction, or a transaction it is nested in, is an interactive operation of the kind given
+        /// (tagged with an <see cref="InteractiveOperationTag"/> of that kind).
+        /// </summary>
+        /// <param name="transaction">The transaction, or null.</param>
+        /// <param name="kind">The kind (any of its flags).</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsInteractiveOperation(this ITransactionInfo transaction, InteractiveOperationKind kind)
+        {
+            for (var current = transaction; current != null; current = current.ParentTransaction)
+            {
+                if (current.Tags != null && current.Tags.OfType<InteractiveOperationTag>().Any(tag => (tag.Kind & kind) != 0))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         public static bool Has(this TransactionHints hints, TransactionHints flags)
         {
             return (hints & flags) == flags;
@@ -69,6 +99,12 @@ namespace NationalInstruments.SourceModel
         public static void TransactUpdateFromDependency(this Element target, NationalInstruments.SourceModel.Envoys.Envoy envoy, ExportsChangedData data, string description, Action operation)
         {
             TransactUpdateFromDependency(target, envoy, data, target?.TransactionManager, description, false, operation);
+        }
+
+        /// <inheritdoc cref="TransactUpdateFromDependency(Element, NationalInstruments.SourceModel.Envoys.Envoy, ExportsChangedData, ITransactionManager, string, bool, Action)"/>
+        public static void TransactUpdateFromDependency(this Element target, NationalInstruments.SourceModel.Envoys.Envoy envoy, ExportsChangedData data, ITransactionManager transactionManager, string description, Action operation)
+        {
+            TransactUpdateFromDependency(target, envoy, data, transactionManager, description, false, operation);
         }
 
         /// <inheritdoc cref="TransactUpdateFromDependency(Element, NationalInstruments.SourceModel.Envoys.Envoy, ExportsChangedData, ITransactionManager, string, bool, Action)"/>

@@ -25,6 +25,21 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Reads the item as a change of the property an expression reads (element =&gt; element.Property) of a
+        /// <typeparamref name="TElement"/>.
+        /// </summary>
+        /// <typeparam name="TElement">The type of the element.</typeparam>
+        /// <typeparam name="TValue">The type of the values.</typeparam>
+        /// <param name="property">The expression that reads the property.</param>
+        /// <returns>The change; not valid when the item is no such change.</returns>
+        public PropertyChange<TElement, TValue> AsPropertyChange<TElement, TValue>(System.Linq.Expressions.Expression<System.Func<TElement, TValue>> property)
+            where TElement : Element
+        {
+            var body = property.Body is System.Linq.Expressions.UnaryExpression conversion ? conversion.Operand : property.Body;
+            return AsPropertyChange<TElement, TValue>((body as System.Linq.Expressions.MemberExpression)?.Member.Name);
+        }
+
+        /// <summary>
         /// Reads the item as a change of a property of a <typeparamref name="TElement"/> with values of type
         /// <typeparamref name="TValue"/>.
         /// </summary>
@@ -98,6 +113,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets whether the item was such a change.</summary>
         public bool IsValid { get; }
+
+        /// <summary>Gets whether the item was such a change that gave the component an owner it had not had (no old owner).</summary>
+        public bool IsValidInsertion => IsValid && OldOwner == null && NewOwner != null;
 
         /// <summary>Gets the component.</summary>
         public TComponent Component { get; }

@@ -39,7 +39,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets the transaction the change was recorded in (its tags tell how the change was made), or null.
         /// </summary>
-        public Restricted.SourceModel.ITagCollectionOwner ParentTransaction { get; internal set; }
+        public Restricted.SourceModel.ITaggedTransactionInfo ParentTransaction { get; internal set; }
 
         /// <summary>
         /// Undoes the change.

@@ -12,5 +12,15 @@ namespace NationalInstruments.SourceModel
                 OnPropertyChanged(nameof(CanRedo));
             }
         }
+
+        /// <summary>Drops every transaction undone, so none can be redone.</summary>
+        internal void DiscardRedoList()
+        {
+            if (_redoList.Count > 0)
+            {
+                _redoList.Clear();
+                OnPropertyChanged(nameof(CanRedo));
+            }
+        }
     }
 }

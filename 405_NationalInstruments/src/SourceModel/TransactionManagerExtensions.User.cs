@@ -26,6 +26,33 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>Undoes the transactions of the undo list from the last one back to <paramref name="transaction"/>, that
+        /// one included; nothing when the transaction is not on the undo list.</summary>
+        /// <param name="transactionManager">The transaction manager.</param>
+        /// <param name="transaction">The oldest transaction to undo.</param>
+        public static void RollbackThroughTransaction(this ITransactionManager transactionManager, ICompletedTransaction transaction)
+        {
+            if (transaction == null || !transactionManager.UndoList.Contains(transaction))
+            {
+                return;
+            }
+            while (transactionManager.UndoList.Count > 0)
+            {
+                var last = transactionManager.UndoList[transactionManager.UndoList.Count - 1];
+                if (!transactionManager.Undo() || ReferenceEquals(last, transaction))
+                {
+                    return;
+                }
+            }
+        }
+
+        /// <summary>Drops the transactions undone, so none of them can be redone.</summary>
+        /// <param name="transactionManager">The transaction manager.</param>
+        public static void ClearRedoStack(this ITransactionManager transactionManager)
+        {
+            (transactionManager as TransactionManager)?.DiscardRedoList();
+        }
+
         extension(ITransactionManager transactionManager)
         {
             /// <summary>Gets the last user transaction on the undo list, or null.</summary>

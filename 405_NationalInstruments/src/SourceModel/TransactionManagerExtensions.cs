@@ -10,6 +10,18 @@ namespace NationalInstruments.SourceModel
     public static partial class TransactionManagerExtensions
     {
         /// <summary>
+        /// Runs an action once the open transaction is committed (at once when none is open); unlike a named side effect,
+        /// each action attached runs, none replaces another.
+        /// </summary>
+        /// <param name="transactionManager">The transaction manager.</param>
+        /// <param name="owner">The element the action is for.</param>
+        /// <param name="action">The action.</param>
+        public static void AttachAnonymousPostTransactionSideEffect(this ITransactionManager transactionManager, object owner, Action action)
+        {
+            transactionManager.AttachNamedPostTransactionSideEffect(owner, Guid.NewGuid().ToString("N"), action);
+        }
+
+        /// <summary>
         /// Begins a transaction unless one is open already: the changes then join the open one.
         /// </summary>
         /// <param name="transactionManager">The transaction manager.</param>

@@ -79,5 +79,28 @@ namespace NationalInstruments.SourceModel
         Internal = NonUser,
         NotApplicable = NonUser,
         Run = Ephemeral,
+        // The purposes 309's model caches, literals and type definition helpers name: a user's edit, and the model's
+        // own follow-up changes (updates from a dependency, caches kept in step, loaded files brought up to date,
+        // wires cleaned up, a generated control added to resolve a problem), which are not the user's edit.
+        UserEdit = User,
+        Default = User,
+        OtherEdit = NonUser,
+        Implementation = NonUser,
+        ResolveProblem = NonUser,
+        Data = NonUser,
+        ComponentManager = NonUser,
+        DeserializeAndSimpleUpdates = NonUser,
+        System = NonUser,
+        // The purposes 341's system diagram names: a user's edit (a documentation node's texts, a comment placed by the
+        // user), the model's follow-up changes (placing nodes by auto layout, initializing a project, dependency error
+        // state, design content brought in line with the live system), a user setting kept with the project, and
+        // view bookkeeping that is not kept (a refreshed layout, documents closed down).
+        UserData = User,
+        UserInitiated = User,
+        SemanticNecessity = NonUser,
+        DependentUpdate = NonUser,
+        AutomaticUpdatingModelScopedContent = NonUser,
+        Save = Persistent,
+        Recording = Ephemeral,
     }
 }

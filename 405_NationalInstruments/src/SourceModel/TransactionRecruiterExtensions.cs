@@ -61,6 +61,20 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Records in the open transaction a change an editor makes that is not saved and has nothing to restore on undo
+        /// or redo (a change that only tells the transaction's observers, such as a docked constant's terminal change).
+        /// </summary>
+        /// <typeparam name="T">The type of the values.</typeparam>
+        /// <param name="recruiter">The recruiter.</param>
+        /// <param name="propertyName">The name of what changed.</param>
+        /// <param name="oldValue">The value before.</param>
+        /// <param name="newValue">The value after.</param>
+        public static void EnlistNonPersistedEditorChange<T>(this ITransactionRecruiter recruiter, string propertyName, T oldValue, T newValue)
+        {
+            recruiter.EnlistNonPersistedEditorChange(propertyName, oldValue, newValue, (value, reason) => { });
+        }
+
+        /// <summary>
         /// Records in the open transaction a semantic change of an element that changes no saved value (such as
         /// information the element works out), so that the semantic analysis of its model runs when the transaction
         /// ends; undo and redo change nothing.

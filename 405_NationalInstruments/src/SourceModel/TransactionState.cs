@@ -18,6 +18,21 @@ namespace NationalInstruments.SourceModel
         RolledBack,
 
         /// <summary>The transaction was redone.</summary>
-        RolledForward
+        RolledForward,
+        /// <summary>An item recorded while an element is set up (its first values), before it is part of an edit.</summary>
+        Initialized,
+        /// <summary>An item recorded while a document loads (values read from the file).</summary>
+        DocumentLoaded,
+        /// <summary>The name an open transaction goes by: <see cref="Pending"/>.</summary>
+        Active = Pending,
+        /// <summary>The name a committed edit goes by, as the caches that take a transaction's edits read it:
+        /// <see cref="Committed"/>.</summary>
+        Edited = Committed,
+        /// <summary>The name a committed value change goes by: <see cref="Committed"/>.</summary>
+        ValueChanged = Committed,
+        /// <summary>The name an undone edit goes by: <see cref="RolledBack"/>.</summary>
+        Undone = RolledBack,
+        /// <summary>The name a redone edit goes by: <see cref="RolledForward"/>.</summary>
+        Redone = RolledForward
     }
 }

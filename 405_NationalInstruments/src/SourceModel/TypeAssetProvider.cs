@@ -30,6 +30,70 @@ namespace NationalInstruments.SourceModel
             SolidColor = PlatformBrush.CreateSolidColorBrush(baseColor);
         }
 
+        /// <summary>
+        /// Creates the assets of a data type drawn in one color.
+        /// </summary>
+        /// <param name="resourceType">A type of the assembly whose resources hold the type's images.</param>
+        /// <param name="baseResourceName">The name the type's image resources start with, or null when it has none.</param>
+        /// <param name="color">The color the type is drawn with (also its second color).</param>
+        /// <param name="name">The name the type is shown by.</param>
+        public TypeAssetProvider(Type resourceType, string baseResourceName, PlatformColor color, string name)
+            : this(resourceType, baseResourceName, color, color, name)
+        {
+        }
+
+        /// <summary>
+        /// Gets the image of the type: the image resource <see cref="BaseResourceName"/> names in the assembly of
+        /// <see cref="ResourceType"/> (one image serves every size and dimensionality), or the null image when the type
+        /// has no such resource.
+        /// </summary>
+        /// <param name="dimensionality">The number of array dimensions around the type.</param>
+        /// <param name="imageSize">The size of image wanted.</param>
+        /// <returns>The image.</returns>
+        public virtual PlatformImage GetImage(int dimensionality, TypeImageSize imageSize)
+        {
+            if (string.IsNullOrEmpty(BaseResourceName) || ResourceType == null)
+            {
+                return PlatformImage.NullImage;
+            }
+            try
+            {
+                return ResourceHelpers.LoadImage(ResourceType, BaseResourceName);
+            }
+            catch (System.IO.IOException)
+            {
+                return PlatformImage.NullImage;
+            }
+        }
+
+        /// <summary>
+        /// Gets the glyph the type is drawn with on a diagram: the nine-grid image <see cref="BaseResourceName"/> names,
+        /// or null when the type has none.
+        /// </summary>
+        /// <param name="dimensionality">The number of array dimensions around the type.</param>
+        /// <param name="zoomLevel">The diagram's zoom (a type with levels of detail picks its glyph by it).</param>
+        /// <returns>The glyph, or null.</returns>
+        public virtual NineGridData GetDiagramGlyph(int dimensionality, double zoomLevel)
+        {
+            Uri uri = string.IsNullOrEmpty(BaseResourceName) || ResourceType == null
+                ? null
+                : ResourceHelpers.MakeResourceUri(ResourceType, BaseResourceName);
+            if (uri == null)
+            {
+                return null;
+            }
+            var glyph = new NineGridData();
+            try
+            {
+                glyph.LoadImage(uri);
+            }
+            catch (System.IO.IOException)
+            {
+                return null;
+            }
+            return glyph;
+        }
+
         /// <summary>Gets a type of the assembly whose resources hold the type's images.</summary>
         public Type ResourceType { get; }
 
@@ -46,7 +110,7 @@ namespace NationalInstruments.SourceModel
         public string Name { get; }
 
         /// <inheritdoc />
-        public PlatformBrush SolidColor { get; }
+        public virtual PlatformBrush SolidColor { get; }
 
         /// <inheritdoc />
         public virtual string DescribeType(ValriTor type)

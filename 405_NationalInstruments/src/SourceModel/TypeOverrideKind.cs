@@ -10,6 +10,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>The output takes the desired type.</summary>
         ExplicitDataType,
 
+        /// <summary>The output takes the desired type (another name of <see cref="ExplicitDataType"/>).</summary>
+        Specific = ExplicitDataType,
+
         /// <summary>The output is converted to the desired type, within the terminal's output limits.</summary>
         Convert,
 

@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel
     public partial class WireTerminal
     {
         /// <summary>Gets or sets the wireable terminal (a node's) the end is connected to.</summary>
-        public virtual WireableTerminal ConnectedWireableTerminal
+        public new virtual WireableTerminal ConnectedWireableTerminal
         {
             get { return ConnectedTerminal as WireableTerminal; }
             set { ConnectedTerminal = value; }

@@ -22,10 +22,7 @@ namespace NationalInstruments.SourceModel
             }
             var element = CreateTypelessElementForType(helper.ControlType);
             element.AttributePropertyValues[new NameWithNamespace("Name", XamlLanguageNamespace)] = context.ComputeElementName(model);
-            foreach (var property in model.AllPropertyExpressions)
-            {
-                helper.VisitProperty(model, property.Key, property.Value, element, context);
-            }
+            helper.VisitProperties(model, element, context);
             foreach (var component in model.Components.OfType<UIModel>())
             {
                 helper.VisitComponent(model, component, element, context);
@@ -36,7 +33,8 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>
         /// Generates a component of the model into the model's element: by default the component's element (with its own
-        /// helper) becomes content of the model's element.
+        /// helper) becomes content of the model's element, unless <see cref="ShouldGenerateModel(UIModel, XamlGenerationContext)"/>
+        /// leaves the component out.
         /// </summary>
         /// <param name="model">The model.</param>
         /// <param name="component">The component.</param>
@@ -44,6 +42,10 @@ namespace NationalInstruments.SourceModel
         /// <param name="context">The generation context.</param>
         public virtual void VisitComponent(UIModel model, UIModel component, TypelessXamlElement uiElement, XamlGenerationContext context)
         {
+            if (!ShouldGenerateModel(component, context))
+            {
+                return;
+            }
             var componentXaml = GenerateXamlForModel(component, context);
             if (componentXaml != null)
             {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.ViewModel;
-using NationalInstruments.ObjectModel;
 using NationalInstruments.PackageManagement.Resources;
 
 namespace NationalInstruments.PackageManagement.Design

@@ -11,7 +11,7 @@ namespace NationalInstruments.ComponentEditor.Design
     /// This GUID must match ExportIdentifierKey below.
     /// </summary>
     [PartMetadata("ExportIdentifier", "{6C98A26F-5F68-4363-852A-A5C013419633}")]
-    public class PackageReferencesDocumentType : EnvoyManagerFileTypeDeprecated
+    public class PackageReferencesDocumentType : SourceFileDocumentType
     {
         /// <summary>
         /// The export identifier the is associated with this part in MEF

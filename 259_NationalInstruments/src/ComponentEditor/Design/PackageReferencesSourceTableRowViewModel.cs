@@ -6,11 +6,11 @@ namespace NationalInstruments.ComponentEditor.Design
     /// <summary>
     /// Adds nothing to its base; it is the row type created for each package reference row.
     /// </summary>
-    internal class PackageReferencesSourceTableRowViewModel : ContentTableRowViewModel
+    internal class PackageReferencesSourceTableRowViewModel : ContentSctRowViewModel
     {
         #region Constructors
 
-        public PackageReferencesSourceTableRowViewModel(IRowContent rowContent, DataSource<IRowContent> dataSource, ContentTableViewModel tableViewModel)
+        public PackageReferencesSourceTableRowViewModel(IRowContent rowContent, DataSource<IRowContent> dataSource, ContentSctViewModel tableViewModel)
             : base(rowContent, dataSource, tableViewModel)
         {
         }

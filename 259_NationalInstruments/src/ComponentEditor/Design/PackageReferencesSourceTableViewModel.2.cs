@@ -4,7 +4,7 @@ using NationalInstruments.Controls.Tables.ViewModel;
 namespace NationalInstruments.ComponentEditor.Design
 {
     // This is a SCT view model class that represents the data source table.
-    internal class PackageReferencesSourceTableViewModel : ContentTableViewModel
+    internal class PackageReferencesSourceTableViewModel : ContentSctViewModel
     {
         #region Public Constructors
 
@@ -45,7 +45,7 @@ namespace NationalInstruments.ComponentEditor.Design
 
         // This static function is passed to the base class constructor to
         // generate row viewmodels on demand for the table.
-        private static ContentTableRowViewModel GenerateProjectAddonSourceTableRowViewModel(TableViewModel<IRowContent> tableViewModel, IRowContent content)
+        private static ContentSctRowViewModel GenerateProjectAddonSourceTableRowViewModel(SctViewModel<IRowContent> tableViewModel, IRowContent content)
         {
             // This cast holds because the generator is only passed to this class's base
             // constructor.

@@ -16,7 +16,7 @@ namespace NationalInstruments.ComponentEditor.Design
         /// <param name="rowContent">The row content.</param>
         /// <param name="dataSource">The data source.</param>
         /// <param name="tableViewModel">The component source table view model.</param>
-        public SupportFileRowViewModel(IRowContent rowContent, DataSource<IRowContent> dataSource, ContentTableViewModel tableViewModel)
+        public SupportFileRowViewModel(IRowContent rowContent, DataSource<IRowContent> dataSource, ContentSctViewModel tableViewModel)
             : base(rowContent, dataSource, tableViewModel)
         {
         }
@@ -29,7 +29,7 @@ namespace NationalInstruments.ComponentEditor.Design
 		{
             // Export and top-level columns stay read-only for support file rows; every other
             // column can be edited.
-            return column != ComponentItemDataSource.ExportColumnDescriptor.Column && column != ComponentItemDataSource.TopLevelColumnDescriptor.Column;
+            return column != ComponentItemRowContent.DataSource.ExportColumnDescriptor.Column && column != ComponentItemRowContent.DataSource.TopLevelColumnDescriptor.Column;
 		}
 
 		/// <summary>

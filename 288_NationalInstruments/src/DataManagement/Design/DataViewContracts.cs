@@ -54,6 +54,18 @@ namespace NationalInstruments.DataManagement.Design
     {
         /// <summary>Gets the visual that shows the data.</summary>
         PlatformVisual View { get; }
+
+        /// <summary>Gets or sets the width of the view (a probe window's resize handles and the data viewer adorner set it).</summary>
+        double Width { get; set; }
+
+        /// <summary>Gets or sets the height of the view.</summary>
+        double Height { get; set; }
+
+        /// <summary>Gets or sets the smallest width the view is resized to.</summary>
+        double MinWidth { get; set; }
+
+        /// <summary>Gets or sets the smallest height the view is resized to.</summary>
+        double MinHeight { get; set; }
     }
 
     /// <summary>

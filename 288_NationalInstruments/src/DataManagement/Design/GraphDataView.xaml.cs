@@ -24,6 +24,16 @@ namespace NationalInstruments.DataManagement.Design
         /// <inheritdoc />
         public PlatformVisual View => this;
 
+        // The view's sizes, as the data view contract gives them to the probe windows (declared here so that a
+        // runtime without the framework element's assembly can still load the type).
+        double IDataView.Width { get => Width; set => Width = value; }
+        
+        double IDataView.Height { get => Height; set => Height = value; }
+        
+        double IDataView.MinWidth { get => MinWidth; set => MinWidth = value; }
+        
+        double IDataView.MinHeight { get => MinHeight; set => MinHeight = value; }
+
         /// <inheritdoc />
         public CardPanelView CardPanelView => CardPanel;
 

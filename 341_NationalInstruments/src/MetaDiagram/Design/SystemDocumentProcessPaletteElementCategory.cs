@@ -121,7 +121,7 @@ namespace NationalInstruments.MetaDiagram.Design
         /// <param name="destination">The destination where visual brushes are created from resources.</param>
         /// <param name="renderSize">The maximum size to render into.  Its size may be (and often is) infinite.</param>
         /// <returns>The palette image.</returns>
-        public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+        public override PlatformImage CreatePaletteImage(IViewModel destination, NationalInstruments.Composition.ICompositionHost host, SMSize renderSize)
         {
             // Each weak reference is read once into a local, so a collection between the check and
             // the use cannot produce null.
@@ -134,7 +134,7 @@ namespace NationalInstruments.MetaDiagram.Design
             }
 
             // Used once either weak target has been collected.
-            return PaletteElement.CreatePaletteImage(destination, @"pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Palette/GsdItemRectangle_40x40.xml", ImagePath, null, null, renderSize);
+            return PaletteElement.CreatePaletteImage(destination, @"pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Palette/GsdItemRectangle_40x40.xml", ImagePath, null, null, false, renderSize);
         }
 
         #region Data

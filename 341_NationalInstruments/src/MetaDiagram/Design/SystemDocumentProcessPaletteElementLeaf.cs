@@ -120,7 +120,7 @@ namespace NationalInstruments.MetaDiagram.Design
         #endregion
 
         /// <inheritdoc/>
-        public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+        public override PlatformImage CreatePaletteImage(IViewModel destination, NationalInstruments.Composition.ICompositionHost host, SMSize renderSize)
         {
             ISystemModelContent systemModelContent = SystemModelContent;
             IPropertyMapperService propertyMapperService = PropertyMapperService;
@@ -132,7 +132,7 @@ namespace NationalInstruments.MetaDiagram.Design
             }
 
             // Used once either weak target has been collected.
-            return PaletteElement.CreatePaletteImage(destination, @"pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Palette/GsdItemRectangle_40x40.xml", ImagePath, null, null, renderSize);
+            return PaletteElement.CreatePaletteImage(destination, @"pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Palette/GsdItemRectangle_40x40.xml", ImagePath, null, null, false, renderSize);
         }
 
         #region Data

@@ -54,7 +54,7 @@ namespace NationalInstruments.MetaDiagram.Design
         }
 
         /// <inheritdoc/>
-        public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+        public override PlatformImage CreatePaletteImage(IViewModel destination, NationalInstruments.Composition.ICompositionHost host, SMSize renderSize)
         {
             ISystemModelContent systemModelContent = SystemModelContent;
             if (systemModelContent != null)
@@ -63,7 +63,7 @@ namespace NationalInstruments.MetaDiagram.Design
                 return GetImageForSystemModelContent(systemModelContent, destination);
             }
 
-            return base.CreatePaletteImage(destination, renderSize);
+            return base.CreatePaletteImage(destination, host, renderSize);
         }
 
         /// <summary>

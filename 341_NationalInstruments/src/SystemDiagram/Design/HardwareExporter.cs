@@ -50,7 +50,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 if (await hardwareSelectionDialog.ShowDialogAndUpdateItemsInModelAsync())
                 {
                     // Cancelling the dialog returns an empty list rather than null.
-                    return hardwareSelectionDialog.SelectedItems;
+                    return hardwareSelectionDialog.AllSelectedItems;
                 }
             }
             return Enumerable.Empty<HardwareSelectionItemInfo>();

@@ -120,7 +120,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
           // A null result is not cached, so creation is retried on each read and base.IconImage is
           // returned meanwhile.
-          _defaultImage = PaletteElement.CreatePaletteImage(this, string.Empty, DefaultImagePath, null, null, new SMSize());
+          _defaultImage = PaletteElement.CreatePaletteImage(this, string.Empty, DefaultImagePath, null, null, false, new SMSize());
         }
         return _defaultImage ?? base.IconImage;
       }

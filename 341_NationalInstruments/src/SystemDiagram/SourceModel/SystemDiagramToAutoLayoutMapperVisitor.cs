@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using TerminalSide = NationalInstruments.CommonModel.TerminalSide;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

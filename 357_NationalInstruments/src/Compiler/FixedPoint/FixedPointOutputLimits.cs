@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.DataTypes
 {
@@ -31,6 +32,7 @@ namespace NationalInstruments.DataTypes
             WidestInputWordLength,
             WholeNumberType,
             Custom,
+            TargetLimit,
         }
 
         /// <summary>The range the formula gives.</summary>
@@ -47,6 +49,9 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>A custom length (given with the limits).</summary>
         public static readonly FixedPointWordLengthLimit Custom = new FixedPointWordLengthLimit(LimitKind.Custom, 0);
+
+        /// <summary>The target's maximum word length plus the offset given with the limits.</summary>
+        public static readonly FixedPointWordLengthLimit TargetLimit = new FixedPointWordLengthLimit(LimitKind.TargetLimit, 0);
 
         private readonly LimitKind _kind;
 
@@ -81,6 +86,8 @@ namespace NationalInstruments.DataTypes
                     return Math.Max(WordLength(x), WordLength(y));
                 case LimitKind.Custom:
                     return Length != 0 ? Length : customLength;
+                case LimitKind.TargetLimit:
+                    return parameters.TargetMaximumWordLength + customLength;
                 default:
                     return 0;
             }
@@ -106,6 +113,31 @@ namespace NationalInstruments.DataTypes
         /// <inheritdoc />
         public override string ToString() => _kind == LimitKind.Custom ? "Custom " + Length : _kind.ToString();
 
+        /// <summary>Reads back a limit written with <see cref="ToString"/> (a limit's name, or "Custom" and its length).</summary>
+        /// <param name="text">The written limit.</param>
+        /// <returns>The limit.</returns>
+        public static FixedPointWordLengthLimit Parse(string text)
+        {
+            string[] parts = text.Trim().Split(' ');
+            var kind = (LimitKind)Enum.Parse(typeof(LimitKind), parts[0]);
+            switch (kind)
+            {
+                case LimitKind.FixedPointRange:
+                    return FixedPointRange;
+                case LimitKind.MaximumWordLength:
+                    return MaximumWordLength;
+                case LimitKind.WidestInputWordLength:
+                    return WidestInputWordLength;
+                case LimitKind.WholeNumberType:
+                    return WholeNumberType;
+                case LimitKind.TargetLimit:
+                    return TargetLimit;
+                default:
+                    int length = parts.Length > 1 ? int.Parse(parts[parts.Length - 1], System.Globalization.CultureInfo.InvariantCulture) : 0;
+                    return length != 0 ? Create(length) : Custom;
+            }
+        }
+
         internal bool IsFixedPointRange => _kind == LimitKind.FixedPointRange;
 
         internal bool DependsOnInputs => _kind == LimitKind.WidestInputWordLength || _kind == LimitKind.WholeNumberType;
@@ -127,8 +159,9 @@ namespace NationalInstruments.DataTypes
         /// <summary>The formula's range, capped at the widest input's word length.</summary>
         public static readonly FixedPointOutputLimits WidestInputWordLength = new FixedPointOutputLimits(FixedPointOutputLimitsStrategy.RequestedOutputLimits, FixedPointWordLengthLimit.FixedPointRange, FixedPointWordLengthLimit.WidestInputWordLength, 0);
 
-        private FixedPointOutputLimits(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int customWordLength, int guardBits = -1)
+        private FixedPointOutputLimits(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int customWordLength, int guardBits = -1, TypeOverrideKind typeOverrideKind = TypeOverrideKind.None)
         {
+            TypeOverrideKind = typeOverrideKind;
             Strategy = strategy;
             RangeLimit = rangeLimit;
             WordLengthLimitReference = wordLengthLimitReference;
@@ -153,6 +186,15 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>Gets the word length of a custom cap.</summary>
         public int CustomWordLength { get; }
+
+        /// <summary>
+        /// Gets the number given with the word-length cap: the offset from the target's maximum word length of a
+        /// <see cref="FixedPointWordLengthLimit.TargetLimit"/> cap, the length of a custom one.
+        /// </summary>
+        public int WordLengthLimitOffset => CustomWordLength;
+
+        /// <summary>Gets how the terminal these limits were made for overrides its type.</summary>
+        public TypeOverrideKind TypeOverrideKind { get; }
 
         /// <summary>Gets whether the limits depend on the inputs' types (else they follow from the settings alone).</summary>
         public bool DependsOnInputs => WordLengthLimitReference.DependsOnInputs || RangeLimit.DependsOnInputs;
@@ -187,6 +229,16 @@ namespace NationalInstruments.DataTypes
         public static FixedPointOutputLimits Create(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int customWordLength, int guardBits)
         {
             return new FixedPointOutputLimits(strategy, rangeLimit, wordLengthLimitReference, customWordLength, guardBits);
+        }
+
+        /// <summary>Creates limits of a terminal's type override: the formula's range and a word-length cap.</summary>
+        /// <param name="typeOverrideKind">How the terminal overrides its type.</param>
+        /// <param name="strategy">How the range is chosen.</param>
+        /// <param name="wordLengthLimitReference">What caps the word length.</param>
+        /// <returns>The limits.</returns>
+        public static FixedPointOutputLimits Create(TypeOverrideKind typeOverrideKind, FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit wordLengthLimitReference)
+        {
+            return new FixedPointOutputLimits(strategy, FixedPointWordLengthLimit.FixedPointRange, wordLengthLimitReference, 0, -1, typeOverrideKind);
         }
 
         /// <summary>
@@ -255,6 +307,22 @@ namespace NationalInstruments.DataTypes
             }
             return FixedPointOutputFormula.MakeFixedPoint(outputType.IsAnyComplexFixedPoint(), outputType.IsSigned(), left, right);
         }
+
+        /// <inheritdoc />
+        public override bool Equals(object obj)
+        {
+            var other = obj as FixedPointOutputLimits;
+            return other != null
+                && Strategy == other.Strategy
+                && RangeLimit == other.RangeLimit
+                && WordLengthLimitReference == other.WordLengthLimitReference
+                && CustomWordLength == other.CustomWordLength
+                && GuardBits == other.GuardBits
+                && TypeOverrideKind == other.TypeOverrideKind;
+        }
+
+        /// <inheritdoc />
+        public override int GetHashCode() => ((int)Strategy * 397) ^ WordLengthLimitReference.GetHashCode() ^ CustomWordLength;
 
         /// <inheritdoc />
         public override string ToString() => Strategy + " " + RangeLimit + " " + WordLengthLimitReference;

@@ -18,6 +18,9 @@ namespace NationalInstruments.DataTypes
         /// <summary>Gets the integer bits accumulations add to their element type when their limits don't say.</summary>
         int DefaultGuardBits { get; }
 
+        /// <summary>Gets the widest word an accumulation (a multiply-accumulate's sum) may grow to.</summary>
+        int MaximumAccumulatorSize { get; }
+
         /// <summary>Gets the output limits of additions and subtractions (and of the operations not listed).</summary>
         FixedPointOutputLimits DefaultOutputLimitsForAdd { get; }
 
@@ -84,6 +87,13 @@ namespace NationalInstruments.DataTypes
             MaximumLeftBits = 1024;
             MaximumRightBits = 1024;
             DefaultGuardBits = 0;
+            MaximumTrigFunctionWordLength = 32;
+            MaximumAccumulatorSize = 64;
+            ExampleTarget = ExampleTargetHardware.None;
+            DefaultWordLength = 32;
+            MaximumWordLength = 64;
+            StrategyModel = StrategyType.BestSignalToNoiseRatio;
+            StrategySNRValue = 50;
             DefaultOutputLimitsForAdd = FixedPointOutputLimits.MaximumWordLength;
             DefaultOutputLimitsForMultiply = FixedPointOutputLimits.MaximumWordLength;
             DefaultOutputLimitsForDivide = FixedPointOutputLimits.MaximumWordLength;
@@ -102,6 +112,15 @@ namespace NationalInstruments.DataTypes
             MaximumLeftBits = other.MaximumLeftBits;
             MaximumRightBits = other.MaximumRightBits;
             DefaultGuardBits = other.DefaultGuardBits;
+            MaximumAccumulatorSize = other.MaximumAccumulatorSize;
+            var settings = other as FixedPointParameters ?? new FixedPointParameters();
+            IsUserSet = settings.IsUserSet;
+            MaximumTrigFunctionWordLength = settings.MaximumTrigFunctionWordLength;
+            ExampleTarget = settings.ExampleTarget;
+            DefaultWordLength = settings.DefaultWordLength;
+            MaximumWordLength = settings.MaximumWordLength;
+            StrategyModel = settings.StrategyModel;
+            StrategySNRValue = settings.StrategySNRValue;
             DefaultOutputLimitsForAdd = other.DefaultOutputLimitsForAdd;
             DefaultOutputLimitsForMultiply = other.DefaultOutputLimitsForMultiply;
             DefaultOutputLimitsForDivide = other.DefaultOutputLimitsForDivide;
@@ -131,6 +150,30 @@ namespace NationalInstruments.DataTypes
 
         /// <inheritdoc />
         public int DefaultGuardBits { get; set; }
+
+        /// <inheritdoc />
+        public int MaximumAccumulatorSize { get; set; }
+
+        /// <summary>Gets or sets whether the user set these settings (only such settings are saved with the function).</summary>
+        public bool IsUserSet { get; set; }
+
+        /// <summary>Gets or sets the longest word the trigonometric functions compute with (32 unless set).</summary>
+        public int MaximumTrigFunctionWordLength { get; set; }
+
+        /// <summary>Gets or sets the example hardware whose word lengths the settings follow.</summary>
+        public ExampleTargetHardware ExampleTarget { get; set; }
+
+        /// <summary>Gets or sets the word length the float-to-fixed conversion gives a type under <see cref="StrategyType.DefaultWordLength"/>.</summary>
+        public int DefaultWordLength { get; set; }
+
+        /// <summary>Gets or sets the longest word the float-to-fixed conversion suggests.</summary>
+        public int MaximumWordLength { get; set; }
+
+        /// <summary>Gets or sets how the float-to-fixed conversion chooses the word length of a type.</summary>
+        public StrategyType StrategyModel { get; set; }
+
+        /// <summary>Gets or sets the signal-to-quantization-noise ratio (dB) <see cref="StrategyType.BestSignalToNoiseRatio"/> aims for.</summary>
+        public uint StrategySNRValue { get; set; }
 
         /// <inheritdoc />
         public FixedPointOutputLimits DefaultOutputLimitsForAdd { get; set; }
@@ -179,5 +222,72 @@ namespace NationalInstruments.DataTypes
 
         /// <inheritdoc />
         public QuantizationMode DefaultQuantizationModeForMultiplyAccumulate { get; set; }
+
+        /// <summary>Gets whether <paramref name="obj"/> holds the same settings (the property serializer compares settings so).</summary>
+        /// <param name="obj">The other settings.</param>
+        /// <returns>True when every setting is the same.</returns>
+        public override bool Equals(object obj)
+        {
+            var other = obj as FixedPointParameters;
+            return other != null
+                && TargetMaximumWordLength == other.TargetMaximumWordLength
+                && MaximumLeftBits == other.MaximumLeftBits
+                && MaximumRightBits == other.MaximumRightBits
+                && DefaultGuardBits == other.DefaultGuardBits
+                && MaximumAccumulatorSize == other.MaximumAccumulatorSize
+                && IsUserSet == other.IsUserSet
+                && MaximumTrigFunctionWordLength == other.MaximumTrigFunctionWordLength
+                && ExampleTarget == other.ExampleTarget
+                && DefaultWordLength == other.DefaultWordLength
+                && MaximumWordLength == other.MaximumWordLength
+                && StrategyModel == other.StrategyModel
+                && StrategySNRValue == other.StrategySNRValue
+                && Equals(DefaultOutputLimitsForAdd, other.DefaultOutputLimitsForAdd)
+                && Equals(DefaultOutputLimitsForMultiply, other.DefaultOutputLimitsForMultiply)
+                && Equals(DefaultOutputLimitsForDivide, other.DefaultOutputLimitsForDivide)
+                && Equals(DefaultOutputLimitsForMultiplyAccumulate, other.DefaultOutputLimitsForMultiplyAccumulate)
+                && Equals(DefaultOutputLimitsForAccumulators, other.DefaultOutputLimitsForAccumulators)
+                && Equals(DefaultOutputLimitsForInexactOperators, other.DefaultOutputLimitsForInexactOperators)
+                && DefaultOverflowMode == other.DefaultOverflowMode
+                && DefaultOverflowModeForAdd == other.DefaultOverflowModeForAdd
+                && DefaultOverflowModeForMultiply == other.DefaultOverflowModeForMultiply
+                && DefaultOverflowModeForDivide == other.DefaultOverflowModeForDivide
+                && DefaultOverflowModeForMultiplyAccumulate == other.DefaultOverflowModeForMultiplyAccumulate
+                && DefaultQuantizationMode == other.DefaultQuantizationMode
+                && DefaultQuantizationModeForAdd == other.DefaultQuantizationModeForAdd
+                && DefaultQuantizationModeForMultiply == other.DefaultQuantizationModeForMultiply
+                && DefaultQuantizationModeForDivide == other.DefaultQuantizationModeForDivide
+                && DefaultQuantizationModeForMultiplyAccumulate == other.DefaultQuantizationModeForMultiplyAccumulate;
+        }
+
+        /// <inheritdoc />
+        public override int GetHashCode() => TargetMaximumWordLength ^ (DefaultWordLength << 8) ^ ((int)StrategyModel << 16);
+    }
+
+    /// <summary>
+    /// The example hardware whose word lengths fixed-point settings follow.
+    /// </summary>
+    public enum ExampleTargetHardware
+    {
+        /// <summary>No example hardware: the word lengths are the ones set.</summary>
+        None,
+    }
+
+    /// <summary>
+    /// How the float-to-fixed conversion chooses the word length of a type it suggests.
+    /// </summary>
+    public enum StrategyType
+    {
+        /// <summary>The shortest word (at most the settings' maximum word length) that reaches the settings' signal-to-noise ratio.</summary>
+        BestSignalToNoiseRatio,
+
+        /// <summary>Another name of <see cref="BestSignalToNoiseRatio"/>.</summary>
+        MaxSQNR = BestSignalToNoiseRatio,
+
+        /// <summary>The settings' default word length, with the bits placed where the values need them.</summary>
+        DefaultWordLength,
+
+        /// <summary>Another name of <see cref="DefaultWordLength"/>.</summary>
+        FixedBitWidth = DefaultWordLength,
     }
 }

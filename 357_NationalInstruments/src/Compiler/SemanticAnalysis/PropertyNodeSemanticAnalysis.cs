@@ -157,6 +157,112 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return type.IsUnset() ? SolvaNia.String : type;
         }
 
+        /// <summary>Gets the properties (fields, properties and their sub-members) a property node can name on <paramref name="instance"/>.</summary>
+        /// <param name="instance">The instance: its type, the calling scope, the filter and the mode.</param>
+        /// <returns>The properties, in the order the instance type declares them.</returns>
+        public static IEnumerable<PropertyItem> GetProperties(PropertyNodeInstance instance)
+        {
+            return PropertyNodePropertiesTypeWalker.FindProperties(instance);
+        }
+
+        /// <summary>
+        /// Gets the property after <paramref name="property"/> in <paramref name="properties"/>: the first one when
+        /// <paramref name="property"/> is not among them, <see cref="PropertyItem.InvalidProperty"/> after the last.
+        /// </summary>
+        /// <param name="properties">The properties, in order.</param>
+        /// <param name="property">The property of the item before.</param>
+        /// <returns>The next property.</returns>
+        public static PropertyItem FindNextProperty(IEnumerable<PropertyItem> properties, PropertyItem property)
+        {
+            var list = properties?.ToList() ?? new List<PropertyItem>();
+            int index = list.IndexOf(property);
+            int next = index < 0 ? 0 : index + 1;
+            return next < list.Count ? list[next] : PropertyItem.InvalidProperty;
+        }
+
+        /// <summary>
+        /// Gets the property before <paramref name="property"/> in <paramref name="properties"/>: the last one when
+        /// <paramref name="property"/> is not among them, <see cref="PropertyItem.InvalidProperty"/> before the first.
+        /// </summary>
+        /// <param name="properties">The properties, in order.</param>
+        /// <param name="property">The property of the item after.</param>
+        /// <returns>The previous property.</returns>
+        public static PropertyItem FindPreviousProperty(IEnumerable<PropertyItem> properties, PropertyItem property)
+        {
+            var list = properties?.ToList() ?? new List<PropertyItem>();
+            int index = list.IndexOf(property);
+            int previous = index < 0 ? list.Count - 1 : index - 1;
+            return previous >= 0 ? list[previous] : PropertyItem.InvalidProperty;
+        }
+
+        /// <summary>
+        /// Gets the type of a property item terminal: the type of the member the property's path ends on, as seen from
+        /// <paramref name="callingScopeType"/>; void when the path is not set, doesn't resolve, or <paramref name="message"/>
+        /// reports an error of the property.
+        /// </summary>
+        /// <param name="property">The property.</param>
+        /// <param name="callingScopeType">The declaring type of the calling code (unset for a public view).</param>
+        /// <param name="message">The message of the property's traversal, or null.</param>
+        /// <returns>The terminal type.</returns>
+        public static ValriTor GetPropertyItemType(PropertyItem property, ValriTor callingScopeType, DfirMessage message)
+        {
+            if (message != null || !property.HasPath())
+            {
+                return SolvaNia.Void;
+            }
+            var member = property.GetMember(callingScopeType);
+            return member.IsUnset() ? SolvaNia.Void : member.GetDataType();
+        }
+
+        /// <summary>
+        /// Resolves the path of <paramref name="property"/> member by member from <paramref name="instance"/>'s type and
+        /// writes each resolved member into the path (which the property shares with its copies); every member but the
+        /// last must be readable, and the last must allow one of <paramref name="allowedAccess"/> (read, write; reset
+        /// needs neither).
+        /// </summary>
+        /// <param name="instance">The instance the path starts on.</param>
+        /// <param name="property">The property.</param>
+        /// <param name="allowedAccess">The accesses the property may be used with.</param>
+        /// <returns>The message of the first problem, or null when the path resolves.</returns>
+        public static DfirMessage TraverseAndUpdateProperty(PropertyNodeInstance instance, PropertyItem property, NIFieldAccessPolicies allowedAccess)
+        {
+            if (!property.HasPath())
+            {
+                return PropertyNodeSpecificUserMessages.PropertyPathNotSet;
+            }
+            var path = property.Path;
+            var currentType = instance.Type;
+            ValriTor member = ValriTor.Unset;
+            for (int i = 0; i < path.Count; ++i)
+            {
+                var stepInstance = new PropertyNodeInstance(
+                    currentType,
+                    instance.CallingScopeDeclaringType,
+                    instance.FilterProvider ?? DefaultPropertyNodeFilterProvider.AllowAnything,
+                    i == 0 ? instance.Mode : PropertyNodeMode.InstanceProperties,
+                    instance.SourceModelInfo);
+                member = IsInstanceTypeTraversable(currentType) ? FindMember(stepInstance, path[i]) : ValriTor.Unset;
+                if (member.IsUnset())
+                {
+                    return PropertyNodeSpecificUserMessages.PropertyOrFieldDoesNotExist;
+                }
+                var element = path[i];
+                path[i] = new PropertyPathElement(currentType, member, element.MemberName, element.IsMemberKindKnown ? element.MemberKind : member.GetKind());
+                if (i < path.Count - 1 && !CanRead(member))
+                {
+                    return PropertyNodeSpecificUserMessages.DottedPropertyIsWriteOnly;
+                }
+                currentType = member.GetDataType();
+            }
+            bool canRead = allowedAccess.HasFlag(NIFieldAccessPolicies.Read) && CanRead(member);
+            bool canWrite = allowedAccess.HasFlag(NIFieldAccessPolicies.Write) && CanWrite(member);
+            if (canRead || canWrite || allowedAccess.HasFlag(NIFieldAccessPolicies.Reset))
+            {
+                return null;
+            }
+            return allowedAccess.HasFlag(NIFieldAccessPolicies.Read) ? PropertyNodeSpecificUserMessages.PropertyIsWriteOnly : PropertyNodeSpecificUserMessages.PropertyIsReadOnly;
+        }
+
         private static ValriTor DetermineInstanceType(IPropertyNode propertyNode)
         {
             var instanceType = propertyNode.InstanceDataType;

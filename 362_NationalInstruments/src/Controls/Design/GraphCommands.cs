@@ -20,7 +20,7 @@ using System.Windows.Controls;
 
 namespace NationalInstruments.Controls.Design;
 
-public static class GraphCommands
+public class GraphCommands
 {
     private static readonly string _uniqueIdPrefix;
 

@@ -871,7 +871,7 @@ namespace NationalInstruments.Controls.Design
             var selectedBaseline = GetFillBaseline((PlotFillBaseline)parameter.As<ChoiceCommandParameter>().Chosen);
             // The colour source is the graph that owns the first selected plot. All selected plots
             // are coloured through that one graph.
-            var graphModel = (IRenderableGraphModel)selection.OfType<RenderablePlotViewModel>().First().Model.Owner;
+            var graphModel = (IRenderableGraphModel)selection.OfType<RenderablePlotViewModel>().First().Element.Owner;
             selection.GetSelectedModels<RenderablePlotModel>().TransactOnElements("Modify plot fill style", plotModel => 
             {
                 var rendererModel = plotModel.Renderer;

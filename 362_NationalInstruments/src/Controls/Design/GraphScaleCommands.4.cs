@@ -366,26 +366,26 @@ namespace NationalInstruments.Controls.Design
             #endregion
 
             #region Axis Location Command
-            // For a horizontal axis, End is shown as Top and Start as Bottom. The vertical list
-            // below maps Start to Left and End to Right, so the same RelativeLocation value means
+            // For a horizontal axis, Far is shown as Top and Near as Bottom. The vertical list
+            // below maps Near to Left and Far to Right, so the same RelativeLocation value means
             // a different side depending on the axis orientation.
             HorizontalAxisLocationCommandParameter = new ChoiceCommandParameter
             {
                 Choices = new[]
                 {
-                    new ChoiceCommandParameterChoice(RelativeLocation.End, LocalizedStrings.GraphCommands_AxisLocationTop),
-                    new ChoiceCommandParameterChoice(RelativeLocation.Start, LocalizedStrings.GraphCommands_AxisLocationBottom)
+                    new ChoiceCommandParameterChoice(NationalInstruments.Controls.RelativeLocation.Far, LocalizedStrings.GraphCommands_AxisLocationTop),
+                    new ChoiceCommandParameterChoice(NationalInstruments.Controls.RelativeLocation.Near, LocalizedStrings.GraphCommands_AxisLocationBottom)
                 }
             };
 
-            // Start maps to Left and End to Right, which is the reverse of the order used in the
+            // Near maps to Left and Far to Right, which is the reverse of the order used in the
             // horizontal list.
             VerticalAxisLocationCommandParameter = new ChoiceCommandParameter
             {
                 Choices = new[]
                 {
-                    new ChoiceCommandParameterChoice(RelativeLocation.Start, LocalizedStrings.GraphCommands_AxisLocationLeft),
-                    new ChoiceCommandParameterChoice(RelativeLocation.End, LocalizedStrings.GraphCommands_AxisLocationRight)
+                    new ChoiceCommandParameterChoice(NationalInstruments.Controls.RelativeLocation.Near, LocalizedStrings.GraphCommands_AxisLocationLeft),
+                    new ChoiceCommandParameterChoice(NationalInstruments.Controls.RelativeLocation.Far, LocalizedStrings.GraphCommands_AxisLocationRight)
                 }
             };
 

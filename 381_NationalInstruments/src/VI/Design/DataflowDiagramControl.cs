@@ -396,7 +396,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         /// <param name="sourceTerminal">The terminal</param>
         /// <returns>boolean value indicating whether a constant can be created</returns>
-        public bool CanCreateConstant(NationalInstruments.SourceModel.Terminal sourceTerminal)
+        public bool CanCreateConstant(WireableTerminal sourceTerminal)
         {
             // A BuildCluster terminal can always take a constant, even where the general terminal
             // rule would refuse it.
@@ -411,7 +411,6 @@ namespace NationalInstruments.VI.Design
                 return false;
             }
 
-            // A terminal that is not a WireableTerminal reaches the helper as null.
             return LiteralHelpers.CanCreateConstantFromTerminal(sourceTerminal as WireableTerminal);
         }
 
@@ -420,7 +419,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         /// <param name="sourceTerminal">terminal that the constant is created for</param>
         /// <param name="value">value to be copied from the input values to the constant</param>
-        public Task<MergeScriptBuildResult> CreateConstantAsync(NationalInstruments.SourceModel.Terminal sourceTerminal, object value)
+        public Task<MergeScriptBuildResult> CreateConstantAsync(WireableTerminal sourceTerminal, object value)
         {
             return LiteralHelpers.CreateConstantFromTerminalAsync(
                 (WireableTerminal) sourceTerminal,

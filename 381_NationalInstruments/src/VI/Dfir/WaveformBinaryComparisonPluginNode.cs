@@ -105,7 +105,7 @@ namespace NationalInstruments.VI.Dfir
         }
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.EarlyDecompose;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
         /// <summary>
         /// Unconnected inputs get defaults. x defaults to a double when y carries a waveform,

@@ -135,7 +135,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 			return DropResult.CanNotDrop;
 		}
 
-		public override void OnDrop(IDataObject dragData, ICell cell, Point mousePointRelativeToCell, NationalInstruments.Core.DragDropKeyStates keyStates)
+		public override void OnDrop(IDataObject dragData, ICell cell, Point mousePointRelativeToCell, System.Windows.DragDropKeyStates keyStates)
 		{
 			NamespaceRowViewModel dropTargetViewModelFromLocalRowIndex = GetDropTargetViewModelFromLocalRowIndex(cell.LocalRowIndex);
 			// Fire-and-forget, so the drag-drop callback returns at once. The dialogs and imports
@@ -201,7 +201,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 			return DropIsValid(dragData, rootNamespaceViewModel);
 		}
 
-		public override void OnDropOnBlankArea(IDataObject dragData, NationalInstruments.Core.DragDropKeyStates keyStates)
+		public override void OnDropOnBlankArea(IDataObject dragData, System.Windows.DragDropKeyStates keyStates)
 		{
 			NamespaceRowViewModel rootNamespaceViewModel = GetRootNamespaceViewModel();
 			AsyncHelpers.IgnoreAwait(OnDropAsync(dragData, rootNamespaceViewModel), "OnDropOnBlankArea", "C:\\agent\\w\\1\\s\\Source\\MocCommon\\MocCommon.Components\\Design\\ComponentSourceTableDragDropHandler.cs", 190);

@@ -5,7 +5,7 @@ namespace NationalInstruments.MocCommon.Components.Design
     /// <summary>
     /// View model of the package reference management control.
     /// </summary>
-    internal class PackageReferenceManagementControlViewModel : ViewModelBase
+    internal class PackageReferenceManagementControlViewModel : ViewModelBase, IViewModel
     {
         private PackageReferencesSourceTableViewModel _sourceTableViewModel;
 
@@ -20,6 +20,11 @@ namespace NationalInstruments.MocCommon.Components.Design
             Verifier.VerifyArgumentIsNotNull(sourceTableViewModel, "sourceTableViewModel");
             _sourceTableViewModel = sourceTableViewModel;
         }
+
+        /// <summary>
+        /// Gets the parent view model: none, the control is one of the project document's root views.
+        /// </summary>
+        public IViewModel ParentViewModel => null;
 
         /// <summary>
         /// Filters the source table by the given option.

@@ -178,6 +178,11 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         }
 
         /// <summary>
+        /// Gets the envoy the built output is for (null when none was given).
+        /// </summary>
+        public Envoy Envoy { get; private set; }
+
+        /// <summary>
         /// Creates a copy of another built asset.
         /// </summary>
         public BuildOutput(BuildOutput otherBuildOutput)

@@ -245,8 +245,10 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             }
         }
 
-        /// <inheritdoc cref="EnvoyService.SupportedPermissions"/>
-        public override EnvoyPermissions SupportedPermissions
+        /// <summary>
+        /// Gets the permissions the service can grant.
+        /// </summary>
+        public EnvoyPermissions SupportedPermissions
         {
             get
             {
@@ -257,7 +259,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <summary>
         /// Gets the current permissions for the envoy.
         /// </summary>
-        public override EnvoyPermissions Permissions
+        public EnvoyPermissions Permissions
         {
             get
             {

@@ -231,6 +231,15 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         }
 
         /// <summary>
+        /// Gets whether a namespace name holds a character no namespace may (a '.' or a ','); the characters a file or
+        /// folder name may not hold are the storage manager's to check.
+        /// </summary>
+        public static bool ContainsIllegalCharacters(string name)
+        {
+            return !string.IsNullOrEmpty(name) && name.IndexOfAny(_invalidNamespaceCharacters) >= 0;
+        }
+
+        /// <summary>
         /// Replaces characters that are invalid in namespaces with a specified replacement character.
         /// </summary>
         public static string ReplaceInvalidNamespaceCharacters(string innerNamespace, char replacementChar)

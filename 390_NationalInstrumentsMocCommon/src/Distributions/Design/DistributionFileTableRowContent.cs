@@ -187,7 +187,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                     AssociatedItem.GetFormattedLocationString());
             }
             else if (propertyName == nameof(DistributionMemberItemViewModel.MemberContentTypeId)
-                  || propertyName == nameof(DistributionOutputViewModel.OutputType))
+                  || propertyName == nameof(DistributionMemberItemViewModel.OutputType))
             {
                 SetColumnValueAndNotify(DistributionFilesTableDataSource.OutputColumnDescriptor.Column,
                     GetOutputColumnValue());

@@ -51,7 +51,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             if (columnDescriptor.Column == DistributionFilesTableDataSource.NameColumnDescriptor.Column)
             {
                 column.MaxWidth = NameColumnMaxWidth;
-                column.Width = new Controls.DataViewerLength(NameColumnDefaultWidth);
+                column.Width = new System.Windows.Controls.DataGridLength(NameColumnDefaultWidth);
             }
         }
 

@@ -64,6 +64,11 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         /// <inheritdoc />
         public override bool ShowStandardSelectionAdorner => false;
 
+        /// <summary>
+        /// Gets whether the item is in its selection tool's selection (an item with no selection tool is not).
+        /// </summary>
+        public bool IsSelected => SelectionToolViewModel.GetSelectionTool(this)?.IsItemSelected(this) ?? false;
+
         /// <inheritdoc />
         public bool ControlKeyExtendsSelection
         {

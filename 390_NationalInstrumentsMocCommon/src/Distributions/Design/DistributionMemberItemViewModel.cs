@@ -288,7 +288,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                 // all of them are raised together to refresh every binding that depends on the
                 // type.
                 case nameof(AssociatedModel.MemberContentTypeId):
-                case nameof(AssociatedModel.MemberContentType):
+                case DistributionMemberDependencySource.MemberContentTypePropertyName:
                     NotifyPropertyChanged(nameof(Icon));
                     NotifyPropertyChanged(nameof(OutputType));
                     NotifyPropertyChanged(nameof(MemberContentTypeId));

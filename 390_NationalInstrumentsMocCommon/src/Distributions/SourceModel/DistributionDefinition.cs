@@ -29,6 +29,12 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         private string _outputDirectory = string.Empty;
 
         internal const string SchemaUri = "http://www.ni.com/GComponent.xsd";
+
+        /// <summary>
+        /// The name of the change the output types' content providers raise when the formatted root and relative locations
+        /// of the members change (the members' destination column shows them).
+        /// </summary>
+        public const string FormattedRootAndRelativeLocationPropertyName = nameof(FormattedRootAndRelativeLocationPropertyName);
         private const string ElementName = "DistributionDefinition";
         private const string DescriptionPropertyName = "ShortDescription";
 

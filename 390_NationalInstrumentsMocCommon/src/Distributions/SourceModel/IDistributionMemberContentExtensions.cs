@@ -67,6 +67,24 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         }
 
         /// <summary>
+        /// Gets whether the member is installed to a location (a root and a relative location): its content type says so.
+        /// </summary>
+        public static bool HasInstallableLocation(this IDistributionMemberContent memberContent)
+        {
+            return memberContent.GetDistributionMemberContentTypeMetadata()?.HasInstallableLocation == true;
+        }
+
+        /// <summary>
+        /// Gets whether the member must resolve under the distribution's build target to be built: its content type
+        /// (an <see cref="IMemberItemsMustResolveUnderBuildTarget"/>) says so for the member.
+        /// </summary>
+        public static bool MustResolveUnderBuildTarget(this IDistributionMemberContent memberContent)
+        {
+            return memberContent.GetDistributionMemberContentType() is IMemberItemsMustResolveUnderBuildTarget mustResolve
+                && mustResolve.IsMemberResolvedUnderBuildTarget(memberContent);
+        }
+
+        /// <summary>
         /// Gets the host of the member content.
         /// </summary>
         internal static ICompositionHost GetHost(this IDistributionMemberContent memberContent)

@@ -106,6 +106,9 @@ namespace NationalInstruments.Controls.Shell
         /// <summary>Gets or sets the selected items.</summary>
         public IList SelectedItems { get; set; } = new List<object>();
 
+        /// <summary>Gets or sets the template the tree shows its items with (a hierarchical data template), or null for its own.</summary>
+        public DataTemplate TreeViewItemTemplate { get; set; }
+
         /// <summary>Gets the data item an item of the tree or of its list view stands for, or null.</summary>
         public static IFilteredTreeViewDataItem GetAsDataItem(object item)
         {

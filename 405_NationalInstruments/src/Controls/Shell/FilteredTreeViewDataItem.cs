@@ -56,7 +56,41 @@ namespace NationalInstruments.Controls.Shell
         /// <inheritdoc />
         public Style InfoTipStyle { get; set; }
 
+        /// <summary>
+        /// Gets the order <see cref="AddChild"/> keeps the child items in: by display name (natural order, ignoring
+        /// case); null keeps them in the order they are added.
+        /// </summary>
+        protected virtual IComparer<FilteredTreeViewDataItem<T>> Comparer => DisplayNameComparer.Instance;
+
+        /// <summary>
+        /// Adds a child item, in the place <see cref="Comparer"/> gives it (at the end without one).
+        /// </summary>
+        /// <param name="child">The child item.</param>
+        public void AddChild(FilteredTreeViewDataItem<T> child)
+        {
+            var comparer = Comparer;
+            int index = ChildItems.Count;
+            if (comparer != null)
+            {
+                while (index > 0 && ChildItems[index - 1] is FilteredTreeViewDataItem<T> previous && comparer.Compare(previous, child) > 0)
+                {
+                    index--;
+                }
+            }
+            ChildItems.Insert(index, child);
+        }
+
         /// <inheritdoc />
         public override string ToString() => DisplayContent;
+
+        private sealed class DisplayNameComparer : IComparer<FilteredTreeViewDataItem<T>>
+        {
+            public static readonly DisplayNameComparer Instance = new DisplayNameComparer();
+
+            public int Compare(FilteredTreeViewDataItem<T> x, FilteredTreeViewDataItem<T> y)
+            {
+                return NationalInstruments.Core.NaturalSort.Compare(x?.DisplayContent, y?.DisplayContent, System.StringComparison.CurrentCultureIgnoreCase);
+            }
+        }
     }
 }

@@ -815,6 +815,24 @@ namespace NationalInstruments.PlatformFramework.Resources {
             }
         }
         
+        public static string ImageCommands_ErrorMessageFormat {
+            get {
+                return ResourceManager.GetString("ImageCommands_ErrorMessageFormat", resourceCulture);
+            }
+        }
+        
+        public static string ImageCommands_ErrorMessageDialogTitle {
+            get {
+                return ResourceManager.GetString("ImageCommands_ErrorMessageDialogTitle", resourceCulture);
+            }
+        }
+        
+        public static string VisualViewModel_ControlStateCommandLabel {
+            get {
+                return ResourceManager.GetString("VisualViewModel_ControlStateCommandLabel", resourceCulture);
+            }
+        }
+        
         public static string ContextHelp_ContextHelpButtonCommandLabel {
             get {
                 return ResourceManager.GetString("ContextHelp_ContextHelpButtonCommandLabel", resourceCulture);

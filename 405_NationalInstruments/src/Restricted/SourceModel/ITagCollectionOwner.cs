@@ -4,6 +4,14 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Restricted.SourceModel
 {
     /// <summary>
+    /// A transaction as the items recorded in it see it: its information (description, state, purpose, parent) and its
+    /// tags, which can be added to (written new: 309's and 259's batch rules read both of an item's transaction).
+    /// </summary>
+    public interface ITaggedTransactionInfo : ITransactionInfo, ITagCollectionOwner
+    {
+    }
+
+    /// <summary>
     /// An owner of transaction tags (a transaction, or the context its rules run in).
     /// </summary>
     public interface ITagCollectionOwner

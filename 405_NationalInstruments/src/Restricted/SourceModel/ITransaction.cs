@@ -9,7 +9,7 @@ namespace NationalInstruments.Restricted.SourceModel
     /// Internal transaction contract combining completion, info, tag ownership and action roles.
     /// Nested transactions are added with AddTransaction and closed through CloseNestedTransaction.
     /// </summary>
-    internal interface ITransaction : ICompletedTransaction, ITransactionInfo, ITagCollectionOwner, ITransactionAction
+    internal interface ITransaction : ICompletedTransaction, ITransactionInfo, ITagCollectionOwner, ITaggedTransactionInfo, ITransactionAction
     {
         bool ShouldPropagate { get; set; }
         bool IgnoreMixingItemsWithTransactions { get; set; }

@@ -690,6 +690,14 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Tells the bound services that the envoy's definition was closed.
+        /// </summary>
+        internal void NotifyModelClosed()
+        {
+            _services.ToList().ForEach(service => service.ModelClosed());
+        }
+
+        /// <summary>
         /// Drops the bound services, to be bound again by the envoy's current keywords.
         /// </summary>
         internal void RebindServices()
@@ -712,6 +720,7 @@ namespace NationalInstruments.SourceModel.Envoys
                 if (ReferenceDefinition != null)
                 {
                     service.ModelClosing();
+                    service.ModelClosed();
                 }
                 service.Detaching();
                 service.Detach();

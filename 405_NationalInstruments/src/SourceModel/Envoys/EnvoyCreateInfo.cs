@@ -64,6 +64,17 @@ namespace NationalInstruments.SourceModel.Envoys
             return new EnvoyCreateInfo(modelDefinitionType, ReferencedFileOwnerCreateReason.ForNew) { Name = name, NameUniqueness = nameUniqueness };
         }
 
+        /// <summary>
+        /// Creates the info of an envoy for a new item with a name (unique among the envoys of its scope).
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="name">The name of the new item.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForNew(BindingKeyword modelDefinitionType, QualifiedName name)
+        {
+            return CreateForNew(modelDefinitionType, name?.ToString(), NameUniqueness.LocalToScope);
+        }
+
         /// <summary>Gets the name of a new item, or null.</summary>
         public string Name { get; private set; }
 

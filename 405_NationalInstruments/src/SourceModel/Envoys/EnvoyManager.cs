@@ -26,6 +26,9 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets every envoy the manager's source file holds (those of its folders too).</summary>
         public IEnumerable<Envoy> EnvoysInSourceFile => GetDescendantsBreadthFirst().OfType<Envoy>();
 
+        /// <summary>Gets the envoys qualified by the envoy manager's scope: those that stand in its tree, breadth first.</summary>
+        public virtual IEnumerable<Envoy> AllQualifiedTargets => EnvoysInSourceFile;
+
         /// <summary>
         /// Gets the root envoy of the manager: the envoy that refers to the manager's definition, whose services are the
         /// services of every envoy the manager holds (the compiler's caches and scheduler of a project).

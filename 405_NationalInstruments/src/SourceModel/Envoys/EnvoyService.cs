@@ -76,6 +76,14 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Tells the service that its envoy's definition was closed (the envoy no longer holds it as its loaded definition).
+        /// </summary>
+        public void ModelClosed()
+        {
+            OnModelClosed(AssociatedEnvoy);
+        }
+
+        /// <summary>
         /// Tells the service that the project of its envoy is being saved, so that it saves what it holds in memory.
         /// </summary>
         /// <returns>The task of the save.</returns>
@@ -153,6 +161,12 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Called when the envoy's definition is closing.</summary>
         /// <param name="associatedEnvoy">The envoy.</param>
         protected virtual void OnModelClosing(Envoy associatedEnvoy)
+        {
+        }
+
+        /// <summary>Called when the envoy's definition was closed.</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        protected virtual void OnModelClosed(Envoy associatedEnvoy)
         {
         }
     }

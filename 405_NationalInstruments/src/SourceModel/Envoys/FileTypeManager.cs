@@ -24,6 +24,10 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Gets the file extension, with its dot.</summary>
         string FileExtension { get; }
+
+        /// <summary>Gets the model definition types of the items whose members such files may be made as (the
+        /// CreationAllowedForModelDefinitionTypes metadata: a type definition's members), empty when none is named.</summary>
+        IEnumerable<BindingKeyword> CreationAllowedForModelDefinitionTypes { get; }
     }
 
     /// <summary>
@@ -70,7 +74,10 @@ namespace NationalInstruments.SourceModel.Envoys
         public IFileTypeInfo GetFileTypeInfo(BindingKeyword modelDefinitionType)
         {
             var export = Find(modelDefinitionType);
-            return export == null ? null : new FileTypeInfo(Metadata(export, "Name"), modelDefinitionType, Metadata(export, "FileExtension"));
+            return export == null ? null : new FileTypeInfo(Metadata(export, "Name"), modelDefinitionType, Metadata(export, "FileExtension"))
+            {
+                CreationAllowedForModelDefinitionTypes = MetadataList(export, "CreationAllowedForModelDefinitionTypes").Select(type => (BindingKeyword)type).ToList()
+            };
         }
 
         /// <inheritdoc />
@@ -92,6 +99,16 @@ namespace NationalInstruments.SourceModel.Envoys
             return export.Metadata.TryGetValue(key, out value) ? value?.ToString() ?? string.Empty : string.Empty;
         }
 
+        private static IEnumerable<string> MetadataList(Lazy<object, IDictionary<string, object>> export, string key)
+        {
+            object value;
+            if (!export.Metadata.TryGetValue(key, out value) || value == null)
+            {
+                return Enumerable.Empty<string>();
+            }
+            return value is string single ? new[] { single } : (value as System.Collections.IEnumerable)?.Cast<object>().Select(item => item?.ToString()) ?? Enumerable.Empty<string>();
+        }
+
         private sealed class FileTypeInfo : IFileTypeInfo
         {
             public FileTypeInfo(string name, BindingKeyword modelDefinitionType, string fileExtension)
@@ -106,6 +123,8 @@ namespace NationalInstruments.SourceModel.Envoys
             public BindingKeyword ModelDefinitionType { get; }
 
             public string FileExtension { get; }
+
+            public IEnumerable<BindingKeyword> CreationAllowedForModelDefinitionTypes { get; set; } = Enumerable.Empty<BindingKeyword>();
         }
     }
 }

@@ -34,12 +34,12 @@ namespace NationalInstruments.SourceModel.Envoys
     public partial class ReferencedFileService
     {
         /// <inheritdoc />
-        public void AddRefreshObserver(IReferencedFileRefreshedObserver observer)
+        public virtual void AddRefreshObserver(IReferencedFileRefreshedObserver observer)
         {
         }
 
         /// <inheritdoc />
-        public void RemoveRefreshObserver(IReferencedFileRefreshedObserver observer)
+        public virtual void RemoveRefreshObserver(IReferencedFileRefreshedObserver observer)
         {
         }
     }
@@ -47,12 +47,12 @@ namespace NationalInstruments.SourceModel.Envoys
     public partial class SourceFileReferencedFileService
     {
         /// <inheritdoc />
-        public void AddRefreshObserver(IReferencedFileRefreshedObserver observer)
+        public virtual void AddRefreshObserver(IReferencedFileRefreshedObserver observer)
         {
         }
 
         /// <inheritdoc />
-        public void RemoveRefreshObserver(IReferencedFileRefreshedObserver observer)
+        public virtual void RemoveRefreshObserver(IReferencedFileRefreshedObserver observer)
         {
         }
     }

@@ -35,7 +35,7 @@ namespace NationalInstruments.SourceModel.Envoys
         public bool Refreshing => false;
 
         /// <inheritdoc />
-        public Task<ILockedSourceFile> RefreshReferencedFileAsync(RefreshMode refreshMode)
+        public virtual Task<ILockedSourceFile> RefreshReferencedFileAsync(RefreshMode refreshMode)
         {
             return Task.FromResult(KeepReferencedFileInMemory());
         }

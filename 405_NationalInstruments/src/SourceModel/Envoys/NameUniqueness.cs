@@ -12,6 +12,9 @@ namespace NationalInstruments.SourceModel.Envoys
         LocalToScope,
 
         /// <summary>The name must be unique in the whole project.</summary>
-        GloballyUnique
+        GloballyUnique,
+        /// <summary>The name the type definition helpers use for <see cref="LocalToScope"/>: unique in the new envoy's
+        /// context.</summary>
+        RequireContextUnique = LocalToScope
     }
 }

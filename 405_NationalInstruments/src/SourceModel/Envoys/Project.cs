@@ -159,7 +159,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// Gets the envoys of the project that stand in a target (the items qualified by a target scope), in the order of
         /// its tree (breadth first).
         /// </summary>
-        public IEnumerable<Envoy> AllQualifiedTargets => GetDescendantsBreadthFirst().OfType<Envoy>().Where(envoy => envoy.GetOwningTargetScope() != null);
+        public override IEnumerable<Envoy> AllQualifiedTargets => GetDescendantsBreadthFirst().OfType<Envoy>().Where(envoy => envoy.GetOwningTargetScope() != null);
 
         /// <summary>
         /// Gets the envoys directly under the project that are target scopes.

@@ -99,13 +99,13 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Gets whether an envoy is null or no longer attached to its model.
+        /// Gets whether an envoy is null or not attached to its model (no longer, or never yet).
         /// </summary>
         /// <param name="envoy">The envoy.</param>
         /// <returns>Whether it is.</returns>
         public static bool IsNullOrDetached(this Envoy envoy)
         {
-            return envoy == null || envoy.State == ElementState.Detached;
+            return envoy == null || envoy.State == ElementState.Detached || envoy.State == ElementState.New;
         }
 
         /// <summary>

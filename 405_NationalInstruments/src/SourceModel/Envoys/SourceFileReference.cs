@@ -44,6 +44,7 @@ namespace NationalInstruments.SourceModel.Envoys
             {
                 NotifyModelClosing();
                 ReferencedFile.ReferencingEnvoy = null;
+                NotifyModelClosed();
             }
             ReferencedFile = file;
             if (file != null)

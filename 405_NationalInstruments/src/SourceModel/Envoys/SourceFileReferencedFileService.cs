@@ -12,8 +12,18 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <inheritdoc />
         public Envoy Envoy => AssociatedEnvoy;
 
-        /// <inheritdoc />
-        public string StoragePath => Reference?.StoragePath;
+        /// <summary>Gets or sets the path the file is stored at (the source file reference's).</summary>
+        public virtual string StoragePath
+        {
+            get => Reference?.StoragePath;
+            set
+            {
+                if (Reference != null)
+                {
+                    Reference.StoragePath = value;
+                }
+            }
+        }
 
         /// <summary>Gets the storage path as the reference keeps it (relative to the project when it was made so).</summary>
         public string RelativeStoragePath => StoragePath;

@@ -7,6 +7,12 @@ namespace NationalInstruments.SourceModel.Persistence
     /// </summary>
     public sealed class IdContainer
     {
+        /// <summary>Creates an empty container (its identifier set once it is read).</summary>
+        public IdContainer()
+            : this(default(ContentId))
+        {
+        }
+
         /// <summary>
         /// Creates the container.
         /// </summary>

@@ -85,6 +85,21 @@ namespace NationalInstruments.SourceModel.Persistence
                 return true;
             });
 
+        /// <summary>The data type serializer the type caches name for a data type whose type references are read once the
+        /// parse completes: this serializer writes and reads each data type whole (with no reference table), so it is
+        /// <see cref="DataTypeSerializer"/>.</summary>
+        public static readonly IElementPropertySerializer DataTypeSerializerDeferringDataTypeReferenceTableToParseComplete = DataTypeSerializer;
+
+        /// <summary>Writes a node's fixed terminals (those the node makes itself) that are wired, with the wire ends they are
+        /// wired to (<see cref="NodeTerminalsReferenceSerializer"/>).</summary>
+        public static readonly IElementPropertySerializer NodeTerminalsConnectedFixedReferenceSerializer = new NodeTerminalsReferenceSerializer(connectedOnly: true);
+
+        /// <summary>Writes all the terminals of a node whose terminals vary, with the wire ends they are wired to.</summary>
+        public static readonly IElementPropertySerializer NodeTerminalsAllVariableReferenceSerializer = new NodeTerminalsReferenceSerializer(connectedOnly: false);
+
+        /// <summary>Writes the wired terminals of a node whose terminals vary, with the wire ends they are wired to.</summary>
+        public static readonly IElementPropertySerializer NodeTerminalsConnectedVariableReferenceSerializer = new NodeTerminalsReferenceSerializer(connectedOnly: true);
+
         /// <summary>Writes the directionality of a control definition (its name).</summary>
         public static readonly IElementPropertySerializer DirectionalitySerializer = CreateEnumSerializer<Directionality>();
 
@@ -154,6 +169,19 @@ namespace NationalInstruments.SourceModel.Persistence
         }
 
         /// <summary>
+        /// Creates the serializer of values of a type that are never changed in place: they are written and read with a
+        /// pair of functions, and a copy of an element keeps the same value.
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="serialize">Writes a value.</param>
+        /// <param name="deserialize">Reads a value.</param>
+        /// <returns>The serializer.</returns>
+        internal static IElementPropertySerializer CreateImmutableValueSerializer<T>(SerializeFunction<T> serialize, TryDeserializeFunction<T> deserialize)
+        {
+            return new ValueSerializer<T>(serialize, deserialize) { CopiesValue = true };
+        }
+
+        /// <summary>
         /// Writes values of one type with a pair of functions.
         /// </summary>
         /// <typeparam name="T">The type.</typeparam>
@@ -171,6 +199,19 @@ namespace NationalInstruments.SourceModel.Persistence
             public override void Generate(SerializablePropertySymbol symbol, IElementPropertyGenerator generator, object value)
             {
                 generator.WriteValue(_serialize(value is T ? (T)value : default(T)));
+            }
+
+            /// <summary>Gets or sets whether a copy of an element takes the same value (the values are immutable).</summary>
+            public bool CopiesValue { get; set; }
+
+            public override bool TryDeepCopy(SerializablePropertySymbol symbol, Element owner, out object copiedValue)
+            {
+                if (!CopiesValue)
+                {
+                    return base.TryDeepCopy(symbol, owner, out copiedValue);
+                }
+                copiedValue = owner.GetPropertyValue(symbol);
+                return true;
             }
 
             public override bool TryParse(SerializablePropertySymbol symbol, IElementPropertyParser parser, out object value)

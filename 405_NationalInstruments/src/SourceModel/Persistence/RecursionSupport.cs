@@ -20,6 +20,15 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Recursion is switched off for the function (it may not call itself while it runs at the top).</summary>
         Disabled,
         /// <summary>A function may call itself, except from the instance that started the call chain.</summary>
-        SupportedInNonInitiatorContexts
+        SupportedInNonInitiatorContexts,
+        /// <summary>A function may call itself directly only (a stateful reentrant or inlined function), not through a
+        /// longer cycle.</summary>
+        ImmediateRecursion,
+        /// <summary>The name the function caches use for <see cref="AllowsRecursion"/>.</summary>
+        Recursion = AllowsRecursion,
+        /// <summary>The name the function caches use for <see cref="DisallowsRecursion"/>: no recursion.</summary>
+        None = DisallowsRecursion,
+        /// <summary>The name the type caches use for <see cref="AllowsRecursion"/>: a reference type may hold itself.</summary>
+        ObjectCanReferToItself = AllowsRecursion
     }
 }

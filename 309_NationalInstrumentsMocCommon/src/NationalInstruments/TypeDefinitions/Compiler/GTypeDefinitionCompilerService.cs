@@ -25,8 +25,8 @@ namespace NationalInstruments.TypeDefinitions.Compiler
         /// </summary>
         private static readonly string[] _cacheSignatureObservedProperties = new string[]
             {
-                nameof(GTypeDefinition.TypeDefinitionMustOverride),
-                nameof(GTypeDefinition.TypeDefinitionMustCallParent)
+                TypeDefinitionCache.MustOverrideChangedPropertyName,
+                TypeDefinitionCache.MustCallParentChangedPropertyName
             };
 
         [Import]
@@ -171,7 +171,7 @@ namespace NationalInstruments.TypeDefinitions.Compiler
 
             private static DfirDependencyName GetExistingSignatureDependencyName(DfirRoot dfirRoot, GTypeDefinition gtypeDefinition)
             {
-                var qualifiedTypeDefinitionName = gtypeDefinition.MakeAbsoluteQualifiedName();
+                var qualifiedTypeDefinitionName = gtypeDefinition.ReferencingEnvoy.MakeAbsoluteQualifiedName();
                 // Both the base name and each candidate have their leading segments shared with
                 // this type's absolute name trimmed. This lets a relative base name match an
                 // absolute dependency name, since both reduce to the same remainder.

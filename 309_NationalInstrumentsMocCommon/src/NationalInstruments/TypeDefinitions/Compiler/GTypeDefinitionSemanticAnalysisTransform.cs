@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
@@ -182,9 +183,9 @@ namespace NationalInstruments.TypeDefinitions.Compiler
                 {
                     SetError(TypeDefinitionUserMessages.CreateBaseTypeMustBeClassMessage(BuiltInMessageCategory.Semantic));
                 }
-                // compilingTypeDefinition is false here, and the qualified name of this type is
+                // Inheriting from a cycle does not count here, and the qualified name of this type is
                 // passed so that a chain of base types leading back to it is reported as a cycle.
-                if (GTypeDefinitionInvalidBaseTypeUtilities.ParticipatesInInheritanceCycle(dataType.GetBaseType(), dataType.GetTypeDefinitionQualifiedName(), compilingTypeDefinition: false))
+                if (GTypeDefinitionInvalidBaseTypeUtilities.ParticipatesInInheritanceCycle(dataType.GetBaseType(), dataType.GetTypeDefinitionQualifiedName(), treatInheritingFromCycleAsParticipatingInCycle: false))
                 {
                     SetError(TypeDefinitionUserMessages.CreateBaseTypeFormsCyclicHierarchyMessage(BuiltInMessageCategory.Semantic));
                 }
@@ -204,13 +205,13 @@ namespace NationalInstruments.TypeDefinitions.Compiler
                     SetError(TypeDefinitionUserMessages.InvalidRootControlCount);
                 }
 
-                EnumerableView<DataItem> typedefDataItems = dataItems.Where(d => d.DataType.IsTypedef());
+                IEnumerable<DataItem> typedefDataItems = dataItems.Where(d => d.DataType.IsTypedef());
                 foreach (DataItem typedefDataItem in typedefDataItems)
                 {
                     SetError(typedefDataItem, TypeDefinitionUserMessages.ControlDefinitionHasTopLevelTypeDefinitionDependency);
                 }
 
-                EnumerableView<DataItem> gobjectDataItems = dataItems.Where(d => (d.DataType.IsGObject()));
+                IEnumerable<DataItem> gobjectDataItems = dataItems.Where(d => (d.DataType.IsGObject()));
                 foreach (DataItem gobjectDataItem in gobjectDataItems)
                 {
                     SetError(gobjectDataItem, TypeDefinitionUserMessages.UnsupportedTopLevelType);

@@ -29,7 +29,7 @@ namespace NationalInstruments.TypeDefinitions.Compiler
         /// Creates a DfirDependency for a method which has been desribed for compilation.
         /// </summary>
         public MemberFunctionCompileSignatureDependency(DfirDependencyName dependeeName, CompileSignature compileSignature)
-            : base(dependeeName, compileSignature == null ? ValriTor.Unset : compileSignature.SignatureType, compileInvalidation: false)
+            : base(dependeeName, compileSignature == null ? ValriTor.Unset : compileSignature.SignatureType, mustBeDeployed: false)
         {
             CompileSignature = compileSignature;
         }

@@ -28,7 +28,7 @@ namespace NationalInstruments.TypeDefinitions.Compiler
         /// <param name="dependeeName">The data node identifier for the referenced member function</param>
         /// <param name="signature">The expected function type signature of the referenced member function</param>
         public MemberFunctionDependency(DfirDependencyName dependeeName, ValriTor signature)
-            : base(dependeeName, signature, compileInvalidation: true)
+            : base(dependeeName, signature, mustBeDeployed: true)
         {
             // A dependee name that has no owning component name is reported when this is
             // constructed.

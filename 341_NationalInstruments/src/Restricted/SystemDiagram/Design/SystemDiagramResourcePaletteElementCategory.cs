@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         /// <returns>
         /// An image representing this category.
         /// </returns>
-        public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+        public override PlatformImage CreatePaletteImage(IViewModel destination, NationalInstruments.Composition.ICompositionHost host, SMSize renderSize)
         {
             // The renderSize argument is ignored; the image size comes from the background image
             // alone.

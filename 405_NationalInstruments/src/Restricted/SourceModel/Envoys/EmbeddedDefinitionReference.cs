@@ -52,6 +52,7 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
             if (current != null)
             {
                 NotifyModelClosing();
+                NotifyModelClosed();
                 RemoveComponent(current);
             }
             if (definition != null)

@@ -122,7 +122,7 @@ namespace NationalInstruments.Restricted.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // Always decomposed into block diagram code. The node never runs as itself.
-            return DecomposeStrategy.DecomposeIntoBlockDiagram;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)

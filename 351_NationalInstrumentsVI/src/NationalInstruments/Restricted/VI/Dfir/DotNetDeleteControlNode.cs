@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.VI.Dfir
         /// <inheritdoc/>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.BeforeTypePropagation;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)

@@ -17,7 +17,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         {
             _work = work;
             _taskCompletionSource = completion;
-            // The work gets this linked token, so either the caller's token or OnCanceling can
+            // The work gets this linked token, so either the caller's token or OnCancelling can
             // stop it.
             _cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
             _exceptionHandler = exceptionHandler;
@@ -65,9 +65,9 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
             return true;
         }
 
-        protected override void OnCanceling()
+        protected override void OnCancelling()
         {
-            base.OnCanceling();
+            base.OnCancelling();
             _cancellationTokenSource.Cancel();
         }
 

@@ -104,7 +104,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     // then skipped.
                     if (SwitchElement != null)
                     {
-                        SwitchElement.Orientation = SMOrientationConverter.ToOrientation((SMOrientation) value);
+                        SwitchElement.Orientation = NationalInstruments.Controls.Runtime.SMOrientationConverter.ToOrientation((SMOrientation) value);
                     }
                     break;
                 case "FalseContentVisibility":

@@ -500,13 +500,13 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         var smOrientation = (SMOrientation)value;
                         // Model enums are converted to their WPF equivalents before being set by
                         // name on the generic axis.
-                        var orientation = SMOrientationConverter.ToOrientation(smOrientation);
+                        var orientation = NationalInstruments.Controls.Runtime.SMOrientationConverter.ToOrientation(smOrientation);
                         property.SetValue(ProxiedElement, orientation, null);
                     }
                     break;
                 case nameof(CartesianAxisModel.Location):
                     {
-                        var location = (RelativeLocation)value;
+                        var location = (NationalInstruments.Controls.RelativeLocation)value;
                         this.AxisModel.AxisBaseType.GetProperty("Location").SetValue(this.ProxiedElement, location, null);
                         // Padding depends on the side, so it must be reapplied whenever Location
                         // changes.
@@ -526,7 +526,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     {
                         var property = this.AxisModel.AxisBaseType.GetProperty("LabelVisibility");
                         var smVisibility = (SMVisibility)value;
-                        var visibility = SMVisibilityConverter.ToVisibility(smVisibility);
+                        var visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility(smVisibility);
                         property.SetValue(this.ProxiedElement, visibility, null);
                     }
                     break;
@@ -538,7 +538,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     break;
                 case nameof(CartesianAxisModel.MinorTickVisibility):
                     {
-                        var visibility = SMVisibilityConverter.ToVisibility((SMVisibility)value);
+                        var visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                         this.Helper.MinorDivisions.TickVisibility = visibility;
                     }
                     break;
@@ -581,7 +581,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 new PropertyMetadata(OnPropertyChanged));
 
             public static readonly DependencyProperty LocationProperty = DependencyProperty.Register("Location",
-                typeof(RelativeLocation), typeof(CartesianAxisViewMonitor<TView, TModel>),
+                typeof(NationalInstruments.Controls.RelativeLocation), typeof(CartesianAxisViewMonitor<TView, TModel>),
                 new PropertyMetadata(OnPropertyChanged));
 
             #endregion
@@ -692,7 +692,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         model.IsInverted = (bool)value;
                         break;
                     case nameof(CartesianAxisModel.Location):
-                        model.Location = (RelativeLocation)value;
+                        model.Location = (NationalInstruments.Controls.RelativeLocation)value;
                         break;
                     default:
                         base.SetProperty(model, propertyName, value);
@@ -705,12 +705,12 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
         #region Private Methods
 
-        private void EnsureLabelPresenterHasProperPadding(RelativeLocation location)
+        private void EnsureLabelPresenterHasProperPadding(NationalInstruments.Controls.RelativeLocation location)
         {
             var divisions = Helper.MajorDivisions;
             if (divisions != null && divisions.LabelPresenter != null)
             {
-                ((ValueFormatter)divisions.LabelPresenter).Padding = location == RelativeLocation.Left
+                ((ValueFormatter)divisions.LabelPresenter).Padding = location == NationalInstruments.Controls.RelativeLocation.Near
                     ? new Thickness { Right = 4 }
                     : new Thickness { Left = 4 };
             }
@@ -723,7 +723,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             var graphParent = (UIElement)((AxisDouble)this.ProxiedElement).GraphParent;
             if (graphParent != null)
             {
-                ViewModelBase.SetViewModel(this.View, null);
+                NationalInstruments.Core.ViewModelBase.SetViewModel(this.View, null);
                 // Once both scale hosts have been found they are cached, and later location
                 // changes only rebind. The visual tree is searched only while either host is still
                 // missing.
@@ -754,7 +754,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         private PlatformVisual GetCurrentView()
         {
             // Only Right maps to the far host. Left and any other location bind to the near host.
-            if (this.AxisModel.Location == RelativeLocation.Right)
+            if (this.AxisModel.Location == NationalInstruments.Controls.RelativeLocation.Far)
             {
                 return _farView;
             }

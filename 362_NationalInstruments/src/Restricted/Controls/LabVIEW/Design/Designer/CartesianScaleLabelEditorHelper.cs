@@ -21,7 +21,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <summary>
         /// LabelDataTemplateString
         /// </summary>
-        public static readonly string LabelDataTemplateString = LocalizationHelpers.NotLocalized(@"<DataTemplate xmlns=""http://schemas.microsoft.com/winfx/2006/xaml/presentation"" xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"" xmlns:cVM=""clr-namespace:NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;assembly=NationalInstruments.Controls.LabVIEW.Design"" xmlns:niPrim=""clr-namespace:NationalInstruments.Controls.Primitives;assembly=NationalInstruments.Controls"">
+        public static readonly string LabelDataTemplateString = NationalInstruments.Core.LocalizationHelpers.NotLocalized(@"<DataTemplate xmlns=""http://schemas.microsoft.com/winfx/2006/xaml/presentation"" xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"" xmlns:cVM=""clr-namespace:NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;assembly=NationalInstruments.Controls.LabVIEW.Design"" xmlns:niPrim=""clr-namespace:NationalInstruments.Controls.Primitives;assembly=NationalInstruments.Controls"">
                 <TextBlock Text=""{{Binding Path=., Mode=TwoWay}}"" 
                            cVM:CartesianScaleLabelEditorHelper.LabelHook=""true"" 
                            cVM:CartesianScaleLabelEditorHelper.Scale=""{{Binding RelativeSource={{RelativeSource FindAncestor, AncestorType={{x:Type niPrim:ScaleHost}}}}, Path=Scale}}"" 

@@ -168,7 +168,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             switch (identifier.Name)
             {
                 case "Location":
-                    ColorScaleElement.Location = (RelativeLocation)value;
+                    ColorScaleElement.Location = (NationalInstruments.Controls.RelativeLocation)value;
                     break;
                 case "ScaleKind":
                     ColorScaleElement.ScaleKind = (RangeScaleKind)value;

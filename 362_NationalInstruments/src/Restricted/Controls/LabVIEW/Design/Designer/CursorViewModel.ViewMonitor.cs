@@ -213,13 +213,13 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         model.SnapToData = (bool) value;
                         break;
                     case "Visibility":
-                        model.Visibility = SMVisibilityConverter.FromVisibility((Visibility) value);
+                        model.Visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility((Visibility) value);
                         break;
                     case "LabelVisibility":
-                        model.LabelVisibility = SMVisibilityConverter.FromVisibility((Visibility) value);
+                        model.LabelVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility((Visibility) value);
                         break;
                     case "ValueVisibility":
-                        model.ValueVisibility = SMVisibilityConverter.FromVisibility((Visibility) value);
+                        model.ValueVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility((Visibility) value);
                         break;
                     case "HorizontalCrosshairLength":
                         {

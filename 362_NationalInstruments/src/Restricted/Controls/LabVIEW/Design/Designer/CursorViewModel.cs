@@ -142,7 +142,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 using (context.AddGroup(ConfigurationPaneCommands.BehaviorGroupCommand))
                 {
                     // Digital graphs are not offered the snapping and watched plot editors.
-                    if (!(Model.Owner is DigitalGraphModel))
+                    if (!(Element.Owner is DigitalGraphModel))
                     {
                         context.Add(
                             GraphCursorCommands.CursorSnapBehaviorCommand,
@@ -154,7 +154,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     }
 
                     // Only Cartesian graphs have the X and Y axis pickers for the cursor.
-                    if (Model.Owner is CartesianGraphModel)
+                    if (Element.Owner is CartesianGraphModel)
                     {
                         using (context.AddGroup(GraphCommands.CursorAxesGroupCommand))
                         {
@@ -354,13 +354,13 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     break;
                 case "Visibility":
                     CursorElement.Visibility =
-                        NationalInstruments.PanelRuntime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
+                        NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                     break;
                 case "LabelVisibility":
-                    CursorElement.LabelVisibility = NationalInstruments.PanelRuntime.SMVisibilityConverter.ToVisibility(((SMVisibility)value));
+                    CursorElement.LabelVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility(((SMVisibility)value));
                     break;
                 case "ValueVisibility":
-                    CursorElement.ValueVisibility = NationalInstruments.PanelRuntime.SMVisibilityConverter.ToVisibility(((SMVisibility)value));
+                    CursorElement.ValueVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility(((SMVisibility)value));
                     break;
                 case "HorizontalCrosshairLength":
                     CursorElement.HorizontalCrosshairLength = (double)value;
@@ -380,7 +380,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 case "HorizontalScale":
                     if (value != null)
                     {
-                        var graphOwnerViewModel = EditControl.FindOrCreateViewModelForModel(ParentViewModel, Model.Owner);
+                        var graphOwnerViewModel = EditControl.FindOrCreateViewModelForModel(ParentViewModel, Element.Owner);
                         var screenPosition = (CartesianAxisViewModel)EditControl
                             .FindOrCreateViewModelForModel(graphOwnerViewModel, (Element) value);
                         screenPosition.EnsureViewCreated();
@@ -391,7 +391,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 case "VerticalScale":
                     if (value != null)
                     {
-                        var graphOwnerViewModel = EditControl.FindOrCreateViewModelForModel(ParentViewModel, Model.Owner);
+                        var graphOwnerViewModel = EditControl.FindOrCreateViewModelForModel(ParentViewModel, Element.Owner);
                         var screenPosition = (CartesianAxisViewModel)EditControl
                             .FindOrCreateViewModelForModel(graphOwnerViewModel, (Element) value);
                         screenPosition.EnsureViewCreated();

@@ -451,7 +451,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     signalPlotModel.Label);
                 // A null restored value leaves the label null.
                 signalPlotModel.Label = valueToRestoreToModel != null ? valueToRestoreToModel.ToString() : null;
-                signalPlotModel.Visibility = SMVisibilityConverter.FromVisibility(runtimeSignalPlot.Visibility);
+                signalPlotModel.Visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(runtimeSignalPlot.Visibility);
             }
             plotModel.IsExpanded = digitalPlot.IsExpanded;
 
@@ -583,7 +583,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                                         // yet. The label, value, snapping and visibility are
                                         // copied from the view.
                                         var newCursorModel = CursorModel.Create(ElementCreateInfo.ForNew);
-                                        newCursorModel.InitializeFromView(newCursorView.Label as string, newCursorView.Value, newCursorView.SnapToData, newCursorView.SnapToWatchedPlotsOnly, SMVisibilityConverter.FromVisibility(newCursorView.Visibility), SMVisibilityConverter.FromVisibility(newCursorView.LabelVisibility), this.GraphModel);
+                                        newCursorModel.InitializeFromView(newCursorView.Label as string, newCursorView.Value, newCursorView.SnapToData, newCursorView.SnapToWatchedPlotsOnly, NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(newCursorView.Visibility), NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(newCursorView.LabelVisibility), this.GraphModel);
                                         // A cursor that has no explicit content or label font
                                         // takes the graph's font.
                                         if (newCursorModel.ContentFontSetting == null)

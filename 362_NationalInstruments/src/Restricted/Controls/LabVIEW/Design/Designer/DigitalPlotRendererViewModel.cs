@@ -119,7 +119,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         object formatter = converter.ConvertFromInvariantString(formatterText);
                         // Fonts are copied only when the owner is a UIComponentModel; the cast to
                         // ValueFormatter assumes the converter always yields one.
-                        var uiComponentModel = Model.Owner as UIComponentModel;
+                        var uiComponentModel = Element.Owner as UIComponentModel;
                         if (uiComponentModel != null)
                         {
                             var valueFormatter = (ValueFormatter)formatter;

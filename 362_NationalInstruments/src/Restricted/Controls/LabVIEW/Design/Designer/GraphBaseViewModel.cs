@@ -485,7 +485,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 {
                     foreach (var axis in Axes)
                     {
-                        ViewModelBase.SetViewModel(axis.View, null);
+                        NationalInstruments.Core.ViewModelBase.SetViewModel(axis.View, null);
                     }
                 }
 
@@ -494,7 +494,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 {
                     foreach (var plot in plotViewModelHoster.Plots)
                     {
-                        ViewModelBase.SetViewModel(plot.View, null);
+                        NationalInstruments.Core.ViewModelBase.SetViewModel(plot.View, null);
                     }
                 }
 
@@ -503,7 +503,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 {
                     foreach (var cursor in ((IGraphViewModelWithCursors)this).Cursors)
                     {
-                        ViewModelBase.SetViewModel(cursor.View, null);
+                        NationalInstruments.Core.ViewModelBase.SetViewModel(cursor.View, null);
                     }
                 }
 
@@ -558,7 +558,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             EditControl.RegisterDesignerItem(null, component.Model);
 
             // Unhook the components view model just in case
-            ViewModelBase.SetViewModel(component.View, null);
+            NationalInstruments.Core.ViewModelBase.SetViewModel(component.View, null);
         }
 
         /// <summary>
@@ -594,11 +594,11 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             switch (identifier.Name)
             {
-                case nameof(GraphBase.IsAntiAliased):
+                case GraphBaseModel.IsAntiAliasedName:
                     GraphConfiguration.SetIsAntiAliased((LayeredGraph)GraphBaseElement, (bool)value);
                     break;
 
-                case nameof(GraphBase.MetadataAlwaysOverridesPlotNames):
+                case GraphBaseModel.MetadataAlwaysOverridesPlotNamesName:
                     GraphConfiguration.SetMetadataAlwaysOverridesPlotLabels((LayeredGraph)GraphBaseElement, (bool)value);
                     break;
 
@@ -677,7 +677,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             return model.Axes
                 .Where(axis => axis.Visibility == SMVisibility.Visible && axis.Orientation == orientation)
-                .Where(axis => !HasIntegerExtremes(axis.Range))
+                .Where(axis => !(axis.Range is Range<double> range && HasIntegerExtremes(range)))
                 .IsEmpty();
         }
 
@@ -723,7 +723,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <inheritdoc />
         public TransactionTransferPolicy NewTransactionStarting(IInteractiveTransactionOwner newTransaction)
         {
-            return TransactionTransferPolicy.CompleteCurrent;
+            return TransactionTransferPolicy.CompleteExisting;
         }
 
         #region Command Content
@@ -877,8 +877,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             base.BeginInteractiveOperation(kind);
 
-            if (kind.HasFlag(InteractiveOperationKind.MoveParts)
-                && !kind.HasFlag(InteractiveOperationKind.ContinuousMove))
+            if (kind.HasFlag(InteractiveOperationKind.Move)
+                && !kind.HasFlag(InteractiveOperationKind.KeyboardMove))
             {
                 // Raise the parent of any plot we'll be moving to be above all other parents,
                 // so the plots are not hidden by any other UI components during the move.
@@ -923,8 +923,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             base.EndInteractiveOperation(kind);
 
-            if (kind.HasFlag(InteractiveOperationKind.MoveParts)
-                && !kind.HasFlag(InteractiveOperationKind.ContinuousMove)
+            if (kind.HasFlag(InteractiveOperationKind.Move)
+                && !kind.HasFlag(InteractiveOperationKind.KeyboardMove)
                 && _movePartsAction != null)
             {
                 // Reset the original plot stacking order.
@@ -1029,7 +1029,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                 var plotLabelValue = RunnableUIViewModelHelper.GetValueToRestoreToModelFromVisual(PlatformVisual.CastToVisual(plot), plotModel, UIComponentModel.LabelSymbol, plot.Label, plotModel.Label);
                 plotModel.Label = plotLabelValue?.ToString();
-                plotModel.Visibility = SMVisibilityConverter.FromVisibility(plot.Visibility);
+                plotModel.Visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(plot.Visibility);
 
                 UpdatePlotModelOnRunFinished(plotModel, plot);
             }
@@ -1136,9 +1136,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             newCursor.SnapToData = cursor.SnapToData;
             newCursor.SnapToWatchedPlotsOnly = cursor.SnapToWatchedPlotsOnly;
             newCursor.Value = CursorValueConverter.ListToString(cursor.Value);
-            newCursor.Visibility = SMVisibilityConverter.FromVisibility(cursor.Visibility);
-            newCursor.LabelVisibility = SMVisibilityConverter.FromVisibility(cursor.LabelVisibility);
-            newCursor.ValueVisibility = SMVisibilityConverter.FromVisibility(cursor.ValueVisibility);
+            newCursor.Visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(cursor.Visibility);
+            newCursor.LabelVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(cursor.LabelVisibility);
+            newCursor.ValueVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(cursor.ValueVisibility);
 
             newCursor.HorizontalCrosshairLength = cursor.HorizontalCrosshairLength;
             newCursor.VerticalCrosshairLength = cursor.VerticalCrosshairLength;

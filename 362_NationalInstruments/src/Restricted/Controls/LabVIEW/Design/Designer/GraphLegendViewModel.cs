@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         // A hidden legend is collapsed so it takes no layout space. The aggregate
                         // binding then folds this in with the graph's visibility.
                         var visibility = (bool)value ? Visibility.Visible : Visibility.Collapsed;
-                        AttachedPartsManager.SetCurrentVisibility(ProxiedElement, visibility);
+                        AttachedPartsManager.SetCurrentVisibility((DependencyObject)ProxiedElement, visibility);
                         break;
                     }
                 // Ignored on purpose. The enabled state comes only from the graph through the
@@ -108,7 +108,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             AttachedPartsManager.SetCurrentVisibility(legendControl, currentVisibility);
 
             var visibilityBindings = new MultiBinding();
-            var visibilityBinding = new Binding(LocalizationHelpers.NotLocalized("Visibility"))
+            var visibilityBinding = new Binding(NationalInstruments.Core.LocalizationHelpers.NotLocalized("Visibility"))
                                     { Source = GraphModel.ProxiedElement };
             // RelativeSource.Self makes the binding read the attached property from the legend
             // control itself.
@@ -118,7 +118,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             visibilityBindings.Bindings.Add(currentVisibilityBinding);
             // Combines the graph's Visibility with this part's current visibility, so hiding the
             // graph also hides the legend.
-            visibilityBindings.Converter = new AggregateVisibilityConverter();
+            visibilityBindings.Converter = new NationalInstruments.PanelCommon.SourceModel.AggregateVisibilityConverter();
 
             // The legend's Visibility is the aggregate of the graph's Visibility
             // and the current visibility of the proxied element
@@ -172,7 +172,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         public sealed override bool Reparentable => false;
 
         /// <inheritdoc />
-        public override ResizeDirections ResizeDirections => ResizeDirections.Width | ResizeDirections.Height;
+        public override ResizeDirections ResizeDirections => ResizeDirections.Horizontal | ResizeDirections.Vertical;
 
         /// <inheritdoc />
         public override void OnRunFinished(PlatformVisual runtimeVisual)
@@ -192,7 +192,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc />
-        public override ViewSizeMode ViewSizeMode => ViewSizeMode.AutoSize;
+        public override ViewSizeMode ViewSizeMode => ViewSizeMode.Both;
 
         #region Mouse Handling
 
@@ -282,7 +282,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 {
                     // The transaction manager can be null once the model is gone. In that case the
                     // measured height is silently dropped.
-                    Model.TransactionManager?.TransactTopLevel("Set legend model ItemHeight property", TransactionPurpose.CoreTransaction,
+                    Model.TransactionManager?.TransactTopLevel("Set legend model ItemHeight property", TransactionPurpose.NonUser,
                         () => { ((GraphLegendModel)Model).ItemHeight = child.ActualHeight; });
                 }
             }
@@ -305,7 +305,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if (Model.Visible == visible)
                 return;
 
-            Model.TransactionManager.TransactTopLevel("toggling legend visibility", TransactionPurpose.ModelChange, () =>
+            Model.TransactionManager.TransactTopLevel("toggling legend visibility", TransactionPurpose.User, () =>
                 {
                     Model.Visible = visible;
                 });
@@ -346,7 +346,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             var currentHitTest = (EditControl).GetCurrentHitTest(new UIPosition(control, mouseEventArgs));
             // If the hit test already found the item view model type, there is nothing to hook up
             // and the move counts as handled.
-            if (!(currentHitTest.OverSelectableViewModel is TItemModelType))
+            if (!(currentHitTest.ClosestSelectable is TItemModelType))
             {
                 // If we are over the legend model and the found selectable view model type is not TItemModelType
                 // and we found a viable item within the renderer visual hit, then just go ahead and hook the viewmodel of
@@ -417,7 +417,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if (itemViewModel != null && itemViewModel.View != null)
             {
                 // Make sure we bind to the TContainer and not to the MultiLinePlotLabel itself
-                ViewModelBase.SetViewModel(itemViewModel.View, null);
+                NationalInstruments.Core.ViewModelBase.SetViewModel(itemViewModel.View, null);
             }
 
             itemViewModel?.BindToView(itemVisual);

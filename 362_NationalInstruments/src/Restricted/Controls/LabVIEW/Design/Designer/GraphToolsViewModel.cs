@@ -56,7 +56,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if (Model.Visible == visible)
                 return;
 
-            Model.TransactionManager.TransactTopLevel("toggling legend visibility", TransactionPurpose.ModelChange, () => { Model.Visible = visible; });
+            Model.TransactionManager.TransactTopLevel("toggling legend visibility", TransactionPurpose.User, () => { Model.Visible = visible; });
         }
 
         private void HookUpPlotLegendToGraphContextMenu(LVGraphInteractionPalette palette)
@@ -82,7 +82,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 AttachedPartsManager.SetCurrentVisibility(palette, defaultVisibility);
 
                 var visibilityBindings = new MultiBinding();
-                var visibilityBinding = new Binding(LocalizationHelpers.NotLocalized("Visibility")) { Source = _graphModel.ProxiedElement };
+                var visibilityBinding = new Binding(NationalInstruments.Core.LocalizationHelpers.NotLocalized("Visibility")) { Source = _graphModel.ProxiedElement };
                 var currentVisibilityBinding = new Binding
                                                {
                                                    Path = new PropertyPath(AttachedPartsManager.CurrentVisibilityProperty),
@@ -91,7 +91,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                 visibilityBindings.Bindings.Add(visibilityBinding);
                 visibilityBindings.Bindings.Add(currentVisibilityBinding);
-                visibilityBindings.Converter = new AggregateVisibilityConverter();
+                visibilityBindings.Converter = new NationalInstruments.PanelCommon.SourceModel.AggregateVisibilityConverter();
 
                 palette.SetBinding(UIElement.VisibilityProperty, visibilityBindings);
             }
@@ -160,7 +160,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // The model size follows the measured view size. The view is not resizable by the user
             // here.
-            TransactionManager.TransactTopLevel("Update graph tools model size", TransactionPurpose.CoreTransaction, () =>
+            TransactionManager.TransactTopLevel("Update graph tools model size", TransactionPurpose.NonUser, () =>
                                                                                                          {
                                                                                                              var model = Model;
                                                                                                              model.Width = (float)e.NewSize.Width;
@@ -187,7 +187,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc />
-        public sealed override ViewSizeMode ViewSizeMode => ViewSizeMode.ModelFillsView | ViewSizeMode.LockAspectRatio;
+        public sealed override ViewSizeMode ViewSizeMode => ViewSizeMode.None;
+
+        /// <inheritdoc />
+        public sealed override AspectRatioBehavior AspectRatioBehavior => AspectRatioBehavior.Maintain;
 
         /// <inheritdoc/>
         public GraphToolsViewModel(Element model)
@@ -268,7 +271,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 case "Visible":
                     {
                         var visibility = (bool)value ? Visibility.Visible : Visibility.Collapsed;
-                        AttachedPartsManager.SetCurrentVisibility(ProxiedElement, visibility);
+                        AttachedPartsManager.SetCurrentVisibility((DependencyObject)ProxiedElement, visibility);
                         break;
                     }
                 // Enabled is ignored. IsEnabled follows the graph through the one-way binding.

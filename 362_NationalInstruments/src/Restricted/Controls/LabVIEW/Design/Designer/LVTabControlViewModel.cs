@@ -516,11 +516,11 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         {
                             View.AsFrameworkElement.Width = Double.NaN;
                         }
-                        control.TabSelectorVisibility = SMVisibilityConverter.ToVisibility((SMVisibility)value);
+                        control.TabSelectorVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                     }
                     else
                     {
-                        control.TabSelectorVisibility = SMVisibilityConverter.ToVisibility((SMVisibility)value);
+                        control.TabSelectorVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                     }
                     break;
                 case nameof(LVTabControlPropertySymbols.ControlDesignInfo):

@@ -302,7 +302,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 {
                     // In a vertical layout, labels get 4 units of padding on the scale side so the
                     // text does not touch the scale.
-                    Thickness thickness = _view.ScaleLocation == RelativeLocation.Right ? new Thickness { Right = 4 } : new Thickness { Left = 4 };
+                    Thickness thickness = _view.ScaleLocation == NationalInstruments.Controls.RelativeLocation.Far ? new Thickness { Right = 4 } : new Thickness { Left = 4 };
 
                     if (valuePresenter == null)
                     {

@@ -308,13 +308,13 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     pointerViewHelper.SetMechanicalAction((MechanicalAction)value);
                     break;
                 case "ScaleVisibility":
-                    pointerViewHelper.SetScaleVisibility(SMVisibilityConverter.ToVisibility((SMVisibility)value));
+                    pointerViewHelper.SetScaleVisibility(NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value));
                     break;
                 case "ScaleLabel":
                     pointerViewHelper.SetScaleLabel(value);
                     break;
                 case "ScaleLabelVisibility":
-                    pointerViewHelper.SetScaleLabelVisibility(SMVisibilityConverter.ToVisibility((SMVisibility)value));
+                    pointerViewHelper.SetScaleLabelVisibility(NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value));
                     break;
                 case "ScaleLabelOrientation":
                     pointerViewHelper.SetLabelOrientation((RelativeOrientation)value);
@@ -338,10 +338,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     pointerViewHelper.SetMajorTickMark((TickShape)value);
                     break;
                 case "MinorTickVisibility":
-                    pointerViewHelper.SetMinorTickVisibility(SMVisibilityConverter.ToVisibility((SMVisibility)value));
+                    pointerViewHelper.SetMinorTickVisibility(NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value));
                     break;
                 case "MajorTickVisibility":
-                    pointerViewHelper.SetMajorTickVisibility(SMVisibilityConverter.ToVisibility((SMVisibility)value));
+                    pointerViewHelper.SetMajorTickVisibility(NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value));
                     break;
                 case "MinorRangeDivisionsMode":
                     pointerViewHelper.SetMinorRangeDivisionsMode((RangeDivisionsMode)value);
@@ -353,7 +353,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     pointerViewHelper.SetRangeLabelsOrientation((RelativeOrientation)value);
                     break;
                 case "RangeLabelsVisibility":
-                    pointerViewHelper.SetRangeLabelsVisibility(SMVisibilityConverter.ToVisibility((SMVisibility)value));
+                    pointerViewHelper.SetRangeLabelsVisibility(NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value));
                     break;
                 case "Minimum":
                     {

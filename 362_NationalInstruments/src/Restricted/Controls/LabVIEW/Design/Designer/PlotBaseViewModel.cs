@@ -256,7 +256,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     break;
 
                 case "Visibility":
-                    PlotBaseElement.Visibility = SMVisibilityConverter.ToVisibility((SMVisibility)value);
+                    PlotBaseElement.Visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                     break;
                 
                 default:
@@ -370,7 +370,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     case "Visibility":
                         // WPF Visibility is converted back to the model's SMVisibility, the
                         // reverse of the conversion in the view model's SetProperty.
-                        model.Visibility = SMVisibilityConverter.FromVisibility((Visibility)value);
+                        model.Visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility((Visibility)value);
                         break;
                 }
             }

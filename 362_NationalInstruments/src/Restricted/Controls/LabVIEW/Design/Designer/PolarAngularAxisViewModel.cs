@@ -292,7 +292,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 				"MajorDivisions",
 				typeof(object),
 				typeof(AngularAxisViewMonitor<TView, TModel>),
-				new PropertyMetadata(new PropertyChangedCallback(OnPropertyChanged)));
+				new PropertyMetadata(new System.Windows.PropertyChangedCallback(OnPropertyChanged)));
 
 			/// <summary>
 			/// Instantiate a new AngularAxisViewMonitor.

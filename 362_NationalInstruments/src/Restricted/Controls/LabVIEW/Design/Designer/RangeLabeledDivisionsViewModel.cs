@@ -40,9 +40,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             var type = DivisionsModel.DivisionsType;
             // A divisions type stored on the model is used only when the owner is not an axis;
             // axes always pick their type from the owner kind.
-            if (type == null || Model.Owner is AxisModel)
+            if (type == null || Element.Owner is AxisModel)
             {
-                if (Model.Owner is PolarAngularAxisModel) { type = typeof(AngularRangeLabeledDivisions); }
+                if (Element.Owner is PolarAngularAxisModel) { type = typeof(AngularRangeLabeledDivisions); }
                 else { type = typeof(RangeLabeledDivisions); }
             }
 
@@ -80,7 +80,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                 // Fonts are copied only when the owner is a UI component; other owners keep the
                 // formatter's own font.
-                var model = Model.Owner as UIComponentModel;
+                var model = Element.Owner as UIComponentModel;
                 if (model != null)
                 {
                     // Update the font for the range labels of the scale on the x or y axis.
@@ -93,16 +93,16 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 labelPresenter = (ValuePresenter)type;
             }
 
-            var cartesianAxisModel = Model.Owner as CartesianAxisModel;
+            var cartesianAxisModel = Element.Owner as CartesianAxisModel;
 
             // If it's a vertical axis.
             if (cartesianAxisModel != null && cartesianAxisModel.Orientation == SMOrientation.Vertical
-                || Model.Owner is ColorScaleModel)
+                || Element.Owner is ColorScaleModel)
             {
                 // A 4-unit gap goes on the left for color scales and left-located axes, otherwise
                 // on the right.
-                Thickness paddingInformation = Model.Owner is ColorScaleModel
-                                               || cartesianAxisModel.Location == RelativeLocation.Left
+                Thickness paddingInformation = Element.Owner is ColorScaleModel
+                                               || cartesianAxisModel.Location == NationalInstruments.Controls.RelativeLocation.Near
                     ? new Thickness { Left = 4 }
                     : new Thickness { Right = 4 };
 
@@ -127,7 +127,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             switch (identifier.Name)
             {
                 case "TickVisibility":
-                    DivisionsElement.TickVisibility = SMVisibilityConverter.ToVisibility((SMVisibility)value);
+                    DivisionsElement.TickVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                     // Trigger a tick invalidation.
                     var scaleLabeledDivisionsModel = ((ScaleModel)DivisionsModel.Owner);
                     // The owning scale's view is fetched so its baseline can follow tick
@@ -137,7 +137,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     scaleModelView.BaselineStrokeThickness = DivisionsElement.TickVisibility == Visibility.Visible ? 1 : 0;
                     break;
                 case "LabelVisibility":
-                    DivisionsElement.LabelVisibility = SMVisibilityConverter.ToVisibility((SMVisibility)value);
+                    DivisionsElement.LabelVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                     break;
                 case "LabelPresenter":
                     var sv = value as SMValueFormatter;

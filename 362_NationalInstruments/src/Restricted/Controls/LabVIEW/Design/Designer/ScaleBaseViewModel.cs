@@ -142,10 +142,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 				case "LabelVisibility":
 					// The model keeps its own visibility type, which is converted to the WPF
 					// Visibility here and converted back in the monitor's SetProperty.
-					viewAsScale.LabelVisibility = SMVisibilityConverter.ToVisibility((SMVisibility)value);
+					viewAsScale.LabelVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
 					break;
 				case "Visibility":
-					viewAsScale.Visibility = SMVisibilityConverter.ToVisibility((SMVisibility)value);
+					viewAsScale.Visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
 					break;
 				default:
 					base.SetProperty(identifier, value);
@@ -259,10 +259,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 					case "LabelVisibility":
 						// The value is cast directly to Visibility, so the view property must hold
 						// a Visibility; anything else throws InvalidCastException.
-						model.LabelVisibility = SMVisibilityConverter.FromVisibility((Visibility)value);
+						model.LabelVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility((Visibility)value);
 						break;
 					case "Visibility":
-						model.Visibility = SMVisibilityConverter.FromVisibility((Visibility)value);
+						model.Visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility((Visibility)value);
 						break;
 				}
 			}

@@ -1,0 +1,24 @@
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    // Written new (declared in no part): the view model of a panel's shape decorations (ShapeModel). The designer makes
+    // it for every shape (DesignerEditControlViewModel.FindOrCreateViewModelForModel); 309's editors tell shapes from
+    // controls by it, and the stroke and point style images of this assembly's SourceModel/Design/Resources are found
+    // through it (362's graph commands).
+
+    /// <summary>
+    /// The view model of a shape on a panel.
+    /// </summary>
+    public class ShapeViewModel : VisualViewModel
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ShapeViewModel"/> class.
+        /// </summary>
+        /// <param name="model">The shape.</param>
+        public ShapeViewModel(Element model)
+            : base(model)
+        {
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Sides of an element, combined as flags: where <see cref="DiagramHelpers.FindOpenSpace"/> looks for room and
+    /// where <see cref="DiagramHelpers.WireBetweenAndAlign"/> places an element. Written new: declared in no part of
+    /// this generation (094 holds the older generation's copy, in its Layout namespace).
+    /// </summary>
+    [Flags]
+    public enum RelativeLocation
+    {
+        /// <summary>No side.</summary>
+        None = 0,
+        /// <summary>To the left.</summary>
+        Left = 1,
+        /// <summary>To the right.</summary>
+        Right = 2,
+        /// <summary>Above.</summary>
+        Above = 4,
+        /// <summary>Below.</summary>
+        Below = 8,
+        /// <summary>The name 309's data accessors use for <see cref="Left"/>.</summary>
+        LeftOf = Left,
+        /// <summary>The name 309's data accessors use for <see cref="Right"/>.</summary>
+        RightOf = Right
+    }
+}
