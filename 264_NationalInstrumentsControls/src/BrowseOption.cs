@@ -51,6 +51,9 @@ namespace NationalInstruments.Controls
         ChooseFolder = ExistingFolders,
 
         /// <summary>The other name of <see cref="SaveFiles"/>: a file to save as.</summary>
-        SaveFile = SaveFiles
+        SaveFile = SaveFiles,
+
+        /// <summary>The other name of <see cref="ExistingFiles"/>: a file to open (341's documentation node's image picker).</summary>
+        OpenFile = ExistingFiles
     }
 }

@@ -57,14 +57,14 @@ namespace NationalInstruments.MocCommon.Design
                     // Only wire view models are listened to, so the old one is unhooked before
                     // replacing it to avoid a stale listener; string.Empty subscribes to every
                     // property.
-                    PropertyChangedEventManager.RemoveListener(_viewModel, this, string.Empty);
+                    PropertyChangedEventManager.RemoveListener((System.ComponentModel.INotifyPropertyChanged)_viewModel, this, string.Empty);
                 }
 
                 _viewModel = value;
 
                 if (_viewModel is WireViewModel)
                 {
-                    PropertyChangedEventManager.AddListener(_viewModel, this, string.Empty);
+                    PropertyChangedEventManager.AddListener((System.ComponentModel.INotifyPropertyChanged)_viewModel, this, string.Empty);
                 }
             }
         }
@@ -218,8 +218,8 @@ namespace NationalInstruments.MocCommon.Design
         internal void TopResizeHandleOnDragDelta(object sender, DragDeltaEventArgs e)
         {
             var currentMousePosition = PlatformMouse.GetPosition(DebuggingFlyoutAdorner.AdornedElement);
-            var widthChange = currentMousePosition.X - _startTopDraggingPosition.X;
-            var heightChange = currentMousePosition.Y - _startTopDraggingPosition.Y;
+            double widthChange = currentMousePosition.X - _startTopDraggingPosition.X;
+            double heightChange = currentMousePosition.Y - _startTopDraggingPosition.Y;
             // Clamping keeps the total drag inside the limits computed when the drag started,
             // whichever way the mouse moves.
             heightChange = heightChange > 0 ? Math.Min(heightChange, _topHandlerMaxDownwardDraggableDistance) : Math.Max(heightChange, -_topHandlerMaxUpwardDraggableDistance);
@@ -252,8 +252,8 @@ namespace NationalInstruments.MocCommon.Design
         internal void BottomResizeHandleOnDragDelta(object sender, DragDeltaEventArgs e)
         {
             var currentMousePosition = PlatformMouse.GetPosition(DebuggingFlyoutAdorner.AdornedElement);
-            var widthChange = currentMousePosition.X - _startBottomDraggingPosition.X;
-            var heightChange = currentMousePosition.Y - _startBottomDraggingPosition.Y;
+            double widthChange = currentMousePosition.X - _startBottomDraggingPosition.X;
+            double heightChange = currentMousePosition.Y - _startBottomDraggingPosition.Y;
             // Deltas come from the mouse position relative to the start point rather than e, so
             // they are totals since the drag started.
             heightChange = heightChange > 0 ? Math.Min(heightChange, _bottomHandlerMaxDownwardDraggableDistance) : Math.Max(heightChange, -_bottomHandlerMaxUpwardDraggableDistance);

@@ -84,7 +84,7 @@ namespace NationalInstruments.MocCommon.Design
 			{
 				if (_parameter is IValueCommandParameter valueCommandParameter)
 				{
-					var connectedValueProvider = _terminal.GetConnectedValueProvider();
+					var connectedValueProvider = _terminal.GetConnectedValueProvider() as IConfiguredValueProvider;
 					// A broken wire falls through to the terminal default, so the pane never shows
 					// a value the wire cannot deliver.
 					if (connectedValueProvider != null && !IsWireBroken)

@@ -36,7 +36,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             var context = new CreateControlContext(terminal.Host, terminal.GetPanelPaletteIdentifier(), terminal?.ParentScope, terminal.DataType, directionality);
             // The terminal is registered on the context so control creators can look it up.
-            context.SetService(terminal);
+            context.SetService<Terminal>(terminal);
 
             return CreateControlMergeScriptAsync(terminal.Host, localControlCreator, context);
         }

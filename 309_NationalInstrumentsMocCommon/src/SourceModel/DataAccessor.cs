@@ -514,8 +514,8 @@ namespace NationalInstruments.MocCommon.SourceModel
     public void UpdateTerminalGeometry()
     {
       Terminal.Hotspot = Terminal.Direction == Direction.Input ?
-                                  TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Terminal, 0u, 3, 0) :
-                                  TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Terminal, Width, 0u, 0, 0);
+                                  TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0u, 3, 0) :
+                                  TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0u, 0, 0);
     }
 
     /// <inheritdoc/>

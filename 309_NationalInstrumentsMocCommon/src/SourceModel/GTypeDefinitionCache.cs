@@ -131,13 +131,13 @@ namespace NationalInstruments.MocCommon.SourceModel
 
                 // A missing call target or envoy leaves the binding as BindingKeyword.Empty
                 // instead of throwing.
-                if (memberFunction.SelectedMethodCallTarget?.AssociatedEnvoy is null)
+                if (memberFunction.SelectedMethodCallTarget?.QualifiedTarget is null)
                 {
                     ModelDefinitionType = BindingKeyword.Empty;
                 }
                 else
                 {
-                    ModelDefinitionType = memberFunction.SelectedMethodCallTarget.AssociatedEnvoy.ModelDefinitionType;
+                    ModelDefinitionType = memberFunction.SelectedMethodCallTarget.QualifiedTarget.ModelDefinitionType;
                 }
             }
 

@@ -138,7 +138,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // The palette identifier is swapped for this node's panel palette, while host, type
             // and directionality are kept from the caller.
             var newContext = new CreateControlContext(context.Host, this.GetPanelPaletteIdentifier(), oldTerminal?.ParentScope, context.Type, context.Directionality);
-            newContext.SetService(oldTerminal);
+            newContext.SetService<Terminal>(oldTerminal);
             return createControlObject.CreateControlAsync(newContext);
         }
 

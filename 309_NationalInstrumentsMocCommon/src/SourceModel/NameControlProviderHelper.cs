@@ -34,7 +34,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // elements under that scope share one proxy.
             ownerEnvoy = ownerEnvoy.GetOwningTrueTargetScope()?.Envoy ?? ownerEnvoy;
 
-            if (AttachedPropertyStorage.Instance.GetAttachedValue(_nameControlProviderProxySymbol, ownerEnvoy) is INameControlProviderProxy nameControlProviderProxy)
+            if (AttachedPropertyStorage.Instance.GetAttachedValue(_nameControlProviderProxySymbol, ownerEnvoy, true) is INameControlProviderProxy nameControlProviderProxy)
             {
                 return nameControlProviderProxy;
             }

@@ -166,7 +166,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="typeSerializer">Used to serialize any data types that need to be serialized for the XAML</param>
         /// <param name="idGeneratorForRuntime">Used to generate unique IDs for the controls and labels in this frontpanel.</param>
         /// <returns>The XAML that represents the panel within the definition</returns>
-        public async Task<string> GenerateXamlAsync(NationalInstruments.SourceModel.ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
+        public async Task<string> GenerateXamlAsync(ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
         {
             // Generated XAML is cached; a non-empty result is returned without touching the envoy
             // again.
@@ -300,7 +300,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="idGeneratorForRuntime">Used to generate unique IDs for the controls and labels in this frontpanel.</param>
         /// <returns>The generated XAML for the given control</returns>
         private static string GenerateXamlForControl(VisualModel control, Composition.ICompositionHost host,
-            NationalInstruments.SourceModel.ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
+            ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
         {
             var resourceHelper = new PanelCommon.SourceModel.XamlSkinningResourceHelper(host);
             // Generated XAML has no data context, no design-mode content and no version
@@ -335,7 +335,7 @@ namespace NationalInstruments.VI.SourceModel
             /// <param name="typeSerializer">Used to serialize any data types that need to be serialized for the XAML</param>
             /// <param name="idGeneratorForRuntime">Used to generate unique control and label IDs.</param>
             public ControlDefinitionXamlGenerationContext(XamlGeneratingHints hints,
-                XamlResourceHelper resourceHelper, NationalInstruments.SourceModel.ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
+                XamlResourceHelper resourceHelper, ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
                 : base(hints, resourceHelper, typeSerializer, idGeneratorForRuntime)
             {
             }

@@ -9,7 +9,7 @@ namespace NationalInstruments.Core
     /// Base class of view models: reports its property changes, and ties a view model to the visuals that present it
     /// through the attached ViewModel property.
     /// </summary>
-    public abstract class ViewModelBase : INotifyPropertyChanged, IWeakEventListener
+    public abstract class ViewModelBase : INotifyPropertyChanged, IWeakEventListener, IViewModel
     {
         /// <summary>
         /// The attached property that holds the view model of a visual.
@@ -52,6 +52,12 @@ namespace NationalInstruments.Core
         {
             return visual.GetPseudoInheritedValue(ViewModelProperty) as IViewModel;
         }
+
+        /// <summary>
+        /// Gets or sets the view model that holds this one (its holder sets it; null at the root). View model factories
+        /// (the common model's breakpoint condition factory) hand these view models out as <see cref="IViewModel"/>.
+        /// </summary>
+        public virtual IViewModel ParentViewModel { get; set; }
 
         /// <summary>
         /// Gets the view this view model is bound to (set by <see cref="BindToView"/>).

@@ -126,6 +126,14 @@ namespace NationalInstruments.Design
             return (designer as DesignerEditControlViewModel)?.SelectionTool;
         }
 
+        /// <summary>Redraws the selection adorners of the selection tool a view is shown under (after a change of the
+        /// selected element's shape that its view model does not tell).</summary>
+        /// <param name="view">The view of a selected element.</param>
+        public static void RefreshAdorners(PlatformVisual view)
+        {
+            GetSelectionTool(view.AsUIElement)?.UpdateSelectionAdorner();
+        }
+
         /// <summary>Sets the selection tool of a visual and its descendants.</summary>
         public static void SetSelectionTool(DependencyObject visual, SelectionToolViewModel tool)
         {

@@ -18,6 +18,19 @@ namespace NationalInstruments.Linking
         /// </summary>
         /// <param name="scope">The scope.</param>
         /// <param name="name">The name.</param>
+        /// <param name="modes">How far to resolve.</param>
+        /// <returns>The task of the envoys found.</returns>
+        public static Task<IEnumerable<Envoy>> ResolveAsync(this IQualifiedScope scope, QualifiedName name, AutoResolveModes modes)
+        {
+            return scope.ResolveAsync(name, new ResolveOptions(modes));
+        }
+
+        /// <summary>
+        /// Resolves a name to the envoys it stands for (searching up the scopes as <see cref="AutoResolveModes.Auto"/> does,
+        /// unless other options are given).
+        /// </summary>
+        /// <param name="scope">The scope.</param>
+        /// <param name="name">The name.</param>
         /// <param name="options">How far to resolve, or null.</param>
         /// <returns>The task of the envoys found.</returns>
         public static Task<IEnumerable<Envoy>> ResolveAsync(this IQualifiedScope scope, QualifiedName name, ResolveOptions options = null)

@@ -89,6 +89,9 @@ namespace NationalInstruments.ProjectExplorer
 
         /// <summary>The item's file is missing.</summary>
         Missing,
+
+        /// <summary>The item no longer stands for what it showed (its rename was refused): the explorer makes it again.</summary>
+        Refresh,
     }
 
     /// <summary>Which items the project explorer shows.</summary>

@@ -12,5 +12,46 @@ namespace NationalInstruments.ProjectExplorer
     {
         /// <summary>Gets the label of the command that expands every item.</summary>
         public static string ExpandAllCommandLabel => LocalizedStrings.ProjectExplorerCommands_ExpandAll;
+
+        /// <summary>Gets the label of the command that shows an item's file in the system's file browser.</summary>
+        public static string ShowInFileExplorerCommandLabel => LocalizedStrings.ProjectExplorerCommands_ShowInFileExplorer;
+
+        /// <summary>The weight (place in a context menu) of the commands that create new items.</summary>
+        public const double CreateNewWeight = 0.1;
+
+        /// <summary>The weight of the separator after the commands that create and add items.</summary>
+        public const double AddItemSeparatorWeight = 0.4;
+
+        /// <summary>The weight of the command that adds an existing file.</summary>
+        public const double AddFileWeight = 0.2;
+
+        /// <summary>The weight of the command that adds a new folder.</summary>
+        public const double AddFolderWeight = 0.3;
+
+        private static Controls.Shell.ShellRelayCommand _newFolderCommand;
+
+        /// <summary>Gets the command that adds a new folder under the item it is given (a project explorer item that takes
+        /// children); made on first use.</summary>
+        public static Controls.Shell.ShellRelayCommand NewFolderCommand => _newFolderCommand ?? (_newFolderCommand = new Controls.Shell.ShellRelayCommand(HandleNewFolder, CanNewFolder)
+        {
+            UniqueId = "NI.ProjectExplorer:NewFolder",
+            LabelTitle = LocalizedStrings.ProjectExplorerCommands_NewFolder,
+            Weight = AddFolderWeight
+        });
+
+        private static Design.ProjectItemViewModel GetItem(Core.ICommandParameter parameter)
+        {
+            return parameter?.Parameter as Design.ProjectItemViewModel ?? (parameter?.Parameter as Core.ICommandParameter)?.Parameter as Design.ProjectItemViewModel;
+        }
+
+        private static bool CanNewFolder(Core.ICommandParameter parameter, Composition.ICompositionHost host, Shell.DocumentEditSite site)
+        {
+            return GetItem(parameter)?.CanAddChildren ?? false;
+        }
+
+        private static void HandleNewFolder(Core.ICommandParameter parameter, Composition.ICompositionHost host, Shell.DocumentEditSite site)
+        {
+            GetItem(parameter)?.CreateNewFolder(LocalizedStrings.ProjectManager_NewFolderName);
+        }
     }
 }

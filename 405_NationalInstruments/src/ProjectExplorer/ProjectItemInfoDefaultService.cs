@@ -88,6 +88,27 @@ namespace NationalInstruments.ProjectExplorer
             AssociatedEnvoy?.Edit(info);
         }
 
+        /// <summary>
+        /// Opens the item a project item view model shows for editing: by default as <see cref="EditDocument(EditDocumentInfo)"/>.
+        /// </summary>
+        /// <param name="projectItemViewModel">The project item view model the user opened.</param>
+        /// <param name="info">How.</param>
+        public virtual void EditDocument(Design.ProjectItemViewModel projectItemViewModel, EditDocumentInfo info)
+        {
+            EditDocument(info);
+        }
+
+        /// <summary>
+        /// Gets whether a project item view model of the item is marked as unsaved: by default while its project was never
+        /// saved (see <see cref="Design.ProjectItemViewModel.IsMarkedAsUnsaved"/>).
+        /// </summary>
+        /// <param name="projectItemViewModel">The project item view model.</param>
+        /// <returns>True when it is marked as unsaved.</returns>
+        public virtual bool IsMarkedAsUnsaved(Design.ProjectItemViewModel projectItemViewModel)
+        {
+            return projectItemViewModel.IsMarkedAsUnsavedWhileProjectIsUnsaved;
+        }
+
         /// <inheritdoc />
         public virtual void OnRename(string name, Action renameComplete)
         {

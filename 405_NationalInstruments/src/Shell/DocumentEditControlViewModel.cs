@@ -31,6 +31,29 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the document the edit control edits, or null.</summary>
         public Document Document => EditControl?.Document;
 
+        /// <summary>
+        /// Brings the edit control's view up to date with the model now, rather than when the dispatcher gets to it (309's
+        /// constants are measured right after they are placed): the pending rendering work runs, then the layout.
+        /// </summary>
+        /// <param name="updateLayout">Whether the edit control's layout is brought up to date.</param>
+        /// <param name="processPendingRendering">Whether the dispatcher's pending work up to rendering runs first.</param>
+        public void FlushUIUpdates(bool updateLayout, bool processPendingRendering)
+        {
+            var control = EditControl;
+            if (control == null)
+            {
+                return;
+            }
+            if (processPendingRendering)
+            {
+                control.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Render, new System.Action(() => { }));
+            }
+            if (updateLayout)
+            {
+                control.UpdateLayout();
+            }
+        }
+
         /// <summary>Gets the information of the editor the edit control shows (its root element, its palette), or null.</summary>
         public IDocumentEditControlInfo Info => EditControl?.EditorInfo;
 

@@ -38,6 +38,25 @@ namespace NationalInstruments.Shell
         }
 
         /// <summary>
+        /// Gets the value of a value type that the selected models of a type (the models of selected view models, or the
+        /// models given) kept by <paramref name="filter"/> share, or null when they differ or there is none.
+        /// </summary>
+        /// <typeparam name="TModel">The type of model.</typeparam>
+        /// <typeparam name="TValue">The type of value.</typeparam>
+        /// <param name="selection">The selected view models, or models.</param>
+        /// <param name="filter">Keeps the models that count, or null for all.</param>
+        /// <param name="getValue">Reads the value of a model.</param>
+        /// <returns>The shared value, or null.</returns>
+        public static TValue? GetSelectedValue<TModel, TValue>(IEnumerable<object> selection, Func<TModel, bool> filter, Func<TModel, TValue> getValue)
+            where TValue : struct
+        {
+            var models = System.Linq.Enumerable.OfType<TModel>(System.Linq.Enumerable.Select(
+                selection ?? System.Linq.Enumerable.Empty<object>(),
+                item => item is IViewModel viewModel ? viewModel.Model : item));
+            return models.GetSelectedValue(filter, getValue);
+        }
+
+        /// <summary>
         /// Gets the value of a reference type the selected models of a type share, or null when they differ or none is
         /// selected.
         /// </summary>

@@ -202,6 +202,15 @@ namespace NationalInstruments.Shell
         public static void HandleNoop(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
         }
+
+        /// <summary>An execute handler of a selection command that does nothing (a submenu whose items do the work).</summary>
+        /// <param name="parameter">The parameter.</param>
+        /// <param name="selection">The selection.</param>
+        /// <param name="host">The host.</param>
+        /// <param name="site">The edit site.</param>
+        public static void HandleNoop(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+        }
     }
 
     /// <summary>

@@ -35,6 +35,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether the cache is kept in the project's user settings (and read back from them).</summary>
         public virtual bool ShouldPersistCache => true;
 
+        /// <summary>Gets the signature the service's cache gives its envoy's definition (none by default; a method call
+        /// target's is its call's signature).</summary>
+        public virtual NationalInstruments.DataTypes.ValriTor Signature => NationalInstruments.DataTypes.ValriTor.Unset;
+
         /// <inheritdoc />
         public override bool Initialized => _initialized;
 
@@ -162,7 +166,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="cache">The cache.</param>
         protected void PersistCache(BasicModelCache cache)
         {
-            if (ShouldPersistCache && cache != null)
+            if (ShouldPersistCache && cache != null && cache.ShouldPersistCache)
             {
                 DefinitionCacheUserSetting.SetDefinitionCache(AssociatedEnvoy, cache);
             }
@@ -263,6 +267,14 @@ namespace NationalInstruments.SourceModel
         public static IEnumerable<BasicCacheService> GetBasicCacheServices(this Envoy envoy)
         {
             return envoy?.QueryService<BasicCacheService>() ?? Enumerable.Empty<BasicCacheService>();
+        }
+
+        /// <summary>Gets the model caches of an envoy's cache services (those made so far).</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The caches.</returns>
+        public static IEnumerable<BasicModelCache> GetBasicModelCaches(this Envoy envoy)
+        {
+            return envoy.GetBasicCacheServices().Select(service => service.BasicModelCache).Where(cache => cache != null).ToList();
         }
     }
 }

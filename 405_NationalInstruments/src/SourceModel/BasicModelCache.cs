@@ -24,6 +24,39 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether the cached model may refer to itself.</summary>
         public abstract RecursionSupport Recursion { get; }
 
+        /// <summary>Gets whether the cache is kept in its envoy's user settings when its service persists caches (a cache
+        /// that is cheap to make again, as 309's control definition caches, says no).</summary>
+        public virtual bool ShouldPersistCache => true;
+
+        private object _lastSavePoint;
+
+        /// <summary>
+        /// Gets or sets the point (a transaction of the definition) the cache was last saved at, or null when it no
+        /// longer matches a saved state (309's type caches drop it when the file is renamed). Setting it is recorded in
+        /// the open transaction.
+        /// </summary>
+        public object LastSavePoint
+        {
+            get
+            {
+                return _lastSavePoint;
+            }
+
+            set
+            {
+                if (!Equals(_lastSavePoint, value))
+                {
+                    var oldValue = _lastSavePoint;
+                    _lastSavePoint = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(LastSavePoint), oldValue, value, (v, _) => _lastSavePoint = v);
+                }
+            }
+        }
+
+        /// <summary>Gets or sets whether the definition the cache was made from was changed since it was saved (309's
+        /// type caches set it when they take edits of a dirty definition).</summary>
+        public bool IsDirty { get; set; }
+
         /// <summary>Fills the cache from the model.</summary>
         /// <param name="model">The cached model.</param>
         protected internal abstract void InitializeFromModel(Element model);

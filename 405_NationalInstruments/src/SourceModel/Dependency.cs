@@ -12,6 +12,7 @@ namespace NationalInstruments.SourceModel
     public abstract class Dependency : IQualifiedDependency
     {
         private readonly List<Envoy> _qualifiedTargets = new List<Envoy>();
+        private readonly List<IDependencyTargetExportChanged> _registeredObservers = new List<IDependencyTargetExportChanged>();
 
         /// <summary>
         /// Creates a dependency with no target yet.
@@ -183,16 +184,27 @@ namespace NationalInstruments.SourceModel
             _qualifiedTargets.Clear();
         }
 
+        /// <summary>
+        /// Registers one more observer told of the changes of the dependency's target exports, beside the one the
+        /// dependency was made with (a dependency whose source hands the updates to an element of its own).
+        /// </summary>
+        /// <param name="observer">The observer.</param>
+        protected void RegisterExportChangedObserver(IDependencyTargetExportChanged observer)
+        {
+            if (observer != null)
+            {
+                _registeredObservers.Add(observer);
+            }
+        }
+
         private void NotifyObserver(Envoy target, ExportsChangedData data)
         {
-            var observer = Observer;
-            if (observer == null)
-            {
-                return;
-            }
             var linker = (Source?.ParentScope)?.Linker;
-            var task = linker != null ? linker.NotifyExportsChanged(observer, target, data) : observer.OnExportsChangedAsync(target, data);
-            task.IgnoreAwait();
+            foreach (var observer in new[] { Observer }.Concat(_registeredObservers).Where(o => o != null).ToList())
+            {
+                var task = linker != null ? linker.NotifyExportsChanged(observer, target, data) : observer.OnExportsChangedAsync(target, data);
+                task.IgnoreAwait();
+            }
         }
     }
 }

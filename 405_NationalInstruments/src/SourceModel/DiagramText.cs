@@ -10,7 +10,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A text on a diagram: its text, its bounds and the smallest size it may be given.
     /// </summary>
-    public abstract class DiagramText : Content
+    public abstract class DiagramText : DiagramDecoration
     {
         /// <summary>The symbol of <see cref="Text"/>.</summary>
         public static readonly PropertySymbol ContentPropertySymbol = ExposeStaticProperty<DiagramText>(

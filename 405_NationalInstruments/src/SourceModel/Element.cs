@@ -734,6 +734,19 @@ namespace NationalInstruments.SourceModel
                 ?? _storedValues.Keys.FirstOrDefault(symbol => symbol.FullyQualifiedName == symbolName);
         }
 
+        /// <summary>
+        /// Gets the property symbol of the element that has the given name (the identifier a binding of that property
+        /// uses), or null when the element has none.
+        /// </summary>
+        /// <param name="propertyName">The name of the property.</param>
+        /// <returns>The symbol, or null.</returns>
+        public PropertySymbol GetIdentifier(string propertyName)
+        {
+            return GetSymbolsOfType(GetType()).FirstOrDefault(symbol => symbol.Name == propertyName)
+                ?? SerializableSymbols.FirstOrDefault(symbol => symbol.Name == propertyName)
+                ?? _storedValues.Keys.FirstOrDefault(symbol => symbol.Name == propertyName);
+        }
+
         /// <inheritdoc />
         public IEnumerable<PropertySymbol> GetDefinedSymbolsForType(Type type)
         {

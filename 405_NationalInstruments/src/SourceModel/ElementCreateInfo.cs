@@ -52,6 +52,10 @@ namespace NationalInstruments.SourceModel
         public Element NewOwner { get; set; }
 
         /// <inheritdoc />
+        public NationalInstruments.DynamicProperties.IParsableVersionInformation ParsableVersionInformation
+            => QueryService<NationalInstruments.DynamicProperties.IParsableVersionInformation>().FirstOrDefault();
+
+        /// <inheritdoc />
         public QueryResult<T> QueryService<T>() where T : class
         {
             var services = _services.OfType<T>().Cast<object>();

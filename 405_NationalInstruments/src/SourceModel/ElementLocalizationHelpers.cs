@@ -58,6 +58,23 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the key under which the localized value of an element's property is kept in localized strings (309's
+        /// caches keep it to look a definition's title or a data item's name up later; the localization content's
+        /// export and import make the same key): the key base (the key of the property that holds the element, for a
+        /// sub-element) or else the element's own identifier (its element name when it is no content), then a dot and
+        /// the property's name.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <param name="symbol">The property.</param>
+        /// <param name="keyBase">The key of the property holding the element, or null for an element of its own.</param>
+        /// <returns>The key.</returns>
+        public static string GetLocalizedAttributeResourceKey(this Element element, PropertySymbol symbol, string keyBase = null)
+        {
+            var prefix = keyBase ?? ((element as Content)?.Identifier.ToParsableString() ?? element.XmlElementName?.LocalName);
+            return prefix + "." + symbol.Name;
+        }
+
+        /// <summary>
         /// Gets the value an element shows for a property: its value, or the alternate value its type gives when the
         /// value is empty.
         /// </summary>

@@ -25,5 +25,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the element that is to own the new element, where its creator says, or null.</summary>
         Element NewOwner { get; }
+
+        /// <summary>Gets the versions of the file the element is parsed from (which version wrote each kind of element),
+        /// or null when it is created new or none is known.</summary>
+        NationalInstruments.DynamicProperties.IParsableVersionInformation ParsableVersionInformation { get; }
     }
 }

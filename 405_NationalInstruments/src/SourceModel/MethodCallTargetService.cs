@@ -23,7 +23,7 @@ namespace NationalInstruments.SourceModel
         protected MethodCallTargetCache TargetCache => BasicModelCache as MethodCallTargetCache;
 
         /// <inheritdoc />
-        public virtual ValriTor Signature => TargetCache?.Signature ?? ValriTor.Unset;
+        public override ValriTor Signature => TargetCache?.Signature ?? ValriTor.Unset;
 
         /// <inheritdoc />
         public virtual RecursionSupport Recursion => BasicModelCache?.Recursion ?? RecursionSupport.NotSupported;

@@ -170,6 +170,16 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
+        private string _shortName;
+
+        /// <summary>Gets or sets the short name the category is shown with where room is scarce (309's component
+        /// categories take their display name); its display name when none is set.</summary>
+        public string ShortName
+        {
+            get { return _shortName ?? Display; }
+            set { SetValue(ref _shortName, value, nameof(ShortName), v => _shortName = v); }
+        }
+
         /// <summary>Gets the items of the category, in order.</summary>
         public IEnumerable<PaletteContent> ChildPaletteItems => Components.OfType<PaletteContent>();
 

@@ -230,6 +230,17 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>Initializes a manager that read-locks the models of the envoys of model caches (the definitions the
+        /// caches were made from), each model once.</summary>
+        /// <param name="caches">The caches.</param>
+        public SourceModelHierarchyLockingManager(IEnumerable<BasicModelCache> caches)
+            : this(ReadLockType.ContentRead, (caches ?? Enumerable.Empty<BasicModelCache>())
+                .Select(cache => (Element)cache?.AssociatedEnvoy?.ReferenceElement ?? cache?.AssociatedEnvoy)
+                .Where(element => element != null)
+                .ToList())
+        {
+        }
+
         /// <summary>Gets the kind of lock the elements the walk started from got.</summary>
         public ReadLockType LockType { get; }
 

@@ -29,6 +29,19 @@ namespace NationalInstruments.SourceModel
             return GetTypeAssets(type);
         }
 
+        /// <summary>Gets the assets of a data type as an element (309's nodes) shows it. The owner is taken as an object, so
+        /// that a call with a null view model still means the view model form.</summary>
+        /// <param name="owner">The element, or null.</param>
+        /// <param name="type">The data type.</param>
+        /// <returns>The type's assets.</returns>
+        public ITypeAssetProvider GetTypeAssets(object owner, ValriTor type)
+        {
+            return GetTypeAssets(type);
+        }
+
+        /// <summary>Gets the assets every type has here.</summary>
+        internal static ITypeAssetProvider DefaultTypeAssets => StockTypeAssets.Instance;
+
         private sealed class StockTypeAssets : ITypeAssetProvider
         {
             public static readonly StockTypeAssets Instance = new StockTypeAssets();
@@ -43,6 +56,46 @@ namespace NationalInstruments.SourceModel
             public string GetShortName(ValriTor type)
             {
                 return type.ToString();
+            }
+
+            public string BaseResourceName => null;
+
+            public string HelpId => null;
+
+            public string GetLongName(ValriTor type)
+            {
+                return GetShortName(type);
+            }
+
+            public string GetPropertyNodeName(ValriTor type)
+            {
+                return null;
+            }
+
+            public string GetPropertyNodeTerminalInName(ValriTor type)
+            {
+                return null;
+            }
+
+            public string GetPropertyNodeTerminalOutName(ValriTor type)
+            {
+                return null;
+            }
+
+            public FieldDocumentation GetFieldDocumentation(System.Collections.Generic.IEnumerable<string> fieldPath, FieldNameFormat fieldNameFormat)
+            {
+                var path = System.Linq.Enumerable.ToList(fieldPath ?? System.Linq.Enumerable.Empty<string>());
+                return new FieldDocumentation(new Documentation { Name = System.Linq.Enumerable.LastOrDefault(path) }, path);
+            }
+
+            public string GetMergeScriptForField(System.Collections.Generic.IEnumerable<string> fieldPath, string paletteIdentifier)
+            {
+                return null;
+            }
+
+            public string GetMergeScriptForFilterSubItem(string filterIdentifier, string subItemIdentifier, string paletteIdentifier)
+            {
+                return null;
             }
         }
     }

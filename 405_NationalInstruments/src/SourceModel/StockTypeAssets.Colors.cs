@@ -10,5 +10,18 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>Gets the color reference and path types are drawn with.</summary>
         public static PlatformColor ReferenceAndPathTypeColor { get; } = Colors.Gray;
+
+        /// <summary>Gets the color the wires and terminals of classes are drawn with (309's type definitions' type assets),
+        /// the same neutral color.</summary>
+        public static PlatformColor LabVIEWObjectTypeColor { get; } = Colors.Gray;
+
+        /// <summary>Gets the primary color a new class is given (309's class definitions and their caches).</summary>
+        public static SMColor DefaultPrimaryColorOfClass { get; } = Colors.Gray;
+
+        /// <summary>Gets the secondary color a new class is given.</summary>
+        public static SMColor DefaultSecondaryColorOfClass { get; } = Colors.LightGray;
+
+        /// <summary>Gets the type assets every type has when the host gives none (one neutral asset for all types).</summary>
+        public static ITypeAssetProvider DefaultAssets => StockDiagramUIResources.DefaultTypeAssets;
     }
 }

@@ -22,5 +22,42 @@ namespace NationalInstruments.SourceModel
         {
             return defaultDomainName;
         }
+
+        /// <summary>The resource name of the wire pattern of type definitions (their wires are drawn with it when their
+        /// definition names none).</summary>
+        public const string TypeDefinitionDefaultPatternResourceName = "Resources/TypeDefinitionWirePattern";
+
+        /// <summary>Gets the type assets of value classes (the neutral assets every type has here).</summary>
+        public static ITypeAssetProvider ValueTypeObjectAssets => DefaultAssets;
+
+        /// <summary>Gets the type assets of the error cluster (the neutral assets every type has here).</summary>
+        public static ITypeAssetProvider ErrorClusterAssets => DefaultAssets;
+
+        /// <summary>Gets the assets of a data type: those the host's diagram resources give, else the neutral ones.</summary>
+        /// <param name="type">The data type.</param>
+        /// <param name="host">The host, or null.</param>
+        /// <param name="owner">The element that shows the type, or null.</param>
+        /// <returns>The assets.</returns>
+        public static ITypeAssetProvider GetTypeAssets(this ValriTor type, ICompositionHost host, Element owner = null)
+        {
+            var resources = host?.GetSharedExportedValue<StockDiagramUIResources>();
+            return resources == null ? DefaultAssets : resources.GetTypeAssets(owner, type);
+        }
+
+        /// <summary>
+        /// Gets the id of a data type's help topic: the name of the type's kind (for an array, its element type's; the
+        /// caller marks the array itself), empty for an unset type.
+        /// </summary>
+        /// <param name="type">The data type.</param>
+        /// <param name="host">The host, or null.</param>
+        /// <returns>The help id.</returns>
+        public static string GetHelpId(this ValriTor type, ICompositionHost host)
+        {
+            if (type.IsUnset())
+            {
+                return string.Empty;
+            }
+            return type.IsArray() ? GetHelpId(type.GetElementType(), host) : type.GetKind().ToString();
+        }
     }
 }

@@ -53,6 +53,14 @@ namespace NationalInstruments.SourceModel
             return element != null && element.GetAncestors().Any(ancestor => ancestor is IUnplacedItems);
         }
 
+        /// <summary>Gets whether a terminal is not part of a tree with services (taken out of it, or never yet in one).</summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsDetached(this WireableTerminal terminal)
+        {
+            return terminal.State == ElementState.Detached || terminal.State == ElementState.New;
+        }
+
         public static IQualifiedScope GetDependencyResolutionScope(this IQualifiedScope scope)
         {
             return scope;

@@ -62,6 +62,26 @@ namespace NationalInstruments.SourceModel
             return new SMPoint(0, (index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size));
         }
 
+        /// <summary>
+        /// Gets the hotspot of the input terminal in row <paramref name="index"/>, moved right by <paramref name="horizontalOffset"/> and
+        /// down by <paramref name="verticalOffset"/> (rows below a header, a terminal set in from the edge).
+        /// </summary>
+        public static SMPoint CreateInputTerminalHotspot(TerminalSize size, uint index, float horizontalOffset, float verticalOffset)
+        {
+            var hotspot = CreateInputTerminalHotspot(size, index);
+            return new SMPoint(hotspot.X + horizontalOffset, hotspot.Y + verticalOffset);
+        }
+
+        /// <summary>
+        /// Gets the hotspot of the output terminal in row <paramref name="index"/> of a node <paramref name="width"/> wide, moved right
+        /// by <paramref name="horizontalOffset"/> and down by <paramref name="verticalOffset"/>.
+        /// </summary>
+        public static SMPoint CreateOutputTerminalHotspot(TerminalSize size, float width, uint index, float horizontalOffset, float verticalOffset)
+        {
+            var hotspot = CreateOutputTerminalHotspot(size, width, index);
+            return new SMPoint(hotspot.X + horizontalOffset, hotspot.Y + verticalOffset);
+        }
+
         /// <summary>Gets the hotspot of the output terminal in row <paramref name="index"/> of a node <paramref name="width"/> wide (right edge).</summary>
         public static SMPoint CreateOutputTerminalHotspot(TerminalSize size, float width, uint index)
         {

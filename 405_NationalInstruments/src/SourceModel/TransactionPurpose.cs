@@ -102,5 +102,7 @@ namespace NationalInstruments.SourceModel
         AutomaticUpdatingModelScopedContent = NonUser,
         Save = Persistent,
         Recording = Ephemeral,
+        // 309's control definition caches: the cache's own follow-up edits of its model after a rename or an update.
+        ModelTransformation = NonUser,
     }
 }

@@ -31,6 +31,51 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Creates the assets of a data type from its settings (help id and property node names included).
+        /// </summary>
+        /// <param name="createInfo">The settings.</param>
+        public TypeAssetProvider(TypeAssetProviderCreateInfo createInfo)
+            : this(createInfo.ResourceType, createInfo.BaseResourceName, createInfo.BaseColor, createInfo.SecondaryColor, createInfo.Name)
+        {
+            _helpId = createInfo.HelpId;
+            _propertyName = createInfo.PropertyName;
+            _propertyNodeTerminalInName = createInfo.PropertyNodeTerminalInName;
+            _propertyNodeTerminalOutName = createInfo.PropertyNodeTerminalOutName;
+        }
+
+        private readonly string _helpId;
+        private readonly string _propertyName;
+        private readonly string _propertyNodeTerminalInName;
+        private readonly string _propertyNodeTerminalOutName;
+
+        /// <summary>Gets the id of the type's help topic (the one it was created with), or null.</summary>
+        public virtual string HelpId => _helpId;
+
+        /// <summary>Gets the name a property node of the type is shown by (the one it was created with), or null.</summary>
+        /// <param name="type">The data type.</param>
+        /// <returns>The name, or null.</returns>
+        public virtual string GetPropertyNodeName(ValriTor type)
+        {
+            return _propertyName;
+        }
+
+        /// <summary>Gets the name of a property node's reference-in terminal for the type, or null.</summary>
+        /// <param name="type">The data type.</param>
+        /// <returns>The name, or null.</returns>
+        public virtual string GetPropertyNodeTerminalInName(ValriTor type)
+        {
+            return _propertyNodeTerminalInName;
+        }
+
+        /// <summary>Gets the name of a property node's reference-out terminal for the type, or null.</summary>
+        /// <param name="type">The data type.</param>
+        /// <returns>The name, or null.</returns>
+        public virtual string GetPropertyNodeTerminalOutName(ValriTor type)
+        {
+            return _propertyNodeTerminalOutName;
+        }
+
+        /// <summary>
         /// Creates the assets of a data type drawn in one color.
         /// </summary>
         /// <param name="resourceType">A type of the assembly whose resources hold the type's images.</param>
@@ -122,6 +167,75 @@ namespace NationalInstruments.SourceModel
         public virtual string GetShortName(ValriTor type)
         {
             return Name;
+        }
+
+        /// <summary>Gets the long name of a type (by default its short name).</summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The name.</returns>
+        public virtual string GetLongName(ValriTor type)
+        {
+            return GetShortName(type);
+        }
+
+        /// <summary>Gets the glyph a dialog shows a type with (by default the diagram glyph of its dimensionality, unzoomed).</summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The glyph, or null.</returns>
+        public virtual NineGridData GetDialogGlyph(ValriTor type)
+        {
+            return GetDiagramGlyph(!type.IsUnset() && type.IsArray() ? 1 : 0, 1.0);
+        }
+
+        /// <summary>
+        /// Gets the documentation of a field of the type (a property path): by default named by the path's last member
+        /// and shown under the path's members.
+        /// </summary>
+        /// <param name="fieldPath">The names of the path's members, from the outermost.</param>
+        /// <param name="fieldNameFormat">Which name of the field is shown.</param>
+        /// <returns>The field's documentation.</returns>
+        public virtual FieldDocumentation GetFieldDocumentation(System.Collections.Generic.IEnumerable<string> fieldPath, FieldNameFormat fieldNameFormat)
+        {
+            var path = System.Linq.Enumerable.ToList(fieldPath ?? System.Linq.Enumerable.Empty<string>());
+            return new FieldDocumentation(new Documentation { Name = System.Linq.Enumerable.LastOrDefault(path) }, path);
+        }
+
+        /// <summary>Gets the merge script that places a node for a field of the type (none by default).</summary>
+        /// <param name="fieldPath">The names of the path's members.</param>
+        /// <param name="paletteIdentifier">The palette the script is for.</param>
+        /// <returns>The merge script, or null.</returns>
+        public virtual string GetMergeScriptForField(System.Collections.Generic.IEnumerable<string> fieldPath, string paletteIdentifier)
+        {
+            return null;
+        }
+
+        /// <summary>Gets the merge script that places a node for a sub-item of a filter of the type (none by default).</summary>
+        /// <param name="filterIdentifier">The filter.</param>
+        /// <param name="subItemIdentifier">The sub-item.</param>
+        /// <param name="paletteIdentifier">The palette the script is for.</param>
+        /// <returns>The merge script, or null.</returns>
+        public virtual string GetMergeScriptForFilterSubItem(string filterIdentifier, string subItemIdentifier, string paletteIdentifier)
+        {
+            return null;
+        }
+
+        /// <summary>Gets the merge script that places a node for a parameter of an event of the type (none by default).</summary>
+        /// <param name="eventIdentifier">The event.</param>
+        /// <param name="eventParameterIdentifier">The parameter.</param>
+        /// <param name="paletteIdentifier">The palette the script is for.</param>
+        /// <returns>The merge script, or null.</returns>
+        public virtual string GetMergeScriptForEventParameter(string eventIdentifier, string eventParameterIdentifier, string paletteIdentifier)
+        {
+            return null;
+        }
+
+        /// <summary>Gets the text a default value of the type is shown with (by default the value's own text).</summary>
+        /// <param name="dimensionality">The dimensionality of the type.</param>
+        /// <param name="defaultValue">The value.</param>
+        /// <param name="defaultValueText">The text, or null.</param>
+        /// <returns>Whether there is a text.</returns>
+        public virtual bool TryGetDefaultValueText(int dimensionality, object defaultValue, out string defaultValueText)
+        {
+            defaultValueText = defaultValue?.ToString();
+            return defaultValueText != null;
         }
     }
 }

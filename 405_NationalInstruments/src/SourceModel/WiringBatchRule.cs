@@ -6,7 +6,8 @@ using System.Linq;
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// Lays again the wires of the nodes whose bounds a transaction changed, through their diagram's wiring behavior.
+    /// Lays again the wires of the nodes whose bounds a transaction changed, through their diagram's wiring behavior, and cleans
+    /// up the wires handed to the transaction in a <see cref="ForceCleanUpWiresTag"/>.
     /// </summary>
     public class WiringBatchRule : ModelBatchRule
     {
@@ -19,6 +20,14 @@ namespace NationalInstruments.SourceModel
             foreach (var wire in wires)
             {
                 wire.GetWiringBehavior().RouteWire(wire);
+            }
+
+            // Wires an edit handed to the transaction to clean up (see ForceCleanUpWiresTag).
+            var wiresToCleanUp = context.Tags?.OfType<ForceCleanUpWiresTag>().SelectMany(tag => tag.Wires)
+                .Where(wire => wire.Owner != null).Distinct().ToList();
+            foreach (var wire in wiresToCleanUp ?? new List<Wire>())
+            {
+                wire.GetWiringBehavior().CleanUpWire(wire);
             }
         }
     }

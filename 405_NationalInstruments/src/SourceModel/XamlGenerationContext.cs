@@ -9,7 +9,7 @@ namespace NationalInstruments.SourceModel
         public XamlGeneratingHints Hints { get; set; }
 
         /// <summary>Gets or sets the writer of data types for the target, or null.</summary>
-        public ITargetTypeSerializer TypeSerializer { get; set; }
+        public NationalInstruments.DataTypes.ITargetTypeSerializer TypeSerializer { get; set; }
 
         /// <summary>Gets or sets the keeper of the resources the generated XAML refers to.</summary>
         public XamlResourceHelper ResourceHelper { get; set; } = new XamlResourceHelper();

@@ -261,11 +261,11 @@ namespace NationalInstruments.ComponentEditor.Design
                 // file paths of configureReference is same as original from SourceModel, while file pathes of componentDefinition are different ones.
                 string outputTopLevelFilePath = subtype.GetOutputTopLevelFilePath(configReference.Configuration);
 
-                // The job id is derived from the subtype's build id for this configuration, so two
-                // requests for the same configuration collide and the second is refused while the
-                // first runs.
+                // The job id is derived from the subtype's build id for this configuration; the job
+                // collection keys running jobs by their output file, so a second request for the same
+                // output is refused while the first runs.
                 var buildQueueJobId = subtype.CreateBuildId(configReference.Configuration).CreateBuildQueueJobId();
-                if (jobCollection.JobInProgress(buildQueueJobId))
+                if (jobCollection.JobInProgress(outputTopLevelFilePath))
                 {
                     ComponentCommandUtilities.PromptCompileInProgress(LongPath.GetFileName(outputTopLevelFilePath));
                     return false;
@@ -312,7 +312,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 // ignored.
                 if (progressTokenEventArgs.ProgressType == ProgressToken.ProgressType.Skipped)
                 {
-                    jobCollection.CancelJob(job.BuildQueueJobId);
+                    jobCollection.CancelJob(job);
                 }
             };
         }

@@ -196,14 +196,13 @@ namespace NationalInstruments.ComponentEditor.Design
          {
             var buildableComponentSubtype = (IBuildableComponentSubtype)configReference.Configuration.ComponentSubtype;
             var outputFile = buildableComponentSubtype.GetOutputTopLevelFilePath(configReference.Configuration);
-            // The job id comes from the subtype's build id for this configuration, and it is the
-            // key for the duplicate check below.
+            // The job id comes from the subtype's build id for this configuration.
             var buildQueueJobId =
                buildableComponentSubtype.CreateBuildId(configReference.Configuration).CreateBuildQueueJobId();
 
-            // At most one job runs per build queue job id. A second request that yields the same
-            // id shows the in-progress prompt and creates no job.
-            if (jobCollection.JobInProgress(buildQueueJobId))
+            // At most one job runs per output file (the job collection keys running jobs by it). A
+            // second request for the same output shows the in-progress prompt and creates no job.
+            if (jobCollection.JobInProgress(outputFile))
             {
                ComponentCommandUtilities.PromptCompileInProgress(LongPath.GetFileName(outputFile));
                return false;

@@ -62,6 +62,23 @@ namespace NationalInstruments.ComponentEditor.Design
         }
 
         /// <summary>
+        /// Sets the value of a particular attached property and, when asked, rebuilds the command content of the edit
+        /// site (for commands that show only for some values of the property).
+        /// </summary>
+        /// <typeparam name="T">The type for this property.</typeparam>
+        /// <param name="propertySymbol">The property.</param>
+        /// <param name="newValue">The new value for the property.</param>
+        /// <param name="refreshCommandContent">Whether to rebuild the command content afterwards.</param>
+        public void SetAttachedPropertyValue<T>(PropertySymbol propertySymbol, T newValue, bool refreshCommandContent)
+        {
+            SetAttachedPropertyValue(propertySymbol, newValue);
+            if (refreshCommandContent)
+            {
+                EditSite?.RefreshCommandContent();
+            }
+        }
+
+        /// <summary>
         /// Returns whether or not the property is a valid property
         /// for this DistributionOutput, regardless of what the distribution
         /// says.

@@ -351,6 +351,26 @@ namespace NationalInstruments.SystemDiagram.Design
             return systemModel;
         }
 
+        /// <summary>
+        /// Puts the choice back to its default (the state <see cref="CanExecuteResetDefault"/> compares with): the hardware
+        /// connected to the specified build target chosen, the rest not.
+        /// </summary>
+        private void ExecuteResetDefault(object parameter)
+        {
+            foreach (var item in _selectableLeafItems)
+            {
+                bool chosenByDefault = item.Content.Mapping?.ConnectionType == HardwareToTargetConnectionType.ConnectedToSpecifiedTarget;
+                if (chosenByDefault && !SelectedItems.Contains(item))
+                {
+                    SelectedItems.Add(item);
+                }
+                else if (!chosenByDefault && SelectedItems.Contains(item))
+                {
+                    SelectedItems.Remove(item);
+                }
+            }
+        }
+
         private bool CanExecuteResetDefault(object parameter)
         {
             foreach (var item in _selectableLeafItems)
@@ -358,7 +378,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 // Enable state with default unless it is the case that the item is connected to specified target and is unchecked OR
                 // it is the case that it is not connected to specified target and it is checked. 
                 if ((item.Content.Mapping?.ConnectionType == HardwareToTargetConnectionType.ConnectedToSpecifiedTarget) ^
-                    TreeViewSelectedItems.Contains(item))
+                    SelectedItems.Contains(item))
                 {
                     return true;
                 }

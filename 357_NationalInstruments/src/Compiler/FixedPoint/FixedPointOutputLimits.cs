@@ -242,6 +242,23 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Creates the limits a configurable terminal sets (the VI model's DFIR builder): a requested number of integer bits
+        /// (none: the formula's range), a word-length cap with the number that goes with it, and the guard bits.
+        /// </summary>
+        /// <param name="typeOverrideKind">How the terminal overrides its type.</param>
+        /// <param name="strategy">How the range is chosen.</param>
+        /// <param name="rangeLimit">The integer bits requested; 0 or less for the formula's range.</param>
+        /// <param name="wordLengthLimitReference">What caps the word length.</param>
+        /// <param name="wordLengthLimitOffset">The number given with the cap (see <see cref="WordLengthLimitOffset"/>).</param>
+        /// <param name="guardBits">The guard bits (-1 for the settings' default).</param>
+        /// <returns>The limits.</returns>
+        public static FixedPointOutputLimits Create(TypeOverrideKind typeOverrideKind, FixedPointOutputLimitsStrategy strategy, int rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int wordLengthLimitOffset, int guardBits)
+        {
+            var range = rangeLimit > 0 ? FixedPointWordLengthLimit.Create(rangeLimit) : FixedPointWordLengthLimit.FixedPointRange;
+            return new FixedPointOutputLimits(strategy, range, wordLengthLimitReference, wordLengthLimitOffset, guardBits, typeOverrideKind);
+        }
+
+        /// <summary>
         /// Applies the limits as <see cref="Apply(ValriTor, ValriTor, ValriTor, IFixedPointParameters)"/> does and tells
         /// whether the limited result fits the settings: a word of at least one and at most the target's maximum word
         /// length, and no more integer or fractional bits than the settings allow.

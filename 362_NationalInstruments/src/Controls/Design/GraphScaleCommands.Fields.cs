@@ -23,7 +23,7 @@ namespace NationalInstruments.Controls.Design
         private static readonly ChoiceCommandParameterChoice GrowOnlyAutoScaleCommandParameterChoice;
         private static readonly ChoiceCommandParameterChoice NoneAutoScaleCommandParameterChoice;
         public static readonly ICommandEx SetAxisAutoScaleCommand;
-        public static readonly ICommandEx EditTimeValueFormatCommand;
+        public static readonly NationalInstruments.PanelCommon.Design.EditTimeValueFormatterCommand EditTimeValueFormatCommand;
         private static readonly string AutomaticShortFormat;
         private static readonly string RelativeSecondsFormatIdentifier;
         private static readonly string SIFormatIdentifier;

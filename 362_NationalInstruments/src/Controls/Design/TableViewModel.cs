@@ -297,7 +297,7 @@ namespace NationalInstruments.Controls.Design
                 }
 
                 // Row and column headers are not editable on a Type Definition
-                if (!(ShellCommands.GetEditSite(context).EditControl.ViewModel.Info is ControlDefinitionDocumentEditControlInfo))
+                if (!(ShellCommands.GetEditSite(context).EditControl.ViewModel.Info is NationalInstruments.PanelCommon.Design.ControlDefinitionDocumentEditControlInfo))
                 {
                     using (context.AddGroup(ConfigurationPaneCommands.BehaviorGroupCommand))
                     {

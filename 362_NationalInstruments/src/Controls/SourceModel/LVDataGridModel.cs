@@ -215,7 +215,7 @@ namespace NationalInstruments.Controls.SourceModel
             column.Header = typeField.GetUserDefinedName();
 
             var reusedCurrentElement = false;
-            if (column.ColumnElement is IProvidePropertyBindingBehavior columnElement)
+            if (column.ColumnElement is NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior columnElement)
             {
                 var newDataType = typeField.GetDataType();
                 var moderator = columnElement.CreateModerator();

@@ -21,7 +21,7 @@ namespace NationalInstruments.DataManagement.Design
         {
         }
 
-        public XamlGenerationContext(XamlGeneratingHints hints, XamlHelperFactory helperFactory, XamlResourceHelper resourceHelper, NationalInstruments.SourceModel.ITargetTypeSerializer typeSerializer) : base(hints, helperFactory, resourceHelper, typeSerializer)
+        public XamlGenerationContext(XamlGeneratingHints hints, XamlHelperFactory helperFactory, XamlResourceHelper resourceHelper, ITargetTypeSerializer typeSerializer) : base(hints, helperFactory, resourceHelper, typeSerializer)
         {
         }
 

@@ -186,21 +186,21 @@ namespace NationalInstruments.MocCommon.Components.Design
             {
                 // The tree column sizes to its content with no upper limit, so long nested names
                 // are not clipped.
-                column.Width = new DataViewerLength(1, DataViewerLengthUnitType.ProportionalToContents);
+                column.Width = new DataGridLength(1, DataGridLengthUnitType.SizeToCells);
                 column.MaxWidth = double.PositiveInfinity;
             }
             else if (columnDescriptor.Equals(compDs.ComponentPathColumnDescriptor))
             {
-                column.Width = new DataViewerLength(1, DataViewerLengthUnitType.ProportionalToContents);
+                column.Width = new DataGridLength(1, DataGridLengthUnitType.SizeToCells);
             }
             else if (columnDescriptor.Equals(compDs.TopLevelColumnDescriptor))
             {
                 // The top-level and always-include columns start one pixel wide.
-                column.Width = new DataViewerLength(1, DataViewerLengthUnitType.Pixel);
+                column.Width = new DataGridLength(1, DataGridLengthUnitType.Pixel);
             }
             else if (columnDescriptor.Equals(compDs.AlwaysIncludeColumnDescriptor))
             {
-                column.Width = new DataViewerLength(1, DataViewerLengthUnitType.Pixel);
+                column.Width = new DataGridLength(1, DataGridLengthUnitType.Pixel);
             }
         }
 

@@ -26,7 +26,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             _oldName = _componentDefinition.RootNamespace.MakeRelativeQualifiedName(_componentDefinition.AssociatedEnvoyHierarchyRoot.ParentScope);
         }
 
-        public async Task<RefactorDependencyResults> RefactorAsync(RefactorOperationProgress progress)
+        public async Task<RefactorDependencyResults> RefactorAsync(RefactorOperationProgress progress = null)
         {
             // An exact match means nothing changes, so the rename is skipped.
             if (_newName.Equals(_oldName, false))

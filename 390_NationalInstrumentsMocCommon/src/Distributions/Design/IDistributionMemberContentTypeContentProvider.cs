@@ -33,6 +33,6 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         /// <param name="editSite">The associated edit site.</param>
         /// <param name="hint">The hint used.</param>
         /// <param name="largeIcon">True if the icon drawn is a large icon, false if it is a small icon.</param>
-        PlatformImage GetIcon(IDistributionMemberContent member, DocumentEditSite editSite, object hint, bool largeIcon);
+        PlatformImage GetIcon(IDistributionMemberContent member, DocumentEditSite editSite, object hint, bool largeIcon = false);
     }
 }

@@ -44,7 +44,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         /// </summary>
         public static readonly ICommandEx DistributionSetIsStoreProductCommand =
             new DistributionOutputCheckboxCommand(VelleviaPackageDistributionOutputType.IsStoreProductPropertySymbol,
-                                                  canExecute: CanSetIsStoreProductCommand)
+                                                  execute: null, canExecute: CanSetIsStoreProductCommand)
             {
                 LabelTitle = LocalizedStrings.DistributionDocument_DistributionSetIsStoreProductCommand,
                 UniqueId = VelleviaPackageDistributionCommandsUniqueIdPrefix + "DistributionSetIsStoreProductCommand",
@@ -92,7 +92,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         /// </summary>
         public static readonly ICommandEx DistributionFeedLocationCommand =
             new DistributionOutputTextCommand(VelleviaPackageDistributionOutputType.FeedLocationPropertySymbol,
-                                              canExecute: CanSetFeedLocation)
+                                              execute: null, canExecute: CanSetFeedLocation)
             {
                 LabelTitle = LocalizedStrings.DistributionDocument_DistributionFeedLocationCommand,
                 UniqueId = VelleviaPackageDistributionCommandsUniqueIdPrefix + "DistributionFeedLocationCommand",

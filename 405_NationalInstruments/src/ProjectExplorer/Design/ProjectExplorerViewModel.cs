@@ -534,5 +534,22 @@ namespace NationalInstruments.ProjectExplorer.Design
             var explorer = site.GetProjectExplorerViewModelFromEditSite() ?? GuessProjectExplorerViewModel(envoy.Project);
             return explorer?.FindProjectItemViewModel(envoy);
         }
+
+        /// <summary>Opens the system's file browser on the folder of a file, with the file selected.</summary>
+        /// <param name="filePath">The file's full path.</param>
+        public static void OpenFolderAndSelectFile(string filePath)
+        {
+            if (!string.IsNullOrEmpty(filePath))
+            {
+                System.Diagnostics.Process.Start("explorer.exe", "/select,\"" + filePath + "\"");
+            }
+        }
+
+        /// <summary>Opens the system's file browser on an item's file (or folder), selected.</summary>
+        /// <param name="projectItemViewModel">The item.</param>
+        public static void ShowInFileExplorer(ProjectItemViewModel projectItemViewModel)
+        {
+            OpenFolderAndSelectFile(projectItemViewModel?.FullPath);
+        }
     }
 }

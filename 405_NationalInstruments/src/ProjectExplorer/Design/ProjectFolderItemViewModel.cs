@@ -42,6 +42,13 @@ namespace NationalInstruments.ProjectExplorer.Design
             ProjectItemChildren.CollectionChanged += OnChildrenCollectionChanged;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="ProjectFolderItemViewModel"/> class with no explorer, name
+        /// or envoy (a folder the design services make).</summary>
+        protected ProjectFolderItemViewModel()
+            : this(null, null, null)
+        {
+        }
+
         /// <summary>Gets or sets the name of the folder.</summary>
         public virtual string FolderName
         {

@@ -15,5 +15,23 @@ namespace NationalInstruments.ProjectExplorer.Design
         {
             return envoy?.QueryService<IProjectItemInfo>().FirstOrDefault();
         }
+
+        /// <summary>Renames an item through its project item service; the item shows the new name when the service is
+        /// done.</summary>
+        /// <param name="info">The item's service.</param>
+        /// <param name="projectItemViewModel">The item, or null.</param>
+        /// <param name="newName">The new name.</param>
+        /// <returns>Completes when the service is done with the rename.</returns>
+        public static System.Threading.Tasks.Task RenameAsync(this IProjectItemInfo info, ProjectItemViewModel projectItemViewModel, string newName)
+        {
+            var renamed = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            info.OnRename(newName, () =>
+            {
+                projectItemViewModel?.RefreshDisplayName();
+                projectItemViewModel?.RefreshFullPath();
+                renamed.TrySetResult(true);
+            });
+            return renamed.Task;
+        }
     }
 }

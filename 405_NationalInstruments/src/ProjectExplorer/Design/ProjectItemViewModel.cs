@@ -25,7 +25,7 @@ namespace NationalInstruments.ProjectExplorer.Design
     /// hold. It shows what the envoy's <see cref="IProjectItemInfo"/> service tells, and renames, removes and deletes
     /// through it and the project's storage.
     /// </summary>
-    public class ProjectItemViewModel : ViewModelBase
+    public partial class ProjectItemViewModel : ViewModelBase
     {
         private readonly ObservableCollection<ProjectItemViewModel> _children = new ObservableCollection<ProjectItemViewModel>();
         private readonly Envoy _envoy;
@@ -171,7 +171,7 @@ namespace NationalInstruments.ProjectExplorer.Design
         public ProjectItemState State
         {
             get { return _state; }
-            private set
+            protected set
             {
                 if (_state != value)
                 {
@@ -202,8 +202,12 @@ namespace NationalInstruments.ProjectExplorer.Design
         /// <summary>Gets whether the item can be removed from the project.</summary>
         public virtual bool CanRemoveFromProject => GetItemInfoService()?.CanRemoveFromProject ?? false;
 
-        /// <summary>Gets whether the item is marked as unsaved.</summary>
-        public bool IsMarkedAsUnsaved => ForceMarkUnsavedWhenProjectIsUnsaved && (ProjectExplorerViewModel?.Project?.IsNewAndUnsaved ?? false);
+        /// <summary>Gets whether the item is marked as unsaved, as its item service says (by default while its project was
+        /// never saved).</summary>
+        public bool IsMarkedAsUnsaved => (GetItemInfoService() as ProjectItemInfoDefaultService)?.IsMarkedAsUnsaved(this) ?? IsMarkedAsUnsavedWhileProjectIsUnsaved;
+
+        /// <summary>Gets whether the item shows as unsaved because its project was never saved.</summary>
+        internal bool IsMarkedAsUnsavedWhileProjectIsUnsaved => ForceMarkUnsavedWhenProjectIsUnsaved && (ProjectExplorerViewModel?.Project?.IsNewAndUnsaved ?? false);
 
         /// <summary>Gets whether the item shows as unsaved while its project was never saved.</summary>
         protected virtual bool ForceMarkUnsavedWhenProjectIsUnsaved => Envoy != null;
@@ -294,7 +298,13 @@ namespace NationalInstruments.ProjectExplorer.Design
         /// <param name="info">How.</param>
         public virtual void EditDocument(EditDocumentInfo info)
         {
-            GetItemInfoService()?.EditDocument(info);
+            var service = GetItemInfoService();
+            if (service is ProjectItemInfoDefaultService defaultService)
+            {
+                defaultService.EditDocument(this, info);
+                return;
+            }
+            service?.EditDocument(info);
         }
 
         /// <summary>Renames the item through its service (a folder renames itself).</summary>

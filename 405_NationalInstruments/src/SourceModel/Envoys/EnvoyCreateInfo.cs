@@ -75,6 +75,11 @@ namespace NationalInstruments.SourceModel.Envoys
             return CreateForNew(modelDefinitionType, name?.ToString(), NameUniqueness.LocalToScope);
         }
 
+        /// <summary>Gets or sets whether the new envoy may load its definition lazily, when first asked for it (true by
+        /// default; the controls embedded in a type definition are loaded at once). Envoys here load their definitions
+        /// when asked for them in either case.</summary>
+        public bool CanSupportLazyInitialization { get; set; } = true;
+
         /// <summary>Gets the name of a new item, or null.</summary>
         public string Name { get; private set; }
 

@@ -152,6 +152,39 @@ namespace NationalInstruments.SourceModel.Persistence
         public static readonly IElementPropertySerializer EnumerableCheckRemoveKeywordsSerializer =
             new EnumerableEnvoyKeywordCheckRemoveKeywordsSerializer<BindingKeyword>(keyword => keyword.ToString(), TryParseKeyword);
 
+        /// <summary>Writes a data value a cache holds (a type's default value, say) by the data type its owner gives it,
+        /// as <see cref="DataValueSerializer"/> does; an unset value is written empty.</summary>
+        public static readonly IElementPropertySerializer CachedDataValueSerializer = new DataValueSerializer();
+
+        /// <summary>Writes the access scope of a member (the name of its value).</summary>
+        public static readonly IElementPropertySerializer NIAccessScopeSerializer = CreateEnumSerializer<NIAccessScope>();
+
+        /// <summary>Writes lists of qualified names in their serialized form, separated by semicolons.</summary>
+        public static readonly IElementPropertySerializer EnumerableQualifiedNameSerializer = new EnumerableSerializer<QualifiedName>(
+            v => (v ?? QualifiedName.Empty).ToSerializedString(),
+            (string text, out QualifiedName v) =>
+            {
+                v = QualifiedName.Parse(text);
+                return !string.IsNullOrEmpty(text);
+            });
+
+        /// <summary>Writes sizes as "width, height" (<see cref="SMSize.ToString()"/>) and reads them back.</summary>
+        public static readonly IElementPropertySerializer SMSizeSerializer = new ValueSerializer<SMSize>(
+            v => v.ToString(),
+            (string text, out SMSize v) =>
+            {
+                v = text == null ? SMSize.InvalidSMSize : SMSize.TryParse(text);
+                return v != SMSize.InvalidSMSize;
+            });
+
+        /// <summary>Writes a reference to another content of the file by its identifier and sets it back once the file is
+        /// read (<see cref="NonObservingIdReferenceSerializer"/>); the reference does not follow changes of the content.</summary>
+        public static readonly IElementPropertySerializer NonObservingIdentifierReferenceSerializer = new NonObservingIdReferenceSerializer();
+
+        /// <summary>Writes strings so that a null string and an empty one read back apart
+        /// (<see cref="Persistence.NullDifferentiatingStringSerializer"/>).</summary>
+        public static readonly IElementPropertySerializer NullDifferentiatingStringSerializer = new NullDifferentiatingStringSerializer();
+
         private static bool TryParseKeyword(string text, out BindingKeyword keyword)
         {
             keyword = BindingKeyword.Parse(text);

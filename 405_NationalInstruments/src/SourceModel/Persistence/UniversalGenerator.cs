@@ -39,6 +39,9 @@ namespace NationalInstruments.SourceModel.Persistence
             Options = options;
         }
 
+        /// <inheritdoc />
+        public override GenerationReason GenerationReason => Options?.GenerationReason ?? GenerationReason.Save;
+
         private XElement _currentElement;
         private XmlWriter _xmlWriter;
 

@@ -19,6 +19,9 @@ namespace NationalInstruments.SourceModel.Persistence
         /// </summary>
         public virtual XmlWriter XmlWriter => null;
 
+        /// <summary>Gets why the model is written (a save by default).</summary>
+        public virtual GenerationReason GenerationReason => GenerationReason.Save;
+
         /// <summary>
         /// Generates a model.
         /// </summary>

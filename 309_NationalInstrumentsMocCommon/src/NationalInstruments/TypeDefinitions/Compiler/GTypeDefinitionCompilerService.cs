@@ -339,7 +339,7 @@ namespace NationalInstruments.TypeDefinitions.Compiler
             private static void CreateDfirMemberFunction(TypeDefinitionMemberFunctionOwner owner, MocCommon.SourceModel.TypeDefinitionMemberFunction function,
                 MemberFunctionPropertyAccessorValidity propertyAccessorValidity)
             {
-                var bindingKeyword = function.SelectedMethodCallTarget?.AssociatedEnvoy.OverridingModelDefinitionType;
+                var bindingKeyword = function.SelectedMethodCallTarget?.QualifiedTarget.OverridingModelDefinitionType;
                 var dfirMemberFunction = Dfir.TypeDefinitionMemberFunction.Create(
                 owner,
                 function.Target.Last,

@@ -174,7 +174,7 @@ namespace NationalInstruments.DataManagement.Design
 
         private class DataViewerXamlGenerationContext : FrontPanelXamlGenerationContext
         {
-            public DataViewerXamlGenerationContext(XamlGeneratingHints hints, XamlResourceHelper resourceHelper, NationalInstruments.SourceModel.ITargetTypeSerializer typeSerializer = null)
+            public DataViewerXamlGenerationContext(XamlGeneratingHints hints, XamlResourceHelper resourceHelper, ITargetTypeSerializer typeSerializer = null)
                 : base(hints, resourceHelper, typeSerializer, new CommonModel.PanelIdGeneratorForRuntime())
             { }
 

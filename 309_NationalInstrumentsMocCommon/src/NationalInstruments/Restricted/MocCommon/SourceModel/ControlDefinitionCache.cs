@@ -11,6 +11,7 @@ using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using ControlDefinition = NationalInstruments.MocCommon.SourceModel.ControlDefinition;
 
 namespace NationalInstruments.Restricted.MocCommon.SourceModel
 {

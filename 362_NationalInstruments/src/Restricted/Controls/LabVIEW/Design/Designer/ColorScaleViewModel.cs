@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // Also unhooks the RangeChanged handler attached in InitializeView, so the view no
             // longer keeps this view model alive.
-            TransactionManager.NotificationManager.RemoveObserver(Model, this);
+            TransactionManager.NotificationManager.RemoveObserver(Element, this);
             if (ColorScaleElement != null)
                 ColorScaleElement.RangeChanged -= OnRangeChanged;
         }
@@ -174,7 +174,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     ColorScaleElement.ScaleKind = (RangeScaleKind)value;
                     break;
                 case "Adjuster":
-                    ScaleLegendCommandHost.SetActualAdjuster(ProxiedElement, (RangeAdjuster)value);
+                    ScaleLegendCommandHost.SetActualAdjuster((DependencyObject)ProxiedElement, (RangeAdjuster)value);
                     break;
                 case "HighColor":
                     // Model colors arrive as SMColor and are cast to WPF Color for the view.

@@ -114,7 +114,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // The graph sees the scale monitor created by CreateScaleMonitor as this component's
             // view monitor.
-            get { return ScaleMonitor; }
+            get { return (IViewMonitor)ScaleMonitor; }
         }
 
         #endregion

@@ -199,7 +199,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // The runtime colour markers are rebuilt as gradient stops, one stop per marker,
             // keeping each marker's colour and value in order.
             SMLinearGradientBrush markers =
-                new SMLinearGradientBrush(runtimeColorScale.Markers.Select(m => new SMGradientStop(m.Color, m.Value)));
+                new SMLinearGradientBrush(runtimeColorScale.Markers.Select(m => new SMGradientStop(m.Color, Convert.ToDouble(m.Value, System.Globalization.CultureInfo.InvariantCulture))));
 
             colorScaleModel.Markers = markers;
             colorScaleModel.IsInverted = runtimeColorScale.IsInverted;

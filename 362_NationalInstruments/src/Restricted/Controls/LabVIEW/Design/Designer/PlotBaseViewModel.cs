@@ -166,7 +166,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             }
             else
             {
-                selectionTool.DeselectItem(Model);
+                selectionTool.DeselectItem(this);
             }
         }
 

@@ -230,7 +230,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 case "Adjuster":
                     // Goes through the attached property so the monitor's listener and the model
                     // stay aligned.
-                    ScaleLegendCommandHost.SetActualAdjuster(ProxiedElement, (RangeAdjuster)value);
+                    ScaleLegendCommandHost.SetActualAdjuster((DependencyObject)ProxiedElement, (RangeAdjuster)value);
                     return;
             }
             base.SetProperty(identifier, value);
@@ -280,7 +280,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
         GraphBaseViewModel IGraphViewModelComponent.GraphOwner { get; set; }
 
-        IViewMonitor IGraphViewModelComponent.ViewMonitor => ScaleMonitor;
+        IViewMonitor IGraphViewModelComponent.ViewMonitor => (IViewMonitor)ScaleMonitor;
 
         #endregion
         /// <summary>

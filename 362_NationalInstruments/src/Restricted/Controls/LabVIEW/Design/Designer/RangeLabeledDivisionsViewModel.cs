@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // The timestamp modifier is applied before the default check, so a formatter can
             // become non-default only through this step.
-            presenter = RangeLabeledDivisionsModel.UpdateFormatPrefixWithTimeStampModifier(Model, presenter);
+            presenter = RangeLabeledDivisionsModel.UpdateFormatPrefixWithTimeStampModifier(Element, presenter);
             ValuePresenter labelPresenter;
             if (presenter.IsNullOrDefault())
             {

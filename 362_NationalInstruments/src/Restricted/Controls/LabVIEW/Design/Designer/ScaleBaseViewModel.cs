@@ -332,7 +332,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 			}
 			else
 			{
-				treeComponent.DeselectItem(Model);
+				treeComponent.DeselectItem(this);
 			}
 		}
 

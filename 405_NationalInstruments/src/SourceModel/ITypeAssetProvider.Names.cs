@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using NationalInstruments.DataTypes;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new: the members 309's property nodes, property item terminals and I/O name constants call on a type's
+    // assets (its names, help id, image resource and the merge scripts of its fields).
+    public partial interface ITypeAssetProvider
+    {
+        /// <summary>Gets the name the type's image resources start with (a wire pattern, say), or null.</summary>
+        string BaseResourceName { get; }
+
+        /// <summary>Gets the id of the type's help topic, or null when it has none.</summary>
+        string HelpId { get; }
+
+        /// <summary>Gets the long (formal) name of a data type.</summary>
+        /// <param name="type">The data type.</param>
+        string GetLongName(ValriTor type);
+
+        /// <summary>Gets the name a property node of the type is shown by, or null for the node's own name.</summary>
+        /// <param name="type">The data type.</param>
+        string GetPropertyNodeName(ValriTor type);
+
+        /// <summary>Gets the name of a property node's reference-in terminal for the type, or null for the terminal's own.</summary>
+        /// <param name="type">The data type.</param>
+        string GetPropertyNodeTerminalInName(ValriTor type);
+
+        /// <summary>Gets the name of a property node's reference-out terminal for the type, or null for the terminal's own.</summary>
+        /// <param name="type">The data type.</param>
+        string GetPropertyNodeTerminalOutName(ValriTor type);
+
+        /// <summary>Gets the documentation of a field of the type (a property path).</summary>
+        /// <param name="fieldPath">The names of the path's members, from the outermost.</param>
+        /// <param name="fieldNameFormat">Which name of the field is shown.</param>
+        FieldDocumentation GetFieldDocumentation(IEnumerable<string> fieldPath, FieldNameFormat fieldNameFormat);
+
+        /// <summary>Gets the merge script that places a node for a field of the type, or null.</summary>
+        /// <param name="fieldPath">The names of the path's members.</param>
+        /// <param name="paletteIdentifier">The palette the script is for.</param>
+        string GetMergeScriptForField(IEnumerable<string> fieldPath, string paletteIdentifier);
+
+        /// <summary>Gets the merge script that places a node for a sub-item of a filter of the type, or null.</summary>
+        /// <param name="filterIdentifier">The filter.</param>
+        /// <param name="subItemIdentifier">The sub-item.</param>
+        /// <param name="paletteIdentifier">The palette the script is for.</param>
+        string GetMergeScriptForFilterSubItem(string filterIdentifier, string subItemIdentifier, string paletteIdentifier);
+    }
+}
