@@ -8,6 +8,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Persistence;
 using System.Linq;
 using System.Collections;
 using UniqueNameHelpers = NationalInstruments.SourceModel.UniqueNameHelpers;

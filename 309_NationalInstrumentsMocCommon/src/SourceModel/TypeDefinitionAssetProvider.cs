@@ -5,6 +5,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

@@ -37,6 +37,35 @@ namespace NationalInstruments.ContextualHelp
             return string.IsNullOrEmpty(qualifier) ? helpId : helpId + Separator + qualifier;
         }
 
+        /// <summary>
+        /// Splits a full help identifier made by <see cref="CreateFullHelpId(string, string, string)"/> into its domain,
+        /// its id and its qualifier; the parts it lacks are empty.
+        /// </summary>
+        /// <param name="fullHelpId">The full help identifier.</param>
+        /// <param name="domain">The help domain (the whole text when it has no separator).</param>
+        /// <param name="id">The id within the domain.</param>
+        /// <param name="qualifier">The qualifier.</param>
+        public static void RetrieveHelpIdComponents(string fullHelpId, out string domain, out string id, out string qualifier)
+        {
+            var parts = (fullHelpId ?? string.Empty).Split(new[] { Separator }, 3);
+            domain = parts[0];
+            id = parts.Length > 1 ? parts[1] : string.Empty;
+            qualifier = parts.Length > 2 ? parts[2] : string.Empty;
+        }
+
+        /// <summary>
+        /// Splits a help identifier into its domain and the rest (its id, with its qualifier if it has one).
+        /// </summary>
+        /// <param name="fullHelpId">The help identifier.</param>
+        /// <param name="domain">The help domain (the whole text when it has no separator).</param>
+        /// <param name="idAndQualifier">What follows the domain, or empty.</param>
+        public static void RetrieveHelpIdComponents(string fullHelpId, out string domain, out string idAndQualifier)
+        {
+            var parts = (fullHelpId ?? string.Empty).Split(new[] { Separator }, 2);
+            domain = parts[0];
+            idAndQualifier = parts.Length > 1 ? parts[1] : string.Empty;
+        }
+
         /// <summary>Opens a help page (its web address) in the user's web browser; nothing happens for no or a malformed address.</summary>
         /// <param name="host">The composition host of the application that asks.</param>
         /// <param name="link">The address of the help page.</param>

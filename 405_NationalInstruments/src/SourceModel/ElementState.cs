@@ -54,6 +54,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name a constant checks as its load completes (it stands in the loaded model): <see cref="Attached"/>.</summary>
         Finalizing = Attached,
         /// <summary>The name the caches check for an element that was taken out of its tree: <see cref="Detached"/>.</summary>
-        Destroyed = Detached
+        Destroyed = Detached,
+        /// <summary>The name a cache checks for an envoy that stands loaded in its project before it listens to the
+        /// envoy's renames: <see cref="Attached"/>.</summary>
+        Loaded = Attached
     }
 }

@@ -10,6 +10,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the name the type's image resources start with (a wire pattern, say), or null.</summary>
         string BaseResourceName { get; }
 
+        /// <summary>Gets the brush of the type's second color (the inside of its wires, say).</summary>
+        Core.PlatformBrush SecondaryColor { get; }
+
         /// <summary>Gets the id of the type's help topic, or null when it has none.</summary>
         string HelpId { get; }
 

@@ -59,6 +59,18 @@ namespace NationalInstruments.SourceModel
             return children;
         }
 
+        /// <summary>
+        /// Places a view element where another stands (its left and top; its size stays): 309's constants place the
+        /// constant they update from their own.
+        /// </summary>
+        /// <param name="destination">The element placed.</param>
+        /// <param name="source">The element whose position it takes.</param>
+        public static void InitializePositionFrom(IViewElement destination, IViewElement source)
+        {
+            destination.Left = source.Left;
+            destination.Top = source.Top;
+        }
+
         /// <summary>Gets the view ancestors of the element, nearest first (not the element itself).</summary>
         public static IEnumerable<IViewElement> GetViewAncestors(this IViewElement viewElement)
         {

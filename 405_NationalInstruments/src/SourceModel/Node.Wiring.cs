@@ -26,7 +26,7 @@ namespace NationalInstruments.SourceModel
         /// <returns>The symbol.</returns>
         public static PropertySymbol ExposeFixedNodeTerminalsProperty<T>(IElementPropertySerializer serializer) where T : Node
         {
-            return ExposeStaticProperty<T>(NodeTerminalsPropertyName, node => node.NodeTerminals.ToList(), null, serializer);
+            return ExposeStaticProperty<T>(NodeTerminalsPropertyName, node => node.NodeTerminals.ToList(), KeepOwnTerminals, serializer);
         }
 
         /// <summary>
@@ -38,7 +38,15 @@ namespace NationalInstruments.SourceModel
         /// <returns>The symbol.</returns>
         public static PropertySymbol ExposeReadOnlyVariableNodeTerminalsProperty<T>(IElementPropertySerializer serializer) where T : Node
         {
-            return ExposeStaticProperty<T>(NodeTerminalsPropertyName, node => node.NodeTerminals.ToList(), null, serializer);
+            return ExposeStaticProperty<T>(NodeTerminalsPropertyName, node => node.NodeTerminals.ToList(), KeepOwnTerminals, serializer);
+        }
+
+        /// <summary>
+        /// The terminals property's setter: the value read back is the node's own terminals (the serializer wires them
+        /// again after the parse), so there is nothing to set; a setter is needed because the parser sets each property it reads.
+        /// </summary>
+        private static void KeepOwnTerminals<T>(T node, object terminals) where T : Node
+        {
         }
 
         /// <summary>Gets the node's size (its width and height).</summary>

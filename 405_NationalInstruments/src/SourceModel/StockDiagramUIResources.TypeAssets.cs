@@ -60,6 +60,8 @@ namespace NationalInstruments.SourceModel
 
             public string BaseResourceName => null;
 
+            public PlatformBrush SecondaryColor => SolidColor;
+
             public string HelpId => null;
 
             public string GetLongName(ValriTor type)

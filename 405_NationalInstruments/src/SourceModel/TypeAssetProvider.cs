@@ -143,7 +143,7 @@ namespace NationalInstruments.SourceModel
         public Type ResourceType { get; }
 
         /// <summary>Gets the name the type's image resources start with, or null.</summary>
-        public string BaseResourceName { get; }
+        public virtual string BaseResourceName { get; }
 
         /// <summary>Gets the color the type is drawn with.</summary>
         public PlatformColor BaseColor { get; }
@@ -156,6 +156,43 @@ namespace NationalInstruments.SourceModel
 
         /// <inheritdoc />
         public virtual PlatformBrush SolidColor { get; }
+
+        /// <summary>Gets the brush of the type's second color (the interface's form of <see cref="SecondaryColor"/>).</summary>
+        PlatformBrush ITypeAssetProvider.SecondaryColor => PlatformBrush.CreateSolidColorBrush(SecondaryColor);
+
+        /// <summary>The most array dimensions the wire pens are kept for (more dimensions are drawn as this many).</summary>
+        private const int MaxRenderDimensionality = 32;
+
+        /// <summary>
+        /// Gets the wire pens of the type kept for each dimensionality (index): a default entry (null items) is built on
+        /// the next <see cref="GetWireRenderInfo"/>, so a provider whose colors change clears an entry to have it rebuilt.
+        /// </summary>
+        protected WireRenderInfoEnumerable[] RenderPatterns { get; } = new WireRenderInfoEnumerable[MaxRenderDimensionality + 1];
+
+        /// <summary>
+        /// Gets the pens a wire of the type is drawn with: one pen of the type's solid color, thicker by two for each
+        /// array dimension (1 for a scalar, 3 for an array, 5 for a two-dimensional array ...), built once per
+        /// dimensionality and kept in <see cref="RenderPatterns"/>.
+        /// </summary>
+        /// <param name="dimensionality">The number of array dimensions around the type.</param>
+        /// <returns>The pens.</returns>
+        public virtual WireRenderInfoEnumerable GetWireRenderInfo(int dimensionality)
+        {
+            var index = System.Math.Max(0, System.Math.Min(dimensionality, MaxRenderDimensionality));
+            if (RenderPatterns[index].Items == null)
+            {
+                RenderPatterns[index] = WireRenderInfoEnumerable.FromBrush(SolidColor, 1 + (2 * index));
+            }
+            return RenderPatterns[index];
+        }
+
+        /// <summary>Gets the default value of a type (by default a new default value of the type).</summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The value.</returns>
+        public virtual object GetDefaultValue(ValriTor type)
+        {
+            return type.CreateDefaultValue();
+        }
 
         /// <inheritdoc />
         public virtual string DescribeType(ValriTor type)

@@ -15,6 +15,13 @@ namespace NationalInstruments.SourceModel
         /// <summary>How far apart two coordinates may be and still count as one joint position.</summary>
         public const float JointFloatEpsilon = 0.01f;
 
+        /// <summary>The name of the joint's XML element.</summary>
+        public const string ElementName = "WireJoint";
+
+        /// <summary>The location of the joint, written with it.</summary>
+        public static readonly DynamicProperties.PropertySymbol LocationPropertySymbol = ExposeStaticProperty<WireJoint>(
+            nameof(Location), joint => joint.Location, (joint, value) => joint.Location = (SMPoint)value, Persistence.PropertySerializers.SMPointSerializer, default(SMPoint));
+
         private SMPoint _location;
         private ImmutableList<WireJoint> _adjacentJoints = ImmutableList<WireJoint>.Empty;
         private WireTerminal _terminal;
@@ -36,6 +43,16 @@ namespace NationalInstruments.SourceModel
                     TransactionRecruiter.EnlistPropertyItem(this, nameof(Location), oldValue, value, (v, _) => _location = v);
                 }
             }
+        }
+
+        /// <summary>Creates a joint (a joint read back with its wire).</summary>
+        /// <param name="info">How the joint is created.</param>
+        [Persistence.XmlParserFactoryMethod(ElementName, PlatformFrameworkNamespace.NamespaceName)]
+        public static WireJoint Create(IElementCreateInfo info)
+        {
+            var joint = new WireJoint();
+            joint.Init(info);
+            return joint;
         }
 
         /// <summary>Gets the X coordinate of the joint.</summary>

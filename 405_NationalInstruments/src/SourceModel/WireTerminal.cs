@@ -8,6 +8,19 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public partial class WireTerminal : Terminal
     {
+        /// <summary>The name of the wire terminal's XML element.</summary>
+        public const string ElementName = "WireTerminal";
+
+        /// <summary>Creates a wire terminal (an end read back with its wire; its node terminal wires it again once the parse is done).</summary>
+        /// <param name="info">How the terminal is created.</param>
+        [Persistence.XmlParserFactoryMethod(ElementName, PlatformFrameworkNamespace.NamespaceName)]
+        public static WireTerminal Create(IElementCreateInfo info)
+        {
+            var terminal = new WireTerminal();
+            terminal.Init(info);
+            return terminal;
+        }
+
         /// <summary>Gets the wire of the terminal.</summary>
         public Wire Wire => Owner as Wire;
 

@@ -14,6 +14,18 @@ namespace NationalInstruments.SourceModel.Mutation
         private const string ProjectElementName = "Project";
 
         /// <summary>
+        /// Escapes one name so that it stands as a single identifier in the serialized form of a qualified name (the form
+        /// <see cref="NationalInstruments.Core.QualifiedName.ToSerializedString"/> writes): backslashes and colons get a backslash before them, so
+        /// a name holding "::" is not read as two identifiers.
+        /// </summary>
+        /// <param name="name">The name.</param>
+        /// <returns>The escaped name.</returns>
+        public static string EscapeQualifiedName(string name)
+        {
+            return new NationalInstruments.Core.QualifiedName(name ?? string.Empty).ToSerializedString();
+        }
+
+        /// <summary>
         /// Returns the largest content identifier (an "Id" attribute holding a number) in a saved file, so that an older
         /// mutation can give the content it adds the next one (309's type definition mutations call it). Newer mutations
         /// don't add content this way, as the name says.
