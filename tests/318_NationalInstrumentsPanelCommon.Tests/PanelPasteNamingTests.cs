@@ -101,8 +101,10 @@ namespace NationalInstruments.PanelCommon.Tests
             return new SelectionToolViewModel(designer).Paste();
         }
 
-        [Fact]
-        public void AControlCopiedAloneBringsItsGroupedControlAlongUnderUniqueNames()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ACopiedControlBringsItsGroupedControlAlongOnceUnderUniqueNames(bool groupedControlSelectedToo)
         {
             var (panel, existing, designer) = CreatePanelDesigner();
             var grouped = new NamedTestControl { BaseName = "Caption" };
@@ -110,7 +112,8 @@ namespace NationalInstruments.PanelCommon.Tests
             panel.Leader = existing;
             panel.Group = new[] { grouped };
 
-            var pasted = CopyAndPaste(panel, designer, existing).Cast<NamedTestControl>().ToList();
+            var copied = groupedControlSelectedToo ? new Element[] { existing, grouped } : new Element[] { existing };
+            var pasted = CopyAndPaste(panel, designer, copied).Cast<NamedTestControl>().ToList();
 
             Assert.Equal(2, pasted.Count);
             Assert.DoesNotContain(existing, pasted);

@@ -74,10 +74,11 @@ namespace NationalInstruments.SourceModel
         }
 
         // The elements that an added element or one of its descendants brings along (IMergeSource.GetItemsToAddToBuilder)
-        // are written after it, unless they or an ancestor of theirs are in the script already.
+        // are written after it, unless they or an ancestor of theirs are in the script already; an element is written once.
         private void AddElement(MergeElementInfo info, bool isPrimary)
         {
-            if (!isPrimary && _elements.Any(added => info.Element.GetSelfAndAncestors().Contains(added.Element)))
+            if (!isPrimary && _elements.Any(added => info.Element.GetSelfAndAncestors().Contains(added.Element))
+                || _elements.Any(added => added.Element == info.Element))
             {
                 return;
             }
