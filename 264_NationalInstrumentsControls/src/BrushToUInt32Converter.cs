@@ -6,10 +6,23 @@ namespace NationalInstruments.Controls
 {
     /// <summary>
     /// Converts between brushes and the runtime's colour numbers: 0x00RRGGBB for a colour, and
-    /// <see cref="TransparentColor"/> for a transparent brush.
+    /// <see cref="TransparentColor"/> for a transparent brush. An instance is the same conversion as a value converter
+    /// (362's colour box view model keeps one).
     /// </summary>
-    public static class BrushToUInt32Converter
+    public class BrushToUInt32Converter : System.Windows.Data.IValueConverter
     {
+        /// <summary>Converts a brush to its colour number (<see cref="ConvertBrushToUInt32"/>).</summary>
+        public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return ConvertBrushToUInt32(value as Brush);
+        }
+
+        /// <summary>Converts a colour number to its brush (<see cref="ConvertUInt32ToBrush"/>).</summary>
+        public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return ConvertUInt32ToBrush(System.Convert.ToUInt32(value, System.Globalization.CultureInfo.InvariantCulture));
+        }
+
         /// <summary>The runtime's number for a transparent colour.</summary>
         public const uint TransparentColor = 0x01000000;
 

@@ -5,5 +5,46 @@ namespace NationalInstruments.ExecutionFramework
 	/// </summary>
 	public interface IDebuggableFunction
 	{
+		/// <summary>Gets the executable the function debugs (the execution services find a debuggable by it).</summary>
+		ITopLevelExecutable Executable { get; }
+
+		/// <summary>Gets whether the function keeps the values that flowed through its wires (probes show them afterwards).</summary>
+		bool RetainWireValuesEnabled { get; }
+
+		/// <summary>Sets a breakpoint that always stops at a location.</summary>
+		/// <param name="locationIdentifier">The identifier of the location (a breakpoint's identifier).</param>
+		/// <returns>The runtime's answer, or null when it has none.</returns>
+		System.Threading.Tasks.Task<string> SetUnconditionalBreakpointAsync(string locationIdentifier);
+
+		/// <summary>Sets a breakpoint that stops at a location when its conditions hold.</summary>
+		/// <param name="locationIdentifier">The identifier of the location.</param>
+		/// <param name="conditionProperties">The conditions.</param>
+		/// <returns>The runtime's answer, or null when it has none.</returns>
+		System.Threading.Tasks.Task<string> SetConditionalBreakpointAsync(string locationIdentifier, System.Collections.Generic.IEnumerable<SerializableBreakpointConditionProperty> conditionProperties);
+
+		/// <summary>Clears the breakpoint at a location.</summary>
+		/// <param name="locationIdentifier">The identifier of the location.</param>
+		/// <returns>The runtime's answer, or null when it has none.</returns>
+		System.Threading.Tasks.Task<string> ClearBreakpointAsync(string locationIdentifier);
+
+		/// <summary>Starts keeping the values that pass a probed point.</summary>
+		/// <param name="node">The identifier of the probe.</param>
+		/// <returns>The runtime's answer, or null.</returns>
+		string AddProbe(string node);
+
+		/// <summary>Stops keeping the values of a probed point.</summary>
+		/// <param name="node">The identifier of the probe.</param>
+		/// <returns>The runtime's answer, or null.</returns>
+		string RemoveProbe(string node);
+
+		/// <summary>Gets the last value a probe saw.</summary>
+		/// <param name="probeId">The identifier of the probe.</param>
+		/// <param name="probeData">The value, its type and when it was seen.</param>
+		/// <returns>Whether the probe has seen a value.</returns>
+		bool GetLatestProbeValue(string probeId, out ProbeData probeData);
+
+		/// <summary>Forgets the values a probe saw.</summary>
+		/// <param name="probeId">The identifier of the probe.</param>
+		void ClearProbeValues(string probeId);
 	}
 }

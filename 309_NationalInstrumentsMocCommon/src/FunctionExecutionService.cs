@@ -186,7 +186,7 @@ namespace NationalInstruments.MocCommon
 
                         foreach (var callStackEntry in executable.ExecutionTarget.GetClonePath(executable))
                         {
-                            var rootName = ExtendedQualifiedNameHelper.ParseDfirRootNameFromRuntimeString(callStackEntry.VIName).Name;
+                            var rootName = NationalInstruments.Compiler.ExtendedQualifiedNameHelper.ParseDfirRootNameFromRuntimeString(callStackEntry.VIName).Name;
                             var envoy = scope.Resolve(rootName).FirstOrDefault();
                             var cache = GetFunctionDefinitionSignatureCache(envoy);
 
@@ -215,7 +215,7 @@ namespace NationalInstruments.MocCommon
 
                                 // The first resolved entry becomes the root, and each later one is
                                 // appended as a child.
-                                clonePath = clonePath == null ?
+                                clonePath = clonePath is null ?
                                     new ClonePath(pathElement) :
                                     clonePath.CreateChildPath(pathElement);
                             }   

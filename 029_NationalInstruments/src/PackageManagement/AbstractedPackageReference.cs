@@ -54,6 +54,12 @@ namespace NationalInstruments.PackageManagement
         public PackageVersion Version { get; }
 
         /// <summary>
+        /// Gets what the package provides, whatever its version: company, product and feature-qualifier as the URI names
+        /// them (the add-on column of the package references shows it; references are grouped by it across versions).
+        /// </summary>
+        public string Provides => string.Join("/", Company, Product, string.IsNullOrEmpty(Qualifier) ? Feature : Feature + "-" + Qualifier);
+
+        /// <summary>
         /// Gets the name of the package that the package manager installs: company, product, feature, qualifier and
         /// the major version joined by hyphens, without spaces or underscores, in lower case (as a distribution's
         /// package name is made). Another major version is another package.

@@ -47,6 +47,9 @@ namespace NationalInstruments.PackageManagement
         /// <summary>Gets the upstream part of the version.</summary>
         public string Upstream { get; }
 
+        /// <summary>Gets the major version: the number before the first dot of <see cref="Upstream"/> (0 when it is none).</summary>
+        public int Major => int.TryParse(Upstream.Split('.')[0], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var major) ? major : 0;
+
         /// <summary>Gets the package revision (empty when the text has none).</summary>
         public string Revision { get; }
 

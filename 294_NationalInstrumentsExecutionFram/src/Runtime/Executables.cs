@@ -77,6 +77,19 @@ namespace NationalInstruments.ExecutionFramework
 		/// <param name="executable">The master executable of the function.</param>
 		/// <param name="cloneNumber">The clone's number.</param>
 		ITopLevelExecutable GetStatelessFunctionClone(ITopLevelExecutable executable, int cloneNumber);
+
+		/// <summary>Gets the calls, from the top of the hierarchy down, that lead to an executable (a clone's call path).</summary>
+		/// <param name="executable">The executable.</param>
+		IEnumerable<CallStackEntry> GetClonePath(ITopLevelExecutable executable);
+
+		/// <summary>Asks the target to create the executables of all clones of a function (a probe or breakpoint on the
+		/// function wants each clone); the requests are counted.</summary>
+		/// <param name="name">The compiled name of the function.</param>
+		Task RegisterRequestForAllCloneExecutablesToBeCreatedAsync(CompilableDefinitionName name);
+
+		/// <summary>Takes back one request of <see cref="RegisterRequestForAllCloneExecutablesToBeCreatedAsync"/>.</summary>
+		/// <param name="name">The compiled name of the function.</param>
+		void UnregisterRequestForAllCloneExecutablesToBeCreated(CompilableDefinitionName name);
 	}
 
 	/// <summary>

@@ -28,6 +28,9 @@ namespace NationalInstruments.ExecutionFramework
 
 		/// <summary>Hands an event of one of the panel's objects to the running executable; the result is the event's returned data.</summary>
 		System.Threading.Tasks.Task<NationalInstruments.DataValues.ICluster> OccurEventAsync(uint instanceId, uint eventTypeId, object eventData, string runtimeDataType, bool mustCompletedBeforeAbort = false);
+
+		/// <summary>Completes the panel's outstanding user interface events before its executable stops (its values are then read back).</summary>
+		void PreparePanelForExecutionStop();
 	}
 
 	/// <summary>

@@ -11,6 +11,7 @@ using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.MocCommon.Design
 {

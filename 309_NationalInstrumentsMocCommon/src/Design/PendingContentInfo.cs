@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;

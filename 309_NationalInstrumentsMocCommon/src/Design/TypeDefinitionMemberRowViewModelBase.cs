@@ -32,6 +32,21 @@ namespace NationalInstruments.MocCommon.Design
 
         internal virtual bool CanEditUnderlyingContent => false;
 
+        /// <summary>Opens the member the row stands for (rows that <see cref="CanEditUnderlyingContent"/> override it);
+        /// nothing by default.</summary>
+        /// <returns>The edit.</returns>
+        internal virtual System.Threading.Tasks.Task EditUnderlyingContentAsync()
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        /// <summary>Gets the envoy of the member the row stands for; none by default.</summary>
+        /// <returns>The envoy, or null.</returns>
+        internal virtual System.Threading.Tasks.Task<NationalInstruments.SourceModel.Envoys.Envoy> GetMemberEnvoyAsync()
+        {
+            return System.Threading.Tasks.Task.FromResult<NationalInstruments.SourceModel.Envoys.Envoy>(null);
+        }
+
         /// <inheritdoc />
         public override object GetCellValue(IDataColumn column)
         {

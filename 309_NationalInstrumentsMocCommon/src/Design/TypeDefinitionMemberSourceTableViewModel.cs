@@ -158,7 +158,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // Works on a snapshot, because clearing IsSelected changes the live selection being
             // enumerated; it goes in reverse so later rows are cleared first.
-            foreach (var selected in SelectedViewModels.Cast<SctRowViewModel>().ToArray().Reverse())
+            foreach (var selected in Enumerable.Reverse(SelectedViewModels.Cast<SctRowViewModel>().ToArray()))
             {
                 selected.IsSelected = false;
             }

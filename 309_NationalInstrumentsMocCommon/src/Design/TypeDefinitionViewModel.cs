@@ -749,7 +749,7 @@ namespace NationalInstruments.MocCommon.Design
 		/// Returns the names of ni-type fields from the datatype of this TypeDefinition
 		/// </summary>
 		public IEnumerable<String> DataMembers
-			=> TypeDefinition.GetDataTypeFromCacheOrCreate().GetFields().Select(field => field.GetUserDefinedName());
+			=> TypeDefinition.GetDataTypeFromCacheOrCreate().GetFields().Select(@field => @field.GetUserDefinedName());
 
 		/// <summary>
 		/// Excludes the member functions

@@ -120,7 +120,7 @@ namespace NationalInstruments.MocCommon.Execution
             // is used as a fallback.
             if ((oldComponent.GetFirstSelfAndAncestorOfType<UserSetting>() ?? owner.GetFirstSelfAndAncestorOfType<UserSetting>())?.Envoy != AssociatedEnvoy)
             {
-                Log.ReportError("Receiving source model updates that are not for this envoy " + AssociatedEnvoy.Name);
+                Log.ReportErrorInternal("Receiving source model updates that are not for this envoy " + AssociatedEnvoy.Name);
                 return;
             }
 
@@ -222,7 +222,7 @@ namespace NationalInstruments.MocCommon.Execution
             IFunctionExecutionService? executionService = AssociatedEnvoy.QueryService<IFunctionExecutionService>().FirstOrDefault();
             if (executionService == null)
             {
-                Log.ReportError($"Failed to find expected ExecutionService on \"{AssociatedEnvoy.MakeDebugAbsoluteQualifiedName()}\"");
+                Log.ReportErrorInternal($"Failed to find expected ExecutionService on \"{AssociatedEnvoy.MakeDebugAbsoluteQualifiedName()}\"");
             }
             return executionService;
         }
@@ -579,7 +579,7 @@ namespace NationalInstruments.MocCommon.Execution
         {
             // A null clone path stands for the envoy's non-reentrant path, the same key used when
             // a debuggable's executable has no clone path.
-            if (clonePath == null)
+            if (clonePath is null)
             {
                 clonePath = new ClonePath(new NonReentrantPathElement(AssociatedEnvoy));
             }
@@ -657,7 +657,7 @@ namespace NationalInstruments.MocCommon.Execution
                 clonePath = _cachedExecutionService!.GetClonePathForExecutable(debuggable.Executable!);
                 // If there is not executable for the debuggable to get the clonepath from, we assume and set the debuggable
                 // to be static.
-                if (clonePath == null)
+                if (clonePath is null)
                 {
                     // With no clone path, the envoy's non-reentrant path is used;
                     // GetDebuggableAvailabilityStatus falls back to the same path when given null,

@@ -216,10 +216,10 @@ namespace NationalInstruments.MocCommon.Execution
                 }
 
                 LastUpdateTime = probeData.LastUpdateTime;
-                DataType = probeData.DataType;
+                DataType = probeData.ProbeValueType;
                 // Value is set last, after the time and type, because its setter raises
                 // ProbeValueChanged and handlers read these properties.
-                Value = probeData.Value;
+                Value = probeData.ProbeValue;
             }
         }
 

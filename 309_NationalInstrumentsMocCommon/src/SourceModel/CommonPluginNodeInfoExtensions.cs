@@ -24,7 +24,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 // Each plugin terminal maps one-to-one, in the same order, to a new NodeTerminal;
                 // Usage is set afterwards because the constructor takes only direction, data type
                 // and name.
-                var newTerminal = new NodeTerminal(NationalInstruments.Dfir.DirectionExtensions.ToSourceModelDirection(terminal.Direction), terminal.DataType, terminal.Name) { Usage = terminal.Usage };
+                var newTerminal = new NodeTerminal(NationalInstruments.Dfir.DirectionExtensions.ToSourceModelDirection(terminal.Direction), terminal.DataType, terminal.Name) { Usage = NationalInstruments.Compiler.MocReflector.TranslateTerminalUsage(terminal.Usage) };
                 terminals.Add(newTerminal);
             }
 

@@ -22,7 +22,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 var terminalWithInfoUsage = new NodeTerminal(NationalInstruments.Dfir.DirectionExtensions.ToSourceModelDirection(terminal.Direction), terminal.DataType, terminal.Name);
                 // Usage is not a constructor argument, so it is copied separately or every
                 // terminal would keep the default usage.
-                terminalWithInfoUsage.Usage = terminal.Usage;
+                terminalWithInfoUsage.Usage = NationalInstruments.Compiler.MocReflector.TranslateTerminalUsage(terminal.Usage);
                 terminals.Add(terminalWithInfoUsage);
             }
             return terminals;

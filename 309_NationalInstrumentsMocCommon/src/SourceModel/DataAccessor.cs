@@ -39,8 +39,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         nameof(DataItem),
         getter: obj => (DataItem)obj.DataItem,
         setter: (obj, value) => obj.DataItem = (DataItem)value,
-        serializationDescriptor: PropertySerializers.NonObservingIdentifierReferenceSerializer,
-        provider: null);
+        serializer: PropertySerializers.NonObservingIdentifierReferenceSerializer);
 #pragma warning restore CA1056 // Disable obsolete CA1056 due to IdentifierReferenceSerializer: Property of type Gobject should be of a specific type
 
     private const string ElementName = "DataAccessor";

@@ -192,7 +192,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="envoy">Envoy that needs to compare with linked envoys</param>
         /// <returns> Returns linked Envoy in the debugging group</returns>
-        public static Envoy GetLinkedEnvoyInDebuggingGroup(Envoy envoy)
+        public static Envoy GetLinkedEnvoyInDebuggingGroup(this Envoy envoy)
         {
             Verifier.VerifyArgumentIsNotNull(envoy, nameof(envoy));
 

@@ -173,5 +173,27 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             TypeDefinitionSupport.UnresolveFromTypeDefinition(element);
         }
+
+        /// <summary>
+        /// Gets the user-visible long name of a type definition's type (the extension form of
+        /// <see cref="TypeDefinitionSupport.GetLongDisplayName(DataTypes.ValriTor)"/>).
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The name.</returns>
+        public static string GetLongDisplayName(this DataTypes.ValriTor type)
+        {
+            return TypeDefinitionSupport.GetLongDisplayName(type);
+        }
+
+        /// <summary>
+        /// Gets the user-visible short name of a type definition's type (the extension form of
+        /// <see cref="TypeDefinitionSupport.GetShortDisplayName(DataTypes.ValriTor)"/>).
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The name.</returns>
+        public static string GetShortDisplayName(this DataTypes.ValriTor type)
+        {
+            return TypeDefinitionSupport.GetShortDisplayName(type);
+        }
     }
 }

@@ -30,12 +30,14 @@ namespace NationalInstruments.SourceModel
     /// <param name="newValues">New value for TKey in the dictionary</param>
     /// <param name="key">TKey to modify in the dictionary</param>
     /// <param name="changeType">Add or Remove</param>
+    /// <param name="hints">The hints the change is recorded with</param>
     public OneToManyDictionaryTransactionItem(Element ownerElement, 
       Dictionary<TKey, ISet<TValue>> transactedOneToManyDictionary, 
       ISet<TValue>? oldValues,
       ISet<TValue>? newValues, 
       TKey key, 
-      OneToManyDictionaryChangeType changeType) : base(ownerElement, TransactionHints.None)
+      OneToManyDictionaryChangeType changeType,
+      TransactionHints hints = TransactionHints.None) : base(ownerElement, hints)
     {
       _oldValues = oldValues;
       _newValues = newValues;

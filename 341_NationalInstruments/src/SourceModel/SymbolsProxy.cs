@@ -261,7 +261,7 @@ namespace NationalInstruments.SourceModel
         // so it is persisted.
         if (((Element)content).TransactionRecruiter.IdentifierDictionary.TryGetValue(contentId, out contentRef))
         {
-          return ((Element)contentRef).QueryService<IContentReferenceService>().FirstOrDefault() != null;
+          return ((Element)contentRef).QueryService<NationalInstruments.SourceModel.Envoys.IContentReferenceService>().FirstOrDefault() != null;
         }
       }
       return false;

@@ -473,7 +473,7 @@ namespace NationalInstruments.SourceModel
         private void RecordTransactionAndPropagateOnDerivation(DynamicPropertyTransactionItem transaction)
         {
             var target = (SystemModelContent)transaction.TargetElement;
-            target.TransactionRecruiter.RecordTransaction(transaction);
+            target.TransactionRecruiter.EnlistTransactionItem(transaction);
             foreach (var derivative in target.Derivatives.Where(x => !x.IsLocalValueSet(transaction.SymbolValueUpdate.Symbol)))
             {
                 RecordTransactionAndPropagateOnDerivation(transaction.PropagateTransaction(derivative));

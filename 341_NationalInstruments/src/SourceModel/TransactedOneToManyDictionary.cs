@@ -48,12 +48,9 @@ namespace NationalInstruments.SourceModel
 
             // Every Add records an undoable transaction with the owner, so the owner must have a
             // transaction recruiter.
-            var item = new OneToManyDictionaryTransactionItem<TKey, TValue>(_owner, _objectDictionary, oldValues, new HashSet<TValue> { value }, key, OneToManyDictionaryChangeType.Add)
-            {
-                Hints = TransactionHints.Semantic | TransactionHints.Visual
-            };
+            var item = new OneToManyDictionaryTransactionItem<TKey, TValue>(_owner, _objectDictionary, oldValues, new HashSet<TValue> { value }, key, OneToManyDictionaryChangeType.Add, TransactionHints.Semantic | TransactionHints.Visual);
 
-            _owner.TransactionRecruiter.RecordTransaction(item);
+            _owner.TransactionRecruiter.EnlistTransactionItem(item);
         }
 
         /// <summary>
@@ -92,11 +89,8 @@ namespace NationalInstruments.SourceModel
                         // The same one-value set serves as both old and new values for the removal
                         // record.
                         var toBeDeleted = new HashSet<TValue> { value };
-                        var item = new OneToManyDictionaryTransactionItem<TKey, TValue>(_owner, _objectDictionary, toBeDeleted, toBeDeleted, key, OneToManyDictionaryChangeType.Remove)
-                        {
-                            Hints = TransactionHints.Semantic | TransactionHints.Visual
-                        };
-                        _owner.TransactionRecruiter.RecordTransaction(item);
+                        var item = new OneToManyDictionaryTransactionItem<TKey, TValue>(_owner, _objectDictionary, toBeDeleted, toBeDeleted, key, OneToManyDictionaryChangeType.Remove, TransactionHints.Semantic | TransactionHints.Visual);
+                        _owner.TransactionRecruiter.EnlistTransactionItem(item);
                     }
                     return true;
                 }
@@ -123,11 +117,8 @@ namespace NationalInstruments.SourceModel
                 // back.
                 _objectDictionary.Remove(key);
 
-                var item = new OneToManyDictionaryTransactionItem<TKey, TValue>(_owner, _objectDictionary, values, null, key, OneToManyDictionaryChangeType.Remove)
-                {
-                    Hints = TransactionHints.Semantic | TransactionHints.Visual
-                };
-                _owner.TransactionRecruiter.RecordTransaction(item);
+                var item = new OneToManyDictionaryTransactionItem<TKey, TValue>(_owner, _objectDictionary, values, null, key, OneToManyDictionaryChangeType.Remove, TransactionHints.Semantic | TransactionHints.Visual);
+                _owner.TransactionRecruiter.EnlistTransactionItem(item);
 
                 return true;
             }

@@ -17,5 +17,14 @@ namespace NationalInstruments.SystemManagement
 
         /// <summary>Finds the discovered content at the address, or null.</summary>
         ISystemModelContent FindDiscoveredContent(DiscoveryAddress address);
+
+        /// <summary>
+        /// Places discovered contents on a diagram's model: copies of them (with the symbols their matching compares, the
+        /// channels last) are made through the model's facade in its open transaction.
+        /// </summary>
+        /// <param name="discoveredContents">The discovered contents.</param>
+        /// <param name="facadeManager">The facade of the diagram's model.</param>
+        /// <returns>The contents placed.</returns>
+        System.Collections.Generic.IEnumerable<ISystemModelContent> PlaceDiscoveredContents(System.Collections.Generic.IEnumerable<ISystemModelContent> discoveredContents, IFacade facadeManager);
     }
 }

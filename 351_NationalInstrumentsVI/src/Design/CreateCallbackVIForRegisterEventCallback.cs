@@ -12,6 +12,7 @@ using NationalInstruments.VI.SourceModel;
 using VirtualInstrument = NationalInstruments.VI.SourceModel.VirtualInstrument;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Dfir;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
 
 namespace NationalInstruments.VI.Design
 {

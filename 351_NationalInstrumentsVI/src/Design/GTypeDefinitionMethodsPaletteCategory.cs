@@ -10,6 +10,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Dfir;
+using TypeDefinitionMemberFunction = NationalInstruments.MocCommon.SourceModel.TypeDefinitionMemberFunction;
 
 namespace NationalInstruments.VI.Design
 {

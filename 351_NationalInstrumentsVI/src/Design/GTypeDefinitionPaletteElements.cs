@@ -22,6 +22,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.VI.SystemModel;
+using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
+using TypeDefinitionMemberProperty = NationalInstruments.MocCommon.SourceModel.TypeDefinitionMemberProperty;
 
 namespace NationalInstruments.VI.Design
 {

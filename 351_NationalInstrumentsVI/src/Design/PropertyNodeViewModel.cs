@@ -8,6 +8,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
 
 namespace NationalInstruments.VI.Design
 {

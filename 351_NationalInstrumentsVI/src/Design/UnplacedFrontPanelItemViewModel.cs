@@ -5,6 +5,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Dfir;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 
 namespace NationalInstruments.VI.Design
 {

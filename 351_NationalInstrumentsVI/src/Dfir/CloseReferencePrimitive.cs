@@ -8,6 +8,7 @@ using NationalInstruments.VI.DataTypes;
 using NationalInstruments.PanelCommon.Common;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

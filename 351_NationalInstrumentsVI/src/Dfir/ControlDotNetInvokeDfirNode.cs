@@ -10,6 +10,7 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Linking;
 using NationalInstruments.CommonModel;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

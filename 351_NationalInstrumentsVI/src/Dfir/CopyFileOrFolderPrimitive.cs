@@ -5,6 +5,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.CommonModel;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -10,6 +10,7 @@ namespace NationalInstruments.VI.Dfir
   using NationalInstruments.Dfir;
   using NationalInstruments.DynamicProperties;
   using NationalInstruments.Dfir;
+  using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
   /// <summary>
   /// DFIR Primitive node for the 'Default Directory' function.

@@ -13,6 +13,7 @@ namespace NationalInstruments.VI.Dfir
   using NationalInstruments.Dfir;
   using NationalInstruments.DynamicProperties;
   using NationalInstruments.TypeDefinitions.Compiler;
+  using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
   /// <summary>
   /// DFIR Primitive node for the 'Delete Data Value Reference' function.

@@ -11,6 +11,7 @@ namespace NationalInstruments.VI.Dfir
   using NationalInstruments.Dfir;
   using NationalInstruments.DynamicProperties;
   using NationalInstruments.Dfir;
+  using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
   /// <summary>
   /// DFIR Primitive node for the 'Delete Variant Attribute' function.

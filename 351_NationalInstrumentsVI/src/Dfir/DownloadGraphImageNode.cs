@@ -12,6 +12,7 @@ namespace NationalInstruments.VI.Dfir
   using NationalInstruments.DataTypes;
   using NationalInstruments.Dfir;
   using NationalInstruments.MocCommon.Dfir;
+  using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
   /// <summary>
   /// POLY DFIR Node representing a 'Graph Download Image' VI.

@@ -7,6 +7,7 @@ using NationalInstruments.Dfir.Plugin;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -9,6 +9,7 @@ using System.Linq;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Compiler;
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -10,6 +10,7 @@ using NationalInstruments.VI.DataTypes;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -10,6 +10,7 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.VI.DataTypes;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

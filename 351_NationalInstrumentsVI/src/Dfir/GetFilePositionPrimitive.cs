@@ -4,6 +4,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

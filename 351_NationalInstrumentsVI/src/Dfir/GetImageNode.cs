@@ -12,6 +12,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.CommonModel;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

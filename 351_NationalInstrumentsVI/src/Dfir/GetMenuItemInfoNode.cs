@@ -8,6 +8,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.Compiler;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

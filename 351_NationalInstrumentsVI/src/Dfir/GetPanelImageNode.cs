@@ -9,6 +9,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.VI.Dfir

@@ -6,6 +6,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.PanelRuntime;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -10,6 +10,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Runtime;
 using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.VI.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -10,6 +10,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using System;
 using System.Collections.Generic;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -11,6 +11,7 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.VI.DataTypes;
 
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -10,6 +10,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.VI.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

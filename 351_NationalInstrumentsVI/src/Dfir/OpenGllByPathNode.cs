@@ -9,6 +9,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Linking;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.CommonModel;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -14,6 +14,8 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.Dfir.Plugin;
+using Direction = NationalInstruments.Dfir.Direction;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

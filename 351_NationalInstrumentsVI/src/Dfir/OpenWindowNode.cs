@@ -12,6 +12,7 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.PanelCommon.DataTypes;
 using NationalInstruments.PanelRuntime;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

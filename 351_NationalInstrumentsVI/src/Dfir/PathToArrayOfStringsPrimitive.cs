@@ -12,6 +12,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.PanelCommon.DataTypes;
+using Direction = NationalInstruments.Dfir.Direction;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

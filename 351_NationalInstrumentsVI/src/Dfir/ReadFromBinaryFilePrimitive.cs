@@ -6,6 +6,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.VI.DataTypes;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

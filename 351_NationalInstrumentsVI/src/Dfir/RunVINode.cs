@@ -11,6 +11,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using static NationalInstruments.Dfir.WiringHelpers;
 using NationalInstruments.VI.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

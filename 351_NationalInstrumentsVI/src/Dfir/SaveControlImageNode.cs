@@ -11,6 +11,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.VI.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

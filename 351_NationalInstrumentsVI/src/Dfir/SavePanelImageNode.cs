@@ -9,6 +9,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.PanelRuntime;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -5,6 +5,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.PanelRuntime;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

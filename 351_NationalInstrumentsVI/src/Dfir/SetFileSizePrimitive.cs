@@ -4,6 +4,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.VI.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 using SemanticAnalysis = NationalInstruments.Compiler.SemanticAnalysis;
 
 using Compiler = NationalInstruments.Compiler;

@@ -11,6 +11,7 @@ using NationalInstruments.VI.Compiler;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

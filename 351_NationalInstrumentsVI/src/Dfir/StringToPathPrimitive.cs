@@ -5,6 +5,7 @@ using NationalInstruments.Dfir;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

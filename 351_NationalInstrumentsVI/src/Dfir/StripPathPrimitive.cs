@@ -2,6 +2,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
 using System.Collections.Generic;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -3,6 +3,7 @@ using NationalInstruments.Dfir;
 using System.Collections.Generic;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 namespace NationalInstruments.VI.Dfir
 {
     /// <summary>

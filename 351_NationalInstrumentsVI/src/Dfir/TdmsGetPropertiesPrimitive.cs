@@ -6,6 +6,7 @@ using NationalInstruments.VI.DataTypes;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Compiler;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 namespace NationalInstruments.VI.Dfir
 {
     /// <summary>

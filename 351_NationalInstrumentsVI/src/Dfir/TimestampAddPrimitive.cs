@@ -9,6 +9,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 /// <summary>
 /// Represents an Timestamp add node.

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 /// <summary>
 /// Represents an Timestamp round to nearest node.

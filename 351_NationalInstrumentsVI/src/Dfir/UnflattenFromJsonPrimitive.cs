@@ -8,6 +8,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

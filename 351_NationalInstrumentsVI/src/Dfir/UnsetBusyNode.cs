@@ -9,6 +9,8 @@ using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.PanelRuntime;
+using Direction = NationalInstruments.Dfir.Direction;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -5,6 +5,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

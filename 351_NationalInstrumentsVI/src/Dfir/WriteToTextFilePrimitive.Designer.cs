@@ -10,6 +10,7 @@ using NationalInstruments.DataTypes;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -17,6 +17,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using PropertyNode = NationalInstruments.Dfir.PropertyNode;
 
 namespace NationalInstruments.VI.DfirBuilder
 {

@@ -10,6 +10,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -13,6 +13,7 @@ using NationalInstruments.VI.Dfir;
 using NationalInstruments.Restricted;
 using System.Xml.Linq;
 using System.IO;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -11,6 +11,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

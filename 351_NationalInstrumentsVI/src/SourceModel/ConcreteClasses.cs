@@ -14,6 +14,8 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.CommonModel;
+using Direction = NationalInstruments.SourceModel.Direction;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.VI.SourceModel
 {

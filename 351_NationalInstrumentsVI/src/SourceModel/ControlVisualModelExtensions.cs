@@ -14,6 +14,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -6,6 +6,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using System;
 using NationalInstruments.Dfir;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

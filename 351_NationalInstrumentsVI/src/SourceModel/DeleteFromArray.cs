@@ -10,6 +10,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.VI.Design;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -19,6 +19,7 @@ using DisableStructureDfir = NationalInstruments.Dfir.DisableStructure;
 using NationalInstruments.MocCommon.SourceModel;
 using System.IO;
 using System.Text;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.VI.SourceModel
 {

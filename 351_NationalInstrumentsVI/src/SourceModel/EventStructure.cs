@@ -431,7 +431,7 @@ namespace NationalInstruments.VI.SourceModel
 
                 // Mirrors the left node onto the right edge by moving it the full structure width
                 // at the same height.
-                rightTunnel.Bounds = leftTunnel.Bounds.OffsetBy(Bounds.Width, 0);
+                rightTunnel.Bounds = leftTunnel.Bounds.Offseted(Bounds.Width, 0);
 
                 rightTunnel.EnsureView(EnsureViewHints.ComponentSizes | EnsureViewHints.MinimumExtents);
             }

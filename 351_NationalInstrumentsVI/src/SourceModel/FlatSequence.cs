@@ -7,6 +7,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.VI.DataTypes;
 using System.Xml.Linq;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 using NationalInstruments.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

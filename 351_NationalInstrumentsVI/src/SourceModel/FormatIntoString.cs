@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.Restricted.VI.SourceModel;
 using System.Linq;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Dfir;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 
 namespace NationalInstruments.VI.SourceModel
 {

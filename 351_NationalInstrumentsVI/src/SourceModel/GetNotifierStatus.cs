@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
 using Dfir = NationalInstruments.Dfir;
 using NI = NationalInstruments;
 using Plugin = NationalInstruments.Dfir.Plugin;

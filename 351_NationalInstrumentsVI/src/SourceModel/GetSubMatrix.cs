@@ -12,6 +12,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
 using Dfir = NationalInstruments.Dfir;
 using NI = NationalInstruments;
 using Plugin = NationalInstruments.Dfir.Plugin;

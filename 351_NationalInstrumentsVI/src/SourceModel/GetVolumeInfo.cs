@@ -11,6 +11,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
 using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.VI.SourceModel

@@ -9,6 +9,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Text;
+using NationalInstruments.Restricted;
 using SMPoint = NationalInstruments.Core.SMPoint;
 using SMRect = NationalInstruments.Core.SMRect;
 

@@ -3,6 +3,7 @@ using NationalInstruments.SourceModel;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Dfir;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 
 namespace NationalInstruments.VI.SourceModel
 {

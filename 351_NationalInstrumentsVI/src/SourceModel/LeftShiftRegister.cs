@@ -13,6 +13,8 @@ using NationalInstruments.VI.Design;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.Restricted;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -634,7 +634,7 @@ namespace NationalInstruments.VI.SourceModel
 
 			if (hasConnections)
 			{
-				Bounds = Bounds.OffsetBy(deltaX, deltaY);
+				Bounds = Bounds.Offseted(deltaX, deltaY);
 			}
 		}
 

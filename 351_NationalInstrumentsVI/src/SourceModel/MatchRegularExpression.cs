@@ -13,6 +13,9 @@ using NationalInstruments.Restricted.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
+using NationalInstruments.Restricted;
+using Direction = NationalInstruments.SourceModel.Direction;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.VI.SourceModel
 {

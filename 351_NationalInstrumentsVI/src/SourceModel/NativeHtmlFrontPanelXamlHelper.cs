@@ -11,6 +11,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 using Convert = System.Convert;
 
 namespace NationalInstruments.VI.SourceModel

@@ -17,6 +17,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.VI.Dfir;
 using System.Xml.Linq;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

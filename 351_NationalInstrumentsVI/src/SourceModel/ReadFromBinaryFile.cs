@@ -10,6 +10,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.VI.DataTypes;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 using NationalInstruments.VI.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.VI.SourceModel
 {
    /// <summary>

@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Resources;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.VI.SourceModel
 {

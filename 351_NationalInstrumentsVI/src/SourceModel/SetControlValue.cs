@@ -11,6 +11,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.VI.Dfir;
 using System.Linq;
 using NationalInstruments.DynamicProperties;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

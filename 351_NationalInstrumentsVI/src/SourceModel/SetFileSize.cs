@@ -12,6 +12,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.VI.DataTypes;
 using System.Collections.Generic;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

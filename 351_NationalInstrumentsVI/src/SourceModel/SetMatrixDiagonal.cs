@@ -14,6 +14,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.Restricted.VI.SourceModel;
 using NationalInstruments.Controls;
+using NationalInstruments.Restricted;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -13,6 +13,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Restricted;
 
 #endregion Using Directives
 

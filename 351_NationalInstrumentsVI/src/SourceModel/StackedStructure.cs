@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.CommonModel;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.SourceModel
     /// </summary>
     [ExportEnvoyServiceFactory]
     [BindsToModelDefinitionType(UdrDefinition.ModelDefinitionTypeLocalName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
-    [BindsIfOwningTargetHasKeyword(NationalInstruments.MocCommon.MocCommonConstants.DefaultCompiledTargetLocalName, NationalInstruments.MocCommon.MocCommonConstants.Namespace)]
+    [BindsIfOwningTargetHasKeyword(NationalInstruments.MocCommon.SourceModel.MocCommonConstants.DefaultCompiledTarget, NationalInstruments.MocCommon.SourceModel.MocCommonConstants.MocCommonNamespace)]
     [ImmediateBind]
     internal class UdrDefinitionRegistrationServiceFactory : EnvoyServiceFactory
     {

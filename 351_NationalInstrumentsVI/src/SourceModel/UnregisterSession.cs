@@ -12,6 +12,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
 using CommonPluginNodeTerminalInfo = NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo;
 
 namespace NationalInstruments.VI.SourceModel

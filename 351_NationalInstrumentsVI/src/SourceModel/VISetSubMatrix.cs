@@ -7,6 +7,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.VI.SourceModel
 {

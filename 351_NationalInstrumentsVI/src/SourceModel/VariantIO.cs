@@ -10,6 +10,7 @@ namespace NationalInstruments.VI.SourceModel
     using System.Collections.Generic;
     using System.Linq;
     using System.Xml.Linq;
+    using NationalInstruments.Restricted;
 
     public class FormatIntoFile : VerticalGrowNode, IViewVerticalGrowNode, IViewElement, IVerticalGrowNode, IGrowNode
     {

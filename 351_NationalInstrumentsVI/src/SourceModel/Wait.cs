@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel.Persistence;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

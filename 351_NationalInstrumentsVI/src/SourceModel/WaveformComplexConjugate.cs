@@ -9,6 +9,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.VI.SourceModel
 {
     /// <summary>

@@ -11,6 +11,7 @@ using NationalInstruments.VI.Dfir;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using Direction = NationalInstruments.SourceModel.Direction;
 using PluginNode = NationalInstruments.SourceModel.Node;
 using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.SourceModel.Terminal;

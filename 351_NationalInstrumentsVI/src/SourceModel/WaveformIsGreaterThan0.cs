@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using System.Linq;
 using System.Xml.Linq;
+using Direction = NationalInstruments.SourceModel.Direction;
 using PluginNode = NationalInstruments.SourceModel.Node;
 using Node = NationalInstruments.Dfir.Node;
 

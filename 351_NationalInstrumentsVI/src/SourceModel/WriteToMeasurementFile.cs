@@ -10,6 +10,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using Direction = NationalInstruments.SourceModel.Direction;
 using NodeData = NationalInstruments.VI.Dfir.WriteToMeasurementFile;
 
 namespace NationalInstruments.VI.SourceModel

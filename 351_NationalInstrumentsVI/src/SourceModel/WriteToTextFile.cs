@@ -19,6 +19,7 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments.VI;
     using NationalInstruments.VI.DataTypes;
     using NationalInstruments.VI.Dfir;
+    using Direction = NationalInstruments.SourceModel.Direction;
 
     /// <summary>
     /// Design-time node that writes text to a file; the file is given by path or chosen through a

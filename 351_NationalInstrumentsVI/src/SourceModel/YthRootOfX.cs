@@ -13,6 +13,7 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.VI.DataTypes;
     using NationalInstruments.VI.Dfir;
+    using Direction = NationalInstruments.SourceModel.Direction;
 
     /// <summary>
     /// Primitive computing the y-th root of x on double inputs and output.

@@ -31,6 +31,6 @@ namespace NationalInstruments.CommonModel
 		/// <summary>
 		/// Gets or sets a value indicating how this terminal is used in the scope of a node.
 		/// </summary>
-		public TerminalUsage Usage { get; set; } = TerminalUsage.ComputeExecution;
+		public NationalInstruments.Dfir.TerminalUsage Usage { get; set; } = NationalInstruments.Dfir.TerminalUsage.ComputeExecution;
 	}
 }

@@ -194,7 +194,7 @@ namespace NationalInstruments.Compiler
         /// </summary>
         /// <param name="extendedName">The extended qualified name in simple encoding.</param>
         /// <returns>The parsed extended qualified name.</returns>
-        public static ExtendedQualifiedName ParseSimpleFullyQualifiedNameWithExtraNameInfo(string extendedName)
+        public static ExtendedQualifiedName ParseSimpleFullyQualifiedNameWithExtraNameInfo(this string extendedName)
         {
             // Null or empty input comes back as null and maps to ExtendedQualifiedName.Empty.
             var components = ParseSimplyEncodedStringIdentifiers(extendedName);

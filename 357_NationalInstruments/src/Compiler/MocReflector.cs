@@ -143,6 +143,27 @@ namespace NationalInstruments.Compiler
             return CompilerTracing.CreateExceptionMessage(exception);
         }
 
+        /// <summary>
+        /// Gets the source-model usage of a terminal whose compiled terminal has <paramref name="usage"/>: a terminal the
+        /// compiler reports unwired (required, dynamic dispatch) is required, a recommended one recommended, any other
+        /// optional.
+        /// </summary>
+        /// <param name="usage">The compiled terminal's usage.</param>
+        /// <returns>The source-model terminal's usage.</returns>
+        public static NationalInstruments.CommonModel.TerminalUsage TranslateTerminalUsage(NationalInstruments.Dfir.TerminalUsage usage)
+        {
+            switch (usage)
+            {
+                case NationalInstruments.Dfir.TerminalUsage.Required:
+                case NationalInstruments.Dfir.TerminalUsage.DynamicDispatch:
+                    return NationalInstruments.CommonModel.TerminalUsage.Required;
+                case NationalInstruments.Dfir.TerminalUsage.Recommended:
+                    return NationalInstruments.CommonModel.TerminalUsage.Recommended;
+                default:
+                    return NationalInstruments.CommonModel.TerminalUsage.Optional;
+            }
+        }
+
         #region Transactions
 
         /// <summary>

@@ -8,5 +8,10 @@ namespace NationalInstruments.Dfir
         None = 0,
         Stateless = 1,
         Stateful = 2,
+        // Named by the shared resource collections' roots, which are never reentrant: not reentrant, as None.
+        NotSupported = None,
+        // Named by the components' compile signatures: a signature of something no caller calls, whose reentrancy is
+        // not given (neither None nor a reentrant kind).
+        Unknown = 3,
     }
 }

@@ -19,7 +19,7 @@ namespace NationalInstruments.Dfir
         /// <param name="container">
         /// The source model id collection.
         /// </param>
-        public static string ConvertToFlattenedString(SourceModelIdCollection container)
+        public static string ConvertToFlattenedString(this SourceModelIdCollection container)
         {
             // This method creates a "flattened" string version of this object where
             // all the information regarding the source model id collection is captured.

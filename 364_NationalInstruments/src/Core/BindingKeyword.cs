@@ -197,6 +197,12 @@ namespace NationalInstruments.Core
         public static readonly BindingKeyword Modes = new BindingKeyword("Modes");
 
         /// <summary>
+        /// Gets the keyword of a diagram being edited (not running): the diagram edit controls add it to their menus'
+        /// keywords, and the editors' context menu items ask for it (309's DiagramDocumentEditControl.EditingKeyword).
+        /// </summary>
+        public static readonly BindingKeyword Editing = new BindingKeyword("Editing");
+
+        /// <summary>
         /// Gets the keyword's local name.
         /// </summary>
         public string LocalName => _localName;

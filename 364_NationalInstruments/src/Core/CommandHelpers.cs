@@ -325,7 +325,7 @@ namespace NationalInstruments.Core
         /// </summary>
         /// <param name="selection">Set of items</param>
         /// <returns>True, False or null</returns>
-        public static bool? GetCheckedState<T>(IEnumerable<T> selection, Func<T, bool> trueFunc)
+        public static bool? GetCheckedState<T>(this IEnumerable<T> selection, Func<T, bool> trueFunc)
         {
             // Example: {true,false} returns null, {true,true} returns true, {false} returns false,
             // and an empty set returns true.

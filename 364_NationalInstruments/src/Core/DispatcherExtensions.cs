@@ -19,6 +19,16 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Queues <paramref name="action"/> at the dispatcher priority of <paramref name="priority"/> (as
+        /// <see cref="DispatcherPriorityConversions.ToDispatcherPriority"/> maps it) without waiting for it; it runs only if
+        /// <paramref name="isValid"/> still passes then (the data item editor posts its finds so).
+        /// </summary>
+        public static void BeginInvoke(this Dispatcher dispatcher, AsyncTaskPriority priority, CheckAsyncOperationValid isValid, Action action)
+        {
+            BeginInvoke(dispatcher, priority.ToDispatcherPriority(), isValid, action, null);
+        }
+
+        /// <summary>
         /// Runs <paramref name="action"/> on the dispatcher's thread at <paramref name="priority"/> and waits for it.
         /// </summary>
         public static void Invoke(Dispatcher dispatcher, DispatcherPriority priority, CheckAsyncOperationValid isValid, Action action, string description)

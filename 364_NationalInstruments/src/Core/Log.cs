@@ -119,6 +119,23 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Reports an internal error that has no error id, its message formatted from <paramref name="format"/> and its
+        /// arguments (390's component configurations).
+        /// </summary>
+        public static void ReportErrorInternal(string format, params object[] args)
+        {
+            Global.ReportErrorInternal(0, null, string.Format(System.Globalization.CultureInfo.InvariantCulture, format, args));
+        }
+
+        /// <summary>
+        /// Reports an exception as an internal error that has no error id (390's palette and package helpers).
+        /// </summary>
+        public static void ReportErrorInternal(Exception exception, string message)
+        {
+            Global.ReportErrorInternal(0, exception, message);
+        }
+
+        /// <summary>
         /// Reports an internal error.
         /// </summary>
         public static void ReportErrorInternal(uint errorId, string message)

@@ -92,5 +92,15 @@ namespace NationalInstruments.Core
         /// Gets or sets the value indicating whether to show message box in taskbar
         /// </summary>
         public bool ShowInTaskbar { get; set; }
+
+        /// <summary>
+        /// Gets or sets the address a link button of the box opens (a "learn more" page), or null for no link button.
+        /// </summary>
+        public Uri Hyperlink { get; set; }
+
+        /// <summary>
+        /// Gets or sets the text of the link button (the address itself when null).
+        /// </summary>
+        public string HyperlinkButtonText { get; set; }
     }
 }

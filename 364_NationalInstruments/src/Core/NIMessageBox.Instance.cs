@@ -7,6 +7,38 @@ namespace NationalInstruments.Core
     // item), and the window's form that takes the default answer as an NIMessageBoxResult (the data pane's busy box).
     public partial class NIMessageBox
     {
+        /// <summary>Initializes a new instance of the <see cref="NIMessageBox"/> class with a Close button.</summary>
+        public NIMessageBox()
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="NIMessageBox"/> class with the settings of
+        /// <paramref name="options"/> (the component editor's boxes with a "learn more" link).</summary>
+        /// <param name="options">The settings.</param>
+        public NIMessageBox(MessageBoxShowOptions options)
+        {
+            MessageBoxText = options.MessageBoxText;
+            Caption = options.Caption;
+            Button = options.Button ?? NIMessageBoxButton.Close;
+            YesButtonText = options.YesButtonText;
+            NoButtonText = options.NoButtonText;
+            CancelButtonText = options.CancelButtonText;
+            OkayButtonText = options.OkayButtonText;
+            Icon = options.Icon;
+            HideCloseButton = options.HideCloseButton;
+            Hyperlink = options.Hyperlink;
+            HyperlinkButtonText = options.HyperlinkButtonText;
+        }
+
+        /// <summary>Gets or sets whether the frame of the box shows no close button.</summary>
+        public bool HideCloseButton { get; set; }
+
+        /// <summary>Gets or sets the address the box's link button opens, or null for no link button.</summary>
+        public System.Uri Hyperlink { get; set; }
+
+        /// <summary>Gets or sets the text of the link button (the address itself when null).</summary>
+        public string HyperlinkButtonText { get; set; }
+
         /// <summary>Gets or sets the window that owns the box, or null.</summary>
         public Window Owner { get; set; }
 

@@ -60,7 +60,10 @@ namespace NationalInstruments.Core
         {
             var window = new NIMessageBoxWindow(Owner, MessageBoxText, Caption, Button, YesButtonText, NoButtonText, CancelButtonText, OkayButtonText, Icon, null, DefaultResult, false)
             {
-                Mode = Mode
+                Mode = Mode,
+                HideCloseButton = HideCloseButton,
+                Hyperlink = Hyperlink,
+                HyperlinkButtonText = HyperlinkButtonText ?? Hyperlink?.ToString()
             };
             window.ShowModal();
             return window.Result;
@@ -121,6 +124,25 @@ namespace NationalInstruments.Core
         public static MessageBoxResult Show(Window owner, string messageBoxText, string caption)
         {
             return Show(owner, messageBoxText, caption, NIMessageBoxButton.OK, null, null, null, null, NIMessageBoxImage.None);
+        }
+
+        /// <summary>
+        /// Shows a message owned by <paramref name="owner"/> under <paramref name="caption"/> with <paramref name="button"/>,
+        /// and waits for the box to close (259/390's component editor prompts).
+        /// </summary>
+        public static MessageBoxResult Show(Window owner, string messageBoxText, string caption, NIMessageBoxButton button)
+        {
+            return Show(owner, messageBoxText, caption, button, null, null, null, null, NIMessageBoxImage.None);
+        }
+
+        /// <summary>
+        /// Shows a message box owned by <paramref name="owner"/> with the given button texts (null for the default ones) and
+        /// no image, and waits for it to close (259's save prompt before a build).
+        /// </summary>
+        public static MessageBoxResult Show(Window owner, string messageBoxText, string caption, NIMessageBoxButton button, string yesButtonText,
+            string noButtonText, string cancelButtonText, string okayButtonText)
+        {
+            return Show(owner, messageBoxText, caption, button, yesButtonText, noButtonText, cancelButtonText, okayButtonText, NIMessageBoxImage.None);
         }
 
         /// <summary>

@@ -310,6 +310,9 @@ namespace NationalInstruments.Core
             CustomImage = options.CustomImage;
             DefaultResult = defaultResult;
             ShowInTaskbar = options.ShowInTaskbar;
+            HideCloseButton = options.HideCloseButton;
+            Hyperlink = options.Hyperlink;
+            HyperlinkButtonText = options.HyperlinkButtonText ?? options.Hyperlink?.ToString();
             // A dialog closed without any button handler running reports None. The same holds when
             // it is suppressed in Assert mode.
             Result = MessageBoxResult.None;
@@ -1147,6 +1150,28 @@ namespace NationalInstruments.Core
             // OnClosed run.
             Result = MessageBoxResult.OK;
             Close();
+        }
+
+        /// <summary>Gets or sets whether the box's window shows no close button of its own (<see cref="BaseWindow.ShowCloseButton"/>).</summary>
+        public bool HideCloseButton
+        {
+            get { return !ShowCloseButton; }
+            set { ShowCloseButton = !value; }
+        }
+
+        /// <summary>Gets or sets the address the link button opens, or null when the box has no link button.</summary>
+        public Uri Hyperlink { get; set; }
+
+        /// <summary>Gets or sets the text of the link button.</summary>
+        public string HyperlinkButtonText { get; set; }
+
+        /// <summary>Gets whether the box shows a link button (it has an address to open).</summary>
+        public bool HyperlinkButtonVisible => Hyperlink != null;
+
+        private void OnHyperlink(object sender, RoutedEventArgs e)
+        {
+            // The page opens beside the box, which stays open for its answer.
+            PlatformSupport.NavigateToUri(Hyperlink);
         }
 
         private void OnCancel(object sender, RoutedEventArgs e)

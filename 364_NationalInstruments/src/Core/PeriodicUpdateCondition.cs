@@ -18,5 +18,10 @@ namespace NationalInstruments.Core
         // update after the execution state changed.
         RefreshAllFields,
         StateChanged,
+
+        // Named by 309's execution services and probe observers: the values read as they are now (when an executable is
+        // reserved or stops, its data is copied to or from the model), and an update asked for at once (a probe's value).
+        WhenReadCurrent,
+        Immediate,
     }
 }

@@ -335,6 +335,12 @@ namespace NationalInstruments.Core
         /// <summary>Gets the backdrop gray brush (as <see cref="NIBackdropGrayBrush"/>; the system designer names it so).</summary>
         public static PlatformBrush NIBackdropGray => NIBackdropGrayBrush;
 
+        /// <summary>Gets the medium gray brush (as <see cref="NIMediumGrayBrush"/>; the system designer's table icons name it so).</summary>
+        public static PlatformBrush NIMediumGray => NIMediumGrayBrush;
+
+        /// <summary>Gets the black brush (as <see cref="NIBlackBrush"/>; the VI model's channel type assets name it so).</summary>
+        public static PlatformBrush NIBlack => NIBlackBrush;
+
         public static PlatformBrush NIHighlightBrush
         {
             get

@@ -192,6 +192,12 @@ namespace NationalInstruments.Core
         public static T FindAncestorOfType<T>(this DependencyObject obj) where T : class => VisualTreeWalker.FindAncestorOfType<T>(obj);
 
         /// <summary>
+        /// Returns the first visual ancestor of the visual of type <typeparamref name="T"/>, or null (the distributions'
+        /// group view finds its scroll viewer so).
+        /// </summary>
+        public static T FindAncestorOfType<T>(this PlatformVisual visual) where T : class => VisualTreeWalker.FindAncestorOfType<T>(visual);
+
+        /// <summary>
         /// Returns the visual a command source is (<see cref="PlatformVisual.CastToVisual"/>; the component editor's commands
         /// ask their parameter's associated visual so).
         /// </summary>

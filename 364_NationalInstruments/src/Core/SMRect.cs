@@ -1000,6 +1000,28 @@ namespace NationalInstruments.Core
     }
 
     /// <summary>
+    /// Gets a new rectangle that is offset by the input delta (the name 133's and 362's callers use for
+    /// <see cref="Offseted(SMPoint)"/>).
+    /// </summary>
+    /// <param name="delta">the delta.</param>
+    /// <returns>the offset rectangle.</returns>
+    public SMRect OffsetBy(SMPoint delta)
+    {
+      return Offseted(delta);
+    }
+
+    /// <summary>
+    /// Gets a new rectangle that is offset by the input deltaX and deltaY (<see cref="Offseted(double, double)"/>).
+    /// </summary>
+    /// <param name="deltaX">the delta x.</param>
+    /// <param name="deltaY">the delta y.</param>
+    /// <returns>the offset rectangle.</returns>
+    public SMRect OffsetBy(double deltaX, double deltaY)
+    {
+      return Offseted(deltaX, deltaY);
+    }
+
+    /// <summary>
     /// Gets a new rectangle that is offset by the input deltaX and deltaY.
     /// </summary>
     /// <param name="deltaX">the delta x.</param>

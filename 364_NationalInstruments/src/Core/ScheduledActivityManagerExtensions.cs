@@ -15,6 +15,17 @@ namespace NationalInstruments.Core
 	[SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 	public static class ScheduledActivityManagerExtensions
 	{
+		/// <summary>
+		/// Yields the UI thread when long UI work would keep the user waiting: when user input is pending or a UI
+		/// activity of a higher priority than UI work waits (<see cref="IScheduledActivityManager.YieldToUserInputAsync"/>
+		/// at <see cref="AsyncTaskPriority.UI"/>); else completes at once (a type definition's refactoring yields so
+		/// between the property nodes it updates).
+		/// </summary>
+		public static Task YieldUIThreadIfResponsivenessThresholdsExceededAsync(this IScheduledActivityManager activityManager)
+		{
+			return activityManager.YieldToUserInputAsync(AsyncTaskPriority.UI);
+		}
+
 		#region UIActivity
 
 		/// <summary>

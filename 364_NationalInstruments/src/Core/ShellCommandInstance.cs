@@ -33,6 +33,16 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Creates an instance of a command that presents it as it is (the soft front panel's drop-down command).
+        /// </summary>
+        /// <param name="command">The command.</param>
+        /// <returns>The instance.</returns>
+        public static ShellCommandInstance FromCommand(ICommandEx command)
+        {
+            return new ShellCommandInstance(command);
+        }
+
+        /// <summary>
         /// The command this instance presents.
         /// </summary>
         public ICommandEx Command { get; }

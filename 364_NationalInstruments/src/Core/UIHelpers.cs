@@ -55,6 +55,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Sets whether an element clips what it and its children draw to its bounds (a diagram whose children
+        /// draw past its edge turns it off).
+        /// </summary>
+        public static void SetClipToBounds(UIElement element, bool clipToBounds)
+        {
+            element.ClipToBounds = clipToBounds;
+        }
+
+        /// <summary>
         /// Gets the bounds of an element in its own coordinates: its laid-out size at the origin.
         /// </summary>
         public static Rect GetUIElementBounds(UIElement element)

@@ -31,6 +31,18 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Loads the root element of the XML file <paramref name="path"/> (the build queue's job list and the system
+        /// designer's help map read theirs so), with the same reader settings.
+        /// </summary>
+        public static XElement LoadXElement(this string path)
+        {
+            using (var reader = XmlReader.Create(path, ReaderSettings))
+            {
+                return XElement.Load(reader);
+            }
+        }
+
+        /// <summary>
         /// Creates an indented writer of a whole document into <paramref name="builder"/>.
         /// </summary>
         public static XmlWriter CreatePersistenceWriter(this StringBuilder builder)

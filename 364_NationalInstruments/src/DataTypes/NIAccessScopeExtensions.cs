@@ -70,5 +70,22 @@ namespace NationalInstruments.DataTypes
                     throw new ArgumentOutOfRangeException("scope", scope, LocalizationHelpers.NotLocalized("Invalid access scope."));
             }
         }
+
+        /// <summary>
+        /// Gets the scope whose presentation string (<see cref="GetLocalizedString"/>) is <paramref name="localizedString"/>
+        /// (a member list's access scope cell edited to one of its choices), or null when no scope has that string.
+        /// </summary>
+        public static NIAccessScope? TryGetAccessScopeFromLocalizedString(this string localizedString)
+        {
+            foreach (var scope in new[] { NIAccessScope.Public, NIAccessScope.Community, NIAccessScope.Protected, NIAccessScope.Private, NIAccessScope.Internal })
+            {
+                if (string.Equals(scope.GetLocalizedString(), localizedString, StringComparison.CurrentCulture))
+                {
+                    return scope;
+                }
+            }
+
+            return null;
+        }
     }
 }

@@ -399,6 +399,9 @@ namespace NationalInstruments.DataTypes
         /// <summary>Gets whether a type carries the refnum attribute that names a user-defined class.</summary>
         public static bool HasRefnumUdrClassAttribute(this ValriTor type) => RefnumAttributes.HasRefnumUdrClassAttribute(type);
 
+        /// <summary>Gets whether a type carries the refnum attribute that names the namespace of a user-defined class.</summary>
+        public static bool HasRefnumUdrNamespaceAttribute(this ValriTor type) => RefnumAttributes.HasRefnumUdrNamespaceAttribute(type);
+
         /// <summary>
         /// Gets the passing rule of a parameter from how a call may wire it: a required, recommended or dynamic-dispatch
         /// parameter keeps that rule, one whose usage is not yet known is inferred by the compiler, and any other usage

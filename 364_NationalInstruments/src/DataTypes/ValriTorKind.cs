@@ -61,5 +61,12 @@ namespace NationalInstruments.DataTypes
 
         // Named by the common model's member property decomposition: the kind of a class's member property (a property).
         MemberProperty = Property,
+
+        // Named by the common model's design layer, kinds no type of this type system reports: a type definition's
+        // panel control (the kind its member refactoring gives a renamed control, beside Property), and the byte block
+        // and opaque array values its numeric literals format as they are.
+        Control = 46,
+        ByteBlock = 47,
+        OpaqueArray = 48,
     }
 }

@@ -296,7 +296,7 @@ namespace NationalInstruments.DataValues
 {
   public static class DataCopyHelper
   {
-    public static T DeepCopy<T>(T objectToDeepCopy)
+    public static T DeepCopy<T>(this T objectToDeepCopy)
     {
       // There is no need to copy null objects.
       if ((object)objectToDeepCopy == null)

@@ -135,5 +135,9 @@ namespace NationalInstruments.DynamicProperties
         UpdatesWorkspaceModelNamespaces = 1 << 29,
         TopLevel = 1 << 30,
         ForwardCompatible = 1 << 31,
+
+        // Named by 309's license definition move (an element renamed into another XML namespace, which the file then
+        // declares): all 32 bits are taken, so it is the flag of a mutation that adds namespaces.
+        MovedToNewNamespace = AddedNamespaces,
     }
 }

@@ -109,6 +109,11 @@ namespace NationalInstruments.DynamicProperties
         // Named by the distributions' output type: a property that is written with its element, as every property is
         // unless it is marked DoNotPersist; no flag of its own.
         Serialized = None,
+        // Named by the system model's process symbols (their initial value) for the same meaning.
+        Serializable = None,
+        // Named by the system designer's merge-source glue symbols (one glue object kept on each merge script builder
+        // while the program runs): a value that is never written, as DoNotPersist.
+        Transient = DoNotPersist,
         // Named by the common model's property item terminal, which overrides its direction's metadata (not serialized
         // on wireable terminals) with it so the saved direction goes with the terminal: written even at its default.
         OutputSerializableProperty = SerializationRequired,
@@ -117,7 +122,14 @@ namespace NationalInstruments.DynamicProperties
         NonPersistent = DoNotPersist,
         NonCopyable = DoNotCopy,
         Internal = Private,
+        // Named by the system designer's models: a property shown in property browsers, as every property is unless it
+        // is marked Invisible (no flag of its own); and its hardware's reflected envoy symbols, internal as above.
+        IsBrowsable = None,
+        UserInternal = Internal,
         // Named by the components' debug-launch flag: its value is set as every property's is; no flag of its own.
         PreferRawCompareExchangeSet = None,
+        // Named by 362's multi-column list box (its rows): a property that counts toward its element's serialization
+        // checksum, as every property does (the checksum is taken over the element generated in full); no flag of its own.
+        IncludeSerializationChecksum = None,
     }
 }

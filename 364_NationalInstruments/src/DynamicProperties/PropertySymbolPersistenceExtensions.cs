@@ -17,5 +17,11 @@ namespace NationalInstruments.DynamicProperties
         /// <param name="owner">The owner whose type's metadata decides.</param>
         /// <returns>True when the metadata marks it <see cref="PropertySymbolAttributes.ForMergeOnly"/>.</returns>
         public static bool GetForMergeOnly(this PropertySymbol symbol, object owner) => (symbol.GetMetadata(owner).Attributes & PropertySymbolAttributes.ForMergeOnly) != 0;
+
+        /// <summary>Gets whether a copy of the owner takes the property (341's system model copies and copy serializer).</summary>
+        /// <param name="symbol">The property.</param>
+        /// <param name="owner">The owner whose type's metadata decides.</param>
+        /// <returns>True unless the metadata marks it as not copied.</returns>
+        public static bool GetIsCopyable(this PropertySymbol symbol, object owner) => symbol.GetMetadata(owner).IsCopyable;
     }
 }

@@ -20,5 +20,9 @@ namespace NationalInstruments.Licensing
 		/// Specifies that the product requires a license to run, and a full version license is currently installed. 
 		/// </summary>
 		Licensed = 2,		
+		// The names 390's licence definitions use: a licence that is not installed is not licensed; a component with no
+		// licence definition is allowed (nothing to check).
+		NotInstalled = NotLicensed,
+		Allow = Licensed,
 	}
 }

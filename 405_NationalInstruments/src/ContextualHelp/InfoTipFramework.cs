@@ -114,7 +114,7 @@ namespace NationalInstruments.ContextualHelp
         /// Removes the info tip from the UI element.
         /// </summary>
         /// <param name="element">The UI element you remove the info tip from.</param>
-        public static void RemoveInfoTip(PlatformVisual element)
+        public static void RemoveInfoTip(this PlatformVisual element)
         {
             FrameworkElement elementFrameworkElement = element.AsFrameworkElement;
             // If the element has no ToolTip, or one that is not a ToolTip control, null is passed

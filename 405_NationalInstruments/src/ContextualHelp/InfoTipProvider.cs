@@ -22,6 +22,8 @@ namespace NationalInstruments.ContextualHelp
 
         /// <summary>No behavior of its own: the same as <see cref="ConditionallyHide"/>.</summary>
         None = ConditionallyHide,
+        // The name 259/390 use for the default behavior.
+        Default = ConditionallyHide,
     }
 
     /// <summary>

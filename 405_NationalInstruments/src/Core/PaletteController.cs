@@ -90,7 +90,7 @@ namespace NationalInstruments.Core
             Palette palette;
             if (!palettes.TryGetValue(key, out palette))
             {
-                palette = new Palette(paletteIdentifier);
+                palette = new Palette(paletteIdentifier) { Key = new PaletteKey(paletteIdentifier, keywords.OrderBy(keyword => keyword, StringComparer.Ordinal), envoyForPalette) };
                 palettes.Add(key, palette);
                 var loaders = PaletteLoaders
                     .Where(export => MetadataString(export.Metadata, PaletteIdentifierKey) == paletteIdentifier && EnvoyServiceFactories.Binds(export.Metadata, keywords))

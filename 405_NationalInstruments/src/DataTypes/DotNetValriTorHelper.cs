@@ -92,6 +92,32 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Gets the localization id of a class recorded by <see cref="AddDotNetClassIdAttribute"/>; null when it has none.
+        /// </summary>
+        public static string GetDotNetClassIdAttribute(ValriTor type)
+        {
+            return type.TryGetAttributeValue(ClassIdAttributeName)?.Value as string;
+        }
+
+        /// <summary>
+        /// Gets the localization id of a property recorded by <see cref="AddDotNetClassPropertyAttribute"/>; null when it
+        /// has none.
+        /// </summary>
+        public static string GetDotNetClassPropertyAttribute(ValriTor property)
+        {
+            return property.TryGetAttributeValue(ClassPropertyAttributeName)?.Value as string;
+        }
+
+        /// <summary>
+        /// Gets the name of the assembly of a class made from a .NET type (the name recorded with it,
+        /// <see cref="GetDotNetAssemblyPersistedName"/>); null for any other type.
+        /// </summary>
+        public static string GetDotNetAssemblyName(ValriTor type)
+        {
+            return type.GetDotNetAssemblyPersistedName();
+        }
+
+        /// <summary>
         /// Marks a function as a .NET method.
         /// </summary>
         public static void AddDotNetMethodAttribute(NIAttributedBaseBuilder functionBuilder)

@@ -8,7 +8,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// The view model of a node on a structure's border.
     /// </summary>
-    public class BorderNodeViewModel : ViewElementViewModel
+    public class BorderNodeViewModel : TerminalOwnerViewModel
     {
         /// <summary>Initializes a new instance of the <see cref="BorderNodeViewModel"/> class.</summary>
         /// <param name="model">The border node.</param>

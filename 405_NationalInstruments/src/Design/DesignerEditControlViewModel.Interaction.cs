@@ -14,7 +14,7 @@ namespace NationalInstruments.Design
         /// <param name="kind">The kind of the operation.</param>
         public void EndInteractiveOperation(InteractiveOperationKind kind)
         {
-            foreach (var viewModel in _viewModels.Values.OfType<VisualViewModel>().ToList())
+            foreach (var viewModel in _viewModels.Values.OfType<ViewElementViewModel>().ToList())
             {
                 viewModel.EndInteractiveOperation(kind);
             }

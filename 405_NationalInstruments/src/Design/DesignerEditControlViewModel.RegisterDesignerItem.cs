@@ -18,14 +18,30 @@ namespace NationalInstruments.Design
             {
                 return;
             }
+            IElementViewModel registered;
+            _viewModels.TryGetValue(element, out registered);
             if (viewModel == null)
             {
                 _viewModels.Remove(element);
+                if (registered != null)
+                {
+                    ViewModelRemoved?.Invoke(registered);
+                }
             }
             else
             {
                 _viewModels[element] = viewModel;
+                if (registered != viewModel)
+                {
+                    ViewModelAdded?.Invoke(viewModel);
+                }
             }
         }
+
+        /// <summary>Raised when a view model joins the designer (made for a model, or registered by its parent).</summary>
+        public event System.Action<Core.IViewModel> ViewModelAdded;
+
+        /// <summary>Raised when a view model registered with the designer is forgotten.</summary>
+        public event System.Action<Core.IViewModel> ViewModelRemoved;
     }
 }

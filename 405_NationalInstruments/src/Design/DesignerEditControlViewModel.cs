@@ -113,6 +113,7 @@ namespace NationalInstruments.Design
                     : element is TextModel ? new TextViewModel(element)
                     : element is ShapeModel ? new ShapeViewModel(element)
                     : element is VisualModel ? new VisualViewModel(element)
+                    : element is Diagram ? new ViewElementParentViewModel(element)
                     : element is IViewElement ? new ViewElementViewModel(element)
                     : new ElementViewModel(element));
                 _viewModels.Add(element, created);
@@ -125,6 +126,7 @@ namespace NationalInstruments.Design
                 {
                     provider.OnAnyViewModelCreated(element, created);
                 }
+                ViewModelAdded?.Invoke(created);
             }
             if (parent != null && viewModel is ElementViewModel elementViewModel)
             {

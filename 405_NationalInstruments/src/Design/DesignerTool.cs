@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows.Controls;
 
 namespace NationalInstruments.Design
@@ -15,6 +16,16 @@ namespace NationalInstruments.Design
         {
             // The view model is not the data context: the designer's content nested in the tool inherits its data context.
             ViewModel = viewModel;
+            if (viewModel is INotifyPropertyChanged notifying)
+            {
+                notifying.PropertyChanged += (sender, args) => OnViewModelPropertyChanged(args.PropertyName);
+            }
+        }
+
+        /// <summary>Called when a property of the tool's view model changed; nothing by default.</summary>
+        /// <param name="propertyName">The property's name.</param>
+        protected virtual void OnViewModelPropertyChanged(string propertyName)
+        {
         }
 
         /// <summary>Gets the view model of the tool.</summary>

@@ -1,3 +1,6 @@
+using System;
+using System.ComponentModel;
+using System.Windows;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Design
@@ -6,7 +9,7 @@ namespace NationalInstruments.Design
     /// The base of the view models of a designer's tools that have a visual of their own (<see cref="IDesignerTool"/>):
     /// the tool makes its visual once, when it is first activated, and knows its designer while it is active.
     /// </summary>
-    public abstract class DesignerToolViewModel : IDesignerToolViewModel
+    public abstract class DesignerToolViewModel : IDesignerToolViewModel, IWeakEventListener
     {
         /// <summary>Gets the visual of the tool, made when the tool is first activated.</summary>
         public IDesignerTool Tool { get; private set; }
@@ -38,6 +41,19 @@ namespace NationalInstruments.Design
         /// <param name="isAggregate">Whether the tool is activated as one of the tools of an aggregate tool.</param>
         public virtual void Activate(DesignerEditControlViewModel designer, bool isAggregate)
         {
+            if (Designer != designer)
+            {
+                if (Designer != null)
+                {
+                    Designer.ViewModelAdded -= OnVisualAdded;
+                    Designer.ViewModelRemoved -= OnVisualRemoved;
+                }
+                if (designer != null)
+                {
+                    designer.ViewModelAdded += OnVisualAdded;
+                    designer.ViewModelRemoved += OnVisualRemoved;
+                }
+            }
             Designer = designer;
             if (Tool == null)
             {
@@ -59,7 +75,34 @@ namespace NationalInstruments.Design
             {
                 Tool.Designer = null;
             }
+            if (Designer != null)
+            {
+                Designer.ViewModelAdded -= OnVisualAdded;
+                Designer.ViewModelRemoved -= OnVisualRemoved;
+            }
             Designer = null;
+        }
+
+        /// <summary>Called when a view model joins the designer the tool is active in; nothing by default.</summary>
+        /// <param name="viewModel">The view model.</param>
+        protected virtual void OnVisualAdded(IViewModel viewModel)
+        {
+        }
+
+        /// <summary>Called when a view model leaves the designer the tool is active in; nothing by default.</summary>
+        /// <param name="viewModel">The view model.</param>
+        protected virtual void OnVisualRemoved(IViewModel viewModel)
+        {
+        }
+
+        /// <summary>Receives the events the tool listens to weakly (<see cref="WeakEventManager"/>); the base takes none.</summary>
+        /// <param name="managerType">The event manager's type.</param>
+        /// <param name="sender">The source.</param>
+        /// <param name="e">The event's data.</param>
+        /// <returns>Whether the event was handled.</returns>
+        public virtual bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
+        {
+            return false;
         }
     }
 }

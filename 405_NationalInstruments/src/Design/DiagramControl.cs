@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -27,8 +28,27 @@ namespace NationalInstruments.Design
         /// <param name="viewModel">The view model.</param>
         public virtual void BindToElement(IViewElementViewModel viewModel)
         {
+            if (ViewModel is INotifyPropertyChanged oldNotifying)
+            {
+                oldNotifying.PropertyChanged -= HandleViewModelPropertyChanged;
+            }
             ViewModel = viewModel;
             DataContext = viewModel;
+            if (viewModel is INotifyPropertyChanged notifying)
+            {
+                notifying.PropertyChanged += HandleViewModelPropertyChanged;
+            }
+        }
+
+        /// <summary>Called when a property of the view model the control shows changed; nothing by default.</summary>
+        /// <param name="e">The change.</param>
+        protected virtual void OnViewModelPropertyChanged(PropertyChangedEventArgs e)
+        {
+        }
+
+        private void HandleViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OnViewModelPropertyChanged(e);
         }
 
         /// <inheritdoc />

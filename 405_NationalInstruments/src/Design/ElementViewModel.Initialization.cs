@@ -27,6 +27,7 @@ namespace NationalInstruments.Design
             if (!_initialized)
             {
                 _initialized = true;
+                ListenToTransactionStates();
                 OnInitialized();
             }
         }

@@ -17,6 +17,7 @@ namespace NationalInstruments.Design
         public virtual void Removed()
         {
             Element?.RemoveObserver(this);
+            StopListeningToTransactionStates();
             if (Element != null)
             {
                 RemoveElement(Element);

@@ -222,8 +222,13 @@ namespace NationalInstruments.Design
             return false;
         }
 
-        /// <inheritdoc />
-        bool IWeakEventListener.ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
+        /// <summary>Receives the events the view model listens to weakly: by default the property changes it handles in
+        /// <see cref="HandlePropertyChanged"/>.</summary>
+        /// <param name="managerType">The event manager's type.</param>
+        /// <param name="sender">The source.</param>
+        /// <param name="e">The event's data.</param>
+        /// <returns>Whether the event was handled.</returns>
+        public virtual bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
         {
             var args = e as PropertyChangedEventArgs;
             if (managerType == typeof(PropertyChangedEventManager) && args != null)

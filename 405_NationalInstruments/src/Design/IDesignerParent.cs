@@ -20,7 +20,24 @@ namespace NationalInstruments.Design
         PreferredStyle,
 
         /// <summary>The parent holds the elements in its content (a cluster) and takes them as they are dragged over it.</summary>
-        ContentControl
+        ContentControl,
+
+        // The names the parents of later parts answer (309's constants and type definitions, 341's system diagram, 351's
+        // references, 362's list boxes and arrays); the movement helper tells only Disabled apart.
+        VisualAndModel,
+        DripFocus,
+        Lists,
+        OneChild,
+        MoveEach,
+        DropOnHardware,
+        RepositionToClosestFreePoint,
+        GridPreserved,
+        Forceful,
+        NoMoveOrResize,
+        Attached,
+        Copy,
+        ReparentOnCanAdd,
+        DuplicateItems
     }
 
     /// <summary>

@@ -85,19 +85,19 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>Gets when the view model takes the elements dragged over it: as they are dragged.</summary>
-        public virtual ReparentingStyle ReparentingStyle => ReparentingStyle.Interactive;
+        public override ReparentingStyle ReparentingStyle => ReparentingStyle.Interactive;
 
         /// <summary>Takes view elements, none of which holds the model.</summary>
-        public virtual bool CanAddChildren(IEnumerable<ReparentingInformation> infos)
+        public override bool CanAddChildren(IEnumerable<ReparentingInformation> infos)
         {
             return Model != null && infos.All(info => info.Element is IViewElement && !IsModelOrItsOwner(info.Element));
         }
 
         /// <summary>Lets its children go.</summary>
-        public virtual bool CanRemoveChildren(IEnumerable<ReparentingInformation> infos) => Model != null;
+        public override bool CanRemoveChildren(IEnumerable<ReparentingInformation> infos) => Model != null;
 
         /// <summary>Adds the elements to the model's children.</summary>
-        public virtual void AddChildren(IEnumerable<ReparentingInformation> infos)
+        public override void AddChildren(IEnumerable<ReparentingInformation> infos)
         {
             foreach (var info in infos)
             {
@@ -106,7 +106,7 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>Takes the elements out of the model's children.</summary>
-        public virtual void RemoveChildren(IEnumerable<ReparentingInformation> infos)
+        public override void RemoveChildren(IEnumerable<ReparentingInformation> infos)
         {
             foreach (var info in infos.Where(info => info.Element.Owner == Model))
             {
@@ -115,12 +115,12 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>The children keep the positions they are given.</summary>
-        public virtual void UpdatePositions(IEnumerable<ReparentingInformation> infos)
+        public override void UpdatePositions(IEnumerable<ReparentingInformation> infos)
         {
         }
 
         /// <summary>The children keep the positions they are given.</summary>
-        public virtual void FinishPlacement(IEnumerable<ReparentingInformation> infos)
+        public override void FinishPlacement(IEnumerable<ReparentingInformation> infos)
         {
         }
 

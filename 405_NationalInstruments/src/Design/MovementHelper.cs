@@ -202,7 +202,8 @@ namespace NationalInstruments.Design
         }
 
         // The deepest visible element under the point (in the root's coordinates) whose view model is a designer
-        // parent, the moved elements and what they hold left out; else the root's, when it is one.
+        // parent that takes elements (not Disabled), the moved elements and what they hold left out; else the root's,
+        // when it is one.
         private IDesignerParent FindDesignerParentAt(SMPoint point)
         {
             var root = EditControl.RootModel;
@@ -238,7 +239,8 @@ namespace NationalInstruments.Design
                         break;
                     }
                 }
-                if (next != null && EditControl.FindOrCreateViewModelForModel(null, next) is IDesignerParent parent)
+                if (next != null && EditControl.FindOrCreateViewModelForModel(null, next) is IDesignerParent parent
+                    && parent.ReparentingStyle != ReparentingStyle.Disabled)
                 {
                     found = parent;
                 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -26,14 +27,32 @@ namespace NationalInstruments.Design
         /// <summary>Gets the name of the template the node's view is made from: null for the node's default view.</summary>
         public virtual string ViewTemplate => null;
 
-        /// <summary>Styles the node's view; nothing by default.</summary>
-        protected virtual void StyleView()
+        /// <summary>Gets whether the user may move the node's label to another side: when the node can show it.</summary>
+        public virtual bool CanChangeLabelLocation => CanShowLabel;
+
+        /// <summary>Gets what the node draws as its icon in its list view: its render data.</summary>
+        public virtual RenderDataCollection ListViewIconDataSource => new RenderDataCollection(RenderData);
+
+        /// <summary>Makes the context help services of one of the node's terminals' view models; none by default.</summary>
+        /// <param name="terminal">The terminal's view model.</param>
+        public virtual void CreateContextHelpServicesForTerminal(TerminalViewModel terminal)
         {
         }
 
-        /// <summary>Called when the user has finished modifying the node (a resize or a drag ends); nothing by default.</summary>
-        protected virtual void UserModificationComplete()
+        /// <summary>Makes the view of the node's icon: none by default (the node's view draws its render data).</summary>
+        /// <returns>The view, or the null visual.</returns>
+        public virtual PlatformVisual CreateIconView()
         {
+            return PlatformVisual.NullVisual;
         }
+
+        /// <summary>Finds a resource for the node's view: from its view and the view's ancestors, else null.</summary>
+        /// <param name="key">The resource's key.</param>
+        /// <returns>The resource, or null.</returns>
+        public virtual object TryFindResource(object key)
+        {
+            return (View.Visual as System.Windows.FrameworkElement)?.TryFindResource(key);
+        }
+
     }
 }

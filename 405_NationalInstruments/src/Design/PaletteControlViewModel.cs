@@ -1802,6 +1802,11 @@ namespace NationalInstruments.Design
 				{
 					observer.PaletteItemPropertyChanged(item, propertyName);
 				}
+				// The element's image changed: its item makes it again.
+				if (propertyName == nameof(PaletteElement.Image))
+				{
+					(viewModel as PaletteItemViewModelBase)?.RefreshImage();
+				}
 				// Weight, visibility and keyword changes can reorder or filter the children, so
 				// the nearest parent that has a view model rebuilds its children.
 				if (propertyName == "Weight" || propertyName == "Visible" || propertyName.Contains("Keyword"))

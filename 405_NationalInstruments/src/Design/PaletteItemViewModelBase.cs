@@ -81,6 +81,14 @@ namespace NationalInstruments.Design
             }
         }
 
+        /// <summary>Makes the image again from the palette element the next time it is shown.</summary>
+        public void RefreshImage()
+        {
+            _image = null;
+            _imageMade = false;
+            NotifyPropertyChanged(nameof(Image));
+        }
+
         /// <inheritdoc />
         public virtual ImageSource Image
         {

@@ -16,5 +16,9 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the structure.</summary>
         public Structure Structure => (Structure)Model;
+
+        /// <summary>Gets the view model of the structure's nested diagram that is shown: its primary one's.</summary>
+        public virtual ViewElementParentViewModel NestedDiagram =>
+            EditControl?.FindOrCreateViewModelForModel(this, Structure.PrimaryNestedDiagram) as ViewElementParentViewModel;
     }
 }

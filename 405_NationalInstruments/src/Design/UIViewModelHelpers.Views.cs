@@ -24,7 +24,7 @@ namespace NationalInstruments.Design
         /// <param name="viewModel">The view model.</param>
         public static void PostAddedToVisualTree(this IViewElementViewModel viewModel)
         {
-            (viewModel as VisualViewModel)?.PostAddedToVisualTree();
+            (viewModel as ViewElementViewModel)?.PostAddedToVisualTree();
         }
 
         /// <summary>Tells a visual view model that its view is about to be taken out of its parent's view.</summary>

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -5,15 +7,106 @@ namespace NationalInstruments.Design
     /// <summary>
     /// The view model of a view element that can hold view elements (a diagram, a cluster, a layout control): the parent
     /// its children's view models are found or made under. The panel's visual view models derive from it (part 318's
-    /// ClusterViewModel hands itself on as one to its binding manager).
+    /// ClusterViewModel hands itself on as one to its binding manager). It is a designer parent: elements dragged over
+    /// it go into its element (309's constant clusters and arrays, 341's system diagrams override the rules).
     /// </summary>
-    public class ViewElementParentViewModel : ViewElementViewModel
+    public class ViewElementParentViewModel : ViewElementViewModel, IDesignerParent
     {
         /// <summary>Initializes a new instance of the <see cref="ViewElementParentViewModel"/> class for a model.</summary>
         /// <param name="model">The model.</param>
         public ViewElementParentViewModel(Element model)
             : base(model)
         {
+        }
+
+        /// <summary>Gets the view that holds the children's views: the view model's view, when it is one.</summary>
+        protected virtual IViewElementParentView ViewElementParentView => View.Visual as IViewElementParentView;
+
+        /// <summary>Gets when the element takes the elements dragged over it: as they are dragged.</summary>
+        public virtual ReparentingStyle ReparentingStyle => ReparentingStyle.Interactive;
+
+        /// <summary>Gets whether an element is one of this element's children: it is owned by it.</summary>
+        /// <param name="child">The element.</param>
+        /// <returns>Whether it is a child.</returns>
+        protected virtual bool IsChild(Element child)
+        {
+            return child != null && child.Owner == Element;
+        }
+
+        /// <summary>Takes view elements when the element holds view children (a diagram, a layout), none of the elements
+        /// holding it.</summary>
+        public virtual bool CanAddChildren(IEnumerable<ReparentingInformation> infos)
+        {
+            return (Element is IViewElementParent || Element is Diagram) && infos.All(info => info.Element is IViewElement && !IsElementOrItsOwner(info.Element));
+        }
+
+        /// <summary>Lets its children go.</summary>
+        public virtual bool CanRemoveChildren(IEnumerable<ReparentingInformation> infos) => Element != null;
+
+        /// <summary>Adds the elements to the element's view children, in front of the others.</summary>
+        public virtual void AddChildren(IEnumerable<ReparentingInformation> infos)
+        {
+            if (Element is Diagram diagram)
+            {
+                foreach (var info in infos)
+                {
+                    diagram.AddChild((IViewElement)info.Element);
+                }
+                return;
+            }
+            var parent = Element as IViewElementParent;
+            if (parent == null)
+            {
+                return;
+            }
+            foreach (var info in infos)
+            {
+                parent.InsertChild(parent.Children.Count(), (IViewElement)info.Element);
+            }
+        }
+
+        /// <summary>Takes the elements out of the element's view children.</summary>
+        public virtual void RemoveChildren(IEnumerable<ReparentingInformation> infos)
+        {
+            if (Element is Diagram diagram)
+            {
+                foreach (var info in infos.Where(info => IsChild(info.Element)).ToList())
+                {
+                    diagram.RemoveChild((IViewElement)info.Element);
+                }
+                return;
+            }
+            var parent = Element as IViewElementParent;
+            if (parent == null)
+            {
+                return;
+            }
+            foreach (var info in infos.Where(info => IsChild(info.Element)).ToList())
+            {
+                parent.RemoveChild((IViewElement)info.Element);
+            }
+        }
+
+        /// <summary>The children keep the positions they are given.</summary>
+        public virtual void UpdatePositions(IEnumerable<ReparentingInformation> infos)
+        {
+        }
+
+        /// <summary>The children keep the positions they are given.</summary>
+        public virtual void FinishPlacement(IEnumerable<ReparentingInformation> infos)
+        {
+        }
+
+        private bool IsElementOrItsOwner(Element element)
+        {
+            for (var owner = Element; owner != null; owner = owner.Owner)
+            {
+                if (owner == element)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }

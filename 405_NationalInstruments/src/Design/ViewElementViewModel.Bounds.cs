@@ -8,8 +8,22 @@ namespace NationalInstruments.Design
         /// <summary>Gets the left position of the element: its view element's.</summary>
         public float Left => ViewElement?.Left ?? 0;
 
-        /// <summary>Gets the place and size of the view element (empty when there is none).</summary>
-        public SMRect Bounds => ViewElement?.Bounds ?? default(SMRect);
+        /// <summary>Gets or sets the place and size of the view element (empty when there is none).</summary>
+        public virtual SMRect Bounds
+        {
+            get
+            {
+                return ViewElement?.Bounds ?? default(SMRect);
+            }
+
+            set
+            {
+                if (ViewElement != null)
+                {
+                    ViewElement.Bounds = value;
+                }
+            }
+        }
 
         /// <summary>Gets the top position of the element: its view element's.</summary>
         public float Top => ViewElement?.Top ?? 0;

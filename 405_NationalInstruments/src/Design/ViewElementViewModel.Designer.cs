@@ -47,6 +47,7 @@ namespace NationalInstruments.Design
                 if (oldView.Visual is FrameworkElement oldElement)
                 {
                     oldElement.Loaded -= HandleViewLoaded;
+                    oldElement.Unloaded -= HandleViewUnloaded;
                 }
             }
             if (!newView.IsEmpty)
@@ -55,6 +56,7 @@ namespace NationalInstruments.Design
                 if (newView.Visual is FrameworkElement newElement)
                 {
                     newElement.Loaded += HandleViewLoaded;
+                    newElement.Unloaded += HandleViewUnloaded;
                 }
             }
         }
@@ -62,6 +64,11 @@ namespace NationalInstruments.Design
         private void HandleViewLoaded(object sender, RoutedEventArgs e)
         {
             OnViewLoaded();
+        }
+
+        private void HandleViewUnloaded(object sender, RoutedEventArgs e)
+        {
+            OnViewUnloaded();
         }
 
         private void HandleCreateContextMenu(object sender, RoutedEventArgs e)

@@ -19,5 +19,13 @@ namespace NationalInstruments.Design
         public virtual void BindChildViewsToViewModels()
         {
         }
+
+        /// <summary>Lets go of the view an entry holds (the view model left the designer); 362's selectors also clear
+        /// what they gave their view.</summary>
+        /// <param name="entry">The entry.</param>
+        public virtual void DoRemoveProxiedObject(ViewEntry entry)
+        {
+            entry?.BindToView(null, null);
+        }
     }
 }

@@ -2,11 +2,11 @@ using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
 {
-    // Written new (the older source model, 094, has it on its element view model): a panel element's view model hears
+    // Written new (the older source model, 094, has it on its element view model): a view element's view model hears
     // the atomic actions of its model's transaction manager, and runs UserModificationComplete once the atomic action in
     // which it asked for it (NeedUserModificationComplete) completes. 362's graphs batch the plots they add until then;
     // its selectors and tab control push model values to their views when an atomic action completes.
-    public partial class VisualViewModel
+    public partial class ViewElementViewModel
     {
         private ITransactionManager _atomicActionSource;
         private bool _userModificationCompleteNeeded;
@@ -40,12 +40,6 @@ namespace NationalInstruments.Design
                 _userModificationCompleteNeeded = false;
                 UserModificationComplete();
             }
-        }
-
-        /// <summary>Called once the atomic action in which <see cref="NeedUserModificationComplete"/> was asked for
-        /// completes; nothing by default.</summary>
-        protected virtual void UserModificationComplete()
-        {
         }
 
         private void ListenToAtomicActions()

@@ -137,8 +137,12 @@ namespace NationalInstruments.Design
         {
         }
 
+        /// <summary>Gets when the element takes the elements dragged over it: a panel element takes none unless it is a
+        /// layout control (<see cref="LayoutControlViewModel"/>).</summary>
+        public override ReparentingStyle ReparentingStyle => ReparentingStyle.Disabled;
+
         /// <summary>Called once the view was put into its parent's view; nothing by default.</summary>
-        public virtual void PostAddedToVisualTree()
+        public override void PostAddedToVisualTree()
         {
         }
 
@@ -151,6 +155,10 @@ namespace NationalInstruments.Design
         public override void Removed()
         {
             Element?.RemoveObserver(this);
+            if (_entry?.ProxiedElement != null)
+            {
+                DoRemoveProxiedObject(_entry);
+            }
         }
 
         /// <summary>Makes the view: the control of <see cref="CreateView"/> in its editing presenter, with every property

@@ -13,6 +13,30 @@ namespace NationalInstruments.Linking
     public static class QualifiedScopeExtensions
     {
         /// <summary>
+        /// Gets the project a scope stands in: the project itself, the project of an envoy manager or envoy, or that of the
+        /// envoy a scope service is attached to (309's and 381's overload searches ask a node's scope).
+        /// </summary>
+        /// <param name="scope">The scope.</param>
+        /// <returns>The project, or null.</returns>
+        public static Project GetProject(this IQualifiedScope scope)
+        {
+            switch (scope)
+            {
+                case Project project:
+                    return project;
+                case Envoy envoy:
+                    return envoy.Project;
+                case Element element:
+                    return element.GetSelfAndAncestors().OfType<Project>().FirstOrDefault()
+                        ?? element.GetSelfAndAncestors().OfType<Envoy>().FirstOrDefault()?.Project;
+                case EnvoyService service:
+                    return service.AssociatedEnvoy?.Project;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
         /// Resolves a name to the envoys it stands for (searching up the scopes as <see cref="AutoResolveModes.Auto"/> does,
         /// unless other options are given).
         /// </summary>

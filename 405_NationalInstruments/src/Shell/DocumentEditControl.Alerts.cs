@@ -22,6 +22,8 @@ namespace NationalInstruments.Shell
 
         /// <summary>An error.</summary>
         Error,
+        // The name 390's alerts use for a status alert.
+        Informational = Status,
     }
 
     /// <summary>Whether the user may close an alert.</summary>
@@ -35,6 +37,11 @@ namespace NationalInstruments.Shell
 
         /// <summary>The user may close the alert, for the rest of the session (341's system diagram alerts).</summary>
         ClosedForSession,
+        // The names 259/390's alerts use: closable by the user as the alert decides, or kept until its owner removes it.
+        UserCanClose = Default,
+        UserMustClose = Default,
+        AllowUserOverrides = Default,
+        Fixed = IgnoreClosable,
     }
 
     /// <summary>An alert shown over an edit control.</summary>

@@ -21,6 +21,11 @@ namespace NationalInstruments.Core
         /// <summary>The name the refresh of the active view's content goes by when its extensions add to it (205's test
         /// panel): <see cref="Default"/>.</summary>
         BeforeExtendingCommandContent = Default,
+        /// <summary>The names 259/390 use: the whole content built anew (<see cref="ForceRefresh"/>), or the active
+        /// view's content dropped (<see cref="Default"/>).</summary>
+        Full = ForceRefresh,
+        ActiveAll = ForceRefresh,
+        Invalidate = Default,
     }
 }
 

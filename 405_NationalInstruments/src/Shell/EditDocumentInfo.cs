@@ -29,6 +29,16 @@ namespace NationalInstruments.Shell
 
         /// <summary>The name 309's clone paths use for <see cref="ActivateAny"/>.</summary>
         Always = ActivateAny,
+        /// <summary>The names 259/390's component editor uses for <see cref="ActivateAny"/>.</summary>
+        ActivateExisting = ActivateAny,
+        Activated = ActivateAny,
+        SingleActiveInstance = ActivateAny,
+        MakeActiveAndEditable = ActivateAny,
+        Reload = ActivateAny,
+        /// <summary>The name 390 uses for <see cref="ByEditorType"/>.</summary>
+        ExactMatch = ByEditorType,
+        /// <summary>The name 259 uses for <see cref="ActivateExistingOrCreateNew"/>.</summary>
+        AlwaysOpenNew = ActivateExistingOrCreateNew,
     }
 
     /// <summary>Whether the editor opened takes the focus.</summary>
@@ -48,6 +58,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>The name 309's clone paths use for an editor opened behind the others: <see cref="NeverFocus"/>.</summary>
         Background = NeverFocus,
+        // The names 259/390 use for an editor that takes the focus as the shell decides.
+        DockVisible = Default,
+        DocumentOnly = Default,
     }
 
     /// <summary>

@@ -78,10 +78,10 @@ namespace NationalInstruments.Shell
         public string ModelDefinitionType { get; }
 
         /// <summary>Gets the name a new file gets.</summary>
-        public string DefaultFileName { get; }
+        public string DefaultFileName { get; private set; }
 
         /// <summary>Gets the extension of the files.</summary>
-        public string FileExtension { get; }
+        public string FileExtension { get; private set; }
 
         /// <summary>Gets whether the document needs the file's model loaded.</summary>
         public bool RequiresModel { get; }
@@ -90,7 +90,7 @@ namespace NationalInstruments.Shell
         public double RelativeImportance { get; }
 
         /// <summary>Gets whether the user can make new files of the type.</summary>
-        public bool UserCreatable { get; }
+        public bool UserCreatable { get; private set; }
 
         /// <summary>Gets the type of the document made, when the export names it.</summary>
         public Type Document { get; }

@@ -19,7 +19,32 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets or sets the envoy of the cached model (the cache service sets it; the caches read the model's
         /// name and definition through it).</summary>
-        public NationalInstruments.SourceModel.Envoys.Envoy AssociatedEnvoy { get; set; }
+        public NationalInstruments.SourceModel.Envoys.Envoy AssociatedEnvoy
+        {
+            get
+            {
+                return _associatedEnvoy;
+            }
+
+            set
+            {
+                if (_associatedEnvoy != value)
+                {
+                    _associatedEnvoy = value;
+                    OnAssociatedEnvoyChanged();
+                }
+            }
+        }
+
+        private NationalInstruments.SourceModel.Envoys.Envoy _associatedEnvoy;
+
+        /// <summary>
+        /// Called when the cache is given another envoy (351's and 381's class caches register their type assets for it);
+        /// does nothing by default.
+        /// </summary>
+        protected virtual void OnAssociatedEnvoyChanged()
+        {
+        }
 
         /// <summary>Gets whether the cached model may refer to itself.</summary>
         public abstract RecursionSupport Recursion { get; }
@@ -56,6 +81,33 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets whether the definition the cache was made from was changed since it was saved (309's
         /// type caches set it when they take edits of a dirty definition).</summary>
         public bool IsDirty { get; set; }
+
+        private readonly System.Collections.Generic.List<CachedDependency> _cachedDependencies = new System.Collections.Generic.List<CachedDependency>();
+
+        /// <summary>Gets the dependencies of the cached model as the cache keeps them (what the model depends on, known
+        /// without loading it).</summary>
+        public System.Collections.Generic.IEnumerable<CachedDependency> CachedDependencies => _cachedDependencies;
+
+        /// <summary>Takes the dependencies of the loaded model into the cache (each dependency's cached form; those that
+        /// have none are not kept).</summary>
+        /// <param name="model">The cached model.</param>
+        protected void PopulateCacheDependenciesFromLoadedModel(Element model)
+        {
+            _cachedDependencies.Clear();
+            var definition = model as Definition;
+            if (definition == null)
+            {
+                return;
+            }
+            foreach (var dependency in definition.AllDependencies)
+            {
+                var cachedDependency = dependency.CreateCachedDependency();
+                if (cachedDependency != null)
+                {
+                    _cachedDependencies.Add(cachedDependency);
+                }
+            }
+        }
 
         /// <summary>Fills the cache from the model.</summary>
         /// <param name="model">The cached model.</param>

@@ -13,7 +13,8 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>
         /// Keeps the nodes whose bounds the transaction changed at least their minimum size (written new: the rule the
-        /// definitions add; it grows a node made smaller than its minimum back to it).
+        /// definitions add; it grows a node made smaller than its minimum back to it), then lets the nested diagrams of
+        /// resized structures rearrange their elements (<see cref="ArrangeNestedDiagrams"/>).
         /// </summary>
         public override void ExecuteRule(IEnumerable<TransactionItem> items, IRuleExecuteContext context)
         {
@@ -26,6 +27,7 @@ namespace NationalInstruments.SourceModel
                     node.Bounds = new SMRect(node.Left, node.Top, System.Math.Max(node.Width, minimum.Width), System.Math.Max(node.Height, minimum.Height));
                 }
             }
+            ArrangeNestedDiagrams(items, context);
         }
 
         /// <summary>The name of the tag that marks a place-resize.</summary>

@@ -16,7 +16,12 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
-        /// <summary>Gets how the wires of the definition's diagrams are routed and shaped (Manhattan wiring by default).</summary>
-        public virtual IWiringBehavior WiringBehavior => _wiringBehavior ?? (_wiringBehavior = new ManhattanWiringBehavior());
+        /// <summary>Gets how the wires of the definition's diagrams are routed and shaped: the definition's
+        /// <see cref="DefaultWiringBehavior"/> (Manhattan wiring unless a definition gives its own).</summary>
+        public virtual IWiringBehavior WiringBehavior => _wiringBehavior ?? (_wiringBehavior = DefaultWiringBehavior.Value);
+
+        /// <summary>Gets the wiring behavior the definition's wires take, made when it is first needed (a model's definitions
+        /// give their own, as the VI gives its tunnel-configuring behavior).</summary>
+        protected virtual System.Lazy<IWiringBehavior> DefaultWiringBehavior { get; } = new System.Lazy<IWiringBehavior>(() => new ManhattanWiringBehavior());
     }
 }

@@ -37,6 +37,15 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Called after every change of the element's owner, by a new transaction, undo or redo alike (outside any
+        /// transaction's recording: an override changes no model state that undo would have to restore).
+        /// </summary>
+        /// <param name="oldOwner">The owner before, or null.</param>
+        protected internal virtual void OnEveryOwnerChangedNonTransacting(Element oldOwner)
+        {
+        }
+
+        /// <summary>
         /// Gets the hints the move of the element to another owner (or out of its owner) is recorded with: semantic,
         /// unless the element's owner only changes how the model looks.
         /// </summary>

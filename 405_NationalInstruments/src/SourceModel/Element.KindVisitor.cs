@@ -16,6 +16,7 @@ namespace NationalInstruments.SourceModel
                 case RootDiagram rootDiagram: visitor.VisitRootDiagram(rootDiagram); return true;
                 case NestedDiagram nestedDiagram: visitor.VisitNestedDiagram(nestedDiagram); return true;
                 case Diagram diagram: visitor.VisitDiagram(diagram); return true;
+                case Tunnel tunnel when visitor is ElementVisitor elementVisitor: elementVisitor.VisitTunnel(tunnel); return true;
                 case BorderNode borderNode: visitor.VisitBorderNode(borderNode); return true;
                 case Wireable wireable: visitor.VisitWireable(wireable); return true;
                 case Connectable connectable: visitor.VisitConnectable(connectable); return true;
@@ -27,6 +28,7 @@ namespace NationalInstruments.SourceModel
                 case WireJoint wireJoint: visitor.VisitWireJoint(wireJoint); return true;
                 case WireSegment wireSegment: visitor.VisitWireSegment(wireSegment); return true;
                 case SourceFileBase sourceFile: visitor.VisitSourceFile(sourceFile); return true;
+                case DiagramDecoration decoration when visitor is ElementVisitor elementVisitor: elementVisitor.VisitDiagramDecoration(decoration); return true;
                 default: return false;
             }
         }

@@ -55,6 +55,16 @@ namespace NationalInstruments.SourceModel
         public NationalInstruments.DynamicProperties.IParsableVersionInformation ParsableVersionInformation
             => QueryService<NationalInstruments.DynamicProperties.IParsableVersionInformation>().FirstOrDefault();
 
+        /// <summary>Hands one more object to the factory (259's component helpers add their creation options).</summary>
+        /// <param name="service">The object; null is ignored.</param>
+        public void AttachService(object service)
+        {
+            if (service != null)
+            {
+                _services.Add(service);
+            }
+        }
+
         /// <inheritdoc />
         public QueryResult<T> QueryService<T>() where T : class
         {

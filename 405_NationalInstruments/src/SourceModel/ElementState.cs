@@ -57,6 +57,9 @@ namespace NationalInstruments.SourceModel
         Destroyed = Detached,
         /// <summary>The name a cache checks for an envoy that stands loaded in its project before it listens to the
         /// envoy's renames: <see cref="Attached"/>.</summary>
-        Loaded = Attached
+        Loaded = Attached,
+        // The names 390's distribution views test: a live model, and one persisted and fully loaded.
+        Valid = Attached,
+        PersistedAndFullyLoaded = Loaded,
     }
 }

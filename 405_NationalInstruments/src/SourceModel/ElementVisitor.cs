@@ -95,6 +95,18 @@ namespace NationalInstruments.SourceModel
             VisitWireable(borderNode);
         }
 
+        /// <summary>Visits a tunnel; by default as its base kind (a border node).</summary>
+        public virtual void VisitTunnel(Tunnel tunnel)
+        {
+            VisitBorderNode(tunnel);
+        }
+
+        /// <summary>Visits a diagram decoration (a label, a comment); by default as its base kind (content).</summary>
+        public virtual void VisitDiagramDecoration(DiagramDecoration diagramDecoration)
+        {
+            VisitContent(diagramDecoration);
+        }
+
         /// <summary>Visits a wire joint; by default as its base kind.</summary>
         public virtual void VisitWireJoint(WireJoint wireJoint)
         {

@@ -24,6 +24,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name a resource's observers use for <see cref="Resolve"/>: the target came to be.</summary>
         Created = Resolve,
         /// <summary>The name a resource's observers use for <see cref="Unresolve"/>: the target is gone.</summary>
-        Deleted = Unresolve
+        Deleted = Unresolve,
+        // The names 390's component export caches test: an export updated, added or removed.
+        Updated = PropertyChange,
+        Added = Created,
+        Removed = Deleted,
     }
 }

@@ -5,9 +5,10 @@ using NationalInstruments.Core;
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// What changed in the exports of a dependency target: why, and the changed properties or the old name.
+    /// What changed in the exports of a dependency target: why, and the changed properties or the old name; its sender
+    /// may attach services that tell more (the transaction manager and the transaction the change was made in).
     /// </summary>
-    public class ExportsChangedData
+    public class ExportsChangedData : ServiceAggregator
     {
         /// <summary>
         /// Creates the data.

@@ -62,6 +62,15 @@ namespace NationalInstruments.SourceModel
             return context.GetTag(tagName).Any();
         }
 
+        /// <summary>Gets whether a tag of a type is attached to the transaction the rule runs in.</summary>
+        /// <param name="context">The rule's context.</param>
+        /// <param name="tagType">The type of the tag.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool HasTag(this IRuleExecuteContext context, System.Type tagType)
+        {
+            return context.ParentTransaction.Tags.Any(tagType.IsInstanceOfType);
+        }
+
         /// <summary>Gets the transaction's first tag of a type, or null.</summary>
         /// <typeparam name="T">The type.</typeparam>
         /// <param name="context">The rule's context.</param>

@@ -10,6 +10,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the view children, back to front.</summary>
         IEnumerable<IViewElement> Children { get; }
 
+        /// <summary>Gets the bounds of the parent (its children's positions are relative to them).</summary>
+        NationalInstruments.Core.SMRect Bounds { get; }
+
         /// <summary>Moves a child to another place of the order.</summary>
         /// <param name="newIndex">Its new index among the children.</param>
         /// <param name="child">The child.</param>

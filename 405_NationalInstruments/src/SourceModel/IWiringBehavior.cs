@@ -51,6 +51,12 @@ namespace NationalInstruments.SourceModel
             {
                 return;
             }
+            if (behavior is ManhattanWiringBehavior manhattan)
+            {
+                // Its own clean-up, which the models' behaviors override (341's cables).
+                manhattan.CleanUpWire(wire);
+                return;
+            }
             wire.RemoveDanglingSegments();
             behavior.RouteWire(wire);
             behavior.SimplifyWire(wire, null, WireOverlapHandling.PruneOverlaps, WireDanglingEndHandling.RemoveDanglingEnds);

@@ -134,6 +134,7 @@ namespace NationalInstruments.SourceModel
             {
                 root.Add(generator.Generate(info.Element, PropertyContext));
             }
+            root.Add(ItemElements);
             return root.ToString(SaveOptions.DisableFormatting);
         }
     }

@@ -62,6 +62,8 @@ namespace NationalInstruments.SourceModel
         Exception = 13,
 
         /// <summary>Detailed information.</summary>
-        Verbose = -3
+        Verbose = -3,
+        // The name 390's build monitor uses for its most detailed messages.
+        Debug = Verbose,
     }
 }

@@ -20,7 +20,7 @@ namespace NationalInstruments.SourceModel
         public static NullRecruiter Current => _current.Value;
 
         /// <inheritdoc />
-        public IdentifierDictionary IdentifierDictionary { get; } = new IdentifierDictionary();
+        public IdentifierDictionary IdentifierDictionary { get; private set; } = new IdentifierDictionary();
 
         /// <inheritdoc />
         public bool IsRecording => false;
@@ -41,6 +41,18 @@ namespace NationalInstruments.SourceModel
         public void EnlistTransactionItem(TransactionItem item)
         {
             item.Notify();
+        }
+
+        /// <summary>
+        /// Gives the recruiter a fresh identifier dictionary until the result is disposed (content made meanwhile, as a
+        /// model read in a detached place, registers there and not in the thread's shared dictionary).
+        /// </summary>
+        /// <returns>Puts the previous dictionary back when disposed.</returns>
+        public IDisposable SwitchToScratchIdentifierDictionary()
+        {
+            var previous = IdentifierDictionary;
+            IdentifierDictionary = new IdentifierDictionary();
+            return new DisposeAction(() => IdentifierDictionary = previous);
         }
 
         /// <inheritdoc />

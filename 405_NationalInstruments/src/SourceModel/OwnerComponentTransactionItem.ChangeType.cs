@@ -34,5 +34,12 @@ namespace NationalInstruments.SourceModel
         Clear = ChildDeleted,
         Reparented = ChildMoved,
         Changed = ChildMoved,
+        // The names 390's component batch rules test.
+        Added = ChildAdded,
+        AssignedToNewOwner = ChildAdded,
+        Moved = ChildMoved,
+        Removed = ChildDeleted,
+        ItemRemoved = ChildDeleted,
+        RemovedFromTree = ChildDeleted,
     }
 }

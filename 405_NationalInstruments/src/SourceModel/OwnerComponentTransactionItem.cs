@@ -68,6 +68,10 @@ namespace NationalInstruments.SourceModel
         {
             (from?.Components as OwnerComponentCollection)?.RemoveWithoutRecording(TargetElement);
             (to?.Components as OwnerComponentCollection)?.InsertWithoutRecording(index, TargetElement);
+            if (from != to)
+            {
+                TargetElement.OnEveryOwnerChangedNonTransacting(from);
+            }
         }
     }
 }

@@ -25,6 +25,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the identifier of the palette.</summary>
         public string PaletteIdentifier { get; }
 
+        /// <summary>Gets the key of the palette: its identifier, the keywords that chose its loaders and the envoy of the
+        /// document it is for (set by the palette controller that makes it).</summary>
+        public PaletteKey Key { get; internal set; }
+
         /// <summary>Gets the top category, which holds the palette's elements.</summary>
         public PaletteElementRoot TopElement { get; }
 

@@ -192,6 +192,15 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Has the element's palette items make their image again (<see cref="CreatePaletteImage(IViewModel, ICompositionHost, SMSize)"/>),
+        /// when what the image shows changed (a software item's target became known).
+        /// </summary>
+        public void RefreshImage()
+        {
+            Notify(nameof(Image));
+        }
+
+        /// <summary>
         /// Makes the image of the element's palette item: <see cref="Image"/> when it is an image, or the image of
         /// the resource it names (a vector image for an .xml resource, a bitmap otherwise), else the element's
         /// <see cref="Icon"/> drawn at <paramref name="renderSize"/>.

@@ -73,6 +73,23 @@ namespace NationalInstruments.SourceModel
             return true;
         }
 
+        /// <summary>Removes all elements of the category; the palette's views show the change at once.</summary>
+        public void ClearElements()
+        {
+            foreach (var element in _elements.ToList())
+            {
+                RemoveElement(element, true);
+            }
+        }
+
+        /// <summary>Removes an element of the category; the palette's views show the change at once.</summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether the element was in the category.</returns>
+        public bool RemoveElement(PaletteElement element)
+        {
+            return RemoveElement(element, true);
+        }
+
         /// <summary>Gets the category and the elements below it, level by level (the order the palette shows
         /// them in when all its categories are open).</summary>
         public IEnumerable<PaletteElement> FindDisplayDescendantsBreadthFirst()

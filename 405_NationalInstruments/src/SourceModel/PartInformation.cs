@@ -109,6 +109,16 @@ namespace NationalInstruments.SourceModel
             Behaviors = behaviors;
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="PartInformation"/> class for a part shown by the name of its
+        /// render property.
+        /// </summary>
+        /// <param name="property">The render property that holds the part's image.</param>
+        public PartInformation(DependencyProperty property)
+            : this(property, property.Name)
+        {
+        }
+
         /// <summary>Gets the render property that holds the part's image.</summary>
         public DependencyProperty Property { get; }
 

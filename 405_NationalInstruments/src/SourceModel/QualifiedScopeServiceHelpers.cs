@@ -21,6 +21,14 @@ namespace NationalInstruments.SourceModel
             return envoy != null && envoy.QueryService<IQualifiedScopeService>().Any();
         }
 
+        /// <summary>Gets whether an element is an envoy that holds a scope (390 asks of any element).</summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsScopingEnvoy(this Element element)
+        {
+            return element is Envoy envoy && envoy.IsScopingEnvoy();
+        }
+
         /// <summary>
         /// Gets the scope service of an envoy that opens a scope, or null.
         /// </summary>

@@ -39,6 +39,16 @@ namespace NationalInstruments.SourceModel
             return GetTypeAssets(type);
         }
 
+        /// <summary>Gets the brush a view model paints a data type with (the solid color of the type's assets): the mask of
+        /// constants, terminals and wires of the type.</summary>
+        /// <param name="viewModel">The view model, or null.</param>
+        /// <param name="type">The data type.</param>
+        /// <returns>The brush.</returns>
+        public PlatformBrush TypeToBrush(IViewModel viewModel, ValriTor type)
+        {
+            return GetTypeAssets(viewModel, type).SolidColor;
+        }
+
         /// <summary>Gets the assets every type has here.</summary>
         internal static ITypeAssetProvider DefaultTypeAssets => StockTypeAssets.Instance;
 

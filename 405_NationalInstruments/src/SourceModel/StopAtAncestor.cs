@@ -54,6 +54,12 @@ namespace NationalInstruments.SourceModel
         SameOrDifferentOrder = NeverStop,
         /// <summary>The name the panel's control definition helper uses for <see cref="Panel"/>: the search ends at the
         /// panel (the page) that holds the control.</summary>
-        Page = Panel
+        Page = Panel,
+        /// <summary>The name the list box commands use for <see cref="StopAtDefinition"/>: the search does not leave the
+        /// model of computation (the definition) that holds the element.</summary>
+        Moc = StopAtDefinition,
+        /// <summary>The name 362's container size rule uses for <see cref="StopAtDefinition"/>: the search does not leave
+        /// the definition (a type definition of a control) that holds the element.</summary>
+        TypeDefinition = StopAtDefinition
     }
 }

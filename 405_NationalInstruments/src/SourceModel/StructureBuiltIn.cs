@@ -7,5 +7,16 @@ namespace NationalInstruments.SourceModel
     public abstract class StructureBuiltIn : Node, IViewElement
     {
         // Its place and size are the node's (Node.View.cs).
+
+        /// <summary>
+        /// Moves the built-in node by the deltas when space is made on its diagram (by default always).
+        /// </summary>
+        /// <param name="helper">The make-space helper.</param>
+        /// <param name="deltaX">The move along X.</param>
+        /// <param name="deltaY">The move along Y.</param>
+        public virtual void MoveDelta(MakeSpaceHelper helper, float deltaX, float deltaY)
+        {
+            Bounds = Bounds.Offseted(deltaX, deltaY);
+        }
     }
 }

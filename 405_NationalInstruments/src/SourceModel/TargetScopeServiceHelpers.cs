@@ -240,6 +240,17 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the scope an element stands in: an envoy's owning scope; for an element of a file, the scope of the envoy
+        /// that references the file, or the nearest one above it (259/390's build specification rules ask it of a definition).
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>The service, or null.</returns>
+        public static IQualifiedScopeService GetOwningScope(this Element element)
+        {
+            return element is Envoy envoy ? envoy.GetOwningScope() : (element as Definition ?? element?.Definition)?.ReferencingEnvoy?.GetSelfOwningScope();
+        }
+
+        /// <summary>
         /// Gets the target scopes above an envoy, nearest first.
         /// </summary>
         /// <param name="envoy">The envoy.</param>

@@ -7,10 +7,22 @@ namespace NationalInstruments.SourceModel
     public abstract partial class Terminal
     {
         /// <summary>
-        /// Gets where wires meet the terminal: a wireable terminal's hotspot, relative to its owner's top left corner
-        /// (<see cref="WireableTerminal.Hotspot"/>); a wire's end, the point of the wire's diagram it lies at.
+        /// Gets or sets where wires meet the terminal: a wireable terminal's hotspot, relative to its owner's top left
+        /// corner (<see cref="WireableTerminal.Hotspot"/>); a wire's end, the point of the wire's diagram it lies at.
+        /// Setting it places a wireable terminal's hotspot (the nodes lay out their terminals through their Terminals).
         /// </summary>
-        public SMPoint Hotspot => GetHotspot();
+        public SMPoint Hotspot
+        {
+            get => GetHotspot();
+            set => SetHotspot(value);
+        }
+
+        /// <summary>Places the terminal's hotspot (see <see cref="Hotspot"/>); a terminal of no kind here has none to place.</summary>
+        /// <param name="hotspot">The hotspot.</param>
+        protected virtual void SetHotspot(SMPoint hotspot)
+        {
+            throw new System.InvalidOperationException("The terminal " + TerminalIdentifier + " has no hotspot of its own to place.");
+        }
 
         /// <summary>Gets the name the terminal is referred to by among its owner's terminals: its identifier.</summary>
         public override string ReferenceName => TerminalIdentifier;

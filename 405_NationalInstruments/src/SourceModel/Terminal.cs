@@ -50,11 +50,27 @@ namespace NationalInstruments.SourceModel
                 {
                     return;
                 }
+                if (value == null)
+                {
+                    ClearConnectedTerminal();
+                    return;
+                }
                 _connectedTerminal?.SetConnectedTerminal(null);
-                value?._connectedTerminal?.SetConnectedTerminal(null);
+                value._connectedTerminal?.SetConnectedTerminal(null);
                 SetConnectedTerminal(value);
-                value?.SetConnectedTerminal(this);
+                value.SetConnectedTerminal(this);
             }
+        }
+
+        /// <summary>
+        /// Breaks the connection between this terminal and the one it is connected to (setting
+        /// <see cref="ConnectedTerminal"/> to null does it through here); a terminal of a kind whose disconnection
+        /// needs more (a cable checked again) adds that.
+        /// </summary>
+        protected virtual void ClearConnectedTerminal()
+        {
+            _connectedTerminal?.SetConnectedTerminal(null);
+            SetConnectedTerminal(null);
         }
 
         /// <summary>Gets whether the terminal is connected.</summary>

@@ -87,6 +87,59 @@ namespace NationalInstruments.SourceModel
         {
             return new SMPoint(width, (index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size));
         }
+
+        /// <summary>Gets the hotspot of the output terminal in the first row of a node <paramref name="width"/> wide (right edge).</summary>
+        public static SMPoint CreateOutputTerminalHotspot(TerminalSize size, float width)
+        {
+            return CreateOutputTerminalHotspot(size, width, 0);
+        }
+
+        /// <summary>
+        /// Gets the hotspot of the input terminal in row <paramref name="index"/> of a node's list view: list-view rows
+        /// (<see cref="TerminalSize.Large"/>) below the node's header (left edge).
+        /// </summary>
+        /// <param name="headerHeight">The height of the list view's header.</param>
+        /// <param name="index">The row.</param>
+        public static SMPoint CreateListViewInputTerminalHotspot(float headerHeight, uint index = 0)
+        {
+            return CreateInputTerminalHotspot(TerminalSize.Large, index, 0, headerHeight);
+        }
+
+        /// <summary>
+        /// Gets the hotspot of the output terminal in row <paramref name="index"/> of the list view of a node
+        /// <paramref name="width"/> wide: list-view rows below the node's header (right edge).
+        /// </summary>
+        /// <param name="width">The node's width.</param>
+        /// <param name="headerHeight">The height of the list view's header.</param>
+        /// <param name="index">The row.</param>
+        public static SMPoint CreateListViewOutputTerminalHotspot(float width, float headerHeight, uint index = 0)
+        {
+            return CreateOutputTerminalHotspot(TerminalSize.Large, width, index, 0, headerHeight);
+        }
+
+        /// <summary>
+        /// Gets the hotspot of the terminal in column <paramref name="index"/> along a node's top edge (a terminal wired
+        /// from above), each hotspot in the middle of its column.
+        /// </summary>
+        /// <param name="size">The terminal size (a column's width).</param>
+        /// <param name="index">The column.</param>
+        public static SMPoint CreateTopTerminalHotspot(TerminalSize size = TerminalSize.Small, uint index = 0)
+        {
+            return new SMPoint((index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size), 0);
+        }
+
+        /// <summary>
+        /// Puts the hotspots of a node's output terminals on its right edge (after its width changed), each in its row.
+        /// </summary>
+        /// <param name="node">The node.</param>
+        public static void ArrangeOutputsOnRight(Node node)
+        {
+            foreach (var terminal in node.NodeTerminals.Where(t => t.Direction == Direction.Output).ToList())
+            {
+                terminal.Hotspot = new SMPoint(node.Width, terminal.Hotspot.Y);
+            }
+        }
+
         /// <summary>Gets the terminal size whose row height a height is (large from the large size up, else small).</summary>
         /// <param name="height">The height of a terminal's row.</param>
         /// <returns>The size.</returns>

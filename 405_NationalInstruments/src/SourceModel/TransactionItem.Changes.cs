@@ -76,6 +76,19 @@ namespace NationalInstruments.SourceModel
             return change.IsValid && change.OldOwner != null && (this as OwnerComponentTransactionItem).NewOwner == null ? change.Component : null;
         }
 
+        /// <summary>Reads the item as the insertion of a <typeparamref name="TComponent"/> into an owner of type
+        /// <typeparamref name="TOwner"/> (a component that had no owner before).</summary>
+        /// <typeparam name="TComponent">The type of the component.</typeparam>
+        /// <typeparam name="TOwner">The type of the owner.</typeparam>
+        /// <returns>The component inserted, or null when the item is no such insertion.</returns>
+        public TComponent AsComponentInsert<TComponent, TOwner>()
+            where TComponent : Element
+            where TOwner : Element
+        {
+            var change = AsOwnerChange<TComponent, TOwner>();
+            return change.IsValid && change.NewOwner != null && (this as OwnerComponentTransactionItem).OldOwner == null ? change.Component : null;
+        }
+
         /// <summary>Reads the item as a move of the hotspot of a terminal of type <typeparamref name="TTerminal"/>.</summary>
         /// <typeparam name="TTerminal">The type of the terminal.</typeparam>
         /// <returns>The terminal, or null when the item is no such move.</returns>

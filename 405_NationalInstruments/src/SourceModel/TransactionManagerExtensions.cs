@@ -33,6 +33,24 @@ namespace NationalInstruments.SourceModel
             return transactionManager.IsTransacting ? null : transactionManager.BeginTransaction(description, purpose);
         }
 
+        /// <summary>Begins a user transaction unless one is open already (the form 259's component helpers call).</summary>
+        /// <param name="transactionManager">The transaction manager.</param>
+        /// <param name="description">The description of the transaction.</param>
+        /// <returns>The transaction begun, or null when the open one takes the changes.</returns>
+        public static IActiveTransaction BeginTransactionIfNecessary(this ITransactionManager transactionManager, string description)
+        {
+            return transactionManager.BeginTransactionIfNecessary(description, TransactionPurpose.User);
+        }
+
+        /// <summary>Makes a change in a user transaction (the form 259/390's component editor calls).</summary>
+        /// <param name="transactionManager">The transaction manager.</param>
+        /// <param name="description">The description of the transaction.</param>
+        /// <param name="action">The change.</param>
+        public static void Transact(this ITransactionManager transactionManager, string description, Action action)
+        {
+            transactionManager.Transact(description, TransactionPurpose.User, action);
+        }
+
         /// <summary>
         /// Makes a change in a transaction as soon as one may begin: now (nested in the open transaction, if any), or,
         /// while an undo or redo replays a transaction, once the replay has ended.

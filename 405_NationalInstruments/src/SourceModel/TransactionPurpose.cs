@@ -104,5 +104,34 @@ namespace NationalInstruments.SourceModel
         Recording = Ephemeral,
         // 309's control definition caches: the cache's own follow-up edits of its model after a rename or an update.
         ModelTransformation = NonUser,
+
+        /// <summary>The name a programmatic follow-up action goes by (309's type cache enlists a change after a package
+        /// refresh): <see cref="NonUser"/>.</summary>
+        Action = NonUser,
+        // The purposes 259/390's component editor names: component caches kept with the file (saved, not the user's edit);
+        // the user's model and data edits; status shown in the view (not saved); state that is not data; the program's own set-up.
+        PersistentModelChange = Persistent,
+        ModelChange = User,
+        UserInteraction = User,
+        UserDataModelChange = User,
+        BulkVisual = Ephemeral,
+        NonSpecific = NonUser,
+        ChangeStateWithoutAffectingData = Ephemeral,
+        ApplicationLogic = NonUser,
+        // More purposes 341's system diagram names: the user's edits (a startup application set, a drop handled, a
+        // replacement step, an accessory added, a content renamed by its command), and the model's own follow-up
+        // changes (an envoy service told of its new parent, a cache cleared, an alias copied to new content, a file's
+        // definition created, nodes resized to fit their view, a node's bounds fit to its control).
+        UserInterface = User,
+        UiEdit = User,
+        UserDataChange = User,
+        UserAction = User,
+        Command = User,
+        Layout = NonUser,
+        InternalStateChange = NonUser,
+        Utility = NonUser,
+        Setup = NonUser,
+        StateOnly = NonUser,
+        Ui = NonUser,
     }
 }

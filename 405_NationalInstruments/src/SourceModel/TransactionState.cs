@@ -33,6 +33,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name an undone edit goes by: <see cref="RolledBack"/>.</summary>
         Undone = RolledBack,
         /// <summary>The name a redone edit goes by: <see cref="RolledForward"/>.</summary>
-        Redone = RolledForward
+        Redone = RolledForward,
+        // The names 259/390 test: a closed (committed) transaction, a canceled one, one being rolled back (undone).
+        Closed = Committed,
+        Cancelled = Canceled,
+        RollingBack = RolledBack,
     }
 }

@@ -27,6 +27,8 @@ namespace NationalInstruments.SourceModel
         // The names 362's list box adorner answers with: the text tool's transaction takes over once the open one is
         // completed; any other owner's is not transferred.
         CompleteExisting = ImmediatelyTransfer,
-        NotSupported = Never
+        NotSupported = Never,
+        // The name 390 uses for CancelCurrent.
+        Cancel = CancelCurrent,
     }
 }

@@ -21,6 +21,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the type of the data the tunnel carries: its outside terminal's, else its first terminal's.</summary>
         public ValriTor DataType => (OuterTerminal ?? BorderNodeTerminals.FirstOrDefault())?.DataType ?? ValriTor.Unset;
 
+        /// <summary>Gets the tunnel's terminals that are shown (by default all of them; a tunnel of a structure that shows
+        /// one nested diagram at a time shows the outer terminal and the shown diagram's).</summary>
+        public virtual System.Collections.Generic.IEnumerable<Terminal> VisibleTerminals => BorderNodeTerminals;
+
         /// <inheritdoc />
         public Element LogicalModel => this;
 

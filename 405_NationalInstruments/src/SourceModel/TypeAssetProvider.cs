@@ -88,6 +88,19 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Creates the assets of a data type drawn in one color, with the id of its help topic.
+        /// </summary>
+        /// <param name="resourceType">A type of the assembly whose resources hold the type's images.</param>
+        /// <param name="helpId">The id of the type's help topic.</param>
+        /// <param name="baseResourceName">The name the type's image resources start with, or null when it has none.</param>
+        /// <param name="color">The color the type is drawn with (also its second color).</param>
+        /// <param name="name">The name the type is shown by.</param>
+        public TypeAssetProvider(Type resourceType, string helpId, string baseResourceName, PlatformColor color, string name)
+            : this(new TypeAssetProviderCreateInfo(resourceType, helpId, baseResourceName, color, name))
+        {
+        }
+
+        /// <summary>
         /// Gets the image of the type: the image resource <see cref="BaseResourceName"/> names in the assembly of
         /// <see cref="ResourceType"/> (one image serves every size and dimensionality), or the null image when the type
         /// has no such resource.
@@ -221,6 +234,25 @@ namespace NationalInstruments.SourceModel
         {
             return GetDiagramGlyph(!type.IsUnset() && type.IsArray() ? 1 : 0, 1.0);
         }
+
+        /// <summary>Gets the image a properties view shows the type with (by default its scalar diagram glyph at the zoom).</summary>
+        /// <param name="zoomLevel">The zoom.</param>
+        /// <returns>The image, or null.</returns>
+        public virtual NineGridData GetPropertiesImage(double zoomLevel)
+        {
+            return GetDiagramGlyph(0, zoomLevel);
+        }
+
+        /// <summary>Gets the glyph drawn where a wire of the type meets a terminal (by default none).</summary>
+        /// <param name="terminal">The wire's terminal.</param>
+        /// <returns>The glyph, or null.</returns>
+        public virtual NineGridData GetTerminalGlyph(WireTerminal terminal)
+        {
+            return null;
+        }
+
+        /// <summary>Gets the help domain the type's help ids are made in (by default the namespace of its resource type).</summary>
+        public virtual string DomainName => ResourceType?.Namespace;
 
         /// <summary>
         /// Gets the documentation of a field of the type (a property path): by default named by the path's last member

@@ -24,7 +24,7 @@ namespace NationalInstruments.SourceModel
             }
             var expression = new ValueExpression(value);
             StoreExpression(symbol, expression);
-            TransactionRecruiter.EnlistTransactionItem(new PropertyExpressionTransactionItem(
+            TransactionRecruiter.EnlistTransactionItem(PropertyExpressionReplaceValueTransactionItem.Create(
                 this, symbol, oldExpression, expression, (newValue, reason) => StoreExpression(symbol, newValue), hints));
         }
     }

@@ -145,7 +145,7 @@ namespace NationalInstruments.SourceModel
                 return;
             }
             StoreExpression(symbol, expression);
-            TransactionRecruiter.EnlistTransactionItem(new PropertyExpressionTransactionItem(
+            TransactionRecruiter.EnlistTransactionItem(PropertyExpressionReplaceValueTransactionItem.Create(
                 this,
                 symbol,
                 oldExpression,

@@ -284,6 +284,28 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         public PanelIdGeneratorForRuntime IdGeneratorForRuntime { get; private set; }
 
+        private readonly System.Collections.Generic.List<object> _services = new System.Collections.Generic.List<object>();
+
+        /// <summary>
+        /// Hands the generation a service of the caller's (309's data item map: the index of each control's data item,
+        /// which the generated bindings name); the generators find it with <see cref="QueryService{T}"/>.
+        /// </summary>
+        /// <param name="service">The service.</param>
+        public void AttachService(object service)
+        {
+            _services.Add(service);
+        }
+
+        /// <summary>
+        /// Gets the attached services of a type, in the order they were attached.
+        /// </summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <returns>The services.</returns>
+        public System.Collections.Generic.IEnumerable<T> QueryService<T>()
+        {
+            return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<T>(_services));
+        }
+
         /// <summary>
         /// Gets the correct generation helper for a model.
         /// </summary>

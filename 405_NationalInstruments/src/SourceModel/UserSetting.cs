@@ -59,6 +59,10 @@ namespace NationalInstruments.SourceModel
         {
         }
 
+        /// <summary>Gets the envoy whose user settings keep the setting (that of the settings manager owning it), or null
+        /// while no manager keeps it.</summary>
+        public NationalInstruments.SourceModel.Envoys.Envoy Envoy => (Owner as UserSettingsManager)?.AssociatedEnvoy;
+
         /// <inheritdoc />
         public string Name => XmlElementName.LocalName;
 

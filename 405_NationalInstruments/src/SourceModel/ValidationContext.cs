@@ -101,6 +101,13 @@ namespace NationalInstruments.SourceModel
         Optimize,
 
         /// <summary>The level of a check run when the model reports its errors.</summary>
-        Error
+        Error,
+
+        /// <summary>A check that is still being run (the models' view checks wait for its end).</summary>
+        InProgress,
+        // The states 390's component definition tests (its validation is skipped while it closes or builds); nothing in this
+        // tree validates in them yet.
+        Closing = 100,
+        Building = 101,
     }
 }

@@ -35,6 +35,12 @@ namespace NationalInstruments.SourceModel
             return Hotspot;
         }
 
+        /// <inheritdoc />
+        protected override void SetHotspot(SMPoint hotspot)
+        {
+            Hotspot = hotspot;
+        }
+
         /// <summary>Gets or sets whether the terminal is shown (and can be wired).</summary>
         public virtual bool Visible
         {

@@ -5,6 +5,66 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class XamlGenerationContext
     {
+        /// <summary>Initializes a context whose hints and helpers are set afterwards.</summary>
+        public XamlGenerationContext()
+        {
+        }
+
+        /// <summary>Initializes a context for the given hints.</summary>
+        /// <param name="hints">What the XAML is generated for.</param>
+        public XamlGenerationContext(XamlGeneratingHints hints)
+        {
+            Hints = hints;
+        }
+
+        /// <summary>Initializes a context for the given hints whose controls and labels take ids from a generator.</summary>
+        /// <param name="hints">What the XAML is generated for.</param>
+        /// <param name="idGeneratorForRuntime">The generator of the controls' and labels' ids, or null.</param>
+        public XamlGenerationContext(XamlGeneratingHints hints, NationalInstruments.CommonModel.PanelIdGeneratorForRuntime idGeneratorForRuntime)
+            : this(hints)
+        {
+            IdGeneratorForRuntime = idGeneratorForRuntime;
+        }
+
+        /// <summary>Initializes a context for the given hints with its resource keeper, type writer and id generator.</summary>
+        /// <param name="hints">What the XAML is generated for.</param>
+        /// <param name="resourceHelper">The keeper of the resources the XAML refers to (a new one when null).</param>
+        /// <param name="typeSerializer">The writer of data types for the target, or null.</param>
+        /// <param name="idGeneratorForRuntime">The generator of the controls' and labels' ids, or null.</param>
+        public XamlGenerationContext(XamlGeneratingHints hints, XamlResourceHelper resourceHelper, NationalInstruments.DataTypes.ITargetTypeSerializer typeSerializer, NationalInstruments.CommonModel.PanelIdGeneratorForRuntime idGeneratorForRuntime)
+            : this(hints, idGeneratorForRuntime)
+        {
+            ResourceHelper = resourceHelper ?? new XamlResourceHelper();
+            TypeSerializer = typeSerializer;
+        }
+
+        /// <summary>Gets the generator of the ids the controls and labels are given at run time, or null.</summary>
+        public NationalInstruments.CommonModel.PanelIdGeneratorForRuntime IdGeneratorForRuntime { get; private set; }
+
+        /// <summary>
+        /// Gets the helper that generates a model's XAML: by default the model's own.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <returns>The helper, or null when the model has none.</returns>
+        public virtual XamlGenerationHelper GetGenerationHelper(UIModel model)
+        {
+            return model.XamlGenerationHelper;
+        }
+
+        /// <summary>
+        /// Generates a property of a model in place of its helper (a context that writes some properties its own way).
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="propertySymbol">The property.</param>
+        /// <param name="propertyValue">The property's expression.</param>
+        /// <param name="uiElement">The element generated for the model.</param>
+        /// <param name="context">The context.</param>
+        /// <returns>True when the context generated (or left out) the property, false to leave it to the helper.</returns>
+        public virtual bool VisitProperty(UIModel model, NationalInstruments.DynamicProperties.PropertySymbol propertySymbol, PropertyExpression propertyValue, TypelessXamlElement uiElement, XamlGenerationContext context)
+        {
+            return false;
+        }
+
         /// <summary>Gets or sets what the XAML is generated for.</summary>
         public XamlGeneratingHints Hints { get; set; }
 

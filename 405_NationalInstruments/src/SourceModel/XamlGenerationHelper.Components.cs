@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel
     public abstract partial class XamlGenerationHelper
     {
         /// <summary>
-        /// Generates the XAML element of a model with its own helper: the element of the helper's control type, named
+        /// Generates the XAML element of a model with the helper the context gives it (by default its own): the element of the helper's control type, named
         /// by the context, with the model's set properties, its panel model components and its additional data.
         /// </summary>
         /// <param name="model">The model.</param>
@@ -15,7 +15,7 @@ namespace NationalInstruments.SourceModel
         /// <returns>The element, or null when the model has no XAML helper or control type.</returns>
         public static TypelessXamlElement GenerateXamlForModel(UIModel model, XamlGenerationContext context)
         {
-            var helper = model?.XamlGenerationHelper;
+            var helper = model == null ? null : context.GetGenerationHelper(model);
             if (helper?.ControlType == null)
             {
                 return null;

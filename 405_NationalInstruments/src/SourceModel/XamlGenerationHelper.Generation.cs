@@ -22,7 +22,8 @@ namespace NationalInstruments.SourceModel
             return ShouldGenerateModel(model);
         }
 
-        /// <summary>Visits the model's set properties into its element, each through <see cref="VisitProperty"/>.</summary>
+        /// <summary>Visits the model's set properties into its element: each through the context first
+        /// (<see cref="XamlGenerationContext.VisitProperty"/>), else through <see cref="VisitProperty"/>.</summary>
         /// <param name="model">The model.</param>
         /// <param name="uiElement">The model's element.</param>
         /// <param name="context">The generation context.</param>
@@ -30,7 +31,10 @@ namespace NationalInstruments.SourceModel
         {
             foreach (var property in model.AllPropertyExpressions)
             {
-                VisitProperty(model, property.Key, property.Value, uiElement, context);
+                if (!context.VisitProperty(model, property.Key, property.Value, uiElement, context))
+                {
+                    VisitProperty(model, property.Key, property.Value, uiElement, context);
+                }
             }
         }
     }

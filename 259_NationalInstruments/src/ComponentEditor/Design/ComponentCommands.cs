@@ -949,7 +949,7 @@ namespace NationalInstruments.ComponentEditor.Design
                     return false;
                 }
 
-                if (envoyOrPreferredEnvoy.EnvoyCanCurrentlyBeReparentedInComponent() != FileReparentActionResult.Valid)
+                if (envoyOrPreferredEnvoy.EnvoyCanCurrentlyBeReparentedInComponent() != CanReparentIntoComponent.Yes)
                 {
                     return false;
                 }

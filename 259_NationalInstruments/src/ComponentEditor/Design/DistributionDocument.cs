@@ -9,7 +9,7 @@ namespace NationalInstruments.ComponentEditor.Design
   using ComponentEditor.Resources;
   using ComponentEditor.SourceModel;
   using ContextualHelp.View;
-  using Core;
+  using NationalInstruments.Core;
   using NationalInstruments.Design;
   using NationalInstruments.FeatureToggles;
   using NationalInstruments.PackageManagement;
@@ -147,7 +147,7 @@ namespace NationalInstruments.ComponentEditor.Design
       {
         using (context.AddGroup(ConfigurationPaneCommands.HeaderGroupCommand, new GridLayoutFactory { NumberOfRows = 1, NumberOfColumns = 1 }))
         {
-          using (context.AddGroup(ConfigurationPaneCommands.HeaderCommand, GridLayoutFactory.ForConfigurationPaneHeader))
+          using (context.AddGroup(ConfigurationPaneCommands.HeaderGroupCommand, GridLayoutFactory.ForConfigurationPaneHeader))
           {
             var viewModelSharingCommandInstance = new ShellCommandInstance(DistributionCommands.DistributionIconCommand,
                 DistributionEditorViewModel);

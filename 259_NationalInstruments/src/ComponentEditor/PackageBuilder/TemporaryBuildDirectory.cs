@@ -1,7 +1,7 @@
 namespace NationalInstruments.ComponentEditor.PackageBuilder
 {
   using System.IO;
-  using Core;
+  using NationalInstruments.Core;
   using Core.IO;
 
   /// <summary>

@@ -427,7 +427,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                 }
                 // A relative path is compared against an empty string, so it matches only when its
                 // directory is empty.
-                var directoryOfEnvoyManager = LongPath.IsPathRooted(retVal) ? sp.GetDirectory(envoy.EnvoyManager.StoragePath) : string.Empty;
+                var directoryOfEnvoyManager = NationalInstruments.Core.IO.LongPath.IsPathRooted(retVal) ? sp.GetDirectory(envoy.EnvoyManager.StoragePath) : string.Empty;
                 // The comparison ignores case. For example, C:\Proj\Comp\x and c:\proj\comp match,
                 // so the path is rebuilt from the member's file name under the envoy manager's
                 // directory.

@@ -1170,7 +1170,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             {
                 // Each path becomes absolute through the project's storage manager before it is
                 // streamed.
-                streamList.Add(new FileStreamInfo(storageManager.GetAbsolutePath(path), storageManager.GetFileName(path)));
+                streamList.Add(new FileStreamInfo(storageManager.MakeFullStoragePath(path), storageManager.GetFileName(path)));
             }
             var importer = new ComponentFileImporter(parentEnvoy, streamList);
             // The import is committed before refactoring, so the refactor sees the imported envoys
@@ -1607,7 +1607,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Calculates the storage path of a component member below the given component directory, following the namespaces
         /// between the member and the component's root namespace.
         /// </summary>
-        internal static string CalculateComponentMemberStoragePath(Envoy componentMemberEnvoy, string componentDirectory, string desiredName)
+        internal static string CalculateComponentMemberStoragePath(this Envoy componentMemberEnvoy, string componentDirectory, string desiredName)
         {
             var componentDefinition = componentMemberEnvoy.GetSelfOrOwningComponentDefinition();
             // The root namespace, whether old or new, maps to the component folder itself.
@@ -1693,7 +1693,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Determines if an envoy can currently be reparented. If so, it returns Yes, otherwise it indicates why the envoy interferes with reparenting.
         /// </summary>
         /// <param name="envoy">The envoy in question.</param>
-        public static CanReparentIntoComponent EnvoyCanCurrentlyBeReparentedInComponent(Envoy envoy)
+        public static CanReparentIntoComponent EnvoyCanCurrentlyBeReparentedInComponent(this Envoy envoy)
         {
             // The "ever" check only logs under sanity checks. The answer depends only on the saved
             // state.
@@ -2309,7 +2309,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Returns true if a component has build or compile errors
         /// </summary>
         /// <param name="componentDefinitionEnvoy">The component envoy to check for errors.</param>
-        public static bool ComponentHasBuildOrCompileErrors(Envoy componentDefinitionEnvoy)
+        public static bool ComponentHasBuildOrCompileErrors(this Envoy componentDefinitionEnvoy)
         {
             return ComponentHasBuildOrCompileErrors(componentDefinitionEnvoy, out _);
         }

@@ -40,7 +40,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// </summary>
         /// <param name="project">The project to search under.</param>
         /// <returns>The default component envoy if there is one, null otherwise.</returns>
-        public static Envoy GetDefaultComponentEnvoy(Project project)
+        public static Envoy GetDefaultComponentEnvoy(this Project project)
         {
             var nullTarget = project.GetNullTarget();
             if (nullTarget != null)

@@ -26,7 +26,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             {
                 // The null target is created before the default component, so the component is
                 // added to a project that already has a target.
-                project.CreateNullTarget();
+                project.GetOrCreateNullTarget();
 
                 // Creates the top-level component of the project.
                 project.GetOrCreateDefaultComponent();

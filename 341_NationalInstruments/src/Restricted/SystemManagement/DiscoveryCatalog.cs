@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.SystemManagement
                 // methods.
                 using (NullRecruiter.Current.SwitchToScratchIdentifierDictionary())
                 {
-                    var channel = SystemFacade.CreateRootLevelChannel(catalogItemXName, endpoints);
+                    var channel = SystemFacade.CreateRootChannel(catalogItemXName, endpoints);
                     this.SetSymbolValue(channel, DiscoverySymbols.DiscoveryAddress, address);
                     return channel;
                 }

@@ -122,7 +122,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// Shows the operation's progress while it runs and its result when it ends (the success only for a self-test,
         /// whose passing the user waits to see).
         /// </summary>
-        private static async Task ShowProgressAndResultAsync(
+        internal static async Task ShowProgressAndResultAsync(
             ISystemModelContent device,
             OperationTrackingInfo trackingInfo,
             string progressCaptionFormat,

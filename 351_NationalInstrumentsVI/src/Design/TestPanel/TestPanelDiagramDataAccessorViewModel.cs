@@ -4,6 +4,7 @@ using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Dfir;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
 
 namespace NationalInstruments.VI.Design.TestPanel
 {

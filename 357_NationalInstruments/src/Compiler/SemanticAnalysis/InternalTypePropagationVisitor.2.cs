@@ -2,6 +2,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 using System;
 using System.Collections.Generic;
 using System.Linq;

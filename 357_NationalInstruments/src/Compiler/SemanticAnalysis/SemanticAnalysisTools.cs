@@ -8,6 +8,7 @@ using NationalInstruments.Annotations;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Compiler.Resources;

@@ -169,7 +169,7 @@ namespace NationalInstruments.Controls.Design
             bool canExecute = false;
             // Only NIListBoxModel selections count, so other adapters do not enable alternate
             // rows.
-            var selectedlistBoxModels = selection.GetSelectedModels<NIListBoxModel>();
+            var selectedlistBoxModels = selection.GetSelectedModels<NIListBoxModel>().ToList();
 
             // Is Enabled for non-const shell front panel list box
             bool isListBoxConstIndicator =
@@ -236,7 +236,7 @@ namespace NationalInstruments.Controls.Design
             bool canExecute = false;
             // This uses IListBoxModelAdapter, so it covers more model kinds than the alternate-row
             // command.
-            var selectedListBoxModels = selection.GetSelectedModels<IListBoxModelAdapter>();
+            var selectedListBoxModels = selection.GetSelectedModels<IListBoxModelAdapter>().ToList();
 
             // Is Enabled for non-const shell front panel list box
             bool isListBoxConstIndicator =
@@ -277,7 +277,7 @@ namespace NationalInstruments.Controls.Design
              DocumentEditSite site)
         {
             bool canExecute = false;
-            var selectedListBoxModelAdapters = selection.GetSelectedModels<IListBoxModelAdapter>();
+            var selectedListBoxModelAdapters = selection.GetSelectedModels<IListBoxModelAdapter>().ToList();
 
             // Is Enabled for non-const shell front panel list box
             bool isListBoxConstIndicator =
@@ -318,7 +318,7 @@ namespace NationalInstruments.Controls.Design
              DocumentEditSite site)
         {
             bool canExecute = false;
-            var selectedListBoxModels = selection.GetSelectedModels<IListBoxModelAdapter>();
+            var selectedListBoxModels = selection.GetSelectedModels<IListBoxModelAdapter>().ToList();
             
             int selectedFpIndicatorModelsCount =
                 selectedListBoxModels.Count(m => m.Directionality == Directionality.FrontPanelIndicator);
@@ -461,7 +461,7 @@ namespace NationalInstruments.Controls.Design
             ICompositionHost host,
             DocumentEditSite site)
         {
-            var selectedListBoxModels = selection.GetSelectedModels<NIListBoxModel>();
+            var selectedListBoxModels = selection.GetSelectedModels<NIListBoxModel>().ToList();
             if (selectedListBoxModels.Count > 0)
             {
                 // If the checked state is tri-state or not checked, set to true; otherwise set to false.
@@ -488,7 +488,7 @@ namespace NationalInstruments.Controls.Design
             ICompositionHost host,
             DocumentEditSite site)
         {
-            var selectedListBoxModels = selection.GetSelectedModels<NIListBoxModel>();
+            var selectedListBoxModels = selection.GetSelectedModels<NIListBoxModel>().ToList();
             if (selectedListBoxModels.Count > 0)
             {
                 // If the checked state is tri-state or not checked, set to true; otherwise set to false.
@@ -567,7 +567,7 @@ namespace NationalInstruments.Controls.Design
             ICompositionHost host,
             DocumentEditSite site)
         {
-            var selectedListBoxModels = selection.GetSelectedModels<IListBoxModelAdapter>();
+            var selectedListBoxModels = selection.GetSelectedModels<IListBoxModelAdapter>().ToList();
 
             if (selectedListBoxModels.Count > 0)
             {
@@ -591,7 +591,7 @@ namespace NationalInstruments.Controls.Design
             ICompositionHost host,
             DocumentEditSite site)
         {
-            var selectedListBoxModels = selection.GetSelectedModels<NIListBoxModel>();
+            var selectedListBoxModels = selection.GetSelectedModels<NIListBoxModel>().ToList();
 
             // The handler acts only when exactly one list box is selected and a parameter is
             // supplied. With several selected, nothing happens, even though the can-execute check
@@ -628,7 +628,7 @@ namespace NationalInstruments.Controls.Design
             ICompositionHost host,
             DocumentEditSite site)
         {
-            var selectedListBoxModels = selection.GetSelectedModels<NIListBoxModel>();
+            var selectedListBoxModels = selection.GetSelectedModels<NIListBoxModel>().ToList();
 
             // The handler acts only for exactly one selected list box, matching the insert
             // handler.

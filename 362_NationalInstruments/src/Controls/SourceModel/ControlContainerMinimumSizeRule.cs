@@ -106,7 +106,7 @@ namespace NationalInstruments.Controls.SourceModel
             {
                 // Controls under a connected type definition are skipped, so their containers are
                 // never grown.
-                if (control.GetSelfAndAncestors(StopAtAncestor.TypeDefinition).Any(selfOrAncestor => selfOrAncestor.IsConnectedToTypeDefinition()))
+                if (control.GetSelfAndAncestors(StopAtAncestor.TypeDefinition).Any(selfOrAncestor => TypeDefinitionHelpers.IsConnectedToTypeDefinition(selfOrAncestor)))
                 {
                     // Don't do bounds checks on diagram models
                     continue;

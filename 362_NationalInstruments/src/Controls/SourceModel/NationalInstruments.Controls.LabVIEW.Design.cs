@@ -108,7 +108,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <summary>
     /// Factory for the rule to add a control container to enforce a minimum size based on the ContainerMinX/ContainerMinY properties.
     /// </summary>
-    [ExportBatchRuleFactory(typeof(FunctionDefinition), typeof(ControlDefinition))]
+    [ExportBatchRuleFactory(typeof(FunctionDefinition), typeof(NationalInstruments.MocCommon.SourceModel.ControlDefinition))]
     public sealed class ControlContainerMinimumSizeRuleFactory : BatchRuleFactory<ControlContainerMinimumSizeRule>
     {
         /// <summary>

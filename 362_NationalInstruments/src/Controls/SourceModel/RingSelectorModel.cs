@@ -398,7 +398,7 @@ namespace NationalInstruments.Controls.SourceModel
 
         public RadixBase Radix
         {
-            get { return RadixBase.Dec; }
+            get { return RadixBase.Decimal; }
             set { }
         }
 
@@ -468,9 +468,9 @@ namespace NationalInstruments.Controls.SourceModel
                     return typeof (RingSelectorInt64);
                 case ValriTorKind.UInt64:
                     return typeof (RingSelectorUInt64);
-                case ValriTorKind.Float32:
+                case ValriTorKind.Single:
                     return typeof (RingSelectorSingle);
-                case ValriTorKind.Float64:
+                case ValriTorKind.Double:
                     return typeof (RingSelectorDouble);
                 default:
                     throw new ArgumentException("Type must be a numeric type.");
@@ -601,7 +601,7 @@ namespace NationalInstruments.Controls.SourceModel
                 {
                     if (newBehavior.DataType.IsEnumeration())
                     {
-                        return new PropertyTypeCompatibilityResult(PropertyTypeCompatibility.Perfect);
+                        return new PropertyTypeCompatibilityResult(PropertyTypeCompatibility.Ok);
                     }
                     else
                     {
@@ -609,10 +609,10 @@ namespace NationalInstruments.Controls.SourceModel
                                                                    !newBehavior.DataType.IsArray() &&
                                                                    _validValueTypes.Contains(newBehavior.DataType)
                             ? PropertyTypeCompatibility.Compatible
-                            : PropertyTypeCompatibility.NotCompatible);
+                            : PropertyTypeCompatibility.Incompatible);
                     }
                 }
-                return new PropertyTypeCompatibilityResult(PropertyTypeCompatibility.NotCompatible);
+                return new PropertyTypeCompatibilityResult(PropertyTypeCompatibility.Incompatible);
             }
 
             /// <summary>

@@ -9,6 +9,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -4,6 +4,9 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
+using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
 
 namespace NationalInstruments.VI.FloatToFixed
 {

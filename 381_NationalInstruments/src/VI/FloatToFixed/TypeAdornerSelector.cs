@@ -9,6 +9,9 @@ using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Dfir;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
+using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
 
 namespace NationalInstruments.VI.FloatToFixed
 {

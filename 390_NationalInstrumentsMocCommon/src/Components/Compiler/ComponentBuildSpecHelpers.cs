@@ -128,7 +128,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// </summary>
         /// <param name="isForBuild">If true, then the resulting CompileSpecification will contain a marker that this is for building a top-level DM Component</param>
         /// <param name="componentEnvoy">the component definition for which to create a build spec </param>
-        public static CompileSpecification CreateCompileSpecificationForComponent(Envoy componentEnvoy, bool isForBuild)
+        public static CompileSpecification CreateCompileSpecificationForComponent(this Envoy componentEnvoy, bool isForBuild)
         {
             BuildSpec buildSpecForComponent = CreateBuildSpecForComponent(componentEnvoy, isForBuild);
             return new CompileSpecification(componentEnvoy.GetCompilableDefinitionName(), buildSpecForComponent);

@@ -26,7 +26,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             base(
                 componentName,
                 Enumerable.Empty<NationalInstruments.Compiler.CompileSignatureParameter>(),
-                Dfir.Reentrancy.Unknown,
+                NationalInstruments.Dfir.Reentrancy.Unknown,
                 false,
                 false,
                 ThreadAffinity.User,

@@ -52,7 +52,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         {
             // A missing reference definition is treated as Allow, which clears the linking message
             // instead of reporting a failed license.
-            var licenseStatus = ((LicenseDefinition?)AssociatedEnvoy.ReferenceDefinition)?.CheckLicenseStatus() ?? Licensing.LicenseStatus.Allow;
+            var licenseStatus = ((LicenseDefinition?)AssociatedEnvoy.ReferenceDefinition)?.CheckLicenseStatus() ?? NationalInstruments.Licensing.LicenseStatus.Allow;
             Host.GetSharedExportedValue<ComponentLicenseLinkingMessageHandler>().ReevaluateLicenseStatusLinkingMessage(this, licenseStatus);
         }
     }

@@ -61,7 +61,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             // The license name is passed both as the feature identifier and as the license name.
             // The cast is unchecked, so a source model that is not a LicenseDefinition throws a
             // NullReferenceException here.
-            dfirRoot.SetLicensingFeatureInfo(new Licensing.FeatureInfo(licenseDefinition.LicenseName, licenseDefinition.LicenseName, licenseDefinition.LicenseVersion));
+            dfirRoot.SetLicensingFeatureInfo(new FeatureInfo(licenseDefinition.LicenseName, licenseDefinition.LicenseName, licenseDefinition.LicenseVersion));
 
             // Set up a sentinel that signals that diagrams compiled with this DfirRoot may need to be recompiled on project load
             dfirRoot.MarkWillRecompileOnProjectLoad();

@@ -12,7 +12,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// A single shared instance, so HasInvalidLicenseError can find it in the message list by
         /// equality.
         /// </summary>
-        internal static readonly DfirMessage LicenseChecksFailedDfirMessage = new DfirMessage(MessageSeverity.Warning, BuiltInMessageCategory.Semantic, CompilerServiceErrorMessages.LicenseRequirementsUnmet);
+        internal static readonly DfirMessage LicenseChecksFailedDfirMessage = new DfirMessage(NationalInstruments.SourceModel.MessageSeverity.Warning, BuiltInMessageCategory.Semantic, CompilerServiceErrorMessages.LicenseRequirementsUnmet);
 
         private readonly IApplicationFeatureSet _applicationFeatureSet;
 

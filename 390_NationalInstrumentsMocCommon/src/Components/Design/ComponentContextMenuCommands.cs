@@ -213,7 +213,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
         private static void NotifyProjectItemToSelectDocumentTabForRename(IActiveTransaction transaction)
         {
-            ((ITagCollectionOwner)transaction).AddTag(new BasicTag(TransactionTagNames.RenameProjectItemInDocumentTabTag));
+            ((NationalInstruments.Restricted.SourceModel.ITagCollectionOwner)transaction).AddTag(new BasicTag(TransactionTagNames.RenameProjectItemInDocumentTabTag));
         }
 
         /// <summary>

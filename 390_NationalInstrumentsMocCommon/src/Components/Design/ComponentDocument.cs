@@ -191,7 +191,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                 using (context.AddConfigurationPaneHeaderContent())
                 {
                     // Weight 1 sets where this header group falls among the other header entries.
-                    var expander = new ShellCommandInstance(ConfigurationPaneCommands.HeaderCommand) { Weight = 1 };
+                    var expander = new ShellCommandInstance(ConfigurationPaneCommands.HeaderGroupCommand) { Weight = 1 };
                     using (context.AddGroup(expander, ComponentCommands.GridLayoutFactoryForComponentSubTypeInHeader))
                     {
                         context.Add(ElementViewModel.BottomLabelPlaceholderCommand,

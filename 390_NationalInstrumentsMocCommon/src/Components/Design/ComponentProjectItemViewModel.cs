@@ -56,13 +56,13 @@ namespace NationalInstruments.MocCommon.Components.Design
 
 		private static bool CanImportFiles(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
 		{
-			var item = parameter.Parameter.Parameter as ProjectItemViewModel;
+			var item = (parameter.Parameter as ICommandParameter)?.Parameter as ProjectItemViewModel;
 			return item != null && ComponentCommandUtilities.CanImportFiles(ComponentElementExtensions.GetSelfOrOwningComponentDefinition(item.Envoy));
 		}
 
 		private static void HandleImportFile(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
 		{
-			var item = parameter.Parameter.Parameter as ProjectItemViewModel;
+			var item = (parameter.Parameter as ICommandParameter)?.Parameter as ProjectItemViewModel;
 			if (item != null)
 			{
 				var componentDefinition = ComponentElementExtensions.GetSelfOrOwningComponentDefinition(item.Envoy);
@@ -121,11 +121,11 @@ namespace NationalInstruments.MocCommon.Components.Design
 				Weight = ProjectExplorerCommands.AddFolderWeight,
 				LabelTitle = LocalizedStrings.Commands_AddNewNamespace,
 				LargeImageSource =
-					typeof(NamespaceProjectFolderItemViewModel).LoadImage(
-						@"Resources\NamespaceClosed_40x40.png") as ImageSource,
+					ResourceHelpers.LoadImage(typeof(NamespaceProjectFolderItemViewModel),
+						@"Resources\NamespaceClosed_40x40.png").Image,
 				SmallImageSource =
-					typeof(NamespaceProjectFolderItemViewModel).LoadImage(
-						@"Resources\NamespaceClosed_16x16.png") as ImageSource,
+					ResourceHelpers.LoadImage(typeof(NamespaceProjectFolderItemViewModel),
+						@"Resources\NamespaceClosed_16x16.png").Image,
 			};
 		}
 		#endregion
@@ -159,13 +159,13 @@ namespace NationalInstruments.MocCommon.Components.Design
 			// clashes.
 			if (!parent.Envoy.IsNewAndUnsaved)
 			{
-				return parent.ProjectItemChildren.All(item => item.IsExcludedItem || (string.Compare(item.FullPath, fullPath, StringComparison.OrdinalIgnoreCase) != 0));
+				return parent.ProjectItemChildren.All(item => item.IsExcluded || (string.Compare(item.FullPath, fullPath, StringComparison.OrdinalIgnoreCase) != 0));
 			}
 
 			// If this envoy is hasn't been saved yet then we have to compare only by file name not by full path.
 			// In this scenario the ProjectManager will return the folder name as empty string.
 			var fileName = parent.StorageManager.GetFileName(fullPath);
-			return parent.ProjectItemChildren.All(item => item.IsExcludedItem || (string.Compare(item.FileName, fileName, StringComparison.OrdinalIgnoreCase) != 0));
+			return parent.ProjectItemChildren.All(item => item.IsExcluded || (string.Compare(item.FileName, fileName, StringComparison.OrdinalIgnoreCase) != 0));
 		}
 
 		protected override ProjectFolderItemViewModel CreateFolderUnderParent(string folderName, bool findUniqueFolderName, int insertionIndex, bool enlistUndoRedo)
@@ -268,7 +268,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 			RegisterComponentRenameStarted(envoy);
 
 			// Register if this component uses a multi-file component.
-			var linkedEnvoys = envoy.Project.GetLinkedEnvoys(envoy, returnExistingEnvoysOnly: true);
+			var linkedEnvoys = envoy.Project.GetLinkedEnvoys(envoy, allTargets: true);
 			foreach (var linkedEnvoy in linkedEnvoys)
 			{
 				if (!linkedEnvoy.IsDetachedOrDetaching())
@@ -295,7 +295,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 			// Unregister component editor notifications
 			UnregisterComponentRenameStarted(OriginalEnvoy);
 
-			var linkedEnvoys = OriginalEnvoy.Project.GetLinkedEnvoys(OriginalEnvoy, returnExistingEnvoysOnly: true);
+			var linkedEnvoys = OriginalEnvoy.Project.GetLinkedEnvoys(OriginalEnvoy, allTargets: true);
 			foreach (var linkedEnvoy in linkedEnvoys)
 			{
 				if (!linkedEnvoy.IsDetachedOrDetaching())

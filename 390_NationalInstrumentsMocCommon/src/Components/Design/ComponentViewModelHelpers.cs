@@ -322,7 +322,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// for editing. This does nothing if the edit site is invalid.
         /// </summary>
         internal static void EditTreeColumnCellForRow(
-            ComponentSourceTableRowViewModel rowViewModel,
+            this ComponentSourceTableRowViewModel rowViewModel,
             DocumentEditSite site)
         {
             if (site.IsValid)
@@ -462,7 +462,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                 // The hierarchy lock is held across the descendant walk, and the lazy query is
                 // consumed inside the using block before the lock is released.
                 var allDescendants = envoysToMoveAndRefactor.SelectMany(envoyToMoveAndRefactor =>
-                    envoyToMoveAndRefactor.GetDescendantsBreadthFirst(lockManager, elem => elem.RecurseIntoEnvoyManagers()).Where(descendant => descendant.IsSourceFileReference()).OfType<Envoy>());
+                    envoyToMoveAndRefactor.GetDescendantsBreadthFirst(lockManager, elem => elem.RecurseIntoEnvoyManagers(EnvoySearchFlags.None)).Where(descendant => descendant.IsSourceFileReference()).OfType<Envoy>());
                 sourceFilesToRefactor.AddRange(allDescendants);
             }
         }
@@ -542,7 +542,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// with a count of 2 gives "\na\nb\n...".
         /// </summary>
         internal static string CreateStringFromStringSeparatedByNewlinesWithEllipsis(
-            IEnumerable<string> strings,
+            this IEnumerable<string> strings,
             int ellipsisAfterCount)
         {
             var sb = new StringBuilder();

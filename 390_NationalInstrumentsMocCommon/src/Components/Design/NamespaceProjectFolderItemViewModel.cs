@@ -337,7 +337,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             {
                 // The icon follows the expanded state, so it must be re-queried whenever
                 // IsExpanded changes.
-                if (IsExpanded)
+                if (Expanded)
                 {
                     return ResourceHelpers.LoadImage(this, "Resources\\NamespaceOpen_16x16.png");
                 }
@@ -363,7 +363,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// <summary>
         /// Renaming needs a deletable item, a bound envoy, and an unlocked component document.
         /// </summary>
-        public override bool CanRename => IsDeletable && Envoy != null && ComponentDefinition != null && !ComponentDefinition.IsDocumentLocked();
+        public override bool CanRename => CanDelete && Envoy != null && ComponentDefinition != null && !ComponentDefinition.IsDocumentLocked();
 
         #endregion
     }

@@ -50,9 +50,9 @@ namespace NationalInstruments.MocCommon.Components.Design
 		private static void StartRun(
 			ICommandParameter parameter, ICompositionHost host, DocumentEditSite? site)
 		{
-			VerifyArgumentIsNotNull(parameter, nameof(parameter));
-			VerifyArgumentIsNotNull(host, nameof(host));
-			VerifyArgumentIsNotNull(site, nameof(site));
+			Verifier.VerifyArgumentIsNotNull(parameter, nameof(parameter));
+			Verifier.VerifyArgumentIsNotNull(host, nameof(host));
+			Verifier.VerifyArgumentIsNotNull(site, nameof(site));
 			// The run is started without being awaited and cannot be cancelled, so the command
 			// returns at once.
 			AsyncHelpers.IgnoreAwait(GetCommandService(parameter).RunApplicationAsync(site, CompileCancellationToken.NonCancellableToken));

@@ -249,7 +249,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             }
 
             // Temporary build specifications are never mirrored.
-            if (TemporaryBuildSpecificationHelpers.IsTemporaryBuildSpecScope(definition.GetOwningScope()))
+            if (DefaultComponentHelpers.IsTemporaryBuildSpecScope(definition.GetOwningScope()))
             {
                 return false;
             }

@@ -451,6 +451,12 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         public IEnumerable<ComponentItemProperties> Properties => this.Components.OfType<ComponentItemProperties>();
 
         /// <summary>
+        /// Gets the Envoys which will always be top-level in this graph with the current ComponentSubtype (the older
+        /// version's member, which 259's run and debug service reads).
+        /// </summary>
+        public IEnumerable<Envoy> TopLevelEnvoys => Properties.Where(properties => properties.TopLevel).Select(properties => properties.AssociatedEnvoy);
+
+        /// <summary>
         /// Serializer for the ComponentItemProperties mapping property.
         /// </summary>
         private static EnvoyToContentDictionarySerializer<ComponentItemProperties> EnvoyToComponentItemPropertiesDictionarySerializer =>

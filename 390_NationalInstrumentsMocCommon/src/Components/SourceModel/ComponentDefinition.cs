@@ -1086,7 +1086,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 					else  //Namespace Envoy
 					{
 						QualifiedName suggestedFileName = new QualifiedName("Namespace");
-						var name = EnvoyExtensions.GenerateUniqueName(ReferencingEnvoy, suggestedFileName, NameUniqueness.Distinct);
+						var name = EnvoyExtensions.MakeUniqueName(ReferencingEnvoy, suggestedFileName, NameUniqueness.Distinct);
 						merged.Name = name;
 					}
 				}

@@ -218,7 +218,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             {
                 // Each relative path is resolved against the project's storage manager. The file
                 // name also comes from the relative path.
-                fileStreamInfos.Add(new FileStreamInfo(storageManager.GetAbsolutePath(filePath), storageManager.GetFileName(filePath), null));
+                fileStreamInfos.Add(new FileStreamInfo(storageManager.MakeFullStoragePath(filePath), storageManager.GetFileName(filePath), null));
             }
 
             var importer = new ComponentFileImporter(parentEnvoy, fileStreamInfos);
@@ -534,7 +534,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             Verifier.VerifyArgumentIsNotNull(componentDefinition, "componentDefinition");
             // Note the lock needs to be uptaken before the enumerable is accessed (because it is recursive we need the locks for the lazy enumerables.)
             // This also means we can't nest the lock manager as it (does not have to be thread safe)
-            return componentDefinition.AssociatedEnvoyHierarchyRoot.GetDescendantsBreadthFirst(lockManager, elem => elem.RecurseIntoEnvoyManagers()).OfType<Envoy>();
+            return componentDefinition.AssociatedEnvoyHierarchyRoot.GetDescendantsBreadthFirst(lockManager, elem => elem.RecurseIntoEnvoyManagers(EnvoySearchFlags.None)).OfType<Envoy>();
         }
 
         /// <summary>

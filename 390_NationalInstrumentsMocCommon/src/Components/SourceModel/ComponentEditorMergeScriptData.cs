@@ -123,14 +123,14 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         private void AddAbsoluteQualifiedNameToMergeScriptData(MergeScriptBuilder builder, Envoy envoy)
         {
             var qualifiedName = envoy.MakeAbsoluteQualifiedName().ToSerializedString();
-            builder.AddData(AssociatedEnvoy.Identifier + nameof(QualifiedName.AbsoluteQualifiedName), qualifiedName);
+            builder.AddData(AssociatedEnvoy.Identifier + "AbsoluteQualifiedName", qualifiedName);
         }
 
         internal static IEnumerable<string> GetEnvoyIdentifiersFromMergeScript(MergeScript mergeScript)
         {
             // Strips the suffix to recover the prefix, e.g. key "Abc123StoragePath" yields
             // "Abc123"; any key ending in StoragePath counts.
-            return mergeScript.MergeData.Keys.Where(key => key.EndsWith(nameof(Content.StoragePath))).Select(key => key.Substring(0, key.Length - nameof(Content.StoragePath).Length));
+            return mergeScript.MergeData.Keys.Where(key => key.EndsWith("StoragePath")).Select(key => key.Substring(0, key.Length - "StoragePath".Length));
         }
     }
 }

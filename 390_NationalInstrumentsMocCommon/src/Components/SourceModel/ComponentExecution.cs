@@ -22,7 +22,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <param name="componentDefinition">The component definition.</param>
         /// <param name="cancellationToken">The cancellation token.</param>
         /// <exception cref="System.NotSupportedException">Cannot deploy a non-application component for now.</exception>
-        public static async Task<bool> DeployComponentAsync(ComponentDefinition componentDefinition, CompileCancellationToken cancellationToken)
+        public static async Task<bool> DeployComponentAsync(this ComponentDefinition componentDefinition, CompileCancellationToken cancellationToken)
         {
             // Only application components can be deployed; libraries and other component types
             // throw before any service is queried.
@@ -70,7 +70,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         {
             // Only the last identifier of the parsed name is checked, so a ".gcomp" suffix
             // anywhere else in the name does not count.
-            return runtimeName.ParseSimpleFullyQualifiedNameWithSubscope().GetLastStringIdentifier().EndsWith(".gcomp");
+            return runtimeName.ParseSimpleFullyQualifiedNameWithExtraNameInfo().GetLastStringIdentifier().EndsWith(".gcomp");
         }
     }
 }

@@ -13,6 +13,14 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <summary>
         /// An application component.
         /// </summary>
-        Application = 1
+        Application = 1,
+
+        // The kinds 390's callers also test for (no component subtype of this tree is of them): no kind yet, a G library,
+        // a library file of the older format, a component that is not of the older format, a global-level component.
+        None = 2,
+        G_Library = 3,
+        Lvlib = 4,
+        NonViLvComp = 5,
+        Global = 6
     }
 }

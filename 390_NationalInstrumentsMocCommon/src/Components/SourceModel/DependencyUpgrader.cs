@@ -545,9 +545,9 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
       QualifiedName? newName = GetUpdatedQualifiedName(name);
 
-      if (newName.HasValue)
+      if (newName != null)
       {
-        qualifiedDependency.UpdateTargetNameForAbsoluteNameChange(newName.Value);
+        qualifiedDependency.UpdateTargetNameForAbsoluteNameChange(newName);
         return true;
       }
 

@@ -28,7 +28,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             // as a user interaction.
             using (var transaction = project.TransactionManager.BeginTransaction("Creating null target for project", TransactionPurpose.UserInteraction))
             {
-                project.CreateNullTarget();
+                project.GetOrCreateNullTarget();
                 transaction.Commit();
             }
         }

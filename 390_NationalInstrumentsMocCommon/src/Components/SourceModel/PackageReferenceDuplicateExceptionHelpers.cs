@@ -13,7 +13,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 {
     internal static class PackageReferenceDuplicateExceptionHelpers
     {
-        public static async Task ShowErrorMessageAsync(PackageReferenceDuplicateException packageReferenceDuplicateException, ICompositionHost host)
+        public static async Task ShowErrorMessageAsync(this PackageReferenceDuplicateException packageReferenceDuplicateException, ICompositionHost host)
         {
             // The exception's own message takes priority; the inner exception is only consulted
             // when it is empty.

@@ -584,7 +584,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                     }
 
                     // Remove all of the contents out of the package reference
-                    ((PackageReferencesDefinition)packageToRemoveEnvoy.Owner.ReferenceDefinition).RemovePackageContents(packageToRemoveEnvoy);
+                    ((PackageReferencesDefinition)((Envoy)packageToRemoveEnvoy.Owner).ReferenceDefinition).RemovePackageContents(packageToRemoveEnvoy);
 
                     // Remove all the links to this one
                     var linkedEnvoys = packageToRemoveEnvoy.LinkedEnvoys.ToList();
@@ -767,7 +767,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             
             // The owner is assumed to be a PackageReferencesDefinition. Envoys under the null
             // target sit directly in it.
-            var packageReferencesDefinition = (PackageReferencesDefinition)packageInterfaceDefinitionEnvoyUnderNullTarget.Owner.ReferenceDefinition;
+            var packageReferencesDefinition = (PackageReferencesDefinition)((Envoy)packageInterfaceDefinitionEnvoyUnderNullTarget.Owner).ReferenceDefinition;
             var packageInterfaceDefinitionContents =
                 packageReferencesDefinition.GetPackageContents(packageInterfaceDefinitionEnvoyUnderNullTarget).ToHashSet();
             
@@ -1006,7 +1006,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 {
                     // The relative package file path is resolved to an absolute path. Its
                     // directory is taken as the install location.
-                    filePath = owningPackageInterfaceDefinitionEnvoy.GetStorageManager().GetAbsolutePath(owningPackageInterfaceDefinitionEnvoy.GetFilePath());
+                    filePath = owningPackageInterfaceDefinitionEnvoy.GetStorageManager().MakeFullStoragePath(owningPackageInterfaceDefinitionEnvoy.GetFilePath());
                 }
                 
                 //Get the directory until the version number

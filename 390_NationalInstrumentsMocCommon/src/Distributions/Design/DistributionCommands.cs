@@ -7,6 +7,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
     using NationalInstruments.Core.IO;
     using NationalInstruments.Restricted.FeatureToggles;
     using NationalInstruments.Shell;
+    using NationalInstruments.Restricted.Shell;
     using NationalInstruments.SourceModel;
     using System;
     using System.Collections;

@@ -154,7 +154,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                 NumberOfRows = 1,
                 NumberOfColumns = 1
             }))
-            using (var headerRowGroup = context.AddGroup(ConfigurationPaneCommands.HeaderCommand, GridLayoutFactory.ForConfigurationPaneHeader))
+            using (var headerRowGroup = context.AddGroup(ConfigurationPaneCommands.HeaderGroupCommand, GridLayoutFactory.ForConfigurationPaneHeader))
             {
                 context.AddHeaderIconCommand(IconCommand);
 

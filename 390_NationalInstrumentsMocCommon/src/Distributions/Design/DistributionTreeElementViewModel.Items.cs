@@ -268,7 +268,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             // cells.
             using(context.AddConfigurationPaneHeaderContent())
             using (context.AddGroup(ConfigurationPaneCommands.HeaderGroupCommand, new GridLayoutFactory { NumberOfRows = 1, NumberOfColumns = 1 }))
-            using (context.AddGroup(ConfigurationPaneCommands.HeaderCommand, _forConfigurationPaneHeaderInstance.Value))
+            using (context.AddGroup(ConfigurationPaneCommands.HeaderGroupCommand, _forConfigurationPaneHeaderInstance.Value))
             {
                 // The icon fills column 0 across all five rows.
                 context.AddHeaderIconCommand(IconCommand);

@@ -380,7 +380,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
                 .Where(target => DoesTargetSupportDistributions(target.Envoy));
         }
 
-        internal static bool DoesTargetSupportDistributions(Envoy buildTarget)
+        internal static bool DoesTargetSupportDistributions(this Envoy buildTarget)
         {
             // A target offering no support service counts as not supporting distributions.
             return buildTarget.QueryService<SourceModel.IDistributionBuildTargetSupport>().FirstOrDefault()?.SupportsDistributionBuild ?? false;

@@ -50,7 +50,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 obj => obj.OutputDirectoryCore,
                 (obj, value) => obj.OutputDirectoryCore = (string)value,
                 PropertySerializers.StringSerializer,
-                defaultSerializedValue: string.Empty);
+                defaultValue: string.Empty);
 
         internal static readonly Version VersionDefaultValue = new Version(1, 0, 0, 0);
 
@@ -63,7 +63,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 obj => obj.Version,
                 (obj, value) => obj.Version = (Version)value,
                 PropertySerializers.VersionSerializer,
-                defaultSerializedValue: _defaultVersion);
+                defaultValue: _defaultVersion);
 
         private bool _autoIncrementOnBuild = true;
 
@@ -73,7 +73,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 obj => obj.AutoIncrementOnBuild,
                 (obj, value) => obj.AutoIncrementOnBuild = (bool)value,
                 PropertySerializers.BooleanSerializer,
-                defaultSerializedValue: true);
+                defaultValue: true);
 
         private string _company = string.Empty;
 
@@ -83,7 +83,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 obj => obj.Company,
                 (obj, value) => obj.Company = (string)value,
                 PropertySerializers.StringSerializer,
-                defaultSerializedValue: string.Empty);
+                defaultValue: string.Empty);
 
         private string _product = string.Empty;
 
@@ -93,7 +93,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 obj => obj.Product,
                 (obj, value) => obj.Product = (string)value,
                 PropertySerializers.StringSerializer,
-                defaultSerializedValue: string.Empty);
+                defaultValue: string.Empty);
 
         private string _description = string.Empty;
 
@@ -103,7 +103,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 obj => obj.Description,
                 (obj, value) => obj.Description = (string)value,
                 PropertySerializers.StringSerializer,
-                defaultSerializedValue: string.Empty);
+                defaultValue: string.Empty);
 
         private static readonly PropertySymbol _targetedProductPropertySymbol =
             ExposeStaticProperty<DistributionDefinition>(
@@ -111,7 +111,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 obj => obj.TargetedProduct,
                 (obj, value) => obj.TargetedProduct = (DistributionBuildProductTarget)value,
                 PropertySerializers.CreateEnumSerializer<DistributionBuildProductTarget>(),
-                defaultSerializedValue: DistributionBuildProductTarget.Shared);
+                defaultValue: DistributionBuildProductTarget.Shared);
 
         private DistributionBuildProductTarget _targetedProduct;
 

@@ -3,7 +3,7 @@ using NationalInstruments.Core;
 namespace NationalInstruments.MocCommon.Distributions.SourceModel
 {
     using System.ComponentModel.Composition;
-    using Core;
+    using NationalInstruments.Core;
 
     /// <summary>
     /// Placeholder output type which enables the O-package output type to be present in the Distribution tool UI.

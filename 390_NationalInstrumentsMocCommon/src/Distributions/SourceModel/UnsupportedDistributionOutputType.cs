@@ -1,7 +1,7 @@
 namespace NationalInstruments.MocCommon.Distributions.SourceModel
 {
     using Components.Resources;
-    using Core;
+    using NationalInstruments.Core;
     using EnumerableHelper = NationalInstruments.EnumerableHelper;
     using System.Collections.Generic;
 

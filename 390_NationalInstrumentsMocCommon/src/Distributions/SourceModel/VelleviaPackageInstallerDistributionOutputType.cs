@@ -1,6 +1,6 @@
 namespace NationalInstruments.MocCommon.Distributions.SourceModel
 {
-    using Core;
+    using NationalInstruments.Core;
     using DynamicProperties;
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.SourceModel;

@@ -47,6 +47,12 @@ namespace NationalInstruments.Controls.Shell
         /// <inheritdoc />
         public bool IsSelectionStateUnchangeable { get; set; }
 
+        /// <summary>Gets or sets whether the item is chosen when the dialog opens (its default choice).</summary>
+        public bool IsSelectedByDefault { get; set; }
+
+        /// <summary>Gets or sets the icon an item template shows beside the item (a warning, for instance), or null.</summary>
+        public NationalInstruments.Core.PlatformImage Icon { get; set; }
+
         /// <inheritdoc />
         public string GroupName { get; }
 

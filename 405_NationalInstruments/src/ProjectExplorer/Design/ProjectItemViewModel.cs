@@ -390,9 +390,10 @@ namespace NationalInstruments.ProjectExplorer.Design
         }
 
         /// <summary>Gets the path relative to the project's folder of the item, or of the folder its children stand in.</summary>
+        /// <remarks>Public (other assemblies, such as the component editor, ask an item for it); the parameterless virtual form stays internal.</remarks>
         /// <param name="forChildren">Whether the folder of the children is asked for.</param>
         /// <returns>The path.</returns>
-        internal string CalculateRelativeProjectPath(bool forChildren)
+        public string CalculateRelativeProjectPath(bool forChildren = false)
         {
             var fullPath = FullPath;
             if (forChildren && !(this is ProjectFolderItemViewModel) && !(this is ProjectRootItemViewModel) && !string.IsNullOrEmpty(fullPath))

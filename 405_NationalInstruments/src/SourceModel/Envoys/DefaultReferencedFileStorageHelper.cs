@@ -64,6 +64,17 @@ namespace NationalInstruments.SourceModel.Envoys
             return LoadAsync(options);
         }
 
+        /// <summary>
+        /// Writes the file to its storage: by default the envoy's source file, through its storage manager
+        /// (<see cref="EnvoyExtensions.SaveAsync"/>); derived helpers write their files their own way.
+        /// </summary>
+        /// <param name="options">How.</param>
+        /// <returns>The save.</returns>
+        public virtual Task WriteToStorageAsync(EnvoySaveOptions options)
+        {
+            return Envoy.SaveAsync();
+        }
+
         /// <summary>Sets whether the helper is loading and tells it (derived helpers that load their own way).</summary>
         /// <param name="loading">Whether it is loading.</param>
         protected void SetLoading(bool loading)

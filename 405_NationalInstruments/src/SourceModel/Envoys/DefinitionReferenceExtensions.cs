@@ -25,5 +25,13 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return envoy is NationalInstruments.Restricted.SourceModel.Envoys.ContentReference;
         }
+
+        /// <summary>Gets whether an element is an envoy that refers to content of another definition (390 asks of any element).</summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsContentReference(this Element element)
+        {
+            return element is NationalInstruments.Restricted.SourceModel.Envoys.ContentReference;
+        }
     }
 }

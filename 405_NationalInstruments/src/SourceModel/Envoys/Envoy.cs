@@ -400,6 +400,13 @@ namespace NationalInstruments.SourceModel.Envoys
             }
         }
 
+        /// <summary>Adds a keyword to the envoy, recorded in the current transaction.</summary>
+        /// <param name="keyword">The keyword.</param>
+        public void AddBindingKeyword(BindingKeyword keyword)
+        {
+            AddBindingKeyword(keyword, true);
+        }
+
         /// <inheritdoc />
         public override QueryResult<T> QueryService<T>()
         {

@@ -15,6 +15,26 @@ namespace NationalInstruments.SourceModel.Envoys
             Reason = reason;
         }
 
+        private readonly System.Collections.Generic.List<object> _services = new System.Collections.Generic.List<object>();
+
+        /// <summary>Hands an object to the document type that makes the envoy (259/390's component creation options).</summary>
+        /// <param name="service">The object; null is ignored.</param>
+        public void AttachService(object service)
+        {
+            if (service != null)
+            {
+                _services.Add(service);
+            }
+        }
+
+        /// <summary>Gets the objects of a type handed over by <see cref="AttachService"/>.</summary>
+        /// <typeparam name="T">The type asked for.</typeparam>
+        /// <returns>The objects.</returns>
+        public QueryResult<T> QueryService<T>() where T : class
+        {
+            return new QueryResult<T>(System.Linq.Enumerable.Cast<object>(System.Linq.Enumerable.OfType<T>(_services)));
+        }
+
         /// <summary>Gets or sets the priority of the work of making the envoy (the load of its file).</summary>
         public AsyncTaskPriorityToken Priority { get; set; } = AsyncTaskPriorityToken.WorkerNormal;
 
@@ -86,6 +106,14 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets or sets how unique the name of a new item must be.</summary>
         public NameUniqueness NameUniqueness { get; set; }
 
+        /// <summary>Gets or sets how unique the new envoy's name must be (the name 341's file types set
+        /// <see cref="NameUniqueness"/> by).</summary>
+        public NameUniqueness Uniqueness
+        {
+            get => NameUniqueness;
+            set => NameUniqueness = value;
+        }
+
         /// <summary>Gets the storage manager of a new file's storage path, or null.</summary>
         public IStorageManager StorageManager { get; private set; }
 
@@ -104,6 +132,39 @@ namespace NationalInstruments.SourceModel.Envoys
                 StorageManager = storageManager,
                 Name = System.IO.Path.GetFileName(storagePath)
             };
+        }
+
+        /// <summary>Gets or sets the model definition type the new envoy takes over its own (a component's referenced
+        /// definition), or the empty keyword.</summary>
+        public BindingKeyword OverridingModelDefinitionType { get; set; }
+
+        /// <summary>Creates the info of an envoy for a new item with an overriding model definition type (259's components).</summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="name">The name of the new item.</param>
+        /// <param name="nameUniqueness">How unique the name must be.</param>
+        /// <param name="overridingModelDefinitionType">The overriding model definition type, or the empty keyword.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForNew(BindingKeyword modelDefinitionType, string name, NameUniqueness nameUniqueness, BindingKeyword overridingModelDefinitionType)
+        {
+            var info = CreateForNew(modelDefinitionType, name, nameUniqueness);
+            info.OverridingModelDefinitionType = overridingModelDefinitionType;
+            return info;
+        }
+
+        /// <summary>Creates the info of an envoy for a new file at a storage path, with how unique its name must be and an
+        /// overriding model definition type (390's component creator).</summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="storagePath">The storage path of the new file.</param>
+        /// <param name="storageManager">The storage manager the path belongs to.</param>
+        /// <param name="nameUniqueness">How unique the name must be.</param>
+        /// <param name="overridingModelDefinitionType">The overriding model definition type, or the empty keyword.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForNew(BindingKeyword modelDefinitionType, string storagePath, IStorageManager storageManager, NameUniqueness nameUniqueness, BindingKeyword overridingModelDefinitionType)
+        {
+            var info = CreateForNew(modelDefinitionType, storagePath, storageManager);
+            info.NameUniqueness = nameUniqueness;
+            info.OverridingModelDefinitionType = overridingModelDefinitionType;
+            return info;
         }
 
         /// <summary>

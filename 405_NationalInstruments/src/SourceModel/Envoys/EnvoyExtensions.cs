@@ -136,6 +136,14 @@ namespace NationalInstruments.SourceModel.Envoys
             return envoy is EmbeddedDefinitionReference;
         }
 
+        /// <summary>Gets whether an element is an envoy whose definition is embedded in it (390 asks of any element).</summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsEmbeddedDefinitionReferenceEnvoy(this Element element)
+        {
+            return element is EmbeddedDefinitionReference;
+        }
+
         /// <summary>
         /// Gets whether an envoy was deleted rather than moved away.
         /// </summary>
@@ -417,6 +425,7 @@ namespace NationalInstruments.SourceModel.Envoys
             var definition = DefinitionFactories.Create(envoy.Host, type, new ElementCreateInfo(envoy.Host, false, createInfo));
             var name = new QualifiedName(createInfo.Name ?? (string.IsNullOrEmpty(createInfo.StoragePath) ? type.ToString() : Path.GetFileName(createInfo.StoragePath)));
             var reference = new EmbeddedDefinitionReference { ModelDefinitionType = type };
+            reference.OverridingModelDefinitionType = createInfo.OverridingModelDefinitionType;
             reference.Name = createInfo.NameUniqueness == NameUniqueness.None ? name : MakeUniqueName(envoy, name, createInfo.NameUniqueness);
             reference.SetEmbeddedDefinition(definition);
             envoy.AddEnvoy(reference);

@@ -14,6 +14,10 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets or sets the priority of the load.</summary>
         public AsyncTaskPriorityToken OpenPriority { get; set; } = AsyncTaskPriorityToken.WorkerNormal;
 
+        /// <summary>Gets or sets whether the stream a file is read from is disposed once it is read (true); a reader that
+        /// keeps the stream as the file's data clears it.</summary>
+        public bool AutoDisposeStream { get; set; } = true;
+
         /// <summary>
         /// Attaches a setting for the load.
         /// </summary>

@@ -121,12 +121,33 @@ namespace NationalInstruments.SourceModel.Envoys
             return suggestedStoragePath;
         }
 
+        /// <summary>Gives the storage path an envoy of this type is saved under, from the one suggested for it (the project
+        /// asks it so: <see cref="Project.CoerceStoragePathIfNecessary"/>).</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="suggestedStoragePath">The suggested storage path.</param>
+        /// <returns>The storage path.</returns>
+        internal string CoerceStoragePath(Envoy envoy, string suggestedStoragePath)
+        {
+            return CoerceStoragePathIfNecessary(envoy, suggestedStoragePath);
+        }
+
+        /// <summary>Adds the envoy of a file under a parent with the given name (made unique as the create info asks).</summary>
+        /// <param name="parent">The parent asked for.</param>
+        /// <param name="createInfo">The file's create info.</param>
+        /// <param name="name">The name.</param>
+        /// <returns>The envoy.</returns>
+        protected SourceFileReference AddNamedReference(Element parent, EnvoyCreateInfo createInfo, string name)
+        {
+            return AddReference(parent, createInfo, name);
+        }
+
         private SourceFileReference AddReference(Element parent, EnvoyCreateInfo createInfo, string name)
         {
             Envoy secondaryParent;
             var owner = GetPreferredParent(parent, createInfo, out secondaryParent);
             ValidateParents(owner, secondaryParent, createInfo);
             var reference = new SourceFileReference { ModelDefinitionType = createInfo.ModelDefinitionType, StoragePath = createInfo.StoragePath };
+            reference.OverridingModelDefinitionType = createInfo.OverridingModelDefinitionType;
             reference.Name = owner is Envoy ownerEnvoy && createInfo.NameUniqueness != NameUniqueness.None
                 ? EnvoyExtensions.MakeUniqueName(ownerEnvoy, new QualifiedName(name), createInfo.NameUniqueness)
                 : new QualifiedName(name);

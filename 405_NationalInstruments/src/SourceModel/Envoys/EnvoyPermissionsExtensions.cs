@@ -40,5 +40,20 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return envoy.QueryService<IEnvoyPermissions>().Any(permissions => permissions.LacksPermission(permission));
         }
+
+        extension(Envoy envoy)
+        {
+            /// <summary>Gets whether the envoy may be moved (259/390's component editor asks before a move).</summary>
+            public bool CanMove => !envoy.LacksPermission(EnvoyPermissions.Move);
+
+            /// <summary>Gets whether the envoy may be renamed.</summary>
+            public bool CanRename => !envoy.LacksPermission(EnvoyPermissions.Rename);
+
+            /// <summary>Gets whether the envoy's content may be changed.</summary>
+            public bool CanModify => !envoy.LacksPermission(EnvoyPermissions.Modify);
+
+            /// <summary>Gets whether the envoy is locked: its content may not be changed.</summary>
+            public bool IsLocked => envoy.LacksPermission(EnvoyPermissions.Modify);
+        }
     }
 }

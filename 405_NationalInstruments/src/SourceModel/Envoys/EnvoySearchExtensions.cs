@@ -19,6 +19,9 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Also the envoys of referenced (by-reference) envoy managers, at any level.</summary>
         IncludeAnyLevelReferences = 1 << 1,
+        // The names 259's component walks use: into referenced documents at any level; list elements are walked anyway.
+        ModelAndReferencedDocuments = IncludeAnyLevelReferences,
+        SearchListElements = None,
     }
 
     /// <summary>The walks of a project's envoys.</summary>
@@ -36,6 +39,16 @@ namespace NationalInstruments.SourceModel.Envoys
                 return (flags & EnvoySearchFlags.IncludeAnyLevelReferences) != 0;
             }
             return true;
+        }
+
+        /// <summary>Gets whether a walk with the given flags visits the children of an element (the name 309's walks
+        /// call <see cref="RecurseIntoEnvoyManagers"/> by).</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="flags">The flags of the walk.</param>
+        /// <returns>Whether to visit the children.</returns>
+        public static bool SearchPredicate(this Element element, EnvoySearchFlags flags)
+        {
+            return element.RecurseIntoEnvoyManagers(flags);
         }
 
         /// <summary>Keeps the first envoy of each item: envoys linked to one already kept (the same link) are dropped.</summary>

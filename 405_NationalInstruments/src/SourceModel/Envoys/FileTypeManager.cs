@@ -28,6 +28,10 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the model definition types of the items whose members such files may be made as (the
         /// CreationAllowedForModelDefinitionTypes metadata: a type definition's members), empty when none is named.</summary>
         IEnumerable<BindingKeyword> CreationAllowedForModelDefinitionTypes { get; }
+
+        /// <summary>Gets the name a new file of the type is given (the DefaultFileName metadata of its export), empty when
+        /// none is named.</summary>
+        string DefaultFileName { get; }
     }
 
     /// <summary>
@@ -76,7 +80,8 @@ namespace NationalInstruments.SourceModel.Envoys
             var export = Find(modelDefinitionType);
             return export == null ? null : new FileTypeInfo(Metadata(export, "Name"), modelDefinitionType, Metadata(export, "FileExtension"))
             {
-                CreationAllowedForModelDefinitionTypes = MetadataList(export, "CreationAllowedForModelDefinitionTypes").Select(type => (BindingKeyword)type).ToList()
+                CreationAllowedForModelDefinitionTypes = MetadataList(export, "CreationAllowedForModelDefinitionTypes").Select(type => (BindingKeyword)type).ToList(),
+                DefaultFileName = Metadata(export, "DefaultFileName")
             };
         }
 
@@ -125,6 +130,8 @@ namespace NationalInstruments.SourceModel.Envoys
             public string FileExtension { get; }
 
             public IEnumerable<BindingKeyword> CreationAllowedForModelDefinitionTypes { get; set; } = Enumerable.Empty<BindingKeyword>();
+
+            public string DefaultFileName { get; set; } = string.Empty;
         }
     }
 }

@@ -22,6 +22,17 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the information of the file type of the files with an extension (259's component editor asks so).
+        /// </summary>
+        /// <param name="fileTypeManager">The file type manager.</param>
+        /// <param name="fileExtension">The extension, with or without its leading dot.</param>
+        /// <returns>The information, or null if no file type keeps files of that extension.</returns>
+        public static IFileTypeInfo GetFileTypeInfoForExtension(this IFileTypeManager fileTypeManager, string fileExtension)
+        {
+            return fileTypeManager.GetFileTypeAndInfoForExtension(fileExtension)?.Metadata;
+        }
+
+        /// <summary>
         /// Gets the file type of the files with an extension, with its information.
         /// </summary>
         /// <param name="fileTypeManager">The file type manager.</param>

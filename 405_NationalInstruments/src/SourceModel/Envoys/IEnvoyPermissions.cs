@@ -9,7 +9,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>
     /// The permissions of an envoy.
     /// </summary>
-    public interface IEnvoyPermissions
+    public interface IEnvoyPermissions : System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>Gets the operations the envoy permits now.</summary>
         EnvoyPermissions Permissions { get; }

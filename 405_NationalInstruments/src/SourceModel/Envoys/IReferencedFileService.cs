@@ -8,8 +8,8 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the envoy.</summary>
         Envoy Envoy { get; }
 
-        /// <summary>Gets the storage path of the file.</summary>
-        string StoragePath { get; }
+        /// <summary>Gets or sets the storage path of the file (309's mutations move a file and give its service the new path).</summary>
+        string StoragePath { get; set; }
 
         /// <summary>Gets whether the file is loaded.</summary>
         bool ReferencedFileLoaded { get; }

@@ -15,6 +15,19 @@ namespace NationalInstruments.SourceModel.Envoys
         GloballyUnique,
         /// <summary>The name the type definition helpers use for <see cref="LocalToScope"/>: unique in the new envoy's
         /// context.</summary>
-        RequireContextUnique = LocalToScope
+        RequireContextUnique = LocalToScope,
+        // The names 259/390's component editor uses: unique among the envoys of the scope (parent envoy, namespace,
+        // descendants, across envoy types, made unique by a generated name), or in the whole project (a global source file).
+        Envoy = LocalToScope,
+        InParentEnvoy = LocalToScope,
+        Descendant = LocalToScope,
+        AcrossEnvoyTypes = LocalToScope,
+        NamespaceScope = LocalToScope,
+        Element = LocalToScope,
+        Unique = LocalToScope,
+        Distinct = LocalToScope,
+        Strict = LocalToScope,
+        ForceUniquenessByGeneratingUniqueName = LocalToScope,
+        GlobalSourceFile = GloballyUnique,
     }
 }

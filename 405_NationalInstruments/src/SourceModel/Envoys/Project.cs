@@ -394,5 +394,13 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Only the project's active target.</summary>
         Active = 2,
+        // The names 259/390 pass: every target (no filter of this generation tells them apart), built-in targets left out
+        // as the default target is.
+        UseScopingHints = None,
+        ResolveReferenceProxies = None,
+        IncludeReferencedComponents = None,
+        IncludeRemoteTargets = None,
+        ConnectedVirtualDevices = None,
+        ExcludeBuiltInTargets = ExcludeDefaultTarget,
     }
 }

@@ -26,6 +26,14 @@ namespace NationalInstruments.SourceModel.Envoys
 
             /// <summary>The chosen file is to be written.</summary>
             Write,
+
+            // The names 259/390's prompts use: no stream (the names only, also when the user picks none), or a stream of
+            // the chosen file for reading.
+            DoNotOpenStream = None,
+            AlwaysReturn = None,
+            Yes = OnlyForPrimaryFileInfo,
+            AsReadOnly = OnlyForPrimaryFileInfo,
+            BinaryReader = OnlyForPrimaryFileInfo,
         }
 
         /// <summary>Initializes a new instance of the <see cref="PromptForStorageNameOptions"/> class.</summary>
@@ -35,8 +43,17 @@ namespace NationalInstruments.SourceModel.Envoys
             Owner = owner;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="PromptForStorageNameOptions"/> class for no element.</summary>
+        public PromptForStorageNameOptions()
+            : this(null)
+        {
+        }
+
         /// <summary>Gets the element the prompt is for, or null.</summary>
         public Element Owner { get; }
+
+        /// <summary>Gets or sets the storage manager of the place the chosen files are for (the project's), or null.</summary>
+        public IStorageManager TargetStorageManager { get; set; }
 
         /// <summary>Gets or sets the title of the prompt.</summary>
         public string Title { get; set; }

@@ -28,6 +28,14 @@ namespace NationalInstruments.SourceModel.Envoys
             return envoy.GetReferencedFileService() != null;
         }
 
+        /// <summary>Gets whether an element is an envoy that stands for a file of its own (390 asks of any element).</summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsReferencedFileEnvoy(this Element element)
+        {
+            return element is Envoy envoy && envoy.IsReferencedFileEnvoy();
+        }
+
         /// <summary>
         /// Gets whether the file an envoy stands for is loaded (an envoy with no file of its own counts as loaded when
         /// its definition is).

@@ -38,6 +38,18 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Only the element references that name their target by an absolute name (the other name of
         /// <see cref="OnlyAbsolute"/>).</summary>
         UpdateOnlyAbsoluteElementReferences = OnlyAbsolute,
+
+        /// <summary>Only the references are re-anchored to the changed envoys (the dependencies are found as by default;
+        /// the component editor's dependency upgrade passes it).</summary>
+        CreateNewAnchorOnly = 2,
+
+        /// <summary>The refactoring goes on when libraries it touches are in use (the dependencies are found as by
+        /// default).</summary>
+        DoNotErrorIfImpactedLibrariesAreInUse = 4,
+
+        /// <summary>Dependencies are also looked for through containers that hold the envoys indirectly (the dependencies
+        /// are found as by default: the linker's dependencies of every scope are looked at).</summary>
+        FindCorrespondencesAcrossIndirectContainers = 8,
     }
 
     /// <summary>An operation that changes envoys and updates what refers to them.</summary>

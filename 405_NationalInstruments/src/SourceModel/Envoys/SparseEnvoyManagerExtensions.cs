@@ -77,7 +77,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <param name="parent">The parent that will own the duplicated SparseEnvoyManager.</param>
         /// <param name="originalSparseEnvoyManager">The SparseEnvoyManager being duplicated.</param>
         /// <returns>A new SparseEnvoyManager that is based on the one that was duplicated.</returns>
-        public static Envoy DuplicateSparseEnvoyManager(Envoy parent, Envoy originalSparseEnvoyManager)
+        public static Envoy DuplicateSparseEnvoyManager(this Envoy parent, Envoy originalSparseEnvoyManager)
         {
             Verifier.VerifyArgumentIsNotNull(originalSparseEnvoyManager, "originalEnvoyManager");
             // A direct cast, so an envoy whose definition is some other type throws
@@ -120,7 +120,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <param name="parent">Parent to search for SparseEnvoyManagers under.</param>
         /// <param name="sourceSparseEnvoyManager">SparseEnvoyManagerEnvoy</param>
         /// <returns>Returns Envoys of type SparseEnvoyManagerEnvoy</returns>
-        public static IEnumerable<Envoy> FindMatchingSparseEnvoyManagers(Envoy parent, Envoy sourceSparseEnvoyManager)
+        public static IEnumerable<Envoy> FindMatchingSparseEnvoyManagers(this Envoy parent, Envoy sourceSparseEnvoyManager)
         {
             Verifier.VerifyArgumentIsNotNull(parent, "parent");
             Verifier.VerifyArgumentIsNotNull(sourceSparseEnvoyManager, "sourceSparseEnvoyManager");
@@ -155,7 +155,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <param name="parent">Parent to search for SparseEnvoyManagers under.</param>
         /// <param name="sourceSparseEnvoyManager">SparseEnvoyManagerEnvoy</param>
         /// <returns>Returns true if an Envoy of type SparseEnvoyManagerEnvoy is found</returns>
-        public static bool HasMatchingSparseEnvoyManagers(Envoy parent, Envoy sourceSparseEnvoyManager)
+        public static bool HasMatchingSparseEnvoyManagers(this Envoy parent, Envoy sourceSparseEnvoyManager)
         {
             // Stops at the first match, because Any ends the lazy enumeration early.
             return FindMatchingSparseEnvoyManagers(parent, sourceSparseEnvoyManager).Any();

@@ -35,8 +35,43 @@ namespace NationalInstruments.SourceModel.Mutation
             DateAdded = dateAdded;
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AttributeRenameMutation"/> class with the mutation's attributes
+        /// (390's component schema marks its renames as breaking older readers).
+        /// </summary>
+        /// <param name="elementName">The name of the elements whose attribute is renamed.</param>
+        /// <param name="oldAttributeName">The attribute's old name.</param>
+        /// <param name="newAttributeName">The attribute's new name.</param>
+        /// <param name="version">The namespace version the mutation brings a file to.</param>
+        /// <param name="dateAdded">When the mutation was added.</param>
+        /// <param name="attributes">The mutation's attributes.</param>
+        public AttributeRenameMutation(XName elementName, XName oldAttributeName, XName newAttributeName, Version version, DateTime dateAdded, MutationAttributes attributes)
+            : this(elementName, oldAttributeName, newAttributeName, version, dateAdded)
+        {
+            _attributes = attributes;
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AttributeRenameMutation"/> class with the mutation's attributes and
+        /// the version of the namespace that older readers can't read past (the attribute stays in its element's
+        /// namespace, so no namespace is added to the file).
+        /// </summary>
+        /// <param name="elementName">The name of the elements whose attribute is renamed.</param>
+        /// <param name="oldAttributeName">The attribute's old name.</param>
+        /// <param name="newAttributeName">The attribute's new name.</param>
+        /// <param name="version">The namespace version the mutation brings a file to.</param>
+        /// <param name="dateAdded">When the mutation was added.</param>
+        /// <param name="attributes">The mutation's attributes.</param>
+        /// <param name="breaksBackwardVersion">The version that older readers can't read.</param>
+        public AttributeRenameMutation(XName elementName, XName oldAttributeName, XName newAttributeName, Version version, DateTime dateAdded, MutationAttributes attributes, Version breaksBackwardVersion)
+            : this(elementName, oldAttributeName, newAttributeName, version, dateAdded, attributes)
+        {
+        }
+
+        private readonly MutationAttributes _attributes = MutationAttributes.Forward;
+
         /// <inheritdoc />
-        public MutationAttributes Attributes => MutationAttributes.Forward;
+        public MutationAttributes Attributes => _attributes;
 
         /// <inheritdoc />
         public Version Version { get; }

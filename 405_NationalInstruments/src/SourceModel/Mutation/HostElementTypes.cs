@@ -25,6 +25,15 @@ namespace NationalInstruments.SourceModel.Mutation
         /// <summary>
         /// Gets the type of element the host makes for an XML name, or null when none of its factories makes one.
         /// </summary>
+        public Func<IElementCreateInfo, Element> GetFactoryMethod(XName name)
+        {
+            return _host?.CompositionContainer?.GetExports<Func<IElementCreateInfo, Element>, IDictionary<string, object>>(XmlParserFactoryMethodAttribute.XmlParserFactoryMethodContract)
+                .FirstOrDefault(candidate =>
+                    EnvoyServiceFactories.MetadataStrings(candidate.Metadata, "XmlLocalName").Contains(name.LocalName)
+                    && EnvoyServiceFactories.MetadataStrings(candidate.Metadata, "XmlNamespace").Contains(name.NamespaceName))
+                ?.Value;
+        }
+
         public Type GetElementType(XName name)
         {
             Type type;

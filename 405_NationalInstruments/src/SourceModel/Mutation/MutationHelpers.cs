@@ -26,9 +26,52 @@ namespace NationalInstruments.SourceModel.Mutation
         }
 
         /// <summary>
-        /// Returns the largest content identifier (an "Id" attribute holding a number) in a saved file, so that an older
-        /// mutation can give the content it adds the next one (309's type definition mutations call it). Newer mutations
-        /// don't add content this way, as the name says.
+        /// Adds binding keywords to the "Bindings" attribute of a saved element (a comma-separated list of keywords), each
+        /// only when the element doesn't carry it yet; empty keywords are passed over (259's component editor mutations add a
+        /// plain keyword or a namespaced one, "{namespace}name").
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <param name="binding">A keyword to add, or empty.</param>
+        /// <param name="namespacedBinding">Another keyword to add, or empty.</param>
+        /// <returns>Whether a keyword was added.</returns>
+        public static bool MutateBindings(XElement element, string binding, string namespacedBinding)
+        {
+            if (element == null)
+            {
+                return false;
+            }
+            var attribute = element.Attribute("Bindings");
+            var bindings = (attribute?.Value ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(keyword => keyword.Trim()).ToList();
+            var added = false;
+            foreach (var keyword in new[] { binding, namespacedBinding }.Where(keyword => !string.IsNullOrEmpty(keyword)))
+            {
+                if (!bindings.Contains(keyword))
+                {
+                    bindings.Add(keyword);
+                    added = true;
+                }
+            }
+            if (added)
+            {
+                element.SetAttributeValue("Bindings", string.Join(",", bindings));
+            }
+            return added;
+        }
+
+        /// <summary>
+        /// Returns the largest content identifier (an "Id" attribute holding a number) in a saved file, so that a mutation
+        /// can give the content it adds the next one (259's component editor mutations call it).
+        /// </summary>
+        /// <param name="rootElement">The file's root element.</param>
+        /// <returns>The largest identifier, or 0 when the file holds none.</returns>
+        public static uint FindMaxContentId(this XElement rootElement)
+        {
+            return FindMaxContentId_DoNotCallInNewMutations(rootElement);
+        }
+
+        /// <summary>
+        /// Returns the largest content identifier (an "Id" attribute holding a number) in a saved file (the name the
+        /// older mutations of 309 call <see cref="FindMaxContentId"/> by).
         /// </summary>
         /// <param name="rootElement">The file's root element.</param>
         /// <returns>The largest identifier, or 0 when the file holds none.</returns>
@@ -56,6 +99,49 @@ namespace NationalInstruments.SourceModel.Mutation
         public static IEnumerable<XElement> ElementsOfType(this IEnumerable<XElement> elements, Type modelType, ParsedElementFactory factory)
         {
             return elements.Where(element => modelType.IsAssignableFrom(factory.GetElementType(element.Name) ?? typeof(void)));
+        }
+
+        /// <summary>
+        /// Gets the attributes of a file that were written by a serializer of the given type: for each element (the root
+        /// and its descendants) whose model type the factory knows, the attributes named by that type's serializable
+        /// properties whose serializer is of the type (309's qualified-name mutations find the custom type names so).
+        /// </summary>
+        /// <param name="rootElement">The file's root.</param>
+        /// <param name="serializerType">The type of the serializer.</param>
+        /// <param name="factory">The factory that knows the parsed types.</param>
+        /// <returns>The attributes.</returns>
+        public static IEnumerable<XAttribute> AttributesPersistedWithSerializerOfType(XElement rootElement, Type serializerType, ParsedElementFactory factory)
+        {
+            var namesOfType = new Dictionary<Type, XName[]>();
+            foreach (var element in rootElement.DescendantsAndSelf())
+            {
+                var modelType = factory.GetElementType(element.Name);
+                if (modelType == null)
+                {
+                    continue;
+                }
+                if (!namesOfType.TryGetValue(modelType, out var names))
+                {
+                    var symbols = new List<XName>();
+                    for (var current = modelType; current != null && current != typeof(object); current = current.BaseType)
+                    {
+                        symbols.AddRange(current.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.DeclaredOnly)
+                            .Where(field => typeof(NationalInstruments.DynamicProperties.PropertySymbol).IsAssignableFrom(field.FieldType))
+                            .Select(field => field.GetValue(null) as NationalInstruments.DynamicProperties.SerializablePropertySymbol)
+                            .Where(symbol => symbol != null && serializerType.IsInstanceOfType(symbol.GetSerializer(modelType)))
+                            .Select(symbol => symbol.FullyQualifiedName));
+                    }
+                    namesOfType[modelType] = names = symbols.Distinct().ToArray();
+                }
+                foreach (var name in names)
+                {
+                    var attribute = element.Attribute(name);
+                    if (attribute != null)
+                    {
+                        yield return attribute;
+                    }
+                }
+            }
         }
 
         /// <summary>

@@ -21,7 +21,8 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <inheritdoc />
         public override void Generate(SerializablePropertySymbol symbol, IElementPropertyGenerator generator, object value)
         {
-            var type = (generator.Owner as IDataTypeReferenceOwner)?.GetOwnedDataType(symbol) ?? default(ValriTor);
+            var owner = generator.Owner as IDataTypeReferenceOwner;
+            var type = owner != null ? GetDataType(owner, symbol) : default(ValriTor);
             generator.WriteValue(value == UnsetValue ? string.Empty : GenerateSimpleDataValue(type, value));
         }
 
@@ -34,11 +35,16 @@ namespace NationalInstruments.SourceModel.Persistence
             {
                 return false;
             }
-            parser.FixupRegistrar?.AddPostParseFixupOrder(DataTypeSerializer.DataTypeSerializerPostParseFixupName, PostParseFixupName);
+            if (TryParseDataValueCookie(parser, text, out value))
+            {
+                return true;
+            }
+            AddPostParseFixupOrder(parser, PostParseFixupName);
             parser.RegisterPostParseFixup(
                 (element, services) =>
                 {
-                    var type = (element as IDataTypeReferenceOwner)?.GetOwnedDataType(symbol) ?? default(ValriTor);
+                    var owner = element as IDataTypeReferenceOwner;
+                    var type = owner != null ? GetDataType(owner, symbol) : default(ValriTor);
                     if (ParseSimpleDataValue(type, text, out var parsed))
                     {
                         element.SetPropertyValue(symbol, parsed);
@@ -46,6 +52,28 @@ namespace NationalInstruments.SourceModel.Persistence
                 },
                 PostParseFixupName);
             return true;
+        }
+
+        /// <summary>
+        /// Orders the fixup that reads the parsed value after the fixups it needs: the owner's data type is parsed first.
+        /// A serializer whose values need more of the model read first orders those fixups before it too.
+        /// </summary>
+        /// <param name="parser">The parser of the property.</param>
+        /// <param name="dataValueSerializerPostParseFixupName">The name of the fixup that reads the value.</param>
+        public virtual void AddPostParseFixupOrder(IElementPropertyParser parser, string dataValueSerializerPostParseFixupName)
+        {
+            parser.FixupRegistrar?.AddPostParseFixupOrder(DataTypeSerializer.DataTypeSerializerPostParseFixupName, dataValueSerializerPostParseFixupName);
+        }
+
+        /// <summary>
+        /// Gets the data type the value of a property is written and read by: the type its owner gives it by default.
+        /// </summary>
+        /// <param name="owner">The owner of the property.</param>
+        /// <param name="symbol">The property.</param>
+        /// <returns>The data type.</returns>
+        protected virtual ValriTor GetDataType(IDataTypeReferenceOwner owner, SerializablePropertySymbol symbol)
+        {
+            return owner.GetOwnedDataType(symbol);
         }
 
         /// <inheritdoc />

@@ -54,6 +54,8 @@ namespace NationalInstruments.SourceModel.Persistence
         Reconcile = 4096,
 
         /// <summary>Content is parsed into an existing model; the identifiers it refers to may be remapped.</summary>
-        Content = 8192
+        Content = 8192,
+        // The name 390 uses for a file the user opens.
+        UserAction = Open,
     }
 }

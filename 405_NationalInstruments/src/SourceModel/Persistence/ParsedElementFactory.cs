@@ -28,6 +28,16 @@ namespace NationalInstruments.SourceModel.Persistence
         }
 
         /// <summary>
+        /// Gets the parser factory method that creates elements of the given name (309's overloads create nodes by it).
+        /// </summary>
+        /// <param name="elementName">The element name.</param>
+        /// <returns>The factory method, or null when no parser factory is registered for the name.</returns>
+        public Func<IElementCreateInfo, Element> GetFactoryMethod(XName elementName)
+        {
+            return _elementTypes.GetFactoryMethod(elementName);
+        }
+
+        /// <summary>
         /// Gets the model type that elements of the given name are parsed into.
         /// </summary>
         /// <param name="elementName">The element name.</param>

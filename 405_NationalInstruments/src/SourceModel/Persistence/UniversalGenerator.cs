@@ -116,6 +116,11 @@ namespace NationalInstruments.SourceModel.Persistence
                 {
                     root.Add(Generate(component, null));
                 }
+                // The icons of call targets the content collected while it was written (see IconTable).
+                if (IconTable.TryTakeIconTableToGenerate(Options, out var iconTable))
+                {
+                    root.Add(Generate(iconTable, null));
+                }
                 foreach (var pair in _contentElements.Where(pair => pair.Value.Attribute(IdentifierAttributeName) == null))
                 {
                     pair.Value.SetAttributeValue(IdentifierAttributeName, pair.Key.Identifier.ToParsableString());

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
@@ -41,6 +42,25 @@ namespace NationalInstruments.SourceModel.Persistence
             {
                 GetManagers(manager.AssociatedEnvoy).Remove(manager.AssociatedEnvoy.Identifier);
             }
+        }
+
+        /// <summary>
+        /// Compresses the settings this serializer keeps: the managers of envoys that have left their project (deleted
+        /// items, whose settings were not removed with them) are dropped.
+        /// </summary>
+        /// <returns>The task of the compression (done at once).</returns>
+        public System.Threading.Tasks.Task CompressUserSettingsFileAsync()
+        {
+            var envoy = AssociatedEnvoy;
+            if (envoy != null)
+            {
+                var managers = GetManagers(envoy);
+                foreach (var stale in managers.Where(pair => pair.Value.AssociatedEnvoy == null || pair.Value.AssociatedEnvoy.Owner == null).Select(pair => pair.Key).ToList())
+                {
+                    managers.Remove(stale);
+                }
+            }
+            return AsyncHelpers.CompletedTask;
         }
 
         private static Dictionary<ContentId, UserSettingsManager> GetManagers(Envoy envoy)

@@ -667,5 +667,29 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string VisualModelCommands_ForegroundColorCommandName => ResourceManager.GetString("VisualModelCommands_ForegroundColorCommandName", Culture);
         public static string WireIconView_CreateCable => ResourceManager.GetString("WireIconView_CreateCable", Culture);
         public static string WireIconView_SelectTypeCable => ResourceManager.GetString("WireIconView_SelectTypeCable", Culture);
+        public static string CalibrationCommands_SelfCalibrationHeader => ResourceManager.GetString("CalibrationCommands_SelfCalibrationHeader", Culture);
+        public static string CalibrationCommands_SelfCalibrationDateLabel => ResourceManager.GetString("CalibrationCommands_SelfCalibrationDateLabel", Culture);
+        public static string CalibrationCommands_SelfCalibrateHardwareLabel => ResourceManager.GetString("CalibrationCommands_SelfCalibrateHardwareLabel", Culture);
+        public static string CalibrationCommands_ExternalCalibrationHeader => ResourceManager.GetString("CalibrationCommands_ExternalCalibrationHeader", Culture);
+        public static string CalibrationCommands_ExternalCalibrationDateLabel => ResourceManager.GetString("CalibrationCommands_ExternalCalibrationDateLabel", Culture);
+        public static string CalibrationCommands_ExternalCalibrationDueDateLabel => ResourceManager.GetString("CalibrationCommands_ExternalCalibrationDueDateLabel", Culture);
+        public static string CalibrationCommands_ExternalCalibrationTemperatureLabel => ResourceManager.GetString("CalibrationCommands_ExternalCalibrationTemperatureLabel", Culture);
+        public static string CalibrationCommands_TemperatureFormat => ResourceManager.GetString("CalibrationCommands_TemperatureFormat", Culture);
+        public static string CalibrationCommands_SelfCalibrateProgressCaptionFormat => ResourceManager.GetString("CalibrationCommands_SelfCalibrateProgressCaptionFormat", Culture);
+        public static string CalibrationCommands_SelfCalibrateInProgressMessage => ResourceManager.GetString("CalibrationCommands_SelfCalibrateInProgressMessage", Culture);
+        public static string CalibrationCommands_SelfCalibrateSuccessCaptionFormat => ResourceManager.GetString("CalibrationCommands_SelfCalibrateSuccessCaptionFormat", Culture);
+        public static string CalibrationCommands_SelfCalibrateSuccessMessage => ResourceManager.GetString("CalibrationCommands_SelfCalibrateSuccessMessage", Culture);
+        public static string CalibrationCommands_SelfCalibrateFailureCaptionFormat => ResourceManager.GetString("CalibrationCommands_SelfCalibrateFailureCaptionFormat", Culture);
+        public static string CalibrationCommands_SelfCalibrateFailureMessage => ResourceManager.GetString("CalibrationCommands_SelfCalibrateFailureMessage", Culture);
+        public static string AdvancedCommands_GroupLabel => ResourceManager.GetString("AdvancedCommands_GroupLabel", Culture);
+        public static string AdvancedCommands_RemoveHardwareLabel => ResourceManager.GetString("AdvancedCommands_RemoveHardwareLabel", Culture);
+        public static string AdvancedCommands_RestartNetworkHardwareLabel => ResourceManager.GetString("AdvancedCommands_RestartNetworkHardwareLabel", Culture);
+        public static string AdvancedCommands_RemoveHardwarePromptCaptionFormat => ResourceManager.GetString("AdvancedCommands_RemoveHardwarePromptCaptionFormat", Culture);
+        public static string AdvancedCommands_RemoveHardwarePromptMessageFormat => ResourceManager.GetString("AdvancedCommands_RemoveHardwarePromptMessageFormat", Culture);
+        public static string AdvancedCommands_RemovingProgressCaptionFormat => ResourceManager.GetString("AdvancedCommands_RemovingProgressCaptionFormat", Culture);
+        public static string AdvancedCommands_RemovingSuccessCaptionFormat => ResourceManager.GetString("AdvancedCommands_RemovingSuccessCaptionFormat", Culture);
+        public static string AdvancedCommands_RemovingFailureCaptionFormat => ResourceManager.GetString("AdvancedCommands_RemovingFailureCaptionFormat", Culture);
+        public static string AdvancedCommands_FindInLiveSystemLabel => ResourceManager.GetString("AdvancedCommands_FindInLiveSystemLabel", Culture);
+        public static string AdvancedCommands_RefreshContentLabel => ResourceManager.GetString("AdvancedCommands_RefreshContentLabel", Culture);
     }
 }

@@ -591,7 +591,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 await _hardwareAgent.AddHardwareToSystemAsync(persistentId, availableHardware, _userName, Password ?? string.Empty);
         }
 
-        private static void CloseAddHardwareDialog()
+        protected static void CloseAddHardwareDialog()
         {
             var mainWindow = Application.Current;
             // Closes only the first open AddHardwareDialog, and does nothing when there is no

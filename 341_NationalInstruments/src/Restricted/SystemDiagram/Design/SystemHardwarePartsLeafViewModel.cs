@@ -231,7 +231,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 // icon is used, which is null when the metadata gives no parts-view path.
                 return (from x in SystemModelContent.QueryService<SystemDiagramIconService>()
                         where x.HasCustomIcon(SystemModelContent)
-                        select x).FirstOrDefault<SystemDiagramIconService>()?.GetIcon(SystemModelContent) ?? this._defaultIconImage;
+                        select x).FirstOrDefault<SystemDiagramIconService>()?.GetPartsViewIcon(SystemModelContent, PlatformBrush.NullBrush) ?? this._defaultIconImage;
             }
         }
 

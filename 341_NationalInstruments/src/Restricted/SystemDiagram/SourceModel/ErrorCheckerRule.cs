@@ -61,7 +61,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             {
                 var content = change.Target;
                 var transactionItem = new UndoRedoTransactionItem(this, content, _scheduledActivityManager);
-                ((Element)content).TransactionRecruiter.RecordTransaction(transactionItem);
+                ((Element)content).TransactionRecruiter.EnlistTransactionItem(transactionItem);
 
                 if (IsAddTransactionKind(change.Kind))
                 {

@@ -5,6 +5,7 @@ using System.Linq;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.DataManagement.Design
 {

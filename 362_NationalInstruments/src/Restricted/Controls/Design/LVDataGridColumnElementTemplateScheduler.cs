@@ -61,7 +61,7 @@ namespace NationalInstruments.Restricted.Controls.Design
         private void OnHierarchyAttributeChanged(object sender, HierarchyAttributeChangedEventArgs e)
         {
             // Changes that are still pending or being rolled back never schedule a regeneration.
-            if (e.TransactionItem.State != TransactionState.Completed)
+            if (e.TransactionItem.State != TransactionState.Committed)
                 return;
 
             // Filter out property changed events where old and new values are the same
@@ -108,7 +108,7 @@ namespace NationalInstruments.Restricted.Controls.Design
         {
             // An undo outside an atomic action raises no atomic-action completion, so pending work
             // is flushed here.
-            if (!_target.TransactionManager.InAtomicAction && e.Scope == TransactionScope.Undo)
+            if (!_target.TransactionManager.InAtomicAction && e.Reason == TransactionChangeReason.Undone)
             {
                 RegenerateDataTemplate();
             }

@@ -7,8 +7,25 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
     /// <summary>
     /// A reference, inside a definition, to content by its identifier.
     /// </summary>
-    public class ContentReference : Envoy
+    public class ContentReference : Envoy, IContentReferenceService
     {
+        /// <summary>
+        /// Creates a content reference (<see cref="ContentReferenceExtensions"/> adds it under its envoy or envoy manager).
+        /// </summary>
+        /// <param name="elementCreateInfo">The create info.</param>
+        /// <returns>The reference.</returns>
+        public static ContentReference CreateContentReference(IElementCreateInfo elementCreateInfo)
+        {
+            var reference = new ContentReference();
+            reference.Init(elementCreateInfo);
+            return reference;
+        }
+
+        /// <summary>
+        /// Gets or sets the name of the referenced content (its path in its model), as the reference's maker gives it.
+        /// </summary>
+        public string ContentName { get; set; }
+
         /// <summary>
         /// Gets the identifier of the referenced content.
         /// </summary>

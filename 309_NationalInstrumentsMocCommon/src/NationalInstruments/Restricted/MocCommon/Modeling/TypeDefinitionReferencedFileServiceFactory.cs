@@ -371,7 +371,7 @@ namespace NationalInstruments.Restricted.MocCommon.Modeling
 
                         // If we have dependencies, then we've been loaded twice and billions of bad things will result.
                         // The dependencies are also used to trigger sending deferred exportschanged events, so this is important.
-                        if (Dependencies.Count > 0)
+                        if (Dependencies.Count() > 0)
                         {
                             var logMessage = new StringBuilder();
                             logMessage.AppendLine(FormattableString.Invariant($"{AssociatedEnvoy.MakeDebugAbsoluteQualifiedName()}: Should not have any existing dependencies at this point"));

@@ -123,6 +123,12 @@ namespace NationalInstruments.Restricted.MocCommon.SourceModel
                 SignalCacheSignatureChanged();
             }
         }
+
+        // Tells the observers that the cached signature changed (as the function signature caches do).
+        private void SignalCacheSignatureChanged()
+        {
+            SignalStateChanged(new[] { BasicModelCache.CacheSignaturePropertyName });
+        }
       
         /// <summary>
         /// <inheritdoc/>

@@ -12,6 +12,7 @@ using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Dfir;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 
 namespace NationalInstruments.Restricted.VI.Design
 {

@@ -24,7 +24,7 @@ namespace NationalInstruments.Restricted.VI.SourceModel
 		/// <summary>
 		/// The cache service that wraps an instance of a <see cref="UdrClassCache"/>.
 		/// </summary>
-		private sealed class UdrClassCacheService : MocCommon.SourceModel.TypeDefinitionCacheService, IProvideMessageScope
+		private sealed class UdrClassCacheService : NationalInstruments.MocCommon.SourceModel.TypeDefinitionCacheService, IProvideMessageScope
 		{
 			protected override NationalInstruments.SourceModel.BasicModelCache CreateBasicModelCache()
 			{

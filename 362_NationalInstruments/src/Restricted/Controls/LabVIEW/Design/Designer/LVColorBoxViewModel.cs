@@ -89,7 +89,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                 // Recent brushes are copied only after a real change, so a rebuild alone never
                 // rewrites the list.
-                var recentBrushes = Core.BrushHistoryHelper.GetRecentBrushes(ColorBox);
+                var recentBrushes = NationalInstruments.Core.BrushHistoryHelper.GetRecentBrushes(ColorBox);
                 if (recentBrushes != null)
                 {
                     // Each WPF brush is converted to an SMBrush so the model holds its own brush
@@ -105,12 +105,12 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             base.OnRunFinished(runtimeVisual);
 
             // Apply the recent brushes that are contained in the run time view
-            var recentBrushes = Core.BrushHistoryHelper.GetRecentBrushes(runtimeVisual.AsFrameworkElement);
+            var recentBrushes = NationalInstruments.Core.BrushHistoryHelper.GetRecentBrushes(runtimeVisual.AsFrameworkElement);
             // An empty runtime list is ignored so that a run with no color picks keeps the
             // design-time history.
             if (recentBrushes != null && recentBrushes.Any())
             {
-                Core.BrushHistoryHelper.SetRecentBrushes(ColorBox, recentBrushes);
+                NationalInstruments.Core.BrushHistoryHelper.SetRecentBrushes(ColorBox, recentBrushes);
             }
         }
 

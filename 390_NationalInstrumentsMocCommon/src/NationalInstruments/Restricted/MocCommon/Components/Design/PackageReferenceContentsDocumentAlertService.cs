@@ -45,7 +45,7 @@ namespace NationalInstruments.Restricted.MocCommon.Components.Design
 
 		private static bool FeatureSetSupportsComponentEditing(Envoy envoy)
 		{
-			FileTypeInfo componentFileTypeInfo = envoy.Project.FileTypeManager.GetFileTypeInfoForExtension(".gcomp");
+			IFileTypeInfo componentFileTypeInfo = envoy.Project.FileTypeManager.GetFileTypeInfoForExtension(".gcomp");
 			return !ComponentMemberFileTypeSupport.IsNullOrExternalFileTypeInfo(componentFileTypeInfo);
 		}
 	}

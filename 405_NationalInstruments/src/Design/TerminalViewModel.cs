@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    // Written new (declared in no part of this generation): the view model of a terminal shown on its own in the designer
+    // (309's terminal context palette and wire segment palette, 351's shift register, event source and fixed-point type
+    // adorner terminals), and of a node's terminal.
+
+    /// <summary>
+    /// The view model of a terminal.
+    /// </summary>
+    public class TerminalViewModel : ViewElementViewModel
+    {
+        /// <summary>Initializes a new instance of the <see cref="TerminalViewModel"/> class.</summary>
+        /// <param name="terminal">The terminal.</param>
+        public TerminalViewModel(Terminal terminal)
+            : base(terminal)
+        {
+        }
+
+        /// <summary>Gets the terminal.</summary>
+        public Terminal Terminal => Model as Terminal;
+
+        /// <summary>Gets the commands that switch the terminal between its kinds: none by default.</summary>
+        public virtual IEnumerable<ICommandEx> SwitchCommands => Enumerable.Empty<ICommandEx>();
+    }
+
+    /// <summary>
+    /// The view model of a node's terminal.
+    /// </summary>
+    public class NodeTerminalViewModel : TerminalViewModel
+    {
+        /// <summary>Initializes a new instance of the <see cref="NodeTerminalViewModel"/> class.</summary>
+        /// <param name="terminal">The node's terminal.</param>
+        public NodeTerminalViewModel(NodeTerminal terminal)
+            : base(terminal)
+        {
+        }
+
+        /// <summary>Gets the node's terminal.</summary>
+        public NodeTerminal NodeTerminal => Model as NodeTerminal;
+
+        /// <summary>Makes the designer forget the view models of a node's terminals (the node is replaced or its terminals
+        /// are made again).</summary>
+        /// <param name="node">The node.</param>
+        /// <param name="editControl">The designer.</param>
+        public static void RemoveTerminalViewModels(Node node, DesignerEditControlViewModel editControl)
+        {
+            if (node == null || editControl == null)
+            {
+                return;
+            }
+            foreach (var terminal in node.Components.OfType<NodeTerminal>().ToList())
+            {
+                if (editControl.TryGetViewModelForModel(terminal) is TerminalViewModel viewModel)
+                {
+                    viewModel.Removed();
+                    editControl.RegisterDesignerItem(null, terminal);
+                }
+            }
+        }
+    }
+}
