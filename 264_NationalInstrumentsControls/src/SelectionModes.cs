@@ -90,7 +90,9 @@ namespace NationalInstruments.Controls
         /// <summary>The item list scrolls with the mouse.</summary>
         MouseScroll = 32,
         /// <summary>No interaction (a read-only selector).</summary>
-        None = ReadOnly
+        None = ReadOnly,
+        /// <summary>The selector's own default modes (362's selector view model then shows the drop-down indicator).</summary>
+        Default = 64
     }
 
     /// <summary>

@@ -722,7 +722,7 @@ namespace NationalInstruments
         /// <param name="enumerable">Enumerable to test.</param>
         /// <param name="selector">The item selector.</param>
         /// <returns>The common value, if there is one.</returns>
-        public static TValue? GetCommonValue<T, TValue>(IEnumerable<T> enumerable, Func<T, TValue?> selector)
+        public static TValue? GetCommonValue<T, TValue>(this IEnumerable<T> enumerable, Func<T, TValue?> selector)
             where T : class
             where TValue : struct
         {
@@ -748,7 +748,7 @@ namespace NationalInstruments
         /// <param name="enumerable">Enumerable to test.</param>
         /// <param name="selector">The item selector.</param>
         /// <returns>The common value, if there is one.</returns>
-        public static TValue? GetCommonValue<T, TValue>(IEnumerable<T> enumerable, Func<T, TValue> selector)
+        public static TValue? GetCommonValue<T, TValue>(this IEnumerable<T> enumerable, Func<T, TValue> selector)
             where T : class
             where TValue : struct
         {
@@ -773,7 +773,7 @@ namespace NationalInstruments
         /// <param name="enumerable">Enumerable to test.</param>
         /// <param name="selector">The value selector.</param>
         /// <returns>True, if all the items are equal.</returns>
-        public static bool GetCommonBoolean<T>(IEnumerable<T> enumerable, Func<T, bool> selector)
+        public static bool GetCommonBoolean<T>(this IEnumerable<T> enumerable, Func<T, bool> selector)
             where T : class
         {
             // Both "items disagree" and "empty or null source" map to false. Only a shared true

@@ -47,6 +47,38 @@ namespace NationalInstruments.PackageManagement
         /// <summary>Gets the upstream part of the version.</summary>
         public string Upstream { get; }
 
+        /// <summary>
+        /// Converts the version to a <see cref="Version"/> (390's package references compare and sort versions as such): the
+        /// leading numeric parts of <see cref="Upstream"/> (up to four; a missing minor part is 0); null for null.
+        /// </summary>
+        /// <param name="version">The package version.</param>
+        public static implicit operator Version(PackageVersion version)
+        {
+            if (version == null)
+            {
+                return null;
+            }
+            var parts = new System.Collections.Generic.List<int>();
+            foreach (var part in version.Upstream.Split('.'))
+            {
+                var digits = new string(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.TakeWhile(part, char.IsDigit)));
+                if (digits.Length == 0 || parts.Count == 4 || !int.TryParse(digits, NumberStyles.Integer, CultureInfo.InvariantCulture, out var number))
+                {
+                    break;
+                }
+                parts.Add(number);
+                if (digits.Length != part.Length)
+                {
+                    break;
+                }
+            }
+            while (parts.Count < 2)
+            {
+                parts.Add(0);
+            }
+            return parts.Count == 2 ? new Version(parts[0], parts[1]) : parts.Count == 3 ? new Version(parts[0], parts[1], parts[2]) : new Version(parts[0], parts[1], parts[2], parts[3]);
+        }
+
         /// <summary>Gets the major version: the number before the first dot of <see cref="Upstream"/> (0 when it is none).</summary>
         public int Major => int.TryParse(Upstream.Split('.')[0], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var major) ? major : 0;
 

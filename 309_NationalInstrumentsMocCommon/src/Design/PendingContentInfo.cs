@@ -50,7 +50,7 @@ namespace NationalInstruments.MocCommon.Design
                 // Only the part after the first '#' is used as the sub content id; with no '#' the
                 // sub content id is null and the name refers to the content itself.
                 var subContentId = (splitContentId.Length > 1) ? splitContentId[1] : null;
-                var subContentName = content.ElementServices.ReferencingEnvoy.CreateExtendedQualifiedName().CreateSubContentName(content.Identifier, subContentId);
+                var subContentName = content.ElementServices.ReferencingEnvoy.CreateExtendedQualifiedName().CreateContentName(content.Identifier).CreateSubContentName(subContentId ?? string.Empty);
 
                 PendingNode = new SourceModelIdCollection(subContentName).ConvertToFlattenedString();
             }

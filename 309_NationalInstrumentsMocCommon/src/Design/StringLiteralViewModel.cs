@@ -219,9 +219,9 @@ namespace NationalInstruments.MocCommon.Design
                 {
                     switch (stringBehavior.TextDisplayMode)
                     {
-                        case Core.SMTextDisplayMode.Default:
+                        case NationalInstruments.Core.SMTextDisplayMode.Default:
                             return Controls.TextDisplayMode.Default;
-                        case Core.SMTextDisplayMode.Escaped:
+                        case NationalInstruments.Core.SMTextDisplayMode.Escaped:
                             return Controls.TextDisplayMode.Escaped;
                         default:
                             // Any display mode other than Default and Escaped is rejected, not

@@ -75,7 +75,7 @@ namespace NationalInstruments.MocCommon.Design
                 // The foreground image is chosen by directionality, so the resource path ends in
                 // that directionality's name.
                 var directionality = 
-                    Model.GetValueOrDefault<IDirectionalControl, Directionality>(c => c.Directionality);
+                    (Model as IDirectionalControl).GetValueOrDefault<IDirectionalControl, Directionality>(c => c.Directionality);
                 return new ResourceUri(typeof(ValueClassViewModel),
                     String.Format(CultureInfo.InvariantCulture, @"Resources/Class{0}", directionality));
             }

@@ -24,6 +24,12 @@ namespace NationalInstruments.MocCommon.Execution
     /// </summary>
     public abstract class ExecutionService : EnvoyService, IExecutionService
     {
+        /// <summary>
+        /// The category of the messages reported on an envoy about running or deploying it (259/390's component
+        /// operations report their run and deploy errors under it and clear them by it).
+        /// </summary>
+        public const string ExecutionServiceMessageCategory = "NationalInstruments.MocCommon.Execution.ExecutionService";
+
         private readonly object _executablesLock = new object();
         private readonly ObservableCollection<ITopLevelExecutable> _executableFunctions = new ObservableCollection<ITopLevelExecutable>();
         private readonly ObservableCollection<IDebuggableFunction> _debuggableFunctions = new ObservableCollection<IDebuggableFunction>();
@@ -234,7 +240,12 @@ namespace NationalInstruments.MocCommon.Execution
             CompleteDeploy(compileSpecification);
         }
 
-        /// <inheritdoc />
+        /// <summary>
+        /// Starts a run: the envoy's code is deployed, so that the target holds its master executable ready to run (294's
+        /// execution target has no start call of its own; a target's executables run as the target runs them). Throws when
+        /// the master runs already (a second start before the first ended) or when the target holds no executable.
+        /// </summary>
+        /// <returns>The start.</returns>
         public virtual async Task BeginRunAsync()
         {
             if (MasterExecutable?.CurrentSimpleExecutionState?.BriefState == BriefExecutionState.Running)

@@ -22,9 +22,22 @@ namespace NationalInstruments.PanelCommon.Design
     {
         private readonly PropertySymbol _brushProperty;
 
+        // The theme brush key the property's theme colour is looked up by; null: the model's primary key of the property.
+        private readonly string _themeBrushKey;
+
         public ThemeBrushOverrideCommand(PropertySymbol brushProperty)
         {
             _brushProperty = brushProperty;
+        }
+
+        /// <summary>
+        /// Initializes a command over a brush property whose theme colour stands under the given theme brush key (362's
+        /// selector and boolean commands: "true_dynamic", "brush_false", ...) rather than under the model's primary key.
+        /// </summary>
+        public ThemeBrushOverrideCommand(PropertySymbol brushProperty, string themeBrushKey)
+            : this(brushProperty)
+        {
+            _themeBrushKey = themeBrushKey;
         }
 
         public override void Execute(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
@@ -71,7 +84,7 @@ namespace NationalInstruments.PanelCommon.Design
         {
             // When every awaited brush lookup finishes synchronously the task is already complete
             // and no requery is needed.
-            var pendingCanPaste = CanExecuteOverrideThemeColorForBrushPropertyAsync(colorParameter, selection, _brushProperty);
+            var pendingCanPaste = CanExecuteOverrideThemeColorForBrushPropertyAsync(colorParameter, selection, _brushProperty, _themeBrushKey);
             if (pendingCanPaste.Status == TaskStatus.RanToCompletion)
             {
                 return pendingCanPaste.Result;
@@ -121,7 +134,7 @@ namespace NationalInstruments.PanelCommon.Design
         /// <param name="colorParameter">The color parameter.</param>
         /// <param name="selection">The current selection.</param>
         /// <param name="brushProperty">The brush property.</param>
-        static private async Task<bool> CanExecuteOverrideThemeColorForBrushPropertyAsync(ColorCommandParameter colorParameter, IEnumerable<IViewModel> selection, PropertySymbol brushProperty)
+        static private async Task<bool> CanExecuteOverrideThemeColorForBrushPropertyAsync(ColorCommandParameter colorParameter, IEnumerable<IViewModel> selection, PropertySymbol brushProperty, string themeBrushKey = null)
         {
             var selectedModels = selection.Select(vm => vm?.Model).OfType<VisualModel>();
 
@@ -136,7 +149,7 @@ namespace NationalInstruments.PanelCommon.Design
                 {
                     // Brushes are fetched one model at a time, so the list order follows selection
                     // order.
-                    var brush = await GetBrushAsync(selectedModel, brushProperty, host);
+                    var brush = await GetBrushAsync(selectedModel, brushProperty, host, themeBrushKey);
                     brushesToDisplayForSelectedItems.Add(brush);
                 }
 
@@ -165,13 +178,13 @@ namespace NationalInstruments.PanelCommon.Design
         /// <param name="brushProperty">The brush property.</param>
         /// <param name="host">The composition host.</param>
         /// <returns>The brush the property was set to.</returns>
-        private static async Task<SMBrush> GetBrushAsync(VisualModel model, PropertySymbol brushProperty, ICompositionHost host)
+        private static async Task<SMBrush> GetBrushAsync(VisualModel model, PropertySymbol brushProperty, ICompositionHost host, string themeBrushKey = null)
         {
             // Get the brush value
             var brush = model.ImmediateValueOrDefault<SMBrush>(brushProperty);
             // The key is read before the override check because the theme lookup needs it when the
             // value is not overridden.
-            var brushKey = model.GetPrimaryBrushKey(brushProperty);
+            var brushKey = themeBrushKey ?? model.GetPrimaryBrushKey(brushProperty);
             var defaultBrushValue = GetDefaultValueForBrushProperty(brushProperty, model);
             // If it's not the default brush value, it has been overridden. Return it.
             if (brush != defaultBrushValue)

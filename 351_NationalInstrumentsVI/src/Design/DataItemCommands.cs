@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using NationalInstruments.Dfir;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
 using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 
 namespace NationalInstruments.VI.Design

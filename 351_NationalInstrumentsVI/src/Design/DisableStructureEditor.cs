@@ -18,6 +18,7 @@ using NationalInstruments.VI.Designer.Resources;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Design;
 using NationalInstruments.Controls;
+using DisableStructure = NationalInstruments.VI.SourceModel.DisableStructure;
 
 namespace NationalInstruments.VI.Design
 {

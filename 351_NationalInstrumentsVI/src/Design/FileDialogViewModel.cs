@@ -13,6 +13,7 @@ using NationalInstruments.VI.SourceModel;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
+using FileDialog = NationalInstruments.VI.SourceModel.FileDialog;
 
 namespace NationalInstruments.VI.Design
 {

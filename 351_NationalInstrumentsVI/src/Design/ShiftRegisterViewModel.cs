@@ -15,6 +15,8 @@ using NationalInstruments.Shell;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Dfir;
+using LeftShiftRegister = NationalInstruments.VI.SourceModel.LeftShiftRegister;
+using RightShiftRegister = NationalInstruments.VI.SourceModel.RightShiftRegister;
 
 namespace NationalInstruments.VI.Design
 {

@@ -92,9 +92,9 @@ namespace NationalInstruments.VI.Dfir
 
             // Associations by name let the outer wires reach the decomposed nodes; for a connected
             // input this carries its wire into the property item.
-            terminalAssociator.AssociateTerminalByName(OutputDigitalTableTerminalIdentifier, makeDigitalDataPropertyNode.InstanceOutTerminal);
-            terminalAssociator.AssociateTerminalByName(DataTerminalIdentifier, makeDigitalDataPropertyNode.PropertyItems[0].Terminal);
-            terminalAssociator.AssociateTerminalByName(TransitionsTerminalIdentifier, makeDigitalDataPropertyNode.PropertyItems[1].Terminal);
+            terminalAssociator.AssociateTerminalByIdentifier(OutputDigitalTableTerminalIdentifier, makeDigitalDataPropertyNode.InstanceOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(DataTerminalIdentifier, makeDigitalDataPropertyNode.PropertyItems[0].Terminal);
+            terminalAssociator.AssociateTerminalByIdentifier(TransitionsTerminalIdentifier, makeDigitalDataPropertyNode.PropertyItems[1].Terminal);
             return Task.CompletedTask;
         }
 

@@ -147,11 +147,11 @@ namespace NationalInstruments.VI.Dfir
 
             // Wires are moved by terminal name, so these strings must match the terminal names of
             // the plugin node.
-            terminalAssociator.AssociateTerminalByName(OutputWaveformTerminalIdentifier, propertyNode.InstanceOutTerminal);
-            terminalAssociator.AssociateTerminalByName(YTerminalIdentifier, propertyNode.PropertyItems[0].Terminal);
-            terminalAssociator.AssociateTerminalByName(DeltaTimeTerminalIdentifier, propertyNode.PropertyItems[1].Terminal);
-            terminalAssociator.AssociateTerminalByName(StartTimeTerminalIdentifier, propertyNode.PropertyItems[2].Terminal);
-            terminalAssociator.AssociateTerminalByName(AttributesTerminalIdentifier, propertyNode.PropertyItems[3].Terminal);
+            terminalAssociator.AssociateTerminalByIdentifier(OutputWaveformTerminalIdentifier, propertyNode.InstanceOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(YTerminalIdentifier, propertyNode.PropertyItems[0].Terminal);
+            terminalAssociator.AssociateTerminalByIdentifier(DeltaTimeTerminalIdentifier, propertyNode.PropertyItems[1].Terminal);
+            terminalAssociator.AssociateTerminalByIdentifier(StartTimeTerminalIdentifier, propertyNode.PropertyItems[2].Terminal);
+            terminalAssociator.AssociateTerminalByIdentifier(AttributesTerminalIdentifier, propertyNode.PropertyItems[3].Terminal);
             return AsyncHelpers.CompletedTask;
         }
 

@@ -104,7 +104,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 // Check if we need to associate this terminal
                 if (terminalsDontNeedToAssociate == null || !terminalsDontNeedToAssociate.Contains(Terminals[i]))
-                    terminalAssociator.AssociateTerminalByName(Terminals[i].Name, methodCall.Terminals[i]);
+                    terminalAssociator.AssociateTerminalByIdentifier(Terminals[i].Name, methodCall.Terminals[i]);
             }
         }
 
@@ -192,7 +192,7 @@ namespace NationalInstruments.VI.Dfir
             // Wiring here must follow the constant wiring because the typecast needs its type
             // input to produce a typed result.
             WiringHelpers.WireTogether(typecast.TypecastTerminal, toTerminal, SourceModelIdSource.ProxyNode);
-            terminalAssociator.AssociateTerminalByName(fromTerminal.Name, typecast.XTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(fromTerminal.Name, typecast.XTerminal);
         }
 
         /// <summary>

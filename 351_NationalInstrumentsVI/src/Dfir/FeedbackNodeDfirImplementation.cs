@@ -112,14 +112,14 @@ namespace NationalInstruments.VI.Dfir
                 InitializerType == InitializerType.OnFirstCall ? InitStyle.OnFirstCall : InitStyle.OnCreation, null, DataType);
             var outputNode = node.OutputNode;
 
-            terminalAssociator.AssociateTerminalByName("initial value", outputNode.InitTerminal);
-            terminalAssociator.AssociateTerminalByName("input", node.FeedbackTerminal);
-            terminalAssociator.AssociateTerminalByName("output", outputNode.OutputTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier("initial value", outputNode.InitTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier("input", node.FeedbackTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier("output", outputNode.OutputTerminal);
             // The enable terminal exists only when it is visible, so it is associated only in that
             // case.
             if (EnableTerminalVisible)
             {
-                terminalAssociator.AssociateTerminalByName("enable?", node.EnableTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier("enable?", node.EnableTerminal);
             }
             return AsyncHelpers.CompletedTask;
         }

@@ -198,7 +198,7 @@ namespace NationalInstruments.VI.Dfir
             // the call runs at all.
             var errConstant = Constant.Create(diagram, PFTypes.Error.CreateDefaultValue(), PFTypes.Error);
             WiringHelpers.WireTogether(errConstant.OutputTerminal, errParameter);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminal.Name, methodCall.ErrorInputTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, methodCall.ErrorInputTerminal);
             
             // Reference
             var refParameter = methodCall.GetTerminalByName(ApplicationReferenceParameterName);
@@ -209,7 +209,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 var typecast = TypeCastPrimitive.Create(diagram);
                 WiringHelpers.WireTogether(refConstant.OutputTerminal, typecast.TypeTerminal);
-                terminalAssociator.AssociateTerminalByName(RefnumInTerminal.Name, typecast.XTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(RefnumInTerminal.Name, typecast.XTerminal);
                 WiringHelpers.WireTogether(typecast.TypecastTerminal, refParameter);
             }
             else
@@ -222,7 +222,7 @@ namespace NationalInstruments.VI.Dfir
 
             // component name
             var componentNameParameter = methodCall.GetTerminalByName(ComponentNameParameterName);
-            terminalAssociator.AssociateTerminalByName(ComponentNameTerminal.Name, componentNameParameter);
+            terminalAssociator.AssociateTerminalByIdentifier(ComponentNameTerminal.Name, componentNameParameter);
         }
 
         private void HandleOutputTerminals(MethodCall methodCall, DecompositionTerminalAssociator terminalAssociator)
@@ -236,7 +236,7 @@ namespace NationalInstruments.VI.Dfir
             WiringHelpers.WireTogether(methodCall.ErrorOutputTerminal, errorMerge.ErrorInTerminals.First());
             WiringHelpers.WireTogether(methodCall.GetTerminalByName(ErrorParameterName + OutputParameterSuffix), errorMerge.ErrorInTerminals.ElementAt(1)); // from the native function
 
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminal.Name, errorMerge.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminal.Name, errorMerge.ErrorOutTerminal);
 
             // The returned UInt32 is cast back to the component refnum type only when the output
             // is wired. When it is unwired, the return value has no consumer.
@@ -245,7 +245,7 @@ namespace NationalInstruments.VI.Dfir
                 var reshapeValue = TypeCastPrimitive.Create(diagram);
                 WiringHelpers.WireTogether(methodCall.GetTerminalByName(ReturnTerminalName), reshapeValue.XTerminal);
                 WiringHelpers.WireTogether(Constant.Create(diagram, RefnumOutTerminal.DataType.CreateDefaultValue(), RefnumOutTerminal.DataType).OutputTerminal, reshapeValue.TypeTerminal);
-                terminalAssociator.AssociateTerminalByName(RefnumOutTerminal.Name, reshapeValue.TypecastTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(RefnumOutTerminal.Name, reshapeValue.TypecastTerminal);
             }
         }
         #endregion

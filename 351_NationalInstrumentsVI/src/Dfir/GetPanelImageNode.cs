@@ -9,6 +9,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
 using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.VI.Dfir
@@ -165,11 +166,11 @@ namespace NationalInstruments.VI.Dfir
             var err_out = methodCallNode.Terminals.ElementAt(3);
             var image_data = methodCallNode.Terminals.ElementAt(4);
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, refInTerm);
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, refOutTerm);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, err_in);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, err_out);
-            terminalAssociator.AssociateTerminalByName(ImageDataTerminalName, image_data);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, refInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, refOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, err_in);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, err_out);
+            terminalAssociator.AssociateTerminalByIdentifier(ImageDataTerminalName, image_data);
         }
 
         /// <summary>

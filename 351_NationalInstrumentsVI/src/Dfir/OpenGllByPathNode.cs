@@ -290,7 +290,7 @@ namespace NationalInstruments.VI.Dfir
 
             WiringHelpers.WireTogether(errorInConstant.OutputTerminal, methodCall.GetTerminalByName(ErrorParameterName + InputParameterSuffix));
 
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminal.Name, methodCall.ErrorInputTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, methodCall.ErrorInputTerminal);
 
             var refnumInMethodCall = methodCall.GetTerminalByName(ApplicationReferenceParameterName);
             var refnumInConstant = Constant.Create(diagram, PFTypes.UInt32.CreateDefaultValue(), PFTypes.UInt32);
@@ -302,7 +302,7 @@ namespace NationalInstruments.VI.Dfir
                 var refnumInTypeCast = TypeCastPrimitive.Create(diagram);
                 WiringHelpers.WireTogether(refnumInConstant.OutputTerminal, refnumInTypeCast.TypeTerminal);
 
-                terminalAssociator.AssociateTerminalByName(RefnumInTerminal.Name, refnumInTypeCast.XTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(RefnumInTerminal.Name, refnumInTypeCast.XTerminal);
 
                 WiringHelpers.WireTogether(refnumInTypeCast.TypecastTerminal, refnumInMethodCall);
             }
@@ -315,7 +315,7 @@ namespace NationalInstruments.VI.Dfir
             }
 
             var gllPathInTerminal = methodCall.GetTerminalByName(GllPathParameterName + InputParameterSuffix);
-            terminalAssociator.AssociateTerminalByName(GllPathTerminal.Name, gllPathInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(GllPathTerminal.Name, gllPathInTerminal);
         }
 
         private void HandleOutputTerminals(MethodCall methodCall, DecompositionTerminalAssociator terminalAssociator)
@@ -327,7 +327,7 @@ namespace NationalInstruments.VI.Dfir
 
             WiringHelpers.WireTogether(methodCall.ErrorOutputTerminal, errorsNode.ErrorInTerminals.First());
             WiringHelpers.WireTogether(methodCall.GetTerminalByName(ErrorParameterName + OutputParameterSuffix), errorsNode.ErrorInTerminals.ElementAt(1));
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminal.Name, errorsNode.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminal.Name, errorsNode.ErrorOutTerminal);
             // When the GLL reference output is unwired, no typecast is built, so the native return
             // value is left unused.
             if (RefnumOutTerminal.IsConnected)
@@ -340,7 +340,7 @@ namespace NationalInstruments.VI.Dfir
                 var refnumOutConstant = Constant.Create(diagram, RefnumOutTerminal.DataType.CreateDefaultValue(), RefnumOutTerminal.DataType);
                 WiringHelpers.WireTogether(refnumOutConstant.OutputTerminal, refnumOutTypeCast.TypeTerminal);
 
-                terminalAssociator.AssociateTerminalByName(RefnumOutTerminal.Name, refnumOutTypeCast.TypecastTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(RefnumOutTerminal.Name, refnumOutTypeCast.TypecastTerminal);
             }
         }
         #endregion //Private Methods

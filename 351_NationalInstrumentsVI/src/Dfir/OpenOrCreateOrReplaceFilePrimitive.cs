@@ -12,6 +12,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.VI.DataTypes;
+using Diagram = NationalInstruments.Dfir.Diagram;
 using Direction = NationalInstruments.Dfir.Direction;
 using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 

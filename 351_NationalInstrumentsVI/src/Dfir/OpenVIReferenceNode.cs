@@ -14,6 +14,10 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.Dfir.Plugin;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using WiringHelpers = NationalInstruments.Dfir.WiringHelpers;
 using Direction = NationalInstruments.Dfir.Direction;
 using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 

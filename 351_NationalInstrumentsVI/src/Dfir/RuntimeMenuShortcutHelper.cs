@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.Dfir
             WiringHelpers.WireTogether(shortcutKeyTermianl, propertyNode.PropertyItems[2].Terminal);
             // The bundled cluster leaves through the instance output, which stands in for the
             // shortcut terminal by name.
-            terminalAssociator.AssociateTerminalByName(shortcutTerminal.Name, propertyNode.InstanceOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(shortcutTerminal.Name, propertyNode.InstanceOutTerminal);
         }
 
         public static void CreatePropertyNodeAndUnbundleFromShortcutTerminal(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, Terminal shortcutTerminal, Terminal includeShiftTerminal, Terminal includeControlTerminal, Terminal shortcutKeyTermianl)
@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.Dfir
             WiringHelpers.WireTogether(propertyNode.PropertyItems[0].Terminal, includeShiftTerminal);
             WiringHelpers.WireTogether(propertyNode.PropertyItems[1].Terminal, includeControlTerminal);
             WiringHelpers.WireTogether(propertyNode.PropertyItems[2].Terminal, shortcutKeyTermianl);
-            terminalAssociator.AssociateTerminalByName(shortcutTerminal.Name, propertyNode.InstanceInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(shortcutTerminal.Name, propertyNode.InstanceInTerminal);
         }
 
         /// <summary>

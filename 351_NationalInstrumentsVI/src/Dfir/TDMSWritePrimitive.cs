@@ -11,6 +11,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DataTypes;
+using Diagram = NationalInstruments.Dfir.Diagram;
 using ArgumentException = System.ArgumentException;
 using Version = System.Version;
 

@@ -10,6 +10,8 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using Tunnel = NationalInstruments.Dfir.Tunnel;
 using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.VI.Dfir

@@ -214,13 +214,13 @@ namespace NationalInstruments.VI.Dfir
             PropertyNode convertArrayToWaveformNode = WaveformPluginNodeHelpers.CreateWaveformPropertyNode(diagram, NIFieldAccessPolicies.Read);
             Terminal arrayToDecomposeTerminal = convertArrayToWaveformNode.InstanceOutTerminal;
             Terminal convertedArrayTerminal = convertArrayToWaveformNode.PropertyItems.First().Terminal;
-            terminalAssociator.AssociateTerminalByName(ArrayTerminal.Name, convertArrayToWaveformNode.InstanceInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ArrayTerminal.Name, convertArrayToWaveformNode.InstanceInTerminal);
 
             // Built as a one-dimensional array with a single index/element pair, which is why only
             // index 0 is used for both index and element.
             ReplaceArraySubsetNode replaceArraySubsetNode = ReplaceArraySubsetNode.Create(diagram, 1, 1);
             WiringHelpers.WireTogether(convertedArrayTerminal, replaceArraySubsetNode.ArrayInTerminal, SourceModelIdSource.FromOutputTerminal);
-            terminalAssociator.AssociateTerminalByName(IndexTerminal.Name, replaceArraySubsetNode.GetIndexTerminal(0,0));
+            terminalAssociator.AssociateTerminalByIdentifier(IndexTerminal.Name, replaceArraySubsetNode.GetIndexTerminal(0,0));
 
             // A waveform replacement has its "Y" samples extracted first. A sample or sample array
             // goes straight into the element terminal.
@@ -228,14 +228,14 @@ namespace NationalInstruments.VI.Dfir
             {
                 PropertyNode convertSubarrayToArrayNode = WaveformPluginNodeHelpers.CreateWaveformPropertyNode(diagram, NIFieldAccessPolicies.Read);
                 Terminal convertedSubarrayTerminal = convertSubarrayToArrayNode.PropertyItems.First().Terminal;
-                terminalAssociator.AssociateTerminalByName(SubarrayTerminal.Name,
+                terminalAssociator.AssociateTerminalByIdentifier(SubarrayTerminal.Name,
                             convertSubarrayToArrayNode.InstanceInTerminal);
 
                 WiringHelpers.WireTogether(convertedSubarrayTerminal, replaceArraySubsetNode.GetElementTerminal(0), SourceModelIdSource.FromOutputTerminal);
             }
             else
             {
-                terminalAssociator.AssociateTerminalByName(SubarrayTerminal.Name,
+                terminalAssociator.AssociateTerminalByIdentifier(SubarrayTerminal.Name,
                         replaceArraySubsetNode.GetElementTerminal(0));
             }
 
@@ -246,7 +246,7 @@ namespace NationalInstruments.VI.Dfir
             Terminal convertedArray2Terminal = convertArrayToWaveform2Node.PropertyItems.First().Terminal;
             Terminal arrayTerminal = replaceArraySubsetNode.ArrayOutTerminal;
             WiringHelpers.WireTogether(convertedArray2Terminal, arrayTerminal, SourceModelIdSource.FromOutputTerminal);
-            terminalAssociator.AssociateTerminalByName(OutputArrayTerminal.Name,
+            terminalAssociator.AssociateTerminalByIdentifier(OutputArrayTerminal.Name,
                 convertArrayToWaveform2Node.InstanceOutTerminal);
             return AsyncHelpers.CompletedTask;
         }

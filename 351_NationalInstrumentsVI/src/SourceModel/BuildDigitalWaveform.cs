@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.Restricted;
 using System.Xml.Linq;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel

@@ -13,6 +13,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using Node = NationalInstruments.SourceModel.Node;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel

@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.ExecutionFramework;
 using System.Linq;
 using NationalInstruments.Dfir;
+using Structure = NationalInstruments.SourceModel.Structure;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -16,6 +16,7 @@ using NationalInstruments.VI.SourceModel;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Core;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -6,6 +6,9 @@ using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using System.Xml.Linq;
 using NationalInstruments.Dfir;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
+using Diagram = NationalInstruments.SourceModel.Diagram;
+using Tunnel = NationalInstruments.SourceModel.Tunnel;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel.Persistence;
 using System.Linq;
 using System.Collections.Generic;
 using NationalInstruments.Dfir;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -9,6 +9,7 @@ using NationalInstruments.Restricted.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Dfir;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
 using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 

@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Dfir;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
 
 namespace NationalInstruments.VI.SourceModel
 {

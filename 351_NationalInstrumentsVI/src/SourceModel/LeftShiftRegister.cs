@@ -14,6 +14,7 @@ using NationalInstruments.VI.Resources;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel

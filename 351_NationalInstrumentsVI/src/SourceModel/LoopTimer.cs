@@ -13,6 +13,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 

@@ -9,6 +9,7 @@ using NationalInstruments.VI.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir;
+using Tunnel = NationalInstruments.SourceModel.Tunnel;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel

@@ -14,6 +14,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.Restricted;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 using Direction = NationalInstruments.SourceModel.Direction;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 

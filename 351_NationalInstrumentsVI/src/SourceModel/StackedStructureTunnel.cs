@@ -8,6 +8,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel

@@ -50,6 +50,8 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Dfir;
+using Terminal = NationalInstruments.SourceModel.Terminal;
+using Tunnel = NationalInstruments.SourceModel.Tunnel;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel

@@ -10,6 +10,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.Compiler;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel

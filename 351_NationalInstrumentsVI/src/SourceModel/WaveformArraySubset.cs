@@ -11,6 +11,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Compiler;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel

@@ -10,6 +10,7 @@ using NationalInstruments.Dfir.Plugin;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.VI.Dfir;
 using System.Linq;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 using Direction = NationalInstruments.SourceModel.Direction;
 
 using Node = NationalInstruments.Dfir.Node;

@@ -19,6 +19,7 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments.VI;
     using NationalInstruments.VI.DataTypes;
     using NationalInstruments.VI.Dfir;
+    using Node = NationalInstruments.SourceModel.Node;
     using Direction = NationalInstruments.SourceModel.Direction;
 
     /// <summary>

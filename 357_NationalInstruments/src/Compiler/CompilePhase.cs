@@ -34,5 +34,9 @@ namespace NationalInstruments.Compiler
 
         // Named by the system designer: a message without an original phase is a front end (semantic analysis) error.
         FrontEnd = SemanticAnalysis,
+
+        // Named by the system designer's minimal transform manager, whose only transforms are semantic analysis and the
+        // reflection of the errors it found (anticipated before any code generation): those of semantic analysis.
+        AnticipatedCodeGeneration = SemanticAnalysis,
     }
 }

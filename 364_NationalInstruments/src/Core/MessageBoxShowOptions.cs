@@ -94,6 +94,11 @@ namespace NationalInstruments.Core
         public bool ShowInTaskbar { get; set; }
 
         /// <summary>
+        /// Gets or sets the least width of the box's window (0: as wide as its content).
+        /// </summary>
+        public double MinWidth { get; set; }
+
+        /// <summary>
         /// Gets or sets the address a link button of the box opens (a "learn more" page), or null for no link button.
         /// </summary>
         public Uri Hyperlink { get; set; }

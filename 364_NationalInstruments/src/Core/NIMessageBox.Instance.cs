@@ -30,6 +30,20 @@ namespace NationalInstruments.Core
             HyperlinkButtonText = options.HyperlinkButtonText;
         }
 
+        /// <summary>Shows a box with the settings of <paramref name="options"/> (its width, link and close button too), and
+        /// waits for it to close (the system designer's deployment results).</summary>
+        /// <param name="options">The settings.</param>
+        /// <returns>The answer.</returns>
+        public static MessageBoxResult Show(MessageBoxShowOptions options)
+        {
+            var window = new NIMessageBoxWindow(null, options, MessageBoxResult.None)
+            {
+                Mode = Mode
+            };
+            window.ShowModal();
+            return window.Result;
+        }
+
         /// <summary>Gets or sets whether the frame of the box shows no close button.</summary>
         public bool HideCloseButton { get; set; }
 

@@ -18,5 +18,8 @@ namespace NationalInstruments.Core
 
         /// <summary>The warning image: the exclamation mark's, as in WPF's message box.</summary>
         Warning = Exclamation,
+
+        // Named by the system designer's operation progress box (no button, the spinning progress image).
+        Progress = SpinningProgress,
     }
 }

@@ -311,6 +311,11 @@ namespace NationalInstruments.Core
             DefaultResult = defaultResult;
             ShowInTaskbar = options.ShowInTaskbar;
             HideCloseButton = options.HideCloseButton;
+            if (options.MinWidth > 0)
+            {
+                MinWidth = options.MinWidth;
+            }
+
             Hyperlink = options.Hyperlink;
             HyperlinkButtonText = options.HyperlinkButtonText ?? options.Hyperlink?.ToString();
             // A dialog closed without any button handler running reports None. The same holds when

@@ -8,6 +8,17 @@ namespace NationalInstruments.Core
     public static class SingleExtensions
     {
         /// <summary>
+        /// Writes the value as a file keeps it: the round-trip "R" format in the invariant culture, so the text reads back
+        /// to the same value in any locale (341's font and 307's bounds serializers, 351's terminal hotspots).
+        /// </summary>
+        /// <param name="value">The value.</param>
+        /// <returns>The text.</returns>
+        public static string FormatForPersistence(this float value)
+        {
+            return value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// Gets a value indicating whether the value is NaN, NegativeInfinity, or PositiveInfinity.
         /// </summary>
         /// <returns>true if the value is NaN, NegativeInfinity, or PositiveInfinity; false otherwise.</returns>

@@ -139,5 +139,9 @@ namespace NationalInstruments.DynamicProperties
         // Named by 309's license definition move (an element renamed into another XML namespace, which the file then
         // declares): all 32 bits are taken, so it is the flag of a mutation that adds namespaces.
         MovedToNewNamespace = AddedNamespaces,
+
+        // Named by the system designer's catalog item removal, a mutation that never mutates back and is kept so that
+        // projects saved with it are read: a forward mutation.
+        SaveIntroduced = Forward,
     }
 }

@@ -51,6 +51,9 @@ namespace NationalInstruments.CommonModel
         // 362's graph, table, data grid, waveform viewer and content control moderators: a type that fits, one that
         // doesn't, and a property they don't decide on (or a data type not set yet).
         Yes = Compatible,
+
+        // 309's data item editor: a data type option that fits the item exactly, as Ok does.
+        Exact = Ok,
         DataTypeCompatible = Compatible,
         No = Incompatible,
         IncompatibleTypes = Incompatible,

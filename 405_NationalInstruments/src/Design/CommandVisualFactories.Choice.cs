@@ -64,6 +64,12 @@ namespace NationalInstruments.Design
     public class ChoiceComboBoxFactory : VisualFactory
     {
         private static readonly Lazy<ChoiceComboBoxFactory> _forConfigurationPane = new Lazy<ChoiceComboBoxFactory>(() => new ChoiceComboBoxFactory { CreateLabel = true });
+        private static readonly Lazy<ChoiceComboBoxFactory> _forToolBar = new Lazy<ChoiceComboBoxFactory>(() => new ChoiceComboBoxFactory { CreateLabel = false });
+
+        /// <summary>Gets the factory of a combo box in a tool bar: no label of its own (259/390's distribution and package
+        /// reference tool bars).</summary>
+        public static ICommandVisualFactory ForToolBar => _forToolBar.Value;
+
 
         /// <summary>Gets the shared factory of choice combo boxes in the configuration pane (labelled).</summary>
         public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;

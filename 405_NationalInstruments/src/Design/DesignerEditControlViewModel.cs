@@ -112,6 +112,7 @@ namespace NationalInstruments.Design
                     : element is LayoutControlModel ? new LayoutControlViewModel(element)
                     : element is TextModel ? new TextViewModel(element)
                     : element is ShapeModel ? new ShapeViewModel(element)
+                    : element is ImageModel ? new ImageViewModel(element)
                     : element is VisualModel ? new VisualViewModel(element)
                     : element is Diagram ? new ViewElementParentViewModel(element)
                     : element is IViewElement ? new ViewElementViewModel(element)

@@ -43,6 +43,9 @@ namespace NationalInstruments.Design
     {
         /// <summary>All the text is selected.</summary>
         SelectAllText,
+
+        /// <summary>Nothing is selected; the caret stands at the beginning of the text (309's type definition names).</summary>
+        Beginning,
     }
 
     /// <summary>Where a text edit goes next.</summary>

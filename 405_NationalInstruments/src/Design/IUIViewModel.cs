@@ -8,6 +8,15 @@ namespace NationalInstruments.Design
     /// </summary>
     public interface IUIViewModel : IElementViewModel
     {
+        /// <summary>Raised when the view model is selected.</summary>
+        event System.EventHandler<UIViewModelSelectEventArgs> Selected;
+
+        /// <summary>Raised when the view model is deselected.</summary>
+        event System.EventHandler<UIViewModelDeselectEventArgs> Deselected;
+
+        /// <summary>Raised once the view model's view was put into its parent's view.</summary>
+        event System.EventHandler AddedToVisualTree;
+
         /// <summary>Shows <paramref name="value"/> as the value of the property <paramref name="identifier"/> in the view.</summary>
         /// <param name="identifier">The model's property.</param>
         /// <param name="value">The value to show.</param>

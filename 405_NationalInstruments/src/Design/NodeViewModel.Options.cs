@@ -33,12 +33,6 @@ namespace NationalInstruments.Design
         /// <summary>Gets what the node draws as its icon in its list view: its render data.</summary>
         public virtual RenderDataCollection ListViewIconDataSource => new RenderDataCollection(RenderData);
 
-        /// <summary>Makes the context help services of one of the node's terminals' view models; none by default.</summary>
-        /// <param name="terminal">The terminal's view model.</param>
-        public virtual void CreateContextHelpServicesForTerminal(TerminalViewModel terminal)
-        {
-        }
-
         /// <summary>Makes the view of the node's icon: none by default (the node's view draws its render data).</summary>
         /// <returns>The view, or the null visual.</returns>
         public virtual PlatformVisual CreateIconView()

@@ -19,6 +19,39 @@ namespace NationalInstruments.Design
     {
         private ViewEntry _entry;
 
+        /// <inheritdoc />
+        public event System.EventHandler<UIViewModelSelectEventArgs> Selected;
+
+        /// <inheritdoc />
+        public event System.EventHandler<UIViewModelDeselectEventArgs> Deselected;
+
+        /// <summary>Raised once the view was put into its parent's view: never, the element has no view.</summary>
+        public event System.EventHandler AddedToVisualTree
+        {
+            add { }
+            remove { }
+        }
+
+        /// <summary>Takes the selection and tells its followers.</summary>
+        /// <inheritdoc />
+        public override bool Select(DesignerSelectionMode mode, Core.PlatformVisual source, SourceModel.ElementSelection elementSelection, Core.UIPosition position)
+        {
+            var selected = base.Select(mode, source, elementSelection, position);
+            if (selected)
+            {
+                Selected?.Invoke(this, new UIViewModelSelectEventArgs(mode, source, elementSelection, position));
+            }
+            return selected;
+        }
+
+        /// <summary>Leaves the selection and tells its followers.</summary>
+        /// <inheritdoc />
+        public override void Deselect(bool wasHardSelected, bool deselectSoftSelectionOnly)
+        {
+            base.Deselect(wasHardSelected, deselectSoftSelectionOnly);
+            Deselected?.Invoke(this, new UIViewModelDeselectEventArgs(wasHardSelected, deselectSoftSelectionOnly));
+        }
+
         /// <summary>Initializes a new instance of the <see cref="NonVisualUIViewModel"/> class.</summary>
         /// <param name="model">The component shown.</param>
         public NonVisualUIViewModel(Element model)

@@ -35,7 +35,7 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the element's current bounds.</summary>
         /// <returns>The bounds (empty without an element).</returns>
-        protected SMRect GetCurrentRect()
+        public virtual SMRect GetCurrentRect()
         {
             return ViewModel?.ViewElement?.Bounds ?? default(SMRect);
         }

@@ -58,6 +58,14 @@ namespace NationalInstruments.Design
             return true;
         }
 
+        /// <summary>Selects a view model hard: alone, or added to the selection.</summary>
+        /// <param name="item">The view model.</param>
+        /// <param name="addToMultiSelection">Whether the other selected view models stay selected.</param>
+        public void SelectItem(IViewModel item, bool addToMultiSelection)
+        {
+            SelectItem(item, !addToMultiSelection, DesignerSelectionMode.HardSelect);
+        }
+
         /// <summary>Takes a view model out of the selection and tells it.</summary>
         /// <param name="item">The view model.</param>
         public void DeselectItem(IViewModel item)

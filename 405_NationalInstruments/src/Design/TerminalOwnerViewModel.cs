@@ -30,6 +30,12 @@ namespace NationalInstruments.Design
         /// <summary>Gets the input terminals that can be configured (given a constant): by default every input.</summary>
         public virtual IEnumerable<WireableTerminal> ConfigurableInputTerminals => _terminals.Where(terminal => terminal.Direction == Direction.Input);
 
+        /// <summary>Makes the context help services of one of the element's terminals' view models; none by default.</summary>
+        /// <param name="terminal">The terminal's view model.</param>
+        public virtual void CreateContextHelpServicesForTerminal(TerminalViewModel terminal)
+        {
+        }
+
         /// <inheritdoc />
         public override void ComponentAdded(Element owner, Element newComponent, int insertedAtIndex, TransactionItem transactionItem)
         {

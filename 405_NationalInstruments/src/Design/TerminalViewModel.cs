@@ -26,6 +26,12 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the commands that switch the terminal between its kinds: none by default.</summary>
         public virtual IEnumerable<ICommandEx> SwitchCommands => Enumerable.Empty<ICommandEx>();
+
+        /// <summary>Gets the images drawn on the terminal: none by default.</summary>
+        public virtual IEnumerable<NineGridData> Glyphs => Enumerable.Empty<NineGridData>();
+
+        /// <summary>Gets the terminal's tool tip: the view model's name.</summary>
+        public virtual string ToolTip => Name;
     }
 
     /// <summary>
@@ -42,6 +48,13 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the node's terminal.</summary>
         public NodeTerminal NodeTerminal => Model as NodeTerminal;
+
+        /// <summary>Adds the commands of a growable node's terminal (add or remove a terminal) to its context menu; none by
+        /// default.</summary>
+        /// <param name="args">The menu's content.</param>
+        protected virtual void AddGrowableNodeTerminalCommands(CreateContextMenuRoutedEventArgs args)
+        {
+        }
 
         /// <summary>Makes the designer forget the view models of a node's terminals (the node is replaced or its terminals
         /// are made again).</summary>

@@ -151,6 +151,10 @@ namespace NationalInstruments.Design
             {
                 box.SelectAll();
             }
+            else if (_editable.HighlightStartPosition == TextEntryStartPosition.Beginning)
+            {
+                box.CaretIndex = 0;
+            }
             else
             {
                 box.CaretIndex = box.Text.Length;

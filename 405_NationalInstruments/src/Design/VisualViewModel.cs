@@ -141,9 +141,39 @@ namespace NationalInstruments.Design
         /// layout control (<see cref="LayoutControlViewModel"/>).</summary>
         public override ReparentingStyle ReparentingStyle => ReparentingStyle.Disabled;
 
-        /// <summary>Called once the view was put into its parent's view; nothing by default.</summary>
+        /// <inheritdoc />
+        public event System.EventHandler<UIViewModelSelectEventArgs> Selected;
+
+        /// <inheritdoc />
+        public event System.EventHandler<UIViewModelDeselectEventArgs> Deselected;
+
+        /// <inheritdoc />
+        public event System.EventHandler AddedToVisualTree;
+
+        /// <summary>Called once the view was put into its parent's view: its followers are told.</summary>
         public override void PostAddedToVisualTree()
         {
+            AddedToVisualTree?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        /// <summary>Takes the selection and tells its followers.</summary>
+        /// <inheritdoc />
+        public override bool Select(DesignerSelectionMode mode, PlatformVisual source, ElementSelection elementSelection, UIPosition position)
+        {
+            var selected = base.Select(mode, source, elementSelection, position);
+            if (selected)
+            {
+                Selected?.Invoke(this, new UIViewModelSelectEventArgs(mode, source, elementSelection, position));
+            }
+            return selected;
+        }
+
+        /// <summary>Leaves the selection and tells its followers.</summary>
+        /// <inheritdoc />
+        public override void Deselect(bool wasHardSelected, bool deselectSoftSelectionOnly)
+        {
+            base.Deselect(wasHardSelected, deselectSoftSelectionOnly);
+            Deselected?.Invoke(this, new UIViewModelDeselectEventArgs(wasHardSelected, deselectSoftSelectionOnly));
         }
 
         /// <summary>Called before the view is taken out of its parent's view; nothing by default.</summary>

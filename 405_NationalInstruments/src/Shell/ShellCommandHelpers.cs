@@ -65,10 +65,26 @@ namespace NationalInstruments.Shell
         /// <param name="selection">The selected view models.</param>
         /// <param name="getValue">Reads the value of a model.</param>
         /// <returns>The shared value, or null.</returns>
-        public static TValue GetSelectedValueClass<TModel, TValue>(IEnumerable<IViewModel> selection, Func<TModel, TValue> getValue)
+        public static TValue GetSelectedValueClass<TModel, TValue>(this IEnumerable<IViewModel> selection, Func<TModel, TValue> getValue)
             where TValue : class
         {
             return selection.GetSelectedValue(getValue);
+        }
+
+        /// <summary>
+        /// Gets the value of a reference type that models share, or null when they differ or there are none (the models
+        /// themselves, not the view models of a selection: 362's range limits, graph scales and the like).
+        /// </summary>
+        /// <typeparam name="TModel">The type of model.</typeparam>
+        /// <typeparam name="TValue">The type of value.</typeparam>
+        /// <param name="models">The models.</param>
+        /// <param name="getValue">Reads the value of a model.</param>
+        /// <returns>The shared value, or null.</returns>
+        public static TValue GetSelectedValueClass<TModel, TValue>(this IEnumerable<TModel> models, Func<TModel, TValue> getValue)
+            where TValue : class
+        {
+            var values = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Take(System.Linq.Enumerable.Distinct(System.Linq.Enumerable.Select(models, getValue)), 2));
+            return values.Count == 1 ? values[0] : null;
         }
     }
 }

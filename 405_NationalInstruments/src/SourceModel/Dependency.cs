@@ -189,12 +189,22 @@ namespace NationalInstruments.SourceModel
         /// dependency was made with (a dependency whose source hands the updates to an element of its own).
         /// </summary>
         /// <param name="observer">The observer.</param>
-        protected void RegisterExportChangedObserver(IDependencyTargetExportChanged observer)
+        public void RegisterExportChangedObserver(IDependencyTargetExportChanged observer)
         {
             if (observer != null)
             {
                 _registeredObservers.Add(observer);
             }
+        }
+
+        /// <summary>
+        /// Takes back an observer registered with <see cref="RegisterExportChangedObserver"/> (341's content exports leave
+        /// when their owner leaves the dependency's source).
+        /// </summary>
+        /// <param name="observer">The observer.</param>
+        public void UnregisterExportChangedObserver(IDependencyTargetExportChanged observer)
+        {
+            _registeredObservers.Remove(observer);
         }
 
         private void NotifyObserver(Envoy target, ExportsChangedData data)

@@ -55,6 +55,22 @@ namespace NationalInstruments.SourceModel
         Finalizing = Attached,
         /// <summary>The name the caches check for an element that was taken out of its tree: <see cref="Detached"/>.</summary>
         Destroyed = Detached,
+        /// <summary>The name the system designer's superimposition caches check for an owner in a tree with services
+        /// (a change of its components counts): <see cref="Attached"/>.</summary>
+        Live = Attached,
+        /// <summary>The name the system designer's nested diagrams check before they place a component added to them:
+        /// <see cref="Attached"/>.</summary>
+        Active = Attached,
+        // The older generation's state flags the system designer's elements still name (a catalog and the discovery
+        // catalog, which stand outside a file's tree, and a view element report themselves with them; its rules check
+        // them): in this model they all mean an element that stands in its tree, Attached.
+        Rooted = Attached,
+        Inserted = Attached,
+        Diagram = Attached,
+        Deserialized = Attached,
+        InHierarchy = Attached,
+        Dirtyable = Attached,
+        Marshallable = Attached,
         /// <summary>The name a cache checks for an envoy that stands loaded in its project before it listens to the
         /// envoy's renames: <see cref="Attached"/>.</summary>
         Loaded = Attached,

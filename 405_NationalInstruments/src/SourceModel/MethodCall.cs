@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel
     /// MocCommonMethodCall, 351's and 381's CallByReference, 238's BaseMethodCall, 341's SystemDiagramMethodCall) and the
     /// comparison's MethodCallWrapper (212) use.
     /// </summary>
-    public abstract class MethodCall : Node, IDependencyTargetExportChanged
+    public abstract partial class MethodCall : Node, IDependencyTargetExportChanged
     {
         /// <summary>The suffix of the output terminal's identifier of an in/out parameter.</summary>
         public const string InOutOutputTerminalSuffix = "Out";
@@ -88,7 +88,12 @@ namespace NationalInstruments.SourceModel
                 {
                     var oldValue = _target;
                     _target = value;
-                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Target), oldValue, value, (v, _) => _target = v);
+                    UpdateTargetDependency();
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Target), oldValue, value, (v, _) =>
+                    {
+                        _target = v;
+                        UpdateTargetDependency();
+                    });
                 }
             }
         }

@@ -22,6 +22,18 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the image of a data type as an element shows it (309's debugging rows show the type of a probed or
+        /// breakpointed element): its small wide image.
+        /// </summary>
+        /// <param name="element">The element, or null.</param>
+        /// <param name="type">The data type.</param>
+        /// <returns>The image.</returns>
+        public System.Windows.Media.ImageSource GetImageSource(Element element, ValriTor type)
+        {
+            return GetSmallWideImage(type).Image;
+        }
+
+        /// <summary>
         /// Gets the small image of a runtime type (205's test panel's sample data).
         /// </summary>
         /// <param name="runtimeType">The runtime type.</param>

@@ -240,6 +240,22 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Adds a new scope under an envoy (a component's build specifications and default component): an envoy of the model
+        /// definition type, whose target scope service the host's envoy service factories bind to that type (as
+        /// <see cref="Project.AddNewScope"/> does under a project).
+        /// </summary>
+        /// <param name="parent">The envoy the scope is added under.</param>
+        /// <param name="modelDefinitionType">The scope's model definition type.</param>
+        /// <param name="name">The scope's name; by default the type's local name.</param>
+        /// <returns>The scope's target scope service, or null when no factory makes one for the type.</returns>
+        public static ITargetScopeService AddNewScope(this Envoy parent, BindingKeyword modelDefinitionType, QualifiedName name = null)
+        {
+            var envoy = new NationalInstruments.Restricted.SourceModel.Envoys.EmbeddedDefinitionReference { ModelDefinitionType = modelDefinitionType, Name = name ?? new QualifiedName(modelDefinitionType.LocalName) };
+            parent.AddEnvoy(envoy);
+            return envoy.GetTargetScopeService();
+        }
+
+        /// <summary>
         /// Gets the scope an element stands in: an envoy's owning scope; for an element of a file, the scope of the envoy
         /// that references the file, or the nearest one above it (259/390's build specification rules ask it of a definition).
         /// </summary>

@@ -9,7 +9,7 @@ namespace NationalInstruments.SourceModel
     /// A straight segment of a wire between two joints. Its bounds are the rectangle its joints span; moving the bounds
     /// moves both joints, so the segment keeps its length.
     /// </summary>
-    public class WireSegment : Content, IWiringStart
+    public partial class WireSegment : Content, IWiringStart
     {
         /// <summary>Initializes a new instance of the <see cref="WireSegment"/> class between two joints.</summary>
         public WireSegment(WireJoint firstJoint, WireJoint secondJoint)

@@ -749,7 +749,7 @@ namespace NationalInstruments.ComponentEditor.Design
                     {
                         fe.IsEnabled = false;
                         fe.Opacity = 100;
-                        InfoTipHelper.RemoveInfoTip(fe);
+                        InfoTipFramework.RemoveInfoTip(fe);
                         // At most 10 reserved symbols are listed in the tooltip, one per line,
                         // with an ellipsis after them.
                         fe.ToolTip = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.Tooltip_ComponentDocumentLocked, reservedSymbols.CreateStringFromStringSeparatedByNewlinesWithEllipsis(10));
@@ -762,7 +762,7 @@ namespace NationalInstruments.ComponentEditor.Design
 
                     // In every other state the glyph is hidden rather than collapsed, so the space
                     // it takes in the layout stays the same.
-                    InfoTipHelper.RemoveInfoTip(fe);
+                    InfoTipFramework.RemoveInfoTip(fe);
                     fe.ToolTip = string.Empty;
                     fe.Visibility = Visibility.Hidden;
                 }

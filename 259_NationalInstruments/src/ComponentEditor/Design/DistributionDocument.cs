@@ -284,7 +284,7 @@ namespace NationalInstruments.ComponentEditor.Design
     {
       return new DocumentOverlayHelpContent(
         OverlayHelpProviderVisualId.ConfigurationPane,
-        NotLocalized("NI.OverlayHelp:DistributionDocument"),
+        LocalizationHelpers.NotLocalized("NI.OverlayHelp:DistributionDocument"),
         LocalizedStrings.DistributionDocument_DisplayName).ToEnumerable();
     }
 
@@ -356,7 +356,7 @@ namespace NationalInstruments.ComponentEditor.Design
     /// <summary>
     /// PaletteName property
     /// </summary>
-    public static readonly string PaletteName = NotLocalized("Distribution");
+    public static readonly string PaletteName = LocalizationHelpers.NotLocalized("Distribution");
 
     /// <summary>
     /// Static, so one instance serves every open distribution document. The per-document view model

@@ -36,6 +36,16 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         }
 
         /// <summary>
+        /// Determines whether a file type is unknown (null) or the external file type, which every file falls back on
+        /// when no document type of its own is installed (390's package reference alerts ask whether component editing is
+        /// supported by the feature set).
+        /// </summary>
+        public static bool IsNullOrExternalFileTypeInfo(IFileTypeInfo fileTypeInfo)
+        {
+            return fileTypeInfo == null || fileTypeInfo.ModelDefinitionType == NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType.ModelDefinitionTypeKeyword;
+        }
+
+        /// <summary>
         /// Determines whether a file type with the given extension is allowed as a member on a component.
         /// </summary>
         public static bool IsFileTypeAllowedOnComponent(IFileTypeInfo fileTypeInfo, string fileExtension, ICompositionHost host)

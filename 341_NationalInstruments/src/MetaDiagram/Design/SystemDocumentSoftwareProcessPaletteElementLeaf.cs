@@ -127,7 +127,7 @@ namespace NationalInstruments.MetaDiagram.Design
         {
             // Refreshes only if initialisation succeeded; on failure the entry stays without a
             // target image.
-            if (await DependencyTargetExportHelpers.TryInitializeAsync(methodCallTarget))
+            if (await MethodCallTargetExtensions.TryInitializeAsync(methodCallTarget))
             {
                 RefreshImage();
             }

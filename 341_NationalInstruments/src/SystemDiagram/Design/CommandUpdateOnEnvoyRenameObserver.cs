@@ -84,7 +84,7 @@ namespace NationalInstruments.SystemDiagram.Design
         public void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
         {
             // Only renames refresh commands, because only command text depends on names.
-            if (propertyName == nameof(Element.Name))
+            if (propertyName == nameof(NationalInstruments.SourceModel.Envoys.Envoy.Name))
             {
                 UpdateCommands();
             }

@@ -23,12 +23,12 @@ namespace NationalInstruments.SystemDiagram.Design
             // other files is still accepted.
             if (!GetImageFilePaths(GetFilePaths(args.Data)).Any())
             {
-                args.Effects = DragDropEffects.None;
+                args.Effects = System.Windows.DragDropEffects.None;
                 return false;
             }
             else
             {
-                args.Effects = DragDropEffects.Copy;
+                args.Effects = System.Windows.DragDropEffects.Copy;
                 // Marking the event handled stops other handlers from overriding the Copy effect.
                 args.Handled = true;
                 return true;

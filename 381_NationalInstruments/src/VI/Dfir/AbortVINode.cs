@@ -187,13 +187,13 @@ namespace NationalInstruments.VI.Dfir
 				SourceModelIdSource.None);
 
 			//Associate terminals with inputs and outputs of the native method 
-			terminalAssociator.AssociateTerminalByName(ErrorInTerminal.Name, abortVICall.ErrorInputTerminal);
-			terminalAssociator.AssociateTerminalByName(ErrorOutTerminal.Name, mergeErrorsNode.ErrorOutTerminal);
+			terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, abortVICall.ErrorInputTerminal);
+			terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminal.Name, mergeErrorsNode.ErrorOutTerminal);
 
 			Terminal refNumInTerminal = abortVICall.GetTerminalByName("vi reference in");
 			// vi refnum need typecast in IR to make LabVIEW work
 			var hybridTypecastIn = TypeCastPrimitive.CreateAndWire(diagram, null, refNumInTerminal, PFTypes.UInt32);
-			terminalAssociator.AssociateTerminalByName(ReferenceInTerminal.Name, hybridTypecastIn.XTerminal);
+			terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminal.Name, hybridTypecastIn.XTerminal);
 
 			// The output cast is built only when reference out is wired, so an unwired output adds
 			// nothing to the diagram.
@@ -202,7 +202,7 @@ namespace NationalInstruments.VI.Dfir
 				// vi refnum need typecast in IR to make LabVIEW work
 				var hybridTypecastOut = TypeCastPrimitive.CreateAndWire(
 						diagram, abortVICall.GetTerminalByName("vi reference out"), null, ReferenceOutTerminal.DataType);
-				terminalAssociator.AssociateTerminalByName(ReferenceOutTerminal.Name, hybridTypecastOut.TypecastTerminal);
+				terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminal.Name, hybridTypecastOut.TypecastTerminal);
 			}
 			return AsyncHelpers.CompletedTask;
 		}

@@ -243,8 +243,8 @@ namespace NationalInstruments.VI.Dfir
 
             // The plugin node's X and Y now map to the outermost generated terminals, either loop
             // tunnels or the primitive itself.
-            terminalAssociator.AssociateTerminalByName(WaveformBinaryComparisonPluginNode.XTerminalIdentifier, outerTerminals.XTerminal);
-            terminalAssociator.AssociateTerminalByName(WaveformBinaryComparisonPluginNode.YTerminalIdentifier, outerTerminals.YTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(WaveformBinaryComparisonPluginNode.XTerminalIdentifier, outerTerminals.XTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(WaveformBinaryComparisonPluginNode.YTerminalIdentifier, outerTerminals.YTerminal);
             // Element-wise comparison of an array gives a Boolean array. For aggregate comparison,
             // all elements are ANDed together into the single Boolean the node declared.
             if (CompareAggregates && XTerminal.DataType.IsArray())
@@ -253,12 +253,12 @@ namespace NationalInstruments.VI.Dfir
                 WiringHelpers.WireTogether(outerTerminals.ResultTerminal, andNode.BooleanArrayTerminal,
                     SourceModelIdSource.NoSourceModelId);
                 // Route the result of the And Array Elements primitive to the plugin node result.
-                terminalAssociator.AssociateTerminalByName(ResultTerminalIdentifier, andNode.LogicalANDTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ResultTerminalIdentifier, andNode.LogicalANDTerminal);
             }
             else
             {
                 // The comparison result terminal is the same type as the old plugin node result terminal.
-                terminalAssociator.AssociateTerminalByName(ResultTerminalIdentifier, outerTerminals.ResultTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ResultTerminalIdentifier, outerTerminals.ResultTerminal);
             }
 
             // Every lowering step above is synchronous, so a completed task is returned.

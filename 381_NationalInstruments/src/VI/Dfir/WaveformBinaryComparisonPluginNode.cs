@@ -258,9 +258,9 @@ namespace NationalInstruments.VI.Dfir
 
             if (IsEQorNEInputTerminalsDataTypesAreSame)
             {
-                terminalAssociator.AssociateTerminalByName(XTerminalIdentifier, primitiveXTerminal);
-                terminalAssociator.AssociateTerminalByName(YTerminalIdentifier, primitiveYTerminal);
-                terminalAssociator.AssociateTerminalByName(ResultTerminalIdentifier, primitiveResultTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(XTerminalIdentifier, primitiveXTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(YTerminalIdentifier, primitiveYTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ResultTerminalIdentifier, primitiveResultTerminal);
                 return AsyncHelpers.CompletedTask;
             }
 
@@ -286,8 +286,8 @@ namespace NationalInstruments.VI.Dfir
                     logicalANDOutTerminal = andArrayElements.LogicalANDTerminal;
                 }
 
-                terminalAssociator.AssociateTerminalByName(XTerminalIdentifier, cluster.InstanceInTerminal);
-                terminalAssociator.AssociateTerminalByName(YTerminalIdentifier, primitiveYTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(XTerminalIdentifier, cluster.InstanceInTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(YTerminalIdentifier, primitiveYTerminal);
             }
             else
             {
@@ -300,13 +300,13 @@ namespace NationalInstruments.VI.Dfir
                     logicalANDOutTerminal = andArrayElements.LogicalANDTerminal;
                 }
 
-                terminalAssociator.AssociateTerminalByName(XTerminalIdentifier, primitiveXTerminal);
-                terminalAssociator.AssociateTerminalByName(YTerminalIdentifier, cluster.InstanceInTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(XTerminalIdentifier, primitiveXTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(YTerminalIdentifier, cluster.InstanceInTerminal);
             }
 
             // The result is bound to the AND output in aggregate mode, and to the primitive's
             // array output otherwise.
-            terminalAssociator.AssociateTerminalByName(ResultTerminalIdentifier, logicalANDOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ResultTerminalIdentifier, logicalANDOutTerminal);
             return AsyncHelpers.CompletedTask;
         }
     }

@@ -253,7 +253,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                     var parentNamespace = FindOrCreateNamespace(memberNameAbsoluteQualifiedName.BeginningSegment, componentRoot, namespaceSearchTable);
 
                     // External files become support files rather than compiled members.
-                    if (memberEnvoyInformation.OverridingModelDefinitionType == ExternalFile.ModelDefinitionTypeKeyword)
+                    if (memberEnvoyInformation.OverridingModelDefinitionType == NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType.ModelDefinitionTypeKeyword)
                     {
                         CreateAndAddSupportFile(parentNamespace, memberEnvoyInformation);
                     }

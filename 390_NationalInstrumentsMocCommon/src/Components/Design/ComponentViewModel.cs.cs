@@ -476,7 +476,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             // tracked and in edit. If it was the last one, FirstOrDefault yields null and the
             // setter's RefreshView then dereferences null.
             if (oldComponent is ComponentConfiguration removedConfiguration &&
-                _configurationViewModels.RemoveWhere(viewModel => viewModel.Model == removedConfiguration) &&
+                _configurationViewModels.RemoveWhere(viewModel => viewModel.Model == removedConfiguration) > 0 &&
                 InEditConfigurationViewModel.ComponentConfiguration == removedConfiguration)
             {
                 InEditConfigurationViewModel = _configurationViewModels.FirstOrDefault();

@@ -592,14 +592,11 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
                     if (!(firstContent is Envoy envoy))
                     {
-                        throw new InvalidParseException(FormattableString.Invariant($"Element {element.GetType().Name}" +
-                                                                                    $" failed to resolve to an Envoy content for ID ={keyValue.Key}, actual content type {firstContent.GetType().Name}"));
+                        throw new InvalidParseException(FormattableString.Invariant($"Element {element.GetType().Name} failed to resolve to an Envoy content for ID ={keyValue.Key}, actual content type {firstContent.GetType().Name}"));
                     }
                     if (!(secondContent is T secondTypeContent))
                     {
-                        throw new InvalidParseException(FormattableString.Invariant($"Element {element.GetType().Name}" +
-                                                                                    $" failed to resolve to a {typeof(T).Name} content for ID =" +
-                                                                                    $"{keyValue.Value}, actual content type {secondContent.GetType().Name}"));
+                        throw new InvalidParseException(FormattableString.Invariant($"Element {element.GetType().Name} failed to resolve to a {typeof(T).Name} content for ID ={keyValue.Value}, actual content type {secondContent.GetType().Name}"));
                     }
 
                     id2ObjectDictionary[envoy] = secondTypeContent;

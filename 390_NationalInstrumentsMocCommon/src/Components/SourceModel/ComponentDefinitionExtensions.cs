@@ -293,7 +293,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             {
                 // Unknown types become external files, and the parent is not validated on this
                 // path. A null parentEnvoy here would fail when its transaction manager is read.
-                fileTypeAndInfo = fileTypeManager.GetFileTypeAndInfo(ExternalFile.ModelDefinitionTypeKeyword);
+                fileTypeAndInfo = fileTypeManager.GetFileTypeAndInfo(NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType.ModelDefinitionTypeKeyword);
             }
             else
             {

@@ -1091,7 +1091,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 {
                     foreach (var envoyInformation in envoyManager.GetDescendantEnvoyInformation(locks))
                     {
-                        if (envoyInformation.ModelDefinitionType == ExternalFile.ModelDefinitionTypeKeyword)
+                        if (envoyInformation.ModelDefinitionType == NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType.ModelDefinitionTypeKeyword)
                         {
                             var externalFileEnvoy = envoyManager.ElementServices.Scope
                                 .Resolve(envoyInformation.MakeAbsoluteQualifiedName(), new ResolveOptions(default(AutoResolveModes)))

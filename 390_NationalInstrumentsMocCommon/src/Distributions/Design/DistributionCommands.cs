@@ -637,7 +637,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
 
                 // Without the save-before-build toggle, the dialog only offers OK and the build is
                 // always abandoned here, because readyToBuild stays false.
-                if (ComponentEditorFeatureToggles.IsDistributionDocumentSaveBeforeBuildEnabled && result == NIMessageBoxResult.OK)
+                if (ComponentEditorFeatureToggles.IsDistributionDocumentSaveBeforeBuildEnabled && (NIMessageBoxResult)result == NIMessageBoxResult.OK)
                 {
                     // Edits from linked contexts are synchronized before saving so the save writes
                     // their latest state.
@@ -675,7 +675,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
 
                     var result = new NIMessageBox(promptOptions).Show();
 
-                    if (ComponentEditorFeatureToggles.IsDistributionDocumentSaveBeforeBuildEnabled && result == NIMessageBoxResult.OK)
+                    if (ComponentEditorFeatureToggles.IsDistributionDocumentSaveBeforeBuildEnabled && (NIMessageBoxResult)result == NIMessageBoxResult.OK)
                     {
                         // Only the files found modified are saved here, not the whole project.
                         readyToBuild = await SaveBeforeBuildAsync(distributionDefinition.Host, modifiedFiles);
@@ -953,7 +953,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                 var toolTipText = GetBuildDistributionCommandToolTipText(buildableState);
                 var helpId = GetBuildDistributionCommandToolTipHelpId(buildableState);
 
-                InfoTipHelper.SetupInfoTip(ownerVisual, new InfoTipProvider(toolTipText, null, () => helpId, InfoTipBehavior.Default));
+                InfoTipFramework.SetupInfoTip(ownerVisual, new InfoTipProvider(toolTipText, null, () => helpId, InfoTipBehavior.Default));
             }
         }
 

@@ -48,7 +48,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 
             // The member is added to the add-on under the model-definition keyword, the step that
             // sets conversion files apart from other support files.
-            yield return new AddToAddonDistributionBuildStep(member, ExternalFile.ModelDefinitionTypeKeyword);
+            yield return new AddToAddonDistributionBuildStep(member, NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType.ModelDefinitionTypeKeyword);
         }
 
     }

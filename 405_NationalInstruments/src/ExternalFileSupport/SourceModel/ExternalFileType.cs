@@ -36,6 +36,11 @@ namespace NationalInstruments.ExternalFileSupport.SourceModel
         public const string BindingId = ModelDefinitionTypeString;
 
         /// <summary>
+        /// The model definition type of external files as a keyword (390's component and distribution code tests envoys by it).
+        /// </summary>
+        public static readonly BindingKeyword ModelDefinitionTypeKeyword = (BindingKeyword)ModelDefinitionTypeString;
+
+        /// <summary>
         /// The StoragePath property
         /// </summary>
         public readonly static PropertySymbol StoragePathPropertySymbol;

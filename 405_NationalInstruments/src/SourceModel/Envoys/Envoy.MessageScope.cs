@@ -22,5 +22,17 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             MessageScope?.AllMessages.Add(this, new Message(this, originatingSource, severity, category, descriptor, arguments));
         }
+
+        /// <summary>
+        /// Reports an error about the envoy's file, placed on the envoy (259/390's run, deploy and distribution builds).
+        /// </summary>
+        /// <param name="category">Its category.</param>
+        /// <param name="originatingSource">The element whose work reported it, or null.</param>
+        /// <param name="descriptor">What it says.</param>
+        /// <param name="arguments">The arguments of its text.</param>
+        public void ReportError(string category, Element originatingSource, MessageDescriptor descriptor, params string[] arguments)
+        {
+            ReportMessage(MessageSeverity.Error, category, originatingSource, descriptor, arguments);
+        }
     }
 }

@@ -134,6 +134,31 @@ namespace NationalInstruments.SourceModel.Envoys
             };
         }
 
+        private readonly System.Collections.Generic.List<BindingKeyword> _bindingKeywords = new System.Collections.Generic.List<BindingKeyword>();
+
+        /// <summary>Gets the binding keywords the new envoy is made with (besides its model definition type's).</summary>
+        public System.Collections.Generic.IEnumerable<BindingKeyword> BindingKeywords => _bindingKeywords;
+
+        /// <summary>Adds a binding keyword the new envoy is made with (390's default component is made a library so).</summary>
+        /// <param name="keyword">The keyword.</param>
+        public void AddBindingKeyword(BindingKeyword keyword)
+        {
+            if (!_bindingKeywords.Contains(keyword))
+            {
+                _bindingKeywords.Add(keyword);
+            }
+        }
+
+        /// <summary>Creates the info of an envoy for a new item with a qualified name and how unique it must be.</summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="name">The name of the new item.</param>
+        /// <param name="nameUniqueness">How unique the name must be.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForNew(BindingKeyword modelDefinitionType, QualifiedName name, NameUniqueness nameUniqueness)
+        {
+            return CreateForNew(modelDefinitionType, name?.ToString(), nameUniqueness);
+        }
+
         /// <summary>Gets or sets the model definition type the new envoy takes over its own (a component's referenced
         /// definition), or the empty keyword.</summary>
         public BindingKeyword OverridingModelDefinitionType { get; set; }

@@ -426,6 +426,10 @@ namespace NationalInstruments.SourceModel.Envoys
             var name = new QualifiedName(createInfo.Name ?? (string.IsNullOrEmpty(createInfo.StoragePath) ? type.ToString() : Path.GetFileName(createInfo.StoragePath)));
             var reference = new EmbeddedDefinitionReference { ModelDefinitionType = type };
             reference.OverridingModelDefinitionType = createInfo.OverridingModelDefinitionType;
+            foreach (var keyword in createInfo.BindingKeywords)
+            {
+                reference.AddBindingKeyword(keyword, false);
+            }
             reference.Name = createInfo.NameUniqueness == NameUniqueness.None ? name : MakeUniqueName(envoy, name, createInfo.NameUniqueness);
             reference.SetEmbeddedDefinition(definition);
             envoy.AddEnvoy(reference);

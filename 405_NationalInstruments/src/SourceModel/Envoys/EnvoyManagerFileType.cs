@@ -148,6 +148,10 @@ namespace NationalInstruments.SourceModel.Envoys
             ValidateParents(owner, secondaryParent, createInfo);
             var reference = new SourceFileReference { ModelDefinitionType = createInfo.ModelDefinitionType, StoragePath = createInfo.StoragePath };
             reference.OverridingModelDefinitionType = createInfo.OverridingModelDefinitionType;
+            foreach (var keyword in createInfo.BindingKeywords)
+            {
+                reference.AddBindingKeyword(keyword, false);
+            }
             reference.Name = owner is Envoy ownerEnvoy && createInfo.NameUniqueness != NameUniqueness.None
                 ? EnvoyExtensions.MakeUniqueName(ownerEnvoy, new QualifiedName(name), createInfo.NameUniqueness)
                 : new QualifiedName(name);

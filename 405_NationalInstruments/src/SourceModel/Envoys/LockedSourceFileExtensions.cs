@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.SourceModel.Envoys
@@ -24,6 +25,39 @@ namespace NationalInstruments.SourceModel.Envoys
                 return Task.FromResult(0);
             }
             return reference.SaveAsync();
+        }
+
+        /// <summary>
+        /// Gets whether an envoy's file has changes that are not saved: a dirty-state service of the envoy says so, or its
+        /// referenced file was edited since it was saved (390's distribution build saves such files first).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it has unsaved changes.</returns>
+        public static bool IsDirty(this Envoy envoy)
+        {
+            return envoy != null && (envoy.QueryService<IDirtyState>().Any(state => state.IsDirty)
+                || ((envoy as SourceFileReference)?.ReferencedFile?.TransactionManager.IsDirty ?? false));
+        }
+
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Envoy, ILockedSourceFile> _permanentLocks =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Envoy, ILockedSourceFile>();
+
+        /// <summary>
+        /// Keeps an envoy's referenced file in memory for as long as the envoy lives (259/390 keep a component's and a package
+        /// interface's files loaded so): the file is locked once and the lock is never let go.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        public static void PermanentlyKeepReferencedFileInMemory(this Envoy envoy)
+        {
+            if (envoy == null || _permanentLocks.TryGetValue(envoy, out _))
+            {
+                return;
+            }
+            var lockedSourceFile = envoy.GetReferencedFileService()?.KeepReferencedFileInMemory();
+            if (lockedSourceFile != null)
+            {
+                _permanentLocks.Add(envoy, lockedSourceFile);
+            }
         }
 
         extension(IReferencedFileService service)

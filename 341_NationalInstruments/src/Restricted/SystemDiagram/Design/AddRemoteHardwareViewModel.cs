@@ -1,6 +1,7 @@
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design

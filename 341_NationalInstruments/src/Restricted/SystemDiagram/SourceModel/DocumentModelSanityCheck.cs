@@ -46,7 +46,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             // Elements flagged not to be generated, nested diagrams and cable wires with no
             // content are expected to lack rooted content, so checking them would report false
             // failures.
-            return ((systemDiagramContent as Element)?.DoNotGenerateThisElement() ?? false) ||
+            return ((systemDiagramContent as Element)?.DoNotGenerateThisElement(new ElementGenerationOptions(GenerationReason.Save)) ?? false) ||
                 systemDiagramContent is SystemDiagramNestedDiagram ||
                 systemDiagramContent is CableWire cableWire && cableWire.SystemModelContent == null;
         }

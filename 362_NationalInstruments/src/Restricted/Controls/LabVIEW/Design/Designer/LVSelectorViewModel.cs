@@ -314,7 +314,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     && !Entry.IsExternallyManaged)
             {
                 // On undo the recorded indexes are swapped so the item goes back to its old place.
-                if (transactionItem.State == TransactionState.Undoing)
+                if (transactionItem.State == TransactionState.RolledBack)
                     _backingCollection.Move(transItem.NewComponentIndex, transItem.OldComponentIndex);
                 else
                     _backingCollection.Move(transItem.OldComponentIndex, transItem.NewComponentIndex);
@@ -437,23 +437,24 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 return;
             }
-            // Blocked defers the update until the atomic action completes; NotActive opens its own
-            // non-user transaction so the change stays out of user undo; Active joins the running
-            // transaction.
+            // NotAllowed (an undo or redo replays) defers the update until the atomic action completes; Allowed opens its
+            // own non-user transaction so the change stays out of user undo; PerformInTransactionContext joins the
+            // running transaction.
             var state = Model.TransactionManager.ShouldBeginTransaction();
             switch (state)
             {
-                case BeginTransactionState.Blocked:
+                case BeginTransactionState.NotAllowed:
                     _needUpdateViewValue = true;
                     break;
-                case BeginTransactionState.NotActive:
+                case BeginTransactionState.Allowed:
+                case BeginTransactionState.AllowedAndDestinationDirty:
                     using (var transaction = Model.TransactionManager.BeginTransaction("Update value", TransactionPurpose.NonUser))
                     {
                         SelectorModel.Value = newValue;
                         transaction.Commit();
                     }
                     break;
-                case BeginTransactionState.Active:
+                case BeginTransactionState.PerformInTransactionContext:
                     SelectorModel.Value = newValue;
                     break;
                 default:
@@ -705,7 +706,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         protected virtual PropertyTypeCompatibility IsItCompatible(DataTypeOption dataTypeOption)
         {
             // Nothing is compatible unless a derived class says otherwise.
-            return PropertyTypeCompatibility.NotCompatible;
+            return PropertyTypeCompatibility.Incompatible;
         }
 
         #endregion
