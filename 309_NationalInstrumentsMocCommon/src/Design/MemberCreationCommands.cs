@@ -269,7 +269,7 @@ namespace NationalInstruments.MocCommon.Design
             documentManager.EditDocument(document, editInfo);
         }
 
-        private static T BindAndEditTypeDefinitionDocument<T>(GTypeDefinition typeDefinition) where T : DocumentEditControl
+        internal static T BindAndEditTypeDefinitionDocument<T>(GTypeDefinition typeDefinition) where T : DocumentEditControl
         {
             var envoy = typeDefinition.ReferencingEnvoy;
             var documentManager = envoy.Host.GetSharedExportedValue<IDocumentManager>();
@@ -425,7 +425,7 @@ namespace NationalInstruments.MocCommon.Design
                 MenuParent = TypeDefinitionCommands.AddMemberGroupCommand,
             };
 
-        private static void SelectAndEditPropertyName(TypeDefinitionViewModel typeDefinitionViewModel,
+        internal static void SelectAndEditPropertyName(TypeDefinitionViewModel typeDefinitionViewModel,
             TypeDefinitionMemberProperty memberProperty, TypeDefinitionMemberEditControl memberEditor)
         {
             // This returns without editing if the view model is not a TypeDefinitionViewModel, the

@@ -49,9 +49,8 @@ namespace NationalInstruments.MocCommon.Design
 
         internal override async Task<Envoy> GetMemberEnvoyAsync()
         {
-            // Throws InvalidCastException if the selected call target does not implement
-            // IDependencyTargetExport.
-            return ((IDependencyTargetExport)MemberFunctionRowContent.MemberFunction.SelectedMethodCallTarget).AssociatedEnvoy;
+            // The selected call target's envoy (null without a selected target).
+            return MemberFunctionRowContent.MemberFunction.SelectedMethodCallTarget?.QualifiedTarget;
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 // Renaming goes through the envoy, so with no target or an envoy in an invalid
                 // state the new name is ignored.
-                if (Target is object && Target.AssociatedEnvoy.IsValidState())
+                if (Target is object && Target.QualifiedTarget.IsValidState())
                 {
                     // Compares against the model's stored name so an unchanged value does not
                     // start a rename prompt.
@@ -144,7 +144,7 @@ namespace NationalInstruments.MocCommon.Design
             // Envoy has a name for member function too, we have to handle this envoy to actually change the member name
             AsyncHelpers.IgnoreAwait(
                 RenameHelpers.AskUserToConfirmAndPerformRenameOperationAsync(
-                    ProjectExplorerViewModelUtilities.GetProjectItemViewModel(Target.AssociatedEnvoy, EditSite),
+                    ProjectExplorerViewModelUtilities.GetProjectItemViewModel(Target.QualifiedTarget, EditSite),
                     name),
                 nameof(SetMemberName));
         }
@@ -335,11 +335,11 @@ namespace NationalInstruments.MocCommon.Design
             // It's still possible for a member to be created, but not assigned an envoy.
             // There's no simple way to determine if that's the case, so we'll try to delete the
             // envoy, and if it's not available, delete just the dependency.
-            if (Target is object && Target.AssociatedEnvoy.IsValidState() && EditSite is object)
+            if (Target is object && Target.QualifiedTarget.IsValidState() && EditSite is object)
             {
                 // When the function has a live envoy, deleting its project item removes the
                 // member; the base delete is skipped so the dependency is not removed twice.
-                AsyncHelpers.IgnoreAwait(ProjectItemFileHelpers.DeleteAsync(new[] { Target.AssociatedEnvoy }, Enumerable.Empty<string>(), EditSite), nameof(Delete));
+                AsyncHelpers.IgnoreAwait(ProjectItemFileHelpers.DeleteAsync(new[] { Target.QualifiedTarget }, Enumerable.Empty<string>(), EditSite), nameof(Delete));
             }
             else
             {
@@ -388,13 +388,13 @@ namespace NationalInstruments.MocCommon.Design
                 return;
             }
 
-            var envoy = callTarget.AssociatedEnvoy;
+            var envoy = callTarget.QualifiedTarget;
             if (envoy is null)
             {
                 return;
             }
 
-            envoy.Edit();
+            envoy.Edit(EditDocumentInfo.UserRequested);
         }
         #endregion
 

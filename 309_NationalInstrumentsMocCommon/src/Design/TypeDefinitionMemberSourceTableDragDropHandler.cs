@@ -240,7 +240,7 @@ namespace NationalInstruments.MocCommon.Design
                 if (TypeDefinitionMemberPropertyRowViewModel != null)
                 {
                     var memberProperty = TypeDefinitionMemberPropertyRowViewModel.MemberPropertyRowContent.MemberProperty;
-                    var addedMemberFunctions = TypeDefinition.MemberFunctions.Where(function => newEnvoys.Contains(function.SelectedMethodCallTarget.AssociatedEnvoy)).ToArray();
+                    var addedMemberFunctions = TypeDefinition.MemberFunctions.Where(function => newEnvoys.Contains(function.SelectedMethodCallTarget.QualifiedTarget)).ToArray();
                     // All new accessors are added in one user transaction, so one undo removes
                     // them together.
                     memberProperty.TransactionManager.TransactUser("Add member accessor to property as part of drag drop",

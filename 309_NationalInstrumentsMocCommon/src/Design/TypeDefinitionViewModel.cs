@@ -766,7 +766,7 @@ namespace NationalInstruments.MocCommon.Design
 			{
 				using (EditSite.SetBusy())
 				{
-					await ProjectItemFileHelpers.RemoveAsync(functions.Select(function => function.Target.AssociatedEnvoy), EditSite);
+					await ProjectItemFileHelpers.RemoveAsync(functions.Select(function => function.Target.QualifiedTarget), EditSite);
 				}
 			}
 			else
@@ -795,7 +795,7 @@ namespace NationalInstruments.MocCommon.Design
 			// Both inputs are copied into lists before the prompt and the await. This way a lazy
 			// sequence is enumerated only once, and it cannot change while the prompt is open or
 			// the delete is running.
-			var envoysForDeletedFunctions = functionsToDelete.Select(function => function.Target.AssociatedEnvoy).ToList();
+			var envoysForDeletedFunctions = functionsToDelete.Select(function => function.Target.QualifiedTarget).ToList();
 			var propertiesToDeleteCopy = propertiesToDelete.ToList();
 
 			// Only deleting functions asks the user, because it deletes files through the project
@@ -834,7 +834,7 @@ namespace NationalInstruments.MocCommon.Design
 		{
 			return NIMessageBox.Show(LocalizedStrings.TypeDefinitionMemberEditor_PromptToDeleteMemberFunction,
 				LocalizedStrings.TypeDefinitionCommands_DeleteMemberCommandName,
-				NIMessageBoxButton.YesNo) == NIMessageBoxResult.Yes;
+				NIMessageBoxButton.YesNo) == MessageBoxResult.Yes;
 		}
 
 		/// <summary>

@@ -37,9 +37,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
         protected abstract ControlPanelModel CreateControlPanel(IElementCreateInfo info);
 
         /// <inheritdoc />
-        protected override void Initialize(IElementCreateInfo info)
+        protected override void Init(IElementCreateInfo info)
         {
-            base.Initialize(info);
+            base.Init(info);
             // A parsed definition gets its panel from the parser, as a component.
             if (!info.ForParse && ControlPanel == null)
             {

@@ -3,6 +3,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.VI.Dfir;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.VI.Compiler
 {

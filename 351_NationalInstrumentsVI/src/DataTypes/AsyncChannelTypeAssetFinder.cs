@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.VI.DataTypes
 {
@@ -252,15 +253,15 @@ namespace NationalInstruments.VI.DataTypes
 
                 switch (wt.Side)
                 {
-                    case CommonModel.TerminalSide.Invalid:
+                    case NationalInstruments.CommonModel.TerminalSide.Invalid:
                         return null;
-                    case CommonModel.TerminalSide.Top:
+                    case NationalInstruments.CommonModel.TerminalSide.Top:
                         return _topFlange;
-                    case CommonModel.TerminalSide.Bottom:
+                    case NationalInstruments.CommonModel.TerminalSide.Bottom:
                         return _bottomFlange;
                     // On a data accessor, the left side uses the indicator flange instead of the
                     // plain left flange.
-                    case CommonModel.TerminalSide.Left: 
+                    case NationalInstruments.CommonModel.TerminalSide.Left: 
                         //A data accessor should not have an incoming Async Channel, and should not be the target of an async channel.
                         if (wt.Connectable as MocCommon.SourceModel.DataAccessor is null)
                         {
@@ -272,7 +273,7 @@ namespace NationalInstruments.VI.DataTypes
                         }
                     // On a data accessor, the right side uses the control flange instead of the
                     // plain right flange.
-                    case CommonModel.TerminalSide.Right: 
+                    case NationalInstruments.CommonModel.TerminalSide.Right: 
                         //A data accessor should not have an incoming Async Channel, and should not be the target of an async channel.
                         if (wt.Connectable as MocCommon.SourceModel.DataAccessor is null)
                         {

@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.Design
 		/// <summary>
 		/// Whether the node is in its iconic state.
 		/// </summary>
-		public bool IsIconView => Model.Template == NationalInstruments.SourceModel.ViewElementTemplate.Iconic;
+		public bool IsIconView => Model.Template == NationalInstruments.SourceModel.ViewElementTemplate.Icon;
 
 		/// <summary>
 		/// Height of node

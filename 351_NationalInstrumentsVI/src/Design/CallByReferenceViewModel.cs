@@ -14,6 +14,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Node = NationalInstruments.SourceModel.Node;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.VI.Design
 {
@@ -195,7 +198,7 @@ namespace NationalInstruments.VI.Design
     private bool IsWaitOnAsynchronousNode(IViewModel viewModel)
     {
       if (viewModel is CallByReferenceViewModel)
-        return ((CallByReference) viewModel.Model).CallByReferenceStyle == CallByReferenceStyles.WaitOnAsynchronousCall;
+        return ((CallByReference) viewModel.Model).CallByReferenceStyle == CallByReferenceStyles.JoinNode;
       return false;
     }
 
@@ -337,9 +340,9 @@ namespace NationalInstruments.VI.Design
         return false;
       switch (this.CallByReference.CallByReferenceStyle)
       {
-        case CallByReferenceStyles.StartAsynchronousCall:
+        case CallByReferenceStyles.ForkNode:
           return terminal.Direction == Direction.Input;
-        case CallByReferenceStyles.WaitOnAsynchronousCall:
+        case CallByReferenceStyles.JoinNode:
           return terminal.Direction == Direction.Output;
         default:
           return true;
@@ -401,9 +404,9 @@ namespace NationalInstruments.VI.Design
     {
       switch (this.CallByReference.CallByReferenceStyle)
       {
-        case CallByReferenceStyles.StartAsynchronousCall:
+        case CallByReferenceStyles.ForkNode:
           return new ResourceUri((object) this, "Design/Resources/StartAsynchronousCall");
-        case CallByReferenceStyles.WaitOnAsynchronousCall:
+        case CallByReferenceStyles.JoinNode:
           return new ResourceUri((object) this, "Design/Resources/WaitOnAsynchronousCall");
         default:
           return new ResourceUri((object) this, "Design/Resources/CallByReference");
@@ -414,9 +417,9 @@ namespace NationalInstruments.VI.Design
     {
       switch (this.CallByReference.CallByReferenceStyle)
       {
-        case CallByReferenceStyles.StartAsynchronousCall:
+        case CallByReferenceStyles.ForkNode:
           return new ResourceUri((object) this, "Design/Resources/StartAsynchronousCallTop");
-        case CallByReferenceStyles.WaitOnAsynchronousCall:
+        case CallByReferenceStyles.JoinNode:
           return new ResourceUri((object) this, "Design/Resources/WaitOnAsynchronousCallTop");
         default:
           return new ResourceUri((object) this, "Design/Resources/CallByReferenceTop");

@@ -132,7 +132,7 @@ namespace NationalInstruments.VI.Design
 								// This reads the editor's Model rather than the lambda's model
 								// argument, so in every path the range goes to this editor's
 								// selected case.
-								Model.SelectedCase.AddRange(CommonModel.DataRange.CreateSingleValueRange(popDownValue));
+								Model.SelectedCase.AddRange(NationalInstruments.CommonModel.DataRange.CreateSingleValueRange(popDownValue));
 							}
 						});
 				transaction.Commit();
@@ -602,7 +602,7 @@ namespace NationalInstruments.VI.Design
 					// left for the user to edit.
 					if (popDownValue != null)
 					{
-						Model.SelectedCase.AddRange(CommonModel.DataRange.CreateSingleValueRange(popDownValue));
+						Model.SelectedCase.AddRange(NationalInstruments.CommonModel.DataRange.CreateSingleValueRange(popDownValue));
 					}
 					transaction.Commit();
 				}

@@ -172,7 +172,7 @@ namespace NationalInstruments.VI.Design
         /// <param name="dataTypeOption">Data type option.</param>
         public void SetDataType(DataTypeOption dataTypeOption)
         {
-            DataTypes.ValriTor value = dataTypeOption.DataType;
+            NationalInstruments.DataTypes.ValriTor value = dataTypeOption.DataType;
             // Non-typedef options are silently ignored and leave the dependency unchanged.
             if (value.IsTypedef())
             {
@@ -215,7 +215,7 @@ namespace NationalInstruments.VI.Design
         {
             // Stays Unset whenever any link in the dependency, envoy or definition chain is
             // missing.
-            DataTypes.ValriTor type = DataTypes.ValriTor.Unset;
+            NationalInstruments.DataTypes.ValriTor type = NationalInstruments.DataTypes.ValriTor.Unset;
             var typeDependency = Node.TypeDefinitionDependency;
             var targetEnvoy = typeDependency?.GetTargetEnvoys().FirstOrDefault();
             var controlEnvoy = targetEnvoy?.ReferenceDefinition as GTypeControlDefinition;

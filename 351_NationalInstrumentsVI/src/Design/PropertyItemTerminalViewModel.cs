@@ -7,6 +7,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Resources;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.VI.Design
 {
@@ -100,7 +101,7 @@ namespace NationalInstruments.VI.Design
         }
 
         /// <inheritdoc/>
-        public override void OnCreateContextMenu(CreateContextMenuRoutedEventArgs args)
+        protected override void OnCreateContextMenu(CreateContextMenuRoutedEventArgs args)
         {
             base.OnCreateContextMenu(args);
 

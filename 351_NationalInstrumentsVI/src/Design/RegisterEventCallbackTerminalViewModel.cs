@@ -135,7 +135,7 @@ namespace NationalInstruments.VI.Design
         }
 
         /// <inheritdoc />
-        public override void OnCreateContextMenu(CreateContextMenuRoutedEventArgs args)
+        protected override void OnCreateContextMenu(CreateContextMenuRoutedEventArgs args)
         {
             base.OnCreateContextMenu(args);
 
@@ -341,7 +341,7 @@ namespace NationalInstruments.VI.Design
         }
 
         /// <inheritdoc />
-        public override void OnCreateContextMenu(CreateContextMenuRoutedEventArgs args)
+        protected override void OnCreateContextMenu(CreateContextMenuRoutedEventArgs args)
         {
             base.OnCreateContextMenu(args);
 

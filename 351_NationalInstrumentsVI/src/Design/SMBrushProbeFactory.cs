@@ -54,9 +54,9 @@ namespace NationalInstruments.VI.Design
             // Only class types are compared; value types fall through and return None.
             if (type.IsClass())
             {
-                ValriTor SMLinearGradientType = DataTypes.PFTypes.TypeToValriTor(typeof(SMLinearGradientBrush));
-                ValriTor SMRadialGradientType = DataTypes.PFTypes.TypeToValriTor(typeof(SMRadialGradientBrush));
-                ValriTor SMSolidBrushType = DataTypes.PFTypes.TypeToValriTor(typeof(SMSolidColorBrush));
+                ValriTor SMLinearGradientType = NationalInstruments.DataTypes.PFTypes.TypeToValriTor(typeof(SMLinearGradientBrush));
+                ValriTor SMRadialGradientType = NationalInstruments.DataTypes.PFTypes.TypeToValriTor(typeof(SMRadialGradientBrush));
+                ValriTor SMSolidBrushType = NationalInstruments.DataTypes.PFTypes.TypeToValriTor(typeof(SMSolidColorBrush));
                 // Matching ignores modifiers, so a modified form of any of the three brush types
                 // still gets the preferred view.
                 if (type.EqualsWithoutModifiers(SMLinearGradientType) || type.EqualsWithoutModifiers(SMRadialGradientType) || type.EqualsWithoutModifiers(SMSolidBrushType))

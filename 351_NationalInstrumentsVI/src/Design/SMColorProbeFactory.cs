@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.Design
             if (type.IsClass())
             {
                 // Despite its name, this local holds the colour type.
-                ValriTor SMLinearGradientType = DataTypes.PFTypes.TypeToValriTor(typeof(SMColor));
+                ValriTor SMLinearGradientType = NationalInstruments.DataTypes.PFTypes.TypeToValriTor(typeof(SMColor));
                 if (type.EqualsWithoutModifiers(SMLinearGradientType))
                 {
                     return DataViewSupportLevel.Preferred;

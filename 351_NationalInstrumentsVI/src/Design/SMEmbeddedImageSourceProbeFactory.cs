@@ -47,7 +47,7 @@ namespace NationalInstruments.VI.Design
         {
             if (type.IsClass())
             {
-                ValriTor SMEmbeddedImageSourceType = DataTypes.PFTypes.TypeToValriTor(typeof(SMEmbeddedImageSource));
+                ValriTor SMEmbeddedImageSourceType = NationalInstruments.DataTypes.PFTypes.TypeToValriTor(typeof(SMEmbeddedImageSource));
                 if (type.EqualsWithoutModifiers(SMEmbeddedImageSourceType))
                 {
                     return DataViewSupportLevel.Preferred;

@@ -50,7 +50,7 @@ namespace NationalInstruments.VI.Design
             if (type.IsClass())
             {
                 // The path type lives under Controls, unlike the other previewed types.
-                ValriTor SMPathGeometryType = DataTypes.PFTypes.TypeToValriTor(typeof(Controls.SMPathGeometry));
+                ValriTor SMPathGeometryType = NationalInstruments.DataTypes.PFTypes.TypeToValriTor(typeof(Controls.SMPathGeometry));
                 if (type.EqualsWithoutModifiers(SMPathGeometryType))
                 {
                     return DataViewSupportLevel.Preferred;

@@ -61,10 +61,10 @@ namespace NationalInstruments.VI.Design
             // gives them.
             switch (direction)
             {
-                case SourceModel.ResizeDirections.NorthWest:
-                case SourceModel.ResizeDirections.NorthEast:
-                case SourceModel.ResizeDirections.SouthWest:
-                case SourceModel.ResizeDirections.SouthEast:
+                case NationalInstruments.SourceModel.ResizeDirections.NorthWest:
+                case NationalInstruments.SourceModel.ResizeDirections.NorthEast:
+                case NationalInstruments.SourceModel.ResizeDirections.SouthWest:
+                case NationalInstruments.SourceModel.ResizeDirections.SouthEast:
                     Height = CornerHeight;
                     Width = CornerWidth;
                     break;
@@ -131,8 +131,8 @@ namespace NationalInstruments.VI.Design
         {
             // For North and South the square is LineWidth wide and as tall as the thumb; for East
             // and West it is LineWidth tall and as wide as the thumb.
-            bool isHorizontalLine = _direction == SourceModel.ResizeDirections.North ||
-                _direction == SourceModel.ResizeDirections.South;
+            bool isHorizontalLine = _direction == NationalInstruments.SourceModel.ResizeDirections.North ||
+                _direction == NationalInstruments.SourceModel.ResizeDirections.South;
 
             return new Core.NineGridData(paths)
             {
@@ -150,16 +150,16 @@ namespace NationalInstruments.VI.Design
         {
             switch (_direction)
             {
-                case SourceModel.ResizeDirections.North:
-                case SourceModel.ResizeDirections.East:
-                case SourceModel.ResizeDirections.South:
-                case SourceModel.ResizeDirections.West:
+                case NationalInstruments.SourceModel.ResizeDirections.North:
+                case NationalInstruments.SourceModel.ResizeDirections.East:
+                case NationalInstruments.SourceModel.ResizeDirections.South:
+                case NationalInstruments.SourceModel.ResizeDirections.West:
                     return GetEdgePathData(_list);
 
-                case SourceModel.ResizeDirections.NorthWest:
-                case SourceModel.ResizeDirections.NorthEast:
-                case SourceModel.ResizeDirections.SouthEast:
-                case SourceModel.ResizeDirections.SouthWest:
+                case NationalInstruments.SourceModel.ResizeDirections.NorthWest:
+                case NationalInstruments.SourceModel.ResizeDirections.NorthEast:
+                case NationalInstruments.SourceModel.ResizeDirections.SouthEast:
+                case NationalInstruments.SourceModel.ResizeDirections.SouthWest:
                     return new Core.NineGridData(_list);
 
                 // Directions outside the eight edges and corners produce no render data.
@@ -178,26 +178,26 @@ namespace NationalInstruments.VI.Design
             // Directions that are not matched here leave _list null.
             switch (_direction)
             {
-                case SourceModel.ResizeDirections.North:
-                case SourceModel.ResizeDirections.East:
-                case SourceModel.ResizeDirections.South:
-                case SourceModel.ResizeDirections.West:
+                case NationalInstruments.SourceModel.ResizeDirections.North:
+                case NationalInstruments.SourceModel.ResizeDirections.East:
+                case NationalInstruments.SourceModel.ResizeDirections.South:
+                case NationalInstruments.SourceModel.ResizeDirections.West:
                     _list = BuildEdgePathList();
                     break;
 
-                case SourceModel.ResizeDirections.NorthWest:
+                case NationalInstruments.SourceModel.ResizeDirections.NorthWest:
                     _list = BuildCornerPathList(TopLeftPathData);
                     break;
 
-                case SourceModel.ResizeDirections.NorthEast:
+                case NationalInstruments.SourceModel.ResizeDirections.NorthEast:
                     _list = BuildCornerPathList(TopRightPathData);
                     break;
 
-                case SourceModel.ResizeDirections.SouthWest:
+                case NationalInstruments.SourceModel.ResizeDirections.SouthWest:
                     _list = BuildCornerPathList(BottomLeftPathData);
                     break;
 
-                case SourceModel.ResizeDirections.SouthEast:
+                case NationalInstruments.SourceModel.ResizeDirections.SouthEast:
                     _list = BuildCornerPathList(BottomRightPathData);
                     break;
             }

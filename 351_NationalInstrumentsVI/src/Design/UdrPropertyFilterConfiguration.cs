@@ -12,6 +12,7 @@ using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Design;
 using NationalInstruments.Controls;
 using NationalInstruments.PlatformFramework;
+using NationalInstruments.VI.UserDefinedRefnums.Resources;
 
 namespace NationalInstruments.VI.Design
 {

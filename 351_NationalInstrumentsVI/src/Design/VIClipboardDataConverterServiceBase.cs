@@ -94,7 +94,7 @@ namespace NationalInstruments.VI.Design
         /// <remarks>
         /// A panel can be included, but code and panel objects associated with the code may not.
         /// </remarks>
-        private ClipboardDataConversionResult? GetClipboardResultFromMergeItem(MergeItem mergeItem)
+        private ClipboardDataConversionResult? GetClipboardResultFromMergeItem(MergeItemInfo mergeItem)
         {
             // Each item's MOCCode is parsed as XML; malformed content throws instead of returning
             // a result.

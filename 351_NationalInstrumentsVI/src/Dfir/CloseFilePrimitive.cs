@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.Dfir
                 // properties above.
                 Name = "error out",
                 Direction=Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
@@ -107,7 +107,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error in",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()

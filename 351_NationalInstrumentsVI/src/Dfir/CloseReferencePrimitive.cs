@@ -121,14 +121,14 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error out",
                 Direction=Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error in (no error)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()

@@ -118,35 +118,35 @@ namespace NationalInstruments.VI.Dfir
                 // so changing a default also means changing its label.
                 Name = "error out",
                 Direction=Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "cancelled",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Boolean,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "new path",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Path,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "prompt (Choose or enter target path for copy)",
                 Direction = Direction.Input,
-                Usage =TerminalUsage.Default,
+                Usage =TerminalUsage.Optional,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error in",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
@@ -160,7 +160,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "target path (use dialog)",
                 Direction = Direction.Input,
-                Usage =TerminalUsage.Default,
+                Usage =TerminalUsage.Optional,
                 DataType = SolvaNia.Path,
             },
             new CommonPluginNodeTerminalInfo()

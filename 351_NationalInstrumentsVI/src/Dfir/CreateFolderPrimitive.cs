@@ -108,42 +108,42 @@ namespace NationalInstruments.VI.Dfir
                 // unwired.
                 Name = "error out",
                 Direction=Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "cancelled",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Boolean,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "created path",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Path,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "prompt (Create Folder)",
                 Direction = Direction.Input,
-                Usage =TerminalUsage.Default,
+                Usage =TerminalUsage.Optional,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error in",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "path (use dialog)",
                 Direction = Direction.Input,
-                Usage =TerminalUsage.Default,
+                Usage =TerminalUsage.Optional,
                 DataType = SolvaNia.Path,
             },
         };

@@ -141,7 +141,7 @@ namespace NationalInstruments.VI.Dfir
                 // type.
                 Name = "anything",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = PFTypes.EmptyCluster,
             },
 
@@ -149,7 +149,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error in (no error)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.ErrorCluster,
+                Usage = TerminalUsage.Error,
                 DataType = SolvaNia.Error,
             },
 
@@ -157,7 +157,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "enable LabVIEW extensions?",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.ErrorCluster,
+                Usage = TerminalUsage.Error,
                 DataType = SolvaNia.Boolean,
             },
 
@@ -165,7 +165,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "JSON string",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.ErrorCluster,
+                Usage = TerminalUsage.Error,
                 DataType = SolvaNia.String,
             },
 
@@ -173,7 +173,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.ErrorCluster,
+                Usage = TerminalUsage.Error,
                 DataType = SolvaNia.Error,
             },
         };

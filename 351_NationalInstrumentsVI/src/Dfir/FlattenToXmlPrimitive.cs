@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "xml string",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.ErrorCluster,
+                Usage = TerminalUsage.Error,
                 DataType = SolvaNia.String,
             },
 
@@ -96,7 +96,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "anything",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = PFTypes.EmptyCluster,
             },
         };

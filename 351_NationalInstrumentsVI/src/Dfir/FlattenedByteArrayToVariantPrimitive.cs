@@ -101,7 +101,7 @@ namespace NationalInstruments.VI.Dfir
                  // to match it.
                  Name = "error out",
                  Direction = Direction.Output,
-                 Usage = TerminalUsage.ErrorCluster,
+                 Usage = TerminalUsage.Error,
                  DataType = SolvaNia.Error,
              },
 
@@ -109,7 +109,7 @@ namespace NationalInstruments.VI.Dfir
              {
                  Name = "variant",
                  Direction = Direction.Output,
-                 Usage = TerminalUsage.ErrorCluster,
+                 Usage = TerminalUsage.Error,
                  DataType = SolvaNia.Variant,
              },
 
@@ -117,7 +117,7 @@ namespace NationalInstruments.VI.Dfir
              {
                  Name = "error in",
                  Direction = Direction.Input,
-                 Usage = TerminalUsage.ErrorCluster,
+                 Usage = TerminalUsage.Error,
                  DataType = SolvaNia.Error,
              },
 
@@ -125,7 +125,7 @@ namespace NationalInstruments.VI.Dfir
              {
                  Name = "data string",
                  Direction = Direction.Input,
-                 Usage = TerminalUsage.Default,
+                 Usage = TerminalUsage.Optional,
                  DataType = SolvaNia.UInt8Array1D,
              },
 
@@ -133,7 +133,7 @@ namespace NationalInstruments.VI.Dfir
              {
                  Name = "type string",
                  Direction = Direction.Input,
-                 Usage = TerminalUsage.Default,
+                 Usage = TerminalUsage.Optional,
                  DataType = SolvaNia.Int16Array1D,
              },
          };

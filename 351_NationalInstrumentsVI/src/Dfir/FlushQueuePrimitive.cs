@@ -123,7 +123,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "queue",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = PFTypes.MakeQueue(SolvaNia.String),
             },
 
@@ -131,7 +131,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error in (no error)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.ErrorCluster,
+                Usage = TerminalUsage.Error,
                 DataType = SolvaNia.Error,
             },
 

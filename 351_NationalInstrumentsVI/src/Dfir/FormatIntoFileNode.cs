@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.Dfir
                     DataType = SolvaNia.Path,
                     Direction = Direction.Input,
                     Name = "input file",
-                    Usage = TerminalUsage.Default
+                    Usage = TerminalUsage.Optional
                 },
                 new CommonPluginNodeTerminalInfo()
                 {

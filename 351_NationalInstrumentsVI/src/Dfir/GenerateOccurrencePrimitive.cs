@@ -78,7 +78,7 @@ namespace NationalInstruments.VI.Dfir
                 // The Int32 here is only the type before propagation replaces it.
                 Name = "occurrence",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.ErrorCluster,
+                Usage = TerminalUsage.Error,
                 DataType = SolvaNia.Int32,
             },
         };

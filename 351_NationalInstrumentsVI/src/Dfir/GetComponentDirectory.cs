@@ -11,6 +11,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.VI.DataTypes;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -217,7 +217,7 @@ namespace NationalInstruments.VI.Dfir
             var errorInTerminal = methodCall.GetTerminal("Error in");
 
             // need to init incoming error.
-            WiringHelpers.WireTogether(Constant.Create(diagram, ValriTorDefaultDataExtensions.CreateDefaultValue(SolvaNia.Error), SolvaNia.Error).OutputTerminal, errorInTerminal, SourceModelIdSource.Undefined);
+            WiringHelpers.WireTogether(Constant.Create(diagram, ValriTorDefaultDataExtensions.CreateDefaultValue(SolvaNia.Error), SolvaNia.Error).OutputTerminal, errorInTerminal, SourceModelIdSource.NoSourceModelId);
 
             // Two error sources are combined: the method-call error terminals and the native
             // function's own "Error out" parameter; the merged result drives error out.
@@ -225,8 +225,8 @@ namespace NationalInstruments.VI.Dfir
             var methodErrorOut = methodCall.ErrorOutTerminal;
             var methodErrorIn = methodCall.GetTerminal("Error out");
 
-            WiringHelpers.WireTogether(methodErrorOut, mergeErrors.ErrorInTerminals.First(), SourceModelIdSource.Undefined);
-            WiringHelpers.WireTogether(methodErrorIn, mergeErrors.ErrorInTerminals.ElementAt(1), SourceModelIdSource.Undefined);
+            WiringHelpers.WireTogether(methodErrorOut, mergeErrors.ErrorInTerminals.First(), SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(methodErrorIn, mergeErrors.ErrorInTerminals.ElementAt(1), SourceModelIdSource.NoSourceModelId);
 
             // Error in and error out are associated unconditionally, unlike reference out, which
             // is associated only when wired.
@@ -255,7 +255,7 @@ namespace NationalInstruments.VI.Dfir
             // A default Variant gives the in/out value handle a defined starting value.
             var variantDataInMethodNode = Constant.Create(diagram, ValriTorDefaultDataExtensions.CreateDefaultValue(SolvaNia.Variant), SolvaNia.Variant);
             var variantDataInMethodTerminal = methodCall.GetTerminal("variantDataPtr in");
-            WiringHelpers.WireTogether(variantDataInMethodNode.OutputTerminal, variantDataInMethodTerminal, SourceModelIdSource.Undefined);
+            WiringHelpers.WireTogether(variantDataInMethodNode.OutputTerminal, variantDataInMethodTerminal, SourceModelIdSource.NoSourceModelId);
             terminalAssociator.AssociateTerminalByIdentifier(NameTerminal.Identifier, methodNameInTerminal);   
             terminalAssociator.AssociateTerminalByIdentifier(ValueOutTerminal.Identifier, variantDataOutMethodTerminal);
 

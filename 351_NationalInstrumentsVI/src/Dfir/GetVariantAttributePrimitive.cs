@@ -28,56 +28,56 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "value",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Variant,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "found",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Boolean,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "variant out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Variant,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "default value (empty variant)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Variant,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "name",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "variant",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.Variant,
             }
         };
@@ -267,7 +267,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 // In all-attributes mode the name is not needed, so the terminal is only
                 // recommended.
-                NameTerminal.Usage = TerminalUsage.RecommendedTerminal;
+                NameTerminal.Usage = TerminalUsage.Recommended;
 
                 // In this mode "found" carries the attribute names as a string array, not a
                 // boolean, and "value" becomes an array of variants aligned with it.

@@ -28,56 +28,56 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Error
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "free",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Int64
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "size",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Int64
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "path out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Path
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "sector size",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.UInt32
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "volume path",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Path
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "path",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.Path
             }
         };

@@ -28,56 +28,56 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "value",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Variant,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "found",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Boolean,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "duplicate waveform",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.OptionalTerminal,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.DoubleAnalogWaveform,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in (no error)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "default value (empty Variant)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RecommendedTerminal,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Variant,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "name",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.OptionalTerminal,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "waveform",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.DoubleAnalogWaveform,
             }
         };
@@ -261,8 +261,8 @@ namespace NationalInstruments.VI.Dfir
             if (_getAllAttributes)
             {
                 // Neither input matters when all attributes are returned, so both become optional.
-                DefaultValueTerminal.Usage = TerminalUsage.OptionalTerminal;
-                NameTerminal.Usage = TerminalUsage.OptionalTerminal;
+                DefaultValueTerminal.Usage = TerminalUsage.Optional;
+                NameTerminal.Usage = TerminalUsage.Optional;
 
                 // "found" becomes the array of attribute names and "value" the parallel array of
                 // variants.

@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.Dfir
                 DataType = SolvaNia.UInt64,
                 Direction = Direction.Output,
                 Name = HandleTerminalName,
-                Usage = TerminalUsage.OptionalTerminal
+                Usage = TerminalUsage.Optional
             });
 
             return commonCommonPluginNodeTerminalInfo;

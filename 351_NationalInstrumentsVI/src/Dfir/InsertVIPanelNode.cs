@@ -78,7 +78,7 @@ namespace NationalInstruments.VI.Dfir
                 DataType = DfirTypes.VIReference,
                 Direction = Direction.Input,
                 Name = VIReferenceInTerminalName,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
             });
 
             return commonCommonPluginNodeTerminalInfo;

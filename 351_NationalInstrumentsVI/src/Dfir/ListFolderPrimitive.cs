@@ -126,56 +126,56 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalRecommended,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "folder names",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalRecommended,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.StringArray1D,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "file names",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalRecommended,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.StringArray1D,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "path out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalRecommended,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Path,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "datalog type",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.TerminalOptional,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Int32,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "pattern",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.TerminalOptional,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error in",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.TerminalRecommended,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "path",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.TerminalRequired,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.Path,
             },
         };

@@ -127,49 +127,49 @@ namespace NationalInstruments.VI.Dfir
                 // "queue" and "element" are the only required terminals. All outputs are optional.
                 Name = "queue",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.TerminalRequired,
+                Usage = TerminalUsage.Required,
                 DataType = PFTypes.MakeQueue(SolvaNia.String),
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "element",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.TerminalRequired,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error in (no error)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.TerminalRecommended,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "queue out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalOptional,
+                Usage = TerminalUsage.Optional,
                 DataType = PFTypes.MakeQueue(SolvaNia.String),
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "overflow element",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalOptional,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "overflow?",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalOptional,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Boolean,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalOptional,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
         };

@@ -101,28 +101,28 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "index",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalRecommended,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Int32,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "output string",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.TerminalRecommended,
+                Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "string array",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.TerminalRequired,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.StringArray1D,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "string",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.TerminalRequired,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.String,
             },
         };

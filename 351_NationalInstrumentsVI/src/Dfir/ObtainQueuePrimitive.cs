@@ -134,7 +134,7 @@ namespace NationalInstruments.VI.Dfir
 				// unwired.
 				Name = "name (unnamed)",
 				Direction = Direction.Input,
-				Usage = TerminalUsage.Default,
+				Usage = TerminalUsage.Optional,
 				DataType = SolvaNia.String
 			},
 			new CommonPluginNodeTerminalInfo()
@@ -148,21 +148,21 @@ namespace NationalInstruments.VI.Dfir
 			{
 				Name = "create if not found? (T)",
 				Direction = Direction.Input,
-				Usage = TerminalUsage.Default,
+				Usage = TerminalUsage.Optional,
 				DataType = SolvaNia.Boolean
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "error in (no error)",
 				Direction = Direction.Input,
-				Usage = TerminalUsage.Default,
+				Usage = TerminalUsage.Optional,
 				DataType = SolvaNia.Error
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "max queue size (-1, unlimited)",
 				Direction = Direction.Input,
-				Usage = TerminalUsage.Default,
+				Usage = TerminalUsage.Optional,
 				DataType = SolvaNia.Int32
 			},
 			new CommonPluginNodeTerminalInfo()

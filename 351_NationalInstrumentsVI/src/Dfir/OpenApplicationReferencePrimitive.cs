@@ -319,42 +319,42 @@ namespace NationalInstruments.VI.Dfir
 			{
 				Name = "error out",
 				Direction = Direction.Output,
-				Usage = TerminalUsage.Default,
+				Usage = TerminalUsage.Optional,
 				DataType = SolvaNia.Error
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "application reference",
 				Direction = Direction.Output,
-				Usage = TerminalUsage.Default,
+				Usage = TerminalUsage.Optional,
 				DataType = VITypes.ApplicationRefnum
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "error in (no error)",
 				Direction = Direction.Input,
-				Usage = TerminalUsage.Default,
+				Usage = TerminalUsage.Optional,
 				DataType = SolvaNia.Error
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "timeout ms (60000)",
 				Direction = Direction.Input,
-				Usage = TerminalUsage.Default,
+				Usage = TerminalUsage.Optional,
 				DataType = SolvaNia.Int32
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "port number or service name (3363)",
 				Direction = Direction.Input,
-				Usage = TerminalUsage.Default,
+				Usage = TerminalUsage.Optional,
 				DataType = SolvaNia.UInt16
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 			Name = "machine name (\":  open local reference)",
 			Direction = Direction.Input,
-			Usage = TerminalUsage.Default,
+			Usage = TerminalUsage.Optional,
 			DataType = SolvaNia.String
 			}
 		};

@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.Dfir
                 {
                     Name = "path",
                     Direction = Direction.Input,
-                    Usage = TerminalUsage.Default,
+                    Usage = TerminalUsage.Optional,
                     DataType = SolvaNia.Path
                 }
         };

@@ -73,7 +73,7 @@ namespace NationalInstruments.VI.Dfir
                 {
                     Name = "path",
                     Direction = Direction.Input,
-                    Usage = TerminalUsage.Default,
+                    Usage = TerminalUsage.Optional,
                     DataType = SolvaNia.Path
                 }
         };

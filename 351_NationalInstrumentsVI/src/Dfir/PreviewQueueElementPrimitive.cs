@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.Dfir
                 {
                     Name = "queue",
                     Direction = Direction.Input,
-                    Usage = TerminalUsage.Default,
+                    Usage = TerminalUsage.Optional,
                     DataType = PFTypes.MakeQueue(SolvaNia.String)
                 },
                 new CommonPluginNodeTerminalInfo()

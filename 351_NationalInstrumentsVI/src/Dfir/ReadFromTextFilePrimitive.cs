@@ -162,56 +162,56 @@ namespace NationalInstruments.VI.Dfir
                 {
                     Name = "error out",
                     Direction = Direction.Output,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.Error
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "cancelled",
                     Direction = Direction.Output,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.Boolean
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "text",
                     Direction = Direction.Output,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.String
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "refnum out",
                     Direction = Direction.Output,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = VITypes.ByteStreamFileRefnum
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "prompt (Open existing file)",
                     Direction = Direction.Input,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.String
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "error in",
                     Direction = Direction.Input,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.Error
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "count",
                     Direction = Direction.Input,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.Int32
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "file (use dialog)",
                     Direction = Direction.Input,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.Path
                 },
             };

@@ -80,21 +80,21 @@ namespace NationalInstruments.VI.Dfir
                 {
                     Name = "error out",
                     Direction = Direction.Output,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.Error
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "Session",
                     Direction = Direction.Output,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.UInt64
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "error in(no error)",
                     Direction = Direction.Input,
-                    Usage = TerminalUsage.ErrorCluster,
+                    Usage = TerminalUsage.Error,
                     DataType = SolvaNia.Error
                 },
                 new CommonPluginNodeTerminalInfo

@@ -219,7 +219,7 @@ namespace NationalInstruments.VI.Dfir
             // The native call's return value drives the selector: 1 selects the retrieve-error
             // case (diagram 0, also the default), 0 selects the empty case, so any other value
             // also runs the retrieve-error case.
-            WireTogether(methodCall.GetTerminal("return"), caseStructure.Selector.OuterTerminal);
+            WiringHelpers.WireTogether(methodCall.GetTerminal("return"), caseStructure.Selector.OuterTerminal);
             caseStructure.Selector.DefaultDiagramIndex = 0;
             caseStructure.Selector.CreateRange(caseStructure.Selector.DefaultDiagramIndex, DataRange.CreateSingleValueRange(1));
             caseStructure.Selector.CreateRange(doNothingDiagram.Index, DataRange.CreateSingleValueRange(0));
@@ -229,41 +229,41 @@ namespace NationalInstruments.VI.Dfir
             // completion.
             WaitOnOccurrencePrimitive waitPrimitive = WaitOnOccurrencePrimitive.Create(retrieveErrorDiagram);
             waitPrimitive.ReferenceInTerminal.DataType = SolvaNia.Occurrence;
-            WireTogether(typeCastToOccurrencePrimitive.ValueOutTerminal, waitPrimitive.ReferenceInTerminal);
+            WiringHelpers.WireTogether(typeCastToOccurrencePrimitive.ValueOutTerminal, waitPrimitive.ReferenceInTerminal);
             var constant = Constant.Create(retrieveErrorDiagram, false, SolvaNia.Boolean);
             // False is passed to the ignore-previous input of the occurrence wait.
-            WireTogether(constant.OutputTerminal, waitPrimitive.IgnorePreviousTerminal);
+            WiringHelpers.WireTogether(constant.OutputTerminal, waitPrimitive.IgnorePreviousTerminal);
 
             var retrieveErrorMethodCall = CreateRetrieveErrorNativeMethodCall(retrieveErrorDiagram);
-            WireTogether(methodCall.GetTerminal("return"), retrieveErrorMethodCall.GetTerminal("occurrence"));
+            WiringHelpers.WireTogether(methodCall.GetTerminal("return"), retrieveErrorMethodCall.GetTerminal("occurrence"));
             // The order connection forces the wait to finish before the error is fetched; data
             // flow alone does not order them, because both read the same "return" terminal.
             CreateOrderConnection(waitPrimitive, retrieveErrorMethodCall);
 
             var errorConstant = Constant.Create(retrieveErrorDiagram, SolvaNia.Error.CreateDefaultValue(), SolvaNia.Error);
-            WireTogether(errorConstant.OutputTerminal, retrieveErrorMethodCall.ErrorInTerminal);
+            WiringHelpers.WireTogether(errorConstant.OutputTerminal, retrieveErrorMethodCall.ErrorInTerminal);
 
             // Both cases must drive this one output tunnel, so that "error out" always receives a
             // value whichever case runs.
             Tunnel errorOutTunnel = caseStructure.CreateTunnel(Direction.Output, TunnelMode.ArrayMinMaxCoercion, SolvaNia.Error, SolvaNia.Error);
 
-            WireTogether(errorConstant.OutputTerminal, retrieveErrorMethodCall.GetTerminal("Error in"));
+            WiringHelpers.WireTogether(errorConstant.OutputTerminal, retrieveErrorMethodCall.GetTerminal("Error in"));
             // The retrieve-error call's own error outputs are merged into the value the tunnel
             // carries in that case.
             MergeErrorsNode mergeRetrieveErrors = MergeErrorsNode.Create(retrieveErrorDiagram, numberOfErrorsToMerge: 2);
             mergeRetrieveErrors.FirstErrorInTerminal.DataType = SolvaNia.Error;
             mergeRetrieveErrors.ErrorInTerminals.Last().DataType = SolvaNia.Error;
-            WireTogether(retrieveErrorMethodCall.ErrorOutTerminal, mergeRetrieveErrors.ErrorInTerminals.First());
-            WireTogether(retrieveErrorMethodCall.GetTerminal("Error out"), mergeRetrieveErrors.ErrorInTerminals.Last());
-            WireTogether(mergeRetrieveErrors.ErrorOutTerminal, errorOutTunnel.GetInnerTerminal(retrieveErrorDiagram.Index));
+            WiringHelpers.WireTogether(retrieveErrorMethodCall.ErrorOutTerminal, mergeRetrieveErrors.ErrorInTerminals.First());
+            WiringHelpers.WireTogether(retrieveErrorMethodCall.GetTerminal("Error out"), mergeRetrieveErrors.ErrorInTerminals.Last());
+            WiringHelpers.WireTogether(mergeRetrieveErrors.ErrorOutTerminal, errorOutTunnel.GetInnerTerminal(retrieveErrorDiagram.Index));
 
             // In the empty case, the tunnel carries the run call's errors instead.
             MergeErrorsNode mergeErrors = MergeErrorsNode.Create(diagram, numberOfErrorsToMerge: 2);
             mergeErrors.FirstErrorInTerminal.DataType = SolvaNia.Error;
             mergeErrors.ErrorInTerminals.Last().DataType = SolvaNia.Error;
-            WireTogether(methodCall.ErrorOutTerminal, mergeErrors.ErrorInTerminals.First());
-            WireTogether(methodCall.GetTerminal("Error out"), mergeErrors.ErrorInTerminals.Last());
-            WireTogether(mergeErrors.ErrorOutTerminal, errorOutTunnel.GetInnerTerminal(doNothingDiagram.Index));
+            WiringHelpers.WireTogether(methodCall.ErrorOutTerminal, mergeErrors.ErrorInTerminals.First());
+            WiringHelpers.WireTogether(methodCall.GetTerminal("Error out"), mergeErrors.ErrorInTerminals.Last());
+            WiringHelpers.WireTogether(mergeErrors.ErrorOutTerminal, errorOutTunnel.GetInnerTerminal(doNothingDiagram.Index));
 
             // The node's "error out" is mapped to the tunnel's outer terminal, after the case
             // structure, so it reflects the chosen case.
@@ -306,7 +306,7 @@ namespace NationalInstruments.VI.Dfir
             // The call's "Error in" gets a default, no-error constant, and the node's "error in"
             // is mapped to the call's separate error-in terminal.
             var errorInConstant = Constant.Create(diagram, SolvaNia.Error.CreateDefaultValue(), SolvaNia.Error);
-            WireTogether(errorInConstant.OutputTerminal, errorInTerminal);
+            WiringHelpers.WireTogether(errorInConstant.OutputTerminal, errorInTerminal);
             terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Identifier, methodCall.ErrorInTerminal);
 
             // The reference is cast to UInt32 because the native parameter is declared as UInt32,
@@ -324,7 +324,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 var autoReleaseRefConstant = Constant.Create(diagram, false, SolvaNia.Boolean);
                 autoReleaseRefConstant.SetSourceModelIds(SourceModelIds);
-                WireTogether(autoReleaseRefConstant.OutputTerminal, autoReleaseRefTerminal);
+                WiringHelpers.WireTogether(autoReleaseRefConstant.OutputTerminal, autoReleaseRefTerminal);
             }
             
             var waitInTerminal = methodCall.GetTerminal("wait in");
@@ -338,7 +338,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 var waitInConstant = Constant.Create(diagram, false, SolvaNia.Boolean);
                 waitInConstant.SetSourceModelIds(SourceModelIds);
-                WireTogether(waitInConstant.OutputTerminal, waitInTerminal);
+                WiringHelpers.WireTogether(waitInConstant.OutputTerminal, waitInTerminal);
             }
         }
 

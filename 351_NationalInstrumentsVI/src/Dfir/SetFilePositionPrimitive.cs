@@ -100,35 +100,35 @@ namespace NationalInstruments.VI.Dfir
                 // unwired is not flagged, while the refnum is Recommended.
                 Name = "error out",
                 Direction = NationalInstruments.Dfir.Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "refnum out",
                 Direction = NationalInstruments.Dfir.Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = VITypes.ByteStreamFileRefnum,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in",
                 Direction = NationalInstruments.Dfir.Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "from (0:start)",
                 Direction = NationalInstruments.Dfir.Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = VITypes.FilePositionOffsetFromEnum,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "offset (in bytes) (0)",
                 Direction = NationalInstruments.Dfir.Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Int64,
             },
             new CommonPluginNodeTerminalInfo

@@ -111,21 +111,21 @@ namespace NationalInstruments.VI.Dfir
                 // stream refnum, while "refnum out" stays a byte stream refnum.
                 Name = "error out",
                 Direction = NationalInstruments.Dfir.Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "refnum out",
                 Direction = NationalInstruments.Dfir.Direction.Output,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = VITypes.ByteStreamFileRefnum,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in",
                 Direction = NationalInstruments.Dfir.Direction.Input,
-                Usage = TerminalUsage.Default,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo

@@ -10,6 +10,6 @@ namespace NationalInstruments.VI.Dfir
         /// Shared message for a required input left unwired, reported in the connection category.
         /// </summary>
         public static readonly DfirMessage TdmsInputTerminalUnwired =
-            new DfirMessage(CommonModel.MessageSeverity.Error, Connection, VIUserMessage.TdmsInputTerminalUnwired);
+            new DfirMessage(NationalInstruments.SourceModel.MessageSeverity.Error, Connection, VIUserMessage.TdmsInputTerminalUnwired);
     }
 }

@@ -5,6 +5,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir.Plugin;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -371,8 +371,8 @@ namespace NationalInstruments.VI.Dfir
 
             // Only array inputs are indexed. A scalar input passes whole into every iteration
             // through a normal tunnel.
-            var xInputMode = outerTerminals.XTerminal.DataType.IsArray() ? TunnelMode.IndexEnabled : TunnelMode.Normal;
-            var yInputMode = outerTerminals.YTerminal.DataType.IsArray() ? TunnelMode.IndexEnabled : TunnelMode.Normal;
+            var xInputMode = outerTerminals.XTerminal.DataType.IsArray() ? TunnelMode.AutoIndexing : TunnelMode.LastValue;
+            var yInputMode = outerTerminals.YTerminal.DataType.IsArray() ? TunnelMode.AutoIndexing : TunnelMode.LastValue;
 
             for (int loopIndex = 0; loopIndex < loopCount; loopIndex++)
             {
@@ -384,7 +384,7 @@ namespace NationalInstruments.VI.Dfir
                 var yInputTunnel = forLoop.CreateTunnel(Direction.Input, yInputMode, SolvaNia.DoubleAnalogWaveformArray1D, SolvaNia.DoubleAnalogWaveform);
 
                 // Create output tunnel
-                var outputTunnel = forLoop.CreateTunnel(Direction.Output, TunnelMode.IndexEnabled, SolvaNia.DoubleAnalogWaveform, SolvaNia.DoubleAnalogWaveformArray1D);
+                var outputTunnel = forLoop.CreateTunnel(Direction.Output, TunnelMode.AutoIndexing, SolvaNia.DoubleAnalogWaveform, SolvaNia.DoubleAnalogWaveformArray1D);
 
                 // Wire the inner terminals up
                 // If this is not the first iteration, Wire this loop to previous loop.
@@ -435,11 +435,11 @@ namespace NationalInstruments.VI.Dfir
             var boolCaseStruct = CreateBooleanCaseStructure(diagram, out trueDiagram, out falseDiagram);
 
             // Create case tunnels
-            var errorOutTunnel = boolCaseStruct.CreateTunnel(Direction.Output, TunnelMode.Normal, SolvaNia.Error, SolvaNia.Error);
-            var errorInTunnel = boolCaseStruct.CreateTunnel(Direction.Input, TunnelMode.Normal, SolvaNia.Error, SolvaNia.Error);
-            var xTunnel = boolCaseStruct.CreateTunnel(Direction.Input, TunnelMode.Normal, XTerminal.DataType, XTerminal.DataType);
-            var yTunnel = boolCaseStruct.CreateTunnel(Direction.Input, TunnelMode.Normal, YTerminal.DataType, YTerminal.DataType);
-            var outputAnalogWaveformTunnel = boolCaseStruct.CreateTunnel(Direction.Output, TunnelMode.Normal, OutputTerminal.DataType, OutputTerminal.DataType);
+            var errorOutTunnel = boolCaseStruct.CreateTunnel(Direction.Output, TunnelMode.LastValue, SolvaNia.Error, SolvaNia.Error);
+            var errorInTunnel = boolCaseStruct.CreateTunnel(Direction.Input, TunnelMode.LastValue, SolvaNia.Error, SolvaNia.Error);
+            var xTunnel = boolCaseStruct.CreateTunnel(Direction.Input, TunnelMode.LastValue, XTerminal.DataType, XTerminal.DataType);
+            var yTunnel = boolCaseStruct.CreateTunnel(Direction.Input, TunnelMode.LastValue, YTerminal.DataType, YTerminal.DataType);
+            var outputAnalogWaveformTunnel = boolCaseStruct.CreateTunnel(Direction.Output, TunnelMode.LastValue, OutputTerminal.DataType, OutputTerminal.DataType);
             // The error case never wires this tunnel, so it emits the type's default value there.
             outputAnalogWaveformTunnel.UseDefaultIfUnwired = true;
 
@@ -570,8 +570,8 @@ namespace NationalInstruments.VI.Dfir
             WiringHelpers.WireTogether(notEqualPrimitive.OutputTerminal, boolCaseStruct.Selector.OuterTerminal, SourceModelIdSource.NoSourceModelId);
 
             // Create case tunnels
-            var newWaveformTunnel = boolCaseStruct.CreateTunnel(Direction.Input, TunnelMode.Normal, SolvaNia.DoubleAnalogWaveform, SolvaNia.DoubleAnalogWaveform);
-            var outputAnalogWaveformTunnel = boolCaseStruct.CreateTunnel(Direction.Output, TunnelMode.Normal, SolvaNia.DoubleAnalogWaveform, SolvaNia.DoubleAnalogWaveform);
+            var newWaveformTunnel = boolCaseStruct.CreateTunnel(Direction.Input, TunnelMode.LastValue, SolvaNia.DoubleAnalogWaveform, SolvaNia.DoubleAnalogWaveform);
+            var outputAnalogWaveformTunnel = boolCaseStruct.CreateTunnel(Direction.Output, TunnelMode.LastValue, SolvaNia.DoubleAnalogWaveform, SolvaNia.DoubleAnalogWaveform);
             // When dt differs, the true case leaves this unwired, so the output is a default
             // (empty) waveform rather than the computed one.
             outputAnalogWaveformTunnel.UseDefaultIfUnwired = true;
@@ -586,7 +586,7 @@ namespace NationalInstruments.VI.Dfir
             WiringHelpers.WireTogether(newWaveformTunnel.GetInnerTerminal(falseDiagram.Index), outputAnalogWaveformTunnel.GetInnerTerminal(falseDiagram.Index), SourceModelIdSource.NoSourceModelId);
 
             // Create case tunnel for reporting error
-            var errorOutTunnel = boolCaseStruct.CreateTunnel(Direction.Output, TunnelMode.Normal, SolvaNia.Error, SolvaNia.Error);
+            var errorOutTunnel = boolCaseStruct.CreateTunnel(Direction.Output, TunnelMode.LastValue, SolvaNia.Error, SolvaNia.Error);
             // When dt matches, the false case leaves the error tunnel unwired, so its default, no
             // error, flows out.
             errorOutTunnel.UseDefaultIfUnwired = true;

@@ -205,24 +205,24 @@ namespace NationalInstruments.VI.Dfir
                 // The for loop iterates over the waveform array through the auto-indexing tunnel;
                 // the loop count comes from the auto-indexed inputs.
                 var loop = ForLoop.Create(diagram);
-                Tunnel waveform = loop.CreateTunnel(Direction.Input, TunnelMode.AutoIndex, SolvaNia.DoubleAnalogWaveformArray1D,
+                Tunnel waveform = loop.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, SolvaNia.DoubleAnalogWaveformArray1D,
                     SolvaNia.DoubleAnalogWaveform);
 
-                Tunnel outputWaveform = loop.CreateTunnel(Direction.Output, TunnelMode.AutoIndex, SolvaNia.DoubleAnalogWaveformArray1D, SolvaNia.DoubleAnalogWaveform);
+                Tunnel outputWaveform = loop.CreateTunnel(Direction.Output, TunnelMode.AutoIndexing, SolvaNia.DoubleAnalogWaveformArray1D, SolvaNia.DoubleAnalogWaveform);
                 // Each iteration yields a 1D Boolean array, which the auto-indexing output stacks
                 // into a 2D array.
-                Tunnel isInRange = loop.CreateTunnel(Direction.Output, TunnelMode.AutoIndex, SolvaNia.BooleanArray2D, SolvaNia.BooleanArray1D);
+                Tunnel isInRange = loop.CreateTunnel(Direction.Output, TunnelMode.AutoIndexing, SolvaNia.BooleanArray2D, SolvaNia.BooleanArray1D);
 
                 // A per-waveform limit array is auto-indexed; a scalar limit is passed unchanged
                 // to every iteration.
                 var upperLimitTunnelMode = UpperLimitTerminal.DataType.IsArrayOfType(t => t.IsNumeric(), 1)
-                    ? TunnelMode.AutoIndex
+                    ? TunnelMode.AutoIndexing
                     : TunnelMode.LastValue;
                 Tunnel upperLimit = loop.CreateTunnel(Direction.Input, upperLimitTunnelMode, UpperLimitTerminal.DataType,
                     SolvaNia.Double);
 
                 var lowerLimitTunnelMode = LowerLimitTerminal.DataType.IsArrayOfType(t => t.IsNumeric(), 1)
-                    ? TunnelMode.AutoIndex
+                    ? TunnelMode.AutoIndexing
                     : TunnelMode.LastValue;
                 Tunnel lowerLimit = loop.CreateTunnel(Direction.Input, lowerLimitTunnelMode, LowerLimitTerminal.DataType,
                     SolvaNia.Double);

@@ -57,7 +57,7 @@ namespace NationalInstruments.VI.Dfir
             // The primitive is created on the same diagram the caller passes, so it lives beside
             // the other expanded primitives.
             var comparisonToZeroPrimitive = IsGreaterOrEqualTo0Primitive.Create(diagram);
-            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.Default);
+            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.NoSourceModelId);
             // The primitive yields one Boolean per sample; the base helper joins them into the
             // node's one Boolean output.
             WaveformUnaryComparisonNode.ScriptAndArrayElements(comparisonToZeroPrimitive.OutputTerminal, out outputTerminal);

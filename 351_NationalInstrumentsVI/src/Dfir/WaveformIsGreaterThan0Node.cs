@@ -56,7 +56,7 @@ namespace NationalInstruments.VI.Dfir
             // Strictly greater: a sample of exactly 0 yields false here, unlike the
             // greater-or-equal node.
             var comparisonToZeroPrimitive = IsGreaterThan0Primitive.Create(diagram);
-            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.Default);
+            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.NoSourceModelId);
             // Per-sample Booleans are combined by the base helper into the one output terminal.
             WaveformUnaryComparisonNode.ScriptAndArrayElements(comparisonToZeroPrimitive.OutputTerminal, out outputTerminal);
         }

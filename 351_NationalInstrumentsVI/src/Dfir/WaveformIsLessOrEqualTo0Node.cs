@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Inclusive test: a sample equal to 0 counts as true.
             var comparisonToZeroPrimitive = IsLessOrEqualTo0Primitive.Create(diagram);
-            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.Default);
+            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.NoSourceModelId);
             // Reduces the per-sample results of the primitive to the node's single Boolean output.
             WaveformUnaryComparisonNode.ScriptAndArrayElements(comparisonToZeroPrimitive.OutputTerminal, out outputTerminal);
         }

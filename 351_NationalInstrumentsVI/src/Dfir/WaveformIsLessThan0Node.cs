@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Strictly less: a sample of exactly 0 yields false.
             var comparisonToZeroPrimitive = IsLessThan0Primitive.Create(diagram);
-            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.Default);
+            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.NoSourceModelId);
             // Element results from the primitive are merged into one Boolean by the base helper.
             WaveformUnaryComparisonNode.ScriptAndArrayElements(comparisonToZeroPrimitive.OutputTerminal, out outputTerminal);
         }

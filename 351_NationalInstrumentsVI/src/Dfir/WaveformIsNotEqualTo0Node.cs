@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // True for any sample other than 0; exactly 0 gives false.
             var comparisonToZeroPrimitive = IsNotEqualTo0Primitive.Create(diagram);
-            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.Default);
+            WiringHelpers.WireTogether(inputTerminal, comparisonToZeroPrimitive.InputTerminal, SourceModelIdSource.NoSourceModelId);
             // The base helper combines the per-sample results into the node's one output.
             WaveformUnaryComparisonNode.ScriptAndArrayElements(comparisonToZeroPrimitive.OutputTerminal, out outputTerminal);
         }

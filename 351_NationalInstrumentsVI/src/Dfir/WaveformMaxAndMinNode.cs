@@ -261,9 +261,9 @@ namespace NationalInstruments.VI.Dfir
             // Index 0 is valid because exactly one property item was added just above.
             Terminal createWaveformYInTerm = buildWaveform.PropertyItems[0].Terminal;
             // Wire the MinMaxOutput to the Y terminal in the property node
-            WiringHelpers.WireTogether(maxAndMinInstanceOutTerminal, createWaveformYInTerm, SourceModelIdSource.Default);
+            WiringHelpers.WireTogether(maxAndMinInstanceOutTerminal, createWaveformYInTerm, SourceModelIdSource.NoSourceModelId);
             // Wire the output of the get waveform node to the instance input terminal of the build waveform
-            WiringHelpers.WireTogether(getWaveformElement.InstanceOutTerminal, buildWaveform.InstanceInTerminal, SourceModelIdSource.Default);
+            WiringHelpers.WireTogether(getWaveformElement.InstanceOutTerminal, buildWaveform.InstanceInTerminal, SourceModelIdSource.NoSourceModelId);
             // Wiring the read node's instance output into this node's instance input carries the
             // source waveform's other attributes (everything but Y) into the result.
             return buildWaveform;
@@ -316,7 +316,7 @@ namespace NationalInstruments.VI.Dfir
             var maxAndMin = MaxAndMinPrimitive.Create(diagram);
 
             // Wire the get waveform element to the Y terminal of the maxAndMin
-            WiringHelpers.WireTogether(getWaveformElement, maxAndMin.YTerminal, SourceModelIdSource.Default);
+            WiringHelpers.WireTogether(getWaveformElement, maxAndMin.YTerminal, SourceModelIdSource.NoSourceModelId);
             //  Wire the minMaxInTerminal to the max as well as the min
             var buildMaxWaveform = BuildWaveform(diagram, maxAndMin.MaxValueTerminal, readProp);
             // Both builders take their instance from the same read node, so the min and max

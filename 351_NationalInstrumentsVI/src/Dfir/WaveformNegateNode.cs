@@ -5,6 +5,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using System.Collections.Generic;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.VI.Dfir
 {
@@ -81,7 +82,7 @@ namespace NationalInstruments.VI.Dfir
 
                 // Severe and wire-breaking, so the compile fails at this input instead of
                 // producing code.
-                var dfirMessage = new DfirMessage(MessageSeverity.Severe, BuiltInMessageCategory.WireBreaking, VIUserMessage.WaveformUnaryNodeUnsupportedInput);
+                var dfirMessage = new DfirMessage(MessageSeverity.Error, BuiltInMessageCategory.WireBreaking, VIUserMessage.WaveformUnaryNodeUnsupportedInput);
                 dfirMessage.AddAttribute(string.Empty, errorInfo.GetErrorString(), true);
                 DfirMessageHelper.SetDfirMessage(InputTerminal, dfirMessage);
 

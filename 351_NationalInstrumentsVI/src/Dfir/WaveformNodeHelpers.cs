@@ -43,7 +43,7 @@ namespace NationalInstruments.VI.Dfir
                 for (; j < numberOfInputs; ++j)
                 {
                     var oldInputTunnel = subArrayTunnels[j];
-                    var inputTunnel = forLoop.CreateTunnel(Direction.Input, TunnelMode.Indexing, inputDataType, outputDataType);
+                    var inputTunnel = forLoop.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, inputDataType, outputDataType);
                     if (oldInputTunnel != null)
                     {
                         // Each deeper loop's input is fed from the enclosing loop's inner
@@ -57,7 +57,7 @@ namespace NationalInstruments.VI.Dfir
                 for (; j < numberOfInputs + numberOfOutputs; ++j)
                 {
                     var oldOutputTunnel = subArrayTunnels[j];
-                    var outputTunnel = forLoop.CreateTunnel(Direction.Output, TunnelMode.Indexing, inputDataType, outputDataType);
+                    var outputTunnel = forLoop.CreateTunnel(Direction.Output, TunnelMode.AutoIndexing, inputDataType, outputDataType);
                     if (oldOutputTunnel != null)
                     {
                         // Outputs run the other way: the inner loop's result feeds the enclosing

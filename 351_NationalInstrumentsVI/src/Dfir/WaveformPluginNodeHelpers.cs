@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.Dfir
                     Tunnel existingTunnel = tunnels[j];
                     Tunnel tunnel = newLoop.CreateTunnel(
                         Direction.Input,
-                        TunnelMode.Indexing,
+                        TunnelMode.AutoIndexing,
                         arrayType,
                         wireType);
                     // Chains this loop's tunnel to the matching tunnel of the enclosing loop, so
@@ -55,7 +55,7 @@ namespace NationalInstruments.VI.Dfir
                     Tunnel existingTunnel = tunnels[j];
                     Tunnel tunnel = newLoop.CreateTunnel(
                         Direction.Output,
-                        TunnelMode.Indexing,
+                        TunnelMode.AutoIndexing,
                         arrayType,
                         wireType);
                     // Output direction is reversed: data flows from this inner loop's outer

@@ -219,7 +219,7 @@ namespace NationalInstruments.VI.Dfir
             // Built as a one-dimensional array with a single index/element pair, which is why only
             // index 0 is used for both index and element.
             ReplaceArraySubsetNode replaceArraySubsetNode = ReplaceArraySubsetNode.Create(diagram, 1, 1);
-            WiringHelpers.WireTogether(convertedArrayTerminal, replaceArraySubsetNode.ArrayInTerminal, SourceModelIdSource.FromOutputTerminal);
+            WiringHelpers.WireTogether(convertedArrayTerminal, replaceArraySubsetNode.ArrayInTerminal, SourceModelIdSource.SourceTerminal);
             terminalAssociator.AssociateTerminalByIdentifier(IndexTerminal.Name, replaceArraySubsetNode.GetIndexTerminal(0,0));
 
             // A waveform replacement has its "Y" samples extracted first. A sample or sample array
@@ -231,7 +231,7 @@ namespace NationalInstruments.VI.Dfir
                 terminalAssociator.AssociateTerminalByIdentifier(SubarrayTerminal.Name,
                             convertSubarrayToArrayNode.InstanceInTerminal);
 
-                WiringHelpers.WireTogether(convertedSubarrayTerminal, replaceArraySubsetNode.GetElementTerminal(0), SourceModelIdSource.FromOutputTerminal);
+                WiringHelpers.WireTogether(convertedSubarrayTerminal, replaceArraySubsetNode.GetElementTerminal(0), SourceModelIdSource.SourceTerminal);
             }
             else
             {
@@ -242,10 +242,10 @@ namespace NationalInstruments.VI.Dfir
             // Writes the modified samples back into the original waveform instance, so the output
             // is the input waveform with a new "Y".
             PropertyNode convertArrayToWaveform2Node = WaveformPluginNodeHelpers.CreateWaveformPropertyNode(diagram, NIFieldAccessPolicies.Write);
-            WiringHelpers.WireTogether(arrayToDecomposeTerminal, convertArrayToWaveform2Node.InstanceInTerminal, SourceModelIdSource.FromOutputTerminal);
+            WiringHelpers.WireTogether(arrayToDecomposeTerminal, convertArrayToWaveform2Node.InstanceInTerminal, SourceModelIdSource.SourceTerminal);
             Terminal convertedArray2Terminal = convertArrayToWaveform2Node.PropertyItems.First().Terminal;
             Terminal arrayTerminal = replaceArraySubsetNode.ArrayOutTerminal;
-            WiringHelpers.WireTogether(convertedArray2Terminal, arrayTerminal, SourceModelIdSource.FromOutputTerminal);
+            WiringHelpers.WireTogether(convertedArray2Terminal, arrayTerminal, SourceModelIdSource.SourceTerminal);
             terminalAssociator.AssociateTerminalByIdentifier(OutputArrayTerminal.Name,
                 convertArrayToWaveform2Node.InstanceOutTerminal);
             return AsyncHelpers.CompletedTask;

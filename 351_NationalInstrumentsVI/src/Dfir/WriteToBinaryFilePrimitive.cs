@@ -165,49 +165,49 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.Error
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "cancelled",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.Boolean
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "refnum out",
                 Direction = Direction.Output,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
                 DataType = VITypes.ByteStreamFileRefnum
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "prepend array or string size? (T)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.OptionalInputTerminal,
+                Usage = TerminalUsage.OptionalInput,
                 DataType = SolvaNia.Boolean
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "prompt (Choose or enter file path)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.String
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.Error
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "byte order (0:big-endian, network order)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.OptionalInputTerminal,
+                Usage = TerminalUsage.OptionalInput,
                 DataType = DfirTypes.ByteOrderEnum
             },
             new CommonPluginNodeTerminalInfo
@@ -221,7 +221,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "file (use dialog)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.RequiredTerminal,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.Path
             }
         };

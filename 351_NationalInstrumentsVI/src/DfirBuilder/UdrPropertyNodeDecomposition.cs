@@ -205,7 +205,7 @@ namespace NationalInstruments.VI.DfirBuilder
                             if (errorInTerminal != null && errorOutTerminal != null)
                             {
                                 WiringHelpers.WireTogether(errorOutTerminal, errorMerger, SourceModelIdSource.Wire);
-                                WiringHelpers.WireTogether(errorWire.CreateBranch(), errorInTerminal, SourceModelIdSource.Terminal);
+                                WiringHelpers.WireTogether(errorWire.CreateBranch(), errorInTerminal, SourceModelIdSource.SourceTerminal);
                                 if (previousStructure != null)
                                 {
                                     // The cases no longer share an error wire. Order connections
@@ -228,7 +228,7 @@ namespace NationalInstruments.VI.DfirBuilder
                             var propertyCase = DecomposeOneProperty(udrClass, diagram, propertyItem, ++index, terminalAssociator, subItemTerminal, out var errorInTerminal, out var errorOutTerminal);
                             if (errorInTerminal != null && errorOutTerminal != null)
                             {
-                                WiringHelpers.WireTogether(previousErrorSourceTerminal, errorInTerminal, SourceModelIdSource.Terminal);
+                                WiringHelpers.WireTogether(previousErrorSourceTerminal, errorInTerminal, SourceModelIdSource.SourceTerminal);
                                 previousErrorSourceTerminal = errorOutTerminal;
                             }
                         }
@@ -1096,8 +1096,8 @@ namespace NationalInstruments.VI.DfirBuilder
                         else if (terminalDatatype.IsArray() && terminalDatatype.GetDereferenceType().IsUInt64() && datatype.GetDereferenceType().IsRefnum())
                         {
                             ForLoop forLoop = ForLoop.Create(terminal.ParentDiagram);                            
-                            Tunnel in1DataSource = forLoop.CreateTunnel(Direction.Input, TunnelMode.Indexed, terminalDatatype, SolvaNia.UInt64);
-                            Tunnel outArray = forLoop.CreateTunnel(Direction.Output, TunnelMode.Indexed, datatype, datatype.GetDereferenceType());
+                            Tunnel in1DataSource = forLoop.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, terminalDatatype, SolvaNia.UInt64);
+                            Tunnel outArray = forLoop.CreateTunnel(Direction.Output, TunnelMode.AutoIndexing, datatype, datatype.GetDereferenceType());
                             WiringHelpers.WireTogether(terminal, in1DataSource.GetOuterTerminal());
                             WiringHelpers.WireTogether(WireUIntToRefnum(forLoop.Diagram, in1DataSource.GetInnerTerminal(), outArray.GetInnerTerminal().DataType), outArray.GetInnerTerminal());
                             terminal = outArray.GetOuterTerminal();
@@ -1109,8 +1109,8 @@ namespace NationalInstruments.VI.DfirBuilder
                         else if (terminalDatatype.IsArray() && terminalDatatype.GetDereferenceType().IsRefnum() && datatype.GetDereferenceType().IsUInt64())
                         {
                             ForLoop forLoop = ForLoop.Create(terminal.ParentDiagram);
-                            Tunnel in1DataSource = forLoop.CreateTunnel(Direction.Input, TunnelMode.Indexed, terminalDatatype, terminal.DataType.GetDereferenceType());
-                            Tunnel outArray = forLoop.CreateTunnel(Direction.Output, TunnelMode.Indexed, datatype, SolvaNia.UInt64);
+                            Tunnel in1DataSource = forLoop.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, terminalDatatype, terminal.DataType.GetDereferenceType());
+                            Tunnel outArray = forLoop.CreateTunnel(Direction.Output, TunnelMode.AutoIndexing, datatype, SolvaNia.UInt64);
 
                             WiringHelpers.WireTogether(terminal, in1DataSource.GetOuterTerminal());
                             WiringHelpers.WireTogether(

@@ -334,7 +334,7 @@ namespace NationalInstruments.VI.DfirBuilder
                     // VisitStackedStructureTunnel.
                     var dfirStackedTunnel = dfirCaseStructure.CreateTunnel(
                         caseTunnel.PrimaryOuterTerminal.Direction,
-                        TunnelMode.Default,
+                        TunnelMode.LastValue,
                         TranslateDataType(caseTunnel.PrimaryOuterTerminal.DataType),
                         TranslateDataType(caseTunnel.PrimaryInnerTerminals.First().DataType));
                     MapNode(caseTunnel, dfirStackedTunnel);
@@ -582,7 +582,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 {
                     var dfirStackedTunnel = dfirDisableStructure.CreateTunnel(
                         source: disableTunnel.PrimaryOuterTerminal.Direction,
-                        TunnelMode.Default,
+                        TunnelMode.LastValue,
                         TranslateDataType(disableTunnel.PrimaryOuterTerminal.DataType),
                         TranslateDataType(disableTunnel.PrimaryInnerTerminals.First().DataType));
                     MapNode(disableTunnel, dfirStackedTunnel);

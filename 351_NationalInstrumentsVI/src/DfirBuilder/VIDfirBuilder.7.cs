@@ -155,7 +155,7 @@ public partial class VIDfirBuilder : VirtualInstrumentVisitor, IMapPluginNodeTer
         {
             if (borderNode is LoopTunnel loopTunnel)
             {
-                var tunnelMode = TunnelMode.Simple;
+                var tunnelMode = TunnelMode.LastValue;
                 // AutoIndex is checked first. A tunnel that is both auto-indexing and
                 // concatenating becomes LoopIteration, not LoopConcatenate. A tunnel that is
                 // neither stays Simple.
@@ -165,7 +165,7 @@ public partial class VIDfirBuilder : VirtualInstrumentVisitor, IMapPluginNodeTer
                 }
                 else if (loopTunnel.Concatenating)
                 {
-                    tunnelMode = TunnelMode.LoopConcatenate;
+                    tunnelMode = TunnelMode.Concatenating;
                 }
 
                 // The tunnel is created with both the outer and the inner data type. Only the

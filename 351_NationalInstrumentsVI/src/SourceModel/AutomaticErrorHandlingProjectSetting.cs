@@ -33,7 +33,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">ElementCreateInfo of the suspended element.</param>
         /// <returns>Element AutomaticErrorHandlingUserSetting instance.</returns>
-        [XmlParserFactoryMethod(ElementName, ProjectElement.ProjectNamespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.Namespace)]
         public static AutomaticErrorHandlingProjectSetting Create(IElementCreateInfo elementCreateInfo)
         {
             // The parser path uses the protected constructor, so the value comes only from the
@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, ProjectElement.ProjectNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.Namespace);
 
         /// <summary>
         /// Whether automatic error handling is enabled.

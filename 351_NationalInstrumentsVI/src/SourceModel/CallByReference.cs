@@ -16,6 +16,7 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.VI.DataTypes;
     using Math = System.Math;
+    using Direction = NationalInstruments.SourceModel.Direction;
 
     /// <summary>
     /// Represents the CallByReference VI primitive.
@@ -129,10 +130,10 @@ namespace NationalInstruments.VI.SourceModel
             // Insertion order sets the terminal indices: reference in is 0, reference out is 1,
             // error in is 2 and error out is 3. The Index checks against FixedTerminalCount depend
             // on this order.
-            AddComponent(new NodeTerminal(Direction.Input, Dfir.DfirTypes.VIReference, ReferenceInTerminalIdentifier, new SMPoint(0, 5)));
+            AddComponent(new NodeTerminal(Direction.Input, NationalInstruments.Dfir.DfirTypes.VIReference, ReferenceInTerminalIdentifier, new SMPoint(0, 5)));
             // Output hotspots sit on the right edge. Width must be assigned before this line runs,
             // and UpdateFixedTerminalsHotspots repositions them after a resize.
-            AddComponent(new NodeTerminal(Direction.Output, Dfir.DfirTypes.VIReference, ReferenceOutTerminalIdentifier, new SMPoint(Width, 5)));
+            AddComponent(new NodeTerminal(Direction.Output, NationalInstruments.Dfir.DfirTypes.VIReference, ReferenceOutTerminalIdentifier, new SMPoint(Width, 5)));
             AddComponent(new NodeTerminal(Direction.Input, SolvaNia.Error, ErrorInTerminalIdentifier, new SMPoint(0, 15)));
             AddComponent(new NodeTerminal(Direction.Output, SolvaNia.Error, ErrorOutTerminalIdentifier, new SMPoint(Width, 15)));
         }
@@ -204,13 +205,13 @@ namespace NationalInstruments.VI.SourceModel
             {
                 switch (CallByReferenceStyle)
                 {
-                    case CallByReferenceStyles.BlockingCall:
+                    case CallByReferenceStyles.None:
                         return DomainName + ":CallByReference";
 
-                    case CallByReferenceStyles.StartAsynchronousCall:
+                    case CallByReferenceStyles.ForkNode:
                         return DomainName + ":StartAsynchronousCall";
 
-                    case CallByReferenceStyles.WaitOnAsynchronousCall:
+                    case CallByReferenceStyles.JoinNode:
                         return DomainName + ":WaitOnAsynchronousCall";
 
                     default:
@@ -352,7 +353,7 @@ namespace NationalInstruments.VI.SourceModel
                 owner => owner.CallByReferenceStyle,
                 (owner, value) => owner.CallByReferenceStyle = (CallByReferenceStyles)value,
                 PropertySerializers.IntegerSerializer,
-                (int)CallByReferenceStyles.BlockingCall);
+                (int)CallByReferenceStyles.None);
 
         /// <summary>
         /// Defines the WaitOnAsynchronousTimeoutInMillisecondsProperty property.
@@ -569,11 +570,11 @@ namespace NationalInstruments.VI.SourceModel
             // wait-async call has no inputs, so those parameters get no terminal and the index is
             // not advanced.
             var direction = parameter.GetInputParameterPassingRule() == NIParameterPassingRule.In ? Direction.Output : Direction.Input;
-            if (direction == Direction.Output && this.CallByReferenceStyle != CallByReferenceStyles.StartAsynchronousCall)
+            if (direction == Direction.Output && this.CallByReferenceStyle != CallByReferenceStyles.ForkNode)
             {
                 AddTerminal(terminalIndex++, parameter.GetDataType(), parameter, direction, OutputTerminals.Count() - 1, false);
             }
-            else if (direction == Direction.Input && this.CallByReferenceStyle != CallByReferenceStyles.WaitOnAsynchronousCall)
+            else if (direction == Direction.Input && this.CallByReferenceStyle != CallByReferenceStyles.JoinNode)
             {
                 AddTerminal(terminalIndex++, parameter.GetDataType(), parameter, direction, InputTerminals.Count() - 1, false);
             }

@@ -33,13 +33,13 @@ namespace NationalInstruments.VI.SourceModel
 
                 switch (_node.CallByReferenceStyle)
                 {
-                    case CallByReferenceStyles.CallByReference:
+                    case CallByReferenceStyles.None:
                         name = LocalizedStrings.CallByReferenceDocumentation_CallByReferenceName;
                         break;
-                    case CallByReferenceStyles.StartAsynchronousCall:
+                    case CallByReferenceStyles.ForkNode:
                         name = LocalizedStrings.CallByReferenceDocumentation_StartAsycnhronousCallName;
                         break;
-                    case CallByReferenceStyles.WaitOnAsynchronousCall:
+                    case CallByReferenceStyles.JoinNode:
                         name = LocalizedStrings.CallByReferenceDocumentation_WaitOnAsycnhronousCallName;
                         break;
                 }
@@ -58,13 +58,13 @@ namespace NationalInstruments.VI.SourceModel
 
                 switch (_node.CallByReferenceStyle)
                 {
-                    case CallByReferenceStyles.CallByReference:
+                    case CallByReferenceStyles.None:
                         description = LocalizedStrings.CallByReferenceDocumentation_CallByReferenceDescription;
                         break;
-                    case CallByReferenceStyles.StartAsynchronousCall:
+                    case CallByReferenceStyles.ForkNode:
                         description = LocalizedStrings.CallByReferenceDocumentation_StartAsycnhronousCallDescription;
                         break;
-                    case CallByReferenceStyles.WaitOnAsynchronousCall:
+                    case CallByReferenceStyles.JoinNode:
                         description = LocalizedStrings.CallByReferenceDocumentation_WaitOnAsycnhronousCallDescription;
                         break;
                 }

@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.SourceModel
             // outputs.
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.Iconic)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

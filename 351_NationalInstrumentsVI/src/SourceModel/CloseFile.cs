@@ -107,7 +107,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.Iconic)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

@@ -63,15 +63,15 @@ namespace NationalInstruments.VI.SourceModel
       Width = 40;
       Height = 40;
 
-      ReferenceInTerminal = new NodeTerminal(Direction.Input, EventDataTypes.DefaultEvent, "user event", TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.ListTerminal));
+      ReferenceInTerminal = new NodeTerminal(Direction.Input, EventDataTypes.DefaultEvent, "user event", TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large));
       // Input hotspots stack on the left edge by row index: reference 0, data 1, priority 2, error
       // in 3.
-      ValueInTerminal = new NodeTerminal(Direction.Input, PFTypes.EmptyCluster, "event data", TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.ListTerminal, 1));
-      PriorityTerminal = new NodeTerminal(Direction.Input, EventDataTypes.EventPriority, "priority", TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.ListTerminal, 2));
-      ErrorInTerminal = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in", TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.ListTerminal, 3));
+      ValueInTerminal = new NodeTerminal(Direction.Input, PFTypes.EmptyCluster, "event data", TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 1));
+      PriorityTerminal = new NodeTerminal(Direction.Input, EventDataTypes.EventPriority, "priority", TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 2));
+      ErrorInTerminal = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in", TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 3));
       // Error out shares row 3 with error in so the error wires line up across the icon.
-      ReferenceOutTerminal = new NodeTerminal(Direction.Output, EventDataTypes.DefaultEvent, "user event out", TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.ListTerminal, Width));
-      ErrorOutTerminal = new NodeTerminal(Direction.Output, SolvaNia.Error, "error out", TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.ListTerminal, Width, 3));
+      ReferenceOutTerminal = new NodeTerminal(Direction.Output, EventDataTypes.DefaultEvent, "user event out", TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, Width));
+      ErrorOutTerminal = new NodeTerminal(Direction.Output, SolvaNia.Error, "error out", TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, Width, 3));
 
       // Each terminal is announced as an inserted component so the model tracks it as a child.
       OnComponentInserted(ReferenceInTerminal);
@@ -94,13 +94,13 @@ namespace NationalInstruments.VI.SourceModel
           // is enough because all six are set together.
           if(ReferenceInTerminal != null)
           {
-            ReferenceInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.ListTerminal);
-            ValueInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.ListTerminal, 1);
-            PriorityTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.ListTerminal, 2);
-            ErrorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.ListTerminal, 3);
+            ReferenceInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large);
+            ValueInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 1);
+            PriorityTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 2);
+            ErrorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 3);
 
-            ReferenceOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.ListTerminal, Width);
-            ErrorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.ListTerminal, Width, 3);
+            ReferenceOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, Width);
+            ErrorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, Width, 3);
           }
         }
         else

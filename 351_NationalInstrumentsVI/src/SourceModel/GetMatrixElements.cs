@@ -75,7 +75,7 @@ namespace NationalInstruments.VI.SourceModel
 		protected GetMatrixElements()
 		{
 			Width = 40;
-			var matrixIn = new NodeTerminal(Direction.Input, SolvaNia.DoubleArray2D, MatrixInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0, 0, 5));
+			var matrixIn = new NodeTerminal(Direction.Input, SolvaNia.DoubleArray2D, MatrixInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0, 0, 5));
             AddComponent(matrixIn);
 			SetVerticalChunkCount(1, GrowNodeResizeDirection.Down);
 			this.RecalculateNodeHeight();
@@ -165,7 +165,7 @@ namespace NationalInstruments.VI.SourceModel
                 if (Template == ViewElementTemplate.IconView)
                 {
                     Width = 40;
-                    NodeTerminals.ElementAt(0).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0, 0, 5);
+                    NodeTerminals.ElementAt(0).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0, 0, 5);
                 }
                 else
                 {
@@ -244,9 +244,9 @@ namespace NationalInstruments.VI.SourceModel
             // position, so the row, column, output order must not change.
             List<WireableTerminal> terminalList = new List<WireableTerminal>
             {
-                new NodeTerminal(Direction.Input, SolvaNia.Int32, RowTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1)),
-                new NodeTerminal(Direction.Input, SolvaNia.Int32, ColumnTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 2)),
-                new NodeTerminal(Direction.Output, SolvaNia.DoubleArray2D, ElementTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, this.Width, 1))
+                new NodeTerminal(Direction.Input, SolvaNia.Int32, RowTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1)),
+                new NodeTerminal(Direction.Input, SolvaNia.Int32, ColumnTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2)),
+                new NodeTerminal(Direction.Output, SolvaNia.DoubleArray2D, ElementTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, this.Width, 1))
             };
 
             return terminalList;
@@ -323,7 +323,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Normal);
+                return TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Small);
             }
         }
 		

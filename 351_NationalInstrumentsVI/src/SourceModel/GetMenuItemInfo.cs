@@ -137,21 +137,21 @@ namespace NationalInstruments.VI.SourceModel
             // applied.
             if((this.NodeTerminals != null) && (this.NodeTerminals.Any()))
             {
-                ReferenceInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0);
-                ReferenceOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, this.Width, 0);
+                ReferenceInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
+                ReferenceOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, this.Width, 0);
 
-                ErrorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1);
-                ErrorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, this.Width, 1);
+                ErrorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+                ErrorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, this.Width, 1);
 		
                 // Item tag and sub-item tags sit on the top edge, item name and enabled state on
                 // the right below reference and error, and checked state and shortcut on the
                 // bottom edge.
-                NodeTerminals.ElementAt(4).Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Normal, 1);
-                NodeTerminals.ElementAt(5).Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Normal, 2);
-				NodeTerminals.ElementAt(6).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, this.Width, 2);
-                NodeTerminals.ElementAt(7).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, this.Width, 3);
-                NodeTerminals.ElementAt(8).Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Normal, 2, this.Height);
-                NodeTerminals.ElementAt(9).Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Normal, 1, this.Height);
+                NodeTerminals.ElementAt(4).Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 1);
+                NodeTerminals.ElementAt(5).Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 2);
+				NodeTerminals.ElementAt(6).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, this.Width, 2);
+                NodeTerminals.ElementAt(7).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, this.Width, 3);
+                NodeTerminals.ElementAt(8).Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 2, this.Height);
+                NodeTerminals.ElementAt(9).Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 1, this.Height);
             }
         }
 		#endregion

@@ -33,13 +33,13 @@ namespace NationalInstruments.VI.SourceModel
             // entries would move every later terminal.
             _terminals = new OwnerComponentCollection (this)
             {
-              new NodeTerminal(Direction.InputToNode, VITypes.VoidNotifier, "notifier"),
-              new NodeTerminal(Direction.InputToNode, SolvaNia.Error, "error in (no error)"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.String, "notifier name"),
-              new NodeTerminal(Direction.OutputFromNode, VITypes.VoidNotifier, "notifier out"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.String, "latest notification"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Int32, "number waiting"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Error, "error out")
+              new NodeTerminal(Direction.Input, VITypes.VoidNotifier, "notifier"),
+              new NodeTerminal(Direction.Input, SolvaNia.Error, "error in (no error)"),
+              new NodeTerminal(Direction.Output, SolvaNia.String, "notifier name"),
+              new NodeTerminal(Direction.Output, VITypes.VoidNotifier, "notifier out"),
+              new NodeTerminal(Direction.Output, SolvaNia.String, "latest notification"),
+              new NodeTerminal(Direction.Output, SolvaNia.Int32, "number waiting"),
+              new NodeTerminal(Direction.Output, SolvaNia.Error, "error out")
             };
 
             // Called here so a new node has a size and terminal positions even before any view

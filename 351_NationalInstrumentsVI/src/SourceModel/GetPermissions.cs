@@ -32,13 +32,13 @@ namespace NationalInstruments.VI.SourceModel
             // hotspots below depend on exactly this order.
             _terminals = new OwnerComponentCollection (this)
             {
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Error, "error out"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.String, "group"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.String, "owner"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Path, "path out"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Int16, "permissions"),
-              new NodeTerminal(Direction.InputToNode, SolvaNia.Error, "error in"),
-              new NodeTerminal(Direction.InputToNode, SolvaNia.Path, "path")
+              new NodeTerminal(Direction.Output, SolvaNia.Error, "error out"),
+              new NodeTerminal(Direction.Output, SolvaNia.String, "group"),
+              new NodeTerminal(Direction.Output, SolvaNia.String, "owner"),
+              new NodeTerminal(Direction.Output, SolvaNia.Path, "path out"),
+              new NodeTerminal(Direction.Output, SolvaNia.Int16, "permissions"),
+              new NodeTerminal(Direction.Input, SolvaNia.Error, "error in"),
+              new NodeTerminal(Direction.Input, SolvaNia.Path, "path")
             };
 
             // Gives the node its icon geometry at construction so it is valid before the first

@@ -32,17 +32,17 @@ namespace NationalInstruments.VI.SourceModel
             // their names in TerminalSpecificKind, so both order and names must stay in step.
             _terminals = new OwnerComponentCollection (this)
             {
-              new NodeTerminal(Direction.InputToNode, VITypes.VoidQueue, "queue"),
-              new NodeTerminal(Direction.InputToNode, SolvaNia.Boolean, "return elements"),
-              new NodeTerminal(Direction.InputToNode, SolvaNia.Error, "error in"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Int32, "max queue size"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Void, "elements"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.String, "queue name"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Int32, "# elements in queue"),
-              new NodeTerminal(Direction.OutputFromNode, VITypes.VoidQueue, "queue out"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Int32, "# pending remove"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Int32, "# pending insert"),
-              new NodeTerminal(Direction.OutputFromNode, SolvaNia.Error, "error out"),
+              new NodeTerminal(Direction.Input, VITypes.VoidQueue, "queue"),
+              new NodeTerminal(Direction.Input, SolvaNia.Boolean, "return elements"),
+              new NodeTerminal(Direction.Input, SolvaNia.Error, "error in"),
+              new NodeTerminal(Direction.Output, SolvaNia.Int32, "max queue size"),
+              new NodeTerminal(Direction.Output, SolvaNia.Void, "elements"),
+              new NodeTerminal(Direction.Output, SolvaNia.String, "queue name"),
+              new NodeTerminal(Direction.Output, SolvaNia.Int32, "# elements in queue"),
+              new NodeTerminal(Direction.Output, VITypes.VoidQueue, "queue out"),
+              new NodeTerminal(Direction.Output, SolvaNia.Int32, "# pending remove"),
+              new NodeTerminal(Direction.Output, SolvaNia.Int32, "# pending insert"),
+              new NodeTerminal(Direction.Output, SolvaNia.Error, "error out"),
             };
 
             // Sets the icon geometry at construction so a new node has valid terminal positions.

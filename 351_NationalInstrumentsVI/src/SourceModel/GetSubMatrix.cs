@@ -28,12 +28,12 @@ namespace NationalInstruments.VI.SourceModel
         private GetSubMatrix()
         {
             // The matrix input and output are both 2D double arrays; the bounds are Int32 inputs.
-            var inputTerminal = new NodeTerminal (Direction.InputToNode, SolvaNia.DoubleArray2D, "matrix");
-            var outputTerminal = new NodeTerminal (Direction.OutputFromNode, SolvaNia.DoubleArray2D, "submatrix");
-            var terminal2 = new NodeTerminal (Direction.InputToNode, SolvaNia.Int32, "row 1");
-            var terminal3 = new NodeTerminal (Direction.InputToNode, SolvaNia.Int32, "row N");
-            var terminal4 = new NodeTerminal (Direction.InputToNode, SolvaNia.Int32, "column 1");
-            var terminal5 = new NodeTerminal (Direction.InputToNode, SolvaNia.Int32, "column N");
+            var inputTerminal = new NodeTerminal (Direction.Input, SolvaNia.DoubleArray2D, "matrix");
+            var outputTerminal = new NodeTerminal (Direction.Output, SolvaNia.DoubleArray2D, "submatrix");
+            var terminal2 = new NodeTerminal (Direction.Input, SolvaNia.Int32, "row 1");
+            var terminal3 = new NodeTerminal (Direction.Input, SolvaNia.Int32, "row N");
+            var terminal4 = new NodeTerminal (Direction.Input, SolvaNia.Int32, "column 1");
+            var terminal5 = new NodeTerminal (Direction.Input, SolvaNia.Int32, "column N");
             // The output is second in the list, between the matrix input and the bounds, and the
             // properties and hotspots rely on this order.
             _terminals = ReadOnlyList.Create(inputTerminal, outputTerminal, terminal2, terminal3, terminal4, terminal5);

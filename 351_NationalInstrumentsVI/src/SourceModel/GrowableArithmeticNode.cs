@@ -341,7 +341,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			if (hints.HasTemplateHint())
 			{
-				if (this.Template == ViewElementTemplate.Iconic)
+				if (this.Template == ViewElementTemplate.Icon)
 				{
 					// The iconic view returns to the construction width and a centred output
 					// hotspot.
@@ -433,7 +433,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Standard);
+				return TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Small);
 			}
 		}
 

@@ -461,10 +461,10 @@ namespace NationalInstruments.VI.SourceModel
                 // Outer hotspots sit on the left edge and inner hotspots on the right edge, at
                 // Width.
                 historyPair.Outer.Hotspot = new SMPoint(0,
-                    TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Normal) + currPosFromTop);
+                    TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Small) + currPosFromTop);
                 historyPair.Inner.Hotspot = new SMPoint(
                     Width,
-                    TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Normal) + currPosFromTop);
+                    TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Small) + currPosFromTop);
             }
         }
 

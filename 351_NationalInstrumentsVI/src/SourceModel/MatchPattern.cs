@@ -20,14 +20,14 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The collection needs its owner before terminals are added.
             _terminals = new OwnerComponentCollection(this);
-            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.SolvaNia.String, "string"));
-            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.SolvaNia.String, "regular expression"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "string"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "regular expression"));
             // The label records that the offset defaults to 0 when the input is left unwired.
-            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.SolvaNia.Int32, "offset (0)"));
-            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, DataTypes.SolvaNia.String, "before substring"));
-            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, DataTypes.SolvaNia.String, "match substring"));
-            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, DataTypes.SolvaNia.String, "after substring"));
-            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, DataTypes.SolvaNia.Int32, "offset past match"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Int32, "offset (0)"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.String, "before substring"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.String, "match substring"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.String, "after substring"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Int32, "offset past match"));
             // Hotspots are assigned here so a freshly built node is laid out as an icon before any
             // view hint arrives.
             SetIconViewGeometry();

@@ -396,7 +396,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.Iconic)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     // Switching templates changes Width, and output hotspots depend on Width. So
                     // every fixed terminal's hotspot is rebuilt here rather than only the changed

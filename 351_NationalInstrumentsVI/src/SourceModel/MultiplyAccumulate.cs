@@ -263,7 +263,7 @@ namespace NationalInstruments.VI.SourceModel
             // the initialize flag centered on top.
             _initialValueTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Param, 2);
             _enableInitializeTerminal.Hotspot = TerminalHotspots.CreateSingleCenteredTopTerminalHotspot(NodeWidth);
-            _result.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, NodeWidth, 0);
+            _result.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, NodeWidth, 0);
         }
 
         /// <inheritdoc />

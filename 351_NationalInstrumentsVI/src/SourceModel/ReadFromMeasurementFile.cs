@@ -46,16 +46,16 @@ namespace NationalInstruments.VI.SourceModel
             // wrong terminals.
             _terminals = new OwnerComponentCollection(this)
             {
-                new NodeTerminal(Direction.InputTerminal, SolvaNia.Boolean, DfirReadFromMeasurementFile.ResetTerminalName),
-                new NodeTerminal(Direction.InputTerminal, SolvaNia.Boolean, DfirReadFromMeasurementFile.EnableTerminalName),
-                new NodeTerminal(Direction.InputTerminal, SolvaNia.Path, DfirReadFromMeasurementFile.FileNameTerminalName),
-                new NodeTerminal(Direction.InputTerminal, SolvaNia.String, DfirReadFromMeasurementFile.ErrorInTerminalName),
-                new NodeTerminal(Direction.OutputTerminal, SolvaNia.Path, DfirReadFromMeasurementFile.FileNameOutTerminalName),
-                new NodeTerminal(Direction.OutputTerminal, SolvaNia.Error, DfirReadFromMeasurementFile.ErrorOutTerminalName),
-                new NodeTerminal(Direction.OutputTerminal, SolvaNia.Boolean, DfirReadFromMeasurementFile.EndTerminalName),
-                new NodeTerminal(Direction.OutputTerminal, SolvaNia.String, DfirReadFromMeasurementFile.DescriptionTerminalName),
-                new NodeTerminal(Direction.OutputTerminal, SolvaNia.String, DfirReadFromMeasurementFile.CommentTerminalName),
-                new NodeTerminal(Direction.OutputTerminal, SolvaNia.DoubleAnalogWaveformArray1D, DfirReadFromMeasurementFile.SignalsTerminalName)
+                new NodeTerminal(Direction.Input, SolvaNia.Boolean, DfirReadFromMeasurementFile.ResetTerminalName),
+                new NodeTerminal(Direction.Input, SolvaNia.Boolean, DfirReadFromMeasurementFile.EnableTerminalName),
+                new NodeTerminal(Direction.Input, SolvaNia.Path, DfirReadFromMeasurementFile.FileNameTerminalName),
+                new NodeTerminal(Direction.Input, SolvaNia.String, DfirReadFromMeasurementFile.ErrorInTerminalName),
+                new NodeTerminal(Direction.Output, SolvaNia.Path, DfirReadFromMeasurementFile.FileNameOutTerminalName),
+                new NodeTerminal(Direction.Output, SolvaNia.Error, DfirReadFromMeasurementFile.ErrorOutTerminalName),
+                new NodeTerminal(Direction.Output, SolvaNia.Boolean, DfirReadFromMeasurementFile.EndTerminalName),
+                new NodeTerminal(Direction.Output, SolvaNia.String, DfirReadFromMeasurementFile.DescriptionTerminalName),
+                new NodeTerminal(Direction.Output, SolvaNia.String, DfirReadFromMeasurementFile.CommentTerminalName),
+                new NodeTerminal(Direction.Output, SolvaNia.DoubleAnalogWaveformArray1D, DfirReadFromMeasurementFile.SignalsTerminalName)
             };
 
             // Hotspots are set at construction so a node has a usable icon layout before any view

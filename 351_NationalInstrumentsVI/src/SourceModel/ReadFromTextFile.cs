@@ -65,14 +65,14 @@ namespace NationalInstruments.VI.SourceModel
             // rely on this exact order.
             _terminals = new OwnerComponentCollection(this)
             {
-                new NodeTerminal(Direction.OutputTerminal, SolvaNia.Error, "error out"),
-                new NodeTerminal(Direction.OutputTerminal, SolvaNia.Boolean, "cancelled"),
-                new NodeTerminal(Direction.OutputTerminal, SolvaNia.String, "text"),
-                new NodeTerminal(Direction.OutputTerminal, VITypes.ByteStreamFileRefnum, "refnum out"),
-                new NodeTerminal(Direction.InputTerminal, SolvaNia.String, PromptTerminalIdentifier),
-                new NodeTerminal(Direction.InputTerminal, SolvaNia.Error, "error in"),
-                new NodeTerminal(Direction.InputTerminal, SolvaNia.Int32, CountTerminalIdentifier),
-                new NodeTerminal(Direction.InputTerminal, SolvaNia.Path, "file (use dialog)")
+                new NodeTerminal(Direction.Output, SolvaNia.Error, "error out"),
+                new NodeTerminal(Direction.Output, SolvaNia.Boolean, "cancelled"),
+                new NodeTerminal(Direction.Output, SolvaNia.String, "text"),
+                new NodeTerminal(Direction.Output, VITypes.ByteStreamFileRefnum, "refnum out"),
+                new NodeTerminal(Direction.Input, SolvaNia.String, PromptTerminalIdentifier),
+                new NodeTerminal(Direction.Input, SolvaNia.Error, "error in"),
+                new NodeTerminal(Direction.Input, SolvaNia.Int32, CountTerminalIdentifier),
+                new NodeTerminal(Direction.Input, SolvaNia.Path, "file (use dialog)")
             };
             SetIconViewGeometry();
         }

@@ -30,9 +30,9 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Terminals are created output first, then imaginary, then real; the accessors and
             // hotspot indices depend on this order.
-            var complexTerminal = new NodeTerminal(Direction.OutputTerminal, SolvaNia.ComplexDouble, "x + iy");
-            var imaginaryInputTerminal = new NodeTerminal(Direction.InputTerminal, SolvaNia.Double, "y");
-            var realInputTerminal = new NodeTerminal(Direction.InputTerminal, SolvaNia.Double, "x");
+            var complexTerminal = new NodeTerminal(Direction.Output, SolvaNia.ComplexDouble, "x + iy");
+            var imaginaryInputTerminal = new NodeTerminal(Direction.Input, SolvaNia.Double, "y");
+            var realInputTerminal = new NodeTerminal(Direction.Input, SolvaNia.Double, "x");
             _terminals = ReadOnlyList.Create(complexTerminal, imaginaryInputTerminal, realInputTerminal);
             SetIconViewGeometry();
         }

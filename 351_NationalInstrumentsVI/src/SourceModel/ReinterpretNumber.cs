@@ -236,11 +236,11 @@ namespace NationalInstruments.VI.SourceModel
             // Keeps Left and Top and resets only the size, so switching to icon view does not move
             // the node.
             Bounds = new SMRect(Left, Top, NodeWidth, NodeHeight);
-            _valueInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0);
+            _valueInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
             // The type terminal sits centered on the top edge, apart from the data path that runs
             // left to right.
             _typeTerminal.Hotspot = TerminalHotspots.CreateSingleCenteredTopTerminalHotspot(NodeWidth);
-            _valueOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 0);
+            _valueOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0);
         }
         /// <inheritdoc />
         public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)

@@ -25,7 +25,7 @@ namespace NationalInstruments.VI.SourceModel
             // The first terminal is the primary outer one and is always the source; every terminal
             // added after it is a sink.
             var terminal = MakePrimaryOuterTerminal(null);
-            terminal.Direction = Direction.Source;
+            terminal.Direction = Direction.Output;
             terminal.DataType = EventDataTypes.DefaultEventRegistrationReference;
             // The hotspot sits on the right edge at the node width, so wires attach on the outside
             // of the right border.
@@ -44,14 +44,14 @@ namespace NationalInstruments.VI.SourceModel
             base.EnsureView(hints);
             
             var primaryTerminal = PrimaryOuterTerminal;
-            primaryTerminal.Direction = Direction.Source;
+            primaryTerminal.Direction = Direction.Output;
             foreach (var terminal in Terminals)
             {
                 // Only the primary terminal stays a source, whatever its position in the terminal
                 // list.
                 if (terminal == primaryTerminal)
                     continue;
-                terminal.Direction = Direction.Sink;
+                terminal.Direction = Direction.Input;
             }
         }
 
@@ -76,9 +76,9 @@ namespace NationalInstruments.VI.SourceModel
             // Index zero is the primary source position; this keeps inserted terminals consistent
             // with the constructor and with EnsureView.
             if (Components.IndexOf(component) == 0)
-                terminal.Direction = Direction.Source;
+                terminal.Direction = Direction.Output;
             else
-                terminal.Direction = Direction.Sink;
+                terminal.Direction = Direction.Input;
         }
 
         /// <inheritdoc />

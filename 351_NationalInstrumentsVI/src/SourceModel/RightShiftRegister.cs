@@ -48,8 +48,8 @@ namespace NationalInstruments.VI.SourceModel
         public RightShiftRegister()
         {
             Docking = BorderNodeDocking.Right;
-            OuterTerminal.Direction = Direction.Source;
-            InnerTerminal.Direction = Direction.Sink;
+            OuterTerminal.Direction = Direction.Output;
+            InnerTerminal.Direction = Direction.Input;
         }
 
         /// <summary>
@@ -180,13 +180,13 @@ namespace NationalInstruments.VI.SourceModel
                 // a non-primary input.
                 if (index % 2 == 0)
                 {
-                    terminal.Direction = Direction.Sink;
+                    terminal.Direction = Direction.Input;
                     terminal.Role = BorderNodeTerminalRole.StorageInput;
                     terminal.Primary = index == 0;
                 }
                 else
                 {
-                    terminal.Direction = Direction.Source;
+                    terminal.Direction = Direction.Output;
                     terminal.Role = BorderNodeTerminalRole.StorageOutput;
                     terminal.Primary = index == 1;
                 }
@@ -209,12 +209,12 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public void EnsureTerminals()
         {
-            OuterTerminal.Direction = Direction.Source;
+            OuterTerminal.Direction = Direction.Output;
             // Outer hotspot at the right edge, inner at the left edge, both at the small terminal
             // offset.
             OuterTerminal.Hotspot = new SMPoint(Width, TerminalHotspots.SmallTerminalHotspotOffset);
             var terminal = InnerTerminal;
-            terminal.Direction = Direction.Sink;
+            terminal.Direction = Direction.Input;
             terminal.Hotspot = new SMPoint(0, TerminalHotspots.SmallTerminalHotspotOffset);
         }
 

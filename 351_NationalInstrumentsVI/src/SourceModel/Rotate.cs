@@ -22,9 +22,9 @@ namespace NationalInstruments.VI.SourceModel
 
         private Rotate()
         {
-            var result = new NodeTerminal(Direction.Source, SolvaNia.Int16, "x rotated left by y");
-            var x = new NodeTerminal(Direction.Sink, SolvaNia.Int16, "x");
-            var y = new NodeTerminal(Direction.Sink, SolvaNia.Int16, "y");
+            var result = new NodeTerminal(Direction.Output, SolvaNia.Int16, "x rotated left by y");
+            var x = new NodeTerminal(Direction.Input, SolvaNia.Int16, "x");
+            var y = new NodeTerminal(Direction.Input, SolvaNia.Int16, "y");
 
             // Creation order must match the Terminal enum, since every accessor indexes this list
             // by enum value.

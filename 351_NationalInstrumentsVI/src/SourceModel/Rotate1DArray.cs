@@ -22,9 +22,9 @@ namespace NationalInstruments.VI.SourceModel
 
         private Rotate1DArray()
         {
-            var result = new NodeTerminal(Direction.Source, SolvaNia.DoubleArray1D, "array (last n elements first)");
-            var x = new NodeTerminal(Direction.Sink, SolvaNia.DoubleArray1D, "array");
-            var y = new NodeTerminal(Direction.Sink, SolvaNia.Int32, "n");
+            var result = new NodeTerminal(Direction.Output, SolvaNia.DoubleArray1D, "array (last n elements first)");
+            var x = new NodeTerminal(Direction.Input, SolvaNia.DoubleArray1D, "array");
+            var y = new NodeTerminal(Direction.Input, SolvaNia.Int32, "n");
 
             // Creation order must match the Terminal enum, since every accessor indexes this list
             // by enum value.

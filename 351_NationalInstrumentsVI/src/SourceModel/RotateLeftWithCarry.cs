@@ -23,10 +23,10 @@ namespace NationalInstruments.VI.SourceModel
 
         private RotateLeftWithCarry()
         {
-            var valueOut = new NodeTerminal(Direction.Source, SolvaNia.Int32, "value out");
-            var carryOut = new NodeTerminal(Direction.Source, SolvaNia.Boolean, "msb carry out");
-            var valueIn = new NodeTerminal(Direction.Sink, SolvaNia.Int32, "value in");
-            var carryIn = new NodeTerminal(Direction.Sink, SolvaNia.Boolean, "carry");
+            var valueOut = new NodeTerminal(Direction.Output, SolvaNia.Int32, "value out");
+            var carryOut = new NodeTerminal(Direction.Output, SolvaNia.Boolean, "msb carry out");
+            var valueIn = new NodeTerminal(Direction.Input, SolvaNia.Int32, "value in");
+            var carryIn = new NodeTerminal(Direction.Input, SolvaNia.Boolean, "carry");
 
             // Creation order must match the Terminal enum: the two outputs first, then the two
             // inputs.

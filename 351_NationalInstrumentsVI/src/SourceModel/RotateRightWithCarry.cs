@@ -17,16 +17,16 @@ public class RotateRightWithCarry : Primitive
 
     private RotateRightWithCarry()
     {
-        var valueOut = new NodeTerminal(Direction.Output, DataTypes.SolvaNia.Int32,
+        var valueOut = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.SolvaNia.Int32,
             "value out");
 
-        var carryOut = new NodeTerminal(Direction.Output, DataTypes.SolvaNia.Boolean,
+        var carryOut = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.SolvaNia.Boolean,
             "lsb carry out");
 
-        var valueIn = new NodeTerminal(Direction.Input, DataTypes.SolvaNia.Int32,
+        var valueIn = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.SolvaNia.Int32,
             "value in");
 
-        var carryIn = new NodeTerminal(Direction.Input, DataTypes.SolvaNia.Boolean,
+        var carryIn = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.SolvaNia.Boolean,
             "carry");
 
         // Order matters: value out, carry out, value in, carry in. Reordering silently swaps which

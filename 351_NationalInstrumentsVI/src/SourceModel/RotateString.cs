@@ -17,10 +17,10 @@ public class RotateString : Primitive
 
     private RotateString()
     {
-        var firstCharLast = new NodeTerminal(Direction.Output, DataTypes.SolvaNia.String,
+        var firstCharLast = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.SolvaNia.String,
             "first char last");
 
-        var inputString = new NodeTerminal(Direction.Input, DataTypes.SolvaNia.String,
+        var inputString = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.SolvaNia.String,
             "string");
 
         // The output must be first: OutputTerminal and the hotspot at index 0 both assume it.

@@ -24,10 +24,10 @@ public class RoundToNearest : ConfigurablePrimitive
     {
         // The output is a ConfigurableTerminal, so it can be matched and swapped in during
         // parsing; the input stays a plain NodeTerminal.
-        var nearestIntegerValue = new ConfigurableTerminal(Direction.Output, DataTypes.SolvaNia.Double,
+        var nearestIntegerValue = new ConfigurableTerminal(Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double,
             "nearest integer value");
 
-        var number = new NodeTerminal(Direction.Input, DataTypes.SolvaNia.Double,
+        var number = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.SolvaNia.Double,
             "number");
 
         _terminals = ReadOnlyList.Create<NodeTerminal>(nearestIntegerValue, number);

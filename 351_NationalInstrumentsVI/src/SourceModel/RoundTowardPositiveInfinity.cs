@@ -23,10 +23,10 @@ public class RoundTowardPositiveInfinity : ConfigurablePrimitive
     private RoundTowardPositiveInfinity()
     {
         // Configurable so it can be matched by TerminalIdentifier when read from a file.
-        var value = new ConfigurableTerminal(Direction.Output, DataTypes.SolvaNia.Double,
+        var value = new ConfigurableTerminal(Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double,
             "ceil(x): smallest int >= x");
 
-        var number = new NodeTerminal(Direction.Input, DataTypes.SolvaNia.Double,
+        var number = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.SolvaNia.Double,
             "x");
 
         _terminals = ReadOnlyList.Create<NodeTerminal>(value, number);

@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.SourceModel
             // the list-view outputs.
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.Iconic)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

@@ -57,17 +57,17 @@ namespace NationalInstruments.VI.SourceModel
         protected ScanFromString()
         {
             Width = 40;
-            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.String, _formatStringTerminalIdentifier, TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Standard, 2)));
-            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.String, _stringInTerminalIdentifier,   TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0)));
-            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.UInt32, _initialScanLocationTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 2)));
+            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.String, _formatStringTerminalIdentifier, TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 2)));
+            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.String, _stringInTerminalIdentifier,   TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0)));
+            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.UInt32, _initialScanLocationTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2)));
             // Construction order sets the terminal indexes the accessors depend on: 0 format
             // string, 1 input string, 2 start location, 3 error in, 4 remaining string, 5 offset
             // past scan, 6 error out. Reordering these AddComponent calls silently rebinds every
             // accessor and every hotspot assignment in EnsureView.
-            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.Error, _errorInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 3)));
-            AddComponent(new NodeTerminal(Direction.Output, SolvaNia.String, _remainingStringTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 0)));
-            AddComponent(new NodeTerminal(Direction.Output, SolvaNia.UInt32, _offsetPastScanTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 2)));
-            AddComponent(new NodeTerminal(Direction.Output, SolvaNia.Error, _errorOutTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 3)));
+            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.Error, _errorInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3)));
+            AddComponent(new NodeTerminal(Direction.Output, SolvaNia.String, _remainingStringTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0)));
+            AddComponent(new NodeTerminal(Direction.Output, SolvaNia.UInt32, _offsetPastScanTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 2)));
+            AddComponent(new NodeTerminal(Direction.Output, SolvaNia.Error, _errorOutTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 3)));
 
             StringInTerminal.Usage = TerminalUsage.ReadOnly;
             FormatStringTerminal.Usage = TerminalUsage.Normal;
@@ -261,13 +261,13 @@ namespace NationalInstruments.VI.SourceModel
                     // These indexes must match the construction order in the constructor; only the
                     // fixed terminals are repositioned here, and the chunk terminals are placed by
                     // ArrangeTerminals below.
-                    NodeTerminals.ElementAt(0).Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Standard, 2);
-                    NodeTerminals.ElementAt(1).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0);
-                    NodeTerminals.ElementAt(2).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 2);
-                    NodeTerminals.ElementAt(3).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 3);
-                    NodeTerminals.ElementAt(4).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 0);
-                    NodeTerminals.ElementAt(5).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 2);
-                    NodeTerminals.ElementAt(6).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 3);
+                    NodeTerminals.ElementAt(0).Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 2);
+                    NodeTerminals.ElementAt(1).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
+                    NodeTerminals.ElementAt(2).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+                    NodeTerminals.ElementAt(3).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
+                    NodeTerminals.ElementAt(4).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0);
+                    NodeTerminals.ElementAt(5).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 2);
+                    NodeTerminals.ElementAt(6).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 3);
                 }
                 else
                 {
@@ -369,7 +369,7 @@ namespace NationalInstruments.VI.SourceModel
         public override float TerminalHeight => Template == ViewElementTemplate.List ? 15 : 10;
 
         /// <inheritdoc />
-        public override float TerminalHotspotVerticalOffset => TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Standard);
+        public override float TerminalHotspotVerticalOffset => TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Small);
 
         /// <inheritdoc />
         public override IList<WireableTerminal> CreateTerminalsForVerticalChunk(int chunkIndex)
@@ -381,8 +381,8 @@ namespace NationalInstruments.VI.SourceModel
             // OffsetForVerticalChunk.
             return new List<WireableTerminal>
             {
-                new NodeTerminal(Direction.Input, SolvaNia.Double, _defaultTerminalDescription, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0)),
-                new NodeTerminal(Direction.Output, SolvaNia.Double, _outputTerminalDescription, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 0))
+                new NodeTerminal(Direction.Input, SolvaNia.Double, _defaultTerminalDescription, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0)),
+                new NodeTerminal(Direction.Output, SolvaNia.Double, _outputTerminalDescription, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0))
             };
         }
 

@@ -85,20 +85,20 @@ namespace NationalInstruments.VI.SourceModel
             // NodeTerminals. The ElementAt accessors and the terminals[i] assignments in
             // EnsureView depend on that order, so reordering or inserting here changes which
             // terminal every property returns.
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, SolvaNia.Int32, TokenIndexTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 3u)));
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, SolvaNia.String, TokenStringTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 2u)));
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, SolvaNia.Int32, OffsetOutTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 1u)));
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, SolvaNia.String, StringOutTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 0u)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, SolvaNia.Int32, TokenIndexTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 3u)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, SolvaNia.String, TokenStringTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 2u)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, SolvaNia.Int32, OffsetOutTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 1u)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, SolvaNia.String, StringOutTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0u)));
             // The use cache input sits on the bottom edge and allow empty tokens on the top edge,
             // each at slot 1. The other inputs run down the left side.
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.Boolean, UseCacheTerminalIdentifier, TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Normal, 1u, Height)));
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.Boolean, AllowEmptyTokensTerminalIdentifier, TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Normal, 1u)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.Boolean, UseCacheTerminalIdentifier, TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 1u, Height)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.Boolean, AllowEmptyTokensTerminalIdentifier, TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 1u)));
             // Left-side inputs are numbered 3 to 0 and right-side outputs 3 to 0. Each side's four
             // terminals take distinct slots, and the first-added terminal on a side gets slot 3.
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.StringArray1D, DelimitersTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 3u)));
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.StringArray1D, OperatorsTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 2u)));
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.Int32, OffsetInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1u)));
-            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.String, StringInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0u)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.StringArray1D, DelimitersTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3u)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.StringArray1D, OperatorsTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2u)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.Int32, OffsetInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1u)));
+            this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, SolvaNia.String, StringInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0u)));
         }
 
         public NationalInstruments.SourceModel.NodeTerminal TokenIndexTerminal
@@ -198,16 +198,16 @@ namespace NationalInstruments.VI.SourceModel
                     // ToArray snapshots the terminals in the order they were added, so
                     // terminals[i] matches ElementAt(i) in the accessors above.
                     var terminals = this.NodeTerminals.ToArray();
-                    terminals[0].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 3u);
-                    terminals[1].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 2u);
-                    terminals[2].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 1u);
-                    terminals[3].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 0u);
-                    terminals[4].Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Normal, 1u, Height);
-                    terminals[5].Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Normal, 1u);
-                    terminals[6].Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 3u);
-                    terminals[7].Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 2u);
-                    terminals[8].Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1u);
-                    terminals[9].Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0u);
+                    terminals[0].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 3u);
+                    terminals[1].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 2u);
+                    terminals[2].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 1u);
+                    terminals[3].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0u);
+                    terminals[4].Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 1u, Height);
+                    terminals[5].Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 1u);
+                    terminals[6].Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3u);
+                    terminals[7].Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2u);
+                    terminals[8].Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1u);
+                    terminals[9].Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0u);
                 }
                 else
                 {

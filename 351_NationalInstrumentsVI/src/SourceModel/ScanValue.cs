@@ -65,12 +65,12 @@ namespace NationalInstruments.VI.SourceModel
             Bounds = new SMRect(Left, Top, 40f, 40f);
             // The value output takes slot 2 and the remaining string takes slot 0, leaving slot 1
             // empty on the right side. The inputs fill slots 2, 1 and 0 on the left.
-            _valueOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 2);
-            _remainingStringTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, Width, 0);
+            _valueOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 2);
+            _remainingStringTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0);
 
-            _defaultValueTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 2);
-            _formatStringTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1);
-            _stringInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0);
+            _defaultValueTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+            _formatStringTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _stringInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
         }
 
         public override IEnumerable<NationalInstruments.SourceModel.Element> Components

@@ -37,8 +37,8 @@ namespace NationalInstruments.VI.SourceModel
             // Width is assigned first because the output hotspot on the next line is placed at the
             // right edge using Width.
             Width = 40f;
-            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.DoubleArray2D, MatrixInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0, 0.0f, 0)));
-            AddComponent(new NodeTerminal(Direction.Output, SolvaNia.DoubleArray2D, MatrixOutTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 1)));
+            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.DoubleArray2D, MatrixInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0, 0.0f, 0)));
+            AddComponent(new NodeTerminal(Direction.Output, SolvaNia.DoubleArray2D, MatrixOutTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 1)));
             // The chunk count is set before the height is recalculated, so the initial height
             // includes the one required chunk.
             this.SetVerticalChunkCount(1);
@@ -186,12 +186,12 @@ namespace NationalInstruments.VI.SourceModel
                     Width = 40f;
 
                     // Initial terminal hotspot locations.
-                    this.NodeTerminals.ElementAt(0).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0, 0.0f, 0);
+                    this.NodeTerminals.ElementAt(0).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0, 0.0f, 0);
                     // The output hotspot uses the 40-unit width set just above.
-                    this.NodeTerminals.ElementAt(1).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 1);
-                    this.NodeTerminals.ElementAt(2).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0, 0.0f, 2);
-                    this.NodeTerminals.ElementAt(3).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0, 0.0f, 3);
-                    this.NodeTerminals.ElementAt(4).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0, 0.0f, 4);
+                    this.NodeTerminals.ElementAt(1).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 1);
+                    this.NodeTerminals.ElementAt(2).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0, 0.0f, 2);
+                    this.NodeTerminals.ElementAt(3).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0, 0.0f, 3);
+                    this.NodeTerminals.ElementAt(4).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0, 0.0f, 4);
                 }
                 else
                 {
@@ -304,11 +304,11 @@ namespace NationalInstruments.VI.SourceModel
             return new List<WireableTerminal>
             {
                 new NodeTerminal(Direction.Input, SolvaNia.Int32, RowTerminalIdentifier,
-                    TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 2)),
+                    TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2)),
                 new NodeTerminal(Direction.Input, SolvaNia.Int32, ColumnTerminalIdentifier,
-                    TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 3)),
+                    TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3)),
                 new NodeTerminal(Direction.Input, SolvaNia.Double, NewElementTerminalIdentifier,
-                    TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 4))
+                    TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 4))
                 
             };
         }
@@ -392,7 +392,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public override float TerminalHotspotVerticalOffset
         {
-            get { return TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Standard); }
+            get { return TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Small); }
         }
         #endregion
         #endregion

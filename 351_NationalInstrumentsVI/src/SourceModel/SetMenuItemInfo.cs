@@ -78,15 +78,15 @@ namespace NationalInstruments.VI.SourceModel
             // position, and ElementAt(4) to ElementAt(8) would throw.
             if (NodeTerminals != null && NodeTerminals.Any())
             {
-                ((Terminal)ReferenceInTerminal).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0);
-                ((Terminal)ReferenceOutTerminal).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 0);
-                ((Terminal)ErrorInTerminal).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 1);
-                ((Terminal)ErrorOutTerminal).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 1);
-                ((Terminal)NodeTerminals.ElementAt(4)).Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Standard, 1);
-                ((Terminal)NodeTerminals.ElementAt(5)).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 2);
-                ((Terminal)NodeTerminals.ElementAt(6)).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 3);
-                ((Terminal)NodeTerminals.ElementAt(7)).Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Standard, 1, Height);
-                ((Terminal)NodeTerminals.ElementAt(8)).Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Standard, 2, Height);
+                ((Terminal)ReferenceInTerminal).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
+                ((Terminal)ReferenceOutTerminal).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0);
+                ((Terminal)ErrorInTerminal).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+                ((Terminal)ErrorOutTerminal).Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 1);
+                ((Terminal)NodeTerminals.ElementAt(4)).Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 1);
+                ((Terminal)NodeTerminals.ElementAt(5)).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+                ((Terminal)NodeTerminals.ElementAt(6)).Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
+                ((Terminal)NodeTerminals.ElementAt(7)).Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 1, Height);
+                ((Terminal)NodeTerminals.ElementAt(8)).Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 2, Height);
             }
         }
     }

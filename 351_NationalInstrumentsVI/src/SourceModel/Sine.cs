@@ -117,7 +117,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.Iconic)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

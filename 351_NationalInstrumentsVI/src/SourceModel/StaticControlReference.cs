@@ -187,10 +187,10 @@ namespace NationalInstruments.VI.SourceModel
             // the initial size; the width is read as it stands at this point.
             Height = DefaultHeight;
 
-            // Note that this uses TerminalSize.Normal because of the requirements for
+            // Note that this uses TerminalSize.Small because of the requirements for
             // hotspots creation.
             _controlReferenceTerminal = new NodeTerminal(Direction.Output, SolvaNia.Void, "control reference", TerminalHotspots.CreateOutputTerminalHotspot(
-                    TerminalSize.Normal, Width, 0));
+                    TerminalSize.Small, Width, 0));
 
             OnComponentInserted(_controlReferenceTerminal);
             // Everything that depends on the referenced control is deferred, because the control
@@ -231,7 +231,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Rebuilt on every EnsureView so the output terminal stays on the right edge when
                 // the width changes.
                 _controlReferenceTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(
-                    TerminalSize.Normal,
+                    TerminalSize.Small,
                     Width,
                     0);
             }

@@ -167,7 +167,7 @@ namespace NationalInstruments.VI.SourceModel
             // branch runs.
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.Iconic)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

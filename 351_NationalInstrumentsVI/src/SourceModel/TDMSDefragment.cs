@@ -156,7 +156,7 @@ namespace NationalInstruments.VI.SourceModel
             // branch is skipped.
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.Iconic)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

@@ -170,7 +170,7 @@ namespace NationalInstruments.VI.SourceModel
             // together with them.
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.Iconic)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

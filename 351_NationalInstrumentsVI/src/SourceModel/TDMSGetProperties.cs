@@ -178,7 +178,7 @@ namespace NationalInstruments.VI.SourceModel
 
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.Iconic)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

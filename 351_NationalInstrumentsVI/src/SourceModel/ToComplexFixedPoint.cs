@@ -208,9 +208,9 @@ namespace NationalInstruments.VI.SourceModel
 
             _number.Hotspot = TerminalHotspots.CreateSingleCenteredInputTerminalHotspot(10f, 4f, 0f);
 
-            _complexFixedPointType.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Regular, 1);
+            _complexFixedPointType.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 1);
             _complexFixedPoint.Hotspot = TerminalHotspots.CreateSingleCenteredOutputTerminalHotspot(50f, 10f);
-            _overflow.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Regular, 3, 10f);
+            _overflow.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 3, 10f);
         }
     }
 }

@@ -194,9 +194,9 @@ namespace NationalInstruments.VI.SourceModel
 
             _number.Hotspot = TerminalHotspots.CreateSingleCenteredInputTerminalHotspot(10f, 4f, 0f);
 
-            _fixedPointType.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Regular, 1);
+            _fixedPointType.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 1);
             _fixedPoint.Hotspot = TerminalHotspots.CreateSingleCenteredOutputTerminalHotspot(50f, 10f);
-            _overflow.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Regular, 3, 10f);
+            _overflow.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 3, 10f);
         }
     }
 }

@@ -4,6 +4,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.VI.UserDefinedRefnums.Resources;
 
 namespace NationalInstruments.VI.SourceModel
 {

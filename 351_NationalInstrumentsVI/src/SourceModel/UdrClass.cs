@@ -14,6 +14,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir;
 using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
+using NationalInstruments.VI.UserDefinedRefnums.Resources;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel.Persistence;
 
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.VI.UserDefinedRefnums.Resources;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -3,6 +3,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.UserDefinedRefnums.Resources;
 
 namespace NationalInstruments.VI.SourceModel
 {

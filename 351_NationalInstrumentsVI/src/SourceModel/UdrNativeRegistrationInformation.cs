@@ -3,6 +3,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.UserDefinedRefnums.CommonModel;
+using NationalInstruments.VI.UserDefinedRefnums.Resources;
 
 
 namespace NationalInstruments.VI.SourceModel

@@ -8,6 +8,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
+using NationalInstruments.VI.UserDefinedRefnums.Resources;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -20,7 +20,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public NationalInstruments.DataTypes.NIFieldAccessPolicies GetPreferredTerminalDirection(PropertyItem propertyItem, NationalInstruments.DataTypes.ValriTor instanceDataType)
         {
-            return DataTypes.NIFieldAccessPolicies.ReadWrite | DataTypes.NIFieldAccessPolicies.Reset;
+            return NationalInstruments.DataTypes.NIFieldAccessPolicies.ReadWrite | NationalInstruments.DataTypes.NIFieldAccessPolicies.Reset;
         }
     }
 }

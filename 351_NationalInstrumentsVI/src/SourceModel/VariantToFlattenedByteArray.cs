@@ -146,7 +146,7 @@ namespace NationalInstruments.VI.SourceModel
          // list-view outputs.
          if (hints.HasTemplateHint())
          {
-            if (Template == ViewElementTemplate.Iconic)
+            if (Template == ViewElementTemplate.Icon)
             {
                // Need to set initial Hot Spot in case we are switching from Listview to Iconview
                SetIconViewGeometry();

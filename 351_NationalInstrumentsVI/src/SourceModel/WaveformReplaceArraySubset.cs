@@ -79,7 +79,7 @@ namespace NationalInstruments.VI.SourceModel
             Bounds = new SMRect(Left, Top, 40.0f, 40.0f);
 
             terminalsArray[0].Hotspot = TerminalHotspots.Input1;
-            terminalsArray[1].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Default, Width);
+            terminalsArray[1].Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width);
             terminalsArray[2].Hotspot = TerminalHotspots.Input3;
             terminalsArray[3].Hotspot = TerminalHotspots.Input4;
         }

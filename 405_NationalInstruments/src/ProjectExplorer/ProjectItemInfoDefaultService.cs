@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Foundation;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
@@ -107,6 +108,29 @@ namespace NationalInstruments.ProjectExplorer
         public virtual bool IsMarkedAsUnsaved(Design.ProjectItemViewModel projectItemViewModel)
         {
             return projectItemViewModel.IsMarkedAsUnsavedWhileProjectIsUnsaved;
+        }
+
+        /// <summary>
+        /// Gets the weight of the item among its siblings of the same kind: lighter items are shown first, items of one
+        /// weight by name (see <see cref="Design.ProjectItemViewModel.CompareForDisplay"/>).
+        /// </summary>
+        public virtual double Weight => 0;
+
+        /// <summary>
+        /// Gets whether the item has changes not saved yet: by default while its envoy is new and unsaved or one of its
+        /// dirty state services tells so (see <see cref="Design.ProjectItemViewModel.IsDirty"/>).
+        /// </summary>
+        public virtual bool IsDirty => AssociatedItem != null
+            && (AssociatedItem.IsNewAndUnsaved || AssociatedItem.QueryService<IDirtyStateNotificationService>().Any(service => service.IsDirty));
+
+        /// <summary>
+        /// Gets the tool tip of a project item view model of the item; by default it has none.
+        /// </summary>
+        /// <param name="projectItemViewModel">The project item view model.</param>
+        /// <returns>The tool tip, or null.</returns>
+        public virtual string GetToolTip(Design.ProjectItemViewModel projectItemViewModel)
+        {
+            return null;
         }
 
         /// <inheritdoc />

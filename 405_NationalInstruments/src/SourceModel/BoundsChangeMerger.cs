@@ -107,5 +107,22 @@ namespace NationalInstruments.SourceModel
             }
             return new BoundsChange<T>(null, default(SMRect), default(SMRect));
         }
+
+        /// <summary>Gets the bounds changes of the elements of a kind that transaction items record, one for each element
+        /// from its first old bounds to its last new ones, left out where they end as they began (see
+        /// <see cref="BoundsChangeMerger{T}"/>).</summary>
+        /// <typeparam name="T">The kind of element.</typeparam>
+        /// <param name="items">The items.</param>
+        /// <returns>The changes.</returns>
+        public static IEnumerable<BoundsChange<T>> CollapseBoundsChanges<T>(this IEnumerable<TransactionItem> items)
+            where T : class
+        {
+            var merger = new BoundsChangeMerger<T>();
+            foreach (var item in items)
+            {
+                merger.Merge(item);
+            }
+            return merger;
+        }
     }
 }

@@ -66,7 +66,8 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>
         /// Grows the nested diagram to hold its elements and the end of the space: past its far edge by widening it,
-        /// before its origin by moving its near edge out (its elements move the other way, so they stay in place).
+        /// before its origin by moving its near edge out (its elements move the other way, so they stay in place). The
+        /// diagram takes the new bounds through <see cref="NestedDiagram.SizeDelta"/>.
         /// </summary>
         private void GrowParent(System.Collections.Generic.IList<IViewElement> children, bool leftRight, float end)
         {
@@ -86,7 +87,7 @@ namespace NationalInstruments.SourceModel
             }
             if (grow > 0)
             {
-                _parent.Bounds = leftRight ? new SMRect(bounds.X, bounds.Y, bounds.Width + grow, bounds.Height) : new SMRect(bounds.X, bounds.Y, bounds.Width, bounds.Height + grow);
+                ((NestedDiagram)_parent).SizeDelta(this, leftRight ? new SMRect(bounds.X, bounds.Y, bounds.Width + grow, bounds.Height) : new SMRect(bounds.X, bounds.Y, bounds.Width, bounds.Height + grow));
             }
         }
 

@@ -31,5 +31,20 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets whether this is its structure's last nested diagram.</summary>
         public bool IsLastNestedDiagram => Structure != null && ReferenceEquals(Structure.NestedDiagrams.LastOrDefault(), this);
+
+        /// <summary>
+        /// Takes the bounds a <see cref="MakeSpaceHelper"/> works out for the diagram when it grows it to hold its elements
+        /// and the space made: by default the diagram (where it is a view element) takes them; a diagram whose layout
+        /// accounts for its elements itself may leave its bounds alone.
+        /// </summary>
+        /// <param name="helper">The helper making the space.</param>
+        /// <param name="newBounds">The bounds worked out.</param>
+        public virtual void SizeDelta(MakeSpaceHelper helper, SMRect newBounds)
+        {
+            if (this is IViewElement element)
+            {
+                element.Bounds = newBounds;
+            }
+        }
     }
 }

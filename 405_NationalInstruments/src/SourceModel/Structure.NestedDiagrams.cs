@@ -30,6 +30,21 @@ namespace NationalInstruments.SourceModel
             return null;
         }
 
+        /// <summary>
+        /// Adds a view element (a nested diagram or another element) to the structure, as its last component; a structure
+        /// that orders its diagrams may place them itself.
+        /// </summary>
+        /// <param name="child">The view element (a model element).</param>
+        public virtual void AddChild(IViewElement child)
+        {
+            if (child == null)
+            {
+                throw new System.ArgumentNullException(nameof(child));
+            }
+            var element = child as Element ?? throw new System.ArgumentException("The child is not a model element.", nameof(child));
+            AddComponent(element);
+        }
+
         /// <inheritdoc />
         protected override void Initialize(IElementCreateInfo info)
         {

@@ -129,6 +129,27 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the hotspot of the terminal in column <paramref name="index"/> along the bottom edge of a node
+        /// <paramref name="height"/> high (a terminal wired from below), each hotspot in the middle of its column.
+        /// </summary>
+        /// <param name="size">The terminal size (a column's width).</param>
+        /// <param name="index">The column.</param>
+        /// <param name="height">The height of the node.</param>
+        public static SMPoint CreateBottomTerminalHotspot(TerminalSize size = TerminalSize.Small, uint index = 0, float height = 0)
+        {
+            return new SMPoint((index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size), height);
+        }
+
+        /// <summary>Gets the hotspot of the first input (small row 0 on the left edge).</summary>
+        public static SMPoint Input1 => CreateInputTerminalHotspot(TerminalSize.Small, 0);
+
+        /// <summary>Gets the hotspot of the third input (small row 2 on the left edge).</summary>
+        public static SMPoint Input3 => CreateInputTerminalHotspot(TerminalSize.Small, 2);
+
+        /// <summary>Gets the hotspot of the fourth input (small row 3 on the left edge).</summary>
+        public static SMPoint Input4 => CreateInputTerminalHotspot(TerminalSize.Small, 3);
+
+        /// <summary>
         /// Puts the hotspots of a node's output terminals on its right edge (after its width changed), each in its row.
         /// </summary>
         /// <param name="node">The node.</param>

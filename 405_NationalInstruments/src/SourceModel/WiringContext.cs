@@ -216,6 +216,17 @@ namespace NationalInstruments.SourceModel
             return MakePreviewJoint(Align(p.Point));
         }
 
+        /// <summary>Gets the joint the wire would end at on a diagram, without changing the model (the wiring tool's
+        /// form, which also asks for the joints the end would replace: none here).</summary>
+        /// <param name="userHint">The route hint.</param>
+        /// <param name="p">The point.</param>
+        /// <param name="jointMappings">Filled with the joints the end would replace.</param>
+        /// <returns>The joint.</returns>
+        public virtual WireJoint PreviewEndOnDiagram(WireRouteHint userHint, DiagramPoint p, IList<Mapping<WireJoint>> jointMappings)
+        {
+            return PreviewEndOnDiagram(userHint, p);
+        }
+
         private static WireJoint MakePreviewJoint(SMPoint point)
         {
             var joint = WireJoint.Create(ElementCreateInfo.ForNew);

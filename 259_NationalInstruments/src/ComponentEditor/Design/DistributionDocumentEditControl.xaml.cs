@@ -169,7 +169,7 @@ namespace NationalInstruments.ComponentEditor.Design
             DataContext = ViewModel;
             var distributionViewModel = ViewModel.DistributionViewModel;
             ViewModelBase.SetViewModel(Designer.EditPanel, distributionViewModel);
-            DesignerNodeProperties.SetModelElement(Designer.EditPanel, distributionViewModel.Model);
+            DesignerNodeProperties.SetModelElement(Designer.EditPanel, (Element)distributionViewModel.Model);
             distributionViewModel.BindToView(Designer.EditPanel);
 
             CreateGroups();

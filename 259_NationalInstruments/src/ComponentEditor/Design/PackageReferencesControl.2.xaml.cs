@@ -83,7 +83,7 @@ namespace NationalInstruments.ComponentEditor.Design
             ViewModel.BindToView(this);
 
             // Set the model that is associated with the view. This will assign ModelElements in AssociatedEnvoy of our ReferenceItemViewModels 
-            DesignerNodeProperties.SetModelElement(this, ViewModel.Model);
+            DesignerNodeProperties.SetModelElement(this, (Element)ViewModel.Model);
             _referencesTree.DataContext = ViewModel;
         }
 

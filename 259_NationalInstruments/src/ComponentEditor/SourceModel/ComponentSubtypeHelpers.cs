@@ -101,6 +101,34 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         }
 
         /// <summary>
+        /// Gets the model definition types whose document type declares support for a component subtype
+        /// (ComponentSubtypeSupportAttribute, metadata SupportedComponentSubtypes, on the export of the document and
+        /// file type): the file types the subtype's components may hold.
+        /// </summary>
+        /// <remarks>Written new: ComponentSubtype.SupportedFileTypes and NativeBuildableComponentSubtype read it.</remarks>
+        /// <param name="host">The composition host.</param>
+        /// <param name="componentSubtypeIdentifier">The component subtype's identifier (its XmlName).</param>
+        /// <returns>The model definition types, each once.</returns>
+        public static IEnumerable<BindingKeyword> GetSupportedModelDefinitionTypesForComponentSubtype(ICompositionHost host, string componentSubtypeIdentifier)
+        {
+            var container = host?.CompositionContainer;
+            if (container == null || string.IsNullOrEmpty(componentSubtypeIdentifier))
+            {
+                return Enumerable.Empty<BindingKeyword>();
+            }
+
+            object value;
+            return container.GetExports<object, IDictionary<string, object>>(NationalInstruments.SourceModel.Envoys.FileTypeManager.ExportDocumentAndFileTypeKey)
+                .Where(export => export.Metadata.TryGetValue("SupportedComponentSubtypes", out value)
+                    && (value as string == componentSubtypeIdentifier || (value is IEnumerable<string> identifiers && identifiers.Contains(componentSubtypeIdentifier))))
+                .Select(export => export.Metadata.TryGetValue("ModelDefinitionType", out value) ? value as string : null)
+                .Where(modelDefinitionType => !string.IsNullOrEmpty(modelDefinitionType))
+                .Select(modelDefinitionType => (BindingKeyword)modelDefinitionType)
+                .Distinct()
+                .ToList();
+        }
+
+        /// <summary>
         /// A method to get distribution types that are supported on the given host.Determined by host and target supporting the distributionType
         /// </summary>
         /// <param name="host">The host on  which the distributionType is supported.</param>

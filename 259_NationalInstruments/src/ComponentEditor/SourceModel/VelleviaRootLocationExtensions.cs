@@ -33,7 +33,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         public static string VelleviaRootLocationToLocalizedString(this VelleviaRootLocation location)
         {
             // The localized text is looked up using this prefix for the root location strings.
-            return location.GetLocalizedEnumString("DistributionDocument_RootLocation_");
+            return LocalizationHelpers.GetLocalizedString(typeof(Resources.LocalizedStrings), "DistributionDocument_RootLocation_" + Enum.GetName(typeof(VelleviaRootLocation), location));
         }
     }
 }

@@ -83,7 +83,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// Bounds are derived from the hotspot and side; nothing else stores them. With no node, an
         /// empty rectangle is returned and sets are ignored.
         /// </summary>
-        public override Core.SMRect Bounds
+        public Core.SMRect Bounds
         {
             get
             {

@@ -11,6 +11,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.VI.Design
 {

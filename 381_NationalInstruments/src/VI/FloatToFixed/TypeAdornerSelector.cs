@@ -12,6 +12,9 @@ using NationalInstruments.Dfir;
 using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
 using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Node = NationalInstruments.SourceModel.Node;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.VI.FloatToFixed
 {

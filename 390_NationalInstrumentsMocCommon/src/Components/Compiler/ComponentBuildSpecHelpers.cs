@@ -69,8 +69,8 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             var temporaryBuildOutputFolderPathSymbolName = "NI.Compiler.ComponentCompileHandler.TemporaryBuildOutputFolderPathForTopLevelComponent";
             var permanentBuildOutputFolderPathSymbolName = "NI.Compiler.ComponentCompileHandler.PermanentBuildOutputFolderPathForTopLevelComponent";
 
-            var temporaryBuildOutputFolderPathSymbol = new Symbol(temporaryBuildOutputFolderPathSymbolName, temporaryBuildOutputFolderPath);
-            var permanentBuildOutputFolderPathSymbol = new Symbol(permanentBuildOutputFolderPathSymbolName, permanentBuildOutputFolderPath);
+            var temporaryBuildOutputFolderPathSymbol = new Symbol(temporaryBuildOutputFolderPathSymbolName, temporaryBuildOutputFolderPath, SymbolType.CompilerInternalSymbol);
+            var permanentBuildOutputFolderPathSymbol = new Symbol(permanentBuildOutputFolderPathSymbolName, permanentBuildOutputFolderPath, SymbolType.CompilerInternalSymbol);
             Symbol[] symbolsToAdd = new[] { temporaryBuildOutputFolderPathSymbol, permanentBuildOutputFolderPathSymbol };
 
             return AddBuildSpecSymbols(compileSpecification, symbolsToAdd);
@@ -100,7 +100,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         internal static BuildSpec AddBuildHierarchySignatureSymbol(this BuildSpec buildSpec, string componentBuildSignature)
         {
             SymbolTable compilerSymbolTable = new SymbolTable(
-                new Symbol(BuildHierarchySignatureCompilerSymbolName, componentBuildSignature).ToEnumerable());
+                new Symbol(BuildHierarchySignatureCompilerSymbolName, componentBuildSignature, SymbolType.CompilerInternalSymbol).ToEnumerable());
             return new BuildSpec(buildSpec, compilerSymbolTable);
         }
 

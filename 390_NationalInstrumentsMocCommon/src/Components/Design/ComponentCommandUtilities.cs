@@ -220,7 +220,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                 // The name keeps the first component's file name and swaps in the distribution
                 // extension, so "Motor.comp" becomes "Motor" plus that extension.
                 var newDistName = LongPath.GetFileNameWithoutExtension(firstEnvoy.Name.Last) + fileTypeInfo.Metadata.FileExtension;
-                var createInfo = EnvoyCreateInfo.CreateForNew(DistributionDefinition.ModelDefinitionTypeKeyword, newDistName);
+                var createInfo = EnvoyCreateInfo.CreateForNew(DistributionDefinition.ModelDefinitionTypeKeyword, new QualifiedName(newDistName));
                 distributionEnvoy = fileTypeInfo.Value.AddNewEnvoy(firstEnvoy.Project.NullTarget.Envoy, createInfo).Envoy;
                 dist = (DistributionDefinition)distributionEnvoy.ReferenceElement;
 

@@ -128,14 +128,14 @@ namespace NationalInstruments.MocCommon.Components.Design
             ViewModelBase.SetViewModel(_designer.EditPanel, rootModel);
             // The model element is attached to the edit panel before BindToView so the view model
             // binds against a panel that already knows its model.
-            NationalInstruments.Design.DesignerNodeProperties.SetModelElement(_designer.EditPanel, rootModel.Model);
+            NationalInstruments.Design.DesignerNodeProperties.SetModelElement(_designer.EditPanel, (Element)rootModel.Model);
             rootModel.BindToView(_designer.EditPanel);
 
             //Hope that in the future the two DataContexts do not consolidate
             _designerRootBorder.DataContext = rootModel;
 
             ViewModelBase.SetViewModel(_componentDefinitionPanel, viewModel);
-            NationalInstruments.Design.DesignerNodeProperties.SetModelElement(_componentDefinitionPanel, viewModel.Model);
+            NationalInstruments.Design.DesignerNodeProperties.SetModelElement(_componentDefinitionPanel, (Element)viewModel.Model);
             viewModel.BindToView(_componentDefinitionPanel);
             _componentDefinitionPanel.DataContext = viewModel;
 
@@ -410,8 +410,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                 Dispatcher.BeginInvoke(
                     AsyncTaskPriority.WorkerHigh,
                     PlatformDispatcher.AsyncOperationAlwaysValid,
-                    () => FindViewModelForModelElement(modelElement, options, findComplete),
-                    "FindViewModelForModelElement");
+                    () => FindViewModelForModelElement(modelElement, options, findComplete));
                 return;
             }
 

@@ -95,7 +95,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             if (EnvoyForRow.Rooted)
             {
                 // subscribe to the envoy so we can react to renames of the envoy
-                ModelNotificationManagerExtensions.AddObserver(EnvoyForRow, this);
+                ElementObserverExtensions.AddObserver(EnvoyForRow, this);
                 // subscribe to the envoy's ReferencedDefinition, so we can react to changes in the icon of referenced native types  
                 EnvoyForRow.ReferenceDefinition?.AddObserver(this);
                 EnvoyForRow.RegisterAbsoluteNameChangedCallback(HandleEnvoyAbsoluteNameChange);
@@ -248,8 +248,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
         internal void UnregisterObservers()
         {
-            EnvoyForRow.Project.Linker.UnregisterAbsoluteNameChangedCallback(
-                EnvoyForRow, HandleEnvoyAbsoluteNameChange);
+            EnvoyForRow.UnregisterAbsoluteNameChangedCallback(HandleEnvoyAbsoluteNameChange);
             EnvoyForRow.RemoveObserver(this);
 
             var msi = DataSource.InEditConfiguration?.GetComponentItemProperties(EnvoyForRow);

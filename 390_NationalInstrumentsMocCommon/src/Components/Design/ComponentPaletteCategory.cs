@@ -445,7 +445,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             {
                 return this;
             }
-            return FindDescendantsBreadthFirst().OfType<ComponentPaletteCategory>().FirstOrDefault(x => namespaceEnvoy == x.AssociatedNamespaceEnvoy);
+            return FindDisplayDescendantsBreadthFirst().OfType<ComponentPaletteCategory>().FirstOrDefault(x => namespaceEnvoy == x.AssociatedNamespaceEnvoy);
         }
 
         /// <summary>

@@ -130,7 +130,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 				// Highlights the whole target namespace row rather than the hovered child row,
 				// since a drop on a child lands in its namespace.
 				int num = dropTargetViewModelFromLocalRowIndex.GetTreebleRowIndex();
-				return new DropResult(DropPosition.On, cell.FindCellInGroup(num, cell.Column));
+				return new DropResult(DropPosition.DropOnRow, cell.FindCellInGroup(num, cell.Column));
 			}
 			return DropResult.CanNotDrop;
 		}
@@ -140,7 +140,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 			NamespaceRowViewModel dropTargetViewModelFromLocalRowIndex = GetDropTargetViewModelFromLocalRowIndex(cell.LocalRowIndex);
 			// Fire-and-forget, so the drag-drop callback returns at once. The dialogs and imports
 			// in OnDropAsync run afterwards.
-			AsyncHelpers.IgnoreAwait(OnDropAsync(dragData, dropTargetViewModelFromLocalRowIndex), "OnDrop", "C:\\agent\\w\\1\\s\\Source\\MocCommon\\MocCommon.Components\\Design\\ComponentSourceTableDragDropHandler.cs", 127);
+			AsyncHelpers.IgnoreAwait(OnDropAsync(dragData, dropTargetViewModelFromLocalRowIndex), "OnDrop");
 		}
 
 		private async Task OnDropAsync(IDataObject dragData, NamespaceRowViewModel namespaceRowViewModel)
@@ -204,7 +204,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 		public override void OnDropOnBlankArea(IDataObject dragData, System.Windows.DragDropKeyStates keyStates)
 		{
 			NamespaceRowViewModel rootNamespaceViewModel = GetRootNamespaceViewModel();
-			AsyncHelpers.IgnoreAwait(OnDropAsync(dragData, rootNamespaceViewModel), "OnDropOnBlankArea", "C:\\agent\\w\\1\\s\\Source\\MocCommon\\MocCommon.Components\\Design\\ComponentSourceTableDragDropHandler.cs", 190);
+			AsyncHelpers.IgnoreAwait(OnDropAsync(dragData, rootNamespaceViewModel), "OnDropOnBlankArea");
 		}
 
 		private bool DropIsValid(IDataObject dragData, NamespaceRowViewModel namespaceRowViewModel)

@@ -23,7 +23,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         protected ComponentDependencyContent()
         {
             // create the single dependency
-            Dependencies = DependencyCollection.CreateReadOnly(new ComponentDependency(this));
+            Dependencies = DependencyCollection.CreateReadOnly(new ComponentDependency(this).ToEnumerable<IQualifiedDependency>());
         }
 
         /// <summary>

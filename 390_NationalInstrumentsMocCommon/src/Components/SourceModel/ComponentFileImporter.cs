@@ -190,7 +190,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                     var name = unprocessedNames.Dequeue();
                     if (_nameMapping.TryGetValue(name, out var newName))
                     {
-                        return QualifiedName.Join(new[] { newName }.Concat(unprocessedNames).ToArray());
+                        return new[] { newName }.Concat(unprocessedNames).Aggregate(QualifiedName.Join);
                     }
                 }
 

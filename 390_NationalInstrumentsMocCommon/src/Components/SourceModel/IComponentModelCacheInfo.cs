@@ -447,7 +447,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         {
             QualifiedName absoluteRootScopeName = componentConfiguration.GetDependencyResolutionScope().MakeAbsoluteQualifiedName();
             QualifiedName memberName = memberInformation.MakeAbsoluteQualifiedName();
-            return absoluteRootScopeName.MakeRelativeQualifiedName(memberName);
+            return QualifiedName.MakeRelativeQualifiedName(absoluteRootScopeName, memberName);
         }
     }
 

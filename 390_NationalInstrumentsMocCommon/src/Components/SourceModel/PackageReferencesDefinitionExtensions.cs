@@ -61,7 +61,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
             using (var transaction = project.TransactionManager.BeginTransaction("Adding package references definition to the project", TransactionPurpose.ModelChange))
             {
-                var createInfo = EnvoyCreateInfo.CreateForNew(PackageReferencesDefinition.ModelDefinitionTypeKeyword, "ProjectReferences");
+                var createInfo = EnvoyCreateInfo.CreateForNew(PackageReferencesDefinition.ModelDefinitionTypeKeyword, new QualifiedName("ProjectReferences"));
                 var nullTargetEnvoy = project.GetOrCreateNullTarget().Envoy;                
                 nullTargetEnvoy.AddNewEmbeddedDefinitionReference(createInfo);                
                 
@@ -83,7 +83,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             {
                 using (var transaction = envoy.TransactionManager.BeginTransactionIfNecessary("Adding package references definition to envoy", TransactionPurpose.ModelChange))
                 {
-                    var createInfo = EnvoyCreateInfo.CreateForNew(PackageReferencesDefinition.ModelDefinitionTypeKeyword, "ProjectReferences");
+                    var createInfo = EnvoyCreateInfo.CreateForNew(PackageReferencesDefinition.ModelDefinitionTypeKeyword, new QualifiedName("ProjectReferences"));
                     packageReferencesDefinitionEnvoy = envoy.AddNewEmbeddedDefinitionReference(createInfo);
                     transaction?.Commit();
                 }

@@ -17,7 +17,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
     /// <summary>
     /// An envoy service that tracks the locked and reserved state of a component's member documents.
     /// </summary>
-    internal class ReservedMemberComponentLockService : EnvoyService, IComponentLockService
+    internal class ReservedMemberComponentLockService : EnvoyService, IComponentLockService, IModelObserver
     {
         #region Private Members
 

@@ -609,7 +609,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                     LocalizedStrings.DistributionDocument_BuildTargetRequired_Title,
                     button: NIMessageBoxButton.OK);
                 // Points the user at the target selector rather than just rejecting the build.
-                site.HighlightCommand(BuildTargetSwitcherShellRelayCommand, highlightableVisual: null);
+                site.HighlightCommand(BuildTargetSwitcherShellRelayCommand);
                 return false;
             }
 

@@ -15,14 +15,14 @@ namespace NationalInstruments.MocCommon.Distributions.Design
     {
         public static readonly ColumnDescriptor IconColumnDescriptor = new ColumnDescriptor(
             new DataColumn(XName.Get("Icon", "http://www.ni.com/GComponent.xsd"),
-            string.Empty, typeof(ImageSource), isEditable: true)
+            string.Empty, typeof(ImageSource), isReadOnly: false)
             {
                 LiveDataColumn = true,
             });
 
         public static readonly ColumnDescriptor NameColumnDescriptor = new ColumnDescriptor(
             new DataColumn(XName.Get("Name", "http://www.ni.com/GComponent.xsd"),
-            LocalizedStrings.DistributionFilesTable_NameColumnLabel, typeof(string), isEditable: true)
+            LocalizedStrings.DistributionFilesTable_NameColumnLabel, typeof(string), isReadOnly: false)
             {
                 LiveDataColumn = true,
             });
@@ -33,7 +33,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         /// </summary>
         public static readonly ColumnDescriptor OutputColumnDescriptor = new ColumnDescriptor(
             new DataColumn(XName.Get("Output", "http://www.ni.com/GComponent.xsd"),
-            LocalizedStrings.DistributionFilesTable_OutputColumnLabel, typeof(void), isEditable: false)
+            LocalizedStrings.DistributionFilesTable_OutputColumnLabel, typeof(void), isReadOnly: true)
             {
                 IsBatchEditable = false,
                 LiveDataColumn = true,
@@ -41,7 +41,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
 
         public static readonly ColumnDescriptor DestinationDescriptor = new ColumnDescriptor(
             new DataColumn(XName.Get("Destination", "http://www.ni.com/GComponent.xsd"),
-            LocalizedStrings.DistributionFilesTable_DestinationColumnLabel, typeof(string), isEditable: false)
+            LocalizedStrings.DistributionFilesTable_DestinationColumnLabel, typeof(string), isReadOnly: true)
             {
                 IsBatchEditable = false,
                 LiveDataColumn = true,
@@ -94,7 +94,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                 Add(row);
                 // Each new row starts with no error status, and FlushMessages then runs once for
                 // the whole batch.
-                row.UpdateErrorStatus(hasErrors: false);
+                row.UpdateErrorStatus(flushMessages: false);
             }
 
             FlushMessages();

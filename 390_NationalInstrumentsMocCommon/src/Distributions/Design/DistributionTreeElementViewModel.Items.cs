@@ -203,7 +203,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             var commandInstance = new DistributionShellRelayCommand(HandleSetVersionRequirement, CanSetVersionRequirement)
             {
                 LabelTitle = LocalizedStrings.DistributionDocument_DistributionVersionCommand,
-                UniqueId = DistributionCommands.DistributionCommandsUniqueIdPrefix + nameof(DistributionCommands.VersionDependencySelectorCommand)
+                UniqueId = DistributionCommands.DistributionCommandsUniqueIdPrefix + "VersionDependencySelectorCommand"
             }.SetParameter(choices);
             context.Add(commandInstance, ChoiceComboBoxFactory.ForConfigurationPane);
         }
@@ -241,7 +241,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             var commandInstance = new DistributionShellRelayCommand(HandleSetRequirementType, CanSetRequirementType)
             {
                 LabelTitle = MocCommon.Components.Resources.LocalizedStrings.DistributionDocument_DependencyRequirementType,
-                UniqueId = DistributionCommands.DistributionCommandsUniqueIdPrefix + nameof(DistributionCommands.RequirementTypeSelectorCommand)
+                UniqueId = DistributionCommands.DistributionCommandsUniqueIdPrefix + "RequirementTypeSelectorCommand"
             }.SetParameter(choices);
             context.Add(commandInstance, ChoiceComboBoxFactory.ForConfigurationPane);
         }

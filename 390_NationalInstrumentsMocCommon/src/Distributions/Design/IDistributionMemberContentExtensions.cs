@@ -117,5 +117,26 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                 .Select(t => t.Metadata)
                 .FirstOrDefault(m => m.MemberContentTypeId == (XName)memberContentTypeId);
         }
+
+        /// <summary>
+        /// Gets the content type choices of a member's view model (the output column and the member content type
+        /// selector): one choice a content type provider compatible with the member's target (its file extension and
+        /// binding keywords), valued by the content type's identifier and shown by the provider's display name.
+        /// </summary>
+        /// <remarks>Written new: the two callers (DistributionMemberItemViewModel, DistributionFileTableRowContent) use it in
+        /// this form; the compatibility rules are GetCompatibleContentTypeContentProvidersMetadata's.</remarks>
+        internal static IEnumerable<ChoiceCommandParameterChoice> GetContentTypeChoices(this DistributionMemberItemViewModel memberItem)
+        {
+            var member = memberItem.AssociatedModel;
+            var host = member.GetHost();
+            if (host == null)
+            {
+                return Enumerable.Empty<ChoiceCommandParameterChoice>();
+            }
+
+            var initializationInfo = DistributionMemberContentTypeInitializationInfo.Create(host, memberItem.DistributionDefinition, member.Target);
+            return member.GetCompatibleContentTypeContentProvidersMetadata(host, initializationInfo.FileExtension, initializationInfo.BindingKeywords)
+                .Select(metadata => new ChoiceCommandParameterChoice(metadata.MemberContentTypeId.ToString(), null, metadata.DisplayName));
+        }
     }
 }

@@ -36,9 +36,9 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             // created just above, so the two must be built in this order.
             var velleviaPackageInstructions = new VelleviaPackageInstructions(packageStagingDirectory.PayloadDirectory);
 
-            state.SetService(velleviaPackageInstructions);
-            state.SetService(packageStagingDirectory);
-            state.SetService(new EulaPathListService());
+            state.SetService<VelleviaPackageInstructions>(velleviaPackageInstructions);
+            state.SetService<IVelleviaPackageStagingDirectory>(packageStagingDirectory);
+            state.SetService<EulaPathListService>(new EulaPathListService());
         }
 
         public override IEnumerable<IDistributionBuildStep> GenerateBuildSteps(DistributionBuildState state)

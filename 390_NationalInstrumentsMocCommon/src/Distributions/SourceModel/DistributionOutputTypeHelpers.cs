@@ -128,7 +128,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 			// When no resource key is given, the "DisplayName" resource of typeForResources is
 			// used; a missing resource falls back to the shared missing-string text instead of
 			// null.
-			return typeForResources.GetLocalizedString(displayNameResourceKey ?? "DisplayName", PublicResources.MissingStringResource);
+			return LocalizationHelpers.GetLocalizedString(typeForResources, displayNameResourceKey ?? "DisplayName", null, PublicResources.MissingStringResource);
 		}
 	}
 

@@ -379,7 +379,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// Formats the name to be legal VELLEVIA name. Removes spaces and underscores and lower cases everything.
         /// </summary>
-        internal static string FormatPackageName(string name)
+        internal static string FormatPackageName(this string name)
         {
             // Only spaces and underscores are removed; other invalid characters such as "/" pass
             // through. Null input returns null.

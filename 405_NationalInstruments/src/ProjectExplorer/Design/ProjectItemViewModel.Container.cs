@@ -26,8 +26,9 @@ namespace NationalInstruments.ProjectExplorer.Design
         /// target).</summary>
         public Envoy OriginalEnvoy => _envoy;
 
-        /// <summary>Gets whether the item's envoy has changes not saved yet (a new envoy never saved has).</summary>
-        public bool IsDirty => Envoy != null && (Envoy.IsNewAndUnsaved || Envoy.QueryService<IDirtyStateNotificationService>().Any(service => service.IsDirty));
+        /// <summary>Gets whether the item's envoy has changes not saved yet (a new envoy never saved has), as its item
+        /// service tells where it has one.</summary>
+        public bool IsDirty => (GetItemInfoService() as ProjectItemInfoDefaultService)?.IsDirty ?? Envoy != null && (Envoy.IsNewAndUnsaved || Envoy.QueryService<IDirtyStateNotificationService>().Any(service => service.IsDirty));
 
         /// <summary>Gets whether a file or folder stands at the item's full path.</summary>
         public bool ExistsOnDisk

@@ -738,7 +738,8 @@ namespace NationalInstruments.ProjectExplorer.Design
             }
         }
 
-        /// <summary>Compares two children for their order in the tree: folders first, then by name.</summary>
+        /// <summary>Compares two children for their order in the tree: folders first, then by their item service's weight,
+        /// then by name.</summary>
         internal static int CompareForDisplay(ProjectItemViewModel x, ProjectItemViewModel y)
         {
             var xFolder = x is ProjectFolderItemViewModel;
@@ -747,8 +748,18 @@ namespace NationalInstruments.ProjectExplorer.Design
             {
                 return xFolder ? -1 : 1;
             }
+            var weightOrder = GetWeight(x).CompareTo(GetWeight(y));
+            if (weightOrder != 0)
+            {
+                return weightOrder;
+            }
             return string.Compare(x.DisplayName, y.DisplayName, StringComparison.CurrentCultureIgnoreCase);
         }
+
+        private static double GetWeight(ProjectItemViewModel item) => (item.GetItemInfoService() as ProjectItemInfoDefaultService)?.Weight ?? 0;
+
+        /// <summary>Gets the item's tool tip, as its item service gives it (null where it has none).</summary>
+        public string ToolTip => (GetItemInfoService() as ProjectItemInfoDefaultService)?.GetToolTip(this);
 
         private int FindSortedIndex(ProjectItemViewModel item)
         {

@@ -225,6 +225,44 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets whether the files of a model definition type are kept in a folder of their own (390's component path
+        /// helpers ask so before an envoy of the type exists).
+        /// </summary>
+        /// <param name="host">The composition host.</param>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <returns>Whether its document type requires an item folder.</returns>
+        public static bool RequiresItemFolder(this NationalInstruments.Composition.ICompositionHost host, BindingKeyword modelDefinitionType)
+        {
+            var container = host?.CompositionContainer;
+            if (container == null || modelDefinitionType.IsEmpty())
+            {
+                return false;
+            }
+            object value;
+            return container.GetExports<object, IDictionary<string, object>>(FileTypeManager.ExportDocumentAndFileTypeKey)
+                .Where(export => export.Metadata.TryGetValue("ModelDefinitionType", out value) && (BindingKeyword)(value as string) == modelDefinitionType)
+                .Any(export => export.Metadata.TryGetValue("RequiresItemFolder", out value) && value is bool && (bool)value);
+        }
+
+        /// <summary>
+        /// Gets whether the files with an extension are kept in a folder of their own: the path segment of such a file
+        /// is an item folder, not a namespace (the component's path-to-envoy service asks so).
+        /// </summary>
+        /// <param name="host">The composition host.</param>
+        /// <param name="fileExtension">The extension, with or without its leading dot.</param>
+        /// <returns>Whether the document type of those files requires an item folder.</returns>
+        public static bool RequiresItemFolder(this NationalInstruments.Composition.ICompositionHost host, string fileExtension)
+        {
+            var fileTypeManager = host?.GetSharedExportedValueOrDefault<IFileTypeManager>();
+            if (fileTypeManager == null || string.IsNullOrEmpty(fileExtension))
+            {
+                return false;
+            }
+            string fileName = fileExtension.StartsWith(".", StringComparison.Ordinal) ? "file" + fileExtension : "file." + fileExtension;
+            return host.RequiresItemFolder(fileTypeManager.GetModelDefinitionTypeForFile(fileName));
+        }
+
+        /// <summary>
         /// Points an envoy that references a file at another path (the file was moved or renamed).
         /// </summary>
         /// <param name="envoy">The envoy.</param>

@@ -78,6 +78,15 @@ namespace NationalInstruments.SourceModel.Envoys
         {
         }
 
+        /// <summary>Initializes a new instance of the <see cref="MergeScriptData"/> class for no palette (a drag or a
+        /// paste between documents).</summary>
+        /// <param name="mergeText">The script.</param>
+        /// <param name="clipboardDataFormat">The clipboard format of the documents it merges into.</param>
+        public MergeScriptData(string mergeText, string clipboardDataFormat)
+            : this(mergeText, clipboardDataFormat, null)
+        {
+        }
+
         /// <summary>Initializes a new instance of the <see cref="MergeScriptData"/> class whose script is made when
         /// first read.</summary>
         /// <param name="createMergeText">Makes the script.</param>

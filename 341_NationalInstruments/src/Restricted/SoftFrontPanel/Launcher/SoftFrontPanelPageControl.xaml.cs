@@ -91,6 +91,6 @@ namespace NationalInstruments.Restricted.SoftFrontPanel.Launcher
             return true;
         }
 
-	    public ILauncherComponentizedPageViewModel Page => null;
+	    public LauncherPageViewModel Page => null;
     }
 }

@@ -232,7 +232,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                 {
                     LongPathDirectory.CreateDirectory(workingDirectory);
                 }
-                _listRoot.SaveXElement(path);
+                _listRoot.Save(path);
             }
             catch (Exception exception) when (ExceptionHelper.IsStorageException(exception))
             {

@@ -297,7 +297,7 @@ namespace NationalInstruments.Restricted.MocCommon.Components.Design
 
 			// Any answer other than OK, including closing the dialog, returns false and cancels
 			// the duplication.
-			if (saveBeforeDuplicationResult == (NIMessageBoxResult)MessageBoxResult.OK)
+			if ((NIMessageBoxResult)saveBeforeDuplicationResult == (NIMessageBoxResult)MessageBoxResult.OK)
 			{
 				try
 				{

@@ -1,0 +1,9 @@
+namespace NationalInstruments.ContextualHelp.View
+{
+    // Written new: the area 390's component document and 351's VI document point their overlay help at.
+    public static partial class OverlayHelpProviderVisualId
+    {
+        /// <summary>A document as a whole.</summary>
+        public const string Document = "Document";
+    }
+}
