@@ -30,18 +30,7 @@ namespace NationalInstruments.Design
                 panel.Children.RemoveAt(index);
                 panel.Children.Insert(index, view.AsFrameworkElement);
             }
-            View = view;
-            Entry.BindToView(control, view.Visual);
-            IsInitializingProxiedObject = true;
-            foreach (var property in Model.AllPropertyExpressions)
-            {
-                SetProperty(property.Key, Model.ImmediateValueOrDefault<object>(property.Key));
-            }
-            SetProperty(VisualModel.LeftSymbol, Model.Left);
-            SetProperty(VisualModel.TopSymbol, Model.Top);
-            SetProperty(VisualModel.WidthSymbol, Model.Width);
-            SetProperty(VisualModel.HeightSymbol, Model.Height);
-            IsInitializingProxiedObject = false;
+            ShowView(control, view);
         }
     }
 }

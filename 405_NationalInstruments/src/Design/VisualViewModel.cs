@@ -204,6 +204,13 @@ namespace NationalInstruments.Design
             }
             ProxiedElement = control;
             var view = CreateEditingPresenter(new PlatformVisual(control));
+            ShowView(control, view);
+            return view;
+        }
+
+        // The view becomes the model's: bound to its entry, and given the values the model holds.
+        private void ShowView(DependencyObject control, PlatformVisual view)
+        {
             View = view;
             Entry.BindToView(control, view.Visual);
             IsInitializingProxiedObject = true;
@@ -216,7 +223,6 @@ namespace NationalInstruments.Design
             SetProperty(VisualModel.WidthSymbol, Model.Width);
             SetProperty(VisualModel.HeightSymbol, Model.Height);
             IsInitializingProxiedObject = false;
-            return view;
         }
 
         /// <summary>Wraps the control in the element that the designer places; by default the control itself.</summary>

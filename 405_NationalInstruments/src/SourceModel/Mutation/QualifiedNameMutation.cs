@@ -121,7 +121,7 @@ namespace NationalInstruments.SourceModel.Mutation
         /// <param name="text">The text.</param>
         /// <param name="unescape">Whether the escapes are taken out of the identifiers (else they are kept as written).</param>
         /// <returns>The identifiers.</returns>
-        protected static List<string> Split(string text, bool unescape)
+        protected internal static List<string> Split(string text, bool unescape)
         {
             var identifiers = new List<string>();
             var identifier = new StringBuilder();

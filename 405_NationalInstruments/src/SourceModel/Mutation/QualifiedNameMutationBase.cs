@@ -54,7 +54,7 @@ namespace NationalInstruments.SourceModel.Mutation
         {
             return qualifiedName == null
                 ? null
-                : string.Join(":", SplitOnUnescapedColons(qualifiedName, true).Select(identifier => identifier.Replace("\\", "\\\\").Replace(":", "\\:")));
+                : string.Join(":", QualifiedNameMutation.Split(qualifiedName, true).Select(identifier => identifier.Replace("\\", "\\\\").Replace(":", "\\:")));
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace NationalInstruments.SourceModel.Mutation
         /// <returns>The re-delimited text.</returns>
         public static string MutateDelimiter(string qualifiedName)
         {
-            return qualifiedName == null ? null : string.Join("::", SplitOnUnescapedColons(qualifiedName, false));
+            return qualifiedName == null ? null : string.Join("::", QualifiedNameMutation.Split(qualifiedName, false));
         }
 
         /// <inheritdoc />
@@ -134,34 +134,6 @@ namespace NationalInstruments.SourceModel.Mutation
             return version.Revision > 0 ? new Version(version.Major, version.Minor, version.Build, version.Revision - 1)
                 : version.Build > 0 ? new Version(version.Major, version.Minor, version.Build - 1, int.MaxValue)
                 : new Version(version.Major, Math.Max(0, version.Minor - 1), int.MaxValue, int.MaxValue);
-        }
-
-        private static List<string> SplitOnUnescapedColons(string text, bool unescape)
-        {
-            var identifiers = new List<string>();
-            var identifier = new System.Text.StringBuilder();
-            for (var i = 0; i < text.Length; i++)
-            {
-                if (text[i] == '\\' && i + 1 < text.Length)
-                {
-                    if (!unescape)
-                    {
-                        identifier.Append('\\');
-                    }
-                    identifier.Append(text[++i]);
-                }
-                else if (text[i] == ':')
-                {
-                    identifiers.Add(identifier.ToString());
-                    identifier.Clear();
-                }
-                else
-                {
-                    identifier.Append(text[i]);
-                }
-            }
-            identifiers.Add(identifier.ToString());
-            return identifiers;
         }
     }
 }
