@@ -34,5 +34,10 @@ namespace NationalInstruments.Controls
 
         /// <summary>Clears the cached cells so that they are created again.</summary>
         void ClearVirtualizationCache();
+
+        /// <summary>
+        /// Gets or sets the top-left cell of the viewport (where the control is scrolled to).
+        /// </summary>
+        NationalInstruments.Controls.Primitives.Tables.TableIndex ViewportIndex { get; set; }
     }
 }

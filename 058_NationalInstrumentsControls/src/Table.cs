@@ -26,6 +26,18 @@ namespace NationalInstruments.Controls
         public static readonly DependencyProperty ColumnHeadersProperty = DependencyProperty.Register(
             nameof(ColumnHeaders), typeof(IDictionary<int, string>), typeof(Table), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
 
+        /// <summary>Identifies the <see cref="IsHeaderEditable"/> dependency property.</summary>
+        public static readonly DependencyProperty IsHeaderEditableProperty = DependencyProperty.Register(
+            nameof(IsHeaderEditable), typeof(bool), typeof(Table), new FrameworkPropertyMetadata(true));
+
+        /// <summary>Gets or sets whether the user may edit the row and column headers (the designer turns it off for a
+        /// table that is part of a type definition).</summary>
+        public bool IsHeaderEditable
+        {
+            get { return (bool)GetValue(IsHeaderEditableProperty); }
+            set { SetValue(IsHeaderEditableProperty, value); }
+        }
+
         /// <summary>Gets or sets the row headers, by row index; rows that have none are left out.</summary>
         public IDictionary<int, string> RowHeaders
         {

@@ -140,6 +140,12 @@ namespace NationalInstruments.Controls
         }
 
         /// <summary>
+        /// Gets or sets whether the control may show its fast template during resize and arrange operations now (the
+        /// designer turns it off while the text is edited in place). The hyperlink has no fast template of its own.
+        /// </summary>
+        public bool CanSwitchToFastTemplateNow { get; set; } = true;
+
+        /// <summary>
         /// Constructs a new LVHyperlinkControl control.
         /// </summary>
         public LVHyperlinkControl()

@@ -18,13 +18,13 @@ namespace NationalInstruments.Controls
             new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.Inherits | FrameworkPropertyMetadataOptions.AffectsRender));
 
         /// <summary>Gets whether an element is drawn as an indicator.</summary>
-        public static bool GetRenderIndicator(DependencyObject element)
+        public static bool GetRenderIndicator(this DependencyObject element)
         {
             return (bool)element.GetValue(RenderIndicatorProperty);
         }
 
         /// <summary>Sets whether an element is drawn as an indicator.</summary>
-        public static void SetRenderIndicator(DependencyObject element, bool value)
+        public static void SetRenderIndicator(this DependencyObject element, bool value)
         {
             element.SetValue(RenderIndicatorProperty, value);
         }

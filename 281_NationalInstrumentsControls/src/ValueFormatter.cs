@@ -15,7 +15,7 @@ namespace NationalInstruments.Controls
     /// Converts object to a text representation.
     /// </summary>
     [TypeConverter(typeof(ValueFormatterConverter))]
-    public abstract class ValueFormatter : ValuePresenter, IValueFormatter
+    public abstract partial class ValueFormatter : ValuePresenter, IValueFormatter
     {
         /// <summary>
         /// Each property has its own revert flag, so a revert in one callback cannot hide a genuine
@@ -378,6 +378,7 @@ namespace NationalInstruments.Controls
                 FontStretch,
                 FontStyle,
                 FontWeight);
+            ApplyPadding(result);
             // A formatter that decorates its text (a radix subscript) writes the text block's content itself.
             var setFormattedValue = SetFormattedValue;
             if (setFormattedValue != null && result is System.Windows.Controls.TextBlock textBlock)

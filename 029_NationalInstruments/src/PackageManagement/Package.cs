@@ -103,6 +103,17 @@ namespace NationalInstruments.PackageManagement
             return PackageVersion is null ? PackageName : PackageName + " " + PackageVersion;
         }
 
+        /// <summary>
+        /// Gets a yes/no attribute of the package ("yes" or "true" is true, any other value false); null when the package
+        /// has no such attribute (341's driver details read XB-StoreProduct and the runtime deployment attribute, 259 XB-UserVisible).
+        /// </summary>
+        /// <param name="key">The attribute's name.</param>
+        public bool? GetBooleanAttribute(string key)
+        {
+            var value = GetSingle(key);
+            return value == null ? (bool?)null : IsTrue(value);
+        }
+
         private IEnumerable<string> GetValues(string key)
         {
             return _attributes.TryGetValue(key, out var values) ? values : Enumerable.Empty<string>();

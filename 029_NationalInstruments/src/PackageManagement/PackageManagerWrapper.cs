@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
@@ -43,6 +44,52 @@ namespace NationalInstruments.PackageManagement
         }
 
         /// <summary>
+        /// Raised when the installed packages the cache holds change (341's driver details cache, 339's local back end).
+        /// </summary>
+        public event EventHandler InstalledPackagesChanged
+        {
+            add => _cache.InstalledPackagesChanged += value;
+            remove => _cache.InstalledPackagesChanged -= value;
+        }
+
+        /// <summary>
+        /// Whether the installed packages are known (the cache holds them), so asking for them needs no query.
+        /// </summary>
+        public bool InstalledPackagesAreKnown => _cache.InstalledPackages != null;
+
+        /// <summary>
+        /// The message of the last failed query of the installed packages through
+        /// <see cref="RetrieveAllInstalledPackagesAsync(CancellationToken)"/>; null when it succeeded.
+        /// </summary>
+        public string CachedQueryInstalledPackagesErrorMessage { get; private set; }
+
+        /// <summary>
+        /// Returns the installed packages as <see cref="RetrieveAllInstalledPackagesAsync()"/> does, for a caller that can
+        /// cancel; a failed query gives no packages and keeps its message in <see cref="CachedQueryInstalledPackagesErrorMessage"/>.
+        /// </summary>
+        public async Task<IEnumerable<Package>> RetrieveAllInstalledPackagesAsync(CancellationToken cancellationToken)
+        {
+            ThrowIfDisposed();
+            var installedPackages = _cache.InstalledPackages;
+            if (installedPackages != null)
+            {
+                return installedPackages;
+            }
+            try
+            {
+                installedPackages = (await _coreApiWrapper.QueryInstalledPackagesAsync(cancellationToken).ConfigureAwait(false)).ToList();
+            }
+            catch (Exception e) when (!(e is OperationCanceledException))
+            {
+                CachedQueryInstalledPackagesErrorMessage = e.Message;
+                return Enumerable.Empty<Package>();
+            }
+            CachedQueryInstalledPackagesErrorMessage = null;
+            _cache.InstalledPackages = installedPackages;
+            return installedPackages;
+        }
+
+        /// <summary>
         /// Returns the packages that the given feed folders list.
         /// </summary>
         public Task<IEnumerable<Package>> QueryPackagesFromFeedsAsync(IEnumerable<string> feedDirectories)
@@ -68,6 +115,61 @@ namespace NationalInstruments.PackageManagement
         {
             ThrowIfDisposed();
             return _coreApiWrapper.QueryWhatProvidesAsync(capability, cancellationToken);
+        }
+
+        /// <summary>
+        /// Makes a feed in a folder (the component editor's package builds publish into one).
+        /// </summary>
+        public Task CreateFeedAsync(string feedDirectory)
+        {
+            ThrowIfDisposed();
+            return _coreApiWrapper.CreateFeedAsync(feedDirectory, CancellationToken.None);
+        }
+
+        /// <summary>
+        /// Adds package files to the feed in a folder.
+        /// </summary>
+        public Task AddPackagesToFeedAsync(string feedDirectory, IEnumerable<string> packagePaths)
+        {
+            ThrowIfDisposed();
+            return _coreApiWrapper.AddPackagesToFeedAsync(feedDirectory, packagePaths, CancellationToken.None);
+        }
+
+        /// <summary>
+        /// Returns the feeds registered with the package manager.
+        /// </summary>
+        public Task<IEnumerable<FeedConfiguration>> QueryFeedConfigurationsAsync()
+        {
+            ThrowIfDisposed();
+            return _coreApiWrapper.QueryFeedConfigurationsAsync(CancellationToken.None);
+        }
+
+        /// <summary>
+        /// Packs a staged package folder (its control files and data) into a package file in the destination folder.
+        /// </summary>
+        public Task PackPackageAsync(string packageStageDirectory, string destinationDirectory, CancellationToken cancellationToken)
+        {
+            ThrowIfDisposed();
+            return _coreApiWrapper.PackPackageAsync(packageStageDirectory, destinationDirectory, cancellationToken);
+        }
+
+        /// <summary>
+        /// Refreshes what the registered feeds hold.
+        /// </summary>
+        public Task UpdateFeedsAsync(CancellationToken cancellationToken)
+        {
+            ThrowIfDisposed();
+            return _coreApiWrapper.UpdateFeedsAsync(cancellationToken);
+        }
+
+        /// <summary>
+        /// Writes a deployment (an installer) of a package and its package files into a folder, as the options say.
+        /// </summary>
+        public Task CreateDeploymentAsync(Package basePackage, IEnumerable<string> packageFilePaths, IEnumerable<Package> availablePackages,
+            string exportSuiteDirectory, PackageDeploymentCreationOptions deploymentCreationOptions, CancellationToken cancellationToken)
+        {
+            ThrowIfDisposed();
+            return _coreApiWrapper.CreateDeploymentAsync(basePackage, packageFilePaths, availablePackages, exportSuiteDirectory, deploymentCreationOptions, cancellationToken);
         }
 
         /// <summary>

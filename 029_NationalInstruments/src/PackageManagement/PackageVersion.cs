@@ -79,6 +79,11 @@ namespace NationalInstruments.PackageManagement
             return parts.Count == 2 ? new Version(parts[0], parts[1]) : parts.Count == 3 ? new Version(parts[0], parts[1], parts[2]) : new Version(parts[0], parts[1], parts[2], parts[3]);
         }
 
+        /// <summary>
+        /// Converts the version to a <see cref="Version"/>, as the implicit conversion does (341's short version strings).
+        /// </summary>
+        public Version ToVersion() => this;
+
         /// <summary>Gets the major version: the number before the first dot of <see cref="Upstream"/> (0 when it is none).</summary>
         public int Major => int.TryParse(Upstream.Split('.')[0], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out var major) ? major : 0;
 

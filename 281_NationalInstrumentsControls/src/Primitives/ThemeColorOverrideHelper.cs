@@ -19,7 +19,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="localBrush">The override brush to use.  If null, removes the brush from the local ColorTable.</param>
         /// <remarks>For complex controls like the Button, updating one brush at a time can lead to unknown results.
         /// This method includes "hidden" brushes that the user shouldn't see in their test application.</remarks>
-        public static void UpdateLocalThemeColorAndAssociatedBrushes(UIElement visual, string brushKey, Brush localBrush)
+        public static void UpdateLocalThemeColorAndAssociatedBrushes(this UIElement visual, string brushKey, Brush localBrush)
         {
             UpdateLocalThemeColorCore(visual, brushKey, localBrush, true);
         }

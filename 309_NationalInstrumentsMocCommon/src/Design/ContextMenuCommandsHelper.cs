@@ -160,7 +160,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // Config commands are shown only when the menu was opened on this very control, the
             // panel allows a context menu, and the control isn't tied to a type definition.
-            if (args.ViewModelSource != controlViewModel || !PanelContextMenuHelper.CanShowContextMenu(controlViewModel) || controlViewModel.Model.IsConnectedToTypeDefinition())
+            if (args.ViewModelSource != controlViewModel || !PanelContextMenuHelper.CanShowContextMenu(controlViewModel) || TypeDefinitionHelpers.IsConnectedToTypeDefinition(controlViewModel.Model))
             {
                 return false;
             }

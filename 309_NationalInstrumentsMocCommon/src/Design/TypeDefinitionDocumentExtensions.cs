@@ -196,7 +196,7 @@ namespace NationalInstruments.MocCommon.Design
 
                     // The rename tag is attached to the transaction so that the in-place rename
                     // starts when it commits; DoNotRename adds no tag.
-                    if (renameMemberLocation == RenameMemberLocation.RenameAfterTransaction)
+                    if (renameMemberLocation == RenameMemberLocation.RenameInFilesPane)
                     {
                         transaction.AddTag(new BasicTag(NationalInstruments.Core.TransactionTagNames.RenameProjectItemTag));
                     }

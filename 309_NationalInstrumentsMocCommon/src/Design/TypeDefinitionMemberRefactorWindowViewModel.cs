@@ -341,7 +341,7 @@ namespace NationalInstruments.MocCommon.Design
             // The owner is visited before the name is added, so outer clusters come first in the
             // path.
             BuildPathToModel(model.Owner, path);
-            path.Add(panel.EventSourceName);
+            path.Add(((IProvideDiagramEvents)panel).EventSourceName);
         }
 
         internal static bool UpdatePropertyNodeForFieldNameChange(BasePropertyNode propertyNode, ValriTor originalOwningType, IEnumerable<string> pathToRenamedElementWithinOwningType, string newName, ValriTorKind kindOfItemRenamed)

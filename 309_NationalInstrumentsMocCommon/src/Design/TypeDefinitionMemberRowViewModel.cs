@@ -56,7 +56,7 @@ namespace NationalInstruments.MocCommon.Design
             }
             else
             {
-                SctViewModel.SetValue(column, value, new List<DataRowRange>{DataRowRange.CreateSingleRange(GetGlobalIndex())});
+                SctViewModel.SetValue(column, value, new List<DataRowRange>{DataRowRange.CreateSingleRange(this.GetGlobalIndex())});
             }
         }
 

@@ -3,6 +3,7 @@ using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.Restricted.MocCommon.Design;
 using NationalInstruments.Shell;

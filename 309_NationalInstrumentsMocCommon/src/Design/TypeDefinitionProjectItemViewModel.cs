@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.ProjectExplorer.Design;

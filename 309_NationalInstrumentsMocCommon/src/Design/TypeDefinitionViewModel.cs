@@ -13,6 +13,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
+using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.ProjectExplorer;
@@ -316,8 +317,8 @@ namespace NationalInstruments.MocCommon.Design
 		/// Gets the image source for the class documentation icon
 		/// </summary>
 		public ImageSource ClassDocumentIconImageSource =>
-			(ImageSource)ResourceHelpers.MakeResourceUri(this,
-				"Resources/ClassIcon.xml").LoadToImage(new SMSize(_smallIconDimension, _smallIconDimension));
+			(ImageSource)NineGridParsing.LoadToImage(ResourceHelpers.MakeResourceUri(this,
+				"Resources/ClassIcon.xml"), new SMSize(_smallIconDimension, _smallIconDimension), null);
 
 		/// <summary>
 		/// Gets the display name of this base class(without the namespace it is in)

@@ -381,7 +381,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             return false;
         }
 
-        internal static bool IsTypeDefinitionResizable(Element element)
+        internal static bool IsTypeDefinitionResizable(this Element element)
         {
             var typedefEnvoy = GetTopLevelTypeDefinitionTarget(element)?.SelectedTargetEnvoy;
             // An element with a control definition dependency but no resolved target is reported

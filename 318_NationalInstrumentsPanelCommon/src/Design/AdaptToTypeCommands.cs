@@ -26,6 +26,29 @@ namespace NationalInstruments.PanelCommon.Design
             UIType = "toggle"
         };
 
+        /// <summary>The message under the adapt-to-source command: whether the selected controls take the type of their
+        /// source (shown when they all agree).</summary>
+        public static readonly ICommandEx SinglePropertyAdaptToSourceMessageCommand = new ShellSelectionRelayCommand(ShellDocumentCommandHelpers.HandleNoop, UpdateAdaptToSourceMessage)
+        {
+            LabelTitle = string.Empty,
+            UniqueId = "NI.AdaptToTypeCommands:SinglePropertyAdaptToSourceMessageCommand",
+            Weight = 0.05
+        };
+
+        private static bool UpdateAdaptToSourceMessage(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var controls = AdaptToTypeCommandsHelper.GetAdaptingControls(selection).ToList();
+            if (controls.Any() && controls.All(control => IsAdapting(control) == IsAdapting(controls[0])))
+            {
+                TextCommandParameter.SetText(parameter, IsAdapting(controls[0]) ? LocalizedStrings.AutoAdaptToSource_On : LocalizedStrings.AutoAdaptToSource_Off);
+                parameter.Visible = true;
+                return true;
+            }
+            TextCommandParameter.SetText(parameter, string.Empty);
+            parameter.Visible = false;
+            return false;
+        }
+
         private static bool HandleCanChangeAdaptToType(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
             var controls = AdaptToTypeCommandsHelper.GetAdaptingControls(selection).ToList();
@@ -55,7 +78,7 @@ namespace NationalInstruments.PanelCommon.Design
         /// indicator) whose type can adapt.</summary>
         /// <param name="viewModel">The selected element's view model.</param>
         /// <returns>Whether the command is shown for it.</returns>
-        public static bool ShouldAdaptToDiagramTypeBeVisible(IViewModel viewModel)
+        public static bool ShouldAdaptToDiagramTypeBeVisible(this IViewModel viewModel)
         {
             return viewModel.Model is UIModel control
                 && control is IAdaptToType

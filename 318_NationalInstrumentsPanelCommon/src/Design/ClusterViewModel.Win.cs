@@ -203,6 +203,20 @@ namespace NationalInstruments.PanelCommon.Design
 
             base.RemoveChild(child);
         }
+
+        /// <summary>The children whose views the cluster's view holds.</summary>
+        IEnumerable<IViewElementViewModel> IViewElementParentView.Children => ChildViewModels;
+
+        /// <summary>Nothing to do: <see cref="AddChild"/> put the child's view into the cluster's view.</summary>
+        void IViewElementParentView.EnsureVisual(IViewElementViewModel child)
+        {
+        }
+
+        /// <summary>Nothing to do: the cluster grows to hold its children through the model's container size rule.</summary>
+        void IViewElementParentView.ChildBoundsUpdated(IViewElementViewModel child)
+        {
+        }
+
         /// <summary>
         /// Gets the <see cref="IClusterModel"/> interface of the ClusterElement element.
         /// </summary>

@@ -155,16 +155,16 @@ namespace NationalInstruments.SystemManagement
         private IEnumerable<IDiscoveryBackEnd> GetOtherBackEndsWithConnectedUnassociatedResources(IDiscoveryBackEnd backEnd)
         {
             return _associations.UnassociatedResources
-                .Where(x => x.Reason == UnassociatedResourceReason.ConnectedNoContent)
-                .Select(x => x.BackEnd)
+                .Where(x => x.reason == UnassociatedResourceReason.ConnectedNoContent)
+                .Select(x => x.backEnd)
                 .Where(b => b != backEnd && b.PersistentSystemId == backEnd.PersistentSystemId);
         }
 
         private IEnumerable<IDiscoveryResource> GetConnectedUnassociatedResources(IDiscoveryBackEnd backEnd)
         {
             return _associations.UnassociatedResources
-                .Where(x => x.BackEnd == backEnd && x.Reason == UnassociatedResourceReason.ConnectedNoContent)
-                .Select(x => x.Resource);
+                .Where(x => x.backEnd == backEnd && x.reason == UnassociatedResourceReason.ConnectedNoContent)
+                .Select(x => x.resource);
         }
 
         private IEnumerable<IDiscoveryResource> IncludeDependencies(

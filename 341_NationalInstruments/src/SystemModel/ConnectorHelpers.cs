@@ -13,6 +13,41 @@ namespace NationalInstruments.SystemModel
     public static class ConnectorHelpers
     {
         /// <summary>
+        /// Returns true if one cable can join the ports (CableUtilities.CanTerminalsConnect): each port has a connection
+        /// endpoint from its connection facilitator service, every two endpoints accept each other, a cable of more than
+        /// two ports needs every endpoint to support branched cables (the rules of the connection facilitators), and,
+        /// unless <paramref name="ignoreIfPortConnected"/>, no port is connected already.
+        /// </summary>
+        public static bool CanPortsConnect(IReadOnlyList<IPort> ports, bool ignoreIfPortConnected)
+        {
+            if (ports.Count < 2 || (!ignoreIfPortConnected && ports.Any(port => port.Channel != null)))
+            {
+                return false;
+            }
+            var endpoints = ports
+                .Select(port => port.QueryService<ExistingPortConnectionFacilitatorService>()
+                    .Select(service => service.GetFacilitatorEndpointForPort(port))
+                    .FirstOrDefault(endpoint => endpoint != null))
+                .ToList();
+            if (endpoints.Any(endpoint => endpoint == null)
+                || (endpoints.Count > 2 && !endpoints.All(endpoint => endpoint.SupportsBranchedCables)))
+            {
+                return false;
+            }
+            for (int i = 0; i < endpoints.Count; i++)
+            {
+                for (int j = i + 1; j < endpoints.Count; j++)
+                {
+                    if (!endpoints[i].CanConnect(endpoints[j]) || !endpoints[j].CanConnect(endpoints[i]))
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Returns true if the connectorProcess has the given direction
         /// </summary>
         public static bool IsConnectorDirectionEqualTo(ISystemModelContent connectorProcess, ConnectorDirection validDirection)

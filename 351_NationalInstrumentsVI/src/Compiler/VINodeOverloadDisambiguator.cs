@@ -14,6 +14,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.VI.Compiler
 {

@@ -26,6 +26,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Controls;
+using ArrowDirection = NationalInstruments.VI.SourceModel.ArrowDirection;
 
 namespace NationalInstruments.VI.Design
 {

@@ -37,6 +37,7 @@ using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.SourceModel.Envoys;
+using LocalizedStrings = NationalInstruments.VI.Resources.LocalizedStrings;
 
 
 namespace NationalInstruments.VI.Design
@@ -246,6 +247,14 @@ namespace NationalInstruments.VI.Design
         internal FrontPanel FrontPanel
         {
             get { return VirtualInstrument.FrontPanel; }
+        }
+
+        /// <summary>
+        /// Gets the front panel editors open on this VI.
+        /// </summary>
+        public IEnumerable<VIPanelControl> VIPanelControls
+        {
+            get { return Editors.OfType<VIPanelControl>(); }
         }
 
         /// <inheritdoc/>
@@ -805,9 +814,9 @@ namespace NationalInstruments.VI.Design
 
         private static void RevertAllToDefaults(VirtualInstrument vi)
         {
-            // NoUndo keeps resetting values out of the undo history. This method also runs at
+            // A non-user transaction keeps resetting values out of the undo history. This method also runs at
             // close time.
-            using (var transaction = vi.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.NoUndo))
+            using (var transaction = vi.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.NonUser))
             {
                 foreach (DataItem item in vi.DataItems)
                 {

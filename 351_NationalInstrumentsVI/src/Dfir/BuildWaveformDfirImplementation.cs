@@ -177,53 +177,53 @@ namespace NationalInstruments.VI.Dfir
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsSingle(), 1))
             {
-                WaveformOut.DataType = PFTypes.SingleAnalogWaveform;
+                WaveformOut.DataType = SolvaNia.SingleAnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsInt8(), 1))
             {
-                WaveformOut.DataType = PFTypes.Int8AnalogWaveform;
+                WaveformOut.DataType = SolvaNia.Int8AnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsUInt8(), 1))
             {
-                WaveformOut.DataType = PFTypes.UInt8AnalogWaveform;
+                WaveformOut.DataType = SolvaNia.UInt8AnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsInt16(), 1))
             {
-                WaveformOut.DataType = PFTypes.Int16AnalogWaveform;
+                WaveformOut.DataType = SolvaNia.Int16AnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsUInt16(), 1))
             {
-                WaveformOut.DataType = PFTypes.UInt16AnalogWaveform;
+                WaveformOut.DataType = SolvaNia.UInt16AnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsInt32(), 1))
             {
-                WaveformOut.DataType = PFTypes.Int32AnalogWaveform;
+                WaveformOut.DataType = SolvaNia.Int32AnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsUInt32(), 1))
             {
-                WaveformOut.DataType = PFTypes.UInt32AnalogWaveform;
+                WaveformOut.DataType = SolvaNia.UInt32AnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsInt64(), 1))
             {
-                WaveformOut.DataType = PFTypes.Int64AnalogWaveform;
+                WaveformOut.DataType = SolvaNia.Int64AnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsUInt64(), 1))
             {
-                WaveformOut.DataType = PFTypes.UInt64AnalogWaveform;
+                WaveformOut.DataType = SolvaNia.UInt64AnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsComplexSingle(), 1))
             {
-                WaveformOut.DataType = PFTypes.ComplexSingleAnalogWaveform;
+                WaveformOut.DataType = SolvaNia.ComplexSingleAnalogWaveform;
             }
             else if (YTerminal.DataType.IsArrayOfType(t => t.IsComplexDouble(), 1))
             {
-                WaveformOut.DataType = PFTypes.ComplexDoubleAnalogWaveform;
+                WaveformOut.DataType = SolvaNia.ComplexDoubleAnalogWaveform;
             }
             else
             {
                 // Any other input, including an unwired one, becomes a double waveform, and Y is
                 // forced to a 1D double array to match it.
-                WaveformOut.DataType = PFTypes.DoubleAnalogWaveform;
+                WaveformOut.DataType = SolvaNia.DoubleAnalogWaveform;
                 YTerminal.DataType = PFTypes.DoubleArray1D;
             }
             return AsyncHelpers.CompletedTask;

@@ -101,9 +101,9 @@ namespace NationalInstruments.VI.Dfir
             new TypeSpecificTerminalData("group name out",              6,  4,  false,  false,  false,  false,  false,  false,  false,  PFTypes.String),
             new TypeSpecificTerminalData("channel name(s) in",          7,  0,  true,   true,   false,  false,  false,  true,   false,  PFTypes.StringArray1D),
             new TypeSpecificTerminalData("channel name(s) out",         8,  0,  false,  false,  false,  false,  false,  false,  false,  PFTypes.StringArray1D),
-            new TypeSpecificTerminalData("data",                        10, 0,  false,  true,   false,  false,  false,  false,  false,  PFTypes.DoubleAnalogWaveformArray1D),
+            new TypeSpecificTerminalData("data",                        10, 0,  false,  true,   false,  false,  false,  false,  false,  SolvaNia.DoubleAnalogWaveformArray1D),
             new TypeSpecificTerminalData("error in",                    11, 0,  true,   true,   false,  false,  false,  true,   false,  PFTypes.Error),
-            new TypeSpecificTerminalData("data type",                   12, 0,  true,   true,   false,  false,  false,  false,  false,  PFTypes.DoubleAnalogWaveformArray1D),
+            new TypeSpecificTerminalData("data type",                   12, 0,  true,   true,   false,  false,  false,  false,  false,  SolvaNia.DoubleAnalogWaveformArray1D),
             new TypeSpecificTerminalData("return channels in file order",  13, 0,  true,   false,  false,  false,  false,  false,  false,  PFTypes.Boolean),
             new TypeSpecificTerminalData("end of file?",                14, 0,  false,  false,  false,  false,  false,  false,  false,  PFTypes.Boolean),
             new TypeSpecificTerminalData("error out",                   15, 9,  false,  true,   false,  false,  false,  false,  false,  PFTypes.Error)
@@ -386,7 +386,7 @@ namespace NationalInstruments.VI.Dfir
                 {
                     // There is a connected type that is not a supported standard TDMS read type.
                     // Default to an analog waveform array.
-                    DataTypeTerminal.DataType = PFTypes.DoubleAnalogWaveformArray1D;
+                    DataTypeTerminal.DataType = SolvaNia.DoubleAnalogWaveformArray1D;
                 }
             }
             else if (ChannelNameInTerminal.DataType.IsString())
@@ -396,7 +396,7 @@ namespace NationalInstruments.VI.Dfir
                 getMultipleChannels = false;
                 // With nothing on "data type", a string on "channel name(s) in" selects the single
                 // waveform type.
-                DataTypeTerminal.DataType = PFTypes.DoubleAnalogWaveform;
+                DataTypeTerminal.DataType = SolvaNia.DoubleAnalogWaveform;
             }
             else
             {
@@ -404,7 +404,7 @@ namespace NationalInstruments.VI.Dfir
                 getMultipleChannels = true;
                 // With neither input giving a hint, the node falls back to an array of analog
                 // waveforms and an array of channel names.
-                DataTypeTerminal.DataType = PFTypes.DoubleAnalogWaveformArray1D;
+                DataTypeTerminal.DataType = SolvaNia.DoubleAnalogWaveformArray1D;
             }
 
             // The channel name terminals are derived last, so they always agree with the data form

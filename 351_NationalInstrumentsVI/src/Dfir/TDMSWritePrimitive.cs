@@ -246,7 +246,7 @@ namespace NationalInstruments.VI.Dfir
                 if (!TDMSTypePropagationHelper.IsAllowedStandardTDMSReadOrWriteDataType(dataTerminalDataType, true))
                 {
                     // Data of a type that cannot be written falls back to an array of analog waveforms.
-                    DataTerminal.DataType = PFTypes.DoubleAnalogWaveformArray1D;
+                    DataTerminal.DataType = SolvaNia.DoubleAnalogWaveformArray1D;
                 }
             }
             else // not connected --then it must be a literal type analog waveform
@@ -257,13 +257,13 @@ namespace NationalInstruments.VI.Dfir
                 {
                     mustBeArray = false;
                     mustBeScalarString = true;
-                    DataTerminal.DataType = PFTypes.DoubleAnalogWaveform;
+                    DataTerminal.DataType = SolvaNia.DoubleAnalogWaveform;
                 }
                 else
                 {
                     mustBeArray = true;
                     mustBeScalarString = false;
-                    DataTerminal.DataType = PFTypes.DoubleAnalogWaveformArray1D;
+                    DataTerminal.DataType = SolvaNia.DoubleAnalogWaveformArray1D;
                 }
             }
 
@@ -299,7 +299,7 @@ namespace NationalInstruments.VI.Dfir
             new TypeSpecificTerminalData("group name out", 6, 3, false, false, false, false, false, false, false, PFTypes.String),
             new TypeSpecificTerminalData("channel name(s) in", 7, 0, true, true, false, false, false, true, false, PFTypes.StringArray1D),
             new TypeSpecificTerminalData("channel name(s) out", 8, 0, false, false, false, false, false, false, false, PFTypes.StringArray1D),
-            new TypeSpecificTerminalData("data", 9, 0, true, false, true, false, false, false, false, PFTypes.DoubleAnalogWaveformArray1D),
+            new TypeSpecificTerminalData("data", 9, 0, true, false, true, false, false, false, false, SolvaNia.DoubleAnalogWaveformArray1D),
             new TypeSpecificTerminalData("error in", 11, 0, true, true, false, false, false, true, false, PFTypes.Error),
             new TypeSpecificTerminalData("error out", 15, 8, false, true, false, false, false, false, false, PFTypes.Error)
         };

@@ -30,8 +30,8 @@ namespace NationalInstruments.VI.Dfir
                 // Each loop strips one dimension. For rank 2, the outer loop takes 2D waveform
                 // arrays and yields 1D wires, and the inner loop takes 1D and yields scalar
                 // waveforms.
-                ValriTor arrayType = PFTypes.DoubleAnalogWaveform.MakeArray(i);
-                ValriTor wireType = PFTypes.DoubleAnalogWaveform.MakeArray(i - 1);
+                ValriTor arrayType = SolvaNia.DoubleAnalogWaveform.MakeArray(i);
+                ValriTor wireType = SolvaNia.DoubleAnalogWaveform.MakeArray(i - 1);
 
                 ForLoop newLoop = ForLoop.Create(result);
 
@@ -92,7 +92,7 @@ namespace NationalInstruments.VI.Dfir
         public static PropertyNode CreateWaveformPropertyNode(Diagram diagram,
             NIFieldAccessPolicies propertyItemAction)
         {
-            PropertyNode node = PropertyNode.Create(diagram, PFTypes.DoubleAnalogWaveform, false);
+            PropertyNode node = PropertyNode.Create(diagram, SolvaNia.DoubleAnalogWaveform, false);
             node.PullInstanceTypeFromConnectedTerminal = true;
 
             node.AddPropertyItem(propertyItemAction, PFTypes.DoubleArray1D, "Y");

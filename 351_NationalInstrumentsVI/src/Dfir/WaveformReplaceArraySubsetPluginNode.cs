@@ -78,14 +78,14 @@ namespace NationalInstruments.VI.Dfir
                 {
                     Name = ArrayTerminalId,
                     Direction = Direction.Input,
-                    DataType = PFTypes.DoubleAnalogWaveform,
+                    DataType = SolvaNia.DoubleAnalogWaveform,
                     SideIndex = new SideIndex(TerminalSide.Left, 0)
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = OutputArrayTerminalId,
                     Direction = Direction.Output,
-                    DataType = PFTypes.DoubleAnalogWaveform,
+                    DataType = SolvaNia.DoubleAnalogWaveform,
                     SideIndex = new SideIndex(TerminalSide.Right, 0)
                 },
                 new CommonPluginNodeTerminalInfo
@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.Dfir
                 {
                     Name = SubarrayTerminalId,
                     Direction = Direction.Input,
-                    DataType = PFTypes.DoubleAnalogWaveform,
+                    DataType = SolvaNia.DoubleAnalogWaveform,
                     SideIndex = new SideIndex(TerminalSide.Left, 2)
                 }
             };
@@ -163,7 +163,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 // An unwired or non-waveform input falls back to a scalar double waveform, so the
                 // output always gets a waveform type.
-                ArrayTerminal.DataType = PFTypes.DoubleAnalogWaveform;
+                ArrayTerminal.DataType = SolvaNia.DoubleAnalogWaveform;
             }
 
             IndexTerminal.DataType = PFTypes.Int32;

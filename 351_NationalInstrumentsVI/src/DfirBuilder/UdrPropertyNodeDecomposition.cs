@@ -18,6 +18,12 @@ using NationalInstruments.DataValues;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using PropertyNode = NationalInstruments.Dfir.PropertyNode;
+using Direction = NationalInstruments.Dfir.Direction;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using Tunnel = NationalInstruments.Dfir.Tunnel;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
+using ForLoop = NationalInstruments.Dfir.ForLoop;
+using Wire = NationalInstruments.Dfir.Wire;
 
 namespace NationalInstruments.VI.DfirBuilder
 {

@@ -7,7 +7,11 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using Message = NationalInstruments.SourceModel.Message;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
+using MessageDescriptor = NationalInstruments.SourceModel.MessageDescriptor;
 using NationalInstruments.Dfir.Plugin;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
+using EventStructure = NationalInstruments.Dfir.EventStructure;
 using NationalInstruments.Core;
 using NationalInstruments.VI.SourceModel;
 

@@ -12,6 +12,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Shell;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 
 namespace NationalInstruments.VI.SourceModel
 {

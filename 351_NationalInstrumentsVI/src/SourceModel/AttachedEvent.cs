@@ -259,7 +259,7 @@ namespace NationalInstruments.VI.SourceModel
             InstanceLimit = 1;
         }
 
-        public override XName XmlElementName => XName.Get(ElementName, VIConstants.XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         private EventDiagram EventDiagramOwner => Owner as EventDiagram;
 
@@ -873,7 +873,7 @@ namespace NationalInstruments.VI.SourceModel
                 {
                     // The VI namespace at version zero is added ahead of the base pairs, so files
                     // in that namespace can still be parsed.
-                    yield return new ParsableNamespaceVersionCompatibility(VIConstants.XmlNamespace, NamespaceSchema.VersionZero);
+                    yield return new ParsableNamespaceVersionCompatibility(VirtualInstrumentNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
 
                     foreach (var compatibility in base.ParsableNamespaceVersionCompatibility)
                     {

@@ -67,7 +67,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The output terminal is inserted first, ahead of the inputs, so terminal order here
             // differs from the order Components yields them in.
-            OnComponentInserted(_waveformOut = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, OutputWaveformTerminalIdentifier));
+            OnComponentInserted(_waveformOut = new NodeTerminal(Direction.Output, SolvaNia.DoubleAnalogWaveform, OutputWaveformTerminalIdentifier));
             OnComponentInserted(_y = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, YTerminalIdentifier));
             OnComponentInserted(_dt = new NodeTerminal(Direction.Input, PFTypes.Double, DeltaTimeTerminalIdentifier));
             OnComponentInserted(_t0 = new NodeTerminal(Direction.Input, PFTypes.Timestamp, StartTimeTerminalIdentifier));

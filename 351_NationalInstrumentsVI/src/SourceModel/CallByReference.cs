@@ -116,7 +116,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, PrimitivesConstants.VINamespaceUri);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         private CallByReference()
         {

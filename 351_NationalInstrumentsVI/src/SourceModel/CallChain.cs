@@ -22,7 +22,7 @@ namespace NationalInstruments.VI.SourceModel
         private const string ElementName = "CallChain";
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, PrimitivesConstants.VINamespaceUri);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates a <see cref="CallChain"/>. Follows the standard convention for static factory

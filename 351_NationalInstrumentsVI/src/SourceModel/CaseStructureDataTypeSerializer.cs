@@ -24,7 +24,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // The VI namespace at version zero is listed ahead of the base class entries, so
                 // this serializer also reads files written at that version.
-                yield return new ParsableNamespaceVersionCompatibility(Namespaces.VI, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(VirtualInstrumentNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
                 foreach (ParsableNamespaceVersionCompatibility item in base.ParsableNamespaceVersionCompatibility)
                 {
                     yield return item;

@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.SourceModel
     {
         private new const string ElementName = "CaseStructure.Tunnel";
 
-        public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// The attribute's name must match ElementName, or saved tunnels will not be found by the
@@ -43,7 +43,7 @@ namespace NationalInstruments.VI.SourceModel
 
                 // Here version zero comes after the base entries, which is the reverse of the
                 // order in the data type serializer.
-                yield return new ParsableNamespaceVersionCompatibility(Namespaces.VI, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(VirtualInstrumentNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
 

@@ -20,7 +20,7 @@ namespace NationalInstruments.VI.SourceModel
     public class ClassSpecifierBehavior : LiteralBehavior, IClassSpecifierBehavior
     {
         private new const string ElementName = "ClassSpecifierBehavior";
-        public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod("ClassSpecifierBehavior", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static ClassSpecifierBehavior Create(IElementCreateInfo elementCreateInfo)

@@ -82,7 +82,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Properties
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets terminal help identifier suffixes.

@@ -52,7 +52,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components => _terminals;
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod("CloseReference", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 

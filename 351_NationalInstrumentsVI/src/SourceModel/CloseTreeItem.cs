@@ -24,7 +24,7 @@ namespace NationalInstruments.VI.SourceModel
         private const string ElementName = "CloseTreeItem";
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod("CloseTreeItem", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 

@@ -27,7 +27,7 @@ namespace NationalInstruments.VI.SourceModel
         private static readonly ValriTor _windowProxyValriTor = DotNetTypeParseHelperDeprecated.ConvertDotNetTypeToValriTorDeprecated(typeof(PanelExecutionWindowProxy), null, new VisualProxyTypeResolver());
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// The attribute's name must match ElementName so saved CloseWindow elements are parsed by

@@ -8,6 +8,7 @@ using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -22,7 +22,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, VIElement.ElementNamespaceName); }
+			get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
 		}
 		
 		/// <summary>

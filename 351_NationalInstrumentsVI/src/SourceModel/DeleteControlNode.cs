@@ -31,7 +31,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VINamespaces.VI); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc />

@@ -55,7 +55,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VINamespaces.VI); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
         
         /// <summary>

@@ -92,7 +92,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>VI SML XML element name.</summary>
 		public override System.Xml.Linq.XName XmlElementName
 		{
-			get { return System.Xml.Linq.XName.Get(ElementName, XmlNamespace); }
+			get { return System.Xml.Linq.XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>Factory method to create an instance of DisableStructure.</summary>

@@ -15,7 +15,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		public override System.Xml.Linq.XName XmlElementName
 		{
-			get { return System.Xml.Linq.XName.Get(ElementName, XmlNamespace); }
+			get { return System.Xml.Linq.XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>

@@ -58,7 +58,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Gets the XName for the <see cref="Divide"/> VI element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, VINamespaces.LabVIEWVI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Adds a parsed Component to the <see cref="Divide"/>.

@@ -27,7 +27,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Get XmlElement tag name.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, VINamespaces.LabVIEWVI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates the DownloadGraphImage from the provided Element Create Info.

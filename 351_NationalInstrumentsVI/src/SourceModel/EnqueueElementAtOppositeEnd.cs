@@ -85,7 +85,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Gets the XName for the <see cref="EnqueueElementAtOppositeEnd"/> VI element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, VINamespaces.LabVIEWVI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <inheritdoc />
         public override object GetDefaultValueForTerminal(WireableTerminal terminal)

@@ -22,7 +22,7 @@ namespace NationalInstruments.VI.SourceModel
         #endregion // Private Constants
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, VINamespaces.VIModelNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets the default event properties to expose from the given <see cref="IDiagramEvent"/>s.

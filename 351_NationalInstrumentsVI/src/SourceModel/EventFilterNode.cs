@@ -26,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
         #endregion // Private Constants
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, VINamespaces.VIModelNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates a new instance of the <see cref="EventFilterNode"/>.

@@ -23,7 +23,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns> Should always be <see cref="XName"/>. </returns>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LabVIEWPersistence.PersistenceNamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

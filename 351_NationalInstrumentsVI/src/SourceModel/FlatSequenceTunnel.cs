@@ -125,7 +125,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, PackageNamespaces.DiagramNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         private const string ElementName = "FlatSequence.Tunnel";
 

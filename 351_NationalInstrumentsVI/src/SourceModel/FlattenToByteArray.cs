@@ -47,7 +47,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override IEnumerable<Element> Components => _terminals;
 
-        public override XName XmlElementName => XName.Get(ElementName, PackageNamespaces.DiagramNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         private const string ElementName = "FlattenToByteArray";
 

@@ -49,7 +49,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override IEnumerable<Element> Components => _terminals;
 
-        public override XName XmlElementName => XName.Get(ElementName, PackageNamespaces.DiagramNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <inheritdoc />
         public override object GetDefaultValueForTerminal(WireableTerminal terminal)

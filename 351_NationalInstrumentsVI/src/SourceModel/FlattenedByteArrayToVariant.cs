@@ -50,7 +50,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override IEnumerable<Element> Components => _terminals;
 
-        public override XName XmlElementName => XName.Get(ElementName, PackageNamespaces.DiagramNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static FlattenedByteArrayToVariant Create(IElementCreateInfo elementCreateInfo)

@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.SourceModel
         private const int errOutTerminalIndex = 4;
 
         ///<inheritdoc/>
-        public override XName XmlElementName { get { return XName.Get(ElementName, LabVIEW_VI.XmlNamespace); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// Vertical chunk count property symbol

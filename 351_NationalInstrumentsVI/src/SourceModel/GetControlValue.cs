@@ -67,7 +67,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Returns the element name registered with the XML serializer.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, VINamespaces.Core);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
         #endregion
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // This must stay the same as the name in the XmlParserFactoryMethod attribute so
                 // that saved elements load back through Create.
-                return XName.Get(ElementName, ElementTreeConstants.NamespaceName);
+                return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

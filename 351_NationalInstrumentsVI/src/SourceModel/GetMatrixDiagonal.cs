@@ -66,7 +66,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary><see cref="Element.XmlElementName"/></summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VIConstants.XmlNamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 		
 		/// <summary>

@@ -92,7 +92,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override IEnumerable<Element> Components => _terminals;
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, NISourceModelXmlNamespaces.LabVIEWVINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
         /// <summary>
         /// Factory method called by serialization
         /// </summary>

@@ -32,7 +32,7 @@ namespace NationalInstruments.VI.SourceModel
         private static readonly ValriTor _windowProxyValriTor = DotNetTypeParseHelperDeprecated.ConvertDotNetTypeToValriTorDeprecated(typeof(PanelExecutionWindowProxy), null, new VisualProxyTypeResolver());
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, NISourceModelXmlNamespaces.LabVIEWVINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Factory method called by serialization

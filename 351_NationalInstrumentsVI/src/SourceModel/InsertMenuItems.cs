@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.SourceModel
             // The element name is qualified by the VI namespace, and together they must match the
             // XmlParserFactoryMethod attribute on Create so that saved files load back into this
             // type.
-            get { return XName.Get(ElementName, ElementNamespace.VirtualInstrumentNamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
 

@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// This property is used by IXmlRoundTripNode to determine the XML element name of this element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, ElementNamespace.VirtualInstrumentNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         #endregion
 

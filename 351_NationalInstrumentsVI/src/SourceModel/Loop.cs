@@ -10,6 +10,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 using NationalInstruments.Linking;
 using NationalInstruments.Dfir;
+using Structure = NationalInstruments.SourceModel.Structure;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.VI.SourceModel
 {

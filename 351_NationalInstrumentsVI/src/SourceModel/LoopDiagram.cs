@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <seealso cref="Element.XmlElementName" />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, NamespaceConstants.VINamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <value></value>
         /// <seealso cref="Element.XmlElementName" />
-        public override XName XmlElementName => XName.Get(ElementName, NamespaceConstants.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// xml factory method

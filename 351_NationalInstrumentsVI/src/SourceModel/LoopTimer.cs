@@ -46,7 +46,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <value></value>
         /// <seealso cref="Element.XmlElementName" />
-        public override XName XmlElementName => XName.Get(ElementName, NamespaceConstants.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Changes the view of the icon to a Loop Timer.

@@ -192,6 +192,6 @@ namespace NationalInstruments.VI.SourceModel
         private const string ElementName = "MatchPattern";
         private readonly OwnerComponentCollection _terminals;
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, LVXPersistence.LabVIEWVINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return System.Xml.Linq.XName.Get(ElementName, XmlNamespaceManager.LabVIEWSourceNamespace);
+                return System.Xml.Linq.XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

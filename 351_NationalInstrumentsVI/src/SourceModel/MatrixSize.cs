@@ -23,7 +23,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LVXPersistence.LabVIEWVINamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

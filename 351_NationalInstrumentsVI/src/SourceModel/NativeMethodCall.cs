@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Native method call node.
     /// </summary>
-    public partial class NativeMethodCall : Node
+    public partial class NativeMethodCall : MethodCall
     {
         private const string ElementName = "NativeMethodCall";
 

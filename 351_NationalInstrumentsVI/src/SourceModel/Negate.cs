@@ -73,7 +73,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, XNodeExtension.NamespaceUri); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc />

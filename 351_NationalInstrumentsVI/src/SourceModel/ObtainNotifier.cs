@@ -95,7 +95,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Gets the XML element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, DocumentNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets the default value for a terminal.

@@ -24,7 +24,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         ///     The XML element name used in XML serialization.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, NamespaceStrings.VINamespaceString);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         ///     Element create factory method used by LabVIEW's XML Element Serialization Architecture.

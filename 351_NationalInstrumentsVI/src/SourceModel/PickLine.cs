@@ -14,6 +14,7 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Dfir;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// XmlElementName property.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, ViSchemas.LabVIEWViURI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Factory method for IXmlParser.

@@ -66,7 +66,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The name of the XML element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, ViSchemas.LabVIEWViURI);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
         
         /// <summary>
         /// XML parse factory method.

@@ -29,7 +29,7 @@ namespace NationalInstruments.VI.SourceModel
         public override string NodeOverloadGroup => Dfir.FitScaleOnceNode.FitScaleOnceNodeOverloadGroup;
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, Serializer.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
         /// <summary>
         /// Built once per type and passed to every DFIR node this element produces.
         /// </summary>

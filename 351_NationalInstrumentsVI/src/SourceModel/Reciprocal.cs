@@ -59,7 +59,7 @@ namespace NationalInstruments.VI.SourceModel
       /// <inheritdoc/>
       public override XName XmlElementName
       {
-         get { return XName.Get(ElementName, SourceModelNamespaces.VINamespace); }
+         get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
       }
 
       /// <inheritdoc />

@@ -117,7 +117,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, LVNamespaces.VI.Xml1);
+                return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

@@ -12,7 +12,7 @@ namespace NationalInstruments.VI.SourceModel
     {
         private const string RegisterEventCallbackNodeTerminalName = "RegisterEventCallbackNodeTerminal";
 
-        public override XName XmlElementName => XName.Get(RegisterEventCallbackNodeTerminalName, LVNamespaces.VI.Xml1);
+        public override XName XmlElementName => XName.Get(RegisterEventCallbackNodeTerminalName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Throws InvalidCastException if the terminal's node is not a RegisterEventCallback.

@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
         private string _selectedEventName = LocalizedStrings.RegisterEventCallback_Event;
         private bool _lockPanelUntilHandlerFinish = true;
 
-        public override XName XmlElementName => XName.Get(RegisterEventSelectionTerminalName, LVNamespaces.VI.Xml1);
+        public override XName XmlElementName => XName.Get(RegisterEventSelectionTerminalName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Specification of the type of event this terminal can handle.

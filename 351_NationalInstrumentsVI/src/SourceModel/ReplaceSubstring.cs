@@ -107,7 +107,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		/// <value>The name of the XML element.</value>
 		public override XName XmlElementName =>
-			XName.Get(ElementName, VINamespaceData.VINamespace);
+			XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
 		/// <summary>
 		/// Gets our children's SourceElements.

@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <value>The name of the XML element.</value>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, VINamespaceData.VINamespace); }
+			get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>

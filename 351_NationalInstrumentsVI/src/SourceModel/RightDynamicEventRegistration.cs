@@ -82,7 +82,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, ElementXmlns);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         // XML Factory Method
 

@@ -26,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
         private LeftShiftRegister _leftShiftRegister;
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, ElementXmlns);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates instances of this class on XML load.

@@ -36,7 +36,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Gets the XML element name.
         /// </summary>
         /// <returns>The XML element name.</returns>
-        public override XName XmlElementName => XName.Get(ElementName, ElementXmlns);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
         
         // XML Factory Method
 

@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IElement Interface
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, SystemDiagramAssembly.XmlNamespaces.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <inheritdoc />
         public override IEnumerable<Element> Components => _terminals;

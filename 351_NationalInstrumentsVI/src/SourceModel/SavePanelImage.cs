@@ -27,7 +27,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IElement Interface
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, SystemDiagramAssembly.XmlNamespaces.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
         #endregion
 
         #region Construction

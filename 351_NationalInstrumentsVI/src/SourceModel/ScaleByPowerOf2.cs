@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, SystemDiagramAssembly.XmlNamespaces.VINamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc />

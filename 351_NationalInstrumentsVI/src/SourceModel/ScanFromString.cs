@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.SourceModel
         public static readonly PropertySymbol NodeTerminalsPropertySymbol = Node.ExposeReadOnlyVariableNodeTerminalsProperty<ScanFromString>(PropertySerializers.NodeTerminalsConnectedVariableReferenceSerializer);
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, IVirtualInstrumentSharedConstants.LabVIEWXmlNamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ScanFromString Create(IElementCreateInfo elementCreateInfo)

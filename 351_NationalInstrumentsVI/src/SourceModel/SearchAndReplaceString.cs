@@ -109,7 +109,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components => _terminals;
 
         /// <inheritdoc/>
-        public override System.Xml.Linq.XName XmlElementName => System.Xml.Linq.XName.Get(ElementName, PersistenceConstants.VirtualInstrumentNamespace);
+        public override System.Xml.Linq.XName XmlElementName => System.Xml.Linq.XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Registered for deserialization: the parser calls this with the saved element's create

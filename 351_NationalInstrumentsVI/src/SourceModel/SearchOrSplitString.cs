@@ -55,7 +55,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components => _terminals;
 
         /// <inheritdoc/>
-        public override System.Xml.Linq.XName XmlElementName => System.Xml.Linq.XName.Get(ElementName, PersistenceConstants.VirtualInstrumentNamespace);
+        public override System.Xml.Linq.XName XmlElementName => System.Xml.Linq.XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Registered for deserialization under ElementName; Initialize runs after the constructor

@@ -72,7 +72,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components => _terminals;
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, VINamespace.Uri);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         #region Create
 

@@ -85,7 +85,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML 'element' name that matches the partial. From this name, the XmlManager will locate the correct partial
         /// that holds the correct XmlParserFactoryMethodAttribute. It should be a combination of element and namespace.
         /// </value>
-        public override XName XmlElementName => XName.Get(SetVariantAttribute.ElementName, LVXmlName.StandardNamespace);
+        public override XName XmlElementName => XName.Get(SetVariantAttribute.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates an XML element.

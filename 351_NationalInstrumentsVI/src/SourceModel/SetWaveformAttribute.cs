@@ -102,7 +102,7 @@ namespace NationalInstruments.VI.SourceModel
       }
 
       /// <inheritdoc />
-      public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
+      public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
       /// <summary>
       /// Specifies the node terminals collection.

@@ -57,7 +57,7 @@ namespace NationalInstruments.VI.SourceModel
       /// <inheritdoc />
       public override XName XmlElementName
       {
-         get { return XName.Get(ElementName, Namespaces.VI); }
+         get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
       }
 
       /// <inheritdoc />

@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The same name and namespace as the parser factory attribute below, so saved diagrams
             // parse back into this type.
-            get { return XName.Get(ElementName, Namespaces.VINamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

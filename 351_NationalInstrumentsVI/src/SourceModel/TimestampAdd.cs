@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public override System.Xml.Linq.XName XmlElementName
         {
-            get { return System.Xml.Linq.XName.Get(ElementName, Namespaces.VINamespace);}
+            get { return System.Xml.Linq.XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);}
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components { get { return _terminals; } }
 
         /// <inheritdoc />
-        public override XName XmlElementName { get { return XName.Get(ElementName, NamespaceUri); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// Factory method used to construct instances of this class when parsing XML documents.

@@ -49,7 +49,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components { get { return _terminals; } }
 
         /// <inheritdoc />
-        public override XName XmlElementName { get { return XName.Get(ElementName, NamespaceUri); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <inheritdoc />
         public override object GetDefaultValueForTerminal(WireableTerminal terminal)

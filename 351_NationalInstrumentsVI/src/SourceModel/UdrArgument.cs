@@ -124,7 +124,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets the argument list that owns this argument.

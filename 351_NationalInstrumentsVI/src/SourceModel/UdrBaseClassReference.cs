@@ -26,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
 
         private bool _referencesInterface;
 
-        public override XName XmlElementName => XName.Get(ElementName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod("UdrBaseClassReference", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         private static UdrBaseClassReference Create(IElementCreateInfo elementCreateInfo)

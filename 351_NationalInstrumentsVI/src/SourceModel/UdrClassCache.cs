@@ -15,7 +15,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VINamespace.DefaultNamespaceUri); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc />
@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
                     yield return possibleNamespaceCompatibility;
                 }
 
-                yield return new ParsableNamespaceVersionCompatibility(VINamespace.DefaultNamespaceUri, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(VirtualInstrumentNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
 

@@ -23,7 +23,7 @@ namespace NationalInstruments.VI.SourceModel
         OwnerComponentCollection _components;
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, UdrConstants.Namespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrEvent Create(IElementCreateInfo elementCreateInfo)

@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.SourceModel
         const string ElementName = "UdrEventParameter";
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, UdrConstants.Namespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrEventParameter Create(IElementCreateInfo elementCreateInfo)

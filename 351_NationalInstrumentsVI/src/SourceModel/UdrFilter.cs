@@ -171,7 +171,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, UdrConstants.Namespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates the element when the model is being loaded from disk.

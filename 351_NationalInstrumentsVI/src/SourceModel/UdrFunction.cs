@@ -27,7 +27,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VIDocument.VINamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion
 

@@ -237,7 +237,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, XmlStrings.VINamespaceURI); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

@@ -24,6 +24,6 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(UdrPropertyPanel.ElementName, VINamespaces.VINamespace);
+        public override XName XmlElementName => XName.Get(UdrPropertyPanel.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -10,6 +10,8 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -9,6 +9,7 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments.PanelCommon.SourceModel;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
+    using Diagram = NationalInstruments.SourceModel.Diagram;
 
     /// <summary>
     /// Inner bundle node, the mirror of UnbundleBundleReadPoser. It links to its read poser, and

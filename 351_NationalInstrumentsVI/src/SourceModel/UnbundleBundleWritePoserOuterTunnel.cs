@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// This terminal's xml tag.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, LVNamespaces.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
         /// <summary>
         /// This element's specific kind.
         /// </summary>

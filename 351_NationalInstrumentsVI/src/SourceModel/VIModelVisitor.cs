@@ -9,6 +9,9 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Dfir;
 using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Wire = NationalInstruments.SourceModel.Wire;
+using Structure = NationalInstruments.SourceModel.Structure;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -97,7 +97,7 @@ namespace NationalInstruments.VI.SourceModel
       /// </summary>
       public override XName XmlElementName
       {
-         get { return XName.Get(ElementName, VINamespace.Value); }
+         get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
       }
 
       /// <summary>

@@ -200,7 +200,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(VirtualInstrument.ElementName, LabVIEWVIElement.XmlNamespace);
+                return XName.Get(VirtualInstrument.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
         private const string InputTerminalIdentifier = "time to wait";
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, PersistenceNamespaces.Vi);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates a Wait element

@@ -138,7 +138,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, PersistenceNamespaces.Vi); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc/>

@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, InteropHelpers.LabVIEWNamespaceUri);
+                return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // The saved element name is the waveform-specific name, while RootElementName
                 // gives the shared primitive name.
-                return XName.Get(WaveformComplexConjugate.ElementName, StandardNamespaces.VILibraryNamespaceString);
+                return XName.Get(WaveformComplexConjugate.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         /// <summary>

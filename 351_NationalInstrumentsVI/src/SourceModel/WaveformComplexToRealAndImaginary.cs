@@ -56,7 +56,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, StandardNamespaces.VILibraryNamespaceString);
+                return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         /// <summary>

@@ -33,7 +33,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(WaveformDecrement.ElementName, StandardNamespaces.VILibraryNamespaceString);
+                return XName.Get(WaveformDecrement.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         /// <summary>

@@ -110,7 +110,7 @@ namespace NationalInstruments.VI.SourceModel
 			{
 				// This name must equal the XmlParserFactoryMethod name on Create, or saved
 				// diagrams will not find this type when loading.
-				return XName.Get(ElementName, Sm.XmlNamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -217,7 +217,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, Sm.XmlNamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -309,7 +309,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, Sm.XmlNamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -400,7 +400,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, Sm.XmlNamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -491,7 +491,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, Sm.XmlNamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -582,7 +582,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, Sm.XmlNamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -673,7 +673,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, Sm.XmlNamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -765,7 +765,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, Sm.XmlNamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -857,7 +857,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, Sm.XmlNamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		

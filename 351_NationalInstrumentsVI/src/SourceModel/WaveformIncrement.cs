@@ -33,7 +33,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(WaveformIncrement.ElementName, StandardNamespaces.VILibraryNamespaceString);
+                return XName.Get(WaveformIncrement.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         /// <summary>

@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Renaming it breaks loading of saved files and the help lookup.
         /// </summary>
         private const string ElementName = "WaveformIndexArray";
-        public override XName XmlElementName => XName.Get(ElementName, ComponentConstants.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
         /// <summary>
         /// The parser factory name has to equal ElementName, or saved nodes of this type will no
         /// longer deserialize.
@@ -198,7 +198,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private bool _includeHighLimit = false;
         private bool _includeLowLimit = true;
-        public override XName XmlElementName => XName.Get(ElementName, ComponentConstants.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
         [XmlParserFactoryMethod("WaveformInRangeAndCoerce", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformInRangeAndCoerce Create(IElementCreateInfo elementCreateInfo)
         {

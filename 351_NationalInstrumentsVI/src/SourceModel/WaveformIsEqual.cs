@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Gets the XML element name for this element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, ComponentConstants.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Initializes a new instance of the WaveformIsEqual class.

@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Gets the XML element name for this element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, ComponentConstants.VINamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets the root element name for documentation keys associated with this node.

@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, ElementFactory.LabViewXmlNamespace);
+                return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

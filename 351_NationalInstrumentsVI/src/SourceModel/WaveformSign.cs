@@ -39,7 +39,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, ElementFactory.LabViewXmlNamespace);
+                return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

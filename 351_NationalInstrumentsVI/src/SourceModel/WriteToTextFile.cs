@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override IEnumerable<Element> Components => _terminals;
 
-        public override XName XmlElementName => XName.Get(ElementName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         public override object GetDefaultValueForTerminal(WireableTerminal terminal)
         {

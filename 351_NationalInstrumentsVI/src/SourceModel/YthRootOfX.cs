@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override IEnumerable<Element> Components => _terminals;
 
-        public override XName XmlElementName => XName.Get(ElementName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod("YthRootOfX", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static YthRootOfX Create(IElementCreateInfo elementCreateInfo)

@@ -28,6 +28,11 @@ namespace NationalInstruments.Core
         public static Task<bool> FalseCompletedTask { get; } = Task.FromResult(false);
 
         /// <summary>
+        /// Gets a completed task whose result is a null string (341's context help info service answers no help file with it).
+        /// </summary>
+        public static Task<string> NullStringCompletedTask { get; } = Task.FromResult<string>(null);
+
+        /// <summary>
         /// Returns the cached completed task for <paramref name="value"/>.
         /// </summary>
         public static Task<bool> CompletedTaskFromBoolean(bool value)

@@ -538,6 +538,17 @@ namespace NationalInstruments.Core
             return BindingKeyword.ShouldBind(bindingKeywords, service.RequiredKeywords, service.BindsToKeywords, service.ExcludedIfKeywords);
         }
 
+        /// <summary>
+        /// Returns whether an object with the given keywords should bind to something that binds to
+        /// <paramref name="bindsToKeywords"/> (one keyword in common, or none given), with nothing required or excluded
+        /// (390's distribution member content types match an item's keywords so).
+        /// </summary>
+        /// <returns>True iff the object should bind.</returns>
+        public static bool ShouldBind(IEnumerable<BindingKeyword> bindingKeywords, IEnumerable<BindingKeyword> bindsToKeywords)
+        {
+            return BindingKeyword.ShouldBind(bindingKeywords, null, bindsToKeywords, null);
+        }
+
         private static bool ContainsAllRequired(HashSet<BindingKeyword> bindingKeywords, IEnumerable<BindingKeyword> requiredKeywords)
         {
             return requiredKeywords.All(bindingKeywords.Contains);

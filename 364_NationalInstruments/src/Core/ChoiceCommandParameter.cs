@@ -12,6 +12,12 @@ namespace NationalInstruments.Core
 	/// </summary>
 	public class ChoiceCommandParameter : ValueCommandParameter, IChoiceCommandParameter
 	{
+		/// <summary>The UI type of a command shown as a check box (its parameter is checked or not).</summary>
+		public const string UICheckBox = "checkBox";
+
+		/// <summary>The UI type of a command shown as a text box (its parameter holds the text).</summary>
+		public const string UITextBox = "textBox";
+
 		ObservableCollection<ChoiceCommandParameterChoice> _choices;
 
 		/// <summary>

@@ -43,7 +43,7 @@ namespace NationalInstruments.Core
         /// <param name="command">Command to create the separator adjacent to</param>
         /// <param name="addAfter">True to add after the command and false to add before the command</param>
         /// <returns>Returns the separator command</returns>
-        public static ICommandEx CreateAdjacentSeparator(ICommandEx command, bool addAfter)
+        public static ICommandEx CreateAdjacentSeparator(this ICommandEx command, bool addAfter)
         {
             // Example: with a weight of 3.0 and addAfter true, the separator gets weight 3.00001
             // and sorts just after the command.

@@ -155,6 +155,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Adds the given commands to the PreviewCreateContextMenu event, as <see cref="AddCommands(IEnumerable{ICommandEx})"/>.
+        /// </summary>
+        /// <param name="instances">The commands to add to the context menu.</param>
+        public void AddCommands(params ICommandEx[] instances)
+        {
+            AddCommands((IEnumerable<ICommandEx>)instances);
+        }
+
+        /// <summary>
         /// Gets the currently selected IViewModels in the view that is raising the event, or an empty collection if none are selected.
         /// </summary>
         public IEnumerable<IViewModel> Selection

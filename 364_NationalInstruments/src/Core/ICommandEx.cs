@@ -24,9 +24,9 @@ namespace NationalInstruments.Core
         ICommandEx MenuParent { get; }
 
         /// <summary>
-        /// The command under which this one stands in popup menus.
+        /// The command under which this one stands in popup menus (390's add-new menus place shared separators so).
         /// </summary>
-        ICommandEx PopupMenuParent { get; }
+        ICommandEx PopupMenuParent { get; set; }
 
         /// <summary>
         /// Orders commands among their siblings, lighter first.

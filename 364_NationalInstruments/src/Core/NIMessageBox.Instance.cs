@@ -44,6 +44,22 @@ namespace NationalInstruments.Core
             return window.Result;
         }
 
+        /// <summary>Shows a box owned by <paramref name="owner"/> with the settings of <paramref name="options"/>, and waits
+        /// for it to close (390's distribution asks so before it renames a package).</summary>
+        /// <param name="owner">The window that owns the box, or null.</param>
+        /// <param name="options">The settings.</param>
+        /// <param name="host">The composition of the asking editor; the box itself needs nothing from it.</param>
+        /// <returns>The answer.</returns>
+        public static NIMessageBoxResult Show(Window owner, MessageBoxShowOptions options, Composition.ICompositionHost host)
+        {
+            var window = new NIMessageBoxWindow(owner, options, MessageBoxResult.None)
+            {
+                Mode = Mode
+            };
+            window.ShowModal();
+            return (NIMessageBoxResult)window.Result;
+        }
+
         /// <summary>Gets or sets whether the frame of the box shows no close button.</summary>
         public bool HideCloseButton { get; set; }
 

@@ -33,8 +33,9 @@ namespace NationalInstruments.Core
             Model = model;
         }
 
-        /// <summary>Gets the model the view model presents, or null.</summary>
-        public object Model { get; }
+        /// <summary>Gets the model the view model presents, or null (a derived view model may set it once it has its model,
+        /// as 259's package references view model does).</summary>
+        public object Model { get; protected set; }
 
         /// <summary>
         /// Sets the view model of a visual.

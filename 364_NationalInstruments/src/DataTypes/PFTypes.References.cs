@@ -4,13 +4,14 @@ using System.Linq;
 namespace NationalInstruments.DataTypes
 {
     // The typed references of the compiler's type rules: data value references (to a value kept apart from the
-    // diagram's data flow, the external kind kept by an outside program) and queues, each a refnum class with one generic
+    // diagram's data flow, the external kind kept by an outside program), queues and notifiers, each a refnum class with one generic
     // parameter, the type of its elements; and the type a character's lexical class is given in.
     public static partial class PFTypes
     {
         private static readonly Lazy<ValriTor> _dataValueReference = new(() => GenerateTypedRefnumType("NationalInstruments.DataTypes.DataValueReference"));
         private static readonly Lazy<ValriTor> _externalDataValueReference = new(() => GenerateTypedRefnumType("NationalInstruments.DataTypes.ExternalDataValueReference"));
         private static readonly Lazy<ValriTor> _queue = new(() => GenerateTypedRefnumType("NationalInstruments.DataTypes.Queue"));
+        private static readonly Lazy<ValriTor> _notifier = new(() => GenerateTypedRefnumType("NationalInstruments.DataTypes.Notifier"));
         private static readonly Lazy<ValriTor> _lexicalClass = new(() => SolvaNia.UInt8.MakeEnumeration("Extended", "Non-Displayable", "White Space", "Special", "Digit", "Letter"));
 
         /// <summary>Gets the type of a character's lexical class: an enumeration of the classes.</summary>
@@ -30,6 +31,15 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>Whether a type is a queue, ignoring modifiers (typedefs and attributes).</summary>
         public static bool IsQueue(this ValriTor type) => IsInstanceOf(type, _queue.Value);
+
+        /// <summary>Makes the type of a queue of elements of a type (351's queue primitives).</summary>
+        public static ValriTor MakeQueue(this ValriTor elementType) => _queue.Value.ReplaceGenericParameters(elementType);
+
+        /// <summary>Makes the type of a notifier that sends values of a type (351's notifier primitives).</summary>
+        public static ValriTor MakeNotifier(this ValriTor elementType) => _notifier.Value.ReplaceGenericParameters(elementType);
+
+        /// <summary>Whether a type is a notifier, ignoring modifiers (typedefs and attributes).</summary>
+        public static bool IsNotifier(this ValriTor type) => IsInstanceOf(type, _notifier.Value);
 
         /// <summary>
         /// Gets the element type of a type that has one (see <see cref="ValriTorExtensions.GetElementType"/>: arrays,

@@ -106,6 +106,19 @@ namespace NationalInstruments.DynamicProperties
 		}
 
 		/// <summary>
+		/// Gets the value of a dynamic property as the type the caller reads it as (259/390 read a project's and an
+		/// envoy's properties so).
+		/// </summary>
+		/// <typeparam name="T">The type of the value.</typeparam>
+		/// <param name="propertyOwner">The instance we are getting the value from</param>
+		/// <param name="propertyObject">The dynamic property</param>
+		/// <returns>The value (the property's default when unset), or default(T) when it is none of T</returns>
+		public static T GetPropertyValue<T>(this object propertyOwner, PropertySymbol propertyObject)
+		{
+			return GetPropertyValue(propertyOwner, propertyObject, true) is T value ? value : default(T);
+		}
+
+		/// <summary>
 		/// Gets the value of a dynamic property
 		/// </summary>
 		/// <param name="propertyOwner">The instance we are getting the value from</param>

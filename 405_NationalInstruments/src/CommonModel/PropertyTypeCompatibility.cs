@@ -33,6 +33,10 @@ namespace NationalInstruments.CommonModel
         // 362's graph type moderators answer so for the data types a graph plots: the same as Compatible.
         CanCompile = Compatible,
 
+        // 341's hardware answers so for an option it can't judge (not yet rooted, no data type service): taken, as
+        // Compatible.
+        Warning = Compatible,
+
         // 362's numeric moderators: an enumeration taken by a numeric value, its values coerced (converted to the
         // numeric's type): the same as Compatible.
         Coercion = Compatible,

@@ -16,5 +16,33 @@ namespace NationalInstruments.Core
         {
             return Path.Combine(Path.GetTempPath(), featureSet.ApplicationNameIdentifier ?? string.Empty);
         }
+
+        /// <summary>
+        /// Makes (if need be) the application's folder of temporary files (<see cref="ApplicationTempDirectory"/>) and
+        /// gives its path.
+        /// </summary>
+        public static string CreateApplicationTempDirectory(this IApplicationFeatureSet featureSet)
+        {
+            var directory = featureSet.ApplicationTempDirectory();
+            Directory.CreateDirectory(directory);
+            return directory;
+        }
+
+        extension(IApplicationFeatureSet featureSet)
+        {
+            /// <summary>Gets the name the application shows: the feature set's display name, else its name identifier.</summary>
+            public string ApplicationDisplayName => (featureSet as Shell.ApplicationFeatureSet)?.ApplicationDisplayName ?? featureSet.ApplicationNameIdentifier;
+
+            /// <summary>Gets the version of the application: the feature set's build number (its assembly's version).</summary>
+            public System.Version ApplicationVersion => (featureSet as Shell.ApplicationFeatureSet)?.BuildNumber ?? featureSet.GetType().Assembly.GetName().Version;
+
+            /// <summary>
+            /// Gets the folder a new project is saved in when nothing else gives one: the folder named after the application
+            /// in the user's documents folder.
+            /// </summary>
+            public string DefaultProjectSaveDirectory => Path.Combine(
+                System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments),
+                featureSet.ApplicationNameIdentifier ?? string.Empty);
+        }
     }
 }

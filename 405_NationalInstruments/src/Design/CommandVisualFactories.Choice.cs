@@ -34,10 +34,13 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the horizontal alignment of the text's lines.</summary>
         public TextAlignment TextAlignment { get; set; } = TextAlignment.Left;
 
+        /// <summary>Gets or sets whether a text too long for its place wraps onto further lines.</summary>
+        public TextWrapping TextWrapping { get; set; } = TextWrapping.NoWrap;
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var textBlock = new ShellTextBlock { FontWeight = FontWeight, TextTrimming = TextTrimming, VerticalAlignment = TextVerticalAlignment, TextAlignment = TextAlignment };
+            var textBlock = new ShellTextBlock { FontWeight = FontWeight, TextTrimming = TextTrimming, VerticalAlignment = TextVerticalAlignment, TextAlignment = TextAlignment, TextWrapping = TextWrapping };
             if (Text != null)
             {
                 textBlock.Text = Text;
@@ -54,7 +57,7 @@ namespace NationalInstruments.Design
         {
             var factory = other as StaticTextFactory;
             return base.CanReuse(other) && factory.Text == Text && factory.FontWeight == FontWeight && factory.TextTrimming == TextTrimming
-                && factory.TextVerticalAlignment == TextVerticalAlignment && factory.TextAlignment == TextAlignment;
+                && factory.TextVerticalAlignment == TextVerticalAlignment && factory.TextAlignment == TextAlignment && factory.TextWrapping == TextWrapping;
         }
     }
 

@@ -28,6 +28,23 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets whether the button's image is drawn as a mask in the foreground colour.</summary>
         public bool RenderImageAsMask { get; set; } = true;
 
+        /// <summary>Gets or sets whether the button shows the command's label as its content (beside or instead of
+        /// its image); false leaves the button's content to its image.</summary>
+        public bool ShowContentLabel { get; set; }
+
+        /// <summary>Gets or sets the padding of the button; null leaves the button's own.</summary>
+        public System.Windows.Thickness? Padding { get; set; }
+
+        /// <summary>Gets or sets the style of the button; null leaves the button's own.</summary>
+        public System.Windows.Style Style { get; set; }
+
+        /// <summary>Gets or sets the size the button shows the command's image at (its large image for a large button,
+        /// else its small one); null leaves the button's content alone.</summary>
+        public System.Windows.Size? ImageSize { get; set; }
+
+        /// <summary>Gets or sets how the image fills <see cref="ImageSize"/>.</summary>
+        public System.Windows.Media.Stretch ImageStretch { get; set; } = System.Windows.Media.Stretch.None;
+
         /// <summary>
         /// Creates a button of type <typeparamref name="TButton"/>, sized for <paramref name="large"/>.
         /// </summary>
@@ -60,6 +77,35 @@ namespace NationalInstruments.Design
         public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
         {
             base.Attach(command, visual, context);
+            if (visual.Visual is System.Windows.Controls.Control control)
+            {
+                if (Padding.HasValue)
+                {
+                    control.Padding = Padding.Value;
+                }
+                if (Style != null)
+                {
+                    control.Style = Style;
+                }
+                if (ShowContentLabel && command != null && control is System.Windows.Controls.ContentControl button)
+                {
+                    button.Content = command.LabelTitle;
+                }
+                else if (ImageSize.HasValue && command != null && control is System.Windows.Controls.ContentControl imageButton)
+                {
+                    var source = Large ? command.LargeImageSource ?? command.SmallImageSource : command.SmallImageSource ?? command.LargeImageSource;
+                    if (source != null)
+                    {
+                        imageButton.Content = new System.Windows.Controls.Image
+                        {
+                            Source = source,
+                            Width = ImageSize.Value.Width,
+                            Height = ImageSize.Value.Height,
+                            Stretch = ImageStretch
+                        };
+                    }
+                }
+            }
             if (command != null && !ShowToolTip && visual.Visual is System.Windows.FrameworkElement)
             {
                 SetupInfoTip(command, visual);
@@ -103,11 +149,45 @@ namespace NationalInstruments.Design
         /// <summary>Gets the shared factory of check boxes in the configuration pane (labelled).</summary>
         public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
 
+        /// <summary>Gets or sets whether the check box shows the command's small image before its label.</summary>
+        public bool ShowImage { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
             var checkBox = new ShellCheckBox();
             return checkBox;
+        }
+
+        /// <inheritdoc />
+        public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
+        {
+            base.Attach(command, visual, context);
+            if (ShowImage)
+            {
+                SetImageAndLabelContent(command, visual);
+            }
+        }
+
+        /// <summary>Makes a content control's content the command's small image followed by its label (the label alone
+        /// when the command has no image).</summary>
+        /// <param name="command">The command.</param>
+        /// <param name="visual">The control.</param>
+        internal static void SetImageAndLabelContent(ICommandEx command, PlatformVisual visual)
+        {
+            if (command == null || !(visual.Visual is System.Windows.Controls.ContentControl control))
+            {
+                return;
+            }
+            if (command.SmallImageSource == null)
+            {
+                control.Content = command.LabelTitle;
+                return;
+            }
+            var panel = new System.Windows.Controls.StackPanel { Orientation = System.Windows.Controls.Orientation.Horizontal };
+            panel.Children.Add(new System.Windows.Controls.Image { Source = command.SmallImageSource, Stretch = System.Windows.Media.Stretch.None, Margin = new System.Windows.Thickness(0, 0, 4, 0) });
+            panel.Children.Add(new System.Windows.Controls.TextBlock { Text = command.LabelTitle, VerticalAlignment = System.Windows.VerticalAlignment.Center });
+            control.Content = panel;
         }
     }
 
@@ -117,12 +197,28 @@ namespace NationalInstruments.Design
     public class TextBoxFactory : VisualFactory
     {
         private static readonly Lazy<TextBoxFactory> _forConfigurationPane = new Lazy<TextBoxFactory>(() => new TextBoxFactory { CreateLabel = true });
+        private static readonly Lazy<TextBoxFactory> _threeLineTextBox = new Lazy<TextBoxFactory>(() => new TextBoxFactory { CreateLabel = true, Lines = 3 });
+        private static readonly Lazy<TextBoxFactory> _readOnlyThreeLineTextBox =
+            new Lazy<TextBoxFactory>(() => new TextBoxFactory { CreateLabel = true, Lines = 3, IsReadOnly = true });
 
         /// <summary>Gets the shared factory of text boxes in the configuration pane (labelled).</summary>
         public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
 
+        /// <summary>Gets the shared factory of labelled text boxes three lines high whose text wraps (a description).</summary>
+        public static ICommandVisualFactory ThreeLineTextBox => _threeLineTextBox.Value;
+
+        /// <summary>Gets the shared factory of labelled, read-only text boxes three lines high whose text wraps.</summary>
+        public static ICommandVisualFactory ReadOnlyThreeLineTextBox => _readOnlyThreeLineTextBox.Value;
+
         /// <summary>Gets or sets whether the text can't be edited.</summary>
         public bool IsReadOnly { get; set; }
+
+        /// <summary>Gets or sets how many lines of text the text box shows; more than one makes a text box whose text
+        /// wraps and takes line breaks.</summary>
+        public int Lines { get; set; } = 1;
+
+        /// <summary>Gets or sets the width of the text box, or NaN for its own.</summary>
+        public double Width { get; set; } = double.NaN;
 
         /// <summary>Gets or sets whether the whole text is selected when the text box gets the keyboard focus.</summary>
         public bool SelectOnFocus { get; set; }
@@ -133,7 +229,15 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var textBox = new ShellTextBox { IsReadOnly = IsReadOnly, Height = Height };
+            var textBox = new ShellTextBox { IsReadOnly = IsReadOnly, Height = Height, Width = Width };
+            if (Lines > 1)
+            {
+                textBox.AcceptsReturn = true;
+                textBox.TextWrapping = System.Windows.TextWrapping.Wrap;
+                textBox.MinLines = Lines;
+                textBox.MaxLines = Lines;
+                textBox.VerticalScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility.Auto;
+            }
             if (SelectOnFocus)
             {
                 textBox.GotKeyboardFocus += (sender, e) => ((System.Windows.Controls.TextBox)sender).SelectAll();
@@ -145,7 +249,8 @@ namespace NationalInstruments.Design
         public override bool CanReuse(ICommandVisualFactory other)
         {
             var factory = (TextBoxFactory)other;
-            return base.CanReuse(other) && factory.IsReadOnly == IsReadOnly && factory.SelectOnFocus == SelectOnFocus && factory.Height.Equals(Height);
+            return base.CanReuse(other) && factory.IsReadOnly == IsReadOnly && factory.SelectOnFocus == SelectOnFocus && factory.Height.Equals(Height)
+                && factory.Width.Equals(Width) && factory.Lines == Lines;
         }
     }
 

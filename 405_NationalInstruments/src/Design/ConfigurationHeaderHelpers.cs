@@ -114,5 +114,31 @@ namespace NationalInstruments.Design
                 }
             }
         }
+
+        /// <summary>
+        /// Adds a header row of the document's own (a document's configuration pane header): as
+        /// <see cref="AddConfigurationHeaderContent"/>, grouped under the document's header command.
+        /// </summary>
+        /// <param name="context">The context.</param>
+        /// <param name="iconCommand">The command that shows the icon.</param>
+        /// <param name="topCommand">The command of the name, or null.</param>
+        /// <param name="bottomCommand">The command of the type, or null.</param>
+        /// <param name="headerCommand">The group command of the header row (null: the standard one).</param>
+        public static void AddConfigurationCustomHeaderContent(this ICommandPresentationContext context, ICommandEx iconCommand, ICommandEx topCommand,
+            ICommandEx bottomCommand, ICommandEx headerCommand)
+        {
+            using (context.AddGroup(headerCommand ?? HeaderRowCommand))
+            {
+                context.Add(iconCommand);
+                if (topCommand != null)
+                {
+                    context.Add(topCommand, new TextBoxFactory { CreateLabel = false });
+                }
+                if (bottomCommand != null)
+                {
+                    context.Add(bottomCommand, new TextBoxFactory { CreateLabel = false, IsReadOnly = true });
+                }
+            }
+        }
     }
 }

@@ -91,7 +91,7 @@ namespace NationalInstruments.Design
         /// Gets the view model of a model element, creating it the first time: the one the view model providers
         /// exported for the designer's edit control make (<see cref="ViewModelProvider.GetProviders"/>, the most
         /// specific first), else a <see cref="WireViewModel"/> for a wire, a <see cref="LayoutControlViewModel"/> for a layout
-        /// model, a <see cref="TextViewModel"/> for a free label, a <see cref="VisualViewModel"/> for another visual model, a <see cref="ViewElementViewModel"/> for an
+        /// model, a <see cref="TextViewModel"/> for a free label, a <see cref="RootDiagramViewModel"/> for a root diagram, a <see cref="VisualViewModel"/> for another visual model, a <see cref="ViewElementViewModel"/> for an
         /// element with a place in the view, else an <see cref="ElementViewModel"/>; each provider is then told of it.
         /// One element has one view model in a designer.
         /// </summary>
@@ -106,7 +106,7 @@ namespace NationalInstruments.Design
             IElementViewModel viewModel;
             if (!_viewModels.TryGetValue(element, out viewModel))
             {
-                var providers = ViewModelProvider.GetProviders(Definition?.Host ?? element.Host, EditControl?.GetType()).ToList();
+                var providers = ViewModelProvider.GetProviders(Host ?? Definition?.Host ?? element.Host, EditControl?.GetType()).ToList();
                 var created = providers.Select(provider => provider.CreateViewModel(element)).FirstOrDefault(made => made != null)
                     ?? (element is Wire wire ? new WireViewModel(wire)
                     : element is LayoutControlModel ? new LayoutControlViewModel(element)
@@ -114,6 +114,7 @@ namespace NationalInstruments.Design
                     : element is ShapeModel ? new ShapeViewModel(element)
                     : element is ImageModel ? new ImageViewModel(element)
                     : element is VisualModel ? new VisualViewModel(element)
+                    : element is RootDiagram ? new RootDiagramViewModel(element)
                     : element is Diagram ? new ViewElementParentViewModel(element)
                     : element is IViewElement ? new ViewElementViewModel(element)
                     : new ElementViewModel(element));
@@ -224,6 +225,9 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the view model of the innermost selectable element under the position.</summary>
         public IElementViewModel ClosestSelectable { get; }
+
+        /// <summary>Gets the view of <see cref="ClosestSelectable"/>, or the empty visual.</summary>
+        public PlatformVisual ClosestSelectableView => (ClosestSelectable as ElementViewModel)?.View ?? default(PlatformVisual);
 
         /// <summary>Gets the position, in the space of the designer's definition.</summary>
         public SMPoint Point { get; }

@@ -1,4 +1,5 @@
 using System.Windows;
+using NationalInstruments.Core;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.Design
@@ -14,6 +15,22 @@ namespace NationalInstruments.Design
         public static DocumentEditSite GetEditSite(this DependencyObject obj)
         {
             return DocumentEditSite.GetEditSite(obj);
+        }
+
+        /// <summary>Gets the edit site a visual stands in, or null.</summary>
+        /// <param name="visual">The visual.</param>
+        /// <returns>The edit site, or null.</returns>
+        public static DocumentEditSite GetEditSite(this PlatformVisual visual)
+        {
+            return DocumentEditSite.GetEditSite(visual.Visual);
+        }
+
+        /// <summary>Gets the edit site a command context was built for (<see cref="ShellCommands.GetEditSite"/>), or null.</summary>
+        /// <param name="context">The command context.</param>
+        /// <returns>The edit site, or null.</returns>
+        public static DocumentEditSite GetEditSite(this ICommandVisualFactoryContext context)
+        {
+            return ShellCommands.GetEditSite(context);
         }
     }
 }

@@ -30,6 +30,10 @@ namespace NationalInstruments.Design
                 }
                 SelectionTool.AddToSelection(new IViewModel[] { viewModel });
             }
+            if (options.Highlight && viewModel is ElementViewModel elementViewModel && !elementViewModel.View.IsEmpty)
+            {
+                elementViewModel.View.FlashPlacedFrameworkElement();
+            }
             findComplete?.Invoke(viewModel);
         }
     }

@@ -14,5 +14,12 @@ namespace NationalInstruments.Design
             PlatformVisual.CastToVisual(element).FlashFrameworkElement();
             flashed?.Invoke();
         }
+
+        /// <summary>Draws the eye to a list's item once it is placed, as
+        /// <see cref="FlashPlacedFrameworkElement(PlatformVisual, Action)"/> (an item found by the find service).</summary>
+        public static void FlashPlacedFrameworkElement(this System.Windows.Controls.ListBoxItem element, Action flashed = null)
+        {
+            PlatformVisual.CastToVisual(element).FlashPlacedFrameworkElement(flashed);
+        }
     }
 }

@@ -20,6 +20,41 @@ namespace NationalInstruments.Design
         /// <summary>Gets the factory of a tool bar's drop-down buttons.</summary>
         public static ICommandVisualLayoutFactory ForToolBar => _forToolBar.Value;
 
+        /// <summary>Gets or sets whether the button shows the group command's label, followed by the drop-down arrow.</summary>
+        public bool ShowContentLabel { get; set; }
+
+        /// <summary>Gets or sets whether the drop-down arrow beside the label is the large one.</summary>
+        public bool UseLargeDropDownArrow { get; set; }
+
+        /// <summary>Gets or sets the padding of the button; null leaves the button's own.</summary>
+        public System.Windows.Thickness? Padding { get; set; }
+
+        /// <summary>Gets or sets the style of the button; null leaves the button's own.</summary>
+        public System.Windows.Style Style { get; set; }
+
+        /// <summary>Gets or sets whether the button shows (a hidden one still carries its group's commands).</summary>
+        public PlatformVisibility Visible { get; set; } = PlatformVisibility.Visible;
+
+        /// <inheritdoc />
+        public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
+        {
+            base.Attach(command, visual, context);
+            if (ShowContentLabel && command != null && visual.Visual is ShellToggleButton button)
+            {
+                var arrowSize = UseLargeDropDownArrow ? 8 : 5;
+                var content = new StackPanel { Orientation = Orientation.Horizontal };
+                content.Children.Add(new TextBlock { Text = command.LabelTitle, VerticalAlignment = System.Windows.VerticalAlignment.Center });
+                content.Children.Add(new System.Windows.Shapes.Polygon
+                {
+                    Points = new System.Windows.Media.PointCollection { new System.Windows.Point(0, 0), new System.Windows.Point(arrowSize, 0), new System.Windows.Point(arrowSize / 2.0, arrowSize / 2.0) },
+                    Fill = System.Windows.Media.Brushes.Black,
+                    Margin = new System.Windows.Thickness(4, 0, 0, 0),
+                    VerticalAlignment = System.Windows.VerticalAlignment.Center
+                });
+                button.Content = content;
+            }
+        }
+
         /// <inheritdoc />
         public override IVisualCollectionProvider GetVisualCollectionProvider(PlatformVisual visual)
         {
@@ -36,7 +71,15 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var button = new ShellToggleButton();
+            var button = new ShellToggleButton { Visibility = Visible.ToPlatformSpecificVisibility() };
+            if (Padding.HasValue)
+            {
+                button.Padding = Padding.Value;
+            }
+            if (Style != null)
+            {
+                button.Style = Style;
+            }
             var menu = new ContextMenu { PlacementTarget = button, Placement = PlacementMode.Bottom };
             button.ContextMenu = menu;
             button.Checked += (sender, e) => menu.IsOpen = true;

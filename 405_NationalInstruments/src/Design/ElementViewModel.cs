@@ -71,10 +71,21 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public virtual PlatformVisual GetSelectionVisual() => PlatformVisual.NullVisual;
 
-        /// <summary>Gets whether a press on a visual of the item selects it: by default, any press does.</summary>
+        /// <summary>Gets whether a press on a visual of the item selects it: by default, any press does, unless the item
+        /// was made unselectable (<see cref="SetSelectable"/>).</summary>
         /// <param name="source">The visual pressed.</param>
         /// <returns>Whether the item is selected by it.</returns>
-        public virtual bool IsSelectable(PlatformVisual source) => true;
+        public virtual bool IsSelectable(PlatformVisual source) => _selectable;
+
+        private bool _selectable = true;
+
+        /// <summary>Sets whether a press on the item selects it (a tab page's inner canvas, a button's image are parts of
+        /// their control and are not selected on their own).</summary>
+        /// <param name="selectable">Whether the item can be selected.</param>
+        public void SetSelectable(bool selectable)
+        {
+            _selectable = selectable;
+        }
 
         /// <summary>
         /// Selects the selection again when it holds this view model or one of its parents, so that the selection

@@ -46,6 +46,10 @@ namespace NationalInstruments.Design
 
         /// <summary>Nothing is selected; the caret stands at the beginning of the text (309's type definition names).</summary>
         Beginning,
+        /// <summary>Nothing is selected; the caret stands at the end of the current text (362's tab item headers).</summary>
+        CurrentText,
+        /// <summary>The last word of the text is selected (362's hyperlink text).</summary>
+        SelectLastWord,
     }
 
     /// <summary>Where a text edit goes next.</summary>
@@ -56,6 +60,10 @@ namespace NationalInstruments.Design
 
         /// <summary>To the previous visual (Shift+Tab).</summary>
         PreviousVisual,
+        /// <summary>To the visual above (the Up arrow; 362's tab item headers).</summary>
+        Up,
+        /// <summary>To the visual below (the Down arrow; 362's tab item headers).</summary>
+        Down,
     }
 
     /// <summary>How a text edit ended.</summary>

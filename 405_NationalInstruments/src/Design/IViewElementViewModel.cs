@@ -19,5 +19,8 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the place and size of the element in its diagram or panel.</summary>
         SMRect Bounds { get; }
+
+        /// <summary>Gets the edit site of the designer that shows the element (309's context menus ask which document it is in).</summary>
+        NationalInstruments.Shell.DocumentEditSite EditSite { get; }
     }
 }

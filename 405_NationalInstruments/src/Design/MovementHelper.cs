@@ -86,6 +86,11 @@ namespace NationalInstruments.Design
             }
             _newPoint = point;
             UpdateMovementStateDuringMove();
+            foreach (var info in _infos)
+            {
+                info.NewPoint = NewPosition;
+                info.NewDesignerParent = FirstDesignerParentInfo;
+            }
             using (var transaction = transactionManager.BeginTransaction("Move", TransactionPurpose.User))
             {
                 if (FirstDesignerParentInfo != null && FirstDesignerParentInfo.Interface != CurrentDesignerParentInfo?.Interface
@@ -247,6 +252,33 @@ namespace NationalInstruments.Design
                 owner = next;
             }
             return found;
+        }
+
+        /// <summary>Prepares a visual that moves along with a dragged element (a control's label): while it moves it is
+        /// no target of the pointer, so the drop finds the container under it. Disposing the result restores it.</summary>
+        /// <param name="visual">The visual that moves.</param>
+        /// <returns>What undoes the preparation.</returns>
+        public static System.IDisposable PrepareVisualForMovement(PlatformVisual visual)
+        {
+            var wasHitTestVisible = visual.IsHitTestVisible;
+            visual.SetIsHitTestVisible(false);
+            return new MovementPreparation(() => visual.SetIsHitTestVisible(wasHitTestVisible));
+        }
+
+        private sealed class MovementPreparation : System.IDisposable
+        {
+            private System.Action _restore;
+
+            public MovementPreparation(System.Action restore)
+            {
+                _restore = restore;
+            }
+
+            public void Dispose()
+            {
+                _restore?.Invoke();
+                _restore = null;
+            }
         }
     }
 

@@ -7,5 +7,9 @@ namespace NationalInstruments.Core
     /// <summary>Names the platform framework's assembly for loading its resources.</summary>
     public static class PlatformFrameworkResourceKey
     {
+        /// <summary>Gets the key of the style of a tool bar's drop-down buttons (looked up in the application's
+        /// resources; a button keeps its own style when none is found).</summary>
+        public static System.Windows.ComponentResourceKey DropDownForToolBarStyle =>
+            new System.Windows.ComponentResourceKey(typeof(PlatformFrameworkResourceKey), nameof(DropDownForToolBarStyle));
     }
 }

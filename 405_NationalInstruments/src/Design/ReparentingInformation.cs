@@ -44,6 +44,13 @@ namespace NationalInstruments.Design
         /// <summary>Gets the designer parent the element is in now (null: none).</summary>
         public IDesignerParent CurrentDesignerParent { get; internal set; }
 
+        /// <summary>Gets the pointer's position of the movement's last step (set as the element is moved).</summary>
+        public UIPosition NewPoint { get; internal set; }
+
+        /// <summary>Gets the designer parent under the pointer at the movement's last step, which the element may go
+        /// into (set as the element is moved), or null.</summary>
+        public DesignerParentInfo NewDesignerParent { get; internal set; }
+
         /// <summary>Gets the element's bounds in the root's coordinates when the movement began.</summary>
         public SMRect StartRootBounds { get; }
     }

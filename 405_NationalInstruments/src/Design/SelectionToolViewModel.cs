@@ -308,6 +308,15 @@ namespace NationalInstruments.Design
             AddToSelection(items);
         }
 
+        /// <summary>Makes the view models the selection (view models of elements without a place in the designer, such
+        /// as 309's class members shown in its member table).</summary>
+        public void SelectItems(IEnumerable<IElementViewModel> viewModels)
+        {
+            var items = viewModels.ToList();
+            DeselectAll();
+            AddToSelection(items);
+        }
+
         /// <summary>Gets whether a view model is selected.</summary>
         public bool IsItemSelected(IViewModel viewModel)
         {

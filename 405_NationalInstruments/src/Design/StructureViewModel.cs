@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.SourceModel;
 
 // Written new (declared in no part): the view model of a structure (a node that holds nested diagrams), with the
@@ -20,5 +22,12 @@ namespace NationalInstruments.Design
         /// <summary>Gets the view model of the structure's nested diagram that is shown: its primary one's.</summary>
         public virtual ViewElementParentViewModel NestedDiagram =>
             EditControl?.FindOrCreateViewModelForModel(this, Structure.PrimaryNestedDiagram) as ViewElementParentViewModel;
+
+        /// <summary>Gets the view models of all the structure's nested diagrams in the designer, in their order (none
+        /// while the view model is in no designer).</summary>
+        public virtual IEnumerable<ViewElementParentViewModel> NestedDiagrams =>
+            EditControl == null || Structure == null
+                ? Enumerable.Empty<ViewElementParentViewModel>()
+                : Structure.NestedDiagrams.Select(diagram => EditControl.FindOrCreateViewModelForModel(this, diagram)).OfType<ViewElementParentViewModel>().ToList();
     }
 }

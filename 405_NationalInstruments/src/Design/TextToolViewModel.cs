@@ -155,6 +155,12 @@ namespace NationalInstruments.Design
             {
                 box.CaretIndex = 0;
             }
+            else if (_editable.HighlightStartPosition == TextEntryStartPosition.SelectLastWord)
+            {
+                var text = box.Text ?? string.Empty;
+                var start = text.LastIndexOf(' ') + 1;
+                box.Select(start, text.Length - start);
+            }
             else
             {
                 box.CaretIndex = box.Text.Length;

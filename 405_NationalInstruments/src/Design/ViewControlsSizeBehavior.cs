@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -40,6 +41,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets whether the view's size changes are written to the model.</summary>
         public bool TransactViewChanges { get; set; } = true;
 
+        /// <summary>Gets or sets what works out the model's bounds from the view model's view when the mode is
+        /// <see cref="ViewSizeMode.CustomBounds"/>.</summary>
+        public Func<IViewElementViewModel, SMRect> CustomBoundsCalculator { get; set; }
+
         /// <summary>Gets whether the behavior is started.</summary>
         public bool IsEnabled { get; private set; }
 
@@ -70,6 +75,19 @@ namespace NationalInstruments.Design
             var element = model as Element;
             if (model == null || element?.TransactionManager == null)
             {
+                return;
+            }
+            if (ViewSizeMode.IsSet(ViewSizeMode.Fixed))
+            {
+                return;
+            }
+            if (ViewSizeMode.IsSet(ViewSizeMode.CustomBounds) && CustomBoundsCalculator != null && View.DataContext is IViewElementViewModel viewModel)
+            {
+                var bounds = CustomBoundsCalculator(viewModel);
+                if (bounds != model.Bounds)
+                {
+                    element.TransactionManager.TransactViewControlsSizeBehavior("Update the model's bounds from its view", () => model.Bounds = bounds);
+                }
                 return;
             }
             var useActual = ViewSizeMode.IsSet(ViewSizeMode.UseActualSize);

@@ -11,6 +11,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets where the element is placed in relation to the pointer: its top-left corner at it.</summary>
         public virtual PlacementPosition PlacementPosition => PlacementPosition.TopLeft;
 
+        /// <summary>Gets the pointer's cursor while the element is placed: the designer's placement cursor.</summary>
+        public virtual PlatformCursor PlacementCursor => PlacementViewModel.DefaultPlacementCursor;
+
         /// <summary>Gets the container inside the element that takes what is dropped on it: none by default.</summary>
         public virtual IViewElement ActiveSubContainer => null;
 

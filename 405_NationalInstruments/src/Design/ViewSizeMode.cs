@@ -35,6 +35,13 @@ namespace NationalInstruments.Design
         /// <summary>The view keeps both dimensions of its bounds and writes them to the model, never below the model's
         /// minimum size (309's array literal element views).</summary>
         MaintainBoundsAndMinimumSize = Both | Constrained,
+        /// <summary>The model's bounds are worked out from the view by the behavior's
+        /// <see cref="ViewControlsSizeBehavior.CustomBoundsCalculator"/> (362's tab control keeps the edge across from its
+        /// tab strip in place).</summary>
+        CustomBounds = 32,
+        /// <summary>The view's size changes are not written to the model (362's tab control while its tab strip is
+        /// hidden).</summary>
+        Fixed = 64,
     }
 
     /// <summary>

@@ -4,6 +4,8 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using System.Windows.Input;
+using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
@@ -45,6 +47,12 @@ namespace NationalInstruments.Design
         /// <summary>Gets the terminal nearest to the pointer's last position, or null.</summary>
         public WireableTerminal HotTerminal { get; private set; }
 
+        /// <summary>Gets the terminal the pointer was last over (<see cref="UpdateMouseOverTerminal"/>), or null.</summary>
+        public WireableTerminal MouseOverTerminal { get; private set; }
+
+        /// <summary>Gets the element whose terminals are shown, as a connectable, or null.</summary>
+        public Connectable Connectable => AdornedModel as Connectable;
+
         /// <summary>Gets the visuals the adorner shows.</summary>
         protected System.Windows.Media.VisualCollection VisualChildren { get; }
 
@@ -63,7 +71,7 @@ namespace NationalInstruments.Design
         {
             var point = position.GetPosition(new PlatformVisual(AdornedElement));
             HotTerminal = _terminalVisuals.Keys
-                .OrderBy(t => WiringHelpers.GetDistance(t.Hotspot, point))
+                .OrderBy(t => WiringHelpers.GetDistance(GetTerminalHotspot(t), point))
                 .FirstOrDefault();
             foreach (var pair in _terminalVisuals)
             {
@@ -71,6 +79,110 @@ namespace NationalInstruments.Design
             }
             ToolTip = GetTooltipText(AdornedModel);
             InvalidateVisual();
+        }
+
+        /// <summary>Tells the adorner where the pointer moved, before the hot terminal is worked out (an adorner whose
+        /// terminals follow the pointer places them here); nothing by default.</summary>
+        /// <param name="position">The pointer's position.</param>
+        public virtual void UpdateTerminalPosition(UIPosition position)
+        {
+        }
+
+        /// <summary>Gets whether a wire may start or end at a terminal of the adorned element: the terminal is shown.</summary>
+        /// <param name="designer">The designer.</param>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>Whether it can.</returns>
+        protected virtual bool CanWireTo(DesignerEditControlViewModel designer, WireableTerminal terminal)
+        {
+            return terminal != null && terminal.Visible;
+        }
+
+        /// <summary>Gets the side of the adorned element a terminal's mark faces: the left for a hotspot in the left
+        /// half of the element, else the right.</summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>The side.</returns>
+        protected virtual TerminalSide GetTerminalSide(WireableTerminal terminal)
+        {
+            return GetTerminalHotspot(terminal).X < AdornedElement.RenderSize.Width / 2 ? TerminalSide.Left : TerminalSide.Right;
+        }
+
+        /// <summary>Gets a terminal's hotspot relative to the adorned element (where its mark is centred).</summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>The hotspot.</returns>
+        protected virtual SMPoint GetTerminalHotspot(WireableTerminal terminal)
+        {
+            return terminal.Hotspot;
+        }
+
+        /// <summary>Gets the rectangle a terminal's mark is arranged in: centred on its hotspot.</summary>
+        /// <param name="positioning">The side the mark faces.</param>
+        /// <param name="hotspot">The hotspot.</param>
+        /// <param name="visualSize">The size of the mark.</param>
+        /// <returns>The rectangle.</returns>
+        public virtual SMRect GetAdjustedArrangeRect(TerminalSide positioning, SMPoint hotspot, SMSize visualSize)
+        {
+            return new SMRect(hotspot.X - (visualSize.Width / 2), hotspot.Y - (visualSize.Height / 2), visualSize.Width, visualSize.Height);
+        }
+
+        /// <summary>Gets the terminal at a press or move: the one whose mark is the event's source, else the one whose
+        /// hotspot is within the hit distance of the pointer; null when none is.</summary>
+        /// <param name="originalSource">The event's original source.</param>
+        /// <param name="position">The pointer's position.</param>
+        /// <returns>The terminal, or null.</returns>
+        protected Element GetTerminalFromPosition(object originalSource, UIPosition position)
+        {
+            var marked = _terminalVisuals.FirstOrDefault(pair => pair.Value == originalSource).Key;
+            if (marked != null)
+            {
+                return marked;
+            }
+            var point = position.GetPosition(new PlatformVisual(AdornedElement));
+            return _terminalVisuals.Keys
+                .Where(t => WiringHelpers.GetDistance(GetTerminalHotspot(t), point) <= WiringToolViewModel.HitTestDistance)
+                .OrderBy(t => WiringHelpers.GetDistance(GetTerminalHotspot(t), point))
+                .FirstOrDefault();
+        }
+
+        /// <summary>Tells the adorner which element the pointer is over: over a terminal while a wire is drawn, the
+        /// wire's end is previewed on it.</summary>
+        /// <param name="mouseOver">The element under the pointer.</param>
+        /// <param name="position">The pointer's position.</param>
+        protected virtual void UpdateMouseOverTerminal(Element mouseOver, UIPosition position)
+        {
+            MouseOverTerminal = mouseOver as WireableTerminal;
+            if (MouseOverTerminal != null)
+            {
+                WiringTool?.WiringToolViewModel?.PreviewEndWiringOnTerminal(MouseOverTerminal, position);
+            }
+        }
+
+        /// <summary>Handles a press on the adorner: on a terminal it starts a wire there, or ends the wire being drawn.</summary>
+        /// <param name="originalSource">The event's original source.</param>
+        /// <param name="position">The pointer's position.</param>
+        public virtual void ProcessMouseLeftButtonDown(object originalSource, UIPosition position)
+        {
+            if (GetTerminalFromPosition(originalSource, position) is WireableTerminal terminal)
+            {
+                WiringTool?.WiringToolViewModel?.StartOrEndWiringFromTerminal(terminal, new PlatformVisual(AdornedElement));
+            }
+        }
+
+        /// <inheritdoc />
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            var position = new UIPosition(this, e);
+            UpdateTerminalPosition(position);
+            UpdateLastMousePosition(position);
+            UpdateMouseOverTerminal(GetTerminalFromPosition(e.OriginalSource, position), position);
+        }
+
+        /// <inheritdoc />
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonDown(e);
+            ProcessMouseLeftButtonDown(e.OriginalSource, new UIPosition(this, e));
+            e.Handled = true;
         }
 
         /// <summary>Gets the tooltip text: the name of the hot terminal.</summary>
@@ -90,7 +202,7 @@ namespace NationalInstruments.Design
             {
                 return;
             }
-            foreach (var terminal in connectable.Terminals.OfType<WireableTerminal>().Where(t => t.Visible))
+            foreach (var terminal in connectable.Terminals.OfType<WireableTerminal>().Where(t => CanWireTo(Designer, t)))
             {
                 var visual = new Rectangle { Width = TerminalSize, Height = TerminalSize, Stroke = Brushes.Black, Fill = Brushes.Transparent };
                 _terminalVisuals[terminal] = visual;
@@ -118,8 +230,8 @@ namespace NationalInstruments.Design
             var size = AdornedElement.RenderSize;
             foreach (var pair in _terminalVisuals)
             {
-                var hotspot = pair.Key.Hotspot;
-                pair.Value.Arrange(new Rect(hotspot.X - (TerminalSize / 2), hotspot.Y - (TerminalSize / 2), TerminalSize, TerminalSize));
+                var rect = GetAdjustedArrangeRect(GetTerminalSide(pair.Key), GetTerminalHotspot(pair.Key), new SMSize((float)TerminalSize, (float)TerminalSize));
+                pair.Value.Arrange(new Rect(rect.X, rect.Y, rect.Width, rect.Height));
             }
             return new SMRect(0, 0, (float)size.Width, (float)size.Height);
         }

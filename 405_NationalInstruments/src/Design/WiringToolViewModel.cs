@@ -251,10 +251,11 @@ namespace NationalInstruments.Design
         /// <param name="start">The terminal, joint or segment the wire starts from.</param>
         /// <param name="point">The start point.</param>
         /// <param name="mousePoint">The pointer's point, where the first stub ends.</param>
-        /// <param name="alreadyTrackingIsOk">Whether a gesture may start while one is in progress.</param>
-        public virtual void StartWiring(PlatformVisual presentationElement, IWiringStart start, DiagramPoint point, DiagramPoint mousePoint, bool alreadyTrackingIsOk)
+        /// <param name="dropInWiringOperationContinues">Whether the gesture continues a wiring operation in progress
+        /// (one started by a drop), so it may start while one is in progress.</param>
+        public virtual void StartWiring(PlatformVisual presentationElement, IWiringStart start, DiagramPoint point, DiagramPoint mousePoint, bool dropInWiringOperationContinues)
         {
-            if (InWireOperation && !alreadyTrackingIsOk)
+            if (InWireOperation && !dropInWiringOperationContinues)
             {
                 return;
             }
@@ -519,6 +520,21 @@ namespace NationalInstruments.Design
         public virtual WireJoint PreviewEndOnTerminal(WireRouteHint userHint, WireableTerminal terminal, DiagramPoint currentPoint, IList<Mapping<WireJoint>> jointMappings)
         {
             return WiringContext.PreviewEndOnTerminal(userHint, terminal, jointMappings);
+        }
+
+        /// <summary>Previews the wire's end on a terminal the pointer is over (a terminal adorner tells it), when a wire
+        /// is being drawn from another terminal.</summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <param name="position">The pointer's position.</param>
+        public void PreviewEndWiringOnTerminal(WireableTerminal terminal, UIPosition position)
+        {
+            if (!InWireOperation || terminal == null || terminal == WiringContext.StartTerminal || RootDiagram == null)
+            {
+                return;
+            }
+            _jointMapping.Clear();
+            LastPreviewJoint = PreviewEndOnTerminal(UserHint, terminal, CreateDiagramPointInRootDiagram(position, SnapToGrid), _jointMapping);
+            WiringContext.PreviewWiringEnd = terminal;
         }
 
         /// <summary>Previews the end loose on the diagram, at the pointer.</summary>

@@ -100,6 +100,67 @@ namespace NationalInstruments.Linking
                 scope.Linker.Unregister(dependency);
             }
         }
+
+        /// <summary>
+        /// Gets a name not yet used in a scope: the name itself when no envoy stands under it there, else the name with the
+        /// first free number added ("name 2", "name 3", ...).
+        /// </summary>
+        /// <param name="scope">The scope.</param>
+        /// <param name="name">The name wanted.</param>
+        /// <returns>The unique name.</returns>
+        public static string GetUniqueName(this IQualifiedScope scope, string name)
+        {
+            return scope.GetUniqueName(name, null, NameUniqueness.LocalToScope);
+        }
+
+        /// <summary>
+        /// Gets a name not yet used in a scope for an envoy now named <paramref name="currentName"/> (its own name counts as
+        /// free).
+        /// </summary>
+        /// <param name="scope">The scope.</param>
+        /// <param name="name">The name wanted.</param>
+        /// <param name="currentName">The envoy's name now, or null.</param>
+        /// <param name="nameUniqueness">How unique the name must be (the caller chooses the scope by it).</param>
+        /// <returns>The unique name.</returns>
+        public static string GetUniqueName(this IQualifiedScope scope, string name, string currentName, NameUniqueness nameUniqueness)
+        {
+            return MakeUnique(name, candidate => candidate != currentName && scope.LocalResolve(new QualifiedName(candidate)).Any());
+        }
+
+        /// <summary>
+        /// Gets a storage name not yet used by the envoys of a scope, names compared as asked.
+        /// </summary>
+        /// <param name="scope">The scope.</param>
+        /// <param name="name">The name wanted.</param>
+        /// <param name="comparison">How names are compared.</param>
+        /// <returns>The unique name.</returns>
+        public static string GetUniqueStorageName(this IQualifiedScope scope, string name, System.StringComparison comparison)
+        {
+            var used = scope.AllQualifiedTargets.Select(envoy => envoy.Name.Last).Where(last => last != null).ToList();
+            return MakeUnique(name, candidate => used.Any(last => string.Equals(last, candidate, comparison)));
+        }
+
+        private static string MakeUnique(string name, System.Func<string, bool> isTaken)
+        {
+            var candidate = name;
+            for (var number = 2; isTaken(candidate); ++number)
+            {
+                candidate = name + " " + number.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+            return candidate;
+        }
+
+        extension(IQualifiedScope scope)
+        {
+            /// <summary>
+            /// Gets the envoy the scope belongs to: a scope service's envoy, or the envoy that references an envoy manager
+            /// (null for a project).
+            /// </summary>
+            public Envoy ReferencingEnvoy => (scope as IQualifiedScopeService)?.Envoy ?? (scope as EnvoyManager)?.ReferencingEnvoy;
+
+            /// <summary>Gets the scope names are resolved in: the scope itself (each scope resolves its own names).</summary>
+            public IQualifiedScope Scope => scope;
+        }
     }
 
     /// <summary>
@@ -128,6 +189,30 @@ namespace NationalInstruments.Linking
                 .ToList();
             await Task.WhenAll(exports.Select(export => export.InitializeAsync(null)));
             return targets.Any();
+        }
+    }
+
+    /// <summary>
+    /// Resolves the dependencies of a source. Written new (declared in no part): 259/390's distribution members and
+    /// component palettes resolve what they depend on before they read it.
+    /// </summary>
+    public static class QualifiedSourceExtensions
+    {
+        /// <summary>
+        /// Resolves each dependency of a source and initializes the exports of its targets
+        /// (<see cref="QualifiedDependencyExtensions.ResolveAndInitializeAsync"/>).
+        /// </summary>
+        /// <param name="source">The source.</param>
+        /// <param name="options">How many targets of each dependency are initialized, or null for the default.</param>
+        /// <returns>The task: whether every dependency resolved.</returns>
+        public static async Task<bool> ResolveAndInitializeDependenciesAsync(this IQualifiedSource source, DependencyInitializationOptions options = null)
+        {
+            var allResolved = true;
+            foreach (var dependency in source?.Dependencies.ToList() ?? new List<IQualifiedDependency>())
+            {
+                allResolved &= await dependency.ResolveAndInitializeAsync(options).ConfigureAwait(true);
+            }
+            return allResolved;
         }
     }
 }

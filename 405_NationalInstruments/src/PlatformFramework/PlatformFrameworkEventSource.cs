@@ -109,6 +109,26 @@ namespace NationalInstruments
             }
         }
 
+        /// <summary>Traces the start of the rename of an envoy with the refactoring of what depends on it.</summary>
+        [NonEvent]
+        public void RenameRefactorEnvoyStart(NationalInstruments.SourceModel.Envoys.Envoy envoy, string oldName)
+        {
+            if (IsEnabled())
+            {
+                RenameRefactorEnvoyStarted(envoy?.Name.ToString() ?? string.Empty, oldName ?? string.Empty);
+            }
+        }
+
+        /// <summary>Traces the end of the rename of an envoy with the refactoring of what depends on it.</summary>
+        [NonEvent]
+        public void RenameRefactorEnvoyStop(string oldName, NationalInstruments.SourceModel.Envoys.Envoy envoy)
+        {
+            if (IsEnabled())
+            {
+                RenameRefactorEnvoyStopped(envoy?.Name.ToString() ?? string.Empty, oldName ?? string.Empty);
+            }
+        }
+
         [Event(1, Level = EventLevel.Verbose)]
         private void TransactionStarted(string owner, string description, string strategy) => WriteEvent(1, owner, description, strategy);
 
@@ -132,6 +152,12 @@ namespace NationalInstruments
 
         [Event(8, Level = EventLevel.Verbose)]
         private void DotNetTypeConvertedToValriTor(string type) => WriteEvent(8, type);
+
+        [Event(9, Level = EventLevel.Verbose)]
+        private void RenameRefactorEnvoyStarted(string envoy, string oldName) => WriteEvent(9, envoy, oldName);
+
+        [Event(10, Level = EventLevel.Verbose)]
+        private void RenameRefactorEnvoyStopped(string envoy, string oldName) => WriteEvent(10, envoy, oldName);
 
         private static string Describe(Element owner) => owner?.GetType().Name ?? string.Empty;
     }

@@ -213,6 +213,8 @@ namespace NationalInstruments.Shell
             params IProvideCommandContent[] contentProviders)
         {
             var builder = new CommandContentBuilder(selection, keywords);
+            // the edit site the content is built for, which the commands' factories query (ShellCommands.GetEditSite)
+            builder.AttachService(_site);
             addOwnContent?.Invoke(builder);
             var names = new HashSet<string>(builder.CurrentKeywords.Select(keyword => keyword.ToString()));
             foreach (var provider in GetProviders(names))

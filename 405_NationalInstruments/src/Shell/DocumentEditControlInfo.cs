@@ -117,6 +117,10 @@ namespace NationalInstruments.Shell
         /// <inheritdoc />
         public virtual string ClipboardDataFormat { get; set; }
 
+        /// <summary>Gets or sets the id of the configuration pane (a tool window) the edit site shows when it switches
+        /// to the editor, or null for none.</summary>
+        public string DefaultConfigurationPane { get; set; }
+
         /// <summary>
         /// Gets the keywords the editor's commands are bound by, from the most derived: the edit control's type, then
         /// the base edit control's.
@@ -197,6 +201,18 @@ namespace NationalInstruments.Shell
         {
         }
 
+        /// <summary>
+        /// Describes an editor of an element with a display name and no palette or images (259's distribution editor).
+        /// </summary>
+        /// <param name="uniqueId">The identifier of the editor.</param>
+        /// <param name="document">The document it edits.</param>
+        /// <param name="element">The root element it shows.</param>
+        /// <param name="displayName">Its name.</param>
+        public DocumentEditControlViewModelInfo(string uniqueId, Document document, Element element, string displayName)
+            : this(uniqueId, document, element, null, displayName, null, null, null, null)
+        {
+        }
+
         /// <inheritdoc />
         public override Element RootElement => _determineRootElement?.Invoke() ?? base.RootElement;
 
@@ -216,6 +232,9 @@ namespace NationalInstruments.Shell
     /// <summary>An editor that makes its edit control itself, with its data context.</summary>
     internal interface IEditControlFactory
     {
+        /// <summary>Gets the id of the configuration pane the edit site shows with the editor, or null.</summary>
+        string DefaultConfigurationPane { get; }
+
         /// <summary>Makes the edit control of the editor, its data context set.</summary>
         DocumentEditControl CreateEditControl();
     }

@@ -26,6 +26,9 @@ namespace NationalInstruments.Core
         Full = ForceRefresh,
         ActiveAll = ForceRefresh,
         Invalidate = Default,
+
+        /// <summary>The name 309's editors use: only the active view's content is built anew (<see cref="Default"/>).</summary>
+        ContentOnly = Default,
     }
 }
 
@@ -39,6 +42,7 @@ namespace NationalInstruments.Shell
         public void RefreshCommandContent(RefreshCommandOption option = RefreshCommandOption.Default)
         {
             (CommandContentManager as CommandContentManager)?.Refresh(option);
+            OnPropertyChanged(nameof(CommandContentManager));
         }
     }
 

@@ -87,6 +87,18 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the filter of a file dialog for the documents' files: one entry per document type that has a
         /// file extension, with the entries the options add.</summary>
         string GetOpenDocumentFilter(OpenDocumentFilterOptions options);
+
+        /// <summary>Raised when documents open or close (the changes of <see cref="OpenDocuments"/>).</summary>
+        event System.Collections.Specialized.NotifyCollectionChangedEventHandler OpenDocumentsCollectionChanged;
+
+        /// <summary>
+        /// Closes the active project: its open documents close, it stops being the active project, and it is closed for
+        /// good (<see cref="Project.IsDisposed"/>). Nothing is saved.
+        /// </summary>
+        /// <param name="forceCloseNonDirtyProject">Whether the close goes on without asking the user; this document
+        /// manager never asks, so it closes either way.</param>
+        /// <returns>The task of the close.</returns>
+        System.Threading.Tasks.Task CloseProjectAsync(bool forceCloseNonDirtyProject = false);
     }
 
     /// <summary>What a document file dialog's filter holds besides one entry per document type.</summary>
@@ -151,6 +163,26 @@ namespace NationalInstruments.Shell
 
         /// <inheritdoc />
         public IEnumerable<Document> OpenDocuments => _documents;
+
+        /// <inheritdoc />
+        public event System.Collections.Specialized.NotifyCollectionChangedEventHandler OpenDocumentsCollectionChanged
+        {
+            add { _documents.CollectionChanged += value; }
+            remove { _documents.CollectionChanged -= value; }
+        }
+
+        /// <inheritdoc />
+        public System.Threading.Tasks.Task CloseProjectAsync(bool forceCloseNonDirtyProject = false)
+        {
+            var project = ActiveProject;
+            if (project != null)
+            {
+                // Leaving the project closes its documents (ActiveProject's setter).
+                ActiveProject = null;
+                project.Close();
+            }
+            return System.Threading.Tasks.Task.FromResult(0);
+        }
 
         /// <inheritdoc />
         [Import(AllowDefault = true)]
@@ -648,6 +680,11 @@ namespace NationalInstruments.Shell
             if (document != null && editor != null)
             {
                 editor.Content = document.OpenEditControl(this, editorInfo);
+                var configurationPane = (editorInfo as IEditControlFactory)?.DefaultConfigurationPane;
+                if (!string.IsNullOrEmpty(configurationPane))
+                {
+                    ShowToolWindow(configurationPane, false);
+                }
             }
         }
 
@@ -703,6 +740,7 @@ namespace NationalInstruments.Shell
                 var toolWindowSite = new ToolWindowEditSite(this, id);
                 visual = type.CreateToolWindow(toolWindowSite);
                 toolWindowSite.RootVisual = visual;
+                ToolWindowEditSite.SetEditSite(visual, toolWindowSite);
                 if (visual.Visual != null)
                 {
                     SetEditSite(visual.Visual, this);
@@ -753,7 +791,7 @@ namespace NationalInstruments.Shell
     }
 
     /// <summary>The site of a tool window: its id, its content and the edit site it belongs to.</summary>
-    public class ToolWindowEditSite
+    public partial class ToolWindowEditSite
     {
         /// <summary>Initializes a new instance of the <see cref="ToolWindowEditSite"/> class.</summary>
         public ToolWindowEditSite(DocumentEditSite editSite, string id)

@@ -37,6 +37,8 @@ namespace NationalInstruments.Shell
         Reload = ActivateAny,
         /// <summary>The name 390 uses for <see cref="ByEditorType"/>.</summary>
         ExactMatch = ByEditorType,
+        /// <summary>The name 309's class editor uses for <see cref="ByEditorType"/> (with the editor type it asks for).</summary>
+        ActivateExactMatches = ByEditorType,
         /// <summary>The name 259 uses for <see cref="ActivateExistingOrCreateNew"/>.</summary>
         AlwaysOpenNew = ActivateExistingOrCreateNew,
     }
@@ -61,6 +63,8 @@ namespace NationalInstruments.Shell
         // The names 259/390 use for an editor that takes the focus as the shell decides.
         DockVisible = Default,
         DocumentOnly = Default,
+        /// <summary>The name 309's class editor uses for an editor that takes the focus: <see cref="Default"/>.</summary>
+        Editor = Default,
     }
 
     /// <summary>

@@ -35,8 +35,8 @@ namespace NationalInstruments.Shell
         /// the palette search reach (false for an editor only shown beside another).</summary>
         bool ActivateViaKeyboard { get; }
 
-        /// <summary>Gets the clipboard format of the merge scripts the editor takes (what its palette's items and its
-        /// copies are written in), or null.</summary>
-        string ClipboardDataFormat { get; }
+        /// <summary>Gets or sets the clipboard format of the merge scripts the editor takes (what its palette's items and
+        /// its copies are written in), or null; the document that makes the editor sets it (351's VI document).</summary>
+        string ClipboardDataFormat { get; set; }
     }
 }

@@ -32,7 +32,15 @@ namespace NationalInstruments.Shell
         /// <summary>Ends the document once the document manager closed it.</summary>
         public virtual void FinalizeClose()
         {
+            UninitializeFromEnvoy(Envoy);
             FinalizeCloseInternal(false);
+        }
+
+        /// <summary>Unbinds the document from its envoy as it closes (the counterpart of <see cref="InitializeToEnvoy"/>:
+        /// a document lets go of what it hooked up there); nothing by default.</summary>
+        /// <param name="envoy">The envoy.</param>
+        protected virtual void UninitializeFromEnvoy(Envoy envoy)
+        {
         }
     }
 
@@ -95,7 +103,7 @@ namespace NationalInstruments.Shell
                 matching.Activate();
                 return matching;
             }
-            editorInfo = editorInfo ?? EditControlInfos.FirstOrDefault();
+            editorInfo = editorInfo ?? EditControlInfos.ElementAtOrDefault(InitialEditorIndex) ?? EditControlInfos.FirstOrDefault();
             if (editorInfo == null)
             {
                 throw new InvalidOperationException("The document offers no editor.");

@@ -11,7 +11,7 @@ namespace NationalInstruments.Shell
     // for.
 
     /// <summary>An editor that shows two editors of a document, one above the other.</summary>
-    public class SplitEditControlInfo : DocumentEditControlInfo<SplitEditControl>
+    public partial class SplitEditControlInfo : DocumentEditControlInfo<SplitEditControl>
     {
         private readonly Element _rootElement;
         private readonly Func<Element> _determineRootElement;
@@ -51,7 +51,7 @@ namespace NationalInstruments.Shell
 
     /// <summary>The edit control of a <see cref="SplitEditControlInfo"/>: the edit controls of its two editors, one
     /// above the other, initialized in its edit site and cleaned up with it.</summary>
-    public class SplitEditControl : DocumentEditControl
+    public partial class SplitEditControl : DocumentEditControl
     {
         /// <summary>Gets the edit control shown above, once initialized.</summary>
         public DocumentEditControl FirstEditControl { get; private set; }
@@ -89,10 +89,19 @@ namespace NationalInstruments.Shell
             var grid = new Grid();
             grid.RowDefinitions.Add(new RowDefinition());
             grid.RowDefinitions.Add(new RowDefinition());
-            Grid.SetRow(SecondEditControl, 1);
             grid.Children.Add(FirstEditControl);
-            grid.Children.Add(SecondEditControl);
+            if (SecondEditControl != null)
+            {
+                Grid.SetRow(SecondEditControl, 1);
+                grid.Children.Add(SecondEditControl);
+            }
             Content = grid;
+            // A split editor without an editor below (341's system diagram documents, whose table editor is not in the
+            // tree) shows only the one above.
+            if (info.StartInFull || SecondEditControl == null)
+            {
+                SetFirstFullView();
+            }
         }
 
         /// <inheritdoc />
@@ -105,6 +114,10 @@ namespace NationalInstruments.Shell
 
         private DocumentEditControl Open(IDocumentEditControlInfo editorInfo)
         {
+            if (editorInfo == null)
+            {
+                return null;
+            }
             var editControl = DocumentEditControlInfos.CreateEditControl(editorInfo);
             editControl.Initialize(editorInfo, EditSite);
             return editControl;

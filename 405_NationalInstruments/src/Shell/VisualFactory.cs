@@ -32,6 +32,10 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets the margin of the control; null leaves the control's own.</summary>
         public Thickness? Margin { get; set; }
 
+        /// <summary>Gets or sets the margin of the command's label where the control is shown with one (its container
+        /// lays the label out, <see cref="CreateLabel"/>); null leaves the container's own.</summary>
+        public Thickness? LabelMargin { get; set; }
+
         /// <inheritdoc />
         public PlatformVisual Create(ICommandCreateContext context)
         {

@@ -276,5 +276,16 @@ namespace NationalInstruments.SourceModel
         {
             return envoy.GetBasicCacheServices().Select(service => service.BasicModelCache).Where(cache => cache != null).ToList();
         }
+
+        /// <summary>Gets the caches of a type kept for an envoy in its user settings
+        /// (<see cref="DefinitionCacheUserSetting.GetDefinitionCaches{T}"/>).</summary>
+        /// <typeparam name="T">The type of cache.</typeparam>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The caches.</returns>
+        public static IEnumerable<T> GetDefinitionCaches<T>(this Envoy envoy)
+            where T : BasicModelCache
+        {
+            return DefinitionCacheUserSetting.GetDefinitionCaches<T>(envoy);
+        }
     }
 }

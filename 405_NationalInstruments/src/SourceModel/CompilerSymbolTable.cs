@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// The compiler symbols a build defines (name, value pairs), as children of the table.
     /// </summary>
-    public class CompilerSymbolTable : Element
+    public class CompilerSymbolTable : Content
     {
         /// <summary>The element's name in files.</summary>
         public const string ElementName = "CompilerSymbolTable";
@@ -71,7 +71,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A compiler symbol: a name and its value.
     /// </summary>
-    public class CompilerSymbol : Element
+    public class CompilerSymbol : Content
     {
         /// <summary>The element's name in files.</summary>
         public const string ElementName = "CompilerSymbol";

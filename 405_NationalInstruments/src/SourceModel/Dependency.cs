@@ -210,6 +210,10 @@ namespace NationalInstruments.SourceModel
         private void NotifyObserver(Envoy target, ExportsChangedData data)
         {
             var linker = (Source?.ParentScope)?.Linker;
+            if (data.CurrentName == null && target != null)
+            {
+                data.CurrentName = target.MakeRelativeDependencyName();
+            }
             foreach (var observer in new[] { Observer }.Concat(_registeredObservers).Where(o => o != null).ToList())
             {
                 var task = linker != null ? linker.NotifyExportsChanged(observer, target, data) : observer.OnExportsChangedAsync(target, data);

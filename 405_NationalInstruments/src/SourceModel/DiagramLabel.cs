@@ -16,6 +16,29 @@ namespace NationalInstruments.SourceModel
 
         private bool _visible = true;
         private LabelPosition _position;
+        private ViewAlignment _viewAlignment;
+
+        /// <summary>
+        /// Gets or sets how the label's text is aligned (a node's new label takes the node's
+        /// <see cref="Node.DefaultLabelAlignment"/>).
+        /// </summary>
+        public ViewAlignment ViewAlignment
+        {
+            get
+            {
+                return _viewAlignment;
+            }
+
+            set
+            {
+                if (_viewAlignment != value)
+                {
+                    var oldValue = _viewAlignment;
+                    _viewAlignment = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(ViewAlignment), oldValue, value, (v, _) => _viewAlignment = v);
+                }
+            }
+        }
 
         /// <summary>Gets or sets where the label stands beside the element it names (<see cref="LabelHelpers.SetLabelPosition"/>).</summary>
         public LabelPosition Position

@@ -127,5 +127,41 @@ namespace NationalInstruments.SourceModel
         {
             recruiter.EnlistTransactionItem(new DictionaryTransactionItem<TKey, TValue>(owner, getDictionary, changeType, oldValue, newValue, key, hints));
         }
+
+        /// <summary>
+        /// Enlists the change of one entry of a dictionary an element shows as a property: as
+        /// <see cref="EnlistDictionaryItem{TKey, TValue}"/>, and the element tells of a change of the property whenever the
+        /// entry changes (when the change is made, undone or redone).
+        /// </summary>
+        /// <typeparam name="TOwner">The type of the element.</typeparam>
+        /// <typeparam name="TKey">The type of the keys.</typeparam>
+        /// <typeparam name="TValue">The type of the values.</typeparam>
+        /// <param name="recruiter">The recruiter.</param>
+        /// <param name="owner">The element that holds the dictionary.</param>
+        /// <param name="propertyName">The name of the property the dictionary is shown as.</param>
+        /// <param name="getDictionary">Gets the dictionary the element holds.</param>
+        /// <param name="changeType">The kind of change.</param>
+        /// <param name="oldValue">The entry's value before.</param>
+        /// <param name="newValue">The entry's value after.</param>
+        /// <param name="key">The entry's key.</param>
+        /// <param name="hints">The hints of the change.</param>
+        public static void EnlistObservableDictionaryItem<TOwner, TKey, TValue>(this ITransactionRecruiter recruiter, TOwner owner, string propertyName, Func<TOwner, IDictionary<TKey, TValue>> getDictionary, DictionaryChangeType changeType, TValue oldValue, TValue newValue, TKey key, TransactionHints hints = TransactionHints.Semantic)
+            where TOwner : Element
+        {
+            recruiter.EnlistTransactionItem(new ObservableDictionaryTransactionItem<TKey, TValue>(owner, propertyName, element => getDictionary((TOwner)element), changeType, oldValue, newValue, key, hints));
+        }
+
+        private sealed class ObservableDictionaryTransactionItem<TKey, TValue> : DictionaryTransactionItem<TKey, TValue>
+        {
+            private readonly string _propertyName;
+
+            public ObservableDictionaryTransactionItem(Element owner, string propertyName, Func<Element, IDictionary<TKey, TValue>> getDictionary, DictionaryChangeType changeType, TValue oldValue, TValue newValue, TKey key, TransactionHints hints)
+                : base(owner, getDictionary, changeType, oldValue, newValue, key, hints)
+            {
+                _propertyName = propertyName;
+            }
+
+            public override string PropertyName => _propertyName;
+        }
     }
 }

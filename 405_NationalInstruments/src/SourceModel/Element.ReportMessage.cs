@@ -19,5 +19,10 @@ namespace NationalInstruments.SourceModel
         {
             MessageScope?.AllMessages.Add(this, message);
         }
+
+        /// <summary>Places a message about the whole element on it, in its message scope (351's type reflection reports
+        /// its errors so).</summary>
+        /// <param name="message">The message.</param>
+        public void ReportMessage(Message message) => ReportMessage(message, null);
     }
 }

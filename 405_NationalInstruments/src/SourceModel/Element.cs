@@ -906,6 +906,20 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Exposes an attached property whose changes are only told (not recorded as values), with no further attributes
+        /// (259's disabled package references of a project).
+        /// </summary>
+        /// <param name="name">The name of the property.</param>
+        /// <param name="serializer">The serializer of its value.</param>
+        /// <param name="defaultValue">Its default value.</param>
+        /// <param name="valueType">The type of its value.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeNotificationOnlyEnlistedAttachedProperty(XName name, IElementPropertySerializer serializer, object defaultValue, Type valueType)
+        {
+            return ExposeNotificationOnlyEnlistedAttachedProperty(name, serializer, defaultValue, valueType, PropertySymbolAttributes.None);
+        }
+
+        /// <summary>
         /// Exposes a property that any element may carry (an attached property), stored on the element it is set on;
         /// its changes are not recorded in a transaction.
         /// </summary>

@@ -32,6 +32,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the old name of the target, for a rename.</summary>
         public QualifiedName OldName { get; }
 
+        /// <summary>
+        /// Gets the name the changed target has now, as its dependencies name it (relative to its envoy manager); set when
+        /// the dependency tells its observers (null before).
+        /// </summary>
+        public QualifiedName CurrentName { get; internal set; }
+
         /// <summary>Gets whether properties of the exports changed.</summary>
         public bool IsForPropertyChange => Reason == ExportsChangeReason.PropertyChange;
 

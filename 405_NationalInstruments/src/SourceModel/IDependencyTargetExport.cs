@@ -32,4 +32,20 @@ namespace NationalInstruments.SourceModel
         /// <param name="observer">The observer.</param>
         void RemoveObserver(IDependencyTargetExportChanged observer);
     }
+
+    /// <summary>
+    /// The envoy of a dependency target export. Written new: 259/390's component dependencies ask an export for it.
+    /// </summary>
+    public static class DependencyTargetExportExtensions
+    {
+        extension(IDependencyTargetExport export)
+        {
+            /// <summary>
+            /// Gets the envoy that exports it: that of an envoy service, else a method call target's qualified target; null
+            /// for an export of neither kind.
+            /// </summary>
+            public NationalInstruments.SourceModel.Envoys.Envoy AssociatedEnvoy =>
+                (export as NationalInstruments.SourceModel.Envoys.EnvoyService)?.AssociatedEnvoy ?? (export as IMethodCallTarget)?.QualifiedTarget;
+        }
+    }
 }

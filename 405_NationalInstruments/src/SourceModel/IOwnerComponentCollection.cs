@@ -27,5 +27,12 @@ namespace NationalInstruments.SourceModel
         /// <paramref name="index"/>, or -1 when it is not of that type.
         /// </summary>
         int GetTypedIndex<T>(int index) where T : class;
+
+        /// <summary>
+        /// Moves a component to another index among the components (one move, undone as one).
+        /// </summary>
+        /// <param name="newIndex">The index the component has afterwards.</param>
+        /// <param name="item">The component.</param>
+        void Move(int newIndex, Element item);
     }
 }

@@ -9,5 +9,13 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>Gets the envoy whose settings are held.</summary>
         Envoy AssociatedEnvoy { get; }
+
+        /// <summary>Gets the settings held (259/390 read an envoy's build outputs among them).</summary>
+        System.Collections.Generic.IEnumerable<IUserSetting> Settings { get; }
+
+        /// <summary>Removes a setting.</summary>
+        /// <param name="setting">The setting.</param>
+        /// <returns>Whether it was held.</returns>
+        bool ClearUserSetting(IUserSetting setting);
     }
 }

@@ -28,4 +28,38 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether the element is shown.</summary>
         bool Visible { get; }
     }
+
+    /// <summary>
+    /// The smallest size of a view element. Written new: 341's view rule asks any view element for it; the kinds of view
+    /// element that have one each give theirs (an interface member would break the view elements of the parts outside
+    /// the build).
+    /// </summary>
+    public static class ViewElementMinimumSizeExtensions
+    {
+        extension(IViewElement viewElement)
+        {
+            /// <summary>Gets the smallest size the element may take (empty for an element of no such kind).</summary>
+            public SMSize MinimumSize
+            {
+                get
+                {
+                    switch (viewElement)
+                    {
+                        case Node node:
+                            return node.MinimumSize;
+                        case VisualModel visualModel:
+                            return visualModel.MinimumSize;
+                        case BorderNode borderNode:
+                            return borderNode.MinimumSize;
+                        case NestedDiagram nestedDiagram:
+                            return nestedDiagram.MinimumSize;
+                        case DiagramText text:
+                            return text.MinimumSize;
+                        default:
+                            return SMSize.Empty;
+                    }
+                }
+            }
+        }
+    }
 }

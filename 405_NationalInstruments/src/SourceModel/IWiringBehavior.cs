@@ -8,6 +8,9 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public interface IWiringBehavior
     {
+        /// <summary>Gets or sets whether wires are laid by the behavior's router (else they run plainly between their ends).</summary>
+        bool AutoRoutingEnabled { get; set; }
+
         /// <summary>
         /// Wires a terminal of an element of a diagram to another: the source terminal's wire gets a new branch when it
         /// has one, else a new wire is made.

@@ -26,5 +26,11 @@ namespace NationalInstruments.SourceModel
         TransferSelection = 1 << 3,
         // An element created from a palette selection (dropped or placed from the palette).
         SelectFromPalette = 1 << 4,
+
+        /// <summary>A wire is drawn (341's cable wiring tool begins its transaction with it; its parts view checks it).</summary>
+        Wiring = 1 << 5,
+
+        /// <summary>Elements are pasted (341's rules and usage log tell a paste by it).</summary>
+        Paste = 1 << 6,
     }
 }

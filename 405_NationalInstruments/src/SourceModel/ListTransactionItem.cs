@@ -9,7 +9,7 @@ namespace NationalInstruments.SourceModel
     /// on the element when they run) back and forth.
     /// </summary>
     /// <typeparam name="T">The type of the list's items.</typeparam>
-    public sealed class ListTransactionItem<T> : TransactionItem
+    public sealed class ListTransactionItem<T> : ValueListTransaction
     {
         private readonly string _propertyName;
         private readonly Func<Element, IList<T>> _getList;
@@ -47,6 +47,21 @@ namespace NationalInstruments.SourceModel
 
         /// <inheritdoc />
         public override string PropertyName => _propertyName;
+
+        /// <inheritdoc />
+        public override ListChangeType ChangeType => _change;
+
+        /// <inheritdoc />
+        public override int Index => _index;
+
+        /// <inheritdoc />
+        public override object OldValue => _oldItem;
+
+        /// <inheritdoc />
+        public override object NewValue => _newItem;
+
+        /// <inheritdoc />
+        public override IEnumerable<object> CollectionCache => _clearedItems?.Cast<object>() ?? Enumerable.Empty<object>();
 
         /// <inheritdoc />
         protected internal override void Rollback(TransactionItemCallbackReason reason)

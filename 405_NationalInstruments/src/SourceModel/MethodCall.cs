@@ -23,10 +23,10 @@ namespace NationalInstruments.SourceModel
             nameof(Signature), methodCall => methodCall.Signature, (methodCall, value) => methodCall.Signature = (ValriTor)value, null, ValriTor.Unset,
             PropertySymbolAttributes.DoNotPersist);
 
-        /// <summary>The name of the called method's declaration, as a property.</summary>
+        /// <summary>The called method's declaration, as a property (not written: the call's kind makes it).</summary>
         public static readonly PropertySymbol MethodDeclarationProperty = ExposeStaticProperty<MethodCall>(
-            nameof(MethodDeclaration), methodCall => methodCall.MethodDeclaration, (methodCall, value) => methodCall.MethodDeclaration = (string)value,
-            Persistence.PropertySerializers.StringSerializer, string.Empty);
+            nameof(MethodDeclaration), methodCall => methodCall.MethodDeclaration, (methodCall, value) => methodCall.MethodDeclaration = (IMethodDeclaration)value,
+            null, null, PropertySymbolAttributes.DoNotPersist);
 
         /// <summary>
         /// The hint kept when the call's target could not be resolved, as a property (its value is the compiler's hint object,
@@ -44,7 +44,7 @@ namespace NationalInstruments.SourceModel
         private OwnerComponentCollection _components;
         private QualifiedName _target = QualifiedName.Empty;
         private ValriTor _signature = ValriTor.Unset;
-        private string _methodDeclaration = string.Empty;
+        private IMethodDeclaration _methodDeclaration;
         private object _resolveFailedHint;
 
         /// <inheritdoc />
@@ -121,8 +121,8 @@ namespace NationalInstruments.SourceModel
             }
         }
 
-        /// <summary>Gets or sets the name of the called method's declaration.</summary>
-        public string MethodDeclaration
+        /// <summary>Gets or sets the called method's declaration, or null (a call's kind that declares its method overrides it).</summary>
+        public virtual IMethodDeclaration MethodDeclaration
         {
             get
             {
@@ -131,8 +131,7 @@ namespace NationalInstruments.SourceModel
 
             set
             {
-                value = value ?? string.Empty;
-                if (_methodDeclaration != value)
+                if (!Equals(_methodDeclaration, value))
                 {
                     var oldValue = _methodDeclaration;
                     _methodDeclaration = value;

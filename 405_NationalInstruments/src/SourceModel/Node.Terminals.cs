@@ -100,6 +100,12 @@ namespace NationalInstruments.SourceModel
         public virtual ViewAlignment ViewAlignment => ViewAlignment.Unspecified;
 
         /// <summary>
+        /// Gets how the text of a label made for the node is aligned (<see cref="CreateLabel"/>): unspecified by default;
+        /// a node whose label reads better otherwise (351/381's event filter node) says so.
+        /// </summary>
+        public virtual ViewAlignment DefaultLabelAlignment => ViewAlignment.Unspecified;
+
+        /// <summary>
         /// Gets whether deleting the node with rewiring may also delete what only it fed: not by default.
         /// </summary>
         public virtual bool SupportsDeleteRewireCascadeDelete => false;

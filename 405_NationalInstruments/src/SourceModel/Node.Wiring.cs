@@ -114,7 +114,7 @@ namespace NationalInstruments.SourceModel
             var label = Label;
             if (label == null)
             {
-                label = new DiagramLabel();
+                label = new DiagramLabel { ViewAlignment = DefaultLabelAlignment };
                 AddComponent(label);
             }
             return label;

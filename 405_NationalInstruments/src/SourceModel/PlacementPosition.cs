@@ -10,6 +10,10 @@ namespace NationalInstruments.SourceModel
         TopLeft,
 
         /// <summary>The element is a cluster: its labels stay where its arrangement puts them.</summary>
-        Cluster
+        Cluster,
+
+        /// <summary>The element keeps its position (309's items of a type definition whose size the definition fixes,
+        /// when they have no view model to ask).</summary>
+        PreservePosition
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
+using NationalInstruments.Restricted.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.SourceModel
@@ -65,8 +66,25 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        private bool _automaticallyResolveUp = true;
+
         /// <inheritdoc />
-        public bool AutomaticallyResolveUp { get; set; } = true;
+        /// <remarks>A name scoping envoy keeps (and saves) the setting itself.</remarks>
+        public bool AutomaticallyResolveUp
+        {
+            get { return (AssociatedEnvoy as NameScopingEnvoy)?.AutomaticallyResolveUp ?? _automaticallyResolveUp; }
+            set
+            {
+                if (AssociatedEnvoy is NameScopingEnvoy nameScope)
+                {
+                    nameScope.AutomaticallyResolveUp = value;
+                }
+                else
+                {
+                    _automaticallyResolveUp = value;
+                }
+            }
+        }
 
         /// <inheritdoc />
         public Linker Linker => ParentScope?.Linker;

@@ -99,6 +99,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the full name a scope is shown by: its envoy's absolute name as users read it (null without an envoy).
+        /// </summary>
+        /// <param name="scope">The scope.</param>
+        /// <returns>Its full display name.</returns>
+        public static string GetFullScopeDisplayName(this IQualifiedScopeService scope)
+        {
+            return scope?.Envoy?.MakeAbsoluteQualifiedName().ToUserVisibleString();
+        }
+
+        /// <summary>
         /// Gets the target scope service of an envoy itself, or null.
         /// </summary>
         /// <param name="envoy">The envoy.</param>
@@ -314,6 +324,29 @@ namespace NationalInstruments.SourceModel
         public static bool IsNullTargetOrUnderNullTarget(this Envoy envoy)
         {
             return envoy.GetSelfAndAncestors().OfType<Envoy>().Select(GetTargetScopeService).Any(scope => scope != null && scope.IsNullTarget());
+        }
+
+        /// <summary>
+        /// Gets whether a target scope is that of an item referencing a build specification
+        /// (<see cref="BindingKeywords.BuildSpecificationReference"/>).
+        /// </summary>
+        /// <param name="scope">The scope.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsBuildSpecificationReferenceScope(this ITargetScopeService scope)
+        {
+            return scope?.Envoy != null && scope.Envoy.FullBindingKeywords.Any(keyword => keyword.ToString() == BindingKeywords.BuildSpecificationReference);
+        }
+
+        /// <summary>
+        /// Gets the build specification reference scope an envoy stands in: its nearest owning target scope, past the
+        /// scopes of names (namespaces) between them, when that is a build specification reference; else null.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The scope, or null.</returns>
+        public static ITargetScopeService GetOwningBuildSpecificationReferenceScope(this Envoy envoy)
+        {
+            var owningScope = envoy?.GetAncestorScopes().FirstOrDefault(scope => !scope.Envoy.IsNameTrackingNameScope());
+            return owningScope != null && owningScope.IsBuildSpecificationReferenceScope() ? owningScope : null;
         }
     }
 }

@@ -20,6 +20,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name the selection tools use for <see cref="Completed"/>.</summary>
         CompletedTransactionCommitted = Completed,
 
+        /// <summary>The name 341's root diagram view model uses for <see cref="Completed"/>.</summary>
+        Committed = Completed,
+
         /// <summary>The name the selection tools use for <see cref="Canceled"/>: the changes of a transaction were
         /// reverted.</summary>
         CompletedTransactionReverted = Canceled,

@@ -9,6 +9,12 @@ namespace NationalInstruments.SourceModel
         None,
 
         /// <summary>A transaction inside another.</summary>
-        Nested
+        Nested,
+
+        /// <summary>A whole (top-level) transaction: 259/390's names for <see cref="None"/>.</summary>
+        Transaction = None,
+
+        /// <summary>A top-level transaction (<see cref="None"/>).</summary>
+        TopLevel = None
     }
 }

@@ -31,6 +31,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the diagram that holds the wire.</summary>
         public Diagram OwningDiagram => GetFirstAncestorOfType<Diagram>();
 
+        /// <summary>Gets the diagram that holds the wire (<see cref="OwningDiagram"/>; 341's cable wires ask by this name).</summary>
+        public Diagram Diagram => OwningDiagram;
+
         /// <summary>
         /// Gets the data type of the wire: the type of the output terminal that drives it, else the first type among
         /// the terminals it is wired to; <see cref="ValriTor.Unset"/> when none is typed.

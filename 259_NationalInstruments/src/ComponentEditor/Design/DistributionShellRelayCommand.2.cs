@@ -69,7 +69,7 @@ namespace NationalInstruments.ComponentEditor.Design
             // Only a locked document disables the command; when the service is missing or the
             // parameter is not an ICommandParameter, the base result stands. The base is evaluated
             // first in every case.
-            if (DisableIfDocumentLocked && (parameter is ICommandParameter commandParameter && commandParameter.QueryService<IDistributionLockedDocumentCommandParameter>()?.FirstOrDefault()?.IsLocked() == true))
+            if (DisableIfDocumentLocked && (parameter is ICommandParameter commandParameter && commandParameter.QueryService<IDistributionLockedDocumentCommandParameter>().FirstOrDefault()?.IsLocked() == true))
             {
                 return false;
             }
@@ -108,7 +108,7 @@ namespace NationalInstruments.ComponentEditor.Design
             bool baseCanExecute = base.CanExecute(parameter, selection, host, site);
 
             // The same lock rule applies here, with a null parameter treated as unlocked.
-            if (DisableIfDocumentLocked && parameter?.QueryService<IDistributionLockedDocumentCommandParameter>()?.FirstOrDefault()?.IsLocked() == true)
+            if (DisableIfDocumentLocked && parameter?.QueryService<IDistributionLockedDocumentCommandParameter>().FirstOrDefault()?.IsLocked() == true)
             {
                 return false;
             }

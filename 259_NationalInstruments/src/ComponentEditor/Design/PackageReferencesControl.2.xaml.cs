@@ -97,7 +97,7 @@ namespace NationalInstruments.ComponentEditor.Design
         public PackageReferencesViewModel ViewModel
         {
             get { return DataContext as PackageReferencesViewModel; }
-            set { NationalInstruments.Core.DataContext.SetDataContext(this, value); }
+            set { NationalInstruments.Core.DataContext.SetDataContext((FrameworkElement)this, value); }
         }
 
         private void AddPackageReferenceButton_OnClick(object sender, RoutedEventArgs e)

@@ -179,7 +179,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 ProgressToken.MarkCanceled();
                 return;
             }
-            ProgressToken.MarkTaskFinished(new ProgressTaskId(taskDescription, qualifiedNameForTaskItem));
+            ProgressToken.MarkTaskFinished(new ProgressTaskId(taskDescription, NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateCompilableDefinitionName(qualifiedNameForTaskItem)));
         }
 
         /// <summary>

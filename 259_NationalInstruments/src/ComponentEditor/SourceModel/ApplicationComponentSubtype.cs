@@ -52,7 +52,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         {
             // Only providers at the Invalid level are searched, and the first one that defines
             // TARGET_TYPE decides the result.
-            var providers = componentEnvoy.QueryInheritedService<ISymbolTableProvider>().Where(p => p.Level == SymbolTableProviderLevel.Invalid);
+            var providers = componentEnvoy.QueryInheritedService<ISymbolTableProvider>().Where(p => p.Level == SymbolTableProviderLevel.Target);
             foreach (var provider in providers)
             {
                 if (provider.SymbolTableForAssociatedEnvoy.ContainsSymbol("TARGET_TYPE"))

@@ -30,9 +30,9 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// </summary>
         private static ComponentDefinition CreateDefaultComponent(Project project)
         {
-            return ComponentDefinition.CreateEmbeddedComponentDefinition(
-                project.GetOrCreateNullTarget().Envoy,
-                DefaultComponentName);
+            // the component is named DefaultComponentName
+            return ComponentDefinition.CreateEmbeddedDefaultComponentDefinition(
+                project.GetOrCreateNullTarget().Envoy);
         }
 
         /// <summary>

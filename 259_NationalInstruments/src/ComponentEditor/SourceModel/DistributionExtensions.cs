@@ -47,22 +47,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             return false;
         }
         #endregion
-        #region Early Access
 
-        /// <summary>
-        /// Boolean indicating if the Distribution Early Access license is activated.
-        /// </summary>
-        /// <param name="host">The host to perform the check on.</param>
-        /// <returns>
-        /// Returns true of the early access flag is true, or a license is activated.
-        /// </returns>
-        public static bool IsDistributionEarlyAccessActivated(this ICompositionHost host)
-        {
-            // Either an activated license or an early-access readiness setting enables the
-            // feature.
-            return host.IsEarlyAccessLicenseActivated() || CodeReadinessSupport.AllowReadiness(CodeReadiness.EarlyAccess);
-        }
-        #endregion
 
         /// <summary>
         /// Checks whether the distribution document type is registered with the file type manager.

@@ -39,7 +39,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Property symbol corresponding to <see cref="OutputTypeIdentifier" />.
         /// </summary>
         public static readonly PropertySymbol OutputTypePropertySymbol =
-            ExposeStaticProperty(
+            ExposeStaticProperty<DistributionOutput>(
                 "OutputTypeIdentifier",
                 obj => obj.OutputTypeIdentifier,
                 (obj, value) => obj.OutputTypeIdentifier = (string)value,
@@ -72,7 +72,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Property symbol corresponding to <see cref="CachedDisplayName" />.
         /// </summary>
         public static readonly PropertySymbol CachedDisplayNamePropertySymbol =
-            ExposeStaticProperty(
+            ExposeStaticProperty<DistributionOutput>(
                 "CachedDisplayName",
                 obj => obj.CachedDisplayName,
                 (obj, value) => obj.CachedDisplayName = (string) value,
@@ -364,12 +364,13 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                 foreach (var provider in host.GetExports<object, ExposeExportedPropertySymbolMetadata>(ExposeExportedPropertySymbolsHelpers.ExportContract)
                     .Where(x => x.Metadata.BindingKeywords.IsSupersetOf(distributionOutputTypeIdentifier.ToEnumerable())))
                 {
-                    // Only public static PropertySymbol fields flagged IsCategoryUser for
-                    // DistributionOutput count. The HashSet drops names that several providers
-                    // expose.
+                    // Only public static PropertySymbol fields in the user's category for
+                    // DistributionOutput count (PropertySymbolAttributes has no bit left for an
+                    // IsCategoryUser flag: the user's category is the one not hidden from the user).
+                    // The HashSet drops names that several providers expose.
                     var propertySymbols = ReflectionHelpers
                         .GetStaticFields<PropertySymbol>(Type.GetType(provider.Metadata.AssemblyQualifiedTypeName), System.Reflection.BindingFlags.Public)
-                        .Where(p => p.GetAttributes(typeof(DistributionOutput)).HasFlag(PropertySymbolAttributes.IsCategoryUser));
+                        .Where(p => !p.GetAttributes(typeof(DistributionOutput)).HasFlag(PropertySymbolAttributes.CategoryHidden));
                     // Register all the supported static properties from the provider to add a mapping between property name and
                     // the attached static properties available.
                     availableAttachedProperties.AddRange(propertySymbols.Select(p => p.FullyQualifiedName));

@@ -5,6 +5,7 @@ using NationalInstruments.Core;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
+using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SoftFrontPanel.Launcher;

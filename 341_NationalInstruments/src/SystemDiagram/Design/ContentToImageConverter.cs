@@ -16,7 +16,7 @@ namespace NationalInstruments.SystemDiagram.Design
       public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
       {
          VectorSourceColorizer iconSource = null;
-         var content = (value as SystemDocumentSctTableRowViewModel)?.Content;
+         var content = (value as SystemDocumentSctRowViewModel)?.Content;
          var propertySymbolUsed = parameter as string;
          // The converter parameter names the column, "Detection" or "MatchState". Any other
          // parameter, a missing one, or a non-row value gives null.

@@ -12,7 +12,7 @@ namespace NationalInstruments.SystemDiagram.Design
       {
          // Any value other than a table row view model with content gives null, so no tooltip is
          // shown.
-         var content = (value as SystemDocumentSctTableRowViewModel)?.Content;
+         var content = (value as SystemDocumentSctRowViewModel)?.Content;
          if (content == null)
          {
             return null;

@@ -320,7 +320,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // The update is posted at send priority rather than run inline, so it runs once the
             // view switch has been processed.
             if (splitEditControl.ActiveEditControl is SystemDocumentSctEditControl tableEditControl)
-                tableEditControl.Host.BeginInvoke(AsyncTaskPriority.Send, tableEditControl.UpdateSelectionAdorner, nameof(UpdateTableViewSelectionAdorner));
+                tableEditControl.Host.BeginInvoke(AsyncTaskPriority.DispatcherSend, tableEditControl.UpdateSelectionAdorner, nameof(UpdateTableViewSelectionAdorner));
         }
 
         /// <summary>

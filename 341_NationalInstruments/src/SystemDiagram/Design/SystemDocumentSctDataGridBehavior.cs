@@ -18,59 +18,6 @@ using System.Windows;
 namespace NationalInstruments.SystemDiagram.Design
 {
     /// <summary>
-    /// Registers the search-and-replace configurers per kind. Configure runs the configurers it
-    /// gets for one content in reverse order, so one registered for a broad kind and one for a
-    /// narrower kind can both act on the same searchable.
-    /// </summary>
-    [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(SystemModelConstants.CommonNamespaceUri, SystemModelConstants.NamespaceUri, SystemModelConstants.CoreNamespaceUri)]
-    internal class SystemModelSearchableConfigurerBuilder : IProcessServiceBuilder
-    {
-        public void Build(IProcessServiceBuilderHelper helper)
-        {
-            helper.RegisterService<SystemModelSearchableConfigurer, HardwareKind>(new HardwareSearchableConfigurer());
-            helper.RegisterService<SystemModelSearchableConfigurer, SoftwareKind>(new Restricted.SystemDiagram.SourceModel.SoftwareSearchableConfigurer());
-            helper.RegisterService<SystemModelSearchableConfigurer, ClockKind>(new Restricted.SystemDiagram.SourceModel.ClockSearchableConfigurer());
-            helper.RegisterService<SystemModelSearchableConfigurer, ConnectorKind>(new Restricted.SystemDiagram.SourceModel.ConnectorSearchableConfigurer());
-            helper.RegisterService<SystemModelSearchableConfigurer, IOPortKind>(new Restricted.SystemDiagram.SourceModel.IoSearchableConfigurer());
-            helper.RegisterService<SystemModelSearchableConfigurer, Kind>(new Restricted.SystemDiagram.SourceModel.DefaultSearchableConfigurer());
-            helper.RegisterService<SystemModelSearchableConfigurer, Kind>(new SearchableDisplayConfigurer());
-        }
-    }
-
-    internal class HardwareSearchableConfigurer : SystemModelSearchableConfigurer
-    {
-        protected override void ConfigureCore(ISearchable searchable, ISystemModelContent content)
-        {
-            // Replace works on the alias name and renames through the refactor setter rather than
-            // assigning the name. When the content is not rooted, replace silently does nothing.
-            searchable.ReplaceFunction = replaceInfo =>
-            {
-                if (content.IsRooted())
-                {
-                    string newName = SearchableHelper.ReplaceTextInField(content.AliasName, replaceInfo.OldText, replaceInfo.NewText);
-                    var refactorSetter = new AliasNameRefactorSetter(content);
-
-                    refactorSetter.RefactorAndRenameOnUI(newName);
-                }
-            };
-        }
-    }
-
-    /// <summary>
-    /// Builds common parts of the SystemDesignerModel
-    /// </summary>
-    [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(SystemModelConstants.CommonNamespaceUri)]
-    internal class CommonSystemDiagramIconServiceBuilder : IProcessServiceBuilder
-    {
-        public void Build(IProcessServiceBuilderHelper helper)
-        {
-            helper.RegisterService<ISystemHardwareGroupService, IOKind>(new SystemHardwareGroupService(SystemHardwareConstants.IoSystemHardwareGroup));
-        }
-    }
-
-    /// <summary>
     /// Turns on drag and drop for the tree column when the table supports it. It also batches row
     /// style recalculation into the periodic update instead of doing it on every rows change.
     /// </summary>

@@ -127,6 +127,43 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <summary>Gets the facade over the system model the document shows.</summary>
         public IFacade SystemModelFacade => _facade.Value;
 
+        /// <summary>
+        /// Sets a value on a content in one transaction and deploys the change to the content's hardware (the update
+        /// deployers of the live system and the system design documents). When the deployment fails,
+        /// <paramref name="onFirstTransactionFailure"/> is handed the transaction that set the value, to undo it.
+        /// </summary>
+        protected async System.Threading.Tasks.Task<ResourceChangeDeploymentResult> SetValueOnContentAndDeployAsync<T>(
+            ISystemModelContent content, DynamicPropertySymbol<T> symbol, T value, Action<ICompletedTransaction> onFirstTransactionFailure)
+        {
+            var oldValue = content.GetValueOrProvidedSymbolDefault(symbol);
+            ICompletedTransaction transaction;
+            using (var activeTransaction = SystemModelFacade.TransactionManager.BeginTransaction("Set " + symbol.Name, TransactionPurpose.User))
+            {
+                SystemModelFacade.SetValue(content, symbol, value);
+                transaction = activeTransaction.Commit();
+            }
+
+            var discoveryContent = content.GetMatchingDiscoveryContentOrSelf();
+            var changeDescriptor = ResourceChangeDescriptor.CreateBuilder()
+                .WithMode(ResourceChangeMode.Modify)
+                .WithContent(discoveryContent)
+                .WithSymbolValueChange(symbol, oldValue, value)
+                .Build();
+            ResourceChangeDeploymentResult result;
+            using (DeploymentOperationStatusTracker.Instance.BeginOperation(discoveryContent))
+            {
+                result = await Host.GetSharedExportedValue<IDeploymentManager>().DeployResourceChangesAsync(
+                    DiscoveryUtilities.GetPersistentSystemIdForContent(discoveryContent),
+                    changeDescriptor,
+                    ResourceDependencyMode.FailIfDependenciesExist);
+            }
+            if (result.Failed)
+            {
+                onFirstTransactionFailure?.Invoke(transaction);
+            }
+            return result;
+        }
+
         /// <summary>Gets the controller matching the document's hardware with the discovered hardware, once attached.</summary>
         internal IHardwareMatchmakerController HardwareMatchmakerController => _hardwareMatchmakerController;
 

@@ -1123,7 +1123,7 @@ namespace NationalInstruments.Controls.Design
 				model => model.Directionality);
 			// The mechanical action menu is enabled only when the selected controls are
 			// controllers.
-			return action == Directionality.Controller;
+			return action == Directionality.Control;
 		}
 
 		static bool CanChangeMechanicalAction(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host,

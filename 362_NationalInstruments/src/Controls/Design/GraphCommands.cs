@@ -359,7 +359,7 @@ public class GraphCommands
         // preferred and timestamps are not used.
         bool preferIndexData = ((CheckableCommandParameter)parameter).IsChecked != true;
         // TransactOnElements wraps the change to all selected graphs in one transaction.
-        ITransactionManagerExtensions.TransactOnElements(selectedModels.Cast<Element>(), LocalizationHelpers.NotLocalized("Toggle UseTimeStamp"), delegate (Element model)
+        TransactionManagerExtensions.TransactOnElements(selectedModels.Cast<Element>(), LocalizationHelpers.NotLocalized("Toggle UseTimeStamp"), delegate (Element model)
         {
             ((IGraphModelWithPreferIndexData)(object)model).PreferIndexData = preferIndexData;
         });
@@ -402,7 +402,7 @@ public class GraphCommands
         string partName = typeof(TModel).Name.Replace(LocalizationHelpers.NotLocalized("Model"), string.Empty);
         // An indeterminate box counts as hidden.
         bool partVisible = ((CheckableCommandParameter)parameter).IsChecked == true;
-        ITransactionManagerExtensions.TransactOnElements(partModels, LocalizationHelpers.NotLocalized("Show/Hide ") + partName, delegate (GraphFollowerModel model)
+        TransactionManagerExtensions.TransactOnElements(partModels, LocalizationHelpers.NotLocalized("Show/Hide ") + partName, delegate (GraphFollowerModel model)
         {
             model.Visible = partVisible;
         });
@@ -425,7 +425,7 @@ public class GraphCommands
         string partName = typeof(TModel).Name.Replace(LocalizationHelpers.NotLocalized("Model"), string.Empty);
         // An indeterminate parameter locks the parts.
         bool partLocked = ((CheckableCommandParameter)parameter).IsChecked ?? true;
-        ITransactionManagerExtensions.TransactOnElements(partModels, LocalizationHelpers.NotLocalized("Lock/Unlock ") + partName, delegate (GraphFollowerModel model)
+        TransactionManagerExtensions.TransactOnElements(partModels, LocalizationHelpers.NotLocalized("Lock/Unlock ") + partName, delegate (GraphFollowerModel model)
         {
             model.Locked = partLocked;
         });

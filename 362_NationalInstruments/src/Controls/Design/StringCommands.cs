@@ -539,7 +539,7 @@ namespace NationalInstruments.Controls.Design
             // Path selectors whose direction is Up (indicators) cannot use the dialog-type menu.
             // This casts every selected model to PathSelectorModel, so anything else in the
             // selection throws rather than being skipped. An empty selection returns true.
-            bool allowedModelBrowseOptions = selection.All(x => ((PathSelectorModel)x.Model).GetDirection() != Directionality.Up);
+            bool allowedModelBrowseOptions = selection.All(x => ((PathSelectorModel)x.Model).GetDirection() != Directionality.Indicator);
             return allowedModelBrowseOptions;
         }
 
@@ -647,7 +647,7 @@ namespace NationalInstruments.Controls.Design
                 valueParameter.Value = allTheSame ? firstValue : null;
                 // Disabled if any selected selector has direction Up, so one indicator in a mixed
                 // selection disables the command.
-                enabled = !models.Any(x => x.GetDirection() == Directionality.Up);
+                enabled = !models.Any(x => x.GetDirection() == Directionality.Indicator);
             }
 
             return enabled;
@@ -694,7 +694,7 @@ namespace NationalInstruments.Controls.Design
                 // that common value.
                 valueParameter.Value = allTheSame ? firstValue : null;
                 // Selectors with direction Up disable filter editing, as for the label.
-                enabled = !models.Any(x => x.GetDirection() == Directionality.Up);
+                enabled = !models.Any(x => x.GetDirection() == Directionality.Indicator);
             }
 
             return enabled;

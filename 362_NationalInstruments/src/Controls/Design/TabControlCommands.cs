@@ -199,7 +199,7 @@ namespace NationalInstruments.Controls.Design
             var tabPlacement = (Dock)parameter.Parameter;
             // Every selected tab control gets the same placement in one named transaction, so a
             // single undo restores them all.
-            NationalInstruments.SourceModel.ITransactionManagerExtensions.TransactOnElements(selection.GetSelectedModels<LVTabControlModel>(), "Change tab strip placement",
+            NationalInstruments.SourceModel.TransactionManagerExtensions.TransactOnElements(selection.GetSelectedModels<LVTabControlModel>(), "Change tab strip placement",
                              model => model.TabStripPlacement = tabPlacement);
         }
 

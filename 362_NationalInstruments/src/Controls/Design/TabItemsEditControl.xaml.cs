@@ -78,7 +78,7 @@ namespace NationalInstruments.Controls.Design
         {
             // Sets the current cell to the header column so BeginEdit opens that cell and not the
             // index column.
-            EditorGrid.CurrentCell = new DataGridCellInfo(item, HeaderColumn);
+            EditorGrid.CurrentCell = new System.Windows.Controls.DataGridCellInfo(item, HeaderColumn);
             // Editing is deferred until the new row has been generated.
             ScheduledActivityManager.RunUIActivityAsync(AsyncTaskPriority.Normal, "Start edit in new cell.", () =>
             {
@@ -97,14 +97,14 @@ namespace NationalInstruments.Controls.Design
 
         internal void DragBehaviorOnStateChanged(object sender, DataGridDragEventArgs args)
         {
-            if (args.State == DataGridDragState.Stop)
+            if (args.State == DataGridDragState.DragEnded)
             {
                 _viewModel.EndDrag();
                 // Refresh regenerates rows so index numbers set in OnLoadingRow follow the new
                 // order.
                 EditorGrid.Items.Refresh();
             }
-            else if (args.State == DataGridDragState.Start)
+            else if (args.State == DataGridDragState.DragStarted)
             {
                 // Commits any open header edit before rows are moved, so the typed text is not
                 // lost.

@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls.Design
                 {
                     foreach (var dataGridModel in dataGridModels)
                     {
-                        var currentValue = dataGridModel.ImmediateValueOrDefault(TabularControlModel.AlternatingRowBackgroundsSymbol);
+                        var currentValue = dataGridModel.ImmediateValueOrDefault<bool>(TabularControlModel.AlternatingRowBackgroundsSymbol);
                         // Only tables whose immediate value differs are written, so tables that
                         // already match get no redundant property change.
                         if (checkedState.Value != currentValue)

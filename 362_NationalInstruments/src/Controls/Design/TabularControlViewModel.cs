@@ -126,7 +126,7 @@ namespace NationalInstruments.Controls.Design
                     {
                         // A null brush clears the local override and restores the theme color.
                         var background = ((SMBrush)value)?.AsBrush;
-                        ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes((UIElement)tabularControl, "brush02", background);
+                        Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes((UIElement)tabularControl, "brush02", background);
                         tabularControl.ClearVirtualizationCache();
                         break;
                     }
@@ -136,7 +136,7 @@ namespace NationalInstruments.Controls.Design
                         // Uses the value only when the model has it explicitly set; otherwise null
                         // falls back to the theme color.
                         var background = TabularControlModel.IsSet(TabularControlModel.HeaderForegroundSymbol) ? new SolidColorBrush((Color)(SMColor)value) : null;
-                        ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes((UIElement)tabularControl, "text_dynamic", background);
+                        Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes((UIElement)tabularControl, "text_dynamic", background);
                         // Cached cells keep old header colors unless the cache is cleared.
                         tabularControl.ClearVirtualizationCache();
                         break;
@@ -170,10 +170,10 @@ namespace NationalInstruments.Controls.Design
                         if (table != null)
                         {
                             var treeItemTransaction = (PropertyTransactionItem)transactionItem;
-                            // For an undone or cascading transaction the old value is the current
+                            // For an undone or canceled transaction the old value is the current
                             // state, otherwise the new one; the header is editable only when that
                             // state is false.
-                            var isTreeReadOnlyBeforeTransaction = (transactionItem.State == TransactionState.Undone || transactionItem.State == TransactionState.CompletedCascading) ? (bool)treeItemTransaction.OldValue : (bool)treeItemTransaction.NewValue;
+                            var isTreeReadOnlyBeforeTransaction = (transactionItem.State == TransactionState.Undone || transactionItem.State == TransactionState.Canceled) ? (bool)treeItemTransaction.OldValue : (bool)treeItemTransaction.NewValue;
                             table.IsHeaderEditable = !isTreeReadOnlyBeforeTransaction;
                             table.ClearVirtualizationCache();
                         }

@@ -576,7 +576,7 @@ namespace NationalInstruments.Controls.SourceModel
         {
             // The control is Output exactly when IsReadOnly is set. Setting any value other than
             // Output makes it read/write.
-            get { return IsReadOnly ? Directionality.Output : Directionality.RW; }
+            get { return IsReadOnly ? Directionality.Output : Directionality.Both; }
             set { IsReadOnly = Equals(value, Directionality.Output); }
         }
         #endregion

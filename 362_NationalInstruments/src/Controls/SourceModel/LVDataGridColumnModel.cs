@@ -182,7 +182,7 @@ namespace NationalInstruments.Controls.SourceModel
                 IDirectionalControl directionalControl = ColumnElement as IDirectionalControl;
                 if (directionalControl != null)
                 {
-                    directionalControl.Directionality = value ? Directionality.DataSource : Directionality.DataSink;
+                    directionalControl.Directionality = value ? Directionality.Source : Directionality.Sink;
                 }
                 SetOrReplaceImmediateValue(IsReadOnlySymbol, value);
             }
@@ -249,7 +249,7 @@ namespace NationalInstruments.Controls.SourceModel
                     var directionalControl = ColumnElement as IDirectionalControl;
                     if (directionalControl != null)
                     {
-                        directionalControl.Directionality = IsReadOnly ? Directionality.DataSource : Directionality.DataSink;
+                        directionalControl.Directionality = IsReadOnly ? Directionality.Source : Directionality.Sink;
                     }
 
                     // Registration happens last so the TypeChanged events raised by the adaptation

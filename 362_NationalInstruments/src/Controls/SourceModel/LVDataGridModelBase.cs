@@ -116,7 +116,7 @@ using System.Windows.Controls;
                     return (IViewElementHelper.GetParent(this) as IDirectionalControl)?.Directionality ?? default(Directionality);
                 }
                 Directionality directionality = DirectionalityHelper.GetDirectionalityFromDataItem(dataItem);
-                return ((directionality == default(Directionality)) ? Directionality.ToClient : directionality);
+                return ((directionality == default(Directionality)) ? Directionality.Indicator : directionality);
             }
             set
             {
@@ -126,7 +126,7 @@ using System.Windows.Controls;
                     // for controls.
                     this.Columns.ForEach<LVDataGridColumnModel>(x => x.IsReadOnly = value != Directionality.ToServer);
                     this.TransactionRecruiter.EnlistPropertyChanged(this, IDirectionalControlConstants.DirectionalityName);
-                    this.IsReadOnly = value == Directionality.ToClient;
+                    this.IsReadOnly = value == Directionality.Indicator;
                     if (value == Directionality.ToServer)
                     {
                         this.CanUserSortColumns = false;

@@ -487,10 +487,10 @@ namespace NationalInstruments.VI.Design
 
             // Either value may be missing. If there is no service, no executable, or no debuggable
             // for the executable, both stay null and no events are attached.
-            var executable = DataflowDocument.ExecutionService == null ? null : DataflowDocument.ExecutionService.GetExecutableFromClonePath(ClonePath);
+            var executable = DataflowDocument.FunctionExecutionService == null ? null : DataflowDocument.FunctionExecutionService.GetExecutableFromClonePath(ClonePath);
             if (executable != null)
             {
-                var debuggable = DataflowDocument.ExecutionService.GetDebuggableFromExecutable(executable);
+                var debuggable = DataflowDocument.FunctionExecutionService.GetDebuggableFromExecutable(executable);
                 if (debuggable != null)
                 {
                     // by setting the Executable before the debuggable, we only fire the ImageVariantChanged event once.

@@ -12,6 +12,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
 using Node = NationalInstruments.SourceModel.Node;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 
 namespace NationalInstruments.VI.Design
 {

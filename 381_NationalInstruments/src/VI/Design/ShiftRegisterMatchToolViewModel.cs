@@ -6,6 +6,10 @@ using NationalInstruments.Restricted.LabVIEW.VI.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Dfir;
+using LeftShiftRegister = NationalInstruments.VI.SourceModel.LeftShiftRegister;
+using RightShiftRegister = NationalInstruments.VI.SourceModel.RightShiftRegister;
+using Tunnel = NationalInstruments.SourceModel.Tunnel;
+using Loop = NationalInstruments.VI.SourceModel.Loop;
 
 namespace NationalInstruments.VI.Design
 { 

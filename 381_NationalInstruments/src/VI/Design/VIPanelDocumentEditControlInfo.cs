@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.Design
     /// Defines information used by the shell to initialize an instance of <see cref="DocumentEditControl"/>.
     /// Use this class for associating <see cref="VIPanelControl"/> to a document.
     /// </summary>
-    public class VIPanelDocumentEditControlInfo : PanelDocumentEditControlInfo<DocumentEditControlViewModel, VIPanelControl>
+    internal class VIPanelDocumentEditControlInfo : PanelDocumentEditControlInfo<VIPanelDocumentEditControlViewModel, VIPanelControl>
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="VIPanelDocumentEditControlInfo"/> class.
@@ -44,6 +44,15 @@ namespace NationalInstruments.VI.Design
         public VIPanelDocumentEditControlInfo(string uniqueId, Document document, Element rootElement, Func<Element> determineRootElement,
             string name, string paletteIdentifier, string largeImagePath, string mediumImagePath, string smallImagePath)
         : base(uniqueId, document, rootElement, determineRootElement, name, paletteIdentifier, largeImagePath, mediumImagePath, smallImagePath)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="VIPanelDocumentEditControlInfo"/> class with the path of its palette icon.
+        /// </summary>
+        public VIPanelDocumentEditControlInfo(string uniqueId, Document document, Element rootElement, Func<Element> determineRootElement,
+            string name, string paletteIdentifier, string largeImagePath, string mediumImagePath, string smallImagePath, string paletteIconPath)
+        : base(uniqueId, document, rootElement, determineRootElement, name, paletteIdentifier, largeImagePath, mediumImagePath, smallImagePath, paletteIconPath)
         {
         }
     }

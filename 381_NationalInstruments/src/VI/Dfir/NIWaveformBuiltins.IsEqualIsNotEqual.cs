@@ -10,6 +10,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using Direction = NationalInstruments.Dfir.Direction;
+using Tunnel = NationalInstruments.Dfir.Tunnel;
 
 namespace NationalInstruments.VI.Dfir
 {

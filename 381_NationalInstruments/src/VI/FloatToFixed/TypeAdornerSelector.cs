@@ -15,6 +15,7 @@ using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
 using Direction = NationalInstruments.SourceModel.Direction;
 using Node = NationalInstruments.SourceModel.Node;
 using Terminal = NationalInstruments.SourceModel.Terminal;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
 
 namespace NationalInstruments.VI.FloatToFixed
 {

@@ -52,7 +52,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <seealso cref="SourceElement.XmlElementName"/>
-        public override XName XmlElementName => XName.Get(ElementName, NIVIConstants.ViNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates the Element from the VI file.

@@ -240,7 +240,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             }
         }
 
-        private void HandleComponentNameChanged(object sender, ComponentNameChangedEventArgs componentEnvoyChangedEventArgs)
+        private void HandleComponentNameChanged(object sender, ComponentNamedChangeEventArgs componentEnvoyChangedEventArgs)
         {
             // Only asserts; the rename continues even off the UI thread.
             Log.Assert(
@@ -257,7 +257,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             AsyncHelpers.IgnoreAwait(HandleComponentNameChangedAsync((ComponentEditNotificationService)sender, componentEnvoyChangedEventArgs));
         }
 
-        private async Task HandleComponentNameChangedAsync(ComponentEditNotificationService notificationService, ComponentNameChangedEventArgs eventArgs)
+        private async Task HandleComponentNameChangedAsync(ComponentEditNotificationService notificationService, ComponentNamedChangeEventArgs eventArgs)
         {
             System.Collections.Generic.IEnumerable<NationalInstruments.SourceModel.Envoys.ILockedSourceFile> sourceFiles = null;
 

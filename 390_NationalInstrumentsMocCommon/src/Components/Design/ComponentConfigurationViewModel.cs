@@ -223,7 +223,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             {
                 // The returned view model is not kept; the call only makes sure the child exists
                 // in the view model tree.
-                FindOrCreateChildViewModel(properties);
+                FindOrCreateChildViewModel((Element)properties);
             }
         }
 

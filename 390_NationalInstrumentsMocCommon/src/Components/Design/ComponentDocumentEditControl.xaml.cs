@@ -463,7 +463,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
             // When the options carry an IMessage the referenced file is opened for editing instead
             // of selecting or highlighting in the table.
-            var messages = options.QueryService<IMessage>().FirstOrDefault();
+            var messages = options.QueryService<NationalInstruments.SourceModel.IMessage>().FirstOrDefault();
             if (messages != null)
             {
                 if (incomingEnvoy.IsReferencedFileEnvoy())

@@ -190,9 +190,9 @@ namespace NationalInstruments.MocCommon.Components.Design
             {
                 LabelTitle = LocalizedStrings.ComponentSctToolBar_ClearFilter,
                 UniqueId = BuildCommandUniqueId(ClearCommandId),
-                SmallImageSource = ResourceHelpers.LoadImage(
+                SmallImageSource = (ImageSource)ResourceHelpers.LoadImage(
                     typeof(ComponentDocument),
-                    "Resources/ClearAllFilterOptions_16x16.png") as ImageSource
+                    "Resources/ClearAllFilterOptions_16x16.png")
             };
 
             return new ShellCommandInstance(command, this);

@@ -88,7 +88,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
             Path = path;
 
-            ErrorMessages = new HashSet<IMessage>();
+            ErrorMessages = new HashSet<NationalInstruments.SourceModel.IMessage>();
 
             // Only rooted envoys are observed. UnregisterObservers assumes a rooted envoy with a
             // project.

@@ -195,7 +195,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         {
             return project.IsScratchProject
                 || transactionItem.ParentTransaction.HasTag(typeof(AllowLooseFilesOnTargetTag))
-                || PlatformFrameworkFeatureToggles.IsLooseFilesOnTargetRestrictionForTestsThatNeedToBeFixedDisabled
+                || NationalInstruments.FeatureToggles.PlatformFrameworkFeatureToggles.IsLooseFilesOnTargetRestrictionForTestsThatNeedToBeFixedDisabled
                 || project.FindDefaultCompiledTarget() == null;
         }
 

@@ -246,7 +246,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 			var steps = new List<DPathStep>();
 			var projectStep = new DPathStep
 			{
-				Axis = DPathStepAxis.CurrentClass,
+				Axis = DPathStepAxis.Self,
 				IsStrongType = true,
 				TypeName = project.GetType().PlatformGetTypeInfo().Name
 			};
@@ -254,7 +254,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
 			var nullTargetStep = new DPathStep
 			{
-				Axis = DPathStepAxis.FirstSubelement,
+				Axis = DPathStepAxis.Child,
 				IsStrongType = true,
 				TypeName = nullTarget.GetType().PlatformGetTypeInfo().Name,
 			};
@@ -274,7 +274,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
 			var envoyStep = new DPathStep
 			{
-				Axis = DPathStepAxis.FirstSubelement,
+				Axis = DPathStepAxis.Child,
 				IsStrongType = true,
 				TypeName = componentEnvoy.GetType().PlatformGetTypeInfo().Name
 			};
@@ -288,7 +288,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
 			var definitionStep = new DPathStep
 			{
-				Axis = DPathStepAxis.FirstSubelement,
+				Axis = DPathStepAxis.Child,
 				IsStrongType = true,
 				TypeName = initialDefinition.GetType().PlatformGetTypeInfo().Name
 			};

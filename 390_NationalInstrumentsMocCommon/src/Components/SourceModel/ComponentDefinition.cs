@@ -949,7 +949,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 				{
 					// A rooted component prefers the manager referenced by its envoy. An unrooted
 					// one, for example while parsing, takes the manager from its own file.
-					return ReferencingEnvoy.GetReferencedEnvoyManager() ?? GetEnvoyManager();
+					return ReferencingEnvoy.GetReferencedEnvoyManager() ?? this.GetEnvoyManager();
 				}
 				return File?.Definitions.OfType<EnvoyManager>().FirstOrDefault();
 			}
@@ -1075,13 +1075,13 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 				{
 					if (ReferencedFileServiceHelpers.IsReferencedFileEnvoy(merged))  //ReferenceFileEnvoy here is File envoy that resides within a Component Document
 					{
-						var fileType = Host.GetSharedExportedValue<IFileTypeManager>().GetFileTypeAndInfo(merged);
+						var fileType = Host.GetSharedExportedValue<IFileTypeManager>().GetFileTypeAndInfo(merged.ModelDefinitionType);
 						QualifiedName suggestedFileName = new QualifiedName(fileType.Metadata.DefaultFileName + fileType.Metadata.FileExtension);
 
 						var name = EnvoyExtensions.GenerateUniqueName(ReferencingEnvoy, suggestedFileName);
 						// The handle returned by AddNewFile is disposed immediately, because only
 						// the side effect of creating the file is needed.
-						this.AddNewFile(name, fileType.Metadata, fileType.Value).Dispose();
+						ComponentDefinitionExtensions.AddNewFile(this, name, fileType.Metadata, fileType.Value, ReferencingEnvoy).Dispose();
 					}
 					else  //Namespace Envoy
 					{
@@ -1316,9 +1316,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 			if (this != configuration.ComponentDefinition)
 				throw new InvalidOperationException("you can only clone a configuration from within the same component.");
 
-			var toReturn = (ComponentConfiguration)configuration.ComponentDefinition
-				.CopyAndPaste(Host, configuration)
-				.First();
+			var toReturn = (ComponentConfiguration)configuration.CloneElement(Host);
 			// The pasted copy keeps the source's name, so it must be made unique before it is
 			// added and gets its content reference.
 			toReturn.Name = ComponentDefinitionExtensions.UniquifyConfigurationName(this, toReturn.Name);
@@ -1336,7 +1334,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 			// model, the configuration is added without a content reference.
 			if (contentReferenceRoot == null)
 				return;
-			contentReferenceRoot.CreateContentReference(configuration, ComponentConfiguration.ContentReferenceModelDefinitionType, new QualifiedName(configuration.Name), NameUniqueness.Distinct, ContentReferenceStyle.Default);
+			contentReferenceRoot.CreateContentReferenceByName(configuration, configuration.Name, ComponentConfiguration.ContentReferenceModelDefinitionType, new QualifiedName(configuration.Name), NameUniqueness.Distinct, ContentReferenceStyle.NameBased, null);
 		}
 		#endregion
 

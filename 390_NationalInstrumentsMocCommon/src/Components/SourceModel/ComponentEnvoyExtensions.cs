@@ -1,5 +1,6 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -113,13 +113,13 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
       _mutations = new IXmlMutation[]
         {
           new PackageReferencesMutations(),
-          new UserDefinedBuildSpecificationNameMutation(VersionExtensions.Parse("4.0.0d32"), new DateTime(2016, 01, 04)),
+          new UserDefinedBuildSpecifictionNameMutation(VersionExtensions.Parse("4.0.0d32"), new DateTime(2016, 01, 04)),
           new ComponentModelDefinitionTypeMutation(),
           new MutatePackageReferencesUnderProject(),
           new MutatePackageReferenceStoragePaths(),
           new ComponentItemMissingBindingKeywordsMutation(),
           new MutateAnalysisReferences(),
-          new UserDefinedBuildSpecificationNameMutation(VersionExtensions.Parse("4.5.0d0"), new DateTime(2016, 02, 02)),
+          new UserDefinedBuildSpecifictionNameMutation(VersionExtensions.Parse("4.5.0d0"), new DateTime(2016, 02, 02)),
           new ComponentDefinitionAddIconMutation(MutationAttributes.BreaksBackward, VersionExtensions.Parse("4.6.0d3"), new DateTime(2016, 6, 6)),
           new ComponentEnvoyManagerFileTypeMutation(),
           new RemoveUntrackedPackageReferencesMutation(),

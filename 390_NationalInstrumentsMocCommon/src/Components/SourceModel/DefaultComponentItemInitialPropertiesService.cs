@@ -49,7 +49,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             if (envoy.OverridingModelDefinitionType ==
                 (BindingKeyword)"NationalInstruments.SourceModel.PaletteDocument" ||
                 // MMI Mode Palettes are not EXPORTED or Top Level
-                envoy.OverridingModelDefinitionType == ModesPaletteDocumentType.ModelDefinitionType)
+                envoy.OverridingModelDefinitionType == (BindingKeyword)ModesPaletteDocumentType.ModelDefinitionTypeString)
             {
                 return false;
             }

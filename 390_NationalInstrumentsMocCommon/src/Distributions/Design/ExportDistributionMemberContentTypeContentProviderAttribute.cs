@@ -80,8 +80,8 @@ namespace NationalInstruments.MocCommon.Distributions.Design
 				typeForResources,
 				displayNameResourceKey,
 				PublicResources.MissingStringResource,
-				throwIfMissingString: true,
-				matchThreadUICulture: false);
+				true,
+				false);
 		}
 
 	}

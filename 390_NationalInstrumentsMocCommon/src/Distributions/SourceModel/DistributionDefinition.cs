@@ -431,7 +431,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 // When created (not during parse), ensure one distribution output
                 if (!Components.OfType<DistributionOutput>().Any())
                 {
-                    var outputElementCreateInfo = new ElementCreateInfo(info.Host, this);
+                    var outputElementCreateInfo = new ElementCreateInfo(info.Host, false, this);
                     var typeInfo = ((IQueryService)info).QueryService<IDistributionOutputTypeInfo>().FirstOrDefault();
                     if (typeInfo != null)
                     {

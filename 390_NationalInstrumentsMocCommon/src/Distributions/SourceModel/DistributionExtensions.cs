@@ -19,7 +19,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 	/// <summary>
 	/// Provides static helper methods for working with distribution documents and <see cref="NationalInstruments.MocCommon.Distributions.SourceModel.DistributionDefinition"/>.
 	/// </summary>
-	public static class DistributionExtensions
+	public static partial class DistributionExtensions
 	{
 		/// <summary>
 		/// Gets the <see cref="NationalInstruments.MocCommon.Distributions.SourceModel.DistributionDefinition"/> associated with the envoy

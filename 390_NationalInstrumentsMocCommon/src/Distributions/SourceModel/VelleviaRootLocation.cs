@@ -67,6 +67,12 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
       /// </summary>
       [CodeReadiness(CodeReadiness.Untested)]
       [VelleviaPseudoPath("ni-paths-GWEB2021DIR64")]
-      GWebDirectory64
+      GWebDirectory64,
+      // The three locations the distribution code names that carry no pseudo path in the tree: the application's own
+      // directory (where application components are installed), the distribution's own directory (files beside the
+      // add-on) and the 32-bit application data directory. Their pseudo path is not known, so none is given.
+      Application,
+      SameDirectory,
+      ApplicationDataDirectory32
    }
 }

@@ -196,6 +196,13 @@ namespace NationalInstruments.Controls.Shell
                         // When the feature set expands the command, for example through a settings
                         // dialog, ExecuteCore is skipped.
                         host.GetSharedExportedValue<IApplicationFeatureSet>().ExecuteCommand(this, null, parameter, site, ref commandExpanded);
+                        // The active document takes its part after the feature set's.
+                        site.ActiveDocument?.ExecuteCommand(this, null, parameter, site, ref commandExpanded);
+                        // Then the active edit control's (a view runs a command itself, such as backspace as delete).
+                        if (!commandExpanded)
+                        {
+                            site.ActiveDocumentEditor?.ExecuteCommand(this, null, parameter, site, ref commandExpanded);
+                        }
 
                         //indicates that a settings dialog or similar has executed the command.
                         if (commandExpanded)

@@ -52,6 +52,45 @@ namespace NationalInstruments.Controls.Shell
         /// <inheritdoc />
         public string UniqueId { get; set; }
 
+        /// <summary>Sets the command's weight (its place among the commands of its menu or group).</summary>
+        /// <param name="weight">The weight.</param>
+        /// <returns>This command.</returns>
+        public ShellRoutedCommand WithWeight(double weight)
+        {
+            Weight = weight;
+            return this;
+        }
+
+        /// <summary>Puts the command in a menu of the application's menu bar (309's debugging commands: the run menu).</summary>
+        /// <param name="menuParent">The menu's command.</param>
+        /// <returns>This command.</returns>
+        public ShellRoutedCommand WithMenuPath(ICommandEx menuParent)
+        {
+            MenuParent = menuParent;
+            return this;
+        }
+
+        /// <summary>Gives the command its keyboard shortcut.</summary>
+        /// <param name="key">The name of the key (a <see cref="Key"/> member, e.g. "Down", "R").</param>
+        /// <param name="modifiers">The modifier keys.</param>
+        /// <returns>This command.</returns>
+        public ShellRoutedCommand WithAccelerator(string key, PlatformModifierKeys modifiers)
+        {
+            Shortcut = new ShellKeyGesture((Key)System.Enum.Parse(typeof(Key), key), modifiers);
+            return this;
+        }
+
+        /// <summary>Gives the command its keyboard shortcut, shown with the given text.</summary>
+        /// <param name="key">The name of the key (a <see cref="Key"/> member, e.g. "OemPeriod").</param>
+        /// <param name="modifiers">The modifier keys.</param>
+        /// <param name="displayValue">The text the menus show for the shortcut.</param>
+        /// <returns>This command.</returns>
+        public ShellRoutedCommand WithAccelerator(string key, PlatformModifierKeys modifiers, string displayValue)
+        {
+            Shortcut = new ShellKeyGesture((Key)System.Enum.Parse(typeof(Key), key), modifiers, displayValue);
+            return this;
+        }
+
         /// <inheritdoc />
         public virtual void AttachToVisual(ICommandSourceEx visual)
         {

@@ -5,7 +5,7 @@ namespace NationalInstruments.Controls.Shell
     /// <summary>
     /// A text box for the shell's panes and dialogs.
     /// </summary>
-    public class ShellTextBox : TextBox
+    public partial class ShellTextBox : TextBox
     {
     }
 }

@@ -20,7 +20,7 @@ namespace NationalInstruments.ProjectExplorer.Design
     /// The tree follows the project's transactions (added, removed and renamed envoys, undo and redo), and keeps the
     /// selection, the filter and the files on disk that the project does not hold.
     /// </summary>
-    public class ProjectExplorerViewModel : ViewModelBase, IDisposable
+    public partial class ProjectExplorerViewModel : ViewModelBase, IDisposable
     {
         /// <summary>The name of the project's folder that holds its documentation (icons, screenshots).</summary>
         public const string DocumentationFolderName = "Documentation";
@@ -502,7 +502,7 @@ namespace NationalInstruments.ProjectExplorer.Design
     }
 
     /// <summary>Finds the project explorer of a project or of an edit site.</summary>
-    public static class ProjectExplorerViewModelUtilities
+    public static partial class ProjectExplorerViewModelUtilities
     {
         /// <summary>Finds the explorer open over a project.</summary>
         /// <param name="project">The project.</param>

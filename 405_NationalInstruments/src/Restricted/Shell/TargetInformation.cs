@@ -41,6 +41,16 @@ namespace NationalInstruments.Restricted.Shell
         }
 
         /// <summary>
+        /// A choice that stands for no target (a placeholder such as "select a target"): its label only.
+        /// </summary>
+        /// <param name="label">The label of the choice.</param>
+        public TargetInformation(string label)
+            : base(null, null, string.Empty)
+        {
+            Value = label;
+        }
+
+        /// <summary>
         /// For use with the quick switch target menu.
         /// </summary>
         public override string Label

@@ -33,5 +33,16 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return element is NationalInstruments.Restricted.SourceModel.Envoys.ContentReference;
         }
+
+        /// <summary>
+        /// Gets an element as the envoy of a reference (to content of another definition, or to a definition), or null when
+        /// it is no such envoy (341's compiler service watches a project's references so).
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>The envoy, or null.</returns>
+        public static Envoy AsContentReference(this Element element)
+        {
+            return element is NationalInstruments.Restricted.SourceModel.Envoys.ContentReference || element is DefinitionReference ? (Envoy)element : null;
+        }
     }
 }

@@ -385,6 +385,22 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Adds under an envoy a reference to a new file of its own of a model definition type, under a name made unique
+        /// among the envoy's children.
+        /// </summary>
+        /// <param name="parent">The owning envoy.</param>
+        /// <param name="modelDefinitionType">The file's model definition type.</param>
+        /// <param name="name">The name asked for.</param>
+        /// <param name="persistent">Whether the new envoy is saved with the project.</param>
+        /// <returns>The new file, locked (its envoy is the new reference).</returns>
+        public static ILockedSourceFile AddNewSourceFileReference(this Envoy parent, BindingKeyword modelDefinitionType, QualifiedName name, bool persistent = true)
+        {
+            var lockedSourceFile = parent.AddNewSourceFileReference(EnvoyCreateInfo.CreateForNew(modelDefinitionType, name, NameUniqueness.LocalToScope));
+            lockedSourceFile.Envoy?.SetPersistent(persistent);
+            return lockedSourceFile;
+        }
+
+        /// <summary>
         /// Saves the file an envoy references to its storage: the file's XML written through the storage manager of the
         /// envoy (or its project's), after which the file is clean.
         /// </summary>
@@ -525,6 +541,82 @@ namespace NationalInstruments.SourceModel.Envoys
                 return lockedSourceFile;
             }
             return storageHelper.BeginLoad(dispatcher, loadOptions ?? new EnvoyLoadOptions { OpenPriority = new AsyncTaskPriorityToken(envoy.AssociatedWorkerPriority) }, loadComplete);
+        }
+
+        /// <summary>
+        /// Gets whether an envoy stands under a scope: the scope is that of one of its owning envoys, or the envoy manager
+        /// it stands in.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="scope">The scope.</param>
+        /// <returns>Whether the envoy stands under the scope.</returns>
+        public static bool IsUnderScope(this Envoy envoy, Linking.IQualifiedScope scope)
+        {
+            if (envoy == null || scope == null)
+            {
+                return false;
+            }
+            return envoy.GetAncestors().Any(ancestor => ReferenceEquals(ancestor, scope)
+                || (ancestor is Envoy owner && owner.QueryService<Linking.IQualifiedScopeService>().Any(service => ReferenceEquals(service.Scope, scope))));
+        }
+
+        /// <summary>
+        /// Gets whether an envoy stands for a repository manager (<see cref="RepositoryManagerDefinition"/>).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsRepositoryManager(this Envoy envoy)
+        {
+            return envoy != null && envoy.ModelDefinitionType == (BindingKeyword)RepositoryManagerDefinition.ModelDefinitionTypeString;
+        }
+
+        /// <summary>
+        /// Gets whether an envoy's world is shutting down: its project is closing or its host is disposed, so observers
+        /// leave it alone.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsInShutdownState(this Envoy envoy)
+        {
+            return envoy == null || (envoy.Project?.IsClosing ?? false) || (envoy.Host?.IsDisposed ?? false);
+        }
+
+        /// <summary>
+        /// Finds the envoys that stand under the envoy managers some envoys reference: each envoy's file is loaded, and the
+        /// envoys of its envoy manager are gathered, going on into the envoy managers those reference in turn.
+        /// </summary>
+        /// <param name="envoys">The envoys that reference envoy managers.</param>
+        /// <returns>The task of the search: the envoys found, each once.</returns>
+        public static async System.Threading.Tasks.Task<IEnumerable<Envoy>> FindAllEnvoysUnderEnvoyManagersAsync(this IEnumerable<Envoy> envoys)
+        {
+            var found = new List<Envoy>();
+            var visited = new HashSet<Envoy>();
+            var pending = new Queue<Envoy>(envoys ?? Enumerable.Empty<Envoy>());
+            while (pending.Count > 0)
+            {
+                var envoy = pending.Dequeue();
+                if (envoy == null || !visited.Add(envoy))
+                {
+                    continue;
+                }
+                using (await envoy.LoadAsync().ConfigureAwait(true))
+                {
+                    var manager = envoy.ReferenceDefinition as EnvoyManager
+                        ?? (envoy as SourceFileReference)?.ReferencedFile?.Definitions.OfType<EnvoyManager>().FirstOrDefault();
+                    foreach (var inner in manager?.EnvoysInSourceFile ?? Enumerable.Empty<Envoy>())
+                    {
+                        if (!found.Contains(inner))
+                        {
+                            found.Add(inner);
+                        }
+                        if (inner.ReferencesEnvoyManager())
+                        {
+                            pending.Enqueue(inner);
+                        }
+                    }
+                }
+            }
+            return found;
         }
     }
 }

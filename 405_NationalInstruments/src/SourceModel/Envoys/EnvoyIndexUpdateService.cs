@@ -35,6 +35,14 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <returns>Its kinds and keys.</returns>
         protected abstract IEnumerable<KindAndKey> GetEnvoyIndexes(Envoy envoy);
 
+        /// <summary>Gets the indexes the service gives an envoy (an envoy manager's index hints gather them).</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The kinds and keys.</returns>
+        internal IEnumerable<KindAndKey> GetIndexesOf(Envoy envoy)
+        {
+            return GetEnvoyIndexes(envoy) ?? Enumerable.Empty<KindAndKey>();
+        }
+
         /// <summary>
         /// Indexes an envoy under a kind and key (once: adding it again changes nothing).
         /// </summary>

@@ -11,7 +11,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// a relative name is the name of an envoy below the manager (see <see cref="Envoy.MakeRelativeDependencyName"/>),
     /// an absolute name the name of an envoy from the project down.
     /// </summary>
-    public class EnvoyManager : Definition, IQualifiedScope
+    public partial class EnvoyManager : Definition, IQualifiedScope
     {
         private OwnerComponentCollection _components;
         private Linker _linker;

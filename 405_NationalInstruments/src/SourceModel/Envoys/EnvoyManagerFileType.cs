@@ -73,7 +73,7 @@ namespace NationalInstruments.SourceModel.Envoys
                 file.AddComponent(envoyManager);
                 if (CreateEmbeddedNameTrackingScopeOnAddNew)
                 {
-                    envoyManager.AddEnvoy(new EmbeddedDefinitionReference { ModelDefinitionType = createInfo.ModelDefinitionType, Name = new QualifiedName(name) });
+                    envoyManager.AddEnvoy(new NameScopingEnvoy { ModelDefinitionType = createInfo.ModelDefinitionType, Name = new QualifiedName(name) });
                 }
             }
             reference.SetReferencedFile(file);
@@ -95,7 +95,8 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Gets a value indicating whether a new file's envoy manager gets the root envoy of its definition, the scope its
+        /// Gets a value indicating whether a new file's envoy manager gets the root envoy of its definition, the scope (a
+        /// <see cref="NameScopingEnvoy"/>) its
         /// items' names are kept in; a file type whose new files make their own roots answers false.
         /// </summary>
         protected virtual bool CreateEmbeddedNameTrackingScopeOnAddNew => true;

@@ -62,6 +62,7 @@ namespace NationalInstruments.SourceModel.Envoys
         public virtual bool Import()
         {
             var targetDirectory = GetTargetDirectory();
+            var copiedFiles = new List<string>();
             foreach (var info in FileInfos)
             {
                 var fileName = info.FileName ?? LongPath.GetFileName(info.StorageName);
@@ -78,6 +79,7 @@ namespace NationalInstruments.SourceModel.Envoys
                     {
                         filePath = LongPath.Combine(targetDirectory, fileName);
                         CopyFile(info, filePath);
+                        copiedFiles.Add(filePath);
                     }
                     var envoy = AddExistingFile(ParentEnvoy, filePath);
                     if (envoy != null)
@@ -90,7 +92,52 @@ namespace NationalInstruments.SourceModel.Envoys
                     AddImportFailure(new FileImportFailureRecord(info.StorageName ?? fileName, e));
                 }
             }
+            if (copiedFiles.Count > 0)
+            {
+                // The copies belong to the import's transaction: when it is rolled back, they are deleted again.
+                ParentEnvoy.TransactionRecruiter.EnlistPropertyItem<IReadOnlyList<string>>(
+                    ParentEnvoy,
+                    "ImportedFileCopies",
+                    new string[0],
+                    copiedFiles,
+                    (files, reason) =>
+                    {
+                        if (reason == NationalInstruments.SourceModel.TransactionItemCallbackReason.Cancel)
+                        {
+                            DeleteCopiedFiles(copiedFiles);
+                        }
+                    });
+            }
             return ImportSucceeded;
+        }
+
+        /// <summary>
+        /// Gets or sets what is told of the copies that could not be deleted when the import's transaction was rolled back
+        /// (one failure record a file; not called when every copy was deleted).
+        /// </summary>
+        public Action<IEnumerable<FileImportFailureRecord>> OnRollbackDeleteAction { get; set; }
+
+        private void DeleteCopiedFiles(IEnumerable<string> copiedFiles)
+        {
+            var failures = new List<FileImportFailureRecord>();
+            foreach (var filePath in copiedFiles)
+            {
+                try
+                {
+                    if (LongPathFile.Exists(filePath))
+                    {
+                        LongPathFile.Delete(filePath);
+                    }
+                }
+                catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+                {
+                    failures.Add(new FileImportFailureRecord(filePath, e));
+                }
+            }
+            if (failures.Count > 0)
+            {
+                OnRollbackDeleteAction?.Invoke(failures);
+            }
         }
 
         /// <summary>Records a file that could not be imported.</summary>

@@ -29,5 +29,8 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Gets the file's stream, or null.</summary>
         public Stream FileStream { get; }
+
+        /// <summary>Gets the extension of the file, with its dot (288's data pane tells imports and exports apart by it).</summary>
+        public string FileExtension => Path.GetExtension(StorageName ?? FileName ?? string.Empty);
     }
 }

@@ -29,5 +29,8 @@ namespace NationalInstruments.SourceModel.Envoys
         Strict = LocalToScope,
         ForceUniquenessByGeneratingUniqueName = LocalToScope,
         GlobalSourceFile = GloballyUnique,
+        /// <summary>The name 309's class editor uses for a new member file whose name is changed when the folder
+        /// already holds one of that name: <see cref="LocalToScope"/>.</summary>
+        ModifyIfNotUnique = LocalToScope,
     }
 }

@@ -15,6 +15,10 @@ namespace NationalInstruments.SourceModel.Envoys
     /// </summary>
     public partial class Project : EnvoyManager, IElementServices, ITransactionServices
     {
+        /// <summary>The name of a project not yet saved (the older generation's Project declares the same; 341's
+        /// launcher leaves name the projects they create from it).</summary>
+        public const string UntitledProjectName = "Untitled Project";
+
         private readonly ICompositionHost _host;
         private readonly Dictionary<LinkId, List<Envoy>> _linkedEnvoys = new Dictionary<LinkId, List<Envoy>>();
         private readonly Dictionary<string, LinkId> _linkIdsByName = new Dictionary<string, LinkId>();

@@ -113,11 +113,12 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <param name="storageManager">The storage manager.</param>
         /// <param name="options">What the prompt asks.</param>
         /// <param name="dispatcher">The caller's dispatcher (the completion is told at once, on the caller's thread).</param>
-        /// <param name="complete">Told of the files chosen, or of the error.</param>
+        /// <param name="complete">Told of the files chosen (the first with a stream when <see cref="PromptForStorageNameOptions.OpenStream"/>
+        /// asks for one: read for a file opened, written for a file saved; the caller disposes it), or of the error.</param>
         public static void PromptForStorageName(this IStorageManager storageManager, PromptForStorageNameOptions options, PlatformDispatcher dispatcher,
-            Action<IEnumerable<StorageNameInfo>, Exception> complete)
+            Action<IEnumerable<FileStreamInfo>, Exception> complete)
         {
-            IEnumerable<StorageNameInfo> chosen = null;
+            IEnumerable<FileStreamInfo> chosen = null;
             Exception error = null;
             try
             {
@@ -130,10 +131,13 @@ namespace NationalInstruments.SourceModel.Envoys
                 dialog.FileName = options.InitialFileName ?? string.Empty;
                 if (dialog.ShowDialog() == true)
                 {
-                    chosen = dialog.FileNames.Select(name => new StorageNameInfo(name)).ToList();
+                    chosen = dialog.FileNames.Select((name, index) => new FileStreamInfo(name, Path.GetFileName(name),
+                        index == 0 && options.OpenStream != PromptForStorageNameOptions.OpenStreamOption.None
+                            ? (options.PromptForOpen ? (Stream)File.OpenRead(name) : File.Create(name))
+                            : null)).ToList();
                 }
             }
-            catch (InvalidOperationException e)
+            catch (Exception e) when (e is InvalidOperationException || e is IOException || e is UnauthorizedAccessException)
             {
                 error = e;
             }

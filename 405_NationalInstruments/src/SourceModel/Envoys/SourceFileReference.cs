@@ -55,6 +55,26 @@ namespace NationalInstruments.SourceModel.Envoys
             NotifyPropertyChanged(nameof(ReferenceDefinition));
         }
 
+        /// <summary>
+        /// Makes a second envoy for the same file under another envoy (same name, types, keywords and storage path, so it
+        /// shares this envoy's link); its file is loaded on its own when asked.
+        /// </summary>
+        /// <param name="newParent">The envoy the duplicate is added under.</param>
+        /// <returns>The duplicate.</returns>
+        protected override Envoy DuplicateEnvoy(Envoy newParent)
+        {
+            var duplicate = new SourceFileReference { ModelDefinitionType = ModelDefinitionType, StoragePath = StoragePath };
+            duplicate.OverridingModelDefinitionType = OverridingModelDefinitionType;
+            foreach (var keyword in Bindings)
+            {
+                duplicate.AddBindingKeyword(keyword, false);
+            }
+            duplicate.Name = Name;
+            duplicate.SetPersistent(Persistent);
+            newParent.AddEnvoy(duplicate);
+            return duplicate;
+        }
+
         /// <inheritdoc />
         public override QueryResult<T> QueryService<T>()
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel.Envoys
@@ -222,6 +223,111 @@ namespace NationalInstruments.SourceModel.Envoys
             }
             saveStarted?.Invoke(true, null);
             saveComplete?.Invoke(true, null);
+        }
+
+        /// <summary>
+        /// Gets whether a file is kept in an item folder: its file type requires one (<see cref="EnvoyExtensions.RequiresItemFolder(NationalInstruments.Composition.ICompositionHost, BindingKeyword)"/>),
+        /// so the folder it stands in holds the item's companion files and goes with it (259/390's distribution build copies
+        /// such a member's whole folder).
+        /// </summary>
+        /// <param name="storageManager">The storage manager of the file.</param>
+        /// <param name="fileTypeManager">The file type manager that knows the file's type.</param>
+        /// <param name="filePath">The path of the file.</param>
+        /// <returns>Whether the file is kept in an item folder.</returns>
+        public static bool IsItemFolderPath(this IStorageManager storageManager, IFileTypeManager fileTypeManager, string filePath)
+        {
+            return !string.IsNullOrEmpty(filePath) && fileTypeManager != null
+                && storageManager.Host.RequiresItemFolder(fileTypeManager.GetModelDefinitionTypeForFile(filePath));
+        }
+
+        /// <summary>
+        /// Gets whether a file kept in an item folder stands in a valid one: a folder named as the file without its extension.
+        /// </summary>
+        /// <param name="storageManager">The storage manager of the file.</param>
+        /// <param name="fileTypeManager">The file type manager that knows the file's type.</param>
+        /// <param name="filePath">The path of the file.</param>
+        /// <returns>Whether the file's folder is its item folder.</returns>
+        public static bool IsValidItemFolderFilePath(this IStorageManager storageManager, IFileTypeManager fileTypeManager, string filePath)
+        {
+            if (!storageManager.IsItemFolderPath(fileTypeManager, filePath))
+            {
+                return false;
+            }
+            var folderName = storageManager.GetFileName(storageManager.GetDirectory(filePath) ?? string.Empty);
+            return string.Equals(folderName, System.IO.Path.GetFileNameWithoutExtension(filePath), StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Deletes the file of an envoy from storage (the envoy itself is removed from its project by the caller).
+        /// </summary>
+        /// <param name="storageManager">The storage manager of the file.</param>
+        /// <param name="envoy">The envoy whose file is deleted.</param>
+        /// <param name="dispatcher">The dispatcher the completion is told on.</param>
+        /// <param name="deleteComplete">Called with the error, or null when the file was deleted (or there was none).</param>
+        public static void DeleteEnvoy(this IStorageManager storageManager, Envoy envoy, PlatformDispatcher dispatcher, Action<Exception> deleteComplete = null)
+        {
+            Exception error = null;
+            var storagePath = envoy?.GetFilePath();
+            if (!string.IsNullOrEmpty(storagePath))
+            {
+                try
+                {
+                    var fullPath = storageManager.MakeFullStoragePath(storagePath);
+                    if (storageManager.FileExists(fullPath))
+                    {
+                        storageManager.DeleteFile(fullPath);
+                    }
+                }
+                catch (Exception e) when (e.ShouldExceptionBeCaught())
+                {
+                    error = e;
+                }
+            }
+            if (deleteComplete != null)
+            {
+                (dispatcher ?? PlatformDispatcher.EmptyDispatcher).Invoke(() => deleteComplete(error));
+            }
+        }
+
+        /// <summary>
+        /// Gets what the user may do in a folder of the storage: read it when it exists and can be listed, write it when a
+        /// file can be made there (tried with a file that is deleted at once). A storage that is no file system gives read
+        /// and write for a folder it has.
+        /// </summary>
+        /// <param name="storageManager">The storage manager.</param>
+        /// <param name="directory">The folder.</param>
+        /// <returns>The access the user has there (none when the folder does not exist).</returns>
+        public static System.IO.FileAccess ValidateStoragePermissions(this IStorageManager storageManager, string directory)
+        {
+            if (string.IsNullOrEmpty(directory) || !storageManager.DirectoryExists(directory))
+            {
+                return 0;
+            }
+            if (!(storageManager.BackingStorageManagerOrSelf is FileStorageManager))
+            {
+                return System.IO.FileAccess.ReadWrite;
+            }
+            System.IO.FileAccess access = 0;
+            try
+            {
+                System.IO.Directory.EnumerateFileSystemEntries(directory).Any();
+                access |= System.IO.FileAccess.Read;
+            }
+            catch (Exception e) when (e is UnauthorizedAccessException || e is System.IO.IOException)
+            {
+            }
+            var probe = System.IO.Path.Combine(directory, "~" + Guid.NewGuid().ToString("N") + ".tmp");
+            try
+            {
+                using (System.IO.File.Create(probe, 1, System.IO.FileOptions.DeleteOnClose))
+                {
+                }
+                access |= System.IO.FileAccess.Write;
+            }
+            catch (Exception e) when (e is UnauthorizedAccessException || e is System.IO.IOException)
+            {
+            }
+            return access;
         }
     }
 }

@@ -469,7 +469,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         /// <returns>The default <see cref="SMFont"/> for a <see cref="DocumentationNode"/>.</returns>
         private static SMFont GetDefaultSMFont()
         {
-            return new SMFont(SMFont.WpfDefaultFontFamily, SMFontStyles.Regular, SMFont.WpfDefaultFontSize);
+            return new SMFont(SMFont.WpfDefaultFontFamily, SMFontStyles.Normal, SMFont.WpfDefaultFontSize);
         }
 
         /// <summary>

@@ -145,6 +145,13 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 CommandExtensions.InvalidateRequerySuggested();
             }
 
+            public bool DriverDetailsAreRelevant(ISystemModelContent content, out PlatformSupportType effectiveType)
+            {
+                // Details of a part are those of the host it is used from: this machine's operating system.
+                effectiveType = PlatformSupportTypeUtilities.Current;
+                return DriverDetailsAreRelevant(content);
+            }
+
             public bool DriverDetailsAreRelevant(ISystemModelContent content)
             {
                 // No need to show package status info for parts in a remote system
@@ -159,7 +166,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 }
             }
 
-            public HardwareDriverStatus GetDriverStatus(ISystemModelContent content)
+            public RequiredSoftwareStatus GetDriverStatus(ISystemModelContent content)
             {
                 // A discovery flag saying the driver is not installed takes precedence over any
                 // cached or computed details.
@@ -167,20 +174,20 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 {
                     if (symbolValue)
                     {
-                        return HardwareDriverStatus.NotInstalled;
+                        return RequiredSoftwareStatus.NotInstalled;
                     }
                 }
 
-                var detailsTask = FindDriverDetailsAsync(content);
+                var detailsTask = FindLocalDriverDetailsAsync(content);
 
                 // This call must not block, so it returns None until the asynchronous lookup has
                 // finished; a later call picks up the stored result.
                 return detailsTask.IsCompleted
                     ? detailsTask.Result.Status
-                    : HardwareDriverStatus.None;
+                    : RequiredSoftwareStatus.None;
             }
 
-            public async Task<HardwareDriverDetails> FindDriverDetailsAsync(ISystemModelContent content)
+            public async Task<HardwareDriverDetails> FindLocalDriverDetailsAsync(ISystemModelContent content)
             {
                 // Details already stored on the content are returned without querying packages
                 // again.
@@ -191,7 +198,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 
                 if (_packageManager == null)
                 {
-                    return new HardwareDriverDetails(HardwareDriverStatus.None);
+                    return new HardwareDriverDetails(RequiredSoftwareStatus.None);
                 }
 
                 var packages = await _packageManager.RetrieveAllInstalledPackagesAsync(_cancellationToken);
@@ -205,7 +212,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                         Restricted.SystemDesigner.Resources.LocalizedStrings.QueryInstalledPackagesFailure,
                         _packageManager.CachedQueryInstalledPackagesErrorMessage
                     };
-                    return new HardwareDriverDetails(HardwareDriverStatus.QueryFailed, message);
+                    return new HardwareDriverDetails(RequiredSoftwareStatus.QueryFailed, message);
                 }
 
                 details = GetDriverDetails(content, packages);
@@ -221,6 +228,36 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 });
 
                 return details;
+            }
+
+            /// <summary>
+            /// The part's driver packages for a remote target, checked against the software the target's system
+            /// controller reports installed; null where the part's system is not a remote target or its installed
+            /// software is not known (yet).
+            /// </summary>
+            public RequiredSoftwareDetails FindRemoteDriverDetails(ISystemModelContent content)
+            {
+                var discoveryContent = DiagramDiscoveryUtilities.GetMatchingDiscoveryContentOrSelf(content);
+                var hardwareDriverService = content.QueryService<IHardwareDriverService>().FirstOrDefault();
+                if (hardwareDriverService == null || !discoveryContent.IsRooted() || !DiagramDiscoveryUtilities.IsInRemoteSystem(discoveryContent))
+                {
+                    return null;
+                }
+                var host = discoveryContent.Curator.Host;
+                var persistentSystemId = DiscoveryUtilities.GetPersistentSystemIdForContentOrAncestor(discoveryContent);
+                if (!host.GetPlatformType(persistentSystemId).SupportsRemoteTarget()
+                    || host.GetInstalledSoftwareStatus(persistentSystemId) != InstalledSoftwareQueryStatus.Completed)
+                {
+                    return null;
+                }
+
+                var remotePackages = GetAssociatedDriverPackages(content, hardwareDriverService)
+                    .Where(p => p.SupportedPlatforms.SupportsRemoteTarget());
+                var pkgManager = new HardwareDriverPackageManager(Enumerable.Empty<string>(), DiscoveryUtilities.GetPackagesInstalledOnSystem(discoveryContent).Values);
+                pkgManager.AddAdditionalPackages(remotePackages);
+                var packageDetails = pkgManager.GetPackageDetails().ToList();
+                OverrideMessages(packageDetails, m => OverrideMessageWithDefault(content, hardwareDriverService, m));
+                return new RequiredSoftwareDetails(packageDetails);
             }
 
             private async Task SafeTransactTopLevelAndDiscardAsync(Action action)
@@ -252,7 +289,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 var hardwareDriverService = content.QueryService<IHardwareDriverService>().FirstOrDefault();
                 if (hardwareDriverService == null)
                 {
-                    return new HardwareDriverDetails(HardwareDriverStatus.None);
+                    return new HardwareDriverDetails(RequiredSoftwareStatus.None);
                 }
 
                 var supportStrings = PackageManagementUtilities.GetHardwareSupportStrings(content);
@@ -275,7 +312,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             }
 
             private static void OverrideMessages(
-                IEnumerable<HardwareDriverPackageDetails> packageDetails,
+                IEnumerable<RequiredSoftwarePackageDetails> packageDetails,
                 Func<string, string> overrideMessageFunc)
             {
                 foreach (var packageDetail in packageDetails)
@@ -284,7 +321,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 }
             }
 
-            private static void OverrideMessage(HardwareDriverPackageDetails packageDetail,
+            private static void OverrideMessage(RequiredSoftwarePackageDetails packageDetail,
                 Func<string, string> overrideMessageFunc)
             {
                 if (ShouldTryToOverrideMessage(packageDetail.Status))
@@ -293,11 +330,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 }
             }
 
-            private static bool ShouldTryToOverrideMessage(HardwareDriverStatus status)
+            private static bool ShouldTryToOverrideMessage(RequiredSoftwareStatus status)
             {
                 // Successful packages keep their own message; every other status may be replaced
                 // with a custom help message.
-                return !(status == HardwareDriverStatus.Success);
+                return !(status == RequiredSoftwareStatus.Installed);
             }
 
             private static string OverrideMessageWithDefault(ISystemModelContent content,

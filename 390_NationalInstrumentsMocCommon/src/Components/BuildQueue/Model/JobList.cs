@@ -262,7 +262,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             {
                 var workingDirectory = LongPath.GetDirectoryName(filePath);
 
-                if ((project.StorageManager.ValidateStoragePermissions(workingDirectory) & NationalInstruments.Core.FileAccess.Write) != NationalInstruments.Core.FileAccess.Write)
+                if ((project.StorageManager.ValidateStoragePermissions(workingDirectory) & System.IO.FileAccess.Write) != System.IO.FileAccess.Write)
                 {
                     ret = false;
                 }

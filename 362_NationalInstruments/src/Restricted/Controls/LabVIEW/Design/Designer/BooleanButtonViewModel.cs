@@ -141,7 +141,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// Gets the start position used when editing begins. This determines where highlighting will start
         /// within the text. Shell default highlights all text.
         /// </summary>
-        public virtual TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.All;
+        public virtual TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.SelectAllText;
 
         /// <inheritdoc />
         public override object CreateView()

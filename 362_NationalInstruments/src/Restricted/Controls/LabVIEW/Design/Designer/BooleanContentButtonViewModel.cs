@@ -29,7 +29,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
     public virtual NationalInstruments.Design.TextEntryStartPosition HighlightStartPosition
     {
-      get { return NationalInstruments.Design.TextEntryStartPosition.SelectAll; }
+      get { return NationalInstruments.Design.TextEntryStartPosition.SelectAllText; }
     }
 
     public void SetFalseTextContentAndResize (string falseContent)
@@ -196,7 +196,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
     {
       // Tab navigation between captions restarts editing on the same source; any other navigation
       // ends editing by returning the null visual.
-      if (navigate == NationalInstruments.Design.TextEditorNavigation.Next || navigate == NationalInstruments.Design.TextEditorNavigation.Previous)
+      if (navigate == NationalInstruments.Design.TextEditorNavigation.NextVisual || navigate == NationalInstruments.Design.TextEditorNavigation.PreviousVisual)
       {
         return EditText(source);
       }

@@ -105,7 +105,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 //Only change button size on rendering property.
                 if (Entry != null && Entry.IsExternallyManaged)
                 {
-                    if (transactionItem.State == TransactionState.Undoing || transactionItem.State == TransactionState.Redoing)
+                    if (transactionItem.State == TransactionState.RolledBack || transactionItem.State == TransactionState.RolledForward)
                     {
                         return;
                     }

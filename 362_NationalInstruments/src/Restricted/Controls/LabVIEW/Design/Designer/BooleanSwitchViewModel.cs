@@ -169,8 +169,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if (propertyName == nameof(Model.Font) || propertyName == nameof(Model.FontFamily) ||
                 propertyName == nameof(Model.FontSize) || propertyName == nameof(Model.FontStyle))
             {
-                if (transactionItem.State == TransactionState.Undoing ||
-                    transactionItem.State == TransactionState.Redoing ||
+                if (transactionItem.State == TransactionState.RolledBack ||
+                    transactionItem.State == TransactionState.RolledForward ||
                     !(transactionItem is PropertyTransactionItem))
                 {
                     return;
@@ -191,7 +191,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 // Undoing a visibility toggle tells the helper to revert the size rather than grow
                 // it.
-                var isReverting = transactionItem.State == TransactionState.Undoing;
+                var isReverting = transactionItem.State == TransactionState.RolledBack;
                 BooleanResizeHelper.UpdateSwitchSizeWhenTogglingContentVisibility(SwitchModel, SwitchElement, isReverting);
             }
         }

@@ -93,7 +93,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             //Add any skins required to display this control
             //this SourceModel.SkinHelpers is in PanelCommon
-            PanelCommon.SourceModel.SkinHelpers.AddRequiredSkins(this._mainViewModel as ViewElementViewModel);
+            NationalInstruments.PanelCommon.SourceModel.SkinHelpers.AddRequiredSkins(this._mainViewModel as ViewElementViewModel);
         }
 
         private readonly IUIViewModel _mainViewModel;
@@ -156,7 +156,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     // Only reached when the direct owner is not a cluster; a cluster further up
                     // still offers hierarchy replacement, but not the direct ReplaceInCluster
                     // keyword.
-                    if (model.GetFirstAncestorOfType<IClusterModel>(StopAtAncestor.FirstAncestor) != null)
+                    if (model.GetFirstAncestorOfType<IClusterModel>(StopAtAncestor.NeverStop) != null)
                     {
                         yield return LocalizationHelpers.NotLocalized("ReplaceInClusterHierarchy");
                     }
@@ -172,7 +172,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 {
                     // Same rule as for clusters: a deeper array ancestor gives only the hierarchy
                     // keyword.
-                    if (model.GetFirstAncestorOfType<IArrayModel>(StopAtAncestor.FirstAncestor) != null)
+                    if (model.GetFirstAncestorOfType<IArrayModel>(StopAtAncestor.NeverStop) != null)
                     {
                         yield return LocalizationHelpers.NotLocalized("ReplaceInArrayHierarchy");
                     }

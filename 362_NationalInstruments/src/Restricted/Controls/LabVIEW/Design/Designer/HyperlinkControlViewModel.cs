@@ -11,6 +11,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
@@ -72,7 +73,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <inheritdoc />
         public override ViewSizeMode ViewSizeMode
         {
-            get { return ViewSizeMode.AutoSizeWidthAndHeight; }
+            get { return ViewSizeMode.Both; }
         }
 
         #endregion
@@ -124,7 +125,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     }
                     break;
                 case "TextAlignment":
-                    Block.SetTextAlignment(control, ((SMTextAlignment)value).ToTextAlignment());
+                    Block.SetTextAlignment(control, SMTextAlignmentConverter.ToTextAlignment((SMTextAlignment)value));
                     break;
                 case "IsUrlSameAsContent":
                     // Don't do anything here. The view handles updating itself.
@@ -155,9 +156,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
         private void OnSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // Size changes are recorded in their own top-level transaction marked RuntimeToModel,
+            // Size changes are recorded in their own top-level transaction, not the user's edit,
             // so the model follows the auto-sized view.
-            TransactionManager.TransactTopLevel("Update array model size", TransactionPurpose.RuntimeToModel,
+            TransactionManager.TransactTopLevel("Update array model size", TransactionPurpose.NonUser,
                 () =>
                 {
                     var model = Model;
@@ -214,7 +215,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // Only moving to the previous or next target begins another edit. Any other navigation
             // ends editing and returns the null visual.
-            if (navigate == TextEditorNavigation.PreviousTarget || navigate == TextEditorNavigation.NextTarget)
+            if (navigate == TextEditorNavigation.PreviousVisual || navigate == TextEditorNavigation.NextVisual)
             {
                 return this.EditText(source);
             }

@@ -196,7 +196,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // Heights are recalculated only for fresh edits. During undo or redo the height change
             // is already part of the recorded transaction, so recalculating would apply it a
             // second time.
-            if (transactionItem.State == TransactionState.Redo || transactionItem.State == TransactionState.Undo)
+            if (transactionItem.State == TransactionState.Redone || transactionItem.State == TransactionState.Undone)
             {
                 return;
             }

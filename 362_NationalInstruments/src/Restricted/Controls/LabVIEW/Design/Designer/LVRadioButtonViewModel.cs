@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <summary>
         /// Gets the initial selection for LabVIEW text editing.
         /// </summary>
-        public TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.SelectAll;
+        public TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.SelectAllText;
 
         /// <summary>
         /// Gets whether the view sizes itself to its content.

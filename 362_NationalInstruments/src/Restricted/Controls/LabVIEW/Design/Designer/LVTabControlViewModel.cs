@@ -149,7 +149,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 BeginTransactionState beginTransactionState = tabControlModel.TransactionManager.ShouldBeginTransaction();
                 // During undo or redo the model is already driving the view, so writing back would
                 // record a new change inside the undo.
-                if (beginTransactionState == BeginTransactionState.NoTransactionBecauseUndoRedoIsInProgress)
+                if (beginTransactionState == BeginTransactionState.NotAllowed)
                 {
                     return;
                 }
@@ -159,7 +159,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // A transaction is opened only when none is open yet. Otherwise activeTransaction
                 // stays null and the write becomes part of the transaction that is already
                 // running.
-                if (beginTransactionState == BeginTransactionState.OKCanBegin)
+                if (beginTransactionState == BeginTransactionState.Allowed || beginTransactionState == BeginTransactionState.AllowedAndDestinationDirty)
                 {
                     // An interactive owner marks this as an edit-time change. Without one, the
                     // change is treated as happening while running.
@@ -231,7 +231,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     // already at the new position. This avoids recording changes that do nothing.
                     if (CheckPositionsOnAllTabItems(contentPosition))
                     {
-                        ViewControlsSizeBehaviorExtensions.TransactViewControlsSizeBehavior(Model.TransactionManager, "Update Canvas position", () => UpdatePositionsOnAllTabItems(contentPosition));
+                        Model.TransactionManager.TransactViewControlsSizeBehavior("Update Canvas position", () => UpdatePositionsOnAllTabItems(contentPosition));
                     }
                 }
             }
@@ -293,7 +293,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             using (context.AddConfigurationPaneContent())
             {
-                if (FeatureToggles.ControlsDesignFeatureToggles.AreTabControlColorCommandsEnabled)
+                if (NationalInstruments.FeatureToggles.ControlsDesignFeatureToggles.AreTabControlColorCommandsEnabled)
                 {
                     using (context.AddGroup(ConfigurationPaneCommands.VisualStyleGroupCommand))
                     {

@@ -68,7 +68,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
       LVTabItem lvTabItem = new LVTabItem();
       this.TabItemView = lvTabItem;
       ((UIElement) lvTabItem).AddHandler(Selector.SelectedEvent, (Delegate) new RoutedEventHandler(this.HandleSelectionChanged));
-      DesignerNodeProperties.SetModelElement((DependencyObject) lvTabItem, (object) this.Model);
+      DesignerNodeProperties.SetModelElement((DependencyObject) lvTabItem, (Element) this.Model);
       ContextMenuSupport.AddPreviewCreateContextMenuHandler((PlatformVisual) (DependencyObject) lvTabItem, new RoutedEventHandler(this.HandlePreviewCreateContextMenu));
       ContextMenuSupport.AddCreateContextMenuHandler((PlatformVisual) (DependencyObject) lvTabItem, new RoutedEventHandler(this.HandleCreateContextMenu));
       return (object) lvTabItem;
@@ -205,7 +205,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
       // The inner canvas is not selectable and does not save its bounds. Its size and position
       // come from the tab control, not from the user.
       canvasViewModel.SetSelectable(false);
-      canvasViewModel.Model.WriteBoundsPropertiesInXaml = false;
+      ((CanvasModel) canvasViewModel.Model).WriteBoundsPropertiesInXaml = false;
       // If this tab is already selected, the content is created now. Otherwise it is created later
       // by HandleSelectionChanged.
       this.LazyCreateContent();
@@ -227,7 +227,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
       ((ContentControl) this.TabItemView).Content = (object) grid;
       grid.SizeChanged += new SizeChangedEventHandler(this.OnContentContainerSizeChanged);
       child.EnsureViewCreated();
-      Canvas canvas = ((ViewModelBase) child).View.AsType<Canvas>();
+      Canvas canvas = child.View.AsType<Canvas>();
       canvas.Loaded += new RoutedEventHandler(this.CanvasLoaded);
       // A transparent background lets the tab's themed brushes show through while the canvas still
       // gets hit testing.
@@ -373,7 +373,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
       TextBlock textBlock = (TextBlock) (FrameworkElement) source;
       string text = textBlock.Text;
       // Any result other than Canceled counts as committed.
-      bool flag = result != TextEntryEditResult.Canceled;
+      bool flag = result != TextEntryEditResult.CancelEdit;
       if (this.GetText((PlatformVisual) (FrameworkElement) textBlock) != text)
       {
         this.SetText((PlatformVisual) (FrameworkElement) textBlock, this.GetText((PlatformVisual) (FrameworkElement) textBlock));
@@ -491,7 +491,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
       int num = owner.Tabs.IndexOf(model);
       if (owner.SelectedIndex == num)
         return;
-      using (IActiveTransaction activeTransaction = this.TransactionManager.BeginTransaction("Switch to tab", TransactionPurpose.UIChange))
+      using (IActiveTransaction activeTransaction = this.TransactionManager.BeginTransaction("Switch to tab", TransactionPurpose.Ui))
       {
         owner.SelectedIndex = num;
         activeTransaction.Commit();

@@ -120,7 +120,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// The selection can point at rows past the end of ItemsSource. For example, with 3 items
         /// and selection {1, 4}, the selection becomes {1}. A scalar selection of 4 becomes -1.
         /// This runs only when focus leaves, the model is rooted, and a transaction may begin
-        /// without being queued.
+        /// (no undo or redo is replaying one).
         /// </summary>
         private void ListBoxOnIsKeyboardFocusWithinChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
@@ -128,12 +128,11 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if (!(bool)e.NewValue && 
                 Model != null && 
                 Model.Rooted && 
-                Model.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.BeginNoQueue)
+                Model.TransactionManager.ShouldBeginTransaction() != BeginTransactionState.NotAllowed)
             {
-                // UserInteractionOnly purpose is passed so this trim is marked as a
-                // user-interaction transaction.
+                // The UserInteraction purpose marks this trim as a user-interaction transaction.
                 using (var transaction = TransactionManager.BeginTransaction("Deselect row past end of list",
-                    TransactionPurpose.UserInteractionOnly))
+                    TransactionPurpose.UserInteraction))
                 {
                     // Deselect all rows past the end of the list.
                     if (NIListBoxModel.ValueType.IsArray())
@@ -342,13 +341,13 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     }
                     break;
                 case "ControlIndicatorChange":
-                    EditSite.RefreshCommandContent(RefreshCommandOption.SelectionDependent);
+                    EditSite.RefreshCommandContent(RefreshCommandOption.Default);
                     break;
                 case "IsTypeDefinitionTargetChange":
                     var propertyTransaction = (PropertyTransactionItem) transactionItem;
                     // On undo or rollback, the property transaction still carries the forward
                     // change, so the old value is the state to show.
-                    bool newValue = transactionItem.State == TransactionState.Rollback || transactionItem.State == TransactionState.Undo
+                    bool newValue = transactionItem.State == TransactionState.Canceled || transactionItem.State == TransactionState.Undone
                         ? (bool) propertyTransaction.OldValue
                         : (bool) propertyTransaction.NewValue;
                     UpdateInteractionMode(ProxiedElement as NIListBox, newValue);
@@ -380,7 +379,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // The handler is detached while the view is changed from the model. Without this,
                 // each change here would come back through ListBoxOnCollectionChanged as a new
                 // model transaction.
-                listBox.Items.CollectionChanged -= ListBoxOnCollectionChanged;
+                ((System.Collections.Specialized.INotifyCollectionChanged)listBox.Items).CollectionChanged -= ListBoxOnCollectionChanged;
 
                 if (transaction == null)
                 {
@@ -393,10 +392,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 else
                 {
                     // Undo and rollback both replay the change in reverse.
-                    var undo = (transaction.State == TransactionState.Undo || transaction.State == TransactionState.Rollback);
+                    var undo = (transaction.State == TransactionState.Undone || transaction.State == TransactionState.Canceled);
                     switch (transaction.ChangeType)
                     {
-                        case ListChangeType.Reset:
+                        case ListChangeType.Clear:
                             if (undo)
                             {
                                 // Undoing a reset restores the cached items by appending them.
@@ -409,7 +408,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                             }
                             break;
 
-                        case ListChangeType.ItemChanged:
+                        case ListChangeType.Set:
                             if (undo)
                             {
                                 listBox.Items.RemoveAt(transaction.Index);
@@ -422,7 +421,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                             }
                             break;
 
-                        case ListChangeType.ItemAdded:
+                        case ListChangeType.Add:
+                        case ListChangeType.Insert:
                             if (undo)
                             {
                                 listBox.Items.RemoveAt(transaction.Index);
@@ -433,7 +433,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                             }
                             break;
 
-                        case ListChangeType.ItemRemoved:
+                        case ListChangeType.Remove:
                             if (undo)
                             {
                                 listBox.Items.Insert(transaction.Index, transaction.OldValue);
@@ -448,7 +448,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                             break;
                     }
                 }
-                listBox.Items.CollectionChanged += ListBoxOnCollectionChanged;
+                ((System.Collections.Specialized.INotifyCollectionChanged)listBox.Items).CollectionChanged += ListBoxOnCollectionChanged;
             }
         }
 

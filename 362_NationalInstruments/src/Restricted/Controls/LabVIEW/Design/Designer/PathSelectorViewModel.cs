@@ -15,6 +15,7 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PlatformFramework.Resources;
 using NationalInstruments.SourceModel;
+using NationalInstruments.RuntimeSerialization;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {
@@ -30,11 +31,11 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// </summary>
         private bool _inSetProperty;
         /// <summary>
-        /// Starts as the native parser; CreateView replaces it with the view's virtual parser when
-        /// the target formatter is virtual, so the default-path command parses the same way the
+        /// Starts as the native (Windows) parser; CreateView replaces it with the view's Linux parser when
+        /// the target formats its paths for Linux, so the default-path command parses the same way the
         /// control displays.
         /// </summary>
-        private IPathParser _pathParser = PathParserFactory.CreateOrGetPathParser(NIPathDisplayFormatter.Native);
+        private IPathParser _pathParser = PathParserFactory.CreateOrGetPathParser(NIPathDisplayFormatter.Windows);
 
         /// <summary>
         /// Constructor.
@@ -65,12 +66,12 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // data transactions.
             pathSelector.PathChanged += OnPathChanged;
 
-            if (PathTargetHelper.GetTargetDisplayFormatter(Model) == NIPathDisplayFormatter.Virtual)
+            if (PathTargetHelper.GetTargetDisplayFormatter(Model) == NIPathDisplayFormatter.Linux)
             {
                 // Originally, path selector was using a default path parser that was different than path's parser
                 // creating a mismatch forcing virtual paths to be displayed as native paths.
                 // Set path parser to match.
-                pathSelector.PathParser = PathParserFactory.CreateOrGetPathParser(NIPathDisplayFormatter.Virtual);
+                pathSelector.PathParser = PathParserFactory.CreateOrGetPathParser(NIPathDisplayFormatter.Linux);
                 // Kept in step with the view so CreateCommandContent hands the same parser to the
                 // default-path editor.
                 _pathParser = pathSelector.PathParser;
@@ -179,11 +180,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                     case "InteractionMode":
                         PathSelectorInteractionModes interactionMode = (PathSelectorInteractionModes)value;
-                        // None has no matching mode on the view, so it is shown as view-only and
-                        // drawn as an indicator.
-                        if (interactionMode == PathSelectorInteractionModes.None)
+                        // A read-only mode (no text input, no browse dialog) is drawn as an indicator.
+                        if (interactionMode == PathSelectorInteractionModes.ReadOnly)
                         {
-                            pathSelector.InteractionMode = PathSelectorInteractionModes.ViewOnly;
+                            pathSelector.InteractionMode = PathSelectorInteractionModes.ReadOnly;
                             ViewAppearance.SetRenderIndicator(pathSelector, true);
                         }
                         else

@@ -351,7 +351,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <summary>
         /// Position of the start of the highlighted text when editing begins.
         /// </summary>
-        public virtual TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.AllText;
+        public virtual TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.SelectAllText;
 
         #endregion
 

@@ -234,7 +234,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
       // Be sure to use transactions... required for Releasable models
       TransactionManager.TransactTopLevel(
         "Update scale legend model size",
-        TransactionPurpose.Undoable,
+        TransactionPurpose.User,
         delegate
         {
           // Only the width is written back here. The height is kept in the model by
@@ -278,7 +278,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
       {
         LegendModel.TransactionManager.TransactTopLevel(
           "changing height of scale legend in response to a side effect",
-          TransactionPurpose.Undoable,
+          TransactionPurpose.User,
           delegate
           {
             // The height is set to exactly one row per remaining axis, so 2 axes at a row height

@@ -115,7 +115,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 // A transaction may already be open, in which case none is returned and the outer
                 // one commits.
-                using (var transaction = stringControlModel.TransactionManager.BeginTransactionIfNecessary("Update value", TransactionPurpose.UserCommitted))
+                using (var transaction = stringControlModel.TransactionManager.BeginTransactionIfNecessary("Update value", TransactionPurpose.User))
                 {
                     stringControlModel.Text = newText;
                     transaction?.Commit();
@@ -163,13 +163,13 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
 
-            if (propertyName == nameof(Model.Font) || propertyName == nameof(Model.FontFamily) ||
-                propertyName == nameof(Model.FontSize) || propertyName == nameof(Model.FontStyle))
+            if (propertyName == nameof(Model.Font) || propertyName == "FontFamily" ||
+                propertyName == "FontSize" || propertyName == "FontStyle")
             {
                 // Undo and redo restore height and minimum height themselves, so resizing again
                 // here would apply the change twice.
-                if (transactionItem.State == TransactionState.Undoing ||
-                    transactionItem.State == TransactionState.Redoing ||
+                if (transactionItem.State == TransactionState.RolledBack ||
+                    transactionItem.State == TransactionState.RolledForward ||
                     !(transactionItem is PropertyTransactionItem))
                 {
                     return;
@@ -211,7 +211,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                 // Only Font and FontStyle carry decorations; family or size changes leave them as
                 // they are.
-                if (propertyName == nameof(Model.Font) || propertyName == nameof(Model.FontStyle))
+                if (propertyName == nameof(Model.Font) || propertyName == "FontStyle")
                 {
                     if (ProxiedElement is StringControl stringControl)
                     {
@@ -394,7 +394,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     TextBox textBox = sender as TextBox;
                     if (textBox != null)
                     {
-                        BindingExpression bindingExpression = textBox.GetBindingExpression(TextBox.TextProperty);
+                        System.Windows.Data.BindingExpression bindingExpression = textBox.GetBindingExpression(TextBox.TextProperty);
                         if (bindingExpression != null)
                         {
                             bindingExpression.UpdateSource();

@@ -1,0 +1,241 @@
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using NationalInstruments.Controls;
+using NationalInstruments.Core;
+using NationalInstruments.Design;
+using NationalInstruments.ExecutionFramework;
+using NationalInstruments.MocCommon.Design;
+using NationalInstruments.PanelCommon.Design;
+using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.PanelRuntime;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+using NationalInstruments.VI.Resources;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.WebServer;
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// The front panel editor of a VI document: its designer shows the VI's front panel (the panel's canvas in the
+    /// margin grid) for editing; while the VI runs, the editor that holds the running panel (<see cref="HasActivePanel"/>)
+    /// shows it in place of the edited one, as the owner of the executable's runtime panel.
+    /// </summary>
+    public class VIPanelControl : PanelDocumentEditControl, IHtmlPanelEditControl, IFrontPanelEditControl, IRuntimePanelOwner
+    {
+        /// <summary>Clipboard data format of a VI's front panel content.</summary>
+        public static readonly string ClipboardDataFormat = VirtualInstrument.PanelClipboardDataFormat;
+
+        /// <summary>Clipboard data format of the content of a VI's HTML front panel.</summary>
+        public static readonly string NativeHtmlClipboardFormat = ClipboardFormatHelper.RegisterClipboardFormat(
+            NationalInstruments.Core.DragDrop.NIDataFormatPrefix + PanelPaletteConstants.HtmlPanelPaletteIdentifier, LocalizedStrings.VIPanelControl_VIFrontPanelClipboardDataFormatDisplayName);
+
+        private readonly DesignerEditControl _designer;
+        private readonly PanelMarginGrid _editPanelGrid;
+        private readonly ContentControl _runPanelHost;
+        private readonly Grid _root;
+        private GuidelinePanel _editPanelCanvas;
+        private bool? _hasActivePanel;
+
+        /// <summary>Initializes a new editor: its designer over the margin grid, and the (hidden) host of the running panel.</summary>
+        public VIPanelControl()
+        {
+            _editPanelGrid = new PanelMarginGrid();
+            _designer = new DesignerEditControl
+            {
+                Content = new ScrollViewer
+                {
+                    Content = _editPanelGrid,
+                    HorizontalScrollBarVisibility = ScrollBarVisibility.Auto,
+                    VerticalScrollBarVisibility = ScrollBarVisibility.Auto
+                }
+            };
+            _designer.EditPanel = new PlatformVisual(_editPanelGrid);
+            _runPanelHost = new ContentControl { Visibility = Visibility.Collapsed };
+            _root = new Grid();
+            _root.Children.Add(_designer);
+            _root.Children.Add(_runPanelHost);
+            Content = _root;
+        }
+
+        /// <inheritdoc />
+        public override DesignerEditControl Designer => _designer;
+
+        /// <summary>Gets the VI document the editor edits.</summary>
+        public VIDocument VIDocument => (VIDocument)EditorInfo.Document;
+
+        /// <summary>Gets the front panel the editor edits.</summary>
+        public FrontPanel FrontPanel => VIDocument.VirtualInstrument?.FrontPanel;
+
+        /// <inheritdoc />
+        public FrontPanelCanvas FrontPanelCanvas => _editPanelCanvas as FrontPanelCanvas;
+
+        /// <summary>Gets or sets whether this editor holds the running panel of its VI (null until a run asked).</summary>
+        public bool? HasActivePanel
+        {
+            get { return _hasActivePanel; }
+            set
+            {
+                _hasActivePanel = value;
+                if (value != true)
+                {
+                    RemoveRunPanel();
+                }
+            }
+        }
+
+        /// <inheritdoc />
+        public bool CanReleaseRuntimePanel => true;
+
+        private ITopLevelPanelExecutable Executable
+            => VIDocument.ClonePathMap.GetExecutable((this as ICloneDocumentEditControl)?.ClonePath ?? VIDocument.MasterClonePath);
+
+        /// <inheritdoc />
+        protected override void Initialize()
+        {
+            base.Initialize();
+            DesignerNodeProperties.SetModelElement(this, FrontPanel);
+            DataContext = FrontPanel;
+            InitializePanelCanvas();
+        }
+
+        /// <summary>Shows the running panel of the VI in this editor when it is the one that holds it (the first editor
+        /// to show a run takes it) and the VI runs.</summary>
+        public void UpdateRunPanelIfRunning()
+        {
+            var executable = Executable;
+            if (executable != null && executable.CurrentSimpleExecutionState.IsRunning())
+            {
+                if (HasActivePanel == null)
+                {
+                    _hasActivePanel = !VIDocument.VIPanelControls.Any(panel => panel != this && panel.HasActivePanel == true);
+                }
+                if (HasActivePanel == true)
+                {
+                    ActivateRuntimePanel();
+                }
+            }
+            else
+            {
+                RemoveRunPanel();
+            }
+        }
+
+        /// <summary>Takes the runtime panel of the VI's executable and shows it in place of the edited panel.</summary>
+        public void ActivateRuntimePanel()
+        {
+            var executable = Executable;
+            if (executable == null || _runPanelHost.Content != null)
+            {
+                return;
+            }
+            _runPanelHost.Content = executable.FindOrCreatePanel(this);
+            _runPanelHost.Visibility = Visibility.Visible;
+            _designer.Visibility = Visibility.Collapsed;
+            executable.OnPanelShown();
+        }
+
+        /// <summary>Gives up the running panel and shows the edited panel again.</summary>
+        public void RemoveRunPanel()
+        {
+            if (_runPanelHost.Content == null)
+            {
+                return;
+            }
+            _runPanelHost.Content = null;
+            _runPanelHost.Visibility = Visibility.Collapsed;
+            _designer.Visibility = Visibility.Visible;
+            Executable?.OnPanelClosed();
+        }
+
+        /// <summary>Lets the user work the running panel, or not (while a modal window of the run is open).</summary>
+        /// <param name="enable">Whether the running panel takes input.</param>
+        public void EnableRuntimePanel(bool enable)
+        {
+            _runPanelHost.IsEnabled = enable;
+        }
+
+        /// <inheritdoc />
+        public void ReleaseRuntimePanel(IRuntimePanelOwner newOwner)
+        {
+            _hasActivePanel = false;
+            RemoveRunPanel();
+        }
+
+        /// <inheritdoc />
+        protected override void OnCleanup()
+        {
+            RemoveRunPanel();
+            base.OnCleanup();
+        }
+
+        /// <summary>A control of the HTML panel took focus: the browser hands the editing keys to it.</summary>
+        /// <param name="browser">The panel's browser.</param>
+        public static void HandleFilterKeysWhenControlFocused(WellaVan browser)
+        {
+            foreach (var key in FilteredKeys)
+            {
+                browser.RemoveKeyFromFilter(key);
+            }
+        }
+
+        /// <summary>The editor has focus again: the browser keeps the editing keys for the editor.</summary>
+        /// <param name="browser">The panel's browser.</param>
+        public static void HandleFilterKeysWhenEditorFocused(WellaVan browser)
+        {
+            foreach (var key in FilteredKeys)
+            {
+                browser.AddKeyToFilter(key);
+            }
+        }
+
+        #region IHtmlPanelEditControl
+
+        /// <inheritdoc />
+        public bool IsHtmlEnabled => FrontPanel?.IsHtmlPanel ?? false;
+
+        /// <inheritdoc />
+        public string PanelUri => Host.GetSharedExportedValue<EnvoyHttpContentProvider>().BuildEditPanelUri(Document.Envoy).AbsoluteUri;
+
+        /// <inheritdoc />
+        public PanelMarginGrid EditPanelGrid => _editPanelGrid;
+
+        /// <inheritdoc />
+        public GuidelinePanel EditPanelCanvas => _editPanelCanvas;
+
+        /// <inheritdoc />
+        SourceFileDocument IHtmlPanelEditControl.Document => VIDocument;
+
+        /// <summary>Puts the front panel's canvas (the view of the front panel model) into the margin grid.</summary>
+        public void InitializeWpfFrontPanelCanvas()
+        {
+            var canvasViewModel = Designer.ViewModel.FindOrCreateViewModelForModel(null, FrontPanel) as IUIViewModel;
+            canvasViewModel.EnsureViewCreated();
+            _editPanelCanvas = canvasViewModel.Entry.ProxiedElement as GuidelinePanel;
+            DesignerNodeProperties.SetModelElement(_editPanelCanvas, FrontPanel);
+            _editPanelGrid.DataContext = FrontPanel;
+            _editPanelGrid.Content = _editPanelCanvas;
+            DesignerNodeProperties.SetModelElement(_editPanelGrid, FrontPanel);
+            _editPanelGrid.SetViewModel(canvasViewModel);
+            Designer.RaiseEvent(new ModelVisualAddedEventArgs(Designer, canvasViewModel, FrontPanel));
+        }
+
+        /// <inheritdoc />
+        public void ProcessJavaScriptError(ScriptMessageEventArgs e)
+        {
+            if (e.Level == ScriptMessageLevel.Error)
+            {
+                Log.ReportErrorInternal(1863237953u, e.Message);
+            }
+        }
+
+        /// <inheritdoc />
+        public PanelViewModel UpdatePanelViewModel()
+        {
+            return (PanelViewModel)Designer.ViewModel.FindOrCreateViewModelForModel(ViewModel, FrontPanel);
+        }
+
+        #endregion
+    }
+}

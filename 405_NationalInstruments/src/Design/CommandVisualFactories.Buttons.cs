@@ -1,0 +1,233 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
+using NationalInstruments.Shell;
+
+// Written new (declared in no part): the toggle, link, split-button and uniform-column factories that the component
+// editor (390), the controls' ribbons (362) and the system diagram (341) show their commands with.
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// Shows a command (an on/off state, such as a filter) as a <see cref="ShellToggleButton"/>.
+    /// </summary>
+    public class ToggleButtonFactory : ButtonBaseFactory<ToggleButtonFactory>
+    {
+        private static readonly Lazy<ToggleButtonFactory> _forToolBar = new Lazy<ToggleButtonFactory>(() => new ToggleButtonFactory { CreateLabel = false, ShowToolTip = true });
+
+        /// <summary>Gets the shared factory of tool bar toggle buttons (no label; the command's label is the tool tip).</summary>
+        public static ICommandVisualFactory ForToolBar => _forToolBar.Value;
+
+        /// <inheritdoc />
+        protected override PlatformVisual CreateVisual()
+        {
+            return CreateButton<ShellToggleButton>(Large, RenderImageAsMask);
+        }
+    }
+
+    /// <summary>
+    /// Shows a command as a <see cref="ShellHyperlinkButton"/>: a link whose press executes the command.
+    /// </summary>
+    public class HyperlinkButtonFactory : ButtonBaseFactory<HyperlinkButtonFactory>
+    {
+        /// <summary>Initializes a new instance of the <see cref="HyperlinkButtonFactory"/> class; the link shows the
+        /// command's label.</summary>
+        public HyperlinkButtonFactory()
+        {
+            ShowContentLabel = true;
+        }
+
+        /// <inheritdoc />
+        protected override PlatformVisual CreateVisual()
+        {
+            return new ShellHyperlinkButton();
+        }
+    }
+
+    /// <summary>
+    /// Shows a group as a split button: a press on the button executes the group's command; its children are the
+    /// entries of the menu the button drops down (a right press, or the context-menu key).
+    /// </summary>
+    public class SplitButtonLayoutFactory : VisualLayoutFactory
+    {
+        private static readonly Lazy<SplitButtonLayoutFactory> _forToolBar =
+            new Lazy<SplitButtonLayoutFactory>(() => new SplitButtonLayoutFactory { CreateLabel = false, ShowToolTip = true });
+
+        private static readonly Lazy<SplitButtonLayoutFactory> _forConfigurationPane =
+            new Lazy<SplitButtonLayoutFactory>(() => new SplitButtonLayoutFactory { CreateLabel = true });
+
+        /// <summary>Gets the factory of a tool bar's split buttons.</summary>
+        public static ICommandVisualLayoutFactory ForToolBar => _forToolBar.Value;
+
+        /// <summary>Gets the factory of the configuration pane's split buttons (labelled).</summary>
+        public static ICommandVisualLayoutFactory ForConfigurationPane => _forConfigurationPane.Value;
+
+        /// <inheritdoc />
+        public override IVisualCollectionProvider GetVisualCollectionProvider(PlatformVisual visual)
+        {
+            var menu = (visual.Visual as ShellButton)?.ContextMenu;
+            return menu == null ? null : new CollectionOrderVisualCollectionProvider(menu.Items);
+        }
+
+        /// <inheritdoc />
+        public override ICommandVisualFactory GetDefaultVisualFactory(ICommandEx command)
+        {
+            return SplitMenuItemFactory.Instance;
+        }
+
+        /// <inheritdoc />
+        public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
+        {
+            base.Attach(command, visual, context);
+            if (CreateLabel == true && command != null && visual.Visual is ShellButton button)
+            {
+                button.Content = command.LabelTitle;
+            }
+        }
+
+        /// <inheritdoc />
+        protected override PlatformVisual CreateVisual()
+        {
+            var button = new ShellButton();
+            button.ContextMenu = new ContextMenu { PlacementTarget = button, Placement = PlacementMode.Bottom };
+            return button;
+        }
+
+        private sealed class SplitMenuItemFactory : VisualFactory
+        {
+            public static readonly SplitMenuItemFactory Instance = new SplitMenuItemFactory();
+
+            protected override PlatformVisual CreateVisual()
+            {
+                return new MenuItem();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Lays out a group's children side by side in columns of one width (a row of buttons).
+    /// </summary>
+    public class UniformColumnLayoutFactory : VisualLayoutFactory
+    {
+        /// <summary>Gets or sets the margin of the grid that holds the columns; null leaves none.</summary>
+        public Thickness? InnerGridMargin { get; set; }
+
+        /// <inheritdoc />
+        public override IVisualCollectionProvider GetVisualCollectionProvider(PlatformVisual visual)
+        {
+            var grid = visual.Visual as UniformGrid;
+            return grid == null ? null : new CollectionOrderVisualCollectionProvider(grid.Children);
+        }
+
+        /// <inheritdoc />
+        protected override PlatformVisual CreateVisual()
+        {
+            var grid = new UniformGrid { Rows = 1 };
+            if (InnerGridMargin.HasValue)
+            {
+                grid.Margin = InnerGridMargin.Value;
+            }
+            return grid;
+        }
+    }
+}
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// Lays out a group's two children side by side, each taking an equal share of the width (a value and its unit, two
+    /// related settings).
+    /// </summary>
+    public class TwoProportionalWidthControlsLayoutFactory : GridLayoutFactory
+    {
+        /// <summary>Initializes a new instance of the <see cref="TwoProportionalWidthControlsLayoutFactory"/> class.</summary>
+        public TwoProportionalWidthControlsLayoutFactory()
+        {
+            // two equal star columns (the grid layout's columns when none are given)
+            NumberOfColumns = 2;
+            ColumnSpacing = 6;
+        }
+    }
+}
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// Shows a command's image (its small image, else its large one), updated as the command's image changes when the
+    /// command is attached again (a status icon).
+    /// </summary>
+    public class ImageFactory : VisualFactory
+    {
+        private static readonly Lazy<ImageFactory> _forConfigurationPane = new Lazy<ImageFactory>(() => new ImageFactory { CreateLabel = false });
+
+        /// <summary>Gets the shared factory of images in the configuration pane (no label).</summary>
+        public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
+
+        /// <inheritdoc />
+        protected override PlatformVisual CreateVisual()
+        {
+            return new ShellContentControl { Content = new Image { Stretch = System.Windows.Media.Stretch.None } };
+        }
+
+        /// <inheritdoc />
+        public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
+        {
+            base.Attach(command, visual, context);
+            if (command != null && (visual.Visual as ContentControl)?.Content is Image image)
+            {
+                image.Source = command.SmallImageSource ?? command.LargeImageSource;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Shows a command as a button of a fixed width (the buttons of a configuration pane line up whatever their labels),
+    /// placed as <see cref="HorizontalAlign"/> says.
+    /// </summary>
+    public class FixedSizeButtonFactory : ButtonBaseFactory<FixedSizeButtonFactory>
+    {
+        /// <summary>Initializes a new instance of the <see cref="FixedSizeButtonFactory"/> class; the button shows the
+        /// command's label.</summary>
+        public FixedSizeButtonFactory()
+        {
+            ShowContentLabel = true;
+        }
+
+        /// <summary>Gets or sets the width of the button.</summary>
+        public double ButtonWidth { get; set; } = 100;
+
+        /// <summary>Gets or sets where the button stands across its place.</summary>
+        public HorizontalAlignment HorizontalAlign { get; set; } = HorizontalAlignment.Stretch;
+
+        /// <inheritdoc />
+        protected override PlatformVisual CreateVisual()
+        {
+            var button = CreateButton<ShellButton>(Large, RenderImageAsMask);
+            button.Width = ButtonWidth;
+            button.HorizontalAlignment = HorizontalAlign;
+            return button;
+        }
+    }
+
+    /// <summary>
+    /// Shows a separator line between commands.
+    /// </summary>
+    public class SeparatorFactory : VisualFactory
+    {
+        private static readonly Lazy<SeparatorFactory> _forConfigurationPane = new Lazy<SeparatorFactory>(() => new SeparatorFactory { CreateLabel = false });
+
+        /// <summary>Gets the shared factory of the configuration pane's separators.</summary>
+        public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
+
+        /// <summary>Gets or sets whether the separator shows.</summary>
+        public PlatformVisibility Visible { get; set; } = PlatformVisibility.Visible;
+
+        /// <inheritdoc />
+        protected override PlatformVisual CreateVisual()
+        {
+            return new Separator { Visibility = Visible.ToPlatformSpecificVisibility() };
+        }
+    }
+}

@@ -1,0 +1,97 @@
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+
+// Written new (declared in no part; 351's and 381's VI icon editor, 238's icon editor and 212's compare views name it):
+// the editor of a document's icon and connector pane — its edit control, its view model and its editor description.
+namespace NationalInstruments.PlatformFramework.Resources
+{
+    /// <summary>The icon editor's name.</summary>
+    public partial class LocalizedStrings
+    {
+        /// <summary>Gets the name of the icon and connector pane editor.</summary>
+        public static string IconEditControlInfo_IconEditorControlName { get { return ResourceManager.GetString("IconEditControlInfo_IconEditorControlName", resourceCulture); } }
+    }
+}
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// The edit control of a document's icon and connector pane; documents derive their own (the VI's, a diagram's).
+    /// </summary>
+    public class IconAndConnectorPaneDocumentEditControl : DocumentEditControl
+    {
+        /// <summary>Starts the edit control, then adds its document alert (<see cref="AddDocumentAlert"/>).</summary>
+        protected override void Initialize()
+        {
+            base.Initialize();
+            AddDocumentAlert();
+        }
+
+        /// <summary>Adds the alert the document shows while the icon editor is active; none by default.</summary>
+        protected virtual void AddDocumentAlert()
+        {
+        }
+    }
+
+    /// <summary>
+    /// The view model of an icon and connector pane editor.
+    /// </summary>
+    public class IconAndConnectorPaneDocumentEditViewModel : DocumentEditControlViewModel
+    {
+        private static ICommandEx _connectionHeaderCommand;
+        private static ICommandEx _editConnectorPaneCommand;
+
+        /// <summary>Gets the group of the connection commands in a panel's configuration pane.</summary>
+        public static ICommandEx ConnectionHeaderCommand => _connectionHeaderCommand ??= new ShellRelayCommand
+        {
+            UniqueId = "NI.IconAndConnectorPane:ConnectionHeaderCommand",
+            LabelTitle = "Connections"
+        };
+
+        /// <summary>Gets the command that opens the connector pane for editing; routed to the editors that bind it.</summary>
+        public static ICommandEx EditConnectorPaneCommand => _editConnectorPaneCommand ??= new ShellRoutedCommand
+        {
+            UniqueId = "NI.IconAndConnectorPane:EditConnectorPaneCommand",
+            LabelTitle = "Edit Connector Pane"
+        };
+
+        /// <summary>Gets whether the usage of the connector pane's terminals may be changed (the presentation menu is
+        /// offered); true by default.</summary>
+        public virtual bool CanChangeUsage => true;
+    }
+
+    /// <summary>
+    /// Describes an icon and connector pane editor of a document: the editor's edit control and view model, its help
+    /// page, and whether the document's editor selector lists it.
+    /// </summary>
+    /// <typeparam name="TViewModel">The type of the edit control's view model.</typeparam>
+    /// <typeparam name="T">The type of the edit control.</typeparam>
+    public class IconAndConnectorPaneDocumentEditControlInfo<TViewModel, T> : DocumentEditControlViewModelInfo<TViewModel, T>
+        where TViewModel : IconAndConnectorPaneDocumentEditViewModel, new()
+        where T : IconAndConnectorPaneDocumentEditControl, new()
+    {
+        /// <summary>Describes an icon and connector pane editor.</summary>
+        /// <param name="uniqueId">The identifier of the editor.</param>
+        /// <param name="document">The document it edits.</param>
+        /// <param name="rootElement">The root element it shows.</param>
+        /// <param name="name">Its name.</param>
+        /// <param name="paletteIdentifier">The identifier of the palette it shows.</param>
+        /// <param name="largeImagePath">The path of its large image.</param>
+        /// <param name="smallImagePath">The path of its small image.</param>
+        /// <param name="helpPath">The path of its help content.</param>
+        public IconAndConnectorPaneDocumentEditControlInfo(string uniqueId, Document document, Element rootElement, string name, string paletteIdentifier,
+            string largeImagePath, string smallImagePath, string helpPath)
+            : base(uniqueId, document, rootElement, name, paletteIdentifier, largeImagePath, smallImagePath)
+        {
+            HelpPath = helpPath;
+        }
+
+        /// <summary>Gets the path of the editor's help content.</summary>
+        public string HelpPath { get; }
+
+        /// <summary>Gets or sets whether the document's editor selector lists the editor.</summary>
+        public bool ShowInSelector { get; set; } = true;
+    }
+}
