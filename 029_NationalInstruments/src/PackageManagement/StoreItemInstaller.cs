@@ -30,30 +30,6 @@ namespace NationalInstruments.PackageManagement
         }
 
         /// <summary>
-        /// Installs a store item as <see cref="InstallStoreItemAsync(StoreQueryResults, CancellationToken)"/> does, and shows
-        /// a failure to the user with the provider's message instead of raising it; no store item (null) installs nothing.
-        /// </summary>
-        /// <param name="storeItem">Query for the store item that is to be installed, or null.</param>
-        /// <param name="errorMessageProvider">The texts shown when the install fails.</param>
-        /// <returns>A task that represents the asynchronous install operation.</returns>
-        public async Task InstallStoreItemAsync(StoreQueryResults storeItem, StoreItemInstallErrorMessageProvider errorMessageProvider)
-        {
-            if (storeItem == null)
-            {
-                return;
-            }
-            try
-            {
-                await InstallStoreItemAsync(storeItem, CancellationToken.None).ConfigureAwait(true);
-            }
-            catch (Exception e) when (!(e is OperationCanceledException))
-            {
-                Core.NIMessageBox.Show(errorMessageProvider.UnableToInstallSoftwareMessage + System.Environment.NewLine + e.Message, string.Empty,
-                    Core.NIMessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
-            }
-        }
-
-        /// <summary>
         /// Runs the VELLEVIA GUI to perform and install of the specified store item.
         /// </summary>
         /// <remarks>

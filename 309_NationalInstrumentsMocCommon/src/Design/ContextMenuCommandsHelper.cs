@@ -156,7 +156,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <param name="controlViewModel"> viewmodel of the control's to be checked for configuration commands </param>
         /// <param name="args"> instance of create context menu routed event arg for the specified viewmodel </param>
         /// <returns> return true if all the config commands conditions are satisfied and should be shown in the context menu of the control, false otherwise </returns>
-        public static bool CanShowControlConfigurationCommands(VisualViewModel controlViewModel, CreateContextMenuRoutedEventArgs args)
+        public static bool CanShowControlConfigurationCommands(this VisualViewModel controlViewModel, CreateContextMenuRoutedEventArgs args)
         {
             // Config commands are shown only when the menu was opened on this very control, the
             // panel allows a context menu, and the control isn't tied to a type definition.

@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.Design

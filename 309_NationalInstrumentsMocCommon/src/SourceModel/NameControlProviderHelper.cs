@@ -180,6 +180,48 @@ namespace NationalInstruments.MocCommon.SourceModel
             return FindNameElementService<INameControlHelpProvider>(nameElement.Element, nameElement.DataType);
         }
 
+        /// <summary>
+        /// Gets the name control provider of the bindable's element for resources of the given namespace (362's IO name
+        /// control hands it to its control): the element's <see cref="INameControlProviderProxy"/> when it serves that
+        /// namespace (or no namespace is named), else <c>null</c>. The class is resolved by the proxy's providers.
+        /// </summary>
+        /// <param name="bindable">The control's bindable.</param>
+        /// <param name="udrNamespace">The namespace of the control's resources.</param>
+        /// <param name="udrClass">The class of the control's resources.</param>
+        /// <returns>The provider, or <c>null</c>.</returns>
+        public static INameControlProviderProxy GetNameControlProvider(this PanelCommon.SourceModel.IPanelBindable bindable, string udrNamespace, string udrClass)
+        {
+            var proxy = bindable?.Element != null ? GetOrCreateNameControlProviderProxy(bindable.Element) : null;
+            if (proxy == null || string.IsNullOrEmpty(udrNamespace))
+            {
+                return proxy;
+            }
+
+            return proxy.SupportedUdrNamespaces != null && proxy.SupportedUdrNamespaces.Contains(udrNamespace) ? proxy : null;
+        }
+
+        /// <summary>
+        /// Finds the <see cref="INameControlDependencyProvider"/> service associated with the specified <paramref name="nameElement"/>
+        /// (362's IO name control keeps its resource dependencies through it).
+        /// </summary>
+        /// <param name="nameElement">The <see cref="INameElement"/> instance to query.</param>
+        /// <returns>An <see cref="INameControlDependencyProvider"/> or <c>null</c> if one cannot be found.</returns>
+        public static INameControlDependencyProvider FindINameControlDependencyProvider(this INameElement nameElement)
+        {
+            return FindNameElementService<INameControlDependencyProvider>(nameElement.Element, nameElement.DataType);
+        }
+
+        /// <summary>
+        /// Finds the <see cref="INameControlResourceDataTypeProvider"/> service associated with the specified <paramref name="nameElement"/>
+        /// (362's IO name control takes its data type from the selected resource through it).
+        /// </summary>
+        /// <param name="nameElement">The <see cref="INameElement"/> instance to query.</param>
+        /// <returns>An <see cref="INameControlResourceDataTypeProvider"/> or <c>null</c> if one cannot be found.</returns>
+        public static INameControlResourceDataTypeProvider FindINameControlResourceDataTypeProvider(this INameElement nameElement)
+        {
+            return FindNameElementService<INameControlResourceDataTypeProvider>(nameElement.Element, nameElement.DataType);
+        }
+
         private static T FindNameElementService<T>(Element element, ValriTor dataType) where T : class
         {
             // A null element or host gives null instead of throwing. When several services match,

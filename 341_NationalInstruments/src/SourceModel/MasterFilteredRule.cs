@@ -81,7 +81,7 @@ namespace NationalInstruments.SourceModel
             // The flag is read once per transaction so that a rule cannot change group while its
             // transaction is still running.
             _runOnIntermediateTransactions = _bucketedRules.OrderedItems.ToDictionary(rule => rule, rule => rule.ShouldRunOnIntermediateTransactions);
-            return ModelBatchRuleExecuteLevels.IntermediateAndFinal;
+            return ModelBatchRuleExecuteLevels.AllLevels;
         }
 
         private class FilteredTransactionCacheProvider : IProvideFilteredTransactionCaches

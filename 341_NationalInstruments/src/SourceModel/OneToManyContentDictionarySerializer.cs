@@ -33,7 +33,7 @@ namespace NationalInstruments.SourceModel
     {
       // Identifiers resolve only against content already registered with this transaction's
       // recruiter, so resolution must run after the referenced content has been parsed.
-      TransactionServices transactionServices = services.GetTransactionServices();
+      ITransactionServices transactionServices = services.GetTransactionServices();
       ContentId contentId = ContentId.Parse(id);
 
       // Fails when the id is unknown, and the caller then skips the entry instead of throwing.

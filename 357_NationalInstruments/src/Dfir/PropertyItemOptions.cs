@@ -16,6 +16,9 @@ namespace NationalInstruments.Dfir
         Placeholder = 16,
         GetterOutOfScope = 32,
         SetterOutOfScope = 64,
+        // Named by 362's control reference property node filters: hidden because the target the code is compiled for
+        // does not offer the property (set with Hidden).
+        CompileTime = 128,
         HiddenAndNotInFilter = Hidden | NotInFilter,
         OutOfScope = GetterOutOfScope | SetterOutOfScope,
     }

@@ -50,6 +50,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Lets a task run on without awaiting it, as <see cref="IgnoreAwait(Task)"/>; <paramref name="reason"/> names
+        /// the caller, and the source file and line where it lets the task go, for the reader.
+        /// </summary>
+        public static void IgnoreAwait(this Task task, string reason, string callerFilePath, int callerLineNumber)
+        {
+            IgnoreAwait(task);
+        }
+
+        /// <summary>
         /// Lets a task run on without awaiting it (as <see cref="IgnoreAwait(Task)"/>; the component editor's name).
         /// </summary>
         public static void IgnoreAwait2(this Task task, string reason = null)

@@ -68,5 +68,8 @@ namespace NationalInstruments.DataTypes
         Control = 46,
         ByteBlock = 47,
         OpaqueArray = 48,
+        // Named by 362's control reference property node filters: the kind of a property path element that is itself a
+        // control reference (its properties are not offered again through it).
+        ControlReference = 49,
     }
 }

@@ -231,3 +231,17 @@ namespace NationalInstruments.Design
         }
     }
 }
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// Shows a zoom command (<see cref="DocumentCommands.Zoom"/>) as a narrow text box of the zoom percentage.
+    /// </summary>
+    public class ZoomControlFactory : TextBoxFactory
+    {
+        private static readonly Lazy<ZoomControlFactory> _forToolBar = new Lazy<ZoomControlFactory>(() => new ZoomControlFactory { CreateLabel = false, Width = 56, SelectOnFocus = true });
+
+        /// <summary>Gets the shared factory of a tool bar's zoom box.</summary>
+        public static ICommandVisualFactory ForToolBar => _forToolBar.Value;
+    }
+}

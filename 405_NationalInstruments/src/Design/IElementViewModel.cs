@@ -31,5 +31,10 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the view model of the designer that shows the element, or null.</summary>
         DesignerEditControlViewModel EditControl { get; }
+
+        /// <summary>Gets whether the element can be selected in a view (its context menu is built only then).</summary>
+        /// <param name="source">The view.</param>
+        /// <returns>Whether it can be selected.</returns>
+        bool IsSelectable(PlatformVisual source);
     }
 }

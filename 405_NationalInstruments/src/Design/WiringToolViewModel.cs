@@ -597,8 +597,15 @@ namespace NationalInstruments.Design
             RemoveTerminalAdorner();
             if (element is Connectable && !(element is Wire) && visual.Visual is UIElement && AdornerManager?.AdornerLayer != null && WiringTool != null)
             {
-                _terminalAdorner = new WiringTerminalAdorner(visual, WiringTool, position);
-                AdornerManager.AdornerLayer.Add(_terminalAdorner);
+                // A view model that makes its own terminal adorner is asked for it (it may show none).
+                var provider = Designer?.FindOrCreateViewModelForModel(null, element) as ICustomizeTerminalAdornerProvider;
+                _terminalAdorner = provider != null
+                    ? provider.GetWiringTerminalAdorner(visual, WiringTool, position)
+                    : new WiringTerminalAdorner(visual, WiringTool, position);
+                if (_terminalAdorner != null)
+                {
+                    AdornerManager.AdornerLayer.Add(_terminalAdorner);
+                }
             }
         }
 

@@ -118,6 +118,40 @@ namespace NationalInstruments.Shell
             return await documentManager.SaveProjectAsync().ConfigureAwait(true) && allSaved;
         }
 
+        /// <summary>
+        /// Adds files on disk to the active project, under the target the user works in (<see cref="Project.ActiveTargetEnvoy"/>),
+        /// in one transaction: each file as its known type, or as an external file.
+        /// </summary>
+        /// <param name="documentManager">The document manager.</param>
+        /// <param name="filePaths">The full paths of the files.</param>
+        /// <returns>The task: for each file, its envoy, or the error that kept it out (with no envoy).</returns>
+        public static Task<IEnumerable<EnvoyExceptionPair>> AddDocumentsAsync(this IDocumentManager documentManager, IEnumerable<string> filePaths)
+        {
+            var results = new List<EnvoyExceptionPair>();
+            var project = documentManager.ActiveProject;
+            var target = project?.ActiveTarget ?? project?.GetTargets(false).FirstOrDefault();
+            if (project == null || target == null)
+            {
+                return Task.FromResult<IEnumerable<EnvoyExceptionPair>>(results);
+            }
+            using (var transaction = project.TransactionManager.BeginTransaction("Add files", NationalInstruments.SourceModel.TransactionPurpose.User))
+            {
+                foreach (var filePath in filePaths ?? Enumerable.Empty<string>())
+                {
+                    try
+                    {
+                        results.Add(new EnvoyExceptionPair(project.AddExternalFile(target, filePath), null));
+                    }
+                    catch (Exception e) when (e is InvalidOperationException || e is ArgumentException || e is System.IO.IOException)
+                    {
+                        results.Add(new EnvoyExceptionPair(null, e));
+                    }
+                }
+                transaction.Commit();
+            }
+            return Task.FromResult<IEnumerable<EnvoyExceptionPair>>(results);
+        }
+
         /// <summary>Gets the storage path of the active project, or null.</summary>
         extension(IDocumentManager documentManager)
         {

@@ -58,6 +58,7 @@ namespace NationalInstruments.SourceModel
         private protected override void OnDetachingFromTree(IElementServices services)
         {
             TransactionRecruiter.IdentifierDictionary.Unregister(this);
+            TransactionRecruiter.IdentifierDictionary.ContentRemoved(this);
         }
     }
 }

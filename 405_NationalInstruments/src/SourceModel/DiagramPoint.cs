@@ -26,6 +26,18 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the point.</summary>
         public SMPoint Point { get; }
 
+        /// <summary>Answers whether two diagram points are the same point of the same diagram.</summary>
+        public static bool operator ==(DiagramPoint left, DiagramPoint right) => left.Diagram == right.Diagram && left.Point.Equals(right.Point);
+
+        /// <summary>Answers whether two diagram points differ in their diagram or their point.</summary>
+        public static bool operator !=(DiagramPoint left, DiagramPoint right) => !(left == right);
+
+        /// <inheritdoc />
+        public override bool Equals(object obj) => obj is DiagramPoint other && this == other;
+
+        /// <inheritdoc />
+        public override int GetHashCode() => ((Diagram?.GetHashCode() ?? 0) * 397) ^ Point.GetHashCode();
+
         /// <summary>
         /// Gets the same place in the coordinates of another diagram: through the bounds of the diagrams and of the
         /// view elements that hold them (a diagram that is no view element lies at the origin of its holder).

@@ -15,6 +15,7 @@ namespace NationalInstruments.SourceModel
     {
         private readonly Dictionary<ContentId, Content> _items = new Dictionary<ContentId, Content>();
         private readonly List<IIdentifierDictionaryObserver> _observers = new List<IIdentifierDictionaryObserver>();
+        private readonly Dictionary<Content, List<IObserveContent>> _contentObservers = new Dictionary<Content, List<IObserveContent>>();
 
         /// <summary>Gets or sets the largest numeric identifier handed out or registered so far.</summary>
         public uint MaxUniqueObjectId { get; set; }
@@ -118,6 +119,57 @@ namespace NationalInstruments.SourceModel
         public void UnregisterObserver(IIdentifierDictionaryObserver observer)
         {
             _observers.Remove(observer);
+        }
+
+        /// <summary>
+        /// Adds an observer told when one content is removed from the model (see <see cref="ContentRemoved"/>).
+        /// </summary>
+        /// <param name="target">The content observed.</param>
+        /// <param name="observer">The observer.</param>
+        public void RegisterObserver(Content target, IObserveContent observer)
+        {
+            List<IObserveContent> observers;
+            if (!_contentObservers.TryGetValue(target, out observers))
+            {
+                observers = new List<IObserveContent>();
+                _contentObservers.Add(target, observers);
+            }
+            if (!observers.Contains(observer))
+            {
+                observers.Add(observer);
+            }
+        }
+
+        /// <summary>
+        /// Removes an observer of one content.
+        /// </summary>
+        /// <param name="target">The content observed.</param>
+        /// <param name="observer">The observer.</param>
+        public void UnregisterObserver(Content target, IObserveContent observer)
+        {
+            List<IObserveContent> observers;
+            if (_contentObservers.TryGetValue(target, out observers) && observers.Remove(observer) && observers.Count == 0)
+            {
+                _contentObservers.Remove(target);
+            }
+        }
+
+        /// <summary>
+        /// Tells the observers of a content that it was removed from the model (it is detaching from the tree); they
+        /// observe it no longer.
+        /// </summary>
+        /// <param name="content">The content.</param>
+        public void ContentRemoved(Content content)
+        {
+            List<IObserveContent> observers;
+            if (_contentObservers.TryGetValue(content, out observers))
+            {
+                _contentObservers.Remove(content);
+                foreach (var observer in observers)
+                {
+                    observer.ContentRemoved(content);
+                }
+            }
         }
     }
 

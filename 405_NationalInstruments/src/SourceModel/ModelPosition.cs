@@ -25,6 +25,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the point.</summary>
         public SMPoint Position { get; }
 
+        /// <summary>Gets the point (the name the designer's callers read it by).</summary>
+        public SMPoint Point => Position;
+
         /// <summary>Gets the point in the coordinates of another view element (null: the root's).</summary>
         public SMPoint GetPosition(IViewElement viewElement)
         {

@@ -38,6 +38,18 @@ namespace NationalInstruments.SourceModel
             return new PrintedValue(print, namespaceDependencies.ToList());
         }
 
+        /// <summary>
+        /// Creates a value that names one namespace (309's literals, 351's panel and 362's name control and waveform
+        /// viewer name one runtime namespace so).
+        /// </summary>
+        /// <param name="print">Prints the value with the prefix of each namespace.</param>
+        /// <param name="namespaceDependency">The namespace the value names.</param>
+        /// <returns>The value.</returns>
+        public static NamespaceQualifiedValue Create(Func<Dictionary<string, string>, string> print, string namespaceDependency)
+        {
+            return Create(print, new[] { namespaceDependency });
+        }
+
         private sealed class PrintedValue : NamespaceQualifiedValue
         {
             private readonly Func<Dictionary<string, string>, string> _print;

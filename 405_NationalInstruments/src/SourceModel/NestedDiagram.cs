@@ -14,6 +14,34 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the bounds of the diagram in its structure, where it is a view element (else empty).</summary>
         public SMRect Bounds => (this as IViewElement)?.Bounds ?? default(SMRect);
 
+        /// <summary>Gets or sets the left of the diagram in its structure (the diagram's bounds, as <see cref="Diagram"/> keeps them).</summary>
+        public float Left
+        {
+            get { return base.Bounds.X; }
+            set { var b = base.Bounds; base.Bounds = new SMRect(value, b.Y, b.Width, b.Height); }
+        }
+
+        /// <summary>Gets or sets the top of the diagram in its structure.</summary>
+        public float Top
+        {
+            get { return base.Bounds.Y; }
+            set { var b = base.Bounds; base.Bounds = new SMRect(b.X, value, b.Width, b.Height); }
+        }
+
+        /// <summary>Gets or sets the width of the diagram.</summary>
+        public float Width
+        {
+            get { return base.Bounds.Width; }
+            set { var b = base.Bounds; base.Bounds = new SMRect(b.X, b.Y, value, b.Height); }
+        }
+
+        /// <summary>Gets or sets the height of the diagram.</summary>
+        public float Height
+        {
+            get { return base.Bounds.Height; }
+            set { var b = base.Bounds; base.Bounds = new SMRect(b.X, b.Y, b.Width, value); }
+        }
+
         /// <summary>Gets the smallest size the diagram may have; none by default.</summary>
         public virtual SMSize MinimumSize => SMSize.Empty;
 

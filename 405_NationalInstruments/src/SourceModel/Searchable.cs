@@ -131,6 +131,14 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets what a replace of found text in the element does, or null where text can't be
         /// replaced.</summary>
         Action<ReplaceInfo> ReplaceFunction { get; set; }
+
+        /// <summary>Gets or sets whether a replace applies to the element's texts (asked before <see cref="ReplaceFunction"/>
+        /// runs), or null where any found text may be replaced.</summary>
+        Func<ReplaceInfo, bool> CanReplaceText { get; set; }
+
+        /// <summary>Gets or sets the icon search results show for the element, or null for the image it offers as a
+        /// service.</summary>
+        System.Windows.Media.ImageSource Icon { get; set; }
     }
 
     /// <summary>
@@ -201,6 +209,12 @@ namespace NationalInstruments.SourceModel
 
         /// <inheritdoc />
         public Action<ReplaceInfo> ReplaceFunction { get; set; }
+
+        /// <inheritdoc />
+        public Func<ReplaceInfo, bool> CanReplaceText { get; set; }
+
+        /// <inheritdoc />
+        public System.Windows.Media.ImageSource Icon { get; set; }
     }
 
     /// <summary>Holds the read locks of the models a walk of the source hierarchy visits, until it is disposed.</summary>
@@ -322,12 +336,14 @@ namespace NationalInstruments.SourceModel
             return GetSearchable(element).ElementType;
         }
 
-        /// <summary>Gets the icon of an element in the search results: the image it offers as a service, or null.</summary>
+        /// <summary>Gets the icon of an element in the search results: its searchable service's icon, else the image it
+        /// offers as a service, or null.</summary>
         /// <param name="element">The element.</param>
         /// <returns>The icon, or null.</returns>
         public static System.Windows.Media.ImageSource GetIcon(Element element)
         {
-            return element.QueryService<System.Windows.Media.ImageSource>().FirstOrDefault();
+            return element.QueryService<ISearchable>().FirstOrDefault()?.Icon
+                ?? element.QueryService<System.Windows.Media.ImageSource>().FirstOrDefault();
         }
 
         /// <summary>Gets the element's place in its document: the names of its named content owners below the definition

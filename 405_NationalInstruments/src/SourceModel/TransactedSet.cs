@@ -10,7 +10,7 @@ namespace NationalInstruments.SourceModel
     /// redone with the rest of the model (written new from its callers: 341's content sets and mapping manager).
     /// </summary>
     /// <typeparam name="T">The type of the members.</typeparam>
-    public class TransactedSet<T> : ICollection<T>
+    public partial class TransactedSet<T> : ICollection<T>
     {
         private readonly HashSet<T> _items = new HashSet<T>();
         private readonly string _propertyName;

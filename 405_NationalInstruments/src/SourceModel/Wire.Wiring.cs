@@ -40,5 +40,14 @@ namespace NationalInstruments.SourceModel
         {
             return GetFirstAncestorOfType<DiagramDefinition>().WiringBehavior;
         }
+
+        /// <summary>Gets whether the wire may branch from a segment (its wiring behavior supports segment branching).</summary>
+        public bool CanBranch => (GetFirstAncestorOfType<DiagramDefinition>()?.WiringBehavior as ManhattanWiringBehavior)?.SupportsSegmentBranching ?? false;
+
+        /// <summary>Removes the wire from its diagram (<see cref="Element.Delete"/>).</summary>
+        public void DeleteWire()
+        {
+            Delete();
+        }
     }
 }

@@ -85,6 +85,17 @@ namespace NationalInstruments.ComponentEditor.Design
         }
 
         /// <summary>
+        /// Gets the software category of a palette: the system diagram's software category, under which the component
+        /// editor's palette provider adds the component items' leaves (null when the palette has none).
+        /// </summary>
+        /// <param name="palette">The palette.</param>
+        /// <returns>The software category.</returns>
+        public virtual PaletteElementCategory GetSoftwareCategory(Palette palette)
+        {
+            return NationalInstruments.SystemDiagram.SourceModel.SystemDiagramProjectItemsPaletteUtilities.GetSoftwareCategory(palette);
+        }
+
+        /// <summary>
         /// Gets a value indicating whether this palette content service is being updated.
         /// </summary>
         /// <value><c>True</c> if this instance is updating, otherwise <c>false</c>.</value>

@@ -127,9 +127,9 @@ namespace NationalInstruments.SharedResourceCollections.Design
 
         /// <inheritdoc />
         /// <remarks>
-        /// Returns TextEntryStartPosition.SelectAll.
+        /// Returns TextEntryStartPosition.SelectAllText.
         /// </remarks>
-        public override TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.SelectAll;
+        public override TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.SelectAllText;
 
         /// <inheritdoc />
         public override bool CanEditText(PlatformVisual source)
@@ -171,9 +171,9 @@ namespace NationalInstruments.SharedResourceCollections.Design
         /// <inheritdoc />
         public override PlatformVisual EditText(PlatformVisual source, TextEditorNavigation navigate)
         {
-            // Navigating left from the text yields no editor. Any other direction opens the alias
+            // Navigating back (to the previous visual) from the text yields no editor. Any other direction opens the alias
             // text block.
-            if (navigate != TextEditorNavigation.Left)
+            if (navigate != TextEditorNavigation.PreviousVisual)
             {
                 AliasTextBlock.Background = Brushes.White;
                 AliasTextBlock.Text = BaseCardViewModel.SystemModelContent.AliasName;
@@ -189,7 +189,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
 
             // A cancelled edit, or a missing view model, only restores the display and returns
             // false.
-            if (result != TextEntryEditResult.Cancelled && BaseCardViewModel != null)
+            if (result != TextEntryEditResult.Cancel && BaseCardViewModel != null)
             {
                 DocumentEditSite editSite = DocumentEditSite.GetEditSite(this);
                 var aliasRefactorSetter = new AliasNameRefactorSetter(BaseCardViewModel.SystemModelContent, editSite);

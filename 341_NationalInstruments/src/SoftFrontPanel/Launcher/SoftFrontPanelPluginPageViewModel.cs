@@ -47,7 +47,7 @@ namespace NationalInstruments.SoftFrontPanel.Launcher
 
             // The copy and open run as a scheduled activity on the model dispatcher and are
             // skipped once this host is disposed.
-            return Host.GetSharedExportedValue<IScheduledActivityManager>().RunActivityAsync(ActivityResourceAffinities.RequiresModelDispatcher, AsyncTaskPriorityToken.WorkerNormal, "Create SFP template project and drop discovered hardware.", () => !Host.IsDisposed,
+            return Host.GetSharedExportedValue<IScheduledActivityManager>().RunActivityAsync(ActivityResourceAffinities.UIThread, AsyncTaskPriorityToken.WorkerNormal, "Create SFP template project and drop discovered hardware.", () => !Host.IsDisposed,
                 () => CopyTemplateAndOpenSoftFrontPanelAsync(softFrontPanel, compatibleDevices, selectedDevices, documentManager, featureSet, newTemplatePath));
         }
 

@@ -23,9 +23,9 @@ namespace NationalInstruments.SystemDiagram.Design
 		/// Helper function to create new palette element.
 		/// </summary>
 		/// <param name="paletteBaseComponent">The Palette base component.</param>
-		/// <param name="index">The index of the element.</param>
+		/// <param name="index">The index of the element (0 for a lone element).</param>
 		/// <returns>the new <see cref="PaletteElement"/> instance.</returns>
-		public static PaletteElement CreateNewElement(PaletteBaseComponent paletteBaseComponent, int index)
+		public static PaletteElement CreateNewElement(PaletteBaseComponent paletteBaseComponent, int index = 0)
 		{
 			double weight = ComputeWeight(index);
 			if (paletteBaseComponent is PaletteTopLevelSystem palTopLevelSystem)

@@ -127,19 +127,19 @@ namespace NationalInstruments.SystemDiagram.Design
     /// Each brush command pairs a getter used to show the current brush with the symbol used to
     /// store the picked colour.
     /// </summary>
-    public static readonly ICommandEx ForegroundBrushCommand = new BrushCommand(vm => vm.ForegroundBrush, DecorationSymbols.ForegroundColor)
+    public static readonly ICommandEx ForegroundBrushCommand = new BrushCommand(vm => SMBrush.FromBrush(vm.ForegroundBrush), DecorationSymbols.ForegroundColor)
     {
       LabelTitle = PlatformFramework.Resources.LocalizedStrings.VisualModelCommands_ForegroundColorCommandName,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("CommentCommands", "ForegroundColor")
     };
 
-    public static readonly ICommandEx BorderBrushCommand = new BrushCommand(vm => vm.BorderBrush, DecorationSymbols.BorderColor)
+    public static readonly ICommandEx BorderBrushCommand = new BrushCommand(vm => SMBrush.FromBrush(vm.BorderColor), DecorationSymbols.BorderColor)
     {
       LabelTitle = LocalizedStrings.ShapeViewModel_BrushLineColor,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:BorderColorCommand")
     };
 
-    public static readonly ICommandEx BackgroundBrushCommand = new BrushCommand(vm => vm.BackgroundBrush, DecorationSymbols.BackgroundColor)
+    public static readonly ICommandEx BackgroundBrushCommand = new BrushCommand(vm => SMBrush.FromBrush(vm.BackgroundColor), DecorationSymbols.BackgroundColor)
     {
       LabelTitle = LocalizedStrings.ShapeViewModel_BrushFillColor,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:BackgroundColorCommand")

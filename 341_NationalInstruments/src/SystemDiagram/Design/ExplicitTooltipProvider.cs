@@ -8,7 +8,7 @@ namespace NationalInstruments.SystemDiagram.Design
     internal sealed class ExplicitTooltipProvider : InfoTipProvider
     {
         public ExplicitTooltipProvider(string title, string description)
-            : base(title, null, InfoTipBehavior.Normal)
+            : base(title, null, InfoTipBehavior.Default)
         {
             Description = description;
             // An empty or null title switches to description-only display, so no blank header is

@@ -77,7 +77,7 @@ namespace NationalInstruments.SystemDiagram.Design
             var document = site.ActiveDocument;
             string selectedSystemId = document.GetSelectedSystemId();
             string message = "Informational Test Banner for system " + selectedSystemId;
-            SetAlert(document, selectedSystemId, message, DocumentAlertIcons.Info, AlertCategory.None);
+            SetAlert(document, selectedSystemId, message, DocumentAlertIcons.Info, AlertCategory.Informational);
         }
 
         private static void OnAddWarningBanner(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
@@ -85,7 +85,7 @@ namespace NationalInstruments.SystemDiagram.Design
             var document = site.ActiveDocument;
             string selectedSystemId = document.GetSelectedSystemId();
             string message = "Warning Test Banner for system " + selectedSystemId;
-            SetAlert(document, selectedSystemId, message, DocumentAlertIcons.Warning, AlertCategory.AttentionNeeded);
+            SetAlert(document, selectedSystemId, message, DocumentAlertIcons.Warning, AlertCategory.Warning);
         }
 
         private static void OnAddErrorBanner(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
@@ -93,7 +93,7 @@ namespace NationalInstruments.SystemDiagram.Design
             var document = site.ActiveDocument;
             string selectedSystemId = document.GetSelectedSystemId();
             string message = "Error Test Banner for system " + selectedSystemId;
-            SetAlert(document, selectedSystemId, message, DocumentAlertIcons.Error, AlertCategory.ErrorOccurred);
+            SetAlert(document, selectedSystemId, message, DocumentAlertIcons.Error, AlertCategory.Error);
         }
 
         private static void SetAlert(Document document, string systemId, string message, System.Windows.Media.ImageSource icon, AlertCategory alertCategory)
@@ -112,9 +112,9 @@ namespace NationalInstruments.SystemDiagram.Design
                 // The old banner is removed before the new one is added, so the shared id appears
                 // at most once per system.
                 alertManager.RemoveAlert(systemId, _alertId);
-                // Priority 0, KeepOpen and a visible close button mean the banner stays until the
+                // Priority 0, UserCanClose and a visible close button mean the banner stays until the
                 // user closes it or another command replaces it.
-                alertManager.AddAlert(systemId, icon, message, message, 0, _alertId, string.Empty, alertCategory, AlertCloseBehavior.KeepOpen, true);
+                alertManager.AddAlert(systemId, icon, message, message, 0, _alertId, string.Empty, alertCategory, AlertCloseBehavior.UserCanClose, true);
             }
         }
     }

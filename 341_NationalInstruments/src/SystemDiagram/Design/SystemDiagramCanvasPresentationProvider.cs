@@ -3,6 +3,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SystemDiagram.SourceModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using System.Windows;
 
 namespace NationalInstruments.SystemDiagram.Design

@@ -583,11 +583,11 @@ namespace NationalInstruments.SystemDiagram.Design
                             ? formatter(symbolValue)
                             : defaultValue;
 
-                parameter.SetText(value);
+                TextCommandParameter.SetText(parameter, value);
             }
             else
             {
-                parameter.SetText(defaultValue);
+                TextCommandParameter.SetText(parameter, defaultValue);
             }
         }
 

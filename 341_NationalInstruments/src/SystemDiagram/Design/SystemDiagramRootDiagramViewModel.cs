@@ -98,7 +98,7 @@ namespace NationalInstruments.SystemDiagram.Design
             questionBox.Button = NIMessageBoxButton.OKCancel;
             questionBox.OkayButtonText = LocalizedStrings.DiscardChangesAndContinue_ButtonText;
 
-            return questionBox.Show() == NIMessageBoxResult.OK;
+            return questionBox.Show() == MessageBoxResult.OK;
         }
 
         #region Placement overrides
@@ -118,7 +118,7 @@ namespace NationalInstruments.SystemDiagram.Design
             bool allParentingChanged = infos.All(IsReparent);
             // The lock tag is added during UpdatePositions and is shared by the whole composite
             // drag. HasAdorner keeps the locked message from showing more than once for each drag.
-            DragLockStatusTransactionTag dragLockedTag = TransactionManager.ActiveCompositeTransaction.GetFirstTag<DragLockStatusTransactionTag>();
+            DragLockStatusTransactionTag dragLockedTag = TagCollectionHelpers.GetFirstTag<DragLockStatusTransactionTag>(TransactionManager.ActiveCompositeTransaction);
             if (dragLockedTag != null && dragLockedTag.IsLocked && !dragLockedTag.HasAdorner && allParentingChanged)
             {
                 var adorner = new RepositionableTextMessageAdorner(View)
@@ -188,7 +188,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     if (systemDocumentContentVM.SystemModelContent.Parent != null)
                     {
                         Envoy associatedEnvoy = systemDocumentContentVM.SystemModelContent.GetAssociatedEnvoy();
-                        DragLockStatusTransactionTag dragLockedTag = TransactionManager.ActiveCompositeTransaction.GetFirstTag<DragLockStatusTransactionTag>();
+                        DragLockStatusTransactionTag dragLockedTag = TagCollectionHelpers.GetFirstTag<DragLockStatusTransactionTag>(TransactionManager.ActiveCompositeTransaction);
                         // A move whose start was locked is reverted as a whole. The tag is added
                         // once for each locked node that moves, and only the first tag is read on
                         // commit.

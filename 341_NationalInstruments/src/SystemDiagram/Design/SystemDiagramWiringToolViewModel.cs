@@ -128,9 +128,9 @@ namespace NationalInstruments.SystemDiagram.Design
 
                 var lastTransaction = tx.Commit();
 
-                // A preview is kept only when the commit succeeded and the stub was previewed
+                // A preview is kept only when the commit changed the model and the stub was previewed
                 // rather than tacked.
-                if (lastTransaction.Status == TransactionResultStatus.Succeeded && !wiringNestedDiagramStructure)
+                if (lastTransaction.Status == TransactionResultStatus.Changed && !wiringNestedDiagramStructure)
                 {
                     LastPreview = lastTransaction;
                 }
@@ -218,7 +218,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 var isEndWiringSuccessful = false;
 
                 var currentPoint =
-                    new DiagramPoint(systemHardware.OwningDiagram, position.GetAsModelPosition((DependencyObject)Designer.EditPanel).Point);
+                    new DiagramPoint(systemHardware.OwningDiagram, DesignerSurfaceProperties.GetAsModelPosition(position, (DependencyObject)Designer.EditPanel).Point);
 
                 // For the parts view, verify if there is only one terminal.  If so, end wiring directly on the only terminal.
 
@@ -780,7 +780,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 var systemHardwareViewModel = viewModel as SystemHardwareViewModel;
                 if (systemHardwareViewModel != null)
                 {
-                    var currentPoint = new DiagramPoint(systemHardwareViewModel.Diagram, position.GetAsModelPosition((DependencyObject)Designer.EditPanel).Point);
+                    var currentPoint = new DiagramPoint(systemHardwareViewModel.Diagram, DesignerSurfaceProperties.GetAsModelPosition(position, (DependencyObject)Designer.EditPanel).Point);
 
                     if (viewModel is SystemHardwareIconViewModel)
                     {

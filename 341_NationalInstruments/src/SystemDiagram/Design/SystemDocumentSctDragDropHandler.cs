@@ -67,7 +67,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 return DropResult.CanNotDrop;
             }
 
-            return new DropResult(DropPosition.Inside, cell);
+            return new DropResult(DropPosition.DropOnRow, cell);
         }
 
         private IProcess GetAssociatedProcessAtIndex(int rowIndex)

@@ -44,7 +44,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             foreach (var row in Rows.Cast<SystemDocumentSctRowViewModel>())
             {
-                row.RowStyleType = RowStyleType.Standard;
+                row.RowStyleType = RowStyleType.Default;
             }
         }
 
@@ -71,21 +71,21 @@ namespace NationalInstruments.SystemDiagram.Design
                 {
                     // Top-level rows get the out-of-group style and reset the toggle, so the first
                     // slot under them flips to the odd shade.
-                    row.RowStyleType = row.UnselectedRowStyleType = RowStyleType.SystemTreeBackgroundLeafsOutOfGroup;
-                    row.SelectedRowStyleType = RowStyleType.SystemTreeSelectedBackgroundOddLeafsInGroup;
+                    row.RowStyleType = row.UnselectedRowStyleType = RowStyleType.Root;
+                    row.SelectedRowStyleType = RowStyleType.RootSelected;
                     isDarkerColor = true;
                 }
                 else
                 {
                     if (isDarkerColor)
                     {
-                        row.RowStyleType = row.UnselectedRowStyleType = RowStyleType.SystemTreeBackgroundEvenLeafsInGroup;
+                        row.RowStyleType = row.UnselectedRowStyleType = RowStyleType.ChildBlue;
                     }
                     else
                     {
-                        row.RowStyleType = row.UnselectedRowStyleType = RowStyleType.SystemTreeBackgroundOddLeafsInGroup;
+                        row.RowStyleType = row.UnselectedRowStyleType = RowStyleType.ChildWhite;
                     }
-                    row.SelectedRowStyleType = RowStyleType.SystemTreeSelectedBackgroundLeafsOutOfGroup;
+                    row.SelectedRowStyleType = RowStyleType.ChildSelected;
                 }
             }
             // Reapplies the selected style to the current selection, since the loop above

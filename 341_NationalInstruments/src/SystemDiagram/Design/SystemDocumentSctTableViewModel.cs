@@ -1094,7 +1094,7 @@ namespace NationalInstruments.SystemDiagram.Design
                             var indices = DataSource.OfType<SystemDocumentSctRowContent>()
                                 .FindItems(r => selectedSystemModelContentItems.Contains(r.SystemModelContent))
                                 .Select(i => i.Key);
-                            this.SelectIndicesOnly(indices, ShiftSelectChoice.Replace);
+                            this.SelectIndicesOnly(indices, ShiftSelectChoice.None);
                             _lastSelectedDiagramViewElements.Clear();
                             _lastSelectedDiagramViewElements.AddRange(newSelection);
                         }

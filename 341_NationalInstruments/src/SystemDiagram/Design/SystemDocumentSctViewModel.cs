@@ -135,8 +135,8 @@ namespace NationalInstruments.SystemDiagram.Design
 
         private void OnMetricsReported(object sender, MetricsReportedEventArgs e)
         {
-            // Only per-table reports update the text; other report types are ignored.
-            if (e.ReportType == MetricsReportType.PerTable)
+            // Only the timers' reports update the text; other report types are ignored.
+            if (e.ReportType == MetricsReportType.Timers)
             {
                 Metrics = e.Timers.ToMetricsString();
             }

@@ -1495,7 +1495,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 // Simulation depends on which discovered hardware the definition matches, so it is
                 // recomputed whenever the matches change.
-                if (propertyName == nameof(SystemModelContentExtensions.HardwareMatchesChanged))
+                if (propertyName == "HardwareMatchesChanged")
                 {
                     IsHardwareSimulated = IsAssociatedDiscoveryContentSimulated();
                 }

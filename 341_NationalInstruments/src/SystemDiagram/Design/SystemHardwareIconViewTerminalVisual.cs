@@ -75,7 +75,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // edge point instead of starting a new one.
             if (_tool.WiringToolViewModel.InWireOperation)
             {
-                var uiPosition = closestTerminalPoint.TranslateToUIPosition(_tool.WiringToolViewModel.Designer.EditPanel);
+                var uiPosition = DesignerSurfaceProperties.TranslateToUIPosition(_tool.WiringToolViewModel.Designer.EditPanel, closestTerminalPoint);
                 e.Handled = _tool.WiringToolViewModel.ProcessPreviewLeftButtonDown(uiPosition);
                 return;
             }
@@ -112,7 +112,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 var mouseUIPosition = new UIPosition(_tool.WiringToolViewModel.Designer.EditPanel, e);
                 TerminalSide side;
                 var closestTerminalPoint = GetClosestPointOnBoundary(mouseUIPosition, out side);
-                var uiPosition = closestTerminalPoint.TranslateToUIPosition(_tool.WiringToolViewModel.Designer.EditPanel);
+                var uiPosition = DesignerSurfaceProperties.TranslateToUIPosition(_tool.WiringToolViewModel.Designer.EditPanel, closestTerminalPoint);
                 e.Handled = _tool.WiringToolViewModel.ProcessPreviewMouseMove(uiPosition);
             }
         }
@@ -178,7 +178,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         internal SMPoint GetClosestPointOnBoundary(UIPosition position, out TerminalSide side)
         {
-            var mousePosition = DesignerSurfaceProperties.GetAsModelPosition(position, _tool.WiringToolViewModel.Designer.EditPanel as DiagramCanvas).Point;
+            var mousePosition = DesignerSurfaceProperties.GetAsModelPosition(position, _tool.WiringToolViewModel.Designer.EditPanel).Point;
             var bounds = _iconViewModel.Bounds;
             SMPoint closestPoint = SMPoint.InvalidSMPoint;
             side = TerminalSide.None;

@@ -68,7 +68,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <param name="position">The position to apply to the terminal.</param>
         public override void UpdateTerminalPosition(UIPosition position)
         {
-            var modelPosition = position.GetAsModelPosition(RootDiagramCanvas);
+            var modelPosition = DesignerSurfaceProperties.GetAsModelPosition(position, RootDiagramCanvas);
             var pt = modelPosition.Point;
             var bounds = _systemHardware.Bounds;
             // The centre is taken in model coordinates, which is why the pointer is converted from
@@ -126,7 +126,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 // The hotspot is relative to the hardware, so its top-left is added before
                 // converting to screen space; without it the hover point would sit near the canvas
                 // origin.
-                position = RootDiagramCanvas.TranslateToUIPosition(partsViewHotspot + _systemHardware.TopLeft);
+                position = DesignerSurfaceProperties.TranslateToUIPosition(RootDiagramCanvas, partsViewHotspot + _systemHardware.TopLeft);
 
                 //We need this special case for System System Reference Node start terminals since they live in the
                 //System Hardware left aligned instead of right aligned. This means that we need to compute some

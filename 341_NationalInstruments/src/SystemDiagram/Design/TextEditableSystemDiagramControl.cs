@@ -106,7 +106,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             // Moving up leaves the label editor with nothing to move to, while any other direction
             // stays on the same text block.
-            if (navigate == TextEditorNavigation.NavigateUp)
+            if (navigate == TextEditorNavigation.Up)
             {
                 return PlatformVisual.NullVisual;
             }
@@ -116,12 +116,12 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <inheritdoc/>
         public virtual bool FinishEdit(PlatformVisual source, TextEntryEditResult result)
         {
-            // Any result other than Canceled counts as a finished edit.
-            return result != TextEntryEditResult.Canceled;
+            // Any result other than Cancel counts as a finished edit.
+            return result != TextEntryEditResult.Cancel;
         }
 
         /// <inheritdoc/>
-        public virtual TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.DefaultSelection;
+        public virtual TextEntryStartPosition HighlightStartPosition => default(TextEntryStartPosition);
         #endregion
     }
 }

@@ -65,6 +65,54 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         public bool CurrentlyWireable => Joints.Any(j => j.Dangling);
 
         /// <summary>
+        /// Gets whether the cable is broken: it has a loose end, a joint that stands at no terminal (left so when the
+        /// terminal at its end was removed, or while a cable is being laid); the cleanup rule and the wiring context clip
+        /// such ends, and its view model draws it broken.
+        /// </summary>
+        public bool IsBroken => Joints.Any(j => j.Dangling);
+
+        /// <summary>
+        /// Removes the cable's broken segments: each loose end is taken out with its segment, until every end of the
+        /// cable stands at a terminal. Segments that end at <paramref name="terminalsToKeep"/> are not loose and stay.
+        /// </summary>
+        /// <param name="terminalsToKeep">Terminals whose segments stay (the cleanup rule names none).</param>
+        public void RemoveBrokenSegments(IEnumerable<Terminal> terminalsToKeep)
+        {
+            RemoveDanglingSegments();
+        }
+
+        /// <summary>
+        /// Gets this cable and the cables joined to it through tunnels that are not shown (the system diagram's
+        /// structures pass a cable through their borders on such tunnels, so the pieces are one cable to the user): the
+        /// cable itself first.
+        /// </summary>
+        public IEnumerable<CableWire> WiresConnectedByInvisibleTunnels
+        {
+            get
+            {
+                var cables = new List<CableWire> { this };
+                for (int i = 0; i < cables.Count; i++)
+                {
+                    foreach (var wireTerminal in cables[i].WireTerminals)
+                    {
+                        if (!(wireTerminal.ConnectedTerminal?.Owner is Tunnel tunnel) || tunnel.Visible)
+                        {
+                            continue;
+                        }
+                        foreach (var tunnelTerminal in tunnel.BorderNodeTerminals)
+                        {
+                            if ((tunnelTerminal.ConnectedTerminal as WireTerminal)?.Wire is CableWire joined && !cables.Contains(joined))
+                            {
+                                cables.Add(joined);
+                            }
+                        }
+                    }
+                }
+                return cables;
+            }
+        }
+
+        /// <summary>
         /// The dangling joint closest to (or, with <paramref name="closest"/> false, farthest from) <paramref name="joint"/>,
         /// leaving out the joint itself and the joints in <paramref name="excluded"/>; null when there is none.
         /// </summary>

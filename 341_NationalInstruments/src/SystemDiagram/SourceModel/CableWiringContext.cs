@@ -117,7 +117,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     // for this wire wiring session, we still need to clean.
                     if (danglingJoints.Count(j => j != StartJoint) > 1)
                     {
-                        farthestDanglingEnd = wire.GetClosestOrFarthestDanglingEnd(StartJoint, false);
+                        farthestDanglingEnd = wire.GetClosestOrFarthestDanglingJoint(StartJoint, false, null);
                         needsCleaning = true;
                     }
                     // If there is only one dangling end left, but its not our starting joint,

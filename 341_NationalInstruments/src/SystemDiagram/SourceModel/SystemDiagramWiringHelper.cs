@@ -371,11 +371,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             value = value.ToNearestMultiple(gridSize);
             if (value <= lowerLimit)
             {
-                value = (lowerLimit + gridSize).ToNearestMultiple(gridSize, NearestMultiple.Ceiling);
+                value = (lowerLimit + gridSize).ToNearestMultiple(gridSize, NearestMultiple.Next);
             }
             else if (value >= upperLimit)
             {
-                value = (upperLimit - gridSize).ToNearestMultiple(gridSize, NearestMultiple.Floor);
+                value = (upperLimit - gridSize).ToNearestMultiple(gridSize, NearestMultiple.Previous);
             }
 
             return value;

@@ -238,7 +238,7 @@ namespace NationalInstruments.SystemModel.Envoys
 
             if (userSettingsManager != null)
             {
-                var zoomScrollUserSetting = userSettingsManager.GetUserSetting("ScrollAndZoomSettingCache");
+                var zoomScrollUserSetting = userSettingsManager.Settings.FirstOrDefault(setting => setting.Name == "ScrollAndZoomSettingCache");
 
                 if (zoomScrollUserSetting != null)
                 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.PanelRuntime;
 

@@ -615,8 +615,7 @@ namespace NationalInstruments.Controls.SourceModel
         {
             get
             {
-                TagRefnum resourceAsTagRefnum = SelectedResource as TagRefnum;
-                if (resourceAsTagRefnum != null)
+                if (SelectedResource is TagRefnum resourceAsTagRefnum)
                 {
                     return resourceAsTagRefnum.Value;
                 }
@@ -1097,8 +1096,7 @@ namespace NationalInstruments.Controls.SourceModel
                 {
                     // Mirrors SelectedResourceText on the model, but it reads and writes the
                     // provider's DefaultValue.
-                    TagRefnum resourceAsTagRefnum = _defaultValueProvider.DefaultValue as TagRefnum;
-                    if (resourceAsTagRefnum != null)
+                    if (_defaultValueProvider.DefaultValue is TagRefnum resourceAsTagRefnum)
                     {
                         return resourceAsTagRefnum.Value;
                     }
@@ -1176,7 +1174,7 @@ namespace NationalInstruments.Controls.SourceModel
                     if (propertyName == "DefaultValue" || propertyName == "DefaultElementValue")
                     {
                         this._model.TransactionManager.TransactTopLevel("Updating the dependencies for the default value",
-                                                                        TransactionPurpose.Notification, UpdateModelDependency);
+                                                                        TransactionPurpose.NonUser, UpdateModelDependency);
                         return;
                     }
                 }

@@ -140,7 +140,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             Envoy newNamespace = null;
             // The generic new-folder name is swapped for the component's default namespace name
             // before uniqueness is checked.
-            if (folderName == LocalizedStrings.ProjectManager_NewFolderName)
+            if (folderName == NationalInstruments.PlatformFramework.Resources.LocalizedStrings.ProjectManager_NewFolderName)
             {
                 folderName = NationalInstruments.MocCommon.Components.Resources.LocalizedStrings.ComponentDocument_DefaultNamespaceName;
             }

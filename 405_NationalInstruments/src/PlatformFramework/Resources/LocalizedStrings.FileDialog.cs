@@ -3,5 +3,8 @@
 namespace NationalInstruments.PlatformFramework.Resources {
     public partial class LocalizedStrings {
         public static string NativeFileDialog_AllFilesPatternLabel { get { return ResourceManager.GetString("NativeFileDialog_AllFilesPatternLabel", resourceCulture); } }
+        // A one-line sample text a control is measured with when its font changes (362's IO name control grows by the
+        // height the font change alone gives, whatever resource is selected).
+        public static string OneLineTextForControlResizing { get { return ResourceManager.GetString("OneLineTextForControlResizing", resourceCulture); } }
     }
 }

@@ -55,6 +55,9 @@ namespace NationalInstruments.SourceModel.Persistence
 
         /// <summary>Content is parsed into an existing model; the identifiers it refers to may be remapped.</summary>
         Content = 8192,
+        /// <summary>Content is parsed to run an event (362's IO name control then keeps its resource dependencies as they
+        /// are).</summary>
+        EventExecution = 16384,
         // The name 390 uses for a file the user opens.
         UserAction = Open,
     }

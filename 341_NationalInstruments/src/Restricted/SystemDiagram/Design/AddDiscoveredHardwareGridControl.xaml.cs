@@ -60,9 +60,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         LocalizedStrings.AddHardwareDialog_ForgetDialogCaption,
         NIMessageBoxButton.OKCancel);
 
-      // The enum cast compares numeric values, so this relies on both OK members sharing one
-      // value.
-      if (result == (NIMessageBoxResult)MessageBoxResult.OK)
+      if (result == MessageBoxResult.OK)
       {
         AsyncHelpers.IgnoreAwait(AddDiscoveredHardwareViewModel.ForgetHardwareAsync(item));
       }

@@ -4,6 +4,7 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -252,7 +252,7 @@ namespace NationalInstruments.SystemDiagram.Design
         public Brush BorderColor
         {
             // Unrooted content yields the default value, which is null for this brush.
-            get => SystemModelContent.IsRooted() ? SystemModelContent.GetValue<PlatformBrush>(NationalInstruments.SystemModel.DecorationSymbols.BorderColor) : default;
+            get => SystemModelContent.IsRooted() ? new SolidColorBrush(SystemModelContent.GetValue<SMColor>(NationalInstruments.SystemModel.DecorationSymbols.BorderColor)) : default;
             set
             {
                 // The static Equals accepts null on either side, so a null brush compares without
@@ -262,7 +262,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     using (var trans = TransactionManager.BeginTransaction("Change the border color", TransactionPurpose.UserData))
                     {
                         SystemModelContent.FindSystemModelFacade().
-                        SetValue(SystemModelContent, NationalInstruments.SystemModel.DecorationSymbols.BorderColor, (PlatformBrush)value);
+                        SetValue(SystemModelContent, NationalInstruments.SystemModel.DecorationSymbols.BorderColor, (SMColor)((value as SolidColorBrush)?.Color ?? default(Color)));
                         trans.Commit();
                     }
                 }
@@ -368,7 +368,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         public Brush BackgroundColor
         {
-            get => SystemModelContent.IsRooted() ? SystemModelContent.GetValue<PlatformBrush>(NationalInstruments.SystemModel.DecorationSymbols.BackgroundColor) : default;
+            get => SystemModelContent.IsRooted() ? new SolidColorBrush(SystemModelContent.GetValue<SMColor>(NationalInstruments.SystemModel.DecorationSymbols.BackgroundColor)) : default;
             set
             {
                 if (SystemModelContent != null && !Equals(value, BackgroundColor))
@@ -376,7 +376,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     using (var trans = TransactionManager.BeginTransaction("Change the background color", TransactionPurpose.UserData))
                     {
                         SystemModelContent.FindSystemModelFacade().
-                        SetValue(SystemModelContent, NationalInstruments.SystemModel.DecorationSymbols.BackgroundColor, (PlatformBrush)value);
+                        SetValue(SystemModelContent, NationalInstruments.SystemModel.DecorationSymbols.BackgroundColor, (SMColor)((value as SolidColorBrush)?.Color ?? default(Color)));
                         trans.Commit();
                     }
                 }

@@ -279,6 +279,29 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         }
 
         /// <summary>
+        /// Gets or sets the brush the node's text is drawn with: a solid brush of its content's foreground color
+        /// (the null brush while the content is not rooted).
+        /// </summary>
+        public PlatformBrush ForegroundBrush
+        {
+            get
+            {
+                if (!SystemModelContent.IsRooted())
+                {
+                    return PlatformBrush.NullBrush;
+                }
+                return PlatformBrush.CreateSolidColorBrush((System.Windows.Media.Color)SystemModelContent.GetValue<SMColor>(DecorationSymbols.ForegroundColor));
+            }
+            set
+            {
+                if (value.Brush is System.Windows.Media.SolidColorBrush solidBrush)
+                {
+                    SystemModelContent.SetValue(DecorationSymbols.ForegroundColor, (SMColor)solidBrush.Color);
+                }
+            }
+        }
+
+        /// <summary>
         /// Gets or sets if the image is visible.
         /// </summary>
         public bool IsImageVisible

@@ -16,6 +16,7 @@ using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.Shell;
 using DataGridSortingEventArgs = System.Windows.Controls.DataGridSortingEventArgs;
 using SelectedCellsChangedEventArgs = System.Windows.Controls.SelectedCellsChangedEventArgs;
+using DataGrid = System.Windows.Controls.DataGrid;
 
 namespace NationalInstruments.MocCommon.Components.BuildQueue.View
 {

@@ -143,7 +143,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             get
             {
                 var model = this.Model as IONameControlModel;
-                return this.Element.FindINameControlProvider(model.UdrNamespace, model.UdrClass);
+                return model.FindINameControlProvider();
             }
         }
 
@@ -313,7 +313,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // Dictionary edits made through the control are pushed back into the model's entry
             // components.
-            InstanceDataDictionaryHelper.TransactInstanceDataDictionaryChangesIfNecessary(this.Model, this, e);
+            NationalInstruments.MocCommon.Design.InstanceDataDictionaryHelper.TransactInstanceDataDictionaryChangesIfNecessary(this.Model, this, e);
         }
 
         private void OnSelectedResourceChanged(string newValue)
@@ -324,7 +324,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 // Transaction might be modifying read only property Model.Inputs, transact this change.
                 this.Model.TransactionManager.TransactWhenPossible("Update value",
-                    TransactionPurpose.BrowserHistory,
+                    TransactionPurpose.User,
                     () =>
                     {
                         if (this.Model != null && this.Model.State == ElementState.Active)
@@ -566,17 +566,17 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         private static bool CanShowTypeCommand(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
         {
             // With a mixed selection the value is null, which shows the checkbox as indeterminate.
-            bool? selectedValue = Shell.ShellCommandHelpers.GetSelectedValue<IONameControlModel, bool>(selection, model => model.ShowType);
+            bool? selectedValue = ViewModelSelectionExtensions.GetSelectedValue<IONameControlModel, bool?>(selection, model => model.ShowType);
             ((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = selectedValue;
             return true;
         }
 
         private static void ShowType(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
         {
-            var selectedModels = Shell.ShellCommandHelpers.GetSelectedModels<IONameControlModel>(selection);
+            var selectedModels = ViewModelSelectionExtensions.GetSelectedModels<IONameControlModel>(selection);
             if (parameter is ICheckableCommandParameter)
             {
-                bool? selectedValue = Shell.ShellCommandHelpers.GetSelectedValue<IONameControlModel, bool>(selection, model => model.ShowType);
+                bool? selectedValue = ViewModelSelectionExtensions.GetSelectedValue<IONameControlModel, bool?>(selection, model => model.ShowType);
                 // If every selected model shows the type, the click clears it on all of them.
                 // Otherwise, including a mixed selection, it sets it on all.
                 bool setChecked = selectedValue == true;
