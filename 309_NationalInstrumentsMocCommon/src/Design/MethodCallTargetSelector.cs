@@ -115,10 +115,8 @@ namespace NationalInstruments.MocCommon.Design
 
         private bool IsClassDynamicMethod(FunctionDefinitionSignatureCache signatureCache)
         {
-            // The cast to MethodCallTargetCache assumes every signature cache whose declaring type
-            // is a user-defined class is of that type.
             if (signatureCache != null && signatureCache.DeclaringType.IsUserDefinedClass())
-                return !((MethodCallTargetCache)signatureCache).Signature.GetIsStatic();
+                return !signatureCache.Signature.GetIsStatic();
 
             return false;
         }

@@ -11,6 +11,12 @@ namespace NationalInstruments.Design
         /// <summary>Gets the view element of the view model.</summary>
         IViewElement ViewElement { get; }
 
+        /// <summary>Gets whether the element can be selected in a view (the one member both <see cref="IElementViewModel"/>
+        /// and <see cref="ISelectableItem"/> give a view element: 318's panel asks it of a view element).</summary>
+        /// <param name="source">The view.</param>
+        /// <returns>Whether it can be selected.</returns>
+        new bool IsSelectable(PlatformVisual source);
+
         /// <summary>Gets whether the align and distribute commands move the element.</summary>
         bool Alignable { get; }
 

@@ -33,6 +33,17 @@ namespace NationalInstruments.Shell
         }
 
         /// <summary>
+        /// Gets the document type of an envoy's kind (the type whose model definition type is the envoy's), or null.
+        /// </summary>
+        /// <param name="documentManager">The document manager.</param>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The document type, or null.</returns>
+        public static IDocumentTypeInfo GetDocumentTypeInfo(this IDocumentManager documentManager, Envoy envoy)
+        {
+            return documentManager.GetDocumentTypeInfos(info => info.ModelDefinitionType == envoy.ModelDefinitionType).FirstOrDefault();
+        }
+
+        /// <summary>
         /// Gets the file type a document type makes its files with, and its information.
         /// </summary>
         /// <param name="documentTypeInfo">The document type.</param>

@@ -36,6 +36,41 @@ namespace NationalInstruments.Shell
             Site = site;
         }
 
+        /// <summary>
+        /// Attaches the selection service of a command source's parameter (created when it has none) to an edit site and
+        /// a selection, as the menus that build their items themselves do.
+        /// </summary>
+        /// <param name="commandSource">The item that shows the command.</param>
+        /// <param name="parameter">The item's command parameter; nothing is attached unless it is an <see cref="ICommandParameter"/>.</param>
+        /// <param name="selectedItems">The selection, or null.</param>
+        /// <param name="site">The edit site.</param>
+        /// <param name="includeSelection">Whether the item's view model is taken as the selection when there is none.</param>
+        public static void Attach(object commandSource, object parameter, IEnumerable<IViewModel> selectedItems, DocumentEditSite site, bool includeSelection)
+        {
+            var commandParameter = parameter as ICommandParameter;
+            if (commandParameter == null)
+            {
+                return;
+            }
+            if (commandParameter.AssociatedVisual == null && commandSource is ICommandSourceEx source)
+            {
+                commandParameter.AssociatedVisual = source;
+            }
+            var selection = commandParameter.QueryService<SelectionCommandParameter>().FirstOrDefault();
+            if (selection == null)
+            {
+                selection = new SelectionCommandParameter();
+                commandParameter.AttachService(selection);
+            }
+            selection.VisualItem = selection.VisualItem ?? commandSource;
+            var items = selectedItems ?? Enumerable.Empty<IViewModel>();
+            if (includeSelection && !items.Any() && (commandSource as FrameworkElement)?.DataContext is IViewModel viewModel)
+            {
+                items = new[] { viewModel };
+            }
+            selection.Attach(items, site?.Host, site);
+        }
+
         /// <inheritdoc />
         public void Detach()
         {

@@ -17,6 +17,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the identifier of the application, or null where the start names none.</summary>
         public virtual string ApplicationIdentifier => null;
+
+        /// <summary>Gets or sets whether user messages carry the full exception text (diagnostics; off unless the start sets it).</summary>
+        public static bool IncludeDiagnostics { get; set; }
     }
 
     /// <summary>

@@ -28,6 +28,12 @@ namespace NationalInstruments.SourceModel
         public ValriTor Signature { get; protected set; } = ValriTor.Unset;
 
         /// <summary>
+        /// Gets the title the user gave the function (its definition's custom title), or null when it shows its default
+        /// title.
+        /// </summary>
+        public string Title { get; protected set; }
+
+        /// <summary>
         /// Creates an empty cache of the same kind (the parser's factory of the derived cache).
         /// </summary>
         /// <param name="elementCreateInfo">The creation information.</param>
@@ -64,6 +70,8 @@ namespace NationalInstruments.SourceModel
             {
                 CacheParameters(method);
             }
+            var definition = model as Definition;
+            Title = definition == null || definition.UseDefaultTitle ? null : definition.CustomTitle;
             Signature = CreateMethodType(AssociatedEnvoy ?? method?.ServiceScopingEnvoy, null);
             IsValid = true;
         }

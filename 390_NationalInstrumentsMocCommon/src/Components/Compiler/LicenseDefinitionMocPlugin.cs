@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             dfirRoot.MarkWillRecompileOnProjectLoad();
 
             // The prebuild transform below needs this reflector, so it has to be created first.
-            var reflector = new LicenseDefinitionMocReflector(creationArguments.SourceModel, creationArguments.ReflectionCancellationToken, _scheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.CompileSpecification);
+            var reflector = new LicenseDefinitionMocReflector(creationArguments.SourceModel as IReflectableModel, creationArguments.ReflectionCancellationToken, _scheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.CompileSpecification);
 
             //Pre-build transform reflects on symbol table elements but symbol table elements don't have a MocReflector yet, that's why "reflector" is being assigned to its MocReflector here.
             creationArguments.PrebuildTransform(dfirRoot, reflector, this);

@@ -46,7 +46,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             // update dynamic cache
             var metadata = new Dictionary<string, object>
             {
-                {System.ComponentModel.Composition.CompositionConstants.ExportTypeIdentityMetadataName, _exportType},
+                {System.ComponentModel.Composition.Hosting.CompositionConstants.ExportTypeIdentityMetadataName, _exportType},
                 {"AddonFileName", LongPath.GetFileName(filePath)},
                 {nameof(AddonFileLocator.AddonUriPath), addonUriPath},
             };

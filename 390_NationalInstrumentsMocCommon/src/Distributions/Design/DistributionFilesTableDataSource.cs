@@ -102,7 +102,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
 
         private void SortByName()
         {
-            AddSortDescription(new SortDescription(NameColumnDescriptor, ListSortDirection.Ascending));
+            AddSortDescription(new NationalInstruments.Controls.Tables.Model.SortDescription(NameColumnDescriptor, ListSortDirection.Ascending));
             Sort();
         }
     }

@@ -1,0 +1,23 @@
+using System.Linq;
+
+namespace NationalInstruments.Design
+{
+    // Written new (309's control definition editors and 351/381's test panel call it when their designer is shown
+    // again after another editor hid it).
+    public partial class DesignerEditControl
+    {
+        /// <summary>
+        /// Activates the designer again: its tool, and the tools of an automatic tool, work on its view model. Nothing is
+        /// done before the designer is initialized.
+        /// </summary>
+        public void Activate()
+        {
+            if (ViewModel == null)
+            {
+                return;
+            }
+            (ActiveTool as DesignerToolViewModel)?.Activate(ViewModel, false);
+            (ActiveTool as AutoToolViewModel)?.Tools.OfType<DesignerToolViewModel>().ToList().ForEach(tool => tool.Activate(ViewModel, true));
+        }
+    }
+}
