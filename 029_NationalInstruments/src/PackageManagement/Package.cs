@@ -209,7 +209,7 @@ namespace NationalInstruments.PackageManagement
                 return this;
             }
 
-            public override PackageMetadataBuilder WithUserVisibility(bool isUserVisible) => Set(UserVisibleKey, isUserVisible ? "yes" : "no");
+            public override PackageMetadataBuilder WithUserVisibility(bool isUserVisible) => Set(UserVisibleKey, PackageAttributeKey.BoolToDebianValue(isUserVisible));
 
             public override PackageMetadataBuilder WithHardwareSupport(IEnumerable<string> hardwareSupport) => WithAttribute(HardwareSupportKey, hardwareSupport);
 
