@@ -1144,7 +1144,7 @@
             metadata.Add("CommandLineArguments","openDocument {0}");
             metadata.Add("AutoCreatesProject",false);
             metadata.Add("CanEditInProject",true);
-            metadata.Add("CanEditInProjectAtReadiness",CodeReadiness.Editable);
+            metadata.Add("CanEditInProjectAtReadiness",CodeReadiness.Release);
             // The image entries embed cached image XML together with its pack URI. The URI carries
             // the assembly identity, so a rename or a signing change leaves these strings pointing
             // at the old identity.
@@ -1159,8 +1159,8 @@
             // has no value.
             metadata.Add("PaletteImageResourcePath",null);
             metadata.Add("UserCreatable",true);
-            metadata.Add("UserAddable",UserAddableState.Always);
-            metadata.Add("UserCreatableAtReadiness",CodeReadiness.Editable);
+            metadata.Add("UserAddable",UserAddableState.Addable);
+            metadata.Add("UserCreatableAtReadiness",CodeReadiness.Release);
             metadata.Add("CreateNewCommandParent",null);
             metadata.Add("ProvidesOverlayHelp",true);
             metadata.Add("Localizable",true);
@@ -1198,7 +1198,7 @@
             metadata.Add("RelativeImportance",0.1);
             metadata.Add("AutoCreatesProject",false);
             metadata.Add("CanEditInProject",true);
-            metadata.Add("CanEditInProjectAtReadiness",CodeReadiness.Editable);
+            metadata.Add("CanEditInProjectAtReadiness",CodeReadiness.Release);
             metadata.Add("SmallImage","");
             metadata.Add("LargeImage","");
             metadata.Add("CreateNewSmallImage","");
@@ -1208,8 +1208,8 @@
             metadata.Add("PaletteImage","");
             metadata.Add("PaletteImageResourcePath",null);
             metadata.Add("UserCreatable",false);
-            metadata.Add("UserAddable",UserAddableState.Always);
-            metadata.Add("UserCreatableAtReadiness",CodeReadiness.Editable);
+            metadata.Add("UserAddable",UserAddableState.Addable);
+            metadata.Add("UserCreatableAtReadiness",CodeReadiness.Release);
             metadata.Add("CreateNewCommandParent",null);
             metadata.Add("ProvidesOverlayHelp",false);
             metadata.Add("Localizable",false);
@@ -1243,11 +1243,11 @@
             metadata.Add("MenuName","调试(_D)");
             metadata.Add("SmallImagePath","Resources/DebuggingWindow.xml");
             metadata.Add("LargeImagePath","");
-            // The window is created when a project opens and is shown for load, docked in the
-            // lower area.
-            metadata.Add("DefaultCreationTime",ToolWindowCreationTime.WhenProjectOpens);
-            metadata.Add("DefaultCreationMode",ToolWindowCreationMode.CreateAndShowForLoad);
-            metadata.Add("DefaultLocation",ToolWindowLocation.LowerDockedViewArea);
+            // The window's creation time, mode and location are those its export attribute
+            // (DebuggingWindowControlType) gives.
+            metadata.Add("DefaultCreationTime",ToolWindowCreationTime.WhenPropertiesChanged);
+            metadata.Add("DefaultCreationMode",ToolWindowCreationMode.Manual);
+            metadata.Add("DefaultLocation",ToolWindowLocation.Left);
             metadata.Add("AssociatedDocumentType","");
             metadata.Add("Weight",0.45);
             metadata.Add("ForceOpenPinned",false);
@@ -1321,7 +1321,7 @@
             metadata.Add("CommandLineArguments","openDocument {0}");
             metadata.Add("AutoCreatesProject",false);
             metadata.Add("CanEditInProject",true);
-            metadata.Add("CanEditInProjectAtReadiness",CodeReadiness.Editable);
+            metadata.Add("CanEditInProjectAtReadiness",CodeReadiness.Release);
             metadata.Add("SmallImage","<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.MocCommon, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d;component/Resources/bp_type_16x16.png\"><![CDATA[iVBORw0KGgoAAAANSUhEUgAAABAAAAAQCAYAAAAf8/9hAAAAAXNSR0IArs4c6QAAAARnQU1BAACxjwv8YQUAAAAJcEhZcwAADsQAAA7EAZUrDhsAAADZSURBVDhPzZPBDYIwGIWLEziCGziDG+gGcvRiNA5gGMCYePGoTsAIruAIjuAIvo/S2hYEvPklj/6U/z1aUjLzhdV6t9Swt3emOJ8O17qOaAQExkk18eEpNYJ8QIcxJQrKZJxrPEp9xhSCtiNbm0J62HIQ9OIxBJQSS79JC6n1Y9XwjB568ZRuBSyfbVyklzSTeAM1omaOmh6/ZRfgGEsb6S5NJUyImjme0eNJA0L4uKFa6QoYxH8E5BKH4lfw5H1HuTosgnlHfJS5hCRBYUBkdPT9zp7239mYNxeoPdZyX9moAAAAAElFTkSuQmCC]]></CachedImage>");
             metadata.Add("LargeImage","<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.MocCommon, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d;component/Resources/bp_type_32x32.png\"><![CDATA[iVBORw0KGgoAAAANSUhEUgAAACAAAAAgCAYAAABzenr0AAAAAXNSR0IArs4c6QAAAARnQU1BAACxjwv8YQUAAAAJcEhZcwAADsQAAA7EAZUrDhsAAAGeSURBVFhH7ZbNUcMwFIQdKqAESkgJ0AEdQI5cEmYogKEABsKFI0kH6QBKoINQAh3AruIFWZFlPdnJyd/Mix051n56/plMqkJu5nfX2NzvvlUPry+Pq3rfhFnACz5zA/98ocwi2QKJ4BCTSKeAITgkS6RVoEdwSFJkT2DA4JCoyJ/AAYNDGiITBJ9i+46acuCIfKIuwg4sUIcWYfDS78BbPcADFDnH5gpFoSFh4Bo5H/yCHC50QYEfDgAe4A+cGcZ5L6grvEwlfKOWqBXm5bVXp7lALtR1QAKCP1yjnnESJyi5PI0243wu4BbF4MZNHhMQDN+geMfKvuvyhG1mGJ+sS1S0iykBH07IFVFIE6srJGwzA3nMtTlFroBwzzBqgzB3eQTm4QoZbHqXnNTbXDgxn5otAp/cCKj3tygeyw4nVgGhm0pwv+hJKRUYjFFgFBgFKDBDuVfokWHmrNdfMryO3fklr3Ocu/tDwg8fi4hRoBEs9gREjkimQDRYtAqIlEiHQDJYdAqImEiLQFawyBYQvkggYAruTS3i8PdtVNUvKIzOnnlEoLwAAAAASUVORK5CYII=]]></CachedImage>");
             metadata.Add("CreateNewSmallImage","<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.MocCommon, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d;component/Resources/NewType_16x16.png\"><![CDATA[iVBORw0KGgoAAAANSUhEUgAAABAAAAAQCAYAAAAf8/9hAAAAAXNSR0IArs4c6QAAAARnQU1BAACxjwv8YQUAAAAJcEhZcwAADsQAAA7EAZUrDhsAAADZSURBVDhPzZPBDYIwGIWLEziCGziDG+gGcvRiNA5gGMCYePGoTsAIruAIjuAIvo/S2hYEvPklj/6U/z1aUjLzhdV6t9Swt3emOJ8O17qOaAQExkk18eEpNYJ8QIcxJQrKZJxrPEp9xhSCtiNbm0J62HIQ9OIxBJQSS79JC6n1Y9XwjB568ZRuBSyfbVyklzSTeAM1omaOmh6/ZRfgGEsb6S5NJUyImjme0eNJA0L4uKFa6QoYxH8E5BKH4lfw5H1HuTosgnlHfJS5hCRBYUBkdPT9zp7239mYNxeoPdZyX9moAAAAAElFTkSuQmCC]]></CachedImage>");
@@ -1333,8 +1333,8 @@
             metadata.Add("PaletteImage","<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.MocCommon, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d;component/Resources/NewType_40x40.xml\"><![CDATA[\uFEFF<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<NineGridDictionary>\r\n  <ColorTable/>\r\n  <Items>\r\n    <NineGridPathList Height=\"40\" Width=\"40\">\r\n      <Paths>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M7,13.75l12,6v13l-12-6V13.75z M32,13.75l-12,6v13l12-6V13.75z M19.5,7l-12,6.067L19.5,19l12-5.933   L19.5,7z\"/>\r\n      </Paths>\r\n    </NineGridPathList>\r\n  </Items>\r\n</NineGridDictionary>]]></CachedImage>");
             metadata.Add("PaletteImageResourcePath","pack://application:,,,/NationalInstruments.MocCommon, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d;component/Resources/NewType_40x40.xml");
             metadata.Add("UserCreatable",true);
-            metadata.Add("UserAddable",UserAddableState.Always);
-            metadata.Add("UserCreatableAtReadiness",CodeReadiness.Editable);
+            metadata.Add("UserAddable",UserAddableState.Addable);
+            metadata.Add("UserCreatableAtReadiness",CodeReadiness.Release);
             metadata.Add("CreateNewCommandParent",null);
             metadata.Add("ProvidesOverlayHelp",true);
             metadata.Add("Localizable",true);

@@ -94,6 +94,26 @@ namespace NationalInstruments.Controls
 		#region ScaleArc
 
 		/// <summary>
+		/// Identifies the Label dependency property (written new: 362's tachometer model writes its label as the control's
+		/// Label attribute, "RPM" by default, and its view model sets it).
+		/// </summary>
+		public static readonly DependencyProperty LabelProperty = DependencyProperty.Register(
+			"Label",
+			typeof(object),
+			typeof(Tachometer),
+			new PropertyMetadata("RPM"));
+
+		/// <summary>
+		/// Gets or sets the label of the tachometer's dial (the unit it measures in).
+		/// </summary>
+		[Category("Appearance")]
+		public object Label
+		{
+			get { return GetValue(LabelProperty); }
+			set { SetValue(LabelProperty, value); }
+		}
+
+		/// <summary>
 		/// Identifies the ScaleArc dependency property.
 		/// </summary>
 		public static readonly DependencyProperty ScaleArcProperty = DependencyProperty.Register(

@@ -664,7 +664,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "Identifier", "Source"}, { "ComponentType", NationalInstruments.ComponentEditor.SourceModel.ComponentType.ExplicitComponent}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
+                            { "Identifier", "Source"}, { "ComponentType", NationalInstruments.MocCommon.Components.SourceModel.ComponentType.Library}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
                         }
                     },
                     { "Accessors", 0x0200003A }
@@ -1253,7 +1253,7 @@ static class ExportsDefinitions0
     /// </summary>
     internal static IEnumerable<ExportDefinition> ExportsDefinition55(ComposablePartDefinition part)
     {
-        // ComponentType.Application sets this subtype apart from the ExplicitComponent subtypes
+        // ComponentType.Application sets this subtype apart from the Library subtypes
         // "Source" and "G Library".
         return new[]
         {
@@ -1264,7 +1264,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "Identifier", "Application"}, { "ComponentType", NationalInstruments.ComponentEditor.SourceModel.ComponentType.Application}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
+                            { "Identifier", "Application"}, { "ComponentType", NationalInstruments.MocCommon.Components.SourceModel.ComponentType.Application}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
                         }
                     },
                     { "Accessors", 0x02000092 }
@@ -1276,7 +1276,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.ComponentEditor.SourceModel.ApplicationComponentSubtype" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "Identifier", "Application"}, { "ComponentType", NationalInstruments.ComponentEditor.SourceModel.ComponentType.Application}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.ApplicationComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
+                            { "Identifier", "Application"}, { "ComponentType", NationalInstruments.MocCommon.Components.SourceModel.ComponentType.Application}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.ApplicationComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
                         }
                     },
                     { "Accessors", 0x02000092 }
@@ -1649,7 +1649,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "Identifier", "G Library"}, { "ComponentType", NationalInstruments.ComponentEditor.SourceModel.ComponentType.ExplicitComponent}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
+                            { "Identifier", "G Library"}, { "ComponentType", NationalInstruments.MocCommon.Components.SourceModel.ComponentType.Library}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
                         }
                     },
                     { "Accessors", 0x020000D6 }
@@ -1661,7 +1661,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.ComponentEditor.SourceModel.GLibraryComponentSubtype" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "Identifier", "G Library"}, { "ComponentType", NationalInstruments.ComponentEditor.SourceModel.ComponentType.ExplicitComponent}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.GLibraryComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
+                            { "Identifier", "G Library"}, { "ComponentType", NationalInstruments.MocCommon.Components.SourceModel.ComponentType.Library}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.GLibraryComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
                         }
                     },
                     { "Accessors", 0x020000D6 }
@@ -1813,7 +1813,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "Identifier", "Source"}, { "ComponentType", NationalInstruments.ComponentEditor.SourceModel.ComponentType.ExplicitComponent}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
+                            { "Identifier", "Source"}, { "ComponentType", NationalInstruments.MocCommon.Components.SourceModel.ComponentType.Library}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.IComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
                         }
                     },
                     { "Accessors", 0x020000E6 }
@@ -1825,7 +1825,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.ComponentEditor.SourceModel.SourceLibraryComponentSubtype" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "Identifier", "Source"}, { "ComponentType", NationalInstruments.ComponentEditor.SourceModel.ComponentType.ExplicitComponent}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.SourceLibraryComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
+                            { "Identifier", "Source"}, { "ComponentType", NationalInstruments.MocCommon.Components.SourceModel.ComponentType.Library}, { "HideFromExplicitComponents", false}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.SourceModel.SourceLibraryComponentSubtype" }, { "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared }
                         }
                     },
                     { "Accessors", 0x020000E6 }
@@ -2301,7 +2301,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.SourceModel.Envoys.ExportDocumentAndFileTypeKey" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "Name", "Application/Library"}, { "MenuName", "Application/Library"}, { "ModelDefinitionType", "ComponentDefinition"}, { "RelativeImportance", 0.498d}, { "FileAssociationIcon", @"Icons\NationalInstruments.Component.ico"}, { "FileExtension", ".gcomp"}, { "FileExtensionName", ""}, { "FileDescription", "{0} for {1}"}, { "DynamicFileTypeSupport", false}, { "DefaultFileName", "Component"}, { "Zipped", false}, { "RegistersFileExtension", true}, { "RegisterAsDefaultEditor", true}, { "CommandLineArguments", "openDocument {0}"}, { "AutoCreatesProject", false}, { "CanEditInProject", true}, { "CanEditInProjectAtReadiness", CodeReadiness.Development}, { "SmallImage", ""}, { "LargeImage", ""}, { "CreateNewSmallImage", ""}, { "CreateNewSmallImageResourcePath", null}, { "CreateNewLargeImage", ""}, { "CreateNewLargeImageResourcePath", null}, { "PaletteImage", ""}, { "PaletteImageResourcePath", null}, { "UserCreatable", false}, { "UserAddable", UserAddableState.FromPalettes}, { "UserCreatableAtReadiness", CodeReadiness.Development}, { "CreateNewCommandParent", null}, { "ProvidesOverlayHelp", false}, { "Localizable", false}, { "Targetable", true}, { "SingleThreaded", false}, { "RequiresItemFolder", true}, { "CreationDisallowedForModelDefinitionTypes", new string[]{"ComponentDefinition"}}, { "IsEnvoyManagerContainer", true}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.Design.ComponentDocumentType" }
+                            { "Name", "Application/Library"}, { "MenuName", "Application/Library"}, { "ModelDefinitionType", "ComponentDefinition"}, { "RelativeImportance", 0.498d}, { "FileAssociationIcon", @"Icons\NationalInstruments.Component.ico"}, { "FileExtension", ".gcomp"}, { "FileExtensionName", ""}, { "FileDescription", "{0} for {1}"}, { "DynamicFileTypeSupport", false}, { "DefaultFileName", "Component"}, { "Zipped", false}, { "RegistersFileExtension", true}, { "RegisterAsDefaultEditor", true}, { "CommandLineArguments", "openDocument {0}"}, { "AutoCreatesProject", false}, { "CanEditInProject", true}, { "CanEditInProjectAtReadiness", CodeReadiness.Development}, { "SmallImage", ""}, { "LargeImage", ""}, { "CreateNewSmallImage", ""}, { "CreateNewSmallImageResourcePath", null}, { "CreateNewLargeImage", ""}, { "CreateNewLargeImageResourcePath", null}, { "PaletteImage", ""}, { "PaletteImageResourcePath", null}, { "UserCreatable", false}, { "UserAddable", UserAddableState.Addable}, { "UserCreatableAtReadiness", CodeReadiness.Development}, { "CreateNewCommandParent", null}, { "ProvidesOverlayHelp", false}, { "Localizable", false}, { "Targetable", true}, { "SingleThreaded", false}, { "RequiresItemFolder", true}, { "CreationDisallowedForModelDefinitionTypes", new string[]{"ComponentDefinition"}}, { "IsEnvoyManagerContainer", true}, { "ExportTypeIdentity", "NationalInstruments.ComponentEditor.Design.ComponentDocumentType" }
                         }
                     },
                     { "Accessors", 0x020001AC }
@@ -2604,7 +2604,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.Shell.IToolWindowType" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "UniqueID", "{9AF82915-EBBC-4DAA-BBB5-C83432FFABA4}"}, { "Name", "Package references"}, { "MenuName", "Package references"}, { "SmallImagePath", "pack://application:,,,/NationalInstruments.ComponentEditor;component/Resources/ProjectReferences_16x16.png"}, { "LargeImagePath", ""}, { "DefaultCreationTime", ToolWindowCreationTime.OnApplicationStartup}, { "DefaultCreationMode", ToolWindowCreationMode.Tab}, { "DefaultLocation", ToolWindowLocation.RightTab1}, { "AssociatedDocumentType", ""}, { "Weight", 0.22d}, { "ForceOpenPinned", true}, { "VisibleInApplicationMenu", VisibilityOption.Always}, { "ExportTypeIdentity", "NationalInstruments.Shell.IToolWindowType" }
+                            { "UniqueID", "{9AF82915-EBBC-4DAA-BBB5-C83432FFABA4}"}, { "Name", "Package references"}, { "MenuName", "Package references"}, { "SmallImagePath", "pack://application:,,,/NationalInstruments.ComponentEditor;component/Resources/ProjectReferences_16x16.png"}, { "LargeImagePath", ""}, { "DefaultCreationTime", ToolWindowCreationTime.OnApplicationStartup}, { "DefaultCreationMode", ToolWindowCreationMode.AlwaysAvailable}, { "DefaultLocation", ToolWindowLocation.Docked}, { "AssociatedDocumentType", ""}, { "Weight", 0.22d}, { "ForceOpenPinned", true}, { "VisibleInApplicationMenu", VisibilityOption.Always}, { "ExportTypeIdentity", "NationalInstruments.Shell.IToolWindowType" }
                         }
                     },
                     { "Accessors", 0x020001DA }
@@ -3081,8 +3081,8 @@ static class ExportsDefinitions0
     }
 
     /// <summary>
-    /// "Interactive" creation time defers creating the build queue window until it is asked for.
-    /// "ShowWithWarning" sets how its menu entry is shown.
+    /// The build queue window's creation time, mode, location and menu entry are those its export
+    /// attribute (BuildQueueType) gives.
     /// </summary>
     internal static IEnumerable<ExportDefinition> ExportsDefinition135(ComposablePartDefinition part)
     {
@@ -3095,7 +3095,7 @@ static class ExportsDefinitions0
                     { "ContractName", "NationalInstruments.Shell.IToolWindowType" },
                     { "Metadata", new Dictionary<string, object>
                         {
-                            { "UniqueID", "{F5DB0FA5-6425-4B68-BFC5-E7DADC0FB2B8}"}, { "SmallImagePath", "pack://application:,,,/NationalInstruments.ComponentEditor;component/Resources/Build_16x16.png"}, { "LargeImagePath", ""}, { "DefaultCreationTime", ToolWindowCreationTime.Interactive}, { "DefaultCreationMode", ToolWindowCreationMode.Tab}, { "DefaultLocation", ToolWindowLocation.BottomTab4}, { "AssociatedDocumentType", ""}, { "Weight", 0.75d}, { "ForceOpenPinned", true}, { "Name", "Build Queue"}, { "MenuName", "_Build Queue"}, { "VisibleInApplicationMenu", VisibilityOption.ShowWithWarning}, { "ExportTypeIdentity", "NationalInstruments.Shell.IToolWindowType" }
+                            { "UniqueID", "{F5DB0FA5-6425-4B68-BFC5-E7DADC0FB2B8}"}, { "SmallImagePath", "pack://application:,,,/NationalInstruments.ComponentEditor;component/Resources/Build_16x16.png"}, { "LargeImagePath", ""}, { "DefaultCreationTime", ToolWindowCreationTime.AfterMainWindowShow}, { "DefaultCreationMode", ToolWindowCreationMode.Lazy}, { "DefaultLocation", ToolWindowLocation.Error}, { "AssociatedDocumentType", ""}, { "Weight", 0.75d}, { "ForceOpenPinned", true}, { "Name", "Build Queue"}, { "MenuName", "_Build Queue"}, { "VisibleInApplicationMenu", VisibilityOption.Yes}, { "ExportTypeIdentity", "NationalInstruments.Shell.IToolWindowType" }
                         }
                     },
                     { "Accessors", 0x02000234 }

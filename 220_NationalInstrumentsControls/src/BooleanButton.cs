@@ -15,7 +15,7 @@ namespace NationalInstruments.Controls
 	/// Represents a control that has two possible states.
 	/// </summary>
 	[DefaultProperty("Value")]
-	public class BooleanButton : ButtonBase, IButtonInteractorTarget
+	public partial class BooleanButton : ButtonBase, IButtonInteractorTarget
 	{
 		private ButtonInteractor _interactor;
 
@@ -104,6 +104,7 @@ namespace NationalInstruments.Controls
 		{
 			// The interactor is updated before the routed ValueChanged event is raised.
 			_interactor.HandleValueChanged();
+			UpdateStateForeground();
 			RaiseValueChanged(oldValue, newValue);
 		}
 

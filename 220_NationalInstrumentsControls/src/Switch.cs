@@ -9,7 +9,7 @@ namespace NationalInstruments.Controls
     /// <summary>
     /// A control that toggles a bool value when clicked.
     /// </summary>
-    public class Switch : BooleanContentButton
+    public partial class Switch : BooleanContentButton
     {
         /// <summary>
         /// Identifies the <see cref="Orientation"/> dependency property.

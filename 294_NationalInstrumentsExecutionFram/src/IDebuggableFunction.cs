@@ -46,5 +46,36 @@ namespace NationalInstruments.ExecutionFramework
 		/// <summary>Forgets the values a probe saw.</summary>
 		/// <param name="probeId">The identifier of the probe.</param>
 		void ClearProbeValues(string probeId);
+
+		/// <summary>Raised when execution stops at a breakpoint.</summary>
+		event System.EventHandler<BreakpointHitEventArgs> BreakpointHit;
+
+		/// <summary>Raised while execution is highlighted, when a node has run and execution pauses after it.</summary>
+		event System.EventHandler<ExecutionPausedForHighlightExecutionEventArgs> ExecutionPausedForHighlightExecution;
+
+		/// <summary>Raised on each change of the detailed execution state (running, paused, stopped).</summary>
+		event System.EventHandler<CurrentStateChangedEventArgs<IDetailedExecutionState>> CurrentDetailedExecutionStateChanged;
+
+		/// <summary>Raised when probes have new data.</summary>
+		event System.EventHandler<ProbeHitEventArgs> ProbeDataAvailable;
+
+		/// <summary>Resumes execution that is paused (at a breakpoint or a pause).</summary>
+		void Resume();
+
+		/// <summary>Starts highlighting execution (execution pauses after each node).</summary>
+		/// <returns>The task of the change.</returns>
+		System.Threading.Tasks.Task EnableHighlightExecutionAsync();
+
+		/// <summary>Stops highlighting execution.</summary>
+		/// <returns>The task of the change.</returns>
+		System.Threading.Tasks.Task DisableHighlightExecutionAsync();
+
+		/// <summary>Starts keeping the values that flow through the wires.</summary>
+		/// <returns>The task of the change.</returns>
+		System.Threading.Tasks.Task EnableRetainWireValuesAsync();
+
+		/// <summary>Stops keeping the values that flow through the wires.</summary>
+		/// <returns>The task of the change.</returns>
+		System.Threading.Tasks.Task DisableRetainWireValuesAsync();
 	}
 }

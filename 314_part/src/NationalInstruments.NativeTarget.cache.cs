@@ -2,7 +2,6 @@
     using System.ComponentModel.Composition.Primitives;
     using System.ComponentModel.Composition;
     using System.Reflection;
-    using Caching;
 
     /// <summary>
     /// Precomputed MEF export descriptions, one static method per composable part. Each method
@@ -291,7 +290,7 @@
         internal static IEnumerable<ExportDefinition> cj(ComposablePartDefinition partDefinition)
 		{
 			return new[] {
-                CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.MocCommon.Components.SourceModel.IComponentSubtype", "Metadata", StandardDictionaryGeneratorStub.f("Identifier", "C Library", "ComponentType", NationalInstruments.MocCommon.Components.SourceModel.ComponentType.CLibrary, "HideFromExplicitComponents", false, "ExportTypeIdentity", "NationalInstruments.MocCommon.Components.SourceModel.IComponentSubtype", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", 33554550))
+                CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.MocCommon.Components.SourceModel.IComponentSubtype", "Metadata", StandardDictionaryGeneratorStub.f("Identifier", "C Library", "ComponentType", NationalInstruments.MocCommon.Components.SourceModel.ComponentType.Library, "HideFromExplicitComponents", false, "ExportTypeIdentity", "NationalInstruments.MocCommon.Components.SourceModel.IComponentSubtype", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", 33554550))
 			};
 		}
 

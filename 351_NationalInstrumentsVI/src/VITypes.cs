@@ -225,7 +225,7 @@ namespace NationalInstruments.VI
         /// <summary>
         /// Represents LabVIEW Color data type
         /// </summary>
-        public static readonly ValriTor Color = PFTypes.Color;
+        public static readonly ValriTor Color = NationalInstruments.Controls.DataTypes.ControlsTypes.Color;
 
         /// <summary>
         /// This type reference corresponds to the "Application Reference" refnum.
@@ -382,10 +382,10 @@ namespace NationalInstruments.VI
 
             // Reading ComponentInformationType here forces its lazy creation before this type
             // exists.
-            builder.DefineField(ComponentInformationType, ComponentRefnumComponentInformationPropertyName, NIFieldAccessPolicies.ReadOrWrite);
-            builder.DefineField(SolvaNia.Boolean, ComponentRefnumIsPluginPropertyName, NIFieldAccessPolicies.ReadOrWrite);
+            builder.DefineField(ComponentInformationType, ComponentRefnumComponentInformationPropertyName, NIFieldAccessPolicies.ReadWrite);
+            builder.DefineField(SolvaNia.Boolean, ComponentRefnumIsPluginPropertyName, NIFieldAccessPolicies.ReadWrite);
             // Exports is a one-dimensional string array, while Plugin? is a Boolean.
-            builder.DefineField(SolvaNia.StringArray1D, ComponentRefnumExportsPropertyName, NIFieldAccessPolicies.ReadOrWrite);
+            builder.DefineField(SolvaNia.StringArray1D, ComponentRefnumExportsPropertyName, NIFieldAccessPolicies.ReadWrite);
 
             return builder.CreateType().AddRefnumAttributes(RefnumOrTag.Refnum).CreateType();
         }

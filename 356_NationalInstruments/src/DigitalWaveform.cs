@@ -145,6 +145,55 @@ namespace NationalInstruments
             return serviceType == typeof(IDigitalWaveformService) ? StorageService : null;
         }
 
+        /// <summary>
+        /// Copies a block of states from one waveform to another: <paramref name="count"/> samples of
+        /// <paramref name="signalCount"/> signals, from the source's sample and signal start indexes to the destination's
+        /// (351's sampling probe pads a waveform by copying its states into a longer one).
+        /// </summary>
+        /// <param name="source">The waveform copied from.</param>
+        /// <param name="sourceStartIndex">The first sample copied.</param>
+        /// <param name="sourceSignalStartIndex">The first signal copied.</param>
+        /// <param name="destination">The waveform copied to.</param>
+        /// <param name="destinationStartIndex">The sample the first copied sample goes to.</param>
+        /// <param name="destinationSignalStartIndex">The signal the first copied signal goes to.</param>
+        /// <param name="count">The number of samples copied.</param>
+        /// <param name="signalCount">The number of signals copied.</param>
+        public static void CopyStates(DigitalWaveform source, int sourceStartIndex, int sourceSignalStartIndex, DigitalWaveform destination, int destinationStartIndex, int destinationSignalStartIndex, int count, int signalCount)
+        {
+            if (source == null)
+            {
+                throw new ArgumentNullException(nameof(source));
+            }
+            if (destination == null)
+            {
+                throw new ArgumentNullException(nameof(destination));
+            }
+            if (sourceStartIndex < 0 || sourceSignalStartIndex < 0 || destinationStartIndex < 0 || destinationSignalStartIndex < 0 || count < 0 || signalCount < 0)
+            {
+                throw ExceptionBuilder.ArgumentLessThanZero(count < 0 ? nameof(count) : signalCount < 0 ? nameof(signalCount) : "startIndex");
+            }
+            if (sourceStartIndex + count > source.SampleCount || destinationStartIndex + count > destination.SampleCount)
+            {
+                throw ExceptionBuilder.ArgumentGreaterThanLength(nameof(count));
+            }
+            if (sourceSignalStartIndex + signalCount > source._digitalData.SignalCount || destinationSignalStartIndex + signalCount > destination._digitalData.SignalCount)
+            {
+                throw ExceptionBuilder.ArgumentGreaterThanLength(nameof(signalCount));
+            }
+            for (int sample = 0; sample < count; sample++)
+            {
+                for (int signal = 0; signal < signalCount; signal++)
+                {
+                    destination._digitalData[destinationStartIndex + sample, destinationSignalStartIndex + signal] =
+                        source._digitalData[sourceStartIndex + sample, sourceSignalStartIndex + signal];
+                }
+            }
+            if (count > 0 && signalCount > 0)
+            {
+                destination.StorageService.OnChanged(new DigitalWaveformChangedEventArgs(destination, destinationStartIndex, destinationSignalStartIndex, DigitalChangeType.SampleData));
+            }
+        }
+
         internal void SetState(int sampleIndex, int signalIndex, DigitalState state)
         {
             _digitalData[sampleIndex, signalIndex] = state;

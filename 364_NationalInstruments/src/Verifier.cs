@@ -157,5 +157,17 @@ namespace NationalInstruments
                 throw new InvalidOperationException(message);
             }
         }
+
+        /// <summary>Throws when a value is null, with the value's name and a message (341's merge command).</summary>
+        /// <param name="value">The value.</param>
+        /// <param name="name">The name of the value.</param>
+        /// <param name="message">Why it may not be null.</param>
+        public static void VerifyValueIsNotNull(this object value, string name, string message)
+        {
+            if (value == null)
+            {
+                throw new InvalidOperationException(name + ": " + message);
+            }
+        }
     }
 }

@@ -144,6 +144,17 @@ namespace NationalInstruments.Controls.Converters
                 : (string)new CursorValueConverter().ConvertTo(null, CultureInfo.InvariantCulture, values.Cast<object>().Select(Convert.ToDouble).ToList(), typeof(string));
         }
 
+        /// <summary>
+        /// Reads a cursor's values from the text <see cref="ListToString"/> writes (362's graph view models put a stored
+        /// cursor back at its data position so).
+        /// </summary>
+        /// <param name="text">The text.</param>
+        /// <returns>The cursor value.</returns>
+        public static CursorValue CursorValueFromString(string text)
+        {
+            return (CursorValue)new CursorValueConverter().ConvertFrom(null, CultureInfo.InvariantCulture, text);
+        }
+
         /// <inheritdoc />
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {

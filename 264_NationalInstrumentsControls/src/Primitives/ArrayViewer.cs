@@ -97,6 +97,12 @@ namespace NationalInstruments.Controls.Primitives
             TabularView?.SetActiveCellIndex(index);
         }
 
+        /// <summary>Gets the data context of a cell (its index and this viewer).</summary>
+        protected virtual TabularCellData GetCellDataContext(int row, int column)
+        {
+            return new TabularCellData(new TableIndex(row, column), this);
+        }
+
         /// <summary>Gets the element shown in a cell (null outside the array).</summary>
         protected virtual object GetCellValue(int row, int column)
         {
@@ -255,10 +261,7 @@ namespace NationalInstruments.Controls.Primitives
             return template == null ? null : new TabularCellLoader(template);
         }
 
-        IProvideTabularCellDataKey ITabularCellContentProvider.GetCellDataContext(int row, int column)
-        {
-            return new TabularCellData(new TableIndex(row, column), this);
-        }
+        IProvideTabularCellDataKey ITabularCellContentProvider.GetCellDataContext(int row, int column) => GetCellDataContext(row, column);
 
         Brush ITabularCellContentProvider.GetCellBackground(int row, int column) => null;
 

@@ -832,7 +832,7 @@ namespace NationalInstruments.MocCommon.Design
         private static async Task ShowDiagramFlagInDebuggingPaneAsync(
             DiagramFlag diagramFlagToShow, DocumentEditSite editSite)
         {
-            IDebuggingPane debuggingPane = await DebuggingPaneHelpers.GetDebuggingPaneAsync(editSite, focus: true, focusContent: true);
+            IDebuggingPane debuggingPane = await DebuggingPaneHelpers.GetDebuggingPaneAsync(editSite, createIfNeeded: true, activate: true);
             // The previous selection is cleared so that only the shown flag ends up selected in
             // the pane.
             var findViewModelOptions = new FindViewModelOptions(showWindow: true, selectItem: true, clearSelectionFirst: true);
@@ -942,7 +942,7 @@ namespace NationalInstruments.MocCommon.Design
                 {
                     provider = providerCreator(selectionParam.Site, state);
                     commandParameter.AttachService(provider);
-                    InfoTipHelper.SetupInfoTip(visual, provider);
+                    InfoTipFramework.SetupInfoTip(visual, provider);
                 }
             }
             else
@@ -1143,9 +1143,9 @@ namespace NationalInstruments.MocCommon.Design
                 {
                     provider = new InfoTipProvider(LocalizedStrings.AbortButtonInfoTipProvider_AbortTip,
                                                                         null,
-                                                                        () => NationalInstruments.ContextualHelp.InfoTipHelper.GetFullHelpIdFromCommand(commandParameter.AssociatedVisual.Command));
+                                                                        () => NationalInstruments.ContextualHelp.InfoTipFramework.GetFullHelpIdFromCommand(commandParameter.AssociatedVisual.Command));
                     commandParameter.AttachService(provider);
-                    NationalInstruments.ContextualHelp.InfoTipHelper.SetupInfoTip(visualParam, provider);
+                    NationalInstruments.ContextualHelp.InfoTipFramework.SetupInfoTip(visualParam, provider);
                 }
             }
         }
@@ -1595,14 +1595,13 @@ namespace NationalInstruments.MocCommon.Design
             // document in the host.
             var debuggingPaneHasBeenShown = editSite.Host.GetSharedExportedValue<DebuggingPaneHasBeenShown>();
             // The flag is read before it is set, so only the very first call in this composition
-            // host moves focus into the pane's content. Later calls focus the pane but not its
-            // content.
+            // host activates the pane. Later calls find the pane without activating it.
             var isTheFirstTimeDebugPaneIsShown = !debuggingPaneHasBeenShown.HasBeenShown;
 
             if (!debuggingPaneHasBeenShown.HasBeenShown)
                 debuggingPaneHasBeenShown.HasBeenShown = true;
 
-            return DebuggingPaneHelpers.GetDebuggingPaneAsync(editSite, focus: true, focusContent: isTheFirstTimeDebugPaneIsShown);
+            return DebuggingPaneHelpers.GetDebuggingPaneAsync(editSite, createIfNeeded: true, activate: isTheFirstTimeDebugPaneIsShown);
         }
     }
 }

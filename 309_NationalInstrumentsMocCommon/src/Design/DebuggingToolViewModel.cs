@@ -1669,7 +1669,7 @@ namespace NationalInstruments.MocCommon.Design
             // We are in the middle of a command...
             if (InteractionEnabled)
             {
-                HitTestResult currentHitTest = Designer.GetCurrentHitTest(uiPosition);
+                DesignerHitTest currentHitTest = Designer.GetCurrentHitTest(uiPosition);
                 // While running, only visuals marked runtime-hit-test-visible receive mouse input.
                 // All others are disabled and treated as pan targets.
                 if (!GetIsRuntimeHitTestVisible(currentHitTest.OverVisual))

@@ -34,7 +34,7 @@ namespace NationalInstruments.MocCommon.Design
         /// </summary>
         private static DateTime _lastTimeTooltipWasShown = DateTime.Now;
         private bool _popupOpen;
-        private readonly PopupControl _popup = new PopupControl();
+        private readonly Popup _popup = new Popup();
         private DockedConstantRollover _dockedConstantAdorner;
         public DockedConstantControl()
         {

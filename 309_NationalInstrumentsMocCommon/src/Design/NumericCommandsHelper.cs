@@ -285,6 +285,23 @@ namespace NationalInstruments.MocCommon.Design
             }
         }
 
+        /// <summary>
+        /// Returns the value formatter a numeric model gets when its radix is toggled: the format string is reset to the
+        /// model's default formatter for the radix (362's numeric text box view model sets the radix, then this).
+        /// </summary>
+        /// <param name="radix">The radix the model now shows.</param>
+        /// <param name="numericModel">The numeric model.</param>
+        /// <param name="viewModel">The view model whose radix selector changed.</param>
+        /// <returns>The value formatter string.</returns>
+        public static string GetValueFormatterForRadixFormat(RadixBase radix, INumericModel numericModel, IViewModel viewModel)
+        {
+            if (numericModel.Radix != radix)
+            {
+                numericModel.Radix = radix;
+            }
+            return NumericValueFormatterModelGenerator.Generate(numericModel.GetDefaultValueFormatter());
+        }
+
         private static IEnumerable<INumericModel> GetNumericModels(IEnumerable<IViewModel> selection)
         {
             return selection.Select(GetNumericModel).Where(model => model != null);

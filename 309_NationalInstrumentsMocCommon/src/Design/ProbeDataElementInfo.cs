@@ -8,6 +8,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 
 using NationalInstruments.Resources;
+using DataManagementStrings = NationalInstruments.PlatformFramework.Resources.LocalizedStrings;
 using NationalInstruments.Linking;
 
 namespace NationalInstruments.MocCommon.Design

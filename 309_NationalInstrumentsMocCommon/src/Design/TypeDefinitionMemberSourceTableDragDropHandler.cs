@@ -19,6 +19,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.Controls.Tables;
 using DataObject = NationalInstruments.Core.DataObject;
+using DragAction = NationalInstruments.Design.DragAction;
 using DragDropKeyStates = System.Windows.DragDropKeyStates;
 
 namespace NationalInstruments.MocCommon.Design

@@ -164,7 +164,7 @@ namespace NationalInstruments.MocCommon.Execution
         public string RegisteredComponentName => RegisteredCompilableName.OwningComponentRuntimeName;
 
         /// <summary>Gets whether the envoy's project or definition is closing (work posted for later is then skipped).</summary>
-        protected bool IsProjectOrDefinitionClosing => _isProjectOrDefinitionClosing || AssociatedEnvoy == null;
+        public bool IsProjectOrDefinitionClosing => _isProjectOrDefinitionClosing || AssociatedEnvoy == null;
 
         private ITargetCompilerServices TargetCompilerServices =>
             AssociatedEnvoy?.QueryInheritedService<ITargetCompilerServices>().FirstOrDefault();

@@ -16,6 +16,7 @@ namespace NationalInstruments.MocCommon.Licensing
     /// </summary>
     public const string AppBuilderLicenseFeatureName = "LVNXG_AppBuilder";
     private const string AppBuilderFeatureName = "AppBuilder Features";
+    private const string EarlyAccessFeatureName = "Early Access Features";
 
     /// <summary>
     /// Returns whether or not the App Builder license is activated.
@@ -25,6 +26,14 @@ namespace NationalInstruments.MocCommon.Licensing
       // FeatureInfo takes the license feature name, a display name and an empty third value; the
       // same arguments are used for the status check below.
       return host.GetSharedExportedValue<IApplicationFeatureSet>().IsFeatureActivated(new FeatureInfo(AppBuilderLicenseFeatureName, AppBuilderFeatureName, string.Empty));
+    }
+
+    /// <summary>
+    /// Returns whether or not the Early Access license is activated.
+    /// </summary>
+    public static bool IsEarlyAccessLicenseActivated(this ICompositionHost host)
+    {
+      return host.GetSharedExportedValue<IApplicationFeatureSet>().IsFeatureActivated(new FeatureInfo(EarlyAccessRequestFeaturesLicenseInfo.EarlyAccessRequestFeaturesLicenseId, EarlyAccessFeatureName, string.Empty));
     }
 
     /// <summary>

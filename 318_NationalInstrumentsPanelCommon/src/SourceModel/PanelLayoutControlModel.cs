@@ -153,13 +153,30 @@ namespace NationalInstruments.PanelCommon.SourceModel
             const SMFontStyles lines = SMFontStyles.Underline | SMFontStyles.Strikethrough;
             Font = Font.SetStyle(mergeUnderlineAndStrikeout ? fontStyle | (Font.Style & lines) : fontStyle);
         }
+    }
 
+    /// <summary>
+    /// The HTML generator of a layout control: the control's own element, its children written by their own
+    /// generators. A class of the namespace (not nested in the model): 351's front panel generators derive from it too.
+    /// </summary>
+    public abstract class PanelLayoutControlHtmlGenerator : PanelControlHtmlGenerator
+    {
         /// <summary>
-        /// The HTML generator of a layout control: the control's own element, its children written by their own
-        /// generators.
+        /// Gets the properties of the model that are not generated (351's front panel keeps its HTML, theme and size
+        /// mode out); none by default.
         /// </summary>
-        protected abstract class PanelLayoutControlHtmlGenerator : PanelControlHtmlGenerator
+        /// <param name="model">The model generated.</param>
+        /// <returns>The symbols of the properties left out.</returns>
+        protected virtual System.Collections.Generic.IEnumerable<PropertySymbol> GetExcludedPropertySymbols(UIModel model)
         {
+            return System.Linq.Enumerable.Empty<PropertySymbol>();
+        }
+
+        /// <inheritdoc />
+        public override System.Collections.Generic.IEnumerable<HtmlPropertyToGenerate> GetPropertiesToGenerate(UIModel model)
+        {
+            var excluded = new System.Collections.Generic.HashSet<PropertySymbol>(GetExcludedPropertySymbols(model));
+            return System.Linq.Enumerable.Where(base.GetPropertiesToGenerate(model), property => property.PropertySymbol == null || !excluded.Contains(property.PropertySymbol));
         }
     }
 }

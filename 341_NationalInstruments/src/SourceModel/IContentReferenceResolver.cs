@@ -10,6 +10,6 @@ namespace NationalInstruments.SourceModel
 		/// </summary>
 		/// <param name="services">The freestanding element services.</param>
 		/// <returns>The resolved model content.</returns>
-		Content Resolve(IElementServices services);
+		Content Resolve(IElementServices services = null);
 	}
 }

@@ -1,3 +1,5 @@
+using NationalInstruments.Core;
+
 namespace NationalInstruments.VI.Design
 {
 	/// <summary>

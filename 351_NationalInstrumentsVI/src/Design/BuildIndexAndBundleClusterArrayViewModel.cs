@@ -1,4 +1,5 @@
 #region Using directives
+using NationalInstruments.Core;
 using NationalInstruments.MocCommon;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.Restricted.FeatureToggles;

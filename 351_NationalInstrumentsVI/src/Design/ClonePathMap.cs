@@ -499,7 +499,7 @@ namespace NationalInstruments.VI.Design
             {
                 //Note: This will stop all the running visuals because we didn't
                 //know the wiresegment that triggered it
-                c.OnContentStartedOrStoppedRunning(pendingContent, ContentRunningState.Stopped);
+                c.OnContentStartedOrStoppedRunning(pendingContent, ContentRunningState.StoppedRunning);
             };
 
             GetDiagramControlsByClonePath(clonePath).ForEach(stopExecutingVisuals);

@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.MocCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;

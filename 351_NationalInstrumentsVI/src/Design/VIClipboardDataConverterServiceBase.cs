@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.Design
             // Each item's MOCCode is parsed as XML; malformed content throws instead of returning
             // a result.
             var xml = XElement.Parse(mergeItem.MOCCode);
-            var xmlName = XName.Get("ControlReference", VirtualInstrument.VINamespace.NamespaceName);
+            var xmlName = XName.Get("ControlReference", VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             // DescendantsAndSelf also catches an item whose root element is itself a
             // ControlReference, not just nested ones.
             if (xml.DescendantsAndSelf(xmlName).Any())

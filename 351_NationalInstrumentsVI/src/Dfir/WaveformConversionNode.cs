@@ -83,7 +83,7 @@ namespace NationalInstruments.VI.Dfir
         public override Task DecomposeAsync(Dfir.Diagram diagram, Dfir.DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
             // Coerce top level content and terminal.
-            var coercion = Dfir.CoercionNode.Create(diagram, InputTerminal.DataType, OutputTerminal.DataType, Dfir.InplacenessMode.RecommendInplaceWhenPossible);
+            var coercion = Dfir.CoercionNode.Create(diagram, InputTerminal.DataType, OutputTerminal.DataType, Dfir.InplacenessMode.MustDetermineInplaceness);
             // Associated by the fixed identifier "number", so the input terminal of every subclass
             // must carry that name.
             terminalAssociator.AssociateTerminalByIdentifier(InputTerminalIdentifier, coercion.InputTerminal);

@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.Dfir
             // The output type is built before the input is checked, so even a rejected input
             // yields a Boolean output shaped like it; the base caller then ignores it and resets
             // default types.
-            outputType = Compiler.SemanticAnalysis.SemanticAnalysisExtensions.MakeArrayUsingEphemeralFromTemplate(SolvaNia.Boolean, inputType);
+            outputType = NationalInstruments.Compiler.SemanticAnalysis.SemanticAnalysisExtensions.MakeArrayUsingEphemeralFromTemplate(SolvaNia.Boolean, inputType);
             // A waveform or any array of waveforms passes: only the element type is tested, so
             // rank does not matter.
             return inputType.GetElementTypeIfArray().IsAnalogWaveform();

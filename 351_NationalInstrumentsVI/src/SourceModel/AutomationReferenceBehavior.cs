@@ -31,7 +31,7 @@ namespace NationalInstruments.VI.SourceModel
 		}
 
 		/// <inheritdoc/>
-		public override XName XmlElementName => XName.Get(ElementName, VirtualInstrument.VIModelNamespace);
+		public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="AutomationReferenceBehavior"/> class.

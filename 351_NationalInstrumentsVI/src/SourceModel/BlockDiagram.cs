@@ -25,7 +25,7 @@ namespace NationalInstruments.VI.SourceModel
 		public const string VIMocIdentifier = "G";
 
 		/// <inheritdoc />
-		public override XName XmlElementName => XName.Get(ElementName, VirtualInstrument.VIModelNamespace);
+		public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
 		/// <summary>
 		/// Parser for BlockDiagram.

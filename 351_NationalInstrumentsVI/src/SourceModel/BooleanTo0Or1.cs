@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components => _terminals;
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrument.VIModelNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Parser for BooleanTo0Or1.

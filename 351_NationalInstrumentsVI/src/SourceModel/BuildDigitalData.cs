@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.SourceModel
             PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
 
         public override IEnumerable<Element> Components => _terminals;
-        public override XName XmlElementName => XName.Get(ElementName, Constants.XmlNamespaceIV);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BuildDigitalData Create(IElementCreateInfo elementCreateInfo)

@@ -57,7 +57,7 @@ namespace NationalInstruments.VI.SourceModel
 		public NodeTerminal WaveformOutTerminal => (NodeTerminal)_terminals[4];
 
 		public override IEnumerable<Element> Components => _terminals;
-		public override XName XmlElementName => XName.Get(ElementName, Constants.XmlNamespaceIV);
+		public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
 		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static BuildDigitalWaveform Create(IElementCreateInfo elementCreateInfo)

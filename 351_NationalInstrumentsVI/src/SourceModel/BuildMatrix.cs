@@ -70,7 +70,7 @@ namespace NationalInstruments.VI.SourceModel
 	   
 		public static readonly PropertySymbol VerticalChunkCountPropertySymbol = VerticalGrowNode.ExposeVerticalChunkCountProperty<BuildMatrix>(FixedOutputTerminalCount);
 
-		public override XName XmlElementName => XName.Get(ElementName, Constants.XmlNamespaceIV);
+		public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
 		/// <summary>
 		/// Index 0, because FixedOutputTerminalCount is 1.

@@ -45,7 +45,7 @@ namespace NationalInstruments.VI.SourceModel
 		public NodeTerminal PathInTerminal => _terminals[2];
 
 		public override IEnumerable<Element> Components => _terminals;
-		public override XName XmlElementName => XName.Get(ElementName, Constants.XmlNamespaceIV);
+		public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
 		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static BuildPath Create(IElementCreateInfo elementCreateInfo)

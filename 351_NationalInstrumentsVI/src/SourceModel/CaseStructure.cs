@@ -150,7 +150,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, VirtualInstrument.VINamespace);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 

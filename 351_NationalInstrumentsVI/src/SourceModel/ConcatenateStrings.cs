@@ -39,7 +39,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ConcatenateStrings.ElementName, NationalInstruments.SourceModel.Persistence.Namespaces.VirtualInstrument); }
+            get { return XName.Get(ConcatenateStrings.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]

@@ -106,7 +106,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Returns the XML name of this object.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrument.VINamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         #endregion
 

@@ -513,8 +513,9 @@ namespace NationalInstruments.VI.SourceModel
                 {
                     // When neither ni-front-panel nor the wrapper div exists, the panel itself is
                     // not added, and its children are skipped too because AddModelToFrontPanel
-                    // finds no ni-front-panel.
-                    AddModelToNode(panel, body, dataItemIndexMap);
+                    // finds no ni-front-panel. The panel itself goes through the components overload (a root panel is
+                    // no visual child, which the view-element overload skips); its controls follow into its element.
+                    AddModelToNode((Element)panel, body, dataItemIndexMap);
                 }
             }
             else

@@ -191,7 +191,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Returns the name of the <see cref="Element"/> as it appears in the vi.xml
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrument.XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         #endregion
 

@@ -66,7 +66,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        public override XName XmlElementName { get { return XName.Get(ElementName, VirtualInstrument.XmlNamespace); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         // ReSharper disable once UnusedMember.Global

@@ -71,7 +71,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components => _terminals;
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrument.XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <inheritdoc />
         public override object GetDefaultValueForTerminal(WireableTerminal terminal)

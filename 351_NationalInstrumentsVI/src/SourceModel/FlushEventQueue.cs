@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.SourceModel
         private FlushEventQueue() { }
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrument.XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets the error in <see cref="NodeTerminal"/>.

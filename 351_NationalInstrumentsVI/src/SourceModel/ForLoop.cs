@@ -21,7 +21,7 @@ namespace NationalInstruments.VI.SourceModel
         private LoopMax _loopMax;
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrument.XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates a <see cref="ForLoop"/> instance from the provided parse information.

@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
         public override void GenerateAdditionalData(
             UIModel model,
             TypelessHtmlElement uiElement,
-            IHtmlGenerationContext context)
+            HtmlGenerationContext context)
         {
             _wrappedHtmlGenerator.GenerateAdditionalData(model, uiElement, context);
             // The wrapped generator writes its data first. The read-only flag and follower ids are
@@ -122,7 +122,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>
         /// True if this generator should generate the specified model; false otherwise.
         /// </returns>
-        public override bool ShouldGenerateModel(UIModel model, IHtmlGenerationContext context)
+        public override bool ShouldGenerateModel(UIModel model, HtmlGenerationContext context)
         {
             // If there is no wrapped generator, the decision falls back to the base class. Both
             // overloads behave this way.
@@ -272,7 +272,7 @@ namespace NationalInstruments.VI.SourceModel
             UIModel model,
             UIModel component,
             TypelessHtmlElement uiElement,
-            IHtmlGenerationContext context)
+            HtmlGenerationContext context)
         {
             // This is critically important functionality if any of the components have any active bindings.
             // This should not go away unless it is replaced with functionality that behaves equivalently.

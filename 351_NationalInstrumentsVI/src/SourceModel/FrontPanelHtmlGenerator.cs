@@ -29,7 +29,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 ControlPanelModel.HtmlPanelSymbol, 
                 ControlPanelModel.ThemeNameProperty,
-                GuidelinePanelModel.PanelSizeModeSymbol
+                ControlPanelModel.PanelSizeModeSymbol
             });
         }
 

@@ -61,7 +61,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VirtualInstrument.XMLNamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

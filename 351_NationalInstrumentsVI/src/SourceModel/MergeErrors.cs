@@ -180,7 +180,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                if (Template == ViewElementTemplate.Listview)
+                if (Template == ViewElementTemplate.ListView)
                 {
                     return ListViewHeaderHeight;
                 }
@@ -194,7 +194,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                if (Template == ViewElementTemplate.Listview)
+                if (Template == ViewElementTemplate.ListView)
                 {
                     return ListViewFooterHeight;
                 }
@@ -231,7 +231,7 @@ namespace NationalInstruments.VI.SourceModel
         public override float TerminalHeight
         {
             // Each row is 15 pixels tall in list view and 10 in icon view.
-            get { return Template == ViewElementTemplate.Listview ? 15 : 10; }
+            get { return Template == ViewElementTemplate.ListView ? 15 : 10; }
         }
 
         public override float TerminalHotspotVerticalOffset

@@ -15,10 +15,10 @@ namespace NationalInstruments.VI.SourceModel
         case "Height":
           // In the HTML the panel always fills its host as 100% via CSS, whatever size the model
           // holds; the real pixel size goes to the JSON.
-          context.AttributeLocation = new HtmlAttributeLocation?(HtmlAttributeLocation.CssStyles);
+          context.AttributeLocation = HtmlAttributeLocation.Css;
           return context.GenerateString("height", "100%");
         case "Width":
-          context.AttributeLocation = new HtmlAttributeLocation?(HtmlAttributeLocation.CssStyles);
+          context.AttributeLocation = HtmlAttributeLocation.Css;
           return context.GenerateString("width", "100%");
         default:
           return base.TryGenerateHtmlProperty(propertyName, propertyExpression, context);

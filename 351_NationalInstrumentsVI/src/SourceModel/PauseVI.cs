@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Gets the xml element name.
         /// </summary>
         /// <value>The xml element name.</value>
-        public override XName XmlElementName { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrument.VINamespace); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// Creates an instance of this type.

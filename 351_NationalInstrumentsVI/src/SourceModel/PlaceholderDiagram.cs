@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Gets the xml element name.
         /// </summary>
         /// <value>The xml element name.</value>
-        public override XName XmlElementName { get { return XName.Get(PlaceholderDiagram.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrument.VINamespace); } }
+        public override XName XmlElementName { get { return XName.Get(PlaceholderDiagram.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// Creates an instance of this type.

@@ -45,7 +45,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Gets the xml element name.
         /// </summary>
         /// <value>The xml element name.</value>
-        public override XName XmlElementName { get { return XName.Get(PlaceholderFrame.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrument.VINamespace); } }
+        public override XName XmlElementName { get { return XName.Get(PlaceholderFrame.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// Creates an instance of this type.

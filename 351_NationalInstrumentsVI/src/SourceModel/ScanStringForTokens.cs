@@ -64,7 +64,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ScanStringForTokens.ElementName, Constants.NamespaceName);
+                return XName.Get(ScanStringForTokens.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

@@ -32,7 +32,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ScanValue.ElementName, Constants.NamespaceName);
+                return XName.Get(ScanValue.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.SourceModel
         private const float DefaultHeight = 20;
 
         private static readonly PropertySymbol HasOriginalSourceControlFromCopySymbol = ExposeAttachedProperty(
-            XName.Get("HasOriginalSourceControlFromCopy", Constants.ViNamespace),
+            XName.Get("HasOriginalSourceControlFromCopy", VirtualInstrumentNamespaceSchema.ParsableNamespaceName),
             PropertySerializers.NullSerializer,
             false,
             typeof(bool),
@@ -74,7 +74,7 @@ namespace NationalInstruments.VI.SourceModel
         /// part of the document.
         /// Also, a parsing method must be attached to the element for it to be parsed. This can be done by
         /// adding an attribute to the parsing method (<see cref="XmlParserFactoryMethodAttribute"/>). </remarks>
-        public override XName XmlElementName => XName.Get(ElementName, Constants.ViNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <inheritdoc />
         protected override IDocumentation CreateDocumentation()

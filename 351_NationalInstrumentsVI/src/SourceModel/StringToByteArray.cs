@@ -96,7 +96,7 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, Constants.NamespaceName);
+				return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 

@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
 		public override IEnumerable<Element> Components => _terminals;
 		
 		/// <inheritdoc/>
-		public override XName XmlElementName => XName.Get(ElementName, VirtualInstrument.PersistenceId);
+		public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 		#endregion
 		
 		#region Factory Method

@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The enum value is stored through the integer serializer.
         /// </summary>
-        public static readonly PropertySymbol ObjectTypeSymbol = ExposeStaticProperty<UdrClass>("ObjectType", obj => obj.ObjectType, (obj, value) => obj.ObjectType = (RefnumOrTag) value, PropertySerializers.IntegerSerializer, RefnumOrTag.Variant);
+        public static readonly PropertySymbol ObjectTypeSymbol = ExposeStaticProperty<UdrClass>("ObjectType", obj => obj.ObjectType, (obj, value) => obj.ObjectType = (RefnumOrTag) value, PropertySerializers.IntegerSerializer, RefnumOrTag.TagRefnum);
 
 
         public static readonly PropertySymbol ShortNamePropertySymbol = ExposeStaticProperty<UdrClass>("ShortName", obj => obj.ShortName, (obj, value) => obj.ShortName = (string) value, PropertySerializers.StringSerializer, null, (PropertySymbolAttributes)8, UdrLocalizedStrings.ShortName);
@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Starts as Variant to match the default given in ObjectTypeSymbol.
         /// </summary>
-        private RefnumOrTag _objectType = RefnumOrTag.Variant;
+        private RefnumOrTag _objectType = RefnumOrTag.TagRefnum;
         private string _shortName;
         private bool _sortProperties;
         private bool _isStatic;
@@ -329,15 +329,15 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         protected override object GetDefaultValueCore(IEnumerable<DataItem> dataItems)
         {
-            // The default value follows the object kind: Opaque gives a default Refnum, Name an
-            // empty string, Variant a TagRefnum with an empty name. Any other value throws.
+            // The default value follows the object kind: an opaque refnum gives a default Refnum, a name (tag) an
+            // empty string, a tag refnum a TagRefnum with an empty name. Any other value throws.
             switch (ObjectType)
             {
-                case RefnumOrTag.Opaque:
+                case RefnumOrTag.Refnum:
                     return default(Refnum);
-                case RefnumOrTag.Name:
+                case RefnumOrTag.Tag:
                     return string.Empty;
-                case RefnumOrTag.Variant:
+                case RefnumOrTag.TagRefnum:
                     return new TagRefnum(string.Empty);
                 default:
                     throw new ArgumentException("Unexpected RefnumOrTag value while getting default value for refnum type.");
@@ -361,10 +361,10 @@ namespace NationalInstruments.VI.SourceModel
             if (DefaultControl.GetRootControls().Any() || forChecksum)
                 return null;
 
-            UIModel controlModel;
+            VisualModel controlModel;
             // Opaque classes get a 24 by 24 refnum control, and all other kinds a 24 by 136 I/O
             // name control; the control's data type is the type passed in.
-            if (ObjectType == RefnumOrTag.Opaque)
+            if (ObjectType == RefnumOrTag.Refnum)
             {
                 controlModel = OpaqueRefnumModel.Create(ElementCreateInfo.ForNew);
                 controlModel.Height = 24;
@@ -587,7 +587,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public void InsertUdrContent<T>(int index, T content) where T : UdrContent
         {
-            InsertComponentOfType(index, content);
+            InsertComponentOfType<T>(index, content);
         }
         /// <summary>
         /// Gets registration information associated with this class.
@@ -600,7 +600,7 @@ namespace NationalInstruments.VI.SourceModel
             base.Initialize(info);
             // Registration information is added only for a new envoy; loaded elements are expected
             // to bring their own from serialization.
-            if (info.IsForNewEnvoy())
+            if (info.IsForNewReferencedFile())
                 AddComponent(UdrNativeRegistrationInformation.Create(ElementCreateInfo.ForNew));
         }
 

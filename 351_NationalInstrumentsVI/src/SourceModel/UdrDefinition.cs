@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The model definition type keyword
         /// </summary>
-        public static readonly BindingKeyword ModelDefinitionTypeKeyword = new BindingKeyword(ModelDefinitionTypeLocalName, UdrConstants.Namespace);
+        public static readonly BindingKeyword ModelDefinitionTypeKeyword = new BindingKeyword(ModelDefinitionTypeLocalName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <inheritdoc />
         public override BindingKeyword ModelDefinitionType => ModelDefinitionTypeKeyword;

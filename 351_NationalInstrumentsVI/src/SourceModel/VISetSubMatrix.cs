@@ -464,7 +464,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             bool returnValue = false;
 
-            foreach (XElement sourceElement in rootElement.Descendants(XName.Get("SetSubMatrix", LVXmlName.StandardNamespace)))
+            foreach (XElement sourceElement in rootElement.Descendants(XName.Get("SetSubMatrix", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)))
             {
                 // Check to see if the element is in 'List' Template
                 XAttribute templateAttribute = sourceElement.Attribute(XName.Get("Template"));

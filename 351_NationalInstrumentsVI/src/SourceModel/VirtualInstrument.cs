@@ -217,7 +217,7 @@ namespace NationalInstruments.VI.SourceModel
             // Host is assigned before Initialize because InitializePanel creates a front panel
             // only when Host is set.
             var vi = new VirtualInstrument() { Host = elementCreateInfo.Host };
-            (vi as Element).Initialize(elementCreateInfo);
+            vi.Initialize(elementCreateInfo);
             return vi;
         }
 
@@ -326,9 +326,9 @@ namespace NationalInstruments.VI.SourceModel
             {
                 _attachedEventSources = new List<IProvideDiagramEvents>();
             }
-            if (!_attachedEventSources.Contains(newEvent.EventSource))
+            if (!_attachedEventSources.Contains((IProvideDiagramEvents)newEvent.EventSource))
             {
-                _attachedEventSources.Add(newEvent.EventSource);
+                _attachedEventSources.Add((IProvideDiagramEvents)newEvent.EventSource);
             }
 
             // Events are not checked for duplicates; adding the same event twice lists it twice.

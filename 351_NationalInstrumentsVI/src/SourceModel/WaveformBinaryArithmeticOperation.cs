@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // The element name comes from the subclass, so each derived node serializes under
                 // its own element name.
-                return XName.Get(_elementName, InteropHelpers.LabVIEWNamespaceUri);
+                return XName.Get(_elementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 

@@ -142,7 +142,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // Resizing keeps outputs on the right edge instead of restoring the fixed icon
                 // layout.
-                this.ArrangeOutputsOnRight();
+                TerminalHotspots.ArrangeOutputsOnRight(this);
             }
         }
         /// <summary>

@@ -301,18 +301,79 @@ namespace NationalInstruments.Compiler
                 && changedCategories.Contains(compilerMessage.Category));
             foreach (var elementAndMessages in messages)
             {
-                foreach (var recipient in GetMessageRecipients(elementAndMessages.DfirElement))
+                ReflectMessagesToDfirElementsSourceModelElements(elementAndMessages.DfirElement, elementAndMessages.DfirMessages, compilePhase);
+            }
+        }
+
+        /// <summary>
+        /// Places <paramref name="dfirMessages"/>, found on <paramref name="dfirElement"/>, on the model elements that
+        /// graph element came from (<see cref="GetMessageRecipients"/>).
+        /// </summary>
+        /// <param name="dfirElement">The graph's element.</param>
+        /// <param name="dfirMessages">Its messages to place.</param>
+        /// <param name="compilePhase">The phase that found them.</param>
+        protected void ReflectMessagesToDfirElementsSourceModelElements(DfirElement dfirElement, IEnumerable<DfirMessage> dfirMessages, CompilePhase compilePhase)
+        {
+            var messagesToPlace = dfirMessages.ToList();
+            foreach (var recipient in GetMessageRecipients(dfirElement))
+            {
+                foreach (var dfirMessage in messagesToPlace)
                 {
-                    foreach (var dfirMessage in elementAndMessages.DfirMessages)
+                    var creator = TranslateDfirMessage(dfirMessage, recipient, dfirElement, compilePhase);
+                    if (creator?.GetMessage(recipient) is Message message)
                     {
-                        var creator = TranslateDfirMessage(dfirMessage, recipient, elementAndMessages.DfirElement, compilePhase);
-                        if (creator?.GetMessage(recipient) is Message message)
-                        {
-                            recipient.File?.AddMessage(message);
-                        }
+                        recipient.File?.AddMessage(message);
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Removes from <paramref name="messageScope"/> the compiler messages of <paramref name="categories"/> that a
+        /// compile of the graph <paramref name="graphName"/> placed (or that name no compile), before a new reflection
+        /// places that graph's messages of those categories again; other graphs' messages stay.
+        /// </summary>
+        /// <param name="messageScope">The scope holding the messages, or null.</param>
+        /// <param name="categories">The categories whose messages are replaced.</param>
+        /// <param name="graphName">The name of the compiled graph.</param>
+        protected void ClearOldMessagesForCategories(IMessageGroupScope messageScope, ICollection<string> categories, NationalInstruments.ExecutionFramework.CompilableDefinitionName graphName)
+        {
+            messageScope?.AllMessages.RemoveAll((element, message) => message is FrontOrBackEndCompilerMessage compilerMessage
+                && categories.Contains(compilerMessage.Category)
+                && (compilerMessage.CompileSpecification == null || compilerMessage.CompileSpecification.Name.Equals(graphName)));
+        }
+
+        /// <summary>
+        /// Gets the model reflected onto, unless the reflector is stale (a newer compile took over) or the model is gone.
+        /// </summary>
+        /// <param name="source">The model, or null.</param>
+        /// <returns>Whether there is a model to reflect onto.</returns>
+        protected bool TryGetSource(out IReflectableModel source)
+        {
+            source = IsStale ? null : SourceModel;
+            return source != null;
+        }
+
+        /// <summary>Gets the element of <see cref="BuildSpecSource"/> (the build the compile is of), or null.</summary>
+        protected Element BuildSpecSourceElement => BuildSpecSource?.ReferenceElement;
+
+        /// <summary>Gets the description of a graph's message, the text its descriptor stands for
+        /// (<see cref="ErrorToDescription"/>).</summary>
+        /// <param name="dfirMessage">The message.</param>
+        /// <returns>The description, or null when no table holds it.</returns>
+        protected string BuildDescription(DfirMessage dfirMessage)
+        {
+            return BuildDescription(dfirMessage.Descriptor, dfirMessage.Attributes);
+        }
+
+        /// <summary>Gets the description of a message of <paramref name="descriptor"/>: the text the descriptor stands
+        /// for; the attributes travel beside it (a message creator shows them apart).</summary>
+        /// <param name="descriptor">The message's descriptor.</param>
+        /// <param name="attributes">The message's attributes.</param>
+        /// <returns>The description, or null when no table holds it.</returns>
+        protected string BuildDescription(MessageDescriptor descriptor, IEnumerable<IMessageAttribute> attributes)
+        {
+            return ErrorToDescription(descriptor);
         }
 
         /// <summary>

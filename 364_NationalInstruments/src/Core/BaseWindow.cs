@@ -166,11 +166,28 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Shows the window modally over the window of <paramref name="reference"/>, with no close handler (309's class
+        /// selection dialog reads its result afterwards).
+        /// </summary>
+        public void ShowModal(DependencyObject reference, ICompositionHost host)
+        {
+            ShowModal(reference, null, null, host);
+        }
+
+        /// <summary>
         /// Shows the window modally over the window of <paramref name="reference"/>.
         /// </summary>
         public void ShowModal(DependencyObject reference)
         {
             ShowModal(reference, null, null, null);
+        }
+
+        /// <summary>
+        /// Shows the window modally with no window of reference (341's calibration prompt).
+        /// </summary>
+        public void ShowModal()
+        {
+            ShowModal(null);
         }
 
         /// <summary>

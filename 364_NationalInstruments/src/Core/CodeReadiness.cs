@@ -94,5 +94,9 @@ namespace NationalInstruments.Core
         ForShipping = Release,
         Obsolete = Inactive,
         DataHungry = InitializedFromDefaults + 3,
+
+        // Named by the distributions' early-access check (beside the early-access licence): a level of its own, past
+        // every other, so that no readiness level the tree sets admits it.
+        EarlyAccess = InitializedFromDefaults + 4,
     }
 }

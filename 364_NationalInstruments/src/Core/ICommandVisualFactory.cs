@@ -8,7 +8,7 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Creates a visual for a command.
         /// </summary>
-        PlatformVisual Create(ICommandCreateContext context);
+        PlatformVisual Create(ICommandCreateContext context = null);
 
         /// <summary>
         /// Attaches a command to a visual that this factory created.

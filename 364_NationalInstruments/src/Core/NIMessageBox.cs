@@ -139,10 +139,10 @@ namespace NationalInstruments.Core
         /// Shows a message box owned by <paramref name="owner"/> with the given button texts (null for the default ones) and
         /// no image, and waits for it to close (259's save prompt before a build).
         /// </summary>
-        public static MessageBoxResult Show(Window owner, string messageBoxText, string caption, NIMessageBoxButton button, string yesButtonText,
-            string noButtonText, string cancelButtonText, string okayButtonText)
+        public static MessageBoxResult Show(Window owner, string messageBoxText, string caption, NIMessageBoxButton button, string yesButtonText = null,
+            string noButtonText = null, string cancelButtonText = null, string okButtonText = null)
         {
-            return Show(owner, messageBoxText, caption, button, yesButtonText, noButtonText, cancelButtonText, okayButtonText, NIMessageBoxImage.None);
+            return Show(owner, messageBoxText, caption, button, yesButtonText, noButtonText, cancelButtonText, okButtonText, NIMessageBoxImage.None);
         }
 
         /// <summary>

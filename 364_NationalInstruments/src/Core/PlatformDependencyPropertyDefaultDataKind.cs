@@ -9,5 +9,9 @@ namespace NationalInstruments.Core
         PropertyMetadata,
         FrameworkPropertyMetadataNone,
         FrameworkPropertyMetadataInherited,
+
+        // The name 309's debugging tool registers its attached hit-test flag with; the tree shows no metadata of its own
+        // for it: the default metadata.
+        ProviderReference = Default,
     }
 }

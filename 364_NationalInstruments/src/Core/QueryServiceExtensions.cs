@@ -49,6 +49,23 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Attaches a service to an object that holds services (an <see cref="IServiceAggregator"/>, such as a command
+        /// parameter), the counterpart of <see cref="QueryService{T}(object)"/> for callers that hold it as an object.
+        /// </summary>
+        /// <param name="value">The object.</param>
+        /// <param name="service">The service.</param>
+        /// <exception cref="System.InvalidOperationException">The object holds no services.</exception>
+        public static void AttachService(this object value, object service)
+        {
+            var aggregator = value as IServiceAggregator;
+            if (aggregator == null)
+            {
+                throw new System.InvalidOperationException("A " + (value?.GetType().Name ?? "null value") + " holds no services to attach to.");
+            }
+            aggregator.AttachService(service);
+        }
+
+        /// <summary>
         /// Queries the object for the given service if it is an <see cref="IQueryService" /> provider or a view.
         /// </summary>
         /// <typeparam name="T">The service type to get the service provider for.</typeparam>

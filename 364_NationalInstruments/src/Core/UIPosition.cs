@@ -35,6 +35,29 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// The position of the mouse in an event, relative to an event's original source (a framework element, a platform
+        /// visual, or a content element such as a run of text, whose parent element is taken).
+        /// </summary>
+        public UIPosition(object originalSource, MouseEventArgs e)
+            : this(GetReferenceElement(originalSource), e)
+        {
+        }
+
+        private static FrameworkElement GetReferenceElement(object source)
+        {
+            if (source is PlatformVisual visual)
+            {
+                return visual.AsFrameworkElement;
+            }
+            var contentElement = source as FrameworkContentElement;
+            while (contentElement != null && !(contentElement.Parent is FrameworkElement))
+            {
+                contentElement = contentElement.Parent as FrameworkContentElement;
+            }
+            return source as FrameworkElement ?? contentElement?.Parent as FrameworkElement;
+        }
+
+        /// <summary>
         /// Gets the mouse event the position was taken from, or null.
         /// </summary>
         public MouseEventArgs EventArgs { get; }

@@ -78,8 +78,9 @@ namespace NationalInstruments.AutoLayout
         /// <summary>Gets the side of the node the terminal sits on.</summary>
         TerminalDirection Direction { get; }
 
-        /// <summary>Gets the position of the terminal relative to the top left of its node.</summary>
-        SMPoint Offset { get; }
+        /// <summary>Gets or sets the position of the terminal relative to the top left of its node (341's stacked tree layout
+        /// moves the terminals of the nodes it places).</summary>
+        SMPoint Offset { get; set; }
 
         /// <summary>Gets whether data flows into or out of the terminal.</summary>
         TerminalSense Sense { get; }
@@ -447,6 +448,9 @@ namespace NationalInstruments.AutoLayout
 
         /// <summary>Gets the terminals of the node.</summary>
         public IEnumerable<ITerminal> Terminals => _terminals;
+
+        /// <summary>Gets the terminals data flows in through (sense <see cref="TerminalSense.Input"/>).</summary>
+        public IEnumerable<ITerminal> InputTerminals => _terminals.Where(terminal => terminal.Sense == TerminalSense.Input);
 
         /// <summary>Gets or sets the border of its container the node keeps to.</summary>
         public BorderAffinity Affinity { get; set; }

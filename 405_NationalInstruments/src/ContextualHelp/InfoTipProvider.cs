@@ -63,7 +63,7 @@ namespace NationalInstruments.ContextualHelp
         }
 
         /// <summary>Gets the title.</summary>
-        public virtual string Title { get; }
+        public virtual string Title { get; set; }
 
         /// <summary>Gets the image.</summary>
         public ImageSource Image { get; }
@@ -76,6 +76,14 @@ namespace NationalInstruments.ContextualHelp
 
         /// <summary>Gets the full help id of the item, empty when there is none.</summary>
         public virtual string HelpId => _getFullHelpId?.Invoke() ?? string.Empty;
+
+        /// <summary>Gets a help id as the info tip uses it: the id, or empty when it names no topic (blank).</summary>
+        /// <param name="fullHelpId">The full help id.</param>
+        /// <returns>The id, or an empty string.</returns>
+        protected static string ValidateHelpId(string fullHelpId)
+        {
+            return string.IsNullOrWhiteSpace(fullHelpId) ? string.Empty : fullHelpId;
+        }
 
         /// <summary>Gets whether the tip shows: always for <see cref="InfoTipBehavior.AlwaysShow"/>, otherwise only with
         /// a title.</summary>

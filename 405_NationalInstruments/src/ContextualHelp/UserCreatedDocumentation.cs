@@ -49,6 +49,16 @@ namespace NationalInstruments.ContextualHelp
             return element != null && element.TryGetValue(Symbols[type], out var value) ? value as string : null;
         }
 
+        /// <summary>Gets the documentation of a kind given by its name (<see cref="HelpTypes"/>, case ignored) the user wrote
+        /// on an element; null when the name is no kind or nothing is written.</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="type">The name of the kind.</param>
+        /// <returns>The text, or null.</returns>
+        public static string GetDocumentationForHelpType(Element element, string type)
+        {
+            return System.Enum.TryParse(type, true, out HelpTypes helpType) ? GetDocumentationForHelpType(element, helpType) : null;
+        }
+
         /// <summary>Gets the symbol of the info tip the user wrote on an element.</summary>
         public static PropertySymbol UserCreatedInfoTipSymbol => Symbols[HelpTypes.InfoTip];
 

@@ -90,6 +90,28 @@ namespace NationalInstruments.Design
             }
         }
 
+        /// <summary>Adds an adorner a tool shows (309's debugging tool: probes, breakpoints, execution highlights) to the
+        /// designer's adorner layer (that of the element it adorns when the designer has none); the tool removes it again
+        /// (<see cref="RemoveAdorner(DesignerToolViewModel, Adorner)"/>).</summary>
+        /// <param name="tool">The tool.</param>
+        /// <param name="adorner">The adorner.</param>
+        public void AddActiveAdorner(DesignerToolViewModel tool, Adorner adorner)
+        {
+            var layer = AdornerLayer ?? (adorner.AdornedElement == null ? null : AdornerLayer.GetAdornerLayer(adorner.AdornedElement));
+            if (layer != null && !(layer.GetAdorners(adorner.AdornedElement)?.Contains(adorner) ?? false))
+            {
+                layer.Add(adorner);
+            }
+        }
+
+        /// <summary>Removes an adorner a tool added (<see cref="AddActiveAdorner"/>).</summary>
+        /// <param name="tool">The tool.</param>
+        /// <param name="adorner">The adorner.</param>
+        public void RemoveAdorner(DesignerToolViewModel tool, Adorner adorner)
+        {
+            RemoveAdorner(adorner.AdornedElement, adorner);
+        }
+
         /// <summary>Gets the adorners that adorn an element.</summary>
         public IEnumerable<Adorner> GetAdorners(UIElement adornedElement)
         {

@@ -32,6 +32,12 @@ namespace NationalInstruments.Design
         /// </summary>
         public bool ColorOnly { get; set; }
 
+        /// <summary>
+        /// Gets or sets whether the box offers more colours than its palette (362's plot and cursor colours turn it off;
+        /// the shell's colour box shows its palette only).
+        /// </summary>
+        public bool ShowMoreColors { get; set; } = true;
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {

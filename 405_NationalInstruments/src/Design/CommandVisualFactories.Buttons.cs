@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
@@ -61,6 +62,18 @@ namespace NationalInstruments.Design
         /// <summary>Gets the factory of a tool bar's split buttons.</summary>
         public static ICommandVisualLayoutFactory ForToolBar => _forToolBar.Value;
 
+        /// <summary>Gets or sets whether the button shows the command's label as its content (else its image, when the
+        /// factory creates no label).</summary>
+        public bool ShowContentLabel { get; set; } = true;
+
+        /// <summary>Gets or sets whether the button draws its image as a mask in its foreground brush (the shell buttons
+        /// do; a button that draws its image in colour ignores the flag).</summary>
+        public bool RenderImageAsMask { get; set; } = true;
+
+        /// <summary>Gets or sets whether the drop-down's menu items show their commands' images (hidden keeps their
+        /// room, collapsed takes it away).</summary>
+        public Visibility DropDownItemsIconVisibility { get; set; } = Visibility.Visible;
+
         /// <summary>Gets the factory of the configuration pane's split buttons (labelled).</summary>
         public static ICommandVisualLayoutFactory ForConfigurationPane => _forConfigurationPane.Value;
 
@@ -74,7 +87,7 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public override ICommandVisualFactory GetDefaultVisualFactory(ICommandEx command)
         {
-            return SplitMenuItemFactory.Instance;
+            return DropDownItemsIconVisibility == Visibility.Visible ? SplitMenuItemFactory.Instance : new SplitMenuItemFactory { IconVisibility = DropDownItemsIconVisibility };
         }
 
         /// <inheritdoc />
@@ -85,12 +98,17 @@ namespace NationalInstruments.Design
             {
                 button.Content = command.LabelTitle;
             }
+            else if (command != null && visual.Visual is ShellButton imageButton)
+            {
+                var image = command.SmallImageSource ?? command.LargeImageSource;
+                imageButton.Content = ShowContentLabel || image == null ? (object)command.LabelTitle : new Image { Source = image, Stretch = Stretch.None };
+            }
         }
 
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var button = new ShellButton();
+            var button = ButtonBaseFactory<ButtonFactory>.CreateButton<ShellButton>(false, RenderImageAsMask);
             button.ContextMenu = new ContextMenu { PlacementTarget = button, Placement = PlacementMode.Bottom };
             return button;
         }
@@ -99,9 +117,20 @@ namespace NationalInstruments.Design
         {
             public static readonly SplitMenuItemFactory Instance = new SplitMenuItemFactory();
 
+            public Visibility IconVisibility { get; set; } = Visibility.Visible;
+
             protected override PlatformVisual CreateVisual()
             {
                 return new MenuItem();
+            }
+
+            public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
+            {
+                base.Attach(command, visual, context);
+                if (IconVisibility != Visibility.Visible && visual.Visual is MenuItem item)
+                {
+                    item.Icon = IconVisibility == Visibility.Hidden ? new Image { Visibility = Visibility.Hidden, Width = 16, Height = 16 } : null;
+                }
             }
         }
     }

@@ -80,6 +80,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the template of the choices, or null for the combo box's own.</summary>
         public DataTemplate ItemTemplate { get; set; }
 
+        /// <summary>Gets or sets whether a value can be typed into the combo box besides its choices (362's plot line
+        /// thickness).</summary>
+        public bool IsEditable { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
@@ -88,13 +92,14 @@ namespace NationalInstruments.Design
             {
                 comboBox.ItemTemplate = ItemTemplate;
             }
+            comboBox.IsEditable = IsEditable;
             return comboBox;
         }
 
         /// <inheritdoc />
         public override bool CanReuse(ICommandVisualFactory other)
         {
-            return base.CanReuse(other) && ((ChoiceComboBoxFactory)other).ItemTemplate == ItemTemplate;
+            return base.CanReuse(other) && ((ChoiceComboBoxFactory)other).ItemTemplate == ItemTemplate && ((ChoiceComboBoxFactory)other).IsEditable == IsEditable;
         }
     }
 }

@@ -179,7 +179,14 @@ namespace NationalInstruments.Design
         /// </summary>
         public DesignerHitTest GetCurrentHitTest(UIPosition position)
         {
-            return GetHitTest(position.GetPosition(EditPanel));
+            var point = position.GetPosition(EditPanel);
+            var hit = GetHitTest(point);
+            var panel = EditPanel.AsUIElement;
+            if (hit != null && panel != null)
+            {
+                hit.OverVisual = System.Windows.Media.VisualTreeHelper.HitTest(panel, point)?.VisualHit ?? hit.ClosestSelectableView;
+            }
+            return hit;
         }
 
         /// <summary>Hit tests the definition's view at a point of the definition's space (see
@@ -231,5 +238,15 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the position, in the space of the designer's definition.</summary>
         public SMPoint Point { get; }
+
+        /// <summary>Gets the visual directly under the position (the innermost one the designer's surface hit tests),
+        /// else the view of <see cref="ClosestSelectable"/>.</summary>
+        public PlatformVisual OverVisual
+        {
+            get { return _overVisual.IsEmpty ? ClosestSelectableView : _overVisual; }
+            internal set { _overVisual = value; }
+        }
+
+        private PlatformVisual _overVisual;
     }
 }

@@ -32,13 +32,14 @@ namespace NationalInstruments.Design
         public virtual bool CanMaintainCenterWhenResizing(IViewElementViewModel viewModel) => true;
 
         /// <summary>
-        /// Gets whether the children of a view model show resize adorners: those of a view model do; an element with no
-        /// parent view model (the designer's root) shows none.
+        /// Gets whether the children of a view model show resize adorners: those of a view model do unless it says
+        /// otherwise (<see cref="IEnableChildResizeAdorner"/>); an element with no parent view model (the designer's root)
+        /// shows none.
         /// </summary>
         /// <param name="parentViewModel">The parent view model.</param>
         protected bool ShouldEnableChildResizeAdorner(IViewModel parentViewModel)
         {
-            return parentViewModel != null;
+            return parentViewModel != null && (parentViewModel as IEnableChildResizeAdorner)?.EnableChildResizeAdorner != false;
         }
     }
 }

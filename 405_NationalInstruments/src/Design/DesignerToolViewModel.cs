@@ -9,13 +9,14 @@ namespace NationalInstruments.Design
     /// The base of the view models of a designer's tools that have a visual of their own (<see cref="IDesignerTool"/>):
     /// the tool makes its visual once, when it is first activated, and knows its designer while it is active.
     /// </summary>
-    public abstract class DesignerToolViewModel : IDesignerToolViewModel, IWeakEventListener
+    public abstract partial class DesignerToolViewModel : IDesignerToolViewModel, IWeakEventListener
     {
         /// <summary>Gets the visual of the tool, made when the tool is first activated.</summary>
         public IDesignerTool Tool { get; private set; }
 
-        /// <summary>Gets the designer the tool is active in, or null.</summary>
-        public DesignerEditControlViewModel Designer { get; private set; }
+        /// <summary>Gets or sets the designer the tool is active in, or null (a tool that works beside another, as the
+        /// debugging tool's navigation tool, is given the other's designer without being activated).</summary>
+        public DesignerEditControlViewModel Designer { get; set; }
 
         /// <summary>Gets whether the tool is active in a designer.</summary>
         public bool IsActive => Designer != null;

@@ -10,6 +10,17 @@ namespace NationalInstruments.Design
     /// </summary>
     public static class DesignerUIHelpers
     {
+        /// <summary>Forces an element's cursor over those of the elements it holds, or stops forcing it.</summary>
+        /// <param name="element">The element (a designer tool's visual).</param>
+        /// <param name="forceCursor">Whether its cursor is forced.</param>
+        public static void SetForceCursor(UIElement element, bool forceCursor)
+        {
+            if (element is FrameworkElement frameworkElement)
+            {
+                frameworkElement.ForceCursor = forceCursor;
+            }
+        }
+
         /// <summary>Gets the object the routed event came from (its original source).</summary>
         public static object GetOriginalSource(this RoutedEventArgs args)
         {

@@ -11,7 +11,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// A control that shows the view model of a diagram element.
     /// </summary>
-    public class DiagramControl : Control
+    public class DiagramControl : Control, IElementPresentation
     {
         /// <summary>Gets the view model the control shows, or null before it is bound.</summary>
         public IViewElementViewModel ViewModel { get; private set; }

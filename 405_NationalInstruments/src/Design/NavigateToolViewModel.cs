@@ -60,6 +60,32 @@ namespace NationalInstruments.Design
             return true;
         }
 
+        /// <summary>Starts panning at a position whatever the modifier key (another tool, as the debugging tool, pans
+        /// with this one): the point of the designer's root view under the pointer is grabbed.</summary>
+        /// <param name="position">Where the pointer is.</param>
+        public void StartPan(UIPosition position)
+        {
+            var rootView = Designer?.RootModeledVisual ?? PlatformVisual.NullVisual;
+            var view = rootView.IsEmpty ? Designer?.EditPanel ?? PlatformVisual.NullVisual : rootView;
+            if (Designer != null && !view.IsEmpty)
+            {
+                _grab = position.GetPosition(view);
+            }
+        }
+
+        /// <summary>Brings the grabbed point under the pointer while panning.</summary>
+        /// <param name="position">Where the pointer is.</param>
+        public void UpdatePanPosition(UIPosition position)
+        {
+            ProcessMouseMove(position);
+        }
+
+        /// <summary>Ends the pan.</summary>
+        public void StopPan()
+        {
+            _grab = null;
+        }
+
         /// <summary>The button is released (or the pointer lost): the pan ends.</summary>
         /// <returns>Whether the view was being panned.</returns>
         public bool ProcessMouseUp()

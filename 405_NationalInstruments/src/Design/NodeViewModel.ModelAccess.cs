@@ -2,13 +2,14 @@ using System;
 
 namespace NationalInstruments.Design
 {
-    // Written new: the reads and edits of the node's model that the VI model's node view models (351) write their
-    // properties with: `GetProperty<ArrayToCluster>(model => model.NumberOfClusterElements)`, and inside a transaction
-    // `Execute<ArrayToCluster>(model => model.NumberOfClusterElements = value)`.
-    public partial class NodeViewModel
+    // Written new: the reads and edits of the model that the VI model's node, border node and tunnel view models (351)
+    // write their properties with: `GetProperty<ArrayToCluster>(model => model.NumberOfClusterElements)`, and inside a
+    // transaction `Execute<ArrayToCluster>(model => model.NumberOfClusterElements = value)`; and the value a
+    // multi-selection's mixed (null) value is read as.
+    public partial class ElementViewModel
     {
         /// <summary>
-        /// Reads a value of the view model's node as a model of the given type.
+        /// Reads a value of the view model's model as a model of the given type.
         /// </summary>
         /// <typeparam name="TModel">The type of the model.</typeparam>
         /// <param name="getter">Reads the value from the model.</param>
@@ -20,7 +21,7 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>
-        /// Changes the view model's node as a model of the given type (in the caller's transaction); nothing when the model
+        /// Changes the view model's model as a model of the given type (in the caller's transaction); nothing when the model
         /// is not of the type.
         /// </summary>
         /// <typeparam name="TModel">The type of the model.</typeparam>
@@ -32,6 +33,16 @@ namespace NationalInstruments.Design
             {
                 action(model);
             }
+        }
+
+        /// <summary>Gets a value, or the type's default when there is none (a multi-selection's mixed value).</summary>
+        /// <typeparam name="T">The value's type.</typeparam>
+        /// <param name="value">The value, or null.</param>
+        /// <returns>The value or the default.</returns>
+        public T ConvertToDefault<T>(T? value)
+            where T : struct
+        {
+            return value ?? default(T);
         }
     }
 }

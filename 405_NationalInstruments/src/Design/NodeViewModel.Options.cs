@@ -18,6 +18,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets the terminals that are usually wired to a constant: none by default.</summary>
         public virtual IEnumerable<NodeTerminal> CommonlyConstantTerminals => Enumerable.Empty<NodeTerminal>();
 
+        /// <summary>Gets whether the node is drawn as its icon (its template is the icon view), not e.g. as the list of
+        /// its terminals.</summary>
+        public bool IsIconView => (Model as SourceModel.Node)?.Template == SourceModel.ViewElementTemplate.Icon;
+
         /// <summary>Gets whether "show in palette" is offered for the node: yes by default.</summary>
         public virtual bool IsShowInPaletteAvailable => true;
 

@@ -20,10 +20,17 @@ namespace NationalInstruments.Design
         /// <summary>Gets the image the designer draws for the element: none by default.</summary>
         protected virtual ResourceUri ForegroundUri => null;
 
-        /// <summary>Makes the view model the data context of the view it is bound to.</summary>
+        /// <summary>Makes the view model the data context of the view it is bound to, unless its parent attaches the
+        /// data context of its children's views (<see cref="IProvideChildDataContext"/>).</summary>
         /// <param name="newView">The view.</param>
         protected virtual void SetDataContextOnBoundView(PlatformVisual newView)
         {
+            var provider = this.GetDataContextProvider();
+            if (provider != null)
+            {
+                provider.AttachDataContextToView(newView);
+                return;
+            }
             newView.DataContext = this;
         }
 

@@ -80,6 +80,14 @@ namespace NationalInstruments.Design
             return PlatformVisual.NullVisual;
         }
 
+        /// <summary>Makes the wire's view: a <see cref="WireControl"/>, which draws the wire's segments.</summary>
+        /// <param name="parent">The parent's view.</param>
+        /// <returns>The view.</returns>
+        protected override PlatformVisual CreateVisualControl(PlatformVisual parent)
+        {
+            return new WireControl();
+        }
+
         /// <summary>Makes the visual that shows the wire's selection: none by default.</summary>
         /// <returns>The visual, or null.</returns>
         protected virtual FrameworkElement CreateSelectionVisual()

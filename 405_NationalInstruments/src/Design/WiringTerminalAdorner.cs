@@ -19,7 +19,7 @@ namespace NationalInstruments.Design
     public class WiringTerminalAdorner : Adorner
     {
         private const double TerminalSize = 6;
-        private readonly Dictionary<WireableTerminal, Rectangle> _terminalVisuals = new Dictionary<WireableTerminal, Rectangle>();
+        private readonly Dictionary<WireableTerminal, FrameworkElement> _terminalVisuals = new Dictionary<WireableTerminal, FrameworkElement>();
 
         /// <summary>Initializes a new instance of the <see cref="WiringTerminalAdorner"/> class.</summary>
         /// <param name="adornedElement">The visual of the element whose terminals are shown.</param>
@@ -57,7 +57,10 @@ namespace NationalInstruments.Design
         protected System.Windows.Media.VisualCollection VisualChildren { get; }
 
         /// <summary>Gets the element whose terminals are shown (the adorned visual's view model's element).</summary>
-        protected Element AdornedModel => ((AdornedElement as FrameworkElement)?.DataContext as IElementViewModel)?.Element;
+        protected Element AdornedModel => AdornedViewModel?.Element;
+
+        /// <summary>Gets the view model of the adorned visual (its data context), or null.</summary>
+        protected IElementViewModel AdornedViewModel => (AdornedElement as FrameworkElement)?.DataContext as IElementViewModel;
 
         /// <inheritdoc />
         protected override int VisualChildrenCount => VisualChildren.Count;
@@ -75,7 +78,11 @@ namespace NationalInstruments.Design
                 .FirstOrDefault();
             foreach (var pair in _terminalVisuals)
             {
-                pair.Value.Fill = pair.Key == HotTerminal ? Brushes.Black : Brushes.Transparent;
+                if (pair.Value is Rectangle mark)
+                {
+                    mark.Fill = pair.Key == HotTerminal ? Brushes.Black : Brushes.Transparent;
+                }
+                (pair.Value as ITerminalVisual)?.HighlightTerminal(pair.Key == HotTerminal);
             }
             ToolTip = GetTooltipText(AdornedModel);
             InvalidateVisual();
@@ -190,10 +197,17 @@ namespace NationalInstruments.Design
         /// <returns>The text.</returns>
         protected virtual string GetTooltipText(Element element)
         {
+            FrameworkElement hotVisual;
+            if (HotTerminal != null && _terminalVisuals.TryGetValue(HotTerminal, out hotVisual) && (hotVisual as ITerminalVisual)?.ShouldShowTerminalNames == false)
+            {
+                return string.Empty;
+            }
             return HotTerminal?.Documentation?.InstanceName ?? string.Empty;
         }
 
-        /// <summary>Makes the terminal visuals: a square for each visible wireable terminal of the adorned element.</summary>
+        /// <summary>Makes the terminal visuals for each visible wireable terminal of the adorned element: the one its view
+        /// model makes (<see cref="ICustomizeTerminalVisuals.CreateTerminalVisual"/>, set up through
+        /// <see cref="ITerminalVisual"/>), else a square.</summary>
         /// <param name="hackMousePosition">The pointer's position when the adorner is made.</param>
         protected virtual void CreateTerminals(UIPosition hackMousePosition)
         {
@@ -204,7 +218,13 @@ namespace NationalInstruments.Design
             }
             foreach (var terminal in connectable.Terminals.OfType<WireableTerminal>().Where(t => CanWireTo(Designer, t)))
             {
-                var visual = new Rectangle { Width = TerminalSize, Height = TerminalSize, Stroke = Brushes.Black, Fill = Brushes.Transparent };
+                var custom = (AdornedViewModel as ICustomizeTerminalVisuals)?.CreateTerminalVisual(terminal).AsFrameworkElement;
+                var visual = custom ?? new Rectangle { Width = TerminalSize, Height = TerminalSize, Stroke = Brushes.Black, Fill = Brushes.Transparent };
+                if (visual is ITerminalVisual terminalVisual)
+                {
+                    terminalVisual.Initialize(GetTerminalSide(terminal));
+                    terminalVisual.ScaleTo(Designer?.WindowZoom ?? 1.0);
+                }
                 _terminalVisuals[terminal] = visual;
                 VisualChildren.Add(visual);
             }
@@ -217,7 +237,7 @@ namespace NationalInstruments.Design
         {
             foreach (var visual in _terminalVisuals.Values)
             {
-                visual.Measure(new Size(TerminalSize, TerminalSize));
+                visual.Measure(visual is ITerminalVisual ? new Size(double.PositiveInfinity, double.PositiveInfinity) : new Size(TerminalSize, TerminalSize));
             }
             var size = AdornedElement.RenderSize;
             return new System.Drawing.SizeF((float)size.Width, (float)size.Height);
@@ -230,7 +250,15 @@ namespace NationalInstruments.Design
             var size = AdornedElement.RenderSize;
             foreach (var pair in _terminalVisuals)
             {
-                var rect = GetAdjustedArrangeRect(GetTerminalSide(pair.Key), GetTerminalHotspot(pair.Key), new SMSize((float)TerminalSize, (float)TerminalSize));
+                var side = GetTerminalSide(pair.Key);
+                var hotspot = GetTerminalHotspot(pair.Key);
+                var terminalVisual = pair.Value as ITerminalVisual;
+                var markSize = terminalVisual == null ? new SMSize((float)TerminalSize, (float)TerminalSize) : new SMSize((float)pair.Value.DesiredSize.Width, (float)pair.Value.DesiredSize.Height);
+                var rect = GetAdjustedArrangeRect(side, hotspot, markSize);
+                if (terminalVisual != null)
+                {
+                    rect = terminalVisual.UpdateArrangeRect(rect, hotspot, side, AdornedViewModel, WiringTool?.WiringToolViewModel?.WiringContext?.CurrentWire, pair.Key == HotTerminal);
+                }
                 pair.Value.Arrange(new Rect(rect.X, rect.Y, rect.Width, rect.Height));
             }
             return new SMRect(0, 0, (float)size.Width, (float)size.Height);

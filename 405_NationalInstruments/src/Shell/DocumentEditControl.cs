@@ -64,8 +64,22 @@ namespace NationalInstruments.Shell
         {
         }
 
-        /// <summary>Gets or sets the zoom factor of the edit control's content (1 is 100%).</summary>
-        public double ControlZoomValue { get; set; } = 1.0;
+        /// <summary>Gets or sets the zoom factor of the edit control's content (1 is 100%); a change is told through
+        /// <see cref="PropertyChanged"/>.</summary>
+        public double ControlZoomValue
+        {
+            get { return _controlZoomValue; }
+            set
+            {
+                if (_controlZoomValue != value)
+                {
+                    _controlZoomValue = value;
+                    PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(ControlZoomValue)));
+                }
+            }
+        }
+
+        private double _controlZoomValue = 1.0;
 
         /// <summary>Identifies the routed event raised when new items were placed in the edit control (its
         /// arguments are a <see cref="NationalInstruments.Design.PlacementReleaseEventArgs"/>).</summary>

@@ -31,6 +31,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name 309's constants use for <see cref="PerformInTransactionContext"/>.</summary>
         ActiveTransactionFound = PerformInTransactionContext,
         /// <summary>The name 309's literals use for <see cref="Allowed"/>: the work begins a transaction of its own.</summary>
-        TransactionRequired = Allowed
+        TransactionRequired = Allowed,
+        /// <summary>The names 341's system model uses for <see cref="Allowed"/>: a transaction of its own is begun.</summary>
+        WillForceBeginTransaction = Allowed,
+        CreateNew = Allowed
     }
 }

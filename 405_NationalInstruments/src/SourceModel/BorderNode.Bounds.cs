@@ -10,7 +10,18 @@ namespace NationalInstruments.SourceModel
         public static readonly PropertySymbol BoundsPropertySymbol = ExposeStaticProperty<BorderNode>(
             nameof(Bounds), borderNode => borderNode.Bounds, null, null, default(SMRect), PropertySymbolAttributes.DoNotPersist);
 
-        /// <summary>Gets the bounds of the border node in its structure's diagram where it is a view element; empty otherwise.</summary>
-        public SMRect Bounds => (this as IViewElement)?.Bounds ?? default(SMRect);
+        /// <summary>Gets or sets the bounds of the border node in its structure's diagram where it is a view element (empty,
+        /// and not set, otherwise; 341's document regenerator places border nodes so).</summary>
+        public SMRect Bounds
+        {
+            get => (this as IViewElement)?.Bounds ?? default(SMRect);
+            set
+            {
+                if (this is IViewElement viewElement)
+                {
+                    viewElement.Bounds = value;
+                }
+            }
+        }
     }
 }

@@ -16,5 +16,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the terminals data flows out through.</summary>
         public IEnumerable<Terminal> OutputTerminals => Terminals.Where(t => t.Direction == Direction.Output);
+
+        /// <summary>Gets the nearest diagram that holds the element (a wire's, a node's; 309's docked constants and 341's
+        /// hardware read it).</summary>
+        public Diagram OwningDiagram => GetFirstAncestorOfType<Diagram>();
     }
 }

@@ -19,5 +19,13 @@ namespace NationalInstruments.SourceModel
                 dictionary?.Register(this);
             }
         }
+
+        /// <summary>Creates the identifier the compiler's messages name the content by (its <see cref="Identifier"/> as the
+        /// source model id).</summary>
+        /// <returns>The identifier.</returns>
+        public ModelReferenceIdentifier CreateModelReferenceIdentifier()
+        {
+            return new ModelReferenceIdentifier(Identifier);
+        }
     }
 }

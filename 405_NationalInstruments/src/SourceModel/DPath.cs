@@ -21,7 +21,12 @@ namespace NationalInstruments.SourceModel
         Ancestor,
 
         /// <summary>The element itself.</summary>
-        Self
+        Self,
+
+        /// <summary>The names 341's envoy management uses: ContextReference, the step the path starts at
+        /// (<see cref="Self"/>); Composition, a step one level down (<see cref="Child"/>).</summary>
+        ContextReference = Self,
+        Composition = Child
     }
 
     /// <summary>

@@ -18,6 +18,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the wires of the diagram.</summary>
         public IEnumerable<Wire> Wires => Components.OfType<Wire>();
 
+        /// <summary>Gets the connected elements of the diagram: its nodes and its wires (341's cable wiring reads them).</summary>
+        public IEnumerable<Connectable> Connectables => Components.OfType<Connectable>();
+
         /// <summary>Adds a node to the diagram.</summary>
         public void AddNode(Node node)
         {

@@ -12,9 +12,11 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// Written new (no part of this generation declares it): the base of the flags placed on a model element (309's
     /// breakpoints and probes, 267's bookmarks). A flag is kept apart from the model (by 309's flag managers) and names
-    /// its element by envoy and content identifier; while bound it observes the element and its owner.
+    /// its element by envoy and content identifier; while bound it observes the element and its owner. A flag is a user
+    /// setting (309's debugging tool and debug service treat breakpoints and probes as user settings): its element, envoy
+    /// and element identifier are the flag's own.
     /// </summary>
-    public abstract class DiagramFlag : Element, IModelObserver
+    public abstract class DiagramFlag : UserSetting, IModelObserver
     {
         /// <summary>The identifier of the flagged content, saved with the flag.</summary>
         public static readonly PropertySymbol ConnectableIdPropertySymbol = ExposeStaticProperty<DiagramFlag>(
@@ -72,7 +74,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets the flagged element; a flag that connects to its model finds it in its envoy's loaded definition.</summary>
-        public Element Element
+        public override Element Element
         {
             get
             {
@@ -93,7 +95,7 @@ namespace NationalInstruments.SourceModel
         public Content Content => Element as Content;
 
         /// <summary>Gets the envoy of the flagged element; a parsed flag finds it by <see cref="EnvoyName"/> in its project.</summary>
-        public Envoy Envoy
+        public override Envoy Envoy
         {
             get
             {
@@ -110,6 +112,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the identifier of the flagged content.</summary>
         public ContentId ConnectableId { get; private set; }
+
+        /// <inheritdoc />
+        public override ContentId ElementIdentifier => ConnectableId;
 
         /// <summary>Gets the flag's number among the flags of its envoy.</summary>
         public int Index { get; private set; }
@@ -165,7 +170,7 @@ namespace NationalInstruments.SourceModel
         protected virtual IEnumerable<DiagramFlag> GetDiagramFlagsForConnectable(Connectable connectable) => Enumerable.Empty<DiagramFlag>();
 
         /// <summary>Called when the flagged element has changed.</summary>
-        protected virtual void OnElementChanged()
+        protected override void OnElementChanged()
         {
         }
 

@@ -239,6 +239,45 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Exposes a CLR property of an element type as a serializable property symbol with attributes and the name the
+        /// user sees for it (351's user-defined refnum class gives its properties localized names).
+        /// </summary>
+        /// <typeparam name="T">The element type.</typeparam>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="getter">Reads the property.</param>
+        /// <param name="setter">Writes the property.</param>
+        /// <param name="serializer">Writes and reads the values.</param>
+        /// <param name="defaultValue">The default value, which is not written.</param>
+        /// <param name="attributes">The attributes of the symbol.</param>
+        /// <param name="displayName">The symbol's display name.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeStaticProperty<T>(string name, Func<T, object> getter, Action<T, object> setter, IElementPropertySerializer serializer, object defaultValue, PropertySymbolAttributes attributes, string displayName)
+            where T : Element
+        {
+            return new ElementPropertySymbol(XName.Get(name), typeof(T), element => getter((T)element), setter == null ? null : new Action<Element, object>((element, value) => setter((T)element, value)), serializer, defaultValue, attributes, displayName);
+        }
+
+        /// <summary>
+        /// Exposes a CLR property of an element type as a serializable property symbol with the type of its values,
+        /// attributes and the name the user sees for it (351's user-defined refnum contents).
+        /// </summary>
+        /// <typeparam name="T">The element type.</typeparam>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="getter">Reads the property.</param>
+        /// <param name="setter">Writes the property.</param>
+        /// <param name="serializer">Writes and reads the values.</param>
+        /// <param name="defaultValue">The default value, which is not written.</param>
+        /// <param name="valueType">The type of the property's values.</param>
+        /// <param name="attributes">The attributes of the symbol.</param>
+        /// <param name="displayName">The symbol's display name.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeStaticProperty<T>(string name, Func<T, object> getter, Action<T, object> setter, IElementPropertySerializer serializer, object defaultValue, Type valueType, PropertySymbolAttributes attributes, string displayName)
+            where T : Element
+        {
+            return new ElementPropertySymbol(XName.Get(name), typeof(T), element => getter((T)element), setter == null ? null : new Action<Element, object>((element, value) => setter((T)element, value)), serializer, defaultValue, valueType, attributes, displayName);
+        }
+
+        /// <summary>
         /// Adds a component at the end.
         /// </summary>
         /// <param name="component">The component.</param>

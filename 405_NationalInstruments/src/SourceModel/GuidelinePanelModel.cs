@@ -38,6 +38,31 @@ namespace NationalInstruments.SourceModel
             return panel;
         }
 
+        /// <summary>
+        /// Gets the width a new front panel is given: 640, the default panel width of the older generation's VI model (its
+        /// DefaultPanelWidth preference); the tree names no other default for a resizable panel, so both take it.
+        /// </summary>
+        /// <param name="resizablePanel">Whether the panel is resizable.</param>
+        /// <returns>The width.</returns>
+        public static float GetDefaultFrontPanelWidth(bool resizablePanel)
+        {
+            return DefaultFrontPanelWidth;
+        }
+
+        /// <summary>
+        /// Gets the height a new front panel is given: 480, the older generation's default panel height (see
+        /// <see cref="GetDefaultFrontPanelWidth"/>).
+        /// </summary>
+        /// <param name="resizablePanel">Whether the panel is resizable.</param>
+        /// <returns>The height.</returns>
+        public static float GetDefaultFrontPanelHeight(bool resizablePanel)
+        {
+            return DefaultFrontPanelHeight;
+        }
+
+        private const float DefaultFrontPanelWidth = 640;
+        private const float DefaultFrontPanelHeight = 480;
+
         /// <summary>Gets or sets whether the panel grows to hold its controls.</summary>
         public bool AutoAdjustSize
         {

@@ -26,6 +26,11 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the element that is to own the new element, where its creator says, or null.</summary>
         Element NewOwner { get; }
 
+        /// <summary>Hands one more object to the factory, found through <see cref="IQueryService.QueryService{T}"/> (341's
+        /// load context attaches itself so).</summary>
+        /// <param name="service">The object; null is ignored.</param>
+        void AttachService(object service);
+
         /// <summary>Gets the versions of the file the element is parsed from (which version wrote each kind of element),
         /// or null when it is created new or none is known.</summary>
         NationalInstruments.DynamicProperties.IParsableVersionInformation ParsableVersionInformation { get; }

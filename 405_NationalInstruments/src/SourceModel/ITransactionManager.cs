@@ -120,6 +120,11 @@ namespace NationalInstruments.SourceModel
         /// <summary>Clears the undo and redo stacks.</summary>
         void DiscardAllTransactions();
 
+        /// <summary>Gets or sets whether the next outermost transaction committed clears the undo and redo stacks (as
+        /// <see cref="DiscardAllTransactions"/>, the model keeping its dirty state); the switch turns itself off then (the
+        /// older generation's manager had it; 341's deployment and 133's migration make changes that aren't to be undone).</summary>
+        bool DiscardTransactionsOnCommit { get; set; }
+
         /// <summary>Runs an action once when the open transaction is committed (at once if none is open); a later action of the same owner and name replaces it.</summary>
         void AttachNamedPostTransactionSideEffect(object owner, string name, Action action);
 

@@ -13,5 +13,8 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the identifier of the element the setting is for, or the default identifier.</summary>
         ContentId ElementIdentifier { get; }
+
+        /// <summary>Gets the element the setting is for, or null (309's debugging tool reads its breakpoints' and probes').</summary>
+        Element Element { get; }
     }
 }

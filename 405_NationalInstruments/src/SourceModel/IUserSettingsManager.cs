@@ -17,5 +17,13 @@ namespace NationalInstruments.SourceModel
         /// <param name="setting">The setting.</param>
         /// <returns>Whether it was held.</returns>
         bool ClearUserSetting(IUserSetting setting);
+
+        /// <summary>Gets the settings of a name (341's system document keeps one a diagram under its element name).</summary>
+        /// <param name="name">The name.</param>
+        /// <returns>The settings.</returns>
+        System.Collections.Generic.IEnumerable<IUserSetting> GetUserSettings(string name);
+
+        /// <summary>Gets the transaction manager the settings are changed in.</summary>
+        ITransactionManager TransactionManager { get; }
     }
 }

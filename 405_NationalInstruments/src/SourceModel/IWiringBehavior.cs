@@ -84,5 +84,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Dangling ends are removed back to the nearest branch or terminal.</summary>
         RemoveDanglingEnds,
+
+        /// <summary>The names 341's cable wiring uses: Keep, <see cref="None"/>; Remove, <see cref="RemoveDanglingEnds"/>.</summary>
+        Keep = None,
+        Remove = RemoveDanglingEnds,
     }
 }

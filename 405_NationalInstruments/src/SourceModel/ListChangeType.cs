@@ -20,6 +20,8 @@ namespace NationalInstruments.SourceModel
         /// <summary>The item at an index was replaced by another.</summary>
         Set,
         /// <summary>The name 309's literals use for <see cref="Set"/>: the item at an index was replaced.</summary>
-        Replace = Set
+        Replace = Set,
+        /// <summary>The name 341's cable wires use for <see cref="Set"/>: the item at an index was changed.</summary>
+        Modify = Set
     }
 }

@@ -128,5 +128,17 @@ namespace NationalInstruments.SourceModel
         {
             messages.RemoveAll((element, message) => message.OriginatingSource == originatingSource);
         }
+
+        /// <summary>
+        /// Removes the messages reported on the element an identifier names: those placed on a content of that id and
+        /// those that name it (<see cref="Message.ModelReferenceIdentifier"/>, the messages of an element not loaded).
+        /// </summary>
+        /// <param name="messages">The messages.</param>
+        /// <param name="reportingElement">The identifier of the element (<see cref="Content.CreateModelReferenceIdentifier"/>).</param>
+        public static void ClearByReportingElement(this IMessageCollection messages, ModelReferenceIdentifier reportingElement)
+        {
+            messages.RemoveAll((element, message) => Equals((message as Message)?.ModelReferenceIdentifier, reportingElement)
+                || (element is Content content && Equals(content.CreateModelReferenceIdentifier(), reportingElement)));
+        }
     }
 }

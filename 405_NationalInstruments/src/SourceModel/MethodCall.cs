@@ -73,6 +73,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the method call target chosen for the call, or null.</summary>
         public IMethodCallTarget SelectedMethodCallTarget { get; set; }
 
+        /// <summary>Gets the file name of the call's target: the last part of its qualified name (as the older
+        /// generation's method call gives it; 341's highlight list shows it).</summary>
+        public string FileName => Target?.Last ?? string.Empty;
+
         /// <summary>Gets or sets the qualified name of the call's target, relative to the file that holds the call.</summary>
         public QualifiedName Target
         {

@@ -45,6 +45,13 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>No template set: a node is drawn in its icon view, <see cref="Default"/>.</summary>
         None = Default,
+
+        /// <summary>The names 341's palettes and terminals and 259/390's palette items use for the item's icon image:
+        /// <see cref="Default"/>.</summary>
+        ToolIcon = Default,
+        NotATemplate = Default,
+        ImageLarge16 = Default,
+        Shape = Default,
     }
 
     /// <summary>

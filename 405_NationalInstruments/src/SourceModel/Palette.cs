@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel
 {
@@ -8,8 +9,11 @@ namespace NationalInstruments.SourceModel
     /// A palette: the tree of categories and items that a designer offers to drop into a document. Its elements are
     /// found by their unique identifiers.
     /// </summary>
-    public class Palette
+    public class Palette : IQueryService
     {
+        // The services attached to the palette (a generator that keeps its items up to date lives as long as the palette).
+        private readonly ServiceAggregator _services = new ServiceAggregator();
+
         /// <summary>Initializes a new instance of the <see cref="Palette"/> class with an empty top category.</summary>
         /// <param name="paletteIdentifier">The identifier of the palette (the documents' palettes are found by it).</param>
         public Palette(string paletteIdentifier)
@@ -55,6 +59,19 @@ namespace NationalInstruments.SourceModel
         public bool RemovePaletteElement(PaletteElement element)
         {
             return element?.Palette == this && element.Parent != null && element.Parent.RemoveElement(element, true);
+        }
+
+        /// <summary>Attaches a service to the palette; it is kept with the palette and found by <see cref="QueryService{T}"/>.</summary>
+        /// <param name="service">The service.</param>
+        public void AttachService(object service)
+        {
+            _services.AttachService(service);
+        }
+
+        /// <inheritdoc />
+        public QueryResult<T> QueryService<T>() where T : class
+        {
+            return _services.QueryService<T>();
         }
     }
 }

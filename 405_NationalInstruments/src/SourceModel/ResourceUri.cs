@@ -18,6 +18,18 @@ namespace NationalInstruments.SourceModel
             Uri = new Uri("/" + assemblyType.Assembly.GetName().Name + ";component/" + path.TrimStart('/'), UriKind.Relative);
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ResourceUri"/> class for a resource in the assembly of an object's
+        /// type (a view model names its own glyphs so: <c>new ResourceUri(this, "Design/Resources/...")</c>; 351, 381,
+        /// 123, 316, 390).
+        /// </summary>
+        /// <param name="owner">The object whose type's assembly holds the resource.</param>
+        /// <param name="path">The resource's path in the assembly.</param>
+        public ResourceUri(object owner, string path)
+            : this(owner.GetType(), path)
+        {
+        }
+
         private ResourceUri()
         {
         }

@@ -60,6 +60,9 @@ namespace NationalInstruments.SourceModel
         Moc = StopAtDefinition,
         /// <summary>The name 362's container size rule uses for <see cref="StopAtDefinition"/>: the search does not leave
         /// the definition (a type definition of a control) that holds the element.</summary>
-        TypeDefinition = StopAtDefinition
+        TypeDefinition = StopAtDefinition,
+        /// <summary>The name 341's hardware diagram uses: stop at the closest element that holds nodes, the
+        /// <see cref="Diagram"/>.</summary>
+        ClosestNodeContainer = Diagram
     }
 }

@@ -14,6 +14,12 @@ namespace NationalInstruments.SourceModel
         /// <param name="helper">The make-space helper.</param>
         /// <param name="deltaX">The move along X.</param>
         /// <param name="deltaY">The move along Y.</param>
+        /// <summary>
+        /// Gets the structure the built-in node belongs to: the owner of the nested diagram that holds it (null while it
+        /// is in none; 351's loops place their iteration and condition terminals by it).
+        /// </summary>
+        public Structure Structure => Owner?.Owner as Structure;
+
         public virtual void MoveDelta(MakeSpaceHelper helper, float deltaX, float deltaY)
         {
             Bounds = Bounds.Offseted(deltaX, deltaY);

@@ -130,6 +130,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether the item was such a change that gave the component an owner it had not had (no old owner).</summary>
         public bool IsValidInsertion => IsValid && OldOwner == null && NewOwner != null;
 
+        /// <summary>Gets whether the item was such a change that took the component out of its owner (no new owner).</summary>
+        public bool IsValidRemoval => IsValid && OldOwner != null && NewOwner == null;
+
         /// <summary>Gets the component.</summary>
         public TComponent Component { get; }
 

@@ -328,6 +328,9 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
+        public bool DiscardTransactionsOnCommit { get; set; }
+
+        /// <inheritdoc />
         public void DiscardAllTransactions()
         {
             var wasDirty = IsDirty;
@@ -444,6 +447,11 @@ namespace NationalInstruments.SourceModel
                     info.Action();
                 }
                 _namedSideEffects.Clear();
+                if (DiscardTransactionsOnCommit)
+                {
+                    DiscardTransactionsOnCommit = false;
+                    DiscardAllTransactions();
+                }
             }
             else
             {

@@ -3,7 +3,8 @@ using System.Linq;
 
 namespace NationalInstruments.SourceModel
 {
-    // Written new: the user transactions the menu editor of part 318 makes, reads back and rolls back.
+    // Written new: the user transactions the menu editor of part 318 makes, reads back and rolls back; the distribution
+    // editor's (390) undo and redo of a project transaction through its host.
     public static partial class TransactionManagerExtensions
     {
         /// <summary>Runs an action in one undoable user transaction.</summary>
@@ -46,6 +47,26 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>Redoes the transactions of the redo list from the next one to redo on to <paramref name="transaction"/>,
+        /// that one included; nothing when the transaction is not on the redo list.</summary>
+        /// <param name="transactionManager">The transaction manager.</param>
+        /// <param name="transaction">The last transaction to redo.</param>
+        public static void RecommitThroughTransaction(this ITransactionManager transactionManager, ICompletedTransaction transaction)
+        {
+            if (transaction == null || !transactionManager.RedoList.Contains(transaction))
+            {
+                return;
+            }
+            while (transactionManager.RedoList.Count > 0)
+            {
+                var next = transactionManager.RedoList[transactionManager.RedoList.Count - 1];
+                if (!transactionManager.Redo() || ReferenceEquals(next, transaction))
+                {
+                    return;
+                }
+            }
+        }
+
         /// <summary>Drops the transactions undone, so none of them can be redone.</summary>
         /// <param name="transactionManager">The transaction manager.</param>
         public static void ClearRedoStack(this ITransactionManager transactionManager)
@@ -58,6 +79,13 @@ namespace NationalInstruments.SourceModel
             /// <summary>Gets the last user transaction on the undo list, or null.</summary>
             public ICompletedTransaction UndoStackLastUserTransaction =>
                 transactionManager.UndoList.LastOrDefault() is ICompletedTransaction last && last.Purpose == TransactionPurpose.User ? last : null;
+
+            /// <summary>Gets the next user transaction to redo (the last on the redo list), or null.</summary>
+            public ICompletedTransaction RedoStackLastUserTransaction =>
+                transactionManager.RedoList.LastOrDefault() is ICompletedTransaction next && next.Purpose == TransactionPurpose.User ? next : null;
+
+            /// <summary>Gets the composition host of the model the manager transacts (its owner's), or null.</summary>
+            public NationalInstruments.Composition.ICompositionHost Host => transactionManager.Owner?.Host;
         }
     }
 }

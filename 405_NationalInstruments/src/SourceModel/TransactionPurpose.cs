@@ -133,5 +133,7 @@ namespace NationalInstruments.SourceModel
         Setup = NonUser,
         StateOnly = NonUser,
         Ui = NonUser,
+        // The name 341's live system files use for a change made in the background, not by the user.
+        Background = NonUser,
     }
 }

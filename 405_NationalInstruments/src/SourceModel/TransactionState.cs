@@ -38,5 +38,10 @@ namespace NationalInstruments.SourceModel
         Closed = Committed,
         Cancelled = Canceled,
         RollingBack = RolledBack,
+        // The states 341's diagram view model tests beside RolledBack (its switch lists all three): an undo that stopped
+        // part way, and one that finished with errors. This transaction manager's undo either completes or throws, so it
+        // gives neither; they are states of their own.
+        UndoIncomplete = DocumentLoaded + 1,
+        UndoCompletedWithErrors = DocumentLoaded + 2,
     }
 }

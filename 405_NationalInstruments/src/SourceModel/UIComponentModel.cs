@@ -70,5 +70,17 @@ namespace NationalInstruments.SourceModel
             get => ImmediateValueOrDefault<SMFont>(LabelFontSymbol);
             set => SetOrReplaceImmediateValue(LabelFontSymbol, value);
         }
+
+        /// <summary>Gets the content font set on this model, or null while it has none of its own (it shows the default).</summary>
+        public SMFont ContentFontSetting => GetFontSetting(ContentFontSymbol);
+
+        /// <summary>Gets the label font set on this model, or null while it has none of its own (it shows the default).</summary>
+        public SMFont LabelFontSetting => GetFontSetting(LabelFontSymbol);
+
+        private SMFont GetFontSetting(PropertySymbol symbol)
+        {
+            var expression = GetPropertyExpression(symbol);
+            return expression != null && expression.HasImmediateValue ? expression.ImmediateValue as SMFont : null;
+        }
     }
 }

@@ -223,7 +223,7 @@ namespace NationalInstruments.SourceModel
     /// Context for the conversion to UI code.
     /// </summary>
     public class HtmlGenerationContext :
-        UIGenerationContext<HtmlGenerationHelper2, TypelessHtmlElement, HtmlGenerationContext>
+        UIGenerationContext<HtmlGenerationHelper2, TypelessHtmlElement, HtmlGenerationContext>, IHtmlGenerationContext
     {
         private IHtmlGenerationRoot _generationRoot;
 
@@ -415,6 +415,18 @@ namespace NationalInstruments.SourceModel
             return reserved;
         }
 
+        /// <summary>
+        /// Gets whether a model is generated at all, when the generation's context is not known (a helper is chosen for a
+        /// model before it generates); true by default. <see cref="ShouldGenerateModel(UIModel, HtmlGenerationContext)"/>
+        /// asks it for the models it generates, as XamlGenerationHelper's does.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <returns>Whether the model is generated.</returns>
+        public virtual bool ShouldGenerateModel(UIModel model)
+        {
+            return true;
+        }
+
         /// <inheritdoc />
         public sealed override void VisitProperties(
             UIModel model,
@@ -582,7 +594,7 @@ namespace NationalInstruments.SourceModel
                 return false;
             }
 
-            return base.ShouldGenerateModel(model, context);
+            return base.ShouldGenerateModel(model, context) && ShouldGenerateModel(model);
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="element">The element.</param>
         protected UserSetting(Element element)
         {
-            ElementIdentifier = (element as Content)?.Identifier ?? default(ContentId);
+            _elementIdentifier = (element as Content)?.Identifier ?? default(ContentId);
             _element = element;
         }
 
@@ -29,15 +29,15 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the element the setting is for (a project's setting: the project), whose identifier the setting
         /// takes; null until it is set.</summary>
-        public Element Element
+        public virtual Element Element
         {
             get => _element;
-            internal set
+            set
             {
                 if (_element != value)
                 {
                     _element = value;
-                    ElementIdentifier = (value as Content)?.Identifier ?? default(ContentId);
+                    _elementIdentifier = (value as Content)?.Identifier ?? default(ContentId);
                     OnElementChanged();
                 }
             }
@@ -61,12 +61,14 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the envoy whose user settings keep the setting (that of the settings manager owning it), or null
         /// while no manager keeps it.</summary>
-        public NationalInstruments.SourceModel.Envoys.Envoy Envoy => (Owner as UserSettingsManager)?.AssociatedEnvoy;
+        public virtual NationalInstruments.SourceModel.Envoys.Envoy Envoy => (Owner as UserSettingsManager)?.AssociatedEnvoy;
 
         /// <inheritdoc />
         public string Name => XmlElementName.LocalName;
 
         /// <inheritdoc />
-        public ContentId ElementIdentifier { get; private set; }
+        public virtual ContentId ElementIdentifier => _elementIdentifier;
+
+        private ContentId _elementIdentifier;
     }
 }

@@ -172,7 +172,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="label"></param>
         /// <returns></returns>
-        public static double ConvertFromLabelToPercentValue(string label)
+        public static double ConvertFromLabelToPercentValue(this string label)
         {
             double value = 0;
             
@@ -206,7 +206,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public static string ConvertFromPercentValueToLabel(double value)
+        public static string ConvertFromPercentValueToLabel(this double value)
         {
             // The format drops trailing zero decimals and keeps at most two, so 12.5 gives "12.5
             // %" and 33.333 gives "33.33 %".

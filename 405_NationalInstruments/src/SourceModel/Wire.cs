@@ -28,9 +28,6 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the terminals of the wire: its ends, connected to the terminals of nodes.</summary>
         public new IEnumerable<WireTerminal> Terminals => Components.OfType<WireTerminal>();
 
-        /// <summary>Gets the diagram that holds the wire.</summary>
-        public Diagram OwningDiagram => GetFirstAncestorOfType<Diagram>();
-
         /// <summary>Gets the diagram that holds the wire (<see cref="OwningDiagram"/>; 341's cable wires ask by this name).</summary>
         public Diagram Diagram => OwningDiagram;
 

@@ -8,10 +8,6 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether a wire may be started from the element.</summary>
         public virtual bool IsWiringAllowed => true;
 
-        /// <summary>Gets the nearest diagram that holds the element (as a wire's <see cref="Wire.OwningDiagram"/>; 309's
-        /// docked constants and 341's hardware read it).</summary>
-        public Diagram OwningDiagram => GetFirstAncestorOfType<Diagram>();
-
         /// <summary>Gets whether the element may be wired to an existing wire.</summary>
         /// <param name="wire">The wire.</param>
         public virtual bool IsWiringAllowedForWire(Wire wire)

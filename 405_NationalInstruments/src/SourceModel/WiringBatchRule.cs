@@ -28,13 +28,7 @@ namespace NationalInstruments.SourceModel
             }
 
             // Comments attached to wires that left their diagram are detached from them.
-            foreach (var change in items.Select(item => item.AsOwnerChange<Wire, Diagram>()).Where(change => change.IsValid && change.NewOwner == null && change.OldOwner != null).ToList())
-            {
-                foreach (var comment in change.OldOwner.Components.OfType<WireComment>().Where(comment => comment.AttachedWire == change.Component).ToList())
-                {
-                    comment.Detach();
-                }
-            }
+            WireCommentBatchRule.DetachCommentsOfRemovedWires(items);
 
             // Wires an edit handed to the transaction to clean up (see ForceCleanUpWiresTag).
             var wiresToCleanUp = context.Tags?.OfType<ForceCleanUpWiresTag>().SelectMany(tag => tag.Wires)

@@ -19,6 +19,10 @@ namespace NationalInstruments.PackageManagement.SourceModel
             Message = message;
         }
 
+        /// <summary>Gets the source name of the package manager's own messages (as the runtime dependency transform gives
+        /// them).</summary>
+        public static string PackageManagerMessageSource => NationalInstruments.PackageManagement.Resources.LocalizedStrings.PackageDependencyCalculation_VelleviaErrorSource;
+
         /// <summary>Gets how severe the message is.</summary>
         public PackageDependencyMessageSeverity Severity { get; }
 

@@ -576,6 +576,31 @@ namespace NationalInstruments.TextCode.Text
             throw new NotSupportedException();
         }
 
+        // The debuggable function's asynchronous forms, over the members above.
+        public virtual Task EnableRetainWireValuesAsync()
+        {
+            EnableRetainWireValues();
+            return Task.CompletedTask;
+        }
+
+        public virtual Task DisableRetainWireValuesAsync()
+        {
+            DisableRetainWireValues();
+            return Task.CompletedTask;
+        }
+
+        public virtual Task EnableHighlightExecutionAsync()
+        {
+            SetExecutionHighlighting(true);
+            return Task.CompletedTask;
+        }
+
+        public virtual Task DisableHighlightExecutionAsync()
+        {
+            SetExecutionHighlighting(false);
+            return Task.CompletedTask;
+        }
+
         public virtual Task<string> SetBreakpointAsync(string locationIdentifier)
         {
             return Task.FromResult<string>(null);

@@ -45,6 +45,10 @@ namespace NationalInstruments.DataManagement.Design
 
         /// <summary>The view is made for exactly this type: a default choice, and a basic one.</summary>
         ExactMatch = Basic | Default,
+
+        /// <summary>The view is made for the type, not a generic one (a default choice): a probe whose data type changes
+        /// makes its view again when its factory supports the new type so.</summary>
+        Specific = Default,
     }
 
     /// <summary>
@@ -205,6 +209,33 @@ namespace NationalInstruments.DataManagement.Design
 
     public static class DataViewHelpers
     {
+        /// <summary>
+        /// Finds the exported factory of an identifier (a probe's stored viewer choice).
+        /// </summary>
+        /// <param name="host">The composition host.</param>
+        /// <param name="identifier">The factory's identifier.</param>
+        /// <returns>The factory, or null when none is exported with that identifier.</returns>
+        public static IDataViewFactory FindFactory(ICompositionHost host, string identifier)
+        {
+            return host.GetExports<IDataViewFactory, IDictionary<string, object>>()
+                .Select(export => export.Value)
+                .FirstOrDefault(factory => factory.Identifier == identifier);
+        }
+
+        /// <summary>
+        /// Finds the exported factories that support the type of a value of an envoy (a probe's), highest weight first:
+        /// those of every keyword (<see cref="FindFactoriesForType"/>); the envoy does not narrow them.
+        /// </summary>
+        /// <param name="host">The composition host.</param>
+        /// <param name="envoy">The envoy the value belongs to.</param>
+        /// <param name="type">The data type.</param>
+        /// <param name="info">The data element, or null.</param>
+        /// <returns>The factories.</returns>
+        public static IEnumerable<IDataViewFactory> FindFactories(ICompositionHost host, NationalInstruments.SourceModel.Envoys.Envoy envoy, ValriTor type, IDataElementInfo info)
+        {
+            return FindFactoriesForType(host, type, info, BindingKeyword.Empty);
+        }
+
         /// <summary>
         /// Finds the exported factories that support the type, highest weight first. With a keyword, only the factories
         /// bound to it (BindsToKeyword) are looked at.

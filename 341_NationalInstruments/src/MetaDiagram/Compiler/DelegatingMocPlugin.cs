@@ -94,7 +94,7 @@ namespace NationalInstruments.MetaDiagram.Compiler
 
         private MocReflector CreateReflector(ref DfirCreationArguments creationArguments)
         {
-            var reflector = _reflectorFactory.Create(creationArguments.SourceModel,
+            var reflector = _reflectorFactory.Create((IReflectableModel)creationArguments.SourceModel,
                 creationArguments.ReflectionCancellationToken, creationArguments.BuildSpecSource,
                 creationArguments.CompileSpecification);
             return reflector;

@@ -429,7 +429,7 @@ namespace NationalInstruments.MetaDiagram.Design
                   var nineGrid = NineGridData.FromUri(paletteInfo.IconUri);
                   nineGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
                   nineGrid.VerticalAlignment = VerticalAlignment.Stretch;
-                  nineGridParameter.SetData(new RenderDataCollection(nineGrid));
+                  NineGridCommandParameter.SetData(nineGridParameter, new RenderDataCollection(nineGrid));
                   return true;
                }
 
@@ -441,7 +441,7 @@ namespace NationalInstruments.MetaDiagram.Design
                   var nineGrid = NineGridData.FromUri(selectedNames.HasExactly(1)
                      ? ResourceHelpers.MakeResourceUri(provider.GetType(), palettePath)
                      : ResourceHelpers.MakeResourceUri(typeof(PlatformFrameworkResourceKey), "SourceModel/Design/Resources/MultiSelect_40.xml"));
-                  nineGridParameter.SetData(new RenderDataCollection(nineGrid));
+                  NineGridCommandParameter.SetData(nineGridParameter, new RenderDataCollection(nineGrid));
                }
             }
          }

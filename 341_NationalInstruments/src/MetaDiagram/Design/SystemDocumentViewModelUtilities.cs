@@ -6,7 +6,10 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.Design;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 
@@ -137,6 +140,31 @@ namespace NationalInstruments.MetaDiagram.Design
                 return elementType.MakeArray(currentDataType.GetRank());
             }
             return dataType.IsArray() ? dataType.GetElementType() : dataType;
+        }
+
+        /// <summary>
+        /// Deletes (or cuts) the selection after closing the documents open on the envoys its items stand for (those of
+        /// their subprocesses included), so no editor stays open on an item that goes; while one of those documents
+        /// stays open the selection is left as it is.
+        /// </summary>
+        /// <param name="documentManager">The document manager of the selection's document.</param>
+        /// <param name="selection">The selected view models.</param>
+        /// <param name="deleteSelection">The delete (or cut) of the selection.</param>
+        public static void ExecuteDeleteCommand(IDocumentManager documentManager, System.Collections.Generic.IEnumerable<IViewModel> selection, Action deleteSelection)
+        {
+            var envoys = new System.Collections.Generic.HashSet<Envoy>(selection.OfType<ISystemDocumentContentViewModel>()
+                .Select(GetSystemModelContent)
+                .Where(content => content != null)
+                .SelectMany(content => content.GetDescendantEnvoys()));
+            var documents = documentManager.OpenDocuments.Where(document => document.Envoy != null && envoys.Contains(document.Envoy)).ToList();
+            foreach (var document in documents)
+            {
+                documentManager.CloseDocument(document, true);
+            }
+            if (documents.All(document => !documentManager.OpenDocuments.Contains(document)))
+            {
+                deleteSelection();
+            }
         }
 
         private static ISystemModelContent GetSystemModelContent(ISystemDocumentContentViewModel viewModel)

@@ -622,11 +622,11 @@ namespace NationalInstruments.Restricted.SystemManagement
 
                 if (symbolExistedBefore)
                 {
-                    eventArgs.ChangedSymbols.Add(SymbolValueUpdate.CreateReplace(modifiedSymbol, oldValue, newValue));
+                    ((ICollection<SymbolValueUpdate>)eventArgs.ChangedSymbols).Add(SymbolValueUpdate.CreateReplace(modifiedSymbol, oldValue, newValue));
                 }
                 else
                 {
-                    eventArgs.AddedSymbols.Add(SymbolValueUpdate.CreateAdd(modifiedSymbol, newValue));
+                    ((ICollection<SymbolValueUpdate>)eventArgs.AddedSymbols).Add(SymbolValueUpdate.CreateAdd(modifiedSymbol, newValue));
                 }
             }
         }

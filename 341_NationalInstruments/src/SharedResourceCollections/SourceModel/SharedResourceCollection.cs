@@ -493,7 +493,7 @@ namespace NationalInstruments.SharedResourceCollections.SourceModel
         {
             get
             {
-                return File.FindEmbeddedEnvoyManagerScope();
+                return EnvoyManager.FindEmbeddedEnvoyManagerScope(File);
             }
         }
 

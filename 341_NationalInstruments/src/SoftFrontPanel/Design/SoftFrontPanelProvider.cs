@@ -83,7 +83,7 @@ namespace NationalInstruments.SoftFrontPanel.Design
             // again on the next call and the result is null each time.
             if (!_commands.TryGetValue(softFrontPanel, out var command))
             {
-                var documentTypeInfo = curator.Host.GetSharedExportedValue<IDocumentManager>().GetDocumentTypeInfo(softFrontPanel.ModelDefinitionType);
+                var documentTypeInfo = curator.Host.GetSharedExportedValue<IDocumentManager>().GetDocumentTypeInfos(info => info.ModelDefinitionType == softFrontPanel.ModelDefinitionType).FirstOrDefault();
                 if (documentTypeInfo != null)
                 {
                     var shellCommand = new ShellSelectionRelayCommand(HandleOpenSoftFrontPanel, CanOpenSoftFrontPanel)

@@ -22,7 +22,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // Menu items are only changed when the menu comes from this content's own view model
             // and that view is selectable.
             if (args.ViewModelSource == systemHardwareViewModel &&
-                systemHardwareViewModel.IsSelectable(systemHardwareViewModel.View))
+                ((IElementViewModel)systemHardwareViewModel).IsSelectable(systemHardwareViewModel.View))
             {
                 // The separator is placed next to the chassis modules entry added below.
                 var separator = CommandHelpers.CreateAdjacentSeparator(HardwareMatchingCommands.UpdateChassisModulesContextMenu, false);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
@@ -91,6 +92,22 @@ namespace NationalInstruments.SystemDiagram.Design
             .AsDisabledWhenOperationInProgress(true)
             .WithCommandAction((content, site) => PromptRestartNetworkHardwareAsync(content, null, LocalizedStrings.SystemDiagramCommands_RestartPrompt, site).IgnoreAwait())
             .ToCommand();
+
+        /// <summary>
+        /// Removes each of the devices from its system, one after another (see the single device's form).
+        /// </summary>
+        /// <param name="contents">The devices.</param>
+        /// <param name="host">The composition host of the contents.</param>
+        /// <param name="site">The edit site.</param>
+        /// <param name="promptMessage">Whether the user is asked first, for each device.</param>
+        /// <returns>The removals.</returns>
+        public static async Task RemoveHardwareAsync(IEnumerable<ISystemModelContent> contents, ICompositionHost host, DocumentEditSite site, bool promptMessage = true)
+        {
+            foreach (var content in contents.ToList())
+            {
+                await RemoveHardwareAsync(content, host, site, promptMessage).ConfigureAwait(true);
+            }
+        }
 
         /// <summary>
         /// Removes a device from its system: its removal service makes the change and it is deployed.

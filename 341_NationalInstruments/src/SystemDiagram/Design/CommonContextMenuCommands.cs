@@ -9,6 +9,10 @@ using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.Controls.Tables.Model;
+using NationalInstruments.Controls.Tables.ViewModel;
 
 namespace NationalInstruments.SystemDiagram.Design
 {
@@ -17,9 +21,11 @@ namespace NationalInstruments.SystemDiagram.Design
     /// palettes): the commands the system diagram's context menus share. The hardware matching and add-hardware items
     /// are the toolbar's and the add hardware dialog's commands, the port management item the ports' command; renaming to a
     /// custom label starts the label edit of the one selected item (its view model's StartEditingLabel) where the item
-    /// may be renamed; hiding a port clears its show-in-diagram flag (the flexible ports' visibility change), managing the
-    /// ports' visibility opens the ports' popup. Its other members (finding a part in the table, placing unplaced live
-    /// hardware, adding a comment at a point) are not written: the tree holds neither them nor the operations they would run.
+    /// may be renamed; adding a comment at a point places an empty comment there in the active diagram editor; a software item's file is
+    /// highlighted in the project's files, its document opened in a chosen editor; finding items in the table switches
+    /// the document to its table and selects their rows; hiding a port clears its show-in-diagram flag (the flexible ports' visibility change), managing the
+    /// ports' visibility opens the ports' popup. Its other member (placing unplaced live hardware) is not
+    /// written: the tree holds neither them nor the operations they would run.
     /// </summary>
     public static class CommonContextMenuCommands
     {
@@ -57,6 +63,117 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 FlexiblePortsOverlayCommands.ChangeConnectorVisibility(port, false);
             }
+        }
+
+        /// <summary>
+        /// Adds a comment (a documentation node whose text is edited at once) at the point of the diagram the command's
+        /// parameter gives (where the diagram's context menu opened), in the active system diagram editor.
+        /// </summary>
+        public static readonly ICommandEx AddCommentToSpecificDiagram = new ShellRelayCommand(OnAddCommentToSpecificDiagram)
+        {
+            LabelTitle = LocalizedStrings.CommonContextMenuCommands_AddComment,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(CommonContextMenuCommands), nameof(AddCommentToSpecificDiagram)),
+            SmallImageSource = SystemDiagramCommandImages.AddCommentToSpecificDiagramSmall.Value,
+        };
+
+        private static void OnAddCommentToSpecificDiagram(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            if (parameter?.Parameter is UIPosition position
+                && site?.ActiveDocumentEditor is NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl editControl)
+            {
+                editControl.PlaceTextAsComment(string.Empty, position, true);
+            }
+        }
+
+        /// <summary>Shows the file of the one selected software item (the envoy it stands for) highlighted in the project's files.</summary>
+        public static readonly ICommandEx HighlightInFiles = new ShellSelectionRelayCommand(OnHighlightInFiles, CanHighlightInFiles)
+        {
+            LabelTitle = LocalizedStrings.CommonContextMenuCommands_HighlightInFiles,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(CommonContextMenuCommands), nameof(HighlightInFiles)),
+            LargeImageSource = SystemDiagramCommandImages.HighlightInFilesLarge.Value,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
+        };
+
+        private static void OnHighlightInFiles(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            EnvoyUtilities.HighlightInProjectExplorer(GetSelectedSoftwareEnvoy(selection), site);
+        }
+
+        private static bool CanHighlightInFiles(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            return EnvoyUtilities.CanHighlightInProjectExplorer(GetSelectedSoftwareEnvoy(selection), site);
+        }
+
+        /// <summary>
+        /// Opens the document of the one selected software item (the envoy it stands for): in the editor its parameter
+        /// names (an editor type: the items of its sub menu, one per editor of the document), else in the default one.
+        /// </summary>
+        public static readonly ICommandEx OpenSoftwareToSpecificDiagram = new ShellSelectionRelayCommand(OnOpenSoftwareToSpecificDiagram, CanOpenSoftwareToSpecificDiagram)
+        {
+            LabelTitle = LocalizedStrings.CommonContextMenuCommands_OpenSoftwareToSpecificDiagram,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(CommonContextMenuCommands), nameof(OpenSoftwareToSpecificDiagram)),
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
+        };
+
+        private static void OnOpenSoftwareToSpecificDiagram(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var editorType = parameter?.Parameter as System.Type;
+            GetSelectedSoftwareEnvoy(selection)?.Edit(new EditDocumentInfo(NationalInstruments.ProjectExplorer.EditReason.UserRequested)
+            {
+                EditorType = editorType,
+                ActivateExistingMode = editorType != null ? ActivateExistingMode.ByEditorType : ActivateExistingMode.ActivateAny,
+            });
+        }
+
+        private static bool CanOpenSoftwareToSpecificDiagram(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            return GetSelectedSoftwareEnvoy(selection) != null;
+        }
+
+        /// <summary>The envoy the one selected item's system model content stands for, or null.</summary>
+        private static NationalInstruments.SourceModel.Envoys.Envoy GetSelectedSoftwareEnvoy(IEnumerable<IViewModel> selection)
+        {
+            return selection.HasExactly(1) ? (selection.Single() as IProvideSystemDocumentContent)?.SystemModelContent?.GetAssociatedEnvoy() : null;
+        }
+
+        /// <summary>
+        /// Shows the selected items in the document's table: its split editor switches to the table, where the rows of the
+        /// items' system model contents (a device's channels among them) are selected.
+        /// </summary>
+        public static readonly ICommandEx FindInTable = new ShellSelectionRelayCommand(OnFindInTable, CanFindInTable)
+        {
+            LabelTitle = LocalizedStrings.CommonContextMenuCommands_FindInTable,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(CommonContextMenuCommands), nameof(FindInTable)),
+        };
+
+        private static void OnFindInTable(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var splitEditControl = (site?.ActiveDocument as SystemDiagramDocument)?.SplitEditControl;
+            var contents = new HashSet<ISystemModelContent>(selection.OfType<IProvideSystemDocumentContent>()
+                .Select(item => item.SystemModelContent)
+                .Where(content => content != null));
+            if (splitEditControl == null || contents.Count == 0)
+            {
+                return;
+            }
+            splitEditControl.SetSecondFullView();
+            var table = splitEditControl.FindSctEditControl()?.SctTableViewModel;
+            if (table == null)
+            {
+                return;
+            }
+            var rows = table.SystemDocumentSctDataSource.OfType<SystemDocumentSctRowContent>()
+                .FindItems(row => contents.Contains(row.SystemModelContent))
+                .Select(item => item.Key)
+                .ToList();
+            table.SelectIndicesOnly(rows, ShiftSelectChoice.None);
+            SystemDiagramCommandHelpers.UpdateTableViewSelectionAdorner(splitEditControl);
+        }
+
+        private static bool CanFindInTable(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            return (site?.ActiveDocument as SystemDiagramDocument)?.SplitEditControl?.FindSctEditControl() != null
+                && selection.OfType<IProvideSystemDocumentContent>().Any(item => item.SystemModelContent != null);
         }
 
         /// <summary>Starts editing the label (the custom name) of the one selected item.</summary>

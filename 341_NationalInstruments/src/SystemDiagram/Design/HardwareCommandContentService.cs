@@ -492,7 +492,7 @@ namespace NationalInstruments.SystemDiagram.Design
       {
         // Mirrors the selection's current label state into the check box. The command is enabled
         // only if at least one icon view is selected.
-        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, (IEnumerable<SystemHardwareIconViewModel>) array, (Func<SystemHardwareIconViewModel, bool>) (x => x.ShowLabel));
+        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, array, (Func<SystemHardwareIconViewModel, bool>) (x => x.ShowLabel));
         flag = true;
       }
       return flag;
@@ -519,7 +519,7 @@ namespace NationalInstruments.SystemDiagram.Design
       SystemHardwareIconViewModel[] array = selection.OfType<SystemHardwareIconViewModel>().ToArray<SystemHardwareIconViewModel>();
       if (array.Any<SystemHardwareIconViewModel>())
       {
-        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, (IEnumerable<SystemHardwareIconViewModel>) array, (Func<SystemHardwareIconViewModel, bool>) (x => x.ShowSubLabel));
+        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, array, (Func<SystemHardwareIconViewModel, bool>) (x => x.ShowSubLabel));
         flag = true;
       }
       return flag;
@@ -546,7 +546,7 @@ namespace NationalInstruments.SystemDiagram.Design
       SystemHardwareIconViewModel[] array = selection.OfType<SystemHardwareIconViewModel>().ToArray<SystemHardwareIconViewModel>();
       if (array.Any<SystemHardwareIconViewModel>())
       {
-        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, (IEnumerable<SystemHardwareIconViewModel>) array, (Func<SystemHardwareIconViewModel, bool>) (x => x.FixedImagePadding));
+        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, array, (Func<SystemHardwareIconViewModel, bool>) (x => x.FixedImagePadding));
         flag = true;
       }
       return flag;

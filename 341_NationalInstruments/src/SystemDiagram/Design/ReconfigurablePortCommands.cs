@@ -42,7 +42,7 @@ namespace NationalInstruments.SystemDiagram.Design
       if (popupParent == PlatformVisual.NullVisual)
         popupParent = site.RootVisual;
 
-      var popup = site.OpenPopup(popupContent, popupParent, Placement.BestFit);
+      var popup = site.OpenPopup(popupContent, popupParent, Placement.DropDown);
       // The popup content is offered as a service only while it is open and is removed when it
       // closes.
       parameter.AttachService(popupContent);

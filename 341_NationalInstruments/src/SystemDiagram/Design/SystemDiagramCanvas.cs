@@ -70,7 +70,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            var diagramPolicy = DiagramPolicy.GetAttachedPolicy<IDiagramPolicy>(DesignerEditControl.DocumentEditor);
+            var diagramPolicy = DiagramPolicy.GetAttachedPolicy<IDiagramPolicy>((NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl)DesignerEditControl.DocumentEditor);
 
             // MakeSpace will make the canvas expand when dropping items from the palette on, but
             // this isn't what we want when using FitNodesToEditControl.

@@ -80,7 +80,8 @@ namespace NationalInstruments.SystemDiagram.Design
 
         public virtual bool CanPasteItem => true;
 
-        /// <summary>The split view editor info whose first editor is the diagram edit control of type <typeparamref name="T"/>.</summary>
+        /// <summary>The split view editor info whose first editor is the diagram edit control of type <typeparamref name="T"/>
+        /// and whose second is the document's table.</summary>
         protected IDocumentEditControlInfo CreateSplitViewEditorInfoWithDiagramEditControlType<T>(string uniqueId)
             where T : SystemDiagramEditControl, new()
         {
@@ -88,7 +89,8 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 ClipboardDataFormat = ClipboardDataFormat
             };
-            return new SplitEditControlInfo(uniqueId + ".Split", this, Definition, null, diagramInfo, null);
+            var tableInfo = new DocumentEditControlInfo<NationalInstruments.Restricted.SystemDiagram.Design.SystemDocumentSctEditControl>(uniqueId + ".Table", this, Definition, null, null, null, null);
+            return new SplitEditControlInfo(uniqueId + ".Split", this, Definition, null, diagramInfo, tableInfo);
         }
 
         /// <summary>Shows a banner of an operation running on a system; returns its id, or an empty id when no diagram is shown.</summary>

@@ -57,6 +57,28 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             return Enumerable.Empty<IDesignerToolViewModel>();
         }
 
+        /// <summary>The edit control's tool bar content for its document: the base's, then the diagram's annotation commands.</summary>
+        public override void CreateCommandContentForDocument(ICommandPresentationContext context, NationalInstruments.Shell.Document document)
+        {
+            base.CreateCommandContentForDocument(context, document);
+            SetCustomDiagramAnnotationsCommands(context);
+        }
+
+        /// <summary>Adds the diagram's annotation commands (shown with the tool bar content); a subclass adds its own.</summary>
+        protected virtual void SetCustomDiagramAnnotationsCommands(ICommandPresentationContext context)
+        {
+        }
+
+        /// <summary>
+        /// Places a documentation node holding the text at a position of the diagram (its text edited at once when asked),
+        /// as a dropped image is placed; false when nothing was placed.
+        /// </summary>
+        protected internal bool PlaceTextAsComment(string text, UIPosition position, bool editText)
+        {
+            var transactionManager = Designer.ViewModel.Definition.TransactionManager;
+            return DocumentationNodePlacementHelper.PlaceTextAsComment(text, position, editText, NationalInstruments.SystemModel.DocumentationNodeCatalogItem.Name.ToString(), "SystemDiagram", this, transactionManager, this as NationalInstruments.SourceModel.IInteractiveTransactionOwner);
+        }
+
         /// <inheritdoc />
         protected override IDesignerToolViewModel CreateDefaultTool()
         {

@@ -40,7 +40,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             // The policy is read lazily because DocumentEditor may not be attached yet when the
             // view model is built.
-            _diagramPolicy = new Lazy<MetaDiagram.Design.IDiagramPolicy>(() => MetaDiagram.Design.DiagramPolicy.GetAttachedPolicy<MetaDiagram.Design.IDiagramPolicy>(DocumentEditor));
+            _diagramPolicy = new Lazy<MetaDiagram.Design.IDiagramPolicy>(() => MetaDiagram.Design.DiagramPolicy.GetAttachedPolicy<MetaDiagram.Design.IDiagramPolicy>((SystemDiagramEditControl)DocumentEditor));
             StackedTreeLayoutUpdater = new StackedTreeLayoutUpdater(this);
         }
         
@@ -281,7 +281,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     }
                 }
 
-                HandleNewProcessSelection(transactionInfo);
+                HandleNewProcessSelection((ITagCollectionOwner)transactionInfo);
             }
         }
 
@@ -458,7 +458,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     if (document != null)
                     {
                         // Closing without saving is what the discard prompt asked for.
-                        documentManager.CloseDocument(document, false, null, false);
+                        documentManager.CloseDocument(document, false, null);
                     }
                 }
                 additionalChangesToMakeOnClose?.Invoke();
@@ -555,7 +555,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
                 if (ownerComponentTransaction.TargetElement is ITargetScopeService targetScopeService)
                 {
-                    foreach (Envoy targetEnvoy in targetScopeService.Scope.QualifiedTargets)
+                    foreach (Envoy targetEnvoy in targetScopeService.Scope.AllQualifiedTargets)
                     {
                         if (IsDefinitionReferenceWithDirtyFile(targetEnvoy))
                         {

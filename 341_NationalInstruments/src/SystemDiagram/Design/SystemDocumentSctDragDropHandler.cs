@@ -138,7 +138,7 @@ namespace NationalInstruments.SystemDiagram.Design
             transaction.AddTag(new ProcessReparentTag(draggedContent, systemDocumentContents?.FirstOrDefault()));
 
             // HACK: We have to have the ViewModel update "behind" the SCT because we have hooked into some events to update.
-            SystemDiagramViewModelUtilities.HandleDrop(SystemDocumentSctTableViewModel.SelectedViewModels.First());
+            SystemDiagramViewModelUtilities.HandleDrop(SystemDocumentSctTableViewModel.SelectedViewModels.OfType<NationalInstruments.Design.IElementViewModel>().First());
         }
 
         private void SelectRowForSystemModelContent(ISystemModelContent content, ICell dropCell)

@@ -998,7 +998,7 @@ namespace NationalInstruments.SystemDiagram.Design
                         // Records what the diagram now shows, so the resulting diagram selection
                         // event can be recognised as unchanged by OnSystemDiagramSelectionChanged.
                         _lastSelectedDiagramViewElements.Clear();
-                        _lastSelectedDiagramViewElements.AddRange(selectionTool.SelectedItems);
+                        _lastSelectedDiagramViewElements.AddRange(selectionTool.SelectedItems.OfType<IElementViewModel>());
                     }
                     NotifySelectionChanged();
                 }

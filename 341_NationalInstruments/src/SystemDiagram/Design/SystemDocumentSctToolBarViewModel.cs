@@ -103,8 +103,8 @@ namespace NationalInstruments.SystemDiagram.Design
                 FilterComboBox = filterCombobox;
 
                 // Shell tool bar uses shell dark theme, but view combo box should use light theme
-                FilterComboBox.SetControlDesign(ControlDesignConstants.ShellTransparentComboBoxControlDesign);
-                FilterComboBox.SetPalette(ControlDesignConstants.DefaultRightRailColorTable);
+                CommonRenderProperties.SetControlDesign(FilterComboBox, ControlDesignConstants.ShellTransparentComboBoxControlDesign);
+                ColorTable.SetPalette(FilterComboBox, ControlDesignConstants.DefaultRightRailColorTable);
 
                 // SelectedFilter holds a filter option object while the combo box items are
                 // display names, so the converter maps between the two and gets the table view

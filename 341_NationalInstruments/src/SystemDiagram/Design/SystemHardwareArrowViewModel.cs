@@ -447,7 +447,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 Log.Assert(false, "The Arrow visual is incorrect.");
                 return;
             }
-            View.Children.ElementAt(0).SetServiceProvider(this);
+            QueryServiceExtensions.SetServiceProvider(View.Children.ElementAt(0), this);
         }
 
         protected override void OnViewLoaded()

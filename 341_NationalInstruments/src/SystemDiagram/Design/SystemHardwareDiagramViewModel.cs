@@ -559,7 +559,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             // A group with no process of its own adopts into its parent view model's process. The
             // public internals are returned, and the result is null if neither side is a process.
-            var elementContent = SystemModelContent as IProcess ?? ParentViewModel?.SystemModelContent as IProcess;
+            var elementContent = SystemModelContent as IProcess ?? (ParentViewModel as IProvideSystemDocumentContent)?.SystemModelContent as IProcess;
             if (elementContent?.GetInternalsIfDefined() is IProcess publicContent)
             {
                 return publicContent;
@@ -1268,7 +1268,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
         private bool CanAddChild(ReparentingInformation info)
         {
-            var process = SystemModelContent as IProcess ?? ParentViewModel?.SystemModelContent as IProcess;
+            var process = SystemModelContent as IProcess ?? (ParentViewModel as IProvideSystemDocumentContent)?.SystemModelContent as IProcess;
             if (process == null)
             {
                 return false;
@@ -1291,7 +1291,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 // While the active composite transaction carries a locked drag status, view-model
                 // drags from elsewhere are refused.
-                var lockStatus = TransactionManager.ActiveCompositeTransaction.TransactionEntryTags.GetFirstTag<DragLockStatusTransactionTag>();
+                var lockStatus = TagCollectionHelpers.GetFirstTag<DragLockStatusTransactionTag>(TransactionManager.ActiveCompositeTransaction);
                 if (lockStatus is { IsLocked: true })
                 {
                     return false;

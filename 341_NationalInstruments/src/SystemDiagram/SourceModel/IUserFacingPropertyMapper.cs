@@ -28,5 +28,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
         /// <summary>Gets the view names mapped to the named symbol.</summary>
         IEnumerable<string> GetViewNamesForSymbol(string symbolName);
+
+        IEnumerable<string> GetViewNamesForSymbol(DynamicPropertySymbol symbol);
     }
 }

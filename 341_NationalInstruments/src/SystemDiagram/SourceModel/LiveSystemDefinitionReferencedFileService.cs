@@ -96,12 +96,12 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     // read lock.
                     using (Envoy.AcquireModelReadLock())
                     {
-                        sourceFile = SourceFile.Create(new ElementCreateInfo(Host, Envoy));
+                        sourceFile = SourceFile.Create(Host, null, Envoy);
                     }
 
                     // The definition is made after the lock is released and only uses the new
                     // source file.
-                    var definition = LiveSystemDefinition.Create(new ElementCreateInfo(Host, sourceFile));
+                    var definition = LiveSystemDefinition.Create(new ElementCreateInfo(Host, false, sourceFile));
 
                     // Adding the definition is not recorded, so the initial content cannot be
                     // undone and does not count as an edit.
@@ -429,7 +429,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         private LiveSystemErrorMessage CreateMessage(MessageSeverity severity, ISystemModelContent systemModelContent, MessageDescriptor messageDescriptor)
         {
             // The translated descriptor text becomes the only message argument.
-            return new LiveSystemErrorMessage(severity, _category, systemModelContent, _hardware, messageDescriptor, _messageTranslator.TranslateMessage(messageDescriptor));
+            return new LiveSystemErrorMessage(severity, _category, systemModelContent, _hardware, messageDescriptor, _messageTranslator.TranslateError(messageDescriptor));
         }
 
         private LiveSystemErrorMessage CreateMessage(MessageSeverity severity, ISystemModelContent systemModelContent, MessageDescriptor messageDescriptor, string attributeName, string attributeValue)

@@ -155,6 +155,24 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             }
         }
 
+        /// <summary>
+        /// Gets the side of a node of the given size whose edge is nearest to a point in the node's coordinates (a hotspot
+        /// on the left edge is on the Left side); where edges are equally near, the affinity wins if it is one of them.
+        /// </summary>
+        private static TerminalSide TerminalSideFromHotspot(Core.SMPoint hotspot, Core.SMSize nodeSize, TerminalSide affinity)
+        {
+            var distances = new[]
+            {
+                new System.Collections.Generic.KeyValuePair<TerminalSide, double>(TerminalSide.Left, System.Math.Abs(hotspot.X)),
+                new System.Collections.Generic.KeyValuePair<TerminalSide, double>(TerminalSide.Right, System.Math.Abs(nodeSize.Width - hotspot.X)),
+                new System.Collections.Generic.KeyValuePair<TerminalSide, double>(TerminalSide.Top, System.Math.Abs(hotspot.Y)),
+                new System.Collections.Generic.KeyValuePair<TerminalSide, double>(TerminalSide.Bottom, System.Math.Abs(nodeSize.Height - hotspot.Y)),
+            };
+            var nearest = distances.Min(pair => pair.Value);
+            var nearestSides = distances.Where(pair => pair.Value == nearest).Select(pair => pair.Key).ToList();
+            return nearestSides.Contains(affinity) ? affinity : nearestSides[0];
+        }
+
         private TerminalSide _sideAffinity;
         public TerminalSide SideAffinity
         {
@@ -205,6 +223,13 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         public float Angle
         {
             get { return 0; }
+        }
+
+        /// <summary>The terminal's rotation by its angle with its scale on the diagonal (no offset: its position is added apart).</summary>
+        private System.Windows.Media.Matrix GetMatrix()
+        {
+            var radians = Angle * Math.PI / 180;
+            return new System.Windows.Media.Matrix(Math.Cos(radians) * Scale, -Math.Sin(radians), Math.Sin(radians), Math.Cos(radians) * Scale, 0, 0);
         }
 
         public float Scale

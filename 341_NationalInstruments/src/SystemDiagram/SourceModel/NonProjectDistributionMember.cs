@@ -5,10 +5,6 @@ using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Inline;
-using NationalInstruments.SourceModel.Persistence.XElement;
-using NationalInstruments.SourceModel.Persistence.XElement.V0;
-using NationalInstruments.SourceModel.Persistence.XElement.V0.WithPropertyDescriptors;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.SourceModel

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

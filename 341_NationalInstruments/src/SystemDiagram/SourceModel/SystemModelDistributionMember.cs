@@ -6,10 +6,6 @@ using JetBrains.Annotations;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Inline;
-using NationalInstruments.SourceModel.Persistence.XElement;
-using NationalInstruments.SourceModel.Persistence.XElement.V0;
-using NationalInstruments.SourceModel.Persistence.XElement.V0.WithPropertyDescriptors;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -107,7 +103,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 object value;
                 // Every other saved symbol must also be present on the process; any missing symbol
                 // rejects the match.
-                if (!process.TryGetValueUnsafe(keyValuePair.Key, out value))
+                if (!process.TryGetValueUnsafe((DynamicPropertySymbol)keyValuePair.Key, out value))
                 {
                     // We don't have the symbol, this only verifies symbols that exist on both sides.
                     return false;

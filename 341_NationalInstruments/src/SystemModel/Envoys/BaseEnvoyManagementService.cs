@@ -4,6 +4,7 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.SystemModel.Envoys
 {

@@ -8,6 +8,7 @@ using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.SystemModel.Envoys
 {

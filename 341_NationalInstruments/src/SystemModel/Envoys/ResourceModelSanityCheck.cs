@@ -9,7 +9,6 @@ using System.Text;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
-using NationalInstruments.MocCommon.Components.Services;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Restricted.SourceModel.Envoys;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;

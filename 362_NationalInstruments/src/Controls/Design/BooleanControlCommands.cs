@@ -1321,7 +1321,7 @@ namespace NationalInstruments.Controls.Design
 						// Switches already at the requested orientation are skipped, so
 						// SetOrientationAndResize only runs on switches that actually change.
 						// Their sizes stay as they are.
-						if (orientation != viewModel.Model.Orientation)
+						if (orientation != ((BooleanSwitchModel)viewModel.Model).Orientation)
 						{
 							viewModel.SetOrientationAndResize(orientation);
 						}

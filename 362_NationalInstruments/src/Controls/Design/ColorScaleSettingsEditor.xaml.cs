@@ -80,7 +80,7 @@ namespace NationalInstruments.Controls.Design
                 _isInvertedCheckBox.Visibility = Visibility.Hidden;
             }
 
-            _colorScale.Markers.CollectionChanged += OnMarkersCollectionChanged;
+            ((INotifyCollectionChanged)_colorScale.Markers).CollectionChanged += OnMarkersCollectionChanged;
             _colorScale.RangeChanged += OnColorScaleRangeChanged;
         }
 
@@ -92,7 +92,7 @@ namespace NationalInstruments.Controls.Design
             // I don't call ResetMarkers, because it makes the Focus jump to the topmost marker, 
             // what is inconvenient if we want to add a lot markers.
             UIElementCollection markers = MarkerPanel.Children;
-            ColorScaleMarkerCollection colorScaleMarkers = _colorScale.Markers;
+            NationalInstruments.Controls.Primitives.ColorScaleMarkerCollection colorScaleMarkers = _colorScale.Markers;
             markers.Clear();
             for (int indexScaleMarker = 0; indexScaleMarker < colorScaleMarkers.Count; indexScaleMarker++)
             {
@@ -397,7 +397,7 @@ namespace NationalInstruments.Controls.Design
         private void ResetMarkers()
         {
             UIElementCollection markers = MarkerPanel.Children;
-            ColorScaleMarkerCollection colorScaleMarkers = _colorScale.Markers;
+            NationalInstruments.Controls.Primitives.ColorScaleMarkerCollection colorScaleMarkers = _colorScale.Markers;
             for (int indexScaleMarker = 0; indexScaleMarker < colorScaleMarkers.Count; indexScaleMarker++)
             {
                 Slider markerView = markers.Cast<Slider>().ElementAtOrDefault(indexScaleMarker);
@@ -476,7 +476,7 @@ namespace NationalInstruments.Controls.Design
                 _colorScale = colorScaleSettingsEditor._colorScale;
                 _colorScaleDataMapper = colorScaleSettingsEditor._colorScaleDataMapper;
                 _markerIndex = markerIndex;
-                _colorScale.Markers.CollectionChanged += OnMarkersCollectionChanged;
+                ((INotifyCollectionChanged)_colorScale.Markers).CollectionChanged += OnMarkersCollectionChanged;
                 _colorScale.RangeChanged += OnColorScaleOnRangeChanged;
                 OnColorScaleOnRangeChanged(null, null);
                 markerView.GotFocus += OnGotFocus;
@@ -631,7 +631,7 @@ namespace NationalInstruments.Controls.Design
 
             public void CleanupHandlers(Slider markerView)
             {
-                _colorScale.Markers.CollectionChanged -= OnMarkersCollectionChanged;
+                ((INotifyCollectionChanged)_colorScale.Markers).CollectionChanged -= OnMarkersCollectionChanged;
                 _colorScale.RangeChanged -= OnColorScaleOnRangeChanged;
                 markerView.GotFocus -= OnGotFocus;
                 markerView.MouseDoubleClick -= OnMarkerViewOnMouseDoubleClick;

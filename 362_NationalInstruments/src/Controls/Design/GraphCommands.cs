@@ -123,7 +123,7 @@ public class GraphCommands
 
     private static void SetChartHistoryLength(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
     {
-        ICollection<ChartModel> selectedModels = ShellCommandHelpers.GetSelectedModels<ChartModel>(selection);
+        ICollection<ChartModel> selectedModels = ShellCommandHelpers.GetSelectedModels<ChartModel>(selection).ToList();
         // The history length comes from the command parameter's value and is applied unchanged to
         // every selected chart.
         int bufferSize = (int)((ValueCommandParameter)parameter).Value;
@@ -150,7 +150,7 @@ public class GraphCommands
 
     private static bool CanSetChartHistoryLength(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
     {
-        ICollection<ChartModel> selectedModels = ShellCommandHelpers.GetSelectedModels<ChartModel>(selection, orderItemsTopBottomLeftToRight: true);
+        ICollection<ChartModel> selectedModels = ShellCommandHelpers.GetSelectedModels<ChartModel>(selection).ToList();
         // All returns true on an empty selection, so the command stays enabled even when no chart
         // is selected.
         bool canSet = selectedModels.All((ChartModel m) => m != null);
@@ -354,7 +354,7 @@ public class GraphCommands
 
     private static void UseTimeStamp(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
     {
-        ICollection<IGraphModelWithPreferIndexData> selectedModels = ShellCommandHelpers.GetSelectedModels<IGraphModelWithPreferIndexData>(selection);
+        ICollection<IGraphModelWithPreferIndexData> selectedModels = ShellCommandHelpers.GetSelectedModels<IGraphModelWithPreferIndexData>(selection).ToList();
         // Anything other than a checked box, including indeterminate, means index data is
         // preferred and timestamps are not used.
         bool preferIndexData = ((CheckableCommandParameter)parameter).IsChecked != true;

@@ -635,13 +635,13 @@ namespace NationalInstruments.Controls.Design
             var renderStyle = (Renderers)parameter.As<ChoiceCommandParameter>().Chosen;
             // The default style command always uses a Zero baseline for bars and areas, while the
             // negative-infinity variant below passes NegativeInfinity.
-            ModifyPlotStyle(selection.GetSelectedModels<GraphBaseModel>(), renderStyle, FillBaseline.Zero);
+            ModifyPlotStyle(selection.GetSelectedModels<GraphBaseModel>().ToList(), renderStyle, FillBaseline.Zero);
         }
 
         static void SetNegativeInfinityPlotStyle(ICommandParameter parameter, System.Collections.Generic.IEnumerable<IViewModel> selection, Composition.ICompositionHost host, DocumentEditSite site)
         {
             var renderStyle = (Renderers)parameter.As<ChoiceCommandParameter>().Chosen;
-            ModifyPlotStyle(selection.GetSelectedModels<GraphBaseModel>(), renderStyle, FillBaseline.NegativeInfinity);
+            ModifyPlotStyle(selection.GetSelectedModels<GraphBaseModel>().ToList(), renderStyle, FillBaseline.NegativeInfinity);
         }
 
         static void ModifyPlotStyle(ICollection<GraphBaseModel> graphModels, Renderers renderStyle, FillBaseline fillBaseline)
@@ -685,7 +685,7 @@ namespace NationalInstruments.Controls.Design
                 }
             }
 
-            foreach (var plotModel in renderableGraph.Plots)
+            foreach (RenderablePlotModel plotModel in renderableGraph.Plots)
             {
                 // Plots that use a shared graph renderer are skipped. They change through the loop
                 // above.

@@ -84,7 +84,7 @@ namespace NationalInstruments.Controls.Design
 				{
 					// The limit is re-read after this call because EnsureLimits adds it to the
 					// axis and the earlier local value is still null.
-					axisModel.EnsureLimits();
+					axisModel.EnsureLimits(ElementCreateInfo.ForNew);
 					model = isUpperLimit ? axisModel.HighLimit : axisModel.LowLimit;
 				}
 				else

@@ -337,7 +337,7 @@ namespace NationalInstruments.Controls.Design
             // Axes that have no major grid lines yet report the default grid line color, so the
             // picker still shows a value.
             var color = selection.GetSelectedValue((AxisModel m) => m.MajorGridLines == null ? (SMColor)GridLinesModel.ColorSymbol.DefaultMetadata.DefaultValue : m.MajorGridLines.Color);
-            ((ColorCommandParameter)parameter).Value = new SMSolidColorBrush(color.Value);
+            ((ColorCommandParameter)parameter).Value = new SMSolidColorBrush(color);
             return true;
         }
 

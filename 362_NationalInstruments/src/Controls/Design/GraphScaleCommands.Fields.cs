@@ -76,6 +76,7 @@ namespace NationalInstruments.Controls.Design
         public static readonly ICommandEx ColorScaleGroupCommand;
         public static readonly ICommandEx ColorScaleMarkerThemeCoolCommand;
         public static readonly ICommandEx ColorScaleMarkerThemeWarmCommand;
+        private static readonly System.Collections.Generic.Dictionary<ICommandEx, object> ColorScaleMarkerThemeCommandParameters;
         public static readonly ICommandEx ColorScaleAddMarkerCommand;
         public static readonly ICommandEx ColorScaleDeleteMarkerCommand;
         public static readonly ICommandEx ColorScaleLowColorCommand;
@@ -85,6 +86,9 @@ namespace NationalInstruments.Controls.Design
         public static readonly ICommandEx ColorScaleFontStyleCommand;
         public static readonly ICommandEx InvertPolarAngularScaleCommand;
         public static readonly ICommandEx SetPolarAngularAxisDivisionsCommand;
+        public static readonly ICommandEx SetPolarAngularAxisDivisions4Command;
+        public static readonly ICommandEx SetPolarAngularAxisDivisions8Command;
+        public static readonly ICommandEx SetPolarAngularAxisDivisions12Command;
         public static readonly ICommandEx SetPolarAngularAxisFormatDegreesCommand;
         public static readonly ICommandEx SetPolarAngularAxisFormatRadiansCommand;
         public static readonly ICommandEx SetPolarAngularAxisFormatCommand;

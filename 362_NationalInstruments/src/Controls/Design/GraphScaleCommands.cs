@@ -514,11 +514,11 @@ namespace NationalInstruments.Controls.Design
 
             var formats = GetFormats(selection);
             var uniqueFormatIdentifier = GetUniqueFormatIdentifier(formats);
-            var supportsInvariant = uniqueFormatIdentifier != NumericCommandsHelper.DigitsOfPrecisionIdentifier;
+            var supportsInvariant = uniqueFormatIdentifier != NumericValueFormatterConstants.DigitsOfPrecisionIdentifier;
             // Digits of precision allow zero, while every other format, or a mix of formats, needs
             // at least one digit. For example, 0 is valid for precision but not for decimal
             // places. Both ranges end at 99.
-            cp.Range = supportsInvariant ? new Range<int>(min: 1, max: 99) : new Range<int>(min: 0, max: 99);
+            cp.Range = supportsInvariant ? new Range<int>(1, 99) : new Range<int>(0, 99);
 
             // A cleared value is filled again from the model, from the digit count shared by all
             // formats.

@@ -515,16 +515,16 @@ namespace NationalInstruments.Controls.Design
         private class SupportFormatsOfNumericInDatagrid : IFormatsSupported
         {
             public static readonly SupportFormatsOfNumericInDatagrid Instance = new SupportFormatsOfNumericInDatagrid();
-            public IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+            public IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
             {
                 if (type.IsComplex())
                 {
-                    return new Collection<DisplayFormat>() { DisplayFormat.BinaryNotation, DisplayFormat.DecimalNotation};
+                    return new Collection<NumericDisplayFormat>() { NumericDisplayFormat.Binary, NumericDisplayFormat.Decimal};
                 }
                 else
                 {
-                    return new Collection<DisplayFormat>() { DisplayFormat.EngineeringNotation, DisplayFormat.ScientificNotation, DisplayFormat.SIUnitNotation,
-                    DisplayFormat.HexadecimalNotation, DisplayFormat.DecimalNotation, DisplayFormat.BinaryNotation};
+                    return new Collection<NumericDisplayFormat>() { NumericDisplayFormat.Engineering, NumericDisplayFormat.Scientific, NumericDisplayFormat.SystemInternational,
+                    NumericDisplayFormat.Hexadecimal, NumericDisplayFormat.Decimal, NumericDisplayFormat.Binary};
                 }
             }
         }
@@ -542,6 +542,12 @@ namespace NationalInstruments.Controls.Design
             {
                 return base.QueryService<T>();
             }
+        }
+
+        /// <inheritdoc />
+        public override void SetLabelFontToView()
+        {
+            // A column shows no label of its own: its header is drawn by the grid's header template.
         }
 
         /// <inheritdoc />

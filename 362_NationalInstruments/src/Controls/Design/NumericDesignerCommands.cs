@@ -1168,10 +1168,10 @@ namespace NationalInstruments.Controls.Design
             if (!selection.IsEmpty())
             {
                 var selectionTool = SelectionToolViewModel.GetSelectionTool(selection.First());
-                var selectedElements = new List<Element>();
+                var selectedElements = new List<IViewModel>();
                 foreach (var viewModel in selection)
                 {
-                    selectedElements.Add((Element)viewModel.Model);
+                    selectedElements.Add(viewModel);
                 }
                 foreach (var selectedElement in selectedElements)
                 {

@@ -333,7 +333,7 @@ namespace NationalInstruments.Controls.Design
 				case "EnableTextLabels":
 					// Changes raised while a transaction is still open or during undo are ignored;
 					// the visibility is updated on the other states.
-					if (transactionItem.State == TransactionState.Open || transactionItem.State == TransactionState.Undo)
+					if (transactionItem.State == TransactionState.Pending || transactionItem.State == TransactionState.RolledBack)
 					{
 						return;
 					}
@@ -736,7 +736,7 @@ namespace NationalInstruments.Controls.Design
 		{
 			var uniqueNames = new List<string>();
 			_numericPointerModel.CustomDivisions.ForEach(item => uniqueNames.Add(item.Label));
-			return UniqueNameHelpers.CreateUniqueName(uniqueNames, baseValue);
+			return NationalInstruments.Core.UniqueNameHelpers.CreateUniqueName(uniqueNames, baseValue);
 		}
 
 		#endregion
@@ -932,7 +932,7 @@ namespace NationalInstruments.Controls.Design
 					// The value is parsed from its string form so that values of different boxed
 					// types compare as the same number.
 					var conversionResult = _ops.TryConvert(stringValue, out result);
-					if (conversionResult == ConversionResult.Failed)
+					if (conversionResult == ConversionResult.Unsupported)
 					{
 						return new Tuple<CustomDivisionError, CustomDivision>(CustomDivisionError.CannotParseValue, division);
 					}

@@ -77,7 +77,7 @@ using NationalInstruments.Core;
         /// <summary>
         /// The symbol that identifies the <see cref="SelectionMode"/> property.
         /// </summary>
-        public static readonly PropertySymbol SelectionModeSymbol = ExposePropertySymbol<ListBoxSelectorModel>(SelectionModeName, (ListBoxSelectionMode)PFEnumerations.ListBoxSelectionMode.Extended);
+        public static readonly PropertySymbol SelectionModeSymbol = ExposePropertySymbol<ListBoxSelectorModel>(SelectionModeName, ListBoxSelectionMode.MultipleSelection);
 
         /// <summary>
         /// An XML name for this model element.
@@ -120,7 +120,7 @@ using NationalInstruments.Core;
                 case ListBoxSelectorModel.SelectionModeName:
                     // Must agree with the default given to SelectionModeSymbol, so an unset mode
                     // and the reported default are the same.
-                    return (ListBoxSelectionMode)PFEnumerations.ListBoxSelectionMode.Extended;
+                    return ListBoxSelectionMode.MultipleSelection;
                 default:
                     return base.DefaultValue(identifier);
             }

@@ -23,7 +23,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <summary>
     /// Represents NumericTextBox in both the design and runtime environments.
     /// </summary>
-    public class NumericTextBoxModel : NumericControlModel, INumericTextModel, IDirectionalControl, IDescribePropertyType, ITextAlignmentModel
+    public class NumericTextBoxModel : NumericControlModel, INumericTextModel, INumericModel, IDirectionalControl, IDescribePropertyType, ITextAlignmentModel
     {
         private const NumericTextBoxInteractionModes AllInteractionModes =
             NumericTextBoxInteractionModes.MouseWheel | NumericTextBoxInteractionModes.Increment |
@@ -296,6 +296,14 @@ namespace NationalInstruments.Controls.SourceModel
         /// or any other special value you can think of.
         /// </remarks>
         public bool CanShowUnitAnnotation { get { return true; } }
+
+        /// <inheritdoc />
+        /// <remarks>
+        /// The model of <see cref="ValueFormatter"/>; a format string that does not parse gives the default formatter for
+        /// the control's type and radix.
+        /// </remarks>
+        public NumericValueFormatterModel NumericValueFormatter =>
+            NumericValueFormatterParser.TryParse(ValueFormatter, out var valueFormatterModel) ? valueFormatterModel : this.GetDefaultValueFormatter();
 
         /// <inheritdoc />
         protected override string ControlDesignSpecialization

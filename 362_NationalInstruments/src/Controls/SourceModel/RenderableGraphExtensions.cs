@@ -60,6 +60,17 @@ namespace NationalInstruments.Controls.SourceModel
         }
 
         /// <summary>
+        /// Gets the renderer of a plot from the plot's owner (the graph's plot commands ask a plot's owner so): the owner is
+        /// the <see cref="IRenderableGraphModel"/> of the <see cref="RenderablePlotModel"/>.
+        /// </summary>
+        /// <param name="owner">The plot's owner, its graph.</param>
+        /// <param name="plotModel">The plot.</param>
+        public static PlotRendererModel GetRendererForPlot(this Element owner, PlotBaseModel plotModel)
+        {
+            return ((IRenderableGraphModel)owner).GetRendererForPlot((RenderablePlotModel)plotModel);
+        }
+
+        /// <summary>
         /// Gets the <see cref="PlotRendererModel"/> that is appropriate for the specified <paramref name="plotModel"/>
         /// using its current plot index and renderer property settings.
         /// </summary>

@@ -19,7 +19,7 @@ namespace NationalInstruments.Controls.SourceModel
             if(sourceModelInfo.TargetBindingKeywords.Contains(VireoTargetBindingKeyword))
             {
                 return base.GetAllowedPropertiesForTarget(sourceModelInfo).Concat(
-                    nameof(Runtime.RingSelectorModel.Items).ToEnumerable());
+                    Runtime.RuntimeAttachedProperties.ItemsPropertyName.ToEnumerable());
             }
 
             return base.GetAllowedPropertiesForTarget(sourceModelInfo);

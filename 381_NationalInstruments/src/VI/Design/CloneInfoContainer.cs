@@ -5,6 +5,7 @@ using System.Collections.Specialized;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Threading;
+using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon;
@@ -68,6 +69,48 @@ namespace NationalInstruments.VI.Design
         public CurrentlyExecutingMarkInfoContainer CurrentlyExecutingMarkHelpfulInfo { get; set; }
 
         bool _highlighting;
+        Task _highlightingChange = Task.CompletedTask;
+        bool _retainWireValuesEnabled;
+
+        /// <summary>Gets whether highlight execution is on for this clone (<see cref="Highlighting"/>; the name 351's ClonePathMap reads).</summary>
+        public bool IsHighlightExecutionEnabled => Highlighting;
+
+        /// <summary>Turns highlight execution on for this clone (<see cref="Highlighting"/>).</summary>
+        /// <returns>The debuggable's change, done when it has taken it; completed when there was nothing to change.</returns>
+        public Task EnableHighlightExecutionAsync()
+        {
+            _highlightingChange = Task.CompletedTask;
+            Highlighting = true;
+            return _highlightingChange;
+        }
+
+        /// <summary>Turns highlight execution off for this clone (<see cref="Highlighting"/>).</summary>
+        /// <returns>The debuggable's change, done when it has taken it; completed when there was nothing to change.</returns>
+        public Task DisableHighlightExecutionAsync()
+        {
+            _highlightingChange = Task.CompletedTask;
+            Highlighting = false;
+            return _highlightingChange;
+        }
+
+        /// <summary>Gets whether this clone keeps the values that flowed through its wires (its debuggables, also ones found later, are told: ClonePathMap.EnableRetainWireValuesForAllDebuggablesAsync).</summary>
+        public bool RetainWireValuesEnabled => _retainWireValuesEnabled;
+
+        /// <summary>Makes this clone keep the values that flowed through its wires.</summary>
+        /// <returns>The debuggable's change; completed when the clone has no debuggable yet.</returns>
+        public Task EnableRetainWireValuesAsync()
+        {
+            _retainWireValuesEnabled = true;
+            return Debuggable?.EnableRetainWireValuesAsync() ?? Task.CompletedTask;
+        }
+
+        /// <summary>Stops this clone keeping the values that flowed through its wires.</summary>
+        /// <returns>The debuggable's change; completed when the clone has no debuggable.</returns>
+        public Task DisableRetainWireValuesAsync()
+        {
+            _retainWireValuesEnabled = false;
+            return Debuggable?.DisableRetainWireValuesAsync() ?? Task.CompletedTask;
+        }
 
         /// <summary>
         /// Gets or sets a value indicating whether highlighting is set for this VI.
@@ -87,8 +130,9 @@ namespace NationalInstruments.VI.Design
                     // Only set value when Debuggable is not null, because when _debuggable is null, we haven't find out a correct Debuggable. (Happens when close LabVIEW 2015 IDE in debugging).
                     if (Debuggable != null)
                     {
-                        // Set high light execution on Debuggable.
-                        Debuggable.SetExecutionHighlighting(value);
+                        // Set high light execution on Debuggable (the debuggable's enable/disable pair; the change
+                        // is kept for EnableHighlightExecutionAsync/DisableHighlightExecutionAsync to hand on).
+                        _highlightingChange = value ? Debuggable.EnableHighlightExecutionAsync() : Debuggable.DisableHighlightExecutionAsync();
                     }
                     // If we're turning 'off' execution highlighting, then clear the values on any diagrams open.
                     if (!value)

@@ -33,6 +33,12 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.Core;
 using NationalInstruments.Controls;
+// The diagram control works on the source model; the compiler's (Dfir) types of the same names are not meant.
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
+using LoopCondition = NationalInstruments.VI.SourceModel.LoopCondition;
+using Node = NationalInstruments.SourceModel.Node;
+using Structure = NationalInstruments.SourceModel.Structure;
+using Wire = NationalInstruments.SourceModel.Wire;
 
 namespace NationalInstruments.VI.Design
 {

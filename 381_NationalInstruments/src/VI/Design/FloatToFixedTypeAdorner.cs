@@ -5,6 +5,7 @@ using System.Windows.Media;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
+using NationalInstruments.Controls.Shell;
 
 namespace NationalInstruments.VI.Design
 {
@@ -21,7 +22,7 @@ namespace NationalInstruments.VI.Design
 
         //used for configurable case
         private readonly StackPanel _stackPanel;
-        private readonly HyperlinkButton _hyperlinkButton;
+        private readonly ShellHyperlinkButton _hyperlinkButton;
 
         //used for nonconfigurable case
         private readonly TextBlock _textBlock;
@@ -62,9 +63,9 @@ namespace NationalInstruments.VI.Design
                 _stackPanel = new StackPanel();
                 _stackPanel.Orientation = Orientation.Horizontal;
 
-                _hyperlinkButton = new HyperlinkButton();
-                _hyperlinkButton.SetBinding(HyperlinkButton.ForegroundProperty, dataTypeBrushBinding);
-                _hyperlinkButton.SetBinding(HyperlinkButton.HyperlinkContentProperty, TerminalTypeAsStringBinding);
+                _hyperlinkButton = new ShellHyperlinkButton();
+                _hyperlinkButton.SetBinding(ShellHyperlinkButton.ForegroundProperty, dataTypeBrushBinding);
+                _hyperlinkButton.SetBinding(ShellHyperlinkButton.ContentProperty, TerminalTypeAsStringBinding);
                 // The handler is captured here and called with this adorner's terminal on every
                 // click.
                 _hyperlinkButton.Click += delegate {handler(_terminal);};

@@ -68,7 +68,7 @@ namespace NationalInstruments.Controls.Shell
     }
 
     /// <summary>A tree of <see cref="IFilteredTreeViewDataItem"/>s with a search box that filters it.</summary>
-    public class FilteredTreeView : Control
+    public partial class FilteredTreeView : Control
     {
         /// <summary>The items at the root of the tree.</summary>
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
@@ -172,6 +172,10 @@ namespace NationalInstruments.Controls.Shell
                 tree._expandedItems.Clear();
             }
             tree.SetValue(FilterResultsPropertyKey, Filter(tree.ItemsSource, tree.SearchText));
+            if (tree._parts != null)
+            {
+                tree.UpdateView();
+            }
         }
 
         private static bool HasChildren(object item)

@@ -1,19 +1,18 @@
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
+using System.Windows.Documents;
 using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 
 namespace NationalInstruments.Controls.Shell
 {
     /// <summary>
     /// The shell's drag and drop handler of the scalable configuration table: the messages that tell why a drop is
-    /// refused are shown in a tool tip at the given position while the drag goes on.
+    /// refused are shown in a <see cref="TextMessageAdorner"/> over the table, at the given position, while the drag
+    /// goes on.
     /// </summary>
     public class ShellSctDragDropHandler : DefaultDragDropHandler
     {
-        private ToolTip _toolTip;
-
         /// <summary>
         /// Initializes a new instance of the <see cref="ShellSctDragDropHandler"/> class.
         /// </summary>
@@ -23,37 +22,46 @@ namespace NationalInstruments.Controls.Shell
         {
         }
 
+        /// <summary>Gets the adorner that shows the message, or null while none is shown.</summary>
+        protected TextMessageAdorner TextMessageAdorner { get; private set; }
+
         /// <summary>
-        /// Shows a tool tip with the message at the position (on screen).
+        /// Shows the message over the table at the position.
         /// </summary>
         /// <param name="message">The message to show.</param>
         /// <param name="position">The position at which to show it.</param>
         public override void ShowToolTip(string message, UIPosition position)
         {
-            if (string.IsNullOrEmpty(message) || position == UIPosition.InvalidPosition)
+            var table = (UIElement)Owner.ScalableConfigurationTable ?? Owner.DataViewer;
+            if (string.IsNullOrEmpty(message) || position == UIPosition.InvalidPosition || table == null)
             {
                 HideToolTip();
                 return;
             }
-            if (_toolTip == null)
+            if (TextMessageAdorner == null)
             {
-                _toolTip = new ToolTip { Placement = PlacementMode.AbsolutePoint, IsHitTestVisible = false };
+                var layer = AdornerLayer.GetAdornerLayer(table);
+                if (layer == null)
+                {
+                    return;
+                }
+                TextMessageAdorner = new TextMessageAdorner(table);
+                layer.Add(TextMessageAdorner);
             }
-            var screenPosition = position.GetPositionOnScreen();
-            _toolTip.Content = message;
-            _toolTip.HorizontalOffset = screenPosition.X;
-            _toolTip.VerticalOffset = screenPosition.Y;
-            _toolTip.IsOpen = true;
+            TextMessageAdorner.Message = message;
+            TextMessageAdorner.Position = position.GetPosition(table);
+            TextMessageAdorner.InvalidateVisual();
         }
 
         /// <summary>
-        /// Hides the tool tip.
+        /// Hides the message.
         /// </summary>
         public override void HideToolTip()
         {
-            if (_toolTip != null)
+            if (TextMessageAdorner != null)
             {
-                _toolTip.IsOpen = false;
+                AdornerLayer.GetAdornerLayer(TextMessageAdorner.AdornedElement)?.Remove(TextMessageAdorner);
+                TextMessageAdorner = null;
             }
         }
     }

@@ -1,4 +1,4 @@
-// The strings the Controls.Shell group reads that the Designer file's piece of LocalizedStrings does not declare
+// The strings the Controls.Shell group (and 309's debugging commands: ProbePane, DebuggingCommands_RunInSimulation) reads that the Designer file's piece of LocalizedStrings does not declare
 // (written new, in the Designer's form).
 namespace NationalInstruments.PlatformFramework.Resources {
     public partial class LocalizedStrings {
@@ -6,5 +6,7 @@ namespace NationalInstruments.PlatformFramework.Resources {
         public static string EnumEditor_EnumValueName { get { return ResourceManager.GetString("EnumEditor_EnumValueName", resourceCulture); } }
         public static string FilteredTreeView_ExpandAll { get { return ResourceManager.GetString("FilteredTreeView_ExpandAll", resourceCulture); } }
         public static string FilteredTreeView_CollapseAll { get { return ResourceManager.GetString("FilteredTreeView_CollapseAll", resourceCulture); } }
+        public static string ProbePane { get { return ResourceManager.GetString("ProbePane", resourceCulture); } }
+        public static string DebuggingCommands_RunInSimulation { get { return ResourceManager.GetString("DebuggingCommands_RunInSimulation", resourceCulture); } }
     }
 }

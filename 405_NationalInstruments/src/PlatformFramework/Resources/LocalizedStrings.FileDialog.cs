@@ -6,5 +6,7 @@ namespace NationalInstruments.PlatformFramework.Resources {
         // A one-line sample text a control is measured with when its font changes (362's IO name control grows by the
         // height the font change alone gives, whatever resource is selected).
         public static string OneLineTextForControlResizing { get { return ResourceManager.GetString("OneLineTextForControlResizing", resourceCulture); } }
+        // The label of the stretch mode menu of image buttons (362's boolean commands: the parent of the stretch entries).
+        public static string ImageCommands_StretchCommandName { get { return ResourceManager.GetString("ImageCommands_StretchCommandName", resourceCulture); } }
     }
 }

@@ -6,6 +6,7 @@ namespace NationalInstruments.SourceModel.Envoys
     // Written new: 259/390's component editor shows one item under several scopes (a component in the default compiled
     // target's build specification, a package's interface in every build specification, a member file under a new build
     // specification) by duplicating its envoy there; the duplicate shares the original's link (same link reference name).
+    // 341's system model references embedded definitions so.
     public abstract partial class Envoy
     {
         /// <summary>
@@ -34,6 +35,17 @@ namespace NationalInstruments.SourceModel.Envoys
         /// protected document's services bind to that type).
         /// </summary>
         /// <exception cref="InvalidOperationException">The envoy's document has no protected form.</exception>
+        /// <summary>
+        /// Adds under this envoy a reference to an embedded definition's envoy (341 places a process's code under the
+        /// project's null target so), which shares the definition as a duplicated reference does.
+        /// </summary>
+        /// <param name="embeddedDefinitionEnvoy">The envoy of the embedded definition.</param>
+        /// <returns>The reference.</returns>
+        public Envoy AddEmbeddedDefinitionReference(Envoy embeddedDefinitionEnvoy)
+        {
+            return this.CreateEnvoyReference(embeddedDefinitionEnvoy, embeddedDefinitionEnvoy.OverridingModelDefinitionType);
+        }
+
         public void ConvertToProtectedFile()
         {
             var protectedFileService = QueryService<IProtectedFileService>().FirstOrDefault();

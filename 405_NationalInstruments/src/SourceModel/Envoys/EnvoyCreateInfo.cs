@@ -95,6 +95,17 @@ namespace NationalInstruments.SourceModel.Envoys
             return CreateForNew(modelDefinitionType, name?.ToString(), NameUniqueness.LocalToScope);
         }
 
+        /// <summary>
+        /// Creates the info of an envoy for a new item with a name given as text (unique among the envoys of its scope).
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="name">The name of the new item.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForNew(BindingKeyword modelDefinitionType, string name)
+        {
+            return CreateForNew(modelDefinitionType, name, NameUniqueness.LocalToScope);
+        }
+
         /// <summary>Gets or sets whether the new envoy may load its definition lazily, when first asked for it (true by
         /// default; the controls embedded in a type definition are loaded at once). Envoys here load their definitions
         /// when asked for them in either case.</summary>
@@ -201,6 +212,20 @@ namespace NationalInstruments.SourceModel.Envoys
         public static EnvoyCreateInfo CreateForFile(BindingKeyword modelDefinitionType, string storagePath)
         {
             return new EnvoyCreateInfo(modelDefinitionType, ReferencedFileOwnerCreateReason.ForFile) { StoragePath = storagePath };
+        }
+
+        /// <summary>
+        /// Creates the info of an envoy for an existing file whose envoy takes another model definition type's part.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="storagePath">The file's storage path.</param>
+        /// <param name="overridingModelDefinitionType">The overriding model definition type.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForFile(BindingKeyword modelDefinitionType, string storagePath, BindingKeyword overridingModelDefinitionType)
+        {
+            var info = CreateForFile(modelDefinitionType, storagePath);
+            info.OverridingModelDefinitionType = overridingModelDefinitionType;
+            return info;
         }
 
         /// <summary>

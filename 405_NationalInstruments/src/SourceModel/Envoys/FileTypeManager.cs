@@ -81,6 +81,7 @@ namespace NationalInstruments.SourceModel.Envoys
             return export == null ? null : new FileTypeInfo(Metadata(export, "Name"), modelDefinitionType, Metadata(export, "FileExtension"))
             {
                 CreationAllowedForModelDefinitionTypes = MetadataList(export, "CreationAllowedForModelDefinitionTypes").Select(type => (BindingKeyword)type).ToList(),
+                CreationDisallowedForModelDefinitionTypes = MetadataList(export, "CreationDisallowedForModelDefinitionTypes").Select(type => (BindingKeyword)type).ToList(),
                 DefaultFileName = Metadata(export, "DefaultFileName")
             };
         }
@@ -114,7 +115,7 @@ namespace NationalInstruments.SourceModel.Envoys
             return value is string single ? new[] { single } : (value as System.Collections.IEnumerable)?.Cast<object>().Select(item => item?.ToString()) ?? Enumerable.Empty<string>();
         }
 
-        private sealed class FileTypeInfo : IFileTypeInfo
+        private sealed class FileTypeInfo : IFileTypeInfo, ICreateFileTypeInfo
         {
             public FileTypeInfo(string name, BindingKeyword modelDefinitionType, string fileExtension)
             {
@@ -130,6 +131,8 @@ namespace NationalInstruments.SourceModel.Envoys
             public string FileExtension { get; }
 
             public IEnumerable<BindingKeyword> CreationAllowedForModelDefinitionTypes { get; set; } = Enumerable.Empty<BindingKeyword>();
+
+            public IEnumerable<BindingKeyword> CreationDisallowedForModelDefinitionTypes { get; set; } = Enumerable.Empty<BindingKeyword>();
 
             public string DefaultFileName { get; set; } = string.Empty;
         }

@@ -13,6 +13,10 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <param name="refreshMode">When the file is read again.</param>
         /// <returns>The lock on the file.</returns>
         Task<ILockedSourceFile> RefreshReferencedFileAsync(RefreshMode refreshMode);
+
+        /// <summary>Gets whether the file in memory differs from its storage (both services of this framework and 288's
+        /// data file services have it; 341's envoy management asks the interface).</summary>
+        bool IsDirty { get; }
     }
 
     // A file of this framework is loaded once and never refreshed from its storage while loaded (see the refresh

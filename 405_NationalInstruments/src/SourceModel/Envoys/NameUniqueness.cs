@@ -32,5 +32,12 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>The name 309's class editor uses for a new member file whose name is changed when the folder
         /// already holds one of that name: <see cref="LocalToScope"/>.</summary>
         ModifyIfNotUnique = LocalToScope,
+
+        /// <summary>The names 341's system model uses for a name unique among the scope's (its children's, its
+        /// siblings', by name and type or by storage path): <see cref="LocalToScope"/>.</summary>
+        ScopeAndStoragePath = LocalToScope,
+        Children = LocalToScope,
+        Sibling = LocalToScope,
+        NameAndModelDefinitionType = LocalToScope,
     }
 }

@@ -84,8 +84,12 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets whether all the project's files stand in one directory, its own data in
         /// <see cref="SingleDirectoryName"/> beside the project file.</summary>
         public bool IsSingleDirectoryProject =>
-            !string.IsNullOrEmpty(StoragePath) && System.IO.Path.IsPathRooted(StoragePath)
+            IsRooted
             && System.IO.Directory.Exists(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(StoragePath), SingleDirectoryName));
+
+        /// <summary>Gets whether the project stands at a full path on disk (it has been saved there; an untitled project
+        /// has only its name).</summary>
+        public bool IsRooted => !string.IsNullOrEmpty(StoragePath) && System.IO.Path.IsPathRooted(StoragePath);
 
         /// <summary>
         /// Starts a batch operation, ended by disposing the result; batch operations nest, and

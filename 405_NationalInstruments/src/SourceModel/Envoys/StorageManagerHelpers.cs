@@ -43,6 +43,58 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the files of a storage's folder that match a pattern, and those of its subfolders when
+        /// <paramref name="recursive"/> (on the local disk; another storage lists the folder's own).
+        /// </summary>
+        /// <param name="storageManager">The storage.</param>
+        /// <param name="path">The folder.</param>
+        /// <param name="searchPattern">The pattern.</param>
+        /// <param name="recursive">Whether subfolders are searched.</param>
+        /// <returns>The files' paths.</returns>
+        public static System.Collections.Generic.IEnumerable<string> GetFiles(this IStorageManager storageManager, string path, string searchPattern, bool recursive)
+        {
+            if (recursive && storageManager.BackingStorageManagerOrSelf is FileStorageManager)
+            {
+                var directory = string.IsNullOrEmpty(path) ? path : FileStorageManager.ResolvePseudoPath(path);
+                return !string.IsNullOrEmpty(directory) && System.IO.Directory.Exists(directory)
+                    ? System.IO.Directory.GetFiles(directory, searchPattern, System.IO.SearchOption.AllDirectories)
+                    : Enumerable.Empty<string>();
+            }
+            return storageManager.GetFiles(path, searchPattern);
+        }
+
+        /// <summary>
+        /// Deletes a directory of a storage: one on the local disk goes to the recycle bin when asked (on Windows) or is
+        /// deleted with its content when <paramref name="recursive"/>; in another storage its files are deleted.
+        /// Nothing happens when it doesn't exist.
+        /// </summary>
+        /// <param name="storageManager">The storage.</param>
+        /// <param name="path">The directory.</param>
+        /// <param name="recursive">Whether its content goes with it (else it must be empty).</param>
+        /// <param name="recycleOption">Whether it goes to the recycle bin.</param>
+        public static void DeleteDirectory(this IStorageManager storageManager, string path, bool recursive, RecycleOption recycleOption)
+        {
+            if (!storageManager.DirectoryExists(path))
+            {
+                return;
+            }
+            if (storageManager.BackingStorageManagerOrSelf is FileStorageManager)
+            {
+                if (recycleOption == RecycleOption.SendToRecycleBin && Environment.OSVersion.Platform == PlatformID.Win32NT)
+                {
+                    Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory(path, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);
+                    return;
+                }
+                System.IO.Directory.Delete(path, recursive);
+                return;
+            }
+            foreach (var file in storageManager.GetFiles(path, "*").ToList())
+            {
+                storageManager.DeleteFile(file, recycleOption);
+            }
+        }
+
+        /// <summary>
         /// Resolves a linked file's location: its path relative to <paramref name="baseDirectory"/> when the file is
         /// found there (it moved with the project), else its full path.
         /// </summary>

@@ -25,6 +25,9 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Writes unsigned 32-bit integers.</summary>
         public static readonly IElementPropertySerializer UnsignedIntegerSerializer = new ValueSerializer<uint>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out uint v) => uint.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
 
+        /// <summary>Serializes an unsigned 64-bit integer (341's build output numbers).</summary>
+        public static readonly IElementPropertySerializer UnsignedLongSerializer = new ValueSerializer<ulong>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out ulong v) => ulong.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
+
         /// <summary>Writes versions as "major.minor[.build[.revision]]" (259/390's component and distribution versions).</summary>
         public static readonly IElementPropertySerializer VersionSerializer = new ValueSerializer<System.Version>(v => v?.ToString() ?? string.Empty, (string text, out System.Version v) => System.Version.TryParse(text, out v));
 

@@ -47,6 +47,9 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Gets how the parse is done.</summary>
         public ModelParserOptions Options => _options;
 
+        /// <inheritdoc />
+        public override ParseReason ParseReason => _options.ParseReason;
+
         /// <summary>
         /// Parses the element the reader stands on, as a component of an owner.
         /// </summary>

@@ -24,6 +24,10 @@ namespace NationalInstruments.SourceModel.Persistence
         /// </summary>
         public virtual XmlReader XmlReader => null;
 
+        /// <summary>Gets why the parse is done (a load unless the parser is told otherwise; 341's elements tell a load from
+        /// a copy so).</summary>
+        public virtual ParseReason ParseReason => ParseReason.Load;
+
         /// <summary>
         /// Parses the content of an owner; a parser of a special format overrides this.
         /// </summary>

@@ -248,6 +248,10 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string FindInSystemDiagram => ResourceManager.GetString("FindInSystemDiagram", Culture);
         public static string FirmwareCommands_EraseFirmwareTitle => ResourceManager.GetString("FirmwareCommands_EraseFirmwareTitle", Culture);
         public static string CommonContextMenuCommands_HidePort => ResourceManager.GetString("CommonContextMenuCommands_HidePort", Culture);
+        public static string CommonContextMenuCommands_AddComment => ResourceManager.GetString("CommonContextMenuCommands_AddComment", Culture);
+        public static string CommonContextMenuCommands_FindInTable => ResourceManager.GetString("CommonContextMenuCommands_FindInTable", Culture);
+        public static string CommonContextMenuCommands_HighlightInFiles => ResourceManager.GetString("CommonContextMenuCommands_HighlightInFiles", Culture);
+        public static string CommonContextMenuCommands_OpenSoftwareToSpecificDiagram => ResourceManager.GetString("CommonContextMenuCommands_OpenSoftwareToSpecificDiagram", Culture);
         public static string DriverDetailsCommands_DriverDetailsLabel => ResourceManager.GetString("DriverDetailsCommands_DriverDetailsLabel", Culture);
         public static string DriverDetailsCommands_GroupTitle => ResourceManager.GetString("DriverDetailsCommands_GroupTitle", Culture);
         public static string DriverDetailsCommands_RemoteDriverDetailsLabel => ResourceManager.GetString("DriverDetailsCommands_RemoteDriverDetailsLabel", Culture);

@@ -172,7 +172,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             // Ensure all wire segments touch the test area. 
             // Note: this is a special case because intersecting a test area with a wire segment's path would 
             // also result in considering segments that just touch the edge of a rectangle touched.
-            IList<WireSegment> segments = Wire.Segments;
+            IEnumerable<WireSegment> segments = Wire.Segments;
             bool allInside = true;
             List<WireSegment> testSegments = new List<WireSegment>();
             foreach (WireSegment testSegment in segments)

@@ -330,14 +330,14 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 						// Simplifying after each branch lets the next branch find and reuse the
 						// joints this one left. Dangling ends are kept here so that terminals not
 						// yet routed stay attached.
-						SimplifyWire(wire, originalJoints, WireOverlapHandling.Remove, WireDanglingEndHandling.Keep);
+						SimplifyWire(wire, originalJoints, WireOverlapHandling.PruneOverlaps, WireDanglingEndHandling.None);
 						atFirstLooseEnd = false;
 					}
 				}
 
 				// This happens when we an existing joint in a loose end, which means the connections are already established.
 				// so simplify will remove all these joints.
-				SimplifyWire(wire, null, WireOverlapHandling.Remove, WireDanglingEndHandling.Remove);
+				SimplifyWire(wire, null, WireOverlapHandling.PruneOverlaps, WireDanglingEndHandling.RemoveDanglingEnds);
 			}
 
 			// This resets the seed option for the next layout, since the branch loop may have

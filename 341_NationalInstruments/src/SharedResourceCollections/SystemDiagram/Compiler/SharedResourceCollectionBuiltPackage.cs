@@ -111,7 +111,7 @@ namespace NationalInstruments.SharedResourceCollections.SystemDiagram.Compiler
             // The hash is order-invariant so it matches the unordered equality above; an
             // order-sensitive hash would give equal packages different hashes.
             var hash = base.GetHashCode();
-            hash.CombineHashCodesOrderInvariant(this._resources);
+            hash = HashCodeHelper.CombineHashCodesOrderInvariant(hash, this._resources);
             return hash;
         }
 

@@ -3,6 +3,7 @@ using System.Linq;
 using Foundation;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
+using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
 using NationalInstruments.MetaDiagram.Compiler;
 using NationalInstruments.SourceModel;

@@ -221,7 +221,7 @@ namespace NationalInstruments.DataManagement.Design
                 Binding visibilityBinding = new Binding(VisibilityBindingName)
                 {
                     Source = BindingSource,
-                    Converter = new BooleanToVisibilityConverter(),
+                    Converter = new System.Windows.Controls.BooleanToVisibilityConverter(),
                 };
                 Plot.SetBinding(PlotBase.VisibilityProperty, visibilityBinding);
             }

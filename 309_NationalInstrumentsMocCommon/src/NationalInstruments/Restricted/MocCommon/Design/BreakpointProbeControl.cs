@@ -13,6 +13,7 @@ using System.Windows.Input;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using MouseLeaveRegionBehavior = NationalInstruments.Design.MouseLeaveRegionBehavior;
+using SystemParameters = System.Windows.SystemParameters;
 
 namespace NationalInstruments.Restricted.MocCommon.Design
 {

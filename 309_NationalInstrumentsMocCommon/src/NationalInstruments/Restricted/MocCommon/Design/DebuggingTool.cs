@@ -91,7 +91,7 @@ namespace NationalInstruments.Restricted.MocCommon.Design
             base.OnPreviewMouseRightButtonUp(e);
             if (ViewModel.InteractionEnabled)
             {
-                var originalSource = e.GetOriginalSource();
+                var originalSource = PlatformVisual.CastToVisual(e.GetOriginalSource());
                 // A wire under the pointer takes precedence as the menu source, so the context
                 // menu is built for the wire rather than whatever element was hit.
                 if (!ViewModel.OverWireView.IsEmpty)

@@ -75,7 +75,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     break;
                 // Propagate text alignment changes inside the button
                 case "TextAlignment":
-                    Block.SetTextAlignment(ButtonElement, ((SMTextAlignment)value).ToTextAlignment());
+                    Block.SetTextAlignment(ButtonElement, SMTextAlignmentConverter.ToTextAlignment((SMTextAlignment)value));
                     break;
                 // This button supports TrueForeground and FalseForeground
                 case "TrueForeground":
@@ -89,16 +89,16 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 case "TrueBackground":
                     // Background overrides replace theme colour keys, so the brushes derived from
                     // those keys follow as well.
-                    ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(ButtonElement, "true_dynamic", ((SMBrush)value)?.AsBrush);
+                    NationalInstruments.Controls.Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(ButtonElement, "true_dynamic", ((SMBrush)value)?.AsBrush);
                     break;
                 case "FalseBackground":
-                    ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(ButtonElement, "brush08", ((SMBrush)value)?.AsBrush);
+                    NationalInstruments.Controls.Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(ButtonElement, "brush08", ((SMBrush)value)?.AsBrush);
                     break;
                 case nameof(BooleanButtonModel.BorderBrush):
                     // The base handles the ordinary border brush; the theme key is overridden as
                     // well so themed parts of the button pick up the colour.
                     base.SetProperty(identifier, value);
-                    ThemeColorOverrideHelper.UpdateLocalThemeColor(ButtonElement, "border_dynamic", ((SMBrush)value)?.AsBrush);
+                    NationalInstruments.Controls.Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColor(ButtonElement, "border_dynamic", ((SMBrush)value)?.AsBrush);
                     break;
                 default:
                     base.SetProperty(identifier, value);
@@ -164,8 +164,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 // Only committed changes, undo, redo and insertion trigger a resize; any other
                 // transaction state leaves the button untouched.
-                if (transactionItem.State != TransactionState.Changed && transactionItem.State != TransactionState.Undone &&
-                    transactionItem.State != TransactionState.Redone && transactionItem.State != TransactionState.Inserted)
+                if (transactionItem.State != TransactionState.Committed && transactionItem.State != TransactionState.Undone &&
+                    transactionItem.State != TransactionState.Redone && transactionItem.State != TransactionState.Committed)
                 {
                     return;
                 }
@@ -298,9 +298,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <returns>The actual field that will be used to begin text editing. May be the source.</returns>
         public virtual PlatformVisual EditText(PlatformVisual source, TextEditorNavigation navigate)
         {
-            // Only navigation into the element or forward to it starts an edit; other directions
+            // Only forward navigation (Tab) to the element starts an edit; other directions
             // return the null visual so this element is skipped.
-            if (navigate == TextEditorNavigation.Inside || navigate == TextEditorNavigation.Next)
+            if (navigate == TextEditorNavigation.NextVisual)
             {
                 return EditText(source);
             }

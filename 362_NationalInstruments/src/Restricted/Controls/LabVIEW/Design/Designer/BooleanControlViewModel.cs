@@ -95,7 +95,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 // Reselects the new view without extending the selection, so an element that was
                 // selected stays selected after the swap.
-                selectionTool.SelectItem(newView, false);
+                selectionTool.SelectItem(this, false);
             }
         }
 

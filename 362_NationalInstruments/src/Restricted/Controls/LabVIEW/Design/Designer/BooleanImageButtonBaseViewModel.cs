@@ -83,11 +83,11 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             switch (identifier.Name)
             {
-                case nameof(BooleanImageButtonModel.TrueBackground):
-                    ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(BooleanContentElement, "true_dynamic", ((SMBrush)value)?.AsBrush);
+                case nameof(BooleanControlModel.TrueBackground):
+                    NationalInstruments.Controls.Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(BooleanContentElement, "true_dynamic", ((SMBrush)value)?.AsBrush);
                     break;
-                case nameof(BooleanImageButtonModel.FalseBackground):
-                    ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(BooleanContentElement, "brush08", ((SMBrush)value)?.AsBrush);
+                case nameof(BooleanControlModel.FalseBackground):
+                    NationalInstruments.Controls.Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(BooleanContentElement, "brush08", ((SMBrush)value)?.AsBrush);
                     break;
                 default:
                     base.SetProperty(identifier, value);
@@ -96,11 +96,20 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc />
+        /// <remarks>
+        /// An image button shows images, not text: a text edit leaves its size and minimums as the model holds them.
+        /// </remarks>
+        protected override NationalInstruments.PanelCommon.Design.SizeWithMinimums CalculateSizeForUpdatedTextContent(string content)
+        {
+            return new NationalInstruments.PanelCommon.Design.SizeWithMinimums(Model.Width, Model.Height, Model.MinWidth, Model.MinHeight);
+        }
+
+        /// <inheritdoc />
         public override void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
         {
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
 
-            if ((propertyName == nameof(BooleanImageButtonBaseModel.TrueContent)) || (propertyName == nameof(BooleanImageButtonBaseModel.FalseContent)))
+            if ((propertyName == nameof(BooleanImageButtonBaseModel.TrueImage)) || (propertyName == nameof(BooleanImageButtonBaseModel.FalseImage)))
             {
                 //Only change button size on rendering property.
                 if (Entry != null && Entry.IsExternallyManaged)
@@ -111,7 +120,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     }
                     var model = (BooleanImageButtonBaseModel)Model;
                     // The image that matches the changed content property drives the resize.
-                    var imageContent = (propertyName == nameof(BooleanImageButtonBaseModel.TrueContent)) ? model.TrueImage : model.FalseImage;
+                    var imageContent = (propertyName == nameof(BooleanImageButtonBaseModel.TrueImage)) ? model.TrueImage : model.FalseImage;
 
                     BooleanResizeHelper.UpdateContent(Model, BooleanContentElement, imageContent);
                 }

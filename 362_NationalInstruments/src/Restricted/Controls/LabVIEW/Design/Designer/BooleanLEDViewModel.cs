@@ -50,8 +50,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                          propertyName == "FontFamily" ||
                          propertyName == "FontSize" ||
                          propertyName == "FontStyle")
-                        && transactionItem.State != TransactionState.InPlayback
-                        && transactionItem.State != TransactionState.Undo
+                        && transactionItem.State != TransactionState.RolledForward
+                        && transactionItem.State != TransactionState.RolledBack
                         && transactionItem is PropertyTransactionItem)
             {
                 // The old font is compared with the model font, so a transaction that leaves the
@@ -149,7 +149,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // This is null when the proxied element is not an LED; the colour cases below then
             // dereference it.
-            var led = ProxiedElement as NationalInstruments.Controls.LED;
+            var led = ProxiedElement as NationalInstruments.Controls.BooleanContentButton;
             switch (identifier.Name)
             {
                 case nameof (BooleanLEDModel.Shape):
@@ -181,7 +181,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <inheritdoc />
         protected override NationalInstruments.Controls.BooleanButton CreatePlatformView (BooleanControlModel booleanControlModel)
         {
-            NationalInstruments.Controls.LED led;
+            NationalInstruments.Controls.BooleanContentButton led;
             // Any shape value other than Round or Square falls back to the round LED.
             switch (((BooleanLEDModel)booleanControlModel).Shape)
             {

@@ -183,9 +183,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             double deltaTrueContentWidth = 0, deltaTrueContentHeight = 0;
 
-            // Only content that is shown with its icon counts. For any other visibility the delta
+            // Only content that is shown (Visible) counts. For any other visibility the delta
             // stays 0, so a font change leaves that side's size alone.
-            if (switchModel.ContentVisibility == ContentVisibility.BothContentAndIcon)
+            if (switchModel.ContentVisibility == Visibility.Visible)
             {
                 Size oldTrueContentSize = FontSettingHelpers.CalculateMinSize(switchModel.TrueContent, oldFont);
                 Size newTrueContentSize = FontSettingHelpers.CalculateMinSize(switchModel.TrueContent, switchModel.Font);
@@ -196,7 +196,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             double deltaFalseContentWidth = 0, deltaFalseContentHeight = 0;
 
-            if (switchModel.FalseContentVisibility == ContentVisibility.BothContentAndIcon)
+            if (switchModel.FalseContentVisibility == Visibility.Visible)
             {
                 Size oldFalseContentSize = FontSettingHelpers.CalculateMinSize(switchModel.FalseContent, oldFont);
                 Size newFalseContentSize = FontSettingHelpers.CalculateMinSize(switchModel.FalseContent, switchModel.Font);

@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 {
                     case SwitchShape.Round:
                         return new ResourceUri(typeof(BooleanSwitchViewModel), "Resources/FrontPanel/NeutralRoundSwitch");
-                    case SwitchShape.PowerButton:
+                    case SwitchShape.Power:
                         return new ResourceUri(typeof(BooleanSwitchViewModel), "Resources/FrontPanel/NeutralPowerButton");
                     case SwitchShape.Slider:
                     // Unknown shapes are treated as sliders, matching CreatePlatformView.
@@ -66,9 +66,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 // Round and power-button switches resize freely in both axes and keep their aspect
                 // ratio; sliders use the base rules.
-                if (SwitchModel.Shape == SwitchShape.PowerButton || SwitchModel.Shape == SwitchShape.Round)
+                if (SwitchModel.Shape == SwitchShape.Power || SwitchModel.Shape == SwitchShape.Round)
                 {
-                    return ResizeDirections.LeftRight | ResizeDirections.TopBottom;
+                    return ResizeDirections.Horizontal | ResizeDirections.Vertical;
                 }
 
                 return base.ResizeDirections;
@@ -80,7 +80,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             get
             {
-                if (SwitchModel.Shape == SwitchShape.PowerButton || SwitchModel.Shape == SwitchShape.Round)
+                if (SwitchModel.Shape == SwitchShape.Power || SwitchModel.Shape == SwitchShape.Round)
                 {
                     return AspectRatioBehavior.Preserve;
                 }
@@ -132,7 +132,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 case SwitchShape.Round:
                     booleanButton = new RoundSwitch();
                     break;
-                case SwitchShape.PowerButton:
+                case SwitchShape.Power:
                     booleanButton = new PowerButton();
                     break;
                 case SwitchShape.Slider:
@@ -166,8 +166,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
 
-            if (propertyName == nameof(Model.Font) || propertyName == nameof(Model.FontFamily) ||
-                propertyName == nameof(Model.FontSize) || propertyName == nameof(Model.FontStyle))
+            if (propertyName == nameof(Model.Font) || propertyName == "FontFamily" ||
+                propertyName == "FontSize" || propertyName == "FontStyle")
             {
                 if (transactionItem.State == TransactionState.RolledBack ||
                     transactionItem.State == TransactionState.RolledForward ||
@@ -252,7 +252,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             var switchModel = Model as BooleanSwitchModel;
             // Power buttons get no orientation, content or foreground settings in the pane.
-            if (switchModel != null && switchModel.Shape != SwitchShape.PowerButton)
+            if (switchModel != null && switchModel.Shape != SwitchShape.Power)
             {
                 using (context.AddConfigurationPaneContent())
                 {

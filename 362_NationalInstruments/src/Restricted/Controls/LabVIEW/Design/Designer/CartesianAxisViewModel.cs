@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 yield return new ViewModelIconData(this)
                 {
-                    ImageUri = new SourceModel.ResourceUri(typeof(CartesianAxisViewModel), @"Resources/FrontPanel/NeutralCartesianAxis")
+                    ImageUri = new NationalInstruments.SourceModel.ResourceUri(typeof(CartesianAxisViewModel), @"Resources/FrontPanel/NeutralCartesianAxis")
                 };
             }
         }
@@ -146,7 +146,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// </summary>
         protected override object CreateScaleMonitor(Scale scale)
         {
-            this.AxisMonitor = new CartesianAxisViewMonitor<RangeScale, SourceModel.CartesianAxisModel>(
+            this.AxisMonitor = new CartesianAxisViewMonitor<RangeScale, NationalInstruments.Controls.SourceModel.CartesianAxisModel>(
                 this,
                 scale as RangeScale);
             return this.AxisMonitor;
@@ -219,7 +219,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // No ordinary transaction may begin here, for example during another model change.
                 // The range is then stored through a separate top-level interactive transaction so
                 // the view and model still agree.
-                if (this.AxisModel.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.BeginTransactionNotPermitted)
+                if (this.AxisModel.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.NotAllowed)
                 {
                     this.AxisModel.TransactionManager.TransactTopLevel("changing range of axis in response to a side effect",
                         TransactionPurpose.Interactive, () =>
@@ -627,7 +627,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // back to the view creates no transaction.
                 if (!Equals(adjuster, model.Adjuster))
                 {
-                    var cannotBeginTransaction = model.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.BeginTransactionNotPermitted;
+                    var cannotBeginTransaction = model.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.NotAllowed;
                     var isInteractive = model.TransactionManager.InteractiveTransactionOwner != null;
                     // A top-level transaction is used when a nested one cannot begin, or when
                     // there is no interactive owner to nest under. A nested transaction is opened

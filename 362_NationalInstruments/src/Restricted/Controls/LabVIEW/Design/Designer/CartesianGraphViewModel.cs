@@ -480,7 +480,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     // When no transaction is required, the change came from the model side and the
                     // model already matches, so nothing is mirrored back.
                     if (GraphModel.TransactionManager.ShouldBeginTransaction() ==
-                        BeginTransactionState.NoTransactionRequired)
+                        BeginTransactionState.NotAllowed)
                     {
                         return;
                     }
@@ -521,8 +521,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                                     newCursor.Value,
                                     newCursor.SnapToData,
                                     newCursor.SnapToWatchedPlotsOnly,
-                                    newCursor.Visibility.FromVisibility(),
-                                    newCursor.LabelVisibility.FromVisibility(),
+                                    NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(newCursor.Visibility),
+                                    NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(newCursor.LabelVisibility),
                                     GraphModel);
 
                                 // A new cursor takes the graph font when it has no font setting of
@@ -575,10 +575,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // copy properties from runtime graph to graph visual model
             base.OnRunFinished(runtimeVisual);
             var cartesianGraphModel = (CartesianGraphModel)Model;
-            cartesianGraphModel.ActivePlot = runtimeVisual.GetActivePlot();
-            cartesianGraphModel.ActiveCursor = runtimeVisual.GetActiveCursor();
-            cartesianGraphModel.ActiveXScale = runtimeVisual.GetActiveXScale();
-            cartesianGraphModel.ActiveYScale = runtimeVisual.GetActiveYScale();
+            cartesianGraphModel.ActivePlot = NationalInstruments.Controls.Runtime.RuntimeAttachedProperties.GetActivePlot(runtimeVisual.AsFrameworkElement);
+            cartesianGraphModel.ActiveCursor = NationalInstruments.Controls.Runtime.RuntimeAttachedProperties.GetActiveCursor(runtimeVisual.AsFrameworkElement);
+            cartesianGraphModel.ActiveXScale = NationalInstruments.Controls.Runtime.RuntimeAttachedProperties.GetActiveXScale(runtimeVisual.AsFrameworkElement);
+            cartesianGraphModel.ActiveYScale = NationalInstruments.Controls.Runtime.RuntimeAttachedProperties.GetActiveYScale(runtimeVisual.AsFrameworkElement);
         }
 
         protected override void UpdateAxesOnRunFinished(LayeredGraph runtimeGraph, bool needsAutoScale)
@@ -590,8 +590,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 AxisDouble runtimeAxis = (AxisDouble)((Graph)runtimeGraph).Axes[i];
                 CartesianAxisModel axisModel = GraphModel.Axes[i];
                 axisModel.Range = runtimeAxis.Range;
-                axisModel.LabelVisibility = ((NationalInstruments.Controls.Primitives.Scale)runtimeAxis).LabelVisibility.FromVisibility();
-                axisModel.Visibility = ((NationalInstruments.Controls.Primitives.Scale)runtimeAxis).Visibility.FromVisibility();
+                axisModel.LabelVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(((NationalInstruments.Controls.Primitives.Scale)runtimeAxis).LabelVisibility);
+                axisModel.Visibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(((NationalInstruments.Controls.Primitives.Scale)runtimeAxis).Visibility);
                 axisModel.ScaleKind = runtimeAxis.ScaleKind;
                 axisModel.Adjuster = runtimeAxis.Adjuster;
                 axisModel.IsInverted = runtimeAxis.IsInverted;
@@ -646,7 +646,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // Only ends the interactive transaction when this view model owns it.
             if (TransactionManager.InteractiveTransactionOwner == this)
             {
-                TransactionManager.EndInteractiveTransaction(this);
+                TransactionManager.EndInteractiveTransaction(this, false);
             }
         }
 
@@ -759,7 +759,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     }                    
                 }
                 // No label
-                return Resources.CartesianGraphViewModel_DefaultGraphControlName;
+                return NationalInstruments.Controls.LabVIEW.Design.Resources.LocalizedStrings.CartesianGraphViewModel_DefaultGraphControlName;
             }
         }
 
@@ -791,7 +791,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
         internal void HandleChangeAxesFromView(NotifyCollectionChangedAction action, object target)
         {
-            GraphModel.TransactionManager.TransactTopLevel("Modifying axes", delegate
+            GraphModel.TransactionManager.TransactTopLevel("Modifying axes", TransactionPurpose.NonUser, delegate
             {
                 if (action == NotifyCollectionChangedAction.Add)
                 {
@@ -800,7 +800,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                                                                       : SMOrientation.Vertical;
 
                     CartesianAxisModel cartesianAxisModel = CreateAxis();
-                    cartesianAxisModel.EnsureMajorDivisions();
+                    cartesianAxisModel.EnsureMajorDivisions(ElementCreateInfo.ForNew);
                     // New axes get the default horizontal-axis formatter whatever their
                     // orientation.
                     cartesianAxisModel.MajorDivisions.LabelPresenter = GraphModel.GetDefaultHorizontalAxisFormatter();

@@ -162,7 +162,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 {
                     // Selecting the scale's model first makes the clicked scale the current
                     // selection before its label goes into edit mode.
-                    selectionTool.SelectItem(viewModel.Model, true);
+                    selectionTool.SelectItem(viewModel, true);
                 }
             }
 

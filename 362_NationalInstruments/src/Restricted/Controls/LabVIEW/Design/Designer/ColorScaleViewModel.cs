@@ -125,22 +125,22 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 // Stop i keeps the model's existing color i and takes view marker i's value. This
                 // assumes the model has at least as many stops as the view has markers.
-                var gradientStop = new SMGradientStop((colorScaleModel).Markers.GradientStops[i].Color, ColorScaleElement.Markers[i].Value.Value);
+                var gradientStop = new SMGradientStop((colorScaleModel).Markers.GradientStops[i].Color, System.Convert.ToDouble(ColorScaleElement.Markers[i].Value, System.Globalization.CultureInfo.InvariantCulture));
                 stops.Add(gradientStop);
             }
 
             // With no transaction open, a top-level external operation is started. Otherwise the
             // write nests inside the current transaction.
-            if (ModelElement.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.None) //If the editor is not in a transaction already
+            if (((Element)Model).TransactionManager.ShouldBeginTransaction() is BeginTransactionState.Allowed or BeginTransactionState.AllowedAndDestinationDirty) //If the editor is not in a transaction already
             {
-                ModelElement.TransactionManager.TransactTopLevel("changing range of axis in response to a side effect", TransactionPurpose.ExternalOperation, delegate
+                ((Element)Model).TransactionManager.TransactTopLevel("changing range of axis in response to a side effect", TransactionPurpose.NonUser, delegate
                 {
                     ((ColorScaleModel)Model).Markers = new SMLinearGradientBrush(stops);
                 });
             }
             else
             {
-                using (var trans = ModelElement.TransactionManager.BeginTransaction("editing axis range"))
+                using (var trans = ((Element)Model).TransactionManager.BeginTransaction("editing axis range"))
                 {
                     ((ColorScaleModel)Model).Markers = new SMLinearGradientBrush(stops);
                     // Any inversion still waiting from the monitor is folded into this nested
@@ -316,7 +316,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             private void ActualAdjusterListenerOnChanged(object sender, DependencyPropertyListenerChangedEventArgs e)
             {
-                var scaleModel = ((NationalInstruments.Core.ViewModelBase)Owner).Model as ColorScaleModel;
+                var scaleModel = Owner.Model as ColorScaleModel;
                 if (scaleModel?.TransactionManager == null) return;
                 var newAdjustedValue = (RangeAdjuster)e.NewValue;
                 // Writes back only when the adjuster really differs, so a value the model itself
@@ -324,13 +324,13 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 if(!object.Equals(newAdjustedValue, scaleModel.Adjuster))
                 {
                     //If the editor is not in a transaction already
-                    bool notInTransaction = scaleModel.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.None;
+                    bool notInTransaction = scaleModel.TransactionManager.ShouldBeginTransaction() is BeginTransactionState.Allowed or BeginTransactionState.AllowedAndDestinationDirty;
                     bool interactive = scaleModel.TransactionManager.InteractiveTransactionOwner != null;
                     // Nests only when a transaction is already open and it is not interactive.
                     // Otherwise the write runs as its own top-level transaction, marked as an
                     // external operation.
                     bool topLevel = notInTransaction || !interactive;
-                    TransactionPurpose purpose = notInTransaction || interactive ? TransactionPurpose.ExternalOperation : TransactionPurpose.User;
+                    TransactionPurpose purpose = notInTransaction || interactive ? TransactionPurpose.NonUser : TransactionPurpose.User;
                     if (topLevel)
                     {
                         scaleModel.TransactionManager.TransactTopLevel("editing axis adjuster", purpose, () =>

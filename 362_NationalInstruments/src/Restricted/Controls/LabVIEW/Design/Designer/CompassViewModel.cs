@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 case "InteractionMode":
                     // The incoming value is ignored, so the design view always allows every
                     // interaction mode.
-                    compassView.InteractionMode = CompassInteractionModes.All;
+                    compassView.InteractionMode = NumericPointerInteractionModes.AllMask;
                     break;
                 case "NumericHeadingVisibility":
                     compassView.NumericHeadingVisibility = (Visibility)value;

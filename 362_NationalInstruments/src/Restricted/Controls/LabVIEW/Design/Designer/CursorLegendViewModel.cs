@@ -120,7 +120,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         public override ResizeDirections ResizeDirections => ResizeDirections.Any;
 
         /// <inheritdoc/>
-        public override ViewSizeMode ViewSizeMode => ViewSizeMode.UserFreeSized;
+        public override ViewSizeMode ViewSizeMode => ViewSizeMode.None;
 
         #endregion
 
@@ -211,7 +211,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 case "LegendHeaderVisibility":
                     // The model's visibility enum is translated into the WPF Visibility before it
                     // is applied.
-                    CursorLegendElement.LegendHeaderVisibility = ((SMVisibility)value).ToVisibility();
+                    CursorLegendElement.LegendHeaderVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility((SMVisibility)value);
                     break;
                 case "NameHeaderName":
                     CursorLegendElement.NameHeaderName = (string)value;
@@ -262,7 +262,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // When another interactive transaction starts, the one this legend has open is
             // finished rather than transferred.
-            return TransactionTransferPolicy.FinishEnclosedTransaction;
+            return TransactionTransferPolicy.ImmediatelyTransfer;
         }
 
         /// <inheritdoc/>
@@ -545,7 +545,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // Each size change of the view is written to the model width in its own top-level
             // transaction. Only the width is stored; the height is not.
-            TransactionManager.TransactTopLevel("Update cursor legend model size", TransactionPurpose.UpdateElements, () =>
+            TransactionManager.TransactTopLevel("Update cursor legend model size", TransactionPurpose.NonUser, () =>
             {
                 Model.Width = (float)e.NewSize.Width;
             });
@@ -663,8 +663,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // that this legend started is recorded as UpdateElements, inside that interactive
                 // transaction.
                 return Owner.TransactionManager.InteractiveTransactionOwner != Owner ?
-                    TransactionPurpose.CreateElements :
-                    TransactionPurpose.UpdateElements;
+                    TransactionPurpose.NonUser :
+                    TransactionPurpose.NonUser;
             }
         }
     }

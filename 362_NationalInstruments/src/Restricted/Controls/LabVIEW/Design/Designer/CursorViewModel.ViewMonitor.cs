@@ -244,7 +244,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                                 var state = model.TransactionManager.ShouldBeginTransaction();
                                 switch (state)
                                 {
-                                    case BeginTransactionState.StartNewTransaction:
+                                    case BeginTransactionState.Allowed:
+                                    case BeginTransactionState.AllowedAndDestinationDirty:
                                         using (var transaction = model.TransactionManager.BeginTransaction("Changing style of crosshair",
                                             TransactionPurpose.User))
                                         {
@@ -252,10 +253,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                                             transaction.Commit();
                                         }
                                         break;
-                                    case BeginTransactionState.AlreadyActive:
+                                    case BeginTransactionState.PerformInTransactionContext:
                                         model.HorizontalCrosshairLength = (double)value;
                                         break;
-                                    case BeginTransactionState.None:
+                                    case BeginTransactionState.NotAllowed:
                                         break;
                                     default:
                                         // Only the three known states are handled; any other state
@@ -291,7 +292,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                                 var state = model.TransactionManager.ShouldBeginTransaction();
                                 switch (state)
                                 {
-                                    case BeginTransactionState.StartNewTransaction:
+                                    case BeginTransactionState.Allowed:
+                                    case BeginTransactionState.AllowedAndDestinationDirty:
                                         using (var transaction = model.TransactionManager.BeginTransaction("Changing style of crosshair",
                                             TransactionPurpose.User))
                                         {
@@ -299,10 +301,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                                             transaction.Commit();
                                         }
                                         break;
-                                    case BeginTransactionState.AlreadyActive:
+                                    case BeginTransactionState.PerformInTransactionContext:
                                         model.VerticalCrosshairLength = (double)value;
                                         break;
-                                    case BeginTransactionState.None:
+                                    case BeginTransactionState.NotAllowed:
                                         break;
                                     default:
                                         throw new InvalidOperationException("Invalid transaction state setting VerticalCrosshairLengthName in CursorViewModel");

@@ -488,7 +488,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // When another interactive transaction starts, the current cursor drag is finished
             // rather than cancelled.
-            return TransactionTransferPolicy.FinishCurrent;
+            return TransactionTransferPolicy.ImmediatelyTransfer;
         }
 
         GraphBaseViewModel IGraphViewModelComponent.GraphOwner { get; set; }

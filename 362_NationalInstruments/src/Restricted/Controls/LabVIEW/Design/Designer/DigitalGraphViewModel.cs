@@ -23,6 +23,7 @@ using NationalInstruments.PanelRuntime;
 using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {
@@ -415,7 +416,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         public override void OnRunFinished(PlatformVisual runtimeVisual)
         {
             base.OnRunFinished(runtimeVisual);
-            GraphModel.ActiveBus = runtimeVisual.GetActivePlot();
+            GraphModel.ActiveBus = NationalInstruments.Controls.Runtime.RuntimeAttachedProperties.GetActivePlot(runtimeVisual.AsFrameworkElement);
         }
 
         /// <inheritdoc  />
@@ -554,7 +555,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 {
                     // If the current transaction is ending and cannot be retried, the model is
                     // left as it is and nothing is recorded.
-                    if (GraphModel.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.TransactionIsEndingAndNotRetriable)
+                    if (GraphModel.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.NotAllowed)
                     {
                         return;
                     }

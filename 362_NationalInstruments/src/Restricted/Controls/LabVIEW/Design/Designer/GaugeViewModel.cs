@@ -99,7 +99,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             base.CreateCommandContent(context);
             // With the feature off, the gauge shows only the commands added by the base class.
-            if (!FeatureToggles.ControlsDesignFeatureToggles.IsSaveControlStyleEnabled)
+            if (!NationalInstruments.FeatureToggles.ControlsDesignFeatureToggles.IsSaveControlStyleEnabled)
             {
                 return;
             }
@@ -108,7 +108,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // command lands inside the design group of the configuration pane.
             using (context.AddConfigurationPaneContent())
             {
-                using (context.AddGroup(MocCommonCommands.DesignRibbonGroupCommand))
+                using (context.AddGroup(ControlDesignCommandProvider.DesignGroupCommand))
                 {
                     context.Add(SaveStyleCommand);
                 }

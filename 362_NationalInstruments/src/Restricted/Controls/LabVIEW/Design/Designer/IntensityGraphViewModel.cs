@@ -124,7 +124,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                 // Orientation decides the slot, so a second axis with the same orientation
                 // replaces the first one on the graph.
-                if (axisViewModel.AxisElement.Orientation == SMOrientation.Horizontal)
+                if (axisViewModel.AxisElement.Orientation == System.Windows.Controls.Orientation.Horizontal)
                 {
                     GraphElement.HorizontalAxis = axisViewModel.AxisElement;
                 }

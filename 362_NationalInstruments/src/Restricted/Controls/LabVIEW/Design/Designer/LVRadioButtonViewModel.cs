@@ -282,10 +282,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <returns>The PlatformVisual that is editing the text.</returns>
         public PlatformVisual EditText(PlatformVisual source, TextEditorNavigation navigate)
         {
-            // Only frame-switch navigation reopens editing on this control; any other navigation
+            // Only Tab navigation (forward or back) reopens editing on this control; any other navigation
             // ends with no visual.
-            if (navigate == TextEditorNavigation.SwitchFrameLeftToRight ||
-                navigate == TextEditorNavigation.SwitchFrameRightToLeft)
+            if (navigate == TextEditorNavigation.NextVisual ||
+                navigate == TextEditorNavigation.PreviousVisual)
             {
                 return this.EditText(source);
             }

@@ -282,7 +282,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                 // The fill is also written as the local theme override, so brushes derived from
                 // that theme color follow the new fill.
-                ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(_view, "brush01", framworkBrush);
+                NationalInstruments.Controls.Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(_view, "brush01", framworkBrush);
             }
 
             /// <summary>

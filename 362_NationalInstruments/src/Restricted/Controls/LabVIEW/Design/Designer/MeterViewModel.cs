@@ -30,11 +30,12 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <value>
         /// The aspect ratio behavior.
         /// </value>
-        [DependsOnProperty(nameof(LabelStartAngle), nameof(LabelEndAngle), nameof(ScaleStartAngle), nameof(ScaleEndAngle), nameof(PointerStartAngle), nameof(PointerEndAngle), nameof(PointerBaseRadius), nameof(PointerWidth))]
+        // Another version's attribute (no part declares it, nor the eight view model properties it names); the value
+        // is constant, so nothing re-queries it:
+        // [DependsOnProperty(nameof(LabelStartAngle), nameof(LabelEndAngle), nameof(ScaleStartAngle), nameof(ScaleEndAngle), nameof(PointerStartAngle), nameof(PointerEndAngle), nameof(PointerBaseRadius), nameof(PointerWidth))]
         public override AspectRatioBehavior AspectRatioBehavior
         {
-            // The value is constant. The attribute makes it be re-queried whenever any of the
-            // listed angle or pointer geometry properties change.
+            // The value is constant.
             get { return AspectRatioBehavior.Maintain; }
         }
 
@@ -106,7 +107,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
     /// <summary>
     /// View model for LabVIEW CheckBox panel control.
     /// </summary>
-    [EditingControl]
+    // Another version's marker attribute (no part declares or reads it): [EditingControl]
     public class LVCheckBoxViewModel : NationalInstruments.PanelCommon.Design.PanelControlViewModel, ITextEditable
     {
         /// <summary>
@@ -224,8 +225,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             var minHeight = CheckBoxElement.MinHeight;
 
             // We are not setting content directly here, since this style's content can be String or UIElement
-            var oldMinSize = SourceModel.FontSettingHelpers.CalculateMinSize(CheckBoxModel.Content as string, Model.Font);
-            var newMinSize = SourceModel.FontSettingHelpers.CalculateMinSize(content, Model.Font);
+            var oldMinSize = NationalInstruments.SourceModel.FontSettingHelpers.CalculateMinSize(CheckBoxModel.Content as string, Model.Font);
+            var newMinSize = NationalInstruments.SourceModel.FontSettingHelpers.CalculateMinSize(content, Model.Font);
 
             // Example: the old text measures 40 wide and the new text 60, giving a diff of +20. A
             // model MinWidth of 80 then becomes 100.
@@ -233,10 +234,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             var minHeightDiff = (float)(newMinSize.Height - oldMinSize.Height);
 
             // Update the minimum width and height based on the new size
-            var newMinWidth = Math.Max(Model.MinWidth + minWidthDiff, (float)Model.DefaultValue(SourceModel.VisualModel.MinWidthSymbol));
+            var newMinWidth = Math.Max(Model.MinWidth + minWidthDiff, (float)Model.DefaultValue(NationalInstruments.SourceModel.VisualModel.MinWidthSymbol));
             // The default minimum is a floor. Shortening the text can lower the minimum but never
             // below the model's default.
-            var newMinHeight = Math.Max(Model.MinHeight + minHeightDiff, (float)Model.DefaultValue(SourceModel.VisualModel.MinHeightSymbol));
+            var newMinHeight = Math.Max(Model.MinHeight + minHeightDiff, (float)Model.DefaultValue(NationalInstruments.SourceModel.VisualModel.MinHeightSymbol));
 
             // Update the size based on the minimums and measured size
             minWidth = Math.Ceiling(Math.Max(newMinWidth, 0f));
@@ -278,7 +279,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 var newHeight = typedView.DesiredSize.Height;
                 var newWidth = typedView.DesiredSize.Width;
 
-                NationalInstruments.Design.ViewControlsSizeBehaviorExtensions.TransactViewControlsSizeBehavior(TransactionManager, "Change control height and width", () =>
+                NationalInstruments.SourceModel.TransactionManagerExtensions.TransactViewControlsSizeBehavior(TransactionManager, "Change control height and width", () =>
                 {
                     // The size is written inside a transaction so it can be undone. The minimum is
                     // set equal to the size, so the control cannot be shrunk below its text.
@@ -512,7 +513,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // Only entering from the first or last item starts an edit. Any other navigation
             // returns the null visual, and no edit starts.
-            if(navigate == TextEditorNavigation.FirstItem || navigate == TextEditorNavigation.LastItem)
+            if(navigate == TextEditorNavigation.NextVisual || navigate == TextEditorNavigation.PreviousVisual)
                 return EditText(source);
             return PlatformVisual.NullVisual;
         }
@@ -575,7 +576,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     {
                         // The weight positions the separator relative to the other items in the
                         // group.
-                        context.Add(new Core.ShellCommandInstance(Core.CommandHelpers.SeparatorItem)
+                        context.Add(new NationalInstruments.Core.ShellCommandInstance(NationalInstruments.Core.CommandHelpers.SeparatorItem)
                         {
                             Weight = 0.69
                         });
@@ -586,12 +587,12 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                     // The content foreground picker appears only when user-configurable theme
                     // colors are enabled.
-                    if (FeatureToggles.ControlsDesignFeatureToggles.AreUserConfigurableThemeColorsEnabled)
+                    if (NationalInstruments.FeatureToggles.ControlsDesignFeatureToggles.AreUserConfigurableThemeColorsEnabled)
                     {
                         using (context.AddGroup(ContentFontSettingCommand.ContentFontSubgroupCommand))
                         {
                             // Content Brush
-                            context.Add(SourceModel.VisualModelCommands.ForegroundCommand, ColorBoxFactory.ForColorOnlyConfigurationPane);
+                            context.Add(NationalInstruments.SourceModel.VisualModelCommands.ForegroundCommand, ColorBoxFactory.ForColorOnlyConfigurationPane);
                         }
                     }
                 }
@@ -599,14 +600,14 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 using (context.AddGroup(ConfigurationPaneCommands.BehaviorGroupCommand))
                 {
                     context.Add(NationalInstruments.Controls.Design.BooleanControlCommands.DefaultValueCommandInstance, ChoiceRadioGroupFactory.ForConfigurationPane);
-                    context.Add(Core.CommandHelpers.SeparatorItem);
+                    context.Add(NationalInstruments.Core.CommandHelpers.SeparatorItem);
                 }
             }
         }
 
         private void AddColorCommandContent(ICommandPresentationContext context)
         {
-            context.Add(Core.CommandHelpers.CreateAdjacentSeparator(NationalInstruments.Controls.Design.BooleanControlCommands.TrueStateGroupCommand, false));
+            context.Add(NationalInstruments.Core.CommandHelpers.CreateAdjacentSeparator(NationalInstruments.Controls.Design.BooleanControlCommands.TrueStateGroupCommand, false));
 
             var columnDefinitionsForColorPicker = new System.Collections.Generic.List<System.Windows.Controls.ColumnDefinition>
                 {
@@ -637,14 +638,14 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 using (context.AddGroup(NationalInstruments.Controls.Design.BooleanControlCommands.CheckBoxTrueStateStyleGroupCommand, layout))
                 {
                     context.Add(NationalInstruments.Controls.Design.BooleanControlCommands.CheckBoxTrueBackgroundTextCommand,
-                                new Shell.StaticTextFactory
+                                new NationalInstruments.Design.StaticTextFactory
                                 {
                                     Text = NationalInstruments.Controls.Design.BooleanControlCommands.CheckBoxTrueBackgroundCommand.LabelTitle,
                                     CreateLabel = false
                                 });
                     context.Add(NationalInstruments.Controls.Design.BooleanControlCommands.CheckBoxTrueBackgroundCommand, colorPickerFactory);
                     context.Add(NationalInstruments.Controls.Design.BooleanControlCommands.CheckBoxFalseBackgroundTextCommand,
-                                new Shell.StaticTextFactory
+                                new NationalInstruments.Design.StaticTextFactory
                                 {
                                     Text = NationalInstruments.Controls.Design.BooleanControlCommands.CheckBoxCheckMarkBrushCommand.LabelTitle,
                                     CreateLabel = false
@@ -659,7 +660,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 using (context.AddGroup(NationalInstruments.Controls.Design.BooleanControlCommands.CheckBoxFalseStateStyleGroupCommand, layout))
                 {
                     context.Add(NationalInstruments.Controls.Design.BooleanControlCommands.CheckBoxCheckMarkBrushTextCommand,
-                                new Shell.StaticTextFactory
+                                new NationalInstruments.Design.StaticTextFactory
                                 {
                                     Text = NationalInstruments.Controls.Design.BooleanControlCommands.CheckBoxFalseBackgroundCommand.LabelTitle,
                                     CreateLabel = false
@@ -678,7 +679,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // The placeholder image is rendered from the model's string content, font and
             // foreground color. Non-string content makes the cast throw.
-            return PanelCommon.SourceModel.ControlEditInitializeHelpers.CreateImageFromContent(Model, bounds, (string)((NationalInstruments.Controls.SourceModel.LVCheckBoxModel)Model).Content, Model.Font, new SMSolidColorBrush(Model.Foreground));
+            return NationalInstruments.PanelCommon.SourceModel.ControlEditInitializeHelpers.CreateImageFromContent(Model, bounds, (string)((NationalInstruments.Controls.SourceModel.LVCheckBoxModel)Model).Content, Model.Font, new SMSolidColorBrush(Model.Foreground));
         }
 
         /// <summary>
@@ -707,7 +708,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // Under auto-size, layout decides the size. Each change is copied into the model in a
             // transaction so the document follows the view.
-            NationalInstruments.Design.ViewControlsSizeBehaviorExtensions.TransactViewControlsSizeBehavior(TransactionManager, "Change checkbox's height and width", () =>
+            NationalInstruments.SourceModel.TransactionManagerExtensions.TransactViewControlsSizeBehavior(TransactionManager, "Change checkbox's height and width", () =>
             {
                 var model = Model;
                 model.Width = (float)e.NewSize.Width;

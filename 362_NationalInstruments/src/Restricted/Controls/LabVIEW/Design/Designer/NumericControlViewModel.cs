@@ -151,8 +151,8 @@ public abstract class NumericControlViewModel : PanelControlViewModel, IFormatsS
 
         if (propertyName == NumericControlModel.ValueTypeName)
             {
-            NotifyPropertyChanged(SelectedDataTypePropertyName);
-            NotifyPropertyChanged(SelectedDataOptionPropertyName);
+            NotifyPropertyChanged(nameof(IDataTypeGalleryEditor.SelectedDataType));
+            NotifyPropertyChanged(nameof(IDataTypeGalleryEditor.SelectedDataOption));
             // An externally managed entry is reselected after a type change. Other entries only
             // refresh the two data type bindings.
             if (this.Entry != null && this.Entry.IsExternallyManaged)
@@ -426,28 +426,28 @@ public abstract class NumericControlViewModel : PanelControlViewModel, IFormatsS
     /// <summary>
     /// Gets the format will be shown in the context menu
     /// </summary>
-    public virtual IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+    public virtual IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
         {
-        // Complex types offer only General and Complex. Binary, octal, hexadecimal and engineering
+        // Complex types offer only Automatic and Scientific. Binary, octal, hexadecimal and engineering
         // formats are left out.
         if (type.IsComplex())
             {
-            return new DisplayFormat[]
+            return new NumericDisplayFormat[]
                 {
-                DisplayFormat.General,
-                DisplayFormat.Complex
+                NumericDisplayFormat.Automatic,
+                NumericDisplayFormat.Scientific
             };
     }
         else
             {
-            return new DisplayFormat[]
+            return new NumericDisplayFormat[]
                 {
-                DisplayFormat.General,
-                DisplayFormat.Binary,
-                DisplayFormat.Octal,
-                DisplayFormat.Hexadecimal,
-                DisplayFormat.Engineering,
-                DisplayFormat.Complex,
+                NumericDisplayFormat.Automatic,
+                NumericDisplayFormat.Binary,
+                NumericDisplayFormat.Octal,
+                NumericDisplayFormat.Hexadecimal,
+                NumericDisplayFormat.Engineering,
+                NumericDisplayFormat.Scientific,
             };
         }
     }
@@ -654,7 +654,7 @@ class NumericControlDataTypeGalleryEditor : IDataAdaptableDataTypeGalleryEditor,
         {
         string propertyName = propertyChangedEventArgs.PropertyName;
         // Only these two names are forwarded, and the rest are dropped.
-        if (propertyName == VisualViewModel.SelectedDataTypePropertyName || propertyName == VisualViewModel.SelectedDataOptionPropertyName)
+        if (propertyName == nameof(IDataTypeGalleryEditor.SelectedDataType) || propertyName == nameof(IDataTypeGalleryEditor.SelectedDataOption))
             {
             NotifyPropertyChanged(propertyName);
         }
@@ -697,7 +697,7 @@ class NumericControlDataTypeGalleryEditor : IDataAdaptableDataTypeGalleryEditor,
         {
         if (dataTypeOption is ConfiguratorDataTypeOption && !(Model is NumericTextBoxModel))
             {
-            return PropertyTypeCompatibility.Absolute;
+            return PropertyTypeCompatibility.Incompatible;
         }
         
         if (dataTypeOption is AutoDataTypeOption)
@@ -705,12 +705,12 @@ class NumericControlDataTypeGalleryEditor : IDataAdaptableDataTypeGalleryEditor,
             if ((Model is IDirectionalControl directionalControl && directionalControl.Directionality == Directionality.Output) || 
                 !Model.ToBindable().HasDefaultPropertyBinding())
                 {
-                return PropertyTypeCompatibility.Absolute;
+                return PropertyTypeCompatibility.Incompatible;
             }
         }
         else if (Model is NumericPointerModel && dataTypeOption is ValriTorDataTypeOption && dataTypeOption.DataType.IsComplex())
             {
-            return PropertyTypeCompatibility.Absolute;
+            return PropertyTypeCompatibility.Incompatible;
         }
 
         return PropertyTypeCompatibility.Compatible;

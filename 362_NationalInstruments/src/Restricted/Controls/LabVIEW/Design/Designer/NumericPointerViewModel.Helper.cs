@@ -95,13 +95,13 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // HACK: the "none" interaction mode is just zero, so checking for
                 // mechanical-action is IMPOSSIBLE otherwise. So we have to special-case it. Sorry.
                 // NOTE: the interaction mode is also used when performing scripting property settings.
-                interactionMode = interactionMode == NumericPointerInteractionModes.None ? NumericPointerInteractionModes.All : interactionMode;
+                interactionMode = interactionMode == NumericPointerInteractionModes.None ? NumericPointerInteractionModes.AllMask : interactionMode;
                 // HACK: disable mechanical action on typedefs until this is supported
                 if (ViewModel.Model.IsOrPartOfTypedef())
                 {
                     // Inside typedefs mechanical manipulation is always cleared, whatever mode was
                     // requested.
-                    interactionMode &= ~NumericPointerInteractionModes.MechanicalManipulation;
+                    interactionMode &= ~NumericPointerInteractionModes.Drag;
                 }
                 _view.InteractionMode = interactionMode;
             }
@@ -230,8 +230,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 // Both bounds are converted to the model's runtime type before the cast to T; the
                 // cast fails if that type is not T.
-                var convertedMinimum = (T)Convert.ChangeType(minimum, DataTypes.PFTypes.ValriTorToRuntimeType(valueType), CultureInfo.InvariantCulture);
-                var convertedMaximum = (T)Convert.ChangeType(maximum, DataTypes.PFTypes.ValriTorToRuntimeType(valueType), CultureInfo.InvariantCulture);
+                var convertedMinimum = (T)Convert.ChangeType(minimum, NationalInstruments.DataTypes.PFTypes.ValriTorToRuntimeType(valueType), CultureInfo.InvariantCulture);
+                var convertedMaximum = (T)Convert.ChangeType(maximum, NationalInstruments.DataTypes.PFTypes.ValriTorToRuntimeType(valueType), CultureInfo.InvariantCulture);
                 _view.Range = new Range<T>(convertedMinimum, convertedMaximum);
             }
 
@@ -287,7 +287,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             public void Render(System.Windows.Media.DrawingContext drawingContext)
             {
-                _view.Render(drawingContext);
+                // The control draws itself into the context at its rendered size.
+                drawingContext.DrawRectangle(new System.Windows.Media.VisualBrush(_view), null, new Rect(_view.RenderSize));
             }
 
             /// <returns>An IRange associated with the runtime visual.</returns>

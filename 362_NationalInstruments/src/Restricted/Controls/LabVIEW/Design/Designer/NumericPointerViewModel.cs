@@ -18,6 +18,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.Restricted.Controls.Design;
 using NationalInstruments.SourceModel;
@@ -78,12 +79,12 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc/>
-        public override IEnumerable<DisplayFormat> GetFormatsSupported(NationalInstruments.DataTypes.ValriTor type)
+        public override IEnumerable<NumericDisplayFormat> GetFormatsSupported(NationalInstruments.DataTypes.ValriTor type)
         {
             // Only engineering display format is offered for pointer controls, whatever ValriTor is
             // passed.
-            var formats = new Collection<DisplayFormat>();
-            formats.Add(DisplayFormat.Engineering);
+            var formats = new Collection<NumericDisplayFormat>();
+            formats.Add(NumericDisplayFormat.Engineering);
             return formats;
         }
 
@@ -233,12 +234,12 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 var mode = NumericPointerModel.InteractionMode;
 
                 // fix for the bug that if the control mode was none, the Mode cannot be set to MechanicalManipulation and it always set to None.
-                mode = mode == NumericPointerInteractionModes.None ? NumericPointerInteractionModes.All : mode;
+                mode = mode == NumericPointerInteractionModes.None ? NumericPointerInteractionModes.AllMask : mode;
 
                 // During undo or redo the change is reversed, so the old value is the state being
                 // restored; otherwise the new value is.
-                if ((transactionItem.State == TransactionState.UndoBegin || transactionItem.State == TransactionState.RedoBegin) ? (bool)propertyTransaction.OldValue : (bool)propertyTransaction.NewValue)
-                    mode = mode & ~NumericPointerInteractionModes.MechanicalManipulation;
+                if ((transactionItem.State == TransactionState.RolledBack || transactionItem.State == TransactionState.RolledForward) ? (bool)propertyTransaction.OldValue : (bool)propertyTransaction.NewValue)
+                    mode = mode & ~NumericPointerInteractionModes.Drag;
 
                 view.InteractionMode = mode;
             }
@@ -265,7 +266,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if (customDivisionModels.Any() && ProxiedElement is INumericPointerControl)
             {
                 var customDivisionCollection = GetNumericScale(view).CustomDivisions;
-                Log.Assert(3288999947u, customDivisionModels.Count() == customDivisionCollection.Count, "Mismatch between child view and view model lists");
+                NationalInstruments.Core.Log.Assert(3288999947u, customDivisionModels.Count() == customDivisionCollection.Count, "Mismatch between child view and view model lists");
 
                 // Pairs view models with scale divisions by position, which assumes both lists
                 // keep the model's component order.
@@ -473,7 +474,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if (CreatingView || !IsViewAttachedInRootVisual())
                 return;
 
-            Log.AssertIsNotNull(1848681261u, NumericPointerModel, "NumericPointerModel must not be null here.");
+            NationalInstruments.Core.Log.AssertIsNotNull(1848681261u, NumericPointerModel, "NumericPointerModel must not be null here.");
 
             var maximum = newValue.GetMaximum();
             var minimum = newValue.GetMinimum();
@@ -491,11 +492,11 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 IActiveTransaction transaction = null;
                 // With no transaction allowed, transaction stays null; using and Commit both
                 // accept null.
-                if (shouldBeginTransaction == BeginTransactionState.Allowed)
-                    transaction = NumericPointerModel.TransactionManager.BeginTransaction("Update range and isinverted if nessessary", TransactionPurpose.UndoableTransaction);
+                if (shouldBeginTransaction == BeginTransactionState.Allowed || shouldBeginTransaction == BeginTransactionState.AllowedAndDestinationDirty)
+                    transaction = NumericPointerModel.TransactionManager.BeginTransaction("Update range and isinverted if nessessary", TransactionPurpose.User);
                 using (transaction)
                 {
-                    if (shouldBeginTransaction != BeginTransactionState.ForcingTransaction)
+                    if (shouldBeginTransaction != BeginTransactionState.PerformInTransactionContext)
                     {
                         // A pending scale inversion is run now, inside this transaction, so it is
                         // undone together with the range update.
@@ -514,7 +515,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     {
                         // When a transaction is being forced, the range is written in its own
                         // top-level generic transaction instead.
-                        NumericPointerModel.TransactionManager.TransactTopLevel("Update range in response to side effect", TransactionPurpose.Generic, () =>
+                        NumericPointerModel.TransactionManager.TransactTopLevel("Update range in response to side effect", TransactionPurpose.NonUser, () =>
                         {
                             NumericPointerModel.Maximum = maximum;
                             NumericPointerModel.Minimum = minimum;
@@ -536,7 +537,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if (Entry.IsExternallyManaged)
             {
                 var rootVisual = EditControl.RootModeledVisual;
-                return View.FindAncestorOfType<FrameworkElement>(false, a => a == rootVisual) != null;
+                return VisualTreeWalker.FindAncestorOfType<FrameworkElement>(View, false, a => a == rootVisual, null) != null;
             }
             else
             {
@@ -662,7 +663,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // The scale color command is offered only while this feature toggle is on; base
             // commands are added in either case.
-            if (FeatureToggles.ControlsDesignFeatureToggles.AreNumericPointerUserConfigurableThemeColorsEnabled)
+            if (NationalInstruments.FeatureToggles.ControlsDesignFeatureToggles.AreNumericPointerUserConfigurableThemeColorsEnabled)
             {
                 using (context.AddConfigurationPaneContent())
                 {

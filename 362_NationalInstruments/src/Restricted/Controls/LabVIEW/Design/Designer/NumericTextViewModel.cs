@@ -108,18 +108,17 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// </summary>
         /// <param name="type">The type for which to get the formats.</param>
         /// <returns>An enumeration of the display formats.</returns>
-        public override IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+        public override IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
         {
-            // The cast assumes the base returns a mutable Collection, so formats can be removed in
-            // place.
-            var formats = (Collection<DisplayFormat>)base.GetFormatsSupported(type);
+            // A copy of the base's formats, so formats can be removed from it.
+            var formats = new Collection<NumericDisplayFormat>(base.GetFormatsSupported(type).ToList());
 
             if (((NumericTextBoxModel)Model).RadixVisibility == SMVisibility.Visible)
             {
                 // With the radix selector shown, the base is chosen there, so hexadecimal and
                 // binary display formats would duplicate it.
-                formats.Remove(DisplayFormat.Hexadecimal);
-                formats.Remove(DisplayFormat.Binary);
+                formats.Remove(NumericDisplayFormat.Hexadecimal);
+                formats.Remove(NumericDisplayFormat.Binary);
             }
 
             return formats;
@@ -320,7 +319,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // Verify that the runtime text box that is raising this event is a descendant of the frontpanel and not from any
             // other context (like from a custom button layout)
-            var ancestry = ((NationalInstruments.Core.PlatformVisual)((DependencyPropertyListener)sender).Source).GetVisualAncestors().ToArray();
+            var ancestry = NationalInstruments.Core.VisualTreeWalker.GetVisualAncestors((NationalInstruments.Core.PlatformVisual)((DependencyPropertyListener)sender).Source).ToArray();
             // The same text box type can appear outside the front panel, for example inside a
             // custom button layout; a change from there must not edit this model, so the listener
             // is dropped and the event ignored.
@@ -453,7 +452,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 var picturePathView = View as NumericTextBox<T>;
                 // An editable value still uses the indicator mode on the design surface, and the
                 // indicator rendering follows the same flag.
-                var isEditable = mode == NumericTextBoxInteractionModes.Normal;
+                var isEditable = mode == NumericTextBoxInteractionModes.InteractiveTextBox;
                 if (isEditable)
                 {
                     // ValueType is editable, use IndicatorInteractionMode
@@ -601,7 +600,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             /// </summary>
             protected virtual NumericTextBoxInteractionModes IndicatorInteractionMode
             {
-                get { return NumericTextBoxInteractionModes.Indicator; }
+                get { return NumericTextBoxInteractionModes.ReadOnly; }
             }
 
             #endregion
@@ -789,7 +788,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     Helper.SetUnitAnnotation((string)value);
                     break;
                 case "TextAlignment":
-                    helper.SetTextAlignment(((SMTextAlignment)value).ToTextAlignment());
+                    helper.SetTextAlignment(SMTextAlignmentConverter.ToTextAlignment((SMTextAlignment)value));
                     break;
                 case "InteractionMode":
                     helper.SetInteractionMode((NumericTextBoxInteractionModes)value);
@@ -859,7 +858,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // The placeholder shows the value as the view currently formats it; with a radix
             // control the formatter is null and the default formatting applies.
             var textContent = NumericLiteralHelpers.GetFormattedText(((ISetTextBoxProperties)Helper).ValueFormatter, model.Value, model.ValueType, ProxiedElement);
-            return Model.CreateImageFromContent(bounds, textContent, Model.Font, new SMSolidColorBrush(Model.Foreground), TextAlignment.Right);
+            return ControlEditInitializeHelpers.CreateImageFromContent(Model, bounds, textContent, Model.Font, new SMSolidColorBrush(Model.Foreground), TextAlignment.Right);
         }
         #endregion
     }

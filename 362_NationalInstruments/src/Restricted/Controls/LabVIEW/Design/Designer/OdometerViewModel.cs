@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // enabled until the model sets InteractionMode.
             return new NationalInstruments.Controls.Odometer
             {
-                InteractionMode = OdometerInteractionModes.Edit | OdometerInteractionModes.RegisterDragging
+                InteractionMode = OdometerInteractionModes.ArrowKeys | OdometerInteractionModes.MouseClicks
             };
         }
     }

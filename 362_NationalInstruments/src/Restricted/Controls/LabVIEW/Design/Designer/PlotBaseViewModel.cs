@@ -162,7 +162,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if ((bool) e.NewValue)
             {
                 // A legend selection adds the plot's model to the editor selection.
-                selectionTool.SelectItem(Model, false);
+                selectionTool.SelectItem(this, false);
             }
             else
             {

@@ -240,7 +240,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
         private void OnSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            TransactionManager.TransactTopLevel("Update plot legend model size", TransactionPurpose.Viewmodel, () =>
+            TransactionManager.TransactTopLevel("Update plot legend model size", TransactionPurpose.NonUser, () =>
             {
                 // Only the width is written back to the model; height follows the plot count and
                 // font changes.
@@ -278,8 +278,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         // A new Cartesian plot uses the first horizontal and first vertical axis;
                         // First throws if the graph has no axis of that orientation.
                         plot = CartesianPlotModel.Create(ElementCreateInfo.ForNew);
-                        ((CartesianPlotModel)plot).HorizontalScale = cartesianGraph.Axes.First(a => a.Orientation == Core.SMOrientation.Horizontal);
-                        ((CartesianPlotModel)plot).VerticalScale = cartesianGraph.Axes.First(a => a.Orientation == Core.SMOrientation.Vertical);
+                        ((CartesianPlotModel)plot).HorizontalScale = cartesianGraph.Axes.First(a => a.Orientation == NationalInstruments.Core.SMOrientation.Horizontal);
+                        ((CartesianPlotModel)plot).VerticalScale = cartesianGraph.Axes.First(a => a.Orientation == NationalInstruments.Core.SMOrientation.Vertical);
                     }
                     else
                     {
@@ -424,7 +424,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // Divider keeps it LeadingElementSize and grows growable element to fill space. 
             LegendModel.TransactionManager.TransactTopLevel(
                 "changing height of plot legend in response to a side effect", 
-                TransactionPurpose.Viewmodel,
+                TransactionPurpose.NonUser,
                 () =>
                 {
                     // Only net removals shrink the legend, and only while it is taller than the

@@ -402,7 +402,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 graphRadiusAxis.Radius = runtimePolarRadiusAxis.Radius;
             }
 
-            graphRadiusAxis.EnsureMajorDivisions();
+            graphRadiusAxis.EnsureMajorDivisions(ElementCreateInfo.ForNew);
             graphAngularAxis.ScaleKind = runtimePolarAngularAxis.ScaleKind;
             graphRadiusAxis.Adjuster = runtimePolarRadiusAxis.Adjuster;
         }
@@ -469,7 +469,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // manager declines to begin a transaction, the model is left as it is.
                 e.AddChangeCompleteCallback(() =>
                 {
-                    if (GraphModel.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.ReturnNull)
+                    if (GraphModel.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.NotAllowed)
                     {
                         return;
                     }
@@ -477,7 +477,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     // while the model catches up with a change the view already made.
                     using (IsViewUpdate.SetFlag())
                     using (GraphModel.ViewIsAddingComponent.SetFlag())
-                    using (var transaction = GraphModel.TransactionManager.BeginTransaction("changing cursors", TransactionPurpose.CreateDestroy))
+                    using (var transaction = GraphModel.TransactionManager.BeginTransaction("changing cursors", TransactionPurpose.User))
                     {
                         for (int i = 0; i < removeCount; ++i)
                         {
@@ -492,7 +492,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                             {
                                 var cm = CursorModel.Create(ElementCreateInfo.ForNew);
                                 cm.InitializeFromView(addedCursor.Label as string, addedCursor.Value, addedCursor.SnapToData, addedCursor.SnapToWatchedPlotsOnly,
-                                    addedCursor.Visibility.FromVisibility(), addedCursor.LabelVisibility.FromVisibility(), GraphModel);
+                                    NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(addedCursor.Visibility), NationalInstruments.Controls.Runtime.SMVisibilityConverter.FromVisibility(addedCursor.LabelVisibility), GraphModel);
                                 // A cursor with no font setting of its own takes the graph font,
                                 // so it looks like the cursors created in the designer.
                                 if (cm.ContentFontSetting == null)

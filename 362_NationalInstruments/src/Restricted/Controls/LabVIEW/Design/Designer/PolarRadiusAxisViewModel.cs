@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // transaction.
                 if (!Equals(modelAdjuster, model.Adjuster))
                 {
-                    bool shouldBeginTransaction = (model.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.Yes);
+                    bool shouldBeginTransaction = (model.TransactionManager.ShouldBeginTransaction() is BeginTransactionState.Allowed or BeginTransactionState.AllowedAndDestinationDirty);
                     bool hasInteractiveTransaction = model.TransactionManager.InteractiveTransactionOwner != null;
                     // A top-level transaction is used unless an interactive transaction is already
                     // open and no new one is asked for; in that case the edit nests inside it.
@@ -86,8 +86,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     // change.
                     var purpose = (shouldBeginTransaction ||
                                    hasInteractiveTransaction)
-                                  ? TransactionPurpose.ModifyModel
-                                  : TransactionPurpose.DisplayChange;
+                                  ? TransactionPurpose.User
+                                  : TransactionPurpose.NonUser;
                     if (canTransact)
                     {
                         model.TransactionManager.TransactTopLevel("editing axis adjuster", purpose, () => model.Adjuster = modelAdjuster);
@@ -185,7 +185,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// Labels are drawn by the major divisions' presenter, so the content font must be
         /// reapplied whenever MajorDivisions is replaced.
         /// </summary>
-        private ValueFormatter ValuePresenterWithFont => PolarRadiusAxisElement.MajorDivisions.LabelPresenter;
+        private ValueFormatter ValuePresenterWithFont => PolarRadiusAxisElement.MajorDivisions.LabelPresenter as ValueFormatter;
 
         public override void SetContentFontToView()
         {

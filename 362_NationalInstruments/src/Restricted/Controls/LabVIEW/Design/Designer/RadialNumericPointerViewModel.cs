@@ -193,7 +193,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 if (operatorEquals.Compare((T)interval, typeNumeric.Zero) == 0)
                 {
                     this._view.CoercionMode = NumericPointerCoercionMode.None;
-                    var difference = operatorSubstraction.Subtract(this._view.Maximum, this._view.Minimum);
+                    var difference = operatorSubstraction.Subtract(this._view.Range.Maximum, this._view.Range.Minimum);
                     operatorConvertFromInt.TryConvert(10, out var ten);
                     var v = operatorDivision.Divide(difference, ten);
                     this._view.Interval = v;
@@ -316,7 +316,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // instead of the base purpose.
                 if (!_view.IsLoaded)
                 {
-                    return TransactionPurpose.ApplicationDefined;
+                    return TransactionPurpose.NonUser;
                 }
 
                 return base.GetTransactionPurpose(model);

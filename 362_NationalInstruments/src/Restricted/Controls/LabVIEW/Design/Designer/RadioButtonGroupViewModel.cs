@@ -140,10 +140,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     break;
                 case "SelectedButtonBackground":
                     // A null brush passes null and clears the override for that theme key.
-                    ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(SelectorElement, "true_dynamic", ((SMBrush)value)?.AsBrush);
+                    NationalInstruments.Controls.Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(SelectorElement, "true_dynamic", ((SMBrush)value)?.AsBrush);
                     break;
                 case "UnselectedButtonBackground":
-                    ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(SelectorElement, "brush_false", ((SMBrush)value)?.AsBrush);
+                    NationalInstruments.Controls.Primitives.ThemeColorOverrideHelper.UpdateLocalThemeColorAndAssociatedBrushes(SelectorElement, "brush_false", ((SMBrush)value)?.AsBrush);
                     break;
                 case "Height":
                     // Height is ignored; the height of the view comes from its content, and
@@ -316,8 +316,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // The new name is written before validation because ValidateDataCore checks the
             // collection as it currently stands.
             _selectorInfoToEdit.DisplayValueOverride = sourceContent;
-            DataModelErrorInfo error = SelectorHelpers.ValidateDataCore(radioButtonGroupModel, SelectorHelpers.GetSelectorControlOperations(_infoType), BackingCollection);
-            if (error.Error.HasFlag(SelectorInfoError.NamesNotUnique) || error.Error.HasFlag(SelectorInfoError.EmptyName))
+            NationalInstruments.PanelCommon.Design.DataModelErrorInfo error = SelectorInfoValidator.ValidateDataCore(radioButtonGroupModel, SelectorHelpers.GetSelectorControlOperations(_infoType), BackingCollection);
+            if (error.Error.HasFlag(NationalInstruments.PanelCommon.Design.SelectorInfoError.NamesNotUnique) || error.Error.HasFlag(NationalInstruments.PanelCommon.Design.SelectorInfoError.EmptyName))
             {
                 // With no earlier name to fall back on, a unique name is made from the entered
                 // text. For example, a duplicate "On" might become a numbered variant, and the
@@ -325,7 +325,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 if (overrideValue == null || overrideValue.ToString().IsEmpty())
                 {
                     _selectorInfoToEdit.DisplayValueOverride = SelectorHelpers.GetNextUniqueDisplayValue(radioButtonGroupModel.SelectorInfos, _selectorInfoToEdit.DisplayValueOverride.ToString(), true);
-                    error = SelectorHelpers.NoError;
+                    error = SelectorInfoValidator.NoError;
                 }
                 else
                 {
@@ -335,7 +335,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     SetText(textBlock, _selectorInfoToEdit.DisplayValueOverride as string);
                 }
             }
-            if (error.Error == SelectorInfoError.None)
+            if (error.Error == NationalInstruments.PanelCommon.Design.SelectorInfoError.None)
             {
                 if (!radioButtonGroupModel.AllowDifferentText && _selectorInfoToEdit.DisplayValue != _selectorInfoToEdit.DisplayValueOverride)
                     _selectorInfoToEdit.DisplayValue = _selectorInfoToEdit.DisplayValueOverride;

@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             var axisModel = (CartesianAxisModel)LimitModel.Owner;
             // The annotation is bound to the axis's own scale, so the shaded region follows that
             // axis's range.
-            var axis = (IScale)((CartesianAxisViewModel)EditControl.FindOrCreateViewModelForModel(null, axisModel)).ProxiedElement;
+            var axis = (NationalInstruments.Controls.Primitives.IScale)((CartesianAxisViewModel)EditControl.FindOrCreateViewModelForModel(null, axisModel)).ProxiedElement;
             // The orientation decides which axis slot the scale fills; the other slot stays unset.
             if (axisModel.Orientation == SMOrientation.Horizontal)
             {
@@ -84,7 +84,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 // When Enabled is false, the whole region is collapsed instead of being drawn
                 // transparent.
                 case nameof(LimitModel.Enabled):
-                    var converter = new BooleanToVisibilityConverter();
+                    var converter = new System.Windows.Controls.BooleanToVisibilityConverter();
                     LimitElement.Visibility = (Visibility)converter.Convert(value, null, null, null);
                     break;
                 // Opacity is applied to both fill and stroke together, so one change updates both.

@@ -144,7 +144,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 sampleNumericTextBoxContentElement.AttributePropertyValues.Add(new NameWithNamespace("Interval", string.Empty),
                                                                                1);
                 sampleNumericTextBoxContentElement.AttributePropertyValues.Add(
-                    new NameWithNamespace("InteractionMode", string.Empty), NumericTextBoxInteractionModes.Arrows);
+                    new NameWithNamespace("InteractionMode", string.Empty), NumericTextBoxInteractionModes.ArrowKeys);
                 var sampleNumericTextBoxNamespace = ReflectionHelpers.GetXmlnsFromType(textBoxType);
                 var ringControlNamespace = ReflectionHelpers.GetXmlnsFromType(typeof(LVSelector));
 
@@ -289,7 +289,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // Only complex NI types are accepted as explicit type options.
             if (dataTypeOption is ValriTorDataTypeOption && !dataTypeOption.DataType.IsComplex())
             {
-                return PropertyTypeCompatibility.NotCompatible;
+                return PropertyTypeCompatibility.Incompatible;
             }
 
             if (dataTypeOption is AutoDataTypeOption)
@@ -299,15 +299,15 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 if (directionalControl != null)
                 {
                     // A read-only control cannot pick up its type automatically.
-                    if (directionalControl.Directionality == Directionality.Read)
+                    if (directionalControl.Directionality == Directionality.ReadOnly)
                     {
-                        return PropertyTypeCompatibility.NotCompatible;
+                        return PropertyTypeCompatibility.Incompatible;
                     }
                 }
 
                 if (!Model.ToBindable().HasDefaultPropertyBinding())
                 {
-                    return PropertyTypeCompatibility.NotCompatible;
+                    return PropertyTypeCompatibility.Incompatible;
                 }
             }
 

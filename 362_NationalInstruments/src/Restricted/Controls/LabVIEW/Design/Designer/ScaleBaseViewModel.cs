@@ -328,7 +328,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 			{
 				// Check for multiselect as we want to deselect other selected
 				// items when legend selects this scale.
-				treeComponent.SelectItem(Model, addToMultiSelection: false);
+				treeComponent.SelectItem(this, addToMultiSelection: false);
 			}
 			else
 			{

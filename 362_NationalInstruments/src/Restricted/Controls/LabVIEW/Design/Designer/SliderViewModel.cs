@@ -151,9 +151,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 var model = (SliderModel)Model;
                 if (model.Orientation == SMOrientation.Vertical)
                 {
-                    return ViewSizeMode.SameWidth;
+                    return ViewSizeMode.Width;
                 }
-                return ViewSizeMode.SameHeight;
+                return ViewSizeMode.Height;
             }
         }
 

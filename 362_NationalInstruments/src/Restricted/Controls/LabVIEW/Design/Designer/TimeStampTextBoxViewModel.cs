@@ -83,9 +83,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             {
                 // This is a hackish fix to get around our desire to use AnalogDisplay as the skinned type.
                 // Eventually we need a mechanism to skin as NeutralTextbox and leave rendering to Theme.
-                if (mode == TimeStampTextBoxInteractionModes.Manual)
+                if (mode == TimeStampTextBoxInteractionModes.TextInput)
                 {
-                    _view.InteractionMode = TimeStampTextBoxInteractionModes.Incrementing | TimeStampTextBoxInteractionModes.Manual;
+                    _view.InteractionMode = TimeStampTextBoxInteractionModes.Increment | TimeStampTextBoxInteractionModes.TextInput;
                     ViewAppearance.SetRenderIndicator(_view, true);
                 }
                 else
@@ -154,6 +154,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         public TimeStampTextBoxViewModel(Element model) : base(model)
         {
         }
+
+        /// <summary>Gets the model as a time stamp text box model.</summary>
+        private TimeStampTextBoxModel TimeStampTextBoxModel => (TimeStampTextBoxModel)Model;
 
         /// <inheritdoc/>
         protected override ResourceUri ForegroundUri

@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // The gauge can be dragged from all four sides. AspectRatioBehavior below keeps its
             // proportions while resizing.
-            get { return ResizeDirections.Left | ResizeDirections.Right | ResizeDirections.Up | ResizeDirections.Down; }
+            get { return ResizeDirections.Left | ResizeDirections.Right | ResizeDirections.Top | ResizeDirections.Bottom; }
         }
 
         /// <summary>

@@ -250,7 +250,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                 // The chosen numeric text box type is one of the skin types, so a new template may
                 // need skins that were not loaded before.
-                viewModel.AddRequiredSkins();
+                NationalInstruments.PanelCommon.SourceModel.SkinHelpers.AddRequiredSkins(viewModel);
             }
         }
 
@@ -275,7 +275,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // Configurator options and any fixed-point type are accepted; every other data type is
             // listed as incompatible.
             return (dataTypeOption is ConfiguratorDataTypeOption || dataTypeOption.DataType.IsAnyFixedPoint()
-                    ? PropertyTypeCompatibility.CompatibleTypes
+                    ? PropertyTypeCompatibility.Compatible
                     : PropertyTypeCompatibility.IncompatibleTypes);
         }
 
@@ -374,7 +374,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             if (propertyName == "WaveformDataType")
             {
-                this.AddRequiredSkins();
+                NationalInstruments.PanelCommon.SourceModel.SkinHelpers.AddRequiredSkins(this);
             }
         }
     }
