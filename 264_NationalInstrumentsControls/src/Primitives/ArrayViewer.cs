@@ -17,7 +17,7 @@ namespace NationalInstruments.Controls.Primitives
     /// changed in place.
     /// </summary>
     [TemplatePart(Name = "PART_TabularView", Type = typeof(TabularView))]
-    public class ArrayViewer : Control, ITabularCellContentProvider
+    public partial class ArrayViewer : Control, ITabularCellContentProvider
     {
         /// <summary>Identifies the <see cref="Value"/> dependency property.</summary>
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(
@@ -76,12 +76,14 @@ namespace NationalInstruments.Controls.Primitives
             if (TabularView != null)
             {
                 TabularView.TabularCellContentProvider = null;
+                TabularView.LogicalFocusCellVisualChanged -= OnTabularViewLogicalFocusCellVisualChanged;
             }
 
             TabularView = GetTemplateChild("PART_TabularView") as TabularView;
             if (TabularView != null)
             {
                 TabularView.TabularCellContentProvider = this;
+                TabularView.LogicalFocusCellVisualChanged += OnTabularViewLogicalFocusCellVisualChanged;
             }
         }
 

@@ -145,7 +145,8 @@ namespace NationalInstruments.MocCommon.Design
                         // any other state, nothing is written.
                         switch (TransactionManager.ShouldBeginTransaction())
                         {
-                            case BeginTransactionState.NecessaryToBeginTransaction:
+                            case BeginTransactionState.Allowed:
+                            case BeginTransactionState.AllowedAndDestinationDirty:
                                 using (var t = TransactionManager.BeginTransaction(SR.ArrayUpdateArrayElementValue_TransactionName))
                                 {
                                     ArrayElementModel.Data = value;
@@ -707,7 +708,8 @@ namespace NationalInstruments.MocCommon.Design
             {
                 switch (TransactionManager.ShouldBeginTransaction())
                 {
-                    case BeginTransactionState.NecessaryToBeginTransaction:
+                    case BeginTransactionState.Allowed:
+                    case BeginTransactionState.AllowedAndDestinationDirty:
                         using (var t = TransactionManager.BeginTransaction("Update array fixed size from value change", TransactionPurpose.User))
                         {
                             UpdateArrayModelFixedSizeFromValue(literal, data);
@@ -775,7 +777,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 isArrayElementTarget = viewModelSource != null &&
                                        (viewModelSource == ArrayElementViewModel ||
-                                        ArrayElementViewModel.IsAncestorOf(viewModelSource));
+                                        ArrayElementViewModel.Element.IsAncestorOf(viewModelSource.Element));
             }
 
             // Changing to control, indicator, array or scalar is removed for the element inside
@@ -2086,7 +2088,7 @@ namespace NationalInstruments.MocCommon.Design
                 this.NotifyPropertyChanged(SharedPropertyStrings.ArrayElementViewModel);
             }
             child.PostAddedToVisualTree();
-            child.Deselect(true, false);
+            (child as ElementViewModel)?.Deselect(true, false);
         }
 
         /// <summary>

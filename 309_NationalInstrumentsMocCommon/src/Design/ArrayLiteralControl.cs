@@ -99,6 +99,14 @@ namespace NationalInstruments.MocCommon.Design
         }
 
         /// <summary>
+        /// Gets the element shown in a cell (null outside the array); the array constant's view model reads the focused cell's value.
+        /// </summary>
+        internal new object GetCellValue(int row, int column)
+        {
+            return base.GetCellValue(row, column);
+        }
+
+        /// <summary>
         /// Returns a datacontext to be placed on cells inside the ArrayViewer. Used to provide a context with
         /// the structure type with which to determine what it should be rendered with.
         /// </summary>

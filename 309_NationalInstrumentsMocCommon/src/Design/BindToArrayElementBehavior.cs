@@ -9,6 +9,7 @@ using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
+using ArrayViewer = NationalInstruments.Controls.Primitives.ArrayViewer;
 
 namespace NationalInstruments.MocCommon.Design
 {

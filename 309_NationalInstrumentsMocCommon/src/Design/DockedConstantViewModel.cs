@@ -120,7 +120,7 @@ namespace NationalInstruments.MocCommon.Design
                     {
                         // The wire's own terminal that is not attached to this constant is the end
                         // leading to the node input. Only the first such terminal is checked.
-                        var otherTerminal = wire.WireTerminals.FirstOrDefault(terminal => terminal.ConnectedTerminal != (SourceModel.Terminal)OutputTerminal);
+                        var otherTerminal = wire.WireTerminals.FirstOrDefault(terminal => terminal.ConnectedTerminal != (NationalInstruments.SourceModel.Terminal)OutputTerminal);
                         if (otherTerminal != null)
                         {
                             var connectedTerminal = otherTerminal.ConnectedWireableTerminal;

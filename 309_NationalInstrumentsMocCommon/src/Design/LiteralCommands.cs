@@ -254,7 +254,7 @@ namespace NationalInstruments.MocCommon.Design
             LargeImageSource = ResourceHelpers.LoadImage(typeof(LiteralCommands), "Resources/Diagram/Constants/SetDisplayTypeSINotation_32x32.png"),
             SmallImageSource = ResourceHelpers.LoadImage(typeof(LiteralCommands), "Resources/Diagram/Constants/SetDisplayTypeSINotation_16x16.png"),
             UniqueId = _literalCommandsUniqueIdPrefix + nameof(SetDisplayTypeSINotationCommand),
-        }.SetParameter(NumericDisplayFormat.SiNotation);
+        }.SetParameter(NumericDisplayFormat.SystemInternational);
 
         /// <summary>
         /// Represents a command that browses for a path
@@ -567,7 +567,7 @@ namespace NationalInstruments.MocCommon.Design
                             // data.
                             if (literal.PathParser != null)
                             {
-                                literal.Model.Data = literal.PathParser.ParsePath(path);
+                                literal.Literal.Data = literal.PathParser.ParsePath(path);
                             }
                         }
 
@@ -835,7 +835,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 // The new state is the inverse of the common current state. A mixed or empty
                 // selection counts as unchecked, so every item becomes shown.
-                var setChecked = selection.GetSelectedValue<IONameConstant, bool>(model => model.ShowType) ?? false;
+                var setChecked = selection.GetSelectedValue<IONameConstant, bool?>(model => model.ShowType) ?? false;
                 selection.GetSelectedModels<IONameConstant>().TransactOnElements(transactionName, (visual) =>
                 {
                     visual.ShowType = !setChecked;
@@ -870,7 +870,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 // As with ShowType, a mixed selection counts as unchecked, so the toggle shows the
                 // namespace on every selected item.
-                var setChecked = selection.GetSelectedValue<IONameConstant, bool>(model => model.ShowNamespace) ?? false;
+                var setChecked = selection.GetSelectedValue<IONameConstant, bool?>(model => model.ShowNamespace) ?? false;
                 selection.GetSelectedModels<IONameConstant>().TransactOnElements(transactionName, (visual) =>
                 {
                     visual.ShowNamespace = !setChecked;

@@ -33,7 +33,7 @@ namespace NationalInstruments.MocCommon.Design
     /// Initializes a new instance of the <see cref="LiteralParentViewModel"/> class.
     /// </summary>
     /// <param name="literal">The literal.</param>
-    public LiteralParentViewModel(ILiteralModel literal) : base(literal as IViewElementParent)
+    public LiteralParentViewModel(ILiteralModel literal) : base(literal as Element)
     {
     }
 
@@ -177,7 +177,7 @@ namespace NationalInstruments.MocCommon.Design
           flag = DataServices.IsValueForValriTor(value, this.Literal.DataType);
         if (!flag)
           return;
-        TransactionPurpose purpose = TransactionPurpose.Normal;
+        TransactionPurpose purpose = TransactionPurpose.User;
         // When an interactive transaction is already active, the edit joins it as interactive, so
         // it merges with that gesture rather than becoming its own undo step.
         if (this.Element.TransactionManager.InteractiveTransactionOwner != null)
@@ -229,7 +229,7 @@ namespace NationalInstruments.MocCommon.Design
         return;
       // Array and scalar conversions and docking are offered only to top-level constants, not to
       // ones inside a cluster or array.
-      if (!this.Literal.IsConstantInCluster() && !this.Literal.IsConstantInArray())
+      if (!LiteralHelpers.IsConstantInCluster(this.Literal) && !LiteralHelpers.IsConstantInArray(this.Literal))
       {
         ShellCommandInstance changeToArrayCommandInstance = new ShellCommandInstance(LiteralCommands.ChangeToArrayCommand)
         {
@@ -348,7 +348,7 @@ namespace NationalInstruments.MocCommon.Design
       bool flag = base.Select(mode, source, elementSelection, position);
       // The label is selected together with the literal; when a label view model exists, its
       // result is the one returned.
-      if (this.EditControl.TryGetViewModelForModel(this.Literal.LiteralModel.Label) is ISelectableItem viewModelForModel)
+      if (this.EditControl.TryGetViewModelForModel(this.Literal.LiteralModel.Label) is ElementViewModel viewModelForModel)
         flag = viewModelForModel.Select(mode, source, elementSelection, position);
       return flag;
     }
@@ -357,7 +357,7 @@ namespace NationalInstruments.MocCommon.Design
     public override void Deselect(bool wasHardSelected, bool deselectSoftSelectionOnly)
     {
       base.Deselect(wasHardSelected, deselectSoftSelectionOnly);
-      if (!(this.EditControl.TryGetViewModelForModel(this.Literal.LiteralModel.Label) is ISelectableItem viewModelForModel))
+      if (!(this.EditControl.TryGetViewModelForModel(this.Literal.LiteralModel.Label) is ElementViewModel viewModelForModel))
         return;
       viewModelForModel.Deselect(wasHardSelected, deselectSoftSelectionOnly);
     }

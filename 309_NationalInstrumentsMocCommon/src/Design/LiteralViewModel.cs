@@ -558,7 +558,7 @@ namespace NationalInstruments.MocCommon.Design
             NotifyPropertyChanged(nameof(Data));
          }
 
-         if (propertyName == Literal.TypeAppearanceProperty.Name)
+         if (propertyName == TypeAppearanceDependency.TypeAppearanceProperty)
          {
             InvalidateRender();
          }
@@ -611,14 +611,14 @@ namespace NationalInstruments.MocCommon.Design
          {
             // When the transaction manager says not to begin a transaction, the value is dropped
             // and nothing is written to the model.
-            if (Element.TransactionManager.ShouldBeginTransaction() != BeginTransactionState.DoNotBegin)
+            if (Element.TransactionManager.ShouldBeginTransaction() != BeginTransactionState.NotAllowed)
             {
-               TransactionPurpose purpose = TransactionPurpose.NonInteractive;
+               TransactionPurpose purpose = TransactionPurpose.NonUser;
                // An active interactive owner, or the user-modification flag, makes this edit an
                // undoable user step; otherwise it is recorded as non-interactive.
                if (Element.TransactionManager.InteractiveTransactionOwner != null || IsInUserModificationComplete)
                {
-                  purpose = TransactionPurpose.UserInitiatedModification;
+                  purpose = TransactionPurpose.User;
                }
 
                using (IActiveTransaction t = Element.TransactionManager.BeginTransaction("Set Literal Value", purpose))
@@ -721,7 +721,7 @@ namespace NationalInstruments.MocCommon.Design
          bool returnValue = base.Select(mode, source, elementSelection, position);
          // The label is selected together with the literal. When a label view model exists, its
          // result replaces the base result as the return value.
-         ISelectableItem labelControl = EditControl.TryGetViewModelForModel(Literal.LiteralModel.Label);
+         var labelControl = EditControl.TryGetViewModelForModel(Literal.LiteralModel.Label) as ElementViewModel;
          if (labelControl != null)
          {
             returnValue = labelControl.Select(mode, source, elementSelection, position);
@@ -741,7 +741,7 @@ namespace NationalInstruments.MocCommon.Design
          base.Deselect(wasHardSelected, deselectSoftSelectionOnly);
          // The label is deselected as well, mirroring Select, so the two selection states stay
          // linked.
-         ISelectableItem labelControl = EditControl.TryGetViewModelForModel(Literal.LiteralModel.Label);
+         var labelControl = EditControl.TryGetViewModelForModel(Literal.LiteralModel.Label) as ElementViewModel;
          if (labelControl != null)
          {
             labelControl.Deselect(wasHardSelected, deselectSoftSelectionOnly);

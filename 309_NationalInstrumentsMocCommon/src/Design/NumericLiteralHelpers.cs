@@ -41,7 +41,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 // Negative zero is shown as "-0" so the sign survives a round trip. This happens
                 // before the per-type formatting.
-                if (data is double && ((double)data).IsNegativeZero() || data is float && ((float)data).IsNegativeZero())
+                if (data is double && DoubleExtensions.IsNegativeZero((double)data) || data is float && SingleExtensions.IsNegativeZero((float)data))
                 {
                     return "-0";
                 }
@@ -69,9 +69,9 @@ namespace NationalInstruments.MocCommon.Design
                     return formatter.Format((float)data, new ValuePresenterArgs(context, CultureInfo.CurrentCulture));
                 case ValriTorKind.Double:
                     return formatter.Format((double)data, new ValuePresenterArgs(context, CultureInfo.CurrentCulture));
-                case ValriTorKind.ComplexSingleFloat:
+                case ValriTorKind.ComplexSingle:
                     return formatter.Format((ComplexSingle)data, new ValuePresenterArgs(context, CultureInfo.CurrentCulture));
-                case ValriTorKind.ComplexDoubleFloat:
+                case ValriTorKind.ComplexDouble:
                     return formatter.Format((ComplexDouble)data, new ValuePresenterArgs(context, CultureInfo.CurrentCulture));
                 case ValriTorKind.ByteBlock:
                 case ValriTorKind.OpaqueArray:
@@ -240,7 +240,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 // Complex fixed-point parsing expects an imaginary part. A purely real entry gets
                 // a zero one, so "3" becomes "3+ 0 i".
-                if (!inputText.Contains('i'))
+                if (!inputText.Contains("i"))
                 {
                     inputText += "+ 0 i";
                 }
@@ -278,8 +278,8 @@ namespace NationalInstruments.MocCommon.Design
                 }
 
                 // Coercion is tried only after the normal parse found nothing and the mode allows
-                // it. CoerceNone leaves the result null.
-                if ((null == result) && (CoercionMode.CoerceNone != coercionMode))
+                // it. DoNotCoerce leaves the result null.
+                if ((null == result) && (CoercionMode.DoNotCoerce != coercionMode))
                 {
                     result = CoerceInput(inputText, type);
                 }

@@ -458,7 +458,7 @@ namespace NationalInstruments.MocCommon.Design
             base.Placed(args);
             // Pasted literals are not put into edit mode; only a fresh completed placement focuses
             // the text box.
-            if (args.Status == PlacementStatus.Completed && !args.IsPaste)
+            if (args.Status == PlacementStatus.Placed && !args.IsPaste)
             {
                 FocusEdit();
             }
@@ -547,7 +547,7 @@ namespace NationalInstruments.MocCommon.Design
             ILiteralModel literal = Literal;
             // Constants inside an array or cluster get no mode commands, because their values
             // cannot be edited there.
-            if (literal.IsConstantInArray() || literal.IsConstantInCluster())
+            if (LiteralHelpers.IsConstantInArray(literal) || LiteralHelpers.IsConstantInCluster(literal))
             {
                 return Task.FromResult(Enumerable.Empty<ShellCommandInstance>());
             }
@@ -601,7 +601,7 @@ namespace NationalInstruments.MocCommon.Design
                     visualLayer.Height = (float)Height;
                     yield return visualLayer;
                 }
-                if (Element.IsConnectedToTypeDefinition())
+                if (TypeDefinitionHelpers.IsConnectedToTypeDefinition(Element))
                 {
                     var typeDefData = TypeDefinitionImageData;
                     typeDefData.Height = (float)Height;
@@ -682,7 +682,7 @@ namespace NationalInstruments.MocCommon.Design
             base.OnCreateContextMenu(args);
             // Literals tied to a type definition get no type picker in the context menu, since
             // their type comes from the definition.
-            if (!(Model as Element).IsConnectedToTypeDefinition())
+            if (!TypeDefinitionHelpers.IsConnectedToTypeDefinition(Model as Element))
             {
                 if (args.Selection.OfType<NumericLiteralViewModel>().Any() && args.CurrentKeywords.Contains(BindingKeyword.Editing))
                 {

@@ -98,7 +98,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 // Any width change turns off size to content in its own visuals transaction, so a
                 // manual width sticks.
-                using (var transaction = TransactionManager.BeginTransaction("disable size to content", TransactionPurpose.VisualsModel))
+                using (var transaction = TransactionManager.BeginTransaction("disable size to content", TransactionPurpose.User))
                 {
                     var sizeToContentModel = Model.QueryService<ISizeToContentModel>().FirstOrDefault();
                     if (sizeToContentModel != null)
@@ -140,7 +140,7 @@ namespace NationalInstruments.MocCommon.Design
                     };
 
                     // Two-way binding writes path edits straight back to the literal's Data.
-                    _pathSelector.SetBinding(PathSelector.PathProperty, new Binding(nameof(ILiteralViewModel.Data))
+                    _pathSelector.SetBinding(PathSelector.PathProperty, new Binding(nameof(LiteralViewModel.Data))
                     {
                         Source = this,
                         Mode = BindingMode.TwoWay,
@@ -205,7 +205,7 @@ namespace NationalInstruments.MocCommon.Design
 
             // Only a finished placement that is not a paste starts editing, so pasted literals do
             // not grab focus.
-            if (args.Status == PlacementStatus.Finish && args.IsPaste == false)
+            if (args.Status == PlacementStatus.Placed && args.IsPaste == false)
             {
                 FocusEdit();
             }
@@ -239,7 +239,7 @@ namespace NationalInstruments.MocCommon.Design
 
         private void ResizeControlDragStarted(object sender, DragStartedEventArgs e)
         {
-            using (var transaction = TransactionManager.BeginTransaction("disable size to content", TransactionPurpose.VisualsModel))
+            using (var transaction = TransactionManager.BeginTransaction("disable size to content", TransactionPurpose.User))
             {
                 var sizeToContentModel = Model.QueryService<ISizeToContentModel>().FirstOrDefault();
                 if (sizeToContentModel != null)
@@ -308,8 +308,8 @@ namespace NationalInstruments.MocCommon.Design
             // this literal's own selector, which may still be null.
             object pathSelector = arrayElement != null ? arrayElement.Content : _pathSelector;
             
-            var errorPathCommand = new RelayCommandEx(_ => PathSelector.SetToNotAPathCommand.Execute(pathSelector),
-                _ => PathSelector.SetToNotAPathCommand.CanExecute(pathSelector))
+            var errorPathCommand = new RelayCommandEx(_ => LabVIEWControlCommands.SetToNotAPathCommand.Execute(null, pathSelector as IInputElement),
+                _ => LabVIEWControlCommands.SetToNotAPathCommand.CanExecute(null, pathSelector as IInputElement))
             {
                 LabelTitle = Resources.LocalizedStrings.PathSelector_SetToNotAPath,
                 UniqueId = UniqueIdPrefix + "SetToNotAPath",

@@ -318,7 +318,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 ImageUri =
                     new ResourceUri(
-                        type: typeof(MocCommonResource), uri: "Resources/Diagram/Constants/" + selectorType)
+                        assemblyType: typeof(MocCommonResource), path: "Resources/Diagram/Constants/" + selectorType)
             };
             nineGridData.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             nineGridData.Slicing = slicing;
@@ -379,8 +379,8 @@ namespace NationalInstruments.MocCommon.Design
                 var tool = SelectionToolViewModel.GetSelectionTool(this);
                 if (tool != null && tool.SelectedElements.Contains(Element))
                 {
-                    tool.DeselectItem(Element);
-                    tool.SelectItem(Element, false);
+                    tool.DeselectItem(this);
+                    tool.SelectItem(this, false);
                 }
             }
 

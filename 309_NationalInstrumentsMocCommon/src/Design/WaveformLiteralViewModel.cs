@@ -323,7 +323,7 @@ namespace NationalInstruments.MocCommon.Design
 			// the auto option and adapting is not supported here.
 			if (dataTypeOption.DataType.GetAnalogWaveformFromSample().IsVoid() || dataTypeOption is AutoDataTypeOption && !SupportsAdaptToEnteredData)
 			{
-				return PropertyTypeCompatibility.NotCompatible;
+				return PropertyTypeCompatibility.Incompatible;
 			}
 
 			return PropertyTypeCompatibility.Compatible;
@@ -382,7 +382,7 @@ namespace NationalInstruments.MocCommon.Design
 			TypelessXamlElement generatedValue = XamlGenerationHelper.CreateTypelessElementForType(typeof(ArrayLiteralElementStockNineGridBackgroundView));
 			TypelessXamlElement waveformLiteralView = XamlGenerationHelper.CreateTypelessElementForType(typeof(WaveformLiteralView));
 			// Bind the WaveformData to the data passed in.
-			ArrayLiteralXamlGenerationHelper.GenerateViewModelBinding(waveformLiteralView, new NameWithNamespace("BindableViewModel"));
+			ArrayLiteralXamlGenerationHelper.GenerateViewModelBinding(waveformLiteralView, new NameWithNamespace("BindableViewModel"), string.Empty);
 			// Without a value binding the view gets no WaveformData attribute and relies on the
 			// view model binding alone.
 			if (valueBinding != null)

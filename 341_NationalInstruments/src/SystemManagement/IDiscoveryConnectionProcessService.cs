@@ -5,7 +5,8 @@ namespace NationalInstruments.SystemManagement
     /// <summary>
     /// A service of a hardware kind that connects discovered content to the rest of the discovered system (a module to its
     /// chassis, an accessory to its slot, a cable between devices) through the discovery back end that found it; the
-    /// discovery asks every such service of each content it added or changed, the last registered first.
+    /// discovery asks every such service of each content it added or changed, the last registered first (written new:
+    /// declared in no part; 339, 291, 311, 338 and 354 implement it).
     /// </summary>
     /// <typeparam name="TBackEnd">The discovery back end.</typeparam>
     public interface IDiscoveryConnectionProcessService<TBackEnd>

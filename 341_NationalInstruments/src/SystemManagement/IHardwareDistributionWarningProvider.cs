@@ -5,7 +5,8 @@ namespace NationalInstruments.SystemManagement
     /// <summary>
     /// A service of a hardware kind that tells why a distribution member for a piece of hardware deserves a warning when
     /// the hardware is not (or not known to be) connected to the target the distribution installs to (the serial
-    /// ports' check of their settings, for example); the first warning a provider gives is the one shown.
+    /// ports' check of their settings, for example); the first warning a provider gives is the one shown (written new:
+    /// declared in no part; 337 and 406 implement it).
     /// </summary>
     public interface IHardwareDistributionWarningProvider
     {

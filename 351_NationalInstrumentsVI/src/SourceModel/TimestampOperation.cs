@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
             // The array order is the contract: index 0 is the output, 1 is y and 2 is x.
             // OutputTerminal, YTerminal, XTerminal and the hotspot code all read by position, so
             // reordering this array silently swaps operands.
-            _terminals = new[] { resultTerminal, yTerminal, xTerminal }.AsReadOnly();
+            _terminals = System.Array.AsReadOnly(new[] { resultTerminal, yTerminal, xTerminal });
             SetIconViewGeometry();
         }
         /// <summary>
@@ -156,7 +156,7 @@ namespace NationalInstruments.VI.SourceModel
             var timestampInTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Timestamp, "time stamp");
             // The order here is output, "to UTC", then timestamp. The three properties below and
             // the hotspots read by index 0, 1 and 2 in that order.
-            _terminals = new[] { dateTimeOutTerminal, utcTerminal, timestampInTerminal }.AsReadOnly();
+            _terminals = System.Array.AsReadOnly(new[] { dateTimeOutTerminal, utcTerminal, timestampInTerminal });
             SetIconViewGeometry();
         }
 
@@ -300,7 +300,7 @@ namespace NationalInstruments.VI.SourceModel
             // and terminal documentation refer to it by this identifier.
             var inputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Timestamp, "number");
             // Output first, input second. OutputTerminal and InputTerminal index by this position.
-            _terminals = new[] { outputTerminal, inputTerminal }.AsReadOnly();
+            _terminals = System.Array.AsReadOnly(new[] { outputTerminal, inputTerminal });
             SetIconViewGeometry();
         }
 
@@ -503,7 +503,7 @@ namespace NationalInstruments.VI.SourceModel
             var inputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Timestamp, inputTerminalIdentifier);
             // Output first, input second, as in the other node bases. The properties index by this
             // position.
-            _terminals = new[] { outputTerminal, inputTerminal }.AsReadOnly();
+            _terminals = System.Array.AsReadOnly(new[] { outputTerminal, inputTerminal });
             SetIconViewGeometry();
         }
 

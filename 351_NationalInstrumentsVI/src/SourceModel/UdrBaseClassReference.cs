@@ -2,6 +2,7 @@ namespace NationalInstruments.VI.SourceModel
 {
     using System.Linq;
     using System.Xml.Linq;
+    using NationalInstruments.DataTypes;
     using NationalInstruments.DynamicProperties;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;

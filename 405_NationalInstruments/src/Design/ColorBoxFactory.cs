@@ -38,6 +38,10 @@ namespace NationalInstruments.Design
         /// </summary>
         public bool ShowMoreColors { get; set; } = true;
 
+        /// <summary>Gets or sets whether the box edits a border (stroke) colour rather than a fill (362's axis limit
+        /// strokes); such a box is not reused for a fill's.</summary>
+        public bool BorderColorBox { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
@@ -47,7 +51,7 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public override bool CanReuse(ICommandVisualFactory other)
         {
-            return base.CanReuse(other) && ((ColorBoxFactory)other).ColorOnly == ColorOnly;
+            return base.CanReuse(other) && ((ColorBoxFactory)other).ColorOnly == ColorOnly && ((ColorBoxFactory)other).BorderColorBox == BorderColorBox;
         }
     }
 }

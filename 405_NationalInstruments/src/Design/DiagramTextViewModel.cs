@@ -1,14 +1,16 @@
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 // Written new: no part of this generation declares them. 309's comment view model derives from the text one; 238's,
-// 341's and 351's view model providers make the wire comment one for a WireComment (341 overrides CanDetach).
+// 341's and 351's view model providers make the wire comment one for a WireComment (341 overrides CanDetach) and the label
+// one for a DiagramLabel (309's data accessors and 381's diagram start editing a label's text with BeginTextEdit).
 namespace NationalInstruments.Design
 {
     /// <summary>
-    /// The view model of a text on a diagram (a comment): its text is the model's, and a change of the model's text is
-    /// told as a change of <see cref="Text"/>.
+    /// The view model of a text on a diagram (a comment, a label): its text is the model's, and a change of the model's
+    /// text is told as a change of <see cref="Text"/>; the designer's text tool edits it over its view.
     /// </summary>
-    public class DiagramTextViewModel : ViewElementViewModel
+    public class DiagramTextViewModel : ViewElementViewModel, ITextEditable
     {
         /// <summary>Initializes a new instance of the <see cref="DiagramTextViewModel"/> class.</summary>
         /// <param name="text">The text on the diagram.</param>
@@ -43,6 +45,55 @@ namespace NationalInstruments.Design
             {
                 NotifyPropertyChanged(nameof(Text));
             }
+        }
+
+        /// <inheritdoc />
+        public virtual TextEntryStartPosition HighlightStartPosition => TextEntryStartPosition.SelectAllText;
+
+        /// <inheritdoc />
+        public virtual bool CanEditText(PlatformVisual source) => !View.IsEmpty && Model is DiagramText;
+
+        /// <inheritdoc />
+        public virtual PlatformVisual EditText(PlatformVisual source) => View;
+
+        /// <inheritdoc />
+        public virtual PlatformVisual EditText(PlatformVisual source, TextEditorNavigation navigate) => EditText(source);
+
+        /// <inheritdoc />
+        public virtual void CustomizeTextBox(PlatformVisual box)
+        {
+        }
+
+        /// <inheritdoc />
+        public virtual string GetText(PlatformVisual source) => Text;
+
+        /// <inheritdoc />
+        public virtual void SetText(PlatformVisual source, string value)
+        {
+            Text = value;
+        }
+
+        /// <inheritdoc />
+        public virtual bool FinishEdit(PlatformVisual source, TextEntryEditResult result) => result != TextEntryEditResult.CancelEdit;
+    }
+
+    /// <summary>
+    /// The view model of a label on a diagram (a node's name, or a free label).
+    /// </summary>
+    public class DiagramLabelViewModel : DiagramTextViewModel
+    {
+        /// <summary>Initializes a new instance of the <see cref="DiagramLabelViewModel"/> class.</summary>
+        /// <param name="label">The label.</param>
+        public DiagramLabelViewModel(DiagramLabel label)
+            : base(label)
+        {
+        }
+
+        /// <summary>Starts the edit of the label's text with the text tool of its designer (nothing happens when the
+        /// designer offers none).</summary>
+        public void BeginTextEdit()
+        {
+            TextToolViewModel.GetTextTool(EditControl)?.EditText(Element);
         }
     }
 

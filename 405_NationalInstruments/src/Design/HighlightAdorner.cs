@@ -31,11 +31,16 @@ namespace NationalInstruments.Design
             IsHitTestVisible = false;
         }
 
+        /// <summary>Gets or sets the brush the outline is drawn with (362's axes show their soft selection with it); null
+        /// for the highlight colour.</summary>
+        public Brush HighlightBrush { get; set; }
+
         /// <inheritdoc />
         protected override void OnRender(DrawingContext drawingContext)
         {
             var size = AdornedElement.RenderSize;
-            drawingContext.DrawRectangle(null, HighlightPen, new Rect(0, 0, size.Width, size.Height));
+            var pen = HighlightBrush == null ? HighlightPen : new Pen(HighlightBrush, HighlightPen.Thickness);
+            drawingContext.DrawRectangle(null, pen, new Rect(0, 0, size.Width, size.Height));
         }
 
         private static Pen CreatePen()

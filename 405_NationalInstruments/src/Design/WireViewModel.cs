@@ -30,6 +30,36 @@ namespace NationalInstruments.Design
         /// <summary>Gets the selected segments of the wire; it tells of segments selected and deselected.</summary>
         public ObservableCollection<WireSegment> SelectedSegments { get; } = new ObservableCollection<WireSegment>();
 
+        /// <summary>Gets the segments drawn selected (the selected segments); a wire that draws more of itself selected
+        /// (341's cables) tells a change of it as a change of this property.</summary>
+        public IEnumerable<WireSegment> Selection => SelectedSegments;
+
+        /// <summary>Gets or sets whether the wire's pens must be worked out again (its type or what it connects to
+        /// changed); <see cref="NotifyTypeChanged"/> does it.</summary>
+        public bool NeedsRender { get; set; }
+
+        /// <summary>Gets whether the user's edit is in progress (an atomic action of the model's transaction manager is
+        /// open): a wire waits for its end (NeedUserModificationComplete) before it is drawn again.</summary>
+        protected bool InUserModification => TransactionManager?.InAtomicAction == true;
+
+        /// <summary>Tells that the wire's type (and so its pens) changed: its view draws it again.</summary>
+        protected void NotifyTypeChanged()
+        {
+            NeedsRender = false;
+            NotifyPropertyChanged(nameof(DataType));
+            NotifyPropertyChanged(nameof(WireRenderInfo));
+        }
+
+        /// <summary>Once the user's edit is done, a wire whose pens must be worked out again is drawn again.</summary>
+        protected override void UserModificationComplete()
+        {
+            base.UserModificationComplete();
+            if (NeedsRender)
+            {
+                NotifyTypeChanged();
+            }
+        }
+
         /// <summary>Gets the first selected segment, or null.</summary>
         public WireSegment SelectedSegment => SelectedSegments.FirstOrDefault();
 

@@ -21,8 +21,8 @@ namespace NationalInstruments.Shell
     /// <summary>The site's active editor change notice.</summary>
     public partial class DocumentEditSite
     {
-        private readonly Dictionary<EventHandler<ActiveEditorChangedEventArgs>, EventHandler> _activeEditorHandlers =
-            new Dictionary<EventHandler<ActiveEditorChangedEventArgs>, EventHandler>();
+        private readonly Dictionary<EventHandler<ActiveEditorChangedEventArgs>, EventHandler<ActiveDocumentChangedEventArgs>> _activeEditorHandlers =
+            new Dictionary<EventHandler<ActiveEditorChangedEventArgs>, EventHandler<ActiveDocumentChangedEventArgs>>();
 
         /// <summary>
         /// Raised when the site's active editor changes: with each change of its document editor or of the document shown.
@@ -33,14 +33,14 @@ namespace NationalInstruments.Shell
             {
                 if (value != null && !_activeEditorHandlers.ContainsKey(value))
                 {
-                    EventHandler handler = (sender, e) => value(sender, new ActiveEditorChangedEventArgs(ActiveDocumentEditor));
+                    EventHandler<ActiveDocumentChangedEventArgs> handler = (sender, e) => value(sender, new ActiveEditorChangedEventArgs(ActiveDocumentEditor));
                     _activeEditorHandlers.Add(value, handler);
                     ActiveDocumentChanged += handler;
                 }
             }
             remove
             {
-                EventHandler handler;
+                EventHandler<ActiveDocumentChangedEventArgs> handler;
                 if (value != null && _activeEditorHandlers.TryGetValue(value, out handler))
                 {
                     _activeEditorHandlers.Remove(value);

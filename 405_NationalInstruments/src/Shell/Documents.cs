@@ -607,8 +607,8 @@ namespace NationalInstruments.Shell
             Host = host;
         }
 
-        /// <summary>Raised when the active document changes.</summary>
-        public event EventHandler ActiveDocumentChanged;
+        /// <summary>Raised when the active document changes (its arguments name the new active document).</summary>
+        public event EventHandler<ActiveDocumentChangedEventArgs> ActiveDocumentChanged;
 
         /// <summary>Gets the composition host.</summary>
         public ICompositionHost Host { get; }
@@ -659,7 +659,7 @@ namespace NationalInstruments.Shell
                     {
                         SetEditSite(visual, this);
                     }
-                    ActiveDocumentChanged?.Invoke(this, EventArgs.Empty);
+                    ActiveDocumentChanged?.Invoke(this, new ActiveDocumentChangedEventArgs(ActiveDocument));
                 }
             }
         }
@@ -715,7 +715,7 @@ namespace NationalInstruments.Shell
             if (editor != null && document != null && editor.Document != document)
             {
                 editor.Document = document;
-                ActiveDocumentChanged?.Invoke(this, EventArgs.Empty);
+                ActiveDocumentChanged?.Invoke(this, new ActiveDocumentChangedEventArgs(ActiveDocument));
             }
         }
 

@@ -105,6 +105,39 @@ namespace NationalInstruments.SourceModel
             return new SMRect(rect.X + fromOrigin.X - toOrigin.X, rect.Y + fromOrigin.Y - toOrigin.Y, rect.Width, rect.Height);
         }
 
+        /// <summary>
+        /// Maps a point in the coordinates of <paramref name="from"/> into the coordinates of <paramref name="to"/> (as
+        /// <see cref="TransformRect"/>; a null <paramref name="to"/> is the space of the root).
+        /// </summary>
+        public static SMPoint TransformPoint(this IViewElement from, SMPoint point, IViewElement to)
+        {
+            var rect = TransformRect(from, new SMRect(point.X, point.Y, 0, 0), to);
+            return new SMPoint(rect.X, rect.Y);
+        }
+
+        /// <summary>Gets the size of a view element (its width and height).</summary>
+        public static SMSize GetSize(this IViewElement viewElement)
+        {
+            return new SMSize(viewElement.Width, viewElement.Height);
+        }
+
+        /// <summary>
+        /// Brings the view of an element up to date with its model, as the kinds that lay out a view of their own do (a
+        /// node, a border node); another view element's view is its bounds, which are always current.
+        /// </summary>
+        public static void EnsureView(this IViewElement viewElement, EnsureViewHints hints)
+        {
+            switch (viewElement)
+            {
+                case Node node:
+                    node.EnsureView(hints);
+                    break;
+                case BorderNode borderNode:
+                    borderNode.EnsureView(hints);
+                    break;
+            }
+        }
+
         private static SMPoint GetOrigin(IViewElement viewElement)
         {
             float x = 0, y = 0;

@@ -189,7 +189,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="dimensionality">The number of array dimensions around the type.</param>
         /// <returns>The pens.</returns>
-        public virtual WireRenderInfoEnumerable GetWireRenderInfo(int dimensionality)
+        public virtual WireRenderInfoEnumerable GetWireRenderInfo(int dimensionality = 0)
         {
             var index = System.Math.Max(0, System.Math.Min(dimensionality, MaxRenderDimensionality));
             if (RenderPatterns[index].Items == null)

@@ -30,6 +30,7 @@ namespace NationalInstruments.SourceModel
         /// <returns>The gesture's context.</returns>
         public virtual WiringContext StartWiring(WiringScope scope, WireDanglingEndHandling danglingEndHandling, DiagramPoint p)
         {
+            EnsureHotspot(p.Point);
             var context = CreateWiringContext(WiringBehavior, scope, danglingEndHandling);
             context.StartAtTerminal(this, p);
             return context;
@@ -44,6 +45,7 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public virtual WiringResult EndWiring(WiringContext context, WireRouteHint userHint, DiagramPoint p)
         {
+            EnsureHotspot(p.Point);
             return EndWiring(context, userHint);
         }
 
@@ -51,6 +53,13 @@ namespace NationalInstruments.SourceModel
         public virtual WiringResult EndWiring(WiringContext context, WireRouteHint userHint)
         {
             return context?.EndOnTerminal(userHint, this) ?? WiringResult.Empty;
+        }
+
+        /// <summary>Makes sure the terminal has a hotspot at the point a wire starts or ends on it (before the wire is
+        /// joined to it); a terminal with a fixed hotspot keeps its own (by default).</summary>
+        /// <param name="point">The point, in the coordinates of the terminal's diagram.</param>
+        public virtual void EnsureHotspot(SMPoint point)
+        {
         }
     }
 

@@ -78,7 +78,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 // Example: a single category holding one category holding items A and B ends up as
                 // just A and B.
-                paletteElements = paletteElements.First<PaletteElement>().Elements;
+                paletteElements = ((PaletteElementCategory)paletteElements.First<PaletteElement>()).Elements;
             }
 
             return paletteElements;

@@ -162,7 +162,7 @@ internal sealed class StackedTreeLayoutUpdater
 
     private SystemDiagramRootDiagram RootDiagram => (SystemDiagramRootDiagram)RootDiagramViewModel.Model;
 
-    private DesignerEditControl DesignerEditControl => RootDiagramViewModel.EditControl.EditControl;
+    private DesignerEditControl DesignerEditControl => RootDiagramViewModel.EditControl.EditControl?.Designer;
 
     private SystemDiagramCanvas Canvas => (SystemDiagramCanvas)RootDiagramViewModel.View;
 

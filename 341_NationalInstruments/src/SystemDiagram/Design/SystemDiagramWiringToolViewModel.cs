@@ -656,7 +656,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <returns>Returns the WireableTerminal in the visual element</returns>
         protected override WireableTerminal GetWireableTerminalForMouseMove(PlatformVisual selectableElement, DiagramPoint currentPoint)
         {
-            var model = selectableElement.GetModelForVisual();
+            var model = DesignerNodeHelpers.GetModelForVisual(selectableElement.AsFrameworkElement);
             var visualTerminal = model as WireableTerminal;
             var node = model as Node;
 

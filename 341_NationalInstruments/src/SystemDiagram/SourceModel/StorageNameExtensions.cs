@@ -5,7 +5,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 {
     /// <summary>
     /// Storage names numbered the way a scope makes a name unique ("name", "name 2", "name 3", ...): the table's bulk rename
-    /// gives each row the next free variant of one base name.
+    /// gives each row the next free variant of one base name (written new: named by the table's rows, declared in no part).
     /// </summary>
     internal static class StorageNameExtensions
     {

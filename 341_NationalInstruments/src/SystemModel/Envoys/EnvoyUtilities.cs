@@ -88,7 +88,7 @@ namespace NationalInstruments.SystemModel.Envoys
 		{
 			// Get the appropriate site since the IElementSite will be different in hierarchies vs. normal diagrams
 			var site = DocumentEditSite.GuessEditSite(project.Host);
-			return project.GetOrCreateProjectExplorerViewModel(site).FindProjectItemViewModel(envoy);
+			return ProjectExplorerViewModelUtilities.GetOrCreateProjectExplorerViewModel(project)?.FindProjectItemViewModel(envoy);
 		}
 
 		public static bool CanModifyEnvoy(this Envoy envoy)

@@ -327,7 +327,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             return lockedSourceFiles;
         }
 
-        private async Task NotifyMembersOfComponentNameChangeAsync(ComponentNameChangedEventArgs eventArgs)
+        private async Task NotifyMembersOfComponentNameChangeAsync(ComponentNamedChangeEventArgs eventArgs)
         {
             var referencedEnvoyManager = (EnvoyManagerFile)eventArgs.Envoy.GetReferencedEnvoyManager();
             if (referencedEnvoyManager != null)

@@ -30,6 +30,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using static NationalInstruments.MocCommon.Components.SourceModel.ComponentElementExtensions;
 using static NationalInstruments.MocCommon.Components.Resources.LocalizedStrings;
+using DragAction = NationalInstruments.Design.DragAction;
 
 namespace NationalInstruments.MocCommon.Components.Design
 {

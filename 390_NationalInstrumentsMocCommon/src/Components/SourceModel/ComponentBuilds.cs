@@ -51,7 +51,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 // The spec is built with abortOnDiagramErrors false so diagram errors are
                 // collected as messages instead of stopping spec creation.
                 var specification = ComponentBuildSpecHelpers.CreateCompileSpecificationForComponent(componentDefinitionEnvoy,
-                    abortOnDiagramErrors: false);
+                    false);
                 var componentCompileSpecification = ComponentBuildSpecHelpers.MarkAsComponentBuild(specification);
                 var definitionMessages = localSaveBuildSpecService.GetMessages(MessageSeverity.Error, specification);
                 // The component-build variant of the spec carries its own error messages, which

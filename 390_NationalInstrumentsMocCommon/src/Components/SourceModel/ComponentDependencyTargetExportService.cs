@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                         // Both views are taken on every item; an owner change wins, and a Target
                         // property change is used only when no owner change is valid.
                         PropertyChange<ComponentConfigurationReferenceDependencySource, QualifiedName> propertyChange = transactionItem.AsPropertyChange<ComponentConfigurationReferenceDependencySource, QualifiedName>("Target");
-                        OwnerComponentChange<ComponentConfigurationReferenceDependencySource, BuildSpecificationDefinition> ownerChange = transactionItem.AsOwnerChange<ComponentConfigurationReferenceDependencySource, BuildSpecificationDefinition>();
+                        TransactionOwnerChange<ComponentConfigurationReferenceDependencySource, BuildSpecificationDefinition> ownerChange = transactionItem.AsOwnerChange<ComponentConfigurationReferenceDependencySource, BuildSpecificationDefinition>();
                         if (ownerChange.IsValid)
                         {
                             // A move is reported as an addition, so observers treat a relocated

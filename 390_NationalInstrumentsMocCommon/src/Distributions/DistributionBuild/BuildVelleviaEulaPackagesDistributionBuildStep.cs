@@ -155,7 +155,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             
             return fileService.WriteToFile(LongPath.Combine(eulaControlDirectory, "control"),
                                             eulaControlBuilder.ToString(),
-                                            overwrite: false);
+                                            append: false);
         }
 
         /// <summary>

@@ -80,8 +80,8 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
                         using (distributionDefinition.AcquireModelReadLock())
                         {
                             DeploymentOutputType outputType = distributionDefinition.DistributionOutput.GetIncludeDependenciesInInstaller() ?
-                                                                  DeploymentOutputType.InstallerWithDependencies :
-                                                                  DeploymentOutputType.Installer;
+                                                                  DeploymentOutputType.SelfContained :
+                                                                  DeploymentOutputType.Partial;
 
                             bool forceStrictVersion = distributionDefinition.DistributionOutput.GetForceStrictVersionInInstaller();
 

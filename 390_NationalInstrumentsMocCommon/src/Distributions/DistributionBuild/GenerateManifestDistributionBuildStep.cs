@@ -47,11 +47,11 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
                 using (distributionDefinition.AcquireModelReadLock())
                 {
                     string baseAddonsDirectory = state.GetBaseAddonsDirectory();
-                    // The version string is passed twice, in the second and last arguments, so
-                    // both manifest fields always carry the same value.
+                    // The version is passed twice, as the version and as the display version (its
+                    // string), so both manifest fields always carry the same value.
                     Composition.NIManifest manifest = new Composition.NIManifest(
                         VelleviaDistributionOutputTypeHelpers.GetVelleviaPackageName(distributionDefinition.DistributionOutput),
-                        distributionDefinition.Version.ToString(),
+                        distributionDefinition.Version,
                         Composition.NIManifestArchitecture.Independent,
                         distributionDefinition.Description,
                         VelleviaDistributionOutputTypeHelpers.GetPackageDisplayName(distributionDefinition.DistributionOutput),

@@ -33,6 +33,16 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             BuildSteps = buildSteps.ToList();
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SequentialDistributionBuildStep"/> class with the steps listed in order.
+        /// </summary>
+        /// <param name="phase">The build phase to run during.</param>
+        /// <param name="buildSteps">The build steps to execute.</param>
+        public SequentialDistributionBuildStep(DistributionBuildPhase phase, params IDistributionBuildStep[] buildSteps)
+            : this(phase, (IEnumerable<IDistributionBuildStep>)buildSteps)
+        {
+        }
+
         /// <inheritdoc />
         protected override async Task ExecuteCoreAsync(DistributionBuildState state)
         {

@@ -63,6 +63,33 @@ namespace NationalInstruments.SourceModel.Persistence
             return AsyncHelpers.CompletedTask;
         }
 
+        /// <summary>
+        /// Turns off cached file streams of a project's settings (a build must not read settings from a cache). This
+        /// serializer keeps user settings in memory and holds no file streams, so there is nothing to switch.
+        /// </summary>
+        /// <param name="project">The project.</param>
+        public static void DisableCachingFileStreams(Project project)
+        {
+        }
+
+        /// <summary>
+        /// Turns cached file streams of a project's settings back on; safe when they were never turned off. This
+        /// serializer keeps user settings in memory and holds no file streams, so there is nothing to switch.
+        /// </summary>
+        /// <param name="project">The project.</param>
+        public static void EnableCachingFileStreams(Project project)
+        {
+        }
+
+        /// <summary>
+        /// Makes a project write its settings without a private cache location. This serializer keeps user settings
+        /// in memory and has no private cache location, so there is nothing to switch.
+        /// </summary>
+        /// <param name="project">The project.</param>
+        public static void DisablePrivateCacheLocation(Project project)
+        {
+        }
+
         private static Dictionary<ContentId, UserSettingsManager> GetManagers(Envoy envoy)
         {
             return _managersByProject.GetValue((object)envoy.Project ?? envoy, _ => new Dictionary<ContentId, UserSettingsManager>());
