@@ -86,7 +86,7 @@ namespace NationalInstruments.MocCommon.Tests
         }
 
         [Fact]
-        public void TheAppBuilderLicenceIsRefusedUntilTheApplicationRecordsIt()
+        public void TheAppBuilderAndEarlyAccessLicencesAreRefusedUntilTheApplicationRecordsEach()
         {
             var (host, storage) = CreateHost();
             Assert.False(host.IsAppBuilderLicenseActivated());
@@ -95,6 +95,11 @@ namespace NationalInstruments.MocCommon.Tests
             storage.SetFeatureStatus(LicenseCheckerHelpers.AppBuilderLicenseFeatureName, "AppBuilderId", LicenseStatus.Evaluation);
             Assert.True(host.IsAppBuilderLicenseActivated());
             Assert.Equal(LicenseStatus.Evaluation, host.GetAppBuilderLicenseStatus());
+
+            // The early-access features ask for their own licence: another activated licence doesn't open them.
+            Assert.False(host.IsEarlyAccessLicenseActivated());
+            storage.SetFeatureStatus(EarlyAccessRequestFeaturesLicenseInfo.EarlyAccessRequestFeaturesLicenseId, "EarlyAccessId", LicenseStatus.Licensed);
+            Assert.True(host.IsEarlyAccessLicenseActivated());
         }
     }
 }

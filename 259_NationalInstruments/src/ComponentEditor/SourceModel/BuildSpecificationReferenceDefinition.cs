@@ -10,7 +10,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 	///     Class that defines a reference to a build specification.
 	/// </summary>
 	[ModelDefinitionType(ModelDefinitionTypeString)]
-	public class BuildSpecificationReferenceDefinition : Definition
+	public partial class BuildSpecificationReferenceDefinition : Definition
 	{
 		#region Constants
 		/// <summary>

@@ -198,7 +198,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                 // icon instead of failing.
                 if (target != null)
                 {
-                    nineGrid.ImageSource = target.GetIcon(ViewElementTemplate.ImageLarge16) as ImageSource;
+                    nineGrid.ImageSource = (target as IMethodCallTarget)?.GetIcon(ViewElementTemplate.ImageLarge16) ?? PlatformImage.NullImage;
                     iconCollection.Add(nineGrid);
                 }
 

@@ -254,7 +254,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 var compileSpecification = (CompileSpecification)builtPackage.RuntimeEntityIdentity;
                 if (_componentBuildResult.CompileInformation.TryGetValue(compileSpecification.Name, out var compileInformation))
                 {
-                    return ComponentBuildDependencyHelpers.GetMemberDependenciesForComponentBuild(compileInformation).Select(dfirDependencyEntry => dfirDependencyEntry.CompileSpecification);
+                    return compileInformation.GetMemberDependenciesForComponentBuild().Select(dfirDependencyEntry => dfirDependencyEntry.CompileSpecification);
                 }
                 else
                 {

@@ -305,6 +305,12 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             Components.OfType<ComponentConfigurationReference>();
 
         /// <summary>
+        /// Gets the references to other build specifications that this build specification's envoy holds.
+        /// </summary>
+        public IEnumerable<NationalInstruments.ComponentEditor.SourceModel.BuildSpecificationReferenceDefinition> BuildSpecificationReferences =>
+            ReferencingEnvoy.Envoys.Select(envoy => envoy.ReferenceDefinition).OfType<NationalInstruments.ComponentEditor.SourceModel.BuildSpecificationReferenceDefinition>().ToList();
+
+        /// <summary>
         /// Gets and sets the TopLevelComponentConfigurationReference.
         /// </summary>
         public ComponentConfigurationReference TopLevelComponentConfigurationReference

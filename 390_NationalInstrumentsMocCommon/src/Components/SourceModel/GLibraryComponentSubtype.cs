@@ -80,6 +80,14 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             _gllBuildService.AddCompileSymbols(symbolTable, componentDefinitionEnvoy);
         }
 
+        /// <summary>
+        /// Adds the disk path of the component's top-level output file (the symbol a library built as a G library names).
+        /// </summary>
+        internal void AddDiskPathToSymbolTable(SymbolTable symbolTable, Envoy componentDefinitionEnvoy)
+        {
+            _gllBuildService.AddDiskPathToSymbolTable(symbolTable, componentDefinitionEnvoy);
+        }
+
         /// <inheritdoc />
         public override ComponentType ComponentType => ComponentType.Library;
 
