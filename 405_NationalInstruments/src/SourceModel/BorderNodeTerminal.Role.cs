@@ -1,11 +1,31 @@
-// Written new: whether a border node's terminal is inside or outside its structure's border and whether it is one of the
-// node's primary terminals (the VI model's tunnels make and check them, 351 and 381).
+// Written new: whether a border node's terminal is inside or outside its structure's border, whether it is one of the
+// node's primary terminals and its role on the node (the VI model's tunnels make and check them, 351 and 381).
 namespace NationalInstruments.SourceModel
 {
     public partial class BorderNodeTerminal
     {
         private bool _primary;
         private bool _isInner;
+        private BorderNodeTerminalRole _role;
+
+        /// <summary>Gets or sets the terminal's role on its border node (<see cref="BorderNodeTerminalRole.Unassigned"/> until set).</summary>
+        public BorderNodeTerminalRole Role
+        {
+            get
+            {
+                return _role;
+            }
+
+            set
+            {
+                if (_role != value)
+                {
+                    var oldValue = _role;
+                    _role = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Role), oldValue, value, (v, _) => _role = v);
+                }
+            }
+        }
 
         /// <summary>Gets or sets whether the terminal is one of its border node's primary terminals.</summary>
         public bool Primary

@@ -1,4 +1,5 @@
 using System.ComponentModel.Composition;
+using System.Threading.Tasks;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
@@ -18,7 +19,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
     internal class ComponentMemberAccessibilityProvider : IEnvoyAccessibilityProvider
     {
         /// <inheritdoc/>
-        public bool IsAccessible(Envoy caller, Envoy callee)
+        public bool IsStaticallyAccessible(Envoy caller, Envoy callee)
         {
             // && binds tighter than ||. The same component is always accessible. Otherwise the
             // callee must be exported, must not be an inlined member of a non-source library, and
@@ -28,6 +29,9 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                 && CanClassBeExportedFromLibrary(callee);
         }
 
+        /// <inheritdoc/>
+        public Task<bool> IsRuntimeAccessibleAsync(Envoy caller, Envoy callee) => Task.FromResult(IsStaticallyAccessible(caller, callee));
+
         internal static bool CanClassBeExportedFromLibrary(Envoy classEnvoy)
         {
             // With the export-classes toggle on, every class passes. Otherwise a class, or a
@@ -35,10 +39,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             return CompilerFeatureToggles.IsExportClassesFromGllsEnabled || !IsEnvoyAClassOrMemberOfClassFromNonSourceLibrary(classEnvoy);
         }
 
-        internal static bool AreInDifferentComponent(SpecAndQName leftEnvoySpecAndQName, DependentSourceItem rightDependentSourceItem,
+        internal static bool AreInDifferentComponent(CompileSpecification leftEnvoyCompileSpecification, DependentSourceItem rightDependentSourceItem,
             MessageDescriptor messagesDescriptor)
         {
-            return leftEnvoySpecAndQName.ComponentName != rightDependentSourceItem.SpecAndQName.ComponentName;
+            return leftEnvoyCompileSpecification.Name.OwningComponentRuntimeName != rightDependentSourceItem.CompileSpecification.Name.OwningComponentRuntimeName;
         }
 
         internal static bool AreFromSameComponent(Envoy leftEnvoy, Envoy rightEnvoy)
@@ -50,12 +54,12 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
         internal static bool IsMemberDirectlyUnderProject(Envoy envoy)
         {
-            return envoy.GetEnvoyOwnedDirectlyByComponent().EnvoyManager is Project;
+            return envoy.GetSelfOrOwningComponentMemberEnvoy().EnvoyManager is Project;
         }
 
         internal static bool IsSelfOrAncestorExported(Envoy envoy)
         {
-            var envoyOwner = envoy.GetEnvoyOwnedDirectlyByComponent();
+            var envoyOwner = envoy.GetSelfOrOwningComponentMemberEnvoy();
             // A missing active configuration yields null, and "== true" turns that into "not
             // exported".
             return envoyOwner
@@ -83,7 +87,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
         private static bool IsEnvoyAClassOrMemberOfClass(Envoy envoy)
         {
-            var typeDefinitionCache = envoy.GetEnvoyOwnedDirectlyByComponent().GetGTypeDefinitionCache();
+            var typeDefinitionCache = envoy.GetSelfOrOwningComponentMemberEnvoy().GetGTypeDefinitionCache();
             // No type definition cache means the owner is not treated as a class.
             if (typeDefinitionCache == null)
             {

@@ -35,14 +35,14 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         public override MessageDescriptor Descriptor => LinkingMessageDescriptor;
 
         /// <inheritdoc />
-        public override LinkingMessage CreateLinkingMessage(Envoy reportingEnvoy, SpecAndQName specAndQName,
+        public override LinkingMessage CreateLinkingMessage(Envoy reportingEnvoy, CompileSpecification compileSpecification,
             Element buildSpecSource, CompilePhase compilePhase, QualifiedName targetName, Envoy targetEnvoy,
             DependencyStatus dependencyStatus)
         {
             // The owning definition envoy is passed on so the message is attached to the component
             // that owns the target.
             var owningEnvoy =
-                targetEnvoy.GetSelfOrOwningComponentDefinitionEnvoy();
+                ComponentElementExtensions.GetSelfOrOwningComponentDefinitionEnvoy(targetEnvoy);
 
             // The target's active configuration picks the wording. LVLibrary components get the
             // not-exported text naming only the last segment of the target name. Every other
@@ -50,7 +50,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             var activeConfig = targetEnvoy.GetActiveComponentConfiguration();
 
             string message = string.Empty;
-            if (activeConfig.ComponentSubtype.ComponentType != ComponentType.LVLibrary)
+            if (activeConfig.ComponentSubtype.ComponentType != ComponentType.Lvlib)
             {
                 //The dependency can only be accessed from elements that are part of the library.
                 message = string.Format(CultureInfo.CurrentCulture,
@@ -68,28 +68,28 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             }
           
             // This handler always reports at Error severity.
-            return CreateLinkingMessageInternal(reportingEnvoy, specAndQName, buildSpecSource, compilePhase, targetName,
+            return CreateLinkingMessageInternal(reportingEnvoy, compileSpecification, buildSpecSource, compilePhase, targetName,
                 targetEnvoy, owningEnvoy, dependencyStatus, message, MessageSeverity.Error, Descriptor);
         }
 
         /// <inheritdoc />
-        public override HashSet<DependencyInfo> GetDependentEnvoys(Envoy callerEnvoy, SpecAndQName callerSpecAndQName,
+        public override HashSet<DependencyInfo> GetDependentEnvoys(Envoy callerEnvoy, CompileSpecification callerCompileSpecification,
             IEnumerable<LinkingMessageDependencyWithStatus> dependencies, IReadOnlyDictionary<QualifiedName, Envoy> resolvedDependencies)
         {
             // Keeps only the dependencies that IsBroken flags for this caller.
-            return GetBrokenDependentEnvoys(callerEnvoy, callerSpecAndQName, dependencies, resolvedDependencies, IsBroken, "InaccessibleComponentMember");
+            return GetBrokenDependentEnvoys(callerEnvoy, callerCompileSpecification, dependencies, resolvedDependencies, IsBroken, "InaccessibleComponentMember");
         }
 
         /// <summary>
         /// A dependency is broken only when the caller is in a different component and IsValid
         /// fails. The two exemptions below are checked first, so they win over every other rule.
         /// </summary>
-        private static bool IsBroken(Envoy callerEnvoy, SpecAndQName callerSpecAndQName, Envoy dependencyEnvoy)
+        private static bool IsBroken(Envoy callerEnvoy, CompileSpecification callerCompileSpecification, Envoy dependencyEnvoy)
         {
             // Don't run this handling for the Dynamic VI builds that the Dynamic API framework performs since they are 
             // a "cold view" into a diagram that the editor never sees. Later VI Server runs the diagram through the
             // Analysis framework and will detect the issue then.
-            if (DynamicApiHelper.IsDynamicApiSpecAndQName(callerSpecAndQName))
+            if (DynamicApiHelper.IsDynamicApiCompileSpecification(callerCompileSpecification))
             {
                 return false;
             }
@@ -97,7 +97,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             // I/O Servers have a "license" folder subtree of the class that contains the license information for the server.
             // This folder will cause member access issues if the IO Server has a component associated that
             // does not export the top-level class. To solve this, ignore dependencies to the license folder.
-            if (dependencyEnvoy.ModelDefinitionType == LicenseDefinition.ModelDefinitionTypeKeyword)
+            if (dependencyEnvoy.ModelDefinitionType == NationalInstruments.MocCommon.Licensing.LicenseDefinition.ModelDefinitionTypeKeyword)
             {
                 return false;
             }
@@ -126,12 +126,12 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// Notifies dependents when export status changes. The filter limits this to sources in a
         /// different component, since same-component callers are never judged on export.
         /// </summary>
-        internal void HandleExportedChanged(CompilerService compilerService, SpecAndQName specAndQName, bool isExportedNow)
+        internal void HandleExportedChanged(CompilerService compilerService, CompileSpecification compileSpecification, bool isExportedNow)
         {
             NotifySpecificDependentSourcesOfLinkingChange(
                 compilerService,
                 isExportedNow,
-                specAndQName,
+                compileSpecification,
                 ComponentMemberAccessibilityProvider.AreInDifferentComponent);
         }
     }

@@ -26,7 +26,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             // The feature toggle picks which runtime type this handler claims. With the toggle on,
             // source libraries arrive as GLL roots, so exactly one of the two types is accepted at
             // a time.
-            if (FeatureToggles.ComponentEditorFeatureToggles.IsTreatSourceLibrariesAsGllsEnabled)
+            if (NationalInstruments.Restricted.FeatureToggles.ComponentEditorFeatureToggles.IsTreatSourceLibrariesAsGllsEnabled)
             {
                 return runtimeType == DfirRootRuntimeType.GllType;
             }
@@ -47,12 +47,12 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         {
             // The predicted signature holds only the qualified name, so the prediction never
             // depends on the DFIR contents.
-            return new ComponentCompileSignature(previousSignature.QualifiedName);
+            return new ComponentCompileSignature(previousSignature.QualifiedName, SourceLibraryComponentSubtype.Identifier);
         }
 
-        /// <see cref="TargetCompiler.BackEndCompileAsync"/>
-        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> BackEndCompileAsyncCore(
-            SpecAndQName specAndQName,
+        /// <see cref="TargetCompileHandler.CompileCoreAsync"/>
+        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> CompileCoreAsync(
+            CompileSpecification compileSpecification,
             DfirRoot targetDfir,
             CompileCancellationToken cancellationToken,
             ProgressToken progressToken,
@@ -60,7 +60,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         {
             string taskDescription = BuildStageConstants.BuildStagePrefix + BuildStageConstants.GeneralBuildingStageName;
 
-            progressToken.StartTask(new ProgressToken.TaskId(taskDescription, specAndQName.QualifiedName));
+            progressToken.StartTask(new ProgressTaskId(taskDescription, compileSpecification.Name));
 
             // The map is built before the broken check. A duplicate member name makes
             // Dictionary.Add throw here, even for a library that would otherwise only report
@@ -69,7 +69,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 
             // Support files are copied before the broken check, so they are written even when the
             // library has errors.
-            await CopySupportFilesIfNecessaryAsync(specAndQName, targetDfir, cancellationToken);
+            await CopySupportFilesIfNecessaryAsync(compileSpecification, targetDfir, cancellationToken);
 
             // A broken library yields an error cache entry and a null signature instead of a
             // package.
@@ -80,21 +80,21 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                     null);
             }
 
-            progressToken.MarkTaskFinished(new ProgressToken.TaskId(taskDescription, specAndQName.QualifiedName));
+            progressToken.MarkTaskFinished(new ProgressTaskId(taskDescription, compileSpecification.Name));
 
-            var buildPackage = new SourceLibraryBuiltPackage(specAndQName, Compiler.TargetName, map);
+            var buildPackage = new SourceLibraryBuiltPackage(compileSpecification, Compiler.TargetName, map);
 
             return AddPackageToCompilerCacheAndCreateCompileSignature(buildPackage, targetDfir);
         }
 
-        private static Task CopySupportFilesIfNecessaryAsync(SpecAndQName specAndQName, DfirRoot targetDfir, CompileCancellationToken cancellationToken)
+        private static Task CopySupportFilesIfNecessaryAsync(CompileSpecification compileSpecification, DfirRoot targetDfir, CompileCancellationToken cancellationToken)
         {
             Task supportFileBuildTask = Task.CompletedTask;
             // Non-component builds get the already completed task, so no files are copied.
-            if (ComponentBuildSpecHelpers.IsComponentBuild(specAndQName.BuildSpec))
+            if (ComponentBuildSpecHelpers.IsComponentBuild(compileSpecification.BuildSpec))
             {
                 // always build all support files for component builds
-                var outputPaths = ComponentTargetCompileFileHelpers.GetOutputPathsForComponentBuild(specAndQName, targetDfir, false);
+                var outputPaths = ComponentTargetCompileFileHelpers.GetOutputPathsForComponentBuild(compileSpecification, targetDfir, false);
 
                 var fileBuilders = ComponentTargetCompileFileHelpers.CreateFileBuildersForSupportFiles(targetDfir).ToList();
 
@@ -118,9 +118,9 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             // to a cached package.
             Compiler.AddToBuiltPackagesCache(package);
 
-            var compileCacheEntry = new CompileCacheEntry(CompileState.BackEndCompiled, DependencyStatusUtilities.EvaluateStatusOfDependencies(targetDfir), package.Token, SemanticRevisionIdHelper.GetSemanticRevisionId(targetDfir));
+            var compileCacheEntry = new CompileCacheEntry(CompileState.Complete, DependencyStatusUtilities.EvaluateStatusOfDependencies(targetDfir), package.Token, SemanticRevisionIdHelper.GetSemanticRevisionId(targetDfir));
 
-            var compileSignature = new ComponentCompileSignature(targetDfir.Name);
+            var compileSignature = new ComponentCompileSignature(targetDfir.Name, SourceLibraryComponentSubtype.Identifier);
 
             return new Tuple<CompileCacheEntry, CompileSignature>(compileCacheEntry, compileSignature);
         }
@@ -137,12 +137,12 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             // InvalidCastException here.
             foreach (var member in ((NonDiagramNode)targetDfir.GetComponentRoot()).EnumerateDescendants().OfType<ComponentMember>())
             {
-                map.Add(member.ExtendedQualifiedName.Name, member.OverridingModelDefinitionType);
+                map.Add(member.Name.SourceName, member.OverridingModelDefinitionType);
                 if (member is GTypeMember gTypeMember)
                 {
                     foreach (var method in gTypeMember.MemberFunctions)
                     {
-                        map.Add(method.ExtendedQualifiedName.Name, method.OverridingModelDefinitionType);
+                        map.Add(method.CompilableDefinitionName.SourceName, method.OverridingModelDefinitionType);
                     }
                 }
             }

@@ -1,0 +1,71 @@
+// Written new: the role a border node gives each of its terminals. The values are the names the VI model's border nodes
+// (351, 381) set and test file by file, and the loop's count terminal the debugging tool (309) looks for.
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>The role of a <see cref="BorderNodeTerminal"/> on its border node.</summary>
+    public enum BorderNodeTerminalRole
+    {
+        /// <summary>No role set.</summary>
+        Unassigned,
+        DefaultIfUnwiredConstant,
+        Placeholder,
+        Source,
+        Sink,
+        StructureBorderToDiagram,
+        DiagramBorderToStructureBorder,
+        NestedDiagramSiblingExterior,
+        StructureSiblingInterior,
+        Enum,
+        Outer,
+        Inner,
+        Input,
+        Output,
+        PrimaryOuter,
+        PrimaryInner,
+        WireBelongsInner,
+        WireBelongsOuter,
+        StorageInput,
+        StorageOutput,
+        Conditional,
+        OuterOnly,
+        InnerOnly,
+        Left,
+        Right,
+        DataOnly,
+        Both,
+        FlowOnly,
+        Sibling,
+        Alias,
+        AllCases,
+        AlternateConnector,
+        AssociatedAlias,
+        Context,
+        DataDestination,
+        DataSource,
+        Destination,
+        FlatSequenceIndex,
+        InnerMultiTerminal,
+        InnerTerminal,
+        Logical,
+        Loop,
+        Normal,
+        Pair,
+        ParallelSource,
+        ParentAlias,
+        Primary,
+        PrimaryInnerTerminal,
+        PrimaryOuterTerminal,
+        Reciprocal,
+        ReverseTunnel,
+        SecondaryOuter,
+        Shift,
+        SingleCase,
+        Slave,
+        SubDiagram,
+        TerminalAlias,
+        Value,
+
+        /// <summary>A loop's count (index) terminal.</summary>
+        IndexController
+    }
+}
