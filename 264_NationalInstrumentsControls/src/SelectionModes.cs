@@ -122,7 +122,10 @@ namespace NationalInstruments.Controls
         EditBrowse = TextInput | BrowseDialog,
 
         /// <summary>The other name of <see cref="TextInput"/>: the path can be typed.</summary>
-        Editable = TextInput
+        Editable = TextInput,
+
+        /// <summary>The name the distribution editor's member path box uses (390): the path can be read and typed (<see cref="TextInput"/>).</summary>
+        ReadAndWriteText = TextInput
     }
 
     /// <summary>

@@ -261,6 +261,57 @@ namespace NationalInstruments.Controls
 			set { SetValue(ItemBackgroundProperty, value); }
 		}
 
+		#region IsLabelHitTestVisible
+		// Written new (declared in no part): 362's plot legend model writes it into the panel XAML (false, so that the
+		// labels don't take the rows' selection) and its designer view model sets it, as the scale legend's own property.
+
+		/// <summary>
+		/// Identifies the <see cref="IsLabelHitTestVisible"/> dependency property.
+		/// </summary>
+		public static readonly DependencyProperty IsLabelHitTestVisibleProperty = DependencyProperty.Register("IsLabelHitTestVisible",
+			typeof(bool), typeof(Legend), new PropertyMetadata(true));
+
+		/// <summary>
+		/// Gets or sets whether the labels of the legend items take part in hit testing.
+		/// </summary>
+		public bool IsLabelHitTestVisible
+		{
+			get { return (bool)GetValue(IsLabelHitTestVisibleProperty); }
+			set { SetValue(IsLabelHitTestVisibleProperty, value); }
+		}
+		#endregion
+
+		#region Selected
+		// Written new (declared in no part): 362's plot and scale view models mark the plot or scale a legend shows as
+		// selected, and follow the mark to take a selection made in the legend.
+
+		/// <summary>
+		/// Identifies the Selected attached property: whether an item a legend shows (a plot, a scale) is selected in it.
+		/// </summary>
+		public static readonly DependencyProperty SelectedProperty = DependencyProperty.RegisterAttached("Selected",
+			typeof(bool), typeof(Legend), new PropertyMetadata(false));
+
+		/// <summary>
+		/// Gets whether the item is selected in its legend.
+		/// </summary>
+		/// <param name="element">The item.</param>
+		/// <returns>True if it is selected.</returns>
+		public static bool GetSelected(DependencyObject element)
+		{
+			return (bool)element.GetValue(SelectedProperty);
+		}
+
+		/// <summary>
+		/// Sets whether the item is selected in its legend.
+		/// </summary>
+		/// <param name="element">The item.</param>
+		/// <param name="value">True to select it.</param>
+		public static void SetSelected(DependencyObject element, bool value)
+		{
+			element.SetValue(SelectedProperty, value);
+		}
+		#endregion
+
 		#region ItemsControl
 		/// <summary>
 		/// Gets the items control used to display the legend items.

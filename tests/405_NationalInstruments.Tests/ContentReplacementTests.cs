@@ -39,5 +39,22 @@ namespace NationalInstruments.Tests.PlatformFramework
             Assert.Equal(7, added.Value);
             Assert.Equal(new Element[] { first, added, last }, definition.Components.ToArray());
         }
+
+        [Fact]
+        public void DroppedMergeScriptDataOfTheFilteredFormatAreReadAndMerged()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(Host, definition);
+            var target = new TestContent();
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () => definition.AddComponent(target));
+            var script = MergeScriptBuilder.Create(new[] { new TestContent { Value = 7 } }, Host).CreateResult(false).Script;
+            var data = new[] { new SourceModel.Envoys.MergeScriptData(script, "Other"), new SourceModel.Envoys.MergeScriptData(script, "Editor") };
+
+            var scripts = MergeScriptParser.CreateMergeScriptsFromMergeScriptData(Host, data, new SourceModel.Envoys.MergeScriptFilter(null, "Editor", false)).ToList();
+            file.TransactionManager.TransactTopLevel("Drop", TransactionPurpose.User, () => target.Replace(Assert.Single(scripts)));
+
+            Assert.Equal(7, Assert.IsType<TestContent>(Assert.Single(definition.Components)).Value);
+            Assert.Equal(2, MergeScriptParser.CreateMergeScriptsFromMergeScriptData(Host, data).Count());
+        }
     }
 }

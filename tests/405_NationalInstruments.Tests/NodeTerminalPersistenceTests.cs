@@ -40,6 +40,27 @@ namespace NationalInstruments.Tests.PlatformFramework
         }
 
         [Fact]
+        public void AConstantMadeForAnInputIsWiredToItAndPlacedLevelToItsLeft()
+        {
+            var definition = new WiredDefinition();
+            var file = SourceFile.Create(Host, definition);
+            var diagram = new WiredDiagram();
+            var constant = new WiredNode { Bounds = new SMRect(0, 0, 20, 20) };
+            var node = new WiredNode { Bounds = new SMRect(100, 40, 20, 20) };
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
+            {
+                definition.AddComponent(diagram);
+                diagram.AddComponent(constant);
+                diagram.AddComponent(node);
+                NationalInstruments.Design.NodeConfigurationHelper.WireAndAlignNodes(diagram, new[] { new NodeTerminalToWirePair(constant, node.Terminal("In")) });
+            });
+
+            Assert.Same(node.Terminal("In"), constant.Terminal("Out").GetOppositeTerminal());
+            Assert.Equal(node.Terminal("In").TransformActualHotspot(diagram).Y, constant.Terminal("Out").TransformActualHotspot(diagram).Y);
+            Assert.True(constant.Bounds.Right < node.Bounds.Left);
+        }
+
+        [Fact]
         public void ANodeSavedWithItsWiredTerminalsIsReadBack()
         {
             var (file, _, _) = CreateWiredModel();

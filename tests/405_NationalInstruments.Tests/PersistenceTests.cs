@@ -143,5 +143,17 @@ namespace NationalInstruments.Tests.PlatformFramework
                 Directory.Delete(directory, true);
             }
         }
+
+        [Fact]
+        public void TheClassEditorsTypeSerializerReadsBackTheValueItWroteForItsType()
+        {
+            var serializer = new XmlTypeSerializerWrapper(null);
+            var type = NationalInstruments.DataTypes.SolvaNia.Int32;
+
+            var value = serializer.UnflattenToManagedData(serializer.CreateRuntimeTypeString(type, "x"), serializer.CreateRuntimeValueString(type, -42));
+
+            Assert.Equal(-42, value);
+            Assert.Null(serializer.UnflattenToManagedData(serializer.CreateRuntimeTypeString(type, "x"), "not a number"));
+        }
     }
 }

@@ -172,5 +172,26 @@ namespace NationalInstruments.Tests.PlatformFramework
             project.TransactionManager.TransactTopLevel("Close", TransactionPurpose.User, () => envoy.SetEmbeddedDefinition(null));
             Assert.Same(loaded, envoy.QueryService<TestLoadedService>().Single());
         }
+
+        [Fact]
+        public void ANewPackageInterfaceIsAFileUnderItsScopeWithAnEnvoyManagerForItsContents()
+        {
+            var factory = typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory");
+            var project = new Project(CreateHost(factory, typeof(PackageInterfaceDefinition)), null, null);
+            PackageInterfaceDefinition definition = null;
+            ITargetScopeService scope = null;
+            project.TransactionManager.TransactTopLevel("Create .niaddon", TransactionPurpose.User, () =>
+            {
+                scope = project.AddNewScope(TargetScopeService.NullTargetKeyword);
+                definition = PackageInterfaceDefinition.CreateAndInitializePackageInterfaceDefinition(
+                    scope.Envoy, new QualifiedName("pkg.niaddon"), "pkg.niaddon", "feature", string.Empty, new System.Version(1, 2));
+            });
+
+            Assert.Same(scope.Envoy, definition.ReferencingEnvoy.Owner);
+            Assert.Equal(new QualifiedName("pkg.niaddon"), definition.ReferencingEnvoy.Name);
+            Assert.NotNull(definition.ReferencingEnvoy.GetReferencedEnvoyManager());
+            Assert.Equal("feature", definition.Provides);
+            Assert.Equal(new System.Version(1, 2), definition.Version);
+        }
     }
 }

@@ -54,6 +54,24 @@ namespace NationalInstruments.PackageManagement
         /// <summary>
         /// Raised when the package manager user interface starts
         /// </summary>
+        /// <summary>
+        /// Installs the store items of a store query through the user interface; a failed install is reported with the
+        /// texts of the given provider. Called by the system designer's required-software install.
+        /// </summary>
+        /// <param name="storeQueryResults">The store items to install.</param>
+        /// <param name="errorMessageProvider">The texts a failed install shows.</param>
+        /// <returns>A task that completes when the install ends.</returns>
+        Task InstallStoreItemAsync(StoreQueryResults storeQueryResults, StoreItemInstallErrorMessageProvider errorMessageProvider);
+
+        /// <summary>
+        /// Installs the store items of a store query through the user interface. Called by the system designer's add
+        /// hardware dialog for the target support of the chosen hardware.
+        /// </summary>
+        /// <param name="storeQueryResults">The store items to install.</param>
+        /// <param name="cancellationToken">The cancellation token for asynchronous operation.</param>
+        /// <returns>A task that completes when the install ends.</returns>
+        Task InstallStoreItemAsync(StoreQueryResults storeQueryResults, CancellationToken cancellationToken);
+
         event EventHandler<PackageManagerStartedEventArgs> ApplicationStarted;
 
         /// <summary>

@@ -108,7 +108,7 @@ namespace NationalInstruments.ComponentEditor
             var alertImage = ResourceHelpers.LoadBitmapImage(typeof(PlatformFrameworkResourceKey), "Shell/Images/NotificationBar_Warning_16x16.png");
             var alertMessage = string.Format(
                 CultureInfo.CurrentCulture,
-                BuiltAppLaunchingDebugging_Message,
+                MocCommon.Components.Resources.LocalizedStrings.BuiltAppLaunchingDebugging_Message,
                 _componentName);
 
             // The alert stays until the user closes it or it is removed by id. Its cancel command
@@ -135,7 +135,7 @@ namespace NationalInstruments.ComponentEditor
         {
             return new RelayCommandEx(cancellationCommandHandler)
             {
-                LabelTitle = BuiltAppLaunchingDebugging_Cancellation,
+                LabelTitle = MocCommon.Components.Resources.LocalizedStrings.BuiltAppLaunchingDebugging_Cancellation,
                 UniqueId = "NI.BuiltAppDebuggingCommands:CancelDebugging"
             };
         }

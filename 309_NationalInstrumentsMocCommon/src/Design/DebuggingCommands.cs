@@ -528,6 +528,20 @@ namespace NationalInstruments.MocCommon.Design
             return LocalizedStrings.DebuggingCommands_ShowInDiagram;
         }
 
+        /// <summary>
+        /// Shows on a checkable command's parameter whether the breakpoint it stands for is enabled (the enable command
+        /// appears checked for an enabled breakpoint); other parameters are left as they are.
+        /// </summary>
+        /// <param name="parameter">The parameter of the command being queried.</param>
+        /// <param name="enabled">Whether the breakpoint is enabled.</param>
+        public static void UpdateEnableBreakpointParameter(object parameter, bool enabled)
+        {
+            if (parameter is ICheckableCommandParameter checkableParameter)
+            {
+                checkableParameter.IsChecked = enabled;
+            }
+        }
+
         private static bool OnCanShowManagerPanes(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             // The manager panes are unavailable while the launcher is showing.

@@ -13,5 +13,10 @@ namespace NationalInstruments.MocCommon.Design
         /// Provides access to the Literal Model.
         /// </summary>
         ILiteralModel Literal { get; }
+
+        /// <summary>
+        /// Gets the view model that holds this one (an array constant holds its element's literal).
+        /// </summary>
+        NationalInstruments.Core.IViewModel ParentViewModel { get; }
     }
 }

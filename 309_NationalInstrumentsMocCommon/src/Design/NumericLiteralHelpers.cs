@@ -291,7 +291,7 @@ namespace NationalInstruments.MocCommon.Design
                 {
                     // The text may be an inline type string instead of a number. If it names the
                     // same type, the field gets that type's default value.
-                    ValriTor parsedType = DataTypeSerializationHelpers.ParseInlineTypeString(inputText);
+                    ValriTor parsedType = DataTypeSerializationDictionaryHelpers.ParseInlineTypeString(inputText);
                     //if the parsed type is a match for the dataype, return the createddefaultvalue of the parsed type.
                     if (!parsedType.IsUnset() && parsedType.EqualsWithoutModifiers(dataType))
                     {

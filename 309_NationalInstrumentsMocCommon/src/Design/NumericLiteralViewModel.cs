@@ -727,7 +727,8 @@ namespace NationalInstruments.MocCommon.Design
                     var oldFormatSuffix = numericModel.NumericValueFormatter;
                     var newFormatString = LVFixedPointFormatter.GetFixedPointFormatString(
                         fpType,
-                        oldFormatSuffix.GetFormatSuffix());
+                        oldFormatSuffix.GetFormatSuffix(),
+                        null);
                     numericModel.SetNumericValueFormatter(newFormatString);
                     formatter = (ValueFormatter)_formatterConverter.ConvertFrom(newFormatString);
                 }

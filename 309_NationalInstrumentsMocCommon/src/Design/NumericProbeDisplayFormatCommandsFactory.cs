@@ -22,11 +22,11 @@ namespace NationalInstruments.MocCommon.Design
             List<SwitchNumericProbeRadixBaseCommandParameter> commands = new List<SwitchNumericProbeRadixBaseCommandParameter>();
             var switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Decimal, probe);
             commands.Add(switchDisplayTimeFormat);
-            switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Base16, probe);
+            switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Hexadecimal, probe);
             commands.Add(switchDisplayTimeFormat);
-            switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Base8, probe);
+            switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Octal, probe);
             commands.Add(switchDisplayTimeFormat);
-            switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Base2, probe);
+            switchDisplayTimeFormat = CreateSwitchProbeCommandParameter(RadixBase.Binary, probe);
             commands.Add(switchDisplayTimeFormat);
 
             return commands;

@@ -9,9 +9,10 @@ namespace NationalInstruments.MocCommon.Design
     /// The editor of a type definition's members: the tree of its member functions and properties. Merge scripts of
     /// member functions (a function dragged onto a class) carry its clipboard format and palette identifier, and its
     /// source table's drag and drop handler reads them. Written new: declared in no part; it holds the members its
-    /// callers use (the tree's height sizes the class view's member area).
+    /// callers use (the tree's height sizes the class view's member area; the member table of
+    /// TypeDefinitionMemberEditControl.Table.cs is where new members are selected and their names edited).
     /// </summary>
-    public class TypeDefinitionMemberEditControl : DocumentEditControl
+    public partial class TypeDefinitionMemberEditControl : DocumentEditControl
     {
         /// <summary>
         /// Identifier of the palette (merge scripts) this editor takes.
@@ -31,8 +32,18 @@ namespace NationalInstruments.MocCommon.Design
         public TypeDefinitionMemberEditControl()
         {
             MembersTreeView = new TreeView();
-            Content = MembersTreeView;
+            var content = new DockPanel();
+            DockPanel.SetDock(MembersTreeView, Dock.Top);
+            content.Children.Add(MembersTreeView);
+            AddMemberTable(content);
+            Content = content;
         }
+
+        /// <summary>
+        /// Adds the table of the members below the tree (TypeDefinitionMemberEditControl.Table.cs).
+        /// </summary>
+        /// <param name="content">The editor's content.</param>
+        partial void AddMemberTable(DockPanel content);
 
         /// <summary>
         /// Gets the tree that shows the members.

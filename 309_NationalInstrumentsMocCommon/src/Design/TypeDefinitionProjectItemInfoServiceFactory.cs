@@ -159,14 +159,14 @@ namespace NationalInstruments.MocCommon.Design
                 yield return new ShellCommandInstance(TypeDefinitionProjectItemCommands.TypeDefinitionProjectItemGoToParentCommand,preferredTypeEnvoy){Weight = 0.9};
             }
 
-            public override NineGridDictionary IconImageData
+            public override PlatformImage Icon
             {
                 get
                 {
                     // The icon is recomputed on each read, so it can switch once the class state
                     // becomes known.
                     string resourceUri = IsClass() ? "Resources/ClassIcon.xml" : "Resources/TypeDefinitionIcon.xml";
-                    return NineGridParsing.LoadDictionary(typeof (MocCommonResource), resourceUri);
+                    return ResourceHelpers.LoadImage(typeof (MocCommonResource), resourceUri);
                 }
             }
         }

@@ -46,6 +46,24 @@ namespace NationalInstruments.PanelCommon.Resources {
             }
         }
         
+        internal static string GuidelineLayoutCommands_CanvasGroupCommandLabel {
+            get {
+                return ResourceManager.GetString("GuidelineLayoutCommands_CanvasGroupCommandLabel", resourceCulture);
+            }
+        }
+        
+        internal static string GuidelineLayoutCommands_PanelLayoutGroupCommandLabel {
+            get {
+                return ResourceManager.GetString("GuidelineLayoutCommands_PanelLayoutGroupCommandLabel", resourceCulture);
+            }
+        }
+        
+        internal static string GuidelineLayoutCommands_CanvasSizeGroupCommandLabel {
+            get {
+                return ResourceManager.GetString("GuidelineLayoutCommands_CanvasSizeGroupCommandLabel", resourceCulture);
+            }
+        }
+        
         internal static string ApplicationMenu_EventSourceName {
             get {
                 return ResourceManager.GetString("ApplicationMenu_EventSourceName", resourceCulture);

@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel
     /// CatalogItemExportMetadataViewImplementation implements it; the catalog registers the items through it).
     /// </summary>
     [MetadataViewImplementation(typeof(CatalogItemExportMetadataViewImplementation))]
-    internal interface ICatalogItemExportMetadataView : IExportItemToCatalogAttributeMetadataView, IBaseExportMetadataAttributeMetadataView
+    internal interface ICatalogItemExportMetadataView : IExportItemToCatalogAttributeMetadataView, IMetadataAddendumMetadataView
     {
     }
 }

@@ -25,13 +25,13 @@ namespace NationalInstruments.SourceModel
             owner => owner._prototypes,
             (owner, value) => owner._prototypes = (ContentCollection<SystemModelContent>)value,
             SystemModelCollectionSerializer<SystemModelContent>.Instance,
-            flags: PropertySymbolAttributes.CoreIgnore);
+            null, PropertySymbolAttributes.CoreIgnore);
         public static readonly PropertySymbol DerivativesProperty = Element.ExposeStaticProperty<SystemModelContent>(
             DerivativesPropertyName,
             owner => owner._derivatives,
             (owner, value) => owner._derivatives = (ContentCollection<SystemModelContent>)value,
             SystemModelCollectionSerializer<SystemModelContent>.Instance,
-            flags: PropertySymbolAttributes.CoreIgnore);
+            null, PropertySymbolAttributes.CoreIgnore);
 
         /// <summary>
         /// Constants for properties

@@ -157,9 +157,9 @@ namespace NationalInstruments.SourceModel
             // not only under the mapping manager.
             foreach (var element in rootElement.Descendants())
             {
-                if (element.Name == ContentReferenceBase.ContentReferenceSerializedName ||element.Name == NameScopingContentReference.NameScopingContentReferenceSerializedName)
+                if (element.Name == MutationHelper.ContentReferenceXName || element.Name == XName.Get("NameScopingContentReference", MutationHelper.PlatformFrameworkNamespaceName))
                 {
-                    MutateAttribute(element, ContentReferenceBase.ContentNameSerializedName);
+                    MutateAttribute(element, "ContentName");
                 }
             }
 

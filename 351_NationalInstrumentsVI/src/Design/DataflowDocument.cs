@@ -19,6 +19,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Resources;
+using BreakpointHitEventArgs = NationalInstruments.ExecutionFramework.BreakpointHitEventArgs;
 
 namespace NationalInstruments.VI.Design
 {

@@ -140,7 +140,7 @@ namespace NationalInstruments.VI.Dfir
 			HandleInputTerminals(methodCall, terminalAssociator);
 			HandleOutputTerminals(methodCall, terminalAssociator);
 
-			return AsyncHelpers.CompletedTask;
+			return Task.CompletedTask;
 		}
 		#endregion
 
@@ -166,7 +166,7 @@ namespace NationalInstruments.VI.Dfir
 				: new NativeMethodTypeBuilder(NCGOpenApplicationReferenceWithPortNumber, LibraryName);
 
 			// The call may run on any thread.
-			nativeMethodTypeBuilder.ThreadingRestriction = NativeMethodThreadingRestriction.NoThreadingRestrictions;
+			nativeMethodTypeBuilder.ThreadingRestriction = NativeMethodThreadingRestriction.Any;
 			// The UInt32 return value is cast to the application reference type in
 			// HandleApplicationReferenceTerminal.
 			nativeMethodTypeBuilder.ReturnType = SolvaNia.UInt32;

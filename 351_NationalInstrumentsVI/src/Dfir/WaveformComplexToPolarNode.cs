@@ -10,6 +10,7 @@ namespace NationalInstruments.VI.Dfir
     using NationalInstruments.Dfir.Plugin;
     using Dfir = NationalInstruments.Dfir;
     using SourceModelIdSource = NationalInstruments.Dfir.SourceModelIdSource;
+    using Direction = NationalInstruments.Dfir.Direction;
 
     /// <summary>
     /// Converts a complex analog waveform into rho and theta format (polar coordinates).

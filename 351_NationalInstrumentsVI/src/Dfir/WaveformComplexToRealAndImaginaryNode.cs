@@ -9,6 +9,7 @@ namespace NationalInstruments.VI.Dfir
     using NationalInstruments.DataTypes;
     using Dfir = NationalInstruments.Dfir;
     using SourceModelIdSource = NationalInstruments.Dfir.SourceModelIdSource;
+    using Direction = NationalInstruments.Dfir.Direction;
 
     /// <summary>
     /// Converts a complex analog waveform into real and imaginary components.

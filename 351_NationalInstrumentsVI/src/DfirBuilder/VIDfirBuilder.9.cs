@@ -14,6 +14,8 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.VI.DfirBuilder
 {

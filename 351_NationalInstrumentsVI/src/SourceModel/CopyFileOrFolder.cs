@@ -182,7 +182,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The terminal info and helper are not used; the primitive is created without any
             // node-specific configuration.
-            return CopyFileOrFolderPrimitive.Create();
+            return CopyFileOrFolderPrimitive.Create(null);
         }
         #endregion
 

@@ -123,7 +123,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The terminalInfo and helper arguments are not used; this node always maps to a new
             // flush queue primitive.
-            return Dfir.FlushQueuePrimitive.Create();
+            return Dfir.FlushQueuePrimitive.Create(null);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.SourceModel
         public static string MakeUserVisiblePropertyName(string prop)
         {
             string userVisiblePropertyName = prop;
-            if (prop.Contains('.'))
+            if (prop.Contains("."))
             {
                 // Only the second segment is kept: "Target.Value" gives "Value", and "A.B.C" gives
                 // "B", so anything after a second dot is lost.

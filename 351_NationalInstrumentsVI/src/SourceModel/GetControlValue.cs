@@ -188,7 +188,7 @@ namespace NationalInstruments.VI.SourceModel
         public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built without reading terminalInfo or helper.
-            return GetControlValueNode.Create();
+            return GetControlValueNode.Create(null);
         }
 
         #endregion

@@ -182,7 +182,7 @@ namespace NationalInstruments.VI.SourceModel
         public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built without reading terminalInfo or helper.
-            return GetDateAndTimeStringPrimitive.Create();
+            return GetDateAndTimeStringPrimitive.Create(null);
         }
 
         #endregion

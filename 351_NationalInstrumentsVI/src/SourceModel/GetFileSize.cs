@@ -181,7 +181,7 @@ namespace NationalInstruments.VI.SourceModel
         public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built without reading terminalInfo or helper.
-            return GetFileSizePrimitive.Create();
+            return GetFileSizePrimitive.Create(null);
         }
 
         #endregion

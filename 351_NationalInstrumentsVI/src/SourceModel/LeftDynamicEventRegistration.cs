@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.Restricted.SourceModel;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -231,7 +231,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <returns>The DFIR node</returns>
 		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
-			return VIDfir.ReleaseNotifierPrimitive.Create();
+			return VIDfir.ReleaseNotifierPrimitive.Create(null);
 		}
 
 		/// <summary>

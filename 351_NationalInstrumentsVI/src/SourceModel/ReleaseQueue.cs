@@ -201,7 +201,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <returns>The DFIR node</returns>
 		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
-			return VIDfir.ReleaseQueuePrimitive.Create();
+			return VIDfir.ReleaseQueuePrimitive.Create(null);
 		}
 	}
 }

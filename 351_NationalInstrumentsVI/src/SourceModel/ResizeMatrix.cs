@@ -184,7 +184,7 @@ namespace NationalInstruments.VI.SourceModel
 		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// Ignores both arguments and always returns a new resize matrix primitive.
-			return VIDfir.ResizeMatrixPrimitive.Create();
+			return VIDfir.ResizeMatrixPrimitive.Create(null);
 		}
 	}
 }

@@ -148,7 +148,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Terminal info and helper are not used; the primitive is built without reference to
             // this node's wiring.
-            return SessionToRefnumPrimitive.Create();
+            return SessionToRefnumPrimitive.Create(null);
         }
         #endregion
         #endregion // Private Methods

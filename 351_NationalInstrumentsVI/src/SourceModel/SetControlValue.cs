@@ -166,7 +166,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The compiler node is created without looking at terminal info, so wiring is resolved
             // elsewhere.
-            return SetControlValueNode.Create();
+            return SetControlValueNode.Create(null);
         }
 
         #endregion

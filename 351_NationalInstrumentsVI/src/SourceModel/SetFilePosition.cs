@@ -155,7 +155,7 @@ namespace NationalInstruments.VI.SourceModel
         public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Terminal info and helper are ignored when building the primitive.
-            return SetFilePositionPrimitive.Create();
+            return SetFilePositionPrimitive.Create(null);
         }
         #endregion
         #endregion // Private Methods

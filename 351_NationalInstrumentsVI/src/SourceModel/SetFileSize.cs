@@ -142,7 +142,7 @@ namespace NationalInstruments.VI.SourceModel
         public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is created without using terminal info or the helper.
-            return SetFileSizePrimitive.Create();
+            return SetFileSizePrimitive.Create(null);
         }
         #endregion
         #endregion // Private Methods

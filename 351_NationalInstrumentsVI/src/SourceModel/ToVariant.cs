@@ -96,7 +96,7 @@ namespace NationalInstruments.VI.SourceModel
         public NationalInstruments.Dfir.Node BuildDfirNode(NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {
             // Terminal info and helper are not used; the compiler node is created without them.
-            return VI.Dfir.ToVariantPrimitive.Create();
+            return VI.Dfir.ToVariantPrimitive.Create(null);
         }
 
         #endregion

@@ -92,7 +92,7 @@ namespace NationalInstruments.VI.SourceModel
         public NationalInstruments.Dfir.Node BuildDfirNode(NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {
             // Always builds the same primitive; terminal info and the helper are not passed on.
-            return VI.Dfir.TransposeMatrixPrimitive.Create();
+            return VI.Dfir.TransposeMatrixPrimitive.Create(null);
         }
 
         #endregion

@@ -94,7 +94,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The compiler node ignores the terminal info and helper; the terminal layout is fixed
             // for this overload.
-            return WaveformComplexConjugateNode.Create();
+            return WaveformComplexConjugateNode.Create(null);
         }
     }
 }

@@ -109,7 +109,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The compiler node is built without consulting terminal info because the terminal
             // types never vary.
-            return WaveformComplexToPolarNode.Create();
+            return WaveformComplexToPolarNode.Create(null);
         }
         /// <summary>
         /// Creates the documentation instance for the given terminal.

@@ -112,7 +112,7 @@ namespace NationalInstruments.VI.SourceModel
         public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Terminal info is unused because both outputs always have the real waveform type.
-            return WaveformComplexToRealAndImaginaryNode.Create();
+            return WaveformComplexToRealAndImaginaryNode.Create(null);
         }
     }
 }

@@ -78,7 +78,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The terminal info and helper are not used, and a new compiler node is returned on
             // every call.
-            return WaveformSubtractNode.Create();
+            return WaveformSubtractNode.Create(null);
         }
 
         #endregion
@@ -192,7 +192,7 @@ namespace NationalInstruments.VI.SourceModel
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Both parameters are ignored, and each call returns a new compiler node.
-            return WaveformToDoublePrecisionComplexNode.Create();
+            return WaveformToDoublePrecisionComplexNode.Create(null);
         }
         #endregion
     }
@@ -284,7 +284,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
-            return WaveformToDoublePrecisionFloatNode.Create();
+            return WaveformToDoublePrecisionFloatNode.Create(null);
         }
         #endregion
     }
@@ -375,7 +375,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
-            return WaveformToSigned16BitIntegerNode.Create();
+            return WaveformToSigned16BitIntegerNode.Create(null);
         }
         #endregion
     }
@@ -466,7 +466,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
-            return WaveformToSigned32BitIntegerNode.Create();
+            return WaveformToSigned32BitIntegerNode.Create(null);
         }
         #endregion
     }
@@ -557,7 +557,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
-            return WaveformToSigned64BitIntegerNode.Create();
+            return WaveformToSigned64BitIntegerNode.Create(null);
         }
         #endregion
     }
@@ -648,7 +648,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
-            return WaveformToSigned8BitIntegerNode.Create();
+            return WaveformToSigned8BitIntegerNode.Create(null);
         }
         #endregion
     }
@@ -740,7 +740,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
-            return WaveformToSinglePrecisionComplexNode.Create();
+            return WaveformToSinglePrecisionComplexNode.Create(null);
         }
         #endregion
     }
@@ -832,7 +832,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
-            return WaveformToSinglePrecisionFloatNode.Create();
+            return WaveformToSinglePrecisionFloatNode.Create(null);
         }
         #endregion
     }
@@ -924,7 +924,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
-            return WaveformToUnsigned16BitIntegerNode.Create();
+            return WaveformToUnsigned16BitIntegerNode.Create(null);
         }
         #endregion
     }

@@ -38,5 +38,10 @@ namespace NationalInstruments.Compiler
         // Named by the system designer's minimal transform manager, whose only transforms are semantic analysis and the
         // reflection of the errors it found (anticipated before any code generation): those of semantic analysis.
         AnticipatedCodeGeneration = SemanticAnalysis,
+        // Named by 351's error-reflecting transforms (the UDR class and definition compilers, the outlined dynamic API
+        // calls): the errors they reflect, before and after semantic analysis, are those of semantic analysis.
+        Sourcing = SemanticAnalysis,
+        PreSemantic = SemanticAnalysis,
+        PostSemantic = SemanticAnalysis,
     }
 }

@@ -25,6 +25,69 @@ namespace NationalInstruments.DataTypes
         /// <summary>Gets the parameter through which the call passes its instance data (a pointer-sized integer).</summary>
         public static ValriTor InstanceDataPointer => _instanceDataPointer.Value;
 
+        /// <summary>The kind of a parameter whose value goes to the library as a pointer to the data of an array.</summary>
+        public const string ArrayDataPointerKind = "ArrayDataPointer";
+
+        /// <summary>The kind of a parameter whose value goes to the library as a pointer to an array's handle.</summary>
+        public const string ArrayHandlePointerKind = "ArrayHandlePointer";
+
+        // The string and adapt-to-type parameters 351's, 313's and 223's native method calls pass: each the string type (or, for
+        // an adapt-to-type parameter, no type of its own: the terminal takes the wired type) attributed with its kind of passing.
+        private static readonly Lazy<ValriTor> _cString = new Lazy<ValriTor>(() => MakeKind(SolvaNia.String, "CString"));
+        private static readonly Lazy<ValriTor> _pascalString = new Lazy<ValriTor>(() => MakeKind(SolvaNia.String, "PascalString"));
+        private static readonly Lazy<ValriTor> _stringHandle = new Lazy<ValriTor>(() => MakeKind(SolvaNia.String, "StringHandle"));
+        private static readonly Lazy<ValriTor> _stringHandlePointer = new Lazy<ValriTor>(() => MakeKind(SolvaNia.String, "StringHandlePointer"));
+        private static readonly Lazy<ValriTor> _adaptToTypeHandleByValue = new Lazy<ValriTor>(() => MakeKind(SolvaNia.Void, AdaptToTypeKindPrefix + "HandleByValue"));
+        private static readonly Lazy<ValriTor> _adaptToTypePointerToHandle = new Lazy<ValriTor>(() => MakeKind(SolvaNia.Void, AdaptToTypeKindPrefix + "PointerToHandle"));
+        private static readonly Lazy<ValriTor> _adaptToTypeArrayDataPointer = new Lazy<ValriTor>(() => MakeKind(SolvaNia.Void, AdaptToTypeKindPrefix + ArrayDataPointerKind));
+
+        /// <summary>Gets the string parameter passed as a C string (a pointer to null-terminated characters).</summary>
+        public static ValriTor CString => _cString.Value;
+
+        /// <summary>Gets the string parameter passed as a Pascal string (a length byte and the characters).</summary>
+        public static ValriTor PascalString => _pascalString.Value;
+
+        /// <summary>Gets the string parameter passed as a string handle.</summary>
+        public static ValriTor StringHandle => _stringHandle.Value;
+
+        /// <summary>Gets the string parameter passed as a pointer to a string handle.</summary>
+        public static ValriTor StringHandlePointer => _stringHandlePointer.Value;
+
+        /// <summary>Gets the adapt-to-type parameter passed as a handle by value.</summary>
+        public static ValriTor AdaptToTypeHandleByValue => _adaptToTypeHandleByValue.Value;
+
+        /// <summary>Gets the adapt-to-type parameter passed as a pointer to a handle.</summary>
+        public static ValriTor AdaptToTypePointerToHandle => _adaptToTypePointerToHandle.Value;
+
+        /// <summary>Gets the adapt-to-type parameter passed as a pointer to an array's data.</summary>
+        public static ValriTor AdaptToTypeArrayDataPointer => _adaptToTypeArrayDataPointer.Value;
+
+        /// <summary>Makes the parameter that passes an array of <paramref name="arrayType"/> as a pointer to its data.</summary>
+        /// <param name="arrayType">The array type.</param>
+        /// <returns>The parameter type.</returns>
+        public static ValriTor MakeArrayDataPointer(ValriTor arrayType) => MakeKind(arrayType, ArrayDataPointerKind);
+
+        /// <summary>Makes the parameter that passes an array of <paramref name="arrayType"/> as a pointer to its handle.</summary>
+        /// <param name="arrayType">The array type.</param>
+        /// <returns>The parameter type.</returns>
+        public static ValriTor MakeArrayHandlePointer(ValriTor arrayType) => MakeKind(arrayType, ArrayHandlePointerKind);
+
+        /// <summary>Gets whether <paramref name="parameterType"/> passes an array as a pointer to its data.</summary>
+        /// <param name="parameterType">A parameter type.</param>
+        /// <returns>Whether it is an array data pointer.</returns>
+        public static bool IsArrayDataPointer(ValriTor parameterType)
+        {
+            var kind = GetKind(parameterType);
+            return kind == ArrayDataPointerKind || kind == AdaptToTypeKindPrefix + ArrayDataPointerKind;
+        }
+
+        /// <summary>Gets the array type of an array data pointer parameter (the type under its kind of passing).</summary>
+        /// <param name="parameterType">An array data pointer parameter type.</param>
+        /// <returns>The array type.</returns>
+        public static ValriTor GetArrayTypeFromArrayDataPointer(ValriTor parameterType) => GetTerminalTypeFromParameterType(parameterType);
+
+        private static ValriTor MakeKind(ValriTor type, string kind) => type.DefineAttributed(KindAttributeName, kind, true).CreateType();
+
         /// <summary>Gets whether <paramref name="parameterType"/> is an adapt-to-type parameter (its terminal takes the wired type).</summary>
         /// <param name="parameterType">A parameter type.</param>
         /// <returns>Whether it adapts to the wired type.</returns>

@@ -14,5 +14,8 @@ namespace NationalInstruments.DataTypes
         /// <summary>The user interface thread (the application's main thread; the VI's native method serializer's
         /// default names it so).</summary>
         UIThread = ApplicationMainThread,
+        // Named by 351's native method calls: a call that may run on any thread.
+        Any = 2,
+        None = Any,
     }
 }

@@ -8,5 +8,10 @@ namespace NationalInstruments.Dfir
         InitializeOnFirstCall = 0,
         InitializeOnCompileLoad = 1,
         InitializerOnLoop = 2,
+        // Named by 351's feedback node and multiply-accumulate node: the default value on the first call, and a value
+        // fixed when the code is compiled and loaded.
+        ClusterOrDefault = InitializeOnFirstCall,
+        CompileTimeConstant = InitializeOnCompileLoad,
+        Constant = InitializeOnCompileLoad,
     }
 }

@@ -21,5 +21,11 @@ namespace NationalInstruments.Dfir
         CompileTime = 128,
         HiddenAndNotInFilter = Hidden | NotInFilter,
         OutOfScope = GetterOutOfScope | SetterOutOfScope,
+        // Named by 351's property node filters: an item shown in the node's right rail, one with no diagram terminal, one only
+        // informational; an item that can't be read has its getter out of scope.
+        InRightRail = 256,
+        NoDiagram = 512,
+        Informational = 1024,
+        NotReadable = GetterOutOfScope,
     }
 }

@@ -8,5 +8,13 @@ namespace NationalInstruments.Dfir
         LastValue = 0,
         AutoIndexing = 1,
         Concatenating = 2,
+        // Named by 351's primitives, nodes and DFIR builders (the VI model's terminals, ids and tunnels).
+        ArrayMinMaxCoercion = 3,
+        IndexingDisabled = 4,
+        IndexingEnabled = 5,
+        LoopIteration = 6,
+        None = 7,
+        NotATunnel = 8,
+        Tunneled = 9,
     }
 }

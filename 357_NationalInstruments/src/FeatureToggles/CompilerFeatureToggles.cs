@@ -21,6 +21,7 @@ namespace NationalInstruments.FeatureToggles
     [ExposeFeatureToggle("Compiler", "Enable compiling Placeholder Nodes as passthroughs", PlaceholderNodeCompile)]
     [ExposeFeatureToggle("Compiler", "Sanity check typedef signature dependencies", SanityCheckTypeDefinitionDependenciesTransform)]
     [ExposeFeatureToggle("Application/Library editor", "Enable component eager compile and member dependencies", ComponentEagerCompileAndMemberDependencies)]
+    [ExposeFeatureToggle("Application/Library editor", "Allow export of classes from Glls", ExportClassesFromGlls)]
     [ExposeFeatureToggle("Application/Library editor", "Enable icon for Windows built executable", IconForWindowsBuiltExecutable, CodeReadiness.Release, new string[] { })]
     [ExposeFeatureToggle("Application/Library editor", "Enable configurable application splash screen visibility", ConfigurableApplicationSplashScreenVisibility, CodeReadiness.Release, new string[] { })]
     public sealed class CompilerFeatureToggles : FeatureTogglesProvider<CompilerFeatureToggles>
@@ -93,6 +94,9 @@ namespace NationalInstruments.FeatureToggles
         private static readonly FeatureToggleValueCache _graphDataCopyPerformanceImprovementForWaveforms =
             CreateFeatureToggleValueCache(GraphDataCopyPerformanceImprovementForWaveforms);
 
+        private static readonly FeatureToggleValueCache _exportClassesFromGlls =
+            CreateFeatureToggleValueCache(ExportClassesFromGlls);
+
         /// <summary>
         /// The flexible reflections scheduling feature
         /// </summary>
@@ -142,6 +146,11 @@ namespace NationalInstruments.FeatureToggles
         /// The built application debugging value toggle
         /// </summary>
         public const string BuiltApplicationDebugging = FeaturePrefix + nameof(BuiltApplicationDebugging);
+
+        /// <summary>
+        /// The toggle that allows classes to be exported from G libraries
+        /// </summary>
+        public const string ExportClassesFromGlls = FeaturePrefix + nameof(ExportClassesFromGlls);
 
         /// <summary>
         /// Toggle for compilation of placeholder nodes
@@ -212,6 +221,11 @@ namespace NationalInstruments.FeatureToggles
         /// Gets a value indicating whether debugging support is enabled.
         /// </summary>
         public static bool IsBuiltApplicationDebuggingEnabled => _builtApplicationDebugging.IsEnabled;
+
+        /// <summary>
+        /// Gets a value indicating whether classes may be exported from G libraries.
+        /// </summary>
+        public static bool IsExportClassesFromGllsEnabled => _exportClassesFromGlls.IsEnabled;
 
         /// <summary>
         /// Gets a value indicating whether PlaceholderNodes should be compiled

@@ -7,5 +7,8 @@ namespace NationalInstruments.Composition
     {
         Include = 0,
         Exclude,
+        // Named by 351's test panel composition filter: an export it lets through, one it keeps out.
+        DoNotBlock = Include,
+        Block = Exclude,
     }
 }

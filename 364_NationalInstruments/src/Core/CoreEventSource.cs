@@ -307,5 +307,9 @@ namespace NationalInstruments.Core
 
         [Event(35, Level = EventLevel.Informational)]
         private void CommandStopped(string command) => WriteEvent(35, command);
+
+        // Named by 351's VICompilerService: a verbose trace of two strings (there, the envoy and the method call target it compares).
+        [Event(36, Level = EventLevel.Verbose)]
+        public void CustomTraceEvent(string first, string second) => WriteEvent(36, first, second);
     }
 }

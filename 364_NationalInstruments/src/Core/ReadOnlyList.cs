@@ -62,6 +62,19 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Creates a read-only list of the items of an array (a read-only view of it, in the array's order)
+        /// </summary>
+        /// <typeparam name="T">Type generally inferred and not specified; specifies the type of the items</typeparam>
+        /// <param name="items">The items to put into the list.</param>
+        /// <returns>The read only list of the items.</returns>
+        /// <remarks>Written new: 351's nodes and 371's filter strategies make their terminal and filter lists with
+        /// <c>new[] { ... }.ToReadOnlyList()</c>; an array is the list of its items, not a list of one array.</remarks>
+        public static IReadOnlyList<T> ToReadOnlyList<T>(this T[] items)
+        {
+            return Array.AsReadOnly(items);
+        }
+
+        /// <summary>
         /// Creates a read-only list with two items
         /// </summary>
         /// <typeparam name="T">Type of items in list</typeparam>

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
+using NationalInstruments.DataValues;
 
 namespace NationalInstruments.Core
 {
@@ -39,6 +40,25 @@ namespace NationalInstruments.Core
 
         /// <summary>The inline tokenizer reads identifiers as numbers (Inf, NaN).</summary>
         IdentifiersAsNumerics = 256,
+
+        /// <summary>The text holds the values of an array of numbers, separated by commas, semicolons or white space; the
+        /// target type is the array type, and each value is converted to its element type.</summary>
+        ArrayValues = 512,
+
+        /// <summary>Numbers are kept exact: a <see cref="NationalInstruments.DataValues.Number"/> target takes the text's
+        /// number exactly (a literal of exact interpretation).</summary>
+        IncludeExactInDataValues = 1024,
+
+        /// <summary>The binary, octal and hexadecimal prefixes (0b, 0o, 0x) are not read: the text is a number of
+        /// another radix that the caller's formatter reads.</summary>
+        NoBinaryOctalHex = 2048,
+
+        /// <summary>Text that is no number in the culture's notation is tried again in the invariant culture's.</summary>
+        Iterative = 4096,
+
+        /// <summary>A number that an integer target cannot hold exactly is rounded to it (half to even); one out of the
+        /// target's range still does not convert.</summary>
+        IgnorePrecision = 8192,
 
         /// <summary>What the inline parser reads by default: data.</summary>
         Default = Data,
@@ -89,17 +109,64 @@ namespace NationalInstruments.Core
                 return text;
             }
 
+            if (targetType.IsArray && (modes & InlineConverterModes.ArrayValues) != 0)
+            {
+                return ConvertArray(text, culture, targetType.GetElementType(), modes);
+            }
+
+            if (targetType == typeof(Number) && (modes & InlineConverterModes.IncludeExactInDataValues) != 0)
+            {
+                return Number.TryParse(text, culture);
+            }
+
             if (targetType == typeof(bool))
             {
                 bool flag;
                 return bool.TryParse(text, out flag) ? (object)flag : null;
             }
 
-            object number = ParseNumber(text, culture);
+            bool prefixes = (modes & InlineConverterModes.NoBinaryOctalHex) == 0;
+            object number = ParseNumber(text, culture, prefixes);
+            if (number == null && (modes & InlineConverterModes.Iterative) != 0 && !Equals(culture, CultureInfo.InvariantCulture))
+            {
+                number = ParseNumber(text, CultureInfo.InvariantCulture, prefixes);
+            }
+
+            if (number == null && !prefixes && (targetType.IsPrimitive || targetType == typeof(decimal)))
+            {
+                // The number types' own converters read the hexadecimal prefix.
+                return null;
+            }
+
             return number == null ? TryTypeConverter(text, culture, targetType) : ConvertNumber(number, targetType, modes);
         }
 
-        private static object ParseNumber(string text, CultureInfo culture)
+        private object ConvertArray(string text, CultureInfo culture, Type elementType, InlineConverterModes modes)
+        {
+            var separators = new[] { ',', ';', ' ', '\t', '\r', '\n' };
+            if (culture.NumberFormat.NumberDecimalSeparator == ",")
+            {
+                separators = new[] { ';', ' ', '\t', '\r', '\n' };
+            }
+
+            string[] items = text.Trim('[', ']', '{', '}').Split(separators, StringSplitOptions.RemoveEmptyEntries);
+            Array values = Array.CreateInstance(elementType, items.Length);
+            InlineConverterModes elementModes = modes & ~InlineConverterModes.ArrayValues;
+            for (int i = 0; i < items.Length; i++)
+            {
+                object value = ConvertData(items[i], culture, elementType, elementModes);
+                if (value == null)
+                {
+                    return null;
+                }
+
+                values.SetValue(value, i);
+            }
+
+            return values;
+        }
+
+        private static object ParseNumber(string text, CultureInfo culture, bool prefixes)
         {
             bool negative = text.StartsWith("-", StringComparison.Ordinal);
             string unsigned = negative || text.StartsWith("+", StringComparison.Ordinal) ? text.Substring(1) : text;
@@ -114,15 +181,15 @@ namespace NationalInstruments.Core
             }
 
             int radix = 0;
-            if (unsigned.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+            if (prefixes && unsigned.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
             {
                 radix = 16;
             }
-            else if (unsigned.StartsWith("0b", StringComparison.OrdinalIgnoreCase))
+            else if (prefixes && unsigned.StartsWith("0b", StringComparison.OrdinalIgnoreCase))
             {
                 radix = 2;
             }
-            else if (unsigned.StartsWith("0o", StringComparison.OrdinalIgnoreCase))
+            else if (prefixes && unsigned.StartsWith("0o", StringComparison.OrdinalIgnoreCase))
             {
                 radix = 8;
             }
@@ -180,13 +247,13 @@ namespace NationalInstruments.Core
                 case TypeCode.UInt32:
                 case TypeCode.Int64:
                 case TypeCode.UInt64:
-                    return ConvertInteger(number, value, code, targetType, force);
+                    return ConvertInteger(number, value, code, targetType, force, (modes & InlineConverterModes.IgnorePrecision) != 0);
                 default:
                     return null;
             }
         }
 
-        private static object ConvertInteger(object number, double value, TypeCode code, Type targetType, bool force)
+        private static object ConvertInteger(object number, double value, TypeCode code, Type targetType, bool force, bool ignorePrecision)
         {
             if (double.IsNaN(value))
             {
@@ -206,7 +273,7 @@ namespace NationalInstruments.Core
             }
 
             decimal rounded = Math.Round(exact, MidpointRounding.ToEven);
-            if (rounded != exact || rounded < minimum || rounded > maximum)
+            if ((rounded != exact && !ignorePrecision) || rounded < minimum || rounded > maximum)
             {
                 if (!force)
                 {

@@ -16,6 +16,16 @@ namespace NationalInstruments.Core
         /// <summary>
         /// The boolean switch is shaped as a power plug
         /// </summary>
-        Power
+        Power,
+        /// <summary>
+        /// The boolean switch is drawn in the older style: its true and false contents each take one half of it
+        /// (362's BooleanResizeHelper sizes it so)
+        /// </summary>
+        OldStyle,
+        /// <summary>
+        /// The boolean switch is a rectangle with its true and false contents side by side (362's BooleanResizeHelper
+        /// sizes it so; the classic panel conversion of 133 sets it)
+        /// </summary>
+        Rectangle
     }
 }

@@ -34,5 +34,8 @@ namespace NationalInstruments.DataTypes
         WriteCreatingIf0 = Write,
         // Named by the common model's member property decomposition: an assignment (a write), beside Get.
         Assign = Write,
+        // Named by 351's waveform replace-array-subset node: the DFIR get and set of a field.
+        DFIR_GetVal = Get,
+        DFIR_SetVal = Set,
     }
 }

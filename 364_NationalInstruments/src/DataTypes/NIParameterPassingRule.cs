@@ -60,5 +60,34 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>The rule is not known yet: the compiler infers it from how the data item is used.</summary>
         InferenceNeeded,
+        // Named by 351's native method calls (the rules its DFIR nodes give their parameters): the rules that say the
+        // parameter need not be passed or must be passed are the ones above; the others are rules of their own.
+        Default = NotAllowed,
+        DoesNotMatter = NotAllowed,
+        IsRequired = Required,
+        MustPass = Required,
+        NoRule = NotAllowed,
+        RequiredParameter = Required,
+        Alias = 8,
+        AliasOnEitherSide = 9,
+        ByValueAfter = 10,
+        DataOnly = 11,
+        ImmediateValueOrReference = 12,
+        In = 13,
+        Input = 14,
+        InputOnly = 15,
+        InputOutput = 16,
+        InputOutputWithIndependentTypes = 17,
+        IsConstant = 18,
+        IsMarshaledAsByReference = 19,
+        IsMarshaledAsByValue = 20,
+        IsMarshaledAsByValueInAndOut = 21,
+        IsReadWrite = 22,
+        MustBeDataspaceAnchored = 23,
+        MustBeInitialized = 24,
+        MustBeNonNull = 25,
+        MustReceive = 26,
+        MustReceiveInplace = 27,
+        Random = 28,
     }
 }

@@ -48,5 +48,10 @@ namespace NationalInstruments.DataTypes
         /// A tag and a refnum are passed.
         /// </summary>
         TagRefnum = 2,
+
+        /// <summary>
+        /// Named by 351's UDR class compiler: a class whose objects are plain data, neither a refnum nor a tag.
+        /// </summary>
+        DataOnly = 3,
     }
 }

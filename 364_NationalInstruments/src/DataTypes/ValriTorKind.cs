@@ -71,5 +71,28 @@ namespace NationalInstruments.DataTypes
         // Named by 362's control reference property node filters: the kind of a property path element that is itself a
         // control reference (its properties are not offered again through it).
         ControlReference = 49,
+        // Named by 351's VI model (case selectors, property node arguments, fixed-point coercions, JSON unflatten): the
+        // integer kinds under their byte-size and bit-size short names, and the other kinds under shorter names. The
+        // single- and double-precision fixed-point kinds, and Timestamp, are kinds this type system does not report.
+        I1 = Int8,
+        I2 = Int16,
+        I4 = Int32,
+        I8 = Int64,
+        U1 = UInt8,
+        U2 = UInt16,
+        U4 = UInt32,
+        U8 = UInt64,
+        I32 = Int32,
+        U32 = UInt32,
+        U64 = UInt64,
+        Enum = Enumeration,
+        Undetermined = Unknown,
+        FixedPoint = SignedFixedPoint,
+        ComplexFixedPoint = SignedComplexFixedPoint,
+        SinglePrecisionFixedPoint = 50,
+        DoublePrecisionFixedPoint = 51,
+        SinglePrecisionComplexFixedPoint = 52,
+        DoublePrecisionComplexFixedPoint = 53,
+        Timestamp = 54,
     }
 }

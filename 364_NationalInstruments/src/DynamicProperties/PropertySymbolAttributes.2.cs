@@ -131,5 +131,11 @@ namespace NationalInstruments.DynamicProperties
         // Named by 362's multi-column list box (its rows): a property that counts toward its element's serialization
         // checksum, as every property does (the checksum is taken over the element generated in full); no flag of its own.
         IncludeSerializationChecksum = None,
+        // Named by the system designer's model content (its prototype and derivative collections, which their own
+        // collection serializer writes) and its recomposable item property; nothing in the tree reads either: no flags of their own.
+        CoreIgnore = None,
+        FirstClassContent = None,
+        // Named by 351's UDR localized content: a property whose value is not localized.
+        Unlocalized = Nonlocalizable,
     }
 }

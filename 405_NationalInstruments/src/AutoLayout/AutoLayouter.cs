@@ -237,6 +237,9 @@ namespace NationalInstruments.AutoLayout
         /// <summary>Gets or sets a path prefix under which layouts write their graphs for debugging; empty for none.</summary>
         public string DebugDumpPath { get; set; }
 
+        /// <summary>Gets the pairs of terminals to line up: the first stays, the second's node moves.</summary>
+        public IList<KeyValuePair<ITerminal, ITerminal>> AlignedTerminalPairs { get; } = new List<KeyValuePair<ITerminal, ITerminal>>();
+
         /// <summary>
         /// Gets the target bounds of node <paramref name="identifier"/>.
         /// </summary>
@@ -305,5 +308,22 @@ namespace NationalInstruments.AutoLayout
         public virtual void SyncToOriginal()
         {
         }
+    }
+
+    /// <summary>The layouter of a layout's root graph, with the options it runs with.</summary>
+    public class AutoLayoutAlgorithmContext
+    {
+        /// <summary>Initializes a new instance of the <see cref="AutoLayoutAlgorithmContext"/> class.</summary>
+        /// <param name="layouter">The layouter.</param>
+        public AutoLayoutAlgorithmContext(IAutoLayouter layouter)
+        {
+            Layouter = layouter;
+        }
+
+        /// <summary>Gets the layouter.</summary>
+        public IAutoLayouter Layouter { get; }
+
+        /// <summary>Gets the layouter's options (set them before the layout runs).</summary>
+        public IAutoLayouterOptions LayouterOptions => Layouter.Options;
     }
 }

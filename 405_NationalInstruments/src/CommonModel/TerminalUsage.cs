@@ -23,5 +23,41 @@ namespace NationalInstruments.CommonModel
 
         /// <summary>An input that an overloaded node adds for the winning overload's extra terminals.</summary>
         PhantomController,
+
+        /// <summary>No usage given yet. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        Unassigned,
+
+        /// <summary>An ordinary terminal. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        Normal,
+
+        /// <summary>A data terminal. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        Data,
+
+        /// <summary>An input data terminal. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        InputData,
+
+        /// <summary>An error terminal (error in or out). Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        Error,
+
+        /// <summary>A control terminal. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        Control,
+
+        /// <summary>A connection (session) terminal. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        Connection,
+
+        /// <summary>A configuration terminal. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        Configuration,
+
+        /// <summary>A reference terminal. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        Reference,
+
+        /// <summary>A terminal that is only read. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        ReadOnly,
+
+        /// <summary>A terminal cut off from the node's data flow. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        CutOff,
+
+        /// <summary>A terminal through which the node deallocates what it holds. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
+        Deallocation,
     }
 }

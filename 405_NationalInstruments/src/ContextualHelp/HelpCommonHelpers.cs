@@ -1,5 +1,8 @@
+using System;
+using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.Restricted.HelpServer;
 
 namespace NationalInstruments.ContextualHelp
 {
@@ -72,6 +75,42 @@ namespace NationalInstruments.ContextualHelp
         public static void LaunchHelpLink(ICompositionHost host, string link)
         {
             LaunchProductWebRequestHelpers.LaunchProductWebRequest(host, link);
+        }
+
+        /// <summary>Opens a help page of the application's own help, as <see cref="LaunchHelpLink"/> does; nothing happens
+        /// for no or a malformed address.</summary>
+        /// <param name="host">The composition host of the application that asks.</param>
+        /// <param name="link">The address of the help page (a link of <see cref="GetMoreHelpLink"/>).</param>
+        public static void InvokeNIHelpLink(ICompositionHost host, string link)
+        {
+            LaunchHelpLink(host, link);
+        }
+
+        /// <summary>
+        /// Gets the link to more help on a help identifier: its page under the application's online help (the namespace
+        /// and version that the exported online help support of the greatest weight names) on the help web server
+        /// (<c>/{namespace}/{version}/{id}</c>). There is none (null) for no identifier, no online help support, a help
+        /// server that is not running, or no content provider of that namespace to serve the page.
+        /// </summary>
+        /// <param name="uniqueId">The help identifier.</param>
+        /// <param name="host">The composition host of the application that asks.</param>
+        /// <returns>The address of the page, or null.</returns>
+        public static string GetMoreHelpLink(string uniqueId, ICompositionHost host)
+        {
+            if (string.IsNullOrEmpty(uniqueId) || host == null)
+            {
+                return null;
+            }
+            var support = host.GetSharedExportedValues<IOnlineHelpSupport>()
+                .OrderByDescending(s => s.GetType().GetCustomAttributes(typeof(ExportOnlineHelpSupportAttribute), false).OfType<ExportOnlineHelpSupportAttribute>().FirstOrDefault()?.Weight ?? 0)
+                .FirstOrDefault();
+            var server = host.GetSharedExportedValueOrDefault<HelpWebServer>();
+            if (support == null || server?.BaseAddress == null)
+            {
+                return null;
+            }
+            var path = string.Join("/", new[] { support.OnlineHelpNamespace, support.OnlineHelpVersion, uniqueId }.Select(Uri.EscapeDataString));
+            return server.ServesContent(path) ? new Uri(server.BaseAddress, path).AbsoluteUri : null;
         }
     }
 }

@@ -16,5 +16,26 @@ namespace NationalInstruments.Design
             : base(model)
         {
         }
+
+        /// <summary>Gets the view model of the structure the border node stands on (its parent view model when that is
+        /// the structure's, else the designer's view model of it), or null. 309's create-constants command wires a border
+        /// node's constants in the structure's owning diagram.</summary>
+        public StructureViewModel StructureViewModel
+        {
+            get
+            {
+                var structure = (Model as BorderNode)?.Structure;
+                if (structure == null)
+                {
+                    return null;
+                }
+                var parent = ParentViewModel as StructureViewModel;
+                if (parent?.Structure == structure)
+                {
+                    return parent;
+                }
+                return EditControl?.FindOrCreateViewModelForModel(null, structure) as StructureViewModel;
+            }
+        }
     }
 }

@@ -13,6 +13,23 @@ namespace NationalInstruments.Design
     /// </summary>
     public static partial class DesignerNodeHelpers
     {
+        /// <summary>Gets the rectangle of a view in the coordinates of a view above it (the core's
+        /// <see cref="PlatformSupport.GetVisualRect"/>); zero when either isn't a shown element. 309's array constant
+        /// places its selection outline so.</summary>
+        /// <param name="view">The view.</param>
+        /// <param name="relativeTo">The view above it whose coordinates are wanted.</param>
+        public static SMRect GetVisualRect(PlatformVisual view, PlatformVisual relativeTo)
+        {
+            var element = view.Visual as UIElement;
+            var forWho = relativeTo.AsUserInput;
+            if (element == null || forWho == null)
+            {
+                return SMRect.Zero;
+            }
+            var rect = PlatformSupport.GetVisualRect(element, forWho);
+            return new SMRect(rect.X, rect.Y, rect.Width, rect.Height);
+        }
+
         /// <summary>Draws the eye to a visual (e.g. the command or item a search found): it swells and shrinks back
         /// twice about its centre; a visual that is no framework element is left as it is.</summary>
         public static void FlashFrameworkElement(this PlatformVisual visual)

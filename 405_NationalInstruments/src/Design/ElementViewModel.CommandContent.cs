@@ -13,5 +13,12 @@ namespace NationalInstruments.Design
         public virtual void CreateCommandContent(ICommandPresentationContext context)
         {
         }
+
+        /// <summary>Adds the view model's command bindings to a view that shows it (309's array element views call it
+        /// when they bind); none by default: a view model whose views bind commands of their own overrides it.</summary>
+        /// <param name="element">The view.</param>
+        public virtual void AddCommandBindings(System.Windows.UIElement element)
+        {
+        }
     }
 }

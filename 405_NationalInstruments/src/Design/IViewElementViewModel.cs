@@ -28,5 +28,20 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the edit site of the designer that shows the element (309's context menus ask which document it is in).</summary>
         NationalInstruments.Shell.DocumentEditSite EditSite { get; }
+
+        /// <summary>Gets how the element's view and model share its size (309's docked constants ask it of the view model).</summary>
+        ViewSizeMode ViewSizeMode { get; }
+
+        /// <summary>Makes the element's view under its parent's view and binds the view model to it.</summary>
+        /// <param name="parent">The parent's view.</param>
+        /// <returns>The view, or the null visual.</returns>
+        PlatformVisual CreateView(PlatformVisual parent);
+
+        /// <summary>Makes a visual the view of the view model.</summary>
+        /// <param name="view">The visual.</param>
+        void BindToView(PlatformVisual view);
+
+        /// <summary>Lets go of the view at once (309's array constant drops its element's view before it makes another).</summary>
+        void ForceDisposeView();
     }
 }

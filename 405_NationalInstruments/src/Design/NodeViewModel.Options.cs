@@ -15,6 +15,18 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether the node can show its label: yes by default.</summary>
         public virtual bool CanShowLabel => true;
 
+        /// <summary>Gets the node's input terminals in their order down the node (by hotspot: top to bottom, then left to
+        /// right), as 309's docked constants are undocked and 267's text node lists them.</summary>
+        public IEnumerable<WireableTerminal> SortedInputTerminals => SortTerminals(Direction.Input);
+
+        /// <summary>Gets the node's output terminals in their order down the node (by hotspot).</summary>
+        public IEnumerable<WireableTerminal> SortedOutputTerminals => SortTerminals(Direction.Output);
+
+        private IEnumerable<WireableTerminal> SortTerminals(Direction direction)
+        {
+            return Terminals.Where(terminal => terminal.Direction == direction).OrderBy(terminal => terminal.Hotspot.Y).ThenBy(terminal => terminal.Hotspot.X).ToList();
+        }
+
         /// <summary>Gets the terminals that are usually wired to a constant: none by default.</summary>
         public virtual IEnumerable<NodeTerminal> CommonlyConstantTerminals => Enumerable.Empty<NodeTerminal>();
 

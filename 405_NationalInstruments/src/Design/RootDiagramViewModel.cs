@@ -19,22 +19,6 @@ namespace NationalInstruments.Design
         {
         }
 
-        /// <summary>Gets the view models of the diagram's children in the designer (made the first time they are asked
-        /// for; none while the view model is in no designer).</summary>
-        public IEnumerable<IElementViewModel> ChildViewModels
-        {
-            get
-            {
-                var designer = EditControl;
-                if (designer == null || Element == null)
-                {
-                    return Enumerable.Empty<IElementViewModel>();
-                }
-                var children = Element is IViewElementParent parent ? parent.Children.OfType<Element>() : Element.Components;
-                return children.Select(child => designer.FindOrCreateViewModelForModel(this, child)).Where(viewModel => viewModel != null).ToList();
-            }
-        }
-
         /// <summary>Gets whether the diagram is highlighted while elements are dragged over it; true by default.</summary>
         public virtual bool ShowHighlightRect => true;
 

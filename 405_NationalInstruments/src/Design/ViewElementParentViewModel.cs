@@ -22,6 +22,23 @@ namespace NationalInstruments.Design
         /// <summary>Gets the view that holds the children's views: the view model's view, when it is one.</summary>
         protected virtual IViewElementParentView ViewElementParentView => View.Visual as IViewElementParentView;
 
+        /// <summary>Gets the view models of the element's children in the designer (made the first time they are asked
+        /// for; none while the view model is in no designer), each a view element's view model. Any parent has them (309's constants and 235's layouts read
+        /// them); only the root diagram's view model had them before.</summary>
+        public IEnumerable<IViewElementViewModel> ChildViewModels
+        {
+            get
+            {
+                var designer = EditControl;
+                if (designer == null || Element == null)
+                {
+                    return Enumerable.Empty<IViewElementViewModel>();
+                }
+                var children = Element is IViewElementParent parent ? parent.Children.OfType<Element>() : Element.Components;
+                return children.Select(child => designer.FindOrCreateViewModelForModel(this, child)).OfType<IViewElementViewModel>().ToList();
+            }
+        }
+
         /// <summary>Gets when the element takes the elements dragged over it: as they are dragged.</summary>
         public virtual ReparentingStyle ReparentingStyle => ReparentingStyle.Interactive;
 

@@ -13,5 +13,13 @@ namespace NationalInstruments.Design
             get { return View; }
             set { View = value; }
         }
+
+        /// <summary>Gets the view model a view shows (its data context, which the views inside it inherit), or null.
+        /// 309's array literal views find theirs so.</summary>
+        /// <param name="view">The view.</param>
+        public static IViewModel GetViewModel(System.Windows.DependencyObject view)
+        {
+            return (view as System.Windows.FrameworkElement)?.DataContext as IViewModel;
+        }
     }
 }

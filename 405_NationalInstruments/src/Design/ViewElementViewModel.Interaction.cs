@@ -46,6 +46,18 @@ namespace NationalInstruments.Design
             return view;
         }
 
+        /// <summary>Lets go of the view at once: the view no longer shows the view model (its data context is cleared) and the
+        /// view model has no view until one is made or bound again.</summary>
+        public virtual void ForceDisposeView()
+        {
+            var view = View;
+            if (!view.IsEmpty && view.DataContext == this)
+            {
+                view.DataContext = null;
+            }
+            View = PlatformVisual.NullVisual;
+        }
+
         /// <summary>Called once the view was made and bound (<see cref="CreateView"/>); nothing by default.</summary>
         protected virtual void VisualTransformsConstructed()
         {

@@ -7,9 +7,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the control made for the model (a plot renderer view model points it at the plot's renderer), or null before the view is made.</summary>
         public object ProxiedElement { get; set; }
 
-        /// <summary>Gets the element the designer places for the model (the control in its editing presenter), or null
+        /// <summary>Gets or sets the element the designer places for the model (the control in its editing presenter; 309 points
+        /// it at the array element it binds), or null
         /// before the view is made.</summary>
-        public object EditingElement { get; private set; }
+        public object EditingElement { get; set; }
 
         /// <summary>Binds the entry to the view made for the model.</summary>
         /// <param name="proxiedElement">The control made for the model.</param>

@@ -26,7 +26,7 @@ namespace NationalInstruments.Design
 
     /// <summary>
     /// The visual of a wire (the view <see cref="WireViewModel"/> makes; the view model is its data context): draws the
-    /// wire's segments with the pens of the view model's <see cref="WireViewModel.WireRenderInfo"/> over an outer
+    /// wire's segments with the pens the view model chooses (<see cref="WireViewModel.WireRenderInfo"/> by default) over an outer
     /// stroke, which is transparent (it widens the area the pointer hits) unless the wire is drawn in the wiring state.
     /// </summary>
     public class WireControl : Control
@@ -153,7 +153,7 @@ namespace NationalInstruments.Design
             geometry.Freeze();
             var outerBrush = _state == WirePathPresentationState.Wiring ? SystemColors.HighlightBrush : Brushes.Transparent;
             drawingContext.DrawGeometry(null, new Pen(outerBrush, OuterWireStrokeThickness), geometry);
-            var pens = viewModel.WireRenderInfo.ToList();
+            var pens = viewModel.ChooseRenderInfo().ToList();
             if (!pens.Any())
             {
                 drawingContext.DrawGeometry(null, new Pen(Foreground ?? Brushes.Black, InnerWireStrokeThickness), geometry);

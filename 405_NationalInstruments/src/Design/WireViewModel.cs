@@ -96,6 +96,33 @@ namespace NationalInstruments.Design
             }
         }
 
+        /// <summary>
+        /// Chooses the pens the wire's view draws it with (<see cref="WireControl"/> asks on each render): by default the
+        /// valid pens, or the preview pens while the wire is previewed; a wire kind with a pen of its own for a broken
+        /// wire (341's cables) chooses it here.
+        /// </summary>
+        /// <param name="renderInfo">The pens chosen.</param>
+        /// <param name="validInfo">The pens of a valid wire (<see cref="WireRenderInfo"/>).</param>
+        /// <param name="previewInfo">The pens of a previewed wire.</param>
+        /// <param name="brokenAreaRenderHint">Which part of a broken wire is drawn.</param>
+        /// <param name="isBroken">Whether the wire is broken (<see cref="IsBroken"/>).</param>
+        /// <param name="isBackground">Whether the pens are for the wire's background.</param>
+        /// <param name="isPreview">Whether the wire is previewed.</param>
+        protected virtual void ChoosePen(out WireRenderInfoEnumerable renderInfo, WireRenderInfoEnumerable validInfo, WireRenderInfoEnumerable previewInfo,
+            BrokenAreaHint brokenAreaRenderHint, bool isBroken, bool isBackground, bool isPreview)
+        {
+            renderInfo = isPreview ? previewInfo : validInfo;
+        }
+
+        /// <summary>Gets the pens the wire's view draws it with now (<see cref="ChoosePen"/>).</summary>
+        internal WireRenderInfoEnumerable ChooseRenderInfo()
+        {
+            var validInfo = WireRenderInfo;
+            WireRenderInfoEnumerable renderInfo;
+            ChoosePen(out renderInfo, validInfo, validInfo, BrokenAreaHint.None, IsBroken, false, false);
+            return renderInfo;
+        }
+
         /// <summary>Takes the broken segments out of the wire; nothing by default (309's wires remove the segments at the
         /// terminals with messages).</summary>
         public virtual void RemoveBrokenSegments()
@@ -199,5 +226,12 @@ namespace NationalInstruments.Design
             }
             return true;
         }
+    }
+
+    /// <summary>Which part of a broken wire its view draws broken (this generation's wire view draws no part apart).</summary>
+    public enum BrokenAreaHint
+    {
+        /// <summary>No part is drawn apart: the wire's pens are chosen for the whole wire.</summary>
+        None,
     }
 }

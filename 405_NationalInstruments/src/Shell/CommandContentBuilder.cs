@@ -28,11 +28,32 @@ namespace NationalInstruments.Shell
             _open.Add(_top);
         }
 
+        /// <summary>
+        /// Initializes a context for showing contents built already (a panel's anchor links, a node's glyphs): the
+        /// document, the host and the edit site are its services, as the visual factories and commands query them.
+        /// </summary>
+        /// <param name="document">The document the commands act in.</param>
+        /// <param name="selection">The view models the commands act on.</param>
+        /// <param name="host">The composition host.</param>
+        /// <param name="site">The edit site.</param>
+        /// <param name="content">The contents shown (the recycler is handed them beside this context).</param>
+        /// <param name="isContextMenu">Whether the visuals are made for a context menu (every caller's panels pass false;
+        /// nothing here reads it).</param>
+        public CommandVisualFactoryContext(Document document, IEnumerable<IViewModel> selection, NationalInstruments.Composition.ICompositionHost host,
+            DocumentEditSite site, IEnumerable<CommandContent> content, bool isContextMenu)
+            : this(selection)
+        {
+            foreach (var service in new object[] { site, document, host }.Where(service => service != null))
+            {
+                AttachService(service);
+            }
+        }
+
         /// <inheritdoc />
         public IEnumerable<IViewModel> Selection { get; }
 
         /// <summary>Gets the contents collected: the roots and the commands added outside any root, in weight order.</summary>
-        public IEnumerable<CommandContent> CommandContents => Build(_top.Children);
+        public IEnumerable<CommandContent> CommandContents => Build(_top.Children, RemovalService);
 
         /// <summary>Gets the first collected content of a type (a root's content type), or null.</summary>
         /// <typeparam name="T">The content type.</typeparam>
@@ -41,6 +62,9 @@ namespace NationalInstruments.Shell
         {
             return CommandContents.OfType<T>().FirstOrDefault();
         }
+
+        /// <summary>Gets the context's removal requests (<see cref="ICommandRemovalService"/>), or null.</summary>
+        protected ICommandRemovalService RemovalService => AttachedServices?.OfType<ICommandRemovalService>().FirstOrDefault();
 
         /// <summary>Gets the nesting depth of the level commands are added at (0 at the top).</summary>
         protected int CurrentDepth => _open.Count - 1;
@@ -152,15 +176,19 @@ namespace NationalInstruments.Shell
                 || (first != null && second != null && !string.IsNullOrEmpty(first.UniqueId) && first.UniqueId == second.UniqueId);
         }
 
-        private static IEnumerable<CommandContent> Build(IEnumerable<Node> nodes)
+        private static IEnumerable<CommandContent> Build(IEnumerable<Node> nodes, ICommandRemovalService removal)
         {
-            // OrderBy is stable: equal weights keep the order they were added in.
-            return nodes.OrderBy(node => node.RootBuilder != null ? 0 : node.Command.Weight).Select(Build).ToList();
+            // OrderBy is stable: equal weights keep the order they were added in. Commands whose removal the context's
+            // removal service holds are left out.
+            return nodes.Where(node => node.RootBuilder != null || removal == null || !removal.IsRemovalRequested(node.Command.UniqueId))
+                .OrderBy(node => node.RootBuilder != null ? 0 : node.Command.Weight)
+                .Select(node => Build(node, removal))
+                .ToList();
         }
 
-        private static CommandContent Build(Node node)
+        private static CommandContent Build(Node node, ICommandRemovalService removal)
         {
-            var content = Build(node.Children);
+            var content = Build(node.Children, removal);
             if (node.RootBuilder != null)
             {
                 var rootBuilder = node.RootBuilder as RootCommandContentBuilder;
@@ -244,12 +272,14 @@ namespace NationalInstruments.Shell
         /// <inheritdoc />
         public void Remove(string uniqueId)
         {
+            RemovalService?.RequestRemoval(uniqueId);
             RemoveFromCurrentLevel(command => command.UniqueId == uniqueId);
         }
 
         /// <inheritdoc />
         public void Remove(ICommandEx command)
         {
+            RemovalService?.RequestRemoval(command?.UniqueId);
             RemoveFromCurrentLevel(other => SameCommand(other, command));
         }
 

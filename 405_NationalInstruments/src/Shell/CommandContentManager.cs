@@ -51,9 +51,9 @@ namespace NationalInstruments.Shell
         /// <summary>Finds the visual that shows a command: asks the registered locators (the last registered first),
         /// then the locating contents of the active edit control.</summary>
         /// <param name="command">The command.</param>
-        /// <param name="show">Whether the visual is to be shown (its window opened).</param>
+        /// <param name="show">Whether the visual is to be shown (its window opened); by default it is only found.</param>
         /// <returns>The command source, or null.</returns>
-        ICommandSourceEx FindCommandSource(ICommandEx command, bool show);
+        ICommandSourceEx FindCommandSource(ICommandEx command, bool show = false);
     }
 
     /// <summary>The command content manager of an edit site.</summary>

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Input;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
@@ -14,6 +15,17 @@ namespace NationalInstruments.Shell
         {
             UniqueId = "Document.ShowSelectionProperties"
         };
+
+        /// <summary>Adds <see cref="ShowSelectionPropertiesCommand"/> to a selection's context menu, last (after the show
+        /// in palette item), when something is selected.</summary>
+        /// <param name="args">The context menu being made.</param>
+        public static void AddPropertiesCommandToContextMenu(CreateContextMenuRoutedEventArgs args)
+        {
+            if (args?.Selection?.Any() == true)
+            {
+                args.Add(ShowSelectionPropertiesCommand.SetWeight(0.9));
+            }
+        }
 
         /// <summary>Shows the properties of the document; routed to the editors that bind it.</summary>
         public static readonly ICommandEx ShowDocumentPropertiesCommand = new ShellRoutedCommand

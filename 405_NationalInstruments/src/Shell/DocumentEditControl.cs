@@ -24,6 +24,10 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the edit site the edit control lives in (set when it is initialized).</summary>
         public DocumentEditSite EditSite { get; private set; }
 
+        /// <summary>Gets whether the edit control can be used: it is initialized in an edit site, loaded into the
+        /// visual tree and not yet cleaned up.</summary>
+        public bool IsReadyToUse => EditorInfo != null && EditSite != null && IsLoaded && !_cleanedUp;
+
         /// <summary>Gets the designer of the edit control, or null for an edit control with none.</summary>
         public virtual DesignerEditControl Designer => null;
 

@@ -16,6 +16,10 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the active edit control, or null when no editor is active.</summary>
         public DocumentEditControl ActiveEditor { get; }
+
+        /// <summary>Gets whether the command content is built anew for the change: always, as the active editor's
+        /// content is dropped with each change of editor or document.</summary>
+        public bool RefreshCommandContent => true;
     }
 
     /// <summary>The site's active editor change notice.</summary>

@@ -39,7 +39,7 @@ namespace NationalInstruments.Shell
             return popup;
         }
 
-        private static PlacementMode ToPlacementMode(Placement placement)
+        internal static PlacementMode ToPlacementMode(Placement placement)
         {
             switch (placement)
             {

@@ -113,6 +113,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>An entry of all files, last.</summary>
         IncludeAllFiles = 4,
+
+        /// <summary>The name 390's file dialogs use: the entry of all the document types' extensions, first.</summary>
+        AllSupportedSourceModel = IncludeAllDocuments | SetAllDocumentsAsDefault,
     }
 
     /// <summary>Which icon of a document's type is asked for.</summary>

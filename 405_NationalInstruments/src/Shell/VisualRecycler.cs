@@ -64,6 +64,19 @@ namespace NationalInstruments.Shell
             return entry.Factory.GetCommandSourceForVisual(entry.Visual);
         }
 
+        /// <summary>Finds the command sources of the shown visuals whose commands match a filter.</summary>
+        /// <param name="filter">The filter of the commands.</param>
+        /// <returns>The command sources; empty when no visual shows a matching command or the visuals are hidden.</returns>
+        public IEnumerable<ICommandSourceEx> FindCommandSources(Predicate<ICommandEx> filter)
+        {
+            return _entries.Values.SelectMany(entries => entries)
+                .Where(entry => filter(entry.Command) || ((entry.Command as ShellCommandInstance)?.Command is ICommandEx command && filter(command)))
+                .Where(entry => (entry.Visual.Visual as UIElement)?.IsVisible != false)
+                .Select(entry => entry.Factory.GetCommandSourceForVisual(entry.Visual))
+                .Where(source => source != null)
+                .ToList();
+        }
+
         private void Populate(IVisualCollectionProvider provider, IEnumerable<CommandContent> contents, CommandVisualFactoryContext context, VisualLayoutFactory parentLayout, PlatformVisual parentVisual)
         {
             List<Entry> previous;

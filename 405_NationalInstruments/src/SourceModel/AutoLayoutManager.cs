@@ -35,6 +35,32 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Lays a diagram out with a layout context made for it, in a transaction of its own (nested in the caller's
+        /// where there is one): when the layouter succeeds the layout is written back to the diagram and committed,
+        /// else the transaction is cancelled.
+        /// </summary>
+        /// <param name="diagram">The diagram.</param>
+        /// <param name="context">The layout of the diagram.</param>
+        /// <returns>What the layouter did, with the wires of the nodes it moved.</returns>
+        public AutoLayoutResult DoLayout(Diagram diagram, SourceModelDiagramAutoLayoutContext context)
+        {
+            var boundsBefore = diagram.Nodes.ToDictionary(node => node, node => node.Bounds);
+            using (var transaction = diagram.TransactionManager.BeginTransaction("Auto Layout", TransactionPurpose.NonUser))
+            {
+                var result = DoLayoutNonTransacted(diagram, context);
+                if (result != LayoutAlgorithmResult.Success)
+                {
+                    transaction.Cancel();
+                    return new AutoLayoutResult(result, Enumerable.Empty<Wire>());
+                }
+                transaction.Commit();
+            }
+            var moved = new HashSet<Wireable>(boundsBefore.Where(pair => pair.Key.Bounds != pair.Value).Select(pair => (Wireable)pair.Key));
+            var wiresToRoute = diagram.Wires.Where(wire => wire.ConnectedWireables.Any(moved.Contains)).ToList();
+            return new AutoLayoutResult(LayoutAlgorithmResult.Success, wiresToRoute);
+        }
+
+        /// <summary>
         /// Moves the view elements of a diagram out of the way of changed elements, as little as keeps the room they
         /// had between them: each changed element counts as grown from its top left corner to its bounds, and the other
         /// elements of the diagram move (their sizes stay). Nothing moves when the layouter finds no layout. It runs in
@@ -73,5 +99,25 @@ namespace NationalInstruments.SourceModel
                 pair.Value.Top = (float)pair.Key.Bounds.Y;
             }
         }
+    }
+
+    /// <summary>What a layout of a diagram did: the layouter's result and the wires to route again (those of the nodes
+    /// it moved).</summary>
+    public class AutoLayoutResult
+    {
+        /// <summary>Initializes a new instance of the <see cref="AutoLayoutResult"/> class.</summary>
+        /// <param name="result">The layouter's result.</param>
+        /// <param name="wiresToRoute">The wires to route again.</param>
+        public AutoLayoutResult(LayoutAlgorithmResult result, IEnumerable<Wire> wiresToRoute)
+        {
+            Result = result;
+            WiresToRoute = wiresToRoute.ToList();
+        }
+
+        /// <summary>Gets the layouter's result.</summary>
+        public LayoutAlgorithmResult Result { get; }
+
+        /// <summary>Gets the wires to route again.</summary>
+        public IReadOnlyCollection<Wire> WiresToRoute { get; }
     }
 }

@@ -56,6 +56,8 @@ namespace NationalInstruments.SourceModel
         Borderline,
         /// <summary>A guide that keeps the node near its sides.</summary>
         Relaxed,
+        /// <summary>Outside the guide's sides.</summary>
+        Outside,
         /// <summary>Same as <see cref="Right"/>.</summary>
         East = Right,
         /// <summary>Same as <see cref="Left"/>.</summary>

@@ -20,6 +20,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the recruiter that records the changes in the open transaction.</summary>
         ITransactionRecruiter TransactionRecruiter { get; }
 
+        /// <summary>Gets or sets whether the model may still be edited in the background (edits of the
+        /// <see cref="TransactionPurpose.Background"/> kind that no user made, such as a load's follow-up work); a model
+        /// that is only shown once loaded (a comparison's, a live system's) turns it off. Nothing in this generation
+        /// edits in the background yet, so nothing reads it.</summary>
+        bool BackgroundEditsAllowed { get; set; }
+
         /// <summary>Gets the element whose model the manager transacts (a source file or a project).</summary>
         Element Owner { get; }
 

@@ -7,6 +7,7 @@ using NationalInstruments.AutoLayoutFramework.Algorithms.HybridMonarchLayout;
 using NationalInstruments.AutoLayoutFramework.Wiring;
 using NationalInstruments.Core;
 using NationalInstruments.DataSharing;
+using NationalInstruments.Design;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.SourceModel
@@ -277,7 +278,7 @@ namespace NationalInstruments.SourceModel
                             AutoLayoutResult layoutResult;
                             // Only nodes whose bounds changed in these transactions count as
                             // moved; duplicates collapse in the set.
-                            var movedNodes = transactions.CollapsedBoundsChanges<Node>().Select(n => n.TargetElement).ToHashSet();
+                            var movedNodes = transactions.CollapseBoundsChanges<Node>().Select(n => n.TargetElement).ToHashSet();
                             // Runs only when exactly one node moved; moves of several nodes are
                             // left as they are.
                             if (movedNodes.Any() && movedNodes.HasExactly(1))
@@ -475,5 +476,13 @@ namespace NationalInstruments.SourceModel
                 return true;
             return false;
         }
+    }
+
+    /// <summary>
+    /// The interactive auto layout service under the name its envoy service factories give it (341's system diagram,
+    /// 381's VI): an envoy service that lays out a definition's diagram after interactive edits.
+    /// </summary>
+    public class InteractiveAutoLayoutEnvoyService : InteractiveAutoLayoutProjectService
+    {
     }
 }

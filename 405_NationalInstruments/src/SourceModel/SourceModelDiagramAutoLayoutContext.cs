@@ -16,6 +16,8 @@ namespace NationalInstruments.SourceModel
     public class SourceModelDiagramAutoLayoutContext : StagingAutoLayoutContext
     {
         private readonly Dictionary<TerminalNode, Node> _nodes = new Dictionary<TerminalNode, Node>();
+        private readonly Dictionary<WireableTerminal, ITerminal> _terminals = new Dictionary<WireableTerminal, ITerminal>();
+        private TerminalNode _anchor;
 
         private SourceModelDiagramAutoLayoutContext(Diagram diagram)
         {
@@ -33,6 +35,46 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the options of the layouter (set them before the layout runs).</summary>
         public IAutoLayouterOptions RootGraphAlgorithmOptions => Layouter.Options;
+
+        /// <summary>Gets the layouter of the root graph with its options.</summary>
+        public AutoLayoutAlgorithmContext RootAlgorithmContext => new AutoLayoutAlgorithmContext(Layouter);
+
+        /// <summary>
+        /// Creates the layout of a diagram in which only the selected nodes are laid out: the other nodes keep their
+        /// bounds as their target bounds and stay where they are.
+        /// </summary>
+        /// <param name="host">The host that exports the layouter.</param>
+        /// <param name="layouterName">The layouter's export name.</param>
+        /// <param name="diagram">The diagram.</param>
+        /// <param name="selectedItems">The nodes to lay out.</param>
+        public static SourceModelDiagramAutoLayoutContext CreateAutoLayoutContextForSelectiveLayout(ICompositionHost host, string layouterName, Diagram diagram, IEnumerable<Content> selectedItems)
+        {
+            var context = Create(host, layouterName, diagram);
+            var selected = new HashSet<Content>(selectedItems ?? Enumerable.Empty<Content>());
+            foreach (var pair in context._nodes.Where(pair => !selected.Contains(pair.Value)))
+            {
+                context.SetTargetBounds(pair.Key, pair.Value.Bounds);
+                context._anchor = context._anchor ?? pair.Key;
+            }
+            return context;
+        }
+
+        /// <summary>
+        /// Names two wired terminals of the diagram's nodes to line up (the layouters that align read them): the first
+        /// terminal's node stays where it is, the second's moves. Terminals not wired between two nodes of the diagram
+        /// are not in the layout and are left out.
+        /// </summary>
+        /// <param name="fixedTerminal">The terminal that stays.</param>
+        /// <param name="movedTerminal">The terminal whose node moves.</param>
+        public void SetAsAlignedTerminalPairs(WireableTerminal fixedTerminal, WireableTerminal movedTerminal)
+        {
+            ITerminal first, second;
+            if (fixedTerminal != null && movedTerminal != null && _terminals.TryGetValue(fixedTerminal, out first) && _terminals.TryGetValue(movedTerminal, out second))
+            {
+                AlignedTerminalPairs.Add(new KeyValuePair<ITerminal, ITerminal>(first, second));
+                _anchor = first.ParentNode as TerminalNode;
+            }
+        }
 
         /// <summary>
         /// Creates the layout of a diagram with the layouter the host exports under a name.
@@ -64,10 +106,11 @@ namespace NationalInstruments.SourceModel
                 {
                     var sourceNode = graphNodes[(Node)source.Owner];
                     var destinationNode = graphNodes[(Node)destination.Owner];
-                    context.Graph.AddEdge(
-                        "e" + context.Graph.Edges.Count,
-                        sourceNode.AddTerminal(source.Hotspot, TerminalDirection.None, TerminalSense.Output),
-                        destinationNode.AddTerminal(destination.Hotspot, TerminalDirection.None, TerminalSense.Input));
+                    var sourceTerminal = sourceNode.AddTerminal(source.Hotspot, TerminalDirection.None, TerminalSense.Output);
+                    var destinationTerminal = destinationNode.AddTerminal(destination.Hotspot, TerminalDirection.None, TerminalSense.Input);
+                    context.Graph.AddEdge("e" + context.Graph.Edges.Count, sourceTerminal, destinationTerminal);
+                    context._terminals[source] = sourceTerminal;
+                    context._terminals[destination] = destinationTerminal;
                 }
             }
             context.Layouter = layouter;
@@ -77,7 +120,7 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>
         /// Writes the layout back to the diagram: the nodes take their places, the whole moved so that its top left
-        /// corner stays where the nodes' was, and the wires are laid again.
+        /// corner (or the node that stays, when the layout has one) stays where it was, and the wires are laid again.
         /// </summary>
         public override void SyncToOriginal()
         {
@@ -85,8 +128,10 @@ namespace NationalInstruments.SourceModel
             {
                 return;
             }
-            var before = _nodes.Values.Select(n => n.Bounds).Aggregate(SMRect.Union);
-            var after = _nodes.Keys.Select(n => n.Bounds).Aggregate(SMRect.Union);
+            // A layout that keeps some nodes where they are (an anchor: a node that stays) is placed by that node;
+            // otherwise the laid-out whole keeps its top left corner.
+            var before = _anchor != null ? _nodes[_anchor].Bounds : _nodes.Values.Select(n => n.Bounds).Aggregate(SMRect.Union);
+            var after = _anchor != null ? _anchor.Bounds : _nodes.Keys.Select(n => n.Bounds).Aggregate(SMRect.Union);
             foreach (var pair in _nodes)
             {
                 var b = pair.Key.Bounds;

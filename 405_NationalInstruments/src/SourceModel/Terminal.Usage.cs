@@ -10,6 +10,9 @@ namespace NationalInstruments.SourceModel
     {
         private TerminalUsage _usage = TerminalUsage.Optional;
 
+        /// <summary>Gets whether the terminal must be wired (its <see cref="Usage"/> is <see cref="TerminalUsage.Required"/>).</summary>
+        public bool Required => Usage == TerminalUsage.Required;
+
         /// <summary>Gets or sets how the terminal is used by its node (<see cref="TerminalUsage.Optional"/> until it is set);
         /// a change is recorded in the transaction as the other terminal properties are.</summary>
         public TerminalUsage Usage

@@ -8,6 +8,16 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public static class TransactionInfoExtensions
     {
+        /// <summary>Gets the first tag of a type attached to the transaction (an open one too), or null.</summary>
+        /// <typeparam name="T">The type of the tag.</typeparam>
+        /// <param name="transaction">The transaction.</param>
+        /// <returns>The tag, or null.</returns>
+        public static T GetFirstTag<T>(this ITransactionInfo transaction)
+            where T : class
+        {
+            return transaction?.Tags?.OfType<T>().FirstOrDefault();
+        }
+
         /// <summary>Gets whether a tag of the given name is attached to the transaction.</summary>
         /// <param name="transaction">The transaction.</param>
         /// <param name="tagName">The tag's name.</param>

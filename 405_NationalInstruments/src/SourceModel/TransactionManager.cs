@@ -133,6 +133,9 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
+        public bool BackgroundEditsAllowed { get; set; } = true;
+
+        /// <inheritdoc />
         public bool IsDirty => _defaultDirtyState || _markedDirty || _undoList.LastOrDefault() != _savedTransaction;
 
         /// <inheritdoc />

@@ -22,6 +22,15 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Cancels a transaction when there is one (a transaction begun only where none was open may be null).
+        /// </summary>
+        /// <param name="transaction">The transaction, or null.</param>
+        public static void CheckNullCancel(this IActiveTransaction transaction)
+        {
+            transaction?.Cancel();
+        }
+
+        /// <summary>
         /// Begins a transaction unless one is open already: the changes then join the open one.
         /// </summary>
         /// <param name="transactionManager">The transaction manager.</param>

@@ -5,6 +5,13 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public abstract partial class Wireable : Connectable
     {
+        /// <summary>Gets the element's input terminals that are wired (309's docked constants undock from them).</summary>
+        /// <returns>The wired input terminals.</returns>
+        public System.Collections.Generic.IEnumerable<WireableTerminal> GetWiredInputTerminals()
+        {
+            return System.Linq.Enumerable.Where(System.Linq.Enumerable.OfType<WireableTerminal>(InputTerminals), terminal => terminal.Connected);
+        }
+
         /// <summary>Gets whether a wire may be started from the element.</summary>
         public virtual bool IsWiringAllowed => true;
 

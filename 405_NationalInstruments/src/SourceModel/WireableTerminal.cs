@@ -8,7 +8,6 @@ namespace NationalInstruments.SourceModel
     public abstract partial class WireableTerminal : Terminal
     {
         private SMPoint _hotspot;
-        private bool _visible = true;
 
         /// <summary>Gets or sets where wires connect, relative to the top left corner of the terminal's owner.</summary>
         public virtual SMPoint Hotspot
@@ -39,25 +38,6 @@ namespace NationalInstruments.SourceModel
         protected override void SetHotspot(SMPoint hotspot)
         {
             Hotspot = hotspot;
-        }
-
-        /// <summary>Gets or sets whether the terminal is shown (and can be wired).</summary>
-        public virtual bool Visible
-        {
-            get
-            {
-                return _visible;
-            }
-
-            set
-            {
-                if (_visible != value)
-                {
-                    var oldValue = _visible;
-                    _visible = value;
-                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Visible), oldValue, value, (v, _) => _visible = v);
-                }
-            }
         }
 
         /// <summary>Gets the diagram whose wires connect to the terminal: the diagram of its owner.</summary>

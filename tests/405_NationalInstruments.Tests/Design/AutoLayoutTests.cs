@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using NationalInstruments.AutoLayout;
 using NationalInstruments.AutoLayout.Algorithms.MinimalNudgeLayout;
+using NationalInstruments.AutoLayoutFramework.Algorithms.HybridMonarchLayout;
 using NationalInstruments.Core;
 using Xunit;
 
@@ -193,6 +195,52 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
 
             Assert.Equal(new SMRect(0, 0, 100, 50), loop.Bounds);
             Assert.Equal(new SMRect(90, 20, 10, 10), output.Bounds);
+        }
+
+        [Fact]
+        public void TheAlignLayoutStraightensAWireWithinItsLimitsAndRefusesAMoveOntoAnotherNode()
+        {
+            var graph = new SimpleGraph();
+            var source = graph.AddNode("source", new SMRect(0, 0, 20, 20));
+            var target = graph.AddNode("target", new SMRect(60, 12, 20, 20));
+            var other = graph.AddNode("other", new SMRect(60, 40, 20, 20));
+            var context = new StagingAutoLayoutContext();
+            context.AlignedTerminalPairs.Add(new KeyValuePair<ITerminal, ITerminal>(
+                source.AddTerminal(new SMPoint(20, 10), TerminalDirection.Right, TerminalSense.Output),
+                target.AddTerminal(new SMPoint(0, 10), TerminalDirection.Left, TerminalSense.Input)));
+            var layouter = new MinimalNudgeAlignLayouter();
+            layouter.Initialize(graph, context, new MinimalNudgeAlignLayouterOptions { MaximumAllowedYToAlign = 20 });
+
+            Assert.Equal(LayoutAlgorithmResult.Success, layouter.LayoutGraph());
+            Assert.Equal(new SMRect(60, 0, 20, 20), target.Bounds);
+            Assert.Equal(new SMRect(0, 0, 20, 20), source.Bounds);
+
+            // Too far across the wire, then clear of the other node only without the free room asked for.
+            target.Bounds = new SMRect(60, 30, 20, 20);
+            Assert.Equal(LayoutAlgorithmResult.Failed, layouter.LayoutGraph());
+            target.Bounds = new SMRect(60, 15, 20, 20);
+            layouter.Initialize(graph, context, new MinimalNudgeAlignLayouterOptions { MinimumDistanceBetweenNodes = 25 });
+            Assert.Equal(LayoutAlgorithmResult.Failed, layouter.LayoutGraph());
+            Assert.Equal(new SMRect(60, 15, 20, 20), target.Bounds);
+        }
+
+        [Fact]
+        public void TheHybridLayoutMovesASelectedNodeOffAFixedOneAndLeavesAnUnoverlappedGraphAlone()
+        {
+            var graph = new SimpleGraph();
+            var placed = graph.AddNode("placed", new SMRect(0, 0, 40, 40));
+            var moved = graph.AddNode("moved", new SMRect(20, 10, 40, 40));
+            var context = ContextWithOriginals((placed, placed.Bounds));
+            var layouter = new HybridMonarchLayouter();
+            layouter.Initialize(graph, context, new HybridMonarchLayouterOptions { OnlyAvoidOverlapsOfSelectedNodes = true });
+
+            Assert.Equal(LayoutAlgorithmResult.Success, layouter.LayoutGraph());
+            Assert.Equal(new SMRect(0, 0, 40, 40), placed.Bounds);
+            Assert.False(placed.Bounds.IntersectsWith(moved.Bounds));
+
+            var again = new HybridMonarchLayouter();
+            again.Initialize(graph, ContextWithOriginals((placed, placed.Bounds)), new HybridMonarchLayouterOptions { OnlyAvoidOverlapsOfSelectedNodes = true });
+            Assert.Equal(LayoutAlgorithmResult.NoChange, again.LayoutGraph());
         }
 
         [Fact]

@@ -52,5 +52,36 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             file.TransactionManager.Undo();
             Assert.Equal(70f, c.Left);
         }
+
+        [Fact]
+        public void TheLabelCommandsShowAndPlaceTheSelectedNodesLabelsInOneUndoableTransaction()
+        {
+            var root = new TestViewDefinition();
+            var file = SourceFile.Create(null, root);
+            var diagram = new TestDiagram(new SMRect(0, 0, 500, 300));
+            var first = new TestNode(new SMRect(10, 10, 40, 40));
+            var second = new TestNode(new SMRect(80, 10, 40, 40));
+            file.TransactionManager.TransactTopLevel("Create", TransactionPurpose.User, () =>
+            {
+                root.AddComponent(diagram);
+                diagram.AddComponent(first);
+                diagram.AddComponent(second);
+            });
+            var selection = new IViewModel[] { new NodeViewModel(first), new NodeViewModel(second) };
+
+            Assert.True(NodeCommands.CanToggleLabelVisible(null, selection, null, null));
+            NodeCommands.ToggleLabelVisible(null, selection, null, null);
+            Assert.True(first.Label.Visible && second.Label.Visible);
+
+            var position = new ChoiceCommandParameter { Chosen = LabelPosition.Left };
+            ((NationalInstruments.Controls.Shell.ShellSelectionCommand)NodeCommands.LabelPositionCommand).Execute(position, selection, null, null);
+            Assert.Equal(LabelPosition.Left, second.GetLabelPosition());
+
+            file.TransactionManager.Undo();
+            Assert.Equal(LabelPosition.Default, second.GetLabelPosition());
+            NodeCommands.ToggleLabelVisible(null, selection, null, null);
+            Assert.False(first.Label.Visible || second.Label.Visible);
+            Assert.False(NodeCommands.CanToggleLabelVisible(null, new IViewModel[0], null, null));
+        }
     }
 }

@@ -231,6 +231,28 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
         }
 
         [Fact]
+        public void ACommandWhoseRemovalTheContextRecordsIsLeftOutWhenAddedLaterUnlessTheRequestIsWithdrawn()
+        {
+            var builder = new CommandContentBuilder(null, null);
+            var removal = new WithdrawableRemovalService();
+            builder.SetService<ICommandRemovalService>(removal);
+            var kept = new ShellRelayCommand { UniqueId = "Kept" };
+
+            builder.Remove("Late");
+            builder.Add(new ShellRelayCommand { UniqueId = "Late" });
+            builder.Add(kept);
+            Assert.Equal(new[] { "Kept" }, Ids(builder));
+
+            removal.Withdraw("Late");
+            Assert.Equal(new[] { "Late", "Kept" }, Ids(builder));
+        }
+
+        private sealed class WithdrawableRemovalService : CommandRemovalService
+        {
+            public void Withdraw(string id) => RemoveUniqueIdRequests.Remove(id);
+        }
+
+        [Fact]
         public void AToolBarTakesItsCommandsInALeftAndARightGroupAndCommandsOutsideThemJoinTheLeft()
         {
             var builder = new CommandContentBuilder(null, null);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
@@ -150,6 +151,34 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
             Assert.Same(second, bench.MirroredScope);
             IgnoringTheView(selector.UpdateTargets);
             Assert.Equal(new[] { "Second" }, selector.Targets.Select(t => t.Label));
+        }
+
+        private sealed class ListedTargets : SelectableTargetSource
+        {
+            public List<Envoy> Envoys { get; } = new List<Envoy>();
+
+            public override IEnumerable<Envoy> GetTargetEnvoys() => Envoys;
+        }
+
+        // A dialog's selector (390's add-new-component dialog) offers the targets its source lists: each choice stands
+        // for the target itself, in label order, and the choices follow the source when updated.
+        [Fact]
+        public void ASelectorOnATargetSourceOffersTheListedTargetsThemselves()
+        {
+            var first = AddTarget((BindingKeyword)ScopingEnvoy, "First");
+            var second = AddTarget((BindingKeyword)ScopingEnvoy, "Second");
+            var source = new ListedTargets();
+            source.Envoys.Add(second.Envoy);
+            source.Envoys.Add(first.Envoy);
+
+            var selector = new TargetSelectorViewModel(_host, source);
+            selector.UpdateTargets();
+            Assert.Equal(new[] { "First", "Second" }, selector.GenerateTargetChoices().Select(c => c.Label));
+            Assert.Equal(new[] { first.Envoy, second.Envoy }, selector.Targets.Select(t => t.TargetEnvoy));
+
+            source.Envoys.Remove(first.Envoy);
+            selector.UpdateTargets();
+            Assert.Equal(new[] { "Second" }, selector.GenerateTargetChoices().Select(c => c.Label));
         }
     }
 }

@@ -15,6 +15,7 @@ using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Linking;
+using NationalInstruments.MocCommon.Components.BuildQueue.View;
 using NationalInstruments.PlatformFramework.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -199,12 +200,12 @@ namespace NationalInstruments.ComponentEditor.Design
 
             // The version is bumped only once a job is queued, so a rejected or duplicate build
             // request does not consume a version number.
-            ComponentCommandUtilities.AutoIncrementBuildVersion(NationalInstruments.MocCommon.Components.SourceModel.BuildSpecificationExtensions.GetComponentDefinition(configReference));
-            buildableComponentSubtype.Build(configReference, cancellationTokenSource.Token, progressToken);
+            NationalInstruments.MocCommon.Components.SourceModel.BuildSpecificationExtensions.GetComponentDefinition(configReference).AutoIncrementBuildVersion();
+            await buildableComponentSubtype.BuildAsync(configReference, cancellationTokenSource.Token, progressToken);
             // A completed token is not enough; the envoy is also checked for build or compile
             // errors before success is reported.
             bool wasSuccessful = await progressToken.CompletionTask;
-            return wasSuccessful && !configReference.ComponentEnvoy.ComponentHasBuildOrCompileErrors();
+            return wasSuccessful && !ComponentBuilds.ComponentHasBuildOrCompileErrors(configReference.ComponentEnvoy, out _);
         }
 
         private static bool CanBuild(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)

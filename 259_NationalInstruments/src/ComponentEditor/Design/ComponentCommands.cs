@@ -1225,7 +1225,7 @@ namespace NationalInstruments.ComponentEditor.Design
             {
                 // A locked distribution returns before its text is set, while a locked component
                 // still shows its value but is disabled.
-                if (distributionViewModel.IsLocked())
+                if (distributionViewModel.DocumentPermissions.AnyLackPermission(EnvoyPermissions.Modify))
                 {
                     return false;
                 }

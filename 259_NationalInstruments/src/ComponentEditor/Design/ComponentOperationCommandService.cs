@@ -149,7 +149,7 @@ namespace NationalInstruments.ComponentEditor.Design
          // Success needs both a true build status and no build or compile errors recorded on the
          // component. For example, BuildAsync returning true with one compile error left on the
          // envoy gives false and flashes the queue window.
-         var errorOccurred = configReference.ComponentEnvoy.ComponentHasBuildOrCompileErrors();
+         var errorOccurred = ComponentBuilds.ComponentHasBuildOrCompileErrors(configReference.ComponentEnvoy, out _);
          if (errorOccurred)
          {
             FlashBuildQueueWindow(site);

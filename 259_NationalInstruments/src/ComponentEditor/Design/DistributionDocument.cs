@@ -244,7 +244,7 @@ namespace NationalInstruments.ComponentEditor.Design
         using (context.AddGroup(ShellToolBar.LeftGroupCommand))
         {
           // Add New SplitButton Command
-          IEnumerable<ICommandEx> arguments = DistributionCommands.AddNewItemButtonCommands(MenuPathCommands.RootMenu, DistributionEditorViewModel, Host);
+          IEnumerable<ICommandEx> arguments = DistributionCommands.AddNewItemButtonCommands(MenuPathCommands.RootMenu, DistributionEditorViewModel.DistributionViewModel, Host);
           // The group command is static and shared by every document. The parameter ties it to
           // this document's view model.
           var addNewButtonCommand = _addNewDistributionItemGroupCommand.SetParameter(DistributionEditorViewModel);
@@ -459,13 +459,13 @@ namespace NationalInstruments.ComponentEditor.Design
         if (FeatureToggles.PlatformFrameworkFeatureToggles.IsNewTargetSelectorEnabled)
         {
           context.Add(
-            DistributionCommands.GetBuildTargetSelectorCommandInstance(distributionDocument),
+            DistributionCommands.GetBuildTargetSelectorCommandInstance(context, distributionDocument),
             _targetSelectorFactory.Value);
         }
         else
         {
           context.Add(
-            DistributionCommands.GetBuildTargetSelectorCommandInstance(distributionDocument),
+            DistributionCommands.GetBuildTargetSelectorCommandInstance(context, distributionDocument),
             ChoiceComboBoxFactory.ForConfigurationPane);
         }
       }

@@ -15,6 +15,7 @@ using NationalInstruments.FeatureToggles;
 using NationalInstruments.Restricted.ComponentEditor.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.ComponentEditor.Design
 {
@@ -430,7 +431,7 @@ namespace NationalInstruments.ComponentEditor.Design
         private void CanDelete(object sender, CanExecuteRoutedEventArgs args)
         {
             // No view model, or a locked one, disables Delete.
-            args.CanExecute = ViewModel != null && !ViewModel.IsLocked();
+            args.CanExecute = ViewModel != null && !ViewModel.DocumentPermissions.AnyLackPermission(EnvoyPermissions.Modify);
         }
 
         /// <summary>
@@ -505,7 +506,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 {
                     // The list items are cleared first, then the selection tool's own state.
                     DeselectAllListViewItemsExcept(Enumerable.Empty<ListViewItem>());
-                    selectionTool.DeselectAll(true);
+                    selectionTool.DeselectAll();
                 }
             }
         }
@@ -697,7 +698,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             foreach (DistributionItemViewModel viewModel in viewModelsToSelect)
             {
-                selectionTool.SelectItem(viewModel.Element, false);
+                selectionTool.SelectItem(viewModel, false);
             }
         }
 
@@ -707,7 +708,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             foreach (DistributionItemViewModel viewModel in viewModelsToDeselect)
             {
-                selectionTool.DeselectItem(viewModel.Element);
+                selectionTool.DeselectItem(viewModel);
             }
         }
 

@@ -308,7 +308,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 // An empty result imports nothing and leaves the icon file as it was.
                 if (displayableLocalFiles.Any())
                 {
-                    await ComponentViewModelHelpers.ImportFilesAsync(rootNamespace, displayableLocalFiles, componentDefinition, (importedEnvoys) =>
+                    await ComponentViewModelHelpers.ImportFilesAsync(rootNamespace, displayableLocalFiles, componentDefinition, (transaction, importedEnvoys) =>
                     {
                         if (importedEnvoys.Any())
                         {

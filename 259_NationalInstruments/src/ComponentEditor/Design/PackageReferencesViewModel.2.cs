@@ -1,5 +1,6 @@
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
+using NationalInstruments.Linking;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -107,7 +107,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             }
 
             // It's empty. Oops we should add the build spec.
-            BuildSpecification buildSpec = owningTargetScope.GetOrCreateDefaultBuildSpec();
+            BuildSpecificationDefinition buildSpec = owningTargetScope.GetOrCreateDefaultBuildSpec();
             // The envoy that references the build spec is returned, because new envoys are added
             // under envoys.
             return buildSpec.ReferencingEnvoy;

@@ -8,6 +8,7 @@ using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using CompilerFeatureToggles = NationalInstruments.FeatureToggles.CompilerFeatureToggles;
 
 namespace NationalInstruments.ComponentEditor.SourceModel
 {
@@ -47,9 +48,9 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
         internal static bool AreFromSameComponent(Envoy leftEnvoy, Envoy rightEnvoy)
         {
-            // Only component names are compared, so two envoys whose names are both null count as
-            // the same component.
-            return leftEnvoy.GetComponentName() == rightEnvoy.GetComponentName();
+            // Only component names are compared, so two envoys outside any component (both named as
+            // no component) count as the same component.
+            return leftEnvoy.GetOwningComponentRuntimeName() == rightEnvoy.GetOwningComponentRuntimeName();
         }
 
         internal static bool IsMemberDirectlyUnderProject(Envoy envoy)
@@ -69,7 +70,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
         internal static bool IsMemberOfDefaultComponent(Envoy envoy)
         {
-            return envoy.IsDefaultComponent(envoy.GetComponentName());
+            return envoy.IsDefaultComponent(envoy.GetOwningComponentRuntimeName());
         }
 
         internal static bool IsEnvoyAClassOrMemberOfClassFromNonSourceLibrary(Envoy memberEnvoy)
@@ -107,7 +108,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         {
             // This is true only for a SourceLibrary that is not buildable on the current target. A
             // SourceLibrary that is buildable here counts as non-source.
-            return componentConfiguration.ComponentSubtype.ComponentType == ComponentType.SourceLibrary
+            return componentConfiguration.ComponentSubtype is SourceLibraryComponentSubtype
                 && !componentConfiguration.ComponentDefinition.ReferencingEnvoy.IsBuildableOnCurrentTarget();
         }
 

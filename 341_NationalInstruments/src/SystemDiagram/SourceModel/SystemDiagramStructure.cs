@@ -70,7 +70,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <summary>  
         /// Gets a value indicating whether this element supports deletion either with or without rewiring.  
         /// </summary>  
-        public override bool SupportsDeleteAndRewire => false;
+        public bool SupportsDeleteAndRewire => false;
 
         /// <summary>  
         /// Called when the <see cref="ViewFacade"/> property is set.  
@@ -609,7 +609,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// Called when a known nested property in the Strongbox space for this element has been changed during a transaction.  
         /// </summary>  
         /// <param name="item">The item.</param>  
-        protected override void OnNestedPropertyTransacted(TransactionItem item)
+        protected virtual void OnNestedPropertyTransacted(TransactionItem item)
         {
         }
 

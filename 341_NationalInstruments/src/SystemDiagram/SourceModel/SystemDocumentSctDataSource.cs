@@ -182,6 +182,27 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             }
         }
 
+        /// <summary>
+        /// Called by a row for every dynamic property change on a content of the document (whichever row's content it is):
+        /// a change that makes the content qualify for rows adds them, one that makes it stop qualifying removes them.
+        /// </summary>
+        /// <param name="content">The content whose property changed.</param>
+        /// <param name="propertyName">The property's name.</param>
+        /// <param name="transactionItem">The change.</param>
+        public virtual void DynamicPropertyChangedHandler(ISystemModelContent content, string propertyName, DynamicPropertyTransactionItem transactionItem)
+        {
+            bool hasRow = FindUnderlyingRowForSystemModelContent(content, out _);
+            bool shouldHaveRow = ShouldCreateRowContentFor(content);
+            if (shouldHaveRow && !hasRow)
+            {
+                AddRowsFor(new[] { content });
+            }
+            else if (!shouldHaveRow && hasRow)
+            {
+                RemoveRowsFor(new[] { content });
+            }
+        }
+
         private void AddRowsFor(IEnumerable<ISystemModelContent> contents)
         {
             var rows = contents

@@ -837,7 +837,7 @@ namespace NationalInstruments.SystemModel.Envoys
             {
                 // Paste operations are left out. Other moves of envoy-backed software into or out
                 // of having a parent are tagged on the transaction for later handling.
-                if (GetAssociatedEnvoy(child) != null && !TransactionManager.ActiveCompositeTransaction.IsInteractiveOperation(InteractiveOperationKind.IsOtherPasteOperation))
+                if (GetAssociatedEnvoy(child) != null && !TransactionManager.ActiveCompositeTransaction.IsInteractiveOperation(InteractiveOperationKind.Paste))
                 {
                     if (child.Parent == null && newParent != null)
                     {

@@ -176,7 +176,7 @@ namespace NationalInstruments.SystemModel.Envoys
             // whose model definition type matches the full system diagram type name. A project
             // with several matches always gets the first.
             return project.Envoys
-                          .Where(EmbeddedDefinitionReferenceExtensions.IsEmbeddedDefinitionReferenceEnvoy)
+                          .Where(NationalInstruments.SourceModel.Envoys.EnvoyExtensions.IsEmbeddedDefinitionReferenceEnvoy)
                           .FirstOrDefault(item => (item.ModelDefinitionType == "NationalInstruments.SystemDesigner."
                                                + "SystemDiagram.SystemDiagramDefinition"));
         }

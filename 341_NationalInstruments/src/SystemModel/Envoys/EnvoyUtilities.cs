@@ -95,7 +95,7 @@ namespace NationalInstruments.SystemModel.Envoys
 		{
 			// A locked envoy always returns false; the warning is skipped under automation so
 			// tests do not block on a dialog.
-			if (envoy.IsLockedForLinker(true))
+			if (envoy.IsLocked)
 			{
 				if (!AutomationState.SuppressDialogs)
 				{

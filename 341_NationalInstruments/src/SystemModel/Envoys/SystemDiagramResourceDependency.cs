@@ -43,7 +43,7 @@ namespace NationalInstruments.SystemModel.Envoys
         /// <summary>
         /// Transaction hints.
         /// </summary>
-        protected override TransactionHints Hints
+        protected virtual TransactionHints Hints
         {
             // No transaction hints are requested; the adapt work opens its own non-user
             // transaction when needed.

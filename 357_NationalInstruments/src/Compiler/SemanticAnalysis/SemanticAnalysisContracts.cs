@@ -219,7 +219,10 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
     public enum UnaryTypeValidityFlags
     {
         Valid = 0,
-        InvalidType = 1
+        InvalidType = 1,
+        // Named by 351's timestamp unary type verifier.
+        ValidType = Valid,
+        InvalidNonI = InvalidType
     }
 
     public delegate UnaryTypeValidityResult UnaryTypeVerifier(ISemanticAnalysisTargetInfo target, ref ValriTor type, Terminal inputTerminal);
@@ -227,6 +230,9 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
     public enum WaveformUnaryNodeUnsupported
     {
         WaveformAbsoluteValuePrimitive,
-        WaveformNegatePrimitive
+        WaveformNegatePrimitive,
+        // Named by 351's waveform absolute value and negate nodes: the node that rejected the unsigned integer waveform.
+        UnsignedIntegerWaveform = WaveformAbsoluteValuePrimitive,
+        Negate = WaveformNegatePrimitive
     }
 }

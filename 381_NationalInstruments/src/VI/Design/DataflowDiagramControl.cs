@@ -112,17 +112,17 @@ namespace NationalInstruments.VI.Design
             ApplyTemplate();
             this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.ToggleBreakpoint, HandleToggleBreakpoint,
                                                              HandleCanToggleBreakpoint));
-            this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.SetBreakpoint, HandleSetBreakpoint,
+            this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.AddBreakpoint, HandleSetBreakpoint,
                                                             HandleCanSetBreakpoint));
-            this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.ClearBreakpoint, HandleClearBreakpoint,
+            this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.RemoveBreakpoint, HandleClearBreakpoint,
                                                             HandleCanClearBreakpoint));
 
             this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.EnableBreakpoint, HandleEnableDisableBreakpoint,
                                                             HandleCanEnableDisableBreakpoint));
             this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.ToggleProbe, HandleToggleProbe,
                                                              HandleCanToggleProbe));
-            this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.SetProbe, HandleSetProbe, HandleCanSetProbe));
-            this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.ClearProbe, HandleClearProbe, HandleCanClearProbe));
+            this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.AddProbe, HandleSetProbe, HandleCanSetProbe));
+            this.GetCommandBindings().Add(new CommandBinding(DebuggingCommands.RemoveProbe, HandleClearProbe, HandleCanClearProbe));
             this.GetCommandBindings().Add(new CommandBinding(DocumentCommands.Rename, HandleRename, HandleCanRename));
             this.Loaded += HandleLoaded;
             this.PreviewMouseLeftButtonDown += HandlePreviewMouseLeftButtonDown;

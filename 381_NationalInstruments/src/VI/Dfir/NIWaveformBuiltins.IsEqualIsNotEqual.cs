@@ -251,10 +251,10 @@ namespace NationalInstruments.VI.Dfir
             if (CompareAggregates && XTerminal.DataType.IsArray())
             {
                 var andNode = AndArrayElementsPrimitive.Create(diagram);
-                WiringHelpers.WireTogether(outerTerminals.ResultTerminal, andNode.BooleanArrayTerminal,
+                WiringHelpers.WireTogether(outerTerminals.ResultTerminal, andNode.InputTerminal,
                     SourceModelIdSource.NoSourceModelId);
                 // Route the result of the And Array Elements primitive to the plugin node result.
-                terminalAssociator.AssociateTerminalByIdentifier(ResultTerminalIdentifier, andNode.LogicalANDTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ResultTerminalIdentifier, andNode.OutputTerminal);
             }
             else
             {

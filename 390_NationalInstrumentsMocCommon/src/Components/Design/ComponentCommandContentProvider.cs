@@ -122,7 +122,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             // in-edit configuration that is buildable on the current target.
             if (componentEditorViewModel != null && componentConfiguration != null && componentConfiguration.IsBuildableOnCurrentTarget())
             {
-               ComponentType componentType = componentDocument.Definition.ComponentType;
+               ComponentType componentType = componentDocument.ComponentDefinition.ComponentType;
                // The using scopes decide placement: everything added inside goes into the left
                // group of the document toolbar.
                using (Shell.ShellCommands.AddDocumentToolBarContent(context))

@@ -513,7 +513,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         {
             // When no target selector command is registered, targetVm is null and no switch
             // happens; forwarding below still runs.
-            var targetVm = EditSite.CommandContentManager.FindCommandSource(TargetSelectorCommandViewModel.SelectedTarget)?.CommandParameter.QueryService<TargetSelectorCommandViewModel>().FirstOrDefault();
+            var targetVm = EditSite.CommandContentManager.FindCommandSource(NationalInstruments.Restricted.Shell.TargetSelectorViewModel.SelectedTarget)?.CommandParameter.QueryService<NationalInstruments.Restricted.Shell.TargetSelectorViewModel>().FirstOrDefault();
             if (targetVm != null)
             {
                 // The target is selected by the last segment of the owning scope envoy's name; the

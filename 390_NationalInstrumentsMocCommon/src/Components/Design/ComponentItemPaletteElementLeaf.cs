@@ -218,7 +218,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// </summary>
         private static MergeScriptData GetMergeScriptData(Envoy sourceFileEnvoy, PaletteKey paletteKey)
         {
-            return sourceFileEnvoy.GetMergeScriptData(paletteKey.BaseName, paletteKey.BindingKeywords);
+            return sourceFileEnvoy.GetMergeScriptData(paletteKey.BaseName, paletteKey.BindingKeywords.Select(keyword => (BindingKeyword)keyword));
         }
 
         private static IEnumerable<IDependencyTargetExport> GetCacheService(Envoy envoy)

@@ -622,6 +622,24 @@ namespace NationalInstruments.MocCommon.Components.Design
                 config.ComponentConfiguration == newConfiguration);
         }
 
+        /// <summary>
+        /// Duplicates the configuration selected for editing and opens the duplicate for editing
+        /// (ComponentCommands.DuplicateConfigCommand; the older version's ComponentViewModel_Menu.cs holds the same).
+        /// </summary>
+        internal void DuplicateActiveComponentConfiguration()
+        {
+            ComponentConfiguration newConfiguration;
+            using (var transaction = TransactionManager.BeginTransaction("Clone Configuration", TransactionPurpose.User))
+            {
+                newConfiguration = ComponentDefinition.CloneConfiguration(InEditConfigurationViewModel.ComponentConfiguration);
+                transaction.Commit();
+            }
+            ComponentConfigurationViewModel newConfigVM = null;
+            EditSite.FindViewModelForModelElement(newConfiguration, new FindViewModelOptions(), model => newConfigVM = (ComponentConfigurationViewModel)model);
+            InEditConfigurationViewModel = newConfigVM;
+            EditSite.RefreshCommandContent(RefreshCommandOption.Full);
+        }
+
         internal void RemoveComponentConfigurations(IEnumerable<ComponentConfigurationViewModel> configurationViewModels)
         {
             using (var trans = TransactionManager.BeginTransaction("Remove active ComponentConfiguration"))

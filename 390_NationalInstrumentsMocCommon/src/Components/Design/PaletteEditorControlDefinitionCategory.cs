@@ -12,6 +12,7 @@ using NationalInstruments.Core;
 using NationalInstruments.PanelCommon.Design;
 using System.Threading.Tasks;
 using System.Windows;
+using ControlDefinition = NationalInstruments.MocCommon.SourceModel.ControlDefinition;
 
 namespace NationalInstruments.MocCommon.Components.Design
 {

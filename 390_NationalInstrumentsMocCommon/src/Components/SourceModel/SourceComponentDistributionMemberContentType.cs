@@ -3,6 +3,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Components.DistributionBuild;
 using NationalInstruments.MocCommon.Distributions.DistributionBuild;
 using NationalInstruments.MocCommon.Distributions.SourceModel;
 using NationalInstruments.Restricted;

@@ -745,9 +745,9 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             modifiedFiles.AddRange(AccumulateDistinctModifiedFilesFromEnvoys(envoys, linksToSave));
 
             // Check any IDistributionMemberContent found references
-            var memberEnvoys = await envoys
+            var memberEnvoys = (await envoys
                 .Where(e => e.ReferencesEnvoyManager())
-                .FindAllEnvoysUnderEnvoyManagersAsync();
+                .FindAllEnvoysUnderEnvoyManagersAsync()).ToList();
 
             // The linked-envoy list is materialized with ToList before AddRange so the source list
             // is not enumerated while it is being extended.

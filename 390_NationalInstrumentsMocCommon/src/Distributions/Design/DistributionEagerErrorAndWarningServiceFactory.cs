@@ -149,11 +149,11 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                 {
                     // An addon member must install to the package target; any other root location
                     // is an error.
-                    if (member.MemberContentTypeId == AddonComponentDistributionMemberContentType.Identifier && member.RootLocation != DistributionMemberLocation.PackageTarget)
+                    if (member.MemberContentTypeId == AddonComponentDistributionMemberContentType.Identifier && member.RootLocation != VelleviaRootLocation.AddonsAllUsers)
                     {
                         errors.Add(LocalizedStrings.DistributionDocument_ErrorAddonInstallDestinationNotAddons_FilesTable);
                     }
-                    else if (member.MemberContentTypeId == SourceComponentDistributionMemberContentType.Identifier && member.RootLocation == DistributionMemberLocation.PackageTarget && member.SelectedQualifiedTarget != null)
+                    else if (member.MemberContentTypeId == SourceComponentDistributionMemberContentType.Identifier && member.RootLocation == VelleviaRootLocation.AddonsAllUsers && member.SelectedQualifiedTarget != null)
                     {
                         var cacheService = ComponentDefinitionCacheServiceFactory.GetCacheService(member.SelectedQualifiedTarget);
                         // An uninitialized cache cannot report a subtype yet, so the check is

@@ -33,6 +33,12 @@ namespace NationalInstruments.MocCommon.Distributions.Design
 
         public DistributionGroupViewModel DistributionGroupViewModel => DataSource.DistributionGroupViewModel;
 
+        /// <summary>
+        /// Gets the distribution items of the selected rows (the item each selected file row stands for).
+        /// </summary>
+        private IEnumerable<DistributionItemViewModel> GetSelectedViewModels() =>
+            SelectedRowRanges.Indices().Select(index => ((DistributionFilesTableRowViewModel)GetRowViewModel(index)).RowContent.AssociatedItem);
+
         public override void RowsRemoved(IRowContent[] removedRows, int[] indices)
         {
             // The last selected index is read before the base removal, which changes the

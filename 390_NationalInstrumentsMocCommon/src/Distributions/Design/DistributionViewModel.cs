@@ -94,9 +94,9 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             set => SetInTransaction("Set distribution targeted product", () => DistributionDefinition.TargetedProduct = value);
         }
 
-        /// <summary>Gets the distribution's package dependencies.</summary>
-        public IEnumerable<DistributionDependencyContent> Dependencies
-            => DistributionDefinition?.Dependencies ?? Enumerable.Empty<DistributionDependencyContent>();
+        /// <summary>Gets the view models of the distribution's package dependencies, as its groups show them.</summary>
+        internal IEnumerable<DistributionDependencyItemViewModel> Dependencies
+            => GroupViewModels.SelectMany(group => group.Items).OfType<DistributionDependencyItemViewModel>();
 
         /// <summary>Gets the view models of the groups made so far.</summary>
         public IEnumerable<DistributionGroupViewModel> GroupViewModels => _groupViewModels.Values;

@@ -53,7 +53,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             var results = await AddDocumentsAsync(documentManager, host);
             bool closeDialog = false;
             var successfulEnvoys = results.Where(e => e.Envoy != null)
-                                          .Select(e => DistributionAddHelpers.RootEnvoyToAdd(e.Envoy))
+                                          .Select(e => e.Envoy.RootEnvoyToAdd())
                                           .Distinct();
 
             // The dialog closes whenever at least one selected path became a project envoy, even

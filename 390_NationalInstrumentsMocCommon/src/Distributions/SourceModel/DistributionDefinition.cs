@@ -424,6 +424,13 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 
         public IEnumerable<IDistributionMemberContent> MemberItems => Components.OfType<IDistributionMemberContent>();
 
+        /// <summary>
+        /// Member items of the definition which are not component member dependencies (the files the other-files add dialog
+        /// finds already in the distribution; the older version's DistributionDefinition holds the same).
+        /// </summary>
+        public IEnumerable<IDistributionMemberContent> OtherFileMemberItems
+            => MemberItems.OfType<DistributionMemberDependencySource>().Where(member => !member.IsComponentMember());
+
         protected override void Initialize(IElementCreateInfo info)
         {
             if (!info.ForParse)

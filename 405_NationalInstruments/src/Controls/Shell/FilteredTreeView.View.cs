@@ -68,6 +68,12 @@ namespace NationalInstruments.Controls.Shell
             /// <summary>One item at most.</summary>
             ZeroOrOne,
 
+            /// <summary>One item at most (the name 309's selections use).</summary>
+            Single = ZeroOrOne,
+
+            /// <summary>One item at most (the name 351's selections use).</summary>
+            SelectSingle = ZeroOrOne,
+
             /// <summary>Any number of items.</summary>
             ZeroOrMore
         }
@@ -86,7 +92,13 @@ namespace NationalInstruments.Controls.Shell
         public enum FilteredTreeViewSearchDisplayMode
         {
             /// <summary>As a plain list of the matching items.</summary>
-            SimpleFilter
+            SimpleFilter,
+
+            /// <summary>Only the matching items (the name 309's selections use).</summary>
+            OnlyResults = SimpleFilter,
+
+            /// <summary>Only the matching items (the name 351's selections use).</summary>
+            MatchingItemsOnly = SimpleFilter,
         }
 
         /// <summary>How the control lays itself out.</summary>
@@ -137,6 +149,9 @@ namespace NationalInstruments.Controls.Shell
 
         /// <summary>Gets or sets whether the items above the selected items are expanded when the tree is shown.</summary>
         public bool ExpandInitiallySelectedItems { get; set; }
+
+        /// <summary>Gets or sets whether every item with children is expanded when the tree is loaded.</summary>
+        public bool AllNodesExpandedAtStartup { get; set; }
 
         /// <summary>Gets or sets whether the children of an item whose selection can't change can't change either.</summary>
         public bool AllChildrenUnderReadonlyParentAreReadonly { get; set; } = true;
@@ -252,7 +267,14 @@ namespace NationalInstruments.Controls.Shell
             var presenter = new FrameworkElementFactory(typeof(ContentPresenter));
             presenter.SetValue(ContentPresenter.ContentProperty, _parts.View);
             Template = new ControlTemplate(typeof(FilteredTreeView)) { VisualTree = presenter };
-            Loaded += (sender, e) => UpdateView();
+            Loaded += (sender, e) =>
+            {
+                UpdateView();
+                if (AllNodesExpandedAtStartup)
+                {
+                    ExpandTree();
+                }
+            };
         }
 
         private void EnsureView()

@@ -34,6 +34,15 @@ namespace NationalInstruments.Controls.Shell
             new PropertyMetadata(null, (sender, e) => ((ShellNumericTextBox)sender).OnRangeChanged()));
 
         /// <summary>
+        /// Identifies the InteractionMode property.
+        /// </summary>
+        public static readonly DependencyProperty InteractionModeProperty = DependencyProperty.Register(
+            "InteractionMode",
+            typeof(NumericTextBoxInteractionModes),
+            typeof(ShellNumericTextBox),
+            new PropertyMetadata(NumericTextBoxInteractionModes.TextInput, (sender, e) => ((ShellNumericTextBox)sender).OnInteractionModeChanged()));
+
+        /// <summary>
         /// Raised when the value has changed.
         /// </summary>
         public event EventHandler ValueChanged;
@@ -56,10 +65,42 @@ namespace NationalInstruments.Controls.Shell
             set { SetValue(RangeProperty, value); }
         }
 
+        /// <summary>
+        /// Gets or sets how the value can be changed: the text can be typed over only with
+        /// <see cref="NumericTextBoxInteractionModes.TextInput"/>, and the arrow keys step it by one with
+        /// <see cref="NumericTextBoxInteractionModes.ArrowKeys"/> (this box has no up and down buttons).
+        /// </summary>
+        public NumericTextBoxInteractionModes InteractionMode
+        {
+            get { return (NumericTextBoxInteractionModes)GetValue(InteractionModeProperty); }
+            set { SetValue(InteractionModeProperty, value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the width of the box; <see cref="double.NaN"/> sizes it to its text.
+        /// </summary>
+        public double TextBoxWidth
+        {
+            get { return Width; }
+            set { Width = value; }
+        }
+
         /// <inheritdoc />
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            if (e.Key == Key.Enter)
+            if ((e.Key == Key.Up || e.Key == Key.Down) && InteractionMode.HasFlag(NumericTextBoxInteractionModes.ArrowKeys) && Value != null)
+            {
+                try
+                {
+                    var step = Convert.ToDouble(Value, CultureInfo.InvariantCulture) + (e.Key == Key.Up ? 1 : -1);
+                    SetCurrentValue(ValueProperty, Clip(Convert.ChangeType(step, Value.GetType(), CultureInfo.InvariantCulture)));
+                }
+                catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is InvalidCastException)
+                {
+                }
+                e.Handled = true;
+            }
+            else if (e.Key == Key.Enter)
             {
                 CommitText();
                 e.Handled = true;
@@ -83,6 +124,11 @@ namespace NationalInstruments.Controls.Shell
         {
             ShowValue();
             ValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void OnInteractionModeChanged()
+        {
+            IsReadOnly = !InteractionMode.HasFlag(NumericTextBoxInteractionModes.TextInput);
         }
 
         private void OnRangeChanged()

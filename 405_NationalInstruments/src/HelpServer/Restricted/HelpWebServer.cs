@@ -91,6 +91,12 @@ namespace NationalInstruments.Restricted.HelpServer
             return provider != null ? provider.GetContent(url) : new HelpServerContentProviderResponse { ContentFound = false };
         }
 
+        /// <summary>Gets whether a content provider serves a request path (its first segment names one).</summary>
+        public bool ServesContent(string url)
+        {
+            return FindProvider(url) != null;
+        }
+
         /// <summary>Starts listening on the loopback address at <paramref name="port"/>.</summary>
         public void Start(int port)
         {

@@ -41,6 +41,22 @@ namespace NationalInstruments.Restricted.Shell
         }
 
         /// <summary>
+        /// A choice of a target itself (a target source lists the targets, not documents in them), labelled with the
+        /// target's display name.
+        /// </summary>
+        /// <param name="viewModel">The target selector view model.</param>
+        /// <param name="targetEnvoy">The envoy of the target.</param>
+        /// <param name="isTarget">Must be true: the envoy is the target.</param>
+        internal TargetInformation(TargetSelectorViewModel viewModel, Envoy targetEnvoy, bool isTarget)
+            : base(null, null, string.Empty)
+        {
+            ViewModel = viewModel;
+            DocumentEnvoy = targetEnvoy;
+            _isTarget = isTarget;
+            Value = targetEnvoy.QueryService<IProvideNameScopingInfo>().FirstOrDefault()?.TargetScopeDisplayName ?? targetEnvoy.Name.Last ?? string.Empty;
+        }
+
+        /// <summary>
         /// A choice that stands for no target (a placeholder such as "select a target"): its label only.
         /// </summary>
         /// <param name="label">The label of the choice.</param>
@@ -92,6 +108,8 @@ namespace NationalInstruments.Restricted.Shell
         /// <summary>
         /// Gets the envoy of the target the document's envoy stands in (the target this choice selects), or null.
         /// </summary>
-        public Envoy TargetEnvoy => DocumentEnvoy?.Target?.Envoy;
+        public Envoy TargetEnvoy => _isTarget ? DocumentEnvoy : DocumentEnvoy?.Target?.Envoy;
+
+        private readonly bool _isTarget;
     }
 }

@@ -36,6 +36,35 @@ namespace NationalInstruments.Restricted.Shell
         }
 
         /// <summary>
+        /// A selector whose targets are those <paramref name="targetSource"/> lists (a dialog's choice of target, with no
+        /// document editor).
+        /// </summary>
+        /// <param name="host">The composition host.</param>
+        /// <param name="targetSource">The targets to choose from.</param>
+        public TargetSelectorViewModel(NationalInstruments.Composition.ICompositionHost host, SelectableTargetSource targetSource)
+            : this()
+        {
+            _targetSource = targetSource;
+        }
+
+        private readonly SelectableTargetSource _targetSource;
+
+        /// <summary>
+        /// Gets the command the selector's combo box executes with the chosen <see cref="TargetInformation"/>: it switches
+        /// the document to that target.
+        /// </summary>
+        public static ShellRelayCommand SelectedTarget => TargetSelectorControl.SelectedTarget;
+
+        /// <summary>
+        /// Gets the choices of the selector (its <see cref="Targets"/>).
+        /// </summary>
+        /// <returns>The target choices.</returns>
+        public IEnumerable<ChoiceCommandParameterChoice> GenerateTargetChoices()
+        {
+            return Targets.ToList();
+        }
+
+        /// <summary>
         /// Gets or sets the DocumentEditor.
         /// </summary>
         internal DocumentEditor DocumentEditor
@@ -142,7 +171,18 @@ namespace NationalInstruments.Restricted.Shell
         /// Update the target to new.
         /// </summary>
         /// <param name="targetName">New target.</param>
-        public async Task SwitchTargetAsync(string targetName)
+        public Task SwitchTargetAsync(string targetName)
+        {
+            return SwitchTargetAsync(targetName, true);
+        }
+
+        /// <summary>
+        /// Update the target to new.
+        /// </summary>
+        /// <param name="targetName">New target.</param>
+        /// <param name="useSameTab">Whether the document of the new target replaces this one in its tab (else it opens
+        /// in a tab of its own).</param>
+        public async Task SwitchTargetAsync(string targetName, bool useSameTab)
         {
             // Does nothing with no targets, an unknown name, or the name already selected.
             if (Targets.Any() && targetName != SelectedTargetName)
@@ -184,6 +224,12 @@ namespace NationalInstruments.Restricted.Shell
                             // and the switch. It is disposed in the outer finally on every path.
                             var newDoc = _document.DocumentManager.BindDocument(targetInfo.DocumentEnvoy);
                             var site = DocumentEditSite.GetEditSite(_documentEditor.ToolBar);
+                            if (!useSameTab && newDoc != null)
+                            {
+                                _document.DocumentManager.EditDocument(newDoc, true);
+                                SelectedTargetName = currentTarget;
+                                return;
+                            }
                             if (site != null && newDoc!=null)
                             {
                                 site.SwitchToLinkedDocument(newDoc);
@@ -205,7 +251,13 @@ namespace NationalInstruments.Restricted.Shell
         /// </summary>
         public void UpdateTargets()
         {
-            if (_document != null)
+            if (_targetSource != null)
+            {
+                Targets.Clear();
+                Targets.AddRange(_targetSource.GetTargetEnvoys().Select(envoy => new TargetInformation(this, envoy, true)).OrderBy(x => x.Label));
+                NumberOfTargets = Targets.Count;
+            }
+            else if (_document != null)
             {
                 UpdateTargets(_document.Envoy);
             }

@@ -10,6 +10,10 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the linked envoys (<see cref="LinkedEnvoys"/>) whose definition is loaded.</summary>
         public System.Collections.Generic.IEnumerable<Envoy> LoadedLinkedEnvoys => System.Linq.Enumerable.Where(LinkedEnvoys, envoy => envoy.ReferenceDefinition != null);
 
+        /// <summary>Gets the loaded linked envoys whose files are kept in step with this envoy's (the linked references
+        /// of one file: <see cref="Project.SynchronizeEditsAcrossLinkedContextsAsync"/>).</summary>
+        public System.Collections.Generic.IEnumerable<Envoy> LoadedSynchronizedLinkedEnvoys => System.Linq.Enumerable.Where(LoadedLinkedEnvoys, envoy => envoy is SourceFileReference);
+
         /// <summary>
         /// Reports a message about the envoy's file, placed on the envoy (nothing is reported while the file is not loaded).
         /// </summary>

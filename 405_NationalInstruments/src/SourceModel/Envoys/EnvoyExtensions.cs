@@ -115,15 +115,15 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Gets the envoy manager that owns an envoy when an envoy of an outer scope references it (a library's), or null
-        /// (for an envoy of the project itself).
+        /// Gets the envoy manager that an envoy references: the one its definition is, or the one in the loaded file it
+        /// references (a library's, a package interface's); null when it references none or its file isn't loaded.
         /// </summary>
         /// <param name="envoy">The envoy.</param>
         /// <returns>The manager, or null.</returns>
         public static EnvoyManager GetReferencedEnvoyManager(this Envoy envoy)
         {
-            var manager = envoy?.EnvoyManager;
-            return manager != null && !(manager is Project) && manager.ReferencingEnvoy != null ? manager : null;
+            return envoy?.ReferenceDefinition as EnvoyManager
+                ?? (envoy as SourceFileReference)?.ReferencedFile?.Definitions.OfType<EnvoyManager>().FirstOrDefault();
         }
 
         /// <summary>

@@ -21,9 +21,22 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Initializes a new instance of the <see cref="NodeTerminalsReferenceSerializer"/> class.</summary>
         /// <param name="connectedOnly">Whether only the wired terminals are written (else all of them).</param>
         public NodeTerminalsReferenceSerializer(bool connectedOnly)
+            : this(connectedOnly, false)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="NodeTerminalsReferenceSerializer"/> class.</summary>
+        /// <param name="connectedOnly">Whether only the wired terminals are written (else all of them).</param>
+        /// <param name="useContentId">Whether each terminal is named by its content identifier (terminals that are
+        /// contents saved with their node, such as a system hardware's) instead of its terminal identifier.</param>
+        public NodeTerminalsReferenceSerializer(bool connectedOnly, bool useContentId)
         {
             ConnectedOnly = connectedOnly;
+            UseContentId = useContentId;
         }
+
+        /// <summary>Gets whether each terminal is named by its content identifier.</summary>
+        public bool UseContentId { get; }
 
         /// <summary>Gets whether only the wired terminals are written.</summary>
         public bool ConnectedOnly { get; }
@@ -34,7 +47,8 @@ namespace NationalInstruments.SourceModel.Persistence
             var entries = Terminals(value).Select(terminal =>
             {
                 var wireEnd = terminal.ConnectedTerminal as Content;
-                return wireEnd == null ? terminal.TerminalIdentifier : terminal.TerminalIdentifier + IdSeparator + wireEnd.Identifier.ToParsableString();
+                var name = NameOf(terminal);
+                return wireEnd == null ? name : name + IdSeparator + wireEnd.Identifier.ToParsableString();
             });
             generator.WriteValue(string.Join(EntrySeparator.ToString(), entries));
         }
@@ -67,11 +81,19 @@ namespace NationalInstruments.SourceModel.Persistence
                 {
                     parser.RegisterIdentifierFixup(container);
                 }
-                connections.Add(new KeyValuePair<string, IdContainer>(entry.Substring(0, separator), container));
+                var name = entry.Substring(0, separator);
+                if (UseContentId && parser.ParseReason == ParseReason.Merge && ContentId.TryParse(name, out var terminalId))
+                {
+                    // The terminal's own identifier changes in a merge too: the name follows it.
+                    var terminalContainer = new IdContainer(terminalId);
+                    parser.RegisterIdentifierFixup(terminalContainer);
+                    connections.Add(new KeyValuePair<string, IdContainer>(null, terminalContainer));
+                }
+                connections.Add(new KeyValuePair<string, IdContainer>(name, container));
             }
             if (connections.Any())
             {
-                parser.RegisterPostParseFixup((element, services) => Connect(element as Node, connections));
+                parser.RegisterPostParseFixup((element, services) => Connect(element as Node, Pair(connections)));
             }
             value = (parser.Owner as Node)?.NodeTerminals.ToList();
             return true;
@@ -95,7 +117,28 @@ namespace NationalInstruments.SourceModel.Persistence
             return ConnectedOnly ? terminals.Where(terminal => terminal.Connected) : terminals;
         }
 
-        private static void Connect(Node node, IEnumerable<KeyValuePair<string, IdContainer>> connections)
+        private string NameOf(NodeTerminal terminal)
+        {
+            return UseContentId ? terminal.Identifier.ToParsableString() : terminal.TerminalIdentifier;
+        }
+
+        // A merged terminal's name entry (null key) precedes its connection: the connection takes the terminal's new id.
+        private IEnumerable<KeyValuePair<string, IdContainer>> Pair(IEnumerable<KeyValuePair<string, IdContainer>> connections)
+        {
+            IdContainer renamed = null;
+            foreach (var connection in connections)
+            {
+                if (connection.Key == null)
+                {
+                    renamed = connection.Value;
+                    continue;
+                }
+                yield return new KeyValuePair<string, IdContainer>(renamed != null ? renamed.Identifier.ToParsableString() : connection.Key, connection.Value);
+                renamed = null;
+            }
+        }
+
+        private void Connect(Node node, IEnumerable<KeyValuePair<string, IdContainer>> connections)
         {
             var wireEnds = node?.OwningDiagram?.Wires.SelectMany(wire => wire.Terminals).ToList();
             if (wireEnds == null)
@@ -104,7 +147,7 @@ namespace NationalInstruments.SourceModel.Persistence
             }
             foreach (var connection in connections)
             {
-                var terminal = node.NodeTerminals.FirstOrDefault(t => t.TerminalIdentifier == connection.Key);
+                var terminal = node.NodeTerminals.FirstOrDefault(t => NameOf(t) == connection.Key);
                 var wireEnd = wireEnds.FirstOrDefault(end => end.Identifier == connection.Value.Identifier);
                 if (terminal != null && wireEnd != null && wireEnd.ConnectedTerminal == null)
                 {

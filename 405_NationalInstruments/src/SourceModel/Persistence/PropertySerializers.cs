@@ -106,6 +106,10 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Writes the wired terminals of a node whose terminals vary, with the wire ends they are wired to.</summary>
         public static readonly IElementPropertySerializer NodeTerminalsConnectedVariableReferenceSerializer = new NodeTerminalsReferenceSerializer(connectedOnly: true);
 
+        /// <summary>Writes the wired terminals of a node whose terminals are contents saved with it, each by its content
+        /// identifier, with the wire ends they are wired to.</summary>
+        public static readonly IElementPropertySerializer NodeTerminalsWhereTerminalsUseContentId = new NodeTerminalsReferenceSerializer(connectedOnly: true, useContentId: true);
+
         /// <summary>Writes the directionality of a control definition (its name).</summary>
         public static readonly IElementPropertySerializer DirectionalitySerializer = CreateEnumSerializer<Directionality>();
 

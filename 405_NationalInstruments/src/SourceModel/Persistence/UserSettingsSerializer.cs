@@ -64,6 +64,18 @@ namespace NationalInstruments.SourceModel.Persistence
         }
 
         /// <summary>
+        /// Copies the settings this serializer holds for its envoy manager to a file beside the envoy manager's copy at
+        /// a storage path (a distribution build copies a component's nested envoy managers with their settings). This
+        /// serializer keeps user settings in memory and has no file form it reads back, so the copy writes nothing.
+        /// </summary>
+        /// <param name="envoyManagerStoragePath">The storage path of the envoy manager's copy.</param>
+        /// <returns>The task of the copy (done at once).</returns>
+        public System.Threading.Tasks.Task CopyUserSettingsNextToEnvoyManagerAsync(string envoyManagerStoragePath)
+        {
+            return AsyncHelpers.CompletedTask;
+        }
+
+        /// <summary>
         /// Turns off cached file streams of a project's settings (a build must not read settings from a cache). This
         /// serializer keeps user settings in memory and holds no file streams, so there is nothing to switch.
         /// </summary>

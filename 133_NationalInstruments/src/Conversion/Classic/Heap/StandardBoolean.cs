@@ -302,7 +302,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         private BooleanControlModel CreateBooleanSwitchModel(NationalInstruments.Core.SMOrientation orientation)
         {
             var booleanSwitchModel = BooleanSwitchModel.Create(ElementCreateInfo.ForNew);
-            booleanSwitchModel.Shape = SwitchShape.Rectangular;
+            booleanSwitchModel.Shape = SwitchShape.Rectangle;
             booleanSwitchModel.Orientation = orientation;
             return booleanSwitchModel;
         }

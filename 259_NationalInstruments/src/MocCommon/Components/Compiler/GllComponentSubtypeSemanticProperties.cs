@@ -27,6 +27,9 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// </summary>
         public override string ComponentSubtypeDisplayName => LocalizedStrings.GLibraryComponentSubtype_DisplayName;
 
+        /// <inheritdoc />
+        public override string ComponentSubtypeIdentifier => GLibraryComponentSubtype.Identifier;
+
         /// <summary>
         /// Returns cardinality for top level node.
         /// </summary>

@@ -89,7 +89,7 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
             // Started before ShowModal so the duplication is already running while the dialog is
             // up. Neither call's result is awaited here.
             DuplicateAddonAsync().IgnoreAwait();
-            _ = dialog.ShowModal(DocumentEditSite.RootVisual, null);
+            dialog.ShowModal(DocumentEditSite.RootVisual, null);
         }
 
         #endregion // Public Methods

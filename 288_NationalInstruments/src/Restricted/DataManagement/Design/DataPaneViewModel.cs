@@ -24,6 +24,8 @@ using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+// 405 (the shell) declares a BusyDialog too; this part's own one is meant here.
+using BusyDialog = NationalInstruments.DataManagement.Design.BusyDialog;
 
 namespace NationalInstruments.Restricted.DataManagement.Design
 {

@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.MetaDiagram.SourceModel
         }
 
         /// <inheritdoc cref="Element.Validate"/>
-        public override bool Validate(ValidationContext context)
+        public virtual bool Validate(ValidationContext context)
         {
             // Validation always passes for this node type.
             return true;

@@ -17,8 +17,8 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 		/// </summary>
 		public const string BehaviorName = "CableWiringBehavior";
 
-		/// <inheritdoc/>
-		public override IWireAutoRouter Router { get; } = new SystemDiagramCableWireRouter();
+		/// <summary>The router of cable routes (this generation's wiring behavior base has no router of its own to override).</summary>
+		public HightowerRouter Router { get; } = new SystemDiagramCableWireRouter();
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="CableWiringBehavior"/> class.
@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 		public override bool DeleteUnnecessaryTunnelsWhenReparenting => false;
 
 		/// <inheritdoc/>
-		public override IWiringEnd GetModifiedWireEndTarget(WireJoint startJoint, Diagram endDiagram, ref DiagramPoint endPoint, IWiringEnd originalWireEndTarget)
+		public virtual IWiringEnd GetModifiedWireEndTarget(WireJoint startJoint, Diagram endDiagram, ref DiagramPoint endPoint, IWiringEnd originalWireEndTarget)
 		{
 			// A cable ending on a nested diagram is attached to its root diagram instead, which
 			// lets cables cross diagram levels.

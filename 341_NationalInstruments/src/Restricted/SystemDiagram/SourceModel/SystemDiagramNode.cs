@@ -29,7 +29,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         /// <summary>
         /// Determines whether a system diagram node supports delete (and rewire).
         /// </summary>
-        public override bool SupportsDeleteAndRewire => false;
+        public bool SupportsDeleteAndRewire => false;
 
         /// <summary>
         /// Adds a node to its parent.

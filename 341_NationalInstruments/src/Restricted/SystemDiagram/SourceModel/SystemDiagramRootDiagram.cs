@@ -17,7 +17,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
     /// The top level diagram class. The document root is a SystemDiagramRootDiagram.
     /// </summary>
     /// <KeepFilteredAttributesInGatewayInterop>false</KeepFilteredAttributesInGatewayInterop>
-    public class SystemDiagramRootDiagram : RootDiagram, ISystemDocumentContentContainer, IParticipatesInSelectAll
+    public partial class SystemDiagramRootDiagram : RootDiagram, ISystemDocumentContentContainer, IParticipatesInSelectAll
     {
         #region Element Names
 
@@ -100,24 +100,6 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             var fixture = new SystemDiagramRootDiagram();
             fixture.Initialize(elementCreateInfo);
             return fixture;
-        }
-
-        /// <summary>
-        /// Asynchronously request that the root diagram be re-laid-out, and await its completion.
-        /// </summary>
-        public async Task RefreshDiagramLayoutAsync()
-        {
-            // The layout manager is a shared export from the host, so all diagrams in that host
-            // use one instance.
-            var layoutManager = Host.GetSharedExportedValue<AutoLayoutManager>();
-            // CurrentLayoutTask is published before awaiting so that other callers can wait on the
-            // layout that is running.
-            CurrentLayoutTask = layoutManager.DoLayoutAsync(this, Enumerable.Empty<Content>(), AsyncTaskPriorityHelpers.UserInitiatedOrInheritedPriority);
-            await CurrentLayoutTask;
-            // The task is reset only after a successful await; if the layout faults, the exception
-            // propagates and CurrentLayoutTask keeps the faulted task.
-            CurrentLayoutTask = Task.CompletedTask;
-            DiagramLayoutRefreshed?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>

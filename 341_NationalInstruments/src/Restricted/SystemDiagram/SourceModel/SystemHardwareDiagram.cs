@@ -19,7 +19,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
     /// hardware view
     /// </summary>
     [DebuggerDisplay("{DebuggerDisplayString,nq}")]
-    public class SystemHardwareDiagram : SystemDiagramNestedDiagram, ISystemDiagramContent, ISystemDocumentContent, ISystemDocumentContentContainer, ILayoutableFactory
+    public partial class SystemHardwareDiagram : SystemDiagramNestedDiagram, ISystemDiagramContent, ISystemDocumentContent, ISystemDocumentContentContainer, ILayoutableFactory
     {
         private const string ElementName = "SystemHardwareDiagram";
 
@@ -122,7 +122,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             {
                 // A comparer is returned only for stacked-tree layout of a default group that is
                 // not a slot. Null leaves children in their existing order.
-                if (!(SystemDiagramToAutoLayoutMapperVisitor.IsDiagramUsingStackedTreeLayout(this)
+                if (!(IsDiagramUsingStackedTreeLayout()
                       && IsDefaultGroup
                       && !IsSlot))
                 {
@@ -131,6 +131,17 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 
                 return StackedTreeLayoutComparer.Instance;
             }
+        }
+
+        // The system diagram's auto-layout mapper answers this in SystemHardwareDiagram.Layout.cs, left out while the auto-layout
+        // facade family waits; until it builds, the answer is false, as the mapper reports a query it cannot complete.
+        partial void QueryStackedTreeLayout(ref bool isStackedTreeLayout);
+
+        private bool IsDiagramUsingStackedTreeLayout()
+        {
+            bool isStackedTreeLayout = false;
+            QueryStackedTreeLayout(ref isStackedTreeLayout);
+            return isStackedTreeLayout;
         }
 
         internal SystemHardware OwningHardware => GetFirstAncestorOfType<SystemHardware>();
@@ -322,7 +333,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                     {
                         var itemInfo = catalog.GetMetadata(item);
 
-                        if (itemInfo is null || itemInfo.AccessModifier != AccessModifier.Public)
+                        if (itemInfo is null || itemInfo.AccessModifier != CatalogAccessModifier.Published)
                             continue;
 
                         if (Group != null)

@@ -130,6 +130,10 @@ namespace NationalInstruments.AutoLayout.Algorithms.HierarchicalLayout
         /// <summary>Gets or sets the space between two nodes of a layer.</summary>
         public float NodeSpacing { get; set; } = 21;
 
+        /// <summary>Gets or sets whether the engine keeps the leaf nodes together (the hybrid layouter asks for it in its
+        /// clusters; the stand-in's layers already place each leaf after its predecessors).</summary>
+        public bool GroupLeafNodes { get; set; }
+
         /// <inheritdoc />
         public override bool SetOption(string name, string value)
         {

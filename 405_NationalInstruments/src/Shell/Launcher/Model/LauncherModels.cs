@@ -221,6 +221,9 @@ namespace NationalInstruments.Shell.Launcher.Model
 
         /// <summary>Gets the top-level packs of the page.</summary>
         ObservableCollection<LauncherProjectPackEntry> ProjectPacks { get; }
+
+        /// <summary>Gets the leaves of the page (its projects).</summary>
+        IEnumerable<LauncherProjectEntry> Leaves { get; }
     }
 
     /// <summary>The base of launcher page models.</summary>
@@ -238,6 +241,9 @@ namespace NationalInstruments.Shell.Launcher.Model
 
         /// <inheritdoc />
         public ObservableCollection<LauncherProjectPackEntry> ProjectPacks { get; } = new ObservableCollection<LauncherProjectPackEntry>();
+
+        /// <inheritdoc />
+        public IEnumerable<LauncherProjectEntry> Leaves => Projects;
 
         /// <summary>Adds the packs of a content definition to the page, ordered by weight; project paths are made
         /// absolute against the reader's <see cref="LauncherPageXmlReader.FilePath"/>.</summary>

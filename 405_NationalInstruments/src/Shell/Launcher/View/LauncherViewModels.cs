@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Composition;
+using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Shell.Launcher.Model;
 
@@ -464,6 +465,8 @@ namespace NationalInstruments.Shell.Launcher.View
         /// <inheritdoc />
         public event PropertyChangedEventHandler PropertyChanged;
 
+        private ShellRelayCommand _showLeafOverlayCommand;
+
         /// <summary>Gets or sets the scroll viewer the control is in.</summary>
         public abstract ScrollViewer ParentScrollViewer { get; set; }
 
@@ -518,10 +521,31 @@ namespace NationalInstruments.Shell.Launcher.View
         /// <summary>Reads the template parts.</summary>
         protected abstract void InitializeTemplateParts();
 
+        /// <summary>Gets the command that shows the overlay over a tile (its parameter is the tile's view model).</summary>
+        public ShellRelayCommand ShowLeafOverlayCommand => _showLeafOverlayCommand ?? (_showLeafOverlayCommand = new ShellRelayCommand(ExecutedShowLeafOverlayCommand, CanExecuteShowOverlayCommand));
+
+        /// <summary>Gets the view model whose tile shows the overlay, or null.</summary>
+        public T OverlayItem { get; private set; }
+
         /// <summary>Gets whether the overlay of the command's tile can show.</summary>
         protected virtual bool CanExecuteShowOverlayCommand(ICommandParameter commandParameter, ICompositionHost host, DocumentEditSite documentEditSite)
         {
             return commandParameter?.Parameter is T;
+        }
+
+        /// <summary>
+        /// Shows the overlay over the command's tile; a leaf that does its work when its overlay opens
+        /// (<see cref="BaseLauncherLeafViewModel.OnOverlayControlOpened"/> returns true) gets none.
+        /// </summary>
+        protected virtual void ExecutedShowLeafOverlayCommand(ICommandParameter commandParameter, ICompositionHost host, DocumentEditSite documentEditSite)
+        {
+            var leaf = commandParameter?.Parameter as BaseLauncherLeafViewModel;
+            if (leaf != null && leaf.OnOverlayControlOpened())
+            {
+                return;
+            }
+            OverlayItem = commandParameter?.Parameter as T;
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(OverlayItem)));
         }
 
         /// <summary>Raises <see cref="PropertyChanged"/>.</summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -140,11 +141,15 @@ namespace NationalInstruments.Shell.Launcher.View
 			ProjectsPage.ItemHighlighted += ViewModelOnItemHighlighted;
 
 			// Find all ProjectsSubpageFactories and sort them
+			// (with the subpage factories exported for the projects page, SubpageFactory, in one weight order)
 			var sortedSubpageFactories = host.GetExports<IProjectsSubpageFactory, IProjectsSubpageFactoryInfo>()
-											.OrderBy(x => x.Metadata.Weight)
+											.Select(x => new KeyValuePair<double, Func<ILauncherPageControl>>(x.Metadata.Weight, () => x.Value.CreateSubpage()))
+											.Concat(SubpageFactory.GetSubpageFactories(host, CommonPageIdentifiers.ProjectsPageId)
+												.Select(x => new KeyValuePair<double, Func<ILauncherPageControl>>(x.Metadata.Weight, () => x.Value.CreateSubpageControl())))
+											.OrderBy(x => x.Key)
 											.Select(x => x.Value);
 
-			foreach (var subpageFactory in sortedSubpageFactories)
+			foreach (var createSubpage in sortedSubpageFactories)
 			{
 				// Each Subpage has a Tab
 				// The template of the tab's contents designates a space for the Subpage
@@ -159,7 +164,7 @@ namespace NationalInstruments.Shell.Launcher.View
 
 				var SubpageContent = (ContentControl)tabContents.Template.FindName("SubpageContent", tabContents);
 
-				var subpageControl = subpageFactory.CreateSubpage();
+				var subpageControl = createSubpage();
 
 				// Only subpages that expose a page view model are registered with the projects
 				// page; the control itself is shown either way.

@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.MocCommon.Design
             // still shows as checked.
             if (numericPresentationFormat is null)
             {
-                return RadixBase.DecimalRadix;
+                return RadixBase.Decimal;
             }
 
             return numericPresentationFormat.RadixBase;
@@ -100,7 +100,7 @@ namespace NationalInstruments.Restricted.MocCommon.Design
                     return LocalizedStrings.NumericDisplayFormatRadixBase_Binary;
                 case RadixBase.Octal:
                     return LocalizedStrings.NumericDisplayFormatRadixBase_Octal;
-                case RadixBase.DecimalRadix:
+                case RadixBase.Decimal:
                     return LocalizedStrings.NumericDisplayFormatRadixBase_Decimal;
                 case RadixBase.Hexadecimal:
                     return LocalizedStrings.NumericDisplayFormatRadixBase_Hexadecimal;

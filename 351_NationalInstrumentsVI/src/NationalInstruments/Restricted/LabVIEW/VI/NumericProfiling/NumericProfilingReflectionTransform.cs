@@ -22,12 +22,12 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         public bool NeedsTransaction => true;
 
         /// <summary>
-        /// Derived from the strategy below, which is ForceExecuteOnUIThread, so this is always
+        /// Derived from the strategy below, which is bound to the UI thread, so this is always
         /// false.
         /// </summary>
-        public bool IsBackgroundThreadSafe => ThreadAndHierarchyLockingStrategy == ThreadAndHierarchyLockingStrategy.ForceExecuteOnBackgroundThread;
+        public bool IsBackgroundThreadSafe => ThreadAndHierarchyLockingStrategy == ThreadAndHierarchyLockingStrategy.CanRunOnBackgroundThread;
 
-        public ThreadAndHierarchyLockingStrategy ThreadAndHierarchyLockingStrategy => ThreadAndHierarchyLockingStrategy.ForceExecuteOnUIThread;
+        public ThreadAndHierarchyLockingStrategy ThreadAndHierarchyLockingStrategy => ThreadAndHierarchyLockingStrategy.RequiresUIThreadAndReadLockOnHierarchy;
 
 
         public void Execute(DfirRoot dfirRoot, CompileCancellationToken cancellationToken)

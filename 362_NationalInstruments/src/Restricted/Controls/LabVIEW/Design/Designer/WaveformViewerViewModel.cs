@@ -55,7 +55,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             };
             // Follows the editor zoom so the viewer scales with the document, which is also why
             // Resizable is false.
-            view.SetBinding(WaveformViewer.ScaleFactorProperty, new Binding("WindowZoom") { Source = DocumentEditor });
+            view.SetBinding(NationalInstruments.Controls.Primitives.Tables.VirtualizedGrid.ScaleFactorProperty, new Binding("WindowZoom") { Source = DocumentEditor });
             return view;
         }                      
 

@@ -2,9 +2,10 @@ using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel
 {
-    // Written new (309's type definitions report their errors through it, for ITypeDefinition.ReportError): a definition
-    // reports an error about itself, found by one of its elements, into the messages of its file.
-    public abstract partial class MergeableDefinition
+    // Written new (309's type definitions report their errors through it, for ITypeDefinition.ReportError; 341's system
+    // design definition reports its catalog builder's errors): a definition reports an error about itself, found by one
+    // of its elements, into the messages of its file.
+    public abstract partial class Definition
     {
         /// <summary>
         /// Reports an error on the definition: the message is made on the definition, names the element that found the

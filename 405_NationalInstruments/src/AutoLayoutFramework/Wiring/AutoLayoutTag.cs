@@ -1,0 +1,50 @@
+using System;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.AutoLayoutFramework.Wiring
+{
+    // Written new (declared in no part): the tag of the transactions an auto layout makes, read by the interactive auto
+    // layout service (InteractiveAutoLayoutProjectService) so that a layout's own transactions don't start another.
+
+    /// <summary>The operations an auto layout performed in a transaction.</summary>
+    [Flags]
+    public enum AutoLayoutOperations
+    {
+        /// <summary>None.</summary>
+        None = 0,
+
+        /// <summary>Nodes joined by a new wire were aligned.</summary>
+        InteractiveAlignNodes = 1,
+
+        /// <summary>Nodes were moved out of the way of a placed node.</summary>
+        InteractiveAvoidOverlaps = 2,
+
+        /// <summary>A whole diagram was laid out.</summary>
+        FullAutoLayout = 4,
+    }
+
+    /// <summary>Marks a transaction made by an auto layout, with the operations it performed.</summary>
+    public class AutoLayoutTag : BasicTag
+    {
+        /// <summary>Initializes a new instance of the <see cref="AutoLayoutTag"/> class.</summary>
+        /// <param name="isAtomicAction">Whether the layout's edits form one atomic action.</param>
+        /// <param name="mayDeferUntilSave">Whether the layout may be put off until the file is saved.</param>
+        /// <param name="operation">The operations performed.</param>
+        public AutoLayoutTag(bool isAtomicAction, bool mayDeferUntilSave, AutoLayoutOperations operation)
+            : base(nameof(AutoLayoutTag))
+        {
+            IsAtomicAction = isAtomicAction;
+            MayDeferUntilSave = mayDeferUntilSave;
+            Operation = operation;
+        }
+
+        /// <summary>Gets whether the layout's edits form one atomic action.</summary>
+        public bool IsAtomicAction { get; }
+
+        /// <summary>Gets whether the layout may be put off until the file is saved.</summary>
+        public bool MayDeferUntilSave { get; }
+
+        /// <summary>Gets or sets the operations performed (a later pass adds its own).</summary>
+        public AutoLayoutOperations Operation { get; set; }
+    }
+}

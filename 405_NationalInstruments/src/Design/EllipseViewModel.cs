@@ -1,0 +1,20 @@
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    // Written new (declared in no part of this generation; 362's controls view model provider makes it for an
+    // EllipseModel): the view model of an ellipse shape, a shape view model like the designer's own.
+
+    /// <summary>
+    /// The view model of an ellipse shape.
+    /// </summary>
+    public class EllipseViewModel : ShapeViewModel
+    {
+        /// <summary>Initializes a new instance of the <see cref="EllipseViewModel"/> class.</summary>
+        /// <param name="model">The ellipse.</param>
+        public EllipseViewModel(EllipseModel model)
+            : base(model)
+        {
+        }
+    }
+}

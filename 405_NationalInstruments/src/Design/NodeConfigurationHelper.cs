@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    // Written new (declared in no part; 309's create-constants command and 351's and 381's test panel preview wire the
+    // constants they create through it). Not written: MoveNodeUIPositionIfTooCloseToEdge and GetImageData.
+
+    /// <summary>Wires and places the nodes made for a node's terminals (its constants).</summary>
+    public static class NodeConfigurationHelper
+    {
+        /// <summary>
+        /// Wires each pair's node to its terminal and places the node beside the terminal with the two hotspots level
+        /// (<see cref="DiagramHelpers.WireBetweenAndAlign"/>): on the side given, or, with none, left of an input
+        /// terminal and right of an output terminal. The node is wired through its first terminal of the other
+        /// direction; a node with none is left as it is. Runs in the caller's transaction.
+        /// </summary>
+        /// <param name="diagram">The diagram of the nodes.</param>
+        /// <param name="pairs">The nodes and the terminals they are for.</param>
+        /// <param name="location">The side of the terminals the nodes go on, or none.</param>
+        public static void WireAndAlignNodes(Diagram diagram, IEnumerable<NodeTerminalToWirePair> pairs, RelativeLocation location = RelativeLocation.None)
+        {
+            foreach (var pair in pairs ?? Enumerable.Empty<NodeTerminalToWirePair>())
+            {
+                var terminal = pair.Terminal;
+                var nodeTerminal = pair.Node?.Terminals.OfType<WireableTerminal>().FirstOrDefault(t => t.Direction != terminal.Direction);
+                if (terminal == null || nodeTerminal == null)
+                {
+                    continue;
+                }
+                var side = location != RelativeLocation.None
+                    ? location
+                    : terminal.Direction == Direction.Output ? RelativeLocation.Right : RelativeLocation.Left;
+                DiagramHelpers.WireBetweenAndAlign(diagram, terminal, nodeTerminal, side);
+            }
+        }
+    }
+}
