@@ -76,7 +76,7 @@ internal static class ExportsDefinitions0
 		// three exports.
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", (object)StandardDictionaryGeneratorStub.j("AccessModifier", (object)CatalogAccessModifier.Public, "ExpandedItemName", (object)"{http://www.ni.com/SystemDesigner/HTMLVi}TopLevelHTMLViCatalogItem", "ExpandedKindName", (object)"{http://www.ni.com/SystemDesigner/HTMLVi}Process.HTMLVi", "ErrorMessage", (object)null, "Keys", (object)new IEnumerable<string>[1]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", (object)StandardDictionaryGeneratorStub.j("AccessModifier", (object)CatalogAccessModifier.Published, "ExpandedItemName", (object)"{http://www.ni.com/SystemDesigner/HTMLVi}TopLevelHTMLViCatalogItem", "ExpandedKindName", (object)"{http://www.ni.com/SystemDesigner/HTMLVi}Process.HTMLVi", "ErrorMessage", (object)null, "Keys", (object)new IEnumerable<string>[1]
 		{
 			(IEnumerable<string>)new string[3]
 			{
@@ -641,7 +641,7 @@ internal static class ExportsDefinitions0
 				},
 				{
 					"UserAddable",
-					UserAddableState.Always
+					UserAddableState.Addable
 				},
 				{
 					"UserCreatableAtReadiness",

@@ -355,7 +355,7 @@ internal static partial class ExportsDefinitions0
 					{
 						{"ExpandedItemName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection"},
 						{"ExpandedKindName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection"},
-						{"AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Public},
+						{"AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published},
 						{"ErrorMessage", null},
 						{
 							"Keys",

@@ -34,7 +34,7 @@ CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("Cont
     /// </summary>
     internal static System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ExportDefinition> aq(System.ComponentModel.Composition.Primitives.ComposablePartDefinition @as) {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", StandardDictionaryGeneratorStub.f("ExpandedItemName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}DevSystem", "ExpandedKindName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}Process.DevSystem", "AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Public, "ErrorMessage", null, "ExportTypeIdentity", "NationalInstruments.SourceModel.ICatalogItemExport"), "Accessors", 33554436))};
+            CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", StandardDictionaryGeneratorStub.f("ExpandedItemName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}DevSystem", "ExpandedKindName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}Process.DevSystem", "AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published, "ErrorMessage", null, "ExportTypeIdentity", "NationalInstruments.SourceModel.ICatalogItemExport"), "Accessors", 33554436))};
     }
     
     internal static System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ExportDefinition> ar(System.ComponentModel.Composition.Primitives.ComposablePartDefinition @as) {
@@ -231,7 +231,7 @@ CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("Cont
     /// </summary>
     internal static System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ExportDefinition> bn(System.ComponentModel.Composition.Primitives.ComposablePartDefinition @as) {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Public, "ExpandedItemName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}HostPlatform", "ExpandedKindName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}Process.DesktopPlatform", "ErrorMessage", null, "ExportTypeIdentity", "NationalInstruments.SourceModel.ICatalogItemExport"), "Accessors", 33554468))};
+            CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published, "ExpandedItemName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}HostPlatform", "ExpandedKindName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}Process.DesktopPlatform", "ErrorMessage", null, "ExportTypeIdentity", "NationalInstruments.SourceModel.ICatalogItemExport"), "Accessors", 33554468))};
     }
     
     /// <summary>
@@ -240,7 +240,7 @@ CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("Cont
     /// </summary>
     internal static System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ExportDefinition> bo(System.ComponentModel.Composition.Primitives.ComposablePartDefinition @as) {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.NiInternalResource, "ExpandedItemName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}Desktop", "ExpandedKindName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}Process.Desktop", "ErrorMessage", null, "ExportTypeIdentity", "NationalInstruments.SourceModel.ICatalogItemExport"), "Accessors", 33554469))};
+            CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Restricted, "ExpandedItemName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}Desktop", "ExpandedKindName", "{http://www.ni.com/SystemDesigner/Desktop/SystemModel}Process.Desktop", "ErrorMessage", null, "ExportTypeIdentity", "NationalInstruments.SourceModel.ICatalogItemExport"), "Accessors", 33554469))};
     }
     
     internal static System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ExportDefinition> bp(System.ComponentModel.Composition.Primitives.ComposablePartDefinition @as) {

@@ -137,7 +137,7 @@ internal static partial class ExportsDefinitions0
         metadata.Add("PaletteImage", "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.SystemDesigner, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d;component/SharedResourceCollections/Design/Images/Document/ResourceDocument_40x40.xml\"><![CDATA[\uFEFF<NineGridDictionary>\r\n  <ColorTable/>\r\n  <Items>\r\n    <NineGridPathList Height=\"40\" Width=\"40\">\r\n      <Paths>\r\n        <NineGridPath Color=\"#FF4C4C4C\" Data=\"F1 M32,23.298c-0.658,5.973-5.699,10.626-11.838,10.667c1.797-0.135,3.233-2.58,4.007-5.361   C28.381,27.791,31.493,25.752,32,23.298 M23.244,24.061c0-7.61-8.473-12.889-12.471-9.74c-1.174,1.4-2.774,3.297-2.774,8.42   c0,5.948,6.048,11.021,9.971,11.021C21.168,33.762,23.244,27.714,23.244,24.061 M20.006,9.976c-2.917,0-5.588,1.042-7.667,2.772   h0.007c0.011-0.009,0.02-0.019,0.03-0.028c4.831-2.345,12.427,3.265,12.427,11.656c-0.009,0.806-0.096,1.676-0.253,2.553   c4.011-0.861,6.948-2.843,7.448-5.217C31.858,15.206,26.543,9.976,20.006,9.976z\"/>\r\n      </Paths>\r\n    </NineGridPathList>\r\n  </Items>\r\n</NineGridDictionary>]]></CachedImage>");
         metadata.Add("PaletteImageResourcePath", "pack://application:,,,/NationalInstruments.SystemDesigner, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d;component/SharedResourceCollections/Design/Images/Document/ResourceDocument_40x40.xml");
         metadata.Add("UserCreatable", true);
-        metadata.Add("UserAddable", NationalInstruments.Shell.UserAddableState.Always);
+        metadata.Add("UserAddable", NationalInstruments.Shell.UserAddableState.Addable);
         metadata.Add("UserCreatableAtReadiness", NationalInstruments.Core.CodeReadiness.Release);
         // An explicit null is stored under this key. The entry is present with no value, which is
         // different from leaving the key out.
@@ -241,7 +241,7 @@ internal static partial class ExportsDefinitions0
                     "Metadata", StandardDictionaryGeneratorStub.j(
                         "ExpandedItemName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection",
                         "ExpandedKindName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection",
-                        "AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Public,
+                        "AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
                         "ErrorMessage", null,
                         "Keys", new System.Collections.Generic.IEnumerable<string>[]{
                             new string[]{

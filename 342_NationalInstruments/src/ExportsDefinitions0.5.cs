@@ -50,7 +50,7 @@ internal static partial class ExportsDefinitions0 {
         metadata.Add("PaletteImageResourcePath", null);
         metadata.Add("UserCreatable", false);
         // Like line 23, this records the zero-valued default of the enum, not a chosen member.
-        metadata.Add("UserAddable", default(NationalInstruments.SourceModel.Envoys.UserAddableState));
+        metadata.Add("UserAddable", default(NationalInstruments.Shell.UserAddableState));
         metadata.Add("UserCreatableAtReadiness", default(NationalInstruments.Core.CodeReadiness));
         metadata.Add("CreateNewCommandParent", null);
         metadata.Add("ProvidesOverlayHelp", true);

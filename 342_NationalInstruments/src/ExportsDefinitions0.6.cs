@@ -10,37 +10,15 @@ using System.Runtime.Versioning;
 using System.Security.Cryptography;
 using NationalInstruments;
 using NationalInstruments.Annotations;
-using NationalInstruments.AppLifecycleManagement;
-using NationalInstruments.Caching;
 using NationalInstruments.Core;
-using NationalInstruments.CustomProjectNewItem;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.Configuration;
-using NationalInstruments.DynamicProperties.Examples;
-using NationalInstruments.ExecutionEngine.Envoys;
 using NationalInstruments.Linking;
-using NationalInstruments.LVManager.Envoys;
-using NationalInstruments.ManagedHost.Framework.Exports;
-using NationalInstruments.Model;
-using NationalInstruments.Network;
-using NationalInstruments.PackageResolution;
-using NationalInstruments.PackageResolution.Design;
-using NationalInstruments.PackageResolution.PackageMarkers;
-using NationalInstruments.Packaging;
-using NationalInstruments.Packaging.Restricted;
-using NationalInstruments.ProjectBuilding;
 using NationalInstruments.ProjectExplorer.Design;
-using NationalInstruments.ProjectModel;
-using NationalInstruments.Restricted.SharedResourceCollections.Design;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Tools;
-using NationalInstruments.Tools.Design;
-using ManagedSupport = NationalInstruments.ManagedHost.Framework.Exports.ManagedSupport;
 
 #pragma warning disable 169
 static internal partial class ExportsDefinitions0
@@ -152,7 +130,7 @@ static internal partial class ExportsDefinitions0
 	/// </summary>
 	static internal System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ExportDefinition> aat(System.ComponentModel.Composition.Primitives.ComposablePartDefinition partDefinition)
 	{
-		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]{CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", StandardDictionaryGeneratorStub.j("ExpandedItemName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection", "ExpandedKindName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection", "AccessModifier", (System.Object)NationalInstruments.SourceModel.CatalogAccessModifier.Public, "ErrorMessage", null, "Keys", new System.Collections.Generic.IEnumerable<System.String>[]{new System.String[]{@"{http://www.ni.com/SystemDesigner/SystemModel}SoftwareMetadata.ModelDefinitionTypeLocalName", @"{http://www.ni.com/SystemDesigner/SystemModel}SoftwareMetadata.QualifiedNameString", @"{http://www.ni.com/SystemDesigner/SystemModel}SoftwareMetadata.AlwaysCreateProcess"}}, "Types", new System.Collections.Generic.IEnumerable<System.Type>[]{new System.Type[]{typeof(System.String), typeof(System.String), typeof(System.Boolean)}}, "SerializedValues", new System.Collections.Generic.IEnumerable<System.String>[]{new System.String[]{@"SharedResourceCollection", @"Resources.grsc", @"True"}}, "MetadataErrorMessages", new System.String[]{@""}, "ExportTypeIdentity", "NationalInstruments.SourceModel.ICatalogItemExport"), "Accessors", (System.Object)33555309))};
+		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]{CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport", "Metadata", StandardDictionaryGeneratorStub.j("ExpandedItemName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection", "ExpandedKindName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection", "AccessModifier", (System.Object)NationalInstruments.SourceModel.CatalogAccessModifier.Published, "ErrorMessage", null, "Keys", new System.Collections.Generic.IEnumerable<System.String>[]{new System.String[]{@"{http://www.ni.com/SystemDesigner/SystemModel}SoftwareMetadata.ModelDefinitionTypeLocalName", @"{http://www.ni.com/SystemDesigner/SystemModel}SoftwareMetadata.QualifiedNameString", @"{http://www.ni.com/SystemDesigner/SystemModel}SoftwareMetadata.AlwaysCreateProcess"}}, "Types", new System.Collections.Generic.IEnumerable<System.Type>[]{new System.Type[]{typeof(System.String), typeof(System.String), typeof(System.Boolean)}}, "SerializedValues", new System.Collections.Generic.IEnumerable<System.String>[]{new System.String[]{@"SharedResourceCollection", @"Resources.grsc", @"True"}}, "MetadataErrorMessages", new System.String[]{@""}, "ExportTypeIdentity", "NationalInstruments.SourceModel.ICatalogItemExport"), "Accessors", (System.Object)33555309))};
 	}
 	/// <summary>
 	/// This is a concrete kind (IsAbstract false) that derives from the SystemModel
@@ -216,7 +194,7 @@ static internal partial class ExportsDefinitions0
 						{ "CommandLineArguments", "openDocument {0}" },
 						{ "AutoCreatesProject", false },
 						{ "CanEditInProject", true },
-						{ "CanEditInProjectAtReadiness", (System.Object)NationalInstruments.Core.CodeReadiness.Dot0 },
+						{ "CanEditInProjectAtReadiness", (System.Object)NationalInstruments.Core.CodeReadiness.Release },
 						{ "SmallImage", "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.SystemDesigner, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null;component/SharedResourceCollections/Design/Images/Document/ResourceDocument_16x16.xml\"><![CDATA[\uFEFF<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<NineGridDictionary>\r\n  <ColorTable/>\r\n  <Items>\r\n    <NineGridPathList Height=\"16\" Width=\"16\">\r\n      <Paths>\r\n        <NineGridPath Color=\"#FF696E73\" Data=\"F1 M6.578,15.926C4.041,15.926,0,12.579,0,8.611c0-3.402,1.003-4.63,1.82-5.605  C2.287,2.651,2.864,2.47,3.535,2.47c2.52,0,6.329,2.818,6.329,7.066c0,1.282-0.38,2.925-0.969,4.187  C8.511,14.546,7.7,15.926,6.578,15.926z M9.871,15.862c0.55-0.657,1.025-1.605,1.379-2.786c1.733-0.366,3.165-1.01,4.151-1.83  C14.403,13.559,12.349,15.287,9.871,15.862z M11.692,11.004c0.055-0.426,0.085-0.842,0.089-1.241c0-4.979-3.694-8.734-7.119-8.954  c1.042-0.48,2.184-0.734,3.344-0.734c2.106,0,4.093,0.812,5.597,2.286c1.49,1.46,2.34,3.408,2.397,5.49  C15.689,9.178,14.031,10.381,11.692,11.004z\"/>\r\n      </Paths>\r\n    </NineGridPathList>\r\n  </Items>\r\n</NineGridDictionary>]]></CachedImage>" },
 						{ "LargeImage", "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.SystemDesigner, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null;component/SharedResourceCollections/Design/Images/Document/ResourceDocument_32x32.xml\"><![CDATA[\uFEFF<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<NineGridDictionary>\r\n  <ColorTable/>\r\n  <Items>\r\n    <NineGridPathList Height=\"32\" Width=\"32\">\r\n      <Paths>\r\n        <NineGridPath Color=\"#FF696E73\" Data=\"F1 M32,17.763c-0.877,7.963-7.598,14.167-15.784,14.222c2.396-0.18,4.311-3.44,5.342-7.148  C27.175,23.753,31.324,21.035,32,17.763 M20.326,18.779c0-10.146-11.297-17.184-16.627-12.986C2.134,7.659,0,10.189,0,17.02  c0,7.93,8.064,14.694,13.294,14.694C17.559,31.714,20.326,23.65,20.326,18.779 M16.009,0C12.121,0,8.558,1.389,5.787,3.696h0.009  c0.014-0.012,0.026-0.025,0.04-0.037c6.441-3.126,16.569,4.353,16.569,15.54c-0.012,1.075-0.128,2.235-0.338,3.404  c5.348-1.148,9.263-3.79,9.93-6.956C31.811,6.974,24.725,0,16.009,0z\"/>\r\n      </Paths>\r\n    </NineGridPathList>\r\n  </Items>\r\n</NineGridDictionary>]]></CachedImage>" },
 						{ "CreateNewSmallImage", "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.SystemDesigner, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null;component/SharedResourceCollections/Design/Images/Document/ResourceDocument_16x16.xml\"><![CDATA[\uFEFF<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<NineGridDictionary>\r\n  <ColorTable/>\r\n  <Items>\r\n    <NineGridPathList Height=\"16\" Width=\"16\">\r\n      <Paths>\r\n        <NineGridPath Color=\"#FF696E73\" Data=\"F1 M6.578,15.926C4.041,15.926,0,12.579,0,8.611c0-3.402,1.003-4.63,1.82-5.605  C2.287,2.651,2.864,2.47,3.535,2.47c2.52,0,6.329,2.818,6.329,7.066c0,1.282-0.38,2.925-0.969,4.187  C8.511,14.546,7.7,15.926,6.578,15.926z M9.871,15.862c0.55-0.657,1.025-1.605,1.379-2.786c1.733-0.366,3.165-1.01,4.151-1.83  C14.403,13.559,12.349,15.287,9.871,15.862z M11.692,11.004c0.055-0.426,0.085-0.842,0.089-1.241c0-4.979-3.694-8.734-7.119-8.954  c1.042-0.48,2.184-0.734,3.344-0.734c2.106,0,4.093,0.812,5.597,2.286c1.49,1.46,2.34,3.408,2.397,5.49  C15.689,9.178,14.031,10.381,11.692,11.004z\"/>\r\n      </Paths>\r\n    </NineGridPathList>\r\n  </Items>\r\n</NineGridDictionary>]]></CachedImage>" },
@@ -226,8 +204,8 @@ static internal partial class ExportsDefinitions0
 						{ "PaletteImage", "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.SystemDesigner, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null;component/SharedResourceCollections/Design/Images/Document/ResourceDocument_40x40.xml\"><![CDATA[\uFEFF<NineGridDictionary>\r\n  <ColorTable/>\r\n  <Items>\r\n    <NineGridPathList Height=\"40\" Width=\"40\">\r\n      <Paths>\r\n        <NineGridPath Color=\"#FF4C4C4C\" Data=\"F1 M32,23.298c-0.658,5.973-5.699,10.626-11.838,10.667c1.797-0.135,3.233-2.58,4.007-5.361   C28.381,27.791,31.493,25.752,32,23.298 M23.244,24.061c0-7.61-8.473-12.889-12.471-9.74c-1.174,1.4-2.774,3.297-2.774,8.42   c0,5.948,6.048,11.021,9.971,11.021C21.168,33.762,23.244,27.714,23.244,24.061 M20.006,9.976c-2.917,0-5.588,1.042-7.667,2.772   h0.007c0.011-0.009,0.02-0.019,0.03-0.028c4.831-2.345,12.427,3.265,12.427,11.656c-0.009,0.806-0.096,1.676-0.253,2.553   c4.011-0.861,6.948-2.843,7.448-5.217C31.858,15.206,26.543,9.976,20.006,9.976z\"/>\r\n      </Paths>\r\n    </NineGridPathList>\r\n  </Items>\r\n</NineGridDictionary>]]></CachedImage>" },
 						{ "PaletteImageResourcePath", @"pack://application:,,,/NationalInstruments.SystemDesigner, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null;component/SharedResourceCollections/Design/Images/Document/ResourceDocument_40x40.xml" },
 						{ "UserCreatable", true },
-						{ "UserAddable", (System.Object)NationalInstruments.SourceModel.Envoys.UserAddableState.UserAddable },
-						{ "UserCreatableAtReadiness", (System.Object)NationalInstruments.Core.CodeReadiness.Dot0 },
+						{ "UserAddable", (System.Object)NationalInstruments.Shell.UserAddableState.UserAddable },
+						{ "UserCreatableAtReadiness", (System.Object)NationalInstruments.Core.CodeReadiness.Release },
 						{ "CreateNewCommandParent", null },
 						{ "ProvidesOverlayHelp", true },
 						{ "Localizable", false },

@@ -8,7 +8,7 @@ using System.Reflection;
 /// entry, so the entries are returned without loading or reflecting over the part's type. A new
 /// array is built on every call. Nothing here is cached between calls.
 /// </summary>
-internal static class ExportsDefinitions0
+internal static partial class ExportsDefinitions0
 {
 	/// <summary>
 	/// ContractName is what imports match on. ExportTypeIdentity is what MEF's default import
@@ -23,7 +23,7 @@ internal static class ExportsDefinitions0
 		// consumer sees.
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.d(
 				"ProvidedInterface",  new[]{"NationalInstruments.MocCommon.SourceModel.ComponentItemPaletteContentGenerator,NationalInstruments.SourceModel.Envoys.EnvoyService"},
 				"BindsToModelDefinitionType", new[] {"SharedResourceCollection"},
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"),
@@ -38,7 +38,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e(
 				"AssociatedNamespaces",  new[]{"http://www.ni.com/SystemDesigner/Common/SystemModel"},
 				"IsRestrictedToInternalNamespaces", false,
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder",
@@ -54,7 +54,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.MetaDiagram.SourceModel.IFacadeFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.MetaDiagram.SourceModel.IFacadeFactory", "Metadata", StandardDictionaryGeneratorStub.d(
 				"BindsToModelDefinitionType", new[] {"SharedResourceCollection"},
 				"ExportTypeIdentity", "NationalInstruments.MetaDiagram.SourceModel.IFacadeFactory",
 				"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared),
@@ -69,7 +69,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e(
 				"AssociatedNamespaces",  new[]{"http://www.ni.com/SystemDesigner/SystemModelCore"},
 				"IsRestrictedToInternalNamespaces", false,
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder",
@@ -86,7 +86,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.CommonModel.IStringResourceProvider", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.CommonModel.IStringResourceProvider", "Metadata", StandardDictionaryGeneratorStub.c(
 				"ResourceDictionary", "SharedResourceCollectionErrors",
 				"ExportTypeIdentity", "NationalInstruments.CommonModel.IStringResourceProvider"),
 				"Accessors", 33555344))
@@ -100,7 +100,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.d(
 				"ProvidedInterface",  new[]{"NationalInstruments.ProjectExplorer.IProjectItemInfo"},
 				"BindsToModelDefinitionType", new[] {"SharedResourceCollection"},
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"),
@@ -117,7 +117,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.e(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.f(
 				"XmlLocalName",  new[]{"SharedResourceCollection"},
 				"XmlNamespace",  new[]{"http://www.ni.com/SharedResourceCollection"},
 				"ModelDefinitionType", "SharedResourceCollection",
@@ -125,7 +125,7 @@ internal static class ExportsDefinitions0
 				"ExportTypeIdentity", "NationalInstruments.SharedResourceCollections.SourceModel.SharedResourceCollection(NationalInstruments.SourceModel.IElementCreateInfo)"),
 				"MembertType", MemberTypes.Method,
 				"Accessors", 100669452)),
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "ExportDefinitionFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.e(  "ContractName", "ExportDefinitionFactory", "Metadata", StandardDictionaryGeneratorStub.f(
 				"XmlLocalName",  new[]{"SharedResourceCollection"},
 				"XmlNamespace",  new[]{"http://www.ni.com/SharedResourceCollection"},
 				"ModelDefinitionType", "SharedResourceCollection",
@@ -144,7 +144,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e(
 				"ProvidedInterface",  new[]{"NationalInstruments.Compiler.IExecutionService,NationalInstruments.SourceModel.Envoys.ILockDocument", "NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"},
 				"ImmediateBind", new[] {true},
 				"BindsToKeywords",  new[]{"NationalInstruments.SharedResource.Moc"},
@@ -160,7 +160,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e(
 				"ProvidedInterface",  new[]{"NationalInstruments.Compiler.IExecutionService,NationalInstruments.SourceModel.Envoys.ILockDocument", "NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"},
 				"ImmediateBind", new[] {true},
 				"BindsToModelDefinitionType", new[] {"SharedResourceCollection"},
@@ -176,7 +176,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e(
 				"ProvidedInterface",  new[]{"NationalInstruments.Compiler.CompilerService,NationalInstruments.SourceModel.IModelObserver,NationalInstruments.SourceModel.IDependencyTargetExportChanged,NationalInstruments.Composition.IUseComposition,NationalInstruments.SourceModel.Envoys.IReferencedFileRefreshedObserver,NationalInstruments.SourceModel.Envoys.IUserPriorityEnvoyService,NationalInstruments.SourceModel.Envoys.EnvoyService", "NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"},
 				"BindsToKeywords",  new[]{"NationalInstruments.SharedResource.Moc"},
 				"ImmediateBind", new[] {true},
@@ -192,7 +192,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.d(
 				"AssociatedNamespaces",  new[]{"http://www.ni.com/SharedResourceCollection/SystemModel"},
 				"IsRestrictedToInternalNamespaces", false,
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder"),
@@ -203,7 +203,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e(
 				"ProvidedInterface",  new[]{"NationalInstruments.Compiler.CompilerService,NationalInstruments.SourceModel.IModelObserver,NationalInstruments.SourceModel.IDependencyTargetExportChanged,NationalInstruments.Composition.IUseComposition,NationalInstruments.SourceModel.Envoys.IReferencedFileRefreshedObserver,NationalInstruments.SourceModel.Envoys.IUserPriorityEnvoyService,NationalInstruments.SourceModel.Envoys.EnvoyService", "NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"},
 				"BindsToKeywords",  new[]{"NationalInstruments.SharedResourceCollection.Moc"},
 				"ImmediateBind", new[] {true},
@@ -220,7 +220,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e(
 				"AssociatedNamespaces",  new[]{"http://www.ni.com/SystemDesigner/SystemModel"},
 				"IsRestrictedToInternalNamespaces", false,
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder",
@@ -236,7 +236,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e(
 				"ProvidedInterface",  new[]{"NationalInstruments.Compiler.CompilerService,NationalInstruments.SourceModel.IModelObserver,NationalInstruments.SourceModel.IDependencyTargetExportChanged,NationalInstruments.Composition.IUseComposition,NationalInstruments.SourceModel.Envoys.IReferencedFileRefreshedObserver,NationalInstruments.SourceModel.Envoys.IUserPriorityEnvoyService,NationalInstruments.SourceModel.Envoys.EnvoyService", "NationalInstruments.SourceModel.Envoys.IImmediateBindService"},
 				"BindsToKeywords",  new[]{"NationalInstruments.SystemDesigner.SystemDiagram.Moc"},
 				"ImmediateBind", new[] {true},
@@ -252,7 +252,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.CommonModel.IStringResourceProvider", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.CommonModel.IStringResourceProvider", "Metadata", StandardDictionaryGeneratorStub.c(
 				"ResourceDictionary", "SystemDiagramSourceModelErrors",
 				"ExportTypeIdentity", "NationalInstruments.CommonModel.IStringResourceProvider"),
 				"Accessors", 33555387))
@@ -266,7 +266,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "ProvidesLauncherTemplateContent", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "ProvidesLauncherTemplateContent", "Metadata", StandardDictionaryGeneratorStub.b(
 				"ExportTypeIdentity", "NationalInstruments.Shell.Launcher.View.ILauncherLeafViewModel"),
 				"Accessors", 33555391))
 		};
@@ -279,7 +279,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.Shell.Launcher.View.ILeafFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.Shell.Launcher.View.ILeafFactory", "Metadata", StandardDictionaryGeneratorStub.d(
 				"PageIdentifier", "{7B34A7FE-79F3-4ADD-AD7E-D434DBE33850}",
 				"Weight", 0.5,
 				"ExportTypeIdentity", "NationalInstruments.Shell.Launcher.View.ILeafFactory"),
@@ -290,7 +290,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.Shell.Launcher.View.ILeafFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.Shell.Launcher.View.ILeafFactory", "Metadata", StandardDictionaryGeneratorStub.d(
 				"PageIdentifier", "{7B498882-3276-4C51-A84A-D835178F080B}",
 				"Weight", 0.5,
 				"ExportTypeIdentity", "NationalInstruments.Shell.Launcher.View.ILeafFactory"),
@@ -305,7 +305,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e(
 				"AssociatedNamespaces",  new[]{"http://www.ni.com/SystemDesigner/SystemModel"},
 				"IsRestrictedToInternalNamespaces", false,
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder",
@@ -317,7 +317,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e(
 				"AssociatedNamespaces",  new[]{"http://www.ni.com/SystemDesigner/SystemModel"},
 				"IsRestrictedToInternalNamespaces", false,
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder",
@@ -333,7 +333,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.f(
 				"ProvidedInterface",  new[]{"NationalInstruments.SystemDiagram.SourceModel.SystemModelDistributionMemberObserver,NationalInstruments.SourceModel.Envoys.EnvoyService", "NationalInstruments.SourceModel.Envoys.IBindOnLoadedService"},
 				"BindsToModelDefinitionType", new[] {"DistributionDefinition"},
 				"ImmediateBind", new[] {true},
@@ -350,7 +350,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.e(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d(
 				"XmlLocalName",  new[]{"HardwareCategoryDistributionMember"},
 				"XmlNamespace",  new[]{"http://www.ni.com/SystemDesigner/HardwareDistribution"},
 				"ExportTypeIdentity", "NationalInstruments.SystemDiagram.SourceModel.HardwareCategoryDistributionMember(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -362,7 +362,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.e(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d(
 				"XmlLocalName",  new[]{"NonProjectDistributionMember"},
 				"XmlNamespace",  new[]{"http://www.ni.com/SystemDesigner/HardwareDistribution"},
 				"ExportTypeIdentity", "NationalInstruments.SystemDiagram.SourceModel.NonProjectDistributionMember(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -374,7 +374,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.e(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d(
 				"XmlLocalName",  new[]{"SystemModelDistributionMember"},
 				"XmlNamespace",  new[]{"http://www.ni.com/SystemDesigner/HardwareDistribution"},
 				"ExportTypeIdentity", "NationalInstruments.SystemDiagram.SourceModel.SystemModelDistributionMember(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -390,7 +390,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.MocCommon.Distributions.SourceModel.IDistributionMemberContentType", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.MocCommon.Distributions.SourceModel.IDistributionMemberContentType", "Metadata", StandardDictionaryGeneratorStub.j(
 				"HasInstallableLocation", false,
 				"SupportedRootLocations", "AddonsAllUsers,HomeAllUsers,DesktopAllUsers,DocumentsAllUsers,AppDataAllUsers,ApplicationFiles_64,ApplicationFiles_32,System_32,System_64,Temp,SystemDrive,IxridexLicensesDirectory,NISharedDirectory64",
 				"DisallowsSupportFileContentType", false,
@@ -407,7 +407,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.e(  "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d(
 				"XmlLocalName",  new[]{"PlaceholderMoveableTerminal"},
 				"XmlNamespace",  new[]{"http://www.ni.com/SystemDesigner/SystemDiagram"},
 				"ExportTypeIdentity", "NationalInstruments.SystemDiagram.SourceModel.PlaceholderMoveableTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -423,7 +423,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.FilteredRule", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.FilteredRule", "Metadata", StandardDictionaryGeneratorStub.d(
 				"BindsToKeywords",  new[]{"NationalInstruments.SystemDesigner.SystemDiagram.SystemDiagramDefinition"},
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.FilteredRule",
 				"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared),
@@ -439,7 +439,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.FilteredRule", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.FilteredRule", "Metadata", StandardDictionaryGeneratorStub.d(
 				"BindsToKeywords",  new[]{"NationalInstruments.SystemDesigner.SystemDiagram.SystemDiagramDefinition", "SystemManagementDefinition"},
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.FilteredRule",
 				"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared),
@@ -454,7 +454,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e(
 				"AssociatedNamespaces",  new[]{"http://www.ni.com/SystemDesigner/SystemModelCore", "http://www.ni.com/SystemDesigner/SystemModel"},
 				"IsRestrictedToInternalNamespaces", false,
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder",
@@ -471,7 +471,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.f(
 				"ProvidedInterface",  new[]{"NationalInstruments.SystemDiagram.SourceModel.IHardwareDriverDetailsProvider", "NationalInstruments.SourceModel.Envoys.IBindOnLoadedService"},
 				"BindsToModelDefinitionType", new[] {"NationalInstruments.SystemDesigner.SystemDiagram.SystemDiagramDefinition", "SystemManagementDefinition"},
 				"ImmediateBind", new[] {true},
@@ -484,7 +484,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e(
 				"AssociatedNamespaces",  new[]{"http://www.ni.com/SystemDesigner/SystemModel"},
 				"IsRestrictedToInternalNamespaces", false,
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder",
@@ -500,7 +500,7 @@ internal static class ExportsDefinitions0
 	{
 		return new[]
 		{
-			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.Generate(  "ContractName", "NationalInstruments.SourceModel.IMetadataRegistrationStrategyFactory", "Metadata", StandardDictionaryGeneratorStub.Generate(
+			CachingStub0.CreateExportDefinition(composablePartDefinition, StandardDictionaryGeneratorStub.d(  "ContractName", "NationalInstruments.SourceModel.IMetadataRegistrationStrategyFactory", "Metadata", StandardDictionaryGeneratorStub.c(
 				"ExportTypeIdentity", "NationalInstruments.SourceModel.IMetadataRegistrationStrategyFactory",
 				"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared),
 				"Accessors", 33555459))

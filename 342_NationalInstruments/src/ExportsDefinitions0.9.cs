@@ -2,12 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using StandardDictionaryGeneratorStub = NationalInstruments.Dictionary.DictionaryGenerator;
 using DictionaryGeneratorStub = global::System.Collections.Generic.Dictionary<string, object>;
-using CachingStub0 = NationalInstruments.ExtensibilityCaching;
 using StringArray = global::System.String[];
 
-internal static class ExportsDefinitions0
+internal static partial class ExportsDefinitions0
 {
     /// <summary>
     /// Both exports use the same Accessors value and the same ExportType, so one part is offered
@@ -270,7 +268,7 @@ internal static class ExportsDefinitions0
             { "CommandLineArguments", "openDocument {0}" },
             { "AutoCreatesProject", (Object)(false) },
             { "CanEditInProject", (Object)(true) },
-            { "CanEditInProjectAtReadiness", (Object)(NationalInstruments.Core.CodeReadiness.NotSet) },
+            { "CanEditInProjectAtReadiness", (Object)(NationalInstruments.Core.CodeReadiness.Release) },
             { "SmallImage", "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.SystemDesigner, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null;component/SystemDiagram/Design/Images/Document/LiveSystem_16x16.xml\"><![CDATA[\uFEFF<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<NineGridDictionary>\r\n  <ColorTable/>\r\n  <Items>\r\n    <NineGridPathList Height=\"16\" Width=\"16\">\r\n      <Paths>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M2,7.398L9.575,15h-1.48L1.042,8H1V4.908C0.419,4.702,0,4.152,0,3.5C0,2.672,0.672,2,1.5,2   S3,2.672,3,3.5c0,0.652-0.419,1.202-1,1.408V7.398z\"/>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M4,12l3,3H5.586l-2-2H2.908c-0.207,0.581-0.756,1-1.408,1C0.672,14,0,13.328,0,12.5S0.672,11,1.5,11   c0.652,0,1.202,0.419,1.408,1H4z\"/>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M9,11.439L12.539,15H11.06l-3.039-3H8V9.908C7.419,9.702,7,9.152,7,8.5C7,7.672,7.672,7,8.5,7   S10,7.672,10,8.5c0,0.652-0.419,1.202-1,1.408V11.439z\"/>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M12,11.189L15.811,15h-1.414l-3.396-3.396H11V6.811L9.077,4.884C8.899,4.958,8.705,5,8.5,5   C7.672,5,7,4.328,7,3.5S7.672,2,8.5,2S10,2.672,10,3.5c0,0.191-0.039,0.371-0.104,0.539L11.957,6H12V11.189z\"/>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M13,9.5C13,8.672,13.672,8,14.5,8S16,8.672,16,9.5S15.328,11,14.5,11S13,10.328,13,9.5z\"/>\r\n      </Paths>\r\n    </NineGridPathList>\r\n  </Items>\r\n</NineGridDictionary>]]></CachedImage>" },
             { "LargeImage", "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.SystemDesigner, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null;component/SystemDiagram/Design/Images/Document/LiveSystem_32x32.xml\"><![CDATA[\uFEFF<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<NineGridDictionary>\r\n  <ColorTable/>\r\n  <Items>\r\n    <NineGridPathList Height=\"32\" Width=\"32\">\r\n      <Paths>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M16,23.439L23.539,31H22.06l-7.039-7H15v-6.071c-0.861-0.223-1.5-0.998-1.5-1.929   c0-1.105,0.895-2,2-2s2,0.895,2,2c0,0.931-0.639,1.706-1.5,1.929V23.439z\"/>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M3,14.398L19.575,31h-1.48L2.042,15H2V5.929C1.139,5.706,0.5,4.931,0.5,4c0-1.105,0.895-2,2-2   s2,0.895,2,2c0,0.931-0.639,1.706-1.5,1.929V14.398z\"/>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M21,25.189L26.811,31h-1.414l-5.396-5.396H20V9.811l-4.057-4.063C15.661,5.9,15.343,5.989,15,5.989   c-1.105,0-2-0.906-2-2.011s0.895-2.022,2-2.022s2,0.851,2,1.956c0,0.398-0.119,0.677-0.319,0.989L20.957,9H21V25.189z\"/>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M8,23l8,8h-1.414l-7-7H4.429c-0.223,0.861-0.998,1.5-1.929,1.5c-1.105,0-2-0.895-2-2s0.895-2,2-2   c0.931,0,1.706,0.639,1.929,1.5H8z\"/>\r\n        <NineGridPath Color=\"#b2000000\" Data=\"F1 M32,22.896v1.414l-6.266-6.145c-0.317,0.211-0.817,0.334-1.226,0.334c-1.105,0-1.992-0.895-1.992-2   s0.911-2,2.016-2s2.031,0.895,2.031,2c0,0.332-0.026,0.64-0.169,0.915L32,22.896z\"/>\r\n      </Paths>\r\n    </NineGridPathList>\r\n  </Items>\r\n</NineGridDictionary>]]></CachedImage>" },
             { "CreateNewSmallImage", "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.SystemDesigner, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null;component/SystemDiagram/Design/Images/Document/placeholder.png\"><![CDATA[iVBORw0KGgoAAAANSUhEUgAAABQAAAAUCAYAAACNiR0NAAAAAXNSR0IArs4c6QAAAARnQU1BAACxjwv8YQUAAAAJcEhZcwAACxIAAAsSAdLdfvwAAACVSURBVDhPrdVLDoAgDEVRdLEsis2qj1AChX5AbmIig55QJ14xxiccLIPfU47/SimFu7znw27tbAVxyx0UM+2GFUSrKMdQByIvOsPQACILlTA0BZGEahgSQcRRC0MqiAj1YMgEVzNBuhlfX0oF+ZoeVASlb2ahU1DCKA0dQAujJLQDvRg1Qyu4ilEcreAORrWzh38BIbx5GWO5IWAsDwAAAABJRU5ErkJggg==]]></CachedImage>" },
@@ -280,8 +278,8 @@ internal static class ExportsDefinitions0
             { "PaletteImage", "" },
             { "PaletteImageResourcePath", (Object)(null) },
             { "UserCreatable", (Object)(false) },
-            { "UserAddable", (Object)(NationalInstruments.SourceModel.Envoys.UserAddableState.Creatable) },
-            { "UserCreatableAtReadiness", (Object)(NationalInstruments.Core.CodeReadiness.NotSet) },
+            { "UserAddable", (Object)(NationalInstruments.Shell.UserAddableState.DefaultToUserCreatable) },
+            { "UserCreatableAtReadiness", (Object)(NationalInstruments.Core.CodeReadiness.Release) },
             { "CreateNewCommandParent", (Object)(null) },
             { "ProvidesOverlayHelp", (Object)(true) },
             { "Localizable", (Object)(true) },

@@ -8,7 +8,7 @@ internal static class ImportsDefinitions0
         // dictionaries are built on every call, so no two callers share the same instances.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemDiagram.SourceModel.ICatalogDisplayInfoRegistry" },
@@ -21,7 +21,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SoftFrontPanel.Design.ISoftFrontPanelProvider" },
@@ -50,7 +50,7 @@ internal static class ImportsDefinitions0
         // starting capacity and places no limit on how many entries it holds.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SoftFrontPanel.Design.ISoftFrontPanelProvider" },
@@ -81,7 +81,7 @@ internal static class ImportsDefinitions0
         // together or they disagree.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -132,7 +132,7 @@ internal static class ImportsDefinitions0
         // alone.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SoftFrontPanel.Design.ISoftFrontPanel" },
@@ -158,7 +158,7 @@ internal static class ImportsDefinitions0
         // when reordering the entries.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -192,7 +192,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Shell.Launcher.Model.ILauncherPageFileSystem" },
@@ -226,7 +226,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "System.String" },
@@ -276,7 +276,7 @@ internal static class ImportsDefinitions0
         // this file, this import does not declare that a missing export is acceptable.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -324,7 +324,7 @@ internal static class ImportsDefinitions0
         // unlike member imports, which are set on an instance that already exists.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -337,7 +337,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.IKindRegistry" },
@@ -365,7 +365,7 @@ internal static class ImportsDefinitions0
         // The Parameter block still holds only position and constructor.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.IMetadataRegistrationStrategyFactory" },
@@ -394,7 +394,7 @@ internal static class ImportsDefinitions0
         // because an unboxing cast to another numeric type throws InvalidCastException.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -407,7 +407,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.ICatalog" },
@@ -420,7 +420,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.IKindRegistry" },
@@ -447,7 +447,7 @@ internal static class ImportsDefinitions0
         // file take it through a member accessor pair. The two forms are independent per part.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -474,7 +474,7 @@ internal static class ImportsDefinitions0
         // means updating TimeStamp in each copy.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -522,7 +522,7 @@ internal static class ImportsDefinitions0
         // ZeroOrMore and ZeroOrOne entries are.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -548,7 +548,7 @@ internal static class ImportsDefinitions0
         // The "0" and "1" keys are strings. A lookup by the integer 0 does not find them.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -595,7 +595,7 @@ internal static class ImportsDefinitions0
         // This entry is the same as alt's apart from the part it is attached to through @as.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -642,7 +642,7 @@ internal static class ImportsDefinitions0
         // Position 0 is the only slot listed for this constructor.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -669,7 +669,7 @@ internal static class ImportsDefinitions0
         // methods. They all point at the same two metadata entries of one assembly.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -715,7 +715,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw. Only the part passed in as @as differs.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -761,7 +761,7 @@ internal static class ImportsDefinitions0
         // No Cardinality and no IsRecomposable keys are set on this import.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -808,7 +808,7 @@ internal static class ImportsDefinitions0
         // this file.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -854,7 +854,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alz.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -901,7 +901,7 @@ internal static class ImportsDefinitions0
         // another part's.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -948,7 +948,7 @@ internal static class ImportsDefinitions0
         // The PlatformFramework Assembly block is the same as in alj.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -994,7 +994,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as amc.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1040,7 +1040,7 @@ internal static class ImportsDefinitions0
         // No Cardinality key is given, so the import is not declared optional.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1087,7 +1087,7 @@ internal static class ImportsDefinitions0
         // Only position 0 is listed for this constructor.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1114,7 +1114,7 @@ internal static class ImportsDefinitions0
         // even though the contract is the same.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1139,7 +1139,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as ame.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1185,7 +1185,7 @@ internal static class ImportsDefinitions0
         // Both accessor entries carry the PlatformFramework Assembly block.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1231,7 +1231,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1280,7 +1280,7 @@ internal static class ImportsDefinitions0
         // to work with.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1314,7 +1314,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.ICatalog" },
@@ -1340,7 +1340,7 @@ internal static class ImportsDefinitions0
         // No other method in this file uses this token pair.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1388,7 +1388,7 @@ internal static class ImportsDefinitions0
         // ICompositionHost member imports.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1437,7 +1437,7 @@ internal static class ImportsDefinitions0
         // signature.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryCatalog" },
@@ -1450,7 +1450,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.ICurator" },
@@ -1463,7 +1463,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.IMetadataRegistry" },
@@ -1476,7 +1476,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemDiagram.Design.IDiscoveryPalette" },
@@ -1504,7 +1504,7 @@ internal static class ImportsDefinitions0
         // than an interface.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IRemoteSystemFilter" },
@@ -1518,7 +1518,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.HardwareIdentifierToCatalogItemMap" },
@@ -1531,7 +1531,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.ICatalog" },
@@ -1559,7 +1559,7 @@ internal static class ImportsDefinitions0
         // Cardinality key.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryCatalog" },
@@ -1572,7 +1572,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryManager" },
@@ -1585,7 +1585,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IRemoteSystemsManager" },
@@ -1611,7 +1611,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alj.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1657,7 +1657,7 @@ internal static class ImportsDefinitions0
         // No Cardinality key is given, so the argument is not declared optional.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.ICatalog" },
@@ -1684,7 +1684,7 @@ internal static class ImportsDefinitions0
         // Cardinality key. Keep positions 0 to 3 contiguous if an argument is added or removed.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1697,7 +1697,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryCatalog" },
@@ -1710,7 +1710,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.ICatalog" },
@@ -1723,7 +1723,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryBackEndFactory" },
@@ -1751,7 +1751,7 @@ internal static class ImportsDefinitions0
         // argument is then an empty set.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryBackEnd" },
@@ -1779,7 +1779,7 @@ internal static class ImportsDefinitions0
         // contract ZeroOrOne. This part is not declared to accept its absence.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1792,7 +1792,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IRemoteSystemsManager" },
@@ -1817,7 +1817,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alj.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1864,7 +1864,7 @@ internal static class ImportsDefinitions0
         // to its own constructor.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.ICurator" },
@@ -1889,7 +1889,7 @@ internal static class ImportsDefinitions0
         // Both accessor entries carry the PlatformFramework Assembly block.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1935,7 +1935,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as amx.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -1982,7 +1982,7 @@ internal static class ImportsDefinitions0
         // No other method in this file uses this pair.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2029,7 +2029,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as amm.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2075,7 +2075,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2121,7 +2121,7 @@ internal static class ImportsDefinitions0
         // No Cardinality key is given, so the import is not declared optional.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2167,7 +2167,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as anc.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2213,7 +2213,7 @@ internal static class ImportsDefinitions0
         // Both accessor entries carry the PlatformFramework Assembly block.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2262,7 +2262,7 @@ internal static class ImportsDefinitions0
         // block changes what it refers to.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2309,7 +2309,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as ang.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2356,7 +2356,7 @@ internal static class ImportsDefinitions0
         // All three Compiler-based entries, ang, anh and ani, must carry matching Assembly blocks.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2403,7 +2403,7 @@ internal static class ImportsDefinitions0
         // Only position 0 is listed for this constructor.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2428,7 +2428,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2476,7 +2476,7 @@ internal static class ImportsDefinitions0
         // block with different tokens.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2524,7 +2524,7 @@ internal static class ImportsDefinitions0
         // argument list changes, compare both methods.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.IMessageDescriptorTranslator" },
@@ -2537,7 +2537,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Core.IScheduledActivityManager" },
@@ -2563,7 +2563,7 @@ internal static class ImportsDefinitions0
         // Neither argument has a Cardinality key, so neither is declared optional.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.IMessageDescriptorTranslator" },
@@ -2576,7 +2576,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Core.IScheduledActivityManager" },
@@ -2601,7 +2601,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2648,7 +2648,7 @@ internal static class ImportsDefinitions0
         // Only position 0 is listed for this constructor.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2673,7 +2673,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as ano.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2719,7 +2719,7 @@ internal static class ImportsDefinitions0
         // Both accessor entries carry the PlatformFramework Assembly block.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2766,7 +2766,7 @@ internal static class ImportsDefinitions0
         // anu imports the same contract at the same position, but on constructor 100670509.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryCatalog" },
@@ -2791,7 +2791,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2838,7 +2838,7 @@ internal static class ImportsDefinitions0
         // No Cardinality key is given, so the argument is not declared optional.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryCatalog" },
@@ -2864,7 +2864,7 @@ internal static class ImportsDefinitions0
         // Only position 0 is listed for this constructor.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemDiagram.SourceModel.ISystemDiagramLayoutProvider" },
@@ -2890,7 +2890,7 @@ internal static class ImportsDefinitions0
         // ContractName and RequiredTypeIdentity name the same type, as everywhere in this file.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.AutoLayoutManager" },
@@ -2915,7 +2915,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -2962,7 +2962,7 @@ internal static class ImportsDefinitions0
         // No Cardinality key is given, so the argument is not declared optional.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemDiagram.SourceModel.IAnchoringMap" },
@@ -2987,7 +2987,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3033,7 +3033,7 @@ internal static class ImportsDefinitions0
         // Both accessor entries carry the PlatformFramework Assembly block.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3080,7 +3080,7 @@ internal static class ImportsDefinitions0
         // Only position 0 is listed for this constructor.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3105,7 +3105,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3151,7 +3151,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as aoc.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3198,7 +3198,7 @@ internal static class ImportsDefinitions0
         // This uses the same Assembly block as anl, with a different token pair.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3246,7 +3246,7 @@ internal static class ImportsDefinitions0
         // 100672286 here against 100667806 there.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryCatalog" },
@@ -3259,7 +3259,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.ICurator" },
@@ -3272,7 +3272,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SourceModel.IMetadataRegistry" },
@@ -3285,7 +3285,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.SystemDiagram.Design.IDiscoveryPalette" },
@@ -3312,7 +3312,7 @@ internal static class ImportsDefinitions0
         // elsewhere in this file.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3331,7 +3331,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3378,7 +3378,7 @@ internal static class ImportsDefinitions0
         // Only position 0 is listed for this constructor.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3404,7 +3404,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as amm.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3450,7 +3450,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alw.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3497,7 +3497,7 @@ internal static class ImportsDefinitions0
         // No Cardinality key is given, so the argument is not declared optional.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(4)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3525,7 +3525,7 @@ internal static class ImportsDefinitions0
         // pair belongs to its own contract, so a pair must move with its entry.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette.LocalPaletteSearchProvider" },
@@ -3559,7 +3559,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3593,7 +3593,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.HelpServer.Triggers.TriggerControllerFactory" },
@@ -3642,7 +3642,7 @@ internal static class ImportsDefinitions0
         // the three entries carries a Cardinality key.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
@@ -3676,7 +3676,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Core.PaletteController" },
@@ -3710,7 +3710,7 @@ internal static class ImportsDefinitions0
                         }
                     }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Restricted.Search.Plugins.SearchSettings.QuickDropModel" },
@@ -3758,14 +3758,14 @@ internal static class ImportsDefinitions0
         // assembly.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },
                     { "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost" },
                     { "Accessors", new int[] { 100674602, 100674603 } }
                 }),
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.SystemManagement.IDiscoveryCatalog" },
@@ -3784,7 +3784,7 @@ internal static class ImportsDefinitions0
         // This entry has the same content as alj.
         return new global::System.ComponentModel.Composition.Primitives.ImportDefinition[]
         {
-            global::NationalInstruments.SystemDesigner.CachingStub0.CreateImportDefinition(@as,
+            CachingStub0.CreateImportDefinition(@as,
                 new global::System.Collections.Generic.Dictionary<string, object>(3)
                 {
                     { "ContractName", "NationalInstruments.Composition.ICompositionHost" },

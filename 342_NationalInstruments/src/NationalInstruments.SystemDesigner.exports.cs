@@ -3,7 +3,6 @@
 using System;
 using PF = global::System.ComponentModel.Composition.Primitives;
 using SM = System.ComponentModel.Composition;
-using CachingStub0=global::NationalInstruments.SourceModel.Persistence.CachingStub;
 using IEC=System.Collections.Generic.IEnumerable<global::System.ComponentModel.Composition.Primitives.ExportDefinition>;
 #pragma warning disable 1591
 

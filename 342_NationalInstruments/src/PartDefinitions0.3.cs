@@ -9,7 +9,7 @@ using System.ComponentModel.Composition.Primitives;
 /// part's import definitions and the third yields its export definitions; both pointers take the
 /// ComposablePartDefinition being described as their argument.
 /// </summary>
-public static class PartDefinitions0
+public static partial class PartDefinitions0
 {
     /// <summary>
     /// The function pointers are taken with &amp; on static methods. That is only valid in an

@@ -218,7 +218,7 @@ namespace NationalInstruments.VI.Design
 			// This tag stops border nodes from being deleted automatically while selected code is
 			// moved out and deleted.
 			originalDiagramTopLevelTransaction.AddTag(new BasicTag(CoreBatchRule.DoNotAutoDeleteBorderNodesTag));
-			originalDiagramTopLevelTransaction.AddOrUpdateInteractiveOperationTag(InteractiveOperationKind.UserInitiated);
+			originalDiagramTopLevelTransaction.AddOrUpdateInteractiveOperationTag(InteractiveOperationKind.StructuralChange);
 
 			// Calculate the position for the new subVI before we delete anything
 			Point newSubVIPosition = CalculateSubVIPosition();

@@ -355,7 +355,7 @@ namespace NationalInstruments.VI.Design
                     var node = Model as Wireable;
                     if (node != null)
                     {
-                        return node.InputTerminals;
+                        return node.InputTerminals.OfType<WireableTerminal>();
                     }
                 }
                 return Enumerable.Empty<WireableTerminal>();

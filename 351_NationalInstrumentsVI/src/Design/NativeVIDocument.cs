@@ -90,7 +90,7 @@ namespace NationalInstruments.VI.Design
         /// resize grip.
         /// </summary>
         Windows.ResizeMode ISupportWindowedExecution.WindowResizeMode => 
-            NativeFrontPanel?.WindowSizeMode == PanelSizeMode.FixedSize ? 
+            NativeFrontPanel?.WindowSizeMode == PanelSizeMode.Fixed ? 
                 Windows.ResizeMode.NoResize : 
                 Windows.ResizeMode.CanResizeWithGrip;
 

@@ -97,7 +97,7 @@ namespace NationalInstruments.VI.Dfir
             // A single supported reference is accepted, and so is an array of them with rank 1 or
             // more, so one node can close many references at once.
             return IsReferenceTypeSupportedByCloseReference(inputReferenceType) ||
-                inputReferenceType.IsArrayOfType(type => IsReferenceTypeSupportedByCloseReference(type), minRank: 1);
+                inputReferenceType.IsArrayOfTypeAnyDimensions(type => IsReferenceTypeSupportedByCloseReference(type));
         }
 
         private bool IsReferenceTypeSupportedByCloseReference(ValriTor referenceType)

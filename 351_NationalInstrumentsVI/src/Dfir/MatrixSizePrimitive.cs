@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.Dfir
                     Name = "matrix",
                     Direction = Direction.Input,
                     Usage = TerminalUsage.RequiredInput,
-                    DataType = SolvaNia.Double.MakeArray(rank: 2),
+                    DataType = SolvaNia.Double.MakeArray(arrayRank: 2),
                 },
                 new CommonPluginNodeTerminalInfo
                 {

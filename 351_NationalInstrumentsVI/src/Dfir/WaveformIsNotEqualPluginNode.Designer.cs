@@ -76,7 +76,7 @@ namespace NationalInstruments.VI.Dfir
             node.CompareAggregates = CompareAggregates;
             primitiveXTerminal = node.XTerminal;
             primitiveYTerminal = node.YTerminal;
-            primitiveResultTerminal = node.IsXNotEqualToYTerminal;
+            primitiveResultTerminal = node.OutputTerminal;
         }
 
         /// <summary>Gets or sets the Original Node.</summary>

@@ -137,7 +137,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 var eventSpec = new EventSpec() { DiagramIndex = eventDiagram.Index };
                 switch(attachedEvent.EventSourceType)
                 {
-                    case EventSourceType.DynamicEvent:
+                    case EventSourceType.Dynamic:
                         eventSpec.EventSourceKind = EventSourceKind.UserDefinedEvent;
                         eventSpec.DynamicEventIndex = (int)attachedEvent.EventIndex;
                         if (attachedEvent.SourceContent != null)
@@ -155,7 +155,7 @@ namespace NationalInstruments.VI.DfirBuilder
                             };
                         break;
 
-                    case EventSourceType.FrontPanelEvent:
+                    case EventSourceType.FrontPanel:
                         eventSpec.EventSourceKind = attachedEvent.SourceContent is FrontPanel
                             ? EventSourceKind.UiModelRootEvent : EventSourceKind.ControlEvent;
                         eventSpec.EventKind = EventKind.ControlEvents;

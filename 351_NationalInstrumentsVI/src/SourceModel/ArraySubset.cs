@@ -364,7 +364,7 @@ namespace NationalInstruments.VI.SourceModel
                 if (Template == ViewElementTemplate.Icon)
                     ArrangeDynamicTerminals();
                 else
-                    EnsureView(EnsureViewHints.BoundsHint);
+                    EnsureView(EnsureViewHints.Bounds);
             }
         }
 

@@ -346,7 +346,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // The ForHtml hint chooses between a kebab-case HTML attribute and a camelCase
                 // JSON property. The same rule applies to "follower-ids".
-                var isHtmlContext = context.Hints.AreFlagsSet(HtmlGenerationHints.ForHtml);
+                var isHtmlContext = context.Hints.AreFlagsSet(HtmlGenerationHints.HtmlGeneration);
                 var readOnlyValue = new JsonPrimitive(IsReadOnlyControl(model));
 
                 if (isHtmlContext)
@@ -411,7 +411,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private static bool IsReadOnlyControl(UIModel controlModel)
         {
-            var directionality = Directionality.UnknownOrNotApplicable;
+            var directionality = Directionality.Unknown;
             var directionalControl = controlModel as IDirectionalControl;
             if (directionalControl != null)
             {
@@ -435,7 +435,7 @@ namespace NationalInstruments.VI.SourceModel
             if (followers.Any())
             {
                 var followerIds = GetFollowerIdsAsJsonArray(followers, context);
-                var isHtmlContext = context.Hints.AreFlagsSet(HtmlGenerationHints.ForHtml);
+                var isHtmlContext = context.Hints.AreFlagsSet(HtmlGenerationHints.HtmlGeneration);
 
                 if (isHtmlContext)
                     uiElement.AddHtmlAttribute("follower-ids", followerIds);

@@ -21,7 +21,7 @@ namespace NationalInstruments.VI.SourceModel
       result.Initialize(elementCreateInfo);
       // Whatever size mode was read from the file is replaced, so loaded holders always size
       // automatically.
-      result.PanelSizeMode = PanelSizeMode.Auto; // Overwrite old value
+      result.PanelSizeMode = PanelSizeMode.AutoSize; // Overwrite old value
       return result;
     }
 

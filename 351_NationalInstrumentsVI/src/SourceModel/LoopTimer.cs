@@ -105,7 +105,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The node gets no diagram and ignores terminalInfo and helper; only CounterSize and
             // Units are copied from the source element.
-            var dfirNode = new LoopTimerNode((Diagram)null)
+            var dfirNode = new LoopTimerNode((NationalInstruments.Dfir.Diagram)null)
             {
                 CounterSize = CounterSize,
                 Units = Units

@@ -117,7 +117,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>Property symbol for <see cref="WindowSizeMode"/>.</summary>
         public static readonly PropertySymbol WindowSizeModeSymbol =
             UIModel.ExposePropertySymbol<NativeFrontPanel>(WindowSizeModeName,
-                PanelSizeMode.UserResizable);
+                PanelSizeMode.Resizable);
 
         /// <summary>
         /// Gets the application menu.

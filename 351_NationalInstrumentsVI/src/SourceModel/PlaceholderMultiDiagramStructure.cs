@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
 			// We don't guide the case structure to avoid things moving around because the
 			// guides may not be up to date because parsing order was not what was expected.  These
 			// guides probably won't be run into in the common case.
-			placeholderMultiDiagramStructure.EnsureView(EnsureViewHints.TemplateHint | EnsureViewHints.BoundsHint);
+			placeholderMultiDiagramStructure.EnsureView(EnsureViewHints.Template | EnsureViewHints.Bounds);
 
 			// Iterate over the diagrams in the structure.  If it has
 			// tunnels, then all of the tunnels must exist because diagrams must have outerterminalcounts
@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
 				}
 
 				// Ensure the tunnel view.
-				tunnel.EnsureView(EnsureViewHints.TemplateHint | EnsureViewHints.BoundsHint);
+				tunnel.EnsureView(EnsureViewHints.Template | EnsureViewHints.Bounds);
 			}
 		}
 
@@ -277,7 +277,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		protected void CoreEnsureView()
 		{
-			base.EnsureView(EnsureViewHints.TemplateHint | EnsureViewHints.BoundsHint);
+			base.EnsureView(EnsureViewHints.Template | EnsureViewHints.Bounds);
 		}
 
 		/// <inheritdoc />
@@ -333,7 +333,7 @@ namespace NationalInstruments.VI.SourceModel
 			}
 			else
 			{
-				EnsureView(EnsureViewHints.TemplateHint | EnsureViewHints.BoundsHint);
+				EnsureView(EnsureViewHints.Template | EnsureViewHints.Bounds);
 			}
 		}
 

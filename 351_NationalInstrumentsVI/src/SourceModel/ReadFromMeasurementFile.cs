@@ -97,7 +97,7 @@ namespace NationalInstruments.VI.SourceModel
             // change just rearranges the list-view outputs.
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.DefaultIcon)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

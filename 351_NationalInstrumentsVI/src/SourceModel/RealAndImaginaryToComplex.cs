@@ -96,7 +96,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.DefaultIcon)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
                     // FirstOrDefault on the bounds change sequence yields a default value when
                     // there is no match. TargetElement is then read from that default.
                     NestedDiagram resizedDiagram = resizedDiagramBC.TargetElement;
-                    if (resizedDiagram == null && context.IsInteractiveOperation(InteractiveOperationKind.Unknown))
+                    if (resizedDiagram == null && context.IsInteractiveOperation(InteractiveOperationKind.Separate))
                     {
                         resizedDiagram = context.GetInteractiveStartElement() as NestedDiagram;
                     }
@@ -100,7 +100,7 @@ namespace NationalInstruments.VI.SourceModel
                     }
 
                     // We'll add a bounds change tag only in cases otherwise a stack overflow will be triggered
-                    if (context.IsInteractiveOperation(InteractiveOperationKind.Unknown))
+                    if (context.IsInteractiveOperation(InteractiveOperationKind.Separate))
                     {
                         // Only interactive operations add the tag. The next pass for this
                         // structure then removes the tag instead of moving border nodes again,
@@ -230,7 +230,7 @@ namespace NationalInstruments.VI.SourceModel
                 float delta = diagram.Width;
                 SequenceStructure structure = diagram.Structure;
 
-                if (change.ChangeType == OwnerComponentChangeType.Create)
+                if (change.ChangeType == OwnerComponentChangeType.ChildAdded)
                 {
                     // We are adding a new diagram at an index, so set the new diagram location as well as the other diagrams
                     if (!affectedSequenceStructures.Contains(structure))
@@ -321,7 +321,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 SequenceStructureDiagram diagram = change.Component;
 
-                if (change.ChangeType == OwnerComponentChangeType.Create)
+                if (change.ChangeType == OwnerComponentChangeType.ChildAdded)
                 {
                     // The underlying frame may be tall or short, but we need to make sure after the new nested diagram has been added, we need it to match
                     // the other diagram's heights
@@ -428,7 +428,7 @@ namespace NationalInstruments.VI.SourceModel
             if (leftJoint != null)
             {
                 leftJoint = DeleteDanglingJoints(leftJoint);
-                WiringContext leftWiringContext = leftJoint.StartWiring(WiringScope.Scroll, WireDanglingEndHandling.NoChange);
+                WiringContext leftWiringContext = leftJoint.StartWiring(WiringScope.Scroll, WireDanglingEndHandling.None);
                 leftNode.GetPrimaryTerminal(newDiagram.PreviousNestedDiagram)
                     .EndWiring(leftWiringContext, WireRouteHint.AnyDirection);
             }
@@ -436,14 +436,14 @@ namespace NationalInstruments.VI.SourceModel
             // The replacement nodes are wired to each other through the new frame. DeleteAll
             // removes any dangling ends left on that new wire.
             WiringContext newDiagramWiringContext = leftNode.GetPrimaryTerminal(newDiagram)
-                .StartWiring(WiringScope.Scroll, WireDanglingEndHandling.DeleteAll);
+                .StartWiring(WiringScope.Scroll, WireDanglingEndHandling.RemoveDanglingEnds);
             rightNode.GetPrimaryTerminal(newDiagram)
                 .EndWiring(newDiagramWiringContext, WireRouteHint.AnyDirection);
 
             if (rightJoint != null)
             {
                 rightJoint = DeleteDanglingJoints(rightJoint);
-                WiringContext rightWiringContext = rightJoint.StartWiring(WiringScope.Scroll, WireDanglingEndHandling.NoChange);
+                WiringContext rightWiringContext = rightJoint.StartWiring(WiringScope.Scroll, WireDanglingEndHandling.None);
                 rightNode.GetPrimaryTerminal(newDiagram.NextNestedDiagram)
                     .EndWiring(rightWiringContext, WireRouteHint.AnyDirection);
             }
@@ -477,13 +477,13 @@ namespace NationalInstruments.VI.SourceModel
             if (outerJoint != null)
             {
                 outerJoint = DeleteDanglingJoints(outerJoint);
-                WiringContext outerWiringContext = outerJoint.StartWiring(WiringScope.Scroll, WireDanglingEndHandling.NoChange);
+                WiringContext outerWiringContext = outerJoint.StartWiring(WiringScope.Scroll, WireDanglingEndHandling.None);
                 outerNode.GetPrimaryTerminal(newDiagram.Structure.OwningDiagram)
                     .EndWiring(outerWiringContext, WireRouteHint.AnyDirection);
             }
 
             WiringContext newDiagramWiringContext = outerNode.GetPrimaryTerminal(newDiagram)
-                .StartWiring(WiringScope.Scroll, WireDanglingEndHandling.DeleteAll);
+                .StartWiring(WiringScope.Scroll, WireDanglingEndHandling.RemoveDanglingEnds);
             innerNode.GetPrimaryTerminal(newDiagram)
                 .EndWiring(newDiagramWiringContext, WireRouteHint.AnyDirection);
 
@@ -493,7 +493,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Inner wiring starts at the new inner node and ends at the saved joint, which is
                 // the reverse of how the outer side is wired.
                 WiringContext innerWiringContext = innerNode.GetPrimaryTerminal(existingDiagram)
-                    .StartWiring(WiringScope.Scroll, WireDanglingEndHandling.NoChange);
+                    .StartWiring(WiringScope.Scroll, WireDanglingEndHandling.None);
                 innerJoint.EndWiring(innerWiringContext, WireRouteHint.AnyDirection);
             }
         }

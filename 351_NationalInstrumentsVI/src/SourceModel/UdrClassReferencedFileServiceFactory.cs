@@ -56,7 +56,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // Returns the delegate's helper instead of creating a new one, so both services
                 // store files through the same helper.
-                return _udrDefinitionReferencedFileService.FileStorageHelper;
+                return (DefaultReferencedFileStorageHelper)_udrDefinitionReferencedFileService.FileStorageHelper;
             }
 
             /// <inheritdoc />

@@ -66,7 +66,7 @@ namespace NationalInstruments.VI.SourceModel
             /// The preference is read on every call, so a change takes effect on the next filtering
             /// pass.
             /// </summary>
-            internal bool IsVisible => PreferencesHelper.GetPreference(PreferenceKey, false);
+            internal bool IsVisible => PreferencesHelper.GetPreference(null, PreferenceKey, false);
 
             public bool IsInternalProperty(PropertyPath path)
             {

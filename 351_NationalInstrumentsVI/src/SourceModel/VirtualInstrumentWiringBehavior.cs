@@ -114,7 +114,7 @@ namespace NationalInstruments.VI.SourceModel
                 // no direction yet.
                 var oppositeWireTerminal = wire.WireTerminals.First(wt => wt != wiredTerminal);
                 var oppositeNode = oppositeWireTerminal.ConnectedTerminal.Owner as Tunnel;
-                if (oppositeNode != null && oppositeWireTerminal.Direction == Direction.Unset)
+                if (oppositeNode != null && oppositeWireTerminal.Direction == Direction.Unknown)
                 {
                     // First throws if no opposite primary terminal is connected. Configuring the
                     // far tunnel first gives its wire end a data type, which is then read back
@@ -192,11 +192,11 @@ namespace NationalInstruments.VI.SourceModel
             // The first terminal's direction serves as the marker for the whole tunnel. A tunnel
             // whose first terminal is Unset is left untouched, even if other terminals carry a
             // direction.
-            if (tunnel.Terminals.ElementAt(0).Direction != Direction.Unset)
+            if (tunnel.Terminals.ElementAt(0).Direction != Direction.Unknown)
             {
                 foreach (var terminal in tunnel.Terminals)
                 {
-                    terminal.Direction = Direction.Unset;
+                    terminal.Direction = Direction.Unknown;
                 }
 
                 var indexedTunnel = tunnel as LoopTunnel;
@@ -211,7 +211,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Skips tunnels already configured in this pass, including those configured by the
             // recursive call for a void wire.
-            if (tunnel.Terminals.ElementAt(0).Direction != Direction.Unset)
+            if (tunnel.Terminals.ElementAt(0).Direction != Direction.Unknown)
             {
                 return;
             }
@@ -267,7 +267,7 @@ namespace NationalInstruments.VI.SourceModel
 
             if (connectedWireDataType.IsVoid())
             {
-                var terminal = wire.WireTerminals.FirstOrDefault(t => !t.DataType.IsVoid() && !t.DataType.IsUnset() && t.Direction != Direction.Unset);
+                var terminal = wire.WireTerminals.FirstOrDefault(t => !t.DataType.IsVoid() && !t.DataType.IsUnset() && t.Direction != Direction.Unknown);
                 if (terminal != null)
                 {
                     connectedWireDataType = terminal.DataType;
@@ -435,7 +435,7 @@ namespace NationalInstruments.VI.SourceModel
             var indexableStructure = tunnel.Structure.IsIndexingAndAccumulatingStructure;
 
             // indexing tunnel will be a LoopTunnel that is wired
-            if (direction == Direction.Unset || loopTunnel == null)
+            if (direction == Direction.Unknown || loopTunnel == null)
             {
                 return false;
             }

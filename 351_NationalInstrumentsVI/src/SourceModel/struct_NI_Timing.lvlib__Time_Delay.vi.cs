@@ -1,3 +1,5 @@
+using NationalInstruments.SourceModel;
+
 namespace NationalInstruments.VI.SourceModel
 {
    /// <summary>

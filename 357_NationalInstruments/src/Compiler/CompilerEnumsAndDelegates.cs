@@ -75,6 +75,10 @@ namespace NationalInstruments.Compiler
         AllFinished,
         Canceled,
 
+        // Named by the component editor's build command (a queued build whose compile is skipped is taken off the
+        // queue); nothing in this tree raises it yet.
+        Skipped,
+
         // Named by the common model's compile progress dialog, which counts the updates of the progress: each task's
         // start (a definition being analyzed or compiled) is one.
         Update = TaskStarted,

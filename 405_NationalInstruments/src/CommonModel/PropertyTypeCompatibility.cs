@@ -68,7 +68,11 @@ namespace NationalInstruments.CommonModel
         SourceModelCompatibilityError = Incompatible,
         Unknown = Other,
         NoSuchProperty = Other,
-        DataTypeNeedsToBeSet = Other
+        DataTypeNeedsToBeSet = Other,
+
+        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        None = 8,
+        BuilderSpecific = 9,
     }
 
     /// <summary>

@@ -44,7 +44,10 @@ namespace NationalInstruments.CommonModel
         South = Bottom,
 
         /// <summary>The left side: <see cref="Left"/>.</summary>
-        West = Left
+        West = Left,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        Middle = 7,
     }
 
     /// <summary>

@@ -43,6 +43,13 @@ namespace NationalInstruments.Core
         [ImportMany(typeof(IPaletteType))]
         public IEnumerable<Lazy<IPaletteType, IDictionary<string, object>>> PaletteTypeExports { get; set; } = Enumerable.Empty<Lazy<IPaletteType, IDictionary<string, object>>>();
 
+        /// <summary>Gets the palette types, each with its metadata read as an <see cref="IPaletteTypeInfo"/>.</summary>
+        public IEnumerable<Lazy<IPaletteType, IPaletteTypeInfo>> PaletteTypes
+            => PaletteTypeExports.Select(export => new Lazy<IPaletteType, IPaletteTypeInfo>(() => export.Value, new PaletteTypeInfo(export.Metadata))).ToList();
+
+        /// <summary>Gets the metadata of every palette type (<see cref="PaletteTypes"/>).</summary>
+        public IEnumerable<IPaletteTypeInfo> PaletteTypeInfos => PaletteTypes.Select(type => type.Metadata).ToList();
+
         /// <summary>Gets the palettes the user works with: the identifier of each palette type's palette and the
         /// name shown for it.</summary>
         public IDictionary<string, string> UserPalettes
@@ -116,6 +123,35 @@ namespace NationalInstruments.Core
         {
             return EnvoyServiceFactories.MetadataStrings(metadata, key).FirstOrDefault();
         }
+    }
+
+    /// <summary>A palette type's metadata read from its export's metadata dictionary.</summary>
+    internal sealed class PaletteTypeInfo : IPaletteTypeInfo
+    {
+        private readonly IDictionary<string, object> _metadata;
+
+        public PaletteTypeInfo(IDictionary<string, object> metadata)
+        {
+            _metadata = metadata ?? new Dictionary<string, object>();
+        }
+
+        public string PaletteIdentifier => Strings(nameof(PaletteIdentifier)).FirstOrDefault();
+
+        public string PaletteTypeIdentifier => Strings(nameof(PaletteTypeIdentifier)).FirstOrDefault();
+
+        public string PaletteName => Strings(nameof(PaletteName)).FirstOrDefault() ?? PaletteTypeIdentifier;
+
+        public double Weight => _metadata.TryGetValue(nameof(Weight), out var weight) && weight != null ? Convert.ToDouble(weight, System.Globalization.CultureInfo.InvariantCulture) : 0;
+
+        public bool UserCreatable => _metadata.TryGetValue(nameof(UserCreatable), out var creatable) && creatable is bool value && value;
+
+        public IEnumerable<BindingKeyword> RequiredKeywords => Strings(nameof(RequiredKeywords)).Select(keyword => (BindingKeyword)keyword).ToList();
+
+        public IEnumerable<BindingKeyword> BindsToKeywords => Strings(nameof(BindsToKeywords)).Select(keyword => (BindingKeyword)keyword).ToList();
+
+        public IEnumerable<BindingKeyword> ExcludedIfKeywords => Strings(nameof(ExcludedIfKeywords)).Select(keyword => (BindingKeyword)keyword).ToList();
+
+        private IEnumerable<string> Strings(string key) => EnvoyServiceFactories.MetadataStrings(_metadata, key);
     }
 
     /// <summary>

@@ -106,18 +106,8 @@ namespace NationalInstruments.Design
             IElementViewModel viewModel;
             if (!_viewModels.TryGetValue(element, out viewModel))
             {
-                var providers = ViewModelProvider.GetProviders(Host ?? Definition?.Host ?? element.Host, EditControl?.GetType()).ToList();
-                var created = providers.Select(provider => provider.CreateViewModel(element)).FirstOrDefault(made => made != null)
-                    ?? (element is Wire wire ? new WireViewModel(wire)
-                    : element is LayoutControlModel ? new LayoutControlViewModel(element)
-                    : element is TextModel ? new TextViewModel(element)
-                    : element is ShapeModel ? new ShapeViewModel(element)
-                    : element is ImageModel ? new ImageViewModel(element)
-                    : element is VisualModel ? new VisualViewModel(element)
-                    : element is RootDiagram ? new RootDiagramViewModel(element)
-                    : element is Diagram ? new ViewElementParentViewModel(element)
-                    : element is IViewElement ? new ViewElementViewModel(element)
-                    : new ElementViewModel(element));
+                var providers = GetViewModelProviders(element);
+                var created = CreateViewModel(element, providers);
                 _viewModels.Add(element, created);
                 if (created is ElementViewModel createdElementViewModel)
                 {
@@ -136,6 +126,51 @@ namespace NationalInstruments.Design
             }
             (viewModel as ElementViewModel)?.EnsureInitialized();
             return viewModel;
+        }
+
+        /// <summary>
+        /// Makes a second view model of a model element that shows it under a facade (a docked constant's rollover shows
+        /// the constant's value under its literal facade): made as <see cref="FindOrCreateViewModelForModel"/> makes one,
+        /// with <see cref="ElementViewModel.CreatedWithFacade"/> set to the facade; not kept as the element's view model.
+        /// </summary>
+        /// <param name="element">The model element.</param>
+        /// <param name="facade">The name of the facade.</param>
+        /// <returns>The new view model, or null without an element.</returns>
+        public IElementViewModel CreateViewModelForModel(Element element, string facade)
+        {
+            if (element == null)
+            {
+                return null;
+            }
+            var created = CreateViewModel(element, GetViewModelProviders(element));
+            if (created is ElementViewModel elementViewModel)
+            {
+                elementViewModel.CreatedWithFacade = facade;
+                elementViewModel.EditControl = this;
+                elementViewModel.EnsureInitialized();
+            }
+            return created;
+        }
+
+        private List<IProvideViewModels> GetViewModelProviders(Element element)
+        {
+            return ViewModelProvider.GetProviders(Host ?? Definition?.Host ?? element.Host, EditControl?.GetType()).ToList();
+        }
+
+        private static IElementViewModel CreateViewModel(Element element, IEnumerable<IProvideViewModels> providers)
+        {
+            return providers.Select(provider => provider.CreateViewModel(element)).FirstOrDefault(made => made != null)
+                ?? (element is Wire wire ? new WireViewModel(wire)
+                : element is LayoutControlModel ? new LayoutControlViewModel(element)
+                : element is TextModel ? new TextViewModel(element)
+                : element is ShapeModel ? new ShapeViewModel(element)
+                : element is ImageModel ? new ImageViewModel(element)
+                : element is VisualModel ? new VisualViewModel(element)
+                : element is RootDiagram ? new RootDiagramViewModel(element)
+                : element is Diagram ? new ViewElementParentViewModel(element)
+                : element is IViewElement ? new ViewElementViewModel(element)
+
+                : new ElementViewModel(element));
         }
 
         /// <summary>Gets the visual that shows a model element in this designer: the view of its view model, or the

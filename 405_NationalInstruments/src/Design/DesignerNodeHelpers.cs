@@ -72,9 +72,9 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the model element a visual shows (the element of the view model that is its data context), or
         /// null.</summary>
-        public static Element GetModelForVisual(FrameworkElement visual)
+        public static Element GetModelForVisual(this DependencyObject visual)
         {
-            return (visual?.DataContext as IElementViewModel)?.Element;
+            return ((visual as FrameworkElement)?.DataContext as IElementViewModel)?.Element;
         }
 
         /// <summary>Gets the panel that holds the view of a view model (its nearest panel ancestor), or

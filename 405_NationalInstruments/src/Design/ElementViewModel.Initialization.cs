@@ -12,6 +12,14 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public event PropertyChangedEventHandler PropertyChanged;
 
+        /// <summary>Gets the name of the facade the view model was made to show its element under
+        /// (<see cref="DesignerEditControlViewModel.CreateViewModelForModel"/>), or null.</summary>
+        public string CreatedWithFacade { get; internal set; }
+
+        /// <summary>Gets whether the view model stands for several elements at once: never here, as a view model of this
+        /// designer shows one element (<see cref="Element"/>); a multi-selection is a list of view models.</summary>
+        public bool IsMultiViewModel => false;
+
         /// <summary>Gets whether the delete command deletes the element: by default, any element.</summary>
         public virtual bool CanDelete => Element != null && Element.CanDelete;
 

@@ -64,6 +64,13 @@ namespace NationalInstruments.Design
         Up,
         /// <summary>To the visual below (the Down arrow; 362's tab item headers).</summary>
         Down,
+
+        // Plain values 362's radio button group names (D7: no behaviour of their own here).
+        /// <summary>362's radio button group.</summary>
+        ResizeEditing,
+
+        /// <summary>362's radio button group.</summary>
+        StandardInlineEditing,
     }
 
     /// <summary>How a text edit ended.</summary>

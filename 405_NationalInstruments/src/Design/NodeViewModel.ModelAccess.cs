@@ -44,5 +44,14 @@ namespace NationalInstruments.Design
         {
             return value ?? default(T);
         }
+
+        /// <summary>Gets a value that always has one (a property the view model reads itself): the value as it is.</summary>
+        /// <typeparam name="T">The value's type.</typeparam>
+        /// <param name="value">The value.</param>
+        /// <returns>The value.</returns>
+        public T ConvertToDefault<T>(T value)
+        {
+            return value;
+        }
     }
 }

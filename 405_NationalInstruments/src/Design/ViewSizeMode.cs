@@ -42,6 +42,39 @@ namespace NationalInstruments.Design
         /// <summary>The view's size changes are not written to the model (362's tab control while its tab strip is
         /// hidden).</summary>
         Fixed = 64,
+
+        // Plain values the later parts name that no mode above means (D7: no behaviour of their own here): 309's literals,
+        // 362's radio button group, 351's VI panels.
+        /// <summary>309's literals.</summary>
+        Aggregate = 1 << 7,
+        /// <summary>309's literals.</summary>
+        Obscuring = 1 << 8,
+        /// <summary>309's docked constants.</summary>
+        UseSizeBehavior = 1 << 9,
+        /// <summary>309's path literal.</summary>
+        Visible = 1 << 10,
+        /// <summary>309's path literal.</summary>
+        Content = 1 << 11,
+        /// <summary>309's path literal.</summary>
+        Invisible = 1 << 12,
+        /// <summary>309's path literal.</summary>
+        Literal = 1 << 13,
+        /// <summary>362's radio button group.</summary>
+        ResizeEverything = 1 << 14,
+        /// <summary>362's radio button group.</summary>
+        ResizeFixed = 1 << 15,
+        /// <summary>362's radio button group.</summary>
+        Ideal = 1 << 16,
+        /// <summary>362's radio button group.</summary>
+        AutoSnapToIdeal = 1 << 17,
+        /// <summary>362's radio button group.</summary>
+        FixedWithAutoSnap = 1 << 18,
+        /// <summary>351's VI panels.</summary>
+        All = 1 << 19,
+        /// <summary>351's VI panels.</summary>
+        VerticalContentGrowth = 1 << 20,
+        /// <summary>351's VI panels.</summary>
+        HorizontalContentGrowth = 1 << 21,
     }
 
     /// <summary>

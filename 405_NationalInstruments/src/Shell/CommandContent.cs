@@ -10,8 +10,19 @@ namespace NationalInstruments.Shell
     // the factory of its visual; a group holds the contents added inside it, in the order of their weights; a root is the
     // content of one root content builder (the menu bar, the title bar, a tool bar), found again by its command's id.
 
+    /// <summary>A piece of command content as a walk through the content tree sees it: its command and the contents
+    /// inside it (none for a plain command).</summary>
+    public interface ICommandPresentationInfo
+    {
+        /// <summary>Gets the command.</summary>
+        ICommandEx Command { get; }
+
+        /// <summary>Gets the contents inside this one, in order.</summary>
+        IEnumerable<ICommandPresentationInfo> Content { get; }
+    }
+
     /// <summary>A command with the factory that makes its visual.</summary>
-    public class CommandContent
+    public class CommandContent : ICommandPresentationInfo
     {
         /// <summary>Initializes a new instance of the <see cref="CommandContent"/> class.</summary>
         /// <param name="command">The command.</param>
@@ -27,6 +38,10 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the factory of the command's visual.</summary>
         public ICommandVisualFactory VisualFactory { get; }
+
+        /// <inheritdoc />
+        IEnumerable<ICommandPresentationInfo> ICommandPresentationInfo.Content =>
+            (this as VisualLayoutCommandContent)?.Content ?? Enumerable.Empty<CommandContent>();
     }
 
     /// <summary>A group command with the contents added inside it, laid out by a layout factory.</summary>

@@ -29,6 +29,10 @@ namespace NationalInstruments.Core
 
         /// <summary>The name 309's editors use: only the active view's content is built anew (<see cref="Default"/>).</summary>
         ContentOnly = Default,
+
+        /// <summary>The name 362's data grids use: the refresh done within the call, as every refresh here is
+        /// (<see cref="Default"/>).</summary>
+        Synchronous = Default,
     }
 }
 

@@ -34,6 +34,13 @@ namespace NationalInstruments.SourceModel
         TransactionRequired = Allowed,
         /// <summary>The names 341's system model uses for <see cref="Allowed"/>: a transaction of its own is begun.</summary>
         WillForceBeginTransaction = Allowed,
-        CreateNew = Allowed
+        CreateNew = Allowed,
+
+        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        BeginTopLevel = 4,
+        RelyOnCaller = 5,
+        BeginNested = 6,
+        NonTransacting = 7,
+        Transacting = 8,
     }
 }

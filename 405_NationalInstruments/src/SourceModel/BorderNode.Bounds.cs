@@ -23,5 +23,20 @@ namespace NationalInstruments.SourceModel
                 }
             }
         }
+
+        /// <summary>Gets or sets the left side of the border node's bounds (setting it moves the border node, its size kept; 351's
+        /// structures place border nodes so).</summary>
+        public float Left
+        {
+            get => Bounds.Left;
+            set => Bounds = new SMRect(value, Bounds.Top, Bounds.Width, Bounds.Height);
+        }
+
+        /// <summary>Gets or sets the top side of the border node's bounds (setting it moves the border node, its size kept).</summary>
+        public float Top
+        {
+            get => Bounds.Top;
+            set => Bounds = new SMRect(Bounds.Left, value, Bounds.Width, Bounds.Height);
+        }
     }
 }

@@ -20,5 +20,25 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the nearest diagram that holds the element (a wire's, a node's; 309's docked constants and 341's
         /// hardware read it).</summary>
         public Diagram OwningDiagram => GetFirstAncestorOfType<Diagram>();
+
+        /// <summary>
+        /// Unwires the element: the wire ends connected to its terminals are disconnected from them (the wires stay, their
+        /// ends loose, as when a node is moved out of its diagram). Moved up from Node: 309's constants unwire any connectable.
+        /// </summary>
+        public void Disconnect()
+        {
+            foreach (var terminal in Terminals.OfType<WireableTerminal>().Where(t => t.Connected).ToList())
+            {
+                var wireEnd = terminal.ConnectedWireTerminal;
+                if (wireEnd != null)
+                {
+                    wireEnd.ConnectedTerminal = null;
+                }
+                else
+                {
+                    terminal.ConnectedTerminal = null;
+                }
+            }
+        }
     }
 }

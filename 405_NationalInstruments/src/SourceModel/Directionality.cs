@@ -46,6 +46,9 @@ namespace NationalInstruments.SourceModel
         DirectionIndicator = Output,
         // The time stamp text box's names: a box the user can write is a control, a read-only one an indicator.
         Writable = Input,
-        ReadOnly = Output
+        ReadOnly = Output,
+
+        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        FromDiagram = 1 << 2,
     }
 }

@@ -77,5 +77,8 @@ namespace NationalInstruments.SourceModel
         // The names 390's distribution views test: a live model, and one persisted and fully loaded.
         Valid = Attached,
         PersistedAndFullyLoaded = Loaded,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        None = 3,
     }
 }

@@ -9,7 +9,7 @@ namespace NationalInstruments.SourceModel
     /// The parts of a model's view that <see cref="Node.EnsureView"/> brings up to date.
     /// </summary>
     [Flags]
-    public enum EnsureViewHints
+    public enum EnsureViewHints : long
     {
         /// <summary>Nothing.</summary>
         None = 0,
@@ -70,12 +70,33 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Everything.</summary>
         All = ~0,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        ComponentSizes = 1 << 17,
+        MinimumExtents = 1 << 18,
+        ThresholdConstrainedToViewport = 1 << 19,
+        Viewport = 1 << 20,
+        Force = 1 << 21,
+        IconViewAuthoritative = 1 << 22,
+        ForParse = 1 << 23,
+        Selection = 1 << 24,
+        ModelChanged = 1 << 25,
+        ForUserEdit = 1 << 26,
+        FixupAndBatchState = 1 << 27,
+        SwallowChanges = 1 << 28,
+        UpdateExistingContent = 1 << 29,
+        Recursive = 1 << 30,
+        GenerateNested = 1L << 31,
+        Shape = 1L << 32,
+        LinkageAndProject = 1L << 33,
+        StructureBounds = 1L << 34,
+        TargetDefault = 1L << 35,
     }
 }
 
 namespace NationalInstruments.SourceModel
 {
-    // Written new: the hint tests 309's nodes make in EnsureView.
+    // Written new: the hint tests 309's and 351's nodes make in EnsureView.
 
     /// <summary>
     /// Tests of <see cref="EnsureViewHints"/>.
@@ -91,5 +112,10 @@ namespace NationalInstruments.SourceModel
         /// <param name="hints">The hints.</param>
         /// <returns>Whether they do.</returns>
         public static bool HasBoundsHint(this EnsureViewHints hints) => (hints & EnsureViewHints.Bounds) != 0;
+
+        /// <summary>Gets whether the hints ask for the size.</summary>
+        /// <param name="hints">The hints.</param>
+        /// <returns>Whether they do.</returns>
+        public static bool HasSizeHint(this EnsureViewHints hints) => (hints & EnsureViewHints.Size) != 0;
     }
 }

@@ -30,7 +30,12 @@ namespace NationalInstruments.SourceModel
         UseCodeIdentifiers = 32,
 
         /// <summary>The HTML is generated for the running panel, which names its elements by their code identifiers.</summary>
-        Runtime = 64 | UseCodeIdentifiers
+        Runtime = 64 | UseCodeIdentifiers,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        DisableBindings = 1 << 7,
+        ClearTransformPropertyForRotationRadius = 1 << 8,
+        NoClientSideCodeSupport = 1 << 9,
     }
 
     /// <summary>

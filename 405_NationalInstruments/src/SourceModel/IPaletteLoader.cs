@@ -54,5 +54,11 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>Gets the keywords a new palette file of this kind binds to.</summary>
         IEnumerable<BindingKeyword> KeywordsForPaletteCreation { get; }
+
+        /// <summary>Makes the content a new palette file of this kind starts with for the envoy the palette
+        /// definition is made for, or null when the type has none for it.</summary>
+        /// <param name="paletteDefinition">The palette definition the content is added to.</param>
+        /// <returns>The content, or null.</returns>
+        Task<PaletteContent> CreatePaletteContentForEnvoyAsync(PaletteDefinition paletteDefinition);
     }
 }

@@ -22,6 +22,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the weight ordering the palette types.</summary>
         double Weight { get; }
 
+        /// <summary>Gets whether a user can make a palette file of this type.</summary>
+        bool UserCreatable { get; }
+
         /// <summary>Gets the keywords a target must all have for the type to be offered.</summary>
         IEnumerable<BindingKeyword> RequiredKeywords { get; }
 

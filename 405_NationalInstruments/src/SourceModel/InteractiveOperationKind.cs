@@ -48,5 +48,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Another name for <see cref="UndoingOperation"/> (341's software-on-root rule names it so).</summary>
         Undo = UndoingOperation,
+
+        // Values 381's sequence structure rule and subVI creation tag and check (plain values).
+        Separate = 1 << 11,
+        StructuralChange = 1 << 12,
     }
 }

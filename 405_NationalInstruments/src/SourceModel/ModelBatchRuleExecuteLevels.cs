@@ -37,6 +37,11 @@ namespace NationalInstruments.SourceModel
         DuringTransaction = Intermediate,
         Transaction = Intermediate,
         AfterTransaction = Final,
-        AllLevels = Intermediate | Final
+        AllLevels = Intermediate | Final,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        AllTransactionsDuringModelLoad = 1 << 2,
+        ContentChange = 1 << 3,
+        OnExecute = 1 << 4,
     }
 }

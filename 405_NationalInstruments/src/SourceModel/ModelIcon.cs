@@ -52,6 +52,16 @@ namespace NationalInstruments.SourceModel
         NotATemplate = Default,
         ImageLarge16 = Default,
         Shape = Default,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        DefaultPrimitive = 4,
+        Static = 5,
+        Classic = 6,
+        VIPrimitive = 7,
+        Normal = 8,
+        Free = 9,
+        Standard = 10,
+        ArrayList = 11,
     }
 
     /// <summary>

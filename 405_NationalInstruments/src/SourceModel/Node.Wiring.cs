@@ -60,26 +60,6 @@ namespace NationalInstruments.SourceModel
         public bool Connected => Terminals.OfType<WireableTerminal>().Any(terminal => terminal.Connected);
 
         /// <summary>
-        /// Unwires the node: the wire ends connected to its terminals are disconnected from them (the wires stay, their
-        /// ends loose, as when a node is moved out of its diagram).
-        /// </summary>
-        public void Disconnect()
-        {
-            foreach (var terminal in Terminals.OfType<WireableTerminal>().Where(t => t.Connected).ToList())
-            {
-                var wireEnd = terminal.ConnectedWireTerminal;
-                if (wireEnd != null)
-                {
-                    wireEnd.ConnectedTerminal = null;
-                }
-                else
-                {
-                    terminal.ConnectedTerminal = null;
-                }
-            }
-        }
-
-        /// <summary>
         /// Moves the wires of the node's terminals to the terminals of a node that replaces it: each wired terminal's
         /// wire goes to the replacement's terminal of the same identifier, else to its terminal of the same direction
         /// at the same place among the terminals of that direction; a terminal with no counterpart keeps its wire.

@@ -21,6 +21,11 @@ namespace NationalInstruments.SourceModel
         FitToFrontPanel,
 
         /// <summary>The panel is sized by hand (a control definition's panel).</summary>
-        Manual
+        Manual,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        FitToScreen = 5,
+        Resizable = 6,
+        Static = 7,
     }
 }

@@ -14,6 +14,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The element keeps its position (309's items of a type definition whose size the definition fixes,
         /// when they have no view model to ask).</summary>
-        PreservePosition
+        PreservePosition,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        ToTheLeft = 3,
     }
 }

@@ -14,6 +14,11 @@ namespace NationalInstruments.SourceModel
         public static string DiagramFontFamilyName => SMFont.WpfDefaultFontFamily;
 
         /// <summary>
+        /// Gets the font of diagram text: the diagram family at the IDE's default size, normal style.
+        /// </summary>
+        public static SMFont Font => new SMFont(DiagramFontFamilyName, SMFontStyles.Normal, SMFont.WpfDefaultFontSize);
+
+        /// <summary>
         /// The space kept between an element and the elements pushed out of its way (one step of the diagrams' 7-point
         /// wiring grid).
         /// </summary>

@@ -63,6 +63,10 @@ namespace NationalInstruments.SourceModel
         TypeDefinition = StopAtDefinition,
         /// <summary>The name 341's hardware diagram uses: stop at the closest element that holds nodes, the
         /// <see cref="Diagram"/>.</summary>
-        ClosestNodeContainer = Diagram
+        ClosestNodeContainer = Diagram,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        StopAtParent = 12,
+        Logical = 13,
     }
 }

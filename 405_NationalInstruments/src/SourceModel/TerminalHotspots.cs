@@ -12,6 +12,24 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Each terminal takes a row of its own, in order, whatever its side.</summary>
         Odd,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        OutputLeftInputRight = 2,
+        HotspotStream = 3,
+        Inputs = 4,
+        FirstTerminalAtCenter = 5,
+        RightAlign = 6,
+        InOut = 7,
+        Distributed = 8,
+        Center = 9,
+        CenteredOnLocation = 10,
+        Leading = 11,
+        Bottom = 12,
+        AlignToTop = 13,
+        Centered = 14,
+        StackFromTop = 15,
+        Even = 16,
+        ListViewTop = 17,
     }
 
     /// <summary>
@@ -24,6 +42,17 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>A row of <see cref="TerminalHotspots.LargeTerminalSize"/> (a list view's rows).</summary>
         Large,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own). Sized as Small.
+        DataNodeRegularSize = 2,
+        Size40 = 3,
+        BD = 4,
+        Compact = 5,
+        Medium = 6,
+        NumericControl = 7,
+        MediumYQuarter = 8,
+        Param = 9,
+        Full = 10,
     }
 
     /// <summary>
@@ -126,6 +155,28 @@ namespace NationalInstruments.SourceModel
         public static SMPoint CreateTopTerminalHotspot(TerminalSize size = TerminalSize.Small, uint index = 0)
         {
             return new SMPoint((index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size), 0);
+        }
+
+        /// <summary>
+        /// Gets the hotspot of a node's single input terminal: on the left edge, halfway down a node <paramref name="height"/> high,
+        /// moved right by <paramref name="horizontalOffset"/> and down by <paramref name="verticalOffset"/> (351's one-input nodes).
+        /// </summary>
+        public static SMPoint CreateSingleCenteredInputTerminalHotspot(float height, float horizontalOffset = 0, float verticalOffset = 0)
+        {
+            return new SMPoint(horizontalOffset, (height / 2) + verticalOffset);
+        }
+
+        /// <summary>Gets the hotspot of a node's single output terminal: on the right edge of a node <paramref name="width"/> wide, halfway
+        /// down its <paramref name="height"/>.</summary>
+        public static SMPoint CreateSingleCenteredOutputTerminalHotspot(float width, float height)
+        {
+            return new SMPoint(width, height / 2);
+        }
+
+        /// <summary>Gets the hotspot of a node's single top terminal: on the top edge, halfway across a node <paramref name="width"/> wide.</summary>
+        public static SMPoint CreateSingleCenteredTopTerminalHotspot(float width)
+        {
+            return new SMPoint(width / 2, 0);
         }
 
         /// <summary>

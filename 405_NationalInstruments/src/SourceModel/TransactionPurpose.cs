@@ -135,5 +135,16 @@ namespace NationalInstruments.SourceModel
         Ui = NonUser,
         // The name 341's live system files use for a change made in the background, not by the user.
         Background = NonUser,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        None = 9,
+        UserCommitted = 10,
+        Aggregation = 11,
+        RestoreState = 12,
+
+        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        NormalDesigntime = 13,
+        Modification = 14,
+        Undo = 15,
     }
 }

@@ -43,5 +43,9 @@ namespace NationalInstruments.SourceModel
         // gives neither; they are states of their own.
         UndoIncomplete = DocumentLoaded + 1,
         UndoCompletedWithErrors = DocumentLoaded + 2,
+
+        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        Committing = 9,
+        Reconstituting = 10,
     }
 }

@@ -30,5 +30,8 @@ namespace NationalInstruments.SourceModel
         NotSupported = Never,
         // The name 390 uses for CancelCurrent.
         Cancel = CancelCurrent,
+
+        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        None = 6,
     }
 }

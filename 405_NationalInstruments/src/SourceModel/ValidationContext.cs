@@ -109,5 +109,14 @@ namespace NationalInstruments.SourceModel
         // tree validates in them yet.
         Closing = 100,
         Building = 101,
+
+        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        Complete = 8,
+        StructureValidating = 9,
+        Verifying = 10,
+        Correctness = 11,
+        Equality = 12,
+        FullVerify = 13,
+        Consistent = 14,
     }
 }

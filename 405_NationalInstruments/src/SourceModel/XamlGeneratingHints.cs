@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel
     /// What the XAML is generated for.
     /// </summary>
     [Flags]
-    public enum XamlGeneratingHints
+    public enum XamlGeneratingHints : long
     {
         /// <summary>No hint.</summary>
         None = 0,
@@ -118,7 +118,22 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The elements are named by their code names (compiled names): the same as <see cref="GeneratingCode"/>,
         /// which generates code that names them so.</summary>
-        UseCodeNames = GeneratingCode
+        UseCodeNames = GeneratingCode,
+
+        // Values 351's front panel generators and 362's tables name (D7: plain values; nothing here gives them behaviour of their own).
+        DataItemIsScalar = 1 << 29,
+        DefaultFrontPanelHints = 1 << 30,
+        ExplicitCrossDomainFlag = 1L << 31,
+        ForNativeTarget = 1L << 32,
+        NotInDesignMode = 1L << 33,
+        SkipDataContext = 1L << 34,
+        SkipVersionAttributes = 1L << 35,
+        UseLiveDataSerializationForPrimitives = 1L << 36,
+        UseNilForNullReferenceLiteral = 1L << 37,
+        DesignTime = 1L << 38,
+        AddId = 1L << 39,
+        SchemaCompliant = 1L << 40,
+        VectorElement = 1L << 41,
     }
 
     /// <summary>

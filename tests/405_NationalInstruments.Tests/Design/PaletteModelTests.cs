@@ -265,6 +265,8 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
         public sealed class DiagramPaletteType : IPaletteType
         {
             public IEnumerable<BindingKeyword> KeywordsForPaletteCreation => Enumerable.Empty<BindingKeyword>();
+
+            public Task<PaletteContent> CreatePaletteContentForEnvoyAsync(PaletteDefinition paletteDefinition) => Task.FromResult<PaletteContent>(null);
         }
 
         /// <summary>The merge scripts of the test items: one for the Diagram palette, one for the modes palette editor.</summary>

@@ -11,7 +11,6 @@ using NationalInstruments.Restricted.Desktop.SystemModel;
 using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemManagement.SourceModel;
 using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.Desktop.SystemModel

@@ -311,7 +311,7 @@ namespace NationalInstruments.ComponentEditor.Design
 
                 // Only a Skipped progress cancels the queued job; other progress types are
                 // ignored.
-                if (progressTokenEventArgs.ProgressType == ProgressToken.ProgressType.Skipped)
+                if (progressTokenEventArgs.ProgressType == ProgressType.Skipped)
                 {
                     jobCollection.CancelJob(job);
                 }

@@ -162,7 +162,6 @@ namespace NationalInstruments.ComponentEditor.Design
             });
 
             context.Add(DocumentCommands.EditDocumentNameCommand, new TextBoxFactory { CreateLabel = false });
-            AddContentSelectorCommand(context);
           }
         }
       }
@@ -194,24 +193,21 @@ namespace NationalInstruments.ComponentEditor.Design
 
     private void AddDistributionDetailsCommands(ICommandPresentationContext context)
     {
-      // With this toggle on, company and product appear only for Source content, and version and
-      // description are not added here.
+      // With this toggle on, company and product appear (every distribution has Source content now), and
+      // version and description are not added here.
       if (ComponentEditorFeatureToggles.IsDistributionDocumentUxImprovementsFeatureEnabled)
       {
-        if (DistributionDefinition.ContentType == DistributionContentType.Source)
+        using (context.AddGroup(DistributionCommands.DistributionAddonDetailsGroupCommand))
         {
-          using (context.AddGroup(DistributionCommands.DistributionAddonDetailsGroupCommand))
-          {
-            AddNewEditorViewModelCommandContent(context, DistributionCommands.DistributionCompanyCommand,
-                TextBoxFactory.ForConfigurationPane);
-            AddNewEditorViewModelCommandContent(context, DistributionCommands.DistributionProductCommand,
-                TextBoxFactory.ForConfigurationPane);
-          }
+          AddNewEditorViewModelCommandContent(context, DistributionCommands.DistributionCompanyCommand,
+              TextBoxFactory.ForConfigurationPane);
+          AddNewEditorViewModelCommandContent(context, DistributionCommands.DistributionProductCommand,
+              TextBoxFactory.ForConfigurationPane);
         }
       }
       else
       {
-        using (context.AddGroup(DistributionCommands.DistributionDetailsGroupCommand))
+        using (context.AddGroup(DistributionCommands.DistributionAddonDetailsGroupCommand))
         {
           AddNewEditorViewModelCommandContent(context, DistributionCommands.DistributionCompanyCommand,
             TextBoxFactory.ForConfigurationPane);
@@ -224,7 +220,7 @@ namespace NationalInstruments.ComponentEditor.Design
           // separator are both skipped, so two separators never stand next to each other.
           if (DistributionEditorViewModel != null)
           {
-            ComponentCommands.AddVersionCommands(context, DistributionEditorViewModel.DistributionViewModel, editable: false);
+            ComponentCommands.AddVersionCommands(context, DistributionEditorViewModel.DistributionViewModel);
 
             context.Add(CommandHelpers.SeparatorItem);
           }
@@ -320,7 +316,7 @@ namespace NationalInstruments.ComponentEditor.Design
     {
       RemoveExistingAlert();
       // The returned id is kept so the next refresh or ShowAlert can remove this alert.
-      _currentAlertId = AddAlert(_alertIcon.Value, alertText, null, alertId, string.Empty, AlertCloseBehavior.UserCanClose, alertCommands);
+      _currentAlertId = AddAlert(_alertIcon.Value, alertText, null, 0, alertId, string.Empty, AlertCategory.Informational, AlertCloseBehavior.UserCanClose, true, alertCommands);
     }
 
     internal void RemoveExistingAlert()
@@ -469,30 +465,6 @@ namespace NationalInstruments.ComponentEditor.Design
             ChoiceComboBoxFactory.ForConfigurationPane);
         }
       }
-    }
-
-    private void AddContentSelectorCommand(ICommandPresentationContext context)
-    {
-      // Content command is displayed centered under Title command
-      context.Add(ElementViewModel.BottomLabelPlaceholderCommand, new StaticTextFactory()
-      {
-        Text = LocalizedStrings.DistributionDocument_DistributionContentTypeCommand,
-        CreateLabel = false,
-        TextVerticalAlignment = VerticalAlignment.Center,
-      });
-      
-      var choices = new List<ChoiceCommandParameterChoice>();
-      // Source is offered if the document already uses it, so the current value stays selectable.
-      // Otherwise it is offered only with early access. Binary is always offered.
-      if (DistributionDefinition.ContentType == DistributionContentType.Source || Host.IsDistributionEarlyAccessActivated())
-      {
-        choices.Add(new ChoiceCommandParameterChoice(DistributionContentType.Source, PlatformImage.NullImage,
-          LocalizedStrings.DistributionDocument_ContentType_Source));
-      }
-      choices.Add(new ChoiceCommandParameterChoice(DistributionContentType.Binary, PlatformImage.NullImage,
-        LocalizedStrings.DistributionDocument_ContentType_Binary));
-
-      this.AddSelectorCommand(context, choices, new ShellCommandInstance(DistributionCommands.DistributionContentTypeCommand), ChoiceComboBoxFactory.ForToolBar);
     }
   }
 }

@@ -108,7 +108,8 @@ namespace NationalInstruments.ComponentEditor.Design
             {
                 // Runs after the base call has created the file, as its own top-level transaction
                 // on the definition's transaction manager.
-                definition.TargetedProduct = DistributionDefinition.GetCurrentTargetedProduct();
+                // The readiness-level products are LabVIEW in the newer schema (DistributionTargetedProductMutation).
+                definition.TargetedProduct = DistributionBuildProductTarget.LabVIEW;
             });
 
             return lockedSourceFile;

@@ -104,7 +104,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 {
                     if (distributionEditorViewModel != null)
                     {
-                        ComponentCommands.AddVersionCommands(context, distributionEditorViewModel.DistributionViewModel, true);
+                        ComponentCommands.AddVersionCommands(context, distributionEditorViewModel.DistributionViewModel);
                     }
                 }
 

@@ -24,6 +24,21 @@ namespace NationalInstruments.Dfir.Plugin
         }
 
         /// <summary>
+        /// Constructs an instance of this class from the terminal descriptions of a scripted plugin node (351's DFIR plugin
+        /// implementations pass them so).
+        /// </summary>
+        protected PluginNode(Node parentNode, PluginNodeTerminalInfo terminalInfo) : this(parentNode, new List<CommonPluginNodeTerminalInfo>(terminalInfo.TerminalInfos), null)
+        {
+        }
+
+        /// <summary>
+        /// Constructs an instance of this class from a plugin node's description (its terminals, in order).
+        /// </summary>
+        protected PluginNode(Node parentNode, NationalInstruments.CommonModel.CommonPluginNodeInfo nodeInfo) : this(parentNode, new List<CommonPluginNodeTerminalInfo>(nodeInfo.Terminals), null)
+        {
+        }
+
+        /// <summary>
         /// Constructs an instance of this class.
         /// </summary>
         /// <param name="parentNode">The parent of this constructor.</param>

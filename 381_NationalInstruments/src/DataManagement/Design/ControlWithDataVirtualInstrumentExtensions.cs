@@ -110,7 +110,7 @@ namespace NationalInstruments.DataManagement.Design
             {
                 // Whatever direction the pasted or default control had, it is forced to output
                 // only.
-                controlWithData.Control.SetDirectionality(Directionality.OutputOnly);
+                controlWithData.Control.SetDirectionality(Directionality.Output);
 
                 // A null or empty name keeps the names the control and data item already had;
                 // otherwise both get the same name.
@@ -169,7 +169,7 @@ namespace NationalInstruments.DataManagement.Design
 
             // The flag is mapped the opposite way to what its name suggests: true gives input only
             // and false gives output only.
-            var createControlContext = new CreateControlContext(vi.Host, vi.PanelPaletteIdentifier, scope, type, indicator ? Directionality.InputOnly : Directionality.OutputOnly);
+            var createControlContext = new CreateControlContext(vi.Host, vi.PanelPaletteIdentifier, scope, type, indicator ? Directionality.Input : Directionality.Output);
 
             var buildResults = await controlBuilder.CreateControlAsync(createControlContext);
             var buildResult = buildResults.FirstOrDefault();

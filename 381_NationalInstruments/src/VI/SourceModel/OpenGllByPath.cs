@@ -10,6 +10,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
+using NationalInstruments.MocCommon.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
 {

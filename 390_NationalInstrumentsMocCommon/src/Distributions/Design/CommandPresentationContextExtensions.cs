@@ -18,5 +18,14 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             // builder when disposed.
             return context.AddRootContentBuilder(new DistributionInformationGroupRootCommandContentBuilder());
         }
+
+        /// <summary>
+        /// Adds the anchor link panel's root content (the distribution document's table of contents); the older version's
+        /// DistributionViewModelExtensions held it. Callers: DistributionGroupViewModel and the distribution document.
+        /// </summary>
+        public static IDisposable AddAnchorLinkPanelContent(this ICommandPresentationContext context)
+        {
+            return context.AddRootContentBuilder(new DistributionAnchorLinkPanelRootCommandContentBuilder());
+        }
     }
 }

@@ -48,7 +48,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         protected override void OnOpened(EventArgs e)
         {
             // Margins and focus can only be set once the popup is open and its visual tree exists.
-            var stackPanel = (Child as PlatformVisual).FindVisualChild<CommandStackPanel>();
+            var stackPanel = ((PlatformVisual)Child).FindVisualChild<CommandStackPanel>();
             if (stackPanel is not null)
             {
                 SetMargins(stackPanel);

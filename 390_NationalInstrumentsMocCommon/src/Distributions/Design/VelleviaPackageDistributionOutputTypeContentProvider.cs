@@ -146,7 +146,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                                                new PathSelectorFactory
                                                {
                                                    ShowClearSelectionButton = false,
-                                                   BrowseOption = BrowseOption.SaveFileDialog | BrowseOption.Directory,
+                                                   BrowseOption = BrowseOption.SaveFilesOrFolders,
                                                });
                 }
             }

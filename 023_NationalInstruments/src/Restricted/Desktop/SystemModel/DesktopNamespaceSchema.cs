@@ -22,9 +22,10 @@ namespace NationalInstruments.Restricted.Desktop.SystemModel
         public const string ParsableNamespaceName = "http://www.ni.com/SystemDesigner/Desktop";
 
         /// <summary>
-        /// XNamespace for the Desktop namespace. 
+        /// The desktop system model's XML namespace: its kinds, catalog items, process service builders and
+        /// DesktopSystemModelNamespaceSchema are named in it.
         /// </summary>
-        public static readonly XNamespace XmlNamespace = XNamespace.Get(ParsableNamespaceName);
+        public const string XmlNamespace = "http://www.ni.com/SystemDesigner/Desktop/SystemModel";
 
         /// <summary>
         /// Gets the String name of the Desktop System Definition feature set. 

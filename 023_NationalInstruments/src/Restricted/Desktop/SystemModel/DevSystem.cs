@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.Desktop.SystemModel
         /// <returns>Target Definition.</returns>
         [ExportDefinitionFactory(ElementName, "http://www.ni.com/SystemDesigner/Desktop/SystemModel")]
         [StaticBindingKeywords(ElementName, "http://www.ni.com/SystemDesigner/Desktop/SystemModel")]
-        [StaticBindingKeywords(MocCommon.SourceModel.MocCommonConstants.DefaultCompiledTarget, MocCommon.SourceModel.MocCommonConstants.MocCommonNamespace)]
+        [StaticBindingKeywords(NationalInstruments.MocCommon.SourceModel.MocCommonConstants.DefaultCompiledTarget, NationalInstruments.MocCommon.SourceModel.MocCommonConstants.MocCommonNamespace)]
         [XmlParserFactoryMethod(ElementName, "http://www.ni.com/SystemDesigner/Desktop/SystemModel")]
         public static Element Create(IElementCreateInfo elementCreateInfo)
         {

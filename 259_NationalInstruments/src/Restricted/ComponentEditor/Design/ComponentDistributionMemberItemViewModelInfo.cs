@@ -59,20 +59,10 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
         public override IEnumerable<ChoiceCommandParameterChoice> GetRootLocationChoices(
             DistributionDefinition distributionDefinition)
         {
-            // Distributions of any other than the default content type (such as FP distributions) do NOT get
-            // the velleviaAddonsAllUsersFolder root location choice, so they need the distributionRootLocation.
-            // The default ones should get the Add-ons/AllUsers choice though.
-            if (distributionDefinition.ContentType != default(DistributionContentType))
-            {
-                // Non-default content types keep the base root location choices.
-                return base.GetRootLocationChoices(distributionDefinition);
-            }
-            else
-            {
-                // The default content type offers exactly one root location, Add-ons/AllUsers.
-                return EnumerableHelper.ToEnumerable(new ChoiceCommandParameterChoice(VelleviaRootLocation.AddonsAllUsers,
-                    null, VelleviaRootLocationExtensions.VelleviaRootLocationToLocalizedString(VelleviaRootLocation.AddonsAllUsers)));
-            }
+            // Every distribution has the default (source) content: the schema dropped the content type at 7.0.0d4,
+            // after turning each stored one into Source. It offers exactly one root location, Add-ons/AllUsers.
+            return EnumerableHelper.ToEnumerable(new ChoiceCommandParameterChoice(VelleviaRootLocation.AddonsAllUsers,
+                null, VelleviaRootLocationExtensions.VelleviaRootLocationToLocalizedString(VelleviaRootLocation.AddonsAllUsers)));
         }
 
         /// <inheritdoc />

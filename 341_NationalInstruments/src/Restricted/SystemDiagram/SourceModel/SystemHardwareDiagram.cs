@@ -312,7 +312,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 const int rightSpace = 7;
                 var availableWidth = Width - 50f - 10f - curScreenImageWidth - rightSpace;
                 var size = StockDiagramGeometries.Font.SetWpfFontSize(12);
-                return Math.Min((float)Math.Ceiling(AliasName.CalculateMinSize(size).Width), availableWidth);
+                return Math.Min((float)Math.Ceiling(FontSettingHelpers.CalculateMinSize(AliasName, size).Width), availableWidth);
             }
         }
 

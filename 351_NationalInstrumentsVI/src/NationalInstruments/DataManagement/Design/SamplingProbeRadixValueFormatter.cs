@@ -61,7 +61,7 @@ namespace NationalInstruments.DataManagement.Design
                     case RadixBase.Binary:
                         data = "b" + data;
                         break;
-                    case RadixBase.Hexidecimal:
+                    case RadixBase.Hexadecimal:
                         data = "x" + data;
                         break;
                 }

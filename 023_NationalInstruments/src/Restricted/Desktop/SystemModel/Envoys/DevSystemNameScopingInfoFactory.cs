@@ -9,7 +9,7 @@ namespace NationalInstruments.Restricted.Desktop.SystemModel.Envoys
     /// Name scoping service factory for DevSystem definition
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(IProvideNameScopingInfo))]
-    [BindsToKeyword(MocCommon.SourceModel.MocCommonConstants.DefaultCompiledTarget, MocCommon.SourceModel.MocCommonConstants.MocCommonNamespace)]
+    [BindsToKeyword(NationalInstruments.MocCommon.SourceModel.MocCommonConstants.DefaultCompiledTarget, NationalInstruments.MocCommon.SourceModel.MocCommonConstants.MocCommonNamespace)]
     internal class DevSystemNameScopingInfoFactory : EnvoyServiceFactory
     {
         /// <inheritdoc/>
