@@ -3,8 +3,13 @@ namespace NationalInstruments.SourceModel
 {
     public abstract partial class WireableTerminal
     {
-        /// <summary>Gets the wire's terminal this terminal is connected to, or null.</summary>
-        public WireTerminal ConnectedWireTerminal => ConnectedTerminal as WireTerminal;
+        /// <summary>Gets or sets the wire's terminal this terminal is connected to, or null (setting it connects the two
+        /// and drops their former connections, as <see cref="Terminal.ConnectedTerminal"/> does).</summary>
+        public WireTerminal ConnectedWireTerminal
+        {
+            get { return ConnectedTerminal as WireTerminal; }
+            set { ConnectedTerminal = value; }
+        }
 
         /// <summary>
         /// The symbol of a terminal's <see cref="Terminal.Direction"/> (named "Direction"). It is not written to files for

@@ -114,6 +114,20 @@ namespace NationalInstruments.SourceModel
             return _lastJoint;
         }
 
+        /// <summary>Removes the current wire's dead joints: those that end at no terminal and join no other joint, except
+        /// the last tacked joint, from which the route goes on, and the joints to preserve.</summary>
+        public void PruneDeadJoints()
+        {
+            if (CurrentWire == null)
+            {
+                return;
+            }
+            foreach (var joint in CurrentWire.Joints.Where(j => !j.Terminating && !j.AdjacentJoints.Any() && j != _lastJoint && !JointsToPreserve.Contains(j)).ToList())
+            {
+                CurrentWire.RemoveComponent(joint);
+            }
+        }
+
         /// <summary>Ends the wire on a terminal: a gesture from a terminal wires the two through the behavior (source to
         /// sink); one from a joint runs a branch from the last tacked joint to a new end at the terminal.</summary>
         /// <param name="userHint">The route hint.</param>
