@@ -108,7 +108,7 @@ namespace NationalInstruments.ComponentEditor.Design
             {
                 // Runs after the base call has created the file, as its own top-level transaction
                 // on the definition's transaction manager.
-                // The readiness-level products are LabVIEW in the newer schema (DistributionTargetedProductMutation).
+                // The newer schema folds the readiness-level products into one value (DistributionTargetedProductMutation).
                 definition.TargetedProduct = DistributionBuildProductTarget.LabVIEW;
             });
 
