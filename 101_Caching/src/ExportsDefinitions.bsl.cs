@@ -77,7 +77,7 @@ internal static class ExportsDefinitions0
                                                             typeof(string),
                                                             typeof(bool)
                                                         }, new global::System.Type[]{
-                                                            typeof(global::NationalInstruments.ComponentEditor.SourceModel.ComponentType)
+                                                            typeof(global::NationalInstruments.MocCommon.Components.SourceModel.ComponentType)
                                                         }},
                         "SerializedValues", new global::System.Collections.Generic.IEnumerable<string>[]{new string[]{
                                                                 "ComponentDefinition",
@@ -120,7 +120,7 @@ internal static class ExportsDefinitions0
                                                             typeof(string),
                                                             typeof(bool)
                                                         }, new global::System.Type[]{
-                                                            typeof(global::NationalInstruments.ComponentEditor.SourceModel.ComponentType)
+                                                            typeof(global::NationalInstruments.MocCommon.Components.SourceModel.ComponentType)
                                                         }},
                         "SerializedValues", new global::System.Collections.Generic.IEnumerable<string>[]{new string[]{
                                                                 "ComponentDefinition",

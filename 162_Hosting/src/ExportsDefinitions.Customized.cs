@@ -89,7 +89,7 @@ internal static partial class ExportsDefinitions0
 					},
 					{
 						"CanEditInProjectAtReadiness",
-						NationalInstruments.Core.CodeReadiness.NotSet
+						NationalInstruments.Core.CodeReadiness.Release
 					},
 					{
 						"SmallImage",
@@ -129,11 +129,11 @@ internal static partial class ExportsDefinitions0
 					},
 					{
 						"UserAddable",
-						NationalInstruments.Shell.UserAddableState.UserAddableNotSet
+						NationalInstruments.Shell.UserAddableState.DefaultToUserCreatable
 					},
 					{
 						"UserCreatableAtReadiness",
-						NationalInstruments.Core.CodeReadiness.NotSet
+						NationalInstruments.Core.CodeReadiness.Release
 					},
 					{
 						"CreateNewCommandParent",
@@ -250,13 +250,13 @@ internal static partial class ExportsDefinitions0
 		dictionary.Add("MenuName", "定时冲突");
 		dictionary.Add("SmallImagePath", "pack://application:,,,/NationalInstruments.Fpga;component/Resources/TimingViolation.png");
 		dictionary.Add("LargeImagePath", "");
-		dictionary.Add("DefaultCreationTime", NationalInstruments.Shell.ToolWindowCreationTime.OnDemand);
+		dictionary.Add("DefaultCreationTime", NationalInstruments.Shell.ToolWindowCreationTime.UserRequested);
 		dictionary.Add("DefaultCreationMode", NationalInstruments.Shell.ToolWindowCreationMode.Manual);
 		dictionary.Add("DefaultLocation", NationalInstruments.Shell.ToolWindowLocation.Bottom);
 		dictionary.Add("AssociatedDocumentType", "");
 		dictionary.Add("Weight", 0.43);
 		dictionary.Add("ForceOpenPinned", true);
-		dictionary.Add("VisibleInApplicationMenu", NationalInstruments.Shell.VisibilityOption.AlwaysVisible);
+		dictionary.Add("VisibleInApplicationMenu", NationalInstruments.Shell.VisibilityOption.Always);
 		dictionary.Add("ExportTypeIdentity", "NationalInstruments.Shell.IToolWindowType");
 		// The contract name and ExportTypeIdentity are the same interface name. If the interface
 		// is renamed, update both.

@@ -27,9 +27,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.d(
                     "ContractName", "NationalInstruments.SourceModel.BatchRuleFactory",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.c(
                         "SupportedDefinitionTypes", "NationalInstruments.VI.SourceModel.VirtualInstrument",
                         "ExportTypeIdentity", "NationalInstruments.SourceModel.BatchRuleFactory"),
                     "Accessors", 33555710))
@@ -50,9 +50,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "Butterfly" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.Butterfly(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -75,9 +75,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "ChannelConfiguration" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.ChannelConfigurationContent(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -100,9 +100,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "ChannelSelectionConfiguration" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.ChannelSelectionConfiguration(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -125,9 +125,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "ChannelProperty" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.ChannelProperty(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -150,9 +150,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "CompileArrayAsCluster" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.CompileArrayAsCluster(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -175,9 +175,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "ControlUnit" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.ControlUnit(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -200,9 +200,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "FftControlChain" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.FftControlChain(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -225,9 +225,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "FftStreamingCore" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.FftStreamingCore(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -250,9 +250,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "FftBuffer" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.FftBuffer(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -275,9 +275,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "FIFOPeek" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.FifoPeek(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -300,9 +300,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.d(
                     "ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "ProvidedInterface", new [] { "NationalInstruments.SourceModel.IMappedMessageInfoProvider" },
                         "BindsToKeywords", new [] { "InProcessFPGATarget" },
                         "ExportTypeIdentity", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"),
@@ -324,9 +324,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "FpgaNameControl" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.FpgaNameControlModel(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -349,9 +349,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "FIFOClear" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.FifoClear(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -374,9 +374,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "AsynchronousConnect" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.AsynchronousConnect(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -399,9 +399,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "GetInterface" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.GetInterface(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -424,9 +424,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "GrowableIoDataTerminal" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.GrowableIODataTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -449,9 +449,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "HandshakeAcknowledge" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.HandshakeAcknowledge(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -474,9 +474,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "HandshakeClear" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.HandshakeClear(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -499,9 +499,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "HandshakeCreate" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.HandshakeCreate(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -524,9 +524,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "HandshakeRead" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.HandshakeRead(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -549,9 +549,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "HandshakeWrite" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.HandshakeWrite(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -574,9 +574,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "GrowableIoReferenceTerminal" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.GrowableIOReferenceTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -599,9 +599,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "IPIntegrationNode" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.Ipin(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -624,9 +624,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "ParallelFFT" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.ParallelFFT(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -649,9 +649,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "PermuteControl" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.PermuteControl(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -674,9 +674,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "PulseToStrobe" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.PulseToStrobe(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -699,9 +699,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "Replicate" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.Replicate(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -724,9 +724,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "Replicate.Count" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.ReplicateCount(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -749,9 +749,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "Replicate.Instance" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.ReplicateInstance(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -774,9 +774,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "Replicate.Tunnel" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.ReplicateTunnel(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -799,9 +799,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.d(
                     "ContractName", "NationalInstruments.SourceModel.BatchRuleFactory",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.c(
                         "SupportedDefinitionTypes", "NationalInstruments.VI.SourceModel.VirtualInstrument",
                         "ExportTypeIdentity", "NationalInstruments.SourceModel.BatchRuleFactory"),
                     "Accessors", 33555776))
@@ -822,9 +822,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "TwiddleFactorGenerator" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.TwiddleFactorGenerator(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -847,9 +847,9 @@ internal static partial class ExportsDefinitions0
         {
             CachingStub0.CreateExportDefinition(
                 part,
-                StandardDictionaryGeneratorStub.Create(
+                StandardDictionaryGeneratorStub.e(
                     "ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-                    "Metadata", StandardDictionaryGeneratorStub.Create(
+                    "Metadata", StandardDictionaryGeneratorStub.d(
                         "XmlLocalName", new [] { "SampleTask" },
                         "XmlNamespace", new [] { "http://www.ni.com/LabVIEW.FPGA" },
                         "ExportTypeIdentity", "NationalInstruments.Restricted.Fpga.SourceModel.SampleTask(NationalInstruments.SourceModel.IElementCreateInfo)"),

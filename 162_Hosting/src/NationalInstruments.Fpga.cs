@@ -215,7 +215,7 @@ internal static partial class ExportsDefinitions0
                     },
                     {
                         "CanEditInProjectAtReadiness",
-                        CodeReadiness.Hypothetical
+                        CodeReadiness.Spike
                     },
                     {
                         "SmallImage",
@@ -320,11 +320,11 @@ internal static partial class ExportsDefinitions0
                     },
                     {
                         "UserAddable",
-                        UserAddableState.Never
+                        UserAddableState.NotAddable
                     },
                     {
                         "UserCreatableAtReadiness",
-                        CodeReadiness.Hypothetical
+                        CodeReadiness.Spike
                     },
                     {
                         "CreateNewCommandParent",
@@ -426,7 +426,7 @@ internal static partial class ExportsDefinitions0
                     },
                     {
                         "DefaultCreationTime",
-                        ToolWindowCreationTime.WhenToolIsShown
+                        ToolWindowCreationTime.UserRequested
                     },
                     {
                         "DefaultCreationMode",
@@ -450,7 +450,7 @@ internal static partial class ExportsDefinitions0
                     },
                     {
                         "VisibleInApplicationMenu",
-                        VisibilityOption.VisibleAtReadinessAndHigher
+                        VisibilityOption.Visible
                     },
                     {
                         "ExportTypeIdentity",
@@ -722,7 +722,7 @@ internal static partial class ExportsDefinitions0
                     },
                     {
                         "DefaultCreationTime",
-                        ToolWindowCreationTime.WhenToolIsShown
+                        ToolWindowCreationTime.UserRequested
                     },
                     {
                         "DefaultCreationMode",
@@ -746,7 +746,7 @@ internal static partial class ExportsDefinitions0
                     },
                     {
                         "VisibleInApplicationMenu",
-                        VisibilityOption.VisibleAtReadinessAndHigher
+                        VisibilityOption.Visible
                     },
                     {
                         "ExportTypeIdentity",

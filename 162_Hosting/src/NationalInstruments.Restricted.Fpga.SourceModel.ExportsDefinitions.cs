@@ -6,7 +6,7 @@ using System.Reflection;
 
 #pragma warning disable 436
 
-internal static class ExportsDefinitions0
+internal static partial class ExportsDefinitions0
 {
 	/// <summary>
 	/// Builds a new array on every call. The incoming part is passed to every definition, which

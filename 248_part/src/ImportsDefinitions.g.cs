@@ -1,4 +1,3 @@
-using NationalInstruments.CCode;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Primitives;

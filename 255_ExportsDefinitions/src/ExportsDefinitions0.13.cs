@@ -8,7 +8,7 @@ using System.ComponentModel.Composition.Primitives;
 /// same contract name. The trailing integers rise by one per method, from 33555979 to 33555983.
 /// They are kept distinct, one per method.
 /// </summary>
-internal static class ExportsDefinitions0 {
+internal static partial class ExportsDefinitions0 {
     /// <summary>
     /// Builds the single export for the counter I/O palette category. The five methods in this
     /// class differ only in the category name, assembly type, display name key, icon path, weight

@@ -3,7 +3,7 @@
 /// Holds one method per palette category. Each method rebuilds the export metadata from literals,
 /// so no attribute has to be read from a type to list the category.
 /// </summary>
-internal static class ExportsDefinitions0
+internal static partial class ExportsDefinitions0
 {
     /// <summary>
     /// Builds the single export for the avionics communication buses category. Its parent is

@@ -7,7 +7,7 @@ using System.ComponentModel.Composition.Primitives;
 /// returns it. All five follow the same shape, so a change to the metadata layout has to be
 /// repeated in every method.
 /// </summary>
-internal static class ExportsDefinitions0
+internal static partial class ExportsDefinitions0
 {
     /// <summary>
     /// Returns a one-element array whose only export is the Counter I/O palette category. Its

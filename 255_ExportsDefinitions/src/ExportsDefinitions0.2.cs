@@ -67,7 +67,7 @@ internal static partial class ExportsDefinitions0 {
 		// ExpandedKindName must name a kind registered elsewhere, here Channel.EthernetCable. The
 		// item name and the kind name are separate strings and can differ.
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}EthernetCable",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Channel.EthernetCable",
 				"ErrorMessage", null,
@@ -90,7 +90,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> sv(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbCable",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Channel.UsbCable",
 				"ErrorMessage", null,
@@ -112,7 +112,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> sw(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}SerialCable",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Channel.SerialCable",
 				"ErrorMessage", null,
@@ -134,7 +134,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> sx(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}GpibCable",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Channel.GpibCable",
 				"ErrorMessage", null,
@@ -156,7 +156,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> sy(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}MxieCable",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Channel.MxieCable",
 				"ErrorMessage", null,
@@ -178,7 +178,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> sz(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}ThunderboltCable",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Channel.ThunderboltCable",
 				"ErrorMessage", null,
@@ -320,7 +320,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> ti(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Process.UsbConnector",
 				"ErrorMessage", null,
@@ -342,7 +342,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> tj(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}EthernetConnector",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Process.EthernetConnector",
 				"ErrorMessage", null,
@@ -365,7 +365,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> tk(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}NetworkAdapter",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Process.NetworkInterface",
 				"ErrorMessage", null,
@@ -379,7 +379,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> tl(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}SerialConnector",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Process.SerialConnector",
 				"ErrorMessage", null,
@@ -401,7 +401,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> tm(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}SerialInterface",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Process.SerialInterface",
 				"ErrorMessage", null,
@@ -415,7 +415,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> tn(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}GpibConnector",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Process.GpibConnector",
 				"ErrorMessage", null,
@@ -437,7 +437,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> to(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.f("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}GpibInterface",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Process.GpibInterface",
 				"ErrorMessage", null,
@@ -452,7 +452,7 @@ internal static partial class ExportsDefinitions0 {
 	/// </summary>
 	internal static IEnumerable<ExportDefinition> tp(ComposablePartDefinition part) {
 		return new ExportDefinition[]{CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.ICatalogItemExport",
-			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.User,
+			"Metadata", StandardDictionaryGeneratorStub.j("AccessModifier", NationalInstruments.SourceModel.CatalogAccessModifier.Published,
 				"ExpandedItemName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}ThunderboltConnector",
 				"ExpandedKindName", "{http://www.ni.com/SystemDesigner/Common/SystemModel}Process.ThunderboltConnector",
 				"ErrorMessage", null,

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 /// "ExportTypeIdentity" entry must keep matching the exporting code exactly, or imports quietly
 /// stop finding the part.
 /// </summary>
-internal static class ExportsDefinitions0
+internal static partial class ExportsDefinitions0
 {
 	/// <summary>
 	/// The serial port catalog entry is one of three connector entries that share the same shape:

@@ -234,7 +234,7 @@ internal static partial class ExportsDefinitions0 {
                             { "Metadata", new System.Collections.Generic.Dictionary<string, object> {
                                     { "ExpandedItemName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection" },
                                     { "ExpandedKindName", "{http://www.ni.com/SharedResourceCollection/SystemModel}Process.SharedResourceCollection" },
-                                    { "AccessModifier", global::NationalInstruments.SourceModel.CatalogAccessModifier.Static },
+                                    { "AccessModifier", global::NationalInstruments.SourceModel.CatalogAccessModifier.Published },
                                     { "ErrorMessage", null },
                                     { "Keys",
                                         new IEnumerable<string>[] {	new[] {	"{http://www.ni.com/SystemDesigner/SystemModel}SoftwareMetadata.ModelDefinitionTypeLocalName", "{http://www.ni.com/SystemDesigner/SystemModel}SoftwareMetadata.QualifiedNameString", "{http://www.ni.com/SystemDesigner/SystemModel}SoftwareMetadata.AlwaysCreateProcess" },

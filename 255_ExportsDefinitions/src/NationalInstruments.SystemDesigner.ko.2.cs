@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using NationalInstruments.Composition;
-using NationalInstruments.BuildStrategies;
 using NationalInstruments.Restricted;
 
 internal static partial class ExportsDefinitions0 

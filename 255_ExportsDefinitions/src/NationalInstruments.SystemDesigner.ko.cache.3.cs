@@ -48,7 +48,7 @@ internal static partial class ExportsDefinitions0
           {"PaletteImage", string.Empty},
           {"PaletteImageResourcePath", default(string)},
           {"UserCreatable", false},
-          {"UserAddable", global::NationalInstruments.Shell.UserAddableState.None},
+          {"UserAddable", global::NationalInstruments.Shell.UserAddableState.NotAddable},
           {"UserCreatableAtReadiness", default(global::NationalInstruments.Core.CodeReadiness)},
           {"CreateNewCommandParent", default(string)},
           {"ProvidesOverlayHelp", true},

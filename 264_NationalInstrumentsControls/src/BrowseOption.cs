@@ -54,6 +54,9 @@ namespace NationalInstruments.Controls
         SaveFile = SaveFiles,
 
         /// <summary>The other name of <see cref="ExistingFiles"/>: a file to open (341's documentation node's image picker).</summary>
-        OpenFile = ExistingFiles
+        OpenFile = ExistingFiles,
+
+        /// <summary>A root and its subfolders (309's path constant; a plain value, D7: no declared option means it).</summary>
+        RootAndSubfolders = SaveFilesOrFolders + 1
     }
 }

@@ -10,4 +10,14 @@ namespace System.Windows.Media
     {
         public Matrix Matrix { get; set; }
     }
+
+    // The view element view models keep their view's transforms in a group (ViewElementViewModel.VisualTransforms).
+    public sealed class TransformGroup : Transform
+    {
+        public TransformCollection Children { get; set; } = new TransformCollection();
+    }
+
+    public sealed class TransformCollection : System.Collections.Generic.List<Transform>
+    {
+    }
 }

@@ -575,9 +575,9 @@ namespace NationalInstruments.MocCommon.Design
         }
 
         /// <summary>
-        /// Gets the <see cref="ViewSizeMode.ModelDriven"/>
+        /// Gets the <see cref="ViewSizeMode.None"/>
         /// </summary>
-        public override ViewSizeMode ViewSizeMode => ViewSizeMode.ModelDriven;
+        public override ViewSizeMode ViewSizeMode => ViewSizeMode.None;
 
         /// <summary>
         /// Gets the <see cref="ViewControlsSizeBehavior"/>

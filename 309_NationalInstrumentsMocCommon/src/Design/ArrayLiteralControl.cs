@@ -176,6 +176,16 @@ namespace NationalInstruments.MocCommon.Design
         }
 
         /// <summary>
+        /// Gets or sets the view model set on this control (the attached ViewModel property, which its cells inherit;
+        /// the ring literal's cells bind to it by this name).
+        /// </summary>
+        public object ViewModel
+        {
+            get { return GetViewModel(this); }
+            set { SetViewModel(this, value); }
+        }
+
+        /// <summary>
         /// The ForegroundImageData property.
         /// </summary>
         public NineGridData ForegroundImageData

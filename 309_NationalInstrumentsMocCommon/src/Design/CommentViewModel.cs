@@ -113,7 +113,7 @@ namespace NationalInstruments.MocCommon.Design
 
             // Only a finished, non-pasted placement enters editing. Pasted comments keep their
             // text untouched.
-            if (args.Status == PlacementStatus.Completed && !args.IsPaste)
+            if (args.Status == PlacementStatus.Placed && !args.IsPaste)
             {
                 BeginTextEdit();
             }

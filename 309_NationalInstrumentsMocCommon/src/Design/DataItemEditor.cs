@@ -28,6 +28,8 @@ namespace NationalInstruments.MocCommon.Design
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Envoys;
     using NationalInstruments.SourceModel.Persistence;
+    // The panel's bindable controls provide 318's binding behaviors (405 declares another interface of the same name).
+    using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
     /// <summary>
     /// This class holds information about a data item to display.
@@ -59,6 +61,18 @@ namespace NationalInstruments.MocCommon.Design
         }
 
         #endregion
+
+        // The editor's reads and edits of its data item, in the form its properties call them (the base's typed forms
+        // take the model's type as a type argument).
+        private TValue GetProperty<TValue>(Func<DataItem, TValue> getter)
+        {
+            return Model is DataItem dataItem ? getter(dataItem) : default(TValue);
+        }
+
+        private void Execute(Action<DataItem> action)
+        {
+            Execute<DataItem>(action);
+        }
 
         #region Public
 
@@ -554,7 +568,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             get
             {
-                return ConvertToDefault(GetProperty(model => model.CallDirection == ParameterCallDirection.InputOutput));
+                return ConvertToDefault(GetProperty(model => model.CallDirection == ParameterCallDirection.InOut));
             }
         }
 

@@ -47,5 +47,17 @@ namespace NationalInstruments.MocCommon.Design
 
             return string.Empty;
         }
+
+        /// <summary>
+        /// Gets the text that follows an optional input's name in the tooltip: the default value its node gives the
+        /// terminal, in parentheses; empty when the node gives none.
+        /// </summary>
+        /// <param name="terminal">The node's input terminal the docked constant feeds.</param>
+        /// <returns>The text.</returns>
+        private static string GetTerminalDefaultValueText(WireableTerminal terminal)
+        {
+            var defaultValueText = (terminal.Owner as Node)?.GetDefaultValueTextForTerminal(terminal);
+            return string.IsNullOrEmpty(defaultValueText) ? string.Empty : " (" + defaultValueText + ")";
+        }
     }
 }

@@ -19,7 +19,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <param name="viewModel">The view model.</param>
         /// <param name="contentResourcePath">The resource path string for the middle or content portion of the string constant</param>
         /// <returns>The NineGridData for a string constant</returns>
-        public static IEnumerable<NineGridData> GetFixedLiteralRenderData(LiteralViewModel viewModel, string contentResourcePath)
+        public static IEnumerable<NineGridData> GetFixedLiteralRenderData(this LiteralViewModel viewModel, string contentResourcePath)
         {
             // The order of the yields is the draw order: background, then foreground mask, then
             // the centered content image, with any type definition marker last and on top.
@@ -39,7 +39,7 @@ namespace NationalInstruments.MocCommon.Design
         /// </summary>
         /// <param name="viewModel">The view model.</param>
         /// <returns>The NineGridRenderData for the FixedStringLiteralViewModel/ FixedBufferedStringLiteralViewModel</returns>
-        public static NineGridData GetFixedLiteralBackgroundImageData(LiteralViewModel viewModel)
+        public static NineGridData GetFixedLiteralBackgroundImageData(this LiteralViewModel viewModel)
         {
             // The background uses the no-border variant because the foreground layer supplies the
             // frame.
@@ -51,7 +51,7 @@ namespace NationalInstruments.MocCommon.Design
         /// </summary>
         /// <param name="viewModel">The view model.</param>
         /// <returns>The NineGridRenderData for a Forground image for FixedString(Buffered)LiteralViewModel</returns>
-        public static NineGridData GetFixedLiteralForegroundImageData(LiteralViewModel viewModel)
+        public static NineGridData GetFixedLiteralForegroundImageData(this LiteralViewModel viewModel)
         {
             // Uses the slicing without a nub, which matches a literal that is placed by its owning
             // node.
@@ -66,7 +66,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <param name="viewModel">The viewModel</param>
         /// <param name="contentResourcePath">The resource path string for the middle or content portion of the string constant</param>
         /// <returns>The VM Image data for the contents of a fixed literal</returns>
-        public static NineGridData GetContentImageData(LiteralViewModel viewModel, string contentResourcePath)
+        public static NineGridData GetContentImageData(this LiteralViewModel viewModel, string contentResourcePath)
         {
             // contentResourcePath is relative to Resources/Diagram/Constants/; with a value of
             // x.png the URI points to Resources/Diagram/Constants/x.png.

@@ -44,7 +44,7 @@ namespace NationalInstruments.MocCommon.Design
     /// </summary>
     /// <param name="xaml">The xaml.</param>
     /// <param name="skinUri">The skin URI.</param>
-    public static void AddSkinResource(TypelessXamlElement xaml, Uri skinUri)
+    public static void AddSkinResource(this TypelessXamlElement xaml, Uri skinUri)
     {
       // Builds a Resources element that holds a dictionary whose MergedDictionaries contains one
       // dictionary, sourced from the skin URI.

@@ -293,13 +293,24 @@ namespace NationalInstruments.MocCommon.Design
       {
          get
          {
-            var imageData = new ViewModelImageData(this)
-            {
-               ImageUri = new ResourceUri(typeof(MocCommonResource), TypeDefinitionResourcePath)
-            };
-            imageData.Tag = TypeDefinitionResourcePath;
-            return imageData;
+            return CreateTypeDefinitionViewModelImageData(this);
          }
+      }
+
+      /// <summary>
+      /// Creates the view model image data of a literal's type definition bumper (the literal views that draw their own
+      /// layers add it when the literal is connected to a type definition).
+      /// </summary>
+      /// <param name="viewModel">The literal's view model.</param>
+      /// <returns>The image data.</returns>
+      protected static ViewModelImageData CreateTypeDefinitionViewModelImageData(LiteralViewModel viewModel)
+      {
+         var imageData = new ViewModelImageData(viewModel)
+         {
+            ImageUri = new ResourceUri(typeof(MocCommonResource), viewModel.TypeDefinitionResourcePath)
+         };
+         imageData.Tag = viewModel.TypeDefinitionResourcePath;
+         return imageData;
       }
 
       /// <summary>

@@ -184,7 +184,7 @@ namespace NationalInstruments.MocCommon.Design
                     return ViewSizeMode.Both;
                 }
 
-                return ViewSizeMode.Horizontal | ViewSizeMode.Vertical;
+                return ViewSizeMode.HorizontalContentGrowth | ViewSizeMode.VerticalContentGrowth;
             }
         }
 
@@ -264,7 +264,7 @@ namespace NationalInstruments.MocCommon.Design
             base.Placed(args);
 
             // Only a freshly dropped constant enters edit mode; pasted copies do not take focus.
-            if (args.Status == PlacementStatus.Completed && !args.IsPaste)
+            if (args.Status == PlacementStatus.Placed && !args.IsPaste)
             {
                 this.FocusEdit();
             }

@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.ProjectExplorer.Design;

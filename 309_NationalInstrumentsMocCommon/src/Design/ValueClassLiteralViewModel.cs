@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using Resources = NationalInstruments.MocCommon.Resources;

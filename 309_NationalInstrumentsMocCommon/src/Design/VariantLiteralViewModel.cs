@@ -196,7 +196,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
 
-            if (propertyName == SizeToContentModel.SizeToContentSymbol.Name)
+            if (propertyName == VariantBehavior.SizeToContentSymbol.Name)
             {
                 // ViewSizeMode depends on Resizable, which depends on SizeToContent.
                 NotifyPropertyChanged(nameof(ViewSizeMode));

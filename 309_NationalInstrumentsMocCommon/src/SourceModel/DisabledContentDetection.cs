@@ -11,7 +11,7 @@ namespace NationalInstruments.MocCommon.SourceModel
       /// <summary>
       /// Returns true if the given <see cref="Content"/> is on an enabled <see cref="IDisableDiagram"/>
       /// </summary>
-      public static bool IsOnEnabledDiagram(Content content)
+      public static bool IsOnEnabledDiagram(this Content content)
       {
          // Only ancestors up to the file are checked. With no disable-diagram ancestor, All
          // returns true, so such content counts as enabled.

@@ -807,7 +807,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="literal">The Literal being checked</param>
         /// <returns>True if the literal is a constant in an array</returns>
-        public static bool IsConstantInArray(ILiteralModel literal)
+        public static bool IsConstantInArray(this ILiteralModel literal)
         {
             // Only the direct owner is checked; an array further up the owner chain is not found.
             if (literal != null &&

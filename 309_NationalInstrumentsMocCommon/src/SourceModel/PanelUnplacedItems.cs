@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
@@ -17,6 +18,21 @@ namespace NationalInstruments.MocCommon.SourceModel
     {
         private IPropertyBindingInfoService _propertyBindingInfoService;
         private IGroupedControlInfoService _getGroupedControlInfoServices;
+
+        /// <summary>
+        /// The symbol containing how the size of the unplaced items' panel is set (351's front panel sets it, as 318's
+        /// ControlPanelModel holds it for a panel).
+        /// </summary>
+        public static readonly PropertySymbol PanelSizeModeSymbol = ExposePropertySymbol<PanelUnplacedItems>("PanelSizeMode", PanelSizeMode.Fixed);
+
+        /// <summary>
+        /// Gets or sets how the size of the unplaced items' panel is set.
+        /// </summary>
+        public PanelSizeMode PanelSizeMode
+        {
+            get { return ImmediateValueOrDefault<PanelSizeMode>(PanelSizeModeSymbol); }
+            set { SetOrReplaceImmediateValue(PanelSizeModeSymbol, value); }
+        }
 
         #region ElementServices
         SourceFileBase IElementServices.File => this.ElementServices.File;

@@ -14,7 +14,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="element">Element to get type of</param>
         /// <returns>type</returns>
-        public static ValriTor GetTypeForNodeOrControl(Element element)
+        public static ValriTor GetTypeForNodeOrControl(this Element element)
         {
             // The order of checks matters only if an element matches more than one kind; the first
             // match wins.

@@ -21,7 +21,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>Determines whether we can connect the <paramref name="element"/> to a type definition.</summary>
         /// <param name="element">To check.</param>
         /// <returns>True if this control can be a type definition.</returns>
-        public static bool CanConnectToTypeDefinition(Element element)
+        public static bool CanConnectToTypeDefinition(this Element element)
         {
             // Not every element can be connected: it must map to a literal, control or bound data
             // item, must not be typed as GObject, must be a qualified source, must have no
@@ -188,7 +188,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>Gets the type definition element from the source model <paramref name="element"/>.</summary>
         /// <param name="element">Source model element.</param>
         /// <returns>The type definition element, if the source model could represent a type definition. Otherwise, null.</returns>
-        public static Element GetTypeDefinitionElement(Element element)
+        public static Element GetTypeDefinitionElement(this Element element)
         {
             // Data accessors are redirected to the control they are bound to, and fall back to
             // their data item when there is none. Any other element type gives null.

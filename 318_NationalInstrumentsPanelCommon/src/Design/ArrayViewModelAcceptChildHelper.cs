@@ -6,6 +6,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
+// The array viewer of this generation is 264's (309's array constant derives from it); its cells lie in its PART_TabularView,
+// the panel the older viewer called ArrayPanel (013's older copy has no ForceMouseOverControlFromHitTest).
+using ArrayViewer = NationalInstruments.Controls.Primitives.ArrayViewer;
+using ArrayPanel = NationalInstruments.Controls.Primitives.Tables.TabularView;
 
 namespace NationalInstruments.PanelCommon.Design
 {

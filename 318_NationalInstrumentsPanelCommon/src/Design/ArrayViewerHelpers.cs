@@ -15,10 +15,10 @@ namespace NationalInstruments.PanelCommon.Design
 {
     internal class ArrayIndexCommandParameter
     {
-        public Controls.ArrayViewer TargetArray { get; private set; }
+        public ArrayViewerTarget TargetArray { get; private set; }
         public TableIndex TargetViewportIndex { get; private set; }
 
-        public ArrayIndexCommandParameter(Controls.ArrayViewer arrayViewer, TableIndex tableIndex)
+        public ArrayIndexCommandParameter(ArrayViewerTarget arrayViewer, TableIndex tableIndex)
         {
             TargetArray = arrayViewer;
             TargetViewportIndex = tableIndex;
@@ -305,8 +305,25 @@ namespace NationalInstruments.PanelCommon.Design
         /// <param name="createContextMenuRoutedEventArgs">The create context menu routed.</param>
         public static void AddToContextMenuIfNeeded(Controls.ArrayViewer arrayViewer, CreateContextMenuRoutedEventArgs createContextMenuRoutedEventArgs)
         {
+            AddToContextMenuIfNeeded(arrayViewer, new ArrayViewerTarget(arrayViewer), createContextMenuRoutedEventArgs);
+        }
+
+        /// <summary>
+        /// Creates the context menu items of an array constant's viewer (309's ArrayLiteralControl, a
+        /// <see cref="Controls.Primitives.ArrayViewer"/>), as for the panel's array viewer.
+        /// </summary>
+        /// <param name="arrayViewer">The array viewer.</param>
+        /// <param name="createContextMenuRoutedEventArgs">The create context menu routed.</param>
+        public static void AddToContextMenuIfNeeded(Controls.Primitives.ArrayViewer arrayViewer, CreateContextMenuRoutedEventArgs createContextMenuRoutedEventArgs)
+        {
+            AddToContextMenuIfNeeded(arrayViewer, new ArrayViewerTarget(arrayViewer), createContextMenuRoutedEventArgs);
+        }
+
+        private static void AddToContextMenuIfNeeded<TViewer>(TViewer arrayViewerControl, ArrayViewerTarget arrayViewer, CreateContextMenuRoutedEventArgs createContextMenuRoutedEventArgs)
+            where TViewer : Control
+        {
             // Only add a context menu if it should be shown for this array.
-            if (!ShouldShowContextMenu(arrayViewer, createContextMenuRoutedEventArgs))
+            if (!ShouldShowContextMenu(arrayViewerControl, arrayViewer, createContextMenuRoutedEventArgs))
             {
                 return;
             }
@@ -343,25 +360,27 @@ namespace NationalInstruments.PanelCommon.Design
         /// <returns>
         /// <c>true</c> if [should show array viewer context menu] [the specified array viewer]; otherwise, <c>false</c>.
         /// </returns>
-        private static bool ShouldShowContextMenu(Controls.ArrayViewer arrayViewer, CreateContextMenuRoutedEventArgs createContextMenuRoutedEventArgs)
+        private static bool ShouldShowContextMenu<TViewer>(TViewer arrayViewerControl, ArrayViewerTarget arrayViewer, CreateContextMenuRoutedEventArgs createContextMenuRoutedEventArgs)
+            where TViewer : Control
         {
-            var document = arrayViewer.GetEditSite().EditControl.Document;
+            var document = arrayViewerControl.GetEditSite().EditControl.Document;
 
             // Document lookup runs before the checks, so the viewer must have an edit site even
             // when the menu is not shown.
-            return IsCommandFromSourceArray(arrayViewer, createContextMenuRoutedEventArgs) && IsAnyCellFocused(arrayViewer) && CreateItemsInScopeRulesHelper.IsSupportedUnderScope(document.Envoy);
+            return IsCommandFromSourceArray(arrayViewerControl, createContextMenuRoutedEventArgs) && IsAnyCellFocused(arrayViewer) && CreateItemsInScopeRulesHelper.IsSupportedUnderScope(document.Envoy);
         }
 
-        private static bool IsCommandFromSourceArray(Controls.ArrayViewer arrayViewer,
+        private static bool IsCommandFromSourceArray<TViewer>(TViewer arrayViewer,
             CreateContextMenuRoutedEventArgs createContextMenuRoutedEventArgs)
+            where TViewer : Control
         {
             // The event routes up from nested viewers; only the innermost viewer around the
             // original source adds items, so nested arrays don't add duplicates.
-            var sourceArray = VisualTreeWalker.FindSelfOrAncestorOfType<Controls.ArrayViewer>((FrameworkElement)UIHelpers.GetOriginalSource(createContextMenuRoutedEventArgs));
+            var sourceArray = VisualTreeWalker.FindSelfOrAncestorOfType<TViewer>((FrameworkElement)UIHelpers.GetOriginalSource(createContextMenuRoutedEventArgs));
             return object.Equals(arrayViewer, sourceArray);
         }
 
-        private static bool IsAnyCellFocused(Controls.ArrayViewer arrayViewer)
+        private static bool IsAnyCellFocused(ArrayViewerTarget arrayViewer)
         {
             return arrayViewer.FocusedLogicalCellIndex.HasValue;
         }
@@ -516,11 +535,11 @@ namespace NationalInstruments.PanelCommon.Design
         /// <returns>
         /// <c>true</c> if [is array variable size] [the specified array]; otherwise, <c>false</c>.
         /// </returns>
-        private static bool IsArrayVariableSize(Controls.ArrayViewer array)
+        private static bool IsArrayVariableSize(ArrayViewerTarget array)
         {
             // Only arrays with no fixed size may grow or shrink; a fixed size compared against the
             // empty index marks a resizable array.
-            return array != null && array.FixedSize == ArrayElementIndex.Empty;
+            return array != null && array.IsVariableSize;
         }
 
         /// <summary>
@@ -564,14 +583,14 @@ namespace NationalInstruments.PanelCommon.Design
         /// </summary>
         /// <param name="array">The array.</param>
         /// <returns></returns>
-        public static int GetRowDimensionIndex(Controls.ArrayViewer array) => array.ArrayRank == 1 ? 0 : array.ArrayRank - 2;
+        public static int GetRowDimensionIndex(ArrayViewerTarget array) => array.ArrayRank == 1 ? 0 : array.ArrayRank - 2;
 
         /// <summary>
         /// Gets the index of the column dimension.
         /// </summary>
         /// <param name="array">The array.</param>
         /// <returns></returns>
-        public static int GetColumnDimensionIndex(Controls.ArrayViewer array) => array.ArrayRank - 1;
+        public static int GetColumnDimensionIndex(ArrayViewerTarget array) => array.ArrayRank - 1;
 
         /// <summary>
         /// Determines whether [is array empty] [the specified array].
@@ -615,7 +634,7 @@ namespace NationalInstruments.PanelCommon.Design
         /// <returns>
         ///   <c>true</c> if this instance [can delete row] the specified array; otherwise, <c>false</c>.
         /// </returns>
-        public static bool CanDeleteRow(Controls.ArrayViewer array, TableIndex arrayIndex)
+        public static bool CanDeleteRow(ArrayViewerTarget array, TableIndex arrayIndex)
         {
             // The focused row must lie inside the current value, since the viewport may show cells
             // past the data.
@@ -631,7 +650,7 @@ namespace NationalInstruments.PanelCommon.Design
         /// <returns>
         ///   <c>true</c> if this instance [can delete column] the specified array; otherwise, <c>false</c>.
         /// </returns>
-        public static bool CanDeleteColumn(Controls.ArrayViewer array, TableIndex arrayIndex)
+        public static bool CanDeleteColumn(ArrayViewerTarget array, TableIndex arrayIndex)
         {
             return !IsArrayEmpty((IList)array.Value) && IsArrayVariableSize(array) &&
                     arrayIndex.ColumnIndex < ColumnCount((IList)array.Value);

@@ -63,6 +63,24 @@ namespace NationalInstruments.PanelCommon.Design
         /// <summary>Gets the model of the array's element control, or null when the array has none yet.</summary>
         public Element ArrayElementModel => (Element as ArrayViewerModel)?.ArrayElement;
 
+        // The array layout commands (ArrayViewerCommands) read and write these on the array control's model.
+        private ArrayViewerModel ArrayModel => (ArrayViewerModel)Element;
+
+        /// <inheritdoc />
+        public int VisibleRows { get => ArrayModel.VisibleRows; set => ArrayModel.VisibleRows = value; }
+
+        /// <inheritdoc />
+        public int VisibleColumns { get => ArrayModel.VisibleColumns; set => ArrayModel.VisibleColumns = value; }
+
+        /// <inheritdoc />
+        public SMOrientation Orientation { get => ArrayModel.Orientation; set => ArrayModel.Orientation = value; }
+
+        /// <inheritdoc />
+        public double IndexEditorWidth { get => ArrayModel.IndexEditorWidth; set => ArrayModel.IndexEditorWidth = value; }
+
+        /// <inheritdoc />
+        public int ArrayRank => ArrayModel.Dimensions;
+
         private static bool CanSetScrollBarVisibility(ICommandParameter parameter, IEnumerable<IViewModel> selection, bool horizontal)
         {
             var arrays = ShellCommandHelpers.GetSelectedModels<ArrayViewerModel>(selection).ToList();
@@ -120,5 +138,19 @@ namespace NationalInstruments.PanelCommon.Design
     /// </summary>
     public interface IArrayViewerViewModel
     {
+        /// <summary>Gets or sets the number of rows the array shows.</summary>
+        int VisibleRows { get; set; }
+
+        /// <summary>Gets or sets the number of columns the array shows.</summary>
+        int VisibleColumns { get; set; }
+
+        /// <summary>Gets or sets the array's orientation.</summary>
+        SMOrientation Orientation { get; set; }
+
+        /// <summary>Gets or sets the width of the array's index editor.</summary>
+        double IndexEditorWidth { get; set; }
+
+        /// <summary>Gets the number of the array's dimensions.</summary>
+        int ArrayRank { get; }
     }
 }

@@ -275,10 +275,12 @@ namespace NationalInstruments.PanelCommon.SourceModel
 
         /// <summary>
         /// Determines whether the element is connected to a type definition: it holds a type definition dependency.
+        /// Internal: 318's own models call it; the parts above call 309's public TypeDefinitionHelpers.IsConnectedToTypeDefinition
+        /// (the same name, which also asks a control's type definition panel service).
         /// </summary>
         /// <param name="element">The element.</param>
         /// <returns><see langword="true"/> if the element has a type definition dependency.</returns>
-        public static bool IsConnectedToTypeDefinition(this Element element)
+        internal static bool IsConnectedToTypeDefinition(this Element element)
         {
             return TypeDefinitionSupport.HasTypeDefinitionDependency(element);
         }

@@ -21,6 +21,26 @@ namespace NationalInstruments.SourceModel
 		/// <summary>
 		/// The catalog item is restricted.
 		/// </summary>
-		Restricted = 2
+		Restricted = 2,
+
+		/// <summary>
+		/// The catalog item is public.
+		/// </summary>
+		Public,
+
+		/// <summary>
+		/// The catalog item is private.
+		/// </summary>
+		Private,
+
+		/// <summary>
+		/// The catalog item is visible to friends.
+		/// </summary>
+		Friend,
+
+		/// <summary>
+		/// The catalog item is internal.
+		/// </summary>
+		Internal
 	}
 }

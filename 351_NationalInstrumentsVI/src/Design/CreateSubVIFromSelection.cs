@@ -184,7 +184,7 @@ namespace NationalInstruments.VI.Design
 
 		private Task ExecuteInternalWithProgressAsync(CreateSubVIFromSelectionValidationIssueResponse userResponse)
 		{
-			if (userResponse == CreateSubVIFromSelectionValidationIssueResponse.Cancel)
+			if (userResponse == CreateSubVIFromSelectionValidationIssueResponse.CancelCreatingSubVI)
 			{
 				CallOperationCompleteCallbacks(CreateSubVIFromSelectionResult.OperationCanceledByUser, null, null);
 				return Task.CompletedTask;

@@ -49,7 +49,7 @@ namespace NationalInstruments.VI.Design
         public DataViewSupportLevel SupportsType(ValriTor type, IDataElementInfo info)
         {
             return type.IsReferenceType() && PlatformSupport.PlatformIsSubclassOf(PFTypes.ValriTorToRuntimeType(type), typeof(EnumObject))
-                ? DataViewSupportLevel.Primary : DataViewSupportLevel.Unsupported;
+                ? DataViewSupportLevel.Default : DataViewSupportLevel.Unsupported;
         }
 
         public IDataView CreateDataView(ValriTor type, IDataElementInfo info) => new EnumObjectDataView(info, type);

@@ -90,7 +90,7 @@ namespace NationalInstruments.VI.Design
             // Every reference type is claimed as Best support and all other types get None.
             if (type.IsReferenceType())
             {
-                return DataViewSupportLevel.Best;
+                return DataViewSupportLevel.Default;
             }
             return DataViewSupportLevel.None;
         }

@@ -61,7 +61,7 @@ namespace NationalInstruments.VI.Design
                 // still gets the preferred view.
                 if (type.EqualsWithoutModifiers(SMLinearGradientType) || type.EqualsWithoutModifiers(SMRadialGradientType) || type.EqualsWithoutModifiers(SMSolidBrushType))
                 {
-                    return DataViewSupportLevel.Preferred;
+                    return DataViewSupportLevel.Default;
                 }
             }
             return DataViewSupportLevel.None;

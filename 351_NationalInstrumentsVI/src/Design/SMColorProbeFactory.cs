@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.Design
                 ValriTor SMLinearGradientType = NationalInstruments.DataTypes.PFTypes.TypeToValriTor(typeof(SMColor));
                 if (type.EqualsWithoutModifiers(SMLinearGradientType))
                 {
-                    return DataViewSupportLevel.Preferred;
+                    return DataViewSupportLevel.Default;
                 }
             }
             return DataViewSupportLevel.None;

@@ -50,7 +50,7 @@ namespace NationalInstruments.VI.Design
                 ValriTor SMEmbeddedImageSourceType = NationalInstruments.DataTypes.PFTypes.TypeToValriTor(typeof(SMEmbeddedImageSource));
                 if (type.EqualsWithoutModifiers(SMEmbeddedImageSourceType))
                 {
-                    return DataViewSupportLevel.Preferred;
+                    return DataViewSupportLevel.Default;
                 }
             }
             return DataViewSupportLevel.None;

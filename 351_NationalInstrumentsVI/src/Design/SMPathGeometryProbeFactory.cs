@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.Design
                 ValriTor SMPathGeometryType = NationalInstruments.DataTypes.PFTypes.TypeToValriTor(typeof(Controls.SMPathGeometry));
                 if (type.EqualsWithoutModifiers(SMPathGeometryType))
                 {
-                    return DataViewSupportLevel.Preferred;
+                    return DataViewSupportLevel.Default;
                 }
             }
             return DataViewSupportLevel.None;

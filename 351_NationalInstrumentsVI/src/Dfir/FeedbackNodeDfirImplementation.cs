@@ -109,7 +109,7 @@ namespace NationalInstruments.VI.Dfir
             // Decomposition happens before type propagation, so the stored DataType is used here
             // rather than a propagated one.
             var node = FeedbackInputNode.Create(diagram, EnableTerminalVisible, DelayCount,
-                InitializerType == InitializerType.OnFirstCall ? InitStyle.OnFirstCall : InitStyle.OnCreation, null, DataType);
+                InitializerType == InitializerType.OnFirstCall ? InitStyle.FirstCallInit : InitStyle.CompileLoadInit, null, DataType);
             var outputNode = node.OutputNode;
 
             terminalAssociator.AssociateTerminalByIdentifier("initial value", outputNode.InitTerminal);

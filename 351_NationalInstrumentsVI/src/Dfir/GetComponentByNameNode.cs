@@ -174,7 +174,7 @@ namespace NationalInstruments.VI.Dfir
         private MethodCall CreateGetComponentByNameNativeMethodCall(Diagram diagram)
         {
             //Platform Specific Hook
-            var builder = new NativeMethodTypeBuilder(LibraryName, NCGExecutionHookName, CallingConvention.Cdecl) { ThreadingRestriction = NativeMethodThreadingRestriction.YieldsToUi, ReturnType = PFTypes.UInt32 };
+            var builder = new NativeMethodTypeBuilder(LibraryName, NCGExecutionHookName, CallingConvention.Cdecl) { ThreadingRestriction = NativeMethodThreadingRestriction.UIThread, ReturnType = PFTypes.UInt32 };
             // The application reference is passed as a raw UInt32 and not as a refnum type, so
             // refnums are type cast on the way in and the way out.
             builder.AddParameter(PFTypes.UInt32, ApplicationReferenceParameterName, NIParameterPassingRule.Input, NIParameterPassingRule.None);    // Reference

@@ -215,8 +215,8 @@ namespace NationalInstruments.VI.Dfir
                     BinaryTypePropagation.BasicNumericTypeMergerCustomizedForFixedPoint(
                         defaultParameters,
                         null,
-                        FixedPointOutputLimits.Create(TypeOverrideKind.Total,
-                            FixedPointOutputLimitsStrategy.Total, 0, FixedPointWordLengthLimit.Unlimited, 0, allowedLimits.GuardBits),
+                        FixedPointOutputLimits.Create(NationalInstruments.SourceModel.TypeOverrideKind.Total,
+                            FixedPointOutputLimitsStrategy.FullPrecision, 0, FixedPointWordLengthLimit.FixedPointRange, 0, allowedLimits.GuardBits),
                         ValriTor.Unset,
                         FixedPointOutputFormula.IdentityFormula)),
                 OutputTerminal);
@@ -536,7 +536,7 @@ namespace NationalInstruments.VI.Dfir
         }
 
         /// <inheritdoc />
-        public ConfigurableTerminalOperatorClass OperatorClass => ConfigurableTerminalOperatorClass.MathOp;
+        public ConfigurableTerminalOperatorClass OperatorClass => ConfigurableTerminalOperatorClass.MultiplyAccumulate;
 
         /// <inheritdoc />
         public bool IsConfigurable => true;

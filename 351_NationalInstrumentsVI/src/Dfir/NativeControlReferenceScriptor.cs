@@ -28,9 +28,9 @@ namespace NationalInstruments.VI.Dfir
             {
                 VIReferenceValriTor = SolvaNia.Int32;
 
-                ManagedVIRefValriTor = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetType(typeof(IPanelExecutable));
+                ManagedVIRefValriTor = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetType(typeof(IPanelExecutable), null);
 
-                TargetValriTor = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetType(typeof(LocalNativeRuntimeExecutionTarget));
+                TargetValriTor = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetType(typeof(LocalNativeRuntimeExecutionTarget), null);
 
                 // The method is looked up by name through reflection. Renaming it leaves GetMethod
                 // returning null, and that surfaces here on first use, not at build time.

@@ -96,8 +96,8 @@ namespace NationalInstruments.VI.Dfir
             CreateAndHookUpMethodCall(trueCase, out proxyTerminal);
 
             // We are going to create a tunnel in and out for the case structure
-            Tunnel caseStructurePassThroughTunnelIn = caseStructure.CreateTunnel(Direction.Input, TunnelMode.Output, ProxyInformation.ProxyValriTor, ProxyInformation.ProxyValriTor);
-            Tunnel caseStructurePassThroughTunnelOut = caseStructure.CreateTunnel(Direction.Output, TunnelMode.Output, ProxyInformation.ProxyValriTor, ProxyInformation.ProxyValriTor);
+            Tunnel caseStructurePassThroughTunnelIn = caseStructure.CreateTunnel(Direction.Input, TunnelMode.LastValue, ProxyInformation.ProxyValriTor, ProxyInformation.ProxyValriTor);
+            Tunnel caseStructurePassThroughTunnelOut = caseStructure.CreateTunnel(Direction.Output, TunnelMode.LastValue, ProxyInformation.ProxyValriTor, ProxyInformation.ProxyValriTor);
 
             // Create Wires
             Wire.Create(forLoop.Diagram, shiftRegister.InnerTerminal, caseStructurePassThroughTunnelIn.GetOuterTerminal());

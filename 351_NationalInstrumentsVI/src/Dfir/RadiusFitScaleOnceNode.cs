@@ -106,7 +106,7 @@ namespace NationalInstruments.VI.Dfir
             terms.Add(
                 new CommonPluginNodeTerminalInfo
                 {
-                    DataType = VI.DataTypes.VITypes.FitTypeEnum,
+                    DataType = VI.VITypes.FitTypeEnum,
                     Direction = Direction.Input,
                     Name = FitOptionTerminalName
                 });

@@ -186,7 +186,7 @@ namespace NationalInstruments.VI.Dfir
               // summaries on the accessors, such as "error in (no error)" against "error in".
               Name = "error out",
               Direction = global::NationalInstruments.Dfir.Direction.Output,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
@@ -195,7 +195,7 @@ namespace NationalInstruments.VI.Dfir
               // whatever type arrives at the refnum input.
               Name = "duplicate refnum",
               Direction = global::NationalInstruments.Dfir.Direction.Output,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Void,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
@@ -203,14 +203,14 @@ namespace NationalInstruments.VI.Dfir
               // The name records that zero selects the class default cleanup behaviour.
               Name = "cleanup mode (default to class = 0)",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Int32,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error in (no error)",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
@@ -219,14 +219,14 @@ namespace NationalInstruments.VI.Dfir
               // control.
               Name = "session",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.UInt64,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "resource name",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.String,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
@@ -235,7 +235,7 @@ namespace NationalInstruments.VI.Dfir
               // narrows it.
               Name = "refnum",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Void,
             },
         };

@@ -163,28 +163,28 @@ namespace NationalInstruments.VI.Dfir
               // notifier type.
               Name = "notifier",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.PFTypes.MakeNotifier(global::NationalInstruments.DataTypes.SolvaNia.String),
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "force destroy",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Boolean,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error in",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "notifier name",
               Direction = global::NationalInstruments.Dfir.Direction.Output,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.String,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
@@ -193,14 +193,14 @@ namespace NationalInstruments.VI.Dfir
               // that is actually wired, so a notifier of Double yields a Double here.
               Name = "last notification",
               Direction = global::NationalInstruments.Dfir.Direction.Output,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.String,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error out",
               Direction = global::NationalInstruments.Dfir.Direction.Output,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
         };

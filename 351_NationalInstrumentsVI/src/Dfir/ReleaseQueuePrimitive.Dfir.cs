@@ -163,28 +163,28 @@ namespace NationalInstruments.VI.Dfir
               // type.
               Name = "queue",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.PFTypes.MakeQueue(global::NationalInstruments.DataTypes.SolvaNia.String),
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "force destroy? (F)",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Boolean,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error in (no error)",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "queue name",
               Direction = global::NationalInstruments.Dfir.Direction.Output,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.String,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
@@ -193,14 +193,14 @@ namespace NationalInstruments.VI.Dfir
               // of the wired queue.
               Name = "remaining elements",
               Direction = global::NationalInstruments.Dfir.Direction.Output,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.StringArray1D,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error out",
               Direction = global::NationalInstruments.Dfir.Direction.Output,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
         };

@@ -121,21 +121,21 @@ namespace NationalInstruments.VI.Dfir
               // type.
               Name = "resized matrix",
               Direction = global::NationalInstruments.Dfir.Direction.Output,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.ValriTorExtensions.MakeArray(global::NationalInstruments.DataTypes.SolvaNia.Double, 2),
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "number of columns",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Int32,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "number of rows",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Int32,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
@@ -143,7 +143,7 @@ namespace NationalInstruments.VI.Dfir
               // Any 2D numeric array may be wired here despite the Double default.
               Name = "matrix",
               Direction = global::NationalInstruments.Dfir.Direction.Input,
-              Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
+              Usage = global::NationalInstruments.Dfir.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.ValriTorExtensions.MakeArray(global::NationalInstruments.DataTypes.SolvaNia.Double, 2),
             },
         };

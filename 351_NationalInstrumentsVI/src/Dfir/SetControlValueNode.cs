@@ -94,21 +94,21 @@ namespace NationalInstruments.VI.Dfir
                 DataType = DataTypes.SolvaNia.String,
                 Direction = NationalInstruments.Dfir.Direction.Input,
                 Name = NameTerminalName,
-                Usage = CommonModel.TerminalUsage.Recommended,
+                Usage = NationalInstruments.Dfir.TerminalUsage.Recommended,
             },
             new CommonModel.CommonPluginNodeTerminalInfo()
             {
                 DataType = DataTypes.SolvaNia.Variant,
                 Direction = NationalInstruments.Dfir.Direction.Input,
                 Name = ValueInTerminalName,
-                Usage = CommonModel.TerminalUsage.Recommended,
+                Usage = NationalInstruments.Dfir.TerminalUsage.Recommended,
             },
             new CommonModel.CommonPluginNodeTerminalInfo()
             {
                 DataType = Dfir.DfirTypes.VIReference,
                 Direction = NationalInstruments.Dfir.Direction.Input,
                 Name = ReferenceInTerminalName,
-                Usage = CommonModel.TerminalUsage.Recommended,
+                Usage = NationalInstruments.Dfir.TerminalUsage.Recommended,
             },
             };
         }

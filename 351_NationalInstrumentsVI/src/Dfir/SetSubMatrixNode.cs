@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.Dfir
         private static IReadOnlyList<CommonPluginNodeTerminalInfo> DefaultTerminalInfo(int numberOfElements)
         {
             // At least one chunk is required, so a node never has index terminals missing.
-            Verify(numberOfElements, numberOfElements > 0, ExceptionGenerator.ArgumentOutOfRange);
+            Verify(numberOfElements, numberOfElements > 0, ExceptionGenerator.ArgumentOutOfRange, nameof(numberOfElements));
             var terminals = new List<CommonPluginNodeTerminalInfo>
             {
                 new CommonPluginNodeTerminalInfo
@@ -136,8 +136,8 @@ namespace NationalInstruments.VI.Dfir
         /// </summary>
         public Terminal GetInitialIndexTerminal(int chunk, int dimension)
         {
-            Verify(chunk, chunk >= 0 && chunk < NumberOfChunks, ExceptionGenerator.ArgumentOutOfRange);
-            Verify(dimension, dimension >= 0 && dimension < NumberOfDimensions, ExceptionGenerator.ArgumentOutOfRange);
+            Verify(chunk, chunk >= 0 && chunk < NumberOfChunks, ExceptionGenerator.ArgumentOutOfRange, nameof(chunk));
+            Verify(dimension, dimension >= 0 && dimension < NumberOfDimensions, ExceptionGenerator.ArgumentOutOfRange, nameof(dimension));
 
             // Index is 1 + chunk * 5 + dimension * 2 because dimension * NumberOfIndicesPerChunk /
             // 2 evaluates left to right. For chunk 1, dimension 1 this gives 1 + 5 + 2 = 8, the
@@ -150,8 +150,8 @@ namespace NationalInstruments.VI.Dfir
         /// </summary>
         public Terminal GetFinalIndexTerminal(int chunk, int dimension)
         {
-            Verify(chunk, chunk >= 0 && chunk < NumberOfChunks, ExceptionGenerator.ArgumentOutOfRange);
-            Verify(dimension, dimension >= 0 && dimension < NumberOfDimensions, ExceptionGenerator.ArgumentOutOfRange);
+            Verify(chunk, chunk >= 0 && chunk < NumberOfChunks, ExceptionGenerator.ArgumentOutOfRange, nameof(chunk));
+            Verify(dimension, dimension >= 0 && dimension < NumberOfDimensions, ExceptionGenerator.ArgumentOutOfRange, nameof(dimension));
 
 
             // One past the initial index, so chunk 1, dimension 0 gives 1 + 5 + 0 + 1 = 7, the

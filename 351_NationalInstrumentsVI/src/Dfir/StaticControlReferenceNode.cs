@@ -22,6 +22,11 @@ namespace NationalInstruments.VI.Dfir
     /// </summary>
     public abstract class StaticControlReferenceNode : PluginNode
     {
+        /// <summary>
+        /// The primitive type name the static control reference nodes are registered under.
+        /// </summary>
+        public const string StaticControlReferenceNodeCategory = nameof(StaticControlReferenceNode);
+
         private readonly bool _isPointingToUnplacedControl;
         private readonly ICompositionHost _host;
         /// <summary>

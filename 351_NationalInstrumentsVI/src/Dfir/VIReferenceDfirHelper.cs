@@ -142,7 +142,7 @@ namespace NationalInstruments.VI.Dfir
             var getThisVINativeMethodSignature = new NativeMethodTypeBuilder("LabVIEW", "NCGGetCurrentVI", System.Runtime.InteropServices.CallingConvention.Cdecl)
             {
                 ReturnType = VIReferenceType,
-                ThreadingRestriction = NativeMethodThreadingRestriction.MainStationThread
+                ThreadingRestriction = NativeMethodThreadingRestriction.ApplicationMainThread
             }.CreateNativeMethodType();
 
             var getThisVIMethodCall = MethodCall.CreateWithErrorTerminals(diagram, getThisVINativeMethodSignature, ExtendedQualifiedName.Empty);

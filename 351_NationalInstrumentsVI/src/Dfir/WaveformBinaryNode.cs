@@ -512,9 +512,7 @@ namespace NationalInstruments.VI.Dfir
         {
             // Only severity 1 gives an error status of true; any other value builds a cluster with
             // no error set.
-            ICluster errorCluster = DataServices.CreateErrorCluster(severity == 1, id, text);
-            var errorConstant = Constant.Create(diagram, errorCluster, SolvaNia.Error);
-            return errorConstant.OutputTerminal;
+            return ErrorHelpers.CreateErrorClusterConstant(diagram, severity == 1, id, text);
         }
 
         void ScriptWaveformAndWaveformCode(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, Terminal errorInTerminal, Terminal errorOutTerminal, BinaryOperationTerminals terminals)

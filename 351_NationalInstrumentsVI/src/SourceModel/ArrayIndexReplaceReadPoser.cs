@@ -523,7 +523,7 @@ namespace NationalInstruments.VI.SourceModel
                 return null;
             }
 
-            Diagram preferredDiagram = startingPoint.Diagram;
+            NationalInstruments.SourceModel.Diagram preferredDiagram = startingPoint.Diagram;
             DiagramPoint point = nearPoint.TransformTo(preferredDiagram);
 
             // First() cannot fail here, because startingPoint is itself one of this node's

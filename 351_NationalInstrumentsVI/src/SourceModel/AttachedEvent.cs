@@ -846,7 +846,7 @@ namespace NationalInstruments.VI.SourceModel
                     }
                     else
                     {
-                        var fpxModel = virtualInstrument.FrontPanel.GetPanelExecutionWindowModel();
+                        var fpxModel = (virtualInstrument.FrontPanel as NativeFrontPanel)?.PanelExecutionWindowModel;
                         if (fpxModel != null && attachedEvent.SourceName == fpxModel.EventSourceName)
                         {
                             return fpxModel;

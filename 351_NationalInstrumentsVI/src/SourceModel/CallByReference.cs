@@ -557,7 +557,7 @@ namespace NationalInstruments.VI.SourceModel
         private void RemoveTerminal(WireableTerminal terminal)
         {
             // Terminals used for wiring adapter connections are never removed here.
-            if (terminal.Usage != TerminalUsage.WiringAdapterConnect)
+            if (terminal.Usage != NationalInstruments.CommonModel.TerminalUsage.WiringAdapterConnect)
             {
                 RemoveWireableTerminal(terminal);
             }

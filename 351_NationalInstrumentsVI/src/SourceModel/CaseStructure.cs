@@ -30,8 +30,8 @@ namespace NationalInstruments.VI.SourceModel
 		/// The symbol associated with the DataType property.
 		/// </summary>
 		public static readonly PropertySymbol DataTypePropertySymbol = Element.ExposeStaticProperty<CaseStructure>(
-			propertyName: nameof(DataType),
-			accessor: owner => owner.SelectorType,
+			name: "DataType",
+			getter: owner => owner.SelectorType,
 			setter: (owner, value) => owner.SelectorType = (ValriTor)value,
 			serializer: VIPropertySerializers.CaseStructureDataTypeSerializer,
 			defaultValue: SolvaNia.Boolean);
@@ -42,8 +42,8 @@ namespace NationalInstruments.VI.SourceModel
 		/// The symbol associated with the IgnoreCasePropertySymbol property.
 		/// </summary>
 		public static readonly PropertySymbol IgnoreCasePropertySymbol = Element.ExposeStaticProperty<CaseStructure>(
-			propertyName: nameof(IgnoreUpperLowerCase),
-			accessor: owner => owner.IgnoreUpperLowerCase,
+			name: nameof(IgnoreUpperLowerCase),
+			getter: owner => owner.IgnoreUpperLowerCase,
 			setter: (owner, value) => owner.IgnoreUpperLowerCase = (bool)value,
 			serializer: PropertySerializers.BooleanSerializer,
 			defaultValue: false);
@@ -201,7 +201,7 @@ namespace NationalInstruments.VI.SourceModel
 			{
 				foreach (var v in base.ParsableNamespaceVersionCompatibility)
 					yield return v;
-				yield return new ParsableNamespaceVersionCompatibility(VirtualInstrument.VINamespace, NamespaceSchema.VersionZero);
+				yield return new ParsableNamespaceVersionCompatibility(VirtualInstrumentNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
 			}
 		}
 
@@ -738,17 +738,17 @@ namespace NationalInstruments.VI.SourceModel
 				if (range.ValueInRange(data, StringComparisonType))
 				{
 					//If it is, create a new DataRange and wire its data
-					if (range.IsRangeToPositiveInfinity || AreValuesEqual<T>(range.HighValue, maxValue))
+					if (range.IsRangeToPositiveInfinity || AreValuesEqual<T>((IComparable)range.HighValue, maxValue))
 					{
 						// A range covering the whole type leaves no free value.
-						if (range.IsRangeToNegativeInfinity || AreValuesEqual<T>(range.LowValue, minValue))
+						if (range.IsRangeToNegativeInfinity || AreValuesEqual<T>((IComparable)range.LowValue, minValue))
 						{
 							return null;
 						}
-						return decrement(range.LowValue);
+						return decrement((IComparable)range.LowValue);
 					}
 					// Example: merged 0..5 with start 3 gives 6.
-					return increment(range.HighValue);
+					return increment((IComparable)range.HighValue);
 				}
 			}
 			// A start value not covered by any case is itself free.

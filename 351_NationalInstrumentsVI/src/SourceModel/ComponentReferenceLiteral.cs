@@ -15,7 +15,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The data type is set before Initialize, so that initialization sees the refnum type.
             ComponentReferenceLiteral result = new ComponentReferenceLiteral() {
-                    DataType = NationalInstruments.VI.DataTypes.VITypes.ComponentRefnum};
+                    DataType = NationalInstruments.VI.VITypes.ComponentRefnum};
             result.Initialize(elementCreateInfo);
             return result;
         }

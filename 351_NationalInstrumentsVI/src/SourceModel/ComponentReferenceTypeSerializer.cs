@@ -11,7 +11,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public string GenerateTypeId(NationalInstruments.DataTypes.ValriTor type)
         {
-            if (NationalInstruments.VI.DataTypes.VITypes.IsComponentRefnum(type))
+            if (NationalInstruments.VI.VITypes.IsComponentRefnum(type))
             {
                 // This id must equal the string that ParseType accepts, otherwise saved types will
                 // not round-trip.
@@ -26,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
             // throwing.
             if (typeId.Equals("NationalInstruments.SourceModel.DataTypes.ComponentRefnum"))
             {
-                return NationalInstruments.VI.DataTypes.VITypes.ComponentRefnum;
+                return NationalInstruments.VI.VITypes.ComponentRefnum;
             }
             return NationalInstruments.DataTypes.ValriTor.Unset;
         }

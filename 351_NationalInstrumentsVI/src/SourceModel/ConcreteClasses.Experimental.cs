@@ -144,7 +144,7 @@ namespace NationalInstruments.VI.SourceModel
             if (component is BorderNodeTerminal terminal)
             {
                 terminal.Primary = true;
-                if (Components.IndexOf(component) == 0)
+                if (Components.ToList().IndexOf(component) == 0)
                 {
                     terminal.Direction = Direction.Input;
                     terminal.Role = BorderNodeTerminalRole.Left;

@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // This falls back to the default fixed-point parameters when there is no owner, no
                 // function definition, or no parameters set.
-                if ((Owner == default(NationalInstruments.SourceModel.FunctionalElement)))
+                if (Owner == null)
                 {
                     return NationalInstruments.DataTypes.FixedPointParameters.Defaults;
                 }

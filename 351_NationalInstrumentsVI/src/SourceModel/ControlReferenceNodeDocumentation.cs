@@ -21,7 +21,7 @@ namespace NationalInstruments.VI.SourceModel
             _staticControlReference = staticControlReference;
             // The static documentation is looked up once, so Name and Description stay fixed while
             // InstanceName is read fresh from the control on every call.
-            _staticDocumentation = ResourceBasedDocumentation.Retrieve(host, _staticControlReference);
+            _staticDocumentation = ResourceBasedDocumentation.Retrieve(host, _staticControlReference, DocumentationResourceHelpers.GetResourceBaseName(_staticControlReference));
         }
 
         /// <inheritdoc />

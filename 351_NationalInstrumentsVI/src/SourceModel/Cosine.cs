@@ -55,7 +55,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Returns the XML name of this object.
         /// </summary>
         public override XName XmlElementName => XName.Get(ElementName,
-            VirtualInstrument.VINamespaceName);
+            VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         #endregion
 

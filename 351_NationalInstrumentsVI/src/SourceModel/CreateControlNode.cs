@@ -179,7 +179,7 @@ namespace NationalInstruments.VI.SourceModel
                             // The checksum is rewritten and semantic analysis requested only when
                             // the checksum differs. A repeated notification with the same checksum
                             // therefore causes no recompile.
-                            if (!this.HasMatchingControlDefinitionChecksum(control))
+                            if (!TypeDefinitionSupport.HasMatchingControlDefinitionChecksum(this, control))
                             {
                                 this.SetControlDefinitionChecksum(control.Checksum);
                                 TransactionRecruiter.EnlistToTriggerSemanticAnalysis(this, "Target");

@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
 		static DisableTunnel()
 		{
 			// Disable structure tunnels default the input default-If-Unwired property to true.
-			DefaultIfUnwiredPropertySymbol.OverrideMetadata(new SerializablePropertySymbolMetadata(true), typeof(DisableTunnel));
+			DefaultIfUnwiredPropertySymbol.OverrideMetadata(new NationalInstruments.DynamicProperties.SerializablePropertySymbolMetadata(true), typeof(DisableTunnel));
 		}
 
 		/// <summary>

@@ -25,7 +25,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="type">TypeName of the <see cref="EventDataNode"/>.</param>
         /// <param name="localizedEventNames">Localized event names.</param>
         public EventClusterTypeAssetProvider(ICompositionHost host, ValriTor type, IReadOnlyList<LocalizedFieldNamesForEventData> localizedEventNames)
-        : base(typeof(Resources.PlatformFrameworkResourceKey),
+        : base(typeof(NationalInstruments.Core.PlatformFrameworkResourceKey),
                "Resources/Reference",
                StockTypeAssets.ClusterAndStringTypeColor,
                type.GetUserDefinedName().Split('.').Last())

@@ -95,7 +95,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return Resources.LocalizedStrings.EventDataNodeName;
+                return NationalInstruments.VI.Resources.LocalizedStrings.EventDataNodeName;
             }
         }
     }

@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                string result = Resources.LocalizedStrings.EventStructureNotConfigured;
+                string result = NationalInstruments.VI.Resources.LocalizedStrings.EventStructureNotConfigured;
 
                 if (AttachedEvents.Any())
                 {
@@ -110,7 +110,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                string result = Resources.LocalizedStrings.EventStructureNotConfigured;
+                string result = NationalInstruments.VI.Resources.LocalizedStrings.EventStructureNotConfigured;
 
                 if (AttachedEvents.Any())
                 {
@@ -480,12 +480,12 @@ namespace NationalInstruments.VI.SourceModel
         public EventDiagram DuplicateCase()
         {
             // Create a new case and add it to the structure.
-            var duplicatedCase = EventDiagram.Create(new ElementCreateInfo(Host, null, null, null, null));
+            var duplicatedCase = EventDiagram.Create(new ElementCreateInfo(Host));
             
             Log.AssertIsNotNull(3506739690, Structure, "The diagram to duplicate must be attached to a valid event structure.");
             // The duplicate is inserted right after this case, so its index is one higher than the
             // original's.
-            Structure.InsertEventCase(Structure.NestedDiagrams.IndexOf(this) + 1, duplicatedCase, false); 
+            Structure.InsertEventCase(Structure.NestedDiagrams.ToList().IndexOf(this) + 1, duplicatedCase, false); 
 
             var selection = new ElementSelection { ForceViewElementBoundsNonRoot = true };
             // Attached events and border terminals are left out of the copy; the events are not

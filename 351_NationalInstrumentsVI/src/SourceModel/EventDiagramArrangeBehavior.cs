@@ -1,5 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
+using NationalInstruments.AutoLayoutFramework.Wiring;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel

@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.SourceModel
         {
 	        get
 	        {
-	            return Resources.LocalizedStrings.EventFilterNodeName;
+	            return NationalInstruments.VI.Resources.LocalizedStrings.EventFilterNodeName;
 	        }
         }
     }

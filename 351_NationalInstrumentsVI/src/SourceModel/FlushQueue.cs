@@ -26,9 +26,9 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private FlushQueue()
         {
-            var queue = new NodeTerminal(Direction.Input, VI.DataTypes.VITypes.VoidQueue, "queue");
+            var queue = new NodeTerminal(Direction.Input, VI.VITypes.VoidQueue, "queue");
             var errorIn = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in");
-            var queueOut = new NodeTerminal(Direction.Output, VI.DataTypes.VITypes.VoidQueue, "queue out");
+            var queueOut = new NodeTerminal(Direction.Output, VI.VITypes.VoidQueue, "queue out");
             // The element type starts as Void; its actual element type is not fixed here.
             var remainingElements = new NodeTerminal(Direction.Output, SolvaNia.Void, "remaining elements");
             var errorOut = new NodeTerminal(Direction.Output, SolvaNia.Error, "error out");

@@ -509,7 +509,7 @@ namespace NationalInstruments.VI.SourceModel
                     }
                     // else it could be a child node that wasn't part of the canvas and was created by the user
                     else if(niControlAttribute is not null && !string.IsNullOrEmpty(niControlAttribute.Value) && 
-                        !lookupTable.ContainsKey(niControlAttribute.Value) && !child.IsFrontPanelWrapperOrCanvas())
+                        !lookupTable.ContainsKey(niControlAttribute.Value) && !DomModel.IsFrontPanelWrapperOrCanvas(child))
                     {
                         removalList.Add(child);
                     }

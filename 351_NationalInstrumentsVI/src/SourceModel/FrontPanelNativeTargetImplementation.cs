@@ -306,7 +306,7 @@ namespace NationalInstruments.VI.SourceModel
                             typeof(BooleanToScrollBarVisibilityConverter),
                             "PART_WindowDockPanel",
                             sourcePathQualifiedValue,
-                            ScrollBarVisibilityHelper.GetScrollBarVisibility(
+                            NationalInstruments.Design.ScrollBarVisibilityHelper.GetScrollBarVisibility(
                                 nativeFrontPanel?.HorizontalScrollBarVisibility ?? SMScrollBarVisibility.Hidden),
                             xamlGenerationContext);
 
@@ -315,7 +315,7 @@ namespace NationalInstruments.VI.SourceModel
                             typeof(BooleanToScrollBarVisibilityConverter),
                             "PART_WindowDockPanel",
                             sourcePathQualifiedValue,
-                            ScrollBarVisibilityHelper.GetScrollBarVisibility(
+                            NationalInstruments.Design.ScrollBarVisibilityHelper.GetScrollBarVisibility(
                                 nativeFrontPanel?.VerticalScrollBarVisibility ?? SMScrollBarVisibility.Hidden),
                             xamlGenerationContext);
 
@@ -393,7 +393,7 @@ namespace NationalInstruments.VI.SourceModel
                 
                 // The XAML string is produced after the read lock is released but before the
                 // cultures are restored, so culture-dependent values in it keep the panel culture.
-                return new CompiledFrontPanel(rootContent.ToString(), FrontPanelType.Native);
+                return new CompiledFrontPanel(rootContent.ToString(), FrontPanelType.Xaml);
             }
             finally
             {
@@ -514,7 +514,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Created controls are always typed as a front panel canvas proxy reference, whatever
             // the control kind.
-            ValriTor valriTor = typeof(FrontPanelCanvasProxy).CreateControlReferenceValriTorForDotNetType(DefaultPropertyTypeDescriber.Instance, node.Host);
+            ValriTor valriTor = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetType(typeof(FrontPanelCanvasProxy), DefaultPropertyTypeDescriber.Instance, node.Host);
             return DotNetCreateControlNode.Create(null, new DynamicControlXamlGenerator(node), valriTor, terminalInfo.TerminalInfos);
         }
     }

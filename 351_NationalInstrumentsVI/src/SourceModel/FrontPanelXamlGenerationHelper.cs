@@ -129,13 +129,13 @@ namespace NationalInstruments.VI.SourceModel
                     uiElement.AttributePropertyValues.Add(new NameWithNamespace(propertyName, ControlsMocCommonNamespace), true);
                 }
 
-                ProxyPropertyTypeDescriptorHelper.GenerateProxyPropertyTypeDescriptors<DataTypes.VisualProxyTypeResolver>(uiElement, context, 
+                ProxyPropertyTypeDescriptorHelper.GenerateProxyPropertyTypeDescriptors<global::NationalInstruments.DataTypes.VisualProxyTypeResolver>(uiElement, context, 
                     "GObjectProxy_Position", typeof(PanelRuntimeAttachedProperties), "Position", "PositionProxyTypeDescriptor");
 
-                ProxyPropertyTypeDescriptorHelper.GenerateProxyPropertyTypeDescriptors<DataTypes.VisualProxyTypeResolver>(uiElement, context, 
+                ProxyPropertyTypeDescriptorHelper.GenerateProxyPropertyTypeDescriptors<global::NationalInstruments.DataTypes.VisualProxyTypeResolver>(uiElement, context, 
                     "GObjectProxy_Bounds", typeof(PanelRuntimeAttachedProperties), "Bounds", "BoundsProxyTypeDescriptor");
 
-                ProxyPropertyTypeDescriptorHelper.GenerateProxyPropertyTypeDescriptors<DataTypes.VisualProxyTypeResolver>(uiElement, context, 
+                ProxyPropertyTypeDescriptorHelper.GenerateProxyPropertyTypeDescriptors<global::NationalInstruments.DataTypes.VisualProxyTypeResolver>(uiElement, context, 
                     "GObjectProxy_Size", typeof(PanelRuntimeAttachedProperties), "Size", "SizeProxyTypeDescriptor");
 
                 GenerateIsReadOnlyProperty(model, uiElement, context);

@@ -9,6 +9,7 @@ using NationalInstruments.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.CommonModel;
+using NationalInstruments.MocCommon.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -37,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
         /// construction.
         /// </summary>
         public override IEnumerable<Element> Components => _terminals;
-        public override XName XmlElementName => ElementName.GetXName();
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         public Terminal ErrorOutTerminal => Terminals.ElementAt(0);
         public Terminal ComponentReferenceTerminal => Terminals.ElementAt(1);

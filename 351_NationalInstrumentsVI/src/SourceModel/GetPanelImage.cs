@@ -1,4 +1,5 @@
 using NationalInstruments.SourceModel;
+using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -22,7 +23,7 @@ namespace NationalInstruments.VI.SourceModel
 
         private OwnerComponentCollection _components;
 
-        public override XName XmlElementName => ElementName.GetXName();
+        public override XName XmlElementName => XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static GetPanelImage Create(IElementCreateInfo elementCreateInfo)

@@ -19,7 +19,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public HtmlDataItemMap(IEnumerable<DataItem> dataItems)
         {
-            _dataItemToDcoIndexMap = dataItems.CreateDataItemDcoIndexMap();
+            _dataItemToDcoIndexMap = SortableDataItemExtensions.CreateDataItemDcoIndexMap(dataItems);
         }
 
         private HtmlDataItemMap()

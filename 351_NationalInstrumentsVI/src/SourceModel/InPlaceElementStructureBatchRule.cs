@@ -3,6 +3,7 @@ using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 
+using NationalInstruments.AutoLayoutFramework.Wiring;
 namespace NationalInstruments.VI.SourceModel
 {
    /// <summary>
@@ -100,7 +101,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                // Read and write posers are paired by component position, so the write terminal at
                // the same index takes the new property.
-               int index = parent.Components.IndexOf(change.TargetElement);
+               int index = parent.Components.ToList().IndexOf(change.TargetElement);
                Log.Assert(2902735898u, index != -1, "Couldn't find PropertyItem in UnbundleBundleReadPoser");
 
                var writePosers = parent.WritePoser.Components;
@@ -163,14 +164,14 @@ namespace NationalInstruments.VI.SourceModel
             if (currentVerticalGrowNodePoser != null && matchingVerticalGrowNodePoser != null &&
                currentVerticalGrowNodePoser.VerticalChunkCount != matchingVerticalGrowNodePoser.VerticalChunkCount)
             {
-               var original = verticalChunkTransactionItem.ParentTransaction.GetTag<UserResizeTransactionTag>().FirstOrDefault(r => r.ResizedItem == currentVerticalGrowNodePoser);
-               var alreadyExists = verticalChunkTransactionItem.ParentTransaction.GetTag<UserResizeTransactionTag>().FirstOrDefault(r => r.ResizedItem == matchingVerticalGrowNodePoser);
+               var original = verticalChunkTransactionItem.ParentTransaction.GetTag<NationalInstruments.PanelCommon.SourceModel.UserResizeTransactionTag>().FirstOrDefault(r => r.ResizedItem == currentVerticalGrowNodePoser);
+               var alreadyExists = verticalChunkTransactionItem.ParentTransaction.GetTag<NationalInstruments.PanelCommon.SourceModel.UserResizeTransactionTag>().FirstOrDefault(r => r.ResizedItem == matchingVerticalGrowNodePoser);
 
                // A resize tag is copied to the partner only when the user resized the current
                // poser and the partner has none, so no duplicate tag is added.
                if (original != null && alreadyExists == null)
                {
-                  verticalChunkTransactionItem.ParentTransaction.AddTag(new UserResizeTransactionTag((Element)matchingVerticalGrowNodePoser));
+                  verticalChunkTransactionItem.ParentTransaction.AddTag(new NationalInstruments.PanelCommon.SourceModel.UserResizeTransactionTag((Element)matchingVerticalGrowNodePoser));
                }
 
                int componentIndex;

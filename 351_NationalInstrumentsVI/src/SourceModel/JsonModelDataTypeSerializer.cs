@@ -350,11 +350,11 @@ namespace NationalInstruments.VI.SourceModel
             string jsonFormat = null;
             // Only the Unix and drive-based formatters are supported; any other formatter throws
             // instead of falling back to a default.
-            if (formatter == NIPathDisplayFormatter.Unix)
+            if (formatter == NIPathDisplayFormatter.Linux)
             {
                 jsonFormat = "unix";
             }
-            else if (formatter == NIPathDisplayFormatter.DriveBased)
+            else if (formatter == NIPathDisplayFormatter.Windows)
             {
                 jsonFormat = "windows";
             }
@@ -933,11 +933,11 @@ namespace NationalInstruments.VI.SourceModel
             {
                 switch (selectionMode)
                 {
-                    case ListBoxSelectionMode.ZeroOrMany:
+                    case ListBoxSelectionMode.AllowEmptyMultipleSelection:
                         return "zeroOrMany";
-                    case ListBoxSelectionMode.OneOrMany:
+                    case ListBoxSelectionMode.MultipleSelection:
                         return "oneOrMany";
-                    case ListBoxSelectionMode.ZeroOrOne:
+                    case ListBoxSelectionMode.AllowEmptySelection:
                         return "zeroOrOne";
                     default:
                         return "one";

@@ -213,7 +213,7 @@ namespace NationalInstruments.VI.SourceModel
                 const float height = 10;
                 // Each history after the first adds one rounded height; for example, three
                 // histories give 10 * 2 + 10 = 30.
-                var adjustedHeight = height.ToNearestMultiple(5, NearestMultiple.Up) * (HistoryDepth - 1) + height;
+                var adjustedHeight = height.ToNearestMultiple(5, NearestMultiple.Next) * (HistoryDepth - 1) + height;
                 return new SMSize(13, adjustedHeight);
             }
         }
@@ -312,7 +312,7 @@ namespace NationalInstruments.VI.SourceModel
             // diagrams are returned unchanged.
             if (ReferenceEquals(currentStartTerminal.Diagram, Structure.OwningDiagram))
             {
-                return WiringHelpers.SwitchWireableTerminal(path, currentStartTerminal, this);
+                return NationalInstruments.Design.WiringHelpers.SwitchWireableTerminal(path, currentStartTerminal, this);
             }
 
             return currentStartTerminal;
@@ -454,7 +454,7 @@ namespace NationalInstruments.VI.SourceModel
             var terminalList = HistoryTerminals;
             foreach (var historyPair in HistoryTerminals)
             {
-                float height = Height.ToNearestMultiple(5, NearestMultiple.Up);
+                float height = Height.ToNearestMultiple(5, NearestMultiple.Next);
                 // Spreads the histories evenly down the rounded height; for example, height 30
                 // with 3 pairs gives offsets 0, 10 and 20.
                 float currPosFromTop = HistoryTerminals.IndexOf(historyPair) * height / terminalList.Count;

@@ -7,6 +7,7 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.AutoLayoutFramework.Wiring;
 using NationalInstruments.VI.Design;
 using NationalInstruments.Linking;
 using NationalInstruments.Dfir;
@@ -340,8 +341,8 @@ namespace NationalInstruments.VI.SourceModel
 			// The difference between the two snap-to-grid offsets is applied so the destination
 			// lands on the grid the same way the source did. For example, offsets of (3,1) and
 			// (1,1) shift the destination by (2,0).
-			SMPoint destinationSnapToGrid = StockDiagramGeometries.GetSnapToGridOffset(destinationStructure);
-			SMPoint snapToGrid = StockDiagramGeometries.GetSnapToGridOffset(this);
+			SMPoint destinationSnapToGrid = StockDiagramGeometries.GetSnapToGridOffset(new SMPoint(destinationStructure.Left, destinationStructure.Top));
+			SMPoint snapToGrid = StockDiagramGeometries.GetSnapToGridOffset(new SMPoint(this.Left, this.Top));
 			((IViewElement)destinationStructure).Offset(destinationSnapToGrid - snapToGrid);
 		}
 
@@ -375,8 +376,8 @@ namespace NationalInstruments.VI.SourceModel
 						destinationTunnel.InnerTerminals.Last()));
 				}
 
-				var snapToGrid = StockDiagramGeometries.GetSnapToGridOffset(destinationTunnel);
-				var sourceSnapToGrid = StockDiagramGeometries.GetSnapToGridOffset(sourceTunnel);
+				var snapToGrid = StockDiagramGeometries.GetSnapToGridOffset(new SMPoint(destinationTunnel.Left, destinationTunnel.Top));
+				var sourceSnapToGrid = StockDiagramGeometries.GetSnapToGridOffset(new SMPoint(sourceTunnel.Left, sourceTunnel.Top));
 				((IViewElement)destinationTunnel).Offset(snapToGrid - sourceSnapToGrid);
 			}
 
@@ -426,8 +427,8 @@ namespace NationalInstruments.VI.SourceModel
 				nodeMappings.Add(new Mapping<WireableTerminal>(sourcePair.Outer, destinationPair.Outer));
 			}
 
-			var snapToGrid = StockDiagramGeometries.GetSnapToGridOffset(destinationLeftShiftRegister);
-			var sourceSnapToGrid = StockDiagramGeometries.GetSnapToGridOffset(leftShiftRegister);
+			var snapToGrid = StockDiagramGeometries.GetSnapToGridOffset(new SMPoint(destinationLeftShiftRegister.Left, destinationLeftShiftRegister.Top));
+			var sourceSnapToGrid = StockDiagramGeometries.GetSnapToGridOffset(new SMPoint(leftShiftRegister.Left, leftShiftRegister.Top));
 			((IViewElement)destinationLeftShiftRegister).Offset(snapToGrid - sourceSnapToGrid);
 			// Every history pair beyond the first is added by AddHistory, so a source with three
 			// pairs reuses the single default pair and adds two more. Each pair maps both its

@@ -3,6 +3,7 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
+using NationalInstruments.AutoLayoutFramework.Wiring;
 namespace NationalInstruments.VI.SourceModel
 {
     /// <summary>

@@ -103,7 +103,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The terminal must exist before base.Initialize runs, because the base may read
             // terminals while loading saved connections.
-            this._terminal = new NodeTerminal(Direction.Input, SolvaNia.Boolean, "Input", TerminalHotspots.Input1);    // TerminalHotspots.Input1 is NEVER used, and it's bogus!
+            this._terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Boolean, "Input", TerminalHotspots.Input1);    // TerminalHotspots.Input1 is NEVER used, and it's bogus!
             // The placeholder hotspot from the constructor is replaced at once by one computed for
             // a numeric-control-sized input at vertical slot 0.
             this._terminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.NumericControl, 0);

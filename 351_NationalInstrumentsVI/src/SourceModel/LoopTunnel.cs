@@ -416,7 +416,7 @@ namespace NationalInstruments.VI.SourceModel
                 var height = 10.0f;
                 // Ten is already a multiple of 5, so this stays 10; a conditional tunnel is 13 x
                 // 20 and a plain one 13 x 10.
-                var extraConditionHeight = height.ToNearestMultiple(5, NearestMultiple.RoundUp);
+                var extraConditionHeight = height.ToNearestMultiple(5, NearestMultiple.Next);
                 var conditionHeight = height;
 
                 if (IsConditional)
@@ -449,7 +449,7 @@ namespace NationalInstruments.VI.SourceModel
         ///  Auto index property
         /// </summary>
         public static readonly PropertySymbol AutoIndexPropertySymbol =
-         ExposeStaticProperty(nameof(AutoIndex),
+         ExposeStaticProperty<LoopTunnel>(nameof(AutoIndex),
              element => element.AutoIndex,
              ((element, value) => element.AutoIndex = (Boolean)value),
              VIPropertySerializers.AutoIndexSerializer,
@@ -459,7 +459,7 @@ namespace NationalInstruments.VI.SourceModel
         ///  Tunnel mode property
         /// </summary>
         public static readonly PropertySymbol TunnelModePropertySymbol =
-         ExposeStaticProperty(nameof(TunnelMode),
+         ExposeStaticProperty<LoopTunnel>(nameof(TunnelMode),
              element => element.TunnelMode,
              ((element, value) => element.TunnelMode = (TunnelModeType)value),
              PropertySerializers.IntegerSerializer,
@@ -468,7 +468,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         ///  is conditional property
         /// </summary>
-        public static readonly PropertySymbol IsConditionalPropertySymbol = ExposeStaticProperty(
+        public static readonly PropertySymbol IsConditionalPropertySymbol = ExposeStaticProperty<LoopTunnel>(
             nameof(IsConditional),
             element => element.IsConditional,
             (element, value) => { },

@@ -273,7 +273,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // With the toggle on, the node can shrink to a single input; otherwise at least two
             // inputs remain.
-            get { return FeatureToggles.VIFeatureToggles.IsVerticalGrowNodeCollapsibleToSingleInputEnabled ? 1 : 2; }
+            get { return NationalInstruments.Restricted.FeatureToggles.VIFeatureToggles.IsVerticalGrowNodeCollapsibleToSingleInputEnabled ? 1 : 2; }
         }
 
         #endregion
@@ -290,7 +290,7 @@ namespace NationalInstruments.VI.SourceModel
 
         private void SetDefaultWidthAndHeight()
         {
-            if (FeatureToggles.VIFeatureToggles.IsVerticalGrowNodeCollapsibleToSingleInputEnabled)
+            if (NationalInstruments.Restricted.FeatureToggles.VIFeatureToggles.IsVerticalGrowNodeCollapsibleToSingleInputEnabled)
             {
                 // The collapsible mode uses a wider icon, 40 instead of 30.
                 Bounds = new SMRect(Left, Top, 40, 30);

@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using ConfigurableTerminalOperatorClass = NationalInstruments.Dfir.ConfigurableTerminalOperatorClass;
 using NationalInstruments.VI.SourceModel;
 using CommonModelDirection = NationalInstruments.SourceModel.Direction;
 
@@ -25,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
         /// the base capabilities.
         /// </summary>
         private static readonly ConfigurableTerminalCapabilities _multiplyCapabilities =
-            ConfigurableTerminalCapabilities.CreateExactOperatorCapabilities(ConfigurableTerminalOperatorClass.CommutativeArithmetic,
+            ConfigurableTerminalCapabilities.CreateExactOperatorCapabilities(ConfigurableTerminalOperatorClass.Multiply,
                 FixedPointOutputFormula.RealMultiplyFormula, FixedPointOutputFormula.ComplexMultiplyFormula, true, true, false);
 
         /// <summary>

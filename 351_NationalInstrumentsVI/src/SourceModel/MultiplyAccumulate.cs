@@ -195,7 +195,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         protected override IDocumentation CreateDocumentation()
         {
-            return ResourceBasedDocumentation.Retrieve(Host, this);
+            return ResourceBasedDocumentation.Retrieve(Host, this, DocumentationResourceHelpers.GetResourceBaseName(this));
         }
 
         /// <summary>

@@ -573,7 +573,9 @@ namespace NationalInstruments.VI.SourceModel
 	{
 		PanelLayoutForCreateSubVI,
 		PlaceUnplacedItems,
-		Cleanup
+		Cleanup,
+		// The reason the front panel layout manager lays out by connector pane order (D7: a plain value).
+		ConnectorPaneChanged
 	}
 	/// <summary>
 	/// No member has an explicit value, so ContinueIfTrue is 0 and is the default of an

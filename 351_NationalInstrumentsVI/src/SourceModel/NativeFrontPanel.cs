@@ -83,7 +83,7 @@ namespace NationalInstruments.VI.SourceModel
 
         /// <summary>Property symbol for <see cref="WindowTitleOption"/>.</summary>
         public static readonly PropertySymbol WindowTitleOptionSymbol
-            = UIModel.ExposePropertySymbol<NativeFrontPanel>("WindowTitleOption", WindowTitleOption.ExecutingFilename);
+            = UIModel.ExposePropertySymbol<NativeFrontPanel>("WindowTitleOption", WindowTitleOption.Filename);
 
         /// <summary>Property symbol for <see cref="VerticalScrollBarVisibility"/>.</summary>
         public static readonly PropertySymbol VerticalScrollBarVisibilitySymbol
@@ -112,7 +112,7 @@ namespace NationalInstruments.VI.SourceModel
 
         /// <summary>Property symbol for <see cref="PanelSizeDirections"/>.</summary>
         public static readonly PropertySymbol PanelSizeDirectionSymbol = UIModel.ExposePropertySymbol<NativeFrontPanel>(
-            "PanelSizeDirections", SizingDirections.Right | SizingDirections.Bottom);
+            "PanelSizeDirections", SizingDirections.Horizontal | SizingDirections.Vertical);
 
         /// <summary>Property symbol for <see cref="WindowSizeMode"/>.</summary>
         public static readonly PropertySymbol WindowSizeModeSymbol =

@@ -262,7 +262,7 @@ namespace NationalInstruments.VI.SourceModel
 
             // A customizer registered on the property's metadata takes priority; when it is
             // missing or returns null or empty, the generated path below is used.
-            string customExpression = propertySymbol.DefaultMetadata.QueryService<ICustomizeBindingExpression>().FirstOrDefault()?.CreateBindingExpression(contentExpression, hints) ??  string.Empty;
+            string customExpression = propertySymbol.DefaultMetadata.QueryService<NationalInstruments.PanelCommon.SourceModel.ICustomizeBindingExpression>().FirstOrDefault()?.CreateBindingExpression(contentExpression, hints) ??  string.Empty;
 
             // Prefer a customized expression
             if (!string.IsNullOrEmpty(customExpression))

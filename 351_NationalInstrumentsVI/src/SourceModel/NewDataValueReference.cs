@@ -29,7 +29,7 @@ namespace NationalInstruments.VI.SourceModel
         private NewDataValueReference()
         {
             NodeTerminal errorOut = new NodeTerminal(Direction.Output, SolvaNia.Error, "error out");
-            NodeTerminal dataValueReference = new NodeTerminal(Direction.Output, DataTypes.VITypes.VoidDataValueReference, "data value reference");
+            NodeTerminal dataValueReference = new NodeTerminal(Direction.Output, VITypes.VoidDataValueReference, "data value reference");
             NodeTerminal errorInNoError = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in (no error)");
             NodeTerminal dataValue = new NodeTerminal(Direction.Input, SolvaNia.Void, "data value");
             // The order here fixes terminal indexes: 0 error out, 1 reference out, 2 error in, 3

@@ -388,7 +388,7 @@ namespace NationalInstruments.VI.SourceModel
                     // The undo setter only restores the field; terminal insertions and removals
                     // are recorded by their own operations.
                     this.TransactionRecruiter.EnlistPropertyItem<int>(
-                        owner: this,
+                        element: this,
                         propertyName: "Rank",
                         oldValue: oldValue, 
                         newValue: value,

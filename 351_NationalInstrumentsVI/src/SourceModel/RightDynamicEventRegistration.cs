@@ -26,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
             // added after it is a sink.
             var terminal = MakePrimaryOuterTerminal(null);
             terminal.Direction = Direction.Output;
-            terminal.DataType = EventDataTypes.DefaultEventRegistrationReference;
+            terminal.DataType = NationalInstruments.DataTypes.EventDataTypes.DefaultEventRegistrationReference;
             // The hotspot sits on the right edge at the node width, so wires attach on the outside
             // of the right border.
             terminal.Hotspot = new SMPoint(NodeWidth, TerminalHotspots.SmallTerminalHotspotOffset);

@@ -200,7 +200,7 @@ namespace NationalInstruments.VI.SourceModel
             // Only wires starting on the outer diagram may be switched to another terminal; wires
             // from inside the loop keep their start terminal.
             if (currentStartTerminal.Diagram == Structure.OwningDiagram)
-                return WiringHelpers.SwitchWireableTerminal(path, currentStartTerminal, this);
+                return NationalInstruments.Design.WiringHelpers.SwitchWireableTerminal(path, currentStartTerminal, this);
             return currentStartTerminal;
         }
 

@@ -440,13 +440,13 @@ namespace NationalInstruments.VI.SourceModel
             {
                 Log.Assert(3787104411, firstCall, "Should only be possible to calculate larger than max size on first call");
                 AutoGrow = false;
-                var totalNestedDiagramsOffsetFromMax = (newWidth - MaximumSize.Width).ToNearestMultiple(5.0f, NearestMultiple.Ceiling);
+                var totalNestedDiagramsOffsetFromMax = (newWidth - MaximumSize.Width).ToNearestMultiple(5.0f, NearestMultiple.Next);
                 for (var i = NestedDiagrams.Count() - 1; i >= 0 && totalNestedDiagramsOffsetFromMax != 0; i--)
                 {
                     var diagram = NestedDiagrams.ElementAt(i);
                     if (diagram.Width > diagram.MinimumSize.Width)
                     {
-                        var diagramOverflow = (diagram.Width - diagram.MinimumSize.Width).ToNearestMultiple(5.0f, NearestMultiple.Floor);
+                        var diagramOverflow = (diagram.Width - diagram.MinimumSize.Width).ToNearestMultiple(5.0f, NearestMultiple.Previous);
                         if ((totalNestedDiagramsOffsetFromMax - diagramOverflow) <= 0)
                         {
                             diagram.Width -= totalNestedDiagramsOffsetFromMax;

@@ -135,7 +135,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.IconicTemplate)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }

@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
             "UserSelectorBounds",
             obj => obj.UserSelectorRect,
             (obj, value) => { obj.UserSelectorRect = (SMRect)value; },
-			Persistence.PropertySerializers.SMRectSerializer,
+			PropertySerializers.SMRectSerializer,
             _defaultUserSelectorRect);
 
 		/// <summary>
@@ -64,7 +64,7 @@ namespace NationalInstruments.VI.SourceModel
             "Selected",
             obj => (object) obj.SelectedDiagram,
             (obj, value) => { obj.SelectedDiagram = (NestedDiagram)value; },
-            Persistence.PropertySerializers.NonObservingIdentifierReferenceSerializer);
+            PropertySerializers.NonObservingIdentifierReferenceSerializer);
 		#endregion PropertySymbols
 
 		#region Visibility

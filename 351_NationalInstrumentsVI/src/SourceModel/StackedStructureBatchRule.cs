@@ -1,6 +1,7 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
+using NationalInstruments.AutoLayoutFramework.Wiring;
 namespace NationalInstruments.VI.SourceModel
 {
     /// <summary>
@@ -59,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // With an AutoLayoutTag on the transaction, the resize compensation below is skipped,
             // though overlap prevention and guide constraints still run.
-            var containsAutoLayout = ((ITagCollectionOwner)context).HasTag(typeof(AutoLayoutTag));
+            var containsAutoLayout = ((NationalInstruments.Restricted.SourceModel.ITagCollectionOwner)context).HasTag(typeof(AutoLayoutTag));
 
             foreach (var boundsChange in context.MergeItems<BoundsChangeMerger<StackedStructure>>())
             {

@@ -31,12 +31,12 @@ namespace NationalInstruments.VI.SourceModel
 			"LinkedTunnel",
 			obj => obj.LinkedTunnel,
 			(obj, value) => { obj.LinkedTunnel = (StackedStructureTunnel)value; },
-            Persistence.PropertySerializers.NonObservingIdentifierReferenceSerializer);
+            PropertySerializers.NonObservingIdentifierReferenceSerializer);
 
         /// <summary>Defines the BorderNodeTerminals PropertyDescriptor</summary>
         public static readonly PropertySymbol BorderNodeTerminalsPropertySymbol =
             BorderNode.ExposeVariableBorderNodeTerminalsProperty<StackedStructureTunnel>(
-                Persistence.PropertySerializers.BorderNodeTerminalsAllVariableReferenceSerializer);
+                PropertySerializers.BorderNodeTerminalsAllVariableReferenceSerializer);
 
 	    /// <summary>
 	    /// Symbol for <see cref="DefaultIfUnwired"/>

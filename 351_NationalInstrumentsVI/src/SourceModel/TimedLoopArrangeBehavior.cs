@@ -1,5 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
+using NationalInstruments.AutoLayoutFramework.Wiring;
 using System.Linq;
 using System.Runtime.CompilerServices;
 
@@ -15,8 +16,8 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Skipped entirely while a loop replace is in progress or when auto-layout has taken
             // over tunnel handling, so built-ins are not moved twice.
-            AutoLayoutTag autoLayoutTag = TagCollectionHelpers.GetFirstTag<AutoLayoutTag>(context);
-            if ((TagCollectionHelpers.HasTag(context, Loop.ReplaceTag)) || ((autoLayoutTag != null) && (autoLayoutTag.LoopRuleShouldHandleTunnels == false)))
+            AutoLayoutTag autoLayoutTag = context.GetFirstTag<AutoLayoutTag>();
+            if ((context.HasTag(Loop.ReplaceTag)) || ((autoLayoutTag != null) && (autoLayoutTag.LoopRuleShouldHandleTunnels == false)))
             {
                 return;
             }

@@ -66,7 +66,7 @@ namespace NationalInstruments.VI.SourceModel
             obj => obj.DataFormat,
             (obj, value) => obj.DataFormat = (string)value,
             PropertySerializers.StringSerializer,
-            @description: UdrLocalizedStrings.DataFormat);
+            defaultValue: null, attributes: PropertySymbolAttributes.None, displayName: UdrLocalizedStrings.DataFormat);
 
         public static readonly PropertySymbol FieldAccessPolicyPropertySymbol = ExposeStaticProperty<UdrProperty>(
             "FieldAccessPolicy",
@@ -80,7 +80,7 @@ namespace NationalInstruments.VI.SourceModel
             obj => obj.PreferencesKey,
             (obj, value) => obj.PreferencesKey = (string)value,
             PropertySerializers.StringSerializer,
-            @description: UdrLocalizedStrings.PreferencesKey);
+            defaultValue: null, attributes: PropertySymbolAttributes.None, displayName: UdrLocalizedStrings.PreferencesKey);
 
         /// <summary>
         /// The get, set and reset functions are persisted as identifier references, not as nested
@@ -88,20 +88,20 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public static readonly PropertySymbol ResetFunctionPropertySymbol = ExposeStaticProperty<UdrProperty>(
             "ResetFunction",
-            get: obj => obj.ResetFunction,
-            set: (obj, value) => obj.ResetFunction = (UdrFunction)value,
+            getter: obj => obj.ResetFunction,
+            setter: (obj, value) => obj.ResetFunction = (UdrFunction)value,
             serializer: PropertySerializers.NonObservingIdentifierReferenceSerializer);
 
         public static readonly PropertySymbol SetFunctionPropertySymbol = ExposeStaticProperty<UdrProperty>(
             "SetFunction",
-            get: obj => obj.SetFunction,
-            set: (obj, value) => obj.SetFunction = (UdrFunction)value,
+            getter: obj => obj.SetFunction,
+            setter: (obj, value) => obj.SetFunction = (UdrFunction)value,
             serializer: PropertySerializers.NonObservingIdentifierReferenceSerializer);
 
         public static readonly PropertySymbol GetFunctionPropertySymbol = ExposeStaticProperty<UdrProperty>(
             "GetFunction",
-            get: obj => obj.GetFunction,
-            set: (obj, value) => obj.GetFunction = (UdrFunction)value,
+            getter: obj => obj.GetFunction,
+            setter: (obj, value) => obj.GetFunction = (UdrFunction)value,
             serializer: PropertySerializers.NonObservingIdentifierReferenceSerializer);
 
         /// <summary>
@@ -110,8 +110,8 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public static readonly PropertySymbol FiltersPropertySymbol = ExposeStaticProperty<UdrProperty>(
             "Filters",
-            get: obj => obj._filters,
-            set: (obj, value) => obj.Filters = (IEnumerable<string>)value,
+            getter: obj => obj._filters,
+            setter: (obj, value) => obj.Filters = (IEnumerable<string>)value,
             serializer: PropertySerializers.StringEnumerableSerializer);
 
         public UdrFunction GetFunction

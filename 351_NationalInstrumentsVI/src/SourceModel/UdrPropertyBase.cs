@@ -57,8 +57,8 @@ namespace NationalInstruments.VI.SourceModel
 
         public static readonly PropertySymbol CustomVisualPropertySymbol = ExposeStaticProperty<UdrPropertyBase>(
             "CustomVisual",
-            get: obj => obj.CustomVisual,
-            set: (obj, value) => obj.CustomVisual = (VisualModel)value,
+            getter: obj => obj.CustomVisual,
+            setter: (obj, value) => obj.CustomVisual = (VisualModel)value,
             serializer: PropertySerializers.NonObservingIdentifierReferenceSerializer);
 
         protected abstract bool DataTypeMatchesTypeInClass(ValriTor classType);
@@ -275,7 +275,7 @@ namespace NationalInstruments.VI.SourceModel
                                 // it is invalidated only when the class field no longer matches.
                                 if (data.IsForPropertyChange || !this.DataTypeMatchesTypeInClass(this.OwningClass.GetDataTypeFromCacheOrCreate()))
                                 {
-                                    TransactionRecruiter.EnlistPropertyChanged(this, this.OwningClass, "DataType");
+                                    TransactionRecruiter.EnlistPropertyChanged(this.OwningClass, "DataType");
                                 }
                             }
                             else

@@ -43,9 +43,9 @@ namespace NationalInstruments.VI.SourceModel
                 // the event.
                 if (EventDataType.IsCluster() && EventDataType.GetMembers().Any())
                 {
-                    foreach (ValriTor field in EventDataType.GetFields())
+                    foreach (ValriTor @field in EventDataType.GetFields())
                     {
-                        exposedProperties.Add(field.GetName());
+                        exposedProperties.Add(@field.GetName());
                     }
                 }
                 else

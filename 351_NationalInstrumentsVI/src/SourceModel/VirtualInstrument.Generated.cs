@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>Documentation for the element.</returns>
         protected override IDocumentation CreateDocumentation()
         {
-            IDocumentation documentation = ResourceBasedDocumentation.Retrieve(Host, this);
+            IDocumentation documentation = ResourceBasedDocumentation.Retrieve(Host, this, DocumentationResourceHelpers.GetResourceBaseName(this));
             documentation = AugmentFromLabel(documentation);
             return documentation;
         }

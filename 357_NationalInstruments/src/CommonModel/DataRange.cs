@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Text;
 using NationalInstruments.DataTypes;
@@ -172,6 +173,93 @@ namespace NationalInstruments.CommonModel
         /// Gets the range as a case selector shows it: "5", "1..5", "..5", "1..", strings quoted.
         /// </summary>
         /// <returns>The text.</returns>
+        /// <summary>Gets whether <paramref name="value"/> lies in this range (its ends included).</summary>
+        /// <param name="value">The value.</param>
+        /// <param name="stringComparison">How string values compare.</param>
+        /// <returns>True when the range holds the value; false for <see cref="Empty"/>.</returns>
+        public bool ValueInRange(object value, StringComparison stringComparison)
+        {
+            if (IsEmpty || value == null)
+            {
+                return false;
+            }
+            return (LowValue == null || CompareValues(LowValue, value, stringComparison) <= 0)
+                && (HighValue == null || CompareValues(value, HighValue, stringComparison) <= 0);
+        }
+
+        /// <summary>Gets whether this range and <paramref name="other"/> share a value.</summary>
+        /// <param name="other">The other range.</param>
+        /// <param name="stringComparison">How string values compare.</param>
+        /// <returns>True when they overlap.</returns>
+        public bool IsOverlapping(DataRange other, StringComparison stringComparison)
+        {
+            if (IsEmpty || other == null || other.IsEmpty)
+            {
+                return false;
+            }
+            return (LowValue == null || other.HighValue == null || CompareValues(LowValue, other.HighValue, stringComparison) <= 0)
+                && (other.LowValue == null || HighValue == null || CompareValues(other.LowValue, HighValue, stringComparison) <= 0);
+        }
+
+        /// <summary>Gets whether one of this range and <paramref name="other"/> starts at the value after the other's end.</summary>
+        /// <typeparam name="T">The type of the values.</typeparam>
+        /// <param name="other">The other range.</param>
+        /// <param name="increment">Gives the value after a value.</param>
+        /// <returns>True when they border.</returns>
+        public bool IsBordering<T>(DataRange other, Func<IComparable, T> increment) where T : IComparable
+        {
+            if (IsEmpty || other == null || other.IsEmpty)
+            {
+                return false;
+            }
+            return (HighValue != null && other.LowValue != null && increment((IComparable)HighValue).CompareTo(other.LowValue) == 0)
+                || (other.HighValue != null && LowValue != null && increment((IComparable)other.HighValue).CompareTo(LowValue) == 0);
+        }
+
+        /// <summary>Joins this range and an overlapping or bordering <paramref name="other"/> into the range that holds both.</summary>
+        /// <param name="other">The other range.</param>
+        /// <param name="stringComparison">How string values compare.</param>
+        /// <returns>The joined range.</returns>
+        public DataRange AggregateOverlappingOrBorderingDataRanges(DataRange other, StringComparison stringComparison)
+        {
+            if (other == null || other.IsEmpty)
+            {
+                return this;
+            }
+            if (IsEmpty)
+            {
+                return other;
+            }
+            object low = LowValue == null || other.LowValue == null ? null
+                : CompareValues(LowValue, other.LowValue, stringComparison) <= 0 ? LowValue : other.LowValue;
+            object high = HighValue == null || other.HighValue == null ? null
+                : CompareValues(HighValue, other.HighValue, stringComparison) >= 0 ? HighValue : other.HighValue;
+            if (low != null && high != null && CompareValues(low, high, stringComparison) == 0)
+            {
+                return new DataRange(low, low);
+            }
+            return new DataRange(low, high);
+        }
+
+        /// <summary>Compares two values of a range: strings by <paramref name="stringComparison"/>, the others by their own order.</summary>
+        /// <param name="x">One value.</param>
+        /// <param name="y">The other value.</param>
+        /// <param name="stringComparison">How string values compare.</param>
+        /// <returns>Less than zero, zero or more than zero as <paramref name="x"/> comes before, with or after <paramref name="y"/>.</returns>
+        /// <exception cref="ArgumentException">The values are of types that don't compare.</exception>
+        public static int CompareValues(object x, object y, StringComparison stringComparison)
+        {
+            if (x is string xText && y is string yText)
+            {
+                return string.Compare(xText, yText, stringComparison);
+            }
+            if (x is IComparable comparable)
+            {
+                return comparable.CompareTo(y);
+            }
+            throw new ArgumentException("The values of a data range don't compare.", nameof(x));
+        }
+
         public override string ToString()
         {
             if (IsEmpty)

@@ -75,7 +75,7 @@ namespace NationalInstruments.DataTypes
         /// <summary>Gets whether <paramref name="parameterType"/> passes an array as a pointer to its data.</summary>
         /// <param name="parameterType">A parameter type.</param>
         /// <returns>Whether it is an array data pointer.</returns>
-        public static bool IsArrayDataPointer(ValriTor parameterType)
+        public static bool IsArrayDataPointer(this ValriTor parameterType)
         {
             var kind = GetKind(parameterType);
             return kind == ArrayDataPointerKind || kind == AdaptToTypeKindPrefix + ArrayDataPointerKind;

@@ -102,6 +102,22 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Reports an error that has no error id: an internal error when <paramref name="isInternal"/> is true
+        /// (390's palette helpers), else a standard one.
+        /// </summary>
+        public static void ReportError(string message, bool isInternal)
+        {
+            if (isInternal)
+            {
+                Global.ReportErrorInternal(0, null, message);
+            }
+            else
+            {
+                Global.ReportError(0, null, message);
+            }
+        }
+
+        /// <summary>
         /// Reports an error and shows its message to the user in a message box with the caption.
         /// </summary>
         public static void ReportErrorViaMessageBox(Exception exception, string message, string caption)

@@ -75,6 +75,22 @@ namespace NationalInstruments.DataTypes
             RefnumAttributes.AddRefnumAttributes(this, refnumOrTag);
         }
 
+        /// <summary>
+        /// Gives the built refnum the namespace of its UDR class (351's UDR type building).
+        /// </summary>
+        public void AddRefnumUdrNamespace(string refnumUdrNamespace)
+        {
+            RefnumAttributes.AddRefnumUdrNamespace(this, refnumUdrNamespace);
+        }
+
+        /// <summary>
+        /// Gives the built refnum the name of its UDR class (351's UDR type building).
+        /// </summary>
+        public void AddRefnumUdrClass(string refnumUdrClass)
+        {
+            RefnumAttributes.AddRefnumUdrClass(this, refnumUdrClass);
+        }
+
         internal override ValriTor CreateTypeInternal(TypeTableEntry typeTableEntry)
         {
             return ApplyAttributes(base.CreateTypeInternal(typeTableEntry));

@@ -143,5 +143,8 @@ namespace NationalInstruments.DynamicProperties
         // Named by the system designer's catalog item removal, a mutation that never mutates back and is kept so that
         // projects saved with it are read: a forward mutation.
         SaveIntroduced = Forward,
+
+        // Named by the system designer's module alias mutation; all 32 bits are taken and nothing reads it: no flag of its own.
+        CompactOnConversion = 0,
     }
 }

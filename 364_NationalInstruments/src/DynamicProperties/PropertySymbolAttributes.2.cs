@@ -137,5 +137,12 @@ namespace NationalInstruments.DynamicProperties
         FirstClassContent = None,
         // Named by 351's UDR localized content: a property whose value is not localized.
         Unlocalized = Nonlocalizable,
+        // Named by 351's native method call and UDR items: a property the browser doesn't show (as Invisible), one it
+        // shows (as every property is unless Invisible), and one it shows expanded (nothing in the tree reads it).
+        Hidden = Invisible,
+        Browsable = None,
+        ExpandByDefaultToNext = None,
+        // Named by the system designer's documentation node; nothing in the tree reads it: no flag of its own.
+        IsRootable = None,
     }
 }

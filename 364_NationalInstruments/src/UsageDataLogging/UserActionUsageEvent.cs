@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.UsageDataLogging
@@ -34,6 +36,24 @@ namespace NationalInstruments.UsageDataLogging
         public static UserActionMetadata Create(string command, object commandValue, CommandSourceType actionType, string location)
         {
             return new UserActionMetadata(command, commandValue, actionType, location);
+        }
+
+        /// <summary>
+        /// Makes the metadata of the action <paramref name="command"/> invoked in the visual <paramref name="location"/>
+        /// (logged as its type's name), with the active document and the kinds of the selected elements (390's component
+        /// source table).
+        /// </summary>
+        /// <param name="command">The action.</param>
+        /// <param name="commandValue">Its value.</param>
+        /// <param name="actionType">Where it was invoked from.</param>
+        /// <param name="location">The visual it was invoked in.</param>
+        /// <param name="activeDocument">The usage information of the active document.</param>
+        /// <param name="activeSelection">The selected view models.</param>
+        /// <returns>The metadata.</returns>
+        public static UserActionMetadata Create(string command, object commandValue, CommandSourceType actionType, object location, ISourceFileUsageInfo activeDocument, IEnumerable<IViewModel> activeSelection)
+        {
+            return new UserActionMetadata(command, commandValue, actionType, location?.GetType().Name, activeDocument,
+                activeSelection?.Where(viewModel => viewModel?.Model != null).Select(viewModel => viewModel.Model.GetType().Name));
         }
     }
 

@@ -15,13 +15,19 @@ namespace NationalInstruments.CommonModel
         /// <param name="adaptToDiagramType">Whether the type adapts to the diagram's.</param>
         /// <param name="bufferSize">The size of the buffer the property is compiled with.</param>
         /// <param name="isLatched">Whether the buffer is a latch.</param>
-        public PropertyBindingBehavior(ValriTor dataType, bool adaptToDiagramType = false, int bufferSize = 1, bool isLatched = false)
+        /// <param name="isDefaultBehavior">Whether this is the property's default behavior for the type (a type tested as
+        /// it would be bound by default, not a behavior a binding carries).</param>
+        public PropertyBindingBehavior(ValriTor dataType, bool adaptToDiagramType = false, int bufferSize = 1, bool isLatched = false, bool isDefaultBehavior = false)
         {
             DataType = dataType;
             AdaptToDiagramType = adaptToDiagramType;
             BufferSize = bufferSize;
             IsLatched = isLatched;
+            IsDefaultBehavior = isDefaultBehavior;
         }
+
+        /// <summary>Gets whether this is the property's default behavior for the type.</summary>
+        public bool IsDefaultBehavior { get; }
 
         /// <summary>Gets the data type the property is bound as.</summary>
         public ValriTor DataType { get; set; }

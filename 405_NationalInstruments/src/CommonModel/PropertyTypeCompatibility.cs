@@ -73,6 +73,15 @@ namespace NationalInstruments.CommonModel
         // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
         None = 8,
         BuilderSpecific = 9,
+
+        // 309's numeric constant (D7): an option that matches the property's type fits as it is; one that derives from it
+        // is compatible.
+        MatchesPropertyType = Ok,
+        DerivesFromPropertyType = Compatible,
+
+        // 309's data item editor: a bound control that takes no binding behavior (a transparent control) has no say
+        // about the type, as Other.
+        NotAvailable = Other,
     }
 
     /// <summary>

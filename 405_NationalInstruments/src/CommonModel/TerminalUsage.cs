@@ -59,5 +59,8 @@ namespace NationalInstruments.CommonModel
 
         /// <summary>A terminal through which the node deallocates what it holds. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
         Deallocation,
+
+        /// <summary>A terminal of a wiring adapter's connection (351's call by reference keeps these when it removes terminals; a plain value, D7).</summary>
+        WiringAdapterConnect,
     }
 }

@@ -17,6 +17,16 @@ namespace NationalInstruments.ContextualHelp
             _text = text;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="CustomInfoTipProvider"/> class whose tip links to help.</summary>
+        /// <param name="title">The title.</param>
+        /// <param name="text">The text shown under the title.</param>
+        /// <param name="helpLink">The help the tip links to (its help id), or null for none.</param>
+        public CustomInfoTipProvider(string title, string text, string helpLink)
+            : base(title, null, helpLink == null ? null : new System.Func<string>(() => helpLink), InfoTipBehavior.AlwaysShow)
+        {
+            _text = text;
+        }
+
         /// <inheritdoc />
         public override string Description => _text;
     }

@@ -89,6 +89,20 @@ namespace NationalInstruments.ContextualHelp
         /// a title.</summary>
         public bool ShouldShow => Behavior == InfoTipBehavior.AlwaysShow || !string.IsNullOrEmpty(Title);
 
+        /// <summary>Whether an element's info tip shows its description alone, without its title (259's and 390's
+        /// distribution group buttons, whose title isn't the command's); without a description the title's text stands
+        /// in for it.</summary>
+        public static readonly DependencyProperty ShowDescriptionOnlyProperty = DependencyProperty.RegisterAttached(
+            "ShowDescriptionOnly", typeof(bool), typeof(InfoTipProvider), new PropertyMetadata(false));
+
+        /// <summary>Sets whether a visual's info tip shows its description alone (set before the tip is set up).</summary>
+        /// <param name="visual">The visual.</param>
+        /// <param name="value">True for the description alone.</param>
+        public static void SetShowDescriptionOnly(NationalInstruments.Core.PlatformVisual visual, bool value)
+        {
+            visual.Visual?.SetValue(ShowDescriptionOnlyProperty, value);
+        }
+
         /// <summary>Makes an element's tool tip show the provider.</summary>
         public static void ConfigureInfoTip(FrameworkElement element, InfoTipProvider provider, string description)
         {
@@ -99,6 +113,10 @@ namespace NationalInstruments.ContextualHelp
             }
             provider.Description = description;
             provider.ConfigureToolTip(toolTip, null);
+            if ((bool)element.GetValue(ShowDescriptionOnlyProperty) && !string.IsNullOrEmpty(description))
+            {
+                toolTip.Content = description;
+            }
             ToolTipService.SetIsEnabled(element, provider.ShouldShow);
         }
 

@@ -28,6 +28,21 @@ namespace NationalInstruments.Core
             return directory;
         }
 
+        /// <summary>
+        /// Gets the command a menu shows for a command: the application's feature set may show it otherwise (its own image
+        /// or weight, <see cref="Shell.ApplicationFeatureSet.PrePresentCommand"/>); else the command itself.
+        /// </summary>
+        public static ICommandEx PrePresentCommand(this IApplicationFeatureSet featureSet, ICommandEx command)
+        {
+            return featureSet is Shell.ApplicationFeatureSet applicationFeatureSet ? applicationFeatureSet.PrePresentCommand(command) : command;
+        }
+
+        /// <summary>Gets whether the application edits one document at a time (<see cref="Shell.ApplicationFeatureSet.SingleDocumentEditor"/>).</summary>
+        public static bool IsSingleDocumentEditor(this IApplicationFeatureSet featureSet)
+        {
+            return (featureSet as Shell.ApplicationFeatureSet)?.SingleDocumentEditor ?? false;
+        }
+
         extension(IApplicationFeatureSet featureSet)
         {
             /// <summary>Gets the name the application shows: the feature set's display name, else its name identifier.</summary>

@@ -7,6 +7,9 @@ namespace NationalInstruments.Core
     {
         /// <summary>Gets or sets the text.</summary>
         string Text { get; set; }
+
+        /// <summary>Gets or sets whether the text is shown in italics.</summary>
+        bool Italicize { get; set; }
     }
 
     /// <summary>The text parameter of the shell.</summary>

@@ -31,6 +31,21 @@ namespace NationalInstruments.Core
         // The palettes of a document go with its envoy.
         private readonly ConditionalWeakTable<Envoy, Dictionary<Tuple<string, string>, Palette>> _documentPalettes = new ConditionalWeakTable<Envoy, Dictionary<Tuple<string, string>, Palette>>();
 
+        // The documents' palettes in the order they were made (weakly: a palette goes with its document's envoy).
+        private readonly List<WeakReference<Palette>> _createdDocumentPalettes = new List<WeakReference<Palette>>();
+
+        /// <summary>Gets the palettes the controller has made and still holds: those of no document, then the documents'
+        /// (390's component palette provider finds the palettes of a component's palette key among them).</summary>
+        public IEnumerable<Palette> CreatedPalettes
+        {
+            get
+            {
+                _createdDocumentPalettes.RemoveAll(reference => !reference.TryGetTarget(out _));
+                var documentPalettes = _createdDocumentPalettes.Select(reference => reference.TryGetTarget(out var palette) ? palette : null).Where(palette => palette != null);
+                return _palettes.Values.Concat(documentPalettes).ToList();
+            }
+        }
+
         /// <summary>Gets or sets the composition host.</summary>
         [Import]
         public ICompositionHost Host { get; set; }
@@ -99,6 +114,10 @@ namespace NationalInstruments.Core
             {
                 palette = new Palette(paletteIdentifier) { Key = new PaletteKey(paletteIdentifier, keywords.OrderBy(keyword => keyword, StringComparer.Ordinal), envoyForPalette) };
                 palettes.Add(key, palette);
+                if (envoyForPalette != null)
+                {
+                    _createdDocumentPalettes.Add(new WeakReference<Palette>(palette));
+                }
                 var loaders = PaletteLoaders
                     .Where(export => MetadataString(export.Metadata, PaletteIdentifierKey) == paletteIdentifier && EnvoyServiceFactories.Binds(export.Metadata, keywords))
                     .Select(export => export.Value)

@@ -10,6 +10,7 @@ namespace NationalInstruments.Core
     public partial class TextCommandParameter : ValueCommandParameter
     {
         private bool _italicize;
+        private System.Windows.FontWeight _fontWeight = System.Windows.FontWeights.Normal;
 
         /// <summary>Initializes a new instance of the <see cref="TextCommandParameter"/> class.</summary>
         public TextCommandParameter()
@@ -51,6 +52,24 @@ namespace NationalInstruments.Core
         /// <summary>Gets the text of a parameter that is a <see cref="TextCommandParameter"/>, else null.</summary>
         /// <param name="parameter">The parameter.</param>
         /// <returns>The text.</returns>
+        /// <summary>Gets or sets the weight the text is shown with (normal by default).</summary>
+        public System.Windows.FontWeight FontWeight
+        {
+            get
+            {
+                return _fontWeight;
+            }
+
+            set
+            {
+                if (_fontWeight != value)
+                {
+                    _fontWeight = value;
+                    OnPropertyChanged(nameof(FontWeight));
+                }
+            }
+        }
+
         public static string GetText(ICommandParameter parameter)
         {
             return (parameter as TextCommandParameter)?.Text;
@@ -85,6 +104,7 @@ namespace NationalInstruments.Core
             {
                 Text = textParameter.Text;
                 Italicize = textParameter.Italicize;
+                FontWeight = textParameter.FontWeight;
             }
         }
 
@@ -94,6 +114,7 @@ namespace NationalInstruments.Core
             base.Reset();
             Text = null;
             Italicize = false;
+            FontWeight = System.Windows.FontWeights.Normal;
         }
     }
 }

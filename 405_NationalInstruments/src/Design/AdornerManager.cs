@@ -19,6 +19,13 @@ namespace NationalInstruments.Design
 
         private readonly Dictionary<Adorner, List<Adorner>> _hiddenWhileActive = new Dictionary<Adorner, List<Adorner>>();
 
+        // The manager of visuals outside any designer: it keeps no record of their adorners.
+        private static readonly AdornerManager _emptyManager = new AdornerManager(null);
+
+        // The adorners added for an owner (a tool, a view model) on each element, in the order they were added.
+        private readonly Dictionary<DependencyObject, List<KeyValuePair<object, Adorner>>> _elementAdorners =
+            new Dictionary<DependencyObject, List<KeyValuePair<object, Adorner>>>();
+
         /// <summary>Initializes a new instance of the <see cref="AdornerManager"/> class.</summary>
         /// <param name="adornerLayer">The adorner layer above the designer's surface.</param>
         public AdornerManager(AdornerLayer adornerLayer)
@@ -28,6 +35,41 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the adorner layer above the designer's surface.</summary>
         public AdornerLayer AdornerLayer { get; }
+
+        /// <summary>Gets the adorner manager of the designer a visual is in (made on first use, over the adorner layer
+        /// of the designer's surface); a visual outside any designer gets a manager that records no adorners.</summary>
+        /// <param name="source">The visual.</param>
+        /// <returns>The manager; never null.</returns>
+        public static AdornerManager GetAdornerManager(DependencyObject source)
+        {
+            var designer = DesignerEditControl.GetDesigner(source);
+            if (designer == null)
+            {
+                return _emptyManager;
+            }
+            if (designer.AdornerManager == null)
+            {
+                var surface = designer.EditPanel.AsUIElement;
+                designer.AdornerManager = new AdornerManager(surface == null ? null : AdornerLayer.GetAdornerLayer(surface));
+            }
+            return designer.AdornerManager;
+        }
+
+        /// <summary>Gets the adorner of a type that an owner (a tool, a view model) shows on an element
+        /// (<see cref="AddActiveAdorner(DesignerToolViewModel, Adorner)"/>), the first one added; null when it shows none.</summary>
+        /// <typeparam name="T">The adorner's type.</typeparam>
+        /// <param name="owner">The owner that added the adorner.</param>
+        /// <param name="adornedElement">The element the adorner adorns.</param>
+        /// <returns>The adorner, or null.</returns>
+        public T GetElementAdorner<T>(object owner, DependencyObject adornedElement) where T : class
+        {
+            List<KeyValuePair<object, Adorner>> added;
+            if (adornedElement == null || !_elementAdorners.TryGetValue(adornedElement, out added))
+            {
+                return null;
+            }
+            return added.Where(pair => pair.Key == owner).Select(pair => pair.Value).OfType<T>().FirstOrDefault();
+        }
 
         /// <summary>Orders an adorner among the others by its weight.</summary>
         public void SetAdornerZOrder(Adorner adorner, double weight)
@@ -79,6 +121,15 @@ namespace NationalInstruments.Design
         {
             (AdornerLayer ?? AdornerLayer.GetAdornerLayer(adornedElement))?.Remove(adorner);
             _weights.Remove(adorner);
+            List<KeyValuePair<object, Adorner>> added;
+            if (adornedElement != null && _elementAdorners.TryGetValue(adornedElement, out added))
+            {
+                added.RemoveAll(pair => pair.Value == adorner);
+                if (added.Count == 0)
+                {
+                    _elementAdorners.Remove(adornedElement);
+                }
+            }
             List<Adorner> hidden;
             if (_hiddenWhileActive.TryGetValue(adorner, out hidden))
             {
@@ -102,6 +153,18 @@ namespace NationalInstruments.Design
             {
                 layer.Add(adorner);
             }
+            if (this != _emptyManager && adorner.AdornedElement != null)
+            {
+                List<KeyValuePair<object, Adorner>> added;
+                if (!_elementAdorners.TryGetValue(adorner.AdornedElement, out added))
+                {
+                    _elementAdorners[adorner.AdornedElement] = added = new List<KeyValuePair<object, Adorner>>();
+                }
+                if (!added.Any(pair => pair.Key == tool && pair.Value == adorner))
+                {
+                    added.Add(new KeyValuePair<object, Adorner>(tool, adorner));
+                }
+            }
         }
 
         /// <summary>Removes an adorner a tool added (<see cref="AddActiveAdorner"/>).</summary>
@@ -110,6 +173,31 @@ namespace NationalInstruments.Design
         public void RemoveAdorner(DesignerToolViewModel tool, Adorner adorner)
         {
             RemoveAdorner(adorner.AdornedElement, adorner);
+        }
+
+        /// <summary>Takes every adorner off an element's view (341's arrows drop the standard selection adorner).</summary>
+        /// <param name="view">The element's view.</param>
+        public void RemoveItemAdorners(NationalInstruments.Core.PlatformVisual view)
+        {
+            var element = view.AsUIElement;
+            if (element == null)
+            {
+                return;
+            }
+            foreach (var adorner in (AdornerLayer ?? AdornerLayer.GetAdornerLayer(element))?.GetAdorners(element)?.ToList() ?? new List<Adorner>())
+            {
+                RemoveAdorner(element, adorner);
+            }
+        }
+
+        /// <summary>Takes an adorner an owner added off an element (<see cref="RemoveAdorner(UIElement, Adorner)"/>; 341's
+        /// anchoring drops its reparent preview so).</summary>
+        /// <param name="owner">The owner that added it.</param>
+        /// <param name="adornedElement">The element it adorns.</param>
+        /// <param name="adorner">The adorner.</param>
+        public void RemoveAdorner(object owner, NationalInstruments.Core.PlatformVisual adornedElement, Adorner adorner)
+        {
+            RemoveAdorner(adornedElement.AsUIElement ?? adorner.AdornedElement, adorner);
         }
 
         /// <summary>Gets the adorners that adorn an element.</summary>

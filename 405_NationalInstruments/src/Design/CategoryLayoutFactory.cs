@@ -47,7 +47,7 @@ namespace NationalInstruments.Design
         public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
         {
             base.Attach(command, visual, context);
-            if (visual.Visual is Expander expander)
+            if (GetPrimaryVisual(visual).Visual is Expander expander)
             {
                 expander.Header = command?.LabelTitle;
             }
@@ -57,7 +57,7 @@ namespace NationalInstruments.Design
         public override IVisualCollectionProvider GetVisualCollectionProvider(PlatformVisual visual)
         {
             // The children stand in the order of the panel's children, inside the expander when there is one.
-            var panel = visual.Visual as Panel ?? (visual.Visual as Expander)?.Content as Panel;
+            var panel = GetPrimaryVisual(visual).Visual as Panel ?? (GetPrimaryVisual(visual).Visual as Expander)?.Content as Panel;
             return panel != null ? new CollectionOrderVisualCollectionProvider(panel.Children) : null;
         }
 

@@ -146,7 +146,7 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public override IVisualCollectionProvider GetVisualCollectionProvider(PlatformVisual visual)
         {
-            var grid = visual.Visual as UniformGrid;
+            var grid = GetPrimaryVisual(visual).Visual as UniformGrid;
             return grid == null ? null : new CollectionOrderVisualCollectionProvider(grid.Children);
         }
 
@@ -204,7 +204,7 @@ namespace NationalInstruments.Design
         public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
         {
             base.Attach(command, visual, context);
-            if (command != null && (visual.Visual as ContentControl)?.Content is Image image)
+            if (command != null && (GetPrimaryVisual(visual).Visual as ContentControl)?.Content is Image image)
             {
                 image.Source = command.SmallImageSource ?? command.LargeImageSource;
             }

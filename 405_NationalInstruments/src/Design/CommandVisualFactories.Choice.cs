@@ -84,22 +84,44 @@ namespace NationalInstruments.Design
         /// thickness).</summary>
         public bool IsEditable { get; set; }
 
+        /// <summary>Gets or sets the width of the combo box (NaN: sized by its place).</summary>
+        public double Width { get; set; } = double.NaN;
+
+        /// <summary>Gets or sets the least width of the combo box's drop-down list (NaN: the box's own width; 341's
+        /// system list opens 300 wide).</summary>
+        public double PopupMinWidth { get; set; } = double.NaN;
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var comboBox = new ShellComboBox();
+            var comboBox = new ShellComboBox { Width = Width };
             if (ItemTemplate != null)
             {
                 comboBox.ItemTemplate = ItemTemplate;
             }
             comboBox.IsEditable = IsEditable;
+            if (!double.IsNaN(PopupMinWidth))
+            {
+                var popupMinWidth = PopupMinWidth;
+                // The drop-down's list is the child of the template's popup part (PART_Popup of the combo box's template).
+                comboBox.DropDownOpened += (sender, e) =>
+                {
+                    var box = (ShellComboBox)sender;
+                    if (box.Template?.FindName("PART_Popup", box) is System.Windows.Controls.Primitives.Popup popup && popup.Child is FrameworkElement list)
+                    {
+                        list.MinWidth = popupMinWidth;
+                    }
+                };
+            }
             return comboBox;
         }
 
         /// <inheritdoc />
         public override bool CanReuse(ICommandVisualFactory other)
         {
-            return base.CanReuse(other) && ((ChoiceComboBoxFactory)other).ItemTemplate == ItemTemplate && ((ChoiceComboBoxFactory)other).IsEditable == IsEditable;
+            var factory = other as ChoiceComboBoxFactory;
+            return base.CanReuse(other) && factory != null && factory.ItemTemplate == ItemTemplate && factory.IsEditable == IsEditable
+                && factory.Width.Equals(Width) && factory.PopupMinWidth.Equals(PopupMinWidth);
         }
     }
 }

@@ -77,7 +77,7 @@ namespace NationalInstruments.Design
         public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
         {
             base.Attach(command, visual, context);
-            if (visual.Visual is System.Windows.Controls.Control control)
+            if (GetPrimaryVisual(visual).Visual is System.Windows.Controls.Control control)
             {
                 if (Padding.HasValue)
                 {
@@ -165,7 +165,7 @@ namespace NationalInstruments.Design
             base.Attach(command, visual, context);
             if (ShowImage)
             {
-                SetImageAndLabelContent(command, visual);
+                SetImageAndLabelContent(command, GetPrimaryVisual(visual));
             }
         }
 
@@ -226,10 +226,13 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the height of the text box, or NaN for its own.</summary>
         public double Height { get; set; } = double.NaN;
 
+        /// <summary>Gets or sets the most characters the box takes (0: no limit; 341's document names take 64).</summary>
+        public int MaxLength { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var textBox = new ShellTextBox { IsReadOnly = IsReadOnly, Height = Height, Width = Width };
+            var textBox = new ShellTextBox { IsReadOnly = IsReadOnly, Height = Height, Width = Width, MaxLength = MaxLength };
             if (Lines > 1)
             {
                 textBox.AcceptsReturn = true;
@@ -250,7 +253,7 @@ namespace NationalInstruments.Design
         {
             var factory = (TextBoxFactory)other;
             return base.CanReuse(other) && factory.IsReadOnly == IsReadOnly && factory.SelectOnFocus == SelectOnFocus && factory.Height.Equals(Height)
-                && factory.Width.Equals(Width) && factory.Lines == Lines;
+                && factory.Width.Equals(Width) && factory.Lines == Lines && factory.MaxLength == MaxLength;
         }
     }
 

@@ -17,7 +17,11 @@ namespace NationalInstruments.Design
     {
         private static readonly ICommandEx PaneHeaderCommand = new ShellRelayCommand { UniqueId = "NI.ConfigurationPane:Header" };
         private static readonly ICommandEx PaneContentCommand = new ShellRelayCommand { UniqueId = "NI.ConfigurationPane:Content" };
-        private static readonly ICommandEx HeaderRowCommand = new ShellRelayCommand { UniqueId = "NI.ConfigurationPane:HeaderRow" };
+        internal static readonly ICommandEx HeaderRowCommand = new ShellRelayCommand
+        {
+            UniqueId = "NI.ConfigurationPane:HeaderRow",
+            LabelTitle = NationalInstruments.PlatformFramework.Resources.LocalizedStrings.ConfigurationPaneCommands_HeaderCommandLabel
+        };
 
         /// <summary>Adds content to the configuration pane's header until the result is disposed.</summary>
         /// <param name="context">The context.</param>
@@ -113,6 +117,17 @@ namespace NationalInstruments.Design
                     context.Add(bottomCommand, new TextBoxFactory { CreateLabel = false, IsReadOnly = true });
                 }
             }
+        }
+
+        /// <summary>
+        /// Adds the standard header row of the selection (309's literals, 238's stream constant): its icon, its instance
+        /// name (<see cref="ElementViewModel.HeaderInstanceNameCommand"/>) and its type name
+        /// (<see cref="ElementViewModel.TypeNameCommand"/>), laid out as the three-command form lays them.
+        /// </summary>
+        /// <param name="context">The context.</param>
+        public static void AddConfigurationHeaderContent(this ICommandPresentationContext context)
+        {
+            context.AddConfigurationHeaderContent(ElementViewModel.IconCommand, ElementViewModel.HeaderInstanceNameCommand, ElementViewModel.TypeNameCommand);
         }
 
         /// <summary>

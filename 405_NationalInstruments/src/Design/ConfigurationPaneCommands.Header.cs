@@ -13,5 +13,11 @@ namespace NationalInstruments.Design
             UniqueId = "NI.ConfigurationPaneCommands:HeaderGroupCommand",
             Weight = 0
         };
+
+        /// <summary>Gets the group of the standard header row (icon, name, type) that
+        /// <see cref="ConfigurationHeaderHelpers.AddConfigurationHeaderContent(ICommandPresentationContext, ICommandEx, ICommandEx, ICommandEx)"/>
+        /// adds: a view model that shows a header of its own removes it (309's type definition reference, 219, 295, 307), 259's
+        /// documents group their header rows under it.</summary>
+        public static ICommandEx HeaderCommand => ConfigurationHeaderHelpers.HeaderRowCommand;
     }
 }

@@ -56,5 +56,14 @@ namespace NationalInstruments.Design
         {
             return (viewModel as IElementViewModel)?.Element ?? viewModel?.Model as Element;
         }
+
+        /// <summary>Gets the view model a visual shows (its data context), or null (341's anchoring asks which document
+        /// content a visual shows).</summary>
+        /// <param name="visual">The visual.</param>
+        /// <returns>The view model, or null.</returns>
+        public static IViewModel GetViewModelForVisual(PlatformVisual visual)
+        {
+            return visual.IsEmpty ? null : visual.DataContext as IViewModel;
+        }
     }
 }

@@ -15,8 +15,8 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         object IViewModel.Model => Definition;
 
-        /// <inheritdoc />
-        PlatformVisual IViewModel.View => EditPanel;
+        /// <summary>Gets the designer's view: its edit panel (341's diagram view models dispatch on it).</summary>
+        public PlatformVisual View => EditPanel;
 
         /// <inheritdoc />
         IViewModel IViewModel.ParentViewModel => null;

@@ -136,7 +136,7 @@ namespace NationalInstruments.Design
         /// <param name="element">The model element.</param>
         /// <param name="facade">The name of the facade.</param>
         /// <returns>The new view model, or null without an element.</returns>
-        public IElementViewModel CreateViewModelForModel(Element element, string facade)
+        public IElementViewModel CreateViewModelForModel(Element element, string facade = null)
         {
             if (element == null)
             {
@@ -205,6 +205,16 @@ namespace NationalInstruments.Design
         public T FindTool<T>() where T : class
         {
             return ActiveTool as T ?? (ActiveTool as AutoToolViewModel)?.Tools.OfType<T>().FirstOrDefault() ?? SelectionTool as T;
+        }
+
+        /// <summary>Gets the tool of a type of the designer a visual is in (<see cref="FindTool{T}()"/>); null when the
+        /// visual is in no designer (341's arrows ask from their view).</summary>
+        /// <typeparam name="T">The type of tool.</typeparam>
+        /// <param name="visual">The visual.</param>
+        /// <returns>The tool, or null.</returns>
+        public static T FindTool<T>(PlatformVisual visual) where T : class
+        {
+            return DesignerEditControl.GetDesigner(visual.Visual)?.FindTool<T>();
         }
 
         /// <summary>

@@ -15,6 +15,11 @@ namespace NationalInstruments.Design
         public static readonly DependencyProperty ModelElementProperty = DependencyProperty.RegisterAttached(
             "ModelElement", typeof(Element), typeof(DesignerNodeProperties), new FrameworkPropertyMetadata(null));
 
+        /// <summary>Whether a visual's sizing thumbs are adorners above it (the default) rather than parts of its own
+        /// template; 309's array constant shows its grow, resize and index adorners only then.</summary>
+        public static readonly DependencyProperty UseAdornerThumbsProperty = DependencyProperty.RegisterAttached(
+            "UseAdornerThumbs", typeof(bool), typeof(DesignerNodeProperties), new FrameworkPropertyMetadata(true));
+
         /// <summary>Sets the model element a visual shows.</summary>
         /// <param name="d">The visual.</param>
         /// <param name="modelElement">The model element.</param>

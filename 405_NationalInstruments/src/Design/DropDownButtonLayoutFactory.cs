@@ -39,7 +39,7 @@ namespace NationalInstruments.Design
         public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
         {
             base.Attach(command, visual, context);
-            if (ShowContentLabel && command != null && visual.Visual is ShellToggleButton button)
+            if (ShowContentLabel && command != null && GetPrimaryVisual(visual).Visual is ShellToggleButton button)
             {
                 var arrowSize = UseLargeDropDownArrow ? 8 : 5;
                 var content = new StackPanel { Orientation = Orientation.Horizontal };
@@ -58,7 +58,7 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public override IVisualCollectionProvider GetVisualCollectionProvider(PlatformVisual visual)
         {
-            var menu = (visual.Visual as ShellToggleButton)?.ContextMenu;
+            var menu = (GetPrimaryVisual(visual).Visual as ShellToggleButton)?.ContextMenu;
             return menu == null ? null : new CollectionOrderVisualCollectionProvider(menu.Items);
         }
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using NationalInstruments.Core;
 
@@ -19,6 +21,13 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether the view model stands for several elements at once: never here, as a view model of this
         /// designer shows one element (<see cref="Element"/>); a multi-selection is a list of view models.</summary>
         public bool IsMultiViewModel => false;
+
+        /// <summary>Gets whether the view model stands for one element (the opposite of <see cref="IsMultiViewModel"/>).</summary>
+        public bool IsSingleViewModel => !IsMultiViewModel;
+
+        /// <summary>Gets the elements the view model shows: its one <see cref="Element"/> (none without one), as
+        /// <see cref="IsMultiViewModel"/> says (309's docked constant walks them).</summary>
+        public IEnumerable<NationalInstruments.SourceModel.Element> Elements => Element == null ? Enumerable.Empty<NationalInstruments.SourceModel.Element>() : new[] { Element };
 
         /// <summary>Gets whether the delete command deletes the element: by default, any element.</summary>
         public virtual bool CanDelete => Element != null && Element.CanDelete;

@@ -7,9 +7,29 @@ namespace NationalInstruments.Design
     // as it selects and deselects a view model (SelectionToolViewModel.SelectItem, DeselectItem).
     public partial class ElementViewModel
     {
+        private bool? _visible;
+
         /// <summary>Gets whether the element is shown: a view element that is visible (part 318's LabelViewModel and
-        /// ClusterViewModel read it).</summary>
-        public bool Visible => (Element as IViewElement)?.Visible ?? false;
+        /// ClusterViewModel read it), unless a view model set its own showing; setting it shows or collapses the view (341's
+        /// system document view models follow their content's visibility so).</summary>
+        public bool Visible
+        {
+            get
+            {
+                return _visible ?? (Element as IViewElement)?.Visible ?? false;
+            }
+
+            set
+            {
+                _visible = value;
+                var view = View;
+                if (!view.IsEmpty)
+                {
+                    view.Visibility = value ? PlatformVisibility.Visible : PlatformVisibility.Collapsed;
+                }
+                NotifyPropertyChanged(nameof(Visible));
+            }
+        }
 
         /// <summary>Called when the selection tool selects the view model; by default it takes the selection.</summary>
         /// <param name="mode">How it is selected.</param>

@@ -26,11 +26,23 @@ namespace NationalInstruments.Design
             AddElement(model);
         }
 
+        /// <summary>Initializes a new instance of the <see cref="ElementViewModel"/> class for a group of models (259's and
+        /// 390's distribution view models): a view model of this designer shows one element (<see cref="IsMultiViewModel"/>
+        /// is false), the group's first; an empty group gives a view model of no element.</summary>
+        public ElementViewModel(System.Collections.Generic.IEnumerable<Element> models)
+            : this(System.Linq.Enumerable.FirstOrDefault(models ?? System.Linq.Enumerable.Empty<Element>()))
+        {
+        }
+
         /// <summary>Gets the model.</summary>
-        public object Model { get; private set; }
+        public object Model { get; protected set; }
 
         /// <inheritdoc />
-        public Element Element => Model as Element;
+        public Element Element
+        {
+            get { return Model as Element; }
+            protected set { Model = value; }
+        }
 
         private PlatformVisual _view;
 
@@ -169,7 +181,7 @@ namespace NationalInstruments.Design
                 }
                 return _editControl;
             }
-            internal set { _editControl = value; }
+            set { _editControl = value; }
         }
 
         /// <summary>

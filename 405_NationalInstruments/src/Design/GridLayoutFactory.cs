@@ -69,6 +69,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the space left before each child that is not in the first column.</summary>
         public double ColumnSpacing { get; set; }
 
+        /// <summary>Gets or sets the margin of the grid inside the group's control; null leaves none.</summary>
+        public Thickness? InnerGridMargin { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
@@ -80,6 +83,10 @@ namespace NationalInstruments.Design
             foreach (var row in RowDefinitions ?? Enumerable.Range(0, NumberOfRows).Select(i => new RowDefinition { Height = GridLength.Auto }))
             {
                 grid.RowDefinitions.Add(new RowDefinition { Height = row.Height, MinHeight = row.MinHeight, MaxHeight = row.MaxHeight });
+            }
+            if (InnerGridMargin.HasValue)
+            {
+                grid.Margin = InnerGridMargin.Value;
             }
             return new ShellContentControl { Content = grid };
         }

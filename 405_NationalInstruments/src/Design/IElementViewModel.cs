@@ -9,6 +9,10 @@ namespace NationalInstruments.Design
     /// </summary>
     public interface IElementViewModel : IViewModel, IQueryService
     {
+        /// <summary>Gets the edit site of the designer the view model is in, or null (309's type definition reference and 341's
+        /// drop handlers refresh or hand on the site).</summary>
+        NationalInstruments.Shell.DocumentEditSite EditSite { get; }
+
         /// <summary>Gets the model element of the view model.</summary>
         Element Element { get; }
 

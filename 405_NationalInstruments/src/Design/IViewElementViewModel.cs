@@ -26,9 +26,6 @@ namespace NationalInstruments.Design
         /// <summary>Gets the place and size of the element in its diagram or panel.</summary>
         SMRect Bounds { get; }
 
-        /// <summary>Gets the edit site of the designer that shows the element (309's context menus ask which document it is in).</summary>
-        NationalInstruments.Shell.DocumentEditSite EditSite { get; }
-
         /// <summary>Gets how the element's view and model share its size (309's docked constants ask it of the view model).</summary>
         ViewSizeMode ViewSizeMode { get; }
 
@@ -43,5 +40,9 @@ namespace NationalInstruments.Design
 
         /// <summary>Lets go of the view at once (309's array constant drops its element's view before it makes another).</summary>
         void ForceDisposeView();
+
+        /// <summary>Places the element with its top left corner at a point of its parent.</summary>
+        /// <param name="topLeft">The point, in the parent's coordinates.</param>
+        void SetElementPosition(System.Windows.Point topLeft);
     }
 }

@@ -34,6 +34,18 @@ namespace NationalInstruments.Design
         /// <summary>Gets the pointer's position when the movement began.</summary>
         public UIPosition StartPosition => new UIPosition(EditControl.EditPanel, _startPoint);
 
+        /// <summary>Gets the pointer's position when the movement began (<see cref="StartPosition"/>, as the moved
+        /// elements' parents read it through <see cref="Design.ReparentingInformation.MovementContext"/>).</summary>
+        public UIPosition InitialMovePoint => StartPosition;
+
+        /// <summary>Gets the offsets the moved elements keep from the pointer, taken when the movement began.</summary>
+        public SnapMoveSizeHelper SnapHelper { get; } = new SnapMoveSizeHelper();
+
+        /// <summary>Gets or sets whether the movement may be taken back as a whole (true when it begins); a parent that
+        /// tore down what the elements came from clears it. This designer offers no such revert yet (a movement's
+        /// transaction is undone as any other), so only the parents read it.</summary>
+        public bool CanRevertLastMovement { get; set; } = true;
+
         /// <summary>Gets the pointer's position now.</summary>
         public UIPosition NewPosition => new UIPosition(EditControl.EditPanel, _newPoint);
 
@@ -65,7 +77,10 @@ namespace NationalInstruments.Design
             _startPoint = point;
             _newPoint = point;
             _infos.AddRange(viewModels.Where(viewModel => viewModel.Moveable && viewModel.Element is IViewElement)
-                .Select(viewModel => new ReparentingInformation(viewModel, GetModelOrderIndex(viewModel))));
+                .Select(viewModel => new ReparentingInformation(viewModel, GetModelOrderIndex(viewModel)) { MovementContext = this }));
+            CanRevertLastMovement = true;
+            SnapHelper.StartOffset.Clear();
+            SnapHelper.BeginSnapMoveElements(point, _infos.Select(info => info.ViewModel).OfType<IViewElementViewModel>());
             var parent = _infos.Select(info => info.CurrentDesignerParent).FirstOrDefault(p => p != null);
             CurrentDesignerParentInfo = parent == null ? null : new DesignerParentInfo(parent, EditControl);
             InteractiveDesignerParentInfo = CurrentDesignerParentInfo;
@@ -98,16 +113,10 @@ namespace NationalInstruments.Design
                 {
                     ChangeParentsToFirstAvailableParent();
                 }
-                var start = _startPoint;
                 var now = _newPoint;
                 foreach (var info in _infos.Where(info => IsMovedByOffset(info.Element)))
                 {
-                    var viewElement = (IViewElement)info.Element;
-                    var rootBounds = info.StartRootBounds;
-                    var rootTarget = new SMRect(rootBounds.X + now.X - start.X, rootBounds.Y + now.Y - start.Y, rootBounds.Width, rootBounds.Height);
-                    var target = ((IViewElement)null).TransformRect(rootTarget, viewElement.GetParent());
-                    viewElement.Left = target.X;
-                    viewElement.Top = target.Y;
+                    PlaceAtPointerOffset(info, now);
                 }
                 foreach (var group in _infos.Where(info => info.CurrentDesignerParent != null).GroupBy(info => info.CurrentDesignerParent))
                 {
@@ -116,6 +125,27 @@ namespace NationalInstruments.Design
                 transaction.Commit();
             }
             return true;
+        }
+
+        /// <summary>Places a moved element so that it keeps its offset from the pointer (taken at the start, or again by its
+        /// parent through <see cref="SnapHelper"/>) at a point of the designer's surface.</summary>
+        /// <param name="info">The moved element.</param>
+        /// <param name="now">The pointer's position, in the root's coordinates.</param>
+        internal void PlaceAtPointerOffset(ReparentingInformation info, SMPoint now)
+        {
+            var viewElement = info.Element as IViewElement;
+            if (viewElement == null)
+            {
+                return;
+            }
+            var rootBounds = info.StartRootBounds;
+            SMPoint offset;
+            var rootTarget = info.ViewModel is IViewElementViewModel viewModel && SnapHelper.StartOffset.TryGetValue(viewModel, out offset)
+                ? new SMRect(now.X - offset.X, now.Y - offset.Y, rootBounds.Width, rootBounds.Height)
+                : new SMRect(rootBounds.X + now.X - _startPoint.X, rootBounds.Y + now.Y - _startPoint.Y, rootBounds.Width, rootBounds.Height);
+            var target = ((IViewElement)null).TransformRect(rootTarget, viewElement.GetParent());
+            viewElement.Left = target.X;
+            viewElement.Top = target.Y;
         }
 
         /// <summary>Ends the movement at a pointer position: the elements move there and their parents place them.

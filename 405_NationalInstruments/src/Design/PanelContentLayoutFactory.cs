@@ -14,7 +14,7 @@ namespace NationalInstruments.Design
         public override IVisualCollectionProvider GetVisualCollectionProvider(PlatformVisual visual)
         {
             // The children stand in the order of the panel's children.
-            return visual.Visual is Panel panel ? new CollectionOrderVisualCollectionProvider(panel.Children) : null;
+            return GetPrimaryVisual(visual).Visual is Panel panel ? new CollectionOrderVisualCollectionProvider(panel.Children) : null;
         }
 
         /// <inheritdoc />

@@ -37,7 +37,7 @@ namespace NationalInstruments.Design
         public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context = null)
         {
             base.Attach(command, visual, context);
-            var pathSelector = visual.Visual as PathSelector;
+            var pathSelector = GetPrimaryVisual(visual).Visual as PathSelector;
             if (pathSelector == null)
             {
                 return;

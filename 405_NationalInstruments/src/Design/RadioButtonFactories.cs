@@ -34,7 +34,7 @@ namespace NationalInstruments.Design
             base.Attach(command, visual, context);
             if (ShowImage)
             {
-                CheckBoxFactory.SetImageAndLabelContent(command, visual);
+                CheckBoxFactory.SetImageAndLabelContent(command, GetPrimaryVisual(visual));
             }
         }
     }
@@ -53,7 +53,7 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public override IVisualCollectionProvider GetVisualCollectionProvider(PlatformVisual visual)
         {
-            var panel = visual.Visual as StackPanel;
+            var panel = GetPrimaryVisual(visual).Visual as StackPanel;
             return panel == null ? null : new CollectionOrderVisualCollectionProvider(panel.Children);
         }
 

@@ -51,6 +51,10 @@ namespace NationalInstruments.Design
         /// into (set as the element is moved), or null.</summary>
         public DesignerParentInfo NewDesignerParent { get; internal set; }
 
+        /// <summary>Gets the movement the element is moved by (null when no <see cref="MovementHelper"/> made this
+        /// information): where it began, the offsets it keeps.</summary>
+        public MovementHelper MovementContext { get; internal set; }
+
         /// <summary>Gets the element's bounds in the root's coordinates when the movement began.</summary>
         public SMRect StartRootBounds { get; }
     }

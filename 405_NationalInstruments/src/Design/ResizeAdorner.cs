@@ -25,7 +25,7 @@ namespace NationalInstruments.Design
         /// <param name="designer">The designer.</param>
         /// <param name="options">The options.</param>
         /// <param name="control">The thumbs.</param>
-        public ResizeAdorner(PlatformVisual element, DesignerEditControlViewModel designer, ResizeAdornerOptions options, ResizeControl control)
+        public ResizeAdorner(PlatformVisual element, DesignerEditControlViewModel designer, ResizeAdornerOptions options, ResizeControl control = null)
             : base(element.Visual as UIElement)
         {
             Designer = designer;

@@ -81,9 +81,17 @@ namespace NationalInstruments.Design
         /// command). Returns whether it did.</summary>
         public bool DeleteSelection() => DeleteSelection(DocumentCommands.DeleteTransactionDescription);
 
-        private bool DeleteSelection(string description)
+        private bool DeleteSelection(string description) => DeleteItems(_selectedItems.ToList(), description);
+
+        /// <summary>Deletes the given view models' elements that can be deleted, in one user transaction, and drops them
+        /// from the selection (341's table deletes its selected rows through it). Returns whether it did.</summary>
+        /// <param name="items">The view models.</param>
+        /// <returns>Whether elements were deleted.</returns>
+        public bool DeleteItems(IEnumerable<IViewModel> items) => DeleteItems(items, DocumentCommands.DeleteTransactionDescription);
+
+        private bool DeleteItems(IEnumerable<IViewModel> items, string description)
         {
-            var elements = IsEditable ? DocumentCommands.DeleteElements(_selectedItems, description) : new List<Element>();
+            var elements = IsEditable ? DocumentCommands.DeleteElements(items, description) : new List<Element>();
             if (elements.Count == 0)
             {
                 return false;

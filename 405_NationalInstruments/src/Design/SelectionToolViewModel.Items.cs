@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Core;
@@ -64,6 +65,32 @@ namespace NationalInstruments.Design
         public void SelectItem(IViewModel item, bool addToMultiSelection)
         {
             SelectItem(item, !addToMultiSelection, DesignerSelectionMode.HardSelect);
+        }
+
+        /// <summary>Selects the view model of an element hard (its designer's, made if need be; a view model that forwards its
+        /// selection gives its target): alone, or added to the selection. Nothing when the element has none.</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="addToMultiSelection">Whether the other selected view models stay selected.</param>
+        public void SelectItem(Element element, bool addToMultiSelection)
+        {
+            var viewModel = element == null ? null : Designer?.FindOrCreateViewModelForModel(null, element);
+            viewModel = (viewModel as IForwardSelection)?.SelectionTargetViewModel ?? viewModel;
+            if (viewModel != null)
+            {
+                SelectItem(viewModel, addToMultiSelection);
+            }
+        }
+
+        /// <summary>Makes the view models of elements the selection (elements without one in the designer are skipped).</summary>
+        /// <param name="elements">The elements.</param>
+        public void SelectItems(IEnumerable<Element> elements)
+        {
+            var viewModels = (elements ?? Enumerable.Empty<Element>())
+                .Select(element => Designer?.FindOrCreateViewModelForModel(null, element))
+                .Where(viewModel => viewModel != null)
+                .ToList();
+            DeselectAll();
+            AddToSelection(viewModels);
         }
 
         /// <summary>Takes a view model out of the selection and tells it.</summary>

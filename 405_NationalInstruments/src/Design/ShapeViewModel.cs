@@ -20,5 +20,24 @@ namespace NationalInstruments.Design
             : base(model)
         {
         }
+
+        private double _opacity = 1.0;
+
+        /// <summary>Gets or sets the opacity of the shape's whole view (341's arrows fade the parts they draw outside
+        /// their line with it); fully opaque at first.</summary>
+        public double Opacity
+        {
+            get { return _opacity; }
+            set
+            {
+                _opacity = value;
+                var view = View.AsUIElement;
+                if (view != null)
+                {
+                    view.Opacity = value;
+                }
+                NotifyPropertyChanged(nameof(Opacity));
+            }
+        }
     }
 }

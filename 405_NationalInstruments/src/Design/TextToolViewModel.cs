@@ -32,6 +32,25 @@ namespace NationalInstruments.Design
             return designer?.FindTool<TextToolViewModel>();
         }
 
+        /// <summary>Gets the text tool of the designer a view model is in (its own, else its nearest parent's).</summary>
+        /// <param name="viewModel">The view model.</param>
+        /// <returns>The text tool, or null.</returns>
+        public static TextToolViewModel GetTextTool(IElementViewModel viewModel)
+        {
+            for (IViewModel current = viewModel; current != null; current = current.ParentViewModel)
+            {
+                if (current is DesignerEditControlViewModel designer)
+                {
+                    return GetTextTool(designer);
+                }
+                if (current is ElementViewModel element && element.EditControl != null)
+                {
+                    return GetTextTool(element.EditControl);
+                }
+            }
+            return null;
+        }
+
         /// <summary>Gets the visual whose text is edited, or null when no edit is under way.</summary>
         public FrameworkElement CurrentlyEditingElement => _source.AsFrameworkElement;
 

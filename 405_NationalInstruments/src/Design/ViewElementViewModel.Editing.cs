@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Design
@@ -8,6 +9,12 @@ namespace NationalInstruments.Design
     {
         /// <summary>Gets whether the view model is in its designer's selection.</summary>
         public bool IsSelected => EditControl?.SelectionTool?.IsItemSelected(this) == true;
+
+        /// <summary>Gets whether the view model is the only one in its designer's selection.</summary>
+        public bool IsSingleSelected => IsSelected && EditControl.SelectionTool.SelectedItems.Take(2).Count() == 1;
+
+        /// <summary>Gets whether the element's view holds the keyboard focus (the view or one of its parts).</summary>
+        public bool IsFocused => View.AsUIElement?.IsKeyboardFocusWithin == true;
 
         /// <summary>Gets whether the element can be resized in the designer: by default, any view element.</summary>
         public virtual bool Resizable => ViewElement != null;

@@ -40,6 +40,7 @@ namespace NationalInstruments.Design
             if (!view.IsEmpty)
             {
                 BindToView(view);
+                ApplyVisualTransforms(view);
                 VisualTransformsConstructed();
                 StyleView();
             }
@@ -56,6 +57,86 @@ namespace NationalInstruments.Design
                 view.DataContext = null;
             }
             View = PlatformVisual.NullVisual;
+        }
+
+        /// <summary>Lets go of the view (<see cref="ForceDisposeView"/>), as a parent does when it takes the child out.</summary>
+        void IVirtualChild.DisposeView()
+        {
+            ForceDisposeView();
+        }
+
+        /// <summary>Places the element with its top left corner at a point of its parent (the caller's transaction takes
+        /// the change; 309's array constant puts an element it takes in at its first cell).</summary>
+        /// <param name="topLeft">The point, in the parent's coordinates.</param>
+        public virtual void SetElementPosition(System.Windows.Point topLeft)
+        {
+            if (ViewElement != null)
+            {
+                ViewElement.Left = (float)topLeft.X;
+                ViewElement.Top = (float)topLeft.Y;
+            }
+        }
+
+        /// <summary>Gets the transforms drawn on the view (its render transform once <see cref="CreateView"/> made it, after
+        /// any the view had): a view model adds its own in <see cref="VisualTransformsConstructed"/> (309's docked
+        /// constant turns with its terminal).</summary>
+        public System.Windows.Media.TransformGroup VisualTransforms
+            => (System.Windows.Media.TransformGroup)(_visualTransforms ?? (_visualTransforms = new System.Windows.Media.TransformGroup()));
+
+        // Made on first use and kept as a Transform, so a view model is made without the media types (the tests' stand-in
+        // of them has no TransformGroup).
+        private System.Windows.Media.Transform _visualTransforms;
+
+        /// <summary>Gets or sets whether dropping the element from a palette offers the choice of its mode; this designer's
+        /// drop offers none, so the view models that clear it (309's literals) keep the plain drop.</summary>
+        public bool ShowModeSelectorOnDrop { get; set; }
+
+        /// <summary>Focuses the element's editor for the user to edit in: at once when the editor (which may be made
+        /// lazily) stands in a loaded view, else once it is loaded or, not made yet, once the view has been laid out.</summary>
+        /// <param name="getEditElementFunc">Gives the editor (read when the focus is due).</param>
+        /// <param name="focusFunc">Focuses the editor.</param>
+        public void BeginFocusEdit(System.Func<PlatformVisual> getEditElementFunc, System.Action focusFunc)
+        {
+            var editor = getEditElementFunc().AsFrameworkElement;
+            if (editor != null && editor.IsLoaded)
+            {
+                focusFunc();
+                return;
+            }
+            if (editor != null)
+            {
+                System.Windows.RoutedEventHandler onLoaded = null;
+                onLoaded = (sender, e) =>
+                {
+                    editor.Loaded -= onLoaded;
+                    focusFunc();
+                };
+                editor.Loaded += onLoaded;
+                return;
+            }
+            System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Loaded, new System.Action(() =>
+            {
+                if (getEditElementFunc().AsFrameworkElement != null)
+                {
+                    focusFunc();
+                }
+            }));
+        }
+
+        private void ApplyVisualTransforms(PlatformVisual view)
+        {
+            var element = view.AsUIElement;
+            if (element == null || element.RenderTransform == VisualTransforms)
+            {
+                return;
+            }
+            _visualTransforms = new System.Windows.Media.TransformGroup();
+            var previous = element.RenderTransform;
+            if (previous != null && previous != System.Windows.Media.Transform.Identity)
+            {
+                VisualTransforms.Children.Add(previous);
+            }
+            element.RenderTransform = VisualTransforms;
         }
 
         /// <summary>Called once the view was made and bound (<see cref="CreateView"/>); nothing by default.</summary>

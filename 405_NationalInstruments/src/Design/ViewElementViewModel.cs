@@ -6,7 +6,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// The view model of a model element that has a place and size in a designer: a node, a control, a label...
     /// </summary>
-    public partial class ViewElementViewModel : ElementViewModel, IViewElementViewModel
+    public partial class ViewElementViewModel : ElementViewModel, IViewElementViewModel, IVirtualChild
     {
         /// <summary>Gets the notification manager of the element's model (to observe the element and others in it), or
         /// null outside a model.</summary>

@@ -75,6 +75,10 @@ namespace NationalInstruments.Design
         VerticalContentGrowth = 1 << 20,
         /// <summary>351's VI panels.</summary>
         HorizontalContentGrowth = 1 << 21,
+        /// <summary>309's variant literal.</summary>
+        UserResizable = 1 << 22,
+        /// <summary>309's variant literal.</summary>
+        AutoSize = 1 << 23,
     }
 
     /// <summary>

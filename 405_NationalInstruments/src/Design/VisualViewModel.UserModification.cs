@@ -14,6 +14,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether <see cref="UserModificationComplete"/> has been asked for and has not run yet.</summary>
         protected bool IsNeedUserModificationCompletePending => _userModificationCompleteNeeded;
 
+        /// <summary>Gets whether the user's edit is in progress (an atomic action of the model's transaction manager is
+        /// open): a wire, or 341's arrow, waits for its end (NeedUserModificationComplete) before it is drawn again.</summary>
+        protected bool InUserModification => TransactionManager?.InAtomicAction == true;
+
         /// <summary>Listens to the atomic actions of the model's transaction manager once the designer made the view
         /// model.</summary>
         protected override void OnInitialized()

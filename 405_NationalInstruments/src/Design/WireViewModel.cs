@@ -38,10 +38,6 @@ namespace NationalInstruments.Design
         /// changed); <see cref="NotifyTypeChanged"/> does it.</summary>
         public bool NeedsRender { get; set; }
 
-        /// <summary>Gets whether the user's edit is in progress (an atomic action of the model's transaction manager is
-        /// open): a wire waits for its end (NeedUserModificationComplete) before it is drawn again.</summary>
-        protected bool InUserModification => TransactionManager?.InAtomicAction == true;
-
         /// <summary>Tells that the wire's type (and so its pens) changed: its view draws it again.</summary>
         protected void NotifyTypeChanged()
         {

@@ -22,6 +22,8 @@ namespace NationalInstruments.FeatureToggles
     // The editors' docked palette is the palette control (PaletteControlViewModel) rather than the docked palette
     [ExposeFeatureToggle(EditorCategory, NewPaletteDescription,
         NewPalette, CodeReadiness.Development)]
+    [ExposeFeatureToggle(EditorCategory, NewTargetSelectorDescription,
+        NewTargetSelector, CodeReadiness.Development)]
     // Enable user-modifiable type appearance
     [ExposeFeatureToggle(EditorCategory, TypeAppearanceEditorDescription,
         TypeAppearanceEditor, CodeReadiness.NeedsReview)]
@@ -231,6 +233,23 @@ namespace NationalInstruments.FeatureToggles
         /// Gets a value indicating whether the editors' docked palette is the palette control.
         /// </summary>
         public static bool IsNewPaletteEnabled => _newPalette.IsEnabled;
+
+        // The configuration pane's target selector (written new: 259's distribution document asks for it)
+        /// <summary>
+        /// The feature toggle
+        /// </summary>
+        public const string NewTargetSelector = FeaturePrefix + nameof(NewTargetSelector);
+
+        private static readonly FeatureToggleValueCache _newTargetSelector =
+            CreateFeatureToggleValueCache(NewTargetSelector);
+
+        private const string NewTargetSelectorDescription =
+            "Choose a document's build target with the target selector in its configuration pane";
+
+        /// <summary>
+        /// Gets a value indicating whether documents choose their build target with the configuration pane's target selector.
+        /// </summary>
+        public static bool IsNewTargetSelectorEnabled => _newTargetSelector.IsEnabled;
 
         // Enable type appearance editor
         /// <summary>

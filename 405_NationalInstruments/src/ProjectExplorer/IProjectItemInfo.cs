@@ -106,4 +106,16 @@ namespace NationalInstruments.ProjectExplorer
         /// <summary>The files in the project's folders that the project does not hold.</summary>
         FilesNotInProject,
     }
+
+    /// <summary>What the callers ask of a project item's state.</summary>
+    public static class ProjectItemStateExtensions
+    {
+        /// <summary>Gets whether the state is valid: the item is good (neither missing nor waiting for a refresh).</summary>
+        /// <param name="state">The state.</param>
+        /// <returns>Whether it is valid.</returns>
+        public static bool IsValid(this ProjectItemState state)
+        {
+            return state == ProjectItemState.Good;
+        }
+    }
 }

@@ -22,6 +22,16 @@ namespace NationalInstruments.ProjectExplorer
         /// <summary>The weight of the separator after the commands that create and add items.</summary>
         public const double AddItemSeparatorWeight = 0.4;
 
+        private static Core.ICommandEx[] _separatorsForAddNewMenu;
+
+        /// <summary>Gets the separators of an item's Add New menu (259's and 390's component menus set each one's popup
+        /// parent to the menu they build): the one after the commands that create and add items
+        /// (<see cref="AddItemSeparatorWeight"/>); made on first use.</summary>
+        public static System.Collections.Generic.IEnumerable<Core.ICommandEx> SeparatorsForAddNewMenu => _separatorsForAddNewMenu ?? (_separatorsForAddNewMenu = new Core.ICommandEx[]
+        {
+            new Core.ShellCommandInstance(Core.CommandHelpers.SeparatorItem) { Weight = AddItemSeparatorWeight }
+        });
+
         /// <summary>The weight of the command that adds an existing file.</summary>
         public const double AddFileWeight = 0.2;
 

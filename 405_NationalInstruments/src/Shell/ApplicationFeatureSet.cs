@@ -51,6 +51,15 @@ namespace NationalInstruments.Shell
         /// <summary>Gets whether the application holds a single project only.</summary>
         public virtual bool SingleProjectOnly => false;
 
+        /// <summary>Gets whether the application edits one document at a time (its editor is replaced rather than a linked
+        /// document switched to in the same edit site): no unless an application says so.</summary>
+        public virtual bool SingleDocumentEditor => false;
+
+        /// <summary>Gets the command a menu shows for a command: the command itself unless an application shows it otherwise.</summary>
+        /// <param name="command">The command.</param>
+        /// <returns>The command to show.</returns>
+        public virtual ICommandEx PrePresentCommand(ICommandEx command) => command;
+
         /// <summary>Gets the build number of the application: that of the feature set's assembly unless overridden.</summary>
         public virtual Version BuildNumber => GetType().Assembly.GetName().Version;
 

@@ -33,6 +33,10 @@ namespace NationalInstruments.Core
         /// <summary>The name 362's data grids use: the refresh done within the call, as every refresh here is
         /// (<see cref="Default"/>).</summary>
         Synchronous = Default,
+
+        /// <summary>The name 341's hardware diagram uses: the content of the command sources built anew, which is the
+        /// active view's content (<see cref="Default"/>).</summary>
+        Source = Default,
     }
 }
 

@@ -20,6 +20,15 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the edit control opened last, or null.</summary>
         public virtual DocumentEditControl ActiveEditControl { get; protected set; }
+
+        /// <summary>Marks the edit sites of the document's open editors busy until the result is disposed
+        /// (<see cref="DocumentEditSite.SetBusy"/>; 341's system diagram while it rebuilds a view).</summary>
+        /// <returns>The handle that ends the busy state of every one of them.</returns>
+        public System.IDisposable SetBusy()
+        {
+            var handles = Editors.Select(editor => editor.EditSite).Where(site => site != null).Distinct().Select(site => site.SetBusy()).ToList();
+            return new DisposeAction(() => handles.ForEach(handle => handle.Dispose()));
+        }
     }
 
     /// <summary>The edit controls an edit control is made of.</summary>

@@ -748,6 +748,7 @@ namespace NationalInstruments.Shell
                 {
                     SetEditSite(visual.Visual, this);
                 }
+                DockToolWindow(visual);
                 _toolWindows[id] = visual;
             }
             if (activate && visual.Visual != null)
@@ -755,6 +756,12 @@ namespace NationalInstruments.Shell
                 visual.Focus();
             }
             return visual;
+        }
+
+        // Each new tool window is docked in a window of its own group (the shell's docking layout).
+        private static void DockToolWindow(PlatformVisual visual)
+        {
+            NationalInstruments.Controls.Dock.DockableWindow.Dock(visual);
         }
 
         /// <summary>Shows the tool window of an id.</summary>

@@ -101,6 +101,20 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets the type of editor asked for, or null for the document's default.</summary>
         public Type EditorType { get; set; }
 
+        private IDocumentEditControlInfo _editorInfo;
+
+        /// <summary>Gets or sets the editor asked for, one of the document's <c>EditorInfos</c> (259's component
+        /// commands open a VI's diagram so); setting it asks for that editor's type (<see cref="EditorType"/>).</summary>
+        public IDocumentEditControlInfo EditorInfo
+        {
+            get { return _editorInfo; }
+            set
+            {
+                _editorInfo = value;
+                EditorType = value?.EditorType;
+            }
+        }
+
         /// <summary>Gets or sets what a new edit control is opened with (its view model's
         /// <see cref="DocumentEditControlViewModel.CreationInfo"/>), or null.</summary>
         public object CreationInfo { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using NationalInstruments.Controls.Dock;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Shell
@@ -16,13 +17,18 @@ namespace NationalInstruments.Shell
         private bool _pinned = true;
 
         /// <summary>Gets or sets whether the tool window stays shown (an unpinned window hides when the user works
-        /// elsewhere, <see cref="HideIfNotPinned"/>); setting it shows or hides the window.</summary>
+        /// elsewhere, <see cref="HideIfNotPinned"/>), as the group the window is docked in holds it; setting it shows or hides the window.</summary>
         public bool Pinned
         {
-            get { return _pinned; }
+            get { return WindowGroup.GetGroup(RootVisual.Visual)?.Pinned ?? _pinned; }
             set
             {
                 _pinned = value;
+                var group = WindowGroup.GetGroup(RootVisual.Visual);
+                if (group != null)
+                {
+                    group.Pinned = value;
+                }
                 if (value)
                 {
                     Show();

@@ -36,15 +36,41 @@ namespace NationalInstruments.Shell
         /// lays the label out, <see cref="CreateLabel"/>); null leaves the container's own.</summary>
         public Thickness? LabelMargin { get; set; }
 
+        /// <summary>Gets or sets the vertical alignment of the command's label beside the control; null leaves it centred.</summary>
+        public VerticalAlignment? LabelVerticalAlignment { get; set; }
+
         /// <inheritdoc />
         public PlatformVisual Create(ICommandCreateContext context)
         {
             var visual = CreateVisual();
+            // A labelled control (a push button carries its label as its content) stands in the configuration pane's
+            // label container, beside or under its label (LabelOrientation); the readers of 259/313/338/341 expect it.
+            if (CreateLabel == true && visual.Visual is FrameworkElement control && !(control is System.Windows.Controls.Button))
+            {
+                var container = new NationalInstruments.Design.ConfigurationPaneLabelContainer { Orientation = LabelOrientation, Control = control };
+                if (LabelMargin.HasValue)
+                {
+                    container.Label.Margin = LabelMargin.Value;
+                }
+                if (LabelVerticalAlignment.HasValue)
+                {
+                    container.Label.VerticalAlignment = LabelVerticalAlignment.Value;
+                }
+                visual = new PlatformVisual(container);
+            }
             if (Margin.HasValue && visual.Visual is FrameworkElement element)
             {
                 element.Margin = Margin.Value;
             }
             return visual;
+        }
+
+        /// <summary>Gets the control of a visual this factory made: the control inside its label container, if any.</summary>
+        /// <param name="visual">The visual.</param>
+        /// <returns>The control.</returns>
+        protected PlatformVisual GetPrimaryVisual(PlatformVisual visual)
+        {
+            return visual.Visual is NationalInstruments.Design.ConfigurationPaneLabelContainer container ? new PlatformVisual(container.Control) : visual;
         }
 
         /// <inheritdoc />
@@ -55,7 +81,11 @@ namespace NationalInstruments.Shell
             {
                 source.Command = command;
             }
-            if (ShowToolTip && command != null && visual.Visual is FrameworkElement element)
+            if (visual.Visual is NationalInstruments.Design.ConfigurationPaneLabelContainer container)
+            {
+                container.Label.Text = command?.LabelTitle;
+            }
+            if (ShowToolTip && command != null && GetPrimaryVisual(visual).Visual is FrameworkElement element)
             {
                 element.ToolTip = command.LabelTitle;
             }
@@ -84,7 +114,7 @@ namespace NationalInstruments.Shell
         /// <inheritdoc />
         public virtual ICommandSourceEx GetCommandSourceForVisual(PlatformVisual visual)
         {
-            return visual.Visual as ICommandSourceEx;
+            return GetPrimaryVisual(visual).Visual as ICommandSourceEx;
         }
 
         /// <summary>Creates the control.</summary>

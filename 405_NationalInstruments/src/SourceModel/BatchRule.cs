@@ -15,10 +15,20 @@ namespace NationalInstruments.SourceModel
         /// <param name="context">The context the rule runs in.</param>
         public override void ExecuteRule(IEnumerable<TransactionItem> items, IRuleExecuteContext context)
         {
+            ProcessTransactionItems = true;
             OnBeginExecuteTransactionItems(context);
-            ExecuteCore(items as TransactionItemCollection ?? new TransactionItemCollection(items), context);
+            if (ProcessTransactionItems)
+            {
+                ExecuteCore(items as TransactionItemCollection ?? new TransactionItemCollection(items), context);
+            }
             OnEndExecuteTransactionItems(context);
         }
+
+        /// <summary>
+        /// Gets or sets whether the items are handled one by one after <see cref="OnBeginExecuteTransactionItems"/>: true at the
+        /// start of each run; a rule that handled them all there turns it off.
+        /// </summary>
+        protected bool ProcessTransactionItems { get; set; } = true;
 
         /// <summary>
         /// Runs the rule on each item.

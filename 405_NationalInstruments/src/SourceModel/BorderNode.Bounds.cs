@@ -32,6 +32,9 @@ namespace NationalInstruments.SourceModel
             set => Bounds = new SMRect(value, Bounds.Top, Bounds.Width, Bounds.Height);
         }
 
+        /// <summary>Gets the top left corner of the border node's bounds (351's flat sequence finds the nearest tunnel by it).</summary>
+        public SMPoint TopLeft => new SMPoint(Bounds.Left, Bounds.Top);
+
         /// <summary>Gets or sets the top side of the border node's bounds (setting it moves the border node, its size kept).</summary>
         public float Top
         {

@@ -79,7 +79,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="name">The terminal's name (not kept: the identifier names it).</param>
         /// <param name="structure">The structure the terminal is on the outside of (the owner when null).</param>
         /// <returns>The terminal.</returns>
-        public BorderNodeTerminal MakeOuterTerminal(string terminalIdentifier, string name, Structure structure)
+        public BorderNodeTerminal MakeOuterTerminal(string terminalIdentifier, string name = null, Structure structure = null)
         {
             var terminal = new BorderNodeTerminal { TerminalIdentifier = terminalIdentifier ?? string.Empty };
             AddComponent(terminal);
@@ -91,7 +91,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="name">The terminal's name (not kept: the identifier names it).</param>
         /// <param name="diagram">The nested diagram it faces (when null, the structure's primary one, see <see cref="BorderNodeTerminal.Diagram"/>).</param>
         /// <returns>The terminal.</returns>
-        public BorderNodeTerminal MakeInnerTerminal(string terminalIdentifier, string name, Diagram diagram)
+        public BorderNodeTerminal MakeInnerTerminal(string terminalIdentifier, string name = null, Diagram diagram = null)
         {
             var terminal = new BorderNodeTerminal { TerminalIdentifier = terminalIdentifier ?? string.Empty, IsInner = true };
             terminal.AssociatedDiagram = diagram;
@@ -102,7 +102,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>Makes the primary outside terminal (identifier "o{n}").</summary>
         /// <param name="structure">The structure (the owner when null).</param>
         /// <returns>The terminal.</returns>
-        public BorderNodeTerminal MakePrimaryOuterTerminal(Structure structure)
+        public BorderNodeTerminal MakePrimaryOuterTerminal(Structure structure = null)
         {
             var terminal = MakeOuterTerminal("o" + OuterTerminals.Count(), string.Empty, structure);
             terminal.Primary = true;
@@ -112,7 +112,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>Makes a primary inside terminal (identifier "i{n}") facing a nested diagram.</summary>
         /// <param name="diagram">The nested diagram (the structure's first when null).</param>
         /// <returns>The terminal.</returns>
-        public BorderNodeTerminal MakePrimaryInnerTerminal(Diagram diagram)
+        public BorderNodeTerminal MakePrimaryInnerTerminal(Diagram diagram = null)
         {
             var terminal = MakeInnerTerminal("i" + InnerTerminals.Count(), string.Empty, diagram);
             terminal.Primary = true;

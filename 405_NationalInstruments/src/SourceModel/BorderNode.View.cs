@@ -51,6 +51,12 @@ namespace NationalInstruments.SourceModel
             ArrangeTerminals();
         }
 
+        /// <summary>Places the border node and lays its terminals out, all of its view (<see cref="EnsureView(EnsureViewHints)"/>, as a node's EnsureView with no hints).</summary>
+        public void EnsureView()
+        {
+            EnsureView(EnsureViewHints.All);
+        }
+
         /// <summary>
         /// Lays the terminals out on the border node: outside terminals at the middle of the edge that faces out of the
         /// structure, inside terminals at the middle of the opposite edge.

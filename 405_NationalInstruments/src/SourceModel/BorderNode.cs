@@ -13,6 +13,9 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
+        /// <summary>Gets the terminals of the border node, each wireable (351's sequence rule takes a tunnel's first two so).</summary>
+        public new IEnumerable<WireableTerminal> Terminals => base.Terminals.OfType<WireableTerminal>();
+
         /// <summary>Gets the terminals of the border node.</summary>
         public IEnumerable<BorderNodeTerminal> BorderNodeTerminals => Components.OfType<BorderNodeTerminal>();
 

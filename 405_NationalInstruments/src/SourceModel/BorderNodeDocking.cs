@@ -58,6 +58,8 @@ namespace NationalInstruments.SourceModel
         Relaxed,
         /// <summary>Outside the guide's sides.</summary>
         Outside,
+        /// <summary>Placed relative to the structure it follows (381's case selector; a plain value, D7).</summary>
+        Follower,
         /// <summary>Same as <see cref="Right"/>.</summary>
         East = Right,
         /// <summary>Same as <see cref="Left"/>.</summary>

@@ -64,5 +64,33 @@ namespace NationalInstruments.SourceModel
                 }
             }
         }
+
+        /// <summary>Gets or sets the left of the diagram in its owner (its bounds; moved up from NestedDiagram: 351's structure rules set a case's place through a Diagram).</summary>
+        public float Left
+        {
+            get { return Bounds.X; }
+            set { var b = Bounds; Bounds = new SMRect(value, b.Y, b.Width, b.Height); }
+        }
+
+        /// <summary>Gets or sets the top of the diagram in its owner.</summary>
+        public float Top
+        {
+            get { return Bounds.Y; }
+            set { var b = Bounds; Bounds = new SMRect(b.X, value, b.Width, b.Height); }
+        }
+
+        /// <summary>Gets or sets the width of the diagram.</summary>
+        public float Width
+        {
+            get { return Bounds.Width; }
+            set { var b = Bounds; Bounds = new SMRect(b.X, b.Y, value, b.Height); }
+        }
+
+        /// <summary>Gets or sets the height of the diagram.</summary>
+        public float Height
+        {
+            get { return Bounds.Height; }
+            set { var b = Bounds; Bounds = new SMRect(b.X, b.Y, b.Width, value); }
+        }
     }
 }

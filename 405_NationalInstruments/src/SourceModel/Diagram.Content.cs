@@ -61,6 +61,27 @@ namespace NationalInstruments.SourceModel
             return GetFirstSelfAndAncestorOfType<DiagramDefinition>().WiringBehavior.WireBetween(this, source, destination);
         }
 
+        /// <summary>
+        /// Wires a start (a terminal, or a joint of a wire) to a terminal: from a terminal as <see cref="WireBetween(WireableTerminal, WireableTerminal)"/>;
+        /// from a joint, its wire gets an end at the terminal, joined to the joint.
+        /// </summary>
+        /// <param name="start">Where the wire starts.</param>
+        /// <param name="destination">The terminal it ends at.</param>
+        /// <returns>What the wiring did (empty when the start is neither).</returns>
+        public WiringResult WireBetween(IWiringStart start, WireableTerminal destination)
+        {
+            if (start is WireableTerminal source)
+            {
+                var wire = WireBetween(source, destination);
+                return new WiringResult(new[] { new SingleWireResult(wire, wire.Joints.Where(j => j.Terminal?.ConnectedWireableTerminal == destination).ToList()) }, null);
+            }
+            if (start is WireJoint joint && joint.Wire != null)
+            {
+                return joint.StartWiring(WiringScope.IntraDiagram, WireDanglingEndHandling.None).EndOnTerminal(WireRouteHint.AnyDirection, destination);
+            }
+            return WiringResult.Empty;
+        }
+
         /// <summary>Removes the diagram's wires and nodes (with their terminals).</summary>
         public void Clear()
         {

@@ -7,5 +7,7 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public abstract class DiagramDecoration : Content
     {
+        /// <summary>Gets or sets the bounds of the decoration on its diagram (341's document regeneration places them).</summary>
+        public abstract Core.SMRect Bounds { get; set; }
     }
 }

@@ -17,10 +17,41 @@ namespace NationalInstruments.SourceModel
             nameof(Text), text => text.Text, (text, value) => text.Text = (string)value, PropertySerializers.StringSerializer, string.Empty)
             .WithOverridableMetadata();
 
+        /// <summary>
+        /// The symbol of <see cref="SizeToText"/> (the saved attribute of a comment or label that keeps its size;
+        /// by default a text is sized to its text). The label commands (the node's auto-size label command) switch it.
+        /// </summary>
+        public static readonly PropertySymbol SizeToTextPropertySymbol = ExposeStaticProperty<DiagramText>(
+            nameof(SizeToText), text => text.SizeToText, (text, value) => text.SizeToText = (bool)value, PropertySerializers.BooleanSerializer, true);
+
         private string _text = string.Empty;
         private SMRect _bounds;
         private SMSize _minimumSize;
         private bool _isReadOnly = true;
+        private bool _sizeToText = true;
+
+        /// <summary>
+        /// Gets or sets whether the text's bounds follow its text (its view sizes it to the text), rather than keeping the
+        /// size it was given.
+        /// </summary>
+        public bool SizeToText
+        {
+            get
+            {
+                return _sizeToText;
+            }
+
+            set
+            {
+                if (_sizeToText != value)
+                {
+                    var oldValue = _sizeToText;
+                    _sizeToText = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(SizeToText), oldValue, value, (v, _) => _sizeToText = v);
+                    RaisePropertyChanged(nameof(SizeToText));
+                }
+            }
+        }
 
         /// <summary>Gets or sets the text.</summary>
         public string Text
@@ -64,7 +95,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets or sets the bounds of the text on its diagram.</summary>
-        public SMRect Bounds
+        public override SMRect Bounds
         {
             get
             {

@@ -38,6 +38,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// The direction is not one of a port's (a panel control with no directionality)
         /// </summary>
-        Other
+        Other,
+        /// <summary>
+        /// The port passes its parameter by reference (351's stacked structure tunnels test for it)
+        /// </summary>
+        ParameterByReference
     }
 }

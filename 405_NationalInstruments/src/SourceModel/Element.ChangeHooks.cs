@@ -56,8 +56,8 @@ namespace NationalInstruments.SourceModel
             return TransactionHints.Semantic;
         }
 
-        /// <summary>Gets the hints the element's next addition to an owner is recorded with, when its adder names them
-        /// (<see cref="AddComponent(Element, TransactionHints)"/>), else null.</summary>
+        /// <summary>Gets the hints the element's next addition to an owner (or removal from it) is recorded with, when its adder
+        /// names them (<see cref="AddComponent(Element, TransactionHints)"/>, <see cref="RemoveComponent(Element, TransactionHints)"/>), else null.</summary>
         internal TransactionHints? OwnerChangeHintsOverride { get; private set; }
 
         /// <summary>
@@ -72,6 +72,26 @@ namespace NationalInstruments.SourceModel
             try
             {
                 AddComponent(component);
+            }
+            finally
+            {
+                component.OwnerChangeHintsOverride = null;
+            }
+        }
+
+        /// <summary>
+        /// Removes a component, its removal recorded with the hints given (351's event structure takes its dynamic
+        /// registration nodes out as a visual and semantic change).
+        /// </summary>
+        /// <param name="component">The component.</param>
+        /// <param name="hints">The hints of the owner change.</param>
+        /// <returns>Whether it was a component of this element.</returns>
+        public bool RemoveComponent(Element component, TransactionHints hints)
+        {
+            component.OwnerChangeHintsOverride = hints;
+            try
+            {
+                return RemoveComponent(component);
             }
             finally
             {

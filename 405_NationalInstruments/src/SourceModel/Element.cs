@@ -885,6 +885,18 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Inserts a component among the components of its own type (<see cref="InsertComponentOfType{T}(int, Element)"/>, the
+        /// type read from the component: 351's array posers insert their index terminals so).
+        /// </summary>
+        /// <typeparam name="T">The type of the component.</typeparam>
+        /// <param name="index">The index among the components of the type.</param>
+        /// <param name="component">The component.</param>
+        protected void InsertComponentOfType<T>(int index, T component) where T : Element
+        {
+            InsertComponentOfType<T>(index, (Element)component);
+        }
+
+        /// <summary>
         /// Exposes a property that any element may carry (an attached property), stored on the element that it is set
         /// on and serialized with it; setting it is recorded in the open transaction.
         /// </summary>

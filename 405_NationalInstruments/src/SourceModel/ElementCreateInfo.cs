@@ -14,6 +14,18 @@ namespace NationalInstruments.SourceModel
         private readonly List<object> _services = new List<object>();
 
         /// <summary>
+        /// Initializes a new create info for a new element that its owner makes (<see cref="NewOwner"/>: 351's in-place element
+        /// structure makes its posers so, and they join it from their initialization).
+        /// </summary>
+        /// <param name="host">The host.</param>
+        /// <param name="newOwner">The element the new element is made for.</param>
+        public ElementCreateInfo(ICompositionHost host, Element newOwner)
+            : this(host)
+        {
+            NewOwner = newOwner;
+        }
+
+        /// <summary>
         /// Initializes a new create info.
         /// </summary>
         /// <param name="host">The host.</param>

@@ -77,6 +77,9 @@ namespace NationalInstruments.SourceModel
         // The names 390's distribution views test: a live model, and one persisted and fully loaded.
         Valid = Attached,
         PersistedAndFullyLoaded = Loaded,
+        /// <summary>The name 351's attached events check for a source made and not yet placed in a tree (an active source
+        /// or one still on its way in counts): <see cref="New"/>.</summary>
+        Transient = New,
 
         // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
         None = 3,

@@ -34,5 +34,14 @@ namespace NationalInstruments.SourceModel
         /// <param name="newIndex">The index the component has afterwards.</param>
         /// <param name="item">The component.</param>
         void Move(int newIndex, Element item);
+
+        /// <summary>
+        /// Moves a component of type <typeparamref name="T"/> so that it has <paramref name="index"/> among the components
+        /// of that type (after the last of them for an index past their end); one move, undone as one.
+        /// </summary>
+        /// <typeparam name="T">The type the index counts.</typeparam>
+        /// <param name="index">The index among the components of the type the component has afterwards.</param>
+        /// <param name="item">The component.</param>
+        void MoveTyped<T>(int index, T item) where T : Element;
     }
 }

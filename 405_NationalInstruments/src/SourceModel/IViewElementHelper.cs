@@ -16,6 +16,40 @@ namespace NationalInstruments.SourceModel
             return viewElement?.LogicalModel?.GetAncestors().OfType<IViewElement>().FirstOrDefault();
         }
 
+        /// <summary>
+        /// Keeps the element inside its view parent (or the diagram that owns it): an element reaching past the parent's
+        /// right or bottom is moved back in, one before its left or top is moved to it (written new: 351's loop, timed loop
+        /// and event structure keep their built-in nodes in their nested diagrams so; 094's built-in helper is its form).
+        /// </summary>
+        public static void CoercePositionToParent(this IViewElement viewElement)
+        {
+            var parent = viewElement.GetParent();
+            var diagram = viewElement.LogicalModel?.Owner as Diagram;
+            float width = parent?.Width ?? diagram?.Width ?? 0;
+            float height = parent?.Height ?? diagram?.Height ?? 0;
+            if (width <= 0 || height <= 0)
+            {
+                return;
+            }
+            float left = System.Math.Max(0, System.Math.Min(viewElement.Left, width - viewElement.Width));
+            float top = System.Math.Max(0, System.Math.Min(viewElement.Top, height - viewElement.Height));
+            if (left != viewElement.Left)
+            {
+                viewElement.Left = left;
+            }
+            if (top != viewElement.Top)
+            {
+                viewElement.Top = top;
+            }
+        }
+
+        /// <summary>Moves the element by an offset, its size kept (351's loops move a replacement onto the grid so).</summary>
+        public static void Offset(this IViewElement viewElement, SMPoint offset)
+        {
+            var bounds = viewElement.Bounds;
+            viewElement.Bounds = new SMRect(bounds.Left + offset.X, bounds.Top + offset.Y, bounds.Width, bounds.Height);
+        }
+
         /// <summary>Gets the other view elements of the element's view parent (none when it has no view parent).</summary>
         public static IEnumerable<IViewElement> GetSiblings(this IViewElement viewElement)
         {

@@ -27,13 +27,42 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>
         /// Simplifies a wire: joints at one point become one, joints in the middle of a straight run are dropped, and as
-        /// asked, runs that overlap are pruned and dangling ends removed.
+        /// asked, runs that overlap are pruned and dangling ends removed; the joints to preserve are neither dropped nor
+        /// removed (a preserved joint at the point of another stays, the other collapses into it).
         /// </summary>
         /// <param name="wire">The wire.</param>
-        /// <param name="collapsedJoints">Receives each joint collapsed into another, or null.</param>
+        /// <param name="jointsToPreserve">The joints kept, or null.</param>
         /// <param name="overlapHandling">Whether overlapping runs are pruned.</param>
         /// <param name="danglingEndHandling">Whether dangling ends are removed.</param>
-        void SimplifyWire(Wire wire, IList<Mapping<WireJoint>> collapsedJoints, WireOverlapHandling overlapHandling, WireDanglingEndHandling danglingEndHandling);
+        void SimplifyWire(Wire wire, ICollection<WireJoint> jointsToPreserve, WireOverlapHandling overlapHandling, WireDanglingEndHandling danglingEndHandling);
+
+        /// <summary>Makes the wire this behavior lays.</summary>
+        /// <returns>The wire.</returns>
+        Wire CreateWire();
+
+        /// <summary>Gets whether a wire may branch from the middle of a run.</summary>
+        bool SupportsSegmentBranching { get; }
+
+        /// <summary>
+        /// Lays the route of a wire being drawn from one of its joints to a point: joints are made along the route, each
+        /// connected to the one before.
+        /// </summary>
+        /// <param name="joint">The joint the route starts at.</param>
+        /// <param name="userHint">The route hint.</param>
+        /// <param name="point">The point.</param>
+        /// <param name="isBranchingOperation">Whether the gesture branches off an existing wire.</param>
+        /// <param name="retainPreviousRoute">Whether the route laid before is kept.</param>
+        /// <param name="isPreview">Whether the route is only previewed.</param>
+        /// <returns>The joints made, in order; the joint itself when the point is where it stands.</returns>
+        IList<WireJoint> RouteWireToPoint(WireJoint joint, WireRouteHint userHint, DiagramPoint point, bool isBranchingOperation, bool retainPreviousRoute, bool isPreview);
+
+        /// <summary>Applies the behavior's settings to tunnels after a wiring edit.</summary>
+        /// <param name="tunnels">The tunnels.</param>
+        void ConfigureTunnels(IEnumerable<BorderNode> tunnels);
+
+        /// <summary>Applies the behavior's settings to wires after a wiring edit.</summary>
+        /// <param name="wires">The wires.</param>
+        void ConfigureWires(IEnumerable<Wire> wires);
     }
 
     /// <summary>

@@ -39,6 +39,14 @@ namespace NationalInstruments.SourceModel
         AfterTransaction = Final,
         AllLevels = Intermediate | Final,
 
+        // The names 341's label rule uses for the documents a rule runs for, its own (local) and the root one: a
+        // transaction manager here runs its own document's rules, so both are the pass a rule runs in by default.
+        Local = Final,
+        RootDocument = Final,
+
+        // The name 351's loop rule returns to run with the intermediate rules.
+        ExecuteIntermediates = Intermediate,
+
         // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
         AllTransactionsDuringModelLoad = 1 << 2,
         ContentChange = 1 << 3,

@@ -28,7 +28,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="name">The facade name.</param>
         /// <returns>The name with no slash or asterisk.</returns>
-        public static string ReplaceSlashAndAsterisk(string name)
+        public static string ReplaceSlashAndAsterisk(this string name)
         {
             return name?.Replace('/', '_').Replace('*', '_');
         }

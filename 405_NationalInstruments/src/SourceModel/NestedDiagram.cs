@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 
@@ -8,39 +9,10 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public abstract class NestedDiagram : Diagram
     {
+        private readonly List<Terminal> _terminalAliases = new List<Terminal>();
+
         /// <summary>Gets the structure that holds the diagram.</summary>
         public Structure Structure => Owner as Structure;
-
-        /// <summary>Gets the bounds of the diagram in its structure, where it is a view element (else empty).</summary>
-        public SMRect Bounds => (this as IViewElement)?.Bounds ?? default(SMRect);
-
-        /// <summary>Gets or sets the left of the diagram in its structure (the diagram's bounds, as <see cref="Diagram"/> keeps them).</summary>
-        public float Left
-        {
-            get { return base.Bounds.X; }
-            set { var b = base.Bounds; base.Bounds = new SMRect(value, b.Y, b.Width, b.Height); }
-        }
-
-        /// <summary>Gets or sets the top of the diagram in its structure.</summary>
-        public float Top
-        {
-            get { return base.Bounds.Y; }
-            set { var b = base.Bounds; base.Bounds = new SMRect(b.X, value, b.Width, b.Height); }
-        }
-
-        /// <summary>Gets or sets the width of the diagram.</summary>
-        public float Width
-        {
-            get { return base.Bounds.Width; }
-            set { var b = base.Bounds; base.Bounds = new SMRect(b.X, b.Y, value, b.Height); }
-        }
-
-        /// <summary>Gets or sets the height of the diagram.</summary>
-        public float Height
-        {
-            get { return base.Bounds.Height; }
-            set { var b = base.Bounds; base.Bounds = new SMRect(b.X, b.Y, b.Width, value); }
-        }
 
         /// <summary>Gets the smallest size the diagram may have; none by default.</summary>
         public virtual SMSize MinimumSize => SMSize.Empty;
@@ -59,6 +31,72 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets whether this is its structure's last nested diagram.</summary>
         public bool IsLastNestedDiagram => Structure != null && ReferenceEquals(Structure.NestedDiagrams.LastOrDefault(), this);
+
+        /// <summary>
+        /// Ensures the diagram's view after its place or size changed: with a size hint, a diagram made smaller than its
+        /// <see cref="MinimumSize"/> grows back to it (351's sequence rules call it on each frame they move).
+        /// </summary>
+        /// <param name="hints">What to ensure.</param>
+        public virtual void EnsureView(EnsureViewHints hints)
+        {
+            if ((hints & EnsureViewHints.Size) == 0)
+            {
+                return;
+            }
+            var minimum = MinimumSize;
+            if (Width < minimum.Width)
+            {
+                Width = minimum.Width;
+            }
+            if (Height < minimum.Height)
+            {
+                Height = minimum.Height;
+            }
+        }
+
+        /// <summary>Gets the inside terminals of border nodes that stand as the diagram's terminals (<see cref="AddTerminalAlias"/>).</summary>
+        public IEnumerable<Terminal> TerminalAliases => _terminalAliases;
+
+        /// <summary>
+        /// Makes an inside terminal of one of the structure's border nodes one of this diagram's terminals (once): the
+        /// terminal faces this diagram.
+        /// </summary>
+        /// <param name="terminal">The terminal.</param>
+        public void AddTerminalAlias(Terminal terminal)
+        {
+            if (terminal == null || _terminalAliases.Contains(terminal))
+            {
+                return;
+            }
+            if (terminal is BorderNodeTerminal borderNodeTerminal)
+            {
+                borderNodeTerminal.AssociatedDiagram = this;
+            }
+            _terminalAliases.Add(terminal);
+            TransactionRecruiter.EnlistListItem(this, nameof(TerminalAliases), e => ((NestedDiagram)e)._terminalAliases, ListChangeType.Add, null, terminal, _terminalAliases.Count - 1);
+        }
+
+        /// <summary>Takes a terminal out of the diagram's terminals (<see cref="AddTerminalAlias"/>).</summary>
+        /// <param name="terminal">The terminal.</param>
+        public void RemoveTerminalAlias(Terminal terminal)
+        {
+            int index = _terminalAliases.IndexOf(terminal);
+            if (index < 0)
+            {
+                return;
+            }
+            _terminalAliases.RemoveAt(index);
+            TransactionRecruiter.EnlistListItem(this, nameof(TerminalAliases), e => ((NestedDiagram)e)._terminalAliases, ListChangeType.Remove, terminal, null, index);
+        }
+
+        /// <summary>Wires two terminals that face this diagram (<see cref="Diagram.WireBetween"/>).</summary>
+        /// <param name="source">The terminal data flows from.</param>
+        /// <param name="destination">The terminal data flows to.</param>
+        /// <returns>The wire.</returns>
+        public Wire WireWithin(WireableTerminal source, WireableTerminal destination)
+        {
+            return WireBetween(source, destination);
+        }
 
         /// <summary>
         /// Takes the bounds a <see cref="MakeSpaceHelper"/> works out for the diagram when it grows it to hold its elements

@@ -14,6 +14,17 @@ namespace NationalInstruments.SourceModel
         public virtual IEnumerable<NodeTerminal> VisibleTerminals => Terminals.OfType<NodeTerminal>();
 
         /// <summary>
+        /// Inserts a terminal into the node's terminals at an index among them (after the last for an index past their
+        /// end); the node's other components keep their places (351's growable array nodes add index terminals so).
+        /// </summary>
+        /// <param name="index">The index among the node's terminals.</param>
+        /// <param name="terminal">The terminal.</param>
+        public void InsertTerminal(int index, NodeTerminal terminal)
+        {
+            InsertComponentOfType<Terminal>(index, terminal);
+        }
+
+        /// <summary>
         /// Gets the terminal a wire started at <paramref name="currentPoint"/> connects to: by default the node's
         /// wireable terminal whose hotspot is nearest to the point; null when the node has none.
         /// </summary>
@@ -43,6 +54,18 @@ namespace NationalInstruments.SourceModel
         public virtual IDocumentation CreateDocumentationForTerminal(Terminal terminal)
         {
             return StaticDocumentation.RetrieveForTerminal(this, terminal);
+        }
+
+        /// <summary>
+        /// Gets the description of one of the node's terminals, shown in its documentation: by default the one the node
+        /// type's resources give for the terminal (as <see cref="CreateDocumentationForTerminal"/>); a node whose terminals
+        /// describe themselves otherwise overrides it (351's method calls, 381's interop node).
+        /// </summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>The description.</returns>
+        public virtual string GetTerminalDescription(Terminal terminal)
+        {
+            return StaticDocumentation.RetrieveForTerminal(this, terminal).Description;
         }
 
         /// <summary>

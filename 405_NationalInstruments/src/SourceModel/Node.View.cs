@@ -83,6 +83,9 @@ namespace NationalInstruments.SourceModel
             AddComponent(terminal);
         }
 
+        /// <summary>Gets the wires connected to the node's terminals, each once (<see cref="GetConnectedWires"/>).</summary>
+        public IEnumerable<Wire> AdjacentWires => GetConnectedWires();
+
         /// <summary>Gets the wires connected to the node's terminals, each once.</summary>
         public IEnumerable<Wire> GetConnectedWires()
         {

@@ -22,6 +22,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
+        public void MoveTyped<T>(int index, T item) where T : Element
+        {
+            var others = _components.OfType<T>().Where(component => component != item).ToList();
+            int at = index >= 0 && index < others.Count
+                ? _components.IndexOf(others[index])
+                : (others.Count == 0 ? _components.Count : _components.IndexOf(others[others.Count - 1]) + 1);
+            Insert(at, item);
+        }
+
+        /// <inheritdoc />
         public int GetTypedIndex<T>(int index) where T : class
         {
             if (!(_components[index] is T))

@@ -61,6 +61,13 @@ namespace NationalInstruments.SourceModel
             return element?.Palette == this && element.Parent != null && element.Parent.RemoveElement(element, true);
         }
 
+        /// <summary>Removes the element of a unique identifier from its category.</summary>
+        /// <returns>Whether it was in the palette.</returns>
+        public bool RemovePaletteElement(string uniqueId)
+        {
+            return RemovePaletteElement(GetPaletteElement(uniqueId));
+        }
+
         /// <summary>Attaches a service to the palette; it is kept with the palette and found by <see cref="QueryService{T}"/>.</summary>
         /// <param name="service">The service.</param>
         public void AttachService(object service)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 
@@ -108,7 +109,7 @@ namespace NationalInstruments.SourceModel
         public PaletteViewStyle DefaultPaletteViewStyleForContext { get; set; }
 
         /// <summary>Gets the other names it is found by in a search.</summary>
-        public IList<string> Synonyms { get; } = new List<string>();
+        public IList<string> Synonyms { get; private set; } = new List<string>();
 
         /// <summary>Removes its other names.</summary>
         public void ClearSynonyms()
@@ -178,8 +179,66 @@ namespace NationalInstruments.SourceModel
             }
         }
 
-        /// <summary>Gets whether the element is shown in its palette; a category's hidden elements get no palette item.</summary>
-        public virtual bool Visible => true;
+        private bool _visible = true;
+
+        /// <summary>Gets or sets whether the element is shown in its palette (yes until hidden); a category's hidden elements
+        /// get no palette item.</summary>
+        public virtual bool Visible
+        {
+            get
+            {
+                return _visible;
+            }
+            set
+            {
+                if (_visible != value)
+                {
+                    _visible = value;
+                    Notify(nameof(Visible));
+                }
+            }
+        }
+
+        /// <summary>Gets or sets the path of the element's image (<see cref="Image"/> when it names one).</summary>
+        public string ImagePath
+        {
+            get { return Image as string; }
+            set { Image = value; }
+        }
+
+        /// <summary>Gets or sets the path of the image drawn behind the element's image.</summary>
+        public string BackgroundImagePath { get; set; }
+
+        /// <summary>Sets how the element and everything below it are shown, docked and in the context palette.</summary>
+        /// <param name="style">The view style.</param>
+        public void SetCurrentAndDescendantsDefaultView(PaletteViewStyle style)
+        {
+            foreach (var element in GetSelfAndDescendants())
+            {
+                element.DefaultPaletteViewStyleForDocked = style;
+                element.DefaultPaletteViewStyleForContext = style;
+            }
+        }
+
+        /// <summary>Tells the palette's observers that whether the element's children are shown may have changed.</summary>
+        public void RefreshChildrenVisibility()
+        {
+            foreach (var child in GetSelfAndDescendants().Skip(1).Where(e => e.Parent == this))
+            {
+                child.Notify(nameof(Visible));
+            }
+        }
+
+        /// <summary>Makes a copy of the element that stands in no category or palette (to be added to another category).</summary>
+        /// <returns>The copy.</returns>
+        public virtual PaletteElement Clone()
+        {
+            var copy = (PaletteElement)MemberwiseClone();
+            copy.Parent = null;
+            copy.OwningPalette = null;
+            copy.Synonyms = new List<string>(Synonyms);
+            return copy;
+        }
 
         /// <summary>Gets whether the element's palette item takes part in a multiple selection of the palette.</summary>
         public virtual bool ParticipatesInMultiSelection => true;
@@ -280,11 +339,59 @@ namespace NationalInstruments.SourceModel
         /// <param name="image">The path of its image.</param>
         /// <param name="target">What it drops: the merge script of its item.</param>
         /// <param name="uniqueId">Its unique identifier.</param>
-        /// <param name="weight">Its weight (the order among its siblings).</param>
-        public PaletteElementLeaf(string display, string image, string target, string uniqueId, double weight)
+        /// <param name="weight">Its weight (the order among its siblings; 0 when not given, as for a new element).</param>
+        public PaletteElementLeaf(string display, string image, string target, string uniqueId, double weight = 0)
             : base(display, image, uniqueId, weight)
         {
             Target = target;
+        }
+
+        /// <summary>Initializes a new item that drops a merge script, with no weight of its own (259's palette editor
+        /// makes one for a type definition; the identifier tells items of one definition and another type apart).</summary>
+        /// <param name="display">The name shown.</param>
+        /// <param name="image">The path of its image.</param>
+        /// <param name="target">What it drops: the merge script of its item.</param>
+        /// <param name="uniqueId">Its unique identifier.</param>
+        public PaletteElementLeaf(string display, string image, string target, string uniqueId)
+            : this(display, image, target, uniqueId, 0)
+        {
+        }
+
+        private List<BindingKeyword> _excludeIfKeywords = new List<BindingKeyword>();
+
+        /// <summary>Gets or sets the title of the item's info tip, when it says more than the item's name; else null.</summary>
+        public string InfoTipTitle { get; set; }
+
+        /// <summary>Gets the keywords that keep the item out of a palette: it isn't shown in a palette chosen by any of them.</summary>
+        public IEnumerable<BindingKeyword> ExcludeIfKeywords => _excludeIfKeywords;
+
+        /// <summary>Adds keywords that keep the item out of a palette (<see cref="ExcludeIfKeywords"/>).</summary>
+        /// <param name="keywords">The keywords.</param>
+        public void AddExcludeIfKeywords(IEnumerable<BindingKeyword> keywords)
+        {
+            _excludeIfKeywords.AddRange(keywords.Where(keyword => !_excludeIfKeywords.Contains(keyword)));
+        }
+
+        /// <summary>Gets or sets whether the item is shown: not in a palette chosen by one of its exclude keywords.</summary>
+        public override bool Visible
+        {
+            get
+            {
+                var paletteKeywords = Palette?.Key?.BindingKeywords;
+                return base.Visible && (paletteKeywords == null || !_excludeIfKeywords.Any(keyword => paletteKeywords.Contains(keyword.ToString())));
+            }
+            set
+            {
+                base.Visible = value;
+            }
+        }
+
+        /// <inheritdoc />
+        public override PaletteElement Clone()
+        {
+            var copy = (PaletteElementLeaf)base.Clone();
+            copy._excludeIfKeywords = new List<BindingKeyword>(_excludeIfKeywords);
+            return copy;
         }
 
         /// <summary>

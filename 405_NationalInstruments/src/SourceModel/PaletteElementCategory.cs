@@ -10,7 +10,8 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class PaletteElementCategory : PaletteElement
     {
-        private readonly List<PaletteElement> _elements = new List<PaletteElement>();
+        private List<PaletteElement> _elements = new List<PaletteElement>();
+        private SortingMethod _sortingDisplayMethod;
 
         /// <summary>Initializes a new instance of the <see cref="PaletteElementCategory"/> class.</summary>
         public PaletteElementCategory()
@@ -30,6 +31,56 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets whether the palette's views let the user collapse the category.</summary>
         public virtual bool Collapsible { get; set; } = true;
 
+        /// <summary>Gets or sets whether the category is shown when it holds no elements.</summary>
+        public bool ShowWhenEmpty { get; set; }
+
+        /// <summary>Gets or sets whether the user may add the category to the palette's favorites: yes by default.</summary>
+        public bool AddToFavorites { get; set; } = true;
+
+        /// <summary>Gets or sets the order the category keeps its elements in (by weight by default); the elements
+        /// already held are put in that order.</summary>
+        public SortingMethod SortingDisplayMethod
+        {
+            get
+            {
+                return _sortingDisplayMethod;
+            }
+            set
+            {
+                _sortingDisplayMethod = value;
+                var elements = _elements.ToList();
+                _elements.Clear();
+                foreach (var element in elements)
+                {
+                    _elements.Insert(InsertionIndex(element), element);
+                }
+            }
+        }
+
+        private int InsertionIndex(PaletteElement element)
+        {
+            switch (_sortingDisplayMethod)
+            {
+                case SortingMethod.Alphabetical:
+                    return _elements.FindLastIndex(e => string.Compare(e.Display, element.Display, System.StringComparison.CurrentCultureIgnoreCase) <= 0) + 1;
+                case SortingMethod.AlphabeticWithCategoriesFirst:
+                    var isCategory = element is PaletteElementCategory;
+                    return _elements.FindLastIndex(e => (e is PaletteElementCategory && !isCategory)
+                        || ((e is PaletteElementCategory) == isCategory && string.Compare(e.Display, element.Display, System.StringComparison.CurrentCultureIgnoreCase) <= 0)) + 1;
+                default:
+                    return _elements.FindLastIndex(e => e.Weight <= element.Weight) + 1;
+            }
+        }
+
+        /// <inheritdoc />
+        public override PaletteElement Clone()
+        {
+            var copy = (PaletteElementCategory)base.Clone();
+            copy._elements = new List<PaletteElement>();
+            copy.AddElements(_elements.Select(element => element.Clone()));
+            return copy;
+        }
+
         /// <summary>Gets the keywords the category requires: a modes palette's categories require
         /// <see cref="BindingKeyword.Modes"/>.</summary>
         public virtual IEnumerable<BindingKeyword> RequiredKeywords => Enumerable.Empty<BindingKeyword>();
@@ -37,12 +88,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the elements of the category.</summary>
         public ReadOnlyCollection<PaletteElement> Elements => _elements.AsReadOnly();
 
-        /// <summary>Adds an element, after the elements of a smaller or equal weight; an element of another category
-        /// leaves it.</summary>
+        /// <summary>Adds an element, in the category's order (by default after the elements of a smaller or equal weight);
+        /// an element of another category leaves it.</summary>
         public void AddElement(PaletteElement element)
         {
             element.Parent?.RemoveElement(element, false);
-            var index = _elements.FindLastIndex(e => e.Weight <= element.Weight) + 1;
+            var index = InsertionIndex(element);
             _elements.Insert(index, element);
             element.Parent = this;
             Palette?.NotificationManager.NotifyItemAdded(this, element, index);
@@ -144,5 +195,24 @@ namespace NationalInstruments.SourceModel
 
         /// <inheritdoc />
         public override IEnumerable<BindingKeyword> RequiredKeywords => new[] { BindingKeyword.Modes };
+    }
+
+    /// <summary>The order a palette category keeps its elements in.</summary>
+    public enum SortingMethod
+    {
+        /// <summary>By weight, as the elements give it.</summary>
+        AsGivenAscending,
+
+        /// <summary>By name.</summary>
+        Alphabetical,
+
+        /// <summary>Categories first, then items, each by name.</summary>
+        AlphabeticWithCategoriesFirst,
+
+        // The other names the callers give these orders (D7).
+        AscendingManual = AsGivenAscending,
+        GroupedAscending = AsGivenAscending,
+        Alphabetic = Alphabetical,
+        Alphabetically = Alphabetical,
     }
 }

@@ -18,5 +18,6 @@ namespace NationalInstruments.SourceModel
 
         // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
         ToTheLeft = 3,
+        Expose = 4,
     }
 }

@@ -26,6 +26,28 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Makes a border node that has come onto the structure known to it: its outside terminals stand as the
+        /// structure's terminals and its inside terminals as its nested diagram's (<see cref="Structure.AddTerminalAlias"/>,
+        /// <see cref="SourceModel.NestedDiagram.AddTerminalAlias"/>).
+        /// </summary>
+        /// <param name="borderNode">The border node.</param>
+        public void AssociateBorderNodeWithSimpleStructure(BorderNode borderNode)
+        {
+            foreach (var terminal in borderNode.OuterTerminals.ToList())
+            {
+                AddTerminalAlias(terminal);
+            }
+            var nestedDiagram = NestedDiagram;
+            if (nestedDiagram != null)
+            {
+                foreach (var terminal in borderNode.InnerTerminals.ToList())
+                {
+                    nestedDiagram.AddTerminalAlias(terminal);
+                }
+            }
+        }
+
+        /// <summary>
         /// Hands the structure's contents on to the structure that replaces it, where it accepts it as a sibling
         /// (<see cref="TryTransferToSiblingStructure"/>): the border nodes (<see cref="TransferBorderNodes"/>), each
         /// element of the nested diagram (<see cref="Structure.TransferViewElement"/>), then each mapped terminal's wire.

@@ -49,6 +49,16 @@ namespace NationalInstruments.SourceModel
             return new SMPoint(point.X.CoerceToGrid() - point.X, point.Y.CoerceToGrid() - point.Y);
         }
 
+        /// <summary>Gets whether two lengths or coordinates agree within the diagram grid: they differ by less than one grid
+        /// step (351's structures check their sizes against their diagrams' so).</summary>
+        /// <param name="first">The first value.</param>
+        /// <param name="second">The second value.</param>
+        /// <returns>Whether they agree.</returns>
+        public static bool CompareFloatsWithGridTolerance(float first, float second)
+        {
+            return System.Math.Abs(first - second) < SnapToGridSize;
+        }
+
         /// <summary>Rounds a coordinate to the nearest line of the diagram grid.</summary>
         /// <param name="value">The coordinate.</param>
         public static float CoerceToGrid(this float value)

@@ -54,6 +54,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Keeps the structure's border nodes from overlapping one another: each group of them (by side and nested
+        /// diagram) is handed to the given rule, by default <see cref="ViewElementOverlapHelper.PreventBorderNodeOverlap(IBorderNodeGrouping)"/>.
+        /// </summary>
+        /// <param name="preventOverlap">The rule for a group, or null for the default.</param>
+        public void PreventBorderNodeOverlap(System.Action<IBorderNodeGrouping> preventOverlap = null)
+        {
+            ViewElementOverlapHelper.PreventBorderNodeOverlap(this, preventOverlap ?? ViewElementOverlapHelper.PreventBorderNodeOverlap);
+        }
+
+        /// <summary>
         /// Gets the guide that places a border node on the structure (by default along all four sides of the structure, on
         /// the side nearest the node, clear of the other border nodes).
         /// </summary>

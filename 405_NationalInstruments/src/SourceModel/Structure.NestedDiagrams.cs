@@ -45,6 +45,14 @@ namespace NationalInstruments.SourceModel
             AddComponent(element);
         }
 
+        /// <summary>Takes a view element (a nested diagram, a border node or another element) out of the structure's components.</summary>
+        /// <param name="child">The view element (a model element).</param>
+        public virtual void RemoveChild(IViewElement child)
+        {
+            var element = child as Element ?? throw new System.ArgumentException("The child is not a model element.", nameof(child));
+            RemoveComponent(element);
+        }
+
         /// <inheritdoc />
         protected override void Initialize(IElementCreateInfo info)
         {

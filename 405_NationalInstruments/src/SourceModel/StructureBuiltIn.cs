@@ -24,5 +24,12 @@ namespace NationalInstruments.SourceModel
         {
             Bounds = Bounds.Offseted(deltaX, deltaY);
         }
+
+        /// <summary>Ensures all of the built-in node's view (<see cref="Node.EnsureView"/> with no hints; 351's loops call it so
+        /// on their count, iteration and condition nodes, whose overrides take the hints).</summary>
+        public void EnsureView()
+        {
+            EnsureView(EnsureViewHints.All);
+        }
     }
 }

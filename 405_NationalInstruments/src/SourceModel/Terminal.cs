@@ -31,6 +31,12 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>
+        /// Gets the terminal's description: the name of the parameter or port it stands for, which is its identifier unless
+        /// a kind of terminal says otherwise (351's and 238's method calls name their ports and documentation by it).
+        /// </summary>
+        public virtual string Description => TerminalIdentifier;
+
         private Terminal _connectedTerminal;
 
         /// <summary>

@@ -85,42 +85,22 @@ namespace NationalInstruments.SourceModel
             return size == TerminalSize.Large ? LargeTerminalHotspotOffset : SmallTerminalHotspotOffset;
         }
 
-        /// <summary>Gets the hotspot of the input terminal in row <paramref name="index"/> (left edge).</summary>
-        public static SMPoint CreateInputTerminalHotspot(TerminalSize size = TerminalSize.Small, uint index = 0)
+        /// <summary>
+        /// Gets the hotspot of the input terminal in row <paramref name="index"/> (left edge), moved right by <paramref name="left"/> and
+        /// down by <paramref name="top"/> (rows below a header, a terminal set in from the edge).
+        /// </summary>
+        public static SMPoint CreateInputTerminalHotspot(TerminalSize size = TerminalSize.Small, uint index = 0, float left = 0, float top = 0)
         {
-            return new SMPoint(0, (index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size));
+            return new SMPoint(left, (index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size) + top);
         }
 
         /// <summary>
-        /// Gets the hotspot of the input terminal in row <paramref name="index"/>, moved right by <paramref name="horizontalOffset"/> and
-        /// down by <paramref name="verticalOffset"/> (rows below a header, a terminal set in from the edge).
+        /// Gets the hotspot of the output terminal in row <paramref name="index"/> of a node <paramref name="width"/> wide (right edge),
+        /// moved right by <paramref name="left"/> and down by <paramref name="top"/>.
         /// </summary>
-        public static SMPoint CreateInputTerminalHotspot(TerminalSize size, uint index, float horizontalOffset, float verticalOffset)
+        public static SMPoint CreateOutputTerminalHotspot(TerminalSize size = TerminalSize.Small, float width = 0, uint index = 0, float left = 0, float top = 0)
         {
-            var hotspot = CreateInputTerminalHotspot(size, index);
-            return new SMPoint(hotspot.X + horizontalOffset, hotspot.Y + verticalOffset);
-        }
-
-        /// <summary>
-        /// Gets the hotspot of the output terminal in row <paramref name="index"/> of a node <paramref name="width"/> wide, moved right
-        /// by <paramref name="horizontalOffset"/> and down by <paramref name="verticalOffset"/>.
-        /// </summary>
-        public static SMPoint CreateOutputTerminalHotspot(TerminalSize size, float width, uint index, float horizontalOffset, float verticalOffset)
-        {
-            var hotspot = CreateOutputTerminalHotspot(size, width, index);
-            return new SMPoint(hotspot.X + horizontalOffset, hotspot.Y + verticalOffset);
-        }
-
-        /// <summary>Gets the hotspot of the output terminal in row <paramref name="index"/> of a node <paramref name="width"/> wide (right edge).</summary>
-        public static SMPoint CreateOutputTerminalHotspot(TerminalSize size, float width, uint index)
-        {
-            return new SMPoint(width, (index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size));
-        }
-
-        /// <summary>Gets the hotspot of the output terminal in the first row of a node <paramref name="width"/> wide (right edge).</summary>
-        public static SMPoint CreateOutputTerminalHotspot(TerminalSize size, float width)
-        {
-            return CreateOutputTerminalHotspot(size, width, 0);
+            return new SMPoint(width + left, (index * HeightForTerminalSize(size)) + HotspotVerticalOffsetForTerminalSize(size) + top);
         }
 
         /// <summary>
@@ -224,11 +204,20 @@ namespace NationalInstruments.SourceModel
         /// Lays a node's terminals out down its sides from its top: inputs on the left edge, outputs on the right.
         /// </summary>
         /// <param name="node">The node.</param>
-        /// <param name="placement">How the rows are given out.</param>
+        /// <param name="templateVerticalLocationForInput">How the rows are given out (351's format-into-string names it so).</param>
         /// <returns>The height the rows take.</returns>
-        public static float ArrangeTerminals(Node node, TerminalVerticalPlacement placement = TerminalVerticalPlacement.Top)
+        public static float ArrangeTerminals(Node node, TerminalVerticalPlacement templateVerticalLocationForInput = TerminalVerticalPlacement.Top)
         {
-            return ArrangeTerminalsVertically(node.NodeTerminals, 0, TerminalSize.Small, placement);
+            return ArrangeTerminalsVertically(node.NodeTerminals, 0, TerminalSize.Small, templateVerticalLocationForInput);
+        }
+
+        /// <summary>Lays a border node's terminals out down its sides (<see cref="ArrangeTerminalsVertically"/>; 351's in-place element posers).</summary>
+        /// <param name="borderNode">The border node.</param>
+        /// <param name="placement">How the rows are given out.</param>
+        /// <returns>The height below the last row.</returns>
+        public static float ArrangeTerminals(BorderNode borderNode, TerminalVerticalPlacement placement = TerminalVerticalPlacement.Top)
+        {
+            return ArrangeTerminalsVertically(borderNode.BorderNodeTerminals, 0, TerminalSize.Small, placement);
         }
 
         /// <summary>
@@ -241,7 +230,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="size">The terminal size (a row's height).</param>
         /// <param name="placement">How the rows are given out.</param>
         /// <returns>The height below the last row.</returns>
-        public static float ArrangeTerminalsVertically(this IEnumerable<NodeTerminal> terminals, float top = 0, TerminalSize size = TerminalSize.Small, TerminalVerticalPlacement placement = TerminalVerticalPlacement.Top)
+        public static float ArrangeTerminalsVertically(this IEnumerable<Terminal> terminals, float top = 0, TerminalSize size = TerminalSize.Small, TerminalVerticalPlacement placement = TerminalVerticalPlacement.Top)
         {
             var rowHeight = HeightForTerminalSize(size);
             var offset = HotspotVerticalOffsetForTerminalSize(size);
@@ -250,7 +239,7 @@ namespace NationalInstruments.SourceModel
             {
                 var isOutput = terminal.Direction == Direction.Output;
                 int index = placement == TerminalVerticalPlacement.Odd ? row++ : (isOutput ? outputRow++ : inputRow++);
-                var x = isOutput ? (terminal.Node?.Width ?? terminal.Hotspot.X) : 0f;
+                var x = isOutput ? ((terminal.Owner as Node)?.Width ?? (terminal.Owner as BorderNode)?.Width ?? terminal.Hotspot.X) : 0f;
                 terminal.Hotspot = new SMPoint(x, top + (index * rowHeight) + offset);
             }
             var rows = placement == TerminalVerticalPlacement.Odd ? row : System.Math.Max(inputRow, outputRow);

@@ -144,6 +144,15 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the kind of the change.</summary>
         public OwnerComponentChangeType ChangeType { get; }
+
+        /// <summary>Reads the change as an <see cref="OwnerComponentChange{TComponent, TOwner}"/> of the same component and owners
+        /// (351's sequence structure rule walks <see cref="OwnerComponentChangeExtensions.OwnerChanges{TComponent, TOwner}"/> so); null
+        /// when the item was no such change.</summary>
+        /// <param name="change">The change.</param>
+        public static implicit operator OwnerComponentChange<TComponent, TOwner>(TransactionOwnerChange<TComponent, TOwner> change)
+        {
+            return change.IsValid ? new OwnerComponentChange<TComponent, TOwner>(change.Component, change.OldOwner, change.NewOwner) : null;
+        }
     }
 
     /// <summary>

@@ -417,7 +417,7 @@ namespace NationalInstruments.SourceModel
             {
                 throw new InvalidOperationException("Only the innermost open transaction can be ended: " + transaction.Description);
             }
-            if (commit && runRules && transaction.ParentTransaction == null)
+            if (commit && (runRules || FinalRuleExecuteTag.GetShouldAlwaysExecute(transaction)) && transaction.ParentTransaction == null)
             {
                 RunBatchRules(transaction);
             }

@@ -47,5 +47,11 @@ namespace NationalInstruments.SourceModel
         // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
         Committing = 9,
         Reconstituting = 10,
+
+        // The names 309's type definition control view model tests (D7): a transaction being canceled is Canceled; an
+        // arriving one and a delete are plain values (nothing here gives them behaviour of their own).
+        Cancelling = Canceled,
+        Arriving = 11,
+        Delete = 12,
     }
 }

@@ -29,6 +29,17 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the values written as attributes.</summary>
         public IDictionary<NameWithNamespace, object> AttributePropertyValues { get; } = new Dictionary<NameWithNamespace, object>();
 
+        /// <summary>Gets the prefixes suggested for XML namespaces, by namespace (a writer of the element declares them so).</summary>
+        public IDictionary<string, string> SuggestedNamespacePrefixes { get; } = new Dictionary<string, string>();
+
+        /// <summary>Suggests the prefix an XML namespace is written with (the last suggestion for a namespace counts).</summary>
+        /// <param name="xmlns">The XML namespace.</param>
+        /// <param name="prefix">The prefix.</param>
+        public void SuggestNamespacePrefix(string xmlns, string prefix)
+        {
+            SuggestedNamespacePrefixes[xmlns] = prefix;
+        }
+
         /// <summary>Gets the values written as property elements.</summary>
         public IDictionary<NameWithNamespace, object> ElementPropertyValues { get; } = new Dictionary<NameWithNamespace, object>();
 

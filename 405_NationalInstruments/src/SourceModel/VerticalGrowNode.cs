@@ -21,16 +21,17 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <typeparam name="T">The node type.</typeparam>
         /// <param name="initialChunkCount">The chunk count of a new node (the property's default).</param>
+        /// <param name="minimum">The fewest chunks the property sets (351's format-into-string names only this one).</param>
         /// <returns>The property.</returns>
-        public static PropertySymbol ExposeVerticalChunkCountProperty<T>(int initialChunkCount)
+        public static PropertySymbol ExposeVerticalChunkCountProperty<T>(int initialChunkCount = 1, int minimum = 1)
             where T : Element, IVerticalGrowNode
         {
             return ExposeStaticProperty<T>(
                 nameof(VerticalChunkCount),
                 node => node.VerticalChunkCount,
-                (node, value) => node.SetVerticalChunkCount((int)value, GrowNodeResizeDirection.Bottom),
+                (node, value) => node.SetVerticalChunkCount(Math.Max(minimum, (int)value), GrowNodeResizeDirection.Bottom),
                 PropertySerializers.IntegerSerializer,
-                initialChunkCount);
+                Math.Max(minimum, initialChunkCount));
         }
 
         /// <summary>
@@ -58,6 +59,37 @@ namespace NationalInstruments.SourceModel
         public static bool InsertVerticalChunk(IVerticalGrowNode node, int chunkIndex)
         {
             return VerticalGrowNodeExtensions.InsertChunk(node, chunkIndex);
+        }
+
+        /// <summary>Adds a chunk to a grow node of a type named by the caller (<see cref="InsertVerticalChunk(IVerticalGrowNode, int)"/>;
+        /// 351's array poser names its own type).</summary>
+        /// <typeparam name="T">The type of the grow node.</typeparam>
+        /// <param name="node">The grow node.</param>
+        /// <param name="chunkIndex">Where the chunk goes.</param>
+        /// <returns>Whether it was added.</returns>
+        public static bool InsertVerticalChunk<T>(T node, int chunkIndex)
+            where T : IVerticalGrowNode
+        {
+            return InsertVerticalChunk((IVerticalGrowNode)node, chunkIndex);
+        }
+
+        /// <summary>Removes a chunk that is not wired from a grow node of a type named by the caller
+        /// (<see cref="DeleteVerticalChunk(IVerticalGrowNode, int)"/>).</summary>
+        /// <typeparam name="T">The type of the grow node.</typeparam>
+        /// <param name="node">The grow node.</param>
+        /// <param name="chunkIndex">The chunk.</param>
+        /// <returns>Whether it was removed.</returns>
+        public static bool DeleteVerticalChunk<T>(T node, int chunkIndex)
+            where T : IVerticalGrowNode
+        {
+            return DeleteVerticalChunk((IVerticalGrowNode)node, chunkIndex);
+        }
+
+        /// <summary>Sets the node's height to the height of its chunks with its margins (<see cref="VerticalGrowNodeExtensions.RecalculateNodeHeight"/>;
+        /// 351's grow nodes call it unqualified).</summary>
+        public void RecalculateNodeHeight()
+        {
+            VerticalGrowNodeExtensions.RecalculateNodeHeight(this);
         }
 
         /// <summary>Removes a chunk that is not wired from a grow node.</summary>

@@ -231,6 +231,55 @@ namespace NationalInstruments.SourceModel
             return true;
         }
 
+        /// <summary>
+        /// Adds terminals at the end of a chunk whose size follows its terminals (351's register-for-events node gives an event's
+        /// chunk a row for each of the event's parameters); the chunk's and later chunks' terminals get the identifiers and rows
+        /// of their places.
+        /// </summary>
+        /// <param name="node">The grow node.</param>
+        /// <param name="chunkIndex">The chunk.</param>
+        /// <param name="terminals">The terminals added.</param>
+        public static void AppendTerminalsToVerticalChunk(this IVerticalGrowNode node, int chunkIndex, IEnumerable<WireableTerminal> terminals)
+        {
+            var owner = node as Element;
+            if (owner == null)
+            {
+                return;
+            }
+            var growTerminals = node.GetGrowNodeTerminals();
+            int terminalIndex = node.GetIndexOfFirstTerminalInVerticalChunk(chunkIndex) + node.GetNumberOfTerminalsInVerticalChunk(chunkIndex);
+            var components = owner.Components.ToList();
+            int componentIndex = terminalIndex < growTerminals.Count
+                ? components.IndexOf(growTerminals[terminalIndex])
+                : (growTerminals.Count > 0 ? components.IndexOf(growTerminals[growTerminals.Count - 1]) + 1 : components.Count);
+            foreach (var terminal in terminals.ToList())
+            {
+                owner.InsertComponent(componentIndex++, terminal);
+            }
+            UpdateChunks(node, chunkIndex);
+        }
+
+        /// <summary>
+        /// Takes terminals out of a chunk whose size follows its terminals (<see cref="AppendTerminalsToVerticalChunk"/>); the
+        /// chunk's and later chunks' terminals get the identifiers and rows of their places.
+        /// </summary>
+        /// <param name="node">The grow node.</param>
+        /// <param name="chunkIndex">The chunk.</param>
+        /// <param name="terminals">The terminals taken out.</param>
+        public static void RemoveTerminalsFromVerticalChunk(this IVerticalGrowNode node, int chunkIndex, IEnumerable<WireableTerminal> terminals)
+        {
+            var owner = node as Element;
+            if (owner == null)
+            {
+                return;
+            }
+            foreach (var terminal in terminals.ToList())
+            {
+                owner.RemoveComponent(terminal);
+            }
+            UpdateChunks(node, chunkIndex);
+        }
+
         /// <summary>Removes a chunk that is not wired, with its terminals; the chunks after it move up.</summary>
         /// <param name="node">The grow node.</param>
         /// <param name="chunkIndex">The chunk.</param>

@@ -27,6 +27,14 @@ namespace NationalInstruments.SourceModel
             return MakeJoint(point, null);
         }
 
+        /// <summary>Makes a joint of the wire at a point of its diagram, connected to the active joint (<see cref="MakeJoint(SMPoint, WireJoint)"/>).</summary>
+        /// <param name="point">Where the joint goes.</param>
+        /// <param name="activeJoint">The joint to connect it to, or null.</param>
+        public WireJoint AddNew(SMPoint point, WireJoint activeJoint)
+        {
+            return MakeJoint(point, activeJoint);
+        }
+
         /// <summary>Adds an end to the wire, connected to nothing yet.</summary>
         public WireTerminal AddNewWireTerminal()
         {

@@ -99,6 +99,17 @@ namespace NationalInstruments.SourceModel
             return jointToConnectTo != null ? joint.Connect(jointToConnectTo, null) : joint;
         }
 
+        /// <summary>Deletes a joint of the wire: its segments to the adjacent joints go with it.</summary>
+        /// <param name="joint">The joint.</param>
+        public void DeleteJoint(WireJoint joint)
+        {
+            foreach (var adjacent in joint.AdjacentJoints.ToList())
+            {
+                joint.Disconnect(adjacent);
+            }
+            RemoveComponent(joint);
+        }
+
         internal void AddSegment(WireSegment segment)
         {
             SetSegments(_segments.Add(segment));

@@ -11,5 +11,12 @@ namespace NationalInstruments.SourceModel
             get { return Location; }
             set { Location = value; }
         }
+
+        /// <summary>Moves the joint to a point of its wire's diagram (<see cref="Point"/>).</summary>
+        /// <param name="point">The point.</param>
+        public void UpdatePoint(SMPoint point)
+        {
+            Point = point;
+        }
     }
 }

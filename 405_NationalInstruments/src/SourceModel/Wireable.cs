@@ -22,6 +22,15 @@ namespace NationalInstruments.SourceModel
             return IsWiringAllowed;
         }
 
+        /// <summary>Inserts a terminal into the element's terminals at an index among them (after the last for an index past their end;
+        /// 351's loop condition puts its terminal first).</summary>
+        /// <param name="index">The index among the element's terminals.</param>
+        /// <param name="terminal">The terminal.</param>
+        public void InsertWireableTerminal(int index, WireableTerminal terminal)
+        {
+            InsertComponentOfType<Terminal>(index, terminal);
+        }
+
         /// <summary>Disconnects one of the element's terminals from its wire and removes it from the element.</summary>
         /// <param name="terminal">The terminal.</param>
         public void RemoveWireableTerminal(WireableTerminal terminal)

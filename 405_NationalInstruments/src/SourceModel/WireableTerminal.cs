@@ -40,9 +40,6 @@ namespace NationalInstruments.SourceModel
             Hotspot = hotspot;
         }
 
-        /// <summary>Gets the diagram whose wires connect to the terminal: the diagram of its owner.</summary>
-        public virtual Diagram Diagram => Owner?.GetFirstAncestorOfType<Diagram>();
-
         /// <summary>Gets the hotspot in the coordinates of the terminal's diagram.</summary>
         public SMPoint ActualHotspot
         {

@@ -13,7 +13,6 @@ namespace NationalInstruments.SourceModel
     public class WiringContext
     {
         private readonly List<Wire> _wires = new List<Wire>();
-        private WireJoint _lastJoint;
 
         /// <summary>Initializes a new instance of the <see cref="WiringContext"/> class.</summary>
         /// <param name="wiringBehavior">The wiring behavior of the diagram wired in.</param>
@@ -65,6 +64,19 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets how a click tacks the route.</summary>
         public WiringTackBehavior WiringTackBehavior { get; set; } = WiringTackBehavior.AutoJoint;
 
+        /// <summary>Gets the joints the gesture has fixed so far, the last tacked (from which the route goes on) on top.</summary>
+        protected Stack<WireJoint> CommittedJoints { get; } = new Stack<WireJoint>();
+
+        private WireJoint LastJoint => CommittedJoints.Count == 0 ? null : CommittedJoints.Peek();
+
+        private void Commit(WireJoint joint)
+        {
+            if (joint != null)
+            {
+                CommittedJoints.Push(joint);
+            }
+        }
+
         /// <summary>Starts the gesture at a terminal.</summary>
         /// <param name="terminal">The terminal.</param>
         /// <param name="p">Where.</param>
@@ -82,7 +94,7 @@ namespace NationalInstruments.SourceModel
             StartJoint = joint;
             StartDiagramPoint = joint == null ? default(DiagramPoint) : new DiagramPoint(joint.Wire?.OwningDiagram, joint.Location);
             CurrentWire = joint?.Wire;
-            _lastJoint = joint;
+            Commit(joint);
             AddWire(CurrentWire);
             return joint;
         }
@@ -110,8 +122,8 @@ namespace NationalInstruments.SourceModel
                 return null;
             }
             var point = Align(p.TransformTo(CurrentWire.OwningDiagram ?? p.Diagram).Point);
-            _lastJoint = _lastJoint == null ? CurrentWire.MakeJoint(point) : CurrentWire.MakeJoint(point, _lastJoint);
-            return _lastJoint;
+            Commit(LastJoint == null ? CurrentWire.MakeJoint(point) : CurrentWire.MakeJoint(point, LastJoint));
+            return LastJoint;
         }
 
         /// <summary>Removes the current wire's dead joints: those that end at no terminal and join no other joint, except
@@ -122,7 +134,7 @@ namespace NationalInstruments.SourceModel
             {
                 return;
             }
-            foreach (var joint in CurrentWire.Joints.Where(j => !j.Terminating && !j.AdjacentJoints.Any() && j != _lastJoint && !JointsToPreserve.Contains(j)).ToList())
+            foreach (var joint in CurrentWire.Joints.Where(j => !j.Terminating && !j.AdjacentJoints.Any() && j != LastJoint && !JointsToPreserve.Contains(j)).ToList())
             {
                 CurrentWire.RemoveComponent(joint);
             }
@@ -156,9 +168,9 @@ namespace NationalInstruments.SourceModel
             }
             var end = CurrentWire.AddNewWireTerminal();
             end.ConnectedWireableTerminal = terminal;
-            var joint = _lastJoint == null ? CurrentWire.MakeJoint(terminal.ActualHotspot) : CurrentWire.MakeJoint(terminal.ActualHotspot, _lastJoint);
+            var joint = LastJoint == null ? CurrentWire.MakeJoint(terminal.ActualHotspot) : CurrentWire.MakeJoint(terminal.ActualHotspot, LastJoint);
             end.Joint = joint;
-            _lastJoint = joint;
+            Commit(joint);
             Behavior?.SimplifyWire(CurrentWire, null, WireOverlapHandling.PruneOverlaps, DanglingEndHandling);
             return new WiringResult(new[] { new SingleWireResult(CurrentWire, new List<WireJoint> { joint }) }, null);
         }
@@ -187,10 +199,10 @@ namespace NationalInstruments.SourceModel
                 Behavior?.SimplifyWire(wire, null, WireOverlapHandling.PruneOverlaps, DanglingEndHandling);
                 return new WiringResult(new[] { new SingleWireResult(wire, new List<WireJoint> { joint }) }, null);
             }
-            if (CurrentWire == wire && _lastJoint != null && _lastJoint != joint)
+            if (CurrentWire == wire && LastJoint != null && LastJoint != joint)
             {
-                joint.Connect(_lastJoint);
-                _lastJoint = joint;
+                joint.Connect(LastJoint);
+                Commit(joint);
                 return new WiringResult(new[] { new SingleWireResult(wire, new List<WireJoint> { joint }) }, null);
             }
             return WiringResult.Empty;
@@ -241,6 +253,70 @@ namespace NationalInstruments.SourceModel
             return PreviewEndOnDiagram(userHint, p);
         }
 
+        /// <summary>Gets a copy of the committed joints for a preview to route on, so that the committed ones stay as they are.</summary>
+        /// <returns>The copy, the last tacked joint on top.</returns>
+        protected Stack<WireJoint> CreatePreviewFullJointStack()
+        {
+            return new Stack<WireJoint>(CommittedJoints.Reverse());
+        }
+
+        /// <summary>Gets the tunnels a preview starts from: none, since this context's routes stay in one diagram and cross
+        /// no structure's border (a context that wires across diagrams pushes the tunnels it makes).</summary>
+        /// <returns>An empty stack.</returns>
+        protected Stack<BorderNode> CreatePreviewTunnelStack()
+        {
+            return new Stack<BorderNode>();
+        }
+
+        /// <summary>
+        /// Routes from the top joint of <paramref name="joints"/> to a terminal through the behavior, pushing the joints
+        /// laid; unless previewing, the wire gets an end at the last one, connected to the terminal.
+        /// </summary>
+        /// <param name="userHint">The route hint.</param>
+        /// <param name="terminal">The terminal.</param>
+        /// <param name="joints">The joints routed from (the top one) and onto which the route's joints are pushed.</param>
+        /// <param name="tunnels">The tunnels the route crosses (this context's routes cross none).</param>
+        /// <param name="jointMappings">Filled with the joints the end replaces (the route replaces none).</param>
+        /// <param name="isPreview">Whether the end is only previewed (the terminal isn't connected).</param>
+        /// <returns>The joint at the terminal, or null when there is no joint to route from.</returns>
+        protected WireJoint EndOnTerminalCore(WireRouteHint userHint, WireableTerminal terminal, Stack<WireJoint> joints, Stack<BorderNode> tunnels, IList<Mapping<WireJoint>> jointMappings, bool isPreview)
+        {
+            if (terminal == null || joints.Count == 0 || joints.Peek().Wire == null || Behavior == null)
+            {
+                return null;
+            }
+            var start = joints.Peek();
+            foreach (var routed in Behavior.RouteWireToPoint(start, userHint, terminal.HotspotDiagramPoint, StartJoint != null, false, isPreview))
+            {
+                if (routed != start)
+                {
+                    joints.Push(routed);
+                }
+            }
+            var endJoint = joints.Peek();
+            if (!isPreview && endJoint.Terminal == null)
+            {
+                var end = endJoint.Wire.AddNewWireTerminal();
+                end.ConnectedWireableTerminal = terminal;
+                end.Joint = endJoint;
+            }
+            return endJoint;
+        }
+
+        /// <summary>Applies the behavior's settings to the tunnels of a route.</summary>
+        /// <param name="tunnels">The tunnels.</param>
+        protected void ConfigureTunnels(IEnumerable<BorderNode> tunnels)
+        {
+            Behavior?.ConfigureTunnels(tunnels);
+        }
+
+        /// <summary>Applies the behavior's settings to the wires the joints of a route are on.</summary>
+        /// <param name="joints">The joints.</param>
+        protected void ConfigureWires(IEnumerable<WireJoint> joints)
+        {
+            Behavior?.ConfigureWires(joints.Where(joint => joint.Wire != null).Select(joint => joint.Wire).Distinct());
+        }
+
         private static WireJoint MakePreviewJoint(SMPoint point)
         {
             var joint = WireJoint.Create(ElementCreateInfo.ForNew);
@@ -268,8 +344,8 @@ namespace NationalInstruments.SourceModel
             diagram.AddWire(wire);
             var sourceEnd = wire.AddNewWireTerminal();
             sourceEnd.ConnectedWireableTerminal = StartTerminal;
-            _lastJoint = wire.MakeJoint(StartTerminal.ActualHotspot);
-            sourceEnd.Joint = _lastJoint;
+            Commit(wire.MakeJoint(StartTerminal.ActualHotspot));
+            sourceEnd.Joint = LastJoint;
             CurrentWire = wire;
             AddWire(wire);
         }

@@ -36,6 +36,15 @@ namespace NationalInstruments.SourceModel
             return context;
         }
 
+        /// <summary>Starts a wiring gesture at the terminal, at its own hotspot.</summary>
+        /// <param name="scope">Where the wire's ends may lie.</param>
+        /// <param name="danglingEndHandling">What happens to loose ends.</param>
+        /// <returns>The gesture's context.</returns>
+        public WiringContext StartWiring(WiringScope scope, WireDanglingEndHandling danglingEndHandling)
+        {
+            return StartWiring(scope, danglingEndHandling, HotspotDiagramPoint);
+        }
+
         /// <inheritdoc />
         public virtual WireJoint PreviewEndWiring(WiringContext wiringContext, WireRouteHint userHint, DiagramPoint p)
         {
@@ -66,6 +75,18 @@ namespace NationalInstruments.SourceModel
     /// <summary>A wire may start and end at one of its joints.</summary>
     public partial class WireJoint : IWiringEnd
     {
+        /// <summary>Gets the wiring behavior of the definition the joint's wire is in, or null.</summary>
+        public IWiringBehavior WiringBehavior => Wire?.GetFirstAncestorOfType<DiagramDefinition>()?.WiringBehavior;
+
+        /// <summary>Starts a wiring gesture at the joint, where it stands.</summary>
+        /// <param name="scope">Where the wire's ends may lie.</param>
+        /// <param name="danglingEndHandling">What happens to loose ends.</param>
+        /// <returns>The gesture's context.</returns>
+        public WiringContext StartWiring(WiringScope scope, WireDanglingEndHandling danglingEndHandling)
+        {
+            return StartWiring(scope, danglingEndHandling, DiagramPoint);
+        }
+
         /// <summary>Makes the context of a wiring gesture started here.</summary>
         /// <param name="wiringBehavior">The wiring behavior.</param>
         /// <param name="scope">Where the wire's ends may lie.</param>
@@ -104,6 +125,31 @@ namespace NationalInstruments.SourceModel
         public virtual WiringResult EndWiring(WiringContext context, WireRouteHint userHint)
         {
             return context?.EndOnJoint(userHint, this) ?? WiringResult.Empty;
+        }
+    }
+
+    /// <summary>A wire may end on a diagram: it keeps a loose end at the point.</summary>
+    public abstract partial class Diagram : IWiringEnd
+    {
+        /// <inheritdoc />
+        public virtual WireJoint PreviewEndWiring(WiringContext wiringContext, WireRouteHint userHint, DiagramPoint p)
+        {
+            return wiringContext?.PreviewEndOnDiagram(userHint, p);
+        }
+
+        /// <inheritdoc />
+        public virtual WiringResult EndWiring(WiringContext context, WireRouteHint userHint, DiagramPoint p)
+        {
+            return context?.EndOnDiagram(userHint, p) ?? WiringResult.Empty;
+        }
+
+        /// <summary>Ends a wiring gesture on the diagram with no point to end at: nothing is done.</summary>
+        /// <param name="context">The gesture's context.</param>
+        /// <param name="userHint">The route hint.</param>
+        /// <returns>The empty result.</returns>
+        public virtual WiringResult EndWiring(WiringContext context, WireRouteHint userHint)
+        {
+            return WiringResult.Empty;
         }
     }
 
@@ -147,6 +193,9 @@ namespace NationalInstruments.SourceModel
     /// <summary>A wire may end on a segment: a joint is put into the segment at the point.</summary>
     public partial class WireSegment : IWiringEnd
     {
+        /// <summary>Gets the wiring behavior of the definition the segment's wire is in, or null.</summary>
+        public IWiringBehavior WiringBehavior => Wire?.GetFirstAncestorOfType<DiagramDefinition>()?.WiringBehavior;
+
         /// <summary>Makes the context of a wiring gesture started on the segment.</summary>
         /// <param name="wiringBehavior">The wiring behavior.</param>
         /// <param name="scope">Where the wire's ends may lie.</param>

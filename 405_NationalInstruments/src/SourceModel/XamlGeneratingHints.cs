@@ -134,6 +134,9 @@ namespace NationalInstruments.SourceModel
         AddId = 1L << 39,
         SchemaCompliant = 1L << 40,
         VectorElement = 1L << 41,
+
+        // The name 351's front panel generator tests for XAML generated for the runtime (D7): <see cref="GenerateRunTime"/>.
+        GenerateForRuntime = GenerateRunTime,
     }
 
     /// <summary>

@@ -75,6 +75,25 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Creates a binding to a path of the nearest ancestor of a type
+        /// ({Binding Path=..., RelativeSource={RelativeSource FindAncestor, AncestorType={x:Type ...}}}).
+        /// </summary>
+        /// <param name="path">The binding's path on the ancestor.</param>
+        /// <param name="ancestorType">The type of the ancestor.</param>
+        /// <returns>The binding extension.</returns>
+        public static MarkupExtension CreateAncestorDataBindingExtension(string path, System.Type ancestorType)
+        {
+            var type = new MarkupExtension { Name = new NameWithNamespace("Type", XamlLanguageNamespace) };
+            type.Properties[new NameWithNamespace(ancestorType.Name, ancestorType.GetXmlnsFromType())] = string.Empty;
+            var relativeSource = new MarkupExtension { Name = new NameWithNamespace("RelativeSource", PresentationNamespace) };
+            relativeSource.Properties["FindAncestor"] = string.Empty;
+            relativeSource.Properties["AncestorType"] = type;
+            var binding = CreateDataBindingExtension(path);
+            binding.Properties["RelativeSource"] = relativeSource;
+            return binding;
+        }
+
+        /// <summary>
         /// Adds to the model's element what its properties don't give (bindings, attached properties); nothing by default.
         /// </summary>
         /// <param name="model">The model.</param>

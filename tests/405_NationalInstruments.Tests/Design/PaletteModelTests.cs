@@ -80,6 +80,29 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
         }
 
         [Fact]
+        public void ACategoryKeepsItsElementsInItsSortingOrderAndACloneStandsInNoCategory()
+        {
+            var category = new PaletteElementCategory("C", null, "c", 0);
+            category.AddElements(new PaletteElement[]
+            {
+                new PaletteElementLeaf("b", null, "b", 1), new PaletteElementCategory("z", null, "z", 2), new PaletteElementLeaf("a", null, "a", 3),
+            });
+            Assert.Equal(new[] { "b", "z", "a" }, category.Elements.Select(e => e.Display));
+
+            category.SortingDisplayMethod = SortingMethod.Alphabetically;
+            Assert.Equal(new[] { "a", "b", "z" }, category.Elements.Select(e => e.Display));
+            category.SortingDisplayMethod = SortingMethod.AlphabeticWithCategoriesFirst;
+            Assert.Equal(new[] { "z", "a", "b" }, category.Elements.Select(e => e.Display));
+            category.AddElement(new PaletteElementLeaf("aa", null, "aa", 0));
+            Assert.Equal(new[] { "z", "a", "aa", "b" }, category.Elements.Select(e => e.Display));
+
+            var copy = category.Clone();
+            Assert.Null(copy.Parent);
+            Assert.Equal(4, ((PaletteElementCategory)copy).Elements.Count);
+            Assert.NotSame(category.Elements[1], ((PaletteElementCategory)copy).Elements[1]);
+        }
+
+        [Fact]
         public void AControllersPaletteHoldsTheLoadersOfItsIdentifierThatBindToItsKeywords()
         {
             var host = CreateHost();

@@ -75,6 +75,28 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
         }
 
         [Fact]
+        public void ARouteToAPointBendsOnceAndSimplifyingKeepsOnlyThePreservedDanglingEnds()
+        {
+            var (file, wire) = CreateWire();
+            var behavior = new ManhattanWiringBehavior();
+            file.TransactionManager.Transact("Wire", TransactionPurpose.User, () =>
+            {
+                var start = wire.MakeJoint(new SMPoint(0, 0), null);
+                var route = behavior.RouteWireToPoint(start, WireRouteHint.AnyDirection, new DiagramPoint(null, new SMPoint(30, 40)), false, false, false);
+                Assert.Equal(new[] { new SMPoint(30, 0), new SMPoint(30, 40) }, Points(route));
+                var stray = wire.MakeJoint(new SMPoint(0, 10), start);
+
+                // Every end dangles: only the preserved ones stay, the stray branch goes, and the corner is kept.
+                behavior.SimplifyWire(wire, new HashSet<WireJoint> { start, route.Last() }, WireOverlapHandling.PruneOverlaps, WireDanglingEndHandling.RemoveDanglingEnds);
+                Assert.Null(stray.Wire);
+                Assert.Equal(new[] { start, route[0], route[1] }, wire.Joints);
+
+                behavior.SimplifyWire(wire, null, WireOverlapHandling.PruneOverlaps, WireDanglingEndHandling.RemoveDanglingEnds);
+                Assert.Empty(wire.Joints);
+            });
+        }
+
+        [Fact]
         public void AJointAtATerminalSurvivesTheCollapseAndKeepsTheTerminal()
         {
             var (file, wire) = CreateWire();

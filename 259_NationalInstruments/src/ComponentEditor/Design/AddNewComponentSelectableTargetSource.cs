@@ -41,7 +41,7 @@ namespace NationalInstruments.ComponentEditor.Design
             return _host.GetSharedExportedValue<IDocumentManager>().ActiveProject.GetTargets(GetTargetsOptions.ResolveReferenceProxies | GetTargetsOptions.IncludeReferencedComponents)
                 .Where(target => CreateItemsInScopeRulesHelper.SupportsModelDefinitionType(target, _modelDefinitionTypeKeyword))
                 .Select(target => target.Envoy)
-                .Where(envoy => !(envoy.ReferenceDefinition is DefaultTarget)) //Don't show default target
+                .Where(envoy => !envoy.IsNullTarget()) //Don't show default target
                 .Distinct();
         }
 

@@ -603,7 +603,7 @@ namespace NationalInstruments.ComponentEditor.Design
             ShowConfigPane(DocumentConfigurationPaneWindowType.WindowId);
         }
 
-        private void ShowConfigPane(Guid toolWindowId)
+        private void ShowConfigPane(string toolWindowId)
         {
             if (ShouldShowConfigPane(toolWindowId))
             {
@@ -615,7 +615,7 @@ namespace NationalInstruments.ComponentEditor.Design
             }
         }
 
-        private bool ShouldShowConfigPane(Guid toolWindowId)
+        private bool ShouldShowConfigPane(string toolWindowId)
         {
             // A locked layout, or no dock site at all, never switches panes.
             if (EditSite.DockSite?.IsLayoutLocked ?? true)

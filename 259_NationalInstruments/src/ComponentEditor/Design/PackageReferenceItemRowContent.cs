@@ -159,7 +159,7 @@ namespace NationalInstruments.ComponentEditor.Design
             }
             else
             {
-                _project.TransactAndDiscardDisablePackageReferenceFromProject(PackagePath);
+                await _project.TransactAndDiscardDisablePackageReferenceFromProjectAsync(PackagePath);
             }
 
             // Reached only after a successful enable or disable, keeping the cell in step with the

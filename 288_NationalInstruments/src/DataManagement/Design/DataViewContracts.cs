@@ -43,6 +43,9 @@ namespace NationalInstruments.DataManagement.Design
         /// <summary>The data is too large for the view: it is listed but can't be chosen.</summary>
         NotSupportedBigData = 0x8,
 
+        /// <summary>The view shows the data and lets it be edited (the sampling probe's digital graph).</summary>
+        Editable = 0x10,
+
         /// <summary>The view is made for exactly this type: a default choice, and a basic one.</summary>
         ExactMatch = Basic | Default,
 

@@ -14,6 +14,16 @@ namespace NationalInstruments.Design
     public static class TypedefConfigurationHeaderHelpers
     {
         /// <summary>
+        /// Fills out the configuration header of a type definition that a view model shows for another element (the
+        /// selected top-level node or control): as <see cref="AddConfigurationTypedefHeaderContent(ICommandPresentationContext, ICommandEx, ICommandEx, ICommandEx, Element)"/>,
+        /// for that target element. TypeDefinitionReferenceViewModel calls it.
+        /// </summary>
+        public static void AddConfigurationTypedefHeaderContent(this IElementViewModel viewModel, ICommandPresentationContext context, ICommandEx iconCommand, ICommandEx topCommand, ICommandEx bottomCommand, Element targetModel)
+        {
+            context.AddConfigurationTypedefHeaderContent(iconCommand, topCommand, bottomCommand, targetModel);
+        }
+
+        /// <summary>
         /// Fills out the command context for the configuration header of nested typedefs.
         /// </summary>
         public static void AddConfigurationTypedefHeaderContent(this ICommandPresentationContext context, ICommandEx iconCommand, ICommandEx topCommand, ICommandEx bottomCommand, Element typedefElement)

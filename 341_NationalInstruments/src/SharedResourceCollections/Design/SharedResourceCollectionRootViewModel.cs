@@ -338,7 +338,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
                                     var selectionToolViewModel = EditControl.FindTool<SelectionToolViewModel>();
                                     if (selectionToolViewModel != null)
                                     {
-                                        selectionToolViewModel.SelectItem(tag.ProcessToSelect);
+                                        selectionToolViewModel.SelectItem((Element)tag.ProcessToSelect, false);
                                     }
                                 }));
                     }

@@ -70,7 +70,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 var kind = catalogMetadata.Kind;
                 var creationSupportService = kind?.QueryService<SimulatedCreationSupportService>().FirstOrDefault();
-                if (creationSupportService is not null && creationSupportService.SupportsCreate(catalogName) && catalogMetadata.AccessModifier == AccessModifier.Public)
+                if (creationSupportService is not null && creationSupportService.SupportsCreate(catalogName) && catalogMetadata.AccessModifier == CatalogAccessModifier.Public)
                 {
                     PaletteDisplayInfoMetadata paletteDisplayInfo = PaletteDisplayInfoMetadata.GetFromOrDefault(catalogMetadata, catalogName);
 

@@ -402,7 +402,7 @@ namespace NationalInstruments.SystemDiagram.Design
 			foreach (var itemXName in catalogItems)
 			{
 				var metadata = catalog.GetMetadata(itemXName);
-				if (metadata.AccessModifier == AccessModifier.Public)
+				if (metadata.AccessModifier == CatalogAccessModifier.Public)
 					AddChoiceParameterChoice(choices, itemXName, metadata);
 			}
 

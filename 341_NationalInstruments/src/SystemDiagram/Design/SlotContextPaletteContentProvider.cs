@@ -220,7 +220,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 var systemDocument = (SystemDiagramDocument) device;
                 var selectionTool =
                     SelectionToolViewModel.GetSelectionTool(systemDocument.SystemDiagramEditControl.Designer);
-                selectionTool?.SelectItem(module);
+                selectionTool?.SelectItem(module, false);
             }
         }
 

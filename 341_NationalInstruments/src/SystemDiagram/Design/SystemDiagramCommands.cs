@@ -26,7 +26,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// A group entry with no execute action; it only collects child commands, and AllEqual
         /// shows it for a multiple selection only when every selected item agrees.
         /// </summary>
-        public static readonly ICommandEx ExternalProgramGroupCommand = new ShellSelectionRelayCommand(execute:null)
+        public static readonly ICommandEx ExternalProgramGroupCommand = new ShellSelectionRelayCommand(executeHandler: null)
         {
             LabelTitle = LocalizedStrings.SystemDiagramCommands_ExternalProgramGroupLabelTitle,
             Weight = 2.4,

@@ -14,6 +14,9 @@ using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Controls.Design
 {
+    // The tab placement is WPF's Dock; the namespace NationalInstruments.Controls.Dock (the docking windows) would hide it.
+    using Dock = System.Windows.Controls.Dock;
+
     /// <summary>
     /// Static Tab Control Commands
     /// </summary>

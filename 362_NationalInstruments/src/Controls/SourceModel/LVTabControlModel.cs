@@ -18,6 +18,9 @@ using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceMo
 
 namespace NationalInstruments.Controls.SourceModel
 {
+    // The tab placement is WPF's Dock; the namespace NationalInstruments.Controls.Dock (the docking windows) would hide it.
+    using Dock = System.Windows.Controls.Dock;
+
     /// <summary>
     /// Represents the model of a LabVIEW tab control.
     /// </summary>

@@ -282,8 +282,8 @@ namespace NationalInstruments.VI.Dfir
                     // In aggregate mode, all element results are ANDed into one Boolean, so a
                     // single false element makes the answer false.
                     AndArrayElementsPrimitive andArrayElements = AndArrayElementsPrimitive.Create(diagram);
-                    WiringHelpers.WireTogether(primitiveResultTerminal, andArrayElements.BooleanArrayTerminal, SourceModelIdSource.NoSourceModelId);
-                    logicalANDOutTerminal = andArrayElements.LogicalANDTerminal;
+                    WiringHelpers.WireTogether(primitiveResultTerminal, andArrayElements.InputTerminal, SourceModelIdSource.NoSourceModelId);
+                    logicalANDOutTerminal = andArrayElements.OutputTerminal;
                 }
 
                 terminalAssociator.AssociateTerminalByIdentifier(XTerminalIdentifier, cluster.InstanceInTerminal);
@@ -296,8 +296,8 @@ namespace NationalInstruments.VI.Dfir
                 if (CompareAggregates)
                 {
                     AndArrayElementsPrimitive andArrayElements = AndArrayElementsPrimitive.Create(diagram);
-                    WiringHelpers.WireTogether(primitiveResultTerminal, andArrayElements.BooleanArrayTerminal, SourceModelIdSource.NoSourceModelId);
-                    logicalANDOutTerminal = andArrayElements.LogicalANDTerminal;
+                    WiringHelpers.WireTogether(primitiveResultTerminal, andArrayElements.InputTerminal, SourceModelIdSource.NoSourceModelId);
+                    logicalANDOutTerminal = andArrayElements.OutputTerminal;
                 }
 
                 terminalAssociator.AssociateTerminalByIdentifier(XTerminalIdentifier, primitiveXTerminal);

@@ -128,7 +128,7 @@ namespace NationalInstruments.VI.SourceModel
             // a start terminal on any other diagram is returned unchanged.
             if (currentStartTerminal.Diagram == this.Structure.Diagram)
             {
-                return WiringHelpers.SwitchWireableTerminal(path, currentStartTerminal, this);
+                return NationalInstruments.Design.WiringHelpers.SwitchWireableTerminal(path, currentStartTerminal, this);
             }
             return currentStartTerminal;
         }

@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Order matters: index 0 is the output, 1 is x and 2 is y, matching the hotspots in
             // SetIconViewGeometry.
-            _terminals = new ThreeItemEnumerable<Element>();
+            _terminals = new NationalInstruments.Core.ThreeItemEnumerable<Element>();
             
             // The output alone is a ConfigurableTerminal; AddParsedComponent only swaps in parsed
             // terminals of this type.

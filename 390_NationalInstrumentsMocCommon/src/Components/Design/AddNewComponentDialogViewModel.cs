@@ -421,7 +421,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                     _targetChoices =
                         activeProject.GetTargets(GetTargetsOptions.ConnectedVirtualDevices)
                             .Where(target => target.SupportsModelDefinitionType(ComponentDefinition.ModelDefinitionTypeKeyword))
-                            .Where(target => !(target.Envoy.ReferenceDefinition is DefaultTarget)).ToHashSet();
+                            .Where(target => !target.IsNullTarget()).ToHashSet();
 
                 // Any match replaces the current target with the first one the set yields. With no
                 // matches the previous target stays.

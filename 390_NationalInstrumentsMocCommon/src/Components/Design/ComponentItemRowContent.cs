@@ -453,7 +453,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         {
             // Removing a scope also removes every row below it, so recurse first; each nested
             // envoy's row is unregistered before its own row is dropped.
-            if (deletedElement.ReferenceEquals<QualifiedScopeService>())
+            if (deletedElement.IsScopingEnvoy())
             {
                 foreach (var elem in deletedElement.Components)
                 {

@@ -21,6 +21,9 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         G_Library = 3,
         Lvlib = 4,
         NonViLvComp = 5,
-        Global = 6
+        Global = 6,
+
+        // The kind of an FPGA IP component (162's cache names it in the metadata of the FPGA IP component subtype).
+        FpgaIp = 7
     }
 }

@@ -102,7 +102,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
 
                 // All member updates go into one top-level transaction, so the tag added at the
                 // end marks the whole batch.
-                distributionDefinition.TransactionManager.TransactTopLevel("UpdateMemberStatus", TransactionPurpose.BulkVisual, false, () =>
+                distributionDefinition.TransactionManager.TransactTopLevel("UpdateMemberStatus", TransactionPurpose.BulkVisual, () =>
                 {
                     List<ComponentDefinitionCacheService> uninitializedComponentCaches = new List<ComponentDefinitionCacheService>();
 
@@ -201,7 +201,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                         // We need a TransactTopLevel because DataDependencyManager can't handle GetLatest completing normally
                         if (definition?.Rooted == true)
                         {
-                            definition?.TransactionManager.TransactTopLevel("UpdateMemberStatus", TransactionPurpose.BulkVisual, false, () =>
+                            definition?.TransactionManager.TransactTopLevel("UpdateMemberStatus", TransactionPurpose.BulkVisual, () =>
                             {
                                 // DataDependencyManager can't track enabled changes, so this will manually notify the DataDependencyManger that something happened
                                 if (definition.Rooted)

@@ -22,6 +22,14 @@ namespace NationalInstruments.AutoLayoutFramework.Wiring
         /// <summary>A whole diagram was laid out.</summary>
         FullAutoLayout = 4,
     }
+}
+
+namespace NationalInstruments.SourceModel
+{
+    using NationalInstruments.AutoLayoutFramework.Wiring;
+
+    // In the model's namespace: the rules and views that test a transaction for it (341, 351, 381) import only
+    // NationalInstruments.SourceModel.
 
     /// <summary>Marks a transaction made by an auto layout, with the operations it performed.</summary>
     public class AutoLayoutTag : BasicTag
@@ -46,5 +54,9 @@ namespace NationalInstruments.AutoLayoutFramework.Wiring
 
         /// <summary>Gets or sets the operations performed (a later pass adds its own).</summary>
         public AutoLayoutOperations Operation { get; set; }
+
+        /// <summary>Gets or sets whether a loop's batch rule still places the loop's tunnels in this transaction
+        /// (false when the layout places them itself).</summary>
+        public bool LoopRuleShouldHandleTunnels { get; set; } = true;
     }
 }

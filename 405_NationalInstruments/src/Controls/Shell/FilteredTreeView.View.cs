@@ -301,12 +301,12 @@ namespace NationalInstruments.Controls.Shell
             _parts.FilterButton = new Button { Content = "Filter", Margin = new Thickness(4, 0, 0, 4) };
             _parts.FilterButton.Click += HandleFilterButtonClick;
             var searchRow = new DockPanel();
-            DockPanel.SetDock(_parts.FilterButton, Dock.Right);
+            DockPanel.SetDock(_parts.FilterButton, System.Windows.Controls.Dock.Right);
             searchRow.Children.Add(_parts.FilterButton);
             searchRow.Children.Add(_parts.SearchBox);
             _parts.View = new DockPanel { LastChildFill = true };
-            DockPanel.SetDock(searchRow, Dock.Top);
-            DockPanel.SetDock(_parts.CountText, Dock.Top);
+            DockPanel.SetDock(searchRow, System.Windows.Controls.Dock.Top);
+            DockPanel.SetDock(_parts.CountText, System.Windows.Controls.Dock.Top);
             _parts.View.Children.Add(searchRow);
             _parts.View.Children.Add(_parts.CountText);
             _parts.View.Children.Add(_parts.Tree);

@@ -37,6 +37,28 @@ namespace NationalInstruments.Restricted.Shell
             get { return _forToolBarInstance.Value; }
         }
 
+        /// <summary>
+        /// Gets or sets the targets the selectors made by this factory list (null: the targets of the attached document).
+        /// </summary>
+        public SelectableTargetSource SelectableTargetSource { get; set; }
+
+        /// <summary>
+        /// Creates a factory of the target selector in a configuration pane, with its label; the caller may give it the
+        /// targets to list (<see cref="SelectableTargetSource"/>, 259's distribution document gives its build targets).
+        /// </summary>
+        /// <returns>The factory.</returns>
+        public static TargetSelectorFactory CreateForConfigurationPane()
+        {
+            return new TargetSelectorFactory { CreateLabel = true };
+        }
+
+        /// <inheritdoc />
+        public override bool CanReuse(ICommandVisualFactory other)
+        {
+            // A selector lists its factory's targets: one of another factory's targets isn't reused.
+            return base.CanReuse(other) && ((TargetSelectorFactory)other).SelectableTargetSource == SelectableTargetSource;
+        }
+
         protected override PlatformVisual CreateVisual()
         {
             var control = new ShellComboBox();
@@ -48,7 +70,7 @@ namespace NationalInstruments.Restricted.Shell
                     Path = new PropertyPath("ShowTargetSelector"),
                     Converter = new BooleanToVisibilityConverter()
                 });
-            var viewModel = new TargetSelectorViewModel();
+            var viewModel = SelectableTargetSource == null ? new TargetSelectorViewModel() : new TargetSelectorViewModel(null, SelectableTargetSource);
             control.DataContext = viewModel;
             // Registered both here and in Attach so the command parameter carries the view model
             // before and after the visual is attached.
@@ -66,7 +88,7 @@ namespace NationalInstruments.Restricted.Shell
         public override void Attach(ICommandEx command, PlatformVisual visual, ICommandAttachContext context)
         {
             base.Attach(command, visual, context);
-            var viewModel = visual.DataContext as TargetSelectorViewModel;
+            var viewModel = GetPrimaryVisual(visual).DataContext as TargetSelectorViewModel;
             // With no DocumentEditSite in the context the editor is null and the target list is
             // refreshed without an editor.
             var site = context.QueryService<DocumentEditSite>().FirstOrDefault();
@@ -75,7 +97,7 @@ namespace NationalInstruments.Restricted.Shell
             // Refreshed after the editor is assigned so the targets match the attached document.
             viewModel.UpdateTargets();
 
-            ((IServiceAggregator)visual.AsType<ICommandSourceEx>().CommandParameter).SetService<TargetSelectorViewModel>(viewModel);
+            ((IServiceAggregator)GetPrimaryVisual(visual).AsType<ICommandSourceEx>().CommandParameter).SetService<TargetSelectorViewModel>(viewModel);
         }
 
         /// <summary>
@@ -85,7 +107,7 @@ namespace NationalInstruments.Restricted.Shell
         public override void Detach(PlatformVisual visual)
         {
             base.Detach(visual);
-            var viewModel = visual.DataContext as TargetSelectorViewModel;
+            var viewModel = GetPrimaryVisual(visual).DataContext as TargetSelectorViewModel;
             // Clearing the editor and refreshing keeps the detached selector from showing the
             // previous document's targets.
             viewModel.DocumentEditor = null;

@@ -32,8 +32,12 @@ namespace NationalInstruments.Restricted.SourceModel
     }
 }
 
-namespace NationalInstruments.Restricted.SourceModel
+// In the source model's namespace, which the callers import (351's in-place element structure rule, 259's, 279's and 341's
+// view models read a transaction's tags so).
+namespace NationalInstruments.SourceModel
 {
+    using NationalInstruments.Restricted.SourceModel;
+
     /// <summary>
     /// Reads the tags of a tag collection owner.
     /// </summary>

@@ -103,6 +103,10 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Writes all the terminals of a node whose terminals vary, with the wire ends they are wired to.</summary>
         public static readonly IElementPropertySerializer NodeTerminalsAllVariableReferenceSerializer = new NodeTerminalsReferenceSerializer(connectedOnly: false);
 
+        /// <summary>Writes all the terminals of a border node whose terminals vary, with the nested diagrams they face and the wire
+        /// ends they are wired to (<see cref="BorderNodeTerminalsReferenceSerializer"/>).</summary>
+        public static readonly IElementPropertySerializer BorderNodeTerminalsAllVariableReferenceSerializer = new BorderNodeTerminalsReferenceSerializer();
+
         /// <summary>Writes the wired terminals of a node whose terminals vary, with the wire ends they are wired to.</summary>
         public static readonly IElementPropertySerializer NodeTerminalsConnectedVariableReferenceSerializer = new NodeTerminalsReferenceSerializer(connectedOnly: true);
 

@@ -11,7 +11,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
     public class MoveableTerminalCanvasViewModel : ViewElementParentViewModel
     {
         public MoveableTerminalCanvasViewModel(IViewElementParent parent)
-           : base(parent)
+           : base((Element)parent)
         {
         }
 

@@ -409,6 +409,22 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         }
 
         /// <summary>
+        /// Sets the hardware's main label in one user transaction (what the label's text box commits).
+        /// </summary>
+        /// <param name="mainLabel">The new main label.</param>
+        /// <returns>A task that completes when the label is set.</returns>
+        public System.Threading.Tasks.Task SetMainLabelAsync(string mainLabel)
+        {
+            using (var transaction = TransactionManager.BeginTransaction("Update label name", TransactionPurpose.User))
+            {
+                Hardware.MainLabel = mainLabel;
+                transaction.Commit();
+            }
+
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        /// <summary>
         /// Gets the string for the sub label.
         /// </summary>
         public virtual string SubLabel

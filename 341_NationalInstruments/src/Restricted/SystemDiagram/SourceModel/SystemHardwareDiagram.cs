@@ -333,7 +333,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                     {
                         var itemInfo = catalog.GetMetadata(item);
 
-                        if (itemInfo is null || itemInfo.AccessModifier != CatalogAccessModifier.Published)
+                        if (itemInfo is null || itemInfo.AccessModifier != CatalogAccessModifier.Public)
                             continue;
 
                         if (Group != null)

@@ -38,7 +38,7 @@ namespace NationalInstruments.Controls.Design
         {
             _position = UIPosition.GetCurrentMousePosition(cluster);
             _orientation = orientation;
-            _visualChildren = new VisualCollection(this);
+            _visualChildren = new System.Windows.Media.VisualCollection(this);
             _visual = new Rectangle();
             _visual.Stroke = new SolidColorBrush(HighlightAdorner.DefaultHighlightColor);
             _visual.StrokeThickness = 1.0;

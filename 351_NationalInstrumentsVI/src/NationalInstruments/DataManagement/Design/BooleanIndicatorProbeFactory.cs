@@ -65,9 +65,9 @@ namespace NationalInstruments.DataManagement.Design
             // Only boolean types are supported, and any other type is rejected outright.
             if (type.IsBoolean())
             {
-                return DataViewSupportLevel.HighlySupported;
+                return DataViewSupportLevel.Strong;
             }
-            return DataViewSupportLevel.NotSupported;
+            return DataViewSupportLevel.Unsupported;
         }
 
         /// <inheritdoc/>

@@ -55,10 +55,10 @@ namespace NationalInstruments.DataManagement.Design
         {
             if (IsSupportedType(type))
             {
-                return DataViewSupportLevel.Supported;
+                return DataViewSupportLevel.Basic;
             }
 
-            return DataViewSupportLevel.NotSupported;
+            return DataViewSupportLevel.Unsupported;
         }
 
         private bool IsSupportedType(ValriTor type)

@@ -140,7 +140,7 @@ namespace NationalInstruments.DataManagement.Design
         {
             // Both native refnums and .NET references are recommended here; every other type is
             // rejected.
-            return (RefnumAttributes.IsRefnum(type) || type.IsDotNetReference()) ? DataViewSupportLevel.Recommended : DataViewSupportLevel.NotSupported;
+            return (RefnumAttributes.IsRefnum(type) || type.IsDotNetReference()) ? DataViewSupportLevel.Default : DataViewSupportLevel.Unsupported;
         }
 
         public IDataView CreateDataView(ValriTor type, IDataElementInfo info)

@@ -121,12 +121,12 @@ namespace NationalInstruments.DataManagement.Design
             if (Numeric2DArrayProbeFactory.SupportsType(type))
                 return DataViewSupportLevel.Unsupported;
 
-            // Range data on the element gives a stronger match than Raw.
+            // Range data on the element gives a stronger match than a basic one.
             if (info.GetRangeData() != null)
-                return DataViewSupportLevel.Localized;
+                return DataViewSupportLevel.Strong;
 
-            // Otherwise only return DataViewSupportLevel.Raw
-            return DataViewSupportLevel.Raw;
+            // Otherwise only return DataViewSupportLevel.Basic
+            return DataViewSupportLevel.Basic;
         }
 
         /// <summary>

@@ -296,7 +296,7 @@ namespace NationalInstruments.DataManagement.Design
             {
                 // Assumes ParentIndex is a valid position in AllPlots.
                 var plot = self.AllPlots[self_index].Value;
-                Controls.Primitives.GraphQueryArgs args = new Controls.Primitives.GraphQueryArgs(new SamplingProbePlotCursor.ReferencedPlotToSearch(plot), Controls.Primitives.SearchDimensions.Horizontal, Controls.Primitives.SearchDirections.Right, true);
+                Controls.Primitives.GraphQueryArgs args = new Controls.Primitives.GraphQueryArgs(new SamplingProbePlotCursor.ReferencedPlotToSearch(plot), Controls.Primitives.SearchDimensions.Horizontal, Controls.Primitives.SearchDirections.Forward, true);
                 var val1 = self.FindNearestValues(self.HorizontalAxis, relative.X, args).FirstOrDefault();
                 var val2 = val1?.Value[1];
                 if (val2 is DigitalSample)

@@ -98,7 +98,7 @@ namespace NationalInstruments.DataManagement.Design
             else
             {
                 // Have some other data type like cluster, ...
-                return DataViewSupportLevel.Weak;
+                return DataViewSupportLevel.Basic;
             }
         }
 

@@ -400,7 +400,7 @@ namespace NationalInstruments.DataManagement.Design
         protected virtual void OnPropertyChanged(string propertyName)
         {
             if (PropertyChanged != null)
-                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+                PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
         #endregion
 

@@ -41,7 +41,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             get
             {
-                return VITypes.IsStrictVIReference(DataType);
+                return NationalInstruments.VI.VITypes.IsStrictVIReference(DataType);
             }
         }
 

@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                 // ValriTor counts. That is how an ValriTor value appears as data. Any other type gets
                 // None.
                 if (type.IsValueType() && type.IsComposite() && type.GetUserDefinedName().Equals(typeof(ValriTor).FullName))
-                    return DataViewSupportLevel.Primary;
+                    return DataViewSupportLevel.Default;
             }
             catch (InvalidOperationException)
             {

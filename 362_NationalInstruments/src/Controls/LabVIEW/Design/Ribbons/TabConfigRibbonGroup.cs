@@ -8,6 +8,9 @@ using NationalInstruments.SourceModel.Modeling.Proxy;
 
 namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
 {
+    // The tab placement is WPF's Dock; the namespace NationalInstruments.Controls.Dock (the docking windows) would hide it.
+    using Dock = System.Windows.Controls.Dock;
+
     /// <summary>
     /// Visual component for Style, Tab Strip Placement.
     /// </summary>

@@ -1,0 +1,129 @@
+using System.Collections.Generic;
+using System.Windows;
+
+namespace NationalInstruments.Design
+{
+    // Written new (declared in no part of this generation; 341's system diagram canvas sets them on its surface and its
+    // view models read the grid size): the settings of a designer surface's grid, snap lines and dragging, inherited by
+    // what the surface holds, and the panel placement of moved elements.
+    public static partial class DesignerSurfaceProperties
+    {
+        /// <summary>Whether the surface may show its gridlines (the user's choice then shows or hides them).</summary>
+        public static readonly DependencyProperty CanShowGridlinesProperty = RegisterSurfaceProperty("CanShowGridlines", false);
+
+        /// <summary>Whether the surface shows its gridlines.</summary>
+        public static readonly DependencyProperty ShowGridlinesProperty = RegisterSurfaceProperty("ShowGridlines", false);
+
+        /// <summary>Whether elements on the surface may snap to its grid.</summary>
+        public static readonly DependencyProperty CanSnapToGridProperty = RegisterSurfaceProperty("CanSnapToGrid", false);
+
+        /// <summary>Whether elements on the surface may snap to the other elements.</summary>
+        public static readonly DependencyProperty CanSnapToObjectsProperty = RegisterSurfaceProperty("CanSnapToObjects", false);
+
+        /// <summary>The spacing of the surface's gridlines.</summary>
+        public static readonly DependencyProperty GridlineSpacingProperty = RegisterSurfaceProperty("GridlineSpacing", new Size(10, 10));
+
+        /// <summary>The spacing of the grid that elements snap to.</summary>
+        public static readonly DependencyProperty SnapToGridSizeProperty = RegisterSurfaceProperty("SnapToGridSize", new Size(5, 5));
+
+        /// <summary>Whether the surface shows the lines an arrangement lines elements up along.</summary>
+        public static readonly DependencyProperty ShowArrangementLinesProperty = RegisterSurfaceProperty("ShowArrangementLines", false);
+
+        /// <summary>Whether the surface shows snap lines at elements' left edges.</summary>
+        public static readonly DependencyProperty ShowLeftSnaplinesProperty = RegisterSurfaceProperty("ShowLeftSnaplines", false);
+
+        /// <summary>Whether the surface shows snap lines at elements' right edges.</summary>
+        public static readonly DependencyProperty ShowRightSnaplinesProperty = RegisterSurfaceProperty("ShowRightSnaplines", false);
+
+        /// <summary>Whether the surface shows snap lines at elements' top edges.</summary>
+        public static readonly DependencyProperty ShowTopSnaplinesProperty = RegisterSurfaceProperty("ShowTopSnaplines", false);
+
+        /// <summary>Whether the surface shows snap lines at elements' bottom edges.</summary>
+        public static readonly DependencyProperty ShowBottomSnaplinesProperty = RegisterSurfaceProperty("ShowBottomSnaplines", false);
+
+        /// <summary>Whether the surface shows snap lines at elements' horizontal centres.</summary>
+        public static readonly DependencyProperty ShowHorizontalCenterSnaplinesProperty = RegisterSurfaceProperty("ShowHorizontalCenterSnaplines", false);
+
+        /// <summary>Whether the surface shows snap lines at elements' vertical centres.</summary>
+        public static readonly DependencyProperty ShowVerticalCenterSnaplinesProperty = RegisterSurfaceProperty("ShowVerticalCenterSnaplines", false);
+
+        /// <summary>Whether elements on the surface may be dragged.</summary>
+        public static readonly DependencyProperty AllowDragProperty = RegisterSurfaceProperty("AllowDrag", true);
+
+        /// <summary>Whether a drag on the surface may push other elements aside to make space.</summary>
+        public static readonly DependencyProperty AllowMakeSpaceProperty = RegisterSurfaceProperty("AllowMakeSpace", true);
+
+        /// <summary>Sets whether the surface may show its gridlines.</summary>
+        public static void SetCanShowGridlines(DependencyObject source, bool value) => source.SetValue(CanShowGridlinesProperty, value);
+
+        /// <summary>Gets whether the surface shows its gridlines.</summary>
+        public static bool GetShowGridlines(DependencyObject source) => (bool)source.GetValue(ShowGridlinesProperty);
+
+        /// <summary>Sets whether the surface shows its gridlines.</summary>
+        public static void SetShowGridlines(DependencyObject source, bool value) => source.SetValue(ShowGridlinesProperty, value);
+
+        /// <summary>Sets whether elements may snap to the grid.</summary>
+        public static void SetCanSnapToGrid(DependencyObject source, bool value) => source.SetValue(CanSnapToGridProperty, value);
+
+        /// <summary>Sets whether elements may snap to the other elements.</summary>
+        public static void SetCanSnapToObjects(DependencyObject source, bool value) => source.SetValue(CanSnapToObjectsProperty, value);
+
+        /// <summary>Sets the spacing of the gridlines.</summary>
+        public static void SetGridlineSpacing(DependencyObject source, Size value) => source.SetValue(GridlineSpacingProperty, value);
+
+        /// <summary>Gets the spacing of the grid that elements snap to.</summary>
+        public static Size GetSnapToGridSize(DependencyObject source) => (Size)source.GetValue(SnapToGridSizeProperty);
+
+        /// <summary>Sets the spacing of the grid that elements snap to.</summary>
+        public static void SetSnapToGridSize(DependencyObject source, Size value) => source.SetValue(SnapToGridSizeProperty, value);
+
+        /// <summary>Sets whether the surface shows arrangement lines.</summary>
+        public static void SetShowArrangementLines(DependencyObject source, bool value) => source.SetValue(ShowArrangementLinesProperty, value);
+
+        /// <summary>Sets whether the surface shows left snap lines.</summary>
+        public static void SetShowLeftSnaplines(DependencyObject source, bool value) => source.SetValue(ShowLeftSnaplinesProperty, value);
+
+        /// <summary>Sets whether the surface shows right snap lines.</summary>
+        public static void SetShowRightSnaplines(DependencyObject source, bool value) => source.SetValue(ShowRightSnaplinesProperty, value);
+
+        /// <summary>Sets whether the surface shows top snap lines.</summary>
+        public static void SetShowTopSnaplines(DependencyObject source, bool value) => source.SetValue(ShowTopSnaplinesProperty, value);
+
+        /// <summary>Sets whether the surface shows bottom snap lines.</summary>
+        public static void SetShowBottomSnaplines(DependencyObject source, bool value) => source.SetValue(ShowBottomSnaplinesProperty, value);
+
+        /// <summary>Sets whether the surface shows horizontal centre snap lines.</summary>
+        public static void SetShowHorizontalCenterSnaplines(DependencyObject source, bool value) => source.SetValue(ShowHorizontalCenterSnaplinesProperty, value);
+
+        /// <summary>Sets whether the surface shows vertical centre snap lines.</summary>
+        public static void SetShowVerticalCenterSnaplines(DependencyObject source, bool value) => source.SetValue(ShowVerticalCenterSnaplinesProperty, value);
+
+        /// <summary>Sets whether elements may be dragged.</summary>
+        public static void SetAllowDrag(DependencyObject source, bool value) => source.SetValue(AllowDragProperty, value);
+
+        /// <summary>Sets whether a drag may make space.</summary>
+        public static void SetAllowMakeSpace(DependencyObject source, bool value) => source.SetValue(AllowMakeSpaceProperty, value);
+
+        /// <summary>Places moved elements on a free panel (a designer parent's UpdatePositions): each keeps its offset from
+        /// the pointer, as its movement (<see cref="ReparentingInformation.MovementContext"/>) took it; elements moved by no
+        /// movement stay.</summary>
+        /// <param name="infos">The moved elements.</param>
+        public static void MoveElementsOnPanel(IEnumerable<ReparentingInformation> infos)
+        {
+            foreach (var info in infos)
+            {
+                var movement = info.MovementContext;
+                if (movement != null)
+                {
+                    movement.PlaceAtPointerOffset(info, info.NewPoint.GetPosition(movement.EditControl.EditPanel));
+                }
+            }
+        }
+
+        private static DependencyProperty RegisterSurfaceProperty(string name, object defaultValue)
+        {
+            return DependencyProperty.RegisterAttached(name, defaultValue.GetType(), typeof(DesignerSurfaceProperties),
+                new FrameworkPropertyMetadata(defaultValue, FrameworkPropertyMetadataOptions.Inherits));
+        }
+    }
+}
