@@ -130,6 +130,25 @@ namespace NationalInstruments.PanelCommon.Tests
         }
 
         [Fact]
+        public void AMouseEventsDataIsTheRuntimesNativeDataAndOnlyTheFilterNodeOffersDiscard()
+        {
+            var definition = new PanelTestDefinition();
+            var file = SourceFile.Create(null, definition);
+            var control = new TypedTestControl { RepresentationType = SolvaNia.Int32 };
+            file.TransactionManager.TransactTopLevel("Panel", TransactionPurpose.User, () => definition.AddComponent(control));
+            var wheel = new MouseWheelDiagramEvent(control);
+            var filter = new MouseDownFilterDiagramEvent(control);
+
+            // The runtime's MouseWheelEventNativeData after the control's reference number, raised as event 10.
+            Assert.Equal(new[] { "Position", "Delta", "Orientation", "Button Modifiers", "Modifiers", "PlatformModifiers" }, FieldNames(wheel.MarshalType).Skip(1));
+            Assert.Equal((uint)NationalInstruments.PanelRuntime.CommonEventIndex.MouseWheel, wheel.EventIndex);
+            Assert.Equal((uint)NationalInstruments.PanelRuntime.CommonEventIndex.MouseDownFilter, filter.EventIndex);
+            Assert.Equal(new[] { "Position", "Button", "Modifiers", "PlatformModifiers", "Discard?" }, FieldNames(filter.MarshalType).Skip(1));
+            Assert.False(filter.ShouldExposeProperty("Discard?"));
+            Assert.True(filter.ShouldExposePropertyInFilterNode("Discard?"));
+        }
+
+        [Fact]
         public void AnEventOfSomethingOtherThanAControlMustGiveItsOwnReferenceType()
         {
             var valueChange = new ProbeControlEvent(new PanelTestDefinition());

@@ -268,4 +268,20 @@ namespace NationalInstruments.MocCommon.SourceModel
             return new BreakpointManager(associatedEnvoy.Project);
         }
     }
+
+    /// <summary>
+    /// The breakpoint manager of an envoy's project.
+    /// </summary>
+    public static class BreakpointManagerExtensions
+    {
+        /// <summary>
+        /// Gets the breakpoint manager of the envoy's project (null outside a project), as <see cref="BreakpointManager.GetBreakpointManager"/>.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The breakpoint manager, or null.</returns>
+        public static BreakpointManager GetBreakpointManager(this Envoy envoy)
+        {
+            return BreakpointManager.GetBreakpointManager(envoy);
+        }
+    }
 }

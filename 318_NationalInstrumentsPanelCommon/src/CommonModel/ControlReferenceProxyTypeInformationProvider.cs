@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
+using NationalInstruments.PanelCommon.DataTypes;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 
@@ -16,6 +17,16 @@ namespace NationalInstruments.PanelCommon.CommonModel
     {
         private static readonly Dictionary<string, ControlReferenceProxyTypeInformation> _proxyTypeInformation =
             new Dictionary<string, ControlReferenceProxyTypeInformation>();
+
+        // Made on first use, not in a static constructor: the type tables are not up while the first types load.
+        private static readonly Lazy<ValriTor> _defaultProxyValriTor = new Lazy<ValriTor>(
+            () => typeof(ControlProxy).ConvertDotNetTypeToValriTorDeprecated((IDescribePropertyType)null, new ControlProxyPropertyTypeResolver()));
+
+        /// <summary>
+        /// Gets the data type of the default control reference proxy (a control's, with no type of its own), which a
+        /// control reference has when no proxy information is found for it.
+        /// </summary>
+        public static ValriTor DefaultProxyValriTor => _defaultProxyValriTor.Value;
 
         /// <summary>
         /// Gets the proxy information of a proxy kind.

@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
+using NationalInstruments.DataValues;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel
@@ -14,6 +17,38 @@ namespace NationalInstruments.PanelCommon.SourceModel
     public partial class ControlColorTable
     {
         private const string XamlLanguageNamespace = "http://schemas.microsoft.com/winfx/2006/xaml";
+
+        /// <summary>
+        /// Writes a control's control design into its generated XAML: the colours of the design's theme as the control's
+        /// <see cref="ColorTable.PaletteProperty"/>, as <see cref="SetThemeColorPaletteAsync"/> sets them on a live view; the
+        /// default design, or one no design provider knows, writes none (the control shows the default colours).
+        /// </summary>
+        /// <param name="uiElement">The control's element.</param>
+        /// <param name="controlDesign">The control design and theme.</param>
+        /// <param name="model">The control's model.</param>
+        /// <param name="context">The generation context.</param>
+        public static void GenerateXaml(TypelessXamlElement uiElement, ControlDesignPair controlDesign, Element model, XamlGenerationContext context)
+        {
+            var colorTable = IsDefaultControlDesign(controlDesign) ? null : GetControlThemeColorTableForControlDesign(model.Host, controlDesign.ControlDesignName) as ControlColorTable;
+            var palette = colorTable?.FindThemeOrDefault(controlDesign.ThemeVariationName)?.ThemePalette;
+            if (palette == null)
+            {
+                return;
+            }
+            var controlsNamespace = typeof(ColorTable).GetXmlnsFromType();
+            var paletteElement = new TypelessXamlElement(new NameWithNamespace(nameof(ColorTable), controlsNamespace));
+            foreach (var brush in palette.Brushes)
+            {
+                paletteElement.ContentObjects.Add(CreateBrushEntry(brush.Key, brush.Value));
+            }
+            uiElement.ElementPropertyValues[new NameWithNamespace(nameof(ColorTable) + ".Palette", controlsNamespace)] = paletteElement;
+        }
+
+        /// <summary>The theme of that name, else the design's default (first) theme.</summary>
+        private ColorTableList FindThemeOrDefault(string themeName)
+        {
+            return _themes.FirstOrDefault(t => string.Equals(t.ThemeName, themeName, StringComparison.Ordinal)) ?? _themes.FirstOrDefault();
+        }
 
         /// <summary>
         /// Writes a brush as the override of a theme colour and of the brushes that go with it (a dynamic brush's
@@ -77,19 +112,24 @@ namespace NationalInstruments.PanelCommon.SourceModel
             foreach (var brushKey in brushKeys)
             {
                 palette.ContentObjects.Remove(FindEntry(palette, brushKey));
-                var entry = new TypelessXamlElement(new NameWithNamespace(wpfBrush.GetType().Name, wpfBrush.GetType().GetXmlnsFromType()));
-                entry.AttributePropertyValues.Add(new NameWithNamespace("Key", XamlLanguageNamespace), brushKey);
-                var solidBrush = wpfBrush as System.Windows.Media.SolidColorBrush;
-                if (solidBrush != null)
-                {
-                    entry.AttributePropertyValues.Add(new NameWithNamespace("Color", entry.Name.Namespace), solidBrush.Color);
-                }
-                else
-                {
-                    entry.ContentObjects.Add(wpfBrush);
-                }
-                palette.ContentObjects.Add(entry);
+                palette.ContentObjects.Add(CreateBrushEntry(brushKey, wpfBrush));
             }
+        }
+
+        private static TypelessXamlElement CreateBrushEntry(string brushKey, System.Windows.Media.Brush wpfBrush)
+        {
+            var entry = new TypelessXamlElement(new NameWithNamespace(wpfBrush.GetType().Name, wpfBrush.GetType().GetXmlnsFromType()));
+            entry.AttributePropertyValues.Add(new NameWithNamespace("Key", XamlLanguageNamespace), brushKey);
+            var solidBrush = wpfBrush as System.Windows.Media.SolidColorBrush;
+            if (solidBrush != null)
+            {
+                entry.AttributePropertyValues.Add(new NameWithNamespace("Color", entry.Name.Namespace), solidBrush.Color);
+            }
+            else
+            {
+                entry.ContentObjects.Add(wpfBrush);
+            }
+            return entry;
         }
 
         private static TypelessXamlElement FindEntry(TypelessXamlElement palette, string brushKey)

@@ -138,7 +138,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <inheritdoc />
         public async Task<ThemeSet> GetThemeSetOrDefaultAsync(ICompositionHost host, string controlDesignName, string themeName)
         {
-            var theme = _themes.FirstOrDefault(t => string.Equals(t.ThemeName, themeName, StringComparison.Ordinal)) ?? _themes.FirstOrDefault();
+            var theme = FindThemeOrDefault(themeName);
             return theme == null ? null : CreateThemeSet(theme, await GetDisplayNameForThemeAsync(host, theme.ThemeName));
         }
 

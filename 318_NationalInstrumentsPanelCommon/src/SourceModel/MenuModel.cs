@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -35,6 +36,11 @@ namespace NationalInstruments.PanelCommon.SourceModel
             get => ImmediateValueOrDefault<bool>(IsApplicationMenuSymbol);
             set => SetOrReplaceImmediateValue(IsApplicationMenuSymbol, value);
         }
+
+        /// <summary>
+        /// Gets the dependency of the menu (what it was made from, which its panel reports as its own), or null.
+        /// </summary>
+        public IQualifiedDependency MenuDependency => Dependencies.FirstOrDefault(this);
 
         /// <inheritdoc />
         public override XName XmlElementName => XName.Get(ElementName, PanelCommonNamespace.NamespaceName);

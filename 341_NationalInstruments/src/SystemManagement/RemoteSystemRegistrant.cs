@@ -34,7 +34,8 @@ if (_remoteSystemsManager == null)
 return null;
 }
 
-if (await _remoteSystemsManager.InitializeIfNeededAsync(blockForUserButtonPress: true) == RemoteSystemsManagerState.FailedOrDisposed)
+// The interface takes one flag (reinitializeIfFailed); the call passes its value without the other name.
+if (await _remoteSystemsManager.InitializeIfNeededAsync(true) == RemoteSystemsManagerState.FailedOrDisposed)
 {
 throw new AvailableHardwareNotFoundException();
 }

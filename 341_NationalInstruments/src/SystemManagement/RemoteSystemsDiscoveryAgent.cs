@@ -47,7 +47,8 @@ var remoteSystems = _remoteSystemsManager.RemoteSystems;
 DiscoveredHardware.AddRange(FilterConnectionRequiredSystems(remoteSystems));
 remoteSystems.CollectionChanged += RemoteSystemsCollectionChanged;
 // Start discovery
-_remoteSystemsManager.InitializeIfNeededAsync(blockForUserButtonPress: true)
+// The interface takes one flag (reinitializeIfFailed); the call passes its value without the other name.
+_remoteSystemsManager.InitializeIfNeededAsync(true)
 .IgnoreAwait("SubscribeToDiscoveryEvents");
 }
 

@@ -139,7 +139,7 @@ namespace NationalInstruments.VI.Design
             {
                 return GetTokensFromCondition(condition.Trim()).Count() == 1;
             }
-            catch (antlr.ANTLRException)
+            catch (FormatException)
             {
                 return false;
             }
@@ -151,12 +151,15 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         private static IEnumerable<CommonToken> GetTokensFromCondition(string condition)
         {
+            // The served ANTLR 3.5 runtime's stream reads the lexer on demand and keeps the end-of-file token.
+            var tokenStream = new CommonTokenStream(new ConditionalExpressionLexer(new ANTLRStringStream(condition)));
+            tokenStream.Fill();
             return
-                new CommonTokenStream(new ConditionalExpressionLexer(new ANTLRStringStream(condition)))
+                tokenStream
                     .GetTokens()
                     .OfType<CommonToken>()
                     .ToList()
-                    .Where(x => x.Type != 12);
+                    .Where(x => x.Type != 12 && x.Type != CharStreamConstants.EndOfFile);
         }
 
         /// <summary>
@@ -197,7 +200,7 @@ namespace NationalInstruments.VI.Design
                     }
                 }
             }
-            catch (antlr.ANTLRException)
+            catch (FormatException)
             {
                 return configuredCondition;
             }

@@ -392,7 +392,10 @@ namespace NationalInstruments.VI.SourceModel
                 // Tokens are re-joined with each run of whitespace collapsed to a single space.
                 // For example, "A   ||  B" becomes "A || B". The whole expression is still lexed
                 // this way, including variables.
-                List<CommonToken> lex = new CommonTokenStream(new ConditionalExpressionLexer(new ANTLRStringStream(newPattern))).GetTokens().OfType<CommonToken>().ToList();
+                // The served ANTLR 3.5 runtime's stream reads the lexer on demand and keeps the end-of-file token.
+                var tokenStream = new CommonTokenStream(new ConditionalExpressionLexer(new ANTLRStringStream(newPattern)));
+                tokenStream.Fill();
+                List<CommonToken> lex = tokenStream.GetTokens().OfType<CommonToken>().Where(t => t.Type != CharStreamConstants.EndOfFile).ToList();
                 List<string> str = new List<string>(lex.Count);
                 // We only want one space between keywords and operators
                 bool needOneSpace = false;
@@ -415,7 +418,7 @@ namespace NationalInstruments.VI.SourceModel
                 }
                 newPattern = string.Join(string.Empty, str);
             }
-            catch (antlr.ANTLRException)
+            catch (FormatException)
             {
             }
             changed = false;

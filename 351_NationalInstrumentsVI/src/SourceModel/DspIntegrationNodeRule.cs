@@ -150,7 +150,7 @@ namespace NationalInstruments.VI.SourceModel
 
          // The cast yields null for a linked definition that is not a VirtualInstrument, and the
          // block diagram access then throws.
-         foreach (VirtualInstrument v in node.Owner.GetEnvoy().LoadedLinkedEnvoys.Select(linkedEnvoy => linkedEnvoy.ReferenceDefinition as VirtualInstrument))
+         foreach (VirtualInstrument v in Envoy.GetEnvoy(node.Owner).LoadedLinkedEnvoys.Select(linkedEnvoy => linkedEnvoy.ReferenceDefinition as VirtualInstrument))
          {
             // The whole diagram is walked twice per VI, once per node kind, so cost grows with
             // diagram size times linked VI count.
@@ -183,7 +183,7 @@ namespace NationalInstruments.VI.SourceModel
 
          // Same walk as the guid version, but nodes match when their identifier equals the dropped
          // node's identifier.
-         foreach (VirtualInstrument v in node.Owner.GetEnvoy().LoadedLinkedEnvoys.Select(linkedEnvoy => linkedEnvoy.ReferenceDefinition as VirtualInstrument))
+         foreach (VirtualInstrument v in Envoy.GetEnvoy(node.Owner).LoadedLinkedEnvoys.Select(linkedEnvoy => linkedEnvoy.ReferenceDefinition as VirtualInstrument))
          {
             if (v.BlockDiagram.GetDescendantsBreadthFirst(t => true).OfType<HostDspIntegrationNode>().Any(n => n.Identifier == node.Identifier))
             {
@@ -215,7 +215,7 @@ namespace NationalInstruments.VI.SourceModel
             return;
          }
 
-         var linkedVIs = node.Owner.GetEnvoy().LoadedLinkedEnvoys.Select(linkedEnvoy => linkedEnvoy.ReferenceDefinition as VirtualInstrument);
+         var linkedVIs = Envoy.GetEnvoy(node.Owner).LoadedLinkedEnvoys.Select(linkedEnvoy => linkedEnvoy.ReferenceDefinition as VirtualInstrument);
          if (node is FpgaDspIntegrationNode || node is HostDspIntegrationNode)
          {
             // GetFirstLinkedNode returns null when no VI has a node of the same runtime type under

@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.SourceModel
             RelayoutSequenceStructureNestedDiagrams();
 
             // Get the new owning RootDiagram for recreating wires
-            RootDiagram rootDiagram = OwningDiagram.FindRootDiagram();
+            RootDiagram rootDiagram = (RootDiagram)OwningDiagram.FindRootDiagram();
 
             // Recreate tunnels and its wiring
             foreach (var tunnelInfo in tunnelInfos)

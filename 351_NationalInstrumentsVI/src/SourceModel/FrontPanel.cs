@@ -540,7 +540,7 @@ namespace NationalInstruments.VI.SourceModel
                         var elementWrapper = new ElementWithFlags();
                         elementWrapper.Element = child;
 
-                        var id = ((UIModel)childContent).GetHtmlRuntimeIdentifier();
+                        var id = HtmlRuntimeIdentifierHelpers.GetHtmlRuntimeIdentifier((UIModel)childContent);
                         // Dictionary.Add throws when two controls report the same runtime
                         // identifier.
                         lookupTable.Add(id, elementWrapper);

@@ -339,7 +339,7 @@ namespace NationalInstruments.VI.SourceModel
                         false);
                     scrollViewerElement.AttributePropertyValues.Add(
                         new NameWithNamespace(
-                            $"{nameof(ScrollViewerCorrector)}.{nameof(ScrollViewerCorrector.FixScrolling)}",
+                            $"{nameof(ScrollViewerCorrector)}.FixScrolling", // the corrector's attached property, as XAML names it
                             scrollViewerNamespace),
                         @"True"); // corrector latches true with scrollViewer to separate scrolling behaviors in non-panel usage
 

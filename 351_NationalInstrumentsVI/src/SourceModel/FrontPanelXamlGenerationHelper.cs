@@ -155,7 +155,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // Read-only is emitted only for runtime generation and only when the control
                 // definition comes from the project; false is never written.
-                bool isReadOnly = (SMPC.TypeDefinitionSupport.GetControlDefinitionDependencyLocation(model) == ControlDefinitionDependencyLocation.FromProject);
+                bool isReadOnly = (SMPC.TypeDefinitionSupport.GetControlDefinitionDependencyLocation(model) == ControlDefinitionDependencyLocation.Self);
                 if (isReadOnly)
                 {
                     const string propertyName = "FrontPanelViewProperties.IsReadOnly";
@@ -260,7 +260,7 @@ namespace NationalInstruments.VI.SourceModel
                         SM.Element terminal = referenceDefinition.FindChildElementWithMatchingLocalizableProperty(element, symbol, fallbackValue);
                         if (terminal != null)
                         {
-                            localizedValue = terminal.GetLocalizedValue(symbol, fallbackValue);
+                            localizedValue = ElementLocalizationHelpers.GetLocalizedValue(terminal, symbol, fallbackValue);
                         }
                     }
                 }

@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.SourceModel
             return;
          }
 
-         var change = item.AsPropertyChange<PropertyItemTerminal, PropertyItem>("Property");
+         var change = item.AsPropertyChange<PropertyItemTerminal, NationalInstruments.Dfir.PropertyItem>("Property");
          if (change.IsValid)
          {
             // PropertyItems have a symmetric relationship.

@@ -605,7 +605,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>The serialized value, as a json value.</returns>
         public static JsonValue SerializeSMColor(SMColor color)
         {
-            return JsonDataTypeSerializer.SerializeColor(color);
+            return JsonDataTypeSerializer.SerializeColorAsRgbaString(color);
         }
 
         /// <summary>
@@ -625,7 +625,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>The serialized value, as a json value.</returns>
         public static JsonValue SerializeSMSolidColorBrush(SMSolidColorBrush colorBrush)
         {
-            return JsonDataTypeSerializer.SerializeColor(colorBrush.Color);
+            return JsonDataTypeSerializer.SerializeColorAsRgbaString(colorBrush.Color);
         }
 
         /// <summary>
@@ -892,7 +892,7 @@ namespace NationalInstruments.VI.SourceModel
             var primitives = new List<JsonPrimitive>();
             foreach (PanelCommon.SourceModel.ISelectorInfoModel info in selectorInfos)
             {
-                primitives.Add(new JsonPrimitive(info.DisplayValue));
+                primitives.Add(new JsonPrimitive((string)info.DisplayValue));
             }
 
             return new JsonArray(primitives);

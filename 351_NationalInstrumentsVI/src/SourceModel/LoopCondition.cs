@@ -326,9 +326,9 @@ namespace NationalInstruments.VI.SourceModel
                 var builder = ControlBuilder.GetControlBuilder(Host);
 
                 //Create Toggle control depending on the loop condition mode
-                BuiltInControl builtIn = LoopConditionMode == LoopConditionMode.StopIfTrue ? BuiltInControl.SwitchRectocontext : BuiltInControl.RoundLedContext;
-                // The rectangular switch is used only for StopIfTrue; every other mode gets the
-                // round LED.
+                BuiltInControl builtIn = LoopConditionMode == LoopConditionMode.StopIfTrue ? BuiltInControl.StopButton : BuiltInControl.RoundSwitch;
+                // The stop button is used only for StopIfTrue; every other mode gets the round
+                // switch (the built-in controls the control factories map).
                 CreateControlContext createContext = new CreateControlContext(Host, this.GetPanelPaletteIdentifier(),
                     builtIn, context.Type, context.Directionality);
                 return await builder.CreateControlAsync(createContext);

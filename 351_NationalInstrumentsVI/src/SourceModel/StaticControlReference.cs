@@ -264,7 +264,7 @@ namespace NationalInstruments.VI.SourceModel
 
             // Merge elements are placed relative to the VI's unplaced front-panel items, so a
             // pasted reference brings its control along even when the panel itself was not copied.
-            var path = DPath.CreatePathBetweenElements(this, SourceVisual.GetVirtualInstrument().FrontPanelUnplacedItems).ToString();
+            var path = DPath.CreatePathBetweenElements(this, VirtualInstrument.GetVirtualInstrument(SourceVisual).FrontPanelUnplacedItems).ToString();
             var items = SourceVisual.ItemsToAddToSelection
                 .Select(item => new MergeElement(item, path));
             var referenceSourceItems = SourceVisual.GetItemsToAddToBuilder(true);
@@ -433,7 +433,7 @@ namespace NationalInstruments.VI.SourceModel
 
             private static void FindAndReferenceToFrontPanel(Element controlReferenceNode, SerializablePropertySymbol symbol)
             {
-                FrontPanel frontPanel = controlReferenceNode.GetVirtualInstrument().FrontPanel;
+                FrontPanel frontPanel = VirtualInstrument.GetVirtualInstrument(controlReferenceNode).FrontPanel;
                 controlReferenceNode.SetPropertyValue(symbol, frontPanel);
             }
 

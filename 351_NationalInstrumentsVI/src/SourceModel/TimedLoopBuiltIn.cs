@@ -111,7 +111,7 @@ namespace NationalInstruments.VI.SourceModel
 
                 // A terminal flagged Outer becomes an input and any other becomes an output, which
                 // is what sets the roles later.
-                bool isOuterTerm = (terminalInfo.Value.TerminalPosition & TerminalPosition.Outer) > 0;
+                bool isOuterTerm = (terminalInfo.Value.TerminalPosition & TerminalPositions.OuterTerminals) > 0;
                 terminal.Direction = isOuterTerm ? NationalInstruments.SourceModel.Direction.Input : NationalInstruments.SourceModel.Direction.Output;
                 terminal.DataType = terminalInfo.Value.DataType;
             }

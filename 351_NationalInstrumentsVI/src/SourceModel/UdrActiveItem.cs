@@ -108,13 +108,13 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The localized value is preferred and the raw property is the fallback. The unwired
             // name is used as-is, even when empty.
-            string name = (string)this.GetLocalizedValue(UnwiredNamePropertySymbol, UnwiredName);
-            string item = (string)this.GetLocalizedValue(WiredNamePropertySymbol, WiredName);
+            string name = (string)ElementLocalizationHelpers.GetLocalizedValue(this, UnwiredNamePropertySymbol, UnwiredName);
+            string item = (string)ElementLocalizationHelpers.GetLocalizedValue(this, WiredNamePropertySymbol, WiredName);
             // When no wired name is available, the long name is tried next and then the
             // identifier, so the wired part is always filled when an identifier exists.
             if (string.IsNullOrEmpty(item))
             {
-                item = (string)this.GetLocalizedValue(UdrLocalizedContent.LongNamePropertySymbol, LongName);
+                item = (string)ElementLocalizationHelpers.GetLocalizedValue(this, UdrLocalizedContent.LongNamePropertySymbol, LongName);
                 if (string.IsNullOrEmpty(item))
                     item = UdrIdentifier;
             }

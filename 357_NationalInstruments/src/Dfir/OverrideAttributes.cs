@@ -91,6 +91,16 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="terminal">Terminal with data to override</param>
         /// <param name="desiredType">Desired type to reduce to</param>
+        public static void Override(this Terminal terminal, ValriTor desiredType)
+        {
+            GetOrCreateAttribute(terminal).Override(desiredType);
+        }
+
+        /// <summary>
+        /// Apply override to the terminal.
+        /// </summary>
+        /// <param name="terminal">Terminal with data to override</param>
+        /// <param name="desiredType">Desired type to reduce to</param>
         /// <param name="overflowMode">Overflow mode</param>
         /// <param name="quantizationMode">Quantization mode</param>
         public static void Override(this Terminal terminal, ValriTor desiredType, OverflowMode overflowMode, QuantizationMode quantizationMode)

@@ -212,6 +212,15 @@ namespace NationalInstruments.Core
             Show();
         }
 
+        /// <summary>
+        /// Shows the window over the window of <paramref name="reference"/> without waiting, with no user state and no
+        /// host (341's resource dialog).
+        /// </summary>
+        public void ShowModeless(DependencyObject reference, DialogCloseHandler closeHandler)
+        {
+            ShowModeless(reference, closeHandler, null, null);
+        }
+
         protected override void OnClosed(EventArgs e)
         {
             base.OnClosed(e);

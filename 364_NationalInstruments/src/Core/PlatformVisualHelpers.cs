@@ -187,6 +187,11 @@ namespace NationalInstruments.Core
         public static IEnumerable<PlatformVisual> GetVisualAncestors(this DependencyObject obj) => VisualTreeWalker.GetVisualAncestors(obj);
 
         /// <summary>
+        /// Returns the visual ancestors of the visual, nearest first (341's hardware view model asks of a PlatformVisual).
+        /// </summary>
+        public static IEnumerable<PlatformVisual> GetVisualAncestors(this PlatformVisual visual) => VisualTreeWalker.GetVisualAncestors(visual);
+
+        /// <summary>
         /// Returns the first visual ancestor of the dependency object of type <typeparamref name="T"/>, or null.
         /// </summary>
         public static T FindAncestorOfType<T>(this DependencyObject obj) where T : class => VisualTreeWalker.FindAncestorOfType<T>(obj);

@@ -709,6 +709,16 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Rasterizes this render data into an image (341's hardware grid calls it on the render data).
+        /// </summary>
+        /// <param name="renderSize">If non-zero, the size to render</param>
+        /// <returns>A frozen ImageSource</returns>
+        public ImageSource NineGridToImage(Size renderSize)
+        {
+            return NineGridToImage(this, renderSize);
+        }
+
+        /// <summary>
         /// A method to rapidly rasterize render data into an image.
         /// </summary>
         /// <param name="forWho">The informed rendering context</param>

@@ -44,6 +44,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Constructor setting its width and height from a WPF size (341's hardware parts view model).
+        /// </summary>
+        /// <param name="size">The size.</param>
+        public SMSize(System.Windows.Size size)
+            : this(size.Width, size.Height)
+        {
+        }
+
+        /// <summary>
         /// True when the size is invalid, false otherwise.
         /// </summary>
         public bool IsInvalid => float.IsNaN(Width) || float.IsNaN(Height) || Width < 0 || Height < 0;

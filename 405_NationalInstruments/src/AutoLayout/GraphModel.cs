@@ -352,6 +352,12 @@ namespace NationalInstruments.AutoLayout
         /// <inheritdoc />
         public TerminalSense Sense { get; set; }
 
+        /// <summary>Gets or sets the name of the model terminal the terminal stands for.</summary>
+        public string Name { get; set; }
+
+        /// <summary>Gets or sets whether the layout may move the terminal along its node's border.</summary>
+        public bool IsMoveable { get; set; }
+
         /// <summary>
         /// Gets the position of the terminal in the coordinates of its node's graph.
         /// </summary>
@@ -446,6 +452,9 @@ namespace NationalInstruments.AutoLayout
         /// <inheritdoc />
         public IGraph ParentGraph { get; protected set; }
 
+        /// <summary>Gets or sets the name of the model element the node stands for (its identifier in the model).</summary>
+        public string Name { get; set; }
+
         /// <summary>Gets the terminals of the node.</summary>
         public IEnumerable<ITerminal> Terminals => _terminals;
 
@@ -484,6 +493,15 @@ namespace NationalInstruments.AutoLayout
             var terminal = new Terminal(this, offset, direction, sense);
             _terminals.Add(terminal);
             return terminal;
+        }
+
+        /// <summary>
+        /// Adds a terminal to the node as it stands in <paramref name="graph"/> (the graph the mapping of a diagram
+        /// fills; the terminal is the node's whichever graph is named).
+        /// </summary>
+        public Terminal AddTerminal(SMPoint offset, TerminalDirection direction, TerminalSense sense, IGraph graph)
+        {
+            return AddTerminal(offset, direction, sense);
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace NationalInstruments.ContextualHelp
     // out), with a further ':' part when a qualifier (such as the name of a moc) is given.
 
     /// <summary>Builds the full help identifiers of the context help.</summary>
-    public static class HelpCommonHelpers
+    public static partial class HelpCommonHelpers
     {
         /// <summary>The separator of a help identifier's parts.</summary>
         private const char Separator = ':';

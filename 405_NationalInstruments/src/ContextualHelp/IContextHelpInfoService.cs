@@ -15,5 +15,29 @@ namespace NationalInstruments.ContextualHelp
         /// <param name="mousePosition">The position (of the mouse).</param>
         /// <returns>The identifier, or null when it has none.</returns>
         string GetHelpId(NationalInstruments.Core.UIPosition mousePosition);
+
+        /// <summary>Gets the name the context help shows as its title.</summary>
+        string ContextHelpDisplayName { get; }
+
+        /// <summary>Gets the display name of the element the help is about.</summary>
+        string ElementDisplayName { get; }
+
+        /// <summary>Gets the locator of the help metadata entry to show (a differentiated help id's), or null.</summary>
+        HelpMetadataLocator MetadataLocator { get; }
+
+        /// <summary>Gets whether the view model gives context help at all.</summary>
+        bool ProvidesContextHelp { get; }
+
+        /// <summary>Gets whether the context help shown before is cleared when this view model is hovered.</summary>
+        bool ShouldClearContextHelp { get; }
+
+        /// <summary>Gets whether the user's own documentation of the element is shown instead of the built-in one.</summary>
+        bool OverridesXmlDocumentationWithUserCreatedDocumentation { get; }
+
+        /// <summary>Gets the user's own documentation of the element, or null when it has none.</summary>
+        /// <param name="type">The kind of documentation asked for.</param>
+        /// <param name="mousePosition">Where the mouse is.</param>
+        /// <returns>The documentation, or null.</returns>
+        System.Threading.Tasks.Task<string> RetrieveUserCreatedDocumentationAsync(string type, NationalInstruments.Core.UIPosition mousePosition);
     }
 }

@@ -17,6 +17,10 @@ namespace NationalInstruments.Design
         {
         }
 
+        /// <summary>Gets the border node as a tunnel (null for another kind of border node); 351's tunnel view models read
+        /// its inner and outer terminals through it.</summary>
+        public Tunnel Tunnel => Model as Tunnel;
+
         /// <summary>Gets the view model of the structure the border node stands on (its parent view model when that is
         /// the structure's, else the designer's view model of it), or null. 309's create-constants command wires a border
         /// node's constants in the structure's owning diagram.</summary>

@@ -16,10 +16,31 @@ namespace NationalInstruments.Design
         /// <summary>Gets the shared factory of radio groups in the configuration pane (labelled).</summary>
         public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
 
+        private static readonly Lazy<ChoiceRadioGroupFactory> _forConfigurationPaneHorizontal = new Lazy<ChoiceRadioGroupFactory>(() => new ChoiceRadioGroupFactory { CreateLabel = true, Orientation = System.Windows.Controls.Orientation.Horizontal });
+
+        /// <summary>Gets the shared factory of labelled radio groups in the configuration pane whose choices stand side by side.</summary>
+        public static ICommandVisualFactory ForConfigurationPaneHorizontal => _forConfigurationPaneHorizontal.Value;
+
+        /// <summary>Gets or sets how the choices stand: one under the other (the default) or side by side.</summary>
+        public System.Windows.Controls.Orientation Orientation { get; set; } = System.Windows.Controls.Orientation.Vertical;
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            return new ShellRadioGroup();
+            var group = new ShellRadioGroup();
+            if (Orientation == System.Windows.Controls.Orientation.Horizontal)
+            {
+                var panel = new System.Windows.FrameworkElementFactory(typeof(System.Windows.Controls.StackPanel));
+                panel.SetValue(System.Windows.Controls.StackPanel.OrientationProperty, System.Windows.Controls.Orientation.Horizontal);
+                group.ItemsPanel = new System.Windows.Controls.ItemsPanelTemplate(panel);
+            }
+            return group;
+        }
+
+        /// <inheritdoc />
+        public override bool CanReuse(ICommandVisualFactory other)
+        {
+            return base.CanReuse(other) && ((ChoiceRadioGroupFactory)other).Orientation == Orientation;
         }
     }
 }

@@ -152,10 +152,17 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets whether the check box shows the command's small image before its label.</summary>
         public bool ShowImage { get; set; }
 
+        /// <summary>Gets or sets the padding of the check box; null leaves its own.</summary>
+        public System.Windows.Thickness? Padding { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
             var checkBox = new ShellCheckBox();
+            if (Padding.HasValue)
+            {
+                checkBox.Padding = Padding.Value;
+            }
             return checkBox;
         }
 
@@ -288,10 +295,13 @@ namespace NationalInstruments.Design
         /// <summary>Gets the range of the values, or null for the type's own.</summary>
         public object Range { get; }
 
+        /// <summary>Gets or sets the unit the text box shows after the number, or null.</summary>
+        public string UnitAnnotations { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var textBox = new ShellNumericTextBox();
+            var textBox = new ShellNumericTextBox { UnitAnnotations = UnitAnnotations };
             if (Range != null)
             {
                 textBox.Range = Range;

@@ -115,6 +115,14 @@ namespace NationalInstruments.Design
             Weight = 0.7
         };
 
+        /// <summary>The configuration pane's group of calibration settings (341's hardware).</summary>
+        public static readonly ICommandEx CalibrationGroupCommand = new ShellRelayCommand
+        {
+            LabelTitle = LocalizedStrings.ConfigurationPaneCommands_CalibrationGroupCommandLabel,
+            UniqueId = "NI.ConfigurationPaneCommands:CalibrationGroupCommand",
+            Weight = 0.75
+        };
+
         /// <summary>The configuration pane's group of description settings.</summary>
         public static readonly ICommandEx DescriptionGroupCommand = new ShellRelayCommand
         {

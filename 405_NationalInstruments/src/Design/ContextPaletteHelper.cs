@@ -22,6 +22,25 @@ namespace NationalInstruments.Design
         /// <param name="documentEditControl">The edit control.</param>
         /// <returns>The lookup.</returns>
         public static Func<string, IPaletteItemViewModel> GetIdToPaletteItemConverter(DocumentEditControl documentEditControl)
+            => GetIdToPaletteItem(documentEditControl);
+
+        /// <summary>
+        /// Gets the palette item of the node a view model stands at (its element, else the owner of its terminal), found in
+        /// the edit control's palettes (<see cref="GetIdToPaletteItemConverter"/>) by the identifier of the node's palette
+        /// leaf: a method call's is its target's (<see cref="PaletteElement.CreateQualifiedNameIdentifier"/>). Null for
+        /// another node, or when no palette item places it (309's context palette puts it first).
+        /// </summary>
+        /// <param name="connectedObject">The view model.</param>
+        /// <returns>The palette item, or null.</returns>
+        public static IPaletteItemViewModel GetNodeParentFromPalette(ElementViewModel connectedObject)
+        {
+            var element = connectedObject?.Element;
+            var node = element as Node ?? (element as Terminal)?.Owner as Node;
+            var target = (node as MethodCall)?.Target;
+            return target == null ? null : GetIdToPaletteItem(connectedObject.DocumentEditor)(PaletteElement.CreateQualifiedNameIdentifier(target));
+        }
+
+        private static Func<string, IPaletteItemViewModel> GetIdToPaletteItem(DocumentEditControl documentEditControl)
         {
             return uniqueId =>
             {
@@ -104,6 +123,29 @@ namespace NationalInstruments.Design
             {
                 yield return new KeyValuePair<EditingRootContext, Palette>(root, controller.GetPalette(root.AssociatedEnvoy, paletteIdentifier, null));
             }
+        }
+
+        /// <summary>
+        /// Opens the context palette of a content provider for a view model, under a title, in a popup of the view
+        /// model's edit site below its view (the designer's panel for a view model without a view).
+        /// </summary>
+        /// <param name="contentProvider">The provider of the palette's content.</param>
+        /// <param name="viewModel">The view model the palette is for.</param>
+        /// <param name="title">The palette's title.</param>
+        /// <returns>The palette window in the popup (its parent is the popup); an empty visual when the view model is in no edit site.</returns>
+        public static PlatformVisual OpenContextPaletteForViewModel(this IContextPaletteContentProvider contentProvider, ElementViewModel viewModel, string title)
+        {
+            var editSite = viewModel?.EditSite;
+            if (editSite == null)
+            {
+                return default(PlatformVisual);
+            }
+            var window = new DesignerContextPaletteWindow(viewModel, contentProvider, viewModel.DocumentEditor as IDocumentContextPaletteProvider, viewModel.DocumentEditor, UIPosition.InvalidPosition);
+            window.ViewModel.WindowTitle = title;
+            var content = new PlatformVisual(window);
+            var target = viewModel.View.IsEmpty ? viewModel.EditControl.View : viewModel.View;
+            editSite.OpenPopup(content, target, Placement.Bottom);
+            return content;
         }
     }
 }

@@ -30,6 +30,21 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>
+        /// Scrolls the designer's content so that a rectangle shows; nothing scrolls without a scroll viewer or when the
+        /// rectangle's visual isn't in the designer.
+        /// </summary>
+        /// <param name="rectangle">The rectangle, with the visual its coordinates are relative to.</param>
+        public void BringIntoView(UIRectangle rectangle)
+        {
+            var content = ScrollViewer?.Content as FrameworkElement;
+            var rect = content != null ? rectangle.GetRepositionedRect(new PlatformVisual(content)) : SMRect.InvalidSMRect;
+            if (!rect.IsInvalid)
+            {
+                content.BringIntoView(rect);
+            }
+        }
+
+        /// <summary>
         /// Moves the designer's panel (<see cref="EditPanel"/>) so that a point of an element, in the element's
         /// coordinates, lies at a position; nothing moves while the element or the panel has no view.
         /// </summary>

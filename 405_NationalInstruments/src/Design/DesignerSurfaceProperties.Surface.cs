@@ -74,6 +74,13 @@ namespace NationalInstruments.Design
         /// <summary>Gets the spacing of the grid that elements snap to.</summary>
         public static Size GetSnapToGridSize(DependencyObject source) => (Size)source.GetValue(SnapToGridSizeProperty);
 
+        /// <summary>Gets the spacing of the grid that elements snap to on a visual (the default spacing for a visual that is none).</summary>
+        public static Size GetSnapToGridSize(this NationalInstruments.Core.PlatformVisual visual)
+        {
+            var source = visual.AsType<DependencyObject>();
+            return source != null ? GetSnapToGridSize(source) : (Size)SnapToGridSizeProperty.DefaultMetadata.DefaultValue;
+        }
+
         /// <summary>Sets the spacing of the grid that elements snap to.</summary>
         public static void SetSnapToGridSize(DependencyObject source, Size value) => source.SetValue(SnapToGridSizeProperty, value);
 

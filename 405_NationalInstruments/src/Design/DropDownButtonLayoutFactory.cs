@@ -20,6 +20,22 @@ namespace NationalInstruments.Design
         /// <summary>Gets the factory of a tool bar's drop-down buttons.</summary>
         public static ICommandVisualLayoutFactory ForToolBar => _forToolBar.Value;
 
+        private static readonly Lazy<DropDownButtonLayoutFactory> _forToolBarWithoutImageMask = new Lazy<DropDownButtonLayoutFactory>(() => new DropDownButtonLayoutFactory { CreateLabel = false, RenderImageAsMask = false });
+        private static readonly Lazy<DropDownButtonLayoutFactory> _forConfigurationPaneWithoutIcon = new Lazy<DropDownButtonLayoutFactory>(() => new DropDownButtonLayoutFactory { CreateLabel = false, ShowContentLabel = true });
+
+        /// <summary>Gets the tool bar's drop-down button whose image is drawn in its own colours.</summary>
+        public static ICommandVisualLayoutFactory ForToolBarWithoutImageMask => _forToolBarWithoutImageMask.Value;
+
+        /// <summary>Gets the configuration pane's drop-down button that shows its label and arrow, no image.</summary>
+        public static ICommandVisualLayoutFactory ForConfigurationPaneWithoutIcon => _forConfigurationPaneWithoutIcon.Value;
+
+        /// <summary>Gets or sets whether a button without its label shows the command's large image (else its small one).</summary>
+        public bool Large { get; set; }
+
+        /// <summary>Gets or sets whether the image is drawn as a mask in the button's foreground (the shell buttons draw
+        /// their content so; an image in its own colours ignores it).</summary>
+        public bool RenderImageAsMask { get; set; } = true;
+
         /// <summary>Gets or sets whether the button shows the group command's label, followed by the drop-down arrow.</summary>
         public bool ShowContentLabel { get; set; }
 
@@ -52,6 +68,11 @@ namespace NationalInstruments.Design
                     VerticalAlignment = System.Windows.VerticalAlignment.Center
                 });
                 button.Content = content;
+            }
+            else if (command != null && GetPrimaryVisual(visual).Visual is ShellToggleButton imageButton)
+            {
+                var source = Large ? command.LargeImageSource ?? command.SmallImageSource : command.SmallImageSource ?? command.LargeImageSource;
+                imageButton.Content = source == null ? (object)command.LabelTitle : new System.Windows.Controls.Image { Source = source, Stretch = System.Windows.Media.Stretch.None };
             }
         }
 

@@ -157,6 +157,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets the transaction manager of the model.</summary>
         public ITransactionManager TransactionManager => Element?.TransactionManager;
 
+        /// <summary>Gets the notification manager of the element's model (to observe the element and others in it), or
+        /// null outside a model.</summary>
+        public IModelNotificationManager NotificationManager => Element?.GetModelNotificationManager();
+
         /// <summary>Gets the composition host of the model.</summary>
         public ICompositionHost Host => Element?.Host;
 

@@ -10,8 +10,7 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Design
 {
     // Written new (declared in no part; 309, 351, 381, 267, 238 and this part's method call view model name it): the label
-    // commands of the selected diagram nodes and the prefix of the node commands' ids. Not written: the auto-size commands
-    // (diagram text has no auto-size setting in this generation) and the label name editor.
+    // commands of the selected diagram nodes and the prefix of the node commands' ids. Not written: the label name editor.
 
     /// <summary>The label commands of the selected diagram nodes.</summary>
     public static class NodeCommands
@@ -52,6 +51,24 @@ namespace NationalInstruments.Design
 
         /// <summary>Adds the choice of where the selected nodes' labels stand.</summary>
         /// <param name="context">The command presentation.</param>
+        /// <summary>Sizes the selected nodes' labels to their text (checked) or lets them keep their size (309's literals).</summary>
+        public static readonly ICommandEx AutoSizeLabelCommand = new ShellSelectionRelayCommand(
+            (parameter, selection, host, site) => SetSizeToText(parameter, SelectedNodes(selection).Select(node => node.Label)),
+            (parameter, selection, host, site) => CanSetSizeToText(parameter, SelectedNodes(selection).Select(node => node.Label)))
+        {
+            UniqueId = UniqueIdPrefix + "AutoSizeLabel",
+            LabelTitle = "Size to text"
+        };
+
+        /// <summary>Sizes the selected diagram texts (309's comments) to their text (checked) or lets them keep their size.</summary>
+        public static readonly ICommandEx AutoSizeTextCommand = new ShellSelectionRelayCommand(
+            (parameter, selection, host, site) => SetSizeToText(parameter, SelectedTexts(selection)),
+            (parameter, selection, host, site) => CanSetSizeToText(parameter, SelectedTexts(selection)))
+        {
+            UniqueId = UniqueIdPrefix + "AutoSizeText",
+            LabelTitle = "Size to text"
+        };
+
         public static void AddLabelLocationContent(ICommandPresentationContext context)
         {
             context.Add(LabelPositionCommand, ChoiceComboBoxFactory.ForConfigurationPane);
@@ -115,6 +132,39 @@ namespace NationalInstruments.Design
                 foreach (var node in labeled)
                 {
                     node.SetLabelPosition(position.Value);
+                }
+                transaction.Commit();
+            }
+        }
+
+        private static IEnumerable<DiagramText> SelectedTexts(IEnumerable<IViewModel> selection)
+        {
+            return (selection ?? Enumerable.Empty<IViewModel>()).Select(viewModel => viewModel?.Model as DiagramText);
+        }
+
+        private static bool CanSetSizeToText(ICommandParameter parameter, IEnumerable<DiagramText> texts)
+        {
+            var list = texts.Where(text => text != null).Distinct().ToList();
+            if (parameter is ICheckableCommandParameter checkable)
+            {
+                checkable.IsChecked = list.Count > 0 && list.All(text => text.SizeToText);
+            }
+            return list.Count > 0;
+        }
+
+        private static void SetSizeToText(ICommandParameter parameter, IEnumerable<DiagramText> texts)
+        {
+            var list = texts.Where(text => text != null).Distinct().ToList();
+            if (list.Count == 0)
+            {
+                return;
+            }
+            var sizeToText = (parameter as ICheckableCommandParameter)?.IsChecked ?? !list.All(text => text.SizeToText);
+            using (var transaction = list[0].TransactionManager.BeginTransaction("Size to text", TransactionPurpose.User))
+            {
+                foreach (var text in list)
+                {
+                    text.SizeToText = sizeToText;
                 }
                 transaction.Commit();
             }

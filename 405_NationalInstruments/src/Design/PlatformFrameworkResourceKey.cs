@@ -11,5 +11,10 @@ namespace NationalInstruments.Core
         /// resources; a button keeps its own style when none is found).</summary>
         public static System.Windows.ComponentResourceKey DropDownForToolBarStyle =>
             new System.Windows.ComponentResourceKey(typeof(PlatformFrameworkResourceKey), nameof(DropDownForToolBarStyle));
+
+        /// <summary>Gets the key of the style of a configuration pane's drop-down buttons (looked up in the application's
+        /// resources, as 309's type definition header does; a button keeps its own style when none is found).</summary>
+        public static System.Windows.ComponentResourceKey DropDownForConfigurationPaneStyle =>
+            new System.Windows.ComponentResourceKey(typeof(PlatformFrameworkResourceKey), nameof(DropDownForConfigurationPaneStyle));
     }
 }

@@ -22,10 +22,18 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets whether the radio button shows the command's small image before its label.</summary>
         public bool ShowImage { get; set; }
 
+        /// <summary>Gets or sets the padding of the radio button; null leaves its own.</summary>
+        public System.Windows.Thickness? Padding { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            return new ShellRadioButton();
+            var radioButton = new ShellRadioButton();
+            if (Padding.HasValue)
+            {
+                radioButton.Padding = Padding.Value;
+            }
+            return radioButton;
         }
 
         /// <inheritdoc />

@@ -32,5 +32,36 @@ namespace NationalInstruments.Design
         {
             InvalidateVisual();
         }
+
+        /// <summary>Gets the translation from the diagram's coordinates to the canvas's view (the view shows the model point
+        /// p at p + ModelOffset); none at first.</summary>
+        public Point ModelOffset { get; private set; }
+
+        /// <summary>Gets the union of the children's bounds in the diagram's coordinates, as last computed
+        /// (<see cref="RecomputeExtents"/>); empty when there are no children.</summary>
+        public NationalInstruments.Core.SMRect ChildrenExtent { get; private set; } = NationalInstruments.Core.SMRect.EmptySMRect;
+
+        /// <summary>Computes <see cref="ChildrenExtent"/> from the children's places and sizes.</summary>
+        public void RecomputeExtents()
+        {
+            var extent = NationalInstruments.Core.SMRect.EmptySMRect;
+            foreach (UIElement child in Children)
+            {
+                var left = GetLeft(child);
+                var top = GetTop(child);
+                var size = child.RenderSize;
+                extent.Union(new NationalInstruments.Core.SMRect(double.IsNaN(left) ? 0 : left, double.IsNaN(top) ? 0 : top, size.Width, size.Height));
+            }
+            ChildrenExtent = extent;
+        }
+
+        /// <summary>Scrolls the view: the offset moves back by the translation (341's stacked layout keeps its nodes in
+        /// view with it).</summary>
+        /// <param name="translation">The translation.</param>
+        public void OffsetTranslate(Point translation)
+        {
+            ModelOffset = new Point(ModelOffset.X - translation.X, ModelOffset.Y - translation.Y);
+            RenderTransform = new TranslateTransform(ModelOffset.X, ModelOffset.Y);
+        }
     }
 }

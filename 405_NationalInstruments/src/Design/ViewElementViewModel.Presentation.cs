@@ -72,5 +72,25 @@ namespace NationalInstruments.Design
         {
             return new PlatformVisual(new ContentPresenter { Content = Content, DataContext = this });
         }
+
+        /// <summary>Makes the visual that the application's resources give a model's type (a data template keyed by the
+        /// type or one of its base types), with the view model as its data context; an empty visual when none is
+        /// registered (341's document view models fall back to a plain control then).</summary>
+        /// <param name="model">The model.</param>
+        /// <returns>The visual, or an empty one.</returns>
+        protected PlatformVisual CreateVisualForModel(Element model)
+        {
+            var resources = System.Windows.Application.Current;
+            for (var type = model?.GetType(); type != null && resources != null; type = type.BaseType)
+            {
+                if (resources.TryFindResource(new System.Windows.DataTemplateKey(type)) is System.Windows.DataTemplate template
+                    && template.LoadContent() is System.Windows.FrameworkElement visual)
+                {
+                    visual.DataContext = this;
+                    return new PlatformVisual(visual);
+                }
+            }
+            return PlatformVisual.NullVisual;
+        }
     }
 }

@@ -8,10 +8,6 @@ namespace NationalInstruments.Design
     /// </summary>
     public partial class ViewElementViewModel : ElementViewModel, IViewElementViewModel, IVirtualChild
     {
-        /// <summary>Gets the notification manager of the element's model (to observe the element and others in it), or
-        /// null outside a model.</summary>
-        public IModelNotificationManager NotificationManager => Element?.GetModelNotificationManager();
-
         /// <summary>Initializes a new instance of the <see cref="ViewElementViewModel"/> class.</summary>
         /// <param name="model">The element shown.</param>
         public ViewElementViewModel(Element model)

@@ -58,5 +58,16 @@ namespace NationalInstruments.Shell
             UniqueId = "Document.Backspace",
             Shortcut = new ShellKeyGesture(Key.Back, PlatformModifierKeys.None)
         };
+
+        /// <summary>
+        /// Doubles each underscore of a text shown in a menu item's label, so that the menu shows the underscores instead of
+        /// taking the one before a letter for its access key (212's compare command shows a document's name so).
+        /// </summary>
+        /// <param name="text">The text; null gives null.</param>
+        /// <returns>The text with each underscore doubled.</returns>
+        public static string FormatUnderscoreStringForMenuItem(string text)
+        {
+            return text?.Replace("_", "__");
+        }
     }
 }

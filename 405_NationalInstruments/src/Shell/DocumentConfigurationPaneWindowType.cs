@@ -9,4 +9,12 @@ namespace NationalInstruments.Shell
         /// <summary>The id of the tool window.</summary>
         public const string WindowId = "NI.DocumentConfigurationPane";
     }
+
+    /// <summary>The tool window of the selection's configuration, beside the document's (259's distribution editor shows
+    /// one or the other).</summary>
+    public static class SelectionConfigurationPaneWindowType
+    {
+        /// <summary>The id of the tool window.</summary>
+        public const string WindowId = "NI.SelectionConfigurationPane";
+    }
 }

@@ -41,6 +41,15 @@ namespace NationalInstruments.Shell
         {
             return Host?.GetSharedExportedValueOrDefault<IFindReplaceControlProvider>()?.GetFindReplaceControl(this);
         }
+
+        /// <summary>Shows a list of hits in the find pane under a title (309's "find terminals" of a data item): the find
+        /// pane's provider asks <paramref name="resultProvider"/> for them.</summary>
+        /// <param name="title">The title of the results.</param>
+        /// <param name="resultProvider">Gives the hits.</param>
+        public void ShowCustomResultsInFindDialog(string title, Func<List<IHit>> resultProvider)
+        {
+            Host?.GetSharedExportedValueOrDefault<IFindReplaceControlProvider>()?.ShowCustomSearchResults(this, title, resultProvider);
+        }
     }
 
     /// <summary>The editors of a document.</summary>

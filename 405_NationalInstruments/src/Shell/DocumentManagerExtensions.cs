@@ -11,6 +11,31 @@ namespace NationalInstruments.Shell
     /// </summary>
     public static class DocumentManagerExtensions
     {
+        /// <summary>
+        /// Makes a new project (<see cref="IDocumentManager.NewProjectAsync"/>) and tells its end: whether a project was made,
+        /// and the host it stands in (341's live system opens in the new project). This manager asks nothing of the user, so
+        /// <paramref name="promptToCloseExisting"/> changes nothing; a null create info makes the default project, in the
+        /// storage type given (null: the default).
+        /// </summary>
+        /// <param name="manager">The document manager.</param>
+        /// <param name="createInfo">How the project is made, or null.</param>
+        /// <param name="promptToCloseExisting">Whether the user would be asked to close the open project.</param>
+        /// <param name="storageType">The storage type of a project made without a create info, or null.</param>
+        /// <param name="createComplete">Told whether the project was made, and its host.</param>
+        public static async void NewProject(this IDocumentManager manager, ProjectCreateInfo createInfo, bool promptToCloseExisting, IStorageType storageType, System.Action<bool, NationalInstruments.Composition.ICompositionHost> createComplete)
+        {
+            NationalInstruments.Composition.ICompositionHost host = null;
+            try
+            {
+                host = await manager.NewProjectAsync(createInfo ?? new ProjectCreateInfo(false, string.Empty, storageType)).ConfigureAwait(true);
+            }
+            catch (System.Exception ex) when (!(ex is System.OutOfMemoryException))
+            {
+                host = null;
+            }
+            createComplete?.Invoke(host != null, host);
+        }
+
         /// <summary>Gets the open document bound to an envoy, or null when the envoy has none open.</summary>
         public static Document GetAlreadyBoundDocument(this IDocumentManager manager, Envoy envoy)
         {

@@ -103,7 +103,7 @@ namespace NationalInstruments.Shell
         /// <param name="documentManager">The document manager.</param>
         /// <param name="silent">Whether the save may ask the user; this document manager never does.</param>
         /// <returns>The task of the save: whether the files and the project were saved.</returns>
-        public static async Task<bool> SaveAllAsync(this IDocumentManager documentManager, bool silent)
+        public static async Task<bool> SaveAllAsync(this IDocumentManager documentManager, bool silent = false)
         {
             var project = documentManager.ActiveProject;
             if (project == null)

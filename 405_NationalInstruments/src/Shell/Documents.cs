@@ -274,8 +274,8 @@ namespace NationalInstruments.Shell
             ActiveDocument = document;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ActiveDocument)));
 
-            // A source file's document shows its edit control in the editor of the edit site the user works in.
-            var site = document is SourceFileDocument ? DocumentEditSite.GuessEditSite(document.Host) : null;
+            // A source file's document shows its edit control in the editor of the edit site asked for, else of the one the user works in.
+            var site = document is SourceFileDocument ? info?.EditSite ?? DocumentEditSite.GuessEditSite(document.Host) : null;
             if (site != null)
             {
                 // The editor of the type asked for, else the document's default one.

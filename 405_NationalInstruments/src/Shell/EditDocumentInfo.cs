@@ -119,6 +119,9 @@ namespace NationalInstruments.Shell
         /// <see cref="DocumentEditControlViewModel.CreationInfo"/>), or null.</summary>
         public object CreationInfo { get; set; }
 
+        /// <summary>Gets or sets the edit site the document is edited in; null: the one the user works in.</summary>
+        public DocumentEditSite EditSite { get; set; }
+
         /// <summary>Gets or sets which of the document's open edit controls is activated, or null for the one of the
         /// editor asked for.</summary>
         public Predicate<DocumentEditControl> MatchPredicate { get; set; }

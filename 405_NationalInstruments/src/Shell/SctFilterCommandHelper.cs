@@ -13,6 +13,10 @@ namespace NationalInstruments.Shell
     /// </summary>
     public static class SctFilterCommandHelper
     {
+        /// <summary>The command of a table tool bar's filter controls: a project whose feature set doesn't let it execute
+        /// shows the tool bar without them (341's table tool bar asks the feature set).</summary>
+        public static readonly NationalInstruments.Core.ICommandEx SctFilterToolBarCommand = new NationalInstruments.Controls.Shell.ShellRelayCommand { UniqueId = "SCT.FilterToolBar" };
+
         /// <summary>
         /// Adds the filter of the text to the table's filters (nothing for an empty text); the caller filters the table.
         /// </summary>

@@ -21,7 +21,7 @@ namespace NationalInstruments.Shell
         /// </summary>
         private static void HandleSelectNone(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
-            (parameter as SctCommandParameter)?.TableViewModel.ClearSelection(true);
+            (parameter as SctCommandParameter)?.TableViewModel.ClearSelection();
         }
 
         /// <summary>
@@ -38,9 +38,9 @@ namespace NationalInstruments.Shell
         /// Returns null when that row lies in no group, for example a group covering local rows 0-4
         /// at offset 20 matches clicked row 22.
         /// </summary>
-        private static ITableGroupViewModel LastClickedGroup(TableViewModel tableViewModel)
+        private static SctGroupViewModel LastClickedGroup(SctViewModel tableViewModel)
         {
-            return tableViewModel.AllGroups.FirstOrDefault(g => g.GetAllRowRange().Offset(g.GetGroupOffset()).Contains(tableViewModel.LastClickedRowIndex));
+            return tableViewModel.GetGroupViewModel(tableViewModel.LastClickedRowIndex);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace NationalInstruments.Shell
         private static bool HandleCanSelectGroup(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             var command = parameter as SctCommandParameter;
-            return command != null && LastClickedGroup((TableViewModel)command.TableViewModel) != null;
+            return command != null && LastClickedGroup(command.TableViewModel) != null;
         }
 
         /// <summary>
@@ -66,10 +66,10 @@ namespace NationalInstruments.Shell
                 var tableViewModel = command.TableViewModel;
                 // Clearing first makes the result exactly the group rather than a union with the
                 // previous selection.
-                tableViewModel.ClearSelection(false);
+                tableViewModel.ClearSelection();
                 // The range is the group's own range without the offset applied in
                 // LastClickedGroup, so it is passed as the view model's local range.
-                tableViewModel.SelectRange(LastClickedGroup((TableViewModel)tableViewModel).GetAllRowRange());
+                tableViewModel.SelectRange(DataRowRange.CreateWithLength(0, LastClickedGroup(tableViewModel).GetTotalRowCount()));
             }
         }
 

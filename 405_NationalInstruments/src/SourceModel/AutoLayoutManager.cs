@@ -61,6 +61,44 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Lays a diagram out through the auto-layout facade its model gives (the envoy service
+        /// <see cref="IDiagramAutoLayoutFacade"/>), in a transaction of its own: committed when the layout succeeds, else
+        /// cancelled. A diagram whose model gives no facade, or whose facade can't lay out these items, is left as it is.
+        /// The layout edits the model, so it runs at once on the caller's thread; the task is done when it returns.
+        /// </summary>
+        /// <param name="diagram">The diagram.</param>
+        /// <param name="selectedItems">The items to lay out (none: the whole diagram).</param>
+        /// <param name="priority">The priority the caller asks for.</param>
+        public System.Threading.Tasks.Task DoLayoutAsync(Diagram diagram, IEnumerable<Content> selectedItems, AsyncTaskPriorityToken priority)
+        {
+            try
+            {
+                var facade = Envoys.Envoy.GetEnvoy(diagram)?.QueryService<IDiagramAutoLayoutFacade>().FirstOrDefault();
+                if (facade != null && facade.CanLayOut(selectedItems))
+                {
+                    using (var transaction = diagram.TransactionManager.BeginTransaction("Auto Layout", TransactionPurpose.NonUser))
+                    {
+                        if (facade.LayOut(diagram, selectedItems) == LayoutAlgorithmResult.Success)
+                        {
+                            transaction.Commit();
+                        }
+                        else
+                        {
+                            transaction.Cancel();
+                        }
+                    }
+                }
+                return System.Threading.Tasks.Task.CompletedTask;
+            }
+            catch (System.Exception e)
+            {
+                var failed = new System.Threading.Tasks.TaskCompletionSource<bool>();
+                failed.SetException(e);
+                return failed.Task;
+            }
+        }
+
+        /// <summary>
         /// Moves the view elements of a diagram out of the way of changed elements, as little as keeps the room they
         /// had between them: each changed element counts as grown from its top left corner to its bounds, and the other
         /// elements of the diagram move (their sizes stay). Nothing moves when the layouter finds no layout. It runs in

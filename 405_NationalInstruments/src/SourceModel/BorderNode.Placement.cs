@@ -86,6 +86,15 @@ namespace NationalInstruments.SourceModel
             return terminal;
         }
 
+        /// <summary>Adds a terminal of an identifier whose side its role gives later (351's timed loop built-ins add their
+        /// terminals so, then give the inside ones <see cref="BorderNodeTerminalRole.WireBelongsInner"/>); until then it stands outside.</summary>
+        /// <param name="terminalIdentifier">The terminal's identifier.</param>
+        /// <returns>The terminal.</returns>
+        public BorderNodeTerminal AddTerminal(string terminalIdentifier)
+        {
+            return MakeOuterTerminal(terminalIdentifier);
+        }
+
         /// <summary>Makes a terminal on the inside of the border node, facing a nested diagram.</summary>
         /// <param name="terminalIdentifier">The terminal's identifier.</param>
         /// <param name="name">The terminal's name (not kept: the identifier names it).</param>

@@ -48,13 +48,14 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>
         /// Gets or sets whether the terminal is on the inside of the border: it faces its <see cref="AssociatedDiagram"/>,
-        /// or the structure's primary nested diagram while none is set.
+        /// or the structure's primary nested diagram while none is set; a terminal whose role puts its wire inside
+        /// (<see cref="BorderNodeTerminalRole.WireBelongsInner"/>) is inside too.
         /// </summary>
         public bool IsInner
         {
             get
             {
-                return _isInner || AssociatedDiagram != null;
+                return _isInner || AssociatedDiagram != null || _role == BorderNodeTerminalRole.WireBelongsInner;
             }
 
             set

@@ -31,9 +31,19 @@ namespace NationalInstruments.SourceModel
         public static readonly PropertySymbol HeightPropertySymbol = ExposeStaticProperty<ConnectorPane>(
             nameof(Height), pane => pane.Height, (pane, value) => pane.Height = (float)value, PropertySerializers.FloatSerializer, DefaultSize, PropertySymbolAttributes.None);
 
+        /// <summary>The width of the pane's list view (the terminals' <see cref="ConnectorPaneTerminal.ListViewHotspot"/> place them in it).</summary>
+        public static readonly PropertySymbol ListViewWidthPropertySymbol = ExposeStaticProperty<ConnectorPane>(
+            nameof(ListViewWidth), pane => pane.ListViewWidth, (pane, value) => pane.ListViewWidth = (float)value, PropertySerializers.FloatSerializer, DefaultSize, PropertySymbolAttributes.None);
+
+        /// <summary>The height of the pane's list view.</summary>
+        public static readonly PropertySymbol ListViewHeightPropertySymbol = ExposeStaticProperty<ConnectorPane>(
+            nameof(ListViewHeight), pane => pane.ListViewHeight, (pane, value) => pane.ListViewHeight = (float)value, PropertySerializers.FloatSerializer, DefaultSize, PropertySymbolAttributes.None);
+
         private OwnerComponentCollection _components;
         private float _width = DefaultSize;
         private float _height = DefaultSize;
+        private float _listViewWidth = DefaultSize;
+        private float _listViewHeight = DefaultSize;
 
         /// <inheritdoc />
         public override XName XmlElementName => XName.Get(ElementName, PlatformFrameworkNamespace.NamespaceName);
@@ -100,6 +110,36 @@ namespace NationalInstruments.SourceModel
                 {
                     _height = value;
                     TransactionRecruiter.EnlistPropertyItem(this, nameof(Height), oldValue, value, (v, _) => _height = v);
+                }
+            }
+        }
+
+        /// <summary>Gets or sets the width of the pane's list view.</summary>
+        public float ListViewWidth
+        {
+            get => _listViewWidth;
+            set
+            {
+                var oldValue = _listViewWidth;
+                if (oldValue != value)
+                {
+                    _listViewWidth = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(ListViewWidth), oldValue, value, (v, _) => _listViewWidth = v);
+                }
+            }
+        }
+
+        /// <summary>Gets or sets the height of the pane's list view.</summary>
+        public float ListViewHeight
+        {
+            get => _listViewHeight;
+            set
+            {
+                var oldValue = _listViewHeight;
+                if (oldValue != value)
+                {
+                    _listViewHeight = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(ListViewHeight), oldValue, value, (v, _) => _listViewHeight = v);
                 }
             }
         }

@@ -93,6 +93,12 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public virtual string SourcePropertyName => "Target";
 
+        /// <summary>
+        /// Gets the kinds of use that need this dependency resolved first (none by default; a dependency that names, for
+        /// instance, the operand a component is built for says <see cref="QualifiedDependencyTypes.Operand"/>).
+        /// </summary>
+        public virtual QualifiedDependencyTypes RequiredForDependencyTypes => QualifiedDependencyTypes.None;
+
         /// <inheritdoc />
         public Element Element => Source as Element;
 

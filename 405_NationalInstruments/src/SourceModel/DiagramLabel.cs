@@ -14,7 +14,6 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the element the label names: its owner, or null for a label standing free on a diagram.</summary>
         public Element AttachedTo => Owner is Diagram ? null : Owner;
 
-        private bool _visible = true;
         private LabelPosition _position;
         private ViewAlignment _viewAlignment;
 
@@ -55,25 +54,6 @@ namespace NationalInstruments.SourceModel
                     var oldValue = _position;
                     _position = value;
                     TransactionRecruiter.EnlistPropertyItem(this, nameof(Position), oldValue, value, (v, _) => _position = v);
-                }
-            }
-        }
-
-        /// <summary>Gets or sets whether the label is shown.</summary>
-        public bool Visible
-        {
-            get
-            {
-                return _visible;
-            }
-
-            set
-            {
-                if (_visible != value)
-                {
-                    var oldValue = _visible;
-                    _visible = value;
-                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Visible), oldValue, value, (v, _) => _visible = v);
                 }
             }
         }

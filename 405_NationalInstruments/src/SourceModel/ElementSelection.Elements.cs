@@ -14,7 +14,13 @@ namespace NationalInstruments.SourceModel
             SelectedElements = selectedElements.Where(element => element != null).ToList();
         }
 
-        /// <summary>Gets the selected elements.</summary>
-        public IList<Element> SelectedElements { get; }
+        /// <summary>Initializes a new instance of the <see cref="ElementSelection"/> class with nothing selected yet.</summary>
+        public ElementSelection()
+        {
+            SelectedElements = new List<Element>();
+        }
+
+        /// <summary>Gets the selected elements (351's structures and 309's rules add to them).</summary>
+        public List<Element> SelectedElements { get; }
     }
 }

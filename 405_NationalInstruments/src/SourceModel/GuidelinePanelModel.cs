@@ -8,13 +8,14 @@ namespace NationalInstruments.SourceModel
 {
     /// <summary>
     /// A panel whose controls' sides attach to its guidelines (<see cref="GuidelineModel"/>): the panel owns its
-    /// controls and its guidelines as components, and keeps the guidelines of each axis in order. It is the base of the
+    /// controls and its guidelines as components, and keeps the guidelines of each axis in order. Its controls stand at
+    /// their own positions, as on a canvas (the comparison and the conversion take a panel as one). It is the base of the
     /// panel common model's control panels.
     /// </summary>
-    public class GuidelinePanelModel : LayoutControlModel
+    public class GuidelinePanelModel : CanvasModel
     {
         /// <summary>The XML name of a guideline panel.</summary>
-        public const string ElementName = "GuidelinePanel";
+        public new const string ElementName = "GuidelinePanel";
 
         /// <summary>Whether the panel grows to hold its controls when they move or grow beyond its edges.</summary>
         public static readonly PropertySymbol AutoAdjustSizeSymbol = ExposePropertySymbol<GuidelinePanelModel>(nameof(AutoAdjustSize), false);
@@ -31,7 +32,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="info">How it is created.</param>
         /// <returns>The panel.</returns>
         [XmlParserFactoryMethod(ElementName, PlatformFrameworkNamespace.NamespaceName)]
-        public static GuidelinePanelModel Create(IElementCreateInfo info)
+        public static new GuidelinePanelModel Create(IElementCreateInfo info)
         {
             var panel = new GuidelinePanelModel();
             panel.Initialize(info);

@@ -89,6 +89,33 @@ namespace NationalInstruments.SourceModel
             return context.GetTag(tagName).FirstOrDefault();
         }
 
+        /// <summary>Gets whether the transaction the rules run for is an interactive operation of the kind given
+        /// (<see cref="TransactionInfoExtensions.IsInteractiveOperation"/>).</summary>
+        /// <param name="context">The context.</param>
+        /// <param name="kind">The kind (any of its flags).</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsInteractiveOperation(this IRuleExecuteContext context, InteractiveOperationKind kind)
+        {
+            return context.ParentTransaction.IsInteractiveOperation(kind);
+        }
+
+        /// <summary>Gets the element the interactive operation of the transaction the rules run for started on, or null
+        /// (<see cref="TransactionInfoExtensions.GetInteractiveStartElement"/>).</summary>
+        /// <param name="context">The context.</param>
+        /// <returns>The element, or null.</returns>
+        public static Element GetInteractiveStartElement(this IRuleExecuteContext context)
+        {
+            return context.ParentTransaction.GetInteractiveStartElement();
+        }
+
+        /// <summary>Gets whether the transaction the rules run for is a place-resize (tagged <see cref="CoreBatchRule.PlaceResizeTagName"/>).</summary>
+        /// <param name="context">The context.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsPlaceResize(this IRuleExecuteContext context)
+        {
+            return context.HasTag(CoreBatchRule.PlaceResizeTagName);
+        }
+
         /// <summary>
         /// Merges the transaction's items, those of its rules included, into a merger.
         /// </summary>

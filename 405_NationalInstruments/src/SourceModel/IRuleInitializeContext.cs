@@ -55,5 +55,17 @@ namespace NationalInstruments.SourceModel
         {
             return context.RootEditElement is T;
         }
+
+        /// <summary>
+        /// Gets whether the root edit element of the transaction a rule runs in is unset or of the given type (351's
+        /// front panel rule).
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="context">The rule's context.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsRootElementUnsetOrMatches<T>(this IRuleExecuteContext context)
+        {
+            return context.RootEditElement == null || context.RootEditElement is T;
+        }
     }
 }

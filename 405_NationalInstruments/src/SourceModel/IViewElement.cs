@@ -60,6 +60,9 @@ namespace NationalInstruments.SourceModel
                     }
                 }
             }
+
+            /// <summary>Gets the element's scale (a node's <see cref="Node.Scale"/>; 1 for an element of no such kind).</summary>
+            public float Scale => viewElement is Node node ? node.Scale : 1f;
         }
     }
 }

@@ -17,7 +17,20 @@ namespace NationalInstruments.SourceModel
             Kind = kind;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="InteractiveOperationTag"/> class for an operation started on an
+        /// element (a frame's separator dragged: the frame).</summary>
+        /// <param name="kind">The kind of the operation.</param>
+        /// <param name="startElement">The element the operation started on.</param>
+        public InteractiveOperationTag(InteractiveOperationKind kind, Element startElement)
+            : this(kind)
+        {
+            StartElement = startElement;
+        }
+
         /// <summary>Gets the kind of the operation.</summary>
         public InteractiveOperationKind Kind { get; }
+
+        /// <summary>Gets the element the operation started on, or null when it names none.</summary>
+        public Element StartElement { get; }
     }
 }

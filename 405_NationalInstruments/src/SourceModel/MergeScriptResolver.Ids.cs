@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel
     public partial class MergeScriptResolver
     {
         /// <summary>Gets the identifiers the merged top-level contents had when copied, with their new ones.</summary>
-        public IDictionary<ContentId, ContentId> OldToNewIds { get; } = new Dictionary<ContentId, ContentId>();
+        public Dictionary<ContentId, ContentId> OldToNewIds { get; } = new Dictionary<ContentId, ContentId>();
 
         private void RecordNewIds(IList<Element> parsedElements)
         {

@@ -48,7 +48,25 @@ namespace NationalInstruments.SourceModel
             {
                 element.ProcessItem(this, mergeTarget, target);
             }
+            var callbacks = _mergeCompleteCallbacks.ToList();
+            _mergeCompleteCallbacks.Clear();
+            callbacks.ForEach(callback => callback());
             return result;
+        }
+
+        private readonly List<System.Action> _mergeCompleteCallbacks = new List<System.Action>();
+
+        /// <summary>
+        /// Registers an action run once the merge is complete: after every merged element has processed its item (351's
+        /// control references fix what they refer to once all the pasted contents stand), in the order registered.
+        /// </summary>
+        /// <param name="callback">The action.</param>
+        public void RegisterMergeCompleteCallback(System.Action callback)
+        {
+            if (callback != null)
+            {
+                _mergeCompleteCallbacks.Add(callback);
+            }
         }
     }
 }

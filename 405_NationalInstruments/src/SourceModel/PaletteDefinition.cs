@@ -39,6 +39,14 @@ namespace NationalInstruments.SourceModel
         {
             var definition = new PaletteDefinition();
             definition.Initialize(elementCreateInfo);
+            // A new palette file takes the palette identifier and binding keywords its creator handed over (PaletteCreateInfo).
+            var paletteCreateInfo = elementCreateInfo.QueryService<PaletteCreateInfo>().FirstOrDefault()
+                ?? elementCreateInfo.QueryService<Envoys.EnvoyCreateInfo>().FirstOrDefault()?.QueryService<PaletteCreateInfo>().FirstOrDefault();
+            if (paletteCreateInfo != null)
+            {
+                definition._paletteBaseName = paletteCreateInfo.PaletteIdentifier;
+                definition._bindingKeywords = paletteCreateInfo.BindingKeywords.ToList();
+            }
             return definition;
         }
 

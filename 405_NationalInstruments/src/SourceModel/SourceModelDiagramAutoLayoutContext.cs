@@ -18,6 +18,8 @@ namespace NationalInstruments.SourceModel
         private readonly Dictionary<TerminalNode, Node> _nodes = new Dictionary<TerminalNode, Node>();
         private readonly Dictionary<WireableTerminal, ITerminal> _terminals = new Dictionary<WireableTerminal, ITerminal>();
         private TerminalNode _anchor;
+        private readonly Dictionary<Content, TerminalNode> _nodeMapping = new Dictionary<Content, TerminalNode>();
+        private readonly Dictionary<string, string> _clusterIds = new Dictionary<string, string>();
 
         private SourceModelDiagramAutoLayoutContext(Diagram diagram)
         {
@@ -38,6 +40,105 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the layouter of the root graph with its options.</summary>
         public AutoLayoutAlgorithmContext RootAlgorithmContext => new AutoLayoutAlgorithmContext(Layouter);
+
+        // The mapping of the diagram that a model's auto-layout facade (its SourceModelToAutoLayoutMapperVisitor) fills
+        // and reads back.
+
+        /// <summary>Gets the diagram laid out (the root of the mapping).</summary>
+        public Diagram RootDiagram => Diagram;
+
+        /// <summary>Gets the layout graph of each mapped diagram (the root diagram's is <see cref="Graph"/>).</summary>
+        public IDictionary<Diagram, SimpleGraph> DiagramMapping { get; } = new Dictionary<Diagram, SimpleGraph>();
+
+        /// <summary>Gets or sets the layout graph of the root diagram that the mapping filled.</summary>
+        public SimpleGraph RootLayoutGraph { get; set; }
+
+        /// <summary>Gets the layout node of each mapped model element.</summary>
+        public IReadOnlyDictionary<Content, TerminalNode> NodeMapping => _nodeMapping;
+
+        /// <summary>Gets the layout terminal of each mapped model terminal.</summary>
+        public IDictionary<Terminal, AutoLayout.Terminal> ModelToLayoutTerminalMapping { get; } = new Dictionary<Terminal, AutoLayout.Terminal>();
+
+        /// <summary>Gets the model terminal of each mapped layout terminal.</summary>
+        public IDictionary<ITerminal, Terminal> LayoutToModelTerminalMapping { get; } = new Dictionary<ITerminal, Terminal>();
+
+        /// <summary>Gets the layout edges of each mapped wire.</summary>
+        public IDictionary<Wire, IList<TerminalEdge>> EdgeMapping { get; } = new Dictionary<Wire, IList<TerminalEdge>>();
+
+        /// <summary>Gets whether any node has been given a cluster id.</summary>
+        public bool HasClusters => _clusterIds.Count > 0;
+
+        /// <summary>
+        /// Records the layout node of a model element. A node the context had already made for the element is taken
+        /// out of its graph (with its edges and terminals), so that each element stands once in the layout.
+        /// </summary>
+        /// <param name="content">The model element.</param>
+        /// <param name="layoutNode">Its layout node.</param>
+        public void AddNodeMap(Content content, TerminalNode layoutNode)
+        {
+            TerminalNode old;
+            if (_nodeMapping.TryGetValue(content, out old) && old != layoutNode)
+            {
+                var graph = old.ParentGraph as SimpleGraph;
+                if (graph != null)
+                {
+                    foreach (var edge in graph.Edges.OfType<TerminalEdge>().Where(e => e.Source == old || e.Destination == old).ToList())
+                    {
+                        graph.DeleteEdge(edge);
+                    }
+                    graph.DeleteNode(old);
+                }
+                _nodes.Remove(old);
+                foreach (var terminal in _terminals.Where(pair => pair.Value.ParentNode == old).Select(pair => pair.Key).ToList())
+                {
+                    _terminals.Remove(terminal);
+                }
+                SMRect bounds;
+                if (NodeToTargetBoundMap.TryGetValue(old, out bounds))
+                {
+                    NodeToTargetBoundMap.Remove(old);
+                    SetTargetBounds(layoutNode, bounds);
+                }
+                _anchor = _anchor == old ? layoutNode : _anchor;
+            }
+            _nodeMapping[content] = layoutNode;
+            var node = content as Node;
+            if (node != null)
+            {
+                _nodes[layoutNode] = node;
+            }
+        }
+
+        /// <summary>Sets the target bounds of the node with this identifier.</summary>
+        /// <param name="identifier">The node's identifier.</param>
+        /// <param name="bounds">Its bounds before the layout.</param>
+        public void SetTargetBounds(string identifier, SMRect bounds)
+        {
+            NodeIdToTargetBoundsMap[identifier] = bounds;
+        }
+
+        /// <summary>Puts the node of this name in a cluster (the clustered layouters lay out and place each cluster as one).</summary>
+        /// <param name="nodeName">The node's name (the model identifier it was mapped with).</param>
+        /// <param name="clusterId">The cluster.</param>
+        public void SetClusterId(string nodeName, string clusterId)
+        {
+            _clusterIds[nodeName] = clusterId;
+        }
+
+        /// <summary>Gets the cluster of the node of this name, or null.</summary>
+        /// <param name="nodeName">The node's name.</param>
+        public string GetClusterId(string nodeName)
+        {
+            string clusterId;
+            return nodeName != null && _clusterIds.TryGetValue(nodeName, out clusterId) ? clusterId : null;
+        }
+
+        /// <summary>Runs the layouter on the graph (the layout is not yet written back to the diagram).</summary>
+        /// <returns>The outcome of the layout.</returns>
+        public LayoutAlgorithmResult DoLayout()
+        {
+            return Layouter.LayoutGraph();
+        }
 
         /// <summary>
         /// Creates the layout of a diagram in which only the selected nodes are laid out: the other nodes keep their
@@ -90,9 +191,12 @@ namespace NationalInstruments.SourceModel
                 throw new InvalidOperationException("No layouter is exported as " + layouterName + ".");
             }
             var context = new SourceModelDiagramAutoLayoutContext(diagram);
+            context.DiagramMapping[diagram] = context.Graph;
             foreach (var node in diagram.Nodes)
             {
-                context._nodes.Add(context.Graph.AddNode("n" + context._nodes.Count, node.Bounds), node);
+                var graphNode = context.Graph.AddNode("n" + context._nodes.Count, node.Bounds);
+                context._nodes.Add(graphNode, node);
+                context._nodeMapping[node] = graphNode;
             }
             var graphNodes = context._nodes.ToDictionary(pair => pair.Value, pair => pair.Key);
             foreach (var wire in diagram.Wires)

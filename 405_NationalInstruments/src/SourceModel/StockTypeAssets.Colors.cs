@@ -15,6 +15,9 @@ namespace NationalInstruments.SourceModel
         /// the same neutral color.</summary>
         public static PlatformColor LabVIEWObjectTypeColor { get; } = Colors.Gray;
 
+        /// <summary>Gets the color clusters and strings are drawn with (351's event data clusters), the same neutral color.</summary>
+        public static PlatformColor ClusterAndStringTypeColor { get; } = Colors.Gray;
+
         /// <summary>Gets the primary color a new class is given (309's class definitions and their caches).</summary>
         public static SMColor DefaultPrimaryColorOfClass { get; } = Colors.Gray;
 

@@ -1,5 +1,9 @@
-// Written new: the diagram a terminal faces and whether it is an input, asked of any terminal (351's shift registers
-// and write posers ask them of a connected terminal); Diagram moved up from WireableTerminal.
+using NationalInstruments.CommonModel;
+using NationalInstruments.Core;
+
+// Written new: the diagram a terminal faces, whether it is an input and the side it sits on, asked of any terminal (351's
+// shift registers and write posers ask them of a connected terminal, 341's auto layout mapper of a node's terminals);
+// Diagram and Side moved up from WireableTerminal (Side virtual: 267's text-code variables say their own).
 namespace NationalInstruments.SourceModel
 {
     public abstract partial class Terminal
@@ -12,6 +16,36 @@ namespace NationalInstruments.SourceModel
         public bool IsInput()
         {
             return Direction == Direction.Input;
+        }
+
+        /// <summary>
+        /// Gets the side of its owner the terminal sits on: from where its hotspot lies on the owner's bounds, else from
+        /// its direction (inputs on the left, outputs on the right).
+        /// </summary>
+        public virtual TerminalSide Side
+        {
+            get
+            {
+                var hotspot = Hotspot;
+                var size = ((Owner as IViewElement)?.Bounds ?? default(SMRect)).Size();
+                if (size.Width > 0 && hotspot.X >= size.Width)
+                {
+                    return TerminalSide.Right;
+                }
+                if (hotspot.X <= 0 && size.Width > 0)
+                {
+                    return TerminalSide.Left;
+                }
+                if (size.Height > 0 && hotspot.Y <= 0)
+                {
+                    return TerminalSide.Top;
+                }
+                if (size.Height > 0 && hotspot.Y >= size.Height)
+                {
+                    return TerminalSide.Bottom;
+                }
+                return Direction == Direction.Output ? TerminalSide.Right : TerminalSide.Left;
+            }
         }
     }
 }

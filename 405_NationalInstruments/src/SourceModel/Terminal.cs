@@ -37,6 +37,23 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         public virtual string Description => TerminalIdentifier;
 
+        /// <summary>
+        /// Reports an error found on the terminal (351's method-call terminals report a malformed value read from a file so):
+        /// the message is made on the terminal, names the element that found the problem, and goes where the terminal's
+        /// messages go (<see cref="Element.ReportMessage(Message)"/>).
+        /// </summary>
+        /// <param name="category">The category of the error.</param>
+        /// <param name="originatingSource">The element the error comes from, or null.</param>
+        /// <param name="descriptor">What is reported.</param>
+        /// <param name="arguments">The arguments of the descriptor's text.</param>
+        /// <returns>The message.</returns>
+        public Message ReportError(string category, Element originatingSource, MessageDescriptor descriptor, params string[] arguments)
+        {
+            var message = new Message(this, originatingSource, MessageSeverity.Error, category, descriptor, arguments);
+            ReportMessage(message);
+            return message;
+        }
+
         private Terminal _connectedTerminal;
 
         /// <summary>

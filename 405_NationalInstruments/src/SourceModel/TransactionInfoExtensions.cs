@@ -40,6 +40,40 @@ namespace NationalInstruments.SourceModel
         /// <param name="hints">The hints of a transaction item.</param>
         /// <param name="flags">The hints looked for.</param>
         /// <returns>Whether they are.</returns>
+        /// <summary>Takes the tags of a name off a transaction (351's sequence structure rule takes off the bounds-change tag it
+        /// added in an earlier pass).</summary>
+        /// <param name="transaction">The transaction.</param>
+        /// <param name="tagName">The name.</param>
+        public static void RemoveTag(this ITransactionInfo transaction, string tagName)
+        {
+            if (transaction?.Tags != null)
+            {
+                foreach (var tag in transaction.Tags.Where(tag => tag.TagName == tagName).ToList())
+                {
+                    transaction.Tags.Remove(tag);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets the element an interactive operation of the transaction, or of a transaction it is nested in, started on
+        /// (<see cref="InteractiveOperationTag.StartElement"/>), or null when none names one.
+        /// </summary>
+        /// <param name="transaction">The transaction, or null.</param>
+        /// <returns>The element, or null.</returns>
+        public static Element GetInteractiveStartElement(this ITransactionInfo transaction)
+        {
+            for (var current = transaction; current != null; current = current.ParentTransaction)
+            {
+                var tag = current.Tags?.OfType<InteractiveOperationTag>().FirstOrDefault(t => t.StartElement != null);
+                if (tag != null)
+                {
+                    return tag.StartElement;
+                }
+            }
+            return null;
+        }
+
         /// <summary>Tags a transaction (once for each tag name).</summary>
         /// <param name="transaction">The transaction.</param>
         /// <param name="tag">The tag.</param>

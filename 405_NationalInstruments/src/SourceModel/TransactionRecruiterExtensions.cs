@@ -45,6 +45,50 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Records a change of a list of values an element keeps (351's disable structure's conditions, 309's array
+        /// constants): the same record as <see cref="EnlistListItem{T}"/>.
+        /// </summary>
+        /// <typeparam name="T">The type of the list's items.</typeparam>
+        /// <param name="recruiter">The recruiter.</param>
+        /// <param name="element">The element that keeps the list.</param>
+        /// <param name="propertyName">The name of the list.</param>
+        /// <param name="getList">Gets the list of the element.</param>
+        /// <param name="change">How the list changes.</param>
+        /// <param name="oldItem">The item removed.</param>
+        /// <param name="newItem">The item added or inserted.</param>
+        /// <param name="index">The index of the change.</param>
+        /// <param name="hints">What kind of change it is.</param>
+        public static void EnlistValueListItem<T>(this ITransactionRecruiter recruiter, Element element, string propertyName, Func<Element, IList<T>> getList, ListChangeType change, T oldItem, T newItem, int index, TransactionHints hints = TransactionHints.Semantic)
+        {
+            recruiter.EnlistListItem(element, propertyName, getList, change, oldItem, newItem, index, hints);
+        }
+
+        /// <summary>
+        /// Records the change of one item of a fixed-size list of values an element keeps (309's array constants' data,
+        /// an <see cref="Array"/>), after the item was set: undo and redo set the item at the index back and forth.
+        /// </summary>
+        /// <param name="recruiter">The recruiter.</param>
+        /// <param name="element">The element that keeps the list.</param>
+        /// <param name="propertyName">The name of the list.</param>
+        /// <param name="getList">Gets the list of the element.</param>
+        /// <param name="change">How the list changes (an item set or replaced).</param>
+        /// <param name="oldItem">The item before.</param>
+        /// <param name="newItem">The item after.</param>
+        /// <param name="index">The index of the item.</param>
+        /// <param name="hints">What kind of change it is.</param>
+        public static void EnlistValueListItem(this ITransactionRecruiter recruiter, Element element, string propertyName, Func<Element, System.Collections.IList> getList, ListChangeType change, object oldItem, object newItem, int index, TransactionHints hints = TransactionHints.Semantic)
+        {
+            recruiter.EnlistPropertyItem(element, propertyName, oldItem, newItem, (value, reason) =>
+            {
+                var list = getList(element);
+                if (list != null && index >= 0 && index < list.Count)
+                {
+                    list[index] = value;
+                }
+            }, hints);
+        }
+
+        /// <summary>
         /// Records the change of a value an editor keeps for a model (not of the model itself, and not saved): undo and
         /// redo set the value back and forth through the setter (by default with no hints, so the model's analysis doesn't run for it).
         /// </summary>
@@ -85,6 +129,47 @@ namespace NationalInstruments.SourceModel
         public static void EnlistToTriggerSemanticAnalysis(this ITransactionRecruiter recruiter, Element element, string propertyName)
         {
             recruiter.EnlistPropertyItem(element, propertyName, false, true, (value, reason) => { }, TransactionHints.Semantic);
+        }
+
+        /// <summary>
+        /// Records the change of an element's property named by an expression (o => o.Property), in the element's own
+        /// transaction recruiter (351's attached events).
+        /// </summary>
+        /// <typeparam name="TElement">The type of the element.</typeparam>
+        /// <typeparam name="T">The type of the value.</typeparam>
+        /// <param name="element">The element.</param>
+        /// <param name="property">Names the property.</param>
+        /// <param name="oldValue">The value before.</param>
+        /// <param name="newValue">The value after.</param>
+        /// <param name="setter">Sets the value on undo and redo.</param>
+        /// <param name="hints">What kind of change it is.</param>
+        public static void EnlistPropertyItem<TElement, T>(this TElement element, System.Linq.Expressions.Expression<Func<TElement, T>> property, T oldValue, T newValue, PropertySetter<T> setter, TransactionHints hints = TransactionHints.Semantic)
+            where TElement : Element
+        {
+            var member = property.Body as System.Linq.Expressions.MemberExpression;
+            if (member == null)
+            {
+                throw new ArgumentException("The expression names no property.", nameof(property));
+            }
+            element.TransactionRecruiter.EnlistPropertyItem(element, member.Member.Name, oldValue, newValue, setter, hints);
+        }
+
+        /// <summary>
+        /// Records the change of a property of <paramref name="owner"/> in the given recruiter (351's event registration
+        /// terminals name their recruiter and themselves).
+        /// </summary>
+        /// <typeparam name="T">The type of the value.</typeparam>
+        /// <param name="element">The element that records the change.</param>
+        /// <param name="recruiter">The recruiter.</param>
+        /// <param name="owner">The element whose property changed.</param>
+        /// <param name="propertyName">The name of the property.</param>
+        /// <param name="oldValue">The value before.</param>
+        /// <param name="newValue">The value after.</param>
+        /// <param name="setter">Sets the value on undo and redo.</param>
+        /// <param name="hints">What kind of change it is.</param>
+        public static void EnlistPropertyItem<T>(this Element element, ITransactionRecruiter recruiter, Element owner, string propertyName, T oldValue, T newValue, PropertySetter<T> setter, TransactionHints hints = TransactionHints.Semantic)
+        {
+            (recruiter ?? element.TransactionRecruiter).EnlistPropertyItem(owner ?? element, propertyName, oldValue, newValue, setter, hints);
         }
     }
 }

@@ -55,5 +55,17 @@ namespace NationalInstruments.SourceModel
             value = ElementPropertyValues.FirstOrDefault(pair => pair.Key.Name == name).Value as TypelessXamlElement;
             return value != null;
         }
+
+        /// <summary>
+        /// Removes the attributes of a local name (whatever their namespace), as before another name is written.
+        /// </summary>
+        /// <param name="name">The attribute's local name.</param>
+        public void RemoveNamedAttribute(string name)
+        {
+            foreach (var key in AttributePropertyValues.Keys.Where(key => key.Name == name).ToList())
+            {
+                AttributePropertyValues.Remove(key);
+            }
+        }
     }
 }

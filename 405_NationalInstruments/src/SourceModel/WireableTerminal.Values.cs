@@ -5,7 +5,7 @@ using NationalInstruments.Core;
 namespace NationalInstruments.SourceModel
 {
     // Written new: the values and the wiring a terminal is asked about by 309's docked constants, constant commands and
-    // terminal command parameters (the constant wired to an input, its default, the side it sits on, swapping wires).
+    // terminal command parameters (the constant wired to an input, its default, swapping wires; its side is Terminal.Side).
     public abstract partial class WireableTerminal
     {
         private object _defaultValue;
@@ -36,36 +36,6 @@ namespace NationalInstruments.SourceModel
         /// Gets the value the terminal gets now: that of the constant wired to it, else its <see cref="DefaultValue"/>.
         /// </summary>
         public object CurrentValue => GetConnectedValueProvider() is IConfiguredValueProvider provider ? provider.Value : DefaultValue;
-
-        /// <summary>
-        /// Gets the side of its owner the terminal sits on: from where its hotspot lies on the owner's bounds, else from
-        /// its direction (inputs on the left, outputs on the right).
-        /// </summary>
-        public TerminalSide Side
-        {
-            get
-            {
-                var hotspot = Hotspot;
-                var size = ((Owner as IViewElement)?.Bounds ?? default(SMRect)).Size();
-                if (size.Width > 0 && hotspot.X >= size.Width)
-                {
-                    return TerminalSide.Right;
-                }
-                if (hotspot.X <= 0 && size.Width > 0)
-                {
-                    return TerminalSide.Left;
-                }
-                if (size.Height > 0 && hotspot.Y <= 0)
-                {
-                    return TerminalSide.Top;
-                }
-                if (size.Height > 0 && hotspot.Y >= size.Height)
-                {
-                    return TerminalSide.Bottom;
-                }
-                return Direction == Direction.Output ? TerminalSide.Right : TerminalSide.Left;
-            }
-        }
 
         /// <summary>
         /// Gets the terminal that gives this one its value through a wire: the terminal wired to the wire's source.

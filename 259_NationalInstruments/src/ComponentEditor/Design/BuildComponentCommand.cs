@@ -97,7 +97,7 @@ namespace NationalInstruments.ComponentEditor.Design
             {
                 var componentType = component.ComponentType.GetComponentDisplayName();
                 // The info tip is removed before the plain tooltip is assigned.
-                InfoTipHelper.RemoveInfoTip(visual);
+                InfoTipFramework.RemoveInfoTip((PlatformVisual)visual);
                 visual.ToolTip = string.Format(CultureInfo.CurrentCulture, canBuild ? LocalizedStrings.Tooltip_BuildComponent : LocalizedStrings.Tooltip_CannotBuildComponent, componentType);
             }
         }

@@ -816,7 +816,7 @@ namespace NationalInstruments.ComponentEditor.Design
          Verifier.VerifyValueIsNotNull(debuggable, nameof(debuggable));
          return
             viEnvoy.GetBreakpointManager().GetBreakpointsForEnvoy(viEnvoy)
-               .Any(breakpoint => debuggable.IsPausedOnBreakpoint(breakpoint.Identifiers.First()));
+               .Any(breakpoint => debuggable.IsPausedOnBreakpoint(breakpoint.Identifier));
       }
 
       /// <summary>

@@ -617,18 +617,16 @@ namespace NationalInstruments.ComponentEditor.Design
 
         private bool ShouldShowConfigPane(string toolWindowId)
         {
-            // A locked layout, or no dock site at all, never switches panes.
-            if (EditSite.DockSite?.IsLayoutLocked ?? true)
+            // No edit site never switches panes (405's shell has no dock site whose layout can be locked).
+            if (EditSite == null)
             {
                 return false;
             }
 
             var documentConfigPane = ToolWindowEditSite.GetEditSite(EditSite, DocumentConfigurationPaneWindowType.WindowId);
-            // Only switches when the document configuration pane exists, is pinned, and is not
-            // already showing the requested window.
+            // Only switches when the document configuration pane exists and is pinned (405's pane has no selected window of several).
             return documentConfigPane != null
-                   && documentConfigPane.Pinned
-                   && documentConfigPane.SelectedToolWindow != toolWindowId;
+                   && documentConfigPane.Pinned;
         }
 
         private DistributionItemViewModel GetViewModelFromSender(object sender)

@@ -1000,8 +1000,9 @@ namespace NationalInstruments.SystemDiagram.Design
 
             var accessIdentifier = new UnregisteredSystemAccessIdentifier(hardwareDetails.HardwareInfo);
             var accessInfo = new SimpleRemoteSystemAccessInformation(hardwareDetails.HardwareInfo.NetworkConnectionAddress, "admin", Password, accessIdentifier);
+            // An unregistered device has no persistent system ID to key the dialog's alerts by.
             AsyncHelpers.IgnoreAwait(RemoteSystemDialogLauncherWrapper.Create(
-                Host, RemoteSystemDialogTypes.ManageSoftware, accessInfo).LaunchDialogWithAlertAsync(), nameof(ExecuteSetupCoreAsync));
+                Host, RemoteSystemDialogTypes.ManageSoftware, accessInfo, string.Empty).LaunchDialogWithAlertAsync(), nameof(ExecuteSetupCoreAsync));
 
             // The setup dialog launch is not awaited, so this dialog closes right away.
             RequestClose();

@@ -18,10 +18,8 @@ namespace NationalInstruments.SystemDiagram.Design
     /// <summary>
     /// Provides display strings for attachment commands.
     /// </summary>
-    /// Legacy catalog item; cannot have any server components
-    [SourceModelPart]
-    [LegacyCompatibility(SystemDiagramPackageCatalog.DeviceWithModulesCatalogItemXName)]
-    public class DeviceWithModulesHardwareMatchingCommandDisplayInfoService : IHardwareMatchingCommandDisplayInfoService
+    /// Its attributes stand in DeviceWithModulesHardwareMatchingCommandDisplayInfoService.Legacy.cs.
+    public partial class DeviceWithModulesHardwareMatchingCommandDisplayInfoService : IHardwareMatchingCommandDisplayInfoService
     {
         /// <summary>
         /// Gets the label for the update device modules button on the matching commands.

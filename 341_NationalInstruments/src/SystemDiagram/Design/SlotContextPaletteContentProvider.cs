@@ -134,9 +134,9 @@ namespace NationalInstruments.SystemDiagram.Design
                     var discoveryPalette = SlotProcess.Curator.Host.GetSharedExportedValue<IDiscoveryPalette>();
                     var paletteComponent = CreatePaletteComponent(catalogName, discoveryPalette, discoveredModule);
                     var discoveredElement = (DiscoveredHardwarePaletteLeaf)DiscoveredPaletteElementCreationUtilities.CreateNewElement(paletteComponent);
-                    // NoChange means the overlay marks the item as discovered without showing a
-                    // conflict.
-                    discoveredElement.ShowDiscoveredElementOverlay(ConflictStatus.NoChange);
+                    // The overlay marks the item as discovered; the leaf stands for the one
+                    // discovered module.
+                    discoveredElement.ShowDiscoveredElementOverlay(1);
                     paletteItems.Add(discoveredElement);
                 }
             }

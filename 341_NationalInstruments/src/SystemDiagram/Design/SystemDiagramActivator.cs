@@ -181,9 +181,8 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <returns>True if System Designer is supported; otherwise, false.</returns>
         private bool IsDesignerSupported()
         {
-            var host = _documentManager.ActiveProject.Host;
-            var docRegistry = host.GetSharedExportedValue<IDocumentTypeManager>();
-            var typeInfo = docRegistry.GetDocumentTypeInfo(SystemDesignDefinition.ModelDefinitionTypeKeyword);
+            // The document manager knows the registered document types (405's DocumentTypeInfoExtensions).
+            var typeInfo = _documentManager.GetDocumentTypeInfos(info => info.ModelDefinitionType == SystemDesignDefinition.ModelDefinitionTypeKeyword).FirstOrDefault();
             // A document type that isn't registered counts as not supported.
             return typeInfo != null && typeInfo.CanEditInProject;
         }

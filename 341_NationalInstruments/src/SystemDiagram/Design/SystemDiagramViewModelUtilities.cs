@@ -131,11 +131,8 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <param name="host">Host in which to get services for the dialog.</param>
         public static void LaunchAddHardwareDialogWithoutSimulation(ICompositionHost host)
         {
-            var addHardwareDialog = LaunchAddHardwareDialog(host);
-            if (addHardwareDialog != null)
-            {
-                addHardwareDialog.ViewModel.SimulationTabVisibility = Visibility.Collapsed;
-            }
+            // The add hardware dialog built here shows only the discovered and network hardware tabs: it has no simulation tab to hide.
+            LaunchAddHardwareDialog(host);
         }
         
         internal static AddHardwareDialog LaunchAddHardwareDialog(ICompositionHost host)
@@ -172,10 +169,10 @@ namespace NationalInstruments.SystemDiagram.Design
                 // The close callback runs after the dialog is dismissed and flashes whatever
                 // hardware was added. If nothing was added, FocusHardwareAsync returns early on
                 // the empty sequence.
-                addHardwareDialog.ShowModal(addHardwareDialog.Owner, delegate (BaseWindow sender, object closeState)
+                addHardwareDialog.ShowModal(addHardwareDialog.Owner, delegate
                 {
                     AsyncHelpers.IgnoreAwait(FocusHardwareAsync(addHardwareDialog.Model.NewlyAddedHardware), "LaunchAddHardwareDialog");
-                });
+                }, null);
             }
         }
 

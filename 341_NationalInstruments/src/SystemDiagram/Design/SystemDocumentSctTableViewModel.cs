@@ -923,7 +923,8 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 // Parenting on the designer makes the new view model count as a top view model for
                 // the check in GetViewModelForDiagramContent.
-                viewModel.ParentViewModel = designerViewModel;
+                // IViewModel's ParentViewModel has no setter; the element view model's has (every element view model is one).
+                ((ElementViewModel)viewModel).ParentViewModel = designerViewModel;
             }
 
             return viewModel;

@@ -55,9 +55,9 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         protected override void UpdateCommands()
         {
-            Items.Add(CreateShellButton(SctToolbarCommands.SelectNoneCommand));
-            Items.Add(CreateShellButton(SctToolbarCommands.SelectAllCommand));
-            Items.Add(CreateShellButton(SctToolbarCommands.SelectInvertCommand));
+            Items.Add(CreateShellButton(SctSelectionCommands.SelectNoneCommand));
+            Items.Add(CreateShellButton(SctSelectionCommands.SelectAllCommand));
+            Items.Add(CreateShellButton(SctSelectionCommands.SelectInvertCommand));
             Items.Add(CreateVerticalSeparator());
 
             // Treeble commands go between the selection buttons and the filter controls, so this

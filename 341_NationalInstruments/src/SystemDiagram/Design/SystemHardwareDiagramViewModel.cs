@@ -1461,7 +1461,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 {
                     NotifyPropertyChangedForDiagramViewModel(false);
                 }
-                else if (propertyName == nameof(SystemDiagramContent.DocumentContentMoved))
+                else if (propertyName == "DocumentContentMoved")
                 {
                     // Whenever a drag or drop occurs we need to enable all add buttons, some may have had the "hide" flag set which causes them
                     // to not be hit testable whenever a drag/drop occurs.

@@ -93,7 +93,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <summary>
         /// Gets the elements most recently added to a system. It is empty until hardware has been added.
         /// </summary>
-        public IEnumerable<IProcess> NewlyAddedHardware { get; private set; } = Enumerable.Empty<IProcess>();
+        public IEnumerable<IProcess> NewlyAddedHardware { get; internal set; } = Enumerable.Empty<IProcess>();
 
         private Task FindUnsupportedHardwareAsync(IDiscoveryManager discoveryManager, StoreApiWrapper? storeApiWrapper)
         {

@@ -246,7 +246,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             if (offset.HasValue)
             {
                 layoutTerminal.Offset = offset.Value;
-                layoutTerminal.Direction = direction;
+                // The layout terminal takes the layout's form of the side (TerminalDirection).
+                layoutTerminal.Direction = direction.ToLayoutTerminalDirection();
             }
         }
 
@@ -263,7 +264,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             {
                 // Only wires whose ends are both within the given nodes are mapped, so partial
                 // layouts do not pull in outside nodes.
-                var intraWiresAsBlockWires = WiringHelpers.GetIntraWires<Node>(nodes);
+                var intraWiresAsBlockWires = nodes.GetIntraWires();
                 SimpleGraph layoutDiagram = GetOrCreateInitializedGraph(context.RootDiagram);
                 CurrentLayoutDiagram = layoutDiagram;
                 // The root layout graph always points at the full diagram's graph, even when only

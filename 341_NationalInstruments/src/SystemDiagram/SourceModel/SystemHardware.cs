@@ -21,7 +21,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <summary>
     /// A SystemHardware in the Parts View.
     /// </summary>
-    internal class SystemHardware : SystemDiagramStructure, ISystemDocumentContentContainer, ILayoutableFactory
+    internal class SystemHardware : SystemDiagramStructure, ISystemDocumentContentContainer, ILayoutableFactory, IViewElementParent
     {
         /// <summary>
         /// Gets the name of a <see cref="SystemHardware"/> element in a System Source Model.
@@ -998,6 +998,18 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         }
 
         public override NestedDiagramLayout NestedDiagramLayout => NestedDiagramLayout.Stacked;
+
+        // The hardware is the view parent of its moveable terminals (MoveableTerminalCanvasViewModel shows them on it):
+        // its children are those terminals in component order; Bounds and RemoveChild are the structure's.
+
+        /// <inheritdoc />
+        IEnumerable<IViewElement> IViewElementParent.Children => Terminals.OfType<MoveableTerminal>();
+
+        /// <inheritdoc />
+        void IViewElementParent.MoveChild(int newIndex, IViewElement child) => ComponentsForModify.MoveTyped(newIndex, (MoveableTerminal)child);
+
+        /// <inheritdoc />
+        void IViewElementParent.InsertChild(int index, IViewElement child) => ComponentsForModify.InsertTyped(index, (MoveableTerminal)child);
 
         /// <summary>
         /// Gets the cable terminals for self.

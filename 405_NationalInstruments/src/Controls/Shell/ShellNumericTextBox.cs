@@ -140,10 +140,18 @@ namespace NationalInstruments.Controls.Shell
             }
         }
 
+        /// <summary>Gets or sets the unit shown after the number (341's clock frequency in MHz); null or empty shows none.
+        /// Typed text may end with it.</summary>
+        public string UnitAnnotations { get; set; }
+
         private void ShowValue()
         {
             var formattable = Value as IFormattable;
             Text = formattable != null ? formattable.ToString(null, CultureInfo.CurrentCulture) : Value?.ToString() ?? string.Empty;
+            if (!string.IsNullOrEmpty(UnitAnnotations) && Value != null)
+            {
+                Text += " " + UnitAnnotations;
+            }
         }
 
         /// <summary>
@@ -156,7 +164,12 @@ namespace NationalInstruments.Controls.Shell
             object parsed;
             try
             {
-                parsed = Convert.ChangeType(Text.Trim(), valueType, CultureInfo.CurrentCulture);
+                var text = Text.Trim();
+                if (!string.IsNullOrEmpty(UnitAnnotations) && text.EndsWith(UnitAnnotations, StringComparison.CurrentCultureIgnoreCase))
+                {
+                    text = text.Substring(0, text.Length - UnitAnnotations.Length).TrimEnd();
+                }
+                parsed = Convert.ChangeType(text, valueType, CultureInfo.CurrentCulture);
             }
             catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is InvalidCastException)
             {

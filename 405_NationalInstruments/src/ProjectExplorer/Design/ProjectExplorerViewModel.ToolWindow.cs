@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.ProjectExplorer.Design
@@ -28,6 +31,40 @@ namespace NationalInstruments.ProjectExplorer.Design
         public static bool CanDuplicate(ProjectItemViewModel projectItemViewModel)
         {
             return projectItemViewModel != null && projectItemViewModel.CanCopy();
+        }
+
+        /// <summary>
+        /// Duplicates project items (390's component table's duplicate command): the file of each item that can be
+        /// duplicated is copied beside the original under the first free numbered name, and the copy is added to the
+        /// project under the original's parent, in one user transaction. Gives the copies' items in the project explorer.
+        /// </summary>
+        /// <param name="project">The project.</param>
+        /// <param name="projectItemViewModels">The items.</param>
+        /// <returns>The items of the copies (those the project explorer shows).</returns>
+        public static System.Threading.Tasks.Task<IEnumerable<ProjectItemViewModel>> DuplicateSelectedProjectItemsAsync(this Project project, IEnumerable<ProjectItemViewModel> projectItemViewModels)
+        {
+            var copies = new List<Envoy>();
+            var items = (projectItemViewModels ?? Enumerable.Empty<ProjectItemViewModel>()).Where(item => CanDuplicate(item) && System.IO.File.Exists(item.FullPath)).ToList();
+            if (project != null && items.Count > 0)
+            {
+                using (var transaction = project.TransactionManager.BeginTransaction("Duplicate", TransactionPurpose.User))
+                {
+                    foreach (var item in items)
+                    {
+                        var path = item.FullPath;
+                        var directory = System.IO.Path.GetDirectoryName(path);
+                        var extension = System.IO.Path.GetExtension(path);
+                        var name = NationalInstruments.SourceModel.UniqueNameHelpers.FindUniqueName(System.IO.Path.GetFileNameWithoutExtension(path), candidate => !System.IO.File.Exists(System.IO.Path.Combine(directory, candidate + extension)));
+                        var copyPath = System.IO.Path.Combine(directory, name + extension);
+                        System.IO.File.Copy(path, copyPath);
+                        copies.Add(project.AddExistingFile(item.Parent?.Envoy ?? item.Envoy.TargetEnvoy, copyPath));
+                    }
+                    transaction.Commit();
+                }
+            }
+            var explorer = GuessProjectExplorerViewModel(project);
+            IEnumerable<ProjectItemViewModel> copyItems = copies.Select(envoy => explorer?.FindProjectItemViewModel(envoy)).Where(item => item != null).ToList();
+            return System.Threading.Tasks.Task.FromResult(copyItems);
         }
     }
 }

@@ -55,5 +55,30 @@ namespace NationalInstruments.SourceModel
             var tags = (owner as ITransactionInfo)?.Tags;
             return tags == null ? System.Linq.Enumerable.Empty<T>() : System.Linq.Enumerable.OfType<T>(tags);
         }
+
+        /// <summary>
+        /// Gets a transaction's tags of a type (as <see cref="GetTag{T}(ITagCollectionOwner)"/>; the form for an item's transaction,
+        /// which is both a transaction and a tag owner, so that callers that also import the design layer's form for
+        /// <see cref="ITransactionInfo"/> find one).
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="transaction">The transaction.</param>
+        /// <returns>The tags.</returns>
+        public static System.Collections.Generic.IEnumerable<T> GetTag<T>(this ITaggedTransactionInfo transaction)
+        {
+            return GetTag<T>((ITagCollectionOwner)transaction);
+        }
+
+        /// <summary>
+        /// Gets an open transaction's tags of a type (as <see cref="GetTag{T}(ITagCollectionOwner)"/>; for the same reason: 341's
+        /// view models read the active composite transaction's tags).
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="transaction">The transaction.</param>
+        /// <returns>The tags.</returns>
+        public static System.Collections.Generic.IEnumerable<T> GetTag<T>(this IActiveTransaction transaction)
+        {
+            return GetTag<T>((ITagCollectionOwner)transaction);
+        }
     }
 }

@@ -19,6 +19,7 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <inheritdoc />
         public override void RegisterPostParseFixup(SerializablePropertySymbol symbol, IElementPropertyParser parser, IdContainer idContainer)
         {
+            parser.FixupRegistrar?.AddPostParseFixupOrder(NonObservingIdReferenceFixupName, IdReferenceFixup.Name);
             parser.RegisterPostParseFixup(
                 (element, services) =>
                 {

@@ -53,6 +53,24 @@ namespace NationalInstruments.SourceModel.Persistence
             return false;
         }
 
+        /// <summary>Tries to read a point ("x y"; 351's native method call terminals' hotspots).</summary>
+        /// <param name="value">The text.</param>
+        /// <param name="result">The point, or the origin when the text holds none.</param>
+        /// <returns>Whether the text holds a point.</returns>
+        public static bool TryParsePointXml(string value, out SMPoint result)
+        {
+            result = new SMPoint();
+            var match = value == null ? Match.Empty : _sizeRegex.Match(value);
+            if (match.Success
+                && float.TryParse(match.Groups[1].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+                && float.TryParse(match.Groups[3].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var y))
+            {
+                result = new SMPoint(x, y);
+                return true;
+            }
+            return false;
+        }
+
         /// <summary>Writes a rectangle in the form <see cref="TryParseRectXml"/> reads ("x y width height", at most three
         /// decimals each).</summary>
         /// <param name="bounds">The rectangle.</param>

@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
         /// The model definition types the export binds to.
         /// </summary>
         [MetadataSetter("SetBindsToModelDefinitionType")]
-        public IEnumerable<BindingKeyword> BindsToModelDefinitionType { get; private set; }
+        public IEnumerable<BindingKeyword> BindsToModelDefinitionType { get; private set; } = Enumerable.Empty<BindingKeyword>();
 
         /// <summary>
         /// MEF gathers the values of the multi-use attribute as strings; they are parsed into keywords (none when absent).

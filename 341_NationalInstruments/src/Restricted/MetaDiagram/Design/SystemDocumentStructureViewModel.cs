@@ -347,7 +347,8 @@ namespace NationalInstruments.Restricted.MetaDiagram.Design
                 // Bringing into view happens only for views that expose an editable text block.
                 if (rootView != null)
                 {
-                    EditControl.EditControl.BringIntoView(new UIRectangle(rootView.EditableTextBlock));
+                    // The text block's own bounds are brought into view by the scroll viewer that holds it.
+                    rootView.EditableTextBlock.BringIntoView();
                 }
             }
         }

@@ -377,7 +377,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             return PerformConnectOperationAsync(async () =>
             {
                 // Get all the hardware that could be added to this target.
-                var hardwareAgentPair = await AddHardwareDialogModel.GetHardwareAtAddressAsync(HardwareAddress, _userName, Password, HardwareConnectionTimeOut);
+                var hardwareAgentPair = await AddHardwareDialogModel.GetHardwareAtAddressAsync(HardwareAddress, _userName, Password, HardwareConnectionTimeOut, Enumerable.Empty<INetworkHardwareDiscovery>());
 
                 // The agent is kept for the later AddHardwareToSystemAsync call, so a new connect
                 // replaces the agent used by the add.

@@ -724,10 +724,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         public void UpdatePartsView()
         {
             NotifyPropertyChanged(nameof(ShowModelName));
-            NotifyPropertyChanged(nameof(ShowPartsViewIcon));
+            NotifyPropertyChanged(nameof(SystemHardwarePartsViewModel.ShowPartsViewIcon));
             NotifyPropertyChanged(nameof(ShowAlias));
             NotifyPropertyChanged(nameof(ItemHeight));
-            NotifyPropertyChanged(nameof(BottomSpacing));
+            NotifyPropertyChanged(nameof(SystemHardware.BottomSpacing));
         }
 
         /// <inheritdoc/>
@@ -1289,7 +1289,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         /// </summary>
         public void UpdateDividerTicks()
         {
-            NotifyPropertyChanged(nameof(ShowDividerTicks));
+            NotifyPropertyChanged(nameof(LeafContentViewModel.ShowDividerTicks));
         }
 
         /// <summary>

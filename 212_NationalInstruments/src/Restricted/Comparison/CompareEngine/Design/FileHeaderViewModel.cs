@@ -390,7 +390,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
 
             var options = new PromptForStorageNameOptions(null)
             {
-                OpenStream = PromptForStorageNameOptions.OpenStreamOption.Read,
+                OpenStream = PromptForStorageNameOptions.OpenStreamOption.AsReadOnly,
                 Pattern = ComparisonDocumentManager.GetOpenDialogFilter(host, definitionType)
             };
 

@@ -128,11 +128,11 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             OnPropertyChanged(nameof(FramePolyPoints));
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         protected virtual void OnPropertyChanged(string info)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(info));
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(info));
         }
     }
 }

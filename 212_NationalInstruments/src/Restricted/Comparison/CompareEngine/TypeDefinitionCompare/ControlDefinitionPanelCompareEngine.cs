@@ -8,6 +8,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.SourceModel;
+using ControlDefinition = NationalInstruments.MocCommon.SourceModel.ControlDefinition;
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine.TypeDefinitionCompare
 {

@@ -77,7 +77,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.Project
         }
 
         /// <inheritdoc />
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             base.HandlePropertyChanged(sender, e);
             // && binds tighter than ||, so the sender type is checked only for IsDirty.

@@ -106,7 +106,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.Project
             }
         }
 
-        private void OnFileNameDiffChanged(object sender, PropertyChangedEventArgs e)
+        private void OnFileNameDiffChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Only FileNameDiff changes rebuild the text.
             if (e.PropertyName == nameof(ProjectDiffFileViewModel.FileNameDiff))

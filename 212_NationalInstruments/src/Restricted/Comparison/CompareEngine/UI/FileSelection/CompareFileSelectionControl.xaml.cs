@@ -96,7 +96,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelecti
 
             var populateFilesOptions = new PromptForStorageNameOptions(null)
                                        {
-                                           OpenStream = PromptForStorageNameOptions.OpenStreamOption.OpenForRead,
+                                           OpenStream = PromptForStorageNameOptions.OpenStreamOption.AsReadOnly,
                                            Pattern = ComparisonDocumentManager.GetOpenDialogFilter(_host, _compareDocument.SourceFile?.ModelDefinitionType ?? _compareDocument.TargetFile?.ModelDefinitionType)
                                        };
 

@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelecti
 
             var options = new PromptForStorageNameOptions(null)
             {
-                OpenStream = PromptForStorageNameOptions.OpenStreamOption.ReadOnly,
+                OpenStream = PromptForStorageNameOptions.OpenStreamOption.AsReadOnly,
                 Pattern =  ComparisonDocumentManager.GetOpenDialogFilter(_host, modelDefinitionType)
             };
 

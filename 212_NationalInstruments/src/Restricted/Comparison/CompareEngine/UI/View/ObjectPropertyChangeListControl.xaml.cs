@@ -82,7 +82,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View
         {
             // Each cell scrolls horizontally only (vertical is disabled in the template), with
             // ScrollViewerCorrector's fix applied.
-            ScrollViewerCorrector.SetFixScrolling(sender as ScrollViewer, true);
+            NationalInstruments.Controls.Shell.ScrollViewerCorrector.SetFixScrolling(sender as ScrollViewer, true);
         }
 
         #endregion

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.AutoLayout;
+using NationalInstruments.CommonModel;
+
+// Written new (no part held it; 341's auto-layout facade calls it): small questions the layout of a source-model
+// diagram asks of its wiring.
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Wiring questions of a diagram's layout.
+    /// </summary>
+    public static class AutoLayoutHelpers
+    {
+        /// <summary>Gets the terminals of other wireables that a terminal's wire joins it to.</summary>
+        /// <param name="terminal">The terminal.</param>
+        public static IEnumerable<WireableTerminal> GetConnectedWireableTerminals(Terminal terminal)
+        {
+            var wire = (terminal as WireableTerminal)?.ConnectedWire;
+            return wire == null ? Enumerable.Empty<WireableTerminal>() : wire.ConnectedWireableTerminals.Where(t => t != terminal);
+        }
+
+        /// <summary>Gets the wires whose every end is on one of the given wireables.</summary>
+        /// <param name="wireables">The wireables.</param>
+        public static IEnumerable<Wire> GetIntraWires<T>(this IEnumerable<T> wireables)
+            where T : Wireable
+        {
+            var set = new HashSet<Wireable>(wireables);
+            return set.SelectMany(w => w.Terminals.OfType<WireableTerminal>())
+                .Select(t => t.ConnectedWire)
+                .Where(w => w != null)
+                .Distinct()
+                .Where(w => w.ConnectedWireables.All(set.Contains))
+                .ToList();
+        }
+
+        /// <summary>Gets the side of a layout node that a terminal on this side of a model node sits on.</summary>
+        /// <param name="side">The terminal's side.</param>
+        public static TerminalDirection ToLayoutTerminalDirection(this TerminalSide side)
+        {
+            switch (side)
+            {
+                case TerminalSide.Left:
+                case TerminalSide.LeftTop:
+                    return TerminalDirection.Left;
+                case TerminalSide.Right:
+                case TerminalSide.RightOrBottom:
+                    return TerminalDirection.Right;
+                case TerminalSide.Top:
+                    return TerminalDirection.Top;
+                case TerminalSide.Bottom:
+                    return TerminalDirection.Bottom;
+                default:
+                    return TerminalDirection.None;
+            }
+        }
+    }
+}

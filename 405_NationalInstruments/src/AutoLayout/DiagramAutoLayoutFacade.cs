@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.AutoLayout;
+using NationalInstruments.SourceModel.Envoys;
+
+// Written new (no part held it; 341, 351, 381, 238, 123 and 130 name it and the caches export it as
+// NationalInstruments.SourceModel.IDiagramAutoLayoutFacade): the envoy service through which a model's diagrams are
+// laid out. A model's facade names the two visitors that map its diagram to a layout graph and the layout back.
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Lays out the diagrams of one kind of model.
+    /// </summary>
+    public interface IDiagramAutoLayoutFacade
+    {
+        /// <summary>Gets whether a layout of the diagram with these items selected can be done.</summary>
+        /// <param name="selectedItems">The selected items.</param>
+        bool CanLayOut(IEnumerable<Element> selectedItems);
+
+        /// <summary>Creates the layout context of a diagram (its layouter and options), for a full layout when no
+        /// items are given, else for the given items.</summary>
+        /// <param name="diagram">The diagram.</param>
+        /// <param name="selectedItems">The items to lay out.</param>
+        SourceModelDiagramAutoLayoutContext CreateDefaultAutoLayoutContext(Diagram diagram, IEnumerable<Content> selectedItems);
+
+        /// <summary>Lays the diagram out and writes the layout back to it.</summary>
+        /// <param name="diagram">The diagram.</param>
+        /// <param name="selectedItems">The items to lay out (none: the whole diagram).</param>
+        /// <returns>The outcome of the layout.</returns>
+        LayoutAlgorithmResult LayOut(Diagram diagram, IEnumerable<Content> selectedItems);
+    }
+
+    /// <summary>
+    /// The facade of a source-model diagram: its model is mapped to a layout graph, laid out, and the layout mapped back
+    /// by the model's two visitors.
+    /// </summary>
+    public abstract class SourceModelAutoLayoutFacade : EnvoyService, IDiagramAutoLayoutFacade
+    {
+        /// <summary>Gets the visitor that maps the diagram to the layout graph.</summary>
+        protected abstract SourceModelToAutoLayoutMapperVisitor ModelToAutoLayoutMapper { get; }
+
+        /// <summary>Gets the visitor that writes the layout back to the diagram.</summary>
+        protected abstract AutoLayoutToSourceModelMapperVisitor AutoLayoutToModelMapper { get; }
+
+        /// <inheritdoc />
+        public virtual bool CanLayOut(IEnumerable<Element> selectedItems)
+        {
+            return true;
+        }
+
+        /// <inheritdoc />
+        public virtual SourceModelDiagramAutoLayoutContext CreateDefaultAutoLayoutContext(Diagram diagram, IEnumerable<Content> selectedItems)
+        {
+            var host = diagram.Host;
+            return selectedItems != null && selectedItems.Any()
+                ? SourceModelDiagramAutoLayoutContext.CreateAutoLayoutContextForSelectiveLayout(host, "StagedLayouter", diagram, selectedItems)
+                : SourceModelDiagramAutoLayoutContext.Create(host, "StagedLayouter", diagram);
+        }
+
+        /// <inheritdoc />
+        public LayoutAlgorithmResult LayOut(Diagram diagram, IEnumerable<Content> selectedItems)
+        {
+            var context = CreateDefaultAutoLayoutContext(diagram, selectedItems);
+            ModelToAutoLayoutMapper.DoMapping(context);
+            var result = context.DoLayout();
+            if (result == LayoutAlgorithmResult.Success)
+            {
+                AutoLayoutToModelMapper.DoMapping(context);
+            }
+            return result;
+        }
+    }
+}

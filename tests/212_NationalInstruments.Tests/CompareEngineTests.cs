@@ -1,0 +1,62 @@
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.Restricted.Comparison.CompareEngine;
+using NationalInstruments.Restricted.Comparison.CompareEngine.WrapperFactories;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using Xunit;
+
+namespace NationalInstruments.Tests.Comparison
+{
+    /// <summary>A small definition to compare: a label and a count.</summary>
+    public sealed class ComparedDefinition : Definition
+    {
+        public const string ElementName = "ComparedDefinition";
+        public const string Namespace = "http://tests.example/Comparison";
+
+        public static readonly PropertySymbol LabelSymbol = ExposeStaticProperty<ComparedDefinition>(
+            "Label", d => d.Label, (d, v) => d.Label = (string)v, PropertySerializers.StringSerializer, string.Empty);
+
+        public static readonly PropertySymbol CountSymbol = ExposeStaticProperty<ComparedDefinition>(
+            "Count", d => d.Count, (d, v) => d.Count = (int)v, PropertySerializers.IntegerSerializer, 0);
+
+        public string Label { get; set; } = string.Empty;
+
+        public int Count { get; set; }
+
+        public override BindingKeyword ModelDefinitionType => (BindingKeyword)ElementName;
+
+        public override XName XmlElementName => XName.Get(ElementName, Namespace);
+    }
+
+    public class CompareEngineTests
+    {
+        [Fact]
+        public void TwoDefinitionsComparedThroughTheEngineListTheirChangedProperties()
+        {
+            var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(ElementWrapperFactory), typeof(ContentWrapperFactory)));
+            var source = new ComparedDefinition { Label = "Gain", Count = 2 };
+            var target = new ComparedDefinition { Label = "Gain", Count = 3 };
+            SourceFile.Create(host, source);
+            SourceFile.Create(host, target);
+
+            var result = DefinitionPropertyCompareEngine.CompareDefinition(
+                DefinitionPropertyCompareEngine.BuildDefinitionWrapper(source),
+                DefinitionPropertyCompareEngine.BuildDefinitionWrapper(target));
+
+            var difference = Assert.Single(result.DifferenceDescriptions);
+            Assert.Equal("Count", difference.PropertyName);
+            Assert.Equal(2, difference.SourceValue);
+            Assert.Equal(3, difference.TargetValue);
+            var same = new ComparedDefinition { Label = "Gain", Count = 2 };
+            SourceFile.Create(host, same);
+            Assert.Null(DefinitionPropertyCompareEngine.CompareDefinition(
+                DefinitionPropertyCompareEngine.BuildDefinitionWrapper(source),
+                DefinitionPropertyCompareEngine.BuildDefinitionWrapper(same)));
+        }
+    }
+}
