@@ -11,3 +11,7 @@ using System.Runtime.CompilerServices;
 
 // The command-line host (245) checks the licensing provider's assembly before activation (LicenseActivationStorage.AccessCheck).
 [assembly: InternalsVisibleTo("NationalInstruments.CommandLineInterface")]
+
+// The desktop start (405's ShellApplication.ActivateProductLicenses) checks the licensing provider's assembly before
+// activation (LicenseActivationStorage.AccessCheck).
+[assembly: InternalsVisibleTo("NationalInstruments.PlatformFramework")]

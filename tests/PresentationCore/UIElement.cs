@@ -1,10 +1,14 @@
 // Stand-in for WPF's PresentationCore for the tests under Mono, which has no WPF (see CompositionTarget.cs).
 // The core's guideline layout has overloads over elements; looking its methods up needs the type to load.
 // An element is an input element that holds the command bindings its routed commands run (see RoutedCommand.cs).
+// The core's platform visual names the element's visibility property as it loads (the system diagram's clipboard format).
 namespace System.Windows
 {
     public class UIElement : IInputElement
     {
+        public static readonly DependencyProperty VisibilityProperty =
+            DependencyProperty.Register("Visibility", typeof(Visibility), typeof(UIElement), new PropertyMetadata(Visibility.Visible));
+
         private System.Windows.Input.CommandBindingCollection _commandBindings;
 
         public System.Windows.Input.CommandBindingCollection CommandBindings => _commandBindings ?? (_commandBindings = new System.Windows.Input.CommandBindingCollection());

@@ -1,7 +1,9 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.PackageManagement;
+using NationalInstruments.Restricted.FeatureToggles;
 
 namespace NationalInstruments.LabVIEW.Application
 {
@@ -20,7 +22,7 @@ namespace NationalInstruments.LabVIEW.Application
         {
             // This toggle overrides everything else, so no package is auto-referenced while it is
             // on.
-            if (ComponentEditorFeatureToggles.IsDontAutoReferencePackagesEnabled)
+            if (ComponentEditorFeatureToggles.IsDoNotAutoReferencePackagesEnabled)
             {
                 return false;
             }

@@ -1,5 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.FeatureToggles;

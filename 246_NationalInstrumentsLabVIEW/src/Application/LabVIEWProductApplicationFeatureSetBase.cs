@@ -115,7 +115,7 @@ namespace NationalInstruments.LabVIEW.Application
             // filter.
             if (exportIdentifier == "{BE479F13-8723-40ED-BECC-DFC585A245B3}")
             {
-                return FilterResult.DoNotExport;
+                return FilterResult.Exclude;
             }
 
             return base.FilterExport(part, exportIdentifier);

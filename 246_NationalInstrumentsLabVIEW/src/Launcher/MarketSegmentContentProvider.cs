@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.LabVIEW.Commons.Preferences;
 using NationalInstruments.LabVIEW.Launcher.MarketSegment;
 using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
@@ -99,7 +98,7 @@ namespace NationalInstruments.LabVIEW.Launcher
             _chooserStatusManager.AutomationDetected -= OnAutomationDetected;
         }
 
-        private void OnDocumentManagerPropertyChanged(object sender, PropertyChangedEventArgs args)
+        private void OnDocumentManagerPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
         {
             // Only a switch to a non-default project is reported.
             if (nameof(IDocumentManager.ActiveProject).Equals(args.PropertyName) && _documentManager.ActiveProject.IsDefault == false)

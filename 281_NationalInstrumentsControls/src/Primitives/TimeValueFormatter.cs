@@ -170,6 +170,14 @@ namespace NationalInstruments.Controls.Primitives
         }
 
         /// <summary>
+        /// Gets the text shown for the timestamp epoch: the epoch formatted in the current culture.
+        /// </summary>
+        public string GetDisplayStringForEpoch()
+        {
+            return Format(LVTimeStampFormatter.LVEpoch, new ValuePresenterArgs(CultureInfo.CurrentCulture));
+        }
+
+        /// <summary>
         /// See <see cref="ValueFormatter.FormatCore"/>.
         /// </summary>
         protected override string FormatCore<TData>(TData value, ValuePresenterArgs args)

@@ -90,6 +90,13 @@ namespace NationalInstruments.ExecutionFramework
 		/// <summary>Takes back one request of <see cref="RegisterRequestForAllCloneExecutablesToBeCreatedAsync"/>.</summary>
 		/// <param name="name">The compiled name of the function.</param>
 		void UnregisterRequestForAllCloneExecutablesToBeCreated(CompilableDefinitionName name);
+
+		/// <summary>Registers handlers told when an executable of a compiled name is created (with whether it is a clone)
+		/// or invalidated.</summary>
+		void RegisterExecutableLifetimeManagementHandlers(CompilableDefinitionName compiledName, Action<IExecutable, bool> executableCreated, Action<IExecutable> executableInvalidated);
+
+		/// <summary>Takes back handlers registered with <see cref="RegisterExecutableLifetimeManagementHandlers"/>.</summary>
+		void UnregisterExecutableLifetimeManagementHandlers(CompilableDefinitionName compiledName, Action<IExecutable, bool> executableCreated, Action<IExecutable> executableInvalidated);
 	}
 
 	/// <summary>

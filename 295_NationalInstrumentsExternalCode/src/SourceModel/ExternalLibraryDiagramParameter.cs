@@ -44,7 +44,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             (ExternalLibraryDiagramParameter obj) => obj.CallDirection,
             (obj, value) => obj.CallDirection = (ParameterCallDirection)value,
             PropertySerializers.CreateEnumSerializer<ParameterCallDirection>(),
-            (ParameterCallDirection.In));
+            (ParameterCallDirection.Input));
 
         /// <summary>
         ///     Gets the default value of the parameter.
@@ -91,11 +91,11 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             base.Initialize(info);
 
-            if (info.CreationReason == ParsableCreationReason.Default)
+            if (info.CreationReason == ParsableCreationReason.ForNew)
             {
                 FixUpDataType(info.NewOwner);
             }
-            else if (info.CreationReason == ParsableCreationReason.NonAbstractPostParse)
+            else if (info.CreationReason == ParsableCreationReason.ForParse)
             {
                 info.FixupRegistrar.RegisterPostParseFixup(this, FixUpDataType);
             }

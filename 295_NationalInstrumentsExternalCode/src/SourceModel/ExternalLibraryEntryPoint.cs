@@ -13,6 +13,7 @@ using NationalInstruments.ExternalCode.Resources;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel.Persistence;
 using ParameterCallUsage = NationalInstruments.Compiler.ParameterCallUsage;
+using UniqueNameHelpers = NationalInstruments.Core.UniqueNameHelpers;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {
@@ -210,7 +211,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             get
             {
                 return this.Components.OfType<ExternalLibraryDiagramParameter>()
-                    .FirstOrDefault(p => p.IsError && p.CallDirection == ParameterCallDirection.In);
+                    .FirstOrDefault(p => p.IsError && p.CallDirection == ParameterCallDirection.Input);
             }
         }
 
@@ -222,7 +223,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             get
             {
                 return this.Components.OfType<ExternalLibraryDiagramParameter>()
-                    .FirstOrDefault(p => p.IsError && p.CallDirection == ParameterCallDirection.Out);
+                    .FirstOrDefault(p => p.IsError && p.CallDirection == ParameterCallDirection.Output);
             }
         }
 
@@ -234,7 +235,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             get
             {
                 return this.Components.OfType<ExternalLibraryDiagramParameter>()
-                    .FirstOrDefault(p => p.IsInstance && p.CallDirection == ParameterCallDirection.In);
+                    .FirstOrDefault(p => p.IsInstance && p.CallDirection == ParameterCallDirection.Input);
             }
         }
 
@@ -246,7 +247,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             get
             {
                 return this.Components.OfType<ExternalLibraryDiagramParameter>()
-                    .FirstOrDefault(p => p.IsInstance && p.CallDirection == ParameterCallDirection.Out);
+                    .FirstOrDefault(p => p.IsInstance && p.CallDirection == ParameterCallDirection.Output);
             }
         }
 

@@ -110,7 +110,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             get
             {
-                return DiagramParameters.FirstOrDefault(p => p.CallDirection == ParameterCallDirection.In);
+                return DiagramParameters.FirstOrDefault(p => p.CallDirection == ParameterCallDirection.Input);
             }
         }
 
@@ -121,7 +121,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             get
             {
-                return DiagramParameters.FirstOrDefault(p => p.CallDirection == ParameterCallDirection.Out);
+                return DiagramParameters.FirstOrDefault(p => p.CallDirection == ParameterCallDirection.Output);
             }
         }
 
@@ -289,7 +289,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             base.Initialize(info);
             _name = string.Empty;
             // Parsed or copied parameters get their terminals and type from the source instead.
-            if (info.CreationReason == ParsableCreationReason.Default)
+            if (info.CreationReason == ParsableCreationReason.ForNew)
             {
                 SetupDefaultDiagramParametersAndDataType();
             }
@@ -302,12 +302,12 @@ namespace NationalInstruments.ExternalCode.SourceModel
             if (!IsReturnParameter)
             {
                 var input = CreateDiagramParameter();
-                input.CallDirection = ParameterCallDirection.In;
+                input.CallDirection = ParameterCallDirection.Input;
                 this.AddComponent(input);
             }
 
             var output = CreateDiagramParameter();
-            output.CallDirection = ParameterCallDirection.Out;
+            output.CallDirection = ParameterCallDirection.Output;
             this.AddComponent(output);
 
             // The data type is set last so its change handler sees the terminals that were just
@@ -325,12 +325,12 @@ namespace NationalInstruments.ExternalCode.SourceModel
             {
                 // Direction is treated as flags, so InOut shows both terminals and None hides
                 // both.
-                this.Input.Visible = ((direction & ParameterCallDirection.In) == ParameterCallDirection.In);
+                this.Input.Visible = ((direction & ParameterCallDirection.Input) == ParameterCallDirection.Input);
             }
 
             if (this.Output != null)
             {
-                this.Output.Visible = ((direction & ParameterCallDirection.Out) == ParameterCallDirection.Out);
+                this.Output.Visible = ((direction & ParameterCallDirection.Output) == ParameterCallDirection.Output);
             }
 
             this.UpdateDiagramParameterName();

@@ -44,7 +44,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
 
                     // A name already taken anywhere is made unique, so the stored name may differ
                     // from the value assigned.
-                    var uniqueName = ReferencingEnvoy.GenerateUniqueName(new QualifiedName(value), NameUniqueness.Global);
+                    var uniqueName = EnvoyExtensions.MakeUniqueName(ReferencingEnvoy, new QualifiedName(value), NameUniqueness.GloballyUnique);
                     ReferencingEnvoy.Name = uniqueName;
                 }
             }

@@ -25,8 +25,8 @@ namespace NationalInstruments.MocCommon.Design
         {
             Choices = new[]
             {
-                new ChoiceCommandParameterChoice(AdaptToTypeSelection.AutoAdapt, (ImageSource)null, LocalizedStrings.TypePickerControl_AutoAdaptEntryLabel),
-                new ChoiceCommandParameterChoice(AdaptToTypeSelection.NotAutoAdapt, (ImageSource)null, LocalizedStrings.TypePickerControl_NoAutoAdaptEntryLabel)
+                new ChoiceCommandParameterChoice(AdaptToTypeSelection.AutoAdapt, (ImageSource)null, Resources.LocalizedStrings.TypePickerControl_AutoAdaptEntryLabel),
+                new ChoiceCommandParameterChoice(AdaptToTypeSelection.NotAutoAdapt, (ImageSource)null, Resources.LocalizedStrings.TypePickerControl_NoAutoAdaptEntryLabel)
             }
         };
 
@@ -42,7 +42,7 @@ namespace NationalInstruments.MocCommon.Design
                 HandleChangeAdaptToType,
                 HandleCanChangeAdaptToType)
                 {
-                    LabelTitle = LocalizedStrings.TypePickerControl_AutoAdaptLabel,
+                    LabelTitle = Resources.LocalizedStrings.TypePickerControl_AutoAdaptLabel,
                     UniqueId = "NI.AdaptToTypeCommands:AdaptToTypeCommand",
                     UIType = "radioGroup"
                 },

@@ -61,7 +61,7 @@ namespace NationalInstruments.MocCommon.Design
 				ViewModelImageData background2 = new ViewModelImageData(this);
 				background2.MaskBrush = typeAssetProvider.SolidColor;
 				// The glyph size tracks the array rank and the current zoom.
-				NineGridData foreground = typeAssetProvider.GetDiagramGlyph(StockDiagramUIResources.TypeToArraySize(DataType), base.EditControl.WindowZoom);
+				NineGridData foreground = typeAssetProvider.GetDiagramGlyph(DataType.GetRankIfArray(), base.EditControl.WindowZoom);
 				foreground.HorizontalAlignment = HorizontalAlignment.Center;
 				foreground.VerticalAlignment = VerticalAlignment.Center;
 				if (IsRead)
@@ -557,7 +557,7 @@ namespace NationalInstruments.MocCommon.Design
 				// opened for them.
 				if ((value != null) && (DataAccessor.State == ElementState.Live))
 				{
-					using IActiveTransaction t = base.TransactionManager.BeginTransaction("Change Data Item", TransactionPurpose.UserModification);
+					using IActiveTransaction t = base.TransactionManager.BeginTransaction("Change Data Item", TransactionPurpose.User);
 					DataAccessor.DataItem = value;
 					t.Commit();
 				}
@@ -754,12 +754,12 @@ namespace NationalInstruments.MocCommon.Design
 			// A freshly placed accessor whose data item is unbound or bound to an unplaced control
 			// opens its label for editing, so the user can name it. Pasted accessors keep their
 			// names.
-			if (args.Status == PlacementStatus.Success && !args.IsPaste)
+			if (args.Status == PlacementStatus.Placed && !args.IsPaste)
 			{
 				DataItemBinding binding = DataItem.GetBindings().FirstOrDefault();
 				if (binding == null || binding.Bindable.Element.Owner is PanelUnplacedItems)
 				{
-					(base.EditControl.TryGetViewModelForModel(base.Label) as DiagramLabelViewModel)?.BeginTextEdit();
+					(base.EditControl.TryGetViewModelForModel(DataAccessor.Label) as DiagramLabelViewModel)?.BeginTextEdit();
 				}
 			}
 		}
@@ -784,7 +784,7 @@ namespace NationalInstruments.MocCommon.Design
 				return;
 			}
 			ValriTor innerType = dataType.GetElementType();
-			base.TransactionManager.Transact("Change externalness of DataValueReference", TransactionPurpose.UserModification, delegate
+			base.TransactionManager.Transact("Change externalness of DataValueReference", TransactionPurpose.User, delegate
 			{
 				Execute(delegate (DataAccessor model)
 				{
@@ -798,7 +798,7 @@ namespace NationalInstruments.MocCommon.Design
 			List<Element> newItems = new List<Element>();
 			ICompositionHost host = DataAccessor.File.Host;
 			DesignerEditControlViewModel editControl = DesignerEditControl.GetActiveDesigner(host);
-			base.TransactionManager.Transact("Change to array or scalar", TransactionPurpose.UserModification, delegate
+			base.TransactionManager.Transact("Change to array or scalar", TransactionPurpose.User, delegate
 			{
 				// The delegate is async, so the code after the await can run after Execute and
 				// Transact have returned. newItems may therefore still be empty when it is checked
@@ -806,7 +806,7 @@ namespace NationalInstruments.MocCommon.Design
 				Execute(async delegate (DataAccessor model)
 				{
 					DataAccessor newDataAccessor = null;
-					using (IActiveTransaction activeTransaction = model.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.UserModification))
+					using (IActiveTransaction activeTransaction = model.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.User))
 					{
 						// An array item becomes its element type and a scalar becomes a
 						// one-dimensional array of the same type, e.g. an array of Int32 becomes
@@ -823,7 +823,7 @@ namespace NationalInstruments.MocCommon.Design
 						IEnumerable<Element> newElements = null;
 						// The new elements are created with the same read or write side as the old
 						// accessor. Input on the model means read.
-						newElements = await dataItem.CreateDefaultElementsAsync(model.OwningDiagram, model.Direction == Direction.Input);
+						newElements = await dataItem.CreateDefaultElementsAsync(model.OwningDiagram, model.Direction == Direction.Input, null);
 						if (newElements != null)
 						{
 							newDataAccessor = newElements.OfType<DataAccessor>().FirstOrDefault();
@@ -860,7 +860,7 @@ namespace NationalInstruments.MocCommon.Design
 			object currentBeforeValue = DataAccessor.GetCurrentValueForTerminal(DataAccessor.Terminal);
 			Literal constant;
 			MergeScriptBuildResult constantResult = await LiteralHelpers.CreateConstantFromTerminalAsync(DataAccessor.Terminal, currentBeforeValue, DataAccessor.ItemBindingControlElement);
-			using (IActiveTransaction activeTransaction = DataAccessor.TransactionManager.BeginTransaction("Change to constant", TransactionPurpose.UserModification))
+			using (IActiveTransaction activeTransaction = DataAccessor.TransactionManager.BeginTransaction("Change to constant", TransactionPurpose.User))
 			{
 				constant = constantResult.MergeInto<Literal>(DataAccessor.OwningDiagram);
 				constant.Top = DataAccessor.Top;
@@ -871,7 +871,7 @@ namespace NationalInstruments.MocCommon.Design
 				// The wire is moved to the constant's output before the accessor is deleted, so
 				// the downstream connection survives the swap.
 				constant.OutputTerminal.ConnectedTerminal = DataAccessor.Terminal.ConnectedTerminal;
-				LiteralHelpers.CreateLabelFromText(constant, Label.Text);
+				LiteralHelpers.CreateLabelFromText(constant, DataAccessor.Label.Text, LabelPosition.TopLeft);
 				DataAccessor.Delete();
 				activeTransaction.Commit();
 			}
@@ -893,7 +893,7 @@ namespace NationalInstruments.MocCommon.Design
 
 		public void ConnectToDataItem(DataItem newItem)
 		{
-			using (IActiveTransaction actTrans = base.TransactionManager.BeginTransaction("Connect to a different Data Item.", TransactionPurpose.UserModification))
+			using (IActiveTransaction actTrans = base.TransactionManager.BeginTransaction("Connect to a different Data Item.", TransactionPurpose.User))
 			{
 				Execute(delegate (DataAccessor model)
 				{
@@ -924,7 +924,7 @@ namespace NationalInstruments.MocCommon.Design
 				return;
 			}
 			List<Element> newItems = new List<Element>();
-			base.TransactionManager.Transact("Duplicate Terminal.", TransactionPurpose.UserModification, delegate
+			base.TransactionManager.Transact("Duplicate Terminal.", TransactionPurpose.User, delegate
 			{
 				Execute(delegate (DataAccessor model)
 				{
@@ -943,7 +943,7 @@ namespace NationalInstruments.MocCommon.Design
 			// Rebinding is skipped when the same proxy and property are already bound.
 			if (singleBinding == null || singleBinding.PropertySymbol != propertyIdentifier || singleBinding.Bindable != proxy)
 			{
-				using IActiveTransaction t = base.TransactionManager.BeginTransaction("Change Property Binding", TransactionPurpose.UserModification);
+				using IActiveTransaction t = base.TransactionManager.BeginTransaction("Change Property Binding", TransactionPurpose.User);
 				Execute(delegate (DataAccessor model)
 				{
 					DataItem datItem = proxy.GetDataItemForBoundProperty(propertyIdentifier);
@@ -1061,11 +1061,11 @@ namespace NationalInstruments.MocCommon.Design
 
 		private void ChangeToRead()
 		{
-			using (IActiveTransaction actTrans = base.TransactionManager.BeginTransaction("Change to Read", TransactionPurpose.UserModification))
+			using (IActiveTransaction actTrans = base.TransactionManager.BeginTransaction("Change to Read", TransactionPurpose.User))
 			{
 				Execute(delegate (DataAccessor model)
 				{
-					if (!this.DefaultChangeReadWrite(model, Directionality.Read))
+					if (!this.DefaultChangeReadWrite(model, Directionality.Control))
 					{
 						this.AccessorDirection = DataAccessorDirection.Read;
 					}
@@ -1076,11 +1076,11 @@ namespace NationalInstruments.MocCommon.Design
 
 		private void ChangeToWrite()
 		{
-			using (IActiveTransaction actTrans = base.TransactionManager.BeginTransaction("Change to Write", TransactionPurpose.UserModification))
+			using (IActiveTransaction actTrans = base.TransactionManager.BeginTransaction("Change to Write", TransactionPurpose.User))
 			{
 				Execute(delegate (DataAccessor model)
 				{
-					if (!this.DefaultChangeReadWrite(model, Directionality.Write))
+					if (!this.DefaultChangeReadWrite(model, Directionality.Indicator))
 					{
 						this.AccessorDirection = DataAccessorDirection.Write;
 					}
@@ -1157,7 +1157,7 @@ namespace NationalInstruments.MocCommon.Design
 			DataAccessorEditor dataAccessorEditor = selection.OfType<DataAccessorEditor>().FirstOrDefault();
 			if (DataItemEditor.FindControlForDataItem(dataAccessorEditor.DataItem) is VisualModel visualModel)
 			{
-				using IActiveTransaction t = dataAccessorEditor.Element.TransactionManager.BeginTransaction("Show or hide the control", TransactionPurpose.UserModification);
+				using IActiveTransaction t = dataAccessorEditor.Element.TransactionManager.BeginTransaction("Show or hide the control", TransactionPurpose.User);
 				visualModel.Visible = !visualModel.Visible;
 				t.Commit();
 			}
@@ -1422,7 +1422,7 @@ namespace NationalInstruments.MocCommon.Design
 			// so the change can be undone as one step.
 			if (selection.OfType<DataAccessorEditor>().Any())
 			{
-				using IActiveTransaction t = selection.OfType<DataAccessorEditor>().First().Element.TransactionManager.BeginTransaction("Make Read", TransactionPurpose.UserModification);
+				using IActiveTransaction t = selection.OfType<DataAccessorEditor>().First().Element.TransactionManager.BeginTransaction("Make Read", TransactionPurpose.User);
 				foreach (DataAccessorEditor item in selection.OfType<DataAccessorEditor>())
 				{
 					item.IsRead = true;
@@ -1448,7 +1448,7 @@ namespace NationalInstruments.MocCommon.Design
 		{
 			if (selection.OfType<DataAccessorEditor>().Any())
 			{
-				using IActiveTransaction t = selection.OfType<DataAccessorEditor>().First().Element.TransactionManager.BeginTransaction("Make Write", TransactionPurpose.UserModification);
+				using IActiveTransaction t = selection.OfType<DataAccessorEditor>().First().Element.TransactionManager.BeginTransaction("Make Write", TransactionPurpose.User);
 				foreach (DataAccessorEditor item in selection.OfType<DataAccessorEditor>())
 				{
 					item.IsWrite = true;
@@ -1475,15 +1475,15 @@ namespace NationalInstruments.MocCommon.Design
 			{
 				if (!connect)
 				{
-					this.DataItemEditor.CallDirection = ParameterCallDirection.NotACallParameter;
+					this.DataItemEditor.CallDirection = ParameterCallDirection.None;
 					return;
 				}
 				// When connecting, the controls' parameter direction is used. If there is none,
 				// the direction follows the accessor: read gives In and write gives Out.
 				ParameterCallDirection parameterCallDirection = DataItem.GetControlsParameterDirection();
-				if (parameterCallDirection == ParameterCallDirection.NotACallParameter)
+				if (parameterCallDirection == ParameterCallDirection.None)
 				{
-					parameterCallDirection = ((DataAccessor.Direction == Direction.Input) ? ParameterCallDirection.In : ParameterCallDirection.Out);
+					parameterCallDirection = ((DataAccessor.Direction == Direction.Input) ? ParameterCallDirection.Input : ParameterCallDirection.Output);
 				}
 				this.DataItemEditor.CallDirection = parameterCallDirection;
 			}
@@ -1500,7 +1500,7 @@ namespace NationalInstruments.MocCommon.Design
 			// The label is selected and deselected together with the node. When the label has a
 			// view model, its result replaces the node's result.
 			bool result = base.Select(mode, source, elementSelection, position);
-			if (base.EditControl.TryGetViewModelForModel(base.Label) is ISelectableItem selectableItem)
+			if (base.EditControl.TryGetViewModelForModel(DataAccessor.Label) is ElementViewModel selectableItem)
 			{
 				result = selectableItem.Select(mode, source, elementSelection, position);
 			}
@@ -1510,7 +1510,7 @@ namespace NationalInstruments.MocCommon.Design
 		public override void Deselect(bool wasHardSelected, bool deselectSoftSelectionOnly)
 		{
 			base.Deselect(wasHardSelected, deselectSoftSelectionOnly);
-			if (base.EditControl.TryGetViewModelForModel(base.Label) is ISelectableItem selectableItem)
+			if (base.EditControl.TryGetViewModelForModel(DataAccessor.Label) is ElementViewModel selectableItem)
 			{
 				selectableItem.Deselect(wasHardSelected, deselectSoftSelectionOnly);
 			}

@@ -96,7 +96,7 @@ namespace NationalInstruments.MocCommon.Design
         public override void CreateContextHelpServices()
         {
             base.CreateContextHelpServices();
-            SetService<IContextHelpNodeVisualService>(new ElementStaticImageContextHelpNodeVisualService(this));
+            SetService<IContextHelpNodeVisualService>(new DefaultContextHelpVisualService(string.Empty, this));
             // Help uses an empty help id and the instance name as display name.
             SetService<IContextHelpInfoService>(new PlaceholderNodeContextHelpInfoService(this, string.Empty, Element.Documentation.InstanceName, true));
         }
@@ -141,7 +141,7 @@ namespace NationalInstruments.MocCommon.Design
                     IsLeaf = false
                 };
                 
-                var palettes = this.GetReplacementRootPalettes(projectDefinition);
+                var palettes = ContextPaletteHelper.GetReplacementRootPalettes(this, null, null, null, projectDefinition);
                 // No replacement palettes gives an empty list.
                 if (palettes is null)
                 {

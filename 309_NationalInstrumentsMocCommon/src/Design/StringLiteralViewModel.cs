@@ -120,14 +120,14 @@ namespace NationalInstruments.MocCommon.Design
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
             // SizeToContent drives both the size mode and the wrapping, so both bindings are
             // refreshed together.
-            if (propertyName == this.Model.PropertyName<SourceModel.ISizeToContentModel>(i => i.SizeToContent))
+            if (propertyName == nameof(SourceModel.ISizeToContentModel.SizeToContent))
             {
-                NotifyPropertyChanged(ViewModelPropertyName.ViewSizeMode);
-                NotifyPropertyChanged(ViewModelPropertyName.TextWrapping);
+                NotifyPropertyChanged(nameof(ViewSizeMode));
+                NotifyPropertyChanged(nameof(TextWrapping));
             }
-            else if (propertyName == this.Model.PropertyName<Core.IStringInstance>(i => i.TextDisplayMode))
+            else if (propertyName == nameof(SourceModel.IStringBehavior.TextDisplayMode))
             {
-                NotifyPropertyChanged(ViewModelPropertyName.TextDisplayMode);
+                NotifyPropertyChanged(nameof(TextDisplayMode));
             }
         }
 
@@ -373,22 +373,22 @@ namespace NationalInstruments.MocCommon.Design
 
             // Attached Properties from nationalinstruments.controls.StringControlBehavior
             stringVisual.AttributePropertyValues.Add(
-                new NameWithNamespace(StringControlBehaviorName + XamltIO.Period + TextDisplayModePropertyName,
+                new NameWithNamespace(StringControlBehaviorName + "." + TextDisplayModePropertyName,
                 ReflectionHelpers.GetXmlnsFromType(typeof(Controls.StringControlBehavior))), TextDisplayMode);
 
             stringVisual.AttributePropertyValues.Add(
-                new NameWithNamespace(StringControlBehaviorName + XamltIO.Period + UseStringControlExtensionsPropertyName,
+                new NameWithNamespace(StringControlBehaviorName + "." + UseStringControlExtensionsPropertyName,
                 ReflectionHelpers.GetXmlnsFromType(typeof(Controls.StringControlBehavior))), true);
 
             stringVisual.AttributePropertyValues.Add(
-                new NameWithNamespace(StringControlBehaviorName + XamltIO.Period + UseNewLineForLineEndingsPropertyName,
+                new NameWithNamespace(StringControlBehaviorName + "." + UseNewLineForLineEndingsPropertyName,
                 ReflectionHelpers.GetXmlnsFromType(typeof(Controls.StringControlBehavior))), true);
 
             // Without a value binding the generated box shows no data.
             if (valueBinding != null)
             {
                 stringVisual.AttributePropertyValues.Add(
-                    new NameWithNamespace(StringControlBehaviorName + XamltIO.Period + UnformattedStringPropertyName,
+                    new NameWithNamespace(StringControlBehaviorName + "." + UnformattedStringPropertyName,
                     ReflectionHelpers.GetXmlnsFromType(typeof(Controls.StringControlBehavior))), valueBinding);
             }
 

@@ -102,7 +102,7 @@ namespace NationalInstruments.MocCommon.Design
             _epochTextPlaceholder = GetTemplateChild("PART_EpochPlaceholder") as System.Windows.Controls.TextBlock;
             // The placeholder part only exists after templating, so the text is recomputed once it
             // can be resolved.
-            UpdateRenderedTextObject();
+            OnDisplayedValueChanged();
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace NationalInstruments.MocCommon.Design
             base.OnValueChanged(oldValue, newValue);
             // The text is refreshed before ShowEpochText flips, so the placeholder already holds
             // the epoch string when it becomes visible.
-            UpdateRenderedTextObject();
+            OnDisplayedValueChanged();
             ShowEpochText = newValue.Equals(LVTimeStampFormatter.LVEpoch);
         }
 
@@ -137,7 +137,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Updates the text displayed in the view, showing the epoch text in its placeholder when the value is the epoch.
         /// </summary>
-        protected override void UpdateRenderedTextObject()
+        protected override void OnDisplayedValueChanged()
         {
             if (_epochTextPlaceholder != null)
             {
@@ -149,7 +149,7 @@ namespace NationalInstruments.MocCommon.Design
                     return;
                 }
             }
-            base.UpdateRenderedTextObject();
+            base.OnDisplayedValueChanged();
         }
     }
 }

@@ -189,7 +189,7 @@ namespace NationalInstruments.MocCommon.Design
         private void BindToModel(UIModel model)
         {
             // Bind to data items
-            foreach (var property in model.SetProperties)
+            foreach (var property in model.AllPropertyExpressions)
             {
                 var dataItemBinding = property.Value as DataItemBindingExpression;
                 if (dataItemBinding != null)
@@ -214,7 +214,7 @@ namespace NationalInstruments.MocCommon.Design
         private void UnbindFromModel(UIModel model)
         {
             // Unbind from data items
-            foreach (var property in model.SetProperties)
+            foreach (var property in model.AllPropertyExpressions)
             {
                 var dataItemBinding = property.Value as DataItemBindingExpression;
                 if (dataItemBinding != null)

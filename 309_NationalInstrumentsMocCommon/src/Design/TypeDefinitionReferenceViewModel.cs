@@ -187,12 +187,12 @@ namespace NationalInstruments.MocCommon.Design
             {
                 // added for NFC -- override the normal instance header for control locals.
                 // Note that the name editing command for the "supplement" models needs to go to the main model, so pass that rather than this model
-                AddTypeDefinitionHeaderIfApplicable(context, NodeCommands.EditLabelNameCommand);
+                AddTypeDefinitionHeaderIfApplicable(context, ElementViewModel.HeaderInstanceNameCommand);
             }
             else
             {
                 // multi-select: just show the same header content with whatever type and icon happens to be there.
-                this.AddConfigurationHeaderContent();
+                context.AddConfigurationHeaderContent();
             }
         }
 
@@ -235,7 +235,7 @@ namespace NationalInstruments.MocCommon.Design
                         {
                             // PanelService select the typedefs from the list is supposed to be read-only.
                             // Repalce display value of 'Name' & 'Type' using 'Instance Name' & 'Type Name' commands.
-                            this.AddConfigurationHeaderContent(context, ElementViewModel.IconCommand, PanelCommonCommands.HeaderInstanceNameCommand,
+                            context.AddConfigurationHeaderContent(ElementViewModel.IconCommand, PanelCommonCommands.HeaderInstanceNameCommand,
                             PanelCommonCommands.HeaderTypeNameCommand);
                         }
                     }

@@ -64,6 +64,18 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             OnMethodTypeChanged();
         }
+
+        /// <summary>Gets whether the cached function has a front panel (a function definition has one; other kinds of method override this).</summary>
+        /// <returns>True by default.</returns>
+        public virtual bool HasPanel() => true;
+
+        /// <summary>Gets whether the cached function has a block diagram (a function definition has one; other kinds of method override this).</summary>
+        /// <returns>True by default.</returns>
+        public virtual bool HasDiagram() => true;
+
+        /// <summary>Gets whether the cached function has an icon (a function definition has one; other kinds of method override this).</summary>
+        /// <returns>True by default.</returns>
+        public virtual bool HasIcon() => true;
     }
 
     public static class MocCommonFunctionSignatureCacheServiceExtensions

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using NationalInstruments.NativeTarget.Runtime;
 
 namespace NationalInstruments.NativeTarget
 {

@@ -38,25 +38,25 @@ namespace NationalInstruments.NativeTarget
         {
             if (refnumType.IsQueue())
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.Queue);
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.QueueRefnum);
             }
             else if (refnumType.IsNotifier())
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.Notifier);
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.NotifierRefnum);
             }
             else if (refnumType.IsOccurrence())
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.Occurrence);
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.OccurRefnum);
             }
             else if (refnumType.IsDataValueReference())
             {
                 // Both data value reference kinds share one refnum kind; the extra string tells
                 // them apart, "0" for internal and "1" for external.
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnumWithAdditionalStringToSerialize(RefnumKind.DataValueReference, "0");
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnumWithAdditionalStringToSerialize(RefnumKind.DataValRefnum, "0");
             }
             else if (refnumType.IsExternalDataValueReference())
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnumWithAdditionalStringToSerialize(RefnumKind.DataValueReference, "1");
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnumWithAdditionalStringToSerialize(RefnumKind.DataValRefnum, "1");
             }
             else if (refnumType.IsVIReference())
             {
@@ -64,7 +64,7 @@ namespace NationalInstruments.NativeTarget
             }
             else if (refnumType.IsGenericRefnum())
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.Generic);
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.GenericRefnum);
             }
 
             // Reached only for a type HandlesRefnumType rejects.

@@ -35,7 +35,7 @@ namespace NationalInstruments.NativeTarget
         {
             // The assembly persisted name and user-defined name are serialized with the refnum so
             // the .NET type can be resolved at run time.
-            return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.DotNet,
+            return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.DotNetReference,
                 refnumType.GetDotNetAssemblyPersistedName(), refnumType.GetUserDefinedName());
         }
     }

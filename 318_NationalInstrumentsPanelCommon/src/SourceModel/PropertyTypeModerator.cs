@@ -59,6 +59,19 @@ namespace NationalInstruments.PanelCommon.SourceModel
         protected string ControlProxyKind { get; private set; }
 
         /// <summary>
+        /// Gets the composition host of the moderated control.
+        /// </summary>
+        public ICompositionHost Host => _host;
+
+        /// <summary>
+        /// Gets the describer of the property types of a binding behavior: the control's own, else the default one.
+        /// </summary>
+        /// <param name="bindingBehavior">The binding behavior.</param>
+        /// <returns>The describer.</returns>
+        public IDescribePropertyType GetPropertyTypeDescriber(PropertyBindingBehavior bindingBehavior)
+            => _describePropertyTypeProvider?.GetPropertyTypeDescriber(bindingBehavior) ?? NationalInstruments.DataTypes.DefaultPropertyTypeDescriber.Instance;
+
+        /// <summary>
         /// Ask the moderator to get the preferred behavior for a property proxy.
         /// </summary>
         /// <param name="propertyName">The proxy to get the preferred behavior for.</param>

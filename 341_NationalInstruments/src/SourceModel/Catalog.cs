@@ -77,6 +77,17 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public override ElementState State => ElementState.Deserialized | ElementState.InHierarchy;
 
+        /// <summary>
+        /// A built item becomes the catalog's component, so its contents find the catalog (their serialization root)
+        /// among their ancestors.
+        /// </summary>
+        /// <param name="component">The item.</param>
+        protected override void OnComponentInserted(Element component)
+        {
+            AdoptComponent(component);
+            base.OnComponentInserted(component);
+        }
+
         private static ICatalogTree GetItem(IMetadataDictionary metadata)
         {
             Lazy<ICatalogTree> item;
@@ -669,7 +680,7 @@ namespace NationalInstruments.SourceModel
                 {
                     // Only the first root cause is logged and the exception is swallowed, so the
                     // build ends without an item and the catalog returns null for it.
-                    var ex = e.RootCauses[0];
+                    var ex = e.GetRootCauses()[0];
                     Log.ReportError(3402262665u, ex, ex.Message);
                 }
             }
@@ -767,6 +778,7 @@ namespace NationalInstruments.SourceModel
             public TemporaryContentRoot(ICatalogTree tree)
             {
                 Item = tree;
+                AdoptComponent((Element)tree);
             }
 
             public ICatalogTree Item { get; }

@@ -91,7 +91,7 @@ namespace NationalInstruments.SourceModel
             {
                 // Only the first root cause is logged; the remaining initializers in this pass are
                 // not run.
-                var exception = ex.RootCauses.First();
+                var exception = ex.GetRootCauses().First();
 
                 Log.ReportError(696371473u, exception, exception.Message);
             }

@@ -76,7 +76,7 @@ namespace NationalInstruments.SourceModel
             {
                 // Composition failures during building are logged, not thrown, and only the first
                 // root cause is reported; kinds built before the failure stay registered.
-                Exception rootCause = e.RootCauses[0];
+                Exception rootCause = e.GetRootCauses()[0];
                 Log.ReportError(1049313532, rootCause, rootCause.Message);
             }
         }

@@ -27,7 +27,7 @@ namespace NationalInstruments.SourceModel
         {
             // A single glue object is cached on each builder, so every handler writing to that
             // builder shares the same ElementsAdded and ElementsConsidered sets.
-            if (!(GetPropertyValue(builder, _mergeScriptWrapperSymbol) is MergeScriptBuilderGlue glue))
+            if (!(builder.GetPropertyValue(_mergeScriptWrapperSymbol) is MergeScriptBuilderGlue glue))
             {
                 glue = new MergeScriptBuilderGlue(builder);
                 builder.SetPropertyValue(_mergeScriptWrapperSymbol, glue);

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class EthernetConnectorKind : ConnectorKind
     {
         /// <summary>EthernetConnectorKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Process.EthernetConnector", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Process.EthernetConnector", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class EthernetConnectorPortKind : ConnectorPortKind
     {
         /// <summary>EthernetConnectorPortKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Port.EthernetConnectorPort", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Port.EthernetConnectorPort", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

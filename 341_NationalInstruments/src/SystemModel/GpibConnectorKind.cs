@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class GpibConnectorKind : ConnectorKind
     {
         /// <summary>GpibConnectorKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Process.GpibConnector", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Process.GpibConnector", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class GpibConnectorPortKind : ConnectorPortKind
     {
         /// <summary>GpibConnectorPortKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Port.GpibConnectorPort", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Port.GpibConnectorPort", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class GpibInterfaceKind : ProcessKind
     {
         /// <summary>GpibInterfaceKind name.</summary>
-        public new static readonly KindName Name = KindName.Get("Process.GpibInterface", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public new static readonly KindName Name = KindName.Get("Process.GpibInterface", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -9,7 +9,7 @@ namespace NationalInstruments.SystemModel
     /// hardware connectivity services for each.
     /// </summary>
     [PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.Shared)]
-    [ProcessServiceBuilder("http://www.vendor.example/SystemDesigner/SystemModel", "http://www.vendor.example/SystemDesigner/Common/SystemModel")]
+    [ProcessServiceBuilder(SystemModelNamespaceSchema.ParsableNamespaceName, CommonSystemModelNamespaceSchema.ParsableNamespaceName)]
     internal sealed class HardwareConnectivityProcessServiceBuilder : IProcessServiceBuilder
     {
         /// <summary>

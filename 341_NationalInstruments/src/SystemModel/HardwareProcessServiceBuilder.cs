@@ -4,7 +4,7 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.SystemModel
 {
     [PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.Shared)]
-    [ProcessServiceBuilder("http://www.vendor.example/SystemDesigner/SystemModel")]
+    [ProcessServiceBuilder(SystemModelNamespaceSchema.ParsableNamespaceName)]
     internal sealed class HardwareProcessServiceBuilder : IProcessServiceBuilder
     {
         public void Build(IProcessServiceBuilderHelper helper)

@@ -63,7 +63,7 @@ namespace NationalInstruments.SystemModel
             {
                 // This declares that the serializer may also parse properties written under
                 // version zero of this namespace.
-                yield return new ParsableNamespaceVersionCompatibility("http://www.vendor.example/SystemDesigner/SystemModel", NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(SystemModelNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
     }

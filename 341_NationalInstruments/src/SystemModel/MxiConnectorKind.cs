@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class MxiConnectorKind : ConnectorKind
     {
         /// <summary>MxiConnectorKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Process.MxieConnector", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Process.MxieConnector", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class MxiConnectorPortKind : ConnectorPortKind
     {
         /// <summary>MxiConnectorPortKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Port.MxieConnectorPort", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Port.MxieConnectorPort", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

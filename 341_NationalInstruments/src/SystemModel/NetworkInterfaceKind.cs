@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class NetworkInterfaceKind : ProcessKind
     {
         /// <summary>NetworkInterfaceKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Process.NetworkInterface", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Process.NetworkInterface", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class ReconfigurableMxiConnectorKind : MxiConnectorKind
     {
         /// <summary>ReconfigurableMxiConnectorKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Process.ReconfigurableMxieConnector", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Process.ReconfigurableMxieConnector", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class ReconfigurableMxiConnectorPortKind : MxiConnectorPortKind
     {
         /// <summary>ReconfigurableMxiConnectorPortKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Port.ReconfigurableMxieConnectorPort", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Port.ReconfigurableMxieConnectorPort", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

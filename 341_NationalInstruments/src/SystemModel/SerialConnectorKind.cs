@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class SerialConnectorKind : ConnectorKind
     {
         /// <summary>SerialConnectorKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Process.SerialConnector", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Process.SerialConnector", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class SerialConnectorPortKind : ConnectorPortKind
     {
         /// <summary>SerialConnectorPortKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Port.SerialConnectorPort", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Port.SerialConnectorPort", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class SerialInterfaceKind : ProcessKind
     {
         /// <summary>SerialInterfaceKind name.</summary>
-        public new static readonly KindName Name = KindName.Get("Process.SerialInterface", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public new static readonly KindName Name = KindName.Get("Process.SerialInterface", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

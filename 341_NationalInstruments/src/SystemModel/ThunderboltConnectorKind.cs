@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class ThunderboltConnectorKind : ConnectorKind
     {
         /// <summary>ThunderboltConnectorKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Process.ThunderboltConnector", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Process.ThunderboltConnector", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

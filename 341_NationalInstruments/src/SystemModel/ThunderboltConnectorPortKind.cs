@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class ThunderboltConnectorPortKind : ConnectorPortKind
     {
         /// <summary>ThunderboltConnectorPortKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Port.ThunderboltConnectorPort", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Port.ThunderboltConnectorPort", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class UsbConnectorKind : ConnectorKind
     {
         /// <summary>UsbConnectorKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Process.UsbConnector", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Process.UsbConnector", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

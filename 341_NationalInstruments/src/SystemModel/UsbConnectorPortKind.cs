@@ -12,6 +12,6 @@ namespace NationalInstruments.SystemModel
     public class UsbConnectorPortKind : ConnectorPortKind
     {
         /// <summary>UsbConnectorPortKind name.</summary>
-        public static new readonly KindName Name = KindName.Get("Port.UsbConnectorPort", "http://www.vendor.example/SystemDesigner/Common/SystemModel");
+        public static new readonly KindName Name = KindName.Get("Port.UsbConnectorPort", CommonSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

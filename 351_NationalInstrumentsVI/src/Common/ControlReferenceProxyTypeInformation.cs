@@ -173,7 +173,8 @@ namespace NationalInstruments.VI.Common
         {
             var proxyManager = host.GetSharedExportedValue<ControlReferenceProxyManager>();
 
-            return proxyManager.FindProxyFactory(proxyKind, proxyFactoryName);
+            // 320's manager holds one factory a kind, so no name chooses among several.
+            return proxyManager.FindProxyFactory(proxyKind);
         }
 
         /// <summary>
@@ -187,7 +188,8 @@ namespace NationalInstruments.VI.Common
         {
             var proxyManager = host.GetSharedExportedValue<ControlReferenceProxyManager>();
 
-            return proxyManager.FindProxyFactory(controlType, proxyFactoryName);
+            // 320's manager keys its factories by proxy kind, a control's full type name where it has no identifier of its own.
+            return proxyManager.FindProxyFactory(controlType.FullName);
         }
 
         /// <summary>

@@ -731,7 +731,7 @@ namespace NationalInstruments.VI.SourceModel
                 // resolving.
                 if (content.Definition == null || project == null)
                 {
-                    var sourceFile = content as SourceFileBase;
+                    var sourceFile = (Element)content as SourceFileBase;
                     if (sourceFile != null)
                     {
                         return GetExtendedQualifiedName(sourceFile.MainDefinition);
@@ -741,7 +741,7 @@ namespace NationalInstruments.VI.SourceModel
 
                 projectGuid = project.Guid.ToString();
                 Envoy referencingEnvoy = content.ElementServices.ReferencingEnvoy;
-                baseName = ExtendedQualifiedNameHelper.CreateSubContentExtendedQualifiedName(referencingEnvoy, content.Identifier, projectGuid);
+                baseName = NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateSubContentExtendedQualifiedName(referencingEnvoy, content.Identifier, projectGuid);
                 var xmlElementName = content.XmlElementName.ToString();
                 // The XML element name is added to the qualified name so that elements of another
                 // kind that share the same SourceModelId do not compare equal.

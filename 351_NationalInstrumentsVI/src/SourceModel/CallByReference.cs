@@ -466,7 +466,7 @@ namespace NationalInstruments.VI.SourceModel
                     // Parameters are matched by user-defined name against the terminal identifier.
                     // If none matches, the parameter is the default value for the type.
                     var parameter = targetMethodType.GetParameters().FirstOrDefault(t => t.GetUserDefinedName().Equals(terminal.TerminalIdentifier));
-                    userVisibleNames.Add(parameter.GetUserVisibleParameterName());
+                    userVisibleNames.Add(targetMethodType.GetUserVisibleParameterName(parameter));
                 }
             }
 
@@ -537,7 +537,7 @@ namespace NationalInstruments.VI.SourceModel
 
         private void RemoveTerminalIfExists(int terminalIndex)
         {
-            var existingTerminal = Terminals.ElementAtOrDefault(terminalIndex);
+            var existingTerminal = Terminals.ElementAtOrDefault(terminalIndex) as WireableTerminal;
             if (existingTerminal != null)
             {
                 RemoveTerminal(existingTerminal);
@@ -548,7 +548,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // ToList takes a snapshot, because removing terminals changes the collection being
             // enumerated.
-            foreach (var terminalToBeRemoved in Terminals.Where(t => t.Index >= terminalIndex).ToList())
+            foreach (var terminalToBeRemoved in Terminals.OfType<WireableTerminal>().Where(t => t.Index >= terminalIndex).ToList())
             {
                 RemoveTerminal(terminalToBeRemoved);
             }

@@ -162,7 +162,7 @@ namespace NationalInstruments.VI.SourceModel
 
                 // When handling is deferred, this call returns now, and the same change is
                 // expected to arrive again later.
-                if (DeferredExportsChangedHandler.DeferHandling(this, envoy, data, default(DeferredExportsChangedPriority)))
+                if (DeferredExportsChangedHandler.DeferHandling(this, envoy, data))
                     return;
 
                 this.TransactUpdateFromDependency(envoy, data, "Update checksum and recompile", () =>

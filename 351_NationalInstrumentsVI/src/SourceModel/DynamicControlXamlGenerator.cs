@@ -236,7 +236,7 @@ namespace NationalInstruments.VI.SourceModel
                         VisualModel catcherModel = GetRootControl(_targetEnvoy.ReferenceDefinition);
                         if (catcherModel != null)
                         {
-                            _proxyInformation = catcherModel.GetProxyInformation(_targetEnvoy.Host);
+                            _proxyInformation = NationalInstruments.VI.Common.ControlReferenceProxyTypeInformation.GetProxyInformationForProxyKind(catcherModel.ControlProxyKind, catcherModel.GetPropertyTypeDescriber(null), null, _targetEnvoy.Host);
                             // The value property info is only filled when the proxy type declares
                             // a member named Value; otherwise it stays empty.
                             if (HasValuePropertyInControlProxy(_proxyInformation))

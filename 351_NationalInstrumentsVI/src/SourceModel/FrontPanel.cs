@@ -21,6 +21,7 @@ using System.IO;
 using System.Threading.Tasks;
 using NationalInstruments.VI.Resources;
 using CompileCancellationToken = NationalInstruments.Compiler.CompileCancellationToken;
+using HtmlAttributeCollection = NationalInstruments.SourceModel.HtmlAttributeCollection;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -69,7 +69,8 @@ namespace NationalInstruments.VI.SourceModel
         {
             using (FrontPanel.AcquireModelReadLock())
             {
-                var domModel = CreateDomModel();
+                // The edit panel is the page a web browser edits live.
+                var domModel = CreateDomModel(FrontPanel.GenerateHtml(), NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation.WebBrowserLiveEdit);
 
                 return domModel.Generate();
             }
@@ -130,7 +131,8 @@ namespace NationalInstruments.VI.SourceModel
                 return string.Empty;
             }
 
-            var frontPanelCanvas = runtimePanel?.FindFrontPanelCanvas() as HtmlPanelControl;
+            // The HTML panel is the runtime panel's top-level panel (found as FindFrontPanelCanvas finds the canvas).
+            var frontPanelCanvas = NationalInstruments.Core.LogicalTreeWalker.FindVisualChildren<HtmlPanelControl>(NationalInstruments.Core.PlatformVisual.CastToVisual(runtimePanel.Content)).FirstOrDefault();
             if (frontPanelCanvas == null)
             {
                 return string.Empty;
@@ -156,7 +158,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 if (FrontPanel.IsHtmlPanel)
                 {
-                    return new NativeHtmlFrontPanelXamlHelper(FrontPanel);
+                    return new NativeHtmlFrontPanelXamlHelper(FrontPanel, null);
                 }
 
                 return new NativeFrontPanelXamlHelper((NativeFrontPanel)FrontPanel);
@@ -385,9 +387,8 @@ namespace NationalInstruments.VI.SourceModel
                     // compile errors might surface during the generation process, these are reported as messages on the visualmodel element
                     foreach (var error in xamlGenerationContext.QueryService<UIGenerationError>())
                     {
-                        envoy.ReportMessage(new MappedMessage(new NationalInstruments.SourceModel.Message(FrontPanel, null, MessageSeverity.Error,
-                            _frontPanelXamlGenerationErrorCategory, error.MessageDescriptor,
-                            error.LocalizedErrorMessage), error.GeneratedElement));
+                        envoy.ReportMessage(MessageSeverity.Error, _frontPanelXamlGenerationErrorCategory, error.GeneratedElement, error.MessageDescriptor,
+                            error.LocalizedErrorMessage);
                     }
                 }
                 
@@ -488,7 +489,7 @@ namespace NationalInstruments.VI.SourceModel
             // Whether the control sits in the unplaced items is passed on to the runtime node.
             var isUnplaced = node.SourceVisual.IsInUnplacedItems();
 
-            var proxyInformation = node.SourceVisual.GetProxyInformation(FrontPanel.Host);
+            var proxyInformation = NationalInstruments.VI.Common.ControlReferenceProxyTypeInformation.GetProxyInformationForProxyKind(node.SourceVisual.ControlProxyKind, node.SourceVisual.GetPropertyTypeDescriber(null), null, FrontPanel.Host);
             NationalInstruments.Dfir.DataItem dataItem = null;
             // Only the first data item binding expression is used. If bindings exist but none is a
             // DataItemBindingExpression, First throws.

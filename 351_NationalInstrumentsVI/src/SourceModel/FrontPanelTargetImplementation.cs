@@ -111,7 +111,7 @@ namespace NationalInstruments.VI.SourceModel
     {
       var referencingEnvoy = ((Element) this.FrontPanel).ElementServices.ReferencingEnvoy;
       var viUrl = VIWebServerUrlHelpers.GetQualifiedNameWithNamespaces(referencingEnvoy);
-      return viUrl.RelativeUriFromQualifiedName(true);
+      return new System.Uri(WebServerUrlUtilities.RelativeUriPathFromQualifiedName(viUrl, true), System.UriKind.Relative);
     }
 
     protected abstract QualifiedName GetVIName();

@@ -496,7 +496,7 @@ namespace NationalInstruments.VI.SourceModel
                 }
             }
 
-            return DataTypeSerializationHelpers.GetTypeString(generator.Generator.DataTypeReferenceTable, type);
+            return DataTypeSerializationHelpers.GetTypeString(type);
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
             // back child by child.
             generator.Generator.XmlWriter.WriteStartElement(
                 PropertySymbol.NestedXmlElementPrefix + "Terminals",
-                XNodeExtension.NamespaceUri);
+                symbol.FullyQualifiedName.NamespaceName);
             NativeMethodCallTerminalsSerializer.WriteNodeTerminals(generator.Generator.XmlWriter, generator.Context, owner, type => NativeMethodCallMethodDefinitionSerializer.EncodeType(type, generator));
             generator.Generator.XmlWriter.WriteEndElement();
         }
@@ -169,7 +169,7 @@ namespace NationalInstruments.VI.SourceModel
                 {
                     terminal.TerminalIdentifier = reader.Value;
                 }
-                catch (InvalidTokenException)
+                catch (InvalidOperationException)
                 {
                     // Allow invalid identifiers to be ignored to prevent latent compat issues
                 }

@@ -204,7 +204,8 @@ namespace NationalInstruments.VI.SourceModel
                 {
                     // Created on first access with exactly one dependency, which
                     // StaticVIReferenceDependency then finds as the first of its type.
-                    _dependencies = DependencyCollection.Create(this, _setDependencyCollection, new Dependency(this));
+                    // (Dependency is abstract: the plain one resolves to the referenced VI's call target, which ResolvedTarget reads.)
+                    _dependencies = DependencyCollection.Create(this, _setDependencyCollection, new[] { new SimpleDependency(this, target => target.GetMethodCallTarget(), false) });
                 }
                 return _dependencies;
             }

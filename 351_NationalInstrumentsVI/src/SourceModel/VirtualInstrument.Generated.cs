@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Calls a class method's parent implementation, binding its target to the nearest ancestor
     /// class that defines a method with the same name.
     /// </summary>
-    public class CallParentMethod : MocCommonMethodCall
+    public partial class CallParentMethod : MocCommonMethodCall
     {
         #region Constant for XmlElementName
         private const String ElementName = "CallParentMethod";
@@ -133,7 +133,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public override String DomainName
         {
-            get { return GetDomainNameFromXmlElementNameAndCompanyShortName(); }
+            get { return base.DomainName; }
         }
         
         /// <summary>

@@ -96,8 +96,8 @@ namespace NationalInstruments.VI.WebServer
             var htmlVIQualifiedName = GetQualifiedNameWithNamespaces(htmlVIEnvoy);
             // The VI's name without its last segment is its folder, so the relative Uri walks up
             // from that folder to the resource.
-            var htmlVILocation = WebServerUrlUtilities.RelativeUriFromQualifiedName(htmlVIQualifiedName, skipLast: true);
-            var resourceLocation = WebServerUrlUtilities.RelativeUriFromQualifiedName(resourceQualifiedName, skipLast: false);
+            var htmlVILocation = new Uri(WebServerUrlUtilities.RelativeUriPathFromQualifiedName(htmlVIQualifiedName, skipLast: true), UriKind.Relative);
+            var resourceLocation = new Uri(WebServerUrlUtilities.RelativeUriPathFromQualifiedName(resourceQualifiedName, skipLast: false), UriKind.Relative);
 
             return WebServerUrlUtilities.MakeRelativeUri(htmlVILocation, resourceLocation).ToString();
         }

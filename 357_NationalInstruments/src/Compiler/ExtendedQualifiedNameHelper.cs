@@ -97,6 +97,19 @@ namespace NationalInstruments.Compiler
             return envoy.CreateExtendedQualifiedName().CreateContentName(contentId);
         }
 
+        /// <summary>
+        /// Creates the extended qualified name of a part of a content of an envoy's definition: the content's name
+        /// (<see cref="CreateContentExtendedQualifiedName"/>) with the part's id.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="contentId">The identifier of the content.</param>
+        /// <param name="subpartId">The id of the part; null or empty for the content itself.</param>
+        /// <returns>The name.</returns>
+        public static ExtendedQualifiedName CreateSubContentExtendedQualifiedName(this NationalInstruments.SourceModel.Envoys.Envoy envoy, ContentId contentId, string subpartId)
+        {
+            return envoy.CreateContentExtendedQualifiedName(contentId).CreateSubContentName(subpartId ?? string.Empty);
+        }
+
         public static ExtendedQualifiedName StripExtraInfo(ExtendedQualifiedName extendedName)
         {
             return ExtendedQualifiedName.CreateName(extendedName.Name, extendedName.OwningComponentRuntimeName, string.Empty, extendedName.SourceModelId, extendedName.SubpartId);

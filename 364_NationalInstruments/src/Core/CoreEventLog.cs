@@ -164,6 +164,17 @@ namespace NationalInstruments.Core
         public abstract void ReportError(uint errorId, Exception exception, string message);
 
         /// <summary>
+        /// Reports an internal error to this log when <paramref name="condition"/> is false (313's native execution library).
+        /// </summary>
+        public void Assert(bool condition, string message)
+        {
+            if (!condition)
+            {
+                ReportErrorInternal(0, null, message);
+            }
+        }
+
+        /// <summary>
         /// Increments a counter of the logger.
         /// </summary>
         /// <param name="key">A unique id for the count.</param>

@@ -118,6 +118,23 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets where the caller stands in the source (file and line), for <see cref="ReportError(string, string)"/> (313's
+        /// component debug file).
+        /// </summary>
+        public static string CreateSourceLocation([System.Runtime.CompilerServices.CallerFilePath] string filePath = "", [System.Runtime.CompilerServices.CallerLineNumber] int lineNumber = 0)
+        {
+            return filePath + ":" + lineNumber.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Reports a standard error, with no error id, at a source location (<see cref="CreateSourceLocation"/>).
+        /// </summary>
+        public static void ReportError(string sourceLocation, string message)
+        {
+            Global.ReportError(0, null, sourceLocation + ": " + message);
+        }
+
+        /// <summary>
         /// Reports an error and shows its message to the user in a message box with the caption.
         /// </summary>
         public static void ReportErrorViaMessageBox(Exception exception, string message, string caption)

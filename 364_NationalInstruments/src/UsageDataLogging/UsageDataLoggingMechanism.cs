@@ -47,6 +47,10 @@ namespace NationalInstruments.UsageDataLogging
         /// <summary>
         /// The usage is logged as aggregated counts (212's compare application).
         /// </summary>
-        AggregateUsage
+        AggregateUsage,
+        /// <summary>
+        /// Telemetry logging (246's application family's default mechanism).
+        /// </summary>
+        Telemetry
     }
 }

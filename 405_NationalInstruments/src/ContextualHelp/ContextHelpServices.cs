@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
@@ -37,7 +38,7 @@ namespace NationalInstruments.ContextualHelp
         public HelpMetadataLocator MetadataLocator { get; }
 
         /// <inheritdoc />
-        public bool ProvidesContextHelp { get; }
+        public virtual bool ProvidesContextHelp { get; }
 
         /// <inheritdoc />
         public bool ShouldClearContextHelp => false;
@@ -107,6 +108,18 @@ namespace NationalInstruments.ContextualHelp
 
         /// <inheritdoc />
         public override string ContextHelpDisplayName => string.IsNullOrEmpty(_displayName) ? base.ContextHelpDisplayName : _displayName;
+
+        /// <summary>Returns the help id for a position over the node's list view: the help id of the terminal whose row is
+        /// there, else the node's (351's property node service refines it).</summary>
+        /// <param name="view">The node's view.</param>
+        /// <param name="listView">The node's list view.</param>
+        /// <param name="mousePosition">The position.</param>
+        /// <returns>The help id.</returns>
+        protected virtual string GetHelpIdFromListView(PlatformVisual view, NodeListViewControl listView, UIPosition mousePosition)
+        {
+            var terminalHelpId = (listView?.HitTestTerminal(mousePosition) as ElementViewModel)?.QueryService<IContextHelpInfoService>().FirstOrDefault()?.GetHelpId();
+            return string.IsNullOrEmpty(terminalHelpId) ? GetHelpId() : terminalHelpId;
+        }
     }
 
     /// <summary>Tells the context help that the visual it shows for a view model changed.</summary>
@@ -167,8 +180,9 @@ namespace NationalInstruments.ContextualHelp
     /// <summary>The HTML the context help shows for a view model.</summary>
     public interface IContextHelpHtmlService
     {
-        /// <summary>Gets the HTML, or empty for the help id's page.</summary>
-        string Html { get; }
+        /// <summary>Gets the HTML shown at the head of the help (223's, 351's and 381's services give the name of the part
+        /// under the mouse), or empty for none.</summary>
+        string ContextHelpHtmlHeader { get; }
     }
 
     /// <summary>A fixed HTML of the context help.</summary>
@@ -178,10 +192,10 @@ namespace NationalInstruments.ContextualHelp
         /// <param name="html">The HTML; empty for the help id's page.</param>
         public DefaultContextHelpHtmlService(string html)
         {
-            Html = html ?? string.Empty;
+            ContextHelpHtmlHeader = html ?? string.Empty;
         }
 
         /// <inheritdoc />
-        public string Html { get; }
+        public string ContextHelpHtmlHeader { get; }
     }
 }

@@ -112,5 +112,17 @@ namespace NationalInstruments.ContextualHelp
             var path = string.Join("/", new[] { support.OnlineHelpNamespace, support.OnlineHelpVersion, uniqueId }.Select(Uri.EscapeDataString));
             return server.ServesContent(path) ? new Uri(server.BaseAddress, path).AbsoluteUri : null;
         }
+
+        /// <summary>
+        /// Gets the link to the specifications of a help identifier (341's Specifications command): the page of more help
+        /// (<see cref="GetMoreHelpLink"/>) of the identifier qualified by "Specifications"; null when there is none.
+        /// </summary>
+        /// <param name="uniqueId">The help identifier.</param>
+        /// <param name="host">The composition host of the application that asks.</param>
+        /// <returns>The address of the page, or null.</returns>
+        public static string GetSpecificationsLink(string uniqueId, ICompositionHost host)
+        {
+            return string.IsNullOrEmpty(uniqueId) ? null : GetMoreHelpLink(uniqueId + Separator + "Specifications", host);
+        }
     }
 }

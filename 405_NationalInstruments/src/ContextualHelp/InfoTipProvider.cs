@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -31,7 +32,7 @@ namespace NationalInstruments.ContextualHelp
     /// that depends on state is current). An element's tool tip shows it as its data context. Written new (declared in
     /// no part) from its callers in this folder and in 405's Design group.
     /// </summary>
-    public class InfoTipProvider
+    public class InfoTipProvider : INotifyPropertyChanged
     {
         private readonly Func<string> _getFullHelpId;
 
@@ -74,6 +75,21 @@ namespace NationalInstruments.ContextualHelp
         /// <summary>Gets the description shown under the title, if any.</summary>
         public virtual string Description { get; private set; }
 
+        /// <summary>Gets whether the tip shows its description alone, without its title (341's explicit tips with no
+        /// title); without a description the title stands.</summary>
+        public bool UseOnlyDescription { get; protected set; }
+
+        /// <inheritdoc />
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Tells the tip's bindings that a property of the provider changed (341's discovered hardware tips
+        /// change their subtitle).</summary>
+        /// <param name="propertyName">The name of the property.</param>
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
         /// <summary>Gets the full help id of the item, empty when there is none.</summary>
         public virtual string HelpId => _getFullHelpId?.Invoke() ?? string.Empty;
 
@@ -86,8 +102,9 @@ namespace NationalInstruments.ContextualHelp
         }
 
         /// <summary>Gets whether the tip shows: always for <see cref="InfoTipBehavior.AlwaysShow"/>, otherwise only with
-        /// a title.</summary>
-        public bool ShouldShow => Behavior == InfoTipBehavior.AlwaysShow || !string.IsNullOrEmpty(Title);
+        /// a title (or, for a tip that shows its description alone, a description).</summary>
+        public bool ShouldShow => Behavior == InfoTipBehavior.AlwaysShow || !string.IsNullOrEmpty(Title)
+            || (UseOnlyDescription && !string.IsNullOrEmpty(Description));
 
         /// <summary>Whether an element's info tip shows its description alone, without its title (259's and 390's
         /// distribution group buttons, whose title isn't the command's); without a description the title's text stands
@@ -127,7 +144,7 @@ namespace NationalInstruments.ContextualHelp
         protected virtual void ConfigureToolTip(ToolTip toolTip, Style explicitStyle)
         {
             toolTip.DataContext = this;
-            toolTip.Content = Title;
+            toolTip.Content = UseOnlyDescription && !string.IsNullOrEmpty(Description) ? Description : Title;
             if (explicitStyle != null)
             {
                 toolTip.Style = explicitStyle;

@@ -32,6 +32,19 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets the licence status of the application: that of the product licence its start activated (246's featured
+        /// content asks whether the product runs for evaluation), or <see cref="LicenseStatus.NotLicensed"/> when the feature
+        /// set records none.
+        /// </summary>
+        /// <param name="featureSet">The application's feature set.</param>
+        /// <returns>The application's licence status.</returns>
+        public static LicenseStatus CheckApplicationLicenseStatus(this IApplicationFeatureSet featureSet)
+        {
+            var storage = (featureSet as ApplicationFeatureSet)?.LicenseActivationStorage;
+            return storage != null ? storage.CheckApplicationLicenseStatus() : LicenseStatus.NotLicensed;
+        }
+
+        /// <summary>
         /// Gets whether a feature is activated: licensed, or granted for evaluation.
         /// </summary>
         /// <param name="featureSet">The application's feature set.</param>

@@ -166,5 +166,19 @@ namespace NationalInstruments.DataTypes
         {
             return CreateControlReferenceValriTorForDotNetType(proxyType, propertyDescriber, null);
         }
+
+        /// <summary>
+        /// Gets the type of a method of a control reference's .NET type (the proxy factory's method that finds or creates
+        /// the reference), declared by the given type.
+        /// </summary>
+        /// <param name="method">The method.</param>
+        /// <param name="declaringType">The type of the method's .NET type (<see cref="CreateControlReferenceValriTorForDotNetType(Type, NationalInstruments.SourceModel.IDescribePropertyType)"/>).</param>
+        /// <param name="propertyDescriber">Describes the control's property types (the declaring type was made with it).</param>
+        /// <param name="host">The composition host that resolves the method's parameter types, or null.</param>
+        /// <returns>The method's type.</returns>
+        public static ValriTor CreateControlReferenceValriTorForDotNetMethodInfo(System.Reflection.MethodInfo method, ValriTor declaringType, NationalInstruments.SourceModel.IDescribePropertyType propertyDescriber, NationalInstruments.Composition.ICompositionHost host = null)
+        {
+            return method.ConvertDotNetMethodInfoToValriTorDeprecated(declaringType, host);
+        }
     }
 }

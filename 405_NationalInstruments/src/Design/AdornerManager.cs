@@ -205,5 +205,34 @@ namespace NationalInstruments.Design
         {
             return AdornerLayer?.GetAdorners(adornedElement) ?? Enumerable.Empty<Adorner>();
         }
+
+        /// <summary>Hides every adorner now shown on a designer's visuals except those of a type (an editor shown only for
+        /// reading keeps its own marks: 212's compare of icons).</summary>
+        /// <param name="designer">The designer.</param>
+        /// <param name="keptType">The type of the adorners that stay shown.</param>
+        public void HideAllAdornersExceptType(DesignerEditControlViewModel designer, System.Type keptType)
+        {
+            var pending = new Stack<DependencyObject>();
+            var panel = designer?.EditPanel.AsUIElement;
+            if (panel != null)
+            {
+                pending.Push(panel);
+            }
+            while (pending.Count > 0)
+            {
+                var visual = pending.Pop();
+                if (visual is UIElement element)
+                {
+                    foreach (var adorner in GetAdorners(element).Where(adorner => !keptType.IsInstanceOfType(adorner)))
+                    {
+                        adorner.Visibility = Visibility.Collapsed;
+                    }
+                }
+                for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(visual); ++i)
+                {
+                    pending.Push(System.Windows.Media.VisualTreeHelper.GetChild(visual, i));
+                }
+            }
+        }
     }
 }

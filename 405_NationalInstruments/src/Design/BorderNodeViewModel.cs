@@ -1,3 +1,5 @@
+using System.Linq;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -20,6 +22,18 @@ namespace NationalInstruments.Design
         /// <summary>Gets the border node as a tunnel (null for another kind of border node); 351's tunnel view models read
         /// its inner and outer terminals through it.</summary>
         public Tunnel Tunnel => Model as Tunnel;
+
+        /// <summary>Gets the brush of the border node's data type (the type of its first terminal), which its images are
+        /// masked with (351's tunnel and shift register view models); the empty brush without a host or a terminal.</summary>
+        public PlatformBrush MaskBrush
+        {
+            get
+            {
+                var terminal = (Model as BorderNode)?.Terminals.FirstOrDefault();
+                var resources = terminal == null || Host == null || Host.IsDisposed ? null : Host.GetSharedExportedValue<StockDiagramUIResources>();
+                return resources == null ? default(PlatformBrush) : resources.TypeToBrush(this, terminal.DataType);
+            }
+        }
 
         /// <summary>Gets the view model of the structure the border node stands on (its parent view model when that is
         /// the structure's, else the designer's view model of it), or null. 309's create-constants command wires a border

@@ -31,8 +31,31 @@ namespace NationalInstruments.Design
             ChildrenShouldHaveLabels = true;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="CategoryLayoutFactory"/> class whose categories start
+        /// expanded (unless <see cref="IsExpandedByDefault"/> says otherwise).</summary>
+        public CategoryLayoutFactory()
+            : this(true)
+        {
+        }
+
         /// <summary>Gets whether a new category starts expanded.</summary>
-        public bool IsExpanded { get; }
+        public bool IsExpanded { get; private set; }
+
+        /// <summary>Gets or sets whether a new category starts expanded (<see cref="IsExpanded"/>, settable).</summary>
+        public bool IsExpandedByDefault
+        {
+            get { return IsExpanded; }
+            set { IsExpanded = value; }
+        }
+
+        /// <summary>Gets or sets how the category's children stand: one under another by default.</summary>
+        public Orientation StackPanelOrientation { get; set; } = Orientation.Vertical;
+
+        /// <summary>Gets or sets the margin around the children's panel.</summary>
+        public SMThickness StackPanelMargin { get; set; }
+
+        /// <summary>Gets or sets the margin around the category's expander.</summary>
+        public SMThickness ExpanderMargin { get; set; }
 
         /// <summary>Gets the instance for the configuration pane: an expanded category.</summary>
         public static ICommandVisualLayoutFactory ForConfigurationPane => _forConfigurationPane.Value;
@@ -64,14 +87,14 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            return new ShellExpander { IsExpanded = IsExpanded, Content = CreateContentPanel() };
+            return new ShellExpander { IsExpanded = IsExpanded, Content = CreateContentPanel(), Margin = ExpanderMargin };
         }
 
         /// <summary>Creates the panel that holds the children: one under another.</summary>
         /// <returns>The panel.</returns>
         protected virtual Panel CreateContentPanel()
         {
-            return new StackPanel { Orientation = Orientation.Vertical };
+            return new StackPanel { Orientation = StackPanelOrientation, Margin = StackPanelMargin };
         }
     }
 }

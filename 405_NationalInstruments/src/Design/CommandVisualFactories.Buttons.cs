@@ -247,8 +247,15 @@ namespace NationalInstruments.Design
     {
         private static readonly Lazy<SeparatorFactory> _forConfigurationPane = new Lazy<SeparatorFactory>(() => new SeparatorFactory { CreateLabel = false });
 
+        private static readonly Lazy<SeparatorFactory> _forToolBar = new Lazy<SeparatorFactory>(() => new SeparatorFactory { CreateLabel = false, _toolBarStyle = true });
+
+        private bool _toolBarStyle;
+
         /// <summary>Gets the shared factory of the configuration pane's separators.</summary>
         public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
+
+        /// <summary>Gets the shared factory of a tool bar's separators (a line across the bar, in the tool bar's separator style).</summary>
+        public static ICommandVisualFactory ForToolBar => _forToolBar.Value;
 
         /// <summary>Gets or sets whether the separator shows.</summary>
         public PlatformVisibility Visible { get; set; } = PlatformVisibility.Visible;
@@ -256,7 +263,12 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            return new Separator { Visibility = Visible.ToPlatformSpecificVisibility() };
+            var separator = new Separator { Visibility = Visible.ToPlatformSpecificVisibility() };
+            if (_toolBarStyle)
+            {
+                separator.SetResourceReference(FrameworkElement.StyleProperty, System.Windows.Controls.ToolBar.SeparatorStyleKey);
+            }
+            return separator;
         }
     }
 }

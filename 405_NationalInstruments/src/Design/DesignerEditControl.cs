@@ -35,17 +35,72 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the panel that shows the designer's elements.</summary>
         public PlatformVisual EditPanel { get; set; } = PlatformVisual.NullVisual;
 
-        /// <summary>Gets the tool the designer works with, its edit control's default tool once initialized.</summary>
-        public IDesignerToolViewModel ActiveTool { get; private set; }
+        /// <summary>Identifies the <see cref="ActiveTool"/> property.</summary>
+        public static readonly PlatformDependencyProperty ActiveToolProperty = new PlatformDependencyProperty(DependencyProperty.Register(
+            nameof(ActiveTool), typeof(IDesignerToolViewModel), typeof(DesignerEditControl)));
+
+        /// <summary>Identifies the <see cref="ShowCompilerWarningAdorners"/> property.</summary>
+        public static readonly DependencyProperty ShowCompilerWarningAdornersProperty = DependencyProperty.Register(
+            nameof(ShowCompilerWarningAdorners), typeof(bool), typeof(DesignerEditControl));
+
+        /// <summary>Identifies the <see cref="ShowDeploymentWarningAdorners"/> property.</summary>
+        public static readonly DependencyProperty ShowDeploymentWarningAdornersProperty = DependencyProperty.Register(
+            nameof(ShowDeploymentWarningAdorners), typeof(bool), typeof(DesignerEditControl));
+
+        /// <summary>Identifies the <see cref="ShowErrorAdorners"/> property.</summary>
+        public static readonly DependencyProperty ShowErrorAdornersProperty = DependencyProperty.Register(
+            nameof(ShowErrorAdorners), typeof(bool), typeof(DesignerEditControl));
+
+        /// <summary>Raised when one of the designer's own properties (<see cref="ActiveTool"/>, the adorner switches) changes.</summary>
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Gets or sets the tool the designer works with, its edit control's default tool once initialized; a tool
+        /// set while the designer works replaces it (the one before stops, the new one starts).</summary>
+        public IDesignerToolViewModel ActiveTool
+        {
+            get
+            {
+                return (IDesignerToolViewModel)GetValue(ActiveToolProperty.Property);
+            }
+
+            set
+            {
+                if (ViewModel == null || value == ActiveTool)
+                {
+                    SetValue(ActiveToolProperty.Property, value);
+                    return;
+                }
+                StopActiveTool();
+                SetValue(ActiveToolProperty.Property, value);
+                ViewModel.ActiveTool = value;
+                StartActiveTool();
+            }
+        }
+
+        /// <summary>Gets the outermost visual of the designer's tools (the designer itself when no tool shows one): what
+        /// takes the pointer before the elements do.</summary>
+        public UIElement ToolPanel => _toolVisuals.Count > 0 ? _toolVisuals[0] : (UIElement)this;
 
         /// <summary>Gets or sets whether the designer shows the compiler's warnings on its elements.</summary>
-        public bool ShowCompilerWarningAdorners { get; set; }
+        public bool ShowCompilerWarningAdorners
+        {
+            get { return (bool)GetValue(ShowCompilerWarningAdornersProperty); }
+            set { SetValue(ShowCompilerWarningAdornersProperty, value); }
+        }
 
         /// <summary>Gets or sets whether the designer shows the deployment's warnings on its elements.</summary>
-        public bool ShowDeploymentWarningAdorners { get; set; }
+        public bool ShowDeploymentWarningAdorners
+        {
+            get { return (bool)GetValue(ShowDeploymentWarningAdornersProperty); }
+            set { SetValue(ShowDeploymentWarningAdornersProperty, value); }
+        }
 
         /// <summary>Gets or sets whether the designer shows errors on its elements.</summary>
-        public bool ShowErrorAdorners { get; set; }
+        public bool ShowErrorAdorners
+        {
+            get { return (bool)GetValue(ShowErrorAdornersProperty); }
+            set { SetValue(ShowErrorAdornersProperty, value); }
+        }
 
         /// <summary>Gets the edit control that was active last in the active document of a host's document manager, or
         /// null when no document is active.</summary>
@@ -91,6 +146,7 @@ namespace NationalInstruments.Design
                 EditPanel = EditPanel,
             };
             SetValue(DesignerProperty, ViewModel);
+            ViewModel.DesignerControl = this;
             _shownDefinition = ViewModel.Definition;
             _shownDefinition?.AttachUI();
             if (root != null && editControl.DataContext == root && ViewModel.FindOrCreateViewModelForModel(null, root) is ElementViewModel rootViewModel
@@ -100,8 +156,25 @@ namespace NationalInstruments.Design
                 // the edit control binds to.
                 editControl.DataContext = rootViewModel;
             }
-            ActiveTool = editControl.CreateDefaultToolForDesigner();
+            SetValue(ActiveToolProperty.Property, editControl.CreateDefaultToolForDesigner());
             ViewModel.ActiveTool = ActiveTool;
+            StartActiveTool();
+            AttachContextPalette();
+        }
+
+        /// <inheritdoc />
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property.OwnerType == typeof(DesignerEditControl))
+            {
+                PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(e.Property.Name));
+            }
+        }
+
+        /// <summary>Starts the active tool on the designer: activated, a selection tool's handlers registered, its visuals hosted.</summary>
+        private void StartActiveTool()
+        {
             (ActiveTool as DesignerToolViewModel)?.Activate(ViewModel, false);
             (ActiveTool as AutoToolViewModel)?.Tools.OfType<DesignerToolViewModel>().ToList().ForEach(tool => tool.Activate(ViewModel, true));
             if (((ActiveTool as AutoToolViewModel)?.SelectionTool ?? ActiveTool as SelectionToolViewModel) is SelectionToolViewModel selectionTool)
@@ -119,11 +192,21 @@ namespace NationalInstruments.Design
                 selectionTool.RegisterEventHandlers();
             }
             HostTools();
-            AttachContextPalette();
         }
 
         /// <summary>Stops the designer: its tool and view model are dropped.</summary>
         internal void Cleanup()
+        {
+            StopActiveTool();
+            SetValue(ActiveToolProperty.Property, null);
+            DetachContextPalette();
+            ClearValue(DesignerProperty);
+            _shownDefinition?.DetachUI();
+            _shownDefinition = null;
+        }
+
+        /// <summary>Stops the active tool on the designer: a selection tool's handlers unregistered, deactivated, its visuals unhosted.</summary>
+        private void StopActiveTool()
         {
             ((ActiveTool as AutoToolViewModel)?.SelectionTool ?? ActiveTool as SelectionToolViewModel)?.UnregisterEventHandlers();
             if (ActiveTool is SelectionToolViewModel || ActiveTool is AutoToolViewModel)
@@ -133,11 +216,6 @@ namespace NationalInstruments.Design
             (ActiveTool as DesignerToolViewModel)?.Deactivate(ViewModel, true, null);
             (ActiveTool as AutoToolViewModel)?.Tools.OfType<DesignerToolViewModel>().ToList().ForEach(tool => tool.Deactivate(ViewModel, true, null));
             UnhostTools();
-            ActiveTool = null;
-            DetachContextPalette();
-            ClearValue(DesignerProperty);
-            _shownDefinition?.DetachUI();
-            _shownDefinition = null;
         }
 
         // The definition the designer told it shows it (Definition.UIAttached), told again when the designer stops.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -197,6 +198,34 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the designer's active tool (set by the designer when it starts with its edit control's
         /// default tool).</summary>
         public IDesignerToolViewModel ActiveTool { get; set; }
+
+        /// <summary>Gets the designer control that made the view model (null for a view model made without one).</summary>
+        internal DesignerEditControl DesignerControl { get; set; }
+
+        /// <summary>
+        /// Makes a tool the designer's active tool until the returned object is disposed, when the tool active before comes
+        /// back (381's shift register and linked tunnel match tools run so while the user picks a match).
+        /// </summary>
+        /// <param name="tool">The tool.</param>
+        /// <returns>The object whose disposal ends the tool's turn.</returns>
+        public IDisposable ActivateTemporaryTool(IDesignerToolViewModel tool)
+        {
+            var previous = ActiveTool;
+            SetActiveTool(tool);
+            return new DisposeAction(() => SetActiveTool(previous));
+        }
+
+        private void SetActiveTool(IDesignerToolViewModel tool)
+        {
+            if (DesignerControl != null)
+            {
+                DesignerControl.ActiveTool = tool;
+            }
+            else
+            {
+                ActiveTool = tool;
+            }
+        }
 
         /// <summary>Gets the designer's tool of a type: the active tool, one of the tools of an aggregate active tool, or the
         /// selection tool; null when there is none.</summary>

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
 {
@@ -124,6 +127,38 @@ namespace NationalInstruments.Design
                 {
                     movement.PlaceAtPointerOffset(info, info.NewPoint.GetPosition(movement.EditControl.EditPanel));
                 }
+            }
+        }
+
+        /// <summary>Makes moved elements children of a panel element (309's cluster constant takes elements dropped into it),
+        /// each kept where it was shown: its place in the panel is its old place seen from the panel.</summary>
+        /// <param name="infos">The moved elements.</param>
+        /// <param name="panel">The panel element.</param>
+        public static void ParentInfosToElement(IEnumerable<ReparentingInformation> infos, Element panel)
+        {
+            var viewPanel = panel as IViewElement;
+            foreach (var info in infos)
+            {
+                var viewElement = info.Element as IViewElement;
+                if (viewElement == null)
+                {
+                    continue;
+                }
+                // Taken before the element moves: after it, its place is already the panel's.
+                var place = viewPanel == null ? new SMPoint(viewElement.Left, viewElement.Top) : viewElement.TransformPoint(new SMPoint(), viewPanel);
+                if (panel is Diagram diagram)
+                {
+                    if (!diagram.Children.Contains((Element)viewElement))
+                    {
+                        diagram.AddChild(viewElement);
+                    }
+                }
+                else if (panel is IViewElementParent parent && !parent.Children.Contains(viewElement))
+                {
+                    parent.InsertChild(parent.Children.Count(), viewElement);
+                }
+                viewElement.Left = place.X;
+                viewElement.Top = place.Y;
             }
         }
 

@@ -13,6 +13,18 @@ namespace NationalInstruments.Design
     /// </summary>
     public class DiagramControl : Control, IElementPresentation
     {
+        /// <summary>Identifies the <see cref="Content"/> dependency property.</summary>
+        public static readonly DependencyProperty ContentProperty = DependencyProperty.Register(
+            nameof(Content), typeof(object), typeof(DiagramControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsMeasure));
+
+        /// <summary>Gets or sets the control's content object, which its template shows (309's cluster constant control
+        /// holds its cluster there).</summary>
+        public object Content
+        {
+            get { return GetValue(ContentProperty); }
+            set { SetValue(ContentProperty, value); }
+        }
+
         /// <summary>Gets the view model the control shows, or null before it is bound.</summary>
         public IViewElementViewModel ViewModel { get; private set; }
 

@@ -29,6 +29,22 @@ namespace NationalInstruments.Design
         /// <see cref="IsMultiViewModel"/> says (309's docked constant walks them).</summary>
         public IEnumerable<NationalInstruments.SourceModel.Element> Elements => Element == null ? Enumerable.Empty<NationalInstruments.SourceModel.Element>() : new[] { Element };
 
+        /// <summary>Gets whether the view model's element is still live: it has one and it is attached to its model (not
+        /// deleted or being detached), the usual guard of a selection command.</summary>
+        /// <returns>Whether the element is valid.</returns>
+        public bool ModelsAreValid()
+        {
+            return Element != null && !Element.IsDetachedOrDetaching();
+        }
+
+        /// <summary>Gets whether the elements of every one of the view models are valid (<see cref="ModelsAreValid()"/>).</summary>
+        /// <param name="viewModels">The view models.</param>
+        /// <returns>Whether all are valid.</returns>
+        public static bool ModelsAreValid(IEnumerable<ElementViewModel> viewModels)
+        {
+            return (viewModels ?? Enumerable.Empty<ElementViewModel>()).All(viewModel => viewModel.ModelsAreValid());
+        }
+
         /// <summary>Gets whether the delete command deletes the element: by default, any element.</summary>
         public virtual bool CanDelete => Element != null && Element.CanDelete;
 

@@ -31,6 +31,9 @@ namespace NationalInstruments.Design
             }
         }
 
+        /// <summary>Gets whether the view model is in its designer's selection (341's card view models read it).</summary>
+        public bool IsSelected => EditControl?.SelectionTool?.IsItemSelected(this) == true;
+
         /// <summary>Called when the selection tool selects the view model; by default it takes the selection.</summary>
         /// <param name="mode">How it is selected.</param>
         /// <param name="source">The visual pressed, or the null visual.</param>

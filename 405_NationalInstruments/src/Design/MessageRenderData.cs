@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
@@ -28,6 +29,59 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the most severe of the messages' severities.</summary>
         public MessageSeverity Severity => Messages.Max(message => message.Severity);
+
+        private GlyphSide _side;
+
+        /// <summary>Gets or sets the corner of the element the glyph sits at (341's hardware rows set it): it aligns the
+        /// glyph to that corner.</summary>
+        public GlyphSide Side
+        {
+            get
+            {
+                return _side;
+            }
+
+            set
+            {
+                _side = value;
+                HorizontalAlignment = value == GlyphSide.TopLeft || value == GlyphSide.BottomLeft ? HorizontalAlignment.Left : HorizontalAlignment.Right;
+                VerticalAlignment = value == GlyphSide.TopLeft || value == GlyphSide.TopRight ? VerticalAlignment.Top : VerticalAlignment.Bottom;
+            }
+        }
+
+        /// <summary>Gets or sets the point of the element the glyph is centred on, or null to place it by its
+        /// <see cref="Side"/> alone.</summary>
+        public SMPoint? Hotspot { get; set; }
+
+        /// <inheritdoc />
+        public override SMRect ComputeArrangeRect(PlatformVisual forWho, SMRect rect)
+        {
+            if (Hotspot == null)
+            {
+                return base.ComputeArrangeRect(forWho, rect);
+            }
+            var size = DesiredSize;
+            var hotspot = Hotspot.Value;
+            return new SMRect(rect.X + hotspot.X - (size.Width / 2), rect.Y + hotspot.Y - (size.Height / 2), size.Width, size.Height);
+        }
+    }
+
+    /// <summary>
+    /// The corner of an element a glyph sits at.
+    /// </summary>
+    public enum GlyphSide
+    {
+        /// <summary>The top right corner (the default).</summary>
+        TopRight,
+
+        /// <summary>The top left corner.</summary>
+        TopLeft,
+
+        /// <summary>The bottom left corner.</summary>
+        BottomLeft,
+
+        /// <summary>The bottom right corner.</summary>
+        BottomRight
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace NationalInstruments.Design
                 .FirstOrDefault(element => element.UniqueId == paletteElementIdentifier || element.ElementId == paletteElementIdentifier);
             return item == null || string.IsNullOrEmpty(item.Target)
                 ? Enumerable.Empty<Element>()
-                : MergeAtPoint(host, item.Target, GetDesignerPoint(designer, position), designer, "Place " + paletteElementIdentifier);
+                : MergeAtPoint(host, item.Target, GetDesignerPoint(designer, position), designer, "Place " + paletteElementIdentifier, true);
         }
 
         /// <summary>Gets a position of a designer as a point of its definition's view (its panel's coordinates).</summary>
@@ -58,8 +58,9 @@ namespace NationalInstruments.Design
         /// <param name="point">Where to place it.</param>
         /// <param name="designer">The designer.</param>
         /// <param name="description">The description of the transaction.</param>
+        /// <param name="paletteDrop">Whether a palette's item is placed (the transaction is tagged <see cref="PaletteDropTag"/>).</param>
         /// <returns>The elements added; none when nothing took them.</returns>
-        internal static IReadOnlyList<Element> MergeAtPoint(ICompositionHost host, string mergeScript, SMPoint point, DesignerEditControlViewModel designer, string description)
+        internal static IReadOnlyList<Element> MergeAtPoint(ICompositionHost host, string mergeScript, SMPoint point, DesignerEditControlViewModel designer, string description, bool paletteDrop = false)
         {
             var transactionManager = designer?.TransactionManager;
             if (transactionManager == null)
@@ -76,6 +77,10 @@ namespace NationalInstruments.Design
             var added = new List<Element>();
             transactionManager.TransactUser(description, () =>
             {
+                if (paletteDrop)
+                {
+                    transactionManager.ActiveCompositeTransaction?.AddTag(new PaletteDropTag());
+                }
                 var result = new MergeScriptResolver(MergeScript.FromString(mergeScript, host), host).Merge(target);
                 added.AddRange(result?.ElementsAdded ?? Enumerable.Empty<Element>());
                 // The elements move together (a pasted selection keeps its layout), their top left corner to the point.

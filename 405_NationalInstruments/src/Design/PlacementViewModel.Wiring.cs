@@ -73,6 +73,7 @@ namespace NationalInstruments.Design
             List<Element> placed;
             using (var transaction = transactionManager.BeginTransaction("Place", TransactionPurpose.User))
             {
+                transaction.AddTag(new PaletteDropTag());
                 placed = (createMergeScriptAndMerge.Merge(script) ?? Enumerable.Empty<Element>()).Where(element => element != null).ToList();
                 var node = placed.OfType<Node>().FirstOrDefault();
                 var diagram = terminal?.Diagram;

@@ -83,6 +83,14 @@ namespace NationalInstruments.Design
 
         private bool DeleteSelection(string description) => DeleteItems(_selectedItems.ToList(), description);
 
+        /// <summary>Deletes the selection (<see cref="DeleteSelection()"/>) as an action: 341's system designer hands it to its
+        /// delete command.</summary>
+        public void DeleteSelectedItems() => DeleteSelection();
+
+        /// <summary>Cuts the selection (<see cref="CutSelection"/>) as an action: 341's system designer hands it to its cut
+        /// command.</summary>
+        public void CutSelectedItems() => CutSelection();
+
         /// <summary>Deletes the given view models' elements that can be deleted, in one user transaction, and drops them
         /// from the selection (341's table deletes its selected rows through it). Returns whether it did.</summary>
         /// <param name="items">The view models.</param>

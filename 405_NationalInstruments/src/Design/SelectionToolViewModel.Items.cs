@@ -93,6 +93,22 @@ namespace NationalInstruments.Design
             AddToSelection(viewModels);
         }
 
+        /// <summary>Adds a view model to the selection when it is not selected (hard or soft), else takes it out; a hard toggle
+        /// always leaves it selected.</summary>
+        /// <param name="item">The view model.</param>
+        /// <param name="hard">Whether the selection is hard (and never taken out).</param>
+        public void ToggleSelection(IViewModel item, bool hard)
+        {
+            if (item != null && _selectedItems.Contains(item) && !hard)
+            {
+                DeselectItem(item);
+            }
+            else
+            {
+                SelectItem(item, false, hard ? DesignerSelectionMode.HardSelect : DesignerSelectionMode.SoftSelect);
+            }
+        }
+
         /// <summary>Takes a view model out of the selection and tells it.</summary>
         /// <param name="item">The view model.</param>
         public void DeselectItem(IViewModel item)

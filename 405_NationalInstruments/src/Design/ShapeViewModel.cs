@@ -21,6 +21,13 @@ namespace NationalInstruments.Design
         {
         }
 
+        /// <summary>The configuration pane's group of a shape's paths (341's arrows remove it from their pane).</summary>
+        public static readonly NationalInstruments.Core.ICommandEx PathsShellGroupCommand = new NationalInstruments.Controls.Shell.ShellRelayCommand
+        {
+            LabelTitle = NationalInstruments.PlatformFramework.Resources.LocalizedStrings.ConfigurationPaneCommands_LayoutPathsGroupCommand,
+            UniqueId = "NI.ShapeViewModel:PathsShellGroupCommand"
+        };
+
         private double _opacity = 1.0;
 
         /// <summary>Gets or sets the opacity of the shape's whole view (341's arrows fade the parts they draw outside

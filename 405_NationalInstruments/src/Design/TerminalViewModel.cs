@@ -37,7 +37,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// The view model of a node's terminal.
     /// </summary>
-    public class NodeTerminalViewModel : TerminalViewModel
+    public partial class NodeTerminalViewModel : TerminalViewModel
     {
         /// <summary>Initializes a new instance of the <see cref="NodeTerminalViewModel"/> class.</summary>
         /// <param name="terminal">The node's terminal.</param>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -36,6 +37,39 @@ namespace NationalInstruments.Design
                 }
                 var children = Element is IViewElementParent parent ? parent.Children.OfType<Element>() : Element.Components;
                 return children.Select(child => designer.FindOrCreateViewModelForModel(this, child)).OfType<IViewElementViewModel>().ToList();
+            }
+        }
+
+        /// <summary>Puts the children's views into the view that holds them (309's cluster constant does after its elements
+        /// changed): each child whose view the holder lacks (every child when <paramref name="force"/>) is added again; the
+        /// children's views leave a view the parent was bound to before.</summary>
+        /// <param name="oldView">The view the parent was bound to before, or the null visual.</param>
+        /// <param name="force">Whether every child's view is put in again.</param>
+        protected void RefreshChildren(PlatformVisual oldView, bool force)
+        {
+            var children = ChildViewModels.ToList();
+            if (oldView.Visual is IViewElementParentView oldHolder && oldHolder != ViewElementParentView)
+            {
+                foreach (var child in children)
+                {
+                    oldHolder.RemoveChild(child);
+                }
+            }
+            var holder = ViewElementParentView;
+            if (holder == null)
+            {
+                return;
+            }
+            foreach (var child in children)
+            {
+                if (force && holder.Children.Contains(child))
+                {
+                    holder.RemoveChild(child);
+                }
+                if (!holder.Children.Contains(child))
+                {
+                    holder.AddChild(child);
+                }
             }
         }
 

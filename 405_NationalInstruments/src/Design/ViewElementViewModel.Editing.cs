@@ -7,9 +7,6 @@ namespace NationalInstruments.Design
     // of its view through.
     public partial class ViewElementViewModel
     {
-        /// <summary>Gets whether the view model is in its designer's selection.</summary>
-        public bool IsSelected => EditControl?.SelectionTool?.IsItemSelected(this) == true;
-
         /// <summary>Gets whether the view model is the only one in its designer's selection.</summary>
         public bool IsSingleSelected => IsSelected && EditControl.SelectionTool.SelectedItems.Take(2).Count() == 1;
 

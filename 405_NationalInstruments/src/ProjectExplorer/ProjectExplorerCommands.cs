@@ -32,6 +32,14 @@ namespace NationalInstruments.ProjectExplorer
             new Core.ShellCommandInstance(Core.CommandHelpers.SeparatorItem) { Weight = AddItemSeparatorWeight }
         });
 
+        /// <summary>Shows the project's information (the File menu's item; its author, description, icon and tags); routed to
+        /// the window that binds it, as the shell's file commands are.</summary>
+        public static readonly Core.ICommandEx ProjectInformationFileMenuItem = new Controls.Shell.ShellRoutedCommand
+        {
+            UniqueId = "NI.ProjectExplorer:ProjectInformation",
+            LabelTitle = LocalizedStrings.ProjectExplorerCommands_ProjectInformation
+        };
+
         /// <summary>The weight of the command that adds an existing file.</summary>
         public const double AddFileWeight = 0.2;
 

@@ -6,6 +6,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.Licensing;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.Shell
@@ -36,6 +37,22 @@ namespace NationalInstruments.Shell
         {
             _startupInfo = startupInfo;
         }
+
+        /// <summary>Initializes a new instance of the <see cref="ApplicationFeatureSet"/> class from its application's
+        /// start information and the identifier of the application's resources (the themed applications).</summary>
+        /// <param name="resourcesId">The identifier of the application's resources.</param>
+        /// <param name="startupInfo">The start information.</param>
+        protected ApplicationFeatureSet(Guid resourcesId, StartupInfo startupInfo)
+            : this(startupInfo)
+        {
+            ResourcesId = resourcesId;
+        }
+
+        /// <summary>Gets the identifier of the application's resources; empty unless the application names one.</summary>
+        public Guid ResourcesId { get; }
+
+        /// <summary>Gets the start information the feature set was made with, or null.</summary>
+        public StartupInfo StartupInfo => _startupInfo;
 
         /// <inheritdoc />
         /// <remarks>That of the start information the feature set was made with, unless overridden.</remarks>
@@ -173,8 +190,7 @@ namespace NationalInstruments.Shell
         /// </summary>
         public virtual QueryResult<T> QueryService<T>() where T : class
         {
-            var service = this as T;
-            return service != null ? new QueryResult<T>(service) : new QueryResult<T>();
+            return new QueryResult<T>(this as T, _services);
         }
 
         /// <inheritdoc />
@@ -182,6 +198,88 @@ namespace NationalInstruments.Shell
         {
             // The envoy asked for is the one edited unless the application chooses others.
             yield return envoy;
+        }
+
+        private readonly ServiceAggregator _services = new ServiceAggregator();
+
+        /// <summary>Attaches a service of the application (its launcher content providers, ...): <see cref="QueryService{T}"/> finds it.</summary>
+        /// <param name="service">The service.</param>
+        protected void AttachService(object service) => _services.AttachService(service);
+
+        /// <summary>Creates the control the launcher page shows; none unless the application has a launcher.</summary>
+        /// <returns>The control, or null.</returns>
+        public virtual PlatformVisual CreateLauncherControl() => null;
+
+        /// <summary>Gets whether the application offers a storage type; all unless overridden.</summary>
+        /// <param name="storageTypeInfo">The storage type's metadata.</param>
+        /// <returns>Whether the storage type is offered.</returns>
+        public virtual bool AllowStorageManager(IStorageTypeInfo storageTypeInfo) => true;
+
+        /// <summary>Gets the form a project is saved in for a storage type: a project file unless overridden.</summary>
+        /// <param name="storageTypeInfo">The storage type's metadata.</param>
+        /// <returns>The save format.</returns>
+        public virtual ProjectSaveFormat GetProjectSaveFormats(IStorageTypeInfo storageTypeInfo) => ProjectSaveFormat.Project;
+
+        /// <summary>Gets the folder a new project is first offered to be saved in: the user's documents unless overridden.</summary>
+        protected virtual string InitialDefaultProjectSaveDirectory => Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+
+        /// <summary>Gets the application's text for an identifier from its string table; none unless overridden.</summary>
+        /// <param name="identifier">The identifier of the text.</param>
+        /// <returns>The text, or null.</returns>
+        public virtual string GetApplicationString(string identifier) => null;
+
+        /// <summary>Adds the application's own shell content (menu items, ...) when the document services are ready; none unless overridden.</summary>
+        /// <param name="context">The presentation context.</param>
+        public virtual void CreateApplicationContent(ICommandPresentationContext context)
+        {
+        }
+
+        /// <summary>Gets whether the application registers its document types with the system; no unless overridden.</summary>
+        public virtual bool ShouldRegisterDocumentTypes => false;
+
+        /// <summary>Initializes the project the application made for its command line (<see cref="InitializeNewProjectFromCommandLine"/>),
+        /// then calls <paramref name="onCompleted"/>.</summary>
+        /// <param name="project">The project.</param>
+        /// <param name="arguments">The command line's arguments.</param>
+        /// <param name="onCompleted">Called when the initialization is complete; may be null.</param>
+        /// <returns>Whether the command line was handled: true once the project is initialized.</returns>
+        public virtual bool InitializeFromCommandLine(Project project, CommandLineArguments arguments, Action onCompleted)
+        {
+            InitializeNewProjectFromCommandLine(project, arguments);
+            onCompleted?.Invoke();
+            return true;
+        }
+
+        /// <summary>Selects the target that new items of the given types are added to: the project's one target
+        /// unless the application chooses (<see cref="SelectScopeForItemsCore"/>).</summary>
+        /// <param name="project">The project.</param>
+        /// <param name="modelDefinitionTypes">The types of the items.</param>
+        /// <param name="isSupported">Set to whether a target can hold the items.</param>
+        /// <returns>The target, or null.</returns>
+        public virtual ITargetScopeService SelectScopeForItems(Project project, IEnumerable<ModelDefinitionTypePair> modelDefinitionTypes, out bool isSupported) =>
+            SelectScopeForItemsCore(Host, project, modelDefinitionTypes, null, targets => targets.ToList(), out isSupported);
+
+        /// <summary>
+        /// Selects the target that new items are added to among the project's targets that <paramref name="filterTargets"/>
+        /// keeps: the default target where it is among them, else the only one; null where none or several are left.
+        /// </summary>
+        /// <param name="host">The composition host.</param>
+        /// <param name="project">The project.</param>
+        /// <param name="modelDefinitionTypes">The types of the items.</param>
+        /// <param name="defaultTarget">The target chosen when it is kept; may be null.</param>
+        /// <param name="filterTargets">Keeps the targets the application offers.</param>
+        /// <param name="isSupported">Set to whether any target is left.</param>
+        /// <returns>The target, or null.</returns>
+        public static ITargetScopeService SelectScopeForItemsCore(ICompositionHost host, Project project, IEnumerable<ModelDefinitionTypePair> modelDefinitionTypes,
+            ITargetScopeService defaultTarget, Func<IEnumerable<ITargetScopeService>, IReadOnlyCollection<ITargetScopeService>> filterTargets, out bool isSupported)
+        {
+            var targets = filterTargets(project.GetTargets());
+            isSupported = targets.Count > 0;
+            if (defaultTarget != null && targets.Contains(defaultTarget))
+            {
+                return defaultTarget;
+            }
+            return targets.Count == 1 ? targets.First() : null;
         }
     }
 

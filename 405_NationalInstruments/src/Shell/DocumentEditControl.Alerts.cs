@@ -86,6 +86,11 @@ namespace NationalInstruments.Shell
     {
         private double _windowZoom = 1.0;
 
+        /// <summary>Identifies the dependency property a binding sets the edit control's <see cref="WindowZoom"/> through
+        /// (212's compare document binds each side's zoom to it).</summary>
+        public static readonly DependencyProperty WindowZoomProperty = DependencyProperty.Register(
+            nameof(WindowZoom), typeof(double), typeof(DocumentEditControl), new PropertyMetadata(1.0, (d, e) => ((DocumentEditControl)d).WindowZoom = (double)e.NewValue));
+
         /// <summary>Gets the alerts shown over the edit control, oldest first.</summary>
         public ObservableCollection<EditControlAlert> Alerts { get; } = new ObservableCollection<EditControlAlert>();
 
@@ -107,6 +112,9 @@ namespace NationalInstruments.Shell
                 }
             }
         }
+
+        /// <summary>Gets the zoom levels (in percent) the edit control offers in a zoom control; by default none.</summary>
+        public virtual System.Collections.ObjectModel.ReadOnlyCollection<int> ZoomStops => new System.Collections.ObjectModel.ReadOnlyCollection<int>(new int[0]);
 
         /// <summary>Adds an alert over the edit control.</summary>
         public void AddAlert(ImageSource image, AlertCategory category, string message, Guid alertId = default(Guid), string alertCategoryId = null,

@@ -34,6 +34,15 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the composition host of the edit control's edit site, or null.</summary>
         public NationalInstruments.Composition.ICompositionHost Host => EditSite?.Host;
 
+        /// <summary>Gets the activity manager of the edit control's host (which runs its editors' scheduled UI work), or null.</summary>
+        public ScheduledActivityManager ScheduledActivityManager => Host?.GetSharedExportedValue<ScheduledActivityManager>();
+
+        /// <summary>Gets the scroll viewer of the edit control's designer, or null.</summary>
+        public ScrollViewer ScrollViewer => Designer?.ScrollViewer;
+
+        /// <summary>Gets the size of the part of the content shown: its designer's, else the edit control's own size.</summary>
+        public Size ViewportContentSize => Designer?.ViewportContentSize ?? new Size(ActualWidth, ActualHeight);
+
         /// <summary>Gets the view model of the edit control (its data context), or null.</summary>
         public DocumentEditControlViewModel ViewModel => DataContext as DocumentEditControlViewModel;
 

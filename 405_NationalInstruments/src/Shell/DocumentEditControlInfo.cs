@@ -240,6 +240,21 @@ namespace NationalInstruments.Shell
     }
 
     /// <summary>Makes the edit controls of editors.</summary>
+    /// <summary>Makes editors outside an edit site.</summary>
+    public static class DocumentEditControlInfoExtensions
+    {
+        /// <summary>Makes the editor's edit control, initialized for the editor in no edit site (its host places it, as
+        /// 212's compare document places each side's editor), and gives its view model.</summary>
+        /// <param name="editorInfo">The editor.</param>
+        /// <returns>The view model of the new edit control (a plain one when the edit control has none).</returns>
+        public static DocumentEditControlViewModel CreateEditorViewModel(this IDocumentEditControlInfo editorInfo)
+        {
+            var editControl = DocumentEditControlInfos.CreateEditControl(editorInfo);
+            editControl.Initialize(editorInfo, null);
+            return editControl.ViewModel ?? new DocumentEditControlViewModel { EditControl = editControl };
+        }
+    }
+
     internal static class DocumentEditControlInfos
     {
         /// <summary>Makes the edit control of an editor: the one the editor makes, else one of its editor type whose

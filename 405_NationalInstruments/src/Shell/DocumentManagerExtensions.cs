@@ -36,6 +36,23 @@ namespace NationalInstruments.Shell
             createComplete?.Invoke(host != null, host);
         }
 
+        /// <summary>Removes an envoy's file from the project: its open document is closed first, then the envoy leaves its
+        /// owner (<see cref="Envoy.RemoveFromProject"/>).</summary>
+        /// <param name="manager">The document manager.</param>
+        /// <param name="envoy">The envoy.</param>
+        public static void RemoveFromProject(this IDocumentManager manager, Envoy envoy)
+        {
+            var document = manager.GetAlreadyBoundDocument(envoy);
+            if (document != null)
+            {
+                manager.CloseDocument(document);
+            }
+            envoy.RemoveFromProject();
+        }
+
+        /// <summary>Gets the open dialog's filter entry of all files (its description and the pattern of every file).</summary>
+        public static string AllFilesOpenDocumentFilter => StringUtilities.MakeFileNameFilter(PlatformFramework.Resources.LocalizedStrings.DocumentManager_AllFilesFilterDescription, ".*");
+
         /// <summary>Gets the open document bound to an envoy, or null when the envoy has none open.</summary>
         public static Document GetAlreadyBoundDocument(this IDocumentManager manager, Envoy envoy)
         {
@@ -71,6 +88,19 @@ namespace NationalInstruments.Shell
         {
             manager.CloseDocument(document, checkToSave);
             closed?.Invoke(!manager.OpenDocuments.Contains(document));
+        }
+
+        /// <summary>Closes a document (see <see cref="CloseDocument(IDocumentManager, Document, bool)"/>); this manager
+        /// neither asks to save nor refuses, so <paramref name="force"/> closes it the same way.</summary>
+        /// <param name="manager">The document manager.</param>
+        /// <param name="document">The document.</param>
+        /// <param name="checkToSave">Whether to ask to save first (not offered here).</param>
+        /// <param name="force">Whether to close even where the close could be refused.</param>
+        /// <returns>The task of the close: whether the manager no longer holds the document open.</returns>
+        public static System.Threading.Tasks.Task<bool> CloseDocumentAsync(this IDocumentManager manager, Document document, bool checkToSave, bool force)
+        {
+            manager.CloseDocument(document, checkToSave);
+            return System.Threading.Tasks.Task.FromResult(!manager.OpenDocuments.Contains(document));
         }
     }
 }

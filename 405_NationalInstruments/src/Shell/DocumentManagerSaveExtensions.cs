@@ -87,7 +87,7 @@ namespace NationalInstruments.Shell
         /// <param name="documents">The documents.</param>
         /// <param name="silent">Whether the save may ask the user; this document manager never does.</param>
         /// <returns>The task of the save: whether every changed file was saved.</returns>
-        public static async Task<bool> SaveMultipleDocumentsAsync(this IDocumentManager documentManager, IEnumerable<Document> documents, bool silent)
+        public static async Task<bool> SaveMultipleDocumentsAsync(this IDocumentManager documentManager, IEnumerable<Document> documents, bool silent = false)
         {
             var allSaved = true;
             foreach (var envoy in (documents ?? Enumerable.Empty<Document>()).Where(document => document != null).Select(document => document.Envoy).Distinct().ToList())

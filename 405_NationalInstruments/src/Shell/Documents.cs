@@ -132,6 +132,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>The name 259's document types use for <see cref="LargeIcon"/>.</summary>
         Large = LargeIcon,
+
+        /// <summary>The icon a file dialog lists a file with (212's file selection): the small one.</summary>
+        FileDialog = SmallIcon,
     }
 
     /// <summary>The document manager of the application.</summary>
@@ -254,7 +257,7 @@ namespace NationalInstruments.Shell
             }
             if (options.HasFlag(OpenDocumentFilterOptions.IncludeAllFiles))
             {
-                filters.Add(StringUtilities.MakeFileNameFilter(PlatformFramework.Resources.LocalizedStrings.DocumentManager_AllFilesFilterDescription, ".*"));
+                filters.Add(DocumentManagerExtensions.AllFilesOpenDocumentFilter);
             }
             return string.Join("|", filters);
         }
@@ -315,6 +318,41 @@ namespace NationalInstruments.Shell
                     alertService.OnDocumentClosed();
                 }
                 document.FinalizeClose();
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
+            }
+        }
+
+        /// <summary>Gets whether an open document is bound to the envoy.</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether one of the open documents is the envoy's.</returns>
+        public bool IsAlreadyBoundToDocument(Envoy envoy)
+        {
+            return _documents.Any(document => document.Envoy == envoy);
+        }
+
+        /// <summary>Counts a document bound elsewhere (a compare document's side) among the open documents again.</summary>
+        /// <param name="document">The document.</param>
+        public void AddOpenDocument(Document document)
+        {
+            if (document != null && !_documents.Contains(document))
+            {
+                _documents.Add(document);
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
+            }
+        }
+
+        /// <summary>Stops counting a document among the open documents without closing it (a compare document holds its
+        /// sides as documents of its own).</summary>
+        /// <param name="document">The document.</param>
+        public void RemoveOpenDocument(Document document)
+        {
+            if (document != null && _documents.Remove(document))
+            {
+                if (document == ActiveDocument)
+                {
+                    ActiveDocument = null;
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ActiveDocument)));
+                }
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
             }
         }
@@ -540,6 +578,15 @@ namespace NationalInstruments.Shell
 
         /// <summary>Always available (259's package references window).</summary>
         AlwaysAvailable,
+
+        /// <summary>One window of the type at a time (162's cache).</summary>
+        SingleInstance,
+
+        /// <summary>A window of the type for each request (162's cache).</summary>
+        MultipleInstances,
+
+        /// <summary>Its content floats over the main window (162's cache).</summary>
+        FloatingContent,
     }
 
     /// <summary>Where a tool window is docked.</summary>
@@ -562,6 +609,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>Docked where the shell decides (259's package references window).</summary>
         Docked,
+
+        /// <summary>In a floating window of its own (162's cache).</summary>
+        FloatingWindow,
     }
 
     /// <summary>Where a floating tool window first opens (its metadata's InitialFloatingLocation, with X and Y offsets).</summary>

@@ -111,6 +111,24 @@ namespace NationalInstruments.Shell
             return SctViewModel.AllColumns.Select(descriptor => descriptor.Column);
         }
 
+        /// <summary>Adds the tree table's buttons: expand all rows and collapse all rows (enabled when the table is a
+        /// tree).</summary>
+        protected void AddTreebleCommands()
+        {
+            Items.Add(CreateShellButton(new ShellRelayCommand((parameter, host, site) => SctViewModel.ExpandCollapseAll(true), (parameter, host, site) => SctViewModel.IsTree)
+            {
+                UniqueId = "SCT.ExpandAll",
+                LabelTitle = NationalInstruments.PlatformFramework.Resources.LocalizedStrings.FilteredTreeView_ExpandAll,
+                UIType = "button"
+            }));
+            Items.Add(CreateShellButton(new ShellRelayCommand((parameter, host, site) => SctViewModel.ExpandCollapseAll(false), (parameter, host, site) => SctViewModel.IsTree)
+            {
+                UniqueId = "SCT.CollapseAll",
+                LabelTitle = NationalInstruments.PlatformFramework.Resources.LocalizedStrings.FilteredTreeView_CollapseAll,
+                UIType = "button"
+            }));
+        }
+
         /// <summary>Makes a button that runs the command.</summary>
         /// <param name="command">The command (a command instance carries its parameter).</param>
         /// <returns>The button.</returns>

@@ -96,6 +96,11 @@ namespace NationalInstruments.Shell
                 grid.Children.Add(SecondEditControl);
             }
             Content = grid;
+            if (ViewModel == null)
+            {
+                // The split edit control's view model gives its editors' view models (its editors keep their own data).
+                DataContext = new SplitEditControlViewModel { EditControl = this };
+            }
             // A split editor without an editor below (341's system diagram documents, whose table editor is not in the
             // tree) shows only the one above.
             if (info.StartInFull || SecondEditControl == null)

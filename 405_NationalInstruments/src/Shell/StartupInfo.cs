@@ -18,6 +18,12 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the identifier of the application, or null where the start names none.</summary>
         public virtual string ApplicationIdentifier => null;
 
+        /// <summary>Called when the start has ended (the application's window is shown, or the start refused): closes
+        /// what the start showed meanwhile (a splash screen); nothing unless overridden.</summary>
+        public virtual void OnStartupEnded()
+        {
+        }
+
         /// <summary>Gets or sets whether user messages carry the full exception text (diagnostics; off unless the start sets it).</summary>
         public static bool IncludeDiagnostics { get; set; }
     }

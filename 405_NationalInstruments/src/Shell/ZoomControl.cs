@@ -80,8 +80,15 @@ namespace NationalInstruments.Shell
             set { SetValue(CommandProperty, value); }
         }
 
+        /// <summary>Gets or sets the command's parameter (its visibility hides the control).</summary>
+        public ICommandParameter CommandParameter
+        {
+            get { return GetValue(CommandParameterProperty) as ICommandParameter; }
+            set { SetValue(CommandParameterProperty, value); }
+        }
+
         /// <inheritdoc />
-        public object CommandParameter
+        object ICommandSourceEx.CommandParameter
         {
             get { return GetValue(CommandParameterProperty); }
             set { SetValue(CommandParameterProperty, value); }

@@ -72,8 +72,9 @@ namespace NationalInstruments.SourceModel
         {
             if (start is WireableTerminal source)
             {
+                var action = source.ConnectedWire == null ? SingleWireResultAction.Create : SingleWireResultAction.Modify;
                 var wire = WireBetween(source, destination);
-                return new WiringResult(new[] { new SingleWireResult(wire, wire.Joints.Where(j => j.Terminal?.ConnectedWireableTerminal == destination).ToList()) }, null);
+                return new WiringResult(new[] { new SingleWireResult(wire, wire.Joints.Where(j => j.Terminal?.ConnectedWireableTerminal == destination).ToList(), action) }, null);
             }
             if (start is WireJoint joint && joint.Wire != null)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.SourceModel
@@ -72,6 +73,36 @@ namespace NationalInstruments.SourceModel
         {
             var prefix = keyBase ?? ((element as Content)?.Identifier.ToParsableString() ?? element.XmlElementName?.LocalName);
             return prefix + "." + symbol.Name;
+        }
+
+        /// <summary>
+        /// Finds, in this element or below it (a type definition), the element that stands for another element (one made
+        /// from the definition): the first of the same type whose value of the localizable property is the given value.
+        /// </summary>
+        /// <param name="root">The element searched (self and descendants).</param>
+        /// <param name="element">The element to match.</param>
+        /// <param name="symbol">The localizable property.</param>
+        /// <param name="value">The property's value on the element to match.</param>
+        /// <returns>The matching element, or null.</returns>
+        public static Element FindChildElementWithMatchingLocalizableProperty(this Element root, Element element, PropertySymbol symbol, object value)
+        {
+            if (root == null || element == null || symbol == null)
+            {
+                return null;
+            }
+            return root.GetSelfAndDescendantsBreadthFirst()
+                .FirstOrDefault(candidate => candidate.GetType() == element.GetType() && Equals(GetPropertyValue(candidate, symbol), value));
+        }
+
+        private static object GetPropertyValue(Element element, PropertySymbol symbol)
+        {
+            var elementSymbol = symbol as ElementPropertySymbol;
+            if (elementSymbol != null)
+            {
+                return elementSymbol.GetValue(element);
+            }
+            var model = element as UIModel;
+            return model == null ? null : model.GetPropertyExpression(symbol)?.CurrentValue ?? model.DefaultValue(symbol);
         }
 
         /// <summary>

@@ -71,6 +71,18 @@ namespace NationalInstruments.SourceModel
             VisitNode(structure);
         }
 
+        /// <summary>Visits a simple structure (a loop, an in-place element structure); by default as its base kind.</summary>
+        public virtual void VisitSimpleStructure(SimpleStructure simpleStructure)
+        {
+            VisitStructure(simpleStructure);
+        }
+
+        /// <summary>Visits a simple structure's tunnel; by default as its base kind.</summary>
+        public virtual void VisitSimpleTunnel(SimpleTunnel simpleTunnel)
+        {
+            VisitTunnel(simpleTunnel);
+        }
+
         /// <summary>Visits a diagram that is no root or nested diagram; by default as its base kind.</summary>
         public virtual void VisitDiagram(Diagram diagram)
         {

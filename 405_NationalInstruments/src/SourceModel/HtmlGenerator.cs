@@ -38,6 +38,32 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Lets this generator map a property to HTML for another generator (one that wraps it): the generator's own
+        /// <see cref="TryGenerateHtmlProperty"/>.
+        /// </summary>
+        /// <param name="propertyName">The property's name.</param>
+        /// <param name="propertyExpression">The property's expression.</param>
+        /// <param name="context">Takes the attribute's name, location and value.</param>
+        /// <returns>Whether the property is written.</returns>
+        public bool TryPopulateHtmlGenerationContext(string propertyName, PropertyExpression propertyExpression, HtmlPropertyGenerationContext context)
+        {
+            return TryGenerateHtmlProperty(propertyName, propertyExpression, context);
+        }
+
+        /// <summary>
+        /// Lets this generator map a property to JSON for another generator (one that wraps it): the generator's own
+        /// <see cref="TryGenerateJsonProperty"/>.
+        /// </summary>
+        /// <param name="propertyName">The property's name.</param>
+        /// <param name="propertyExpression">The property's expression.</param>
+        /// <param name="context">Takes the JSON property's name and value.</param>
+        /// <returns>Whether the property is written.</returns>
+        public bool TryPopulateJsonGenerationContext(string propertyName, PropertyExpression propertyExpression, JsonPropertyGenerationContext context)
+        {
+            return TryGenerateJsonProperty(propertyName, propertyExpression, context);
+        }
+
+        /// <summary>
         /// Adds to the XAML proxy element that stands for the model's HTML control on a native panel what the model's
         /// control needs beside its properties (such as the descriptors of its value's type); nothing by default.
         /// </summary>

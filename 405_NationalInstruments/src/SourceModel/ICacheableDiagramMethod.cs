@@ -7,14 +7,11 @@ namespace NationalInstruments.SourceModel
     // signature a function signature cache holds.
 
     /// <summary>
-    /// A function whose signature is cached: the envoy that scopes its services and its connector pane.
+    /// A function whose signature is cached: the envoy that scopes its services (and, as every diagram method, its parameters and connector pane).
     /// </summary>
-    public interface ICacheableDiagramMethod
+    public interface ICacheableDiagramMethod : IDiagramMethod
     {
         /// <summary>Gets the envoy that scopes the function's services.</summary>
         Envoy ServiceScopingEnvoy { get; }
-
-        /// <summary>Gets the function's connector pane.</summary>
-        ConnectorPane ConnectorPane { get; }
     }
 }

@@ -47,5 +47,16 @@ namespace NationalInstruments.SourceModel
         /// <param name="subItemIdentifier">The sub-item.</param>
         /// <param name="paletteIdentifier">The palette the script is for.</param>
         string GetMergeScriptForFilterSubItem(string filterIdentifier, string subItemIdentifier, string paletteIdentifier);
+
+        /// <summary>Gets the merge script that places a node for a parameter of an event of the type, or null.</summary>
+        /// <param name="eventIdentifier">The event.</param>
+        /// <param name="eventParameterIdentifier">The parameter.</param>
+        /// <param name="paletteIdentifier">The palette the script is for.</param>
+        string GetMergeScriptForEventParameter(string eventIdentifier, string eventParameterIdentifier, string paletteIdentifier);
+
+        /// <summary>Gets the glyph a diagram object of the type shows (a constant's frame), for its dimensionality and zoom.</summary>
+        /// <param name="dimensionality">The number of array dimensions (0 for a scalar).</param>
+        /// <param name="zoomLevel">The diagram's zoom.</param>
+        Core.NineGridData GetDiagramGlyph(int dimensionality, double zoomLevel);
     }
 }

@@ -19,5 +19,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets or sets the XML text of the item.</summary>
         public string MOCCode { get; set; }
+
+        /// <summary>Gets or sets whether the item was added to its script as primary (copied by the user) rather than
+        /// brought along by another item; true unless the script records otherwise.</summary>
+        public bool IsPrimary { get; set; } = true;
     }
 }

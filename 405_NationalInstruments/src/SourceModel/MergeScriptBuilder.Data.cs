@@ -11,6 +11,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>The merge data key of the identifiers the script's top-level contents had.</summary>
         internal const string MergeIdsKey = "MergeIds";
 
+        /// <summary>The merge data key of which top-level elements were added as primary ("1") rather than brought along
+        /// by another element ("0"), in the script's order.</summary>
+        internal const string PrimaryItemsKey = "PrimaryItems";
+
+        private readonly HashSet<MergeElementInfo> _broughtAlongElements = new HashSet<MergeElementInfo>();
+
         private readonly Dictionary<string, string> _mergeData = new Dictionary<string, string>();
         private readonly List<Cookie> _cookies = new List<Cookie>();
 

@@ -83,6 +83,10 @@ namespace NationalInstruments.SourceModel
                 return;
             }
             _elements.Add(info);
+            if (!isPrimary)
+            {
+                _broughtAlongElements.Add(info);
+            }
             var elements = new[] { info.Element }.Concat(info.Element.GetDescendantsBreadthFirst()).ToList();
             foreach (var element in elements)
             {
@@ -130,6 +134,7 @@ namespace NationalInstruments.SourceModel
                 root.SetAttributeValue(data.Key, data.Value);
             }
             root.SetAttributeValue(MergeIdsKey, string.Join(" ", _elements.Select(info => (info.Element as Content)?.Identifier.ToParsableString() ?? string.Empty)));
+            root.SetAttributeValue(PrimaryItemsKey, string.Join(" ", _elements.Select(info => _broughtAlongElements.Contains(info) ? "0" : "1")));
             foreach (var info in _elements)
             {
                 root.Add(generator.Generate(info.Element, PropertyContext));

@@ -20,11 +20,23 @@ namespace NationalInstruments.SourceModel
         /// <summary>Initializes a new instance of the <see cref="ParsedMergeItem"/> class.</summary>
         /// <param name="element">The element parsed.</param>
         public ParsedMergeItem(Element element)
+            : this(element, new MergeItemInfo(null))
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="ParsedMergeItem"/> class.</summary>
+        /// <param name="element">The element parsed.</param>
+        /// <param name="item">The item of the script it was parsed from.</param>
+        public ParsedMergeItem(Element element, MergeItemInfo item)
         {
             Element = element;
+            Item = item;
         }
 
         /// <summary>Gets the element parsed.</summary>
         public Element Element { get; }
+
+        /// <summary>Gets the item of the script the element was parsed from (whether it was added as primary).</summary>
+        public MergeItemInfo Item { get; }
     }
 }

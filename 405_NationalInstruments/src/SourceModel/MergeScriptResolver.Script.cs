@@ -41,7 +41,18 @@ namespace NationalInstruments.SourceModel
                 return null;
             }
             var parsedElements = Script.ParseElements(Host);
-            ParsedElements = parsedElements.Select(element => new ParsedMergeItem(element)).ToList();
+            string primaryItems;
+            var primaryFlags = Script.MergeData.TryGetValue(MergeScriptBuilder.PrimaryItemsKey, out primaryItems) ? primaryItems.Split(' ') : new string[0];
+            var itemElements = Script.Root.Elements().ToList();
+            ParsedElements = parsedElements.Select((element, index) => new ParsedMergeItem(
+                element,
+                new MergeItemInfo(index < itemElements.Count ? itemElements[index].ToString() : null) { IsPrimary = index >= primaryFlags.Length || primaryFlags[index] != "0" }))
+                .ToList();
+            var activeTransaction = target.TransactionManager?.ActiveCompositeTransaction;
+            if (activeTransaction != null)
+            {
+                TagCollectionHelpers.AddTag(activeTransaction, new ElementsAddedViaMergeScriptTag());
+            }
             var result = mergeTarget.Merge(this, parsedElements);
             RecordNewIds(parsedElements);
             foreach (var element in parsedElements.SelectMany(element => new[] { element }.Concat(element.GetDescendantsBreadthFirst())).ToList())

@@ -11,6 +11,30 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public static class MethodCallTargetExtensions
     {
+        /// <summary>
+        /// Gets the size a target's icon takes in a view template: its icon's size, or 40 by 40 when it has no icon.
+        /// </summary>
+        /// <param name="target">The target.</param>
+        /// <param name="viewTemplate">The view template.</param>
+        /// <returns>The size.</returns>
+        public static Core.SMSize GetSize(this IMethodCallTarget target, ViewElementTemplate viewTemplate)
+        {
+            var icon = target.GetIcon(viewTemplate);
+            return icon.Image != null ? icon.Size : new Core.SMSize(40, 40);
+        }
+
+        extension(IMethodCallTarget target)
+        {
+            /// <summary>
+            /// Gets the overload group the target belongs to (341's searches list a software item under it): the group of the
+            /// target, or of the definition its envoy stands for, when it names one (<see cref="Restricted.SourceModel.IOverloadGroupMetadataView"/>);
+            /// else null.
+            /// </summary>
+            public string OverloadGroup =>
+                (target as Restricted.SourceModel.IOverloadGroupMetadataView
+                    ?? target.QualifiedTarget?.ReferenceDefinition as Restricted.SourceModel.IOverloadGroupMetadataView)?.OverloadGroup;
+        }
+
         /// <summary>Gets the first method call target of an envoy, or null.</summary>
         /// <param name="envoy">The envoy.</param>
         /// <returns>The target.</returns>

@@ -68,6 +68,17 @@ namespace NationalInstruments.SourceModel
             return RemovePaletteElement(GetPaletteElement(uniqueId));
         }
 
+        /// <summary>
+        /// Updates the keywords of the palette's key (341's system palettes follow their envoy's keywords when it moves);
+        /// its identifier and envoy stay.
+        /// </summary>
+        /// <param name="bindingKeywords">The keywords.</param>
+        public void UpdateBindingKeywords(IEnumerable<BindingKeyword> bindingKeywords)
+        {
+            var keywords = (bindingKeywords ?? Enumerable.Empty<BindingKeyword>()).Select(keyword => keyword.ToString()).OrderBy(keyword => keyword, StringComparer.Ordinal);
+            Key = new PaletteKey(Key?.BaseName ?? PaletteIdentifier, keywords, Key?.Envoy);
+        }
+
         /// <summary>Attaches a service to the palette; it is kept with the palette and found by <see cref="QueryService{T}"/>.</summary>
         /// <param name="service">The service.</param>
         public void AttachService(object service)

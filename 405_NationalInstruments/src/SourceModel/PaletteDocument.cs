@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
 
@@ -8,7 +7,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// Written new (declared in no part; its name is the model definition type of palette files, ".gpal", that the
     /// caches and the component model name): the document of a palette file, whose definition is a
-    /// <see cref="PaletteDefinition"/>. It offers no editor of its own: the tree holds none for palette files.
+    /// <see cref="PaletteDefinition"/>. It offers one editor, a <see cref="PaletteDocumentEditControl"/> of its definition's items.
     /// </summary>
     public class PaletteDocument : DefinitionDocument
     {
@@ -19,12 +18,12 @@ namespace NationalInstruments.SourceModel
         public new PaletteDefinition Definition => (PaletteDefinition)base.Definition;
 
         /// <summary>
-        /// Gets no editor: the tree holds no editor of palette files.
+        /// Gets the document's editor: the items of its palette definition (<see cref="PaletteDocumentEditControl"/>).
         /// </summary>
-        /// <returns>An empty list.</returns>
+        /// <returns>The editor.</returns>
         protected override IEnumerable<IDocumentEditControlInfo> CreateDefaultEditControls()
         {
-            return Enumerable.Empty<IDocumentEditControlInfo>();
+            yield return new DocumentEditControlInfo<PaletteDocumentEditControl>(PaletteDocumentEditControl.EditorUniqueId, this, Envoy?.ReferenceDefinition, DocumentTypeName, null, null, null);
         }
     }
 }

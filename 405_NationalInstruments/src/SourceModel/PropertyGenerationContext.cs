@@ -17,12 +17,45 @@ namespace NationalInstruments.SourceModel
     }
 
     /// <summary>
+    /// What every generation context gives from the context of the whole generation.
+    /// </summary>
+    public static class HtmlGenerationContextExtensions
+    {
+        /// <summary>
+        /// Gets the context of the whole generation: the context itself, or the one a property's context stands in.
+        /// </summary>
+        /// <param name="context">A generation context.</param>
+        /// <returns>The context of the whole generation, or null.</returns>
+        public static HtmlGenerationContext GetGenerationContext(this IHtmlGenerationContext context)
+        {
+            return context as HtmlGenerationContext
+                ?? (context as HtmlPropertyGenerationContext)?.GenerationContext
+                ?? (context as JsonPropertyGenerationContext)?.GenerationContext;
+        }
+
+        /// <summary>
+        /// Gets the identifier a model has in the running panel: the generation's runtime id of its content when the
+        /// generation has an id generator, else its HTML identifier (ni-control-id).
+        /// </summary>
+        /// <param name="context">The generation context.</param>
+        /// <param name="model">The model.</param>
+        /// <returns>The identifier.</returns>
+        public static string GetHtmlRuntimeIdentifier(this IHtmlGenerationContext context, UIModel model)
+        {
+            var idGenerator = context.GetGenerationContext()?.IdGeneratorForRuntime;
+            return idGenerator != null
+                ? idGenerator.CreateOrGetIdForContent(model.Identifier).ToString(CultureInfo.InvariantCulture)
+                : HtmlGenerationHelper2.GetHtmlIdentifier(model);
+        }
+    }
+
+    /// <summary>
     /// The generation of one property of a model: the helper names the attribute (or JSON property) it is written to
     /// and may give its value (else the property expression's JSON value is written), and may add more attributes for
     /// the same property.
     /// </summary>
     /// <typeparam name="TSelf">The context type itself.</typeparam>
-    public abstract class PropertyGenerationContext<TSelf> : IHtmlGenerationContext
+    public abstract class PropertyGenerationContext<TSelf> : IHtmlGenerationContext, Core.IQueryService
         where TSelf : PropertyGenerationContext<TSelf>
     {
         private readonly List<TSelf> _additionalPropertyContexts = new List<TSelf>();
@@ -42,6 +75,17 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the context of the whole generation.</summary>
         public HtmlGenerationContext GenerationContext { get; }
+
+        /// <summary>
+        /// Gets the services the caller attached to the whole generation (309's and 351's data item maps).
+        /// </summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <returns>The services.</returns>
+        public Core.QueryResult<T> QueryService<T>()
+            where T : class
+        {
+            return new Core.QueryResult<T>(GenerationContext?.QueryService<T>() ?? Enumerable.Empty<T>());
+        }
 
         /// <inheritdoc />
         public HtmlGenerationHints Hints => GenerationContext.Hints;
@@ -177,6 +221,17 @@ namespace NationalInstruments.SourceModel
         /// <param name="propertySymbol">The property, or null.</param>
         public JsonPropertyGenerationContext(HtmlGenerationContext generationContext, UIModel controlModel, PropertySymbol propertySymbol)
             : base(generationContext, controlModel, propertySymbol)
+        {
+        }
+
+        /// <summary>
+        /// Creates the context from any generation context (a property's context stands in the whole generation's).
+        /// </summary>
+        /// <param name="generationContext">A generation context.</param>
+        /// <param name="controlModel">The model whose property is generated.</param>
+        /// <param name="propertySymbol">The property, or null.</param>
+        public JsonPropertyGenerationContext(IHtmlGenerationContext generationContext, UIModel controlModel, PropertySymbol propertySymbol)
+            : base(generationContext.GetGenerationContext(), controlModel, propertySymbol)
         {
         }
 

@@ -17,8 +17,8 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the name of the property.</summary>
         public string PropertyName { get; set; }
 
-        /// <summary>Gets or sets the value written in place of the element's own.</summary>
-        public object PropertyValue { get; set; }
+        /// <summary>Gets or sets the value written in place of the element's own (the text of the saved attribute).</summary>
+        public string PropertyValue { get; set; }
 
         /// <summary>Gets or sets whether the property is left out.</summary>
         public bool DoNotGenerate { get; set; }

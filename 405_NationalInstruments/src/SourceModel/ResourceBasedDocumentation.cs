@@ -51,6 +51,14 @@ namespace NationalInstruments.SourceModel
             return DocumentationResourceHelpers.GetResourceBaseName(owner);
         }
 
+        /// <summary>Gets the default value of a terminal from the owner's resources (its "_DefaultValue" resource).</summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>The default value text.</returns>
+        public static string GetDefaultValueForTerminal(Terminal terminal)
+        {
+            return DocumentationResourceHelpers.GetDefaultValueForTerminal(terminal);
+        }
+
         /// <summary>Gets the instance name of a terminal's documentation, or its name when it has none.</summary>
         /// <param name="terminal">The terminal.</param>
         /// <returns>The name.</returns>

@@ -109,6 +109,16 @@ namespace NationalInstruments.SourceModel
             {
                 return null;
             }
+
+            public string GetMergeScriptForEventParameter(string eventIdentifier, string eventParameterIdentifier, string paletteIdentifier)
+            {
+                return null;
+            }
+
+            public NineGridData GetDiagramGlyph(int dimensionality, double zoomLevel)
+            {
+                return null;
+            }
         }
     }
 }

@@ -11,6 +11,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the color reference and path types are drawn with.</summary>
         public static PlatformColor ReferenceAndPathTypeColor { get; } = Colors.Gray;
 
+        /// <summary>Gets the secondary color reference and path types are drawn with (351's reference type assets), the lighter
+        /// neutral color, as a class's secondary color.</summary>
+        public static PlatformColor ReferenceAndPathTypeSecondaryColor { get; } = Colors.LightGray;
+
         /// <summary>Gets the color the wires and terminals of classes are drawn with (309's type definitions' type assets),
         /// the same neutral color.</summary>
         public static PlatformColor LabVIEWObjectTypeColor { get; } = Colors.Gray;

@@ -33,6 +33,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the type assets of the error cluster (the neutral assets every type has here).</summary>
         public static ITypeAssetProvider ErrorClusterAssets => DefaultAssets;
 
+        /// <summary>Gets the assets of the void type (a function's missing return value): the stock assets every type has
+        /// here, as no part gives the void type assets of its own.</summary>
+        public static ITypeAssetProvider VoidAssets => DefaultAssets;
+
         /// <summary>Gets the assets of a data type: those the host's diagram resources give, else the neutral ones.</summary>
         /// <param name="type">The data type.</param>
         /// <param name="host">The host, or null.</param>

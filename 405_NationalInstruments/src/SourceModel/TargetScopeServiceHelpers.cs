@@ -260,9 +260,27 @@ namespace NationalInstruments.SourceModel
         /// <returns>The scope's target scope service, or null when no factory makes one for the type.</returns>
         public static ITargetScopeService AddNewScope(this Envoy parent, BindingKeyword modelDefinitionType, QualifiedName name = null)
         {
-            var envoy = new NationalInstruments.Restricted.SourceModel.Envoys.EmbeddedDefinitionReference { ModelDefinitionType = modelDefinitionType, Name = name ?? new QualifiedName(modelDefinitionType.LocalName) };
+            var envoy = CreateScopeEnvoy(parent.Host, modelDefinitionType, name);
             parent.AddEnvoy(envoy);
             return envoy.GetTargetScopeService();
+        }
+
+        /// <summary>
+        /// Makes the envoy of a new scope of a model definition type, holding a new definition of that type when a
+        /// definition factory makes it (a build specification's definition).
+        /// </summary>
+        /// <param name="host">The host whose definition factories are asked.</param>
+        /// <param name="modelDefinitionType">The scope's model definition type.</param>
+        /// <param name="name">The scope's name; by default the type's local name.</param>
+        /// <returns>The envoy, not yet added.</returns>
+        internal static Envoy CreateScopeEnvoy(NationalInstruments.Composition.ICompositionHost host, BindingKeyword modelDefinitionType, QualifiedName name)
+        {
+            var envoy = new NationalInstruments.Restricted.SourceModel.Envoys.EmbeddedDefinitionReference { ModelDefinitionType = modelDefinitionType, Name = name ?? new QualifiedName(modelDefinitionType.LocalName) };
+            if (DefinitionFactories.GetMetadata(host, modelDefinitionType) != null)
+            {
+                envoy.SetEmbeddedDefinition(DefinitionFactories.Create(host, modelDefinitionType, new ElementCreateInfo(host, false, EnvoyCreateInfo.CreateForNew(modelDefinitionType))));
+            }
+            return envoy;
         }
 
         /// <summary>

@@ -136,6 +136,22 @@ namespace NationalInstruments.SourceModel
         // The name 341's live system files use for a change made in the background, not by the user.
         Background = NonUser,
 
+        // More purposes 351's VI editors name: the user's edits (a node's setting set from its view model, a case added or
+        // chosen, an undoable setting, a new element created, a diagram added in an interactive edit); the model's own
+        // follow-up changes (a profiling flag set per diagram, a layout update, constants applied to a preview, a view's
+        // scratch model kept in step with the model); and work on a scratch copy that is not kept (a temporary replace).
+        UserProgrammatic = User,
+        AddRemoveCase = User,
+        Undoable = User,
+        Create = User,
+        TransientState = User,
+        ImplicitModification = NonUser,
+        SelectionChange = NonUser,
+        ModelUpdate = NonUser,
+        ModelToView = NonUser,
+        NonObservable = Ephemeral,
+        TransientInternalReplace = Ephemeral,
+
         // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
         None = 9,
         UserCommitted = 10,

@@ -54,6 +54,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Sets an HTML attribute (the name generators use for <see cref="AddHtmlProperty"/>).
+        /// </summary>
+        /// <param name="name">The attribute name.</param>
+        /// <param name="value">The value.</param>
+        public void AddHtmlAttribute(string name, JsonValue value)
+        {
+            AddHtmlProperty(name, value);
+        }
+
+        /// <summary>
         /// Sets a CSS style property.
         /// </summary>
         /// <param name="name">The CSS property name.</param>

@@ -56,6 +56,13 @@ namespace NationalInstruments.SourceModel
             return value != null;
         }
 
+        /// <summary>Gets the element and its content as XAML text (<see cref="TypelessXamlWriter"/>).</summary>
+        /// <returns>The XAML.</returns>
+        public override string ToString()
+        {
+            return TypelessXamlWriter.Write(this);
+        }
+
         /// <summary>
         /// Removes the attributes of a local name (whatever their namespace), as before another name is written.
         /// </summary>

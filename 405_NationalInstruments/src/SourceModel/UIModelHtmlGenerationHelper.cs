@@ -223,7 +223,7 @@ namespace NationalInstruments.SourceModel
     /// Context for the conversion to UI code.
     /// </summary>
     public class HtmlGenerationContext :
-        UIGenerationContext<HtmlGenerationHelper2, TypelessHtmlElement, HtmlGenerationContext>, IHtmlGenerationContext
+        UIGenerationContext<HtmlGenerationHelper2, TypelessHtmlElement, HtmlGenerationContext>, IHtmlGenerationContext, IQueryService
     {
         private IHtmlGenerationRoot _generationRoot;
 
@@ -304,6 +304,12 @@ namespace NationalInstruments.SourceModel
         public System.Collections.Generic.IEnumerable<T> QueryService<T>()
         {
             return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<T>(_services));
+        }
+
+        /// <inheritdoc />
+        QueryResult<T> IQueryService.QueryService<T>()
+        {
+            return new QueryResult<T>(QueryService<T>());
         }
 
         /// <summary>
@@ -799,8 +805,33 @@ namespace NationalInstruments.SourceModel
             }
 
             helper.GenerateAdditionalData(model, uiElement, context);
+            if (context.Hints.AreFlagsSet(HtmlGenerationHints.HtmlGeneration))
+            {
+                GenerateUserDefinedHtml(model, uiElement);
+            }
 
             return uiElement;
+        }
+
+        // Writes back the user's own HTML of the control (IHtmlBehavior, kept by the panel's page update): its attributes
+        // (those the generation wrote itself stay), its style entries and its classes.
+        private static void GenerateUserDefinedHtml(UIModel model, TypelessHtmlElement uiElement)
+        {
+            foreach (var behavior in model.QueryService<IHtmlBehavior>())
+            {
+                foreach (var attribute in behavior.ElementAttributes.Where(a => !uiElement.HtmlProperties.ContainsKey(a.Key)))
+                {
+                    uiElement.AddHtmlAttribute(attribute.Key, attribute.Value);
+                }
+                foreach (var style in behavior.StyleAttributes.Where(a => !uiElement.CssStyleProperties.ContainsKey(a.Key)))
+                {
+                    uiElement.AddCssStyleProperty(style.Key, style.Value);
+                }
+                if (behavior.ClassAttributes.Any())
+                {
+                    uiElement.AddHtmlAttribute("class", string.Join(" ", behavior.ClassAttributes));
+                }
+            }
         }
 
         /// <summary>

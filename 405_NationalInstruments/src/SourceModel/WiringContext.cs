@@ -156,10 +156,11 @@ namespace NationalInstruments.SourceModel
                 var source = StartTerminal.Direction == Direction.Input && terminal.Direction != Direction.Input ? terminal : StartTerminal;
                 var sink = source == StartTerminal ? terminal : StartTerminal;
                 var diagram = source.Diagram ?? StartDiagramPoint.Diagram;
+                var action = source.ConnectedWire == null ? SingleWireResultAction.Create : SingleWireResultAction.Modify;
                 var wire = Behavior.WireBetween(diagram, source, sink);
                 AddWire(wire);
                 CurrentWire = wire;
-                return new WiringResult(new[] { new SingleWireResult(wire, wire.Joints.Where(j => j.Terminal?.ConnectedWireableTerminal == sink).ToList()) }, null);
+                return new WiringResult(new[] { new SingleWireResult(wire, wire.Joints.Where(j => j.Terminal?.ConnectedWireableTerminal == sink).ToList(), action) }, null);
             }
             EnsureCurrentWire();
             if (CurrentWire == null)

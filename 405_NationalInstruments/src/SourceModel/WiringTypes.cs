@@ -70,17 +70,32 @@ namespace NationalInstruments.SourceModel
         /// <summary>Initializes a new instance of the <see cref="SingleWireResult"/> class.</summary>
         /// <param name="wire">The wire.</param>
         /// <param name="joints">The joints added.</param>
-        public SingleWireResult(Wire wire, IList<WireJoint> joints)
+        /// <param name="action">Whether the wire was made by it or changed.</param>
+        public SingleWireResult(Wire wire, IList<WireJoint> joints, SingleWireResultAction action = SingleWireResultAction.Modify)
         {
             Wire = wire;
             Joints = joints;
+            Action = action;
         }
+
+        /// <summary>Gets whether the wire was made by the gesture or changed (341's cabling keeps the wires it made).</summary>
+        public SingleWireResultAction Action { get; }
 
         /// <summary>Gets the wire.</summary>
         public Wire Wire { get; }
 
         /// <summary>Gets the joints added to the wire.</summary>
         public IList<WireJoint> Joints { get; }
+    }
+
+    /// <summary>What a wiring gesture did to a wire.</summary>
+    public enum SingleWireResultAction
+    {
+        /// <summary>It changed a wire that was there (a branch or an end added).</summary>
+        Modify,
+
+        /// <summary>It made the wire.</summary>
+        Create,
     }
 
     /// <summary>

@@ -3,8 +3,10 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// What XAML is generated for, and how data types are written for the target.
     /// </summary>
-    public class XamlGenerationContext
+    public class XamlGenerationContext : NationalInstruments.Core.IQueryService
     {
+        private readonly System.Collections.Generic.List<object> _services = new System.Collections.Generic.List<object>();
+
         /// <summary>Initializes a context whose hints and helpers are set afterwards.</summary>
         public XamlGenerationContext()
         {
@@ -63,6 +65,32 @@ namespace NationalInstruments.SourceModel
         public virtual bool VisitProperty(UIModel model, NationalInstruments.DynamicProperties.PropertySymbol propertySymbol, PropertyExpression propertyValue, TypelessXamlElement uiElement, XamlGenerationContext context)
         {
             return false;
+        }
+
+        /// <summary>
+        /// Hands the generation a service while it is attached (options of the generation, a redirection of localized
+        /// values, errors the generation reports); the generators find it with <see cref="QueryService{T}"/>.
+        /// </summary>
+        /// <param name="service">The service.</param>
+        public void AttachService(object service)
+        {
+            _services.Add(service);
+        }
+
+        /// <summary>Takes back a service attached with <see cref="AttachService"/>.</summary>
+        /// <param name="service">The service.</param>
+        public void RemoveService(object service)
+        {
+            _services.Remove(service);
+        }
+
+        /// <summary>Gets the attached services of a type, in the order they were attached.</summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <returns>The services.</returns>
+        public NationalInstruments.Core.QueryResult<T> QueryService<T>()
+            where T : class
+        {
+            return new NationalInstruments.Core.QueryResult<T>(System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<T>(_services)));
         }
 
         /// <summary>Gets or sets what the XAML is generated for.</summary>

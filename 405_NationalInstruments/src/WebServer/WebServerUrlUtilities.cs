@@ -28,6 +28,19 @@ namespace NationalInstruments.WebServer
         }
 
         /// <summary>
+        /// Gets the segments of a URI path: its '/'-separated parts, unescaped, empty ones left out.
+        /// </summary>
+        /// <param name="uriPath">The path ("Project.gcomp/Lib.gcomp/Page.vi").</param>
+        /// <returns>The segments, in order.</returns>
+        public static string[] GetStringSegmentsFromUriPath(string uriPath)
+        {
+            return (uriPath ?? string.Empty)
+                .Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(Uri.UnescapeDataString)
+                .ToArray();
+        }
+
+        /// <summary>
         /// Gets the URI of <paramref name="resourceUri"/> relative to the document at <paramref name="documentUri"/>; both
         /// may be relative to the server's root.
         /// </summary>

@@ -33,7 +33,7 @@ namespace NationalInstruments.Desktop.SystemModel
 
             // Instantiation runs inside a top-level transaction, so it is recorded as a single
             // undoable content change.
-            project.TransactionManager.TransactTopLevel("Create DevSystem", TransactionPurpose.Content, () =>
+            project.TransactionManager.TransactTopLevel("Create DevSystem", TransactionPurpose.User, () =>
             { 
                 // Instantiate the DevSystem into the facade.
                 devSystemProcess = facade.Instantiate(DevSystemCatalogItem.Name); 
@@ -84,8 +84,8 @@ namespace NationalInstruments.Desktop.SystemModel
             // The read lock keeps the envoy list stable while it is enumerated.
             using (project.AcquireModelReadLock())
             {
-                Envoy envoy = project.ScopingEnvoysInSourceFile.FirstOrDefault(
-                    envoy => envoy.IsDevSystemTarget());
+                Envoy envoy = project.EnvoysInSourceFile.FirstOrDefault(
+                    envoy => envoy.IsTargetScopingEnvoy() && envoy.IsDevSystemTarget());
                 return envoy?.GetTargetScopeService();
             }
         }

@@ -27,7 +27,7 @@ namespace NationalInstruments.LabVIEW.Application
 		/// <param name="showSplashScreen">If true connect the splash screen to the startup info. </param>
 		internal static StartupInfo CreateLabVIEWStartupInfo(bool showSplashScreen)
 		{
-			var isComms = LabVIEWProductManager.Product == LabVIEWProduct.LabVIEWComms;
+			var isComms = LabVIEWProductManager.Product == LabVIEWProduct.Comms;
 
 			// The splash screen is already showing when it is returned; without one, the startup
 			// info gets null.

@@ -7,7 +7,7 @@ namespace NationalInstruments.FeatureToggles
     /// </summary>
     [ExportFeatureToggles]
     [ExposeFeatureToggle(LabVIEWCoreFeatureToggles.AutoReferencePackages,
-        CodeReadiness.BleedingEdge)]
+        CodeReadiness.Spike)]
     [ExposeFeatureToggle(
         "Editor",
         "Show all \"Get Started\" content for testing (requires restart).",

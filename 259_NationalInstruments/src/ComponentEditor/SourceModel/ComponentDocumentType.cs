@@ -16,6 +16,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
     /// <summary>
     /// Document type for component definitions.
     /// </summary>
+    // The document and file type of ".gcomp" files, with the metadata 217's cache records for it.
+    [ExportDocumentAndFileType("Application/Library", "ComponentDefinition", "Component", fileExtensions: ".gcomp", bundleDefaultPriority: .498, isUserCreatable: false)]
     [RequiresItemFolder]
     [System.ComponentModel.Composition.PartMetadata("ExportIdentifier", ExportIdentifierKey)]
     [DisallowAsComponentMember]

@@ -240,6 +240,22 @@ namespace NationalInstruments.DataManagement.Design
         }
 
         /// <summary>
+        /// Finds the exported factories made for the kind of definition an element stands in (those bound to its
+        /// definition's model definition type, such as a VI's), that support the type, highest weight first; none when the
+        /// element stands in no definition of a kind.
+        /// </summary>
+        /// <param name="host">The composition host.</param>
+        /// <param name="element">The element whose value is shown.</param>
+        /// <param name="type">The data type.</param>
+        /// <param name="info">The data element, or null.</param>
+        /// <returns>The factories.</returns>
+        public static IEnumerable<IDataViewFactory> FindFactoriesForElement(ICompositionHost host, NationalInstruments.SourceModel.Element element, ValriTor type, IDataElementInfo info)
+        {
+            var keyword = element?.Definition?.ModelDefinitionType ?? BindingKeyword.Empty;
+            return keyword.IsEmpty() ? Enumerable.Empty<IDataViewFactory>() : FindFactoriesForType(host, type, info, keyword);
+        }
+
+        /// <summary>
         /// Finds the exported factories that support the type, highest weight first. With a keyword, only the factories
         /// bound to it (BindsToKeyword) are looked at.
         /// </summary>

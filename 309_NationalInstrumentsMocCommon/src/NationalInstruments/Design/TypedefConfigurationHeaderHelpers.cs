@@ -33,7 +33,7 @@ namespace NationalInstruments.Design
             {
                 // Order of the Add calls below sets the order of cells in the header layout: icon,
                 // top label, name box, bottom label, type name, then the button.
-                using (context.AddGroup(SecondaryElementViewModel.HeaderCommand, GridLayoutFactory.ForConfigurationPaneHeaderWithButton))
+                using (context.AddGroup(ConfigurationPaneCommands.HeaderCommand, GridLayoutFactory.ForConfigurationPaneHeaderWithButton))
                 {
                     context.AddHeaderIconCommand(iconCommand);
                     // Label text is taken from the supplied top command's title, while the bottom

@@ -8,6 +8,7 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Serialization;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.DataManagement.IO
 {

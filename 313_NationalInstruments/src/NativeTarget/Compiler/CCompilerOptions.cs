@@ -91,7 +91,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 yield return "_CVI_=1300";
                 // The debugging define is added for every level except NoDebug, including
                 // NoRuntimeChecking.
-                if (_debugLevel != DebuggingLevel.NoDebug)
+                if (_debugLevel != DebuggingLevel.None)
                 {
                     yield return "_CVI_DEBUG_=1";
                 }
@@ -198,7 +198,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             {
                 // The startup function name must agree with the debug defines and the linker
                 // flags. Every level other than NoDebug uses the debugging entry point.
-                if (_debugLevel != DebuggingLevel.NoDebug)
+                if (_debugLevel != DebuggingLevel.None)
                 {
                     return "CVIDllMainStartupCodeForDebugging";
                 }

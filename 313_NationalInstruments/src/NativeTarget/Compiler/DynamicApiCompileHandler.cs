@@ -113,7 +113,7 @@ namespace NationalInstruments.NativeTarget.Compiler
 
             // The dependency status is evaluated after the dependencies are added, so it reflects
             // the new ones.
-            var cacheEntry = new CompileCacheEntry(CompileState.Built, DependencyStatusUtilities.EvaluateStatusOfDependencies(targetDfir), builtPackage.Token, targetDfir.GetSemanticRevisionId());
+            var cacheEntry = new CompileCacheEntry(CompileState.Complete, DependencyStatusUtilities.EvaluateStatusOfDependencies(targetDfir), builtPackage.Token, targetDfir.GetSemanticRevisionId());
             // The signature depends only on the name, and it matches the one that
             // PredictCompileSignatureCore produces.
             var compileSignature = new DynamicApiCompileSignature(targetDfir.Name);

@@ -14,6 +14,7 @@ using NationalInstruments.MocCommon.Licensing;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel.Envoys;
 using MessageDescriptor = NationalInstruments.SourceModel.MessageDescriptor;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {

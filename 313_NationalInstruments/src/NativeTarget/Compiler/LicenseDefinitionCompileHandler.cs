@@ -31,7 +31,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // The package is cached before the cache entry is made, since the entry refers to it
             // by token.
             var builtPackage = CreateLicensePackageAndAddToCache(compileSpecification, targetDfir);
-            var cacheEntry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.BuiltPackage, targetDfir, builtPackage.Token, compileThreadState);
+            var cacheEntry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.Complete, targetDfir, builtPackage.Token, compileThreadState);
             // The signature depends only on the definition name, so it matches
             // PredictCompileSignatureCore.
             var signature = new LicenseDefinitionCompileSignature(targetDfir.Name);
@@ -70,7 +70,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // Errors still yield a license package, so the activation state is recorded even when
             // compilation fails.
             var builtPackage = CreateLicensePackageAndAddToCache(dfirRoot.CompileSpecification, dfirRoot);
-            return await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.BuiltPackage, dfirRoot, builtPackage.Token, compileThreadState);
+            return await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.Complete, dfirRoot, builtPackage.Token, compileThreadState);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         internal LicenseDefinitionCompileSignature(CompilableDefinitionName licenseDefinitionName)
             : base(licenseDefinitionName,
                     Enumerable.Empty<CompileSignatureParameter>(),
-                    Reentrancy.NonReentrant,
+                    Reentrancy.None,
                     false,
                     false,
                     ThreadAffinity.Unmarked,  // Will be ignored since this is not a VI

@@ -89,7 +89,7 @@ namespace NationalInstruments.NativeTarget.Compiler
 
         #region Constructors
 
-        private NativeCompilerLibrary() : base(NcgLibraryKind.NCG)
+        private NativeCompilerLibrary() : base(NcgLibraryKind.Compilation)
         {
             // The execution library must be loaded before any compiler entry point is bound or
             // called.

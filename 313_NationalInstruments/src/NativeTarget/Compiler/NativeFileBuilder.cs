@@ -18,7 +18,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// Resolved once when the type is initialized. Every template is looked up in the
         /// application_builder folder next to the runtime library.
         /// </summary>
-        private static readonly string RuntimeLibraryPath = LongPath.GetDirectoryName(NcgLibrary.GetRuntimeLibraryPath(NcgLibraryKind.Runtime));
+        private static readonly string RuntimeLibraryPath = LongPath.GetDirectoryName(NcgLibrary.GetRuntimeLibraryPath(NcgLibraryKind.Execution));
         
         /// <summary>
         /// The application builder folder name.

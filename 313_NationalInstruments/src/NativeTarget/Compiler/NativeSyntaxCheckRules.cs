@@ -1,6 +1,7 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using System.Linq;
+using ITypeServiceQueryable = NationalInstruments.SourceModel.ITypeServiceQueryable;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {

@@ -10,6 +10,7 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.NativeTarget.Runtime;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {
@@ -348,7 +349,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 //We perform the caching on the runtimeEngineLibraryPath rather than dllName because we want to catch the
                 //case when multiple copies of the runtime engine are present. If we don't do this we would fail to catch
                 //invalid lib name overrides (i.e. naming TestLabVIEW rather than LabVIEW when calling from LV).
-                string runtimeEngineLibraryPath = NcgLibrary.GetRuntimeLibraryPath(NcgLibraryKind.RuntimeEngine);
+                string runtimeEngineLibraryPath = NcgLibrary.GetRuntimeLibraryPath(NcgLibraryKind.Execution);
                 // A relative library found beside the runtime engine is treated as loadable and
                 // needs no load attempt.
                 if (!string.IsNullOrEmpty(runtimeEngineLibraryPath))
@@ -371,7 +372,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             {
                 // The directory of the runtime engine is passed as the search location for
                 // relative libraries.
-                methodCall.LibraryIsLoadable(methodSignature, LongPathDirectory.GetParent(NcgLibrary.GetRuntimeLibraryPath(NcgLibraryKind.RuntimeEngine)));
+                methodCall.LibraryIsLoadable(methodSignature, LongPathDirectory.GetParent(NcgLibrary.GetRuntimeLibraryPath(NcgLibraryKind.Execution)));
             }
         }
 

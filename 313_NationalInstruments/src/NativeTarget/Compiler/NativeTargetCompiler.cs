@@ -13,6 +13,7 @@ using NationalInstruments.Dfir.Transforms;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.Restricted.NativeTarget.Compiler;
+using ITypeServiceQueryable = NationalInstruments.SourceModel.ITypeServiceQueryable;
 namespace NationalInstruments.NativeTarget.Compiler
 {
     /// <summary>

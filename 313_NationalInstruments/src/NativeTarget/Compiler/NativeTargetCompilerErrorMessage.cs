@@ -22,10 +22,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// must exist there under exactly this spelling.
         /// </summary>
         private static MessageDescriptor CreateMessageDescriptor(string messageKey) =>
-            new MessageDescriptor(
-                    resourceDictionaryName: ResourceDictionaryName,
-                    messageKey: messageKey
-                );
+            new MessageDescriptor(ResourceDictionaryName, messageKey);
 
         /// <summary>
         /// Internal error indicating unsatisfied invalidation requests

@@ -46,7 +46,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 targetDfir.Reentrancy,
                 false,
                 false,
-                ThreadAffinity.UIThreadOnly,
+                ThreadAffinity.UserInterface,
                 targetDfir.InlineIntoCaller,
                 targetDfir.InlineIntoCaller,
                 ExecutionPriority.Normal,

@@ -70,8 +70,8 @@ public struct VICompileInfo
         this = default;
         ExecuteVIType = VITypes.kStdVIType;
         CompilingWhileGood = true;
-        IsReentrantVI = reentrancy != Reentrancy.NonReentrant;
-        IsPooledReentrantVI = reentrancy == Reentrancy.PooledReentrant;
+        IsReentrantVI = reentrancy != Reentrancy.None;
+        IsPooledReentrantVI = reentrancy == Reentrancy.Stateless;
         if (IsReentrantVI)
         {
             Flags |= VIFlags.ParallelVIMask;

@@ -108,13 +108,13 @@ namespace NationalInstruments.NativeTarget.Design
                 case DataGridDragState.Dragging:
                     _editorGrid.Items.Refresh();
                     break;
-                case DataGridDragState.BeginDrag:
+                case DataGridDragState.DragStarted:
                     // A pending edit is committed before the row moves, so the text being typed is
                     // written to the item being dragged.
                     _editorGrid.CommitEdit();
                     ViewModel?.StartDrag(args.DraggingRow.GetIndex());
                     break;
-                case DataGridDragState.EndDrag:
+                case DataGridDragState.DragEnded:
                     if (args.OverRow != null)
                     {
                         var overRow = args.OverRow.GetIndex();

@@ -112,7 +112,7 @@ namespace NationalInstruments.NativeTarget.Design
             PromptForStorageNameOptions options = new PromptForStorageNameOptions(null)
             {
                 Title = LocalizedStrings.AdditionalBinaryLoadingLocationsEditorControl_DirectoryBrowserTitle,
-                OpenStream = PromptForStorageNameOptions.OpenStreamOption.OpenForInput,
+                OpenStream = PromptForStorageNameOptions.OpenStreamOption.AsReadOnly,
                 MultiSelect = false,
                 PromptForOpen = true,
                 AllowImport = true,

@@ -118,7 +118,7 @@ namespace NationalInstruments.NativeTarget.Design
                 Caption = caption,
                 MessageBoxText = messageBoxText,
                 Button = NIMessageBoxButton.OK,
-                DefaultResult = NIMessageBoxResult.None
+                DefaultResult = System.Windows.MessageBoxResult.None
             }.Show();
         }
         #endregion

@@ -77,8 +77,8 @@ namespace NationalInstruments.NativeTarget.Design
             // Built once for the void entry, which always heads the return value drop-down.
             _voidParameterImageInComboBox = CLibraryDataTypeImages.GenerateSmallImage(NationalInstruments.SourceModel.StockTypeAssets.VoidAssets.SolidColor);
             ShellSelectionRelayCommand returnParameternameCommand = new ShellSelectionRelayCommand(
-                executeHandler: null, 
-                canExecuteHandler: CanHandleParameterNameCommand)
+                execute: null, 
+                canExecute: CanHandleParameterNameCommand)
             {
                 UniqueId = "NI.NativeTarget.Design:ReturnParameterNameCommand",
                 Weight = 0.6,
@@ -87,8 +87,8 @@ namespace NationalInstruments.NativeTarget.Design
             ReturnParameterNameCommand = returnParameternameCommand;
             
             ShellSelectionRelayCommand viOutputCommand = new ShellSelectionRelayCommand(
-                executeHandler: null,
-                canExecuteHandler: CanHandleVIOutputCommand)
+                execute: null,
+                canExecute: CanHandleVIOutputCommand)
             {
                 UniqueId = "NI.NativeTarget.Design:VIOutputCommand",
                 Weight = 0.65,

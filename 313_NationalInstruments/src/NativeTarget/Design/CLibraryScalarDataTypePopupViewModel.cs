@@ -102,8 +102,8 @@ namespace NationalInstruments.NativeTarget.Design
             CLibraryPopupParameterNameCommand = parameterNameCommand;
 
             ShellSelectionRelayCommand viNameCommand = new ShellSelectionRelayCommand(
-                executeHandler: null, 
-                canExecuteHandler: CanHandleVINameCommand)
+                execute: null, 
+                canExecute: CanHandleVINameCommand)
             {
                 UniqueId = "NI.NativeTarget.Design:CLibraryPopupVINameCommand",
                 Weight = 0.65

@@ -1,3 +1,4 @@
+using NationalInstruments.ComponentEditor.Design;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.SourceModel.Envoys;

@@ -37,7 +37,7 @@ namespace NationalInstruments.NativeTarget.Serialization
             // wrong information.
             if (DfirTypes.IsEventCallbackReference(refnumType))
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.Internal_EventReg);
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.EventRegistrationReference);
             }
 
             throw new ArgumentException("Cannot find NativeExecutionInformation for " + refnumType.ToString(), nameof(refnumType));

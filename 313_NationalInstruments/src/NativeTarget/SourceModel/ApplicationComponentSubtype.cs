@@ -19,7 +19,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
     /// <summary>
     /// The app component subtype.
     /// </summary>
-    [ExportComponentSubtype("Application", ComponentType.ReferenceBased)]
+    [ExportComponentSubtype("Application", ComponentType.Application)]
     [Export(typeof(ApplicationComponentSubtype))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     [PartMetadata("ExportIdentifier", "{F8D6F912-34FA-4E16-9805-FB19978D738D}")]

@@ -15,7 +15,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
     /// <summary>
     /// Shared creation policy means one subtype instance serves every C library configuration.
     /// </summary>
-    [ExportComponentSubtype(CLibraryComponentSubtype.Identifier, ComponentType.DynamicallyLinked)]
+    [ExportComponentSubtype(CLibraryComponentSubtype.Identifier, ComponentType.Library)]
     [Export(typeof(CLibraryComponentSubtype))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     [PartMetadata("ExportIdentifier", "{0f1cc890-7d17-4d22-84bb-ca94a1635627}")]
@@ -40,7 +40,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
 
         public override bool SupportsUserDefinedCompilerSymbols => true;
 
-        public override ComponentType ComponentType => ComponentType.DynamicallyLinked;
+        public override ComponentType ComponentType => ComponentType.Library;
 
         public override IEnumerable<BindingKeyword> AdditionalBindingKeywords => CLibraryComponentExecutionKeyword.ToEnumerable();
 

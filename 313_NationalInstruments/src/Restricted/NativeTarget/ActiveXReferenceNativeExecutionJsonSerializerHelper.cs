@@ -41,7 +41,7 @@ namespace NationalInstruments.Restricted.NativeTarget
             additionalInformationToSerialize.Append(":");
             AddEscapeQuotesAroundGuid(additionalInformationToSerialize, refnumType.GetInterfaceGuid());
 
-            return RefnumNativeExecutionInformation.FormRefnumInfoForRefnumWithAdditionalStringToSerialize(RefnumKind.ActiveXReference, additionalInformationToSerialize.ToString());
+            return RefnumNativeExecutionInformation.FormRefnumInfoForRefnumWithAdditionalStringToSerialize(RefnumKind.AutoRefnum, additionalInformationToSerialize.ToString());
         }
 
         private static void AddEscapeQuotesAroundGuid(StringBuilder builder, Guid guidToWrapWithQuotes)

@@ -194,7 +194,7 @@ namespace NationalInstruments.Restricted.NativeTarget
 			var sourceUid = GetSourceUidFromStringIdentifier(identifier);
 			if (string.IsNullOrEmpty(identifier) || !sourceUid.HasValue)
 			{
-				return BlockDiagramObjectType.Invalid;
+				return BlockDiagramObjectType.Unknown;
 			}
 			else if (_nodeUidToBeforeDebugIndex.ContainsKey(sourceUid.Value) || GetNodeAfterDebugIndexFromNodeUid(sourceUid.Value).HasValue)
 			{
@@ -212,7 +212,7 @@ namespace NationalInstruments.Restricted.NativeTarget
 				}
 			}
 
-			return BlockDiagramObjectType.Invalid;
+			return BlockDiagramObjectType.Unknown;
 		}
 
 		public DebugIndex GetNodeBeforeDebugIndex(string identifier)

@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.NativeTarget
         public static QualifiedName GetDocumentName(this NativeExecutableRuntimeId executableId)
         {
             // The runtime name is parsed each call; only the source name part is returned.
-            return executableId.Name.ParseDfirRootNameFromRuntimeString().SourceName;
+            return executableId.Name.ParseDfirRootNameFromRuntimeString().Name;
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace NationalInstruments.Restricted.NativeTarget
         public static string GetDocumentSubscope(this NativeExecutableRuntimeId executableId)
         {
             // Parses the same runtime string as GetDocumentName but returns the subscope part.
-            return executableId.Name.ParseDfirRootNameFromRuntimeString().Subscope;
+            return executableId.Name.ParseDfirRootNameFromRuntimeString().ExtraInfo;
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace NationalInstruments.Restricted.NativeTarget
             // the target must match the one used when the runtime id was built.
             var compilableName = name.RuntimeNameToEditorName(targetName).ParseDfirRootNameFromRuntimeString();
             // The clone number and context are copied unchanged from the marshallable id.
-            return new NativeExecutableEditorId(new CompilableDefinitionName(compilableName.SourceName, componentName, compilableName.Subscope), executableId.CloneNumber, executableId.NativeLVContext);
+            return new NativeExecutableEditorId(new CompilableDefinitionName(compilableName.Name, componentName, compilableName.ExtraInfo), executableId.CloneNumber, executableId.NativeLVContext);
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Composition;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -165,6 +167,29 @@ namespace NationalInstruments.MetaDiagram.Design
             {
                 deleteSelection();
             }
+        }
+
+        /// <summary>
+        /// Makes the add region's entry of a catalog item (the hardware diagram's and the category's addable items): a
+        /// palette leaf from the item's palette display info (its display name, short name, icon and weight), its icon
+        /// at 40x40 and at 16x16, and the command that adds the item from the catalog.
+        /// </summary>
+        /// <param name="catalogItemName">The name of the catalog item.</param>
+        /// <param name="host">The composition host whose catalog holds the item.</param>
+        /// <returns>The entry.</returns>
+        public static AddRegionPopupElement ConvertXNameToPaletteElement(this XName catalogItemName, ICompositionHost host)
+        {
+            var metadata = host.GetSharedExportedValue<ICatalog>().GetMetadata(catalogItemName);
+            var paletteDisplayInfo = PaletteDisplayInfoMetadata.GetFromOrDefault(metadata, catalogItemName);
+            var leaf = new PaletteElementLeaf(paletteDisplayInfo.DisplayName, paletteDisplayInfo.PaletteIconPath, catalogItemName.ToString(), paletteDisplayInfo.Weight)
+            {
+                ShortName = paletteDisplayInfo.ShortName
+            };
+            return new AddRegionPopupElement(
+                new DefaultSystemDiagramAddCommand(catalogItemName),
+                leaf,
+                leaf.CreatePaletteImage(null, host, new SMSize(40, 40)).Image,
+                leaf.CreatePaletteImage(null, host, new SMSize(16, 16)).Image);
         }
 
         private static ISystemModelContent GetSystemModelContent(ISystemDocumentContentViewModel viewModel)

@@ -847,7 +847,7 @@ namespace NationalInstruments.SystemDiagram.Design
                         // Select all starts from the first selected item, or from the first child
                         // when nothing is selected. With no children, the command is left
                         // unhandled.
-                        IViewModel selectAllViewModel = Selection.FirstOrDefault() ?? ChildViewModels.FirstOrDefault();
+                        IViewModel selectAllViewModel = EditSite?.ActiveSelection?.FirstOrDefault() ?? ChildViewModels.FirstOrDefault();
                         if (selectAllViewModel != null)
                         {
                             RouteSelectAllCommandStartingAt(((ElementViewModel)selectAllViewModel).Element);

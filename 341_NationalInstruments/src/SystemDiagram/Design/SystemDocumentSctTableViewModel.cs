@@ -236,7 +236,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             // The user name line is written only when a non-empty display name is available.
             var userInfoProvider = Host.GetSharedExportedValue<IApplicationFeatureSet>().QueryService<UserAccount.IUserInfoProvider>().FirstOrDefault();
-            var displayName = userInfoProvider?.UserInfo?.DisplayName;
+            var displayName = userInfoProvider?.UserInfo?.UserName;
             if (!string.IsNullOrEmpty(displayName))
             {
                 yield return displayName;

@@ -246,7 +246,7 @@ namespace NationalInstruments.SystemDiagram.Design
             return WithCustomCanExecuteResultSelector(s => {
                 // This overwrites State on each query, so when several error selectors are added,
                 // the last one in the list decides.
-                s.CommandParameter.State = shouldHaveError(s) ? "Error" : String.Empty;
+                ((BaseCommandParameter)s.CommandParameter).State = shouldHaveError(s) ? "Error" : String.Empty;
                 return true;
             });
         }

@@ -51,7 +51,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             {
                 // Assuming that all items were added into the same diagram, that diagram will be the owner of the first item
                 var rootDiagram = (RootDiagram)((Element)items[0]).Owner;
-                _layoutProvider.LayOutContent(items, rootDiagram, animate: false);
+                _layoutProvider.LayOutContent(items, rootDiagram, false);
             }
         }
 

@@ -181,6 +181,16 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             _hardwareMatchmakerController = factory?.Value.Create(SystemModelFacade, this);
         }
 
+        /// <summary>
+        /// Registers the hardware matchmaker controller for the discovered hardware's updates when it isn't yet (a
+        /// document loaded in the background, or one whose matching was off); <see cref="OnDetaching"/> removes the
+        /// handler again.
+        /// </summary>
+        protected void AddDetachingHandlerIfNeeded()
+        {
+            _hardwareMatchmakerController?.EnsureRegisteredForEvents();
+        }
+
         /// <inheritdoc />
         protected override void OnDetaching()
         {

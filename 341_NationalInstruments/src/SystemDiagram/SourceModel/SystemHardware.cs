@@ -464,6 +464,14 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             base.AddChild(child);
         }
 
+        /// <summary>Adds a hardware diagram (a slot's) as a nested diagram of this hardware, ordered by weight (the chassis
+        /// content services call it so: 405's diagrams are no view elements, so <see cref="AddChild(IViewElement)"/> can't take them).</summary>
+        /// <param name="diagram">The hardware diagram.</param>
+        public void AddChild(SystemHardwareDiagram diagram)
+        {
+            AddHardwareDiagram(diagram);
+        }
+
         private void AddHardwareDiagram(SystemHardwareDiagram diagram)
         {
             // A leaf gains a nested diagram here, so it switches to the full parts view facade;

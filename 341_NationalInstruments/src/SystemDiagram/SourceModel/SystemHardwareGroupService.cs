@@ -3,7 +3,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <summary>
     /// Service that declares a hardware view grouping for cabling/resource termination
     /// </summary>
-    public class SystemHardwareGroupService
+    public class SystemHardwareGroupService : ISystemHardwareGroupService
     {
         /// <summary>
         /// Create a new SystemHardwareGroupService

@@ -5,7 +5,7 @@ using NationalInstruments.SourceModel.Envoys;
 namespace NationalInstruments.SystemModel.Envoys
 {
 	[PartCreationPolicy(CreationPolicy.Shared)]
-	[ProcessServiceBuilder("http://www.vendor.example/SystemDesigner/SystemModel", "http://www.vendor.example/SystemDesigner/Common/SystemModel")]
+	[ProcessServiceBuilder(SystemModelNamespaceSchema.ParsableNamespaceName, CommonSystemModelNamespaceSchema.ParsableNamespaceName)]
 	internal sealed class EnvoyCreationServiceBuilder : IProcessServiceBuilder
 	{
 

@@ -97,6 +97,11 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             return result;
         }
 
+        private OwnerComponentCollection _components;
+
+        /// <summary>Gets the owned components: the symbol table.</summary>
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
+
         /// <summary>
         /// Gets the XML element name.
         /// </summary>

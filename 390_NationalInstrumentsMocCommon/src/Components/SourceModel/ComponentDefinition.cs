@@ -354,6 +354,11 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 			return defaultComponent;
 		}
 
+		private OwnerComponentCollection _components;
+
+		/// <summary>Gets the owned components: the symbol table and the configurations.</summary>
+		public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
+
 		// Allow for call to initializer.
 		private ComponentDefinition()
 		{ }

@@ -89,5 +89,24 @@ namespace NationalInstruments.ContextualHelp.View
 
         /// <summary>Gets the identity of a visual's help text.</summary>
         public static string GetId(DependencyObject visual) => (string)visual.GetValue(IdProperty);
+
+        /// <summary>Where a visual's callout stands relative to the visual.</summary>
+        public static readonly DependencyProperty RelativePositionProperty = DependencyProperty.RegisterAttached(
+            "RelativePosition", typeof(OverlayHelpRelativePosition), typeof(OverlayHelp), new PropertyMetadata(OverlayHelpRelativePosition.Bottom));
+
+        /// <summary>Sets where a visual's callout stands relative to the visual.</summary>
+        public static void SetRelativePosition(DependencyObject visual, OverlayHelpRelativePosition value) => visual.SetValue(RelativePositionProperty, value);
+
+        /// <summary>Gets where a visual's callout stands relative to the visual.</summary>
+        public static OverlayHelpRelativePosition GetRelativePosition(DependencyObject visual) => (OverlayHelpRelativePosition)visual.GetValue(RelativePositionProperty);
+    }
+
+    /// <summary>
+    /// Where an overlay help callout stands relative to the visual it points at (212's compare filter button names Bottom).
+    /// </summary>
+    public enum OverlayHelpRelativePosition
+    {
+        /// <summary>Below the visual.</summary>
+        Bottom
     }
 }

@@ -20,6 +20,18 @@ namespace NationalInstruments.Controls.Shell
             nameof(UseFormBehavior), typeof(bool), typeof(ThinTextBox),
             new System.Windows.PropertyMetadata(false, (d, e) => NationalInstruments.Controls.Primitives.TextBoxFormBehavior.SetEnableKeyboardCommitCancel((ThinTextBox)d, (bool)e.NewValue)));
 
+        /// <summary>How the text is trimmed when it does not fit (<see cref="TextTrimming"/>).</summary>
+        public static readonly System.Windows.DependencyProperty TextTrimmingProperty = System.Windows.DependencyProperty.Register(
+            nameof(TextTrimming), typeof(SMTextTrimming), typeof(ThinTextBox), new System.Windows.PropertyMetadata(SMTextTrimming.None));
+
+        /// <summary>Gets or sets how the text is trimmed when it does not fit (341's palette leaves end a long name with an
+        /// ellipsis); the box's template reads it.</summary>
+        public SMTextTrimming TextTrimming
+        {
+            get { return (SMTextTrimming)GetValue(TextTrimmingProperty); }
+            set { SetValue(TextTrimmingProperty, value); }
+        }
+
         /// <summary>Gets or sets the brush the text is drawn with.</summary>
         public System.Windows.Media.Brush TextBrush
         {

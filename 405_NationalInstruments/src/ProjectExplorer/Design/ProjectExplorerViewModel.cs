@@ -65,6 +65,12 @@ namespace NationalInstruments.ProjectExplorer.Design
         /// <summary>Gets the top items of the tree: the root.</summary>
         public IList<ProjectItemViewModel> Items { get; }
 
+        /// <summary>Gets the top folder of the project's links among the top items, or null when the tree has none.</summary>
+        public ProjectLinkItemContainerViewModel Links => Items.OfType<ProjectLinkItemContainerViewModel>().FirstOrDefault();
+
+        /// <summary>Gets whether the tree shows the project's links in a top folder of their own (<see cref="Links"/>).</summary>
+        public bool CanCreateLinks => Links != null;
+
         /// <summary>Gets or sets the edit site the explorer's window stands in.</summary>
         public DocumentEditSite EditSite { get; set; }
 

@@ -159,6 +159,9 @@ namespace NationalInstruments.ProjectExplorer.Design
         /// <inheritdoc />
         public override string FileName => ProjectExplorerViewModel.Project.ProjectFileName;
 
+        /// <summary>Gets the storage path of the project's file (empty while the project is new and unsaved).</summary>
+        public string ProjectStoragePath => ProjectExplorerViewModel.Project.StoragePath ?? string.Empty;
+
         /// <inheritdoc />
         public override string FullPath
         {

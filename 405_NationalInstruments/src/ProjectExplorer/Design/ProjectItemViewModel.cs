@@ -105,6 +105,16 @@ namespace NationalInstruments.ProjectExplorer.Design
         /// <summary>Gets the icon: the item service's.</summary>
         public virtual PlatformImage Icon => GetItemInfoService()?.Icon ?? PlatformImage.NullImage;
 
+        /// <summary>Gets the icon an envoy's project item shows (its item service's), else a default.</summary>
+        /// <param name="defaultIcon">The icon when the envoy's item has none.</param>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The icon.</returns>
+        public static PlatformImage GetIconForProjectItem(PlatformImage defaultIcon, Envoy envoy)
+        {
+            var icon = envoy?.QueryService<ProjectExplorer.IProjectItemInfo>().FirstOrDefault()?.Icon;
+            return icon == null || icon.Value == PlatformImage.NullImage ? defaultIcon : icon.Value;
+        }
+
         /// <summary>Gets the overlay drawn at the bottom left of the icon.</summary>
         public virtual PlatformImage BottomLeftOverlay => PlatformImage.NullImage;
 
@@ -139,6 +149,9 @@ namespace NationalInstruments.ProjectExplorer.Design
 
         /// <summary>Gets whether the item is a link that does not stand in a folder of the project.</summary>
         public bool IsLinkAndIsNotUnderItemFolder => IsLinkItem && !(Parent is ProjectFolderItemViewModel folder && !folder.IsLinkItem);
+
+        /// <summary>Gets whether the item is a folder of the project.</summary>
+        public bool IsFolder => this is ProjectFolderItemViewModel;
 
         /// <summary>Gets whether the item is a file in the project's folders that the project does not hold.</summary>
         public bool IsExcluded => Envoy == null && !(this is ProjectFolderItemViewModel) && !(this is ProjectRootItemViewModel) && !IsLinkItem;

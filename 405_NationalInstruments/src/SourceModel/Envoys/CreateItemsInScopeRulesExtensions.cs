@@ -144,6 +144,18 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Finds the envoys the edit verb on an envoy opens: the envoy and the envoys linked to it (its item under the
+        /// other targets), the envoy first, less those whose scope disallows editing their type.
+        /// </summary>
+        /// <param name="envoy">The envoy edited.</param>
+        /// <returns>The envoys that may be edited.</returns>
+        public static System.Collections.Generic.IEnumerable<Envoy> FindPreferredEnvoys(this Envoy envoy)
+        {
+            var candidates = new[] { envoy }.Concat(envoy.Project?.GetLinkedEnvoys(envoy, true) ?? Enumerable.Empty<Envoy>());
+            return candidates.Where(candidate => !(candidate.GetOwningScope()?.GetDisallowEditItemInScope(candidate) ?? false)).ToList();
+        }
+
+        /// <summary>
         /// Find the preferred envoy where we support editing, with an exception if none are found
         /// </summary>
         /// <exception cref="InvalidOperationException">Could not find the preferred envoy (since it does not exist)</exception>

@@ -474,9 +474,10 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <returns>The new envoy.</returns>
         public static Envoy AddNewEmbeddedDefinitionReference(this Element parent, EnvoyCreateInfo createInfo)
         {
-            var envoy = (Envoy)parent;
+            // The parent is an envoy, or an envoy manager that takes the new envoy as one of its roots (259's new component file).
+            var envoy = parent as Envoy;
             var type = createInfo.ModelDefinitionType;
-            var definition = DefinitionFactories.Create(envoy.Host, type, new ElementCreateInfo(envoy.Host, false, createInfo));
+            var definition = DefinitionFactories.Create(parent.Host, type, new ElementCreateInfo(parent.Host, false, createInfo));
             var name = new QualifiedName(createInfo.Name ?? (string.IsNullOrEmpty(createInfo.StoragePath) ? type.ToString() : Path.GetFileName(createInfo.StoragePath)));
             var reference = new EmbeddedDefinitionReference { ModelDefinitionType = type };
             reference.OverridingModelDefinitionType = createInfo.OverridingModelDefinitionType;
@@ -484,9 +485,16 @@ namespace NationalInstruments.SourceModel.Envoys
             {
                 reference.AddBindingKeyword(keyword, false);
             }
-            reference.Name = createInfo.NameUniqueness == NameUniqueness.None ? name : MakeUniqueName(envoy, name, createInfo.NameUniqueness);
+            reference.Name = createInfo.NameUniqueness == NameUniqueness.None || envoy == null ? name : MakeUniqueName(envoy, name, createInfo.NameUniqueness);
             reference.SetEmbeddedDefinition(definition);
-            envoy.AddEnvoy(reference);
+            if (envoy != null)
+            {
+                envoy.AddEnvoy(reference);
+            }
+            else
+            {
+                ((EnvoyManager)parent).AddEnvoy(reference);
+            }
             return reference;
         }
 

@@ -226,7 +226,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <returns>The scope's target scope service, or null when no factory makes one for the type.</returns>
         public ITargetScopeService AddNewScope(BindingKeyword modelDefinitionType, QualifiedName name = null)
         {
-            var envoy = new EmbeddedDefinitionReference { ModelDefinitionType = modelDefinitionType, Name = name ?? new QualifiedName(modelDefinitionType.LocalName) };
+            var envoy = TargetScopeServiceHelpers.CreateScopeEnvoy(_host, modelDefinitionType, name);
             AddEnvoy(envoy);
             return envoy.GetTargetScopeService();
         }

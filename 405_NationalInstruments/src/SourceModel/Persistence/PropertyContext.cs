@@ -14,6 +14,9 @@ namespace NationalInstruments.SourceModel.Persistence
     {
         private readonly List<PropertySubstitution> _substitutions = new List<PropertySubstitution>();
 
+        /// <summary>Gets the properties written otherwise, in the order they were added.</summary>
+        public IEnumerable<PropertySubstitution> PropertySubstitutions => _substitutions;
+
         /// <summary>
         /// Adds a property of an element that is written with another value or left out; a later substitution of the
         /// same property replaces an earlier one.

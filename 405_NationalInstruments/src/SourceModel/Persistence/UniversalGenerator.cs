@@ -77,7 +77,7 @@ namespace NationalInstruments.SourceModel.Persistence
                 {
                     continue;
                 }
-                var writer = new PropertyWriter(this, model);
+                var writer = new PropertyWriter(this, model, propertyContext);
                 _currentElement = element;
                 try
                 {
@@ -149,13 +149,16 @@ namespace NationalInstruments.SourceModel.Persistence
             Generate(element, propertyContext);
         }
 
-        private sealed class PropertyWriter : IElementPropertyGenerator
+        private sealed class PropertyWriter : IElementPropertyGenerator, IPropertyContextHolder
         {
-            public PropertyWriter(UniversalGenerator generator, Element owner)
+            public PropertyWriter(UniversalGenerator generator, Element owner, PropertyContext context)
             {
                 Generator = generator;
                 Owner = owner;
+                Context = context;
             }
+
+            public PropertyContext Context { get; }
 
             public string Value { get; private set; }
 

@@ -82,7 +82,10 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <inheritdoc />
         public QueryResult<T> QueryService<T>() where T : class
         {
-            return _createInfo.QueryService<T>();
+            // The parser is itself a service (the fixup registrar the elements' factories register with), before those
+            // of its create info.
+            var own = _createInfo.QueryService<T>();
+            return this is T self ? new QueryResult<T>(new[] { self }.Concat(own).ToList()) : own;
         }
 
         private Func<IElementCreateInfo, Element> FindFactory(XName name)
@@ -111,15 +114,21 @@ namespace NationalInstruments.SourceModel.Persistence
             public bool TryCreateParsableFromInfo(IParsableCreateInfo createInfo, out IParsable parsable, out bool parseProperties)
             {
                 var reader = createInfo.XmlReader;
-                parsable = CreateNewParsable(XName.Get(reader.LocalName, reader.NamespaceURI));
+                parsable = CreateNewParsable(XName.Get(reader.LocalName, reader.NamespaceURI), createInfo.NewOwner as Element);
                 parseProperties = parsable != null;
                 return parsable != null;
             }
 
             public IParsable CreateNewParsable(XName parsableName)
             {
+                return CreateNewParsable(parsableName, null);
+            }
+
+            // The factory is told the element the new one is parsed into (the algorithm's owner being parsed).
+            private IParsable CreateNewParsable(XName parsableName, Element newOwner)
+            {
                 var factory = _parser.FindFactory(parsableName);
-                return factory?.Invoke(new ElementCreateInfo(_parser._host, true, _parser._options, _parser));
+                return factory?.Invoke(new ElementCreateInfo(_parser._host, true, _parser._options, _parser) { NewOwner = newOwner });
             }
 
             public bool CanCreateParsable(XName parsableName)

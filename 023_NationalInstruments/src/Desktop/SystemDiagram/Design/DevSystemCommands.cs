@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.Desktop.Resources;
 
 namespace NationalInstruments.Desktop.SystemDiagram.Design
@@ -12,7 +13,7 @@ namespace NationalInstruments.Desktop.SystemDiagram.Design
 	/// Adds command(s) to show or hide the DevSystem when the user switches between the SCT and SD in the design window.
 	/// </summary>
 	[ExportPushCommandContent]
-	[BindsToKeyword(SystemDiagramDefinition.ModelDefinitionTypeKeywordString)]
+	[BindsToKeyword(SystemDiagramDefinition.KeywordName)]
 	public class DevSystemPushCommandContent : PushCommandContent
 	{
 		/// <inheritdoc/>

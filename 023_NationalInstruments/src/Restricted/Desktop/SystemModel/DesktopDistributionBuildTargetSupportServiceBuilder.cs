@@ -12,7 +12,7 @@ namespace NationalInstruments.Restricted.Desktop.SystemModel
 	/// state, so sharing it is harmless.
 	/// </summary>
 	[PartCreationPolicy(CreationPolicy.Shared)]
-	[ProcessServiceBuilder(DesktopSystemModelSchema.Namespace)]
+	[ProcessServiceBuilder(DesktopNamespaceSchema.XmlNamespace)]
 	internal class DesktopDistributionBuildTargetSupportServiceBuilder : IProcessServiceBuilder
 	{
 		private class DesktopDistributionBuildTargetSupportService : DistributionBuildTargetSupportEnvoyService

@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.Desktop.SystemModel
             builder.SetValue(rootProcess, NationalInstruments.SystemModel.PlatformSymbols.PlatformType, NationalInstruments.SystemModel.PlatformTypeConstants.HostPlatformXName);
             
             // set cardinality to multiple
-            builder.SetValue(rootProcess, NationalInstruments.SystemModel.Symbols.TopLevelCardinality, Cardinality.Multiple);
+            builder.SetValue(rootProcess, NationalInstruments.SystemModel.Symbols.TopLevelCardinality, Cardinality.Many);
 
             // Setting this default to false will expose two new properties called "Show In Diagram" and "Show In Palette"
             builder.SetValue(rootProcess,  NationalInstruments.MetaDiagram.SourceModel.SystemDocumentSymbols.ShowInDiagram, false);

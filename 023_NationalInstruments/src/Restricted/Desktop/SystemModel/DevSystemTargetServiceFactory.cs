@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel.Envoys;
 

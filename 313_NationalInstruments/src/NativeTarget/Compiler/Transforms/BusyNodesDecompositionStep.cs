@@ -24,16 +24,16 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
             if (node is SetBusyNode setBusyNode)
             {
                 DecomposeSetBusyNode(setBusyNode);
-                return DecompositionTransformResult.Success;
+                return DecompositionTransformResult.DecomposedIntoNewStructure;
             }
 
             if (node is UnsetBusyNode unsetBusyNode)
             {
                 DecomposeUnsetBusyNode(unsetBusyNode);
-                return DecompositionTransformResult.Success;
+                return DecompositionTransformResult.DecomposedIntoNewStructure;
             }
 
-            return DecompositionTransformResult.NotApplicable;
+            return DecompositionTransformResult.DidNotDecompose;
         }
 
         private void DecomposeSetBusyNode(SetBusyNode setBusyNode)

@@ -63,7 +63,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                 // method.
                 if (
                     terminal.IsConnected ||
-                    terminal.Direction != NationalInstruments.CommonModel.Direction.Output)
+                    terminal.Direction != NationalInstruments.Dfir.Direction.Output)
                 {
                     continue;
                 }

@@ -6,6 +6,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Component;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.NativeTarget.ErrorStrings;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.NativeTarget.Compiler.Transforms
 {

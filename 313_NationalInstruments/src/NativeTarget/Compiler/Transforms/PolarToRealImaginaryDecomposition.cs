@@ -47,7 +47,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
             sinCos.First().SinTerminal.OverrideUnsafe(sinCosOutType);
 
             var compositeMults = implementation.BlockDiagram.Nodes.OfType<CompoundArithmeticNode>()
-                .Where(n => n.Mode == CompoundArithmeticNodeMode.Mul).ToList();
+                .Where(n => n.Mode == CompoundArithmeticNodeMode.Multiply).ToList();
             VITemplateErrorSupport.VerifyInImplementation(compositeMults.Count == 2, "Implementation is invalid.");
 
             // Saturation is used when the result provably fits; otherwise the user's overflow mode

@@ -21,15 +21,15 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
         public async Task<DecompositionTransformResult> DecomposeAsync(CompoundDecomposition caller,
             Node node, CompileCancellationToken cancellationToken)
         {
-            // Any other node type returns Continue so later steps in the compound decomposition
+            // Any other node type returns DidNotDecompose so later steps in the compound decomposition
             // can handle it.
             if (node is SaveControlImageNode saveControlImageNode)
             {
                 DecomposeSaveControlImageNode(saveControlImageNode);
-                return DecompositionTransformResult.TransformApplied;
+                return DecompositionTransformResult.DecomposedIntoNewStructure;
             }
 
-            return DecompositionTransformResult.Continue;
+            return DecompositionTransformResult.DidNotDecompose;
         }
 
         private void DecomposeSaveControlImageNode(SaveControlImageNode saveControlImageNode)

@@ -21,14 +21,14 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
         public async Task<DecompositionTransformResult> DecomposeAsync(CompoundDecomposition caller,
             Node node, CompileCancellationToken cancellationToken)
         {
-            // Non-matching nodes return Continue so other decomposition steps can process them.
+            // Non-matching nodes return DidNotDecompose so other decomposition steps can process them.
             if (node is SavePanelImageNode savePanelImageNode)
             {
                 DecomposeSavePanelImageNode(savePanelImageNode);
-                return DecompositionTransformResult.TransformApplied;
+                return DecompositionTransformResult.DecomposedIntoNewStructure;
             }
 
-            return DecompositionTransformResult.Continue;
+            return DecompositionTransformResult.DidNotDecompose;
         }
 
         private void DecomposeSavePanelImageNode(SavePanelImageNode savePanelImageNode)

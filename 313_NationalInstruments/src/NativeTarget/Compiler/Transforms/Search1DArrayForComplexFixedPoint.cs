@@ -3,6 +3,7 @@ using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 using NationalInstruments.Compiler;
 
 namespace NationalInstruments.NativeTarget.Compiler.Transforms

@@ -91,7 +91,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 			// the integer bits and the 0 integer-bit type leaves 64 fractional bits.
 			ToFixedPointPrimitive fractionalPartFxp = ToFixedPointPrimitive.Create(parentDiagram);
 			fractionalPartFxp.ValueOutTerminal.Override(TimestampDecompositionHelper.FixedPoint64UnsignedFractionalType,
-				OverflowMode.Wraparound, QuantizationMode.RoundToPositive);
+				OverflowMode.Wrap, QuantizationMode.RoundToPositive);
 
 			// update connections outside
 			associator.UpdateConnections(toTimestampPrimitiveNode.InputTerminal, integerPartFxp.ValueInTerminal);
@@ -329,7 +329,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 			uint overflow;
 			// Overflow codes for the template; modes other than wraparound and saturate fall back
 			// to wraparound.
-			if (overflowMode == OverflowMode.Wraparound)
+			if (overflowMode == OverflowMode.Wrap)
 			{
 				overflow = 0;
 			}

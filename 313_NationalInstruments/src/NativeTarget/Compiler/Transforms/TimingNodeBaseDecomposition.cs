@@ -116,11 +116,11 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 		private static void UpdateDatatypes(TimingNodeBase node, DfirRoot inlinedVI)
 		{
 			// A 32-bit counter leaves the template types as they are.
-			if (node.CounterSize == TimingCounterSize.Bits16)
+			if (node.CounterSize == TimingCounterSize.SixteenBit)
 			{
 				inlinedVI.BlockDiagram.SetAllDataTypes(SolvaNia.UInt16);
 			}
-			else if (node.CounterSize == TimingCounterSize.Bits8)
+			else if (node.CounterSize == TimingCounterSize.EightBit)
 			{
 				inlinedVI.BlockDiagram.SetAllDataTypes(SolvaNia.UInt8);
 			}
@@ -165,7 +165,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 		{
 			// A 32-bit millisecond node is left for TimingNodeDecomposition to turn into a legacy
 			// primitive, and loop timers are never decomposed here.
-			return (node.Units != TimingUnit.Milliseconds || node.CounterSize != TimingCounterSize.Bits32) && !(node is LoopTimerNode);
+			return (node.Units != TimingUnit.Milliseconds || node.CounterSize != TimingCounterSize.ThirtyTwoBit) && !(node is LoopTimerNode);
 		}
 
 		/// <summary>

@@ -26,7 +26,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 					var timingNode = node as TimingNodeBase;
 					// Only the 32-bit millisecond variant is replaced here; all other timing nodes
 					// go through the template decomposition.
-					if (timingNode.Units == TimingUnit.Milliseconds && timingNode.CounterSize == TimingCounterSize.Bits32)
+					if (timingNode.Units == TimingUnit.Milliseconds && timingNode.CounterSize == TimingCounterSize.ThirtyTwoBit)
 					{
 						ReplaceThirtyTwoBitMillisecondTimingNodeWithLegacyPrimitive(timingNode);
 					}

@@ -401,7 +401,7 @@ namespace NationalInstruments.Restricted.NativeTarget.EventTracing
                 // InvariantCulture keeps the context value formatted the same way on every machine
                 // locale. That lets traces collected on different systems be compared directly.
                 // The other NCG events format the context value the same way.
-                NcgOpenVirtualInstrument(viName, context.Value.ToString(CultureInfo.InvariantCulture));
+                NcgOpenVirtualInstrument(viName, context.Value.ToInt64().ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -421,7 +421,7 @@ namespace NationalInstruments.Restricted.NativeTarget.EventTracing
         {
             if (IsEnabled(EventLevel.Informational, Keywords.NcgRuntime))
             {
-                NcgLoadClass(className, context.Value.ToString(CultureInfo.InvariantCulture));
+                NcgLoadClass(className, context.Value.ToInt64().ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -443,7 +443,7 @@ namespace NationalInstruments.Restricted.NativeTarget.EventTracing
         {
             if (IsEnabled(EventLevel.Informational, Keywords.NcgRuntime))
             {
-                NcgUnloadClass(className, context.Value.ToString(CultureInfo.InvariantCulture));
+                NcgUnloadClass(className, context.Value.ToInt64().ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -468,7 +468,7 @@ namespace NationalInstruments.Restricted.NativeTarget.EventTracing
                 // Tokens are written with their own ToString form, so the trace text depends on
                 // how that type formats itself. Load, unload and reload events for one component
                 // can be matched by this token text.
-                NcgLoadInteractiveComponent(componentName, componentToken.ToString(), context.Value.ToString(CultureInfo.InvariantCulture));
+                NcgLoadInteractiveComponent(componentName, componentToken.ToString(), context.Value.ToInt64().ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -488,7 +488,7 @@ namespace NationalInstruments.Restricted.NativeTarget.EventTracing
         {
             if (IsEnabled(EventLevel.Informational, Keywords.NcgRuntime))
             {
-                NcgUnloadInteractiveComponent(componentToken.ToString(), context.Value.ToString(CultureInfo.InvariantCulture));
+                NcgUnloadInteractiveComponent(componentToken.ToString(), context.Value.ToInt64().ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -515,7 +515,7 @@ namespace NationalInstruments.Restricted.NativeTarget.EventTracing
                 // The old and new tokens are written side by side. A reload can then be followed
                 // from its earlier load event through to the later unload event that carries the
                 // new token.
-                NcgReloadInteractiveComponent(componentName, componentToken.ToString(), newComponentToken.ToString(), context.Value.ToString(CultureInfo.InvariantCulture));
+                NcgReloadInteractiveComponent(componentName, componentToken.ToString(), newComponentToken.ToString(), context.Value.ToInt64().ToString(CultureInfo.InvariantCulture));
             }
         }
 

@@ -90,12 +90,12 @@ namespace NationalInstruments.Restricted.RFComms.Core
         internal const string LteFeatureName = "LVCOMMS_LTE";
 
         /// <summary>
-        /// The storage must not be null. Any status other than Inactive counts as pro.
+        /// The storage must not be null. Any status other than NotLicensed (an inactive feature) counts as pro.
         /// </summary>
         internal static bool IsProVersion(LicenseActivationStorage licenseActivationStorage)
         {
             licenseActivationStorage.TryGetFeatureStatus(RFCommsLicenseHelper.ProFeatureName, out var s);
-            return s != LicenseStatus.Inactive;
+            return s != LicenseStatus.NotLicensed;
         }
 
         /// <summary>

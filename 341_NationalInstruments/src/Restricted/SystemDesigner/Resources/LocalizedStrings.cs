@@ -345,6 +345,8 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string LoginDialog_Description => ResourceManager.GetString("LoginDialog_Description", Culture);
         public static string LoginDialog_ErrorDescription => ResourceManager.GetString("LoginDialog_ErrorDescription", Culture);
         public static string LoginDialog_InsufficientPermissionError => ResourceManager.GetString("LoginDialog_InsufficientPermissionError", Culture);
+        public static string LoginDialog_Password => ResourceManager.GetString("LoginDialog_Password", Culture);
+        public static string LoginDialog_UserName => ResourceManager.GetString("LoginDialog_UserName", Culture);
         public static string LostConnectionAlert => ResourceManager.GetString("LostConnectionAlert", Culture);
         public static string LostConnectionAlert_GenericRemoteHost => ResourceManager.GetString("LostConnectionAlert_GenericRemoteHost", Culture);
         public static string ModelSelectNone => ResourceManager.GetString("ModelSelectNone", Culture);

@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 
             InitializeComponent();
 
-            TimeDisplay.ValueFormatter = new Controls.Primitives.TimeValueFormatter { Format = CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern };
+            TimeDisplay.ValueFormatter = new NationalInstruments.Controls.Primitives.TimeValueFormatter { Format = CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern };
 
             // The time box is told the value is UTC, so it shows the device's wall-clock numbers
             // as they are. It does not shift them by this machine's own time zone.

@@ -522,7 +522,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                     Subtitle = SearchableHelper.ReplaceTextInField(Subtitle, e.OldText, e.NewText);
                     Description = SearchableHelper.ReplaceTextInField(Description, e.OldText, e.NewText);
                 };
-                searchable.ElementType = MocCommon.SourceModel.Comment.Create(new ElementCreateInfo(Host)).SpecificKind;
+                searchable.ElementType = NationalInstruments.MocCommon.SourceModel.Comment.Create(new ElementCreateInfo(Host)).SpecificKind;
                 searchable.SearchableProperties = searchable.SearchableProperties.Concat(new[]
                 {
                     new SearchableProperty(Title){FilterName = LocalizedStrings.CommentSearchableContentName},

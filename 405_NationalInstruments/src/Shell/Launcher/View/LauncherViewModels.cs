@@ -286,6 +286,9 @@ namespace NationalInstruments.Shell.Launcher.View
     {
         /// <summary>The company logo of the welcome page.</summary>
         NILogo,
+
+        /// <summary>The product's branding image (329's setup service gives its product logo).</summary>
+        BrandingImage,
     }
 
     /// <summary>The application's setup of its launcher.</summary>

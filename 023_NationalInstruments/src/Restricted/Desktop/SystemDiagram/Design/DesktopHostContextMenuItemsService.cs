@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using NationalInstruments.Core;
-using NationalInstruments.Desktop.Resources.UI;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Design;
 
 namespace NationalInstruments.Restricted.Desktop.SystemDiagram.Design
 {

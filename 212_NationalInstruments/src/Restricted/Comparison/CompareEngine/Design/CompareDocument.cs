@@ -2316,7 +2316,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             var storageManager = site.Host.GetSharedExportedValue<IDocumentManager>().ActiveProject.StorageManager;
             var promptOptions = new PromptForStorageNameOptions(null)
             {
-                OpenStream = PromptForStorageNameOptions.OpenStreamOption.OpenIfNecessary,
+                OpenStream = PromptForStorageNameOptions.OpenStreamOption.OnlyForPrimaryFileInfo,
                 MultiSelect = false,
                 Title = LocalizedStrings.ExportReport_Name,
                 PromptForOpen = false,
@@ -2384,7 +2384,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
                     reportPath,
                     sb.ToString());
 
-                messageBox.ShowModeless(owner);
+                messageBox.ShowModeless(owner, null);
                 await ReportGenerationCompletionActionAsync(
                     new WeakReference<ICompositionHost>(subHost),
                     messageBox,
@@ -2832,7 +2832,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
         /// <returns>EnumerableDocument Overlay Help Content.</returns>
         public IEnumerable<DocumentOverlayHelpContent> GetOverlayHelpContent()
         {
-            return EnumerableHelper.ToEnumerable(new DocumentOverlayHelpContent(OverlayHelpProviderVisualId.DocumentEditor, null, null));
+            return EnumerableHelper.ToEnumerable(new DocumentOverlayHelpContent(OverlayHelpProviderVisualId.Editor, null, null));
         }
     }
 }

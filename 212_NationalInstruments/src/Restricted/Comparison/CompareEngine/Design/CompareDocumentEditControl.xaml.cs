@@ -288,7 +288,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
                 otherSideFileControl.Designer.ScrollViewer.ScrollToHorizontalOffset(oldOffset.X);
                 otherSideFileControl.Designer.ScrollViewer.ScrollToVerticalOffset(oldOffset.Y);
 
-                var canvas = thisFileControl.Designer.EditPanel as VirtualCanvas;
+                var canvas = thisFileControl.Designer.EditPanel.AsUIElement as VirtualCanvas;
                 if (canvas != null)
                 {
                     // Unsubscribing before subscribing keeps exactly one subscription no matter
@@ -672,7 +672,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
         {
             if (designer != null)
             {
-                var canvas = designer.EditPanel as VirtualCanvas;
+                var canvas = designer.EditPanel.AsUIElement as VirtualCanvas;
                 if(canvas != null)
                 {
                     canvas.ScrollChanged -= CanvasOnScrollChanged;
@@ -709,7 +709,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
         {
             if (designer != null)
             {
-                var canvas = designer.EditPanel as VirtualCanvas;
+                var canvas = designer.EditPanel.AsUIElement as VirtualCanvas;
                 if (canvas != null)
                 {
                     canvas.ScrollChanged -= CanvasOnScrollChanged;
@@ -928,8 +928,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
         {
             if (SourceEditor != null && TargetEditor != null && SourceEditor.Designer != null && TargetEditor.Designer != null)
             {
-                var sourceCanvas = SourceEditor.Designer.EditPanel as VirtualCanvas;
-                var targetCanvas = TargetEditor.Designer.EditPanel as VirtualCanvas;
+                var sourceCanvas = SourceEditor.Designer.EditPanel.AsUIElement as VirtualCanvas;
+                var targetCanvas = TargetEditor.Designer.EditPanel.AsUIElement as VirtualCanvas;
                 if (sourceCanvas != null && targetCanvas != null)
                 {
                     // Linked canvas scrolling only runs when both canvases have virtual children.

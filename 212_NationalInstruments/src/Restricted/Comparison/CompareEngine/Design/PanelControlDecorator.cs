@@ -3,6 +3,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Comparison.ViewModel;
 using NationalInstruments.Controls;

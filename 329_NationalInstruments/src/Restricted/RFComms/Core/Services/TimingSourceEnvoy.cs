@@ -2,9 +2,7 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Desktop.SystemDesign;
 
 namespace NationalInstruments.Restricted.RFComms.Core.Services
 {
@@ -18,19 +16,25 @@ namespace NationalInstruments.Restricted.RFComms.Core.Services
     {
         public void Build(IProcessServiceBuilderHelper helper)
         {
-            ((IKindServiceBuilderHelper)helper).RegisterService<ICreateItemsInScopeRules, Desktop.SystemModel.HostTargetKind>(
+            ((IKindServiceBuilderHelper)helper).RegisterService<ICreateItemsInScopeRules, global::NationalInstruments.Desktop.SystemModel.HostTargetKind>(
                 new HostCreateItemInScopeRulesService());
 
-            ((IKindServiceBuilderHelper)helper).RegisterService<ICreateItemsInScopeRules, Desktop.SystemModel.DesktopPlatformKind>(
+            ((IKindServiceBuilderHelper)helper).RegisterService<ICreateItemsInScopeRules, global::NationalInstruments.Desktop.SystemModel.DesktopPlatformKind>(
                 new HostCreateItemInScopeRulesService());
 
-            ((IKindServiceBuilderHelper)helper).RegisterService<ICreateItemsInScopeRules, Desktop.SystemModel.DevSystemKind>(
+            ((IKindServiceBuilderHelper)helper).RegisterService<ICreateItemsInScopeRules, global::NationalInstruments.Desktop.SystemModel.DevSystemKind>(
                 new HostCreateItemInScopeRulesService());
         }
     }
 
     internal class HostCreateItemInScopeRulesService : ICreateItemsInScopeRules
     {
+        // The types that may not be edited in the host may not be created there either (their New entry is hidden).
+        public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType) =>
+            DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
+
+        public bool DisallowAddItemToScope(QualifiedName name, NationalInstruments.Linking.IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType) => false;
+
         public bool DisallowEditDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
         {
             // A non-empty overriding type takes precedence over the declared one.

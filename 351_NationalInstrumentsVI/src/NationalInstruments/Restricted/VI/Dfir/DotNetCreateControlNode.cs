@@ -210,7 +210,7 @@ namespace NationalInstruments.Restricted.VI.Dfir
                 var dependencyName = DfirDependencyName.CreateFromCompilableDefinitionName(targetName, buildSpec);
                 var codeDependency = new CodeDependency(dependencyName, _xamlGenerator.RevisionId, compileSpec);
                 var runnableExistsDependency = new RunnableExistenceDependency(dependencyName);
-                DfirRoot.AddDependencies(this, codeDependency, runnableExistsDependency);
+                DfirRoot.AddDependencies(this, new DfirDependency[] { codeDependency, runnableExistsDependency });
             }
         }
 

@@ -196,7 +196,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.CompareEdit
 
             var hitTest = Designer.GetCurrentHitTest(uiLocation);
 
-            var selectableViewModel = hitTest.BestSelectableViewModel();
+            var selectableViewModel = hitTest.ClosestSelectable;
             if (selectableViewModel != null)
             {
                 if (selectableViewModel is NumericControlViewModel || selectableViewModel is LVSelectorViewModel)
@@ -278,7 +278,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.CompareEdit
         private bool ProcessPreviewLeftMouseButtonDown(UIPosition position)
         {
             var hitTest = Designer.GetCurrentHitTest(position);
-            var hitVisual = hitTest.BestVisual();
+            var hitVisual = hitTest.OverVisual;
             if (hitVisual.IsEmpty)
             {
                 Designer.EditPanel.Focus();
@@ -354,7 +354,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.CompareEdit
                 }
 
                 var hitResult = Designer.GetCurrentHitTest(position);
-                var bestVisualViewModel = hitResult.BestSelectableViewModel();
+                var bestVisualViewModel = hitResult.ClosestSelectable;
                 if (bestVisualViewModel is ArrayViewerViewModel)
                 {
                     return false;
@@ -387,7 +387,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.CompareEdit
             // found up to the root.
             while (sourceModel is null && view != null)
             {
-                sourceModel = DesignerNodeProperties.GetModelElement(view);
+                sourceModel = DesignerNodeHelpers.GetModelForVisual(view);
                 view = view.Parent;
             }
 
@@ -440,7 +440,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.CompareEdit
                 return false;
             }
 
-            var selectableViewModel = hitTest.BestSelectableViewModel();
+            var selectableViewModel = hitTest.ClosestSelectable;
             if (selectableViewModel != null && selectableViewModel.Model is Element element && _modelToResultMapping.TryGetValue(element, out viewModel))
             {
                 var modelToViewModelMapping = viewModel.IsSource

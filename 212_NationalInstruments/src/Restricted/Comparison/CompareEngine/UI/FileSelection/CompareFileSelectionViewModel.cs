@@ -133,7 +133,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelecti
                             var projectExplorerViewModel = ProjectExplorerViewModelUtilities.GetProjectExplorerViewModelFromEditSite(documentEditSite);
                             if (projectExplorerViewModel != null)
                             {
-                                var projectRootItemViewModel = projectExplorerViewModel.Root;
+                                var projectRootItemViewModel = projectExplorerViewModel.RootItem;
                                 if (projectRootItemViewModel != null)
                                 {
                                     // The root gets an expandable node if it is a folder or its
@@ -218,7 +218,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelecti
             // Excluded items are dropped together with everything under them.
             foreach (var projectChildItem in parent.ProjectItemChildren)
             {
-                if (!projectChildItem.IsExcludedItem)
+                if (!projectChildItem.IsExcluded)
                 {
                     // The branch order matters. Folders are checked first, then source references
                     // needing an item folder. Everything else goes through the extension filter.

@@ -66,7 +66,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Editor
                              // model is avaliable. queue an activity to add the adorners and set the opacity of the 
                              // diagram if the initialization has been marked as fully completed.
                              AsyncHelpers.IgnoreAwait(compareDocument.Host.GetSharedExportedValue<ScheduledActivityManager>()
-                                 .RunUIActivityAsync(AsyncTaskPriority.ViewRefresh,
+                                 .RunUIActivityAsync(AsyncTaskPriority.DispatcherRender,
                                      "Add adorner and set opacity",
                                          () => !compareDocument.Host.IsDisposed,
                                          () =>

@@ -1,0 +1,57 @@
+using System;
+using System.Windows;
+using NationalInstruments.Core;
+using NationalInstruments.Licensing;
+using NationalInstruments.Shell;
+
+namespace NationalInstruments.LabVIEW.Application
+{
+    /// <summary>
+    /// The start information of the themed desktop application (written new: declared in no part; 230's product information
+    /// makes it): its feature set, the product's, and the splash screen shown while the shell starts, closed when the start
+    /// ends. The product's licence information is not in the tree, so its licensing provider is the licence manager's made
+    /// without it: the provider that refuses (the licence check stays in force).
+    /// </summary>
+    public class LabVIEWThemedStartupInfo : StartupInfo
+    {
+        private readonly SplashScreen _splashScreen;
+
+        /// <summary>Initializes a new instance of the <see cref="LabVIEWThemedStartupInfo"/> class.</summary>
+        /// <param name="codeReadiness">The readiness of the features the application shows.</param>
+        /// <param name="splashScreen">The splash screen already shown, or null.</param>
+        /// <param name="isComms">Whether the communications product is running.</param>
+        public LabVIEWThemedStartupInfo(CodeReadiness codeReadiness, SplashScreen splashScreen, bool isComms)
+        {
+            CodeReadiness = codeReadiness;
+            _splashScreen = splashScreen;
+            IsComms = isComms;
+        }
+
+        /// <summary>Gets the readiness of the features the application shows.</summary>
+        public CodeReadiness CodeReadiness { get; }
+
+        /// <summary>Gets whether the communications product is running.</summary>
+        public bool IsComms { get; }
+
+        /// <inheritdoc />
+        public override string ApplicationIdentifier => LabVIEWFamilyApplicationFeatureSet.DefaultIdentifier;
+
+        /// <inheritdoc />
+        public override IApplicationFeatureSet CreateFeatureSet() => new ProductFeatureSet(this);
+
+        /// <inheritdoc />
+        public override ILicensingProvider CreateLicensingProvider() => PririZoLicensingProviderHelper.CreateLicensingProvider(null);
+
+        /// <inheritdoc />
+        public override void OnStartupEnded() => _splashScreen?.Close(TimeSpan.Zero);
+
+        /// <summary>The product's feature set: the product base's, made with this start information.</summary>
+        private sealed class ProductFeatureSet : LabVIEWProductApplicationFeatureSetBase
+        {
+            public ProductFeatureSet(StartupInfo startupInfo)
+                : base(startupInfo)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Components.SourceModel;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using Xunit;
+
+namespace NationalInstruments.Tests.ComponentEditor
+{
+    /// <summary>
+    /// A component made through the component editor's model: the ".gcomp" file type found through composition makes the
+    /// component file, whose definition gets the default configuration of the subtype asked for.
+    /// </summary>
+    public class ComponentModelTests
+    {
+        [Fact]
+        public void ANewComponentMadeThroughItsFileTypeIsAGLibraryWithItsDefaultConfiguration()
+        {
+            var project = new Project(CreateHost(), null, null);
+            Envoy envoy = null;
+            project.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User, () =>
+            {
+                var target = project.AddNewScope((BindingKeyword)"ScopingEnvoy", new QualifiedName("My Computer"));
+                var buildSpecification = target.Envoy.AddNewEmbeddedDefinitionReference(BuildSpecificationDefinition.ModelDefinitionTypeKeyword, new QualifiedName("Build"));
+                envoy = ComponentExtensions.CreateComponent(buildSpecification, new QualifiedName("Library.gcomp"), GLibraryComponentSubtype.Identifier).Envoy;
+            });
+
+            Assert.Equal("Build", envoy.Owner is Envoy owner ? owner.Name.Last : null);
+            var component = (ComponentDefinition)envoy.ReferenceDefinition;
+            Assert.IsType<GLibraryComponentSubtype>(component.DefaultConfiguration.ComponentSubtype);
+            Assert.Equal(ComponentType.Library, component.ComponentType);
+        }
+
+        [Fact]
+        public void ATargetsDefaultBuildSpecificationIsMadeWithTheDefaultComponentAsItsTopLevelConfiguration()
+        {
+            var project = new Project(CreateHost(), null, null);
+            BuildSpecificationDefinition buildSpecification = null;
+            project.TransactionManager.TransactTopLevel("Default build specification", TransactionPurpose.User, () =>
+            {
+                var target = project.AddNewScope((BindingKeyword)"ScopingEnvoy", new QualifiedName("My Computer"));
+                buildSpecification = target.GetOrCreateDefaultBuildSpec();
+            });
+
+            Assert.Equal("Interactive", buildSpecification.ReferencingEnvoy.Name.Last);
+            Assert.NotNull(buildSpecification.ReferencingEnvoy.GetTargetScopeService());
+            Assert.Same(project.GetDefaultComponent().DefaultConfiguration, buildSpecification.TopLevelComponentConfigurationReference.Configuration);
+        }
+
+        private static ICompositionHost CreateHost()
+        {
+            return CompositionHost.InitializeNew(new AggregateCatalog(
+                new TypeCatalog(LoadableTypes(typeof(ComponentDefinition).Assembly)),
+                new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager),
+                    typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
+        }
+
+        // The component editor's source-model types whose members load without WPF (Mono has none).
+        private static System.Type[] LoadableTypes(System.Reflection.Assembly assembly)
+        {
+            System.Type[] types;
+            try
+            {
+                types = assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                types = e.Types;
+            }
+            return types.Where(type => type?.Namespace?.Contains("SourceModel") == true && Loads(type)).ToArray();
+        }
+
+        private static bool Loads(System.Type type)
+        {
+            try
+            {
+                type.GetMembers(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static);
+                return true;
+            }
+            catch (System.TypeLoadException)
+            {
+                return false;
+            }
+        }
+    }
+}
