@@ -152,7 +152,7 @@ namespace NationalInstruments.ExecutionFramework
 		/// <remarks>
 		/// This can be a useful representation for persistence purposes, but should not itself be used as an identifier.
 		/// </remarks>
-		public static string RuntimeNameToEditorName(string encodedRuntimeName, QualifiedName targetName)
+		public static string RuntimeNameToEditorName(this string encodedRuntimeName, QualifiedName targetName)
 		{
 			// Lookups go through a bounded, locked cache because the conversion re-parses and
 			// re-encodes the whole string each time.

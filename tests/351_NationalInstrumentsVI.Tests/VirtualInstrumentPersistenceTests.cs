@@ -20,7 +20,7 @@ namespace NationalInstruments.VI.Tests
         public void AVIWithALoopAPrimitiveAndAWireIsSavedAndReadBack()
         {
             var host = CompositionHost.InitializeNew(new TypeCatalog(
-                typeof(CompositionHost), typeof(VirtualInstrument), typeof(BlockDiagram), typeof(WhileLoop), typeof(LoopCondition), typeof(Increment),
+                typeof(CompositionHost), typeof(VirtualInstrument), typeof(BlockDiagram), typeof(WhileLoop), typeof(LoopDiagram), typeof(LoopIteration), typeof(LoopCondition), typeof(Increment),
                 typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint)));
             var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
             var file = SourceFile.Create(host, vi);
@@ -31,8 +31,6 @@ namespace NationalInstruments.VI.Tests
             {
                 vi.BlockDiagram.AddNode(loop);
                 var loopDiagram = loop.NestedDiagram;
-                first.Left = 20;
-                second.Left = 120;
                 loopDiagram.AddNode(first);
                 loopDiagram.AddNode(second);
                 loopDiagram.WireBetween(first.OutputTerminal, second.InputTerminal);
@@ -41,7 +39,6 @@ namespace NationalInstruments.VI.Tests
             var stream = new MemoryStream();
             new UniversalGenerator().WriteSourceFile(file, stream);
             stream.Position = 0;
-            System.Console.WriteLine(new StreamReader(stream).ReadToEnd()); stream.Position = 0;
             var loaded = new SourceFile(host, null);
             using (loaded.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
             {
@@ -49,7 +46,8 @@ namespace NationalInstruments.VI.Tests
             }
 
             var loadedLoop = Assert.Single(Assert.IsType<VirtualInstrument>(loaded.MainDefinition).BlockDiagram.Nodes.OfType<WhileLoop>());
-            var increments = loadedLoop.NestedDiagram.Nodes.OfType<Increment>().OrderBy(node => node.Left).ToArray();
+            Assert.NotNull(loadedLoop.LoopCondition);
+            var increments = loadedLoop.NestedDiagram.Nodes.OfType<Increment>().ToArray();
             Assert.Equal(2, increments.Length);
             Assert.Same(increments[1].InputTerminal, increments[0].OutputTerminal.GetOppositeTerminal());
         }

@@ -20,7 +20,7 @@ namespace NationalInstruments.Tests.PlatformFramework
     {
         // The host of the tests: itself, and the factories of the tests' elements.
         private static readonly ICompositionHost Host = CompositionHost.InitializeNew(
-            new TypeCatalog(typeof(CompositionHost), typeof(TestDefinition), typeof(TestContent)));
+            new TypeCatalog(typeof(CompositionHost), typeof(TestDefinition), typeof(TestContent), typeof(OwnerFileProbe)));
 
         private static SourceFile CreateModel()
         {
@@ -154,6 +154,49 @@ namespace NationalInstruments.Tests.PlatformFramework
 
             Assert.Equal(-42, value);
             Assert.Null(serializer.UnflattenToManagedData(serializer.CreateRuntimeTypeString(type, "x"), "not a number"));
+        }
+
+        [Fact]
+        public void AFactoryReachesTheFileBeingParsedThroughTheOwnerItIsParsedInto()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(Host, definition);
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () => definition.AddComponent(new OwnerFileProbe()));
+
+            var loaded = Load(Save(file));
+
+            Assert.Same(loaded, loaded.MainDefinition.Components.OfType<OwnerFileProbe>().Single().OwnersFileAtParse);
+        }
+
+        [Fact]
+        public void AnElementOfARunningParseFindsAnEarlierOneByItsIdentifier()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(Host, definition);
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () => definition.AddComponent(new OwnerFileProbe()));
+
+            var loaded = Load(Save(file));
+
+            Assert.True(loaded.MainDefinition.Components.OfType<OwnerFileProbe>().Single().OwnerFoundByIdentifierAtParse);
+        }
+
+        /// <summary>Content whose factory records the file its new owner reaches while the parse runs, and whether the owner,
+        /// parsed but not yet in its tree, is found by its identifier.</summary>
+        public sealed class OwnerFileProbe : Content
+        {
+            public SourceFileBase OwnersFileAtParse { get; private set; }
+
+            public bool OwnerFoundByIdentifierAtParse { get; private set; }
+
+            public override XName XmlElementName => XName.Get(nameof(OwnerFileProbe), TestDefinition.Namespace);
+
+            [XmlParserFactoryMethod(nameof(OwnerFileProbe), TestDefinition.Namespace)]
+            public static OwnerFileProbe Create(IElementCreateInfo info) => new OwnerFileProbe
+            {
+                OwnersFileAtParse = info.NewOwner?.File,
+                OwnerFoundByIdentifierAtParse = info.NewOwner is Content owner && owner.TransactionRecruiter.IdentifierDictionary.TryGetValue(owner.Identifier, out var found)
+                    && found == owner && !found.IsDetachedOrDetaching(),
+            };
         }
     }
 }

@@ -306,6 +306,40 @@ namespace NationalInstruments.Tests.PlatformFramework
         }
 
         [Fact]
+        public void MovingAContentWithinTheModelKeepsItsObserversAndRemovingItTellsThem()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(null, definition);
+            var content = new TestContent();
+            var target = new TestDefinition();
+            file.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
+            {
+                definition.AddComponent(content);
+                definition.AddComponent(target);
+            });
+            var observer = new RemovalObserver(definition);
+            file.TransactionManager.TransactionRecruiter.IdentifierDictionary.RegisterObserver(content, observer);
+
+            file.TransactionManager.TransactTopLevel("Move", TransactionPurpose.User, () => target.AddComponent(content));
+            Assert.Same(target, content.Owner);
+            Assert.Empty(observer.Removed);
+
+            file.TransactionManager.TransactTopLevel("Remove", TransactionPurpose.User, () => target.RemoveComponent(content));
+            Assert.Equal(new Content[] { content }, observer.Removed);
+        }
+
+        private sealed class RemovalObserver : IObserveContent
+        {
+            public RemovalObserver(Element owner) => ObserverOwner = owner;
+
+            public System.Collections.Generic.List<Content> Removed { get; } = new System.Collections.Generic.List<Content>();
+
+            public Element ObserverOwner { get; }
+
+            public void ContentRemoved(Content content) => Removed.Add(content);
+        }
+
+        [Fact]
         public void AStoredPropertyIsSetAndClearedUnderUndo()
         {
             var definition = new TestDefinition();

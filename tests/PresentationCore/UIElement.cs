@@ -1,7 +1,7 @@
 // Stand-in for WPF's PresentationCore for the tests under Mono, which has no WPF (see CompositionTarget.cs).
 // The core's guideline layout has overloads over elements; looking its methods up needs the type to load.
 // An element is an input element that holds the command bindings its routed commands run (see RoutedCommand.cs).
-// The core's platform visual names the element's visibility property as it loads (the system diagram's clipboard format).
+// The core's platform visual names the element's visibility property as it loads (the VI's clipboard formats).
 namespace System.Windows
 {
     public class UIElement : IInputElement

@@ -8,6 +8,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

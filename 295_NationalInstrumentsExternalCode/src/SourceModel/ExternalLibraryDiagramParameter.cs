@@ -206,7 +206,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                         // With an owning entry point, the change runs inside the connector pane
                         // auto-layout helper so the pane can lay out again around the show or
                         // hide; a parameter without one just stores the value.
-                        EntryPoint.ConnectorPaneAutoLayoutHelper(delegate
+                        EntryPoint.ConnectorPaneAutoLayoutHelper.Invoke(delegate
                         {
                             _visible = value;
                         });

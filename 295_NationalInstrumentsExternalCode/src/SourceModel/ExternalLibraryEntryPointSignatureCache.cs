@@ -40,7 +40,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         public override IEnumerable<FunctionParameterCacheInfo> CachedParameters => CachedLibraryDiagramParameters;
 
         /// <inheritdoc/>
-        public override RecursionSupport Recursion => IsReentrant ? RecursionSupport.Reentrant : RecursionSupport.NonRentrant;
+        public override RecursionSupport Recursion => IsReentrant ? RecursionSupport.AllowsRecursion : RecursionSupport.DisallowsRecursion;
 
         /// <summary>
         /// Gets or sets a value indicating whether this instance is reentrant.
@@ -81,7 +81,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             var diagramParams = ((ExternalLibraryEntryPoint)functionSignature).DiagramParameters.Where(p => p.Visible);
             // The rebuild runs in an ignored-purpose transaction, and Commit is called only when
             // this method started one; otherwise it joins the caller's transaction.
-            using (var transaction = TransactionManager.BeginTransactionIfNecessary("Updating Data Items in FunctionSignature Cache.", TransactionPurpose.Ignored))
+            using (var transaction = TransactionManager.BeginTransactionIfNecessary("Updating Data Items in FunctionSignature Cache.", TransactionPurpose.NonUser))
             {
                 // Copied with ToList because removing components changes the sequence being
                 // enumerated.
@@ -157,7 +157,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 }
             }
             // We only care if this has a termianl attached.
-            return removedOrAddedDiagramParameter != null && removedOrAddedDiagramParameter.CallDirection != ParameterCallDirection.NotASourceParameter;
+            return removedOrAddedDiagramParameter != null && removedOrAddedDiagramParameter.CallDirection != ParameterCallDirection.None;
         }
 
         /// <inheritdoc/>
@@ -174,7 +174,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             var diagramParameter = parameter as ExternalLibraryDiagramParameter;
             // we are only interested in parameters that have a terminal.
-            if (diagramParameter == null || diagramParameter.CallDirection == ParameterCallDirection.NotASourceParameter)
+            if (diagramParameter == null || diagramParameter.CallDirection == ParameterCallDirection.None)
             {
                 return false;
             }

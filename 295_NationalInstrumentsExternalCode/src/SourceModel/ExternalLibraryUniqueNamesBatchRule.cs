@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
+using UniqueNameHelpers = NationalInstruments.Core.UniqueNameHelpers;
 namespace NationalInstruments.ExternalCode.SourceModel
 {
     /// <summary> In addition to our standard unique name rule, we need to test against the diagram side of the library's parameters </summary>

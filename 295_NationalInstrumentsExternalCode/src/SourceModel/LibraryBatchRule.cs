@@ -3,6 +3,7 @@ using System.Linq;
 
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
+using UniqueNameHelpers = NationalInstruments.Core.UniqueNameHelpers;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

@@ -95,20 +95,20 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             get
             {
-                TryGetComponent(ChildLocation.Top, out Icon icon);
+                TryGetComponent(0, out Icon icon);
                 return icon;
             }
             protected set
             {
                 var oldIcon = Icon;
-                // The icon lives as a component at ChildLocation.Top; the old one is removed
+                // The icon lives as the component at index 0; the old one is removed
                 // before inserting so at most one is there.
                 if (oldIcon != value)
                 {
                     if (oldIcon != null)
                         RemoveComponent(oldIcon);
                     if (value != null)
-                        InsertComponent(ChildLocation.Top, value);
+                        InsertComponent(0, value);
                 }
             }
         }

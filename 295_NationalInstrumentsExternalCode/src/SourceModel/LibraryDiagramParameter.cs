@@ -297,7 +297,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             {
                 FixUpDataType(info.NewOwner);
             }
-            else if (info.CreationReason == ParsableCreationReason.Parse)
+            else if (info.CreationReason == ParsableCreationReason.ForParse)
             {
                 info.FixupRegistrar.RegisterPostParseFixup(this, FixUpDataType);
             }
@@ -335,7 +335,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             get
             {
-                return new List<ValueTypePropertyInformation> { new ValueTypePropertyInformation(null, DataType, new List<PropertySymbol>{ DefaultValuePropertySymbol }) };
+                return new List<ValueTypePropertyInformation> { new ValueTypePropertyInformation(null, DataType, new System.Collections.ObjectModel.Collection<PropertySymbol>{ DefaultValuePropertySymbol }) };
             }
         }
     }

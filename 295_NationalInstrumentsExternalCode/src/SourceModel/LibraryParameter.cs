@@ -200,7 +200,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             if (ShouldParameterDataTypeToggleVisibility(oldType))
             {
                 // Leaving a toggling type shows both input and output again.
-                UpdateDiagramParameterVisibility(ParameterCallDirection.ReadWrite);
+                UpdateDiagramParameterVisibility(ParameterCallDirection.InOut);
             }
             if (ShouldParameterDataTypeToggleVisibility(newType))
             {
@@ -246,7 +246,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             _name = string.Empty;
             // Parsed parameters get their diagram parameters and data type from the file, so
             // defaults are made only on fresh creation.
-            if (info.CreationReason == ParsableCreationReason.Create)
+            if (info.CreationReason == ParsableCreationReason.ForNew)
             {
                 SetupDefaultDiagramParametersAndDataType();
             }

@@ -920,7 +920,7 @@ namespace NationalInstruments.MocCommon.Design
 			if (PlacementViewModel.GetPlacementTool(base.EditControl) is PlacementViewModel placementViewModel && IsSingleViewModel)
 			{
 				Func<Node> elementFactory = () => DataAccessor.DuplicateDataAccessor();
-				placementViewModel.BeginPlacement(elementFactory, UIPosition.GetMousePositionRelativeTo(base.EditControl.EditPanel));
+				placementViewModel.BeginPlacement(elementFactory, UIPosition.GetCurrentMousePosition(base.EditControl.EditPanel));
 				return;
 			}
 			List<Element> newItems = new List<Element>();

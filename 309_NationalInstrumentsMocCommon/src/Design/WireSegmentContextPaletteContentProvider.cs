@@ -61,7 +61,7 @@ namespace NationalInstruments.MocCommon.Design
                 // We want to find a terminal on the end of the wire segment that can be used to get the correct in tunnel context palette elements.
                 // If the context palette type is an insert type then we want one of the wire plug sources (we need to know what the correct ones in all cases)
                 // else we can default to a random on off the connected terminals
-                WireableTerminal wireTerminal = (PaletteType == ContextPaletteType.InsertWithConnectionContextPalette) ? wireViewModel.Wire.ConnectedWireableTerminals.FirstOrDefault(x => x.Direction == Direction.Out) :
+                WireableTerminal wireTerminal = (PaletteType == ContextPaletteType.InsertWithConnectionContextPalette) ? wireViewModel.Wire.ConnectedWireableTerminals.FirstOrDefault(x => x.Direction == Direction.Output) :
                                                                                                        wireViewModel.Wire.ConnectedWireableTerminals.FirstOrDefault();
 
                 // No terminal, or a connectable that is not Wireable, leaves the result empty.
@@ -138,7 +138,7 @@ namespace NationalInstruments.MocCommon.Design
         /// </summary>
         private void InsertIntoWire(IPaletteItemViewModel viewModel, WireSegmentViewModel wireSegmentViewModel, PlacementViewModel placementTool, UIPosition position)
         {
-			WireableTerminal destinationTerminal = wireSegmentViewModel.Segment.Wire.ConnectedWireableTerminals.FirstOrDefault(t => t.Direction == Direction.Out);
+			WireableTerminal destinationTerminal = wireSegmentViewModel.Segment.Wire.ConnectedWireableTerminals.FirstOrDefault(t => t.Direction == Direction.Output);
 
             // Insertion is skipped silently without a placement tool or a source terminal on the
             // wire.
@@ -160,7 +160,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // Pasting may yield several elements; only the first is inserted, and null when the
             // paste yields nothing.
-            return SourceModelHelpers.Paste(placementTool.Designer.RootModel, xmlToPaste, placementTool.Host).FirstOrDefault();
+            return new MergeScriptResolver(MergeScript.FromString(xmlToPaste, placementTool.Host), placementTool.Host).Merge(placementTool.Designer.RootModel)?.ElementsAdded?.FirstOrDefault();
         }
 
         /// <summary>

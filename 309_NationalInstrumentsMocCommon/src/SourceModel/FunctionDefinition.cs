@@ -30,7 +30,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// Abstract representation of a function definition.
     /// Adds a property that specifies whether a function must be inlined.
     /// </summary>
-    public abstract class FunctionDefinition : DiagramDefinition, ICacheableDiagramMethod, IDependencyTargetExportChanged, IDataItemOwner, IDataItemPanelOwner, IPanelDefinition, IQualifiedSource
+    public abstract class FunctionDefinition : DiagramDefinition, ICacheableDiagramMethod, IDependencyTargetExportChanged, IDataItemOwner, IDataItemPanelOwner, IPanelDefinition, IQualifiedSource, NationalInstruments.Restricted.SourceModel.IOverloadGroupMetadataView
     {
         /// <summary>
         /// PropertySymbol for the IsTopLevel property.

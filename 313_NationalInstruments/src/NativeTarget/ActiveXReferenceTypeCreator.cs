@@ -290,7 +290,7 @@ namespace NationalInstruments.NativeTarget
             try
             {
                 var nativeDataType = new NativeDataType(tdrPointer, NativeCompilerLibrary.Instance);
-                if (nativeDataType.NativeTypeCode == NativeTypeCode.Refnum && nativeDataType.RefnumFlavor == NativeDataLibrary.RefnumFlavor.ActiveX)
+                if (nativeDataType.NativeTypeCode == NativeTypeCode.Refnum && nativeDataType.RefnumFlavor == NativeDataLibrary.RefnumFlavor.AutoRefnumKind)
                 {
                     typeBuilder = CreateRefnumBuilder(NativeActiveXLibrary.Instance.GetActiveXOmidInfoFromNativeDataType(nativeDataType));
                 }

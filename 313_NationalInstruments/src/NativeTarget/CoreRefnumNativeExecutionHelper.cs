@@ -30,15 +30,15 @@ namespace NationalInstruments.NativeTarget
             // it.
             switch (nativeDataType.RefnumFlavor)
             {
-                case RefnumFlavor.Generic:
+                case RefnumFlavor.GenericRefnumKind:
                     return SolvaNia.GenericRefnum;
-                case RefnumFlavor.Queue:
+                case RefnumFlavor.QueueRefnumKind:
                     // Container refnums build their element type through the same helper list, so
                     // nested refnums resolve the same way.
                     return PFTypes.MakeQueue(NativeCompilerLibrary.Instance.GetContainerRefnumSubTD(nativeDataType, refnumHelpersForNativeDataTypeToValriTor));
-                case RefnumFlavor.Notifier:
+                case RefnumFlavor.NotifierRefnumKind:
                     return PFTypes.MakeNotifier(NativeCompilerLibrary.Instance.GetContainerRefnumSubTD(nativeDataType, refnumHelpersForNativeDataTypeToValriTor));
-                case RefnumFlavor.DataValue:
+                case RefnumFlavor.DataValueRefnumKind:
                     bool isExternal = nativeDataType.IsDataValueReferenceExternal();
                     var subReferenceType = NativeCompilerLibrary.Instance.GetContainerRefnumSubTD(nativeDataType, refnumHelpersForNativeDataTypeToValriTor);
                     ValriTor valritor;
@@ -53,9 +53,9 @@ namespace NationalInstruments.NativeTarget
                     return valritor;
                 case RefnumFlavor.VIRef:
                     return DfirTypes.VIReference;
-                case RefnumFlavor.Occurrence:
+                case RefnumFlavor.OccurRefnumKind:
                     return SolvaNia.Occurrence;
-                case RefnumFlavor.LVObject:
+                case RefnumFlavor.LabVIEWObjectRefnumKind:
                     return TargetCommonTypes.GObject;
                 default:
                     return ValriTor.Unset;

@@ -43,7 +43,7 @@ namespace NationalInstruments.NativeTarget
         private static ValriTor ConvertToValriTor(NativeDataType nativeDataType)
         {
             var valriTor = ValriTor.Unset;
-            if (nativeDataType.RefnumFlavor == NativeDataLibrary.RefnumFlavor.DotNet)
+            if (nativeDataType.RefnumFlavor == NativeDataLibrary.RefnumFlavor.DotNetRefnumKind)
             {
                 // Type.GetType returns null when the assembly-qualified name cannot be resolved,
                 // and that null is passed straight on to the type helper.

@@ -14,6 +14,7 @@ using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.Restricted.NativeTarget;
 using NationalInstruments.Restricted.NativeTarget.Runtime;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.NativeTarget
 {

@@ -569,6 +569,12 @@ namespace NationalInstruments.SystemModel
         /// </summary>
         Unknown = None,
         Unassigned = None,
+        /// <summary>
+        /// The names a host's catalog items give its connectors: <see cref="Out"/> for an output-only connector that
+        /// devices plug into (the host side, <see cref="Downstream"/>), <see cref="InOut"/> for one with no fixed direction.
+        /// </summary>
+        Out = Downstream,
+        InOut = None,
     }
     
     /// <summary>

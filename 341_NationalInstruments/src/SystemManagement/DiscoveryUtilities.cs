@@ -188,7 +188,7 @@ namespace NationalInstruments.SystemManagement
         /// <summary>
         /// Determines whether the specified content is a local system controller, meaning the content is rooted on a local system.
         /// </summary>
-        public static bool IsLocalSystemController(ISystemModelContent content)
+        public static bool IsLocalSystemController(this ISystemModelContent content)
         {
             // This uses only the content's own address, so a controller must carry the "localhost"
             // address itself to count as local.

@@ -1,5 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Restricted;
 using System;
 
 namespace NationalInstruments.VI.Common

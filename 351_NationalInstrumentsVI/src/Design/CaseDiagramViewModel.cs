@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.Design
   public class CaseDiagramViewModel : ViewElementParentViewModel
   {
     public CaseDiagramViewModel(CaseDiagram diagram)
-      : base((IViewElementParent) diagram)
+      : base(diagram)
     {
     }
 

@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.Design
         public static readonly ICommandEx ProfilingGroupCommand = new ShellRelayCommand
         {
             UniqueId = "NI.FixedPointConversionCommands:ProfilingGroupCommand",
-            LabelTitle = Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ProfilingGroupCommandLabel,
+            LabelTitle = Designer.Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ProfilingGroupCommandLabel,
             Weight = .7
         };
 
@@ -47,7 +47,7 @@ namespace NationalInstruments.VI.Design
         public static readonly ICommandEx ProfilingOnNodeGroupCommand = new ShellSelectionRelayCommand
         {
             UniqueId = "NI.FixedPointConversionCommands:ProfilingOnNodeGroupCommand",
-            LabelTitle = Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ProfilingGroupCommandLabel,
+            LabelTitle = Designer.Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ProfilingGroupCommandLabel,
             Weight = .94
         };
 
@@ -58,7 +58,7 @@ namespace NationalInstruments.VI.Design
         {
             UniqueId = "NI.FixedPointConversionCommands:ShowNumericTypes",
             UIType = "checkBox",
-            LabelTitle = Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ShowNumericTypeCommandName
+            LabelTitle = Designer.Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ShowNumericTypeCommandName
         };
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace NationalInstruments.VI.Design
         public static readonly ICommandEx ProfileMenuPath = new ShellRelayCommand(HandleProfile, CanProfile)
         {
             UniqueId = "NI.FixedPointConversionCommands:Profile",
-            LabelTitle = Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ProfileMenuPathName,
+            LabelTitle = Designer.Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ProfileMenuPathName,
             UIType = "choice"
         };
 
@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.Design
         public static readonly ICommandEx ProfileMenuPathOnNode = new ShellSelectionRelayCommand(HandleProfileOnNode, CanProfileOnNode)
         {
             UniqueId = "NI.FixedPointConversionCommands:ProfileOnNode",
-            LabelTitle = Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ProfileMenuPathOnNodeMenuItemName,
+            LabelTitle = Designer.Resources.VIMethodCallViewModelStrings.FixedPointConversionCommands_ProfileMenuPathOnNodeMenuItemName,
             UIType = "choice",
             LargeImageSource = ResourceHelpers.LoadBitmapImage(typeof(FixedPointConversionCommands), "Designer/Resources/Profile_32x32.png"),
             SmallImageSource = ResourceHelpers.LoadBitmapImage(typeof(FixedPointConversionCommands), "Designer/Resources/Profile_16x16.png")

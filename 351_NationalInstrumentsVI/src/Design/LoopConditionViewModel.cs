@@ -217,7 +217,7 @@ namespace NationalInstruments.VI.Design
                         null,
                         directionality),
                     controlMergeScript =>
-                    sourceTerminal.CreateElementsFromTerminal(directionality == Directionality.Input, LoopCondition, controlMergeScript));
+                    DataAccessor.CreateElementsFromTerminal(sourceTerminal, directionality == Directionality.Input, LoopCondition, controlMergeScript));
 
                 AsyncHelpers.IgnoreAwait(placementTool.PlaceAndWireAsync(mergeResult, sourceTerminal, !data.PassToPlacement));
             }

@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.Design
 				yield return StockAssets.GetLightPrimitiveRectangle(this);
 				yield return new ViewModelImageData(this)
 				{
-					ImageUri = new SourceModel.ResourceUri(typeof(MocCommonResource), "Resources/Diagram/StructureTerminals/IterationTerminal"),
+					ImageUri = new NationalInstruments.SourceModel.ResourceUri(typeof(MocCommonResource), "Resources/Diagram/StructureTerminals/IterationTerminal"),
 				};
 			}
 		}

@@ -86,7 +86,7 @@ namespace NationalInstruments.VI.Design
 				{
 					uriReference = "NTerminal";
 				}
-				var imageUri = new SourceModel.ResourceUri(typeof(MocCommonResource), $"Resources/Diagram/StructureTerminals/{uriReference}");
+				var imageUri = new NationalInstruments.SourceModel.ResourceUri(typeof(MocCommonResource), $"Resources/Diagram/StructureTerminals/{uriReference}");
 				var nTerminalImageRenderData = new ViewModelImageData(this)
 				{
 					ImageUri = imageUri,

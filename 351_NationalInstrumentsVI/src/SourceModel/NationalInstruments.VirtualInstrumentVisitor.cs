@@ -208,6 +208,14 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			VisitPrimitive(configurablePrimitive);
 		}
+		/// <summary>
+		/// A configurable node that is no primitive (the fixed-point conversions) is visited as a node. Written new: the
+		/// conversions route here and no base visitor of this generation declares it.
+		/// </summary>
+		public virtual void VisitConfigurableNode(NationalInstruments.SourceModel.ConfigurableNode configurableNode)
+		{
+			VisitNode(configurableNode);
+		}
 		public virtual void VisitCosecant(Cosecant cosecant)
 		{
 			VisitPrimitive(cosecant);

@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // With an AutoLayoutTag on the transaction, the resize compensation below is skipped,
             // though overlap prevention and guide constraints still run.
-            var containsAutoLayout = ((NationalInstruments.Restricted.SourceModel.ITagCollectionOwner)context).HasTag(typeof(AutoLayoutTag));
+            var containsAutoLayout = context.HasTag(typeof(AutoLayoutTag));
 
             foreach (var boundsChange in context.MergeItems<BoundsChangeMerger<StackedStructure>>())
             {

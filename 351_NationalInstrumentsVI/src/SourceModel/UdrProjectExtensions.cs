@@ -22,7 +22,7 @@ namespace NationalInstruments.VI.SourceModel
         public static UdrClass GetUdrClass(this IQualifiedScope scope, QualifiedName name)
         {
             // check for UDR scope resolution
-            return scope.ResolveUnderDefaultBuildSpecOrScope(name).FirstOrDefault()?.ReferenceDefinition as
+            return NationalInstruments.ComponentEditor.SourceModel.ComponentExtensions.ResolveUnderDefaultBuildSpec(scope, name).FirstOrDefault()?.ReferenceDefinition as
                 UdrClass;
         }
 

@@ -50,14 +50,14 @@ public class WhileLoop : Loop
 	/// </summary>
 	protected override void Initialize(IElementCreateInfo info)
 	{
+		// The base makes the nested diagram the condition is placed on (the structure's Initialize).
+		base.Initialize(info);
 		if (!info.ForParse)
 		{
 			LoopCondition = CreateLoopCondition(info);
 			LoopCondition.LoopConditionMode = DefaultMode;
 			LoopCondition.MoveToDefaultLocation(this);
 		}
-		// The condition is set up before the base runs, so base initialization already sees it.
-		base.Initialize(info);
 	}
 
 	protected virtual LoopCondition CreateLoopCondition(IElementCreateInfo info)

@@ -10,7 +10,7 @@ namespace NationalInstruments.VI.SystemModel
     /// The catalog item for a <see cref="GType"/>.
     /// </summary>
     [ExportItemToCatalog(typeof(GTypeCatalogItem), AccessModifier = CatalogAccessModifier.Private)]
-    [WithSoftwareMetadata(@"NationalInstruments.MocCommon.Modeling.TypeDefinition", "Type.gtype")]
+    [WithSoftwareMetadata(@"NationalInstruments.MocCommon.Modeling.TypeDefinition", "Type.gtype", false)]
     public class GTypeCatalogItem : ICatalogItemExport<GTypeKind>
     {
         /// <summary>

@@ -11,7 +11,7 @@ namespace NationalInstruments.VI.SystemModel
     /// The catalog item for a <see cref="VI"/>.
     /// </summary>
     [ExportItemToCatalog(typeof(VICatalogItem), AccessModifier = CatalogAccessModifier.Private)]
-    [WithSoftwareMetadata(@"NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument", "Function.gvi")]
+    [WithSoftwareMetadata(@"NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument", "Function.gvi", false)]
     public class VICatalogItem : ICatalogItemExport<VIKind>
     {
         /// <summary>

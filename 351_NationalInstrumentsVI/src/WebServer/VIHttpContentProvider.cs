@@ -387,8 +387,8 @@ namespace NationalInstruments.VI.WebServer
                 envoyQualifiedName.NumberOfIdentifiers - matchingSegmentCount,
                 matchingSegmentCount);
 
-            var uriPath = VIWebServerUrlHelpers.RelativeUriPathFromQualifiedName(envoyQualifiedName);
-            var sourcePanelUriPath = VIWebServerUrlHelpers.RelativeUriPathFromQualifiedName(sourcePanelName);
+            var uriPath = WebServerUrlUtilities.RelativeUriPathFromQualifiedName(envoyQualifiedName, false);
+            var sourcePanelUriPath = WebServerUrlUtilities.RelativeUriPathFromQualifiedName(sourcePanelName, false);
 
             // The key is extensionless, e.g. "Folder/Foo.vi.html" becomes "Folder/Foo.vi", the
             // same form the lookups produce.
@@ -502,7 +502,7 @@ namespace NationalInstruments.VI.WebServer
             }
             
             // uriPath = {htmlEnvoyName}.html
-            var uriPath = VIWebServerUrlHelpers.RelativeUriPathFromQualifiedName(fullEnvoyName);
+            var uriPath = WebServerUrlUtilities.RelativeUriPathFromQualifiedName(fullEnvoyName, false);
             // Swaps any existing extension for ".html", e.g. "Foo.vi" becomes "Foo.vi.html"; the
             // lookups strip it again.
             uriPath = TrimExtension(uriPath) + HtmlExtension;
@@ -819,7 +819,7 @@ namespace NationalInstruments.VI.WebServer
         {
             // Must produce the same escaped form as the request, or the substring length will be
             // wrong.
-            var componentPath = VIWebServerUrlHelpers.RelativeUriPathFromQualifiedName(componentName) + "/";
+            var componentPath = WebServerUrlUtilities.RelativeUriPathFromQualifiedName(componentName, false) + "/";
             var componentResourceBaseUri = new Uri(_builtComponentVirtualBaseUri, componentPath);
 
             // Assumes the request starts with this base, e.g. .../Build/Lib/app.js gives "app.js".

@@ -169,6 +169,35 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// The name without its first identifiers when they are those of a prefix (the name relative to the prefix).
+        /// </summary>
+        /// <param name="prefix">The identifiers the name must begin with.</param>
+        /// <param name="rest">The name without them; null when the name doesn't begin with them.</param>
+        /// <returns>Whether the name begins with the prefix.</returns>
+        public bool TryTrimBeginningSegment(QualifiedName prefix, out QualifiedName rest)
+        {
+            rest = BeginsWith(prefix) ? RemoveIdentifiers(0, prefix?._identifiers.Length ?? 0) : null;
+            return rest != null;
+        }
+
+        /// <summary>
+        /// The count of identifiers the name shares at its end with another name, counted from the last.
+        /// </summary>
+        /// <param name="other">The other name.</param>
+        /// <returns>The count.</returns>
+        public int MatchFromLast(QualifiedName other)
+        {
+            var otherIdentifiers = other?._identifiers ?? new string[0];
+            var count = 0;
+            while (count < _identifiers.Length && count < otherIdentifiers.Length
+                && _identifiers[_identifiers.Length - 1 - count] == otherIdentifiers[otherIdentifiers.Length - 1 - count])
+            {
+                ++count;
+            }
+            return count;
+        }
+
+        /// <summary>
         /// Whether the name is another name, or its ending identifiers (a type definition's relative name matches the
         /// absolute name a dependency holds).
         /// </summary>

@@ -144,5 +144,10 @@ namespace NationalInstruments.DynamicProperties
         ExpandByDefaultToNext = None,
         // Named by the system designer's documentation node; nothing in the tree reads it: no flag of its own.
         IsRootable = None,
+        // Named by 295's external library parameters (a diagram parameter's default value: a value the runtime gives, its cached
+        // copy, a detail item); nothing in the tree reads them: no flags of their own (every bit is taken).
+        RuntimeValue = None,
+        DefaultNotReferenceable = None,
+        IsDetailItem = None,
     }
 }

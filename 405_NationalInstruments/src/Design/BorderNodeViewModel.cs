@@ -1,5 +1,6 @@
 using System.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -22,6 +23,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets the border node as a tunnel (null for another kind of border node); 351's tunnel view models read
         /// its inner and outer terminals through it.</summary>
         public Tunnel Tunnel => Model as Tunnel;
+
+        /// <summary>Gets the border node's data type (the type of its first terminal; unset without one): 351's tunnel view
+        /// models look up its type assets.</summary>
+        public ValriTor DataType => (Model as BorderNode)?.Terminals.FirstOrDefault()?.DataType ?? ValriTor.Unset;
 
         /// <summary>Gets the brush of the border node's data type (the type of its first terminal), which its images are
         /// masked with (351's tunnel and shift register view models); the empty brush without a host or a terminal.</summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
@@ -9,6 +10,30 @@ namespace NationalInstruments.Design
 {
     public static partial class ContextPaletteHelper
     {
+        /// <summary>
+        /// Gets the items of the palette categories with the given ids, found in the palettes that offer what can replace
+        /// an element (309's data accessor offers the cluster category for a cluster): the categories' children, in the
+        /// order of the ids.
+        /// </summary>
+        /// <param name="paletteIds">The unique ids of the categories.</param>
+        /// <param name="target">The view model of the element replaced.</param>
+        /// <returns>The items.</returns>
+        public static IEnumerable<IPaletteItemViewModel> GetReplacementPaletteItemViewModelsByIds(string[] paletteIds, ElementViewModel target)
+        {
+            var all = new List<IPaletteItemViewModel>();
+            var pending = new Queue<IPaletteItemViewModel>(GetReplacementRootPalettes(target, null, null, null, null));
+            while (pending.Count > 0)
+            {
+                var item = pending.Dequeue();
+                all.Add(item);
+                foreach (var child in item.Children)
+                {
+                    pending.Enqueue(child);
+                }
+            }
+            return paletteIds.SelectMany(id => all.Where(item => item.UniqueId == id).Take(1)).SelectMany(category => category.Children).ToList();
+        }
+
         /// <summary>
         /// Replaces an element by the content of a palette item, in one transaction: the item's merge script
         /// (<see cref="IPaletteItemViewModel.Target"/>) is merged into the element's owner, the merged element takes the

@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
 
@@ -15,6 +16,16 @@ namespace NationalInstruments.Design
         public static DocumentEditSite GetEditSite(this DependencyObject obj)
         {
             return DocumentEditSite.GetEditSite(obj);
+        }
+
+        /// <summary>Gets the edit site a control stands in, or null. (A control converts to both a dependency object and a
+        /// <see cref="PlatformVisual"/>, which convert to each other: this form takes a control's static calls, as 351's
+        /// palette and trigger controls make them.)</summary>
+        /// <param name="control">The control.</param>
+        /// <returns>The edit site, or null.</returns>
+        public static DocumentEditSite GetEditSite(this Control control)
+        {
+            return DocumentEditSite.GetEditSite(control);
         }
 
         /// <summary>Gets the edit site a visual stands in, or null.</summary>

@@ -1,5 +1,6 @@
 using System.Windows;
 using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.Design
@@ -18,6 +19,17 @@ namespace NationalInstruments.Design
         public static ICompositionHost GetHost(this DependencyObject obj)
         {
             return DocumentEditSite.GetEditSite(obj)?.Host;
+        }
+
+        /// <summary>
+        /// Gets the view of a view model as a framework element (351's control class commands ask it the host of the
+        /// selection); null when it has no view.
+        /// </summary>
+        /// <param name="viewModel">The view model.</param>
+        /// <returns>The view, or null.</returns>
+        public static FrameworkElement FindView(this IViewModel viewModel)
+        {
+            return viewModel?.View.AsFrameworkElement;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// An item of a palette (a category or a placeable element) as the palette views show it.
     /// </summary>
-    public interface IPaletteItemViewModel : INotifyPropertyChanged
+    public interface IPaletteItemViewModel : INotifyPropertyChanged, IPaletteItemCustomDragDrop
     {
         /// <summary>Gets the child items (of a category).</summary>
         ObservableCollection<IPaletteItemViewModel> Children { get; }
@@ -66,11 +66,18 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether the item stands in the palette's top shelf (above the categories).</summary>
         bool ShowInTopShelf { get; }
 
-        /// <summary>Gets whether the item handles its own dragging (<see cref="StartDraggingAsync(bool)"/>).</summary>
-        bool HandleDragging { get; }
-
         /// <summary>Starts dragging the item (or placing it with a click).</summary>
         Task StartDraggingAsync(bool clickPlacement);
+    }
+
+    /// <summary>
+    /// A palette item that handles its own dragging (351's unplaced items place the element they stand for); every palette
+    /// item is one, and the palette windows drag through it.
+    /// </summary>
+    public interface IPaletteItemCustomDragDrop
+    {
+        /// <summary>Gets whether the item handles its own dragging (<see cref="StartDraggingAsync(bool, UIPosition)"/>).</summary>
+        bool HandleDragging { get; }
 
         /// <summary>Starts dragging the item (or placing it with a click) at <paramref name="position"/>.</summary>
         Task StartDraggingAsync(bool clickPlacement, UIPosition position);

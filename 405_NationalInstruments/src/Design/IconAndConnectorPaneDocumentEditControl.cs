@@ -22,10 +22,15 @@ namespace NationalInstruments.Design
     /// </summary>
     public class IconAndConnectorPaneDocumentEditControl : DocumentEditControl
     {
-        /// <summary>Starts the edit control, then adds its document alert (<see cref="AddDocumentAlert"/>).</summary>
+        /// <summary>Starts the edit control, then adds its document alert (<see cref="AddDocumentAlert"/>); an edit control
+        /// that shows nothing else shows its connector pane editor's list view.</summary>
         protected override void Initialize()
         {
             base.Initialize();
+            if (Content == null && DataContext is IconAndConnectorPaneDocumentEditViewModel viewModel)
+            {
+                Content = new ListViewEditorControl(viewModel.ConnectorPaneEditorViewModel);
+            }
             AddDocumentAlert();
         }
 
@@ -56,6 +61,11 @@ namespace NationalInstruments.Design
             UniqueId = "NI.IconAndConnectorPane:EditConnectorPaneCommand",
             LabelTitle = "Edit Connector Pane"
         };
+
+        private ConnectorPaneEditorViewModel _connectorPaneEditorViewModel;
+
+        /// <summary>Gets the editor's connector pane editor (made on first use).</summary>
+        public ConnectorPaneEditorViewModel ConnectorPaneEditorViewModel => _connectorPaneEditorViewModel ??= new ConnectorPaneEditorViewModel(this);
 
         /// <summary>Gets whether the usage of the connector pane's terminals may be changed (the presentation menu is
         /// offered); true by default.</summary>

@@ -38,6 +38,10 @@ namespace NationalInstruments.Design
         /// elements' parents read it through <see cref="Design.ReparentingInformation.MovementContext"/>).</summary>
         public UIPosition InitialMovePoint => StartPosition;
 
+        /// <summary>Gets or sets what started the movement (<see cref="Design.MovementSource.Unknown"/> unless the starter
+        /// tells).</summary>
+        public MovementSource MovementSource { get; set; }
+
         /// <summary>Gets the offsets the moved elements keep from the pointer, taken when the movement began.</summary>
         public SnapMoveSizeHelper SnapHelper { get; } = new SnapMoveSizeHelper();
 

@@ -19,6 +19,23 @@ namespace NationalInstruments.Design
         /// <summary>Gets the structure.</summary>
         public Structure Structure => (Structure)Model;
 
+        private double _borderOpacity = 1.0;
+
+        /// <summary>Gets or sets the opacity of the structure's border alone (a compare view dims the border, not the
+        /// structure's contents); the view models that draw the border read it.</summary>
+        public double BorderOpacity
+        {
+            get => _borderOpacity;
+            set
+            {
+                if (_borderOpacity != value)
+                {
+                    _borderOpacity = value;
+                    NotifyPropertyChanged(nameof(BorderOpacity));
+                }
+            }
+        }
+
         /// <summary>Gets the view model of the structure's nested diagram that is shown: its primary one's.</summary>
         public virtual ViewElementParentViewModel NestedDiagram =>
             EditControl?.FindOrCreateViewModelForModel(this, Structure.PrimaryNestedDiagram) as ViewElementParentViewModel;

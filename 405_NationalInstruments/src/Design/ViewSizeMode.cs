@@ -79,6 +79,9 @@ namespace NationalInstruments.Design
         UserResizable = 1 << 22,
         /// <summary>309's variant literal.</summary>
         AutoSize = 1 << 23,
+
+        // 351's reference node: the default sizing rules, the view element's default mode (D7).
+        Default = None,
     }
 
     /// <summary>

@@ -39,6 +39,16 @@ namespace NationalInstruments.Design
         {
             Loaded += HandleLoaded;
             Unloaded += HandleUnloaded;
+            ToolTipOpening += HandleToolTipOpening;
+            ToolTipClosing += (sender, e) => ViewModel?.UninitializeToolTip();
+        }
+
+        private void HandleToolTipOpening(object sender, ToolTipEventArgs e)
+        {
+            // The view model prepares its tool tip (351's wires start watching their probe), then gives its text.
+            ViewModel?.InitializeToolTip();
+            ToolTip = DisplayTypeToolTip ? ViewModel?.GetToolTipText() : null;
+            e.Handled = ToolTip == null;
         }
 
         /// <summary>Gets the view model (the data context).</summary>
@@ -84,8 +94,7 @@ namespace NationalInstruments.Design
         /// wire is drawn again.</summary>
         protected virtual void UpdateWireStatus()
         {
-            var type = ViewModel?.DataType ?? default(ValriTor);
-            ToolTip = DisplayTypeToolTip && !type.IsUnset() ? type.GetTypeAssets(ViewModel?.Host, Wire).GetLongName(type) : null;
+            ToolTip = DisplayTypeToolTip ? ViewModel?.GetToolTipText() : null;
             InvalidateVisual();
         }
 

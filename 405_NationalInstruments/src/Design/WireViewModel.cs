@@ -13,7 +13,7 @@ namespace NationalInstruments.Design
     /// models of later parts (309's, 341's cables) override how it is drawn, when it is broken and how its selected
     /// segments move.
     /// </summary>
-    public class WireViewModel : ViewElementViewModel
+    public partial class WireViewModel : ViewElementViewModel
     {
         /// <summary>How far the arrow keys move the selected segments.</summary>
         protected const float MovementDelta = 1;

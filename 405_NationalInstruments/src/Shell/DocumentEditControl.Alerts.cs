@@ -42,6 +42,8 @@ namespace NationalInstruments.Shell
         UserMustClose = Default,
         AllowUserOverrides = Default,
         Fixed = IgnoreClosable,
+        // 341's live system alerts: closed by the user (D7).
+        Disposable = Default,
     }
 
     /// <summary>An alert shown over an edit control.</summary>

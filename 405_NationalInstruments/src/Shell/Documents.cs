@@ -217,6 +217,7 @@ namespace NationalInstruments.Shell
                 document.InitializeToEnvoy(envoy);
                 _documents.Add(document);
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
+                PropertyChanged?.Invoke(this, new OpenCloseDocumentPropertyChangedEventArgs(OpenCloseDocumentPropertyChangedEventArgs.DocumentOpened, envoy));
                 foreach (var alertService in envoy.QueryService<IPushDocumentAlert>())
                 {
                     alertService.OnDocumentOpened(document);
@@ -319,6 +320,7 @@ namespace NationalInstruments.Shell
                 }
                 document.FinalizeClose();
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
+                PropertyChanged?.Invoke(this, new OpenCloseDocumentPropertyChangedEventArgs(OpenCloseDocumentPropertyChangedEventArgs.DocumentClosed, document.Envoy));
             }
         }
 
@@ -440,11 +442,41 @@ namespace NationalInstruments.Shell
         }
     }
 
+    /// <summary>
+    /// The change a document manager tells when it opens or closes a document (property name "DocumentOpened" or
+    /// "DocumentClosed"), with the document's envoy (341's and 351's palettes follow their own document's).
+    /// </summary>
+    public class OpenCloseDocumentPropertyChangedEventArgs : PropertyChangedEventArgs
+    {
+        /// <summary>The property name told when a document opens.</summary>
+        public const string DocumentOpened = "DocumentOpened";
+
+        /// <summary>The property name told when a document closes.</summary>
+        public const string DocumentClosed = "DocumentClosed";
+
+        /// <summary>Initializes a new instance of the <see cref="OpenCloseDocumentPropertyChangedEventArgs"/> class.</summary>
+        /// <param name="propertyName"><see cref="DocumentOpened"/> or <see cref="DocumentClosed"/>.</param>
+        /// <param name="associatedEnvoy">The envoy of the document.</param>
+        public OpenCloseDocumentPropertyChangedEventArgs(string propertyName, Envoy associatedEnvoy)
+            : base(propertyName)
+        {
+            AssociatedEnvoy = associatedEnvoy;
+        }
+
+        /// <summary>Gets the envoy of the document opened or closed.</summary>
+        public Envoy AssociatedEnvoy { get; }
+    }
+
     /// <summary>The view model of a document editor's tool bar.</summary>
     public class DocumentToolBarViewModel : ViewModelBase
     {
         private bool _showTargetSelector = true;
         private bool _showZoomControl = true;
+        private ShellToolBar _toolBar;
+
+        /// <summary>Gets the tool bar control of the view model (made on first use, with the view model as its data context);
+        /// 341's live system document styles it.</summary>
+        public ShellToolBar ToolBar => _toolBar ??= new ShellToolBar { DataContext = this };
 
         /// <summary>Gets or sets whether the tool bar shows the zoom control.</summary>
         public bool ShowZoomControl

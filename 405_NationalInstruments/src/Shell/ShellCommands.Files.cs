@@ -120,5 +120,12 @@ namespace NationalInstruments.Shell
             UniqueId = "NI.Shell:SaveDocument",
             LabelTitle = LocalizedStrings.ShellCommands_Save
         };
+
+        /// <summary>Renames the item selected in the document (routed: the diagram control offering it binds it, with F2).</summary>
+        public static readonly ShellRoutedCommand Rename = new ShellRoutedCommand
+        {
+            UniqueId = "Document.Rename",
+            LabelTitle = "Rename"
+        };
     }
 }

@@ -26,6 +26,15 @@ namespace NationalInstruments.Shell
             }
         }
 
+        /// <summary>Gets the view model a <see cref="DoubleClick"/> was raised for (its parameter, as
+        /// <see cref="ExecuteDoubleClick"/> passes it), or null.</summary>
+        /// <param name="parameter">The command's parameter.</param>
+        /// <returns>The view model double clicked, or null.</returns>
+        public static IViewModel GetDoubleClickedItem(object parameter)
+        {
+            return parameter as IViewModel;
+        }
+
         /// <summary>The group of the commands that export a document or an item (a menu parent).</summary>
         public static readonly ICommandEx ExportGroupCommand = new ShellRelayCommand
         {

@@ -214,6 +214,28 @@ namespace NationalInstruments.SourceModel
             return true;
         }
 
+        /// <summary>Gets the pane's terminals on a side, in their order along it (295's entry points lay out their parameters so).</summary>
+        /// <param name="side">The side.</param>
+        /// <returns>The terminals.</returns>
+        public IEnumerable<ConnectorPaneTerminal> GetTerminalsForSide(TerminalSide side)
+        {
+            return Terminals.Where(t => t.GetSideIndex().Side == side).OrderBy(t => t.GetSideIndex().Index).ToList();
+        }
+
+        /// <summary>
+        /// Puts a terminal into the pane's list view: in the column of its side (left and top terminals in the first, right and
+        /// bottom ones in the second), in the row after the last terminal of that column.
+        /// </summary>
+        /// <param name="terminal">The terminal.</param>
+        public void AddToListView(ConnectorPaneTerminal terminal)
+        {
+            var side = terminal.GetSideIndex().Side;
+            int column = side == TerminalSide.Left || side == TerminalSide.Top ? 0 : 1;
+            var others = Terminals.Where(t => t != terminal && (int)t.ListViewHotspot.X == column).ToList();
+            int row = others.Count == 0 ? 0 : others.Max(t => (int)t.ListViewHotspot.Y) + 1;
+            terminal.ListViewHotspot = new SMPoint(column, row);
+        }
+
         /// <summary>
         /// Adds a free terminal at the end of a side; the terminals of that side are spread evenly along it again, in
         /// their order. In the list view, left and top terminals stand in the first column, right and bottom ones in

@@ -62,9 +62,11 @@ namespace NationalInstruments.SourceModel
         protected virtual IDocumentation CreateDocumentation() => StaticDocumentation.Retrieve(this);
 
         /// <summary>
-        /// Gets the services of the element tree (its file, its host), or null while the element is not attached.
+        /// Gets the services of the element tree (its file, its host), or null while the element is not attached; an element
+        /// that a running parse made has those of the file it is parsed into.
         /// </summary>
-        public virtual IElementServices ElementServices => _elementServices ?? (Owner as IElementServices) ?? Owner?.ElementServices;
+        public virtual IElementServices ElementServices
+            => _elementServices ?? (Owner as IElementServices) ?? Owner?.ElementServices ?? Persistence.ParsedElementServices.Of(this);
 
         /// <summary>
         /// Gets the composition host of the element tree, or null.
@@ -122,10 +124,11 @@ namespace NationalInstruments.SourceModel
         public bool Rooted => State == ElementState.Attached;
 
         /// <summary>
-        /// Gets whether the element is not (or no longer) part of a tree with services, or is leaving it.
+        /// Gets whether the element is not (or no longer) part of a tree with services, or is leaving it; an element that a
+        /// running parse made counts as part of the file it is parsed into.
         /// </summary>
         /// <returns>Whether it is.</returns>
-        public bool IsDetachedOrDetaching() => State != ElementState.Attached;
+        public bool IsDetachedOrDetaching() => State != ElementState.Attached && Persistence.ParsedElementServices.Of(this) == null;
 
         /// <summary>
         /// Gets the messages reported about the element (its source file holds them).
@@ -283,7 +286,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="component">The component.</param>
         public void AddComponent(Element component)
         {
-            InsertComponent(OwnedComponents.Count, component);
+            InsertComponent(ComponentsForModify.Count, component);
         }
 
         /// <summary>
@@ -293,7 +296,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="component">The component.</param>
         public virtual void InsertComponent(int index, Element component)
         {
-            OwnedComponents.Insert(index, component);
+            ComponentsForModify.Insert(index, component);
         }
 
         /// <summary>
@@ -303,7 +306,7 @@ namespace NationalInstruments.SourceModel
         /// <returns>Whether it was a component of this element.</returns>
         public virtual bool RemoveComponent(Element component)
         {
-            return OwnedComponents.Remove(component);
+            return ComponentsForModify.Remove(component);
         }
 
         /// <summary>
@@ -336,7 +339,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="component">The component.</param>
         public void MoveComponent(int index, Element component)
         {
-            var components = OwnedComponents;
+            var components = ComponentsForModify;
             if (components.IndexOf(component) == index)
             {
                 return;
@@ -875,11 +878,11 @@ namespace NationalInstruments.SourceModel
             int at;
             if (index >= 0 && index < ofType.Count)
             {
-                at = OwnedComponents.IndexOf(ofType[index]);
+                at = ComponentsForModify.IndexOf(ofType[index]);
             }
             else
             {
-                at = ofType.Count == 0 ? OwnedComponents.Count : OwnedComponents.IndexOf(ofType[ofType.Count - 1]) + 1;
+                at = ofType.Count == 0 ? ComponentsForModify.Count : ComponentsForModify.IndexOf(ofType[ofType.Count - 1]) + 1;
             }
             InsertComponent(at, component);
         }

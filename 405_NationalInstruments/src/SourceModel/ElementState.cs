@@ -27,6 +27,11 @@ namespace NationalInstruments.SourceModel
         Initialized = Attached,
 
         /// <summary>
+        /// The element stands in its tree, up to date: the name 351's DFIR builder checks before it maps a node's source ids.
+        /// </summary>
+        Updated = Attached,
+
+        /// <summary>
         /// The element is not yet placed in a tree (made, or parsed, and not yet added): the name the cluster's data
         /// rules check to find the models a change adds.
         /// </summary>

@@ -13,6 +13,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Raised when a transaction is committed, canceled, undone or redone.</summary>
         event EventHandler<TransactionEventArgs> TransactionStateChanged;
 
+        /// <summary>Raised when an outermost transaction has ended (committed, canceled, undone or redone), after
+        /// <see cref="TransactionStateChanged"/>: 351's stacked structure ends its label edit then.</summary>
+        event EventHandler<TransactionEventArgs> TransactionEnded;
+
         /// <summary>Raised in passes after an outermost transaction is committed, undone or redone (see
         /// <see cref="AtomicActionCompleteEventArgs"/>).</summary>
         event EventHandler<AtomicActionCompleteEventArgs> AtomicActionComplete;

@@ -16,6 +16,20 @@ namespace NationalInstruments.SourceModel
         private readonly Dictionary<ContentId, Content> _items = new Dictionary<ContentId, Content>();
         private readonly List<IIdentifierDictionaryObserver> _observers = new List<IIdentifierDictionaryObserver>();
         private readonly Dictionary<Content, List<IObserveContent>> _contentObservers = new Dictionary<Content, List<IObserveContent>>();
+        private int _movingDepth;
+
+        /// <summary>Begins the move of an element from one owner to another within the model: the contents it detaches on the
+        /// way are not reported as removed.</summary>
+        internal void BeginMove()
+        {
+            _movingDepth++;
+        }
+
+        /// <summary>Ends a move begun by <see cref="BeginMove"/>.</summary>
+        internal void EndMove()
+        {
+            _movingDepth--;
+        }
 
         /// <summary>Gets or sets the largest numeric identifier handed out or registered so far.</summary>
         public uint MaxUniqueObjectId { get; set; }
@@ -49,14 +63,14 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
-        /// Finds content by its identifier.
+        /// Finds content by its identifier (while a parse runs, also the contents it made, not yet in their tree).
         /// </summary>
         /// <param name="identifier">The identifier.</param>
         /// <param name="content">The content, or null.</param>
         /// <returns>Whether it was found.</returns>
         public bool TryGetValue(ContentId identifier, out Content content)
         {
-            return _items.TryGetValue(identifier, out content);
+            return _items.TryGetValue(identifier, out content) || Persistence.ParsedElementServices.TryGetContent(identifier, out content);
         }
 
         /// <summary>
@@ -161,6 +175,10 @@ namespace NationalInstruments.SourceModel
         /// <param name="content">The content.</param>
         public void ContentRemoved(Content content)
         {
+            if (_movingDepth > 0)
+            {
+                return;
+            }
             List<IObserveContent> observers;
             if (_contentObservers.TryGetValue(content, out observers))
             {

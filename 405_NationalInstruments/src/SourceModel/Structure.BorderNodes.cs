@@ -53,6 +53,17 @@ namespace NationalInstruments.SourceModel
             return null;
         }
 
+        /// <summary>Makes a border node of the given type on the structure's border (381's shift register tool makes a left
+        /// shift register so), as <see cref="SimpleStructure.MakeSimpleTunnel{T}"/> makes a tunnel.</summary>
+        /// <typeparam name="T">The border node type.</typeparam>
+        /// <returns>The border node.</returns>
+        public T MakeBorderNode<T>() where T : BorderNode, new()
+        {
+            var borderNode = new T();
+            AddComponent(borderNode);
+            return borderNode;
+        }
+
         /// <summary>
         /// Keeps the structure's border nodes from overlapping one another: each group of them (by side and nested
         /// diagram) is handed to the given rule, by default <see cref="ViewElementOverlapHelper.PreventBorderNodeOverlap(IBorderNodeGrouping)"/>.

@@ -18,6 +18,23 @@ namespace NationalInstruments.SourceModel
             return Direction == Direction.Input;
         }
 
+        /// <summary>Gets whether the terminal is an output (data flows out of it).</summary>
+        /// <returns>Whether it is.</returns>
+        public bool IsOutput()
+        {
+            return Direction == Direction.Output;
+        }
+
+        /// <summary>
+        /// Gets the terminal at the source end of the wire that feeds this one (351's walk to a sink's ultimate source): the
+        /// terminal wired to the wire's source.
+        /// </summary>
+        /// <returns>The terminal, or null when the terminal is unwired, is no wireable terminal, or is the source itself.</returns>
+        public WireableTerminal GetImmediateSourceTerminal()
+        {
+            return (this as WireableTerminal)?.GetConnectedValueProvidersTerminal();
+        }
+
         /// <summary>
         /// Gets the side of its owner the terminal sits on: from where its hotspot lies on the owner's bounds, else from
         /// its direction (inputs on the left, outputs on the right).

@@ -49,6 +49,9 @@ namespace NationalInstruments.SourceModel
         public event EventHandler<TransactionEventArgs> TransactionStateChanged;
 
         /// <inheritdoc />
+        public event EventHandler<TransactionEventArgs> TransactionEnded;
+
+        /// <inheritdoc />
         public event EventHandler<AtomicActionCompleteEventArgs> AtomicActionComplete;
 
         /// <inheritdoc />
@@ -642,7 +645,9 @@ namespace NationalInstruments.SourceModel
                 NotificationManager.FireEvents(items);
             }
             OnPropertyChanged(nameof(IsDirty));
-            TransactionStateChanged?.Invoke(this, new TransactionEventArgs(this, transaction, reason));
+            var endedArgs = new TransactionEventArgs(this, transaction, reason);
+            TransactionStateChanged?.Invoke(this, endedArgs);
+            TransactionEnded?.Invoke(this, endedArgs);
             if (_atomicActionDepth > 0)
             {
                 _atomicActionCompletePending = true;

@@ -56,9 +56,9 @@ namespace NationalInstruments.NativeTarget.Compiler
         public override CodeId TargetCodeId
         {
             // The CodeId depends on the bitness of the host process, because the code runs
-            // in-process. A 64-bit host gives RuntimeSourceNative64 and a 32-bit host gives
-            // RuntimeSourceNative32.
-            get { return Environment.Is64BitProcess ? CodeId.RuntimeSourceNative64 : CodeId.RuntimeSourceNative32; }
+            // in-process. A 64-bit host gives the 64-bit x86 Windows code id and a 32-bit host
+            // the 32-bit one.
+            get { return Environment.Is64BitProcess ? CodeId.kx86Win64CodeID : CodeId.kx86WinCodeID; }
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace NationalInstruments.NativeTarget.Serialization
         {
             // Only event registration refnums map here. ValriTor.Unset signals that another helper
             // should handle the type.
-            if (nativeDataType.RefnumFlavor == Runtime.NativeDataLibrary.RefnumFlavor.EventRegRefnum)
+            if (nativeDataType.RefnumFlavor == Runtime.NativeDataLibrary.RefnumFlavor.EventRegistrationRefnumKind)
             {
                 return DfirTypes.EventCallbackReference;
             }

@@ -85,6 +85,10 @@ namespace NationalInstruments.NativeTarget.Runtime
             GenClassTagFlattenRefnumKind = RefnumKind.GenClassTagFlattenRefnum,
             UDClassInstanceRefnumKind = RefnumKind.UDClassInstanceRefnum,
             UDClassInstRefnumKind = RefnumKind.UDClassInstanceRefnum,
+            // Named by 313's refnum execution helpers (event registration, .NET and data value references).
+            EventRegistrationRefnumKind = RefnumKind.EventRegistrationReference,
+            DotNetRefnumKind = RefnumKind.DotNetReference,
+            DataValueRefnumKind = RefnumKind.DataValRefnum,
 #pragma warning restore 1591
         }
 

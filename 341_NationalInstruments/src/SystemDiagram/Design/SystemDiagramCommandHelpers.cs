@@ -312,6 +312,29 @@ namespace NationalInstruments.SystemDiagram.Design
         }
 
         /// <summary>
+        /// Gets the table view model of the document's table view.
+        /// </summary>
+        /// <param name="site">The document edit site of the configuration document.</param>
+        public static SystemDocumentSctTableViewModel GetSctTableViewModel(DocumentEditSite site)
+        {
+            return (site.EditControl as SplitEditControl)?.FindSctEditControl()?.SctTableViewModel;
+        }
+
+        /// <summary>
+        /// Switches to the table view, filtered to software.
+        /// </summary>
+        /// <param name="site">The document edit site of the configuration document.</param>
+        public static void SwitchToTableSoftwareView(DocumentEditSite site)
+        {
+            SwitchToTableView(site);
+            var tableViewModel = GetSctTableViewModel(site);
+            if (tableViewModel != null)
+            {
+                tableViewModel.SelectedFilter = tableViewModel.SystemDocumentSctDataSource.SoftwareFilterOption;
+            }
+        }
+
+        /// <summary>
         /// Updates the table view selection adorner.
         /// </summary>
         /// <param name="splitEditControl">The split edit control containing the diagram and table views.</param>

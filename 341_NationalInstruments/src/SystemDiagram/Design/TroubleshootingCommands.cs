@@ -1,7 +1,9 @@
 using System.Globalization;
 using System.Threading.Tasks;
 using NationalInstruments.Controls.Shell;
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.Max;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -53,6 +55,32 @@ namespace NationalInstruments.SystemDiagram.Design
             .AsDisabledWhenOperationInProgress(true)
             .WithCommandAction(OnSelfTestHardware)
             .ToCommand();
+
+        /// <summary>
+        /// Saves a technical support report of the system its parameter (a <see cref="SystemFilterOption"/>) names, as an
+        /// HTML file the user picks.
+        /// </summary>
+        public static readonly ICommandEx TechnicalSupportReport = new ShellRelayCommand(OnTechnicalSupportReport)
+        {
+            LabelTitle = LocalizedStrings.TroubleshootingCommands_TechnicalSupportReportLabel,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, nameof(TechnicalSupportReport))
+        };
+
+        private static void OnTechnicalSupportReport(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            var option = (SystemFilterOption)parameter.Parameter;
+            var dialog = new Microsoft.Win32.SaveFileDialog
+            {
+                Title = LocalizedStrings.TroubleshootingCommands_TechnicalSupportReportLabel,
+                Filter = "*.html|*.html",
+                DefaultExt = ".html"
+            };
+            if (dialog.ShowDialog() == true)
+            {
+                // The report generator reads the local system when no system is named.
+                Configuration.GenerateReport(dialog.FileName, ReportType.TechnicalSupport, ReportOptions.Default, option.IsLocalSystem ? null : option.Hostname);
+            }
+        }
 
         private static void OnResetHardware(ISystemModelContent device, DocumentEditSite site)
         {

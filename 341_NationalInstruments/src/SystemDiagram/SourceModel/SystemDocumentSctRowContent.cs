@@ -83,6 +83,15 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             systemHardware?.RemoveObserver(this);
         }
 
+        /// <summary>
+        /// Shows or hides this row; the data source's filters leave hidden rows out.
+        /// </summary>
+        public void ShowOrHideRowContent(bool show)
+        {
+            Hidden = !show;
+            DataSource.RefreshFilter();
+        }
+
         internal void OnRemove()
         {
             if (Content == null)

@@ -69,7 +69,7 @@ namespace NationalInstruments.VI.Design
 		{
 			// A drag end closes the open reorder transaction as one undoable step; the next drag
 			// starts fresh because the last step is cleared.
-			if (dataGridDragEventArgs.State == DataGridDragState.End && (_transactionHelper != null))
+			if (dataGridDragEventArgs.State == DataGridDragState.DragEnded && (_transactionHelper != null))
 			{
 				LastTransaction = null;
 				ViewModel.TransactionManager.EndInteractiveTransaction(_transactionHelper, false);

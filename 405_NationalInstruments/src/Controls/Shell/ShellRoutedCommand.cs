@@ -61,6 +61,15 @@ namespace NationalInstruments.Controls.Shell
             return this;
         }
 
+        /// <summary>Sets how the command is shown (its <see cref="UIType"/>, e.g. "button").</summary>
+        /// <param name="uiType">The kind of control that shows the command.</param>
+        /// <returns>This command.</returns>
+        public ShellRoutedCommand WithUIType(string uiType)
+        {
+            UIType = uiType;
+            return this;
+        }
+
         /// <summary>Puts the command in a menu of the application's menu bar (309's debugging commands: the run menu).</summary>
         /// <param name="menuParent">The menu's command.</param>
         /// <returns>This command.</returns>

@@ -1,8 +1,10 @@
 using System.ComponentModel.Composition;
 using System.Windows.Controls;
+using System.Windows.Input;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.Restricted.Shell
 {
@@ -24,6 +26,13 @@ namespace NationalInstruments.Restricted.Shell
         {
             _editSite = new DocumentEditSite(host) { RootVisual = new PlatformVisual(this) };
             DocumentEditSite.SetEditSite(this, _editSite);
+            // The window runs the file commands its document manager can: File>New>Project makes a new project (with the
+            // default create information). Open, open project and the other routed file commands stay for the feature
+            // sets that bind them.
+            CommandBindings.Add(new CommandBinding(
+                (RoutedCommand)ShellCommands.NewProject,
+                (sender, e) => AsyncHelpers.IgnoreAwait(host.GetSharedExportedValueOrDefault<IDocumentManager>().NewProjectAsync(ProjectCreateInfo.Default)),
+                (sender, e) => e.CanExecute = host.GetSharedExportedValueOrDefault<IDocumentManager>() != null));
         }
 
         /// <summary>Gets the command content of the window.</summary>

@@ -251,6 +251,23 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Moves a child envoy of this envoy's scope to another place in the order of its child envoys (295's libraries
+        /// reorder their entry points so).
+        /// </summary>
+        /// <param name="child">The child envoy.</param>
+        /// <param name="newIndex">Its new index among the child envoys.</param>
+        public void MoveChildEnvoy(Envoy child, int newIndex)
+        {
+            var childEnvoys = Components.OfType<Envoy>().ToList();
+            if (!childEnvoys.Contains(child))
+            {
+                return;
+            }
+            var envoyAtIndex = childEnvoys[Math.Max(0, Math.Min(newIndex, childEnvoys.Count - 1))];
+            MoveComponent(Components.ToList().IndexOf(envoyAtIndex), child);
+        }
+
+        /// <summary>
         /// Moves the envoy under another envoy.
         /// </summary>
         /// <param name="newParent">The new owner.</param>

@@ -27,6 +27,28 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the envoys of the project indexed under a kind by any of its index update services, by key (351's
+        /// overload cache gathers the overloads of every group so).
+        /// </summary>
+        /// <param name="project">The project.</param>
+        /// <param name="kind">The kind of the index.</param>
+        /// <returns>Each key with its envoys, each once.</returns>
+        public static Task<Dictionary<string, List<Envoy>>> GetAllEnvoysWithKindAsync(this Project project, string kind)
+        {
+            var envoysByKey = new Dictionary<string, List<Envoy>>();
+            foreach (var pair in GetIndexUpdateServices<EnvoyIndexUpdateService>(project).SelectMany(service => service.GetEnvoysWithKind(kind)))
+            {
+                List<Envoy> envoys;
+                if (!envoysByKey.TryGetValue(pair.Key, out envoys))
+                {
+                    envoysByKey[pair.Key] = envoys = new List<Envoy>();
+                }
+                envoys.AddRange(pair.Value.Where(envoy => !envoys.Contains(envoy)));
+            }
+            return Task.FromResult(envoysByKey);
+        }
+
+        /// <summary>
         /// Gets the index update service of a type of the project that holds an envoy.
         /// </summary>
         /// <typeparam name="T">The service type.</typeparam>

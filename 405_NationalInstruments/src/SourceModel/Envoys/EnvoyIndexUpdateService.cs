@@ -29,6 +29,17 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the envoys indexed under a kind, by key.
+        /// </summary>
+        /// <param name="kind">The kind of the index.</param>
+        /// <returns>Each key of the kind with its envoys, in the order they were indexed.</returns>
+        public IEnumerable<KeyValuePair<string, List<Envoy>>> GetEnvoysWithKind(string kind)
+        {
+            UpdateIndex();
+            return _index.Where(pair => pair.Key.Kind == kind).Select(pair => new KeyValuePair<string, List<Envoy>>(pair.Key.Key, pair.Value.ToList())).ToList();
+        }
+
+        /// <summary>
         /// Gets the indexes of an envoy of the project; an envoy this service doesn't index gives none.
         /// </summary>
         /// <param name="envoy">The envoy.</param>

@@ -406,5 +406,7 @@ namespace NationalInstruments.SourceModel.Envoys
         IncludeRemoteTargets = None,
         ConnectedVirtualDevices = None,
         ExcludeBuiltInTargets = ExcludeDefaultTarget,
+        // The name 212's file compare passes: every target, of any kind.
+        IncludeAllTargetKinds = None,
     }
 }

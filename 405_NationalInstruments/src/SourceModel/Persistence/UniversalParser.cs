@@ -22,6 +22,7 @@ namespace NationalInstruments.SourceModel.Persistence
         private readonly ModelParserOptions _options;
         private readonly CreateInfo _createInfo;
         private readonly UniversalParsingAlgorithm _algorithm;
+        private readonly HashSet<Element> _madeElements = new HashSet<Element>();
 
         /// <summary>
         /// Initializes a new parser of the content of a reader.
@@ -58,7 +59,10 @@ namespace NationalInstruments.SourceModel.Persistence
         public ModelParserResult Parse(Element owner)
         {
             var result = new ModelParserResult();
-            result.RootElement = _algorithm.ParseDynamicElement(owner, _options.ThrowExceptionForUnknownContent) as Element;
+            using (ParsedElementServices.Enter(owner, _madeElements))
+            {
+                result.RootElement = _algorithm.ParseDynamicElement(owner, _options.ThrowExceptionForUnknownContent) as Element;
+            }
             return result;
         }
 
@@ -128,7 +132,12 @@ namespace NationalInstruments.SourceModel.Persistence
             private IParsable CreateNewParsable(XName parsableName, Element newOwner)
             {
                 var factory = _parser.FindFactory(parsableName);
-                return factory?.Invoke(new ElementCreateInfo(_parser._host, true, _parser._options, _parser) { NewOwner = newOwner });
+                var element = factory?.Invoke(new ElementCreateInfo(_parser._host, true, _parser._options, _parser) { NewOwner = newOwner });
+                if (element != null)
+                {
+                    _parser._madeElements.Add(element);
+                }
+                return element;
             }
 
             public bool CanCreateParsable(XName parsableName)

@@ -21,8 +21,8 @@ namespace NationalInstruments.Desktop.SystemDiagram.Design
                 return null;
             }
             // The local content is returned only if it matches the live system definition exactly.
-            HardwareMatchmaker matchmaker = HardwareMatchmaker.GetMatchmaker(await FindLiveSystemDefinitionAsync(Project));
-            return matchmaker.GetMatchingSystemDiagramContents<ISystemModelContent>(discoveryContent, HardwareMatchStates.Identical).FirstOrDefault();
+            IHardwareMatchmaker matchmaker = HardwareMatchmaker.GetMatchmaker(await FindLiveSystemDefinitionAsync(Project));
+            return matchmaker.GetMatchingSystemDiagramContents<ISystemModelContent>(discoveryContent, HardwareMatchStates.ExactlyMatched).FirstOrDefault();
         }
     }
 }

@@ -658,6 +658,7 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string TroubleshootingCommands_GroupLabel => ResourceManager.GetString("TroubleshootingCommands_GroupLabel", Culture);
         public static string TroubleshootingCommands_ResetHardwareLabel => ResourceManager.GetString("TroubleshootingCommands_ResetHardwareLabel", Culture);
         public static string TroubleshootingCommands_SelfTestHardwareLabel => ResourceManager.GetString("TroubleshootingCommands_SelfTestHardwareLabel", Culture);
+        public static string TroubleshootingCommands_TechnicalSupportReportLabel => ResourceManager.GetString("TroubleshootingCommands_TechnicalSupportReportLabel", Culture);
         public static string TroubleshootingCommands_ResetProgressCaptionFormat => ResourceManager.GetString("TroubleshootingCommands_ResetProgressCaptionFormat", Culture);
         public static string TroubleshootingCommands_ResetInProgressMessage => ResourceManager.GetString("TroubleshootingCommands_ResetInProgressMessage", Culture);
         public static string TroubleshootingCommands_ResetSuccessCaptionFormat => ResourceManager.GetString("TroubleshootingCommands_ResetSuccessCaptionFormat", Culture);

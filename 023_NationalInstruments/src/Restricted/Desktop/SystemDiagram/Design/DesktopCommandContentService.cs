@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
@@ -22,7 +23,7 @@ namespace NationalInstruments.Restricted.Desktop.SystemDiagram.Design
                 using (context.AddConfigurationPaneContent())
                 {
                     // The status button monitors only the system reserved data types.
-                    SystemDocumentCommands.AddStatusButtonContent(context, content, MonitorDataTypes.SystemReservedDataTypes);
+                    SystemDocumentCommands.AddStatusButtonContent(context, content, MonitorDataTypes.ControllerMonitoringTypes);
                 }
             }
         }

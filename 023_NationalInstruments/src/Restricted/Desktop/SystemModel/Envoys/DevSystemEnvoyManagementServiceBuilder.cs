@@ -1,4 +1,5 @@
 using System.ComponentModel.Composition;
+using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Desktop.SystemModel;
 using NationalInstruments.Linking;
@@ -48,9 +49,9 @@ namespace NationalInstruments.Restricted.Desktop.SystemModel.Envoys
                 // any of these keywords then apply to this scope.
                 envoy.ChangeBindingKeywords(new[]
                 {
-                    new BindingKeyword(MocCommon.SourceModel.MocCommonConstants.InProcessNativeDesktopTarget, ""),
-                    MocCommon.SourceModel.MocCommonConstants.AnyTarget,
-                    MocCommon.SourceModel.MocCommonConstants.NativeTarget
+                    new BindingKeyword(NationalInstruments.MocCommon.SourceModel.MocCommonConstants.InProcessNativeDesktopTarget, ""),
+                    NationalInstruments.MocCommon.SourceModel.MocCommonConstants.AnyTarget,
+                    NationalInstruments.MocCommon.SourceModel.MocCommonConstants.NativeTarget
                 }, null);
                 // The default component is ensured before the process mapping is added, so the
                 // project has it as soon as the envoy is mapped to content.

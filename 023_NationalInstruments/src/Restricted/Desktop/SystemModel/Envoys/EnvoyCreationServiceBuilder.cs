@@ -20,8 +20,8 @@ namespace NationalInstruments.Restricted.Desktop.SystemModel.Envoys
         {
             // Host target envoys receive the same in-process native desktop and native target
             // keywords that the DevSystem scope is given in its envoy management service.
-            helper.RegisterEnvoyBindingKeywordService<HostTargetKind>(new EnvoyBindingKeywordService(new BindingKeyword(MocCommon.SourceModel.MocCommonConstants.InProcessNativeDesktopTarget, ""),
-                MocCommon.SourceModel.MocCommonConstants.NativeTarget));
+            helper.RegisterEnvoyBindingKeywordService<HostTargetKind>(new EnvoyBindingKeywordService(new BindingKeyword(NationalInstruments.MocCommon.SourceModel.MocCommonConstants.InProcessNativeDesktopTarget, ""),
+                NationalInstruments.MocCommon.SourceModel.MocCommonConstants.NativeTarget));
         }
         #endregion
     }

@@ -5,8 +5,10 @@ using NationalInstruments.Comparison;
 using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Comparison.Matching;
 using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.ExternalFileSupport.SourceModel;
 using NationalInstruments.Linking;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.PackageManagement.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -191,7 +193,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ProjectCompare
             }
 
             // Artificial folders are reported along with external and referenced files.
-            return envoy.IsExternalFile() || envoy.IsReferencedFileEnvoy() || EnvoyWrapper.IsEnvoyAnArtificialFolder(envoy);
+            return envoy.ReferencesExternalFile() || envoy.IsReferencedFileEnvoy() || EnvoyWrapper.IsEnvoyAnArtificialFolder(envoy);
         }
 
         /// <summary>

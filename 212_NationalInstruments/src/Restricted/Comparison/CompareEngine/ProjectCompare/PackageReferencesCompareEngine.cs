@@ -4,6 +4,7 @@ using NationalInstruments.Comparison;
 using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Comparison.Matching;
 using NationalInstruments.Comparison.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 

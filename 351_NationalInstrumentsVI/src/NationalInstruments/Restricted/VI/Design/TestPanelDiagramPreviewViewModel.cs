@@ -565,8 +565,7 @@ namespace NationalInstruments.Restricted.VI.Design
             var activeTarget = documentManager.ActiveProject.ActiveTarget;
             // First() throws when no resolved item under the active target provides a referenced
             // file service for viName.
-            var originalVIReferencedFileService = activeTarget.TargetScope
-                .ResolveUnderDefaultBuildSpecOrScope(viName)
+            var originalVIReferencedFileService = NationalInstruments.ComponentEditor.SourceModel.ComponentExtensions.ResolveUnderDefaultBuildSpec(activeTarget.TargetScope, viName)
                 .Select(e => e.GetReferencedFileService())
                 .First(rf => rf != null);
 

@@ -49,16 +49,6 @@ namespace NationalInstruments.Restricted.VI.Design
             private set;
         }
 
-        /// <inheritdoc/>
-        public override IEnumerable<string> Synonyms
-        {
-            get
-            {
-                // Adds a shared synonym so palette searches for it find every unplaced item.
-                return base.Synonyms.Append(LocalizedStrings.UnplacedItemsPalette_Synonym);
-            }
-        }
-
         /// <summary>
         /// Constructor for UnplacedItemsPaletteLeaf
         /// </summary>
@@ -69,6 +59,8 @@ namespace NationalInstruments.Restricted.VI.Design
             // decides among them.
             _viewElementWeakReference = new WeakReference<IViewElement>(element);
             Name = name;
+            // Adds a shared synonym so palette searches for it find every unplaced item.
+            AddSynonyms(new[] { LocalizedStrings.UnplacedItemsPalette_Synonym });
         }
     }
 }

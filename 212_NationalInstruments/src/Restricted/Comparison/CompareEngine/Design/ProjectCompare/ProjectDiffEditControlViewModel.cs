@@ -14,6 +14,7 @@ using NationalInstruments.Controls.LabVIEW.Design;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Design;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ProjectCompare;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ThirdParty;
