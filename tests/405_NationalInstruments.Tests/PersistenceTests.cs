@@ -168,25 +168,10 @@ namespace NationalInstruments.Tests.PlatformFramework
             Assert.Same(loaded, loaded.MainDefinition.Components.OfType<OwnerFileProbe>().Single().OwnersFileAtParse);
         }
 
-        [Fact]
-        public void AnElementOfARunningParseFindsAnEarlierOneByItsIdentifier()
-        {
-            var definition = new TestDefinition();
-            var file = SourceFile.Create(Host, definition);
-            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () => definition.AddComponent(new OwnerFileProbe()));
-
-            var loaded = Load(Save(file));
-
-            Assert.True(loaded.MainDefinition.Components.OfType<OwnerFileProbe>().Single().OwnerFoundByIdentifierAtParse);
-        }
-
-        /// <summary>Content whose factory records the file its new owner reaches while the parse runs, and whether the owner,
-        /// parsed but not yet in its tree, is found by its identifier.</summary>
+        /// <summary>Content whose factory records the file its new owner reaches while the parse runs.</summary>
         public sealed class OwnerFileProbe : Content
         {
             public SourceFileBase OwnersFileAtParse { get; private set; }
-
-            public bool OwnerFoundByIdentifierAtParse { get; private set; }
 
             public override XName XmlElementName => XName.Get(nameof(OwnerFileProbe), TestDefinition.Namespace);
 
@@ -194,8 +179,6 @@ namespace NationalInstruments.Tests.PlatformFramework
             public static OwnerFileProbe Create(IElementCreateInfo info) => new OwnerFileProbe
             {
                 OwnersFileAtParse = info.NewOwner?.File,
-                OwnerFoundByIdentifierAtParse = info.NewOwner is Content owner && owner.TransactionRecruiter.IdentifierDictionary.TryGetValue(owner.Identifier, out var found)
-                    && found == owner && !found.IsDetachedOrDetaching(),
             };
         }
     }

@@ -64,7 +64,8 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <returns>Whether it was found.</returns>
         public static bool TryGetContent(ContentId identifier, out Content content)
         {
-            for (var parse = _current; parse != null; parse = parse._outer)
+            // A default identifier names no content (a made content whose identifier isn't read yet has it).
+            for (var parse = identifier.IsDefault() ? null : _current; parse != null; parse = parse._outer)
             {
                 foreach (var element in parse._madeElements)
                 {
