@@ -224,7 +224,7 @@ namespace NationalInstruments.Composition
         /// </summary>
         private static bool IsRootPart(ComposablePartDefinition part)
         {
-            return part.Metadata.ContainsKey("RootContainer") || part.Metadata.ContainsKey(ForRootCatalog);
+            return part.Metadata.ContainsKey(ExportMetadataKeys.RootContainer) || part.Metadata.ContainsKey(ForRootCatalog);
         }
 
         /// <summary>

@@ -131,7 +131,7 @@ internal static class ExportsDefinitions0
 					new System.Type[]
 					{
 						typeof(NationalInstruments.Design.IconAndConnectorPaneDocumentEditControl),
-						typeof(NationalInstruments.Design.IconDocumentEditControl)
+						typeof(NationalInstruments.Design.IconAndConnectorPaneDocumentEditControl)
 					},
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.Shell.IEditorScreenCaptureGenerator"

@@ -716,7 +716,7 @@ public static class PartDefinitions0 {
 		);
 	}
 	/// <summary>
-	/// This is the only part in this class tagged with a CodeReadiness value, here Candidate. The
+	/// This is the only part in this class tagged with a CodeReadiness value, here RC1 (a release candidate). The
 	/// tag sits inside the nested "Metadata" dictionary, next to nothing else, rather than beside
 	/// "PartType". A lookup has to go through the "Metadata" entry to find it.
 	/// </summary>
@@ -726,7 +726,7 @@ public static class PartDefinitions0 {
 			"Metadata",
 			StandardDictionaryGeneratorStub.Singleton(
 				"CodeReadiness",
-				(System.Object)NationalInstruments.Core.CodeReadiness.Candidate),
+				(System.Object)NationalInstruments.Core.CodeReadiness.RC1),
 			"PartType",
 			(System.Object)(int)33554751),
 		IntPtr.Zero,

@@ -119,4 +119,22 @@ internal abstract class StandardDictionaryGeneratorStub
         result.Add(k_8, v_8);
         return result;
     }
+    /// <summary>
+    /// The forms the export lists call: the keys and values given in turn in one array, added in order
+    /// as the forms above add them.
+    /// </summary>
+    internal static System.Collections.Generic.Dictionary<string, object> Singleton(object[] keysAndValues) => FromKeysAndValues(keysAndValues);
+    internal static System.Collections.Generic.Dictionary<string, object> Pair(object[] keysAndValues) => FromKeysAndValues(keysAndValues);
+    internal static System.Collections.Generic.Dictionary<string, object> Triple(object[] keysAndValues) => FromKeysAndValues(keysAndValues);
+    internal static System.Collections.Generic.Dictionary<string, object> Quadruple(object[] keysAndValues) => FromKeysAndValues(keysAndValues);
+    internal static System.Collections.Generic.Dictionary<string, object> Octonary(object[] keysAndValues) => FromKeysAndValues(keysAndValues);
+    private static System.Collections.Generic.Dictionary<string, object> FromKeysAndValues(object[] keysAndValues)
+    {
+        System.Collections.Generic.Dictionary<string, object> result = new System.Collections.Generic.Dictionary<string, object>(keysAndValues.Length / 2);
+        for (int i = 0; i < keysAndValues.Length; i += 2)
+        {
+            result.Add((string)keysAndValues[i], keysAndValues[i + 1]);
+        }
+        return result;
+    }
 }

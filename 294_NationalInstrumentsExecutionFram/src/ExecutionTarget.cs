@@ -122,6 +122,18 @@ namespace NationalInstruments.ExecutionFramework
             }
         }
 
+        /// <summary>
+        /// Gets whether anyone asked for the executables of all clones of a compiled name (the native target then makes a new
+        /// clone's executable as the runtime creates it).
+        /// </summary>
+        protected bool HasRequestsForAllCloneExecutablesToBeCreated(CompilableDefinitionName name)
+        {
+            lock (_lock)
+            {
+                return _allClonesRequests.ContainsKey(name);
+            }
+        }
+
         /// <inheritdoc />
         public void UnregisterRequestForAllCloneExecutablesToBeCreated(CompilableDefinitionName name)
         {

@@ -95,7 +95,7 @@ namespace NationalInstruments.MocCommon
         /// </summary>
         private static bool ShouldProcessEnvoyForComponent(Envoy envoy)
         {
-            if (envoy.ReferencesPackageInterfaceDefinition())
+            if (envoy.ModelDefinitionType == (BindingKeyword)PackageInterfaceDefinition.ModelDefinitionTypeKeyword)
                 return false;
 
             return true;

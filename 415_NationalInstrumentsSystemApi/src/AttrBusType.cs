@@ -1,6 +1,7 @@
 // Written new: no part holds this version's bus types (414's and 174's are the older System API's, in other
 // assemblies and without Unknown, Pxi or Lan); 353's VISA resource filter reads ConnectsToBusType and ProvidesBusType
-// through it. The tree gives no values: a bus the older enum names keeps its number there, Unknown is 0.
+// through it. The tree gives no values: a bus the older enum names keeps its number there, Unknown is 0; ModuleLink
+// (named by 339, not by the older enum) takes the next free number.
 namespace NationalInstruments.SystemApi {
 
   /// <summary>
@@ -21,5 +22,10 @@ namespace NationalInstruments.SystemApi {
     Serial = 5,
 
     Lan = 6,
+
+    ModuleLink = 16,
+
+    // A plain value: a PXI module (embedded controller), named by 339's resource change service.
+    PxiModule = 17,
   }
 }

@@ -23,6 +23,9 @@ namespace NationalInstruments.SystemApi {
     
     NonRecoverableError = 0x00040000,
 
+    // A plain value (named by 339's resource change service, which softens it to Unknown for a driver-less device).
+    NotAccessible = 0x00080000,
+
 
 
     /// <summary>

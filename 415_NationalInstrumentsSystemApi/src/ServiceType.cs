@@ -27,5 +27,7 @@ namespace NationalInstruments.SystemApi {
     mDnsLxi = 0x08,
 
     LocalFpga = 0x09,
+
+    CfpRtPlatformRole = 0x0A,
   }
 }

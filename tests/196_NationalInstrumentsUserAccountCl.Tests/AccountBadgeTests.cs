@@ -36,6 +36,8 @@ namespace NationalInstruments.UserAccount.ClientAdapter.Tests
 
             public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
 
+            public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
+
             public string ClientName => "TestApp";
 
             public string ClientCode => "test-client-code";

@@ -25,6 +25,8 @@ namespace NationalInstruments.UserAccount.ClientAdapter.Tests
 
             public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
 
+            public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
+
             public string ClientName => "TestApp";
 
             public string ClientCode => "test-client-code";
@@ -44,6 +46,8 @@ namespace NationalInstruments.UserAccount.ClientAdapter.Tests
             public string ApplicationNameIdentifier => "TestApp";
 
             public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
+
+            public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
         }
 
         private static IEnumerable<string> MenuBarCommands(System.Type featureSet)

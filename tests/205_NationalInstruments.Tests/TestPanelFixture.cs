@@ -124,6 +124,8 @@ namespace NationalInstruments.TestPanel.Tests
         public string ApplicationNameIdentifier => "Tests";
 
         public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
+
+        public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
     }
 
     /// <summary>

@@ -54,13 +54,13 @@ namespace NationalInstruments.Tests.ComponentEditor
         private static ICompositionHost CreateHost()
         {
             return CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(LoadableTypes(typeof(ComponentDefinition).Assembly)),
+                new TypeCatalog(LoadableTypes(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true)),
                 new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager),
                     typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
         }
 
-        // The component editor's source-model types whose members load without WPF (Mono has none).
-        private static System.Type[] LoadableTypes(System.Reflection.Assembly assembly)
+        // The wanted types of an assembly whose members load without WPF (Mono has none).
+        internal static System.Type[] LoadableTypes(System.Reflection.Assembly assembly, System.Func<System.Type, bool> wanted)
         {
             System.Type[] types;
             try
@@ -71,7 +71,7 @@ namespace NationalInstruments.Tests.ComponentEditor
             {
                 types = e.Types;
             }
-            return types.Where(type => type?.Namespace?.Contains("SourceModel") == true && Loads(type)).ToArray();
+            return types.Where(type => type != null && wanted(type) && Loads(type)).ToArray();
         }
 
         private static bool Loads(System.Type type)
@@ -79,9 +79,10 @@ namespace NationalInstruments.Tests.ComponentEditor
             try
             {
                 type.GetMembers(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static);
+                type.GetCustomAttributes(true);
                 return true;
             }
-            catch (System.TypeLoadException)
+            catch (System.Exception)
             {
                 return false;
             }

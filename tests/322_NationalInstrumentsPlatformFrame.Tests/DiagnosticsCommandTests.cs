@@ -24,6 +24,8 @@ namespace NationalInstruments.Tests.PlatformFramework.Diagnostics
         public string ApplicationNameIdentifier => "Test";
 
         public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
+
+        public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
     }
 
     /// <summary>

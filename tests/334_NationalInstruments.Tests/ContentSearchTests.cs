@@ -433,6 +433,8 @@ namespace NationalInstruments.Search.Plugins.Tests
             public string ApplicationNameIdentifier => "SearchApp";
 
             public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
+
+            public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
         }
 
         [Fact]

@@ -1,40 +1,65 @@
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
+using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
+using NationalInstruments.Dfir.Transforms;
 using NationalInstruments.Core;
+using NationalInstruments.ExecutionFramework;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.DfirBuilder;
 using NationalInstruments.VI.SourceModel;
 using Xunit;
+using DfirWhileLoop = NationalInstruments.Dfir.WhileLoop;
+using IncrementPrimitive = NationalInstruments.Dfir.IncrementPrimitive;
+using WiringHelpers = NationalInstruments.Dfir.WiringHelpers;
 
 namespace NationalInstruments.VI.Tests
 {
     /// <summary>
     /// A VI made through its model: a while loop on the block diagram, two increments in the loop and a wire between them;
-    /// saved and read back through the source file parser.
+    /// saved and read back through the source file parser, and built to DFIR through the VI's DFIR builder and 357's passes.
     /// </summary>
     public class VirtualInstrumentPersistenceTests
     {
-        [Fact]
-        public void AVIWithALoopAPrimitiveAndAWireIsSavedAndReadBack()
+        /// <summary>The application's feature set, which the program that loads the model hands in.</summary>
+        [Export(typeof(IApplicationFeatureSet))]
+        public sealed class TestFeatureSet : ApplicationFeatureSet
         {
-            var host = CompositionHost.InitializeNew(new TypeCatalog(
-                typeof(CompositionHost), typeof(VirtualInstrument), typeof(BlockDiagram), typeof(WhileLoop), typeof(LoopDiagram), typeof(LoopIteration), typeof(LoopCondition), typeof(Increment),
-                typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint)));
+            public override string ApplicationNameIdentifier => "Test";
+        }
+
+        private static CompositionHost CreateHost() => CompositionHost.InitializeNew(new TypeCatalog(
+            typeof(CompositionHost), typeof(TestFeatureSet), typeof(VirtualInstrument), typeof(BlockDiagram), typeof(WhileLoop), typeof(LoopDiagram), typeof(LoopIteration), typeof(LoopCondition), typeof(Increment),
+            typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint)));
+
+        /// <summary>A VI with a while loop on its block diagram, two increments in the loop and a wire from the first to the second.</summary>
+        private static SourceFile CreateLoopWithTwoWiredIncrements(CompositionHost host, out Increment first, out Increment second)
+        {
             var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
             var file = SourceFile.Create(host, vi);
             var loop = WhileLoop.Create(ElementCreateInfo.ForNew);
-            var first = Increment.Create(ElementCreateInfo.ForNew);
-            var second = Increment.Create(ElementCreateInfo.ForNew);
+            var firstIncrement = first = Increment.Create(ElementCreateInfo.ForNew);
+            var secondIncrement = second = Increment.Create(ElementCreateInfo.ForNew);
             file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
             {
                 vi.BlockDiagram.AddNode(loop);
                 var loopDiagram = loop.NestedDiagram;
-                loopDiagram.AddNode(first);
-                loopDiagram.AddNode(second);
-                loopDiagram.WireBetween(first.OutputTerminal, second.InputTerminal);
+                loopDiagram.AddNode(firstIncrement);
+                loopDiagram.AddNode(secondIncrement);
+                loopDiagram.WireBetween(firstIncrement.OutputTerminal, secondIncrement.InputTerminal);
             });
+            return file;
+        }
+
+        [Fact]
+        public void AVIWithALoopAPrimitiveAndAWireIsSavedAndReadBack()
+        {
+            var host = CreateHost();
+            var file = CreateLoopWithTwoWiredIncrements(host, out _, out _);
 
             var stream = new MemoryStream();
             new UniversalGenerator().WriteSourceFile(file, stream);
@@ -50,6 +75,30 @@ namespace NationalInstruments.VI.Tests
             var increments = loadedLoop.NestedDiagram.Nodes.OfType<Increment>().ToArray();
             Assert.Equal(2, increments.Length);
             Assert.Same(increments[1].InputTerminal, increments[0].OutputTerminal.GetOppositeTerminal());
+        }
+
+        [Fact]
+        public void AVIWithALoopAPrimitiveAndAWireIsBuiltToDfirAndItsUnusedIncrementsAreEliminated()
+        {
+            var file = CreateLoopWithTwoWiredIncrements(CreateHost(), out var first, out var second);
+            // The VI is in no project, so it has no envoy to name the graph by: the builder's root-creation hook names it.
+            var builder = new VIDfirBuilder(
+                CompileCancellationToken.NonCancellableToken,
+                (_, root) => root.Name = new CompilableDefinitionName(new QualifiedName("Loop.gvi"), CompilableDefinitionName.NoComponent),
+                null);
+            builder.VisitVirtualInstrument((VirtualInstrument)file.MainDefinition);
+
+            var dfirRoot = builder.GraphRoot;
+            var dfirLoop = Assert.Single(dfirRoot.BlockDiagram.Nodes.OfType<DfirWhileLoop>());
+            var dfirFirst = Assert.IsType<IncrementPrimitive>(builder.Map.GetDfirNode(first));
+            var dfirSecond = Assert.IsType<IncrementPrimitive>(builder.Map.GetDfirNode(second));
+            Assert.Same(dfirLoop.Diagram, dfirFirst.ParentDiagram);
+            Assert.Same(dfirFirst.OutputTerminal, WiringHelpers.GetImmediateSourceTerminal(dfirSecond.InputTerminal));
+
+            // Nothing reads the second increment's value: dead code elimination takes both increments and their wire out of the loop.
+            new DeadCodeElimination().Execute(dfirRoot, CompileCancellationToken.NonCancellableToken);
+            Assert.Empty(dfirLoop.Diagram.Nodes.OfType<IncrementPrimitive>());
+            Assert.Same(dfirLoop, Assert.Single(dfirRoot.BlockDiagram.Nodes.OfType<DfirWhileLoop>()));
         }
     }
 }

@@ -93,6 +93,7 @@ namespace NationalInstruments.Tests.PlatformFramework
             Assert.IsType<TestDefinition>(file.MainDefinition);
             Assert.Single(result.Messages);
             Assert.Same(FileFormatMessageDescriptors.SkippedContent, result.Messages[0].Descriptor);
+            Assert.False(file.UnknownManager.OnlyContainsIgnoredContent());
 
             Assert.Throws<ModelParserException>(() => Load(new MemoryStream(Encoding.UTF8.GetBytes(text)), true));
         }

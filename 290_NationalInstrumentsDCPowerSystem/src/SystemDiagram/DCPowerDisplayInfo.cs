@@ -1,7 +1,6 @@
 using NationalInstruments.DCPower.SystemDesign.SystemModel;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SourceModel.UserInterface;

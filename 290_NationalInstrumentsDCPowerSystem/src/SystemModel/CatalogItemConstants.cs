@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SoftFrontPanel.SystemModel;

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SourceModel;
@@ -17,7 +16,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// extra ids, unlike the PXI entries; both must stay in step with the hardware.
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec4112CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadata(
         "National Instruments", 
         "NI PXIe-4112", 
@@ -45,7 +44,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestOptions.Basic);
+                (int)NationalInstruments.SystemApi.SelfTestModes.Basic);
 
             // Self-calibration is not advertised for this supply.
             builder.SetValue(

@@ -1,5 +1,4 @@
 using NationalInstruments.DCPower.SystemDesign.Resources;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
@@ -16,7 +15,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// values.
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec4113CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadata(
         "National Instruments", 
         "NI PXIe-4113", 
@@ -44,7 +43,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestOptions.Basic);
+                (int)NationalInstruments.SystemApi.SelfTestModes.Basic);
 
             builder.SetValue(
                 node,

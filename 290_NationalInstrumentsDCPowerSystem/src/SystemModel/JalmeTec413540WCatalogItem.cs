@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SourceModel;
@@ -17,7 +16,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// detection and saved data keep the two apart.
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec413540WCatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-4135 (40W)", 1, 4243, 2057618628, new int[] { 31396 })]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     public class JalmeTec413540WCatalogItem : ICatalogItemExport<DCPowerPxiModuleDAQmxKind>
@@ -39,7 +38,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestOptions.Basic);
+                (int)NationalInstruments.SystemApi.SelfTestModes.Basic);
 
             // Self-calibration is advertised, as for the standard PXIe-4135.
             builder.SetValue(

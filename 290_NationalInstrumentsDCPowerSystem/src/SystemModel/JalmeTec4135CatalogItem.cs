@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SourceModel;
@@ -17,7 +16,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// in the array.
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec4135CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-4135", 1, 4243, 2015282372, new int[] { 30750 })]      
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)] 
     public class JalmeTec4135CatalogItem : ICatalogItemExport<DCPowerPxiModuleDAQmxKind>
@@ -38,7 +37,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestOptions.Basic);
+                (int)NationalInstruments.SystemApi.SelfTestModes.Basic);
 
             // Self-calibration is advertised for this unit.
             builder.SetValue(

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SourceModel;
@@ -17,7 +16,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// identifiers.
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec4136CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-4136", 1, 4243, 2008728772, new int[] { 30650 })]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     public class JalmeTec4136CatalogItem : ICatalogItemExport<DCPowerPxiModuleDAQmxKind>
@@ -38,7 +37,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestOptions.Basic);
+                (int)NationalInstruments.SystemApi.SelfTestModes.Basic);
 
             // Self-calibration is advertised for this unit.
             builder.SetValue(

@@ -13,7 +13,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// detection cannot tell them apart.
     /// </summary>
     [ExportItemToCatalog(typeof(NIACC41621CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadataAttribute("National Instruments", //manufacturer name
                                               "NI ACC-4162-1",       // hardware name
                                               13,

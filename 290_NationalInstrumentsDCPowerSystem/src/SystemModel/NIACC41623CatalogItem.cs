@@ -12,7 +12,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// ACC-4162-1, so both are offered wherever that pin type is accepted.
     /// </summary>
     [ExportItemToCatalog(typeof(NIACC41623CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadataAttribute("National Instruments", //manufacturer name
                                               "NI ACC-4162-3",       // hardware name
                                               13,

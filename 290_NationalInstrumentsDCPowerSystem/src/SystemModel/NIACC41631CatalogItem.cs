@@ -12,7 +12,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// one, with its own final identifier number.
     /// </summary>
     [ExportItemToCatalog(typeof(NIACC41631CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadataAttribute("National Instruments", //manufacturer name
                                               "NI ACC-4163-1",       // hardware name
                                               13,

@@ -12,7 +12,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// Cal-Pin" metadata.
     /// </summary>
     [ExportItemToCatalog(typeof(NIACC41633CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadataAttribute("National Instruments", //manufacturer name
                                               "NI ACC-4163-3",       // hardware name
                                               13,

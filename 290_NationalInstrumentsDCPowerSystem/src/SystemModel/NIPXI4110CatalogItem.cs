@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SourceModel;
@@ -17,7 +16,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// BuildPxi1Module rather than the PXIe builder.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPXI4110CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-4110", 1, 4243, 6816)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)] 
     public class NIPXI4110CatalogItem : ICatalogItemExport<DCPowerPxiModuleDAQmxKind>
@@ -40,7 +39,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestOptions.Basic);
+                (int)NationalInstruments.SystemApi.SelfTestModes.Basic);
 
             // No self-calibration symbol is set for this module, so it is not offered.
             builder.SetValue(

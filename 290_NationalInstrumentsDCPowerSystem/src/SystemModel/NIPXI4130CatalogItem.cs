@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SourceModel;
@@ -17,7 +16,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// match.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPXI4130CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-4130", 1, 4243, 29454)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)] 
     public class NIPXI4130CatalogItem : ICatalogItemExport<DCPowerPxiModuleDAQmxKind>
@@ -40,7 +39,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestOptions.Basic);
+                (int)NationalInstruments.SystemApi.SelfTestModes.Basic);
 
             // Self-calibration is not set here, unlike the PXI-4132.
             builder.SetValue(

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SourceModel;
@@ -17,7 +16,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// with self-calibration advertised.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPXI4132CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-4132", 1, 4243, 29700)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]     
     public class NIPXI4132CatalogItem : ICatalogItemExport<DCPowerPxiModuleDAQmxKind>
@@ -39,7 +38,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestOptions.Basic);
+                (int)NationalInstruments.SystemApi.SelfTestModes.Basic);
 
             // The only PXI (non-PXIe) entry in this set that advertises self-calibration.
             builder.SetValue(

@@ -16,7 +16,7 @@ namespace NationalInstruments.Digital.SystemDesign.SystemManagement
             HardwareDriverPackageInfo.CreateBuilder("ni-digital", LocalizedStrings.StandardDriverPackageDisplayName)
             .AsRequired(true)
             .WithMinimumRequiredVersion("20.6")
-            .WithSupportedPlatforms(PlatformSupportType.Windows)
+            .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
             .Build();
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace NationalInstruments.Digital.SystemDesign.SystemManagement
             HardwareDriverPackageInfo.CreateBuilder("ni-digital-runtime-657x-devices", LocalizedStrings.DriverPackageWith657xDisplayName)
             .AsRequired(true)
             .WithMinimumRequiredVersion("20.6")
-            .WithSupportedPlatforms(PlatformSupportType.Windows)
+            .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
             .Build();
     }
 }

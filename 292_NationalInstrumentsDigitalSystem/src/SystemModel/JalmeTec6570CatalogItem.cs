@@ -12,8 +12,8 @@ namespace NationalInstruments.Digital.SystemDesign.SystemModel
     /// from the 6571 entry or detection cannot tell the two modules apart.
     /// </summary>
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-6570", 1, 4243, 30781)]
-    [WithHardwareDetectionMetadata(HardwareDetection.HardwareAutoDetected)]
-    [WithPlatformSupportMetadata(PlatformSupportType.Windows)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Automatic)]
+    [WithPlatformSupportMetadata(PlatformSupportType.WindowsHost)]
     [ExportItemToCatalog(typeof(JalmeTec6570CatalogItem))]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 2, 0)]
     public class JalmeTec6570CatalogItem : ICatalogItemExport<DigitalPxiModule657xKind>

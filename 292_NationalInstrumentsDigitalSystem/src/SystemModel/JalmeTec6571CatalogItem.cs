@@ -12,8 +12,8 @@ namespace NationalInstruments.Digital.SystemDesign.SystemModel
     /// from the 6570 entry, so keep them distinct.
     /// </summary>
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-6571", 1, 4243, 31224)]
-    [WithHardwareDetectionMetadata(HardwareDetection.HardwareAutoDetected)]
-    [WithPlatformSupportMetadata(PlatformSupportType.Windows)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Automatic)]
+    [WithPlatformSupportMetadata(PlatformSupportType.WindowsHost)]
     [ExportItemToCatalog(typeof(JalmeTec6571CatalogItem))]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     public class JalmeTec6571CatalogItem : ICatalogItemExport<DigitalPxiModule657xKind>

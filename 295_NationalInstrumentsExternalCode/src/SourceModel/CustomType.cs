@@ -31,7 +31,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 "ReferencedType",
                 obj => obj.ReferencedType,
                 (obj, value) => obj.ReferencedType = (ValriTor)value,
-                DataTypeSerializer,
+                PropertySerializers.DataTypeSerializer,
                 ValriTor.Unset);
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 target.OnDelete();
             }
             var newExport = new List<TypeDefinitionDependency> { new TypeDefinitionDependency(this, targetName) };
-            this.SetTypeDefinitionTargets(newExport);
+            TypeDefinitionSupport.SetTypeDefinitionTargets(this, newExport);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, XmlNamespace);
+                return XName.Get(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName);
             }
         }
 

@@ -7,12 +7,12 @@ namespace NationalInstruments.ExternalCode.SourceModel
     public static class SharedLibraryEnabledHelper
     {
         /// <summary>
-        /// Reports whether the shared library document type is user creatable. It asks the shared
-        /// document type manager from the host.
+        /// Reports whether the shared library document type is user creatable. It asks the host's
+        /// document manager for the document type of the shared library model.
         /// </summary>
         public static bool IsSharedLibraryEditorEnabled(this ICompositionHost host)
         {
-            return host.GetSharedExportedValue<IDocumentTypeManager>().GetDocumentTypeInfo(SharedLibraryDefinition.ModelDefinitionTypeKeyword).UserCreatable;
+            return host.GetSharedExportedValue<IDocumentManager>().GetDocumentTypeInfo(SharedLibraryDefinition.ModelDefinitionTypeKeyword).UserCreatable;
         }
     }
 }

@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Design;
 using NationalInstruments.ExternalCode.Design;
+using NationalInstruments.Restricted;
 using System.Linq;
 
 namespace NationalInstruments.ExternalCode.SourceModel

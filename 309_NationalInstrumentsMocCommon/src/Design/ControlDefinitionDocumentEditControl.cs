@@ -74,7 +74,7 @@ namespace NationalInstruments.MocCommon.Design
             // Looks up the shared "Panel" palette through the palette controller; both null
             // arguments are passed through unchanged, so every control definition editor gets the
             // same palette instance the controller returns.
-            return host.GetSharedExportedValue<PaletteController>().GetPalette(PaletteIdentifier, null, null);
+            return host.GetSharedExportedValue<PaletteController>().GetPalette(null, PaletteIdentifier, null);
         }
 
         #endregion
@@ -133,7 +133,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 // A VirtualCanvas keeps its own model offset, which is used instead of the scroll
                 // viewer's pixel offset.
-                var designCanvas = designEdit.EditPanel as VirtualCanvas;
+                var designCanvas = designEdit.EditPanel.AsUIElement as VirtualCanvas;
                 // Stays at the origin if neither source applies.
                 var offset = new SMPoint(0,0);
                 if (designCanvas != null)
@@ -224,7 +224,7 @@ namespace NationalInstruments.MocCommon.Design
             _horizontalRuler = GetTemplateChild("PART_HorizontalRuler") as GuidelineRulerControl;
             _verticalRuler = GetTemplateChild("PART_VerticalRuler") as GuidelineRulerControl;
             // Initialize ruler controls
-            if (GuidelinePanelModel.UserDefinedPanelLayoutAndSize)
+            if (NationalInstruments.FeatureToggles.PlatformFrameworkFeatureToggles.IsUserDefinedPanelLayoutAndSizeEnabled)
             {
                 // Both rulers must be present before either is shown, so they never appear one
                 // without the other.
@@ -402,7 +402,7 @@ namespace NationalInstruments.MocCommon.Design
             _designer.Activate();
             // Refreshes command visibility, because toolbar content depends on whether a hosted
             // editor is showing.
-            DocumentEditSite.GetEditSite(this).RefreshCommandContent(RefreshCommandOption.Visibility);
+            DocumentEditSite.GetEditSite(this).RefreshCommandContent(RefreshCommandOption.ContentOnly);
         }
 
         /// <summary>
@@ -468,7 +468,7 @@ namespace NationalInstruments.MocCommon.Design
                         context.Add(CommandHelpers.SeparatorItem.SetWeight(1), new SeparatorFactory() { Margin = new SMThickness(0, 2, 0, 2), Visible = PlatformVisibility.Always });
                         // The group is added only for its header and command handling; it
                         // deliberately has no child items.
-                        using (context.AddGroup(TypeDefinitionViewModel.AddMemberGroupCommand.SetWeight(1.1), CreateHiddenDropDownButtonLayoutFactoryInstance()))
+                        using (context.AddGroup(TypeDefinitionCommands.AddMemberGroupCommand.SetWeight(1.1), CreateHiddenDropDownButtonLayoutFactoryInstance()))
                         {
                             // Empty all we need is the display and command handling
                         }

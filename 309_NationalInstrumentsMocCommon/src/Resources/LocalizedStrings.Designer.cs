@@ -2824,6 +2824,12 @@ namespace NationalInstruments.MocCommon.Resources {
             }
         }
         
+        public static string ControlDocumentEditControl_ControlDefinitionPanelClipboardFormatName {
+            get {
+                return ResourceManager.GetString("ControlDocumentEditControl_ControlDefinitionPanelClipboardFormatName", resourceCulture);
+            }
+        }
+        
         public static string TypeDefinitionMemberFunctionEditor_ClipboardFormatDisplayName {
             get {
                 return ResourceManager.GetString("TypeDefinitionMemberFunctionEditor_ClipboardFormatDisplayName", resourceCulture);

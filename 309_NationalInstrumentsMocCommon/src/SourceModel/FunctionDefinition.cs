@@ -116,7 +116,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         private DependencyCollection _dependencies;
         private ValriTor _declaringType;
         private ThrallMap _thrallMap;
-        private QualifiedName _licenseIdentifier;
+        private QualifiedName _licenseIdentifier = QualifiedName.Empty;
         private string _overloadGroup;
         private DateTime? _modDate;
         private ControlPanelModel _panel;

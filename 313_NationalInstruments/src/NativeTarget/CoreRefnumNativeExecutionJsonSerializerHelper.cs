@@ -60,7 +60,7 @@ namespace NationalInstruments.NativeTarget
             }
             else if (refnumType.IsVIReference())
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForExecutionReference(ExecutionReferenceNativeClassId.VirtualInstrument);
+                return RefnumNativeExecutionInformation.FormRefnumInfoForExecutionReference(ExecutionReferenceNativeClassId.LVObjVI);
             }
             else if (refnumType.IsGenericRefnum())
             {

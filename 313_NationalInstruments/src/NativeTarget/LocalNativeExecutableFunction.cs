@@ -473,7 +473,7 @@ namespace NationalInstruments.NativeTarget
                 IsRecording = false;
                 _currentCallback = null;
             };
-            // Recording counts as started only when the native call returns Success; any other
+            // Recording counts as started only when the native call returns NoError; any other
             // code leaves IsRecording false and falls through to the immediate failure callback
             // below.
             IsRecording = NativeExecutionLibrary.Instance.StartPanelRecording(
@@ -484,7 +484,7 @@ namespace NationalInstruments.NativeTarget
                 compiledControlNames,
                 controlNames,
                 _currentCallback,
-                this.NativeTarget.Marshaler) == RuntimeErrorCode.Success;
+                this.NativeTarget.Marshaler) == RuntimeErrorCode.NoError;
             // On a failed start the native side never calls back, so the wrapped callback is
             // invoked here with a zero pointer and zero length to report completion to the caller
             // and reset the recording state.

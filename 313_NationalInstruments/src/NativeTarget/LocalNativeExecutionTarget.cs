@@ -12,6 +12,7 @@ using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.Restricted.NativeTarget;
 using NationalInstruments.Restricted.NativeTarget.EventTracing;
 using NationalInstruments.Restricted.NativeTarget.Runtime;
+using ErrorReportedFormattingStrings = NationalInstruments.NativeTarget.Runtime.ErrorReportedFormattingStrings;
 
 namespace NationalInstruments.NativeTarget
 {
@@ -200,7 +201,7 @@ namespace NationalInstruments.NativeTarget
                 return RuntimeErrorCode.DeployComponentFailed;
             }
             MarshalComponentPropertiesToNative(componentPropertiesPointer, sourceComponentProperties);
-            return RuntimeErrorCode.Success;
+            return RuntimeErrorCode.NoError;
         }
 
         /// <summary>
@@ -220,6 +221,23 @@ namespace NationalInstruments.NativeTarget
                 var outBufferHandle2 = Marshal.ReadIntPtr(bufferHandle);
                 Marshal.Copy(bytes, 0, outBufferHandle2, bytes.Length);
             }
+        }
+
+        /// <summary>
+        /// Converts a managed string to a new native C string (UTF-8, zero-terminated) in the runtime's memory, which the
+        /// native caller owns; null gives a null pointer.
+        /// </summary>
+        private static IntPtr MarshalStringToNative(string? value)
+        {
+            if (value == null)
+            {
+                return IntPtr.Zero;
+            }
+            var bytes = Encoding.UTF8.GetBytes(value);
+            IntPtr nativeString = NativeExecutionLibrary.Instance!.DSNewPointer((UIntPtr)(bytes.Length + 1));
+            Marshal.Copy(bytes, 0, nativeString, bytes.Length);
+            Marshal.WriteByte(nativeString, bytes.Length, 0);
+            return nativeString;
         }
 
         /// <summary>
@@ -346,7 +364,7 @@ namespace NationalInstruments.NativeTarget
                 LVContext = NativeRuntimeExecutionLibraryRestricted.AllocateLVContext(_projectGuid);
                 // The runtime target is wired to this object's executable lookup, error, and test
                 // set handlers before the native callbacks are registered.
-                RuntimeExecutionTarget.Initialize(LVContext, GetExecutable, OnExecutionError, OnAddedToTestSet, OnRemovedFromTestSet, true);
+                NativeRuntimeExecutionTarget.Initialize(LVContext, GetExecutable, OnExecutionError, OnAddedToTestSet, OnRemovedFromTestSet, true);
                 NativeExecutionLibrary.Instance!.RegisterLogOutputMessageCallback(LVContext, _logOutputMessageCallback);
                 NativeExecutionLibrary.Instance.RegisterVIServerCallbacks(LVContext, _deployFromSourceForOpenVIReferenceCallback);
                 NativeExecutionLibrary.Instance.RegisterContextLogEntryCallback(LVContext, LoggingSupport.MinimumLoggingLevel, _logEntryCallback);
@@ -683,7 +701,7 @@ namespace NationalInstruments.NativeTarget
                 }
 
                 // Ambiguous component names
-                return RuntimeErrorCode.AmbiguousComponentName;
+                return RuntimeErrorCode.MultipleComponentsWithSameNameFound;
             }
             catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
             {
@@ -747,12 +765,12 @@ namespace NationalInstruments.NativeTarget
                     return result.errorCode;
                 }
                 NativeExecutionLibrary.Instance.Log.ReportError(2706480859, new InvalidOperationException("Cannot invoke this callback on NCG UI thread."));
-                return (RuntimeErrorCode)CommonError.NotOnUIThreadMessage;
+                return RuntimeErrorCode.NotOnUIThreadMessage;
             }
             catch (InvalidOperationException ex)
             {
                 NativeExecutionLibrary.Instance.Log.ReportError(1303695608, ex);
-                return (RuntimeErrorCode)CommonError.NotOnUIThreadMessage;
+                return RuntimeErrorCode.NotOnUIThreadMessage;
             }
         }
 
@@ -906,7 +924,7 @@ namespace NationalInstruments.NativeTarget
             var result = NativeExecutionLibrary.Instance.UnloadClass(runtimeClassName, LVContext);
             // Any result other than Success is raised as DeployFailedException, formatted with the
             // result code and the class name.
-            if (result != RuntimeErrorCode.Success)
+            if (result != RuntimeErrorCode.NoError)
             {
                 string msg = string.Format(
                     CultureInfo.CurrentCulture,
@@ -961,7 +979,7 @@ namespace NationalInstruments.NativeTarget
             //now create the native executable (component tokens exist for buffer execution only)
             var componentToken = GetAlreadyLoadedComponent(componentIdentity);
             // Invalid means this identity has not been loaded through this target yet.
-            if (componentToken == ExecutableComponentToken.Invalid)
+            if (componentToken == ExecutableComponentToken.NotAReference)
             {
                 componentToken = NativeExecutionLibrary.Instance!.LoadInteractiveComponent(LVContext, targetName, componentName,
                     componentPath, encodedMemberNames, encodedTopLevelMemberNames, encodedExportedMemberNames);
@@ -979,16 +997,16 @@ namespace NationalInstruments.NativeTarget
         }
 
         /// <summary>
-        /// Returns the already loaded component if it exists (returns ExecutableComponentToken.Invalid if none is loaded)
+        /// Returns the already loaded component if it exists (returns ExecutableComponentToken.NotAReference if none is loaded)
         /// </summary>
-        /// <returns>ExecutableComponentToken that is already loaded (cached/already existing), else returns ExecutableComponentToken.Invalid</returns>
+        /// <returns>ExecutableComponentToken that is already loaded (cached/already existing), else returns ExecutableComponentToken.NotAReference</returns>
         public ExecutableComponentToken GetAlreadyLoadedComponent(string identity)
         {
             if (_executionComponentMap.TryGetValue(identity, out var executableComponentToken))
             {
                 return executableComponentToken;
             }
-            return ExecutableComponentToken.Invalid;
+            return ExecutableComponentToken.NotAReference;
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace NationalInstruments.NativeTarget
                 // Load failure is turned into its own exception type before the generic check so
                 // callers can tell a missing or unloadable type library apart from other runtime
                 // errors.
-                if (rtError == RuntimeErrorCode.ActiveXTypeLibraryLoadFailed)
+                if (rtError == RuntimeErrorCode.TypeLibraryNotFound)
                 {
                     throw new ActiveXTypeLibraryLoadException();
                 }

@@ -22,7 +22,7 @@ namespace NationalInstruments.NativeTarget
     /// <summary>
     /// Wraps the NativeExecutionLibrary type for communication to the test target.
     /// </summary>
-    public sealed class NativeExecutionLibrary : NativeRuntimeExecutionLibrary
+    public sealed partial class NativeExecutionLibrary : NativeRuntimeExecutionLibrary
     {
         #region Entry points
 
@@ -281,9 +281,9 @@ namespace NationalInstruments.NativeTarget
         internal TypeReference LoadClass(NativeFlattenedObjectBuffer flattenedClass, string className, NativeLVContext context)
         {
             NativeTargetEventSource.Log.NcgLoadClass(className, context);
-            var typeReference = TypeReference.Null;
+            var typeReference = TypeReference.NotAReference;
             // The native result is captured through the closure because Invoke with an Action
-            // returns nothing. TypeReference.Null stays in place if the action never assigns it.
+            // returns nothing. TypeReference.NotAReference stays in place if the action never assigns it.
             Action action = () =>
             {
                 typeReference = _loadClass(flattenedClass, className, context);
@@ -1531,7 +1531,7 @@ namespace NationalInstruments.NativeTarget
             // expected to be harmless.
             var cleanup = new DisposeAction(() =>
             {
-                MemoryRuntime.FreeCoTaskMem(dataPointer);
+                Marshal.FreeCoTaskMem(dataPointer);
             });
 
             try

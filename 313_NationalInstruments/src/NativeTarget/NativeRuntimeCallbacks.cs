@@ -38,7 +38,7 @@ namespace NationalInstruments.NativeTarget
     /// <summary>
     /// Deploys a VI from source so that a VI reference to it can be opened.
     /// </summary>
-    public delegate Task<(RuntimeErrorCode, VIReference)> DeployFromSourceForOpenVIReferenceAsync(
+    public delegate Task<(RuntimeErrorCode errorCode, VIReference viReference)> DeployFromSourceForOpenVIReferenceAsync(
         string viName,
         string componentName,
         string callingVIName,

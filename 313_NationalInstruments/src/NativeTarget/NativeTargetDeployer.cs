@@ -244,7 +244,7 @@ namespace NationalInstruments.NativeTarget
     {
       // The component is loaded from disk and then wrapped with a null token, not with a token
       // returned by the target.
-      var runtimeDeployedPackage = new NativeDeployedComponentPackage(package.RuntimeEntityIdentity, ExecutableComponentToken.Null);
+      var runtimeDeployedPackage = new NativeDeployedComponentPackage(package.RuntimeEntityIdentity, ExecutableComponentToken.NotAReference);
       // The item is recorded before the load, so it is already recorded even if
       // LoadApplicationComponent throws.
       AddItemToTarget(package, package.RuntimeEntityIdentity.RuntimeName);
@@ -284,7 +284,7 @@ namespace NationalInstruments.NativeTarget
       var runtimeDeployedPackage = new NativeVIDeployedPackage(builtTopLevelVI.RuntimeEntityIdentity, viReference, frontPanel);
 
       // If we deploy something that doesn't seem to run, throw an exception to report the error back...
-      if (isTopLevel && NativeExecutionLibrary.Instance.GetExecutionState(runtimeDeployedPackage.DeployedVI) == ExecutionState.ExecutionStateInvalid)
+      if (isTopLevel && NativeExecutionLibrary.Instance.GetExecutionState(runtimeDeployedPackage.DeployedVI) == ExecutionState.viBad)
       {
         // The deployed package is discarded and the engine's error message is carried in the
         // exception. The item stays recorded on the target.

@@ -9,9 +9,9 @@ namespace NationalInstruments.FeatureToggles
     /// </summary>
     [PartMetadata("ExportIdentifier", ExportIdentifierKey)]
     [ExportFeatureToggles]
-    [ExposeFeatureToggle(ClassesCategory, UserDefinedClassWithoutTypeInfoDescription, UserDefinedClassWithoutTypeInfo, CodeReadiness.Staging)]
-    [ExposeFeatureToggle(RTInteractiveRunCategory, InteractiveRunImprovementDescription, InteractiveRunImprovement, CodeReadiness.Debug)]
-    [ExposeFeatureToggle(RTExecutionCategory, AllowNIUsrpOnRtTargetDescription, UsrpSharedLibraryAllowed, CodeReadiness.Disabled)]
+    [ExposeFeatureToggle(ClassesCategory, UserDefinedClassWithoutTypeInfoDescription, UserDefinedClassWithoutTypeInfo, CodeReadiness.StagedRelease)]
+    [ExposeFeatureToggle(RTInteractiveRunCategory, InteractiveRunImprovementDescription, InteractiveRunImprovement, CodeReadiness.Development)]
+    [ExposeFeatureToggle(RTExecutionCategory, AllowNIUsrpOnRtTargetDescription, UsrpSharedLibraryAllowed, CodeReadiness.Inactive)]
     public class RemoteNativeTargetFeatureToggles : FeatureTogglesProvider<RemoteNativeTargetFeatureToggles>
     {
         /// <summary>
@@ -23,8 +23,8 @@ namespace NationalInstruments.FeatureToggles
         private const string ClassesCategory = "Classes";
 
         /// <summary>
-        /// Categories group the switches in the toggle list. Class support is exposed at Staging,
-        /// the interactive run improvement at Debug and USRP shared libraries at Disabled.
+        /// Categories group the switches in the toggle list. Class support is exposed at StagedRelease,
+        /// the interactive run improvement at Development and USRP shared libraries at Inactive.
         /// </summary>
         private const string RTInteractiveRunCategory = "RT Interactive Run";
 

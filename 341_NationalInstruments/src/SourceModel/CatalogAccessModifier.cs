@@ -41,6 +41,43 @@ namespace NationalInstruments.SourceModel
 		/// <summary>
 		/// The catalog item is internal.
 		/// </summary>
-		Internal
+		Internal,
+
+		// Named by the DAQmx plug-in's catalog items (their catalog export's AccessModifier): plain values of their own.
+		Abstract,
+		Catalog,
+		CatalogOnly,
+		Default,
+		Device,
+		Embedded,
+		ExternallyLicensable,
+		FeatureToggle,
+		Free,
+		FriendInternal,
+		Global,
+		HardCodedPublic,
+		Hidden,
+		HideFromSystemSpecificationEditor,
+		Local,
+		NonConfigurable,
+		None,
+		Package,
+		PlugIn,
+		PlugInOnly,
+		Portable,
+		PrivateCatalog,
+		ProductInternal,
+		ProductSku,
+		Protected,
+		PublicByPath,
+		PublicIVINames,
+		PublicTemplate,
+		ReadOnly,
+		Shared,
+		Standard,
+		System,
+		// Named by the small system-designer plug-ins' module catalog items (402, 403).
+		SystemDesigner,
+		VersionedDto
 	}
 }

@@ -425,6 +425,10 @@ namespace NationalInstruments.SystemManagement
         /// </summary>
         RegisteredToOtherSystem = RegisteredToOther,
         UnRegistered = NotRegistered,
+        /// <summary>
+        /// A plain value (named by 339's discovery back end): the hardware is known from a data source held in memory.
+        /// </summary>
+        InMemoryDataSource = 6,
     }
     
     public enum RemoteSystemConnectionState
@@ -528,6 +532,11 @@ namespace NationalInstruments.SystemManagement
         FailIfDependenciesExist = 0,
         IncludeDependencies = 1,
         IgnoreDependencies = 2,
+        /// <summary>
+        /// Plain values (named by 339's discovery back end, which deletes only the dependencies or only the dependents).
+        /// </summary>
+        DeleteDependenciesOnly = 3,
+        DeleteDependentsOnly = 4,
     }
     
     public static class SystemConfigurationErrorCodes

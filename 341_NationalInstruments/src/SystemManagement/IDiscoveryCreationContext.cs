@@ -1,3 +1,5 @@
+using NationalInstruments.SourceModel;
+
 namespace NationalInstruments.SystemManagement
 {
     /// <summary>
@@ -6,6 +8,8 @@ namespace NationalInstruments.SystemManagement
     /// </summary>
     public interface IDiscoveryCreationContext : IDiscoveryCreationHelper, IDiscoveryServiceContext
     {
+        /// <summary>Gets the content associated with the resource, or null (one member for both bases' forms, so a call through this context is not ambiguous).</summary>
+        new ISystemModelContent GetAssociatedContentForResource(IDiscoveryResource resource);
     }
 
     /// <summary>The creation context of a secondary creation service, which may also remove secondary content.</summary>

@@ -256,7 +256,7 @@ namespace NationalInstruments.VI.SourceModel
 
 	public interface IGenerateHtml
 	{
-        HtmlGenerationHelper HtmlGenerationHelper { get; }
+        HtmlGenerationHelper2 HtmlGenerationHelper { get; }
 	}
 
 	#endregion

@@ -917,7 +917,7 @@ namespace NationalInstruments.VI.Design
         /// <param name="handled">When this method returns, True if the command was handled; False otherwise.</param>
         public override void ExecuteCommand(ICommandEx command, object sender, object commandParameter, DocumentEditSite editSite, ref bool handled)
         {
-            if (command == TargetSelectorCommandViewModel.SelectedTarget)
+            if (command == NationalInstruments.Restricted.Shell.TargetSelectorViewModel.SelectedTarget)
             {
                 if(commandParameter is ChoiceCommandParameter choiceCommandParam &&
                     choiceCommandParam.SelectedChoice is TargetInformation targetInformation)

@@ -353,7 +353,7 @@ namespace NationalInstruments.VI.Dfir
             await base.DoTypePropagationAsync(typePropagationAccessor, cancellationToken);
 
             // If there's no "file in" connected to the ByteStreamFileReference "file out", set it to the appropriate type
-            if (typePropagationAccessor.Target.CanConvertTo(ReferenceInTerminal.ConnectedTerminal?.DataType ?? ValriTor.Unset, VITypes.ByteStreamFileRefnum))
+            if (SemanticAnalysisTools.CanConvertTo(typePropagationAccessor.Target, ReferenceInTerminal.ConnectedTerminal?.DataType ?? ValriTor.Unset, VITypes.ByteStreamFileRefnum))
             {
                 // When the input is unconnected, Unset is passed to the conversion check instead
                 // of a connected type.

@@ -1,3 +1,4 @@
+using NationalInstruments.DynamicProperties;
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -26,6 +27,7 @@ using UnregisterForEvents = NationalInstruments.VI.SourceModel.UnregisterForEven
 
 namespace NationalInstruments.VI.DfirBuilder
 {
+    using Dfir = NationalInstruments.Dfir;
     /// <summary>
     /// Convert a VIM into DFIR
     /// </summary>
@@ -138,7 +140,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 switch(attachedEvent.EventSourceType)
                 {
                     case EventSourceType.Dynamic:
-                        eventSpec.EventSourceKind = EventSourceKind.UserDefinedEvent;
+                        eventSpec.EventSourceKind = EventSourceKind.Dynamic;
                         eventSpec.DynamicEventIndex = (int)attachedEvent.EventIndex;
                         if (attachedEvent.SourceContent != null)
                         {
@@ -150,15 +152,15 @@ namespace NationalInstruments.VI.DfirBuilder
                         // returns null, both helpers fall back to the unresolved name.
                         eventSpec.ResolveDynamicUdrEvent = (name) =>
                             {
-                                var envoy = scope.ResolveEnvoy(name.ToString());
+                                var envoy = scope.GetDependencyResolutionScope()?.Resolve(name).FirstOrDefault();
                                 return new UdrClassNameAndType(GetUdrClassDefinitionName(name, envoy), GetUdrClassType(name, envoy));
                             };
                         break;
 
                     case EventSourceType.FrontPanel:
                         eventSpec.EventSourceKind = attachedEvent.SourceContent is FrontPanel
-                            ? EventSourceKind.UiModelRootEvent : EventSourceKind.ControlEvent;
-                        eventSpec.EventKind = EventKind.ControlEvents;
+                            ? EventSourceKind.VI : EventSourceKind.Control;
+                        eventSpec.EventKind = EventKind.UI;
                         eventSpec.EventDataType = attachedEvent.EventType;
                         eventSpec.EventCode = attachedEvent.EventIndex;
                         eventSpec.ControlEventDataFactory = attachedEvent.ControlEventDataFactory;
@@ -191,7 +193,7 @@ namespace NationalInstruments.VI.DfirBuilder
                         break;
                     case EventSourceType.SystemEvent:
                         eventSpec.EventSourceKind = EventSourceKind.None;
-                        eventSpec.EventKind = EventKind.System;
+                        eventSpec.EventKind = EventKind.Application;
                         eventSpec.EventCode = attachedEvent.EventIndex;
                         break;
                 }
@@ -333,7 +335,7 @@ namespace NationalInstruments.VI.DfirBuilder
                     // terminal is then mapped against this one tunnel in
                     // VisitStackedStructureTunnel.
                     var dfirStackedTunnel = dfirCaseStructure.CreateTunnel(
-                        caseTunnel.PrimaryOuterTerminal.Direction,
+                        caseTunnel.PrimaryOuterTerminal.Direction.ToDfirDirection(),
                         TunnelMode.LastValue,
                         TranslateDataType(caseTunnel.PrimaryOuterTerminal.DataType),
                         TranslateDataType(caseTunnel.PrimaryInnerTerminals.First().DataType));
@@ -393,7 +395,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// <param name="stackedStructureTunnel">The stacked structure tunnel.</param>
         public override void VisitStackedStructureTunnel(StackedStructureTunnel stackedStructureTunnel)
         {
-            var dfirStackedStructureTunnel = (Tunnel)_map.GetDfirNode(stackedStructureTunnel);
+            var dfirStackedStructureTunnel = (Dfir.Tunnel)_map.GetDfirNode(stackedStructureTunnel);
             dfirStackedStructureTunnel.UseDefaultIfUnwired = stackedStructureTunnel.DefaultIfUnwired;
             MapTerminalAndType(stackedStructureTunnel.PrimaryOuterTerminal, dfirStackedStructureTunnel.GetOuterTerminal(0));
             int innerTerminalIndex = 0;
@@ -444,11 +446,11 @@ namespace NationalInstruments.VI.DfirBuilder
             }
             else
             {
-                definitionName = new CompilableDefinitionName(callParentMethod.TargetName, CompilableDefinitionName.NoComponent);
+                definitionName = new CompilableDefinitionName(callParentMethod.Target, CompilableDefinitionName.NoComponent);
             }
             // This passes true, and resolution uses the failed-resolve hint. When the target is
             // absent or uninitialized, the signature stays Unset.
-            VisitMethodCallLikeNode(callParentMethod, signature, definitionName, true, callParentMethod.ResolveFailedHint);
+            VisitMethodCallLikeNode(callParentMethod, signature, definitionName, true, callParentMethod.GetPropertyValue<ResolveFailedHint>(NationalInstruments.SourceModel.MethodCall.ResolveFailedHintPropertySymbol));
         }
 
         /// <summary>
@@ -464,7 +466,7 @@ namespace NationalInstruments.VI.DfirBuilder
             // be owned by the front panel, so we need to ensure it is visited lazily
             var dataItem = _map.GetDfirDataItem(dataAccessor.DataItem);
 
-            var dfirDataAccessor = Dfir.DataAccessor.Create(_currentDiagram, dataItem, dataAccessor.Direction);
+            var dfirDataAccessor = Dfir.DataAccessor.Create(_currentDiagram, dataItem, dataAccessor.Direction.ToDfirDirection());
             MapNode(dataAccessor, dfirDataAccessor);
             MapTerminalAndType(dataAccessor.Terminal, dfirDataAccessor.Terminal);
 
@@ -561,9 +563,9 @@ namespace NationalInstruments.VI.DfirBuilder
         /// <param name="disableStructure">The disable structure.</param>
         public override void VisitDisableStructure(DisableStructure disableStructure)
         {
-            // One transparent frame is requested at creation; the loop below adds one frame for
+            // One frame is requested at creation; the loop below adds one frame for
             // each further nested diagram.
-            var dfirDisableStructure = Dfir.DisableStructure.Create(_currentDiagram, transparentFrameCount:1, disableStructure.AdvancedMode);
+            var dfirDisableStructure = Dfir.DisableStructure.Create(_currentDiagram, 1, disableStructure.AdvancedMode);
             MapNode(disableStructure, dfirDisableStructure);
 
             // As with the case structure, the first nested diagram reuses the frame created along
@@ -572,7 +574,7 @@ namespace NationalInstruments.VI.DfirBuilder
             MapNode(disableStructure.NestedDiagrams.First(), dfirDisableStructure.Diagrams.First());
             foreach (var diagram in disableStructure.NestedDiagrams.Skip(1))
             {
-                Frame frame = dfirDisableStructure.CreateFrame();
+                var frame = dfirDisableStructure.CreateFrame();
                 MapNode(diagram, frame.Diagram);
             }
             foreach(var borderNode in disableStructure.BorderNodes)
@@ -581,7 +583,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 if (disableTunnel != null)
                 {
                     var dfirStackedTunnel = dfirDisableStructure.CreateTunnel(
-                        source: disableTunnel.PrimaryOuterTerminal.Direction,
+                        disableTunnel.PrimaryOuterTerminal.Direction.ToDfirDirection(),
                         TunnelMode.LastValue,
                         TranslateDataType(disableTunnel.PrimaryOuterTerminal.DataType),
                         TranslateDataType(disableTunnel.PrimaryInnerTerminals.First().DataType));

@@ -246,7 +246,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 {
                     // Paired flat sequence tunnels need no wire between frames, so they return
                     // before the wire is created.
-                    return ((Dfir.Structure)dfirFrames[index]).CreateTunnel(tunnel.PrimaryOuterTerminal.Direction,
+                    return ((Dfir.Structure)dfirFrames[index]).CreateTunnel(tunnel.PrimaryOuterTerminal.Direction.ToDfirDirection(),
                         TunnelMode.LastValue, TranslateDataType(tunnel.PrimaryOuterTerminal.DataType),
                         TranslateDataType(tunnel.PrimaryInnerTerminals.First().DataType));
                 }
@@ -484,7 +484,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 if (inPlaceTunnel != null)
                 {
                     var dfirInPlaceElementStructureTunnel = dfirInPlaceElementStructure.CreateTunnel(
-                        inPlaceTunnel.PrimaryOuterTerminal.Direction,
+                        inPlaceTunnel.PrimaryOuterTerminal.Direction.ToDfirDirection(),
                         TunnelMode.LastValue,
                         TranslateDataType(inPlaceTunnel.PrimaryOuterTerminal.DataType),
                         TranslateDataType(inPlaceTunnel.PrimaryInnerTerminals.First().DataType));

@@ -209,10 +209,10 @@ namespace NationalInstruments.VI.DfirBuilder {
                 rejectionFlags |= TypeDefinitionSupport.GetTypeDefinitionUpdateRejectionReasons(descendantLiteral);
             }
 
-            if (rejectionFlags.FlagIsSet(TypeDefinitionRejectionReasons.CannotPreserveValues)) {
+            if (rejectionFlags.FlagIsSet(TypeDefinitionRejectionReasons.PreservingCustomValue)) {
                 dfirConstant.SetDfirMessage(TypeDefinitionUserMessages.TypeDefinitionUpdateRejectedByLiteralToPreserveValues);
             }
-            if (rejectionFlags.FlagIsSet(TypeDefinitionRejectionReasons.DecreasingNumericControlPrecision)) {
+            if (rejectionFlags.FlagIsSet(TypeDefinitionRejectionReasons.InvalidControlHierarchy)) {
                 dfirConstant.SetDfirMessage(TypeDefinitionUserMessages.TypeDefinitionUpdateRejectedByLiteralToMaintainValidControlHierarchy);
             }
         }
@@ -385,20 +385,19 @@ namespace NationalInstruments.VI.DfirBuilder {
         }
 
         /// <summary>
-        /// A typedef constant that is only reference-convertible to the signature gets a second
-        /// check against its underlying type. Both checks accept only plain Compatible or
-        /// CompatibleWithCoercion.
+        /// A typedef constant that is not compatible with the signature gets a second
+        /// check against its underlying type. Both checks accept any result that is no error.
         /// </summary>
         bool IsConstantCompatibleWithResourceSignature(IONameConstant constant, ValriTor signature) {
             var constantType = constant.DataType;
             var compatibleTypes = _semanticTargetInfo.CompareTypesForCopy(signature, constantType);
-            var isCompatible = compatibleTypes == CopyCompareResult.Compatible || compatibleTypes == CopyCompareResult.CompatibleWithCoercion;
+            var isCompatible = !compatibleTypes.IsError();
 
-            if (!isCompatible && constantType.IsTypedef() && compatibleTypes == CopyCompareResult.ReferenceConversionPossible) {
+            if (!isCompatible && constantType.IsTypedef()) {
                 // If we are dealing with a type def then we want to compare the signature to the underlying type.
                 var underlyingType = constantType.GetUnderlyingType();
                 compatibleTypes = _semanticTargetInfo.CompareTypesForCopy(signature, underlyingType);
-                isCompatible = compatibleTypes == CopyCompareResult.Compatible || compatibleTypes == CopyCompareResult.CompatibleWithCoercion;
+                isCompatible = !compatibleTypes.IsError();
             }
             return isCompatible;
         }
@@ -476,7 +475,7 @@ namespace NationalInstruments.VI.DfirBuilder {
             foreach (var sourceTerm in callStatic.Terminals) {
                 var dfirTerm = dfirMethodCall.Terminals[i];
                 MapTerminalAndType(sourceTerm, dfirTerm);
-                dfirTerm.Direction = sourceTerm.Direction;
+                dfirTerm.Direction = sourceTerm.Direction.ToDfirDirection();
                 i++;
             }
         }

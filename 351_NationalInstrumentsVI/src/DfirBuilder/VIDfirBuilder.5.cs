@@ -72,7 +72,7 @@ namespace NationalInstruments.VI.DfirBuilder
          {
             // Without a target there is no envoy to name, so the name is built from the call's
             // target name with no owning component.
-            methodCallName = new CompilableDefinitionName(methodCall.TargetName, CompilableDefinitionName.NoComponent);
+            methodCallName = new CompilableDefinitionName(methodCall.Target, CompilableDefinitionName.NoComponent);
          }
 
          NationalInstruments.Dfir.MethodCall dfirNode = VisitMethodCallLikeNode(
@@ -80,7 +80,7 @@ namespace NationalInstruments.VI.DfirBuilder
             signature,
             methodCallName,
             isCallParentMethod: false,
-            resolveFailedHint: methodCall.ResolveFailedHint);
+            resolveFailedHint: methodCall.GetPropertyValue<ResolveFailedHint>(NationalInstruments.SourceModel.MethodCall.ResolveFailedHintPropertySymbol));
 
          // An unresolved or uninitialized target leaves the node built on the call's own cached
          // signature; flagging it here lets later passes treat the call as uninitialized instead
@@ -202,7 +202,7 @@ namespace NationalInstruments.VI.DfirBuilder
                     // the index must advance for every terminal, matched by name or not.
                     DfirTerminal dfirTerm = terminalInfo.GetAssociatedTerminalByName(term.TerminalIdentifier) ?? extensionNode.Terminals[i];
 
-                    dfirTerm.Direction = term.Direction;
+                    dfirTerm.Direction = term.Direction.ToDfirDirection();
                     MapTerminalAndType(term, dfirTerm);
                     ++i;
                 }
@@ -219,7 +219,7 @@ namespace NationalInstruments.VI.DfirBuilder
          return new PluginNodeTerminalInfo(node.Terminals.Select(terminal => new CommonPluginNodeTerminalInfo
          {
             DataType = terminal.DataType,
-            Direction = terminal.Direction,
+            Direction = terminal.Direction.ToDfirDirection(),
             Name = terminal.TerminalIdentifier
          }).ToArray());
       }
@@ -277,7 +277,7 @@ namespace NationalInstruments.VI.DfirBuilder
             // advances for every terminal.
             DfirTerminal dfirTerm = pluginNodeTerminalInfo.GetAssociatedTerminalByName(term.TerminalIdentifier) ?? slaveDfirNode.Terminals[termIndex];
 
-            dfirTerm.Direction = term.Direction;
+            dfirTerm.Direction = term.Direction.ToDfirDirection();
             MapTerminalAndType(term, dfirTerm);
             ++termIndex;
          }

@@ -23,6 +23,7 @@ using WhileLoop = NationalInstruments.VI.SourceModel.WhileLoop;
 
 namespace NationalInstruments.VI.DfirBuilder
 {
+    using Dfir = NationalInstruments.Dfir;
     /// <summary>
     /// Class that handles most of the work for converting VISM to DFIR.
     /// </summary>
@@ -79,9 +80,9 @@ namespace NationalInstruments.VI.DfirBuilder
                     // Which message applies depends on which side has dynamic dispatch set. The
                     // current parameter being dynamic dispatch means a non-dispatch base terminal
                     // was overridden as dispatch.
-                    MessageDescriptor nc = Compiler.SemanticAnalysis.AllModelsOfComputationErrorMessages.OverriddenNonDynamicDispatchTerminalSetToDynamicDispatch;
+                    MessageDescriptor nc = NationalInstruments.Compiler.SemanticAnalysis.AllModelsOfComputationErrorMessages.OverriddenNonDynamicDispatchTerminalSetToDynamicDispatch;
                     MessageDescriptor dsc =
-                        Compiler.SemanticAnalysis.AllModelsOfComputationErrorMessages.OverriddenDynamicDispatchTerminalNotSetToDynamicDispatch;
+                        NationalInstruments.Compiler.SemanticAnalysis.AllModelsOfComputationErrorMessages.OverriddenDynamicDispatchTerminalNotSetToDynamicDispatch;
 
                     SetErrorWithParameterNames(currentParameter, baseParameter,
                         currentParameter.IsDynamicDispatchParameter() ? nc : dsc, GraphRoot);
@@ -155,18 +156,18 @@ namespace NationalInstruments.VI.DfirBuilder
             //Set the explicitly declared function attributes.
             switch (vi.Reentrancy)
             {
-                case FunctionReentrancy.Preallocated:
-                    GraphRoot.Reentrancy = Reentrancy.Preallocated;
+                case FunctionReentrancy.Stateful:
+                    GraphRoot.Reentrancy = Reentrancy.Stateful;
                     break;
 
-                case FunctionReentrancy.Reentrant:
-                    GraphRoot.Reentrancy = Reentrancy.Reentrant;
+                case FunctionReentrancy.Stateless:
+                    GraphRoot.Reentrancy = Reentrancy.Stateless;
                     break;
 
-                // Any reentrancy value other than Preallocated or Reentrant, including ones added
-                // later, maps to NotReentrant.
+                // Any reentrancy value other than Stateful or Stateless, including ones added
+                // later, maps to None.
                 default:
-                    GraphRoot.Reentrancy = Reentrancy.NotReentrant;
+                    GraphRoot.Reentrancy = Reentrancy.None;
                     break;
             }
 
@@ -255,7 +256,7 @@ namespace NationalInstruments.VI.DfirBuilder
                     case ParameterCallDirection.Output:
                         outputRule = dataItem.CallUsage.ParameterCallUsageToParameterPassingRule();
                         break;
-                    case ParameterCallDirection.InputOutput:
+                    case ParameterCallDirection.InOut:
                         // An input-output parameter uses the same passing rule on both sides.
                         inputRule = outputRule = dataItem.CallUsage.ParameterCallUsageToParameterPassingRule();
                         break;
@@ -300,7 +301,7 @@ namespace NationalInstruments.VI.DfirBuilder
 
             // The declaring type is passed by ref and may be replaced before the dependencies are
             // created from it.
-            var dependeeName = vi.GetTypeDefinitionDependencyCompilableDefinitionNameAndUpdatedType(dfirRoot, ref type, dependency);
+            var dependeeName = TypeDefinitionDependencies.GetTypeDefinitionDependencyCompilableDefinitionNameAndUpdatedType(vi, dfirRoot, ref type, dependency);
             return type.CreateDfirDependenciesToDeclaringType(dependeeName, dfirRoot.BuildSpec);
         }
 
@@ -397,7 +398,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 return;
             }
 
-            var sourceDependencySignature = dependency.GetSignatureFromQualifiedDependency(SolvaNia.Void);
+            var sourceDependencySignature = DfirSourceModelUtilities.GetSignatureFromQualifiedDependency(dependency, SolvaNia.Void);
             // Only user-defined refnum signatures reserve a UDR dependency. Any other signature is
             // ignored here.
             if (sourceDependencySignature.IsUserDefinedRefnum())
@@ -478,7 +479,7 @@ namespace NationalInstruments.VI.DfirBuilder
                         ControlName = !string.IsNullOrEmpty(binding.Bindable.Name) ? new QualifiedName(binding.Bindable.Name) : QualifiedName.Empty,
                         PropertyType = binding.Bindable.GetPropertyType(binding.PropertySymbol),
                         IsReadOnly = dataItem.IsLatched,
-                        Moderator = (binding.Bindable.Element as IProvidePropertyBindingBehavior)?.CreateModerator()
+                        Moderator = (binding.Bindable.Element as NationalInstruments.SourceModel.IProvidePropertyBindingBehavior)?.CreateModerator()
                     });
                 }
             }

@@ -172,7 +172,7 @@ public partial class VIDfirBuilder : VirtualInstrumentVisitor, IMapPluginNodeTer
                 // first inner terminal is used, and First() throws if the tunnel has no inner
                 // terminal.
                 var newTunnel = loopDfirNode.CreateTunnel(
-                    loopTunnel.PrimaryOuterTerminal.Direction,
+                    loopTunnel.PrimaryOuterTerminal.Direction.ToDfirDirection(),
                     tunnelMode,
                     loopTunnel.IsConditional,
                     TranslateDataType(loopTunnel.PrimaryOuterTerminal.DataType),

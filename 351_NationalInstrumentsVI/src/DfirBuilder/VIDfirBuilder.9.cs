@@ -234,6 +234,12 @@ namespace NationalInstruments.VI.DfirBuilder
 			public IEnumerable<DfirDependency> SignatureDependencies { get; }
 
 			public IEnumerable<DfirMessage> Errors { get; }
+
+			public SignatureDependenciesAndErrors(IEnumerable<DfirDependency> signatureDependencies, IEnumerable<DfirMessage> errors)
+			{
+				SignatureDependencies = signatureDependencies;
+				Errors = errors;
+			}
 		}
 
 		#region FrontPanelProvider

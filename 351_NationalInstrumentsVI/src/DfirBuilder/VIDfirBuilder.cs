@@ -373,7 +373,7 @@ namespace NationalInstruments.VI.DfirBuilder
                     // The direction is copied from the source before the types are mapped, so the
                     // graph terminal's orientation follows the source rather than the builder's
                     // default.
-                    dfirTerminal.Direction = modelTerminal.Direction;
+                    dfirTerminal.Direction = modelTerminal.Direction.ToDfirDirection();
                     MapTerminalAndType(modelTerminal, dfirTerminal);
 
                     index++;
@@ -474,7 +474,7 @@ namespace NationalInstruments.VI.DfirBuilder
                     && vitunnel != eventStructure.RightDynamicEventRegistration
                     && vitunnel != eventStructure.Timeout)
                 {
-                    var dfirTunnel = dfirEvent.CreateTunnel(vitunnel.PrimaryOuterTerminal.Direction, TunnelMode.None, TranslateDataType(vitunnel.PrimaryOuterTerminal.DataType), TranslateDataType(vitunnel.PrimaryInnerTerminals.First().DataType));
+                    var dfirTunnel = dfirEvent.CreateTunnel(vitunnel.PrimaryOuterTerminal.Direction.ToDfirDirection(), TunnelMode.None, TranslateDataType(vitunnel.PrimaryOuterTerminal.DataType), TranslateDataType(vitunnel.PrimaryInnerTerminals.First().DataType));
                     MapNode(vitunnel, dfirTunnel);
                 }
             }

@@ -228,7 +228,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Names are compared relative to the dependency resolution scope, since records
                 // are keyed by relative name.
                 var scope = TargetScopeServiceHelpers.GetDependencyResolutionScope(e.Envoy);
-                var scopeAbsoluteName = scope.MakeAbsoluteQualifiedScopeName();
+                var scopeAbsoluteName = scope.MakeAbsoluteQualifiedName();
 
                 if (IsTargetNameChange(e, scopeAbsoluteName))
                 {
@@ -315,9 +315,7 @@ namespace NationalInstruments.VI.SourceModel
             }
 
             // Only use the type cache if the class envoy already has a type definition cache service.
-            var typeDefinitionCacheService = cls.ReferencingEnvoy.ActiveServices
-                .OfType<TypeDefinitionCacheService>()
-                .FirstOrDefault();
+            var typeDefinitionCacheService = TypeDefinitionCacheService.GetCacheService(cls.ReferencingEnvoy);
             if (typeDefinitionCacheService == null)
             {
                 // Without a cache service, the type is built directly instead of filling a cache

@@ -215,7 +215,7 @@ namespace NationalInstruments.VI.SourceModel
                 if (dependency == null)
                 {
                     // The dependency is created only when the first non-empty target is set.
-                    dependency = new TypeDefinitionDependency(this);
+                    dependency = new TypeDefinitionDependency(this, newTarget);
                     Dependencies.Add(this, dependency);
                 }
                 dependency.Target = newTarget;

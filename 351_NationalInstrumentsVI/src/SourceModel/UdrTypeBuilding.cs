@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.SourceModel
                 // A null or empty list leaves the class non-generic.
                 if (udrClass.GenericParameterNames != null && udrClass.GenericParameterNames.Any())
                 {
-                    typeBuilder.ClassBuilder.MakeGenericParameters(udrClass.GenericParameterNames);
+                    typeBuilder.ClassBuilder.MakeGenericParameters(udrClass.GenericParameterNames.ToArray());
                 }
                 UdrBaseClassReference baseClassReference = udrClass.BaseClassReference;
                 if (baseClassReference != null)

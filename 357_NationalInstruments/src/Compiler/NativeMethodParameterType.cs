@@ -117,6 +117,70 @@ namespace NationalInstruments.DataTypes
             return type;
         }
 
+        /// <summary>The attribute of the call-library layer (the name 405's <see cref="MethodCallParameterType"/> makes and detects).</summary>
+        private const string CallLibraryAttributeName = "CallLibraryAttribute";
+
+        /// <summary>The attribute of the call-library layer saying whether the library may change the parameter's data.</summary>
+        public const string ConstantAttributeName = "NativeMethodParameterType.Constant";
+
+        /// <summary>The attribute of the call-library layer naming an array parameter's minimum size.</summary>
+        public const string MinimumSizeAttributeName = "NativeMethodParameterType.MinimumSize";
+
+        /// <summary>
+        /// Makes the call-library layer around a parameter type, carrying its const flag and (for arrays) its minimum size; a type
+        /// that already has the layer is returned as it is.
+        /// </summary>
+        /// <param name="type">The parameter type.</param>
+        /// <param name="constant">Whether the library may not change the data.</param>
+        /// <param name="minimumSize">An array's minimum size; empty for none.</param>
+        /// <returns>The attributed type.</returns>
+        public static ValriTor CreateCallLibraryAttributedType(ValriTor type, bool constant, string minimumSize)
+        {
+            if (IsCallLibraryAttributedLayerCreated(type))
+            {
+                return type;
+            }
+            var builder = type.DefineAttributed(CallLibraryAttributeName, true, true);
+            builder.AddAttribute(ConstantAttributeName, constant, true);
+            if (!string.IsNullOrEmpty(minimumSize))
+            {
+                builder.AddAttribute(MinimumSizeAttributeName, minimumSize, true);
+            }
+            return builder.CreateType();
+        }
+
+        /// <summary>Gets whether <paramref name="type"/> has the call-library layer.</summary>
+        /// <param name="type">A parameter type.</param>
+        /// <returns>Whether it has the layer.</returns>
+        public static bool IsCallLibraryAttributedLayerCreated(ValriTor type) => !type.IsUnset() && MethodCallParameterType.IsCallLibraryAttributedLayerCreated(type);
+
+        /// <summary>Gets whether the call-library layer of <paramref name="type"/> marks its data constant.</summary>
+        /// <param name="type">A parameter type.</param>
+        /// <returns>Whether it is constant.</returns>
+        public static bool IsConstant(ValriTor type) => !type.IsUnset() && type.TryGetAttributeValue(ConstantAttributeName)?.Value is bool constant && constant;
+
+        /// <summary>Gets whether the call-library layer of <paramref name="type"/> names an array minimum size.</summary>
+        /// <param name="type">A parameter type.</param>
+        /// <param name="minimumSize">The minimum size, or null.</param>
+        /// <returns>Whether it names one.</returns>
+        public static bool IsMinimumSizeType(ValriTor type, out string minimumSize)
+        {
+            minimumSize = type.IsUnset() ? null : type.TryGetAttributeValue(MinimumSizeAttributeName)?.Value as string;
+            return !string.IsNullOrEmpty(minimumSize);
+        }
+
+        /// <summary>Gets whether <paramref name="type"/> is one of the string parameters (C, Pascal, handle, pointer to handle).</summary>
+        /// <param name="type">A parameter type.</param>
+        /// <returns>Whether it passes a string natively.</returns>
+        public static bool IsNativeString(ValriTor type)
+        {
+            var kind = GetKind(StripCallLibraryLayer(type));
+            return kind == "CString" || kind == "PascalString" || kind == "StringHandle" || kind == "StringHandlePointer";
+        }
+
+        private static ValriTor StripCallLibraryLayer(ValriTor type) =>
+            IsCallLibraryAttributedLayerCreated(type) && type.IsAttributed() ? type.GetAttributedType() : type;
+
         private static string GetKind(ValriTor type)
         {
             return type.IsUnset() ? null : type.TryGetAttributeValue(KindAttributeName)?.Value as string;

@@ -140,6 +140,20 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Completes when <paramref name="task"/> completes (passing on its exception), or throws a <see cref="TimeoutException"/>
+        /// when <paramref name="millisecondsTimeout"/> passes first (<see cref="Timeout.Infinite"/> waits without limit).
+        /// (Written new: 325's protocol batch operations call it.)
+        /// </summary>
+        public static async Task WaitAsync(Task task, int millisecondsTimeout)
+        {
+            if (millisecondsTimeout != Timeout.Infinite && await Task.WhenAny(task, Task.Delay(millisecondsTimeout)).ConfigureAwait(false) != task)
+            {
+                throw new TimeoutException();
+            }
+            await task.ConfigureAwait(false);
+        }
+
+        /// <summary>
         /// Rethrows the innermost exception of <paramref name="exception"/> with its original stack trace; never returns.
         /// </summary>
         public static void UnwrapAndThrowException(this AggregateException exception)

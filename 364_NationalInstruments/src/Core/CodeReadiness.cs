@@ -98,5 +98,14 @@ namespace NationalInstruments.Core
         // Named by the distributions' early-access check (beside the early-access licence): a level of its own, past
         // every other, so that no readiness level the tree sets admits it.
         EarlyAccess = InitializedFromDefaults + 4,
+
+        // Named by the remote native target's feature toggles: InProgress, code in development; RD2 and RD3, levels of
+        // their own (no declared level is known to mean them).
+        InProgress = Development,
+        RD2 = InitializedFromDefaults + 5,
+        RD3 = InitializedFromDefaults + 6,
+
+        // Named by the VI diagram control's disk drop (381): a level of its own (no declared level is known to mean it).
+        ShellTest = InitializedFromDefaults + 7,
     }
 }

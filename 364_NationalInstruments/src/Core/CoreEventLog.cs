@@ -175,6 +175,30 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Reports an error to the user with a message and no id or exception (313's native execution library).
+        /// </summary>
+        public void ReportError(string message)
+        {
+            ReportError(0, null, message);
+        }
+
+        /// <summary>
+        /// Reports an error to the user with a message and the exception that caused it, no id (313's native execution library).
+        /// </summary>
+        public void ReportError(string message, Exception exception)
+        {
+            ReportError(0, exception, message);
+        }
+
+        /// <summary>
+        /// Reports an exception to the user under an error id, with the exception's message (313's native execution target).
+        /// </summary>
+        public void ReportError(uint errorId, Exception exception)
+        {
+            ReportError(errorId, exception, exception?.Message);
+        }
+
+        /// <summary>
         /// Increments a counter of the logger.
         /// </summary>
         /// <param name="key">A unique id for the count.</param>

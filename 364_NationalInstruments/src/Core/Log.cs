@@ -127,6 +127,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Reports a standard error with no error id (313's debug maps), as <see cref="ReportError(string, bool)"/> does for a standard one.
+        /// </summary>
+        public static void ReportError(string message)
+        {
+            Global.ReportError(0, null, message);
+        }
+
+        /// <summary>
         /// Reports a standard error, with no error id, at a source location (<see cref="CreateSourceLocation"/>).
         /// </summary>
         public static void ReportError(string sourceLocation, string message)

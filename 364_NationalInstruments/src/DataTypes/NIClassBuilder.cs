@@ -145,6 +145,14 @@ namespace NationalInstruments.DataTypes
             return DefineFieldInternal(typeBuilder, name, fieldAccessPolicy, NIAccessScope.Public, false);
         }
 
+        /// <summary>
+        /// Defines a field with its access scope and whether it is static (351's user-defined refnum classes).
+        /// </summary>
+        public NIFieldBuilder DefineField(ValriTorBuilder typeBuilder, string name, NIFieldAccessPolicies fieldAccessPolicy, NIAccessScope accessScope, bool isStatic)
+        {
+            return DefineFieldInternal(typeBuilder, name, fieldAccessPolicy, accessScope, isStatic);
+        }
+
         public NIFunctionBuilder DefineFunctionFromExisting(NIFunctionBuilder sourceFunction)
         {
             if (sourceFunction.DeclaringTypeBuilder == null)

@@ -89,5 +89,9 @@ namespace NationalInstruments.DataTypes
         MustReceive = 26,
         MustReceiveInplace = 27,
         Random = 28,
+        // Named by 313's refnum serialization (each sets a bit of its own in the parameter table): rules of their own.
+        CloneOnReturn = 29,
+        ShareOnReturn = 30,
+        ReuseOrUpAllocateOnReturn = 31,
     }
 }

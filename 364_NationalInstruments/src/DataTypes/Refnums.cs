@@ -53,5 +53,10 @@ namespace NationalInstruments.DataTypes
         /// Named by 351's UDR class compiler: a class whose objects are plain data, neither a refnum nor a tag.
         /// </summary>
         DataOnly = 3,
+
+        /// <summary>
+        /// Named by 313's JSON type serialization: a strictly typed refnum (a plain value of its own).
+        /// </summary>
+        StrictRefnum = 4,
     }
 }

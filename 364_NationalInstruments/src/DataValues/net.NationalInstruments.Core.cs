@@ -455,6 +455,22 @@ namespace NationalInstruments.DataTypes
     }
 
     /// <summary>
+    /// Drops every cached type the predicate holds true for (with its id), so that it is parsed again (351's user-defined
+    /// refnum type serializer, when a file that declares such types changes).
+    /// </summary>
+    public static void RemoveTypesWhere(Predicate<ValriTor> predicate)
+    {
+      lock (Instance._globalGuidTypeLock)
+      {
+        foreach (var pair in Instance._globalGuidToType.Where(p => predicate(p.Value)).ToList())
+        {
+          Instance._globalGuidToType.Remove(pair.Key);
+          Instance._globalTypeToGuid.Remove(pair.Value);
+        }
+      }
+    }
+
+    /// <summary>
     /// Check if an ValriTor with the supplied id has been persisted into the cache.
     /// This ValriTor may not be from the same Project/LabVIEW. 
     /// </summary>

@@ -146,5 +146,10 @@ namespace NationalInstruments.DynamicProperties
 
         // Named by the system designer's module alias mutation; all 32 bits are taken and nothing reads it: no flag of its own.
         CompactOnConversion = 0,
+
+        // Named by the PXI system model's namespace mutations (AdvancedOnly) and the shared-library document's upgrade mutations
+        // (RunOnceMutation, which only mutate forward); all 32 bits are taken and nothing reads them: no flags of their own.
+        AdvancedOnly = 0,
+        RunOnceMutation = 0,
     }
 }

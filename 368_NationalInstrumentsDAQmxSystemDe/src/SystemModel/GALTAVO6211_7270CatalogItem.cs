@@ -73,7 +73,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // this entry has no slot connector.
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var connector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Inward);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(device, connector);
         }
         #endregion

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel;
-using NationalInstruments.StandardModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
@@ -81,7 +80,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The USB connector is built by the connector helper and only then handed to the
             // device, so its direction is set before it is attached.
             var UsbConnectorTmp9066C114 = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(UsbConnectorTmp9066C114, ConnectorDirection.Bidirectional);
+            connectorHelper.SetConnectorDirection(UsbConnectorTmp9066C114, ConnectorDirection.InOut);
             // Attaching the connector links the configured instance to this device root.
             deviceHelper.AddConnector(hardware, UsbConnectorTmp9066C114);
             ((IAccessoryConnectorHighLevelHelper)deviceHelper).AddAccessorySlot(hardware, "Connector0", 0, new string[] { "_Unsupported" }, LocalizedStrings.Connector0);

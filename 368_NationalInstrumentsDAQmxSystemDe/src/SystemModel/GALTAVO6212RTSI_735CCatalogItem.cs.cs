@@ -246,7 +246,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				"USB");
 			// Output direction marks the device side of the USB link, which plugs into a host-side
 			// connector.
-			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
 			deviceHelper.AddConnector(system, connector);
 		}
 	}

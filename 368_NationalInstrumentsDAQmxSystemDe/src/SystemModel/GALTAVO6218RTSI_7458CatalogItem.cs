@@ -190,7 +190,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The connector points outward from the device, so the USB link is drawn from this
             // device toward a host.
             var connector = helper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            helper.SetConnectorDirection(connector, ConnectorDirection.Output);
+            helper.SetConnectorDirection(connector, ConnectorDirection.Out);
             deviceHelper.AddConnector(device, connector);
         }
     }

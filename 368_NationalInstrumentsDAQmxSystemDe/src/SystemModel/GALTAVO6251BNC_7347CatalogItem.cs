@@ -6,8 +6,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Unlinked;
-using NationalInstruments.SystemModel.Unlinked.Library;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -71,7 +69,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// instead of a device-specific connector type.
 			var connector0 = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
 			// The direction is set before the connector is attached to the root on the next line.
-			connectorHighLevelHelper.SetConnectorDirection(connector0, ConnectorDirection.Output);
+			connectorHighLevelHelper.SetConnectorDirection(connector0, ConnectorDirection.Out);
 			deviceHighLevelHelper.AddConnector(instrument, connector0);
 		}
 		#endregion

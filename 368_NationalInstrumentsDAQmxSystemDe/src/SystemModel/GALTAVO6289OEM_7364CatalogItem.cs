@@ -6,8 +6,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	using System.ComponentModel.Composition;
 	using System.Xml.Linq;
 	using NationalInstruments;
-	using NationalInstruments.Configuration;
-	using NationalInstruments.DataAnalysis.SystemManagement;
 	using NationalInstruments.Pxi.SystemModel;
 	using NationalInstruments.SourceModel;
 	using NationalInstruments.SourceModel.Envoys;

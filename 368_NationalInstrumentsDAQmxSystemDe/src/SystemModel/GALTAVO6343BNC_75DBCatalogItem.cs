@@ -6,9 +6,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Internal;
-using NationalInstruments.SystemModel.Linq;
-using NationalInstruments.SystemModel.Persistence;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -103,7 +100,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // name on this device.
             var usb1 = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",UsbConnectorCatalogItem.DisplayName,"USB");
             // The direction is set to In before the connector is attached to the root.
-            connectorHelper.SetConnectorDirection(usb1,ConnectorDirection.In);
+            connectorHelper.SetConnectorDirection(usb1,ConnectorDirection.Upstream);
             deviceManager.AddConnector(root,usb1);
         }
     }

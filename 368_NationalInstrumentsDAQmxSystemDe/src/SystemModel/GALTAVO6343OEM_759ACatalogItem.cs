@@ -1,6 +1,5 @@
 using NationalInstruments;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
-using NationalInstruments.ProjectModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
@@ -61,7 +60,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The connector is created, given its direction, and only then added to the root, in
             // the same order as the 6341 variant.
             IProcess connector = connectorHighLevelHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Bidirectional);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.InOut);
             helper.AddConnector(root, connector);
             // Slot "Connector0" at index 0 accepts only the "_Unsupported" type.
             helper.AddAccessorySlot(root, "Connector0", 0, new string[]{"_Unsupported"}, LocalizedStrings.Connector0);

@@ -65,7 +65,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var connector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // The USB connector is marked as an output on this device before it is attached to the
             // root.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
             deviceHelper.AddConnector(root, connector);
         }
     }

@@ -100,7 +100,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Same connector as the 75DD item: a USB connector instance marked Outgoing and
             // attached to the root.
             var usbConnector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Outgoing);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
             deviceHelper.AddConnector(rootElement, usbConnector);
         }
     }

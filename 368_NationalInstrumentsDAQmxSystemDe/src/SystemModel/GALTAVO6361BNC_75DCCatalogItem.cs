@@ -6,9 +6,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Internal;
-using NationalInstruments.SystemModel.Linq;
-using NationalInstruments.SystemModel.Persistence;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -94,7 +91,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The USB input connector is created, given the In direction, and then attached to the
             // device root, in that order.
             var usb1 = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",UsbConnectorCatalogItem.DisplayName,"USB");
-            connectorHelper.SetConnectorDirection(usb1,ConnectorDirection.In);
+            connectorHelper.SetConnectorDirection(usb1,ConnectorDirection.Upstream);
             deviceManager.AddConnector(root,usb1);
         }
     }

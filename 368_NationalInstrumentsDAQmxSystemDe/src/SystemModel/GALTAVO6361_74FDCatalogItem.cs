@@ -234,7 +234,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // qualified XName, output direction, and one connector on the root.
             var connector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
             
             deviceBuilder.AddConnector(root, connector);
         }

@@ -149,7 +149,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var usbConnector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // The connector is marked Outgoing, meaning this device is the side that connects out
             // over USB.
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Outgoing);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
             deviceHelper.AddConnector(rootElement, usbConnector);
         }
     }

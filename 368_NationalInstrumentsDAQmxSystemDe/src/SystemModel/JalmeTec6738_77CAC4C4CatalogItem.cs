@@ -2,17 +2,12 @@
  using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
  using NationalInstruments.SystemModel;
  using System.ComponentModel.Composition;
- using NationalInstruments.VisualBuilder;
- using NationalInstruments.Collections;
  using NationalInstruments.SourceModel.Envoys;
- using NationalInstruments.DAQmx.SystemDesigner.SystemModel;
- using NationalInstruments.HardwareManagement;
  using System.Xml.Linq;
  using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.Pxi.SystemModel.BaseObjects;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel

@@ -242,7 +242,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The connector is looked up by a qualified name in the common system model namespace,
             // not in this plugin's namespace.
             IProcess connector = highLevelHelper2.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            highLevelHelper2.SetConnectorDirection(connector, ConnectorDirection.InputOutput);
+            highLevelHelper2.SetConnectorDirection(connector, ConnectorDirection.InOut);
             // The connector is attached only after its direction is set, so the root never holds a
             // connector with no direction.
             highLevelHelper1.AddConnector(process, connector);
@@ -577,7 +577,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue<bool>(process, DiscoverySymbols.SupportsSelfCalibration, true);
             var highLevelHelper2 = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             IProcess connector = highLevelHelper2.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            highLevelHelper2.SetConnectorDirection(connector, ConnectorDirection.InputOutput);
+            highLevelHelper2.SetConnectorDirection(connector, ConnectorDirection.InOut);
             highLevelHelper1.AddConnector(process, connector);
         }
 

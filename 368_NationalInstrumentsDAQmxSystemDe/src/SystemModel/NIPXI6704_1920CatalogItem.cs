@@ -1,3 +1,4 @@
+using System.ComponentModel.Composition;
 using System;
 using System.Linq;
 using NationalInstruments.SourceModel;

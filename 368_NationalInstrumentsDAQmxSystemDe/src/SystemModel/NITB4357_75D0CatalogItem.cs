@@ -2,11 +2,9 @@ using System.Xml.Linq;
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Sources;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin;
-using NationalInstruments.SystemModel.Presentation;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {

@@ -32,9 +32,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
 
             // The kind must be DmmUSBDeviceKind to match the generic argument on the interface.
             IProcess instance = deviceBuilder.CreateRoot(
-                kind: DmmUSBDeviceKind.Name,
-                name: LocalizedStrings.DAQmxDMM,
-                productNumber: "GALTAVO4065");
+                DmmUSBDeviceKind.Name,
+                LocalizedStrings.DAQmxDMM,
+                "GALTAVO4065");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });
@@ -49,7 +49,7 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
             builder.SetValue(instance, DiscoverySymbols.SupportsSelfCalibration, false);
 
             // Create the USB connector for the device instance,
-            // and set its connector direction to the expected value ConnectorDirection.Output
+            // and set its connector direction to the expected value ConnectorDirection.Out
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The USB connector kind is written as a literal XName in the common system model
             // namespace, not taken from a constant, so its spelling must match exactly.
@@ -58,7 +58,7 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
                                                                            "USB");
             // The direction is set before the connector is attached to the device, so it is
             // already Output when it joins the device.
-            connectorHelper.SetConnectorDirection(connectorInstance, NationalInstruments.SystemModel.ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(connectorInstance, NationalInstruments.SystemModel.ConnectorDirection.Out);
             // The connector must be attached to the device root created above; building it alone
             // does not link it to the device.
             deviceBuilder.AddConnector(instance, connectorInstance);

@@ -35,9 +35,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
             // The display name uses LuthorDMM rather than DAQmxDMM, which sets the 408x entries
             // apart from the 406x and 407x entries.
             IProcess instance = moduleBuilder.CreateRoot(
-                kind: DmmPXIModuleKind.Name,
-                name: LocalizedStrings.LuthorDMM,
-                productNumber: "JalmeTec4080");
+                DmmPXIModuleKind.Name,
+                LocalizedStrings.LuthorDMM,
+                "JalmeTec4080");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });

@@ -33,9 +33,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
 
             // The LuthorDMM display name is shared with the other PXIe-408x entries.
             IProcess instance = moduleBuilder.CreateRoot(
-                kind: DmmPXIModuleKind.Name,
-                name: LocalizedStrings.LuthorDMM,
-                productNumber: "JalmeTec4081");
+                DmmPXIModuleKind.Name,
+                LocalizedStrings.LuthorDMM,
+                "JalmeTec4081");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });

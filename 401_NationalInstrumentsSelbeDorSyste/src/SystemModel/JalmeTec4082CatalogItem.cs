@@ -34,9 +34,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
 
             // The product number must equal the local part of Name, "JalmeTec4082".
             IProcess instance = moduleBuilder.CreateRoot(
-                kind: DmmPXIModuleKind.Name,
-                name: LocalizedStrings.LuthorDMM,
-                productNumber: "JalmeTec4082");
+                DmmPXIModuleKind.Name,
+                LocalizedStrings.LuthorDMM,
+                "JalmeTec4082");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });

@@ -34,9 +34,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
             // The kind passed here must match the generic argument DmmPCIModuleKind on the
             // interface, and productNumber must match the local part of Name.
             IProcess instance = moduleBuilder.CreateRoot(
-                kind: DmmPCIModuleKind.Name,
-                name: LocalizedStrings.DAQmxDMM,
-                productNumber: "NIPCI4065");
+                DmmPCIModuleKind.Name,
+                LocalizedStrings.DAQmxDMM,
+                "NIPCI4065");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });

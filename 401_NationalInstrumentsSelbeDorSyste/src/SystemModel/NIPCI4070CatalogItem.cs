@@ -34,9 +34,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
             // Both the kind and the product number must stay consistent with the class attributes
             // and with Name.
             IProcess instance = moduleBuilder.CreateRoot(
-                kind: DmmPCIModuleKind.Name,
-                name: LocalizedStrings.DAQmxDMM,
-                productNumber: "NIPCI4070");
+                DmmPCIModuleKind.Name,
+                LocalizedStrings.DAQmxDMM,
+                "NIPCI4070");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });

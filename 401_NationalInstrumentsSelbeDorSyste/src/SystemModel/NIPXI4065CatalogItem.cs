@@ -33,9 +33,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
 
             // The product number repeats the local part of Name; change both together.
             IProcess instance = moduleBuilder.CreateRoot(
-                kind: DmmPXIModuleKind.Name,
-                name: LocalizedStrings.DAQmxDMM,
-                productNumber: "NIPXI4065");
+                DmmPXIModuleKind.Name,
+                LocalizedStrings.DAQmxDMM,
+                "NIPXI4065");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });

@@ -33,9 +33,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
             // The kind must match the DmmPXIModuleKind generic argument, or the catalog entry will
             // not match its export.
             IProcess instance = moduleBuilder.CreateRoot(
-                kind: DmmPXIModuleKind.Name,
-                name: LocalizedStrings.DAQmxDMM,
-                productNumber: "NIPXI4070");
+                DmmPXIModuleKind.Name,
+                LocalizedStrings.DAQmxDMM,
+                "NIPXI4070");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });

@@ -33,9 +33,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
 
             // The product number must match the local part of Name, "NIPXI4071".
             IProcess instance = moduleBuilder.CreateRoot(
-                kind: DmmPXIModuleKind.Name,
-                name: LocalizedStrings.DAQmxDMM,
-                productNumber: "NIPXI4071");
+                DmmPXIModuleKind.Name,
+                LocalizedStrings.DAQmxDMM,
+                "NIPXI4071");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });

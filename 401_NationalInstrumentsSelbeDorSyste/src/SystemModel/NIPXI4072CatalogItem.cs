@@ -33,9 +33,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
 
             // Product number and Name have to stay in step.
             IProcess instance = moduleBuilder.CreateRoot(
-                kind: DmmPXIModuleKind.Name,
-                name: LocalizedStrings.DAQmxDMM,
-                productNumber: "NIPXI4072");
+                DmmPXIModuleKind.Name,
+                LocalizedStrings.DAQmxDMM,
+                "NIPXI4072");
 
             // Indicate which SFP instrument clients are meant to use this module. 
             builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });

@@ -1,8 +1,6 @@
-using NationalInstruments.Desktop.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Internal;
 
 namespace NationalInstruments.DrateMex.SystemDesigner.SystemModel
 {

@@ -1,10 +1,8 @@
-using NationalInstruments.Desktop.SourceModel;
 using NationalInstruments.Desktop.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Internal;
 
 namespace NationalInstruments.DrateMex.SystemDesigner.SystemModel
 {

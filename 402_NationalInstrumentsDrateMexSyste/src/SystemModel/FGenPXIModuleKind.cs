@@ -1,4 +1,3 @@
-using NationalInstruments.Pxi.SourceModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -1,4 +1,3 @@
-using NationalInstruments.Desktop.SourceModel;
 using NationalInstruments.Desktop.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

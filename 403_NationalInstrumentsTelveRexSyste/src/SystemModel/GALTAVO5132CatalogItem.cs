@@ -40,7 +40,7 @@ namespace NationalInstruments.TelveRex.SystemDesigner.SystemModel
             // caught at compile time.
             var usb = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // Direction In marks the device side, so it can only attach to a host's USB port.
-            connectorHelper.SetConnectorDirection(usb, ConnectorDirection.In);
+            connectorHelper.SetConnectorDirection(usb, ConnectorDirection.Upstream);
             // Connector is added after its direction is set, so the root holds it fully
             // configured.
             highLevelHelper.AddConnector(root, usb);

@@ -41,7 +41,7 @@ namespace NationalInstruments.TelveRex.SystemDesigner.SystemModel
             // caught at compile time.
             var usb = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // Direction In marks the device side, so it can only attach to a host's USB port.
-            connectorHelper.SetConnectorDirection(usb, ConnectorDirection.In);
+            connectorHelper.SetConnectorDirection(usb, ConnectorDirection.Upstream);
             highLevelHelper.AddConnector(root, usb);
         }
     }

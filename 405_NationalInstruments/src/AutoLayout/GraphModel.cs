@@ -464,6 +464,10 @@ namespace NationalInstruments.AutoLayout
         /// <summary>Gets or sets the border of its container the node keeps to.</summary>
         public BorderAffinity Affinity { get; set; }
 
+        /// <summary>Gets or sets the side of the diagram the node is held to (the hierarchical layout puts it in the first
+        /// or the last layer); <see cref="AutoLayout.DiagramPosition.None"/> at first.</summary>
+        public DiagramPosition DiagramPosition { get; set; }
+
         /// <summary>Gets or sets where along a top or bottom border the node is held.</summary>
         public AffinityLocation AffinityLocationHorizontalBorder { get; set; }
 

@@ -34,6 +34,26 @@ namespace NationalInstruments.CommonModel
         }
 
         /// <summary>
+        /// Makes a copy that holds the same contents and identifiers and the same last identifier, so identifiers made
+        /// afterwards on either copy don't collide with the copied ones (351's DFIR builder keeps the ids the compiler invalidates).
+        /// </summary>
+        /// <returns>The copy.</returns>
+        public PanelIdGeneratorForRuntime Clone()
+        {
+            var clone = new PanelIdGeneratorForRuntime();
+            lock (_idsByContent)
+            {
+                foreach (var pair in _idsByContent)
+                {
+                    clone._idsByContent.Add(pair.Key, pair.Value);
+                    clone._contentByIds.Add(pair.Value, pair.Key);
+                }
+                clone._lastId = _lastId;
+            }
+            return clone;
+        }
+
+        /// <summary>
         /// Gets the content a runtime identifier was created for.
         /// </summary>
         /// <param name="runtimeId">The runtime identifier.</param>

@@ -29,7 +29,7 @@ namespace NationalInstruments.ContextualHelp
         }
 
         /// <inheritdoc />
-        public virtual string ContextHelpDisplayName { get; }
+        public virtual string ContextHelpDisplayName { get; protected set; }
 
         /// <inheritdoc />
         public virtual string ElementDisplayName { get; }

@@ -25,6 +25,9 @@ namespace NationalInstruments.ContextualHelp
         None = ConditionallyHide,
         // The name 259/390 use for the default behavior.
         Default = ConditionallyHide,
+
+        /// <summary>Shown only while the text it is for is trimmed (351's probe cells, with <see cref="TrimmedTextInfoTipProvider"/>).</summary>
+        ShowWhenTrimmed,
     }
 
     /// <summary>

@@ -20,5 +20,8 @@ namespace NationalInstruments.Core
         /// <param name="envoy">The envoy.</param>
         /// <returns>The envoys.</returns>
         IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy);
+
+        /// <summary>Gets how the application lays out the nodes of its diagrams.</summary>
+        NodeLayoutStrategy NodeLayoutStrategy { get; }
     }
 }

@@ -47,6 +47,21 @@ namespace NationalInstruments.Design
             });
         }
 
+        /// <summary>The group shown at the top of the configuration pane's body (341's soft front panel commands).</summary>
+        public static readonly ICommandEx TopPanelGroupCommand = new Controls.Shell.ShellRelayCommand
+        {
+            UniqueId = "NI.ConfigurationPaneCommands:TopPanelGroupCommand",
+            Weight = 0
+        };
+
+        /// <summary>Adds content to the group at the top of the configuration pane's body until the result is disposed.</summary>
+        /// <param name="context">The context.</param>
+        /// <returns>The scope of the group.</returns>
+        public static IDisposable AddTopPanelGroup(this ICommandPresentationContext context)
+        {
+            return context.AddGroup(TopPanelGroupCommand);
+        }
+
         /// <summary>Adds content to the configuration pane's body until the result is disposed.</summary>
         /// <param name="context">The context.</param>
         /// <returns>The scope of the body.</returns>

@@ -83,6 +83,22 @@ namespace NationalInstruments.Design
             Weight = 0.5
         };
 
+        /// <summary>The configuration pane's group of a document's localization (351's VI document).</summary>
+        public static readonly ICommandEx LocalizationGroupCommand = new ShellRelayCommand
+        {
+            LabelTitle = LocalizedStrings.ConfigurationPaneCommands_LocalizationCommandLabel,
+            UniqueId = "NI.ConfigurationPaneCommands:LocalizationGroupCommand",
+            Weight = 0.52
+        };
+
+        /// <summary>The configuration pane's group of programming assistance (the panel reference commands of 351's VI document).</summary>
+        public static readonly ICommandEx ProgrammingAssistanceGroupCommand = new ShellRelayCommand
+        {
+            LabelTitle = LocalizedStrings.ConfigurationPaneCommands_ProgrammingAssistanceGroupCommandLabel,
+            UniqueId = "NI.ConfigurationPaneCommands:ProgrammingAssistanceGroupCommand",
+            Weight = 0.53
+        };
+
         /// <summary>The configuration pane's group of adapt to source settings.</summary>
         public static readonly ICommandEx AdaptToSourceGroupCommand = new ShellRelayCommand
         {

@@ -35,6 +35,11 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the panel that shows the designer's elements.</summary>
         public PlatformVisual EditPanel { get; set; } = PlatformVisual.NullVisual;
 
+        /// <summary>Gets or sets whether the designer keeps a buffered area outside its display area (true at first). This
+        /// designer scrolls over its elements' bounds alone and keeps no such area, so the value is only held for the
+        /// editors that set it (341's live system editor turns it off).</summary>
+        public bool EnableBufferedViewPadding { get; set; } = true;
+
         /// <summary>Identifies the <see cref="ActiveTool"/> property.</summary>
         public static readonly PlatformDependencyProperty ActiveToolProperty = new PlatformDependencyProperty(DependencyProperty.Register(
             nameof(ActiveTool), typeof(IDesignerToolViewModel), typeof(DesignerEditControl)));

@@ -25,6 +25,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether the element is shown.</summary>
         bool Visible { get; }
 
+        /// <summary>Gets or sets the opacity of the element's whole view (not saved); fully opaque at first.</summary>
+        double Opacity { get; set; }
+
         /// <summary>Raised when the view model gets another visual.</summary>
         event EventHandler<ViewChangedArgs> ViewChanged;
 

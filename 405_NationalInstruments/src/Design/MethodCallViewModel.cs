@@ -7,13 +7,16 @@ using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Controls.Shell;
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Search;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceView;
 using NationalInstruments.UsageDataLogging;
 using NationalInstruments.PlatformFramework.Resources;
+using NationalInstruments.Restricted.Search.Plugins.UI.FindReplace;
 
 using DiagramParameter = NationalInstruments.SourceModel.IDiagramParameter;
 using SourceModel = NationalInstruments.SourceModel;

@@ -1,15 +1,39 @@
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
 {
     // Written new (declared in no part; 309's create-constants command and 351's and 381's test panel preview wire the
-    // constants they create through it). Not written: MoveNodeUIPositionIfTooCloseToEdge and GetImageData.
+    // constants they create through it). Not written: GetImageData.
 
     /// <summary>Wires and places the nodes made for a node's terminals (its constants).</summary>
     public static class NodeConfigurationHelper
     {
+        /// <summary>The room left of a node's input terminals that a constant and its wire take.</summary>
+        private const double ConstantRoom = 50;
+
+        /// <summary>
+        /// Moves the view model's node right, in one transaction, when its left edge is nearer the diagram's left edge than
+        /// the room a constant takes, so the constants placed left of its inputs stay inside the diagram.
+        /// </summary>
+        /// <param name="viewModel">The view model of the node.</param>
+        public static void MoveNodeUIPositionIfTooCloseToEdge(TerminalOwnerViewModel viewModel)
+        {
+            var node = viewModel?.Model as Node;
+            if (node == null || node.Bounds.Left >= ConstantRoom)
+            {
+                return;
+            }
+            var bounds = node.Bounds;
+            using (var transaction = node.TransactionManager.BeginTransaction("Move node from the edge", TransactionPurpose.NonUser))
+            {
+                node.Bounds = new SMRect(ConstantRoom, bounds.Top, bounds.Width, bounds.Height);
+                transaction.Commit();
+            }
+        }
+
         /// <summary>
         /// Wires each pair's node to its terminal and places the node beside the terminal with the two hotspots level
         /// (<see cref="DiagramHelpers.WireBetweenAndAlign"/>): on the side given, or, with none, left of an input

@@ -49,6 +49,16 @@ namespace NationalInstruments.Design
         /// <summary>Gets what the node draws as its icon in its list view: its render data.</summary>
         public virtual RenderDataCollection ListViewIconDataSource => new RenderDataCollection(RenderData);
 
+        /// <summary>Gets the key of the node's modes palette (the palette of the node's other modes), or null when it has
+        /// none; a method call node gives its target's.</summary>
+        protected virtual string ModeKey => null;
+
+        /// <summary>Gets what the node draws as its icon: its icon data (a method call node's changes with its target).</summary>
+        public virtual RenderDataCollection IconDataSource => new RenderDataCollection(IconData);
+
+        /// <summary>Gets the image the node's list view shows in its header: its list view icon.</summary>
+        public virtual RenderDataCollection ListViewImage => ListViewIconDataSource;
+
         /// <summary>Makes the view of the node's icon: none by default (the node's view draws its render data).</summary>
         /// <returns>The view, or the null visual.</returns>
         public virtual PlatformVisual CreateIconView()

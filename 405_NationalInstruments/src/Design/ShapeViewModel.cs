@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -28,23 +29,12 @@ namespace NationalInstruments.Design
             UniqueId = "NI.ShapeViewModel:PathsShellGroupCommand"
         };
 
-        private double _opacity = 1.0;
-
-        /// <summary>Gets or sets the opacity of the shape's whole view (341's arrows fade the parts they draw outside
-        /// their line with it); fully opaque at first.</summary>
-        public double Opacity
+        /// <summary>The choices of a shape's stroke style (the <see cref="NationalInstruments.Core.LineStyle"/> values), the
+        /// parameter of a set-stroke-style command (341's documentation node border style).</summary>
+        public static readonly NationalInstruments.Core.ICommandParameter SetStrokeStyleCommandParameter = new NationalInstruments.Core.ChoiceCommandParameter
         {
-            get { return _opacity; }
-            set
-            {
-                _opacity = value;
-                var view = View.AsUIElement;
-                if (view != null)
-                {
-                    view.Opacity = value;
-                }
-                NotifyPropertyChanged(nameof(Opacity));
-            }
-        }
+            Choices = System.Enum.GetValues(typeof(NationalInstruments.Core.LineStyle)).Cast<NationalInstruments.Core.LineStyle>()
+                .Select(style => new NationalInstruments.Core.ChoiceCommandParameterChoice(style, style.ToString())).ToArray()
+        };
     }
 }

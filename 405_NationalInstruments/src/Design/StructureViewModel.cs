@@ -46,5 +46,12 @@ namespace NationalInstruments.Design
             EditControl == null || Structure == null
                 ? Enumerable.Empty<ViewElementParentViewModel>()
                 : Structure.NestedDiagrams.Select(diagram => EditControl.FindOrCreateViewModelForModel(this, diagram)).OfType<ViewElementParentViewModel>().ToList();
+
+        /// <summary>Tells the listeners of <see cref="NestedDiagrams"/> that the nested diagrams' positions changed (the
+        /// structure's control calls it after it arranges them: 341's, 351's).</summary>
+        public void DiagramPositionsChanged()
+        {
+            NotifyPropertyChanged(nameof(NestedDiagrams));
+        }
     }
 }

@@ -49,6 +49,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets the node's terminal.</summary>
         public NodeTerminal NodeTerminal => Model as NodeTerminal;
 
+        /// <summary>Gets the node the terminal belongs to (the method call view model's terminal help reads its signature).</summary>
+        public Node Node => NodeTerminal?.Owner as Node;
+
         /// <summary>Adds the commands of a growable node's terminal (add or remove a terminal) to its context menu; none by
         /// default.</summary>
         /// <param name="args">The menu's content.</param>

@@ -50,6 +50,11 @@ namespace NationalInstruments.Design
         /// <summary>Gets the joint of the last preview.</summary>
         public WireJoint LastPreviewJoint { get; private set; }
 
+        /// <summary>Gets or sets the result of the last committed preview transaction of a wiring tool that previews in
+        /// transactions of its own (341's cabling tool keeps it to replace on the next preview); this tool previews through
+        /// its wiring context and sets none.</summary>
+        protected ICompletedTransaction LastPreview { get; set; }
+
         /// <summary>Gets or sets whether the points of the gesture snap to the diagram grid.</summary>
         public bool SnapToGrid { get; set; } = true;
 

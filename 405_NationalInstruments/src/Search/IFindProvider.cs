@@ -36,6 +36,10 @@ namespace NationalInstruments.Search
         /// <summary>Shows the find in project pane on the references of an envoy.</summary>
         Task SearchReferencesAsync(Envoy envoy);
 
+        /// <summary>Finds the references to an envoy, as the options narrow them (where the search started, the kind of
+        /// instance): the method call view model's find-all-instances command.</summary>
+        Task SearchReferencesAsync(Envoy envoy, Restricted.Search.Plugins.UI.FindReplace.FindInstanceOptions findInstanceOptions);
+
         /// <summary>Shows the find in project pane on the references of an envoy and the texts that name it.</summary>
         Task SearchReferencesAndTextAsync(Envoy envoy);
     }

@@ -146,6 +146,12 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the name of the application shown to the user; its identifier unless overridden.</summary>
         public virtual string ApplicationDisplayName => ApplicationNameIdentifier;
 
+        /// <summary>Gets the application's short name: its display name unless a feature set gives its own.</summary>
+        public virtual string ApplicationShortName => ApplicationDisplayName;
+
+        /// <summary>Gets the language the application's user interface prefers: the current UI culture unless a feature set reads its own setting.</summary>
+        public virtual string LanguagePreference => System.Globalization.CultureInfo.CurrentUICulture.Name;
+
         /// <summary>Gets the version of the application; that of the feature set's assembly unless overridden.</summary>
         public virtual string VersionString => GetType().Assembly.GetName().Version.ToString();
 
@@ -192,6 +198,9 @@ namespace NationalInstruments.Shell
         {
             return new QueryResult<T>(this as T, _services);
         }
+
+        /// <inheritdoc />
+        public virtual NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
 
         /// <inheritdoc />
         public virtual IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy)

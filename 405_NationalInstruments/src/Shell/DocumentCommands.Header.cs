@@ -38,6 +38,20 @@ namespace NationalInstruments.Shell
             LabelTitle = "Edit Icon"
         };
 
+        /// <summary>Shows the document in one of its localized languages; routed to the editors that bind it (351's VI document).</summary>
+        public static readonly ICommandEx PreviewLocalizedDocumentCommand = new ShellRoutedCommand
+        {
+            UniqueId = "Document.PreviewLocalizedDocument",
+            LabelTitle = "Preview Language"
+        };
+
+        /// <summary>Makes a code snippet of the selection; routed to the editors that bind it (351's VI document).</summary>
+        public static readonly ICommandEx CreateCodeSnippetCommand = new ShellRoutedCommand
+        {
+            UniqueId = "Document.CreateCodeSnippet",
+            LabelTitle = "Create Code Snippet"
+        };
+
         /// <summary>Edits the icon template of the document's type; routed to the editors that bind it.</summary>
         public static readonly ICommandEx EditIconTemplateCommand = new ShellRoutedCommand
         {

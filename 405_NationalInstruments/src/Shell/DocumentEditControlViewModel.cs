@@ -126,6 +126,20 @@ namespace NationalInstruments.Shell
         /// <returns>The behavior.</returns>
         protected virtual IDesignerLayoutBehavior CreateDesignerLayoutBehavior() => new DesignerLayoutBehavior();
 
+        /// <summary>Gets or sets whether the edit control only shows its document (its own <see cref="DocumentEditControl.IsReadOnly"/>;
+        /// false without one). 212's icon editor decorator makes the editor editable again.</summary>
+        public bool IsReadOnly
+        {
+            get => EditControl?.IsReadOnly == true;
+            set
+            {
+                if (EditControl != null)
+                {
+                    EditControl.IsReadOnly = value;
+                }
+            }
+        }
+
         private bool IsEditable => EditControl?.IsReadOnly != true;
 
         private T Behavior<T>() where T : class => DesignerLayoutBehavior?.QueryService<T>().FirstOrDefault();

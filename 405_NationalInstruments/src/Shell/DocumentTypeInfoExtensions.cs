@@ -44,6 +44,33 @@ namespace NationalInstruments.Shell
         }
 
         /// <summary>
+        /// Gets the document type whose model definition type is the one given, or null (295's shared-library check).
+        /// </summary>
+        /// <param name="documentManager">The document manager.</param>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <returns>The document type, or null.</returns>
+        public static IDocumentTypeInfo GetDocumentTypeInfo(this IDocumentManager documentManager, BindingKeyword modelDefinitionType)
+        {
+            return documentManager.GetDocumentTypeInfos(info => info.ModelDefinitionType == modelDefinitionType).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Gets the icon of the document type whose model definition type is the one given: its small image, or its large one
+        /// for <see cref="DocumentTypeIconKind.LargeIcon"/>; <see cref="PlatformImage.NullImage"/> when no type has it (212's
+        /// compare file selection).
+        /// </summary>
+        /// <param name="documentManager">The document manager.</param>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="kind">Which icon.</param>
+        /// <returns>The icon.</returns>
+        public static PlatformImage GetIconForDocumentType(this IDocumentManager documentManager, BindingKeyword modelDefinitionType, DocumentTypeIconKind kind)
+        {
+            var info = documentManager.GetDocumentTypeInfo(modelDefinitionType);
+            var image = kind == DocumentTypeIconKind.LargeIcon ? info?.LargeImage : info?.SmallImage;
+            return image == null ? PlatformImage.NullImage : new PlatformImage(image);
+        }
+
+        /// <summary>
         /// Gets the file type a document type makes its files with, and its information.
         /// </summary>
         /// <param name="documentTypeInfo">The document type.</param>

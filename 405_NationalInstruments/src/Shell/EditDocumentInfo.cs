@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Core;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.SourceModel.Envoys;
 
@@ -144,6 +145,41 @@ namespace NationalInstruments.Shell
             var document = documentManager.BindDocument(envoy);
             documentManager.EditDocument(document, info ?? new EditDocumentInfo());
             return document;
+        }
+
+        /// <summary>
+        /// Opens an envoy in the document manager of its host on a dispatcher (at once when called on its thread), then tells
+        /// the callback; an exception of the edit goes to the callback, or on when there is none (279's component service
+        /// patches the referenced file once the document is open).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="info">How.</param>
+        /// <param name="dispatcher">The dispatcher the edit runs on; null runs it here.</param>
+        /// <param name="callback">Told the envoy and the exception of the edit (null when it succeeded), or null.</param>
+        public static void Edit(this Envoy envoy, EditDocumentInfo info, PlatformDispatcher dispatcher, Action<Envoy, Exception> callback = null)
+        {
+            void EditAndTell()
+            {
+                try
+                {
+                    envoy.Edit(info);
+                }
+                catch (Exception e) when (callback != null && ExceptionHelper.ShouldExceptionBeCaught(e))
+                {
+                    callback(envoy, e);
+                    return;
+                }
+                callback?.Invoke(envoy, null);
+            }
+
+            if (dispatcher == null)
+            {
+                EditAndTell();
+            }
+            else
+            {
+                dispatcher.BeginInvokeIfNecessary(null, EditAndTell);
+            }
         }
 
         /// <summary>Opens an envoy in the document manager of its host, as the user asked for it.</summary>

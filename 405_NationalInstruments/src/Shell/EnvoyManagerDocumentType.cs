@@ -27,10 +27,14 @@ namespace NationalInstruments.Shell
         public virtual Envoy SelectAlternateEnvoyForDocument(Envoy envoy) => envoy;
 
         /// <summary>
-        /// Makes the document an envoy of this type is edited in.
+        /// Makes the document an envoy of this type is edited in; by default none (a type whose envoys open no document of
+        /// their own, as 309's class type definitions).
         /// </summary>
         /// <param name="envoy">The envoy.</param>
-        /// <returns>The document.</returns>
-        protected abstract Document CreateDocumentCore(Envoy envoy);
+        /// <returns>The document, or null.</returns>
+        protected virtual Document CreateDocumentCore(Envoy envoy)
+        {
+            return null;
+        }
     }
 }

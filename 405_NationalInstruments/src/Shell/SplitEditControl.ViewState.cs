@@ -23,6 +23,10 @@ namespace NationalInstruments.Shell
     {
         /// <summary>Gets or sets whether the split editor opens showing only its first editor.</summary>
         public bool StartInFull { get; set; }
+
+        /// <summary>Gets or sets whether the split editor marks which of its editors is active (true at first; this split
+        /// editor draws no mark, so the value is only held for the editors that set it, 341's system designer).</summary>
+        public bool ShowActiveCue { get; set; } = true;
     }
 
     public partial class SplitEditControl

@@ -39,7 +39,10 @@ namespace NationalInstruments.SourceModel
         public IEnumerable<ConnectionForInsert> GetConnectionsForInsert(Node node, WireSegment wireSegment)
         {
             // Read access must be held before any wire or terminal is inspected.
-            node.TransactionRecruiter.CheckReadAccess();
+            if (!node.TransactionRecruiter.CheckReadAccess())
+            {
+                throw new System.InvalidOperationException("The model must be read under its lock (AcquireModelReadLock, or inside a transaction).");
+            }
             var insertionContext = new InsertionContext(node, wireSegment);
 
             // The first connection must be reported before providers run, so its wire and

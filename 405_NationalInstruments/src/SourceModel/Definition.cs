@@ -98,6 +98,10 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         public virtual BindingKeyword ModelDefinitionType => ModelDefinitionTypeAttribute.GetModelDefinitionType(GetType());
 
+        /// <summary>Gets or sets the type the definition stands for in place of its own (as an envoy's overriding type; 212's
+        /// compare reads it of a peeked file); empty by default. It is not saved with the definition.</summary>
+        public BindingKeyword OverridingModelDefinitionType { get; set; }
+
         /// <summary>
         /// Called before the storage of the definition changes (its file is moved or saved elsewhere); the definition
         /// takes what it still needs from the old storage and then reports completion.

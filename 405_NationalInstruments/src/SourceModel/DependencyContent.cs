@@ -14,7 +14,7 @@ namespace NationalInstruments.SourceModel
         private SimpleDependency _dependency;
 
         /// <inheritdoc />
-        public IQualifiedScope ParentScope => ElementServices?.Scope;
+        public IQualifiedScope ParentScope => GetElementScope();
 
         /// <summary>
         /// Gets the dependency of this content.

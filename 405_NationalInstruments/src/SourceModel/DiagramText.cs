@@ -17,6 +17,9 @@ namespace NationalInstruments.SourceModel
             nameof(Text), text => text.Text, (text, value) => text.Text = (string)value, PropertySerializers.StringSerializer, string.Empty)
             .WithOverridableMetadata();
 
+        /// <summary>The name <see cref="Text"/>'s changes are told under (309's comment view model watches it).</summary>
+        public static readonly System.Xml.Linq.XName TextSymbol = ContentPropertySymbol.FullyQualifiedName;
+
         /// <summary>
         /// The symbol of <see cref="SizeToText"/> (the saved attribute of a comment or label that keeps its size;
         /// by default a text is sized to its text). The label commands (the node's auto-size label command) switch it.

@@ -10,7 +10,7 @@ namespace NationalInstruments.SourceModel
     /// later parts): the localized values of element properties, with the alternate value a type gives a property
     /// whose value is empty (a definition's title for its empty custom title).
     /// </summary>
-    public static class ElementLocalizationHelpers
+    public static partial class ElementLocalizationHelpers
     {
         private static readonly Dictionary<Tuple<Type, PropertySymbol>, Func<Element, PropertySymbol, object>> _alternates =
             new Dictionary<Tuple<Type, PropertySymbol>, Func<Element, PropertySymbol, object>>();

@@ -34,8 +34,9 @@ namespace NationalInstruments.SourceModel
         IDisposable DisableTransactionRecording();
 
         /// <summary>
-        /// Throws when the model is read without holding its lock (a read lock, or the write lock of a transaction).
+        /// Answers whether the model may be read now: its lock is held (a read lock, or the write lock of a transaction).
         /// </summary>
-        void CheckReadAccess();
+        /// <returns>True when the model may be read.</returns>
+        bool CheckReadAccess();
     }
 }

@@ -16,6 +16,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the id of the type's help topic, or null when it has none.</summary>
         string HelpId { get; }
 
+        /// <summary>Gets the help domain the type's help ids are made in, or null for the element's own.</summary>
+        string DomainName { get; }
+
         /// <summary>Gets the long (formal) name of a data type.</summary>
         /// <param name="type">The data type.</param>
         string GetLongName(ValriTor type);

@@ -10,6 +10,13 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public static class IViewElementHelper
     {
+        extension(IViewElement viewElement)
+        {
+            /// <summary>Gets the template the view element is drawn in: a node's own template, else the default (351's
+            /// write poser view models size a list-view node apart).</summary>
+            public ViewElementTemplate Template => (viewElement as Node)?.Template ?? ViewElementTemplate.Default;
+        }
+
         /// <summary>Gets the nearest owner of the element that is a view element, or null.</summary>
         public static IViewElement GetParent(this IViewElement viewElement)
         {

@@ -62,9 +62,10 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
-        public void CheckReadAccess()
+        public bool CheckReadAccess()
         {
             // Elements of no model have no lock to hold.
+            return true;
         }
     }
 }

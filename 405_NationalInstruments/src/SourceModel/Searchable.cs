@@ -336,6 +336,20 @@ namespace NationalInstruments.SourceModel
             return GetSearchable(element).ElementType;
         }
 
+        /// <summary>Gets the element type of an envoy's source file, as the object search shows it: its loaded
+        /// definition's, else the local name of its definition type (341's software searchables).</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The element type, or null without an envoy.</returns>
+        public static string GetSourceFileElementType(this Envoys.Envoy envoy)
+        {
+            if (envoy == null)
+            {
+                return null;
+            }
+            var definition = envoy.ReferenceDefinition;
+            return definition != null ? GetElementType(definition) : envoy.ModelDefinitionType.LocalName;
+        }
+
         /// <summary>Gets the icon of an element in the search results: its searchable service's icon, else the image it
         /// offers as a service, or null.</summary>
         /// <param name="element">The element.</param>

@@ -37,6 +37,12 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
+        /// <summary>Gets what the file's parse met and didn't know, or null when it met nothing unknown.</summary>
+        public UnknownManager UnknownManager { get; private set; }
+
+        /// <summary>Records unknown content the file's parse met.</summary>
+        internal UnknownManager GetOrCreateUnknownManager() => UnknownManager ?? (UnknownManager = new UnknownManager());
+
         /// <summary>Gets the main definition of the file: its first definition.</summary>
         public Definition MainDefinition => Components.OfType<Definition>().FirstOrDefault();
 

@@ -74,6 +74,8 @@ namespace NationalInstruments.SourceModel
 
             public string HelpId => null;
 
+            public string DomainName => null;
+
             public string GetLongName(ValriTor type)
             {
                 return GetShortName(type);

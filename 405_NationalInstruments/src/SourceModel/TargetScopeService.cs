@@ -123,9 +123,26 @@ namespace NationalInstruments.SourceModel
             }
             var prefix = envoy.MakeRelativeDependencyName();
             var relative = QualifiedName.Join(prefix, name);
-            return envoy.GetDescendantsBreadthFirst().OfType<Envoy>()
+            var descendants = envoy.GetDescendantsBreadthFirst().OfType<Envoy>().ToList();
+            var found = descendants
                 .Where(child => child.MakeRelativeDependencyName() == relative || child.MakeRelativeDependencyName() == name)
                 .ToList();
+            if (found.Count == 0 && !name.IsSingle)
+            {
+                // A name that goes on below an envoy whose file keeps an envoy manager of its own (a component's
+                // configuration under the component): the envoys of the envoy managers of that file, by their absolute names.
+                var absolute = QualifiedName.Join(envoy.MakeAbsoluteQualifiedName(), name);
+                found = descendants
+                    .Select(child => child.ReferenceDefinition)
+                    .Where(definition => definition != null)
+                    .SelectMany(definition => (definition.File?.Components ?? new Element[] { definition }).OfType<EnvoyManager>())
+                    .Where(manager => !(manager is Project))
+                    .Distinct()
+                    .SelectMany(manager => manager.GetDescendantsBreadthFirst().OfType<Envoy>())
+                    .Where(child => child.MakeAbsoluteQualifiedName() == absolute)
+                    .ToList();
+            }
+            return found;
         }
 
         /// <inheritdoc />

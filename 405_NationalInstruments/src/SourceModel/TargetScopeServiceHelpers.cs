@@ -11,6 +11,15 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public static class TargetScopeServiceHelpers
     {
+        /// <summary>Gets whether a target scope is a target's (its envoy's target information says so), as against a build
+        /// specification's scope (279's scope display names).</summary>
+        /// <param name="scopeService">The target scope.</param>
+        /// <returns>Whether it is a target.</returns>
+        public static bool IsTarget(this ITargetScopeService scopeService)
+        {
+            return scopeService?.Envoy?.QueryService<Envoys.ITargetInfoService>().FirstOrDefault()?.IsTarget == true;
+        }
+
         /// <summary>
         /// Gets the scope in which the dependencies of a definition are resolved: the scope its envoy stands in.
         /// </summary>

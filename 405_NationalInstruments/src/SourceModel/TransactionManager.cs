@@ -781,12 +781,9 @@ namespace NationalInstruments.SourceModel
                 return new DisposeAction(() => _disableCount--);
             }
 
-            public void CheckReadAccess()
+            public bool CheckReadAccess()
             {
-                if (!_manager.Lock.IsLocked)
-                {
-                    throw new InvalidOperationException("The model must be read under its lock (AcquireModelReadLock, or inside a transaction).");
-                }
+                return _manager.Lock.IsLocked;
             }
         }
     }

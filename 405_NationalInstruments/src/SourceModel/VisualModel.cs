@@ -14,7 +14,7 @@ namespace NationalInstruments.SourceModel
         private DependencyCollection _dependencies;
 
         /// <summary>Gets the scope the element's dependencies (its type definition, its theme) are looked up from.</summary>
-        public IQualifiedScope ParentScope => ElementServices?.Scope;
+        public IQualifiedScope ParentScope => GetElementScope();
 
         /// <summary>Gets the dependencies of the element; they are registered with the scope's linker while it is in a tree.</summary>
         public DependencyCollection Dependencies => _dependencies ?? (_dependencies = new DependencyCollection());

@@ -24,6 +24,8 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
         public string ApplicationNameIdentifier => "FindApp";
 
         public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
+
+        public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
     }
 
     /// <summary>

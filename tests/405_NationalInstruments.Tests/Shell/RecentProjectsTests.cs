@@ -23,6 +23,8 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
         public string ApplicationNameIdentifier => "RecentListApp";
 
         public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
+
+        public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
     }
 
     /// <summary>

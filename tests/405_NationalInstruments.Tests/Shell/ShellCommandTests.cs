@@ -25,6 +25,8 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
 
         public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
 
+        public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
+
         public bool CanExecuteCommand(ICommandEx command, object sender, object commandParameter, DocumentEditSite editSite, ref bool handled)
         {
             return command != Refused;

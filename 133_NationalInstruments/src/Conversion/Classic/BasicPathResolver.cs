@@ -1,5 +1,4 @@
 using NationalInstruments.Composition;
-using NationalInstruments.LabVIEW.VIA.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
 
 namespace NationalInstruments.Conversion.Classic

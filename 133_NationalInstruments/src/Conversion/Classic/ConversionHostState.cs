@@ -2,15 +2,12 @@ using System;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using NationalInstruments.Restricted.Conversion.Classic.Runner;
-using NationalInstruments.SourceModel.CacheData;
-using NationalInstruments.SourceModel.Envoys.Design;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Restricted.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Design;
 using NationalInstruments.MocCommon.Components.Design;
 
 namespace NationalInstruments.Conversion.Classic

@@ -1,4 +1,3 @@
-using NationalInstruments.Restricted.Conversion.Classic.ModelAdapters.Development;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using System.Linq;

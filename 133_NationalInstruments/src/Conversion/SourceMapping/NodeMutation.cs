@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using NationalInstruments.SourceModel;
 using System.Xml.Linq;
-using NationalInstruments.Restricted.ShippingMapping;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.Conversion.SourceMapping

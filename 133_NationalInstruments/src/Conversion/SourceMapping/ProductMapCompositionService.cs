@@ -6,7 +6,6 @@ using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Restricted.Conversion.SourceMapping;
-using NationalInstruments.SourceModel.Migration;
 
 namespace NationalInstruments.Conversion.SourceMapping
 {

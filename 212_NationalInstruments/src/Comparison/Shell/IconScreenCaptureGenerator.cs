@@ -18,7 +18,7 @@ namespace NationalInstruments.Comparison.Shell
     /// </summary>
     [Export(typeof(IEditorScreenCaptureGenerator))]
     [ExportMetadata("SupportedEditorTypes", typeof(Design.IconAndConnectorPaneDocumentEditControl), IsMultiple = true)]
-    [ExportMetadata("SupportedEditorTypes", typeof(Design.IconDocumentEditControl), IsMultiple = true)]
+    [ExportMetadata("SupportedEditorTypes", typeof(Design.IconAndConnectorPaneDocumentEditControl), IsMultiple = true)]
     public class IconScreenCaptureGenerator : IEditorScreenCaptureGenerator
     {
         /// <summary>
@@ -67,7 +67,7 @@ namespace NationalInstruments.Comparison.Shell
             {
                 // For an IconPanelModel root, the grid bound to IconDocumentEditViewModel is both
                 // the capture target and the source of the bounds.
-                var grids = documentEditControl.Designer.EditPanel.FindVisualChildren<Grid>(x => x.DataContext is IconDocumentEditViewModel);
+                var grids = VisualTreeWalker.FindVisualChildren<Grid>(documentEditControl.Designer.EditPanel, x => x.DataContext is IconAndConnectorPaneDocumentEditViewModel);
                 if (grids != null)
                 {
                     var middle = grids.FirstOrDefault();

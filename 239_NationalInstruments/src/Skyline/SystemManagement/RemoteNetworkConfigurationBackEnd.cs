@@ -50,7 +50,7 @@ namespace NationalInstruments.Skyline.SystemManagement
         {
             // This check runs before the minion manager is obtained, so an unregistered system
             // never subscribes to updates.
-            if (remoteSystem.RegistrationState != RegistrationState.Registered)
+            if (remoteSystem.RegistrationState != RegistrationState.RegisteredToCurrentSystem)
             {
                 throw new RemoteInitializationException("The remote system was not registered to the current system.");
             }
@@ -71,6 +71,10 @@ namespace NationalInstruments.Skyline.SystemManagement
                 throw new RemoteInitializationException("The remote system back end was disposed during initialization.", ex);
             }
         }
+
+        /// <inheritdoc />
+        /// <remarks>The network configuration back end holds nothing on the system to release before it is unregistered.</remarks>
+        public Task PreUnregisterAsync() => Task.CompletedTask;
 
         /// <inheritdoc />
         protected override void DisposeManagedResources()
@@ -132,28 +136,28 @@ namespace NationalInstruments.Skyline.SystemManagement
                 .WithInterfaceId(interfaceDetails.ConnectionId)
                 .WithLabel(interfaceDetails.Label)
                 .WithMacAddress(interfaceDetails.MacAddress)
-                .WithAdapterMode(interfaceDetails.IsEnabled ? NetworkAdapterModes.Enabled : NetworkAdapterModes.Disabled)
-                .WithSupportedAdapterModes(NetworkAdapterModes.Enabled | NetworkAdapterModes.Disabled);
+                .WithAdapterMode(interfaceDetails.IsEnabled ? NetworkAdapterModes.TcpIpEthernet : NetworkAdapterModes.Disabled)
+                .WithSupportedAdapterModes(NetworkAdapterModes.TcpIpEthernet | NetworkAdapterModes.Disabled);
             var ipv4Configuration = interfaceDetails.Ipv4Configuration;
             if (ipv4Configuration != null)
             {
-                builder.WithIpv4Address(ParseAddress(ipv4Configuration.Address))
-                    .WithIpv4SubnetMask(ParseAddress(ipv4Configuration.SubnetMask))
-                    .WithIpv4Gateway(ParseAddress(ipv4Configuration.Gateway))
-                    .WithIpv4DnsServers(ipv4Configuration.DnsServers.Select(ParseAddress).ToList())
-                    .WithIpv4RequestMode(ConvertRequestMode(ipv4Configuration.RequestMode))
-                    .WithSupportedIpv4RequestModes(ConvertRequestMode(ipv4Configuration.SupportedRequestModes));
+                builder.WithIPv4Address(ParseAddress(ipv4Configuration.Address))
+                    .WithIPv4SubnetMask(ParseAddress(ipv4Configuration.SubnetMask))
+                    .WithIPv4Gateway(ParseAddress(ipv4Configuration.Gateway))
+                    .WithIPv4DnsServers(ipv4Configuration.DnsServers.Select(ParseAddress).ToList())
+                    .WithIPv4RequestMode(ConvertRequestMode(ipv4Configuration.RequestMode))
+                    .WithSupportedIPv4RequestModes(ConvertRequestMode(ipv4Configuration.SupportedRequestModes));
             }
             else
             {
                 IPAddress emptyAddress = IPAddress.Any;
-                TcpIpv4RequestModes emptyRequestModes = TcpIpv4RequestModes.StaticIp | TcpIpv4RequestModes.Dhcp | TcpIpv4RequestModes.LinkLocalOnly;
-                builder.WithIpv4Address(emptyAddress)
-                    .WithIpv4SubnetMask(emptyAddress)
-                    .WithIpv4Gateway(emptyAddress)
-                    .WithIpv4DnsServers(Array.Empty<IPAddress>())
-                    .WithIpv4RequestMode(TcpIpv4RequestModes.None)
-                    .WithSupportedIpv4RequestModes(emptyRequestModes);
+                TcpIpv4RequestModes emptyRequestModes = TcpIpv4RequestModes.Static | TcpIpv4RequestModes.DhcpLinkLocal | TcpIpv4RequestModes.LinkLocalOnly;
+                builder.WithIPv4Address(emptyAddress)
+                    .WithIPv4SubnetMask(emptyAddress)
+                    .WithIPv4Gateway(emptyAddress)
+                    .WithIPv4DnsServers(Array.Empty<IPAddress>())
+                    .WithIPv4RequestMode(TcpIpv4RequestModes.None)
+                    .WithSupportedIPv4RequestModes(emptyRequestModes);
             }
             return new NetworkConfigurationResource(builder.Build());
         }

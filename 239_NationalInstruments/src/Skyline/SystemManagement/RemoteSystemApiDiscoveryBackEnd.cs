@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Foundation;
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
@@ -48,8 +49,9 @@ namespace NationalInstruments.Skyline.SystemManagement
         /// </summary>
         [ImportingConstructor]
         public RemoteSystemApiDiscoveryBackEnd(
+            ICompositionHost host,
             ISuppressRemoteSystemStateChange suppressRemoteSystemStateChangeHandler,
-            IMinionManagerProvider systemsManagerProvider, ISmsExecutionModule executionModule)
+            IMinionManagerProvider systemsManagerProvider, ISmsExecutionModule executionModule) : base(host)
         {
             _minionManagerProvider = systemsManagerProvider;
             _executionModule = executionModule;
@@ -66,7 +68,7 @@ namespace NationalInstruments.Skyline.SystemManagement
         {
             // Only registered systems can be managed; anything else fails here before the minion
             // manager is touched.
-            if (remoteSystem.RegistrationState != RegistrationState.Registered)
+            if (remoteSystem.RegistrationState != RegistrationState.RegisteredToCurrentSystem)
             {
                 throw new RemoteInitializationException(LocalizationHelpers.NotLocalized(
                     "The remote system was not registered to the current system."));
@@ -180,8 +182,8 @@ namespace NationalInstruments.Skyline.SystemManagement
                 // IRemoteSystemSoftware data that is now available.
                 if (SystemResource is SystemApiResource systemResource)
                 {
-                    UpdateResources(Array.Empty<SystemApiResource>(), new[] { systemResource },
-                        Array.Empty<SystemApiResource>());
+                    await UpdateResourcesAsync(Array.Empty<SystemApiResource>(), new[] { systemResource },
+                        Array.Empty<SystemApiResource>(), null);
                 }
             }
             catch (SystemsManagementException e)
@@ -245,13 +247,21 @@ namespace NationalInstruments.Skyline.SystemManagement
         #region Item Operations
 
         /// <inheritdoc />
-        protected sealed override Task<DeploymentResult> CreateItemAsync(PropertyBag bagToCreate)
+        protected sealed override Task<SystemApiCreationDeploymentResult> CreateItemAsync(PropertyBag bagToCreate)
         {
             throw new NotSupportedException();
         }
 
         /// <inheritdoc />
-        protected sealed override async Task<DeploymentResult> SaveItemAsync(
+        /// <remarks>The remote save adds no hardware; its status and message are the remote system's.</remarks>
+        protected sealed override async Task<ResourceChangeDeploymentResult> SaveItemAsync(
+            SystemApiResource resourceToSave, PropertyBag bagToSave)
+        {
+            var result = await SaveRemoteItemAsync(resourceToSave, bagToSave);
+            return new ResourceChangeDeploymentResult(result.StatusCode, result.Message, Enumerable.Empty<NationalInstruments.SourceModel.IProcess>());
+        }
+
+        private async Task<DeploymentResult> SaveRemoteItemAsync(
             SystemApiResource resourceToSave, PropertyBag bagToSave)
         {
             List<PropertyBagWithResourceUri> resources;
@@ -279,7 +289,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                 var result = await _executionModule.SaveSystemApiResourcesAsync(
                     PersistentSystemId, resources, SystemManagementJobOptions.StandardTimeoutOption);
 
-                var message = GetSysApiResultMessage(result.StatusCode, result.Message);
+                var message = GetSystemApiResultMessage(result.StatusCode, result.Message);
                 return new DeploymentResult(result.StatusCode, message);
             }
             catch (SystemsManagementException e)
@@ -305,7 +315,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                 // The enum status is passed on as its integer value so it can be matched in
                 // ResolveErrorCodeToString.
                 var statusCode = (int)functionResult.StatusCode;
-                var message = GetSysApiResultMessage(statusCode, functionResult.DetailedResult);
+                var message = GetSystemApiResultMessage(statusCode, functionResult.DetailedResult);
                 return new DeploymentResult(statusCode, message);
             }
             catch (SystemsManagementException e)
@@ -332,7 +342,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                     sysApiResource.ResourceId, mode, SystemManagementJobOptions.StandardTimeoutOption);
 
                 var statusCode = (int)functionResult.StatusCode;
-                var message = GetSysApiResultMessage(statusCode, functionResult.DetailedResult);
+                var message = GetSystemApiResultMessage(statusCode, functionResult.DetailedResult);
                 return new DeploymentResult(statusCode, message);
             });
         }
@@ -348,7 +358,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                     sysApiResource.ResourceId, mode, SystemManagementJobOptions.StandardTimeoutOption);
 
                 var statusCode = (int)functionResult.StatusCode;
-                var message = GetSysApiResultMessage(statusCode, functionResult.DetailedResult);
+                var message = GetSystemApiResultMessage(statusCode, functionResult.DetailedResult);
                 return new DeploymentResult(statusCode, message);
             });
         }
@@ -362,9 +372,36 @@ namespace NationalInstruments.Skyline.SystemManagement
                     sysApiResource.ResourceId, SystemManagementJobOptions.StandardTimeoutOption);
 
                 var statusCode = (int)functionResult.StatusCode;
-                var message = GetSysApiResultMessage(statusCode, functionResult.DetailedResult);
+                var message = GetSystemApiResultMessage(statusCode, functionResult.DetailedResult);
                 return new DeploymentResult(statusCode, message);
             });
+        }
+
+        // The systems-management execution module has no firmware operations, so the remote back end
+        // supports none (as it supports no item creation).
+
+        /// <inheritdoc />
+        public override Task<FirmwareDeploymentResult> ExecuteFirmwareFileUpgradeAsync(IDiscoveryResource resource, string filePath, bool alwaysOverwrite, IProgress<FirmwareDeploymentResult> progress)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <inheritdoc />
+        public override Task<FirmwareDeploymentResult> ExecuteFirmwareVersionUpgradeAsync(IDiscoveryResource resource, string version, bool alwaysOverwrite, IProgress<FirmwareDeploymentResult> progress)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <inheritdoc />
+        public override Task<FirmwareDeploymentResult> ExecuteFirmwareEraseAsync(IDiscoveryResource resource, IProgress<FirmwareDeploymentResult> progress)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <inheritdoc />
+        public override Task<FirmwareDeploymentResult> ExecuteUpdateFirmwareStatusAsync(IDiscoveryResource resource)
+        {
+            throw new NotSupportedException();
         }
 
         private async Task<DeploymentResult> PerformDeploymentOperationAsync(IDiscoveryResource resource,
@@ -468,7 +505,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                             SystemManagementJobOptions.RestartTimeoutOption);
 
                     var statusCode = (int)rpcResult.StatusCode;
-                    return new DeploymentResult(statusCode, GetSysApiResultMessage(statusCode));
+                    return new DeploymentResult(statusCode, GetSystemApiResultMessage(statusCode, null));
                 });
             }
         }
@@ -493,7 +530,7 @@ namespace NationalInstruments.Skyline.SystemManagement
             // The exception's ErrorCode becomes the result status, so its message comes from
             // ResolveErrorCodeToString.
             var statusCode = (int)e.ErrorCode;
-            var message = GetSysApiResultMessage(statusCode);
+            var message = GetSystemApiResultMessage(statusCode, null);
             return new DeploymentResult(statusCode, message);
         }
 
@@ -513,9 +550,9 @@ namespace NationalInstruments.Skyline.SystemManagement
 
         private void MinionManager_MinionUpdated(object sender, MinionUpdatedEventArgs e)
         {
-            // Only an Exists change for this system triggers a refresh. The refresh runs without
+            // Only a change of this system's property bags triggers a refresh. The refresh runs without
             // being awaited, so the event handler returns at once.
-            if (e.MinionId == _systemId && e.PropertiesUpdated.Any(x => x == UpdatableMinionProperty.Exists))
+            if (e.MinionId == _systemId && e.PropertiesUpdated.Any(x => x == UpdatableMinionProperty.PropertyBags))
             {
                 RefreshAsync().IgnoreAwait();
             }

@@ -92,6 +92,20 @@ namespace NationalInstruments.Skyline.SystemManagement
             }
         }
 
+        /// <inheritdoc />
+        public Task<RemoteSystemsManagerState> InitializeIfNeededAsync(bool reinitializeIfFailed)
+        {
+            lock (_lock)
+            {
+                // A failed manager starts over only when the caller asks for it.
+                if (reinitializeIfFailed && InitializationState == RemoteSystemsManagerState.Failed)
+                {
+                    InitializationState = RemoteSystemsManagerState.NotInitialized;
+                }
+            }
+            return InitializeIfNeededAsync();
+        }
+
         private async Task<RemoteSystemsManagerState> InitializeSystemsManagerAsync()
         {
             try
@@ -268,9 +282,21 @@ namespace NationalInstruments.Skyline.SystemManagement
         {
             // Uses the first valid address, or null when there is none.
             string ipAddress = DiscoveryUtilities.GetValidIpAddressStrings(system.IPAddresses).FirstOrDefault();
-            SystemCredentials credentials = new SystemCredentials(system.HostName, ipAddress, userName, password);
+            SystemCredentials credentials = new SystemCredentials(system.Hostname, ipAddress, userName, password);
 
             return RegisterSystemAsync(credentials, context, shouldRegisterFunc);
+        }
+
+        /// <inheritdoc />
+        public Task<IRemoteSystem> RegisterSystemAsync(string systemAddress, string userName, string password)
+        {
+            return RegisterSystemAsync(systemAddress, userName, password, null, null);
+        }
+
+        /// <inheritdoc />
+        public Task<IRemoteSystem> RegisterSystemAsync(IRemoteSystem system, string userName, string password)
+        {
+            return RegisterSystemAsync(system, userName, password, null, null);
         }
 
         private async Task<IRemoteSystem> RegisterSystemAsync(SystemCredentials credentials, object context, Func<IRemoteSystem, object, Task<bool>> shouldRegisterFunc)
@@ -779,7 +805,7 @@ namespace NationalInstruments.Skyline.SystemManagement
         {
             public SkylineRemoteSystem(DiscoveredSystem system)
             {
-                HostName = system.Hostname;
+                Hostname = system.Hostname;
                 IPAddresses = ParseAddresses(system.IPAddresses);
                 UserComment = system.Comments;
                 ProductId = system.ModelNumber;
@@ -800,7 +826,7 @@ namespace NationalInstruments.Skyline.SystemManagement
 
             public SkylineRemoteSystem(SkylineRemoteSystem discoveredSystem, SkylineRemoteSystem registeredSystem)
             {
-                HostName = discoveredSystem.HostName;
+                Hostname = discoveredSystem.Hostname;
                 IPAddresses = discoveredSystem.IPAddresses;
                 UserComment = discoveredSystem.UserComment;
                 ProductId = discoveredSystem.ProductId;
@@ -850,7 +876,7 @@ namespace NationalInstruments.Skyline.SystemManagement
 
                 if (((Dictionary<string, object>)system.Grains).TryGetValue("localhost", out object hostname))
                 {
-                    HostName = (string)hostname;
+                    Hostname = (string)hostname;
                 }
 
                 if (((Dictionary<string, object>)system.Grains).TryGetValue("computer_desc", out object description))
@@ -887,7 +913,7 @@ namespace NationalInstruments.Skyline.SystemManagement
 
             public DateTime LastUpdated { get; }
 
-            public string HostName { get; private set; }
+            public string Hostname { get; private set; }
 
             public IEnumerable<IPAddress> IPAddresses { get; private set; }
 
@@ -935,9 +961,9 @@ namespace NationalInstruments.Skyline.SystemManagement
 
                     // Grain values set earlier take precedence. The bag only fills in a host name
                     // or comment that the grains lacked.
-                    if (HostName == null)
+                    if (Hostname == null)
                     {
-                        HostName = (string)systemBag.GetPropertyOrDefault(AttributeTag.DriverUserAlias0, string.Empty);
+                        Hostname = (string)systemBag.GetPropertyOrDefault(AttributeTag.DriverUserAlias0, string.Empty);
                     }
 
                     if (UserComment == null)
@@ -984,7 +1010,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                     return true;
                 }
                 return other != null
-                    && HostName == other.HostName
+                    && Hostname == other.Hostname
                     && IpAddressesMatch(IPAddresses, other.IPAddresses)
                     && UserComment == other.UserComment
                     && ProductId == other.ProductId

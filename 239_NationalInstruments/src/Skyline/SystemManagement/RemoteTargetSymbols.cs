@@ -27,7 +27,7 @@ namespace NationalInstruments.Skyline.SystemManagement
             DynamicPropertySymbol.CreateBuilder<bool>("Process.PelsaLorIsIncompatible", XmlNamespace)
             .WithDefaultValue(false)
             .AsNonPersistent()
-            .ToSymbol()
-            .WithSynchronization();
+            .WithSynchronization()
+            .ToSymbol();
     }
 }

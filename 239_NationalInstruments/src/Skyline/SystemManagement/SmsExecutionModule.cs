@@ -279,7 +279,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                 var saveResourcesRequest = new SaveResourcesFunctionRequest(resources);
                 functionRequests.Add(saveResourcesRequest);
                 // Resources are refreshed after any save.
-                minionPropertiesToRefresh |= RefreshableMinionProperties.Resources;
+                minionPropertiesToRefresh |= RefreshableMinionProperties.PropertyBags;
             }
 
             return functionRequests;

@@ -84,8 +84,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
             // Unlike GetPreferredParent, this path may create a target and a default build spec.
             // It throws when the parent is not rooted, and when the only target found is the Null
-            // Target.
-            ITargetScopeService owningTargetScope = parent.GetOwningTrueTargetScope();
+            // Target. A target given as the parent is its own owning target (as in GetPreferredParent).
+            ITargetScopeService owningTargetScope = parent.GetSelfOwningTargetScope();
             if (owningTargetScope == null)
             {
                 if (!parent.Rooted)

@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Builders.SystemModel
 {

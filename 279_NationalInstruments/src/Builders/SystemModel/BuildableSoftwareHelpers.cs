@@ -5,7 +5,7 @@ using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.Core;
 using System.Linq;
 using NationalInstruments.Restricted.Builders.Resources;
-using NationalInstruments.ComponentEditor.SourceModel.ComponentSubtypes;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Builders.SystemModel
 {

@@ -2,7 +2,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments.SourceModel.Persistence;
 using System;
-using NationalInstruments.Internal.Persistence;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;

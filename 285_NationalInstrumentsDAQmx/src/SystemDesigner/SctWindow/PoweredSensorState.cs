@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.Controls;
-using NationalInstruments.PhysicalModeling;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
 {

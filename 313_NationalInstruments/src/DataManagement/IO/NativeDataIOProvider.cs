@@ -64,7 +64,7 @@ namespace NationalInstruments.DataManagement.IO
             string longFilePath = LongPath.EnsureLongPathCompatible(filePath);
 
             var err = _nativeDataInterop.OpenData(longFilePath, mode, timestamp, out refNum);
-            if (err != RuntimeErrorCode.Success)
+            if (err != RuntimeErrorCode.NoError)
             {
                 // Permission and not-found errors become standard .NET exceptions so callers can
                 // catch them by type. Every other failure goes to ThrowIfError.
@@ -211,7 +211,7 @@ namespace NationalInstruments.DataManagement.IO
             // method can be called repeatedly with the same arguments without failing.
             switch (err)
             {
-                case RuntimeErrorCode.Success:
+                case RuntimeErrorCode.NoError:
                     break;
                 // this error code occurs when trying to delete data from a non-existent file OR when trying to delete a channel that doesn't exist (even when part of an existing group)
                 case RuntimeErrorCode.TDMSDataItemWasNotFoundToGetProperty:
@@ -414,7 +414,7 @@ namespace NationalInstruments.DataManagement.IO
 
         private void ThrowIfError(RuntimeErrorCode err)
         {
-            if (err == RuntimeErrorCode.Success)
+            if (err == RuntimeErrorCode.NoError)
             {
                 return;
             }

@@ -213,12 +213,13 @@ namespace NationalInstruments.NativeTarget.Compiler
             // This must stay consistent with Equals: Members are hashed order-invariantly because
             // Equals ignores their order.
             return
+                HashCodeHelper.CombineHashCodesOrderInvariant(
                 RuntimeEntityIdentity.GetHashCode()
                     .CombineHashCodes(Token.GetHashCode())
                     .CombineHashCodes(TargetIdentity.GetHashCode())
                     .CombineHashCodes(CompilerVersion.GetHashCode())
-                    .CombineHashCodes(ObjType.GetHashCode())
-                    .CombineHashCodesOrderInvariant(Members)
+                    .CombineHashCodes(ObjType.GetHashCode()),
+                    Members)
                     .CombineHashCodes(Metadata.GetHashCode());
         }
         #endregion Object Overrides

@@ -252,9 +252,9 @@ namespace NationalInstruments.NativeTarget.Compiler
             connectorPaneTypeMapSettings = 0;
             checksum = 0;
             flattenedVI = null;
-            // Starts as Error so that any path that skips the native call reports a failure rather
+            // Starts as UnknownError so that any path that skips the native call reports a failure rather
             // than success.
-            RuntimeErrorCode result = RuntimeErrorCode.Error;
+            RuntimeErrorCode result = RuntimeErrorCode.UnknownError;
             NativeFlattenedObjectBuffer viBuffer = default(NativeFlattenedObjectBuffer);
 
             try
@@ -278,7 +278,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 };
 
                 // Runs the native compile on the UI thread and blocks until it finishes. If the
-                // lambda never runs, result keeps its initial Error value, and the public
+                // lambda never runs, result keeps its initial UnknownError value, and the public
                 // overloads turn that into an exception.
                 NativeUIThreadDispatcher.InvokeIfNecessary(PlatformDispatcher.AsyncOperationAlwaysValid, doCompile, "Compile");
 
@@ -345,7 +345,7 @@ namespace NationalInstruments.NativeTarget.Compiler
 
             // Checked after the finally block, so the class buffer handle is released before the
             // error turns into an exception.
-            if (error != RuntimeErrorCode.MgErrIntNoErr)
+            if (error != RuntimeErrorCode.NoError)
             {
                 throw new NIErrorException((int)error, "NCGCompileClass");
             }
@@ -369,7 +369,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             string serializedLeifConfiguration,
             out int length)
         {
-            RuntimeErrorCode result = RuntimeErrorCode.Error;
+            RuntimeErrorCode result = RuntimeErrorCode.UnknownError;
             IntPtr data = IntPtr.Zero;
 
             // Every pointer list starts empty so the finally block can free whatever was
@@ -684,7 +684,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                       // The context is cached only when the native call reports no error. A failed
                       // call leaves _compileContext empty, so the next access tries again.
                       error = _getCompileLVContext(out variantPtr);
-                      if(error == RuntimeErrorCode.MgErrIntNoErr)
+                      if(error == RuntimeErrorCode.NoError)
                         _compileContext = (new NativeLVContext(variantPtr));
                 }, "Getting compile Context from NCG");
             }

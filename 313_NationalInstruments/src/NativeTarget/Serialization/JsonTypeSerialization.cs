@@ -29,9 +29,9 @@ namespace NationalInstruments.NativeTarget.Serialization
             parameter = parameter.GetUnderlyingTypeIfTypeDefinition();
             // The lock guards the shared cache, since the instance in Default can be used from
             // many threads.
+            string result;
             lock (_basicTypeFromIParameterInfo)
             {
-                string result;
                 if (_basicTypeFromIParameterInfo.TryGetValue(parameter, out result))
                 {
                     // The cache holds unquoted results, so quoting is applied on every return.

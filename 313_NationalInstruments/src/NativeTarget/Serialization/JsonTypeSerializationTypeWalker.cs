@@ -383,7 +383,7 @@ namespace NationalInstruments.NativeTarget.Serialization
                     RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.TdmsFileRefnum),
                     type.VisitedType);
             }
-            else if (type.VisitedType.IsEventRegistrationReference())
+            else if (EventDataTypes.IsEventRegistrationReference(type.VisitedType))
             {
                 VisitRegisterForEventsReference(type.VisitedType);
             }
@@ -450,7 +450,7 @@ namespace NationalInstruments.NativeTarget.Serialization
 
         private void VisitRefnum(VisitedValriTor type)
         {
-            if (type.VisitedType.IsEventRegistrationReference())
+            if (EventDataTypes.IsEventRegistrationReference(type.VisitedType))
             {
                 VisitRegisterForEventsReference(type.VisitedType);
             }
@@ -517,7 +517,7 @@ namespace NationalInstruments.NativeTarget.Serialization
             using (var builder = PooledStringBuilder.GetInstance("#"))
             {
                 builder.Append((int)refnumInfo.RefnumKind);
-                if (refnumInfo.RefnumKind == RefnumKind.UserDefinedRefnum)
+                if (refnumInfo.RefnumKind == RefnumKind.UDClassInstanceRefnum)
                 {
                     builder.Append(":");
                     builder.Append((int)refnumInfo.ClassId);

@@ -199,8 +199,8 @@ namespace NationalInstruments.Restricted.NativeTarget
 			else if (_nodeUidToBeforeDebugIndex.ContainsKey(sourceUid.Value) || GetNodeAfterDebugIndexFromNodeUid(sourceUid.Value).HasValue)
 			{
 				// Nodes are tested before wires, so a uid found in both node and wire maps is a
-				// CodeNode. A node needs only one of its two debug indexes to count.
-				return BlockDiagramObjectType.CodeNode;
+				// Node. A node needs only one of its two debug indexes to count.
+				return BlockDiagramObjectType.Node;
 			}
 			else if (_signalUidToWireInfo.ContainsKey(sourceUid.Value))
 			{
@@ -217,7 +217,7 @@ namespace NationalInstruments.Restricted.NativeTarget
 
 		public DebugIndex GetNodeBeforeDebugIndex(string identifier)
 		{
-			CheckArgumentType(identifier, BlockDiagramObjectType.CodeNode);
+			CheckArgumentType(identifier, BlockDiagramObjectType.Node);
 			var nodeUid = GetValueOrThrow(GetSourceUidFromStringIdentifier(identifier));
 			if (_nodeUidToBeforeDebugIndex.ContainsKey(nodeUid))
 			{
@@ -233,7 +233,7 @@ namespace NationalInstruments.Restricted.NativeTarget
 
 		public DebugIndex GetNodeAfterDebugIndex(string identifier)
 		{
-			CheckArgumentType(identifier, BlockDiagramObjectType.CodeNode);
+			CheckArgumentType(identifier, BlockDiagramObjectType.Node);
 			var nodeUid = GetValueOrThrow(GetSourceUidFromStringIdentifier(identifier));
 			return GetValueOrThrow(GetNodeAfterDebugIndexFromNodeUid(nodeUid));
 		}
@@ -320,7 +320,7 @@ namespace NationalInstruments.Restricted.NativeTarget
 
 		public string GetPrecedentNodeIdentifier(string identifier)
 		{
-			CheckArgumentType(identifier, BlockDiagramObjectType.CodeNode);
+			CheckArgumentType(identifier, BlockDiagramObjectType.Node);
 			var beforeDebugIndex = GetNodeBeforeDebugIndex(identifier);
 			// The precedent is the node whose after index equals this node's before index. The
 			// indexers throw KeyNotFoundException if no such node or identifier exists.

@@ -60,6 +60,14 @@ namespace NationalInstruments.NativeTarget.Runtime
             NativeRuntimeExecutionLibrary.Instance.RegisterExecutionCallbacks(context, _executionStateChangedCallback, _eventRegisteredCallback, _getEventSourceDataTypeCallback);
         }
 
+        /// <inheritdoc/>
+        public override void Initialize(NativeLVContext context, GetExecutable getExecutable, ReportExecutionErrorCallback reportExecutionError,
+            AddedToTestSetCallback addedToTestSet, RemovedFromTestSetCallback removedFromTestSet, bool registerWithRuntime)
+        {
+            base.Initialize(context, getExecutable, reportExecutionError, addedToTestSet, removedFromTestSet, registerWithRuntime);
+            Initialize(context);
+        }
+
         /// <summary>
         /// Gets the panel executable of a runtime VI, creating it (with its dataspace over the VI's data items) the
         /// first time the VI is asked for.

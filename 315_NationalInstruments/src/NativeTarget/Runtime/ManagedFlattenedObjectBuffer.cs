@@ -32,6 +32,22 @@ namespace NationalInstruments.NativeTarget.Runtime
         }
 
         /// <summary>
+        /// Create managed flattened buffer from a native one (a copy of the bytes its handle holds; none for a null handle).
+        /// </summary>
+        /// <param name="nativeBuffer">The native buffer, as the compiler returns it.</param>
+        /// <param name="nativeDataLibrary">The library that allocated the native handle.</param>
+        public ManagedFlattenedObjectBuffer(NativeFlattenedObjectBuffer nativeBuffer, NativeDataLibrary nativeDataLibrary)
+        {
+            if (nativeBuffer.Value == IntPtr.Zero)
+            {
+                _buffer = new Byte[0];
+                return;
+            }
+            _buffer = new Byte[(int)nativeDataLibrary.DSGetHandleSize(nativeBuffer.Value)];
+            Marshal.Copy(Marshal.ReadIntPtr(nativeBuffer.Value), _buffer, 0, _buffer.Length);
+        }
+
+        /// <summary>
         /// Returns the buffer.
         /// </summary>
         public byte[] RawBytes()

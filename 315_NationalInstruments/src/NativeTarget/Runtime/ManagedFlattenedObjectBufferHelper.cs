@@ -18,5 +18,13 @@ namespace NationalInstruments.NativeTarget.Runtime
             // Callers wanting another library call AllocateNativeFlattenedObjectBuffer directly.
             return managedFlattenedObjectBuffer.AllocateNativeFlattenedObjectBuffer(NativeRuntimeExecutionLibrary.Instance);
         }
+
+        /// <summary>
+        /// Allocates a native memory buffer for a managed .NET memory buffer through a given library (the compiler's).
+        /// </summary>
+        public static NativeFlattenedObjectBuffer AllocateNativeFlattenedObjectBuffer(this NativeDataLibrary nativeDataLibrary, ManagedFlattenedObjectBuffer managedFlattenedObjectBuffer)
+        {
+            return managedFlattenedObjectBuffer.AllocateNativeFlattenedObjectBuffer(nativeDataLibrary);
+        }
     }
 }

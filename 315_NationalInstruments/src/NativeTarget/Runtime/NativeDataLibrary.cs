@@ -89,6 +89,8 @@ namespace NationalInstruments.NativeTarget.Runtime
             EventRegistrationRefnumKind = RefnumKind.EventRegistrationReference,
             DotNetRefnumKind = RefnumKind.DotNetReference,
             DataValueRefnumKind = RefnumKind.DataValRefnum,
+            // A VI reference (313's CoreRefnumNativeExecutionHelper): no native refnum kind numbers it, so it takes the first value past them.
+            VIRef = RefnumKind.NumRefnumKind,
 #pragma warning restore 1591
         }
 
@@ -250,6 +252,51 @@ namespace NationalInstruments.NativeTarget.Runtime
             return Wrap(EntryPoint<UnflattenTypeDelegate>("NCGUnflattenNativeDataType")(context, flattenedType, flattenedType.Length));
         }
 
+        /// <summary>
+        /// Flattens a type (not as a variant) into bytes.
+        /// </summary>
+        public byte[] FlattenNativeDataType(NativeLVContext context, NativeDataType type)
+        {
+            EntryPoint<FlattenTypeDelegate>("NCGFlattenNativeDataType")(context, type.TdrPointer, out var size, out var flattened).ThrowIfError("NCGFlattenNativeDataType");
+            return TakeBytes(flattened, size);
+        }
+
+        /// <summary>
+        /// Flattens a type into the bytes of a typed variant, in the form of an application's major version.
+        /// </summary>
+        public byte[] FlattenNativeDataTypeAsVariant(NativeLVContext context, NativeDataType type, int majorApplicationVersion)
+        {
+            EntryPoint<FlattenTypeAsVariantDelegate>("NCGFlattenNativeDataTypeAsVariant")(context, type.TdrPointer, majorApplicationVersion, out var size, out var flattened).ThrowIfError("NCGFlattenNativeDataTypeAsVariant");
+            return TakeBytes(flattened, size);
+        }
+
+        public NativeDataType ExtractNativeDataTypeFromFlattenedVariant(NativeLVContext context, byte[] flattenedVariant)
+        {
+            return Wrap(EntryPoint<UnflattenTypeDelegate>("NCGExtractNativeDataTypeFromFlattenedVariant")(context, flattenedVariant, flattenedVariant.Length));
+        }
+
+        /// <summary>
+        /// Makes the native type of a JSON-encoded flat type descriptor in a context (types such as .NET refnums need a valid one).
+        /// </summary>
+        public NativeDataType CreateNativeDataTypeFromJsonFlatTdrWithContext(string jsonEncodedTdr, string topLevelTypeName, NativeLVContext context)
+        {
+            return Wrap(EntryPoint<JsonTypeDelegate>("NCGCreateNativeDataTypeFromJsonFlatTdrWithContext")(jsonEncodedTdr, topLevelTypeName, context));
+        }
+
+        /// <summary>
+        /// Copies bytes the runtime allocated into a managed array and frees them.
+        /// </summary>
+        private byte[] TakeBytes(IntPtr data, uint size)
+        {
+            var bytes = new byte[size];
+            if (data != IntPtr.Zero)
+            {
+                Marshal.Copy(data, bytes, 0, bytes.Length);
+                DSDisposePointer(data);
+            }
+            return bytes;
+        }
+
         #endregion
 
         #region Data
@@ -274,6 +321,10 @@ namespace NationalInstruments.NativeTarget.Runtime
         public void DSDisposeHandle(IntPtr handle) => EntryPoint<PointerAction>("DSDisposeHandle")(handle);
 
         public void DSDisposePointer(IntPtr pointer) => EntryPoint<PointerAction>("DSDisposePtr")(pointer);
+
+        public IntPtr DSNewPointer(UIntPtr size) => EntryPoint<NewHandleDelegate>("DSNewPtr")(size);
+
+        public UIntPtr DSGetHandleSize(IntPtr handle) => EntryPoint<HandleSizeDelegate>("DSGetHandleSize")(handle);
 
         /// <summary>
         /// Resizes a handle of the runtime's memory manager; a failure to grow it is reported as out of memory.
@@ -381,6 +432,10 @@ namespace NationalInstruments.NativeTarget.Runtime
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void CopyDataDelegate(TdrPointer tdr, IntPtr data, out IntPtr copy);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void TdrDataAction(TdrPointer tdr, IntPtr data);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate IntPtr NewHandleDelegate(UIntPtr size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate UIntPtr HandleSizeDelegate(IntPtr handle);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate RuntimeErrorCode FlattenTypeDelegate(NativeLVContext context, TdrPointer tdr, out uint size, out IntPtr flattened);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate RuntimeErrorCode FlattenTypeAsVariantDelegate(NativeLVContext context, TdrPointer tdr, int majorApplicationVersion, out uint size, out IntPtr flattened);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate TdrPointer JsonTypeDelegate([MarshalAs(UnmanagedType.LPUTF8Str)] string jsonEncodedTdr, [MarshalAs(UnmanagedType.LPUTF8Str)] string topLevelTypeName, NativeLVContext context);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void PointerAction(IntPtr pointer);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate int SetHandleSizeDelegate(IntPtr handle, UIntPtr size);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate uint PointerToUInt(IntPtr pointer);

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
@@ -78,6 +79,60 @@ namespace NationalInstruments.NativeTarget.Runtime
         internal void RegisterExecutionCallbacks(NativeLVContext context, ExecutionStateChangedCallback executionStateChanged, EventRegisteredCallback eventRegistered, GetEventSourceDataTypeCallback getEventSourceDataType)
         {
             EntryPoint<RegisterExecutionCallbacksDelegate>("NCGRegisterExecutionCallbacks")(context, executionStateChanged, eventRegistered, getEventSourceDataType);
+        }
+
+        /// <summary>
+        /// Unregisters the runtime callbacks of a context (its targets' lifetime), before the context is closed.
+        /// </summary>
+        public void UnregisterLifetimeCallbacks(NativeLVContext context) => EntryPoint<ContextAction>("NCGUnregisterLifetimeCallbacks")(context);
+
+        /// <summary>
+        /// Gets the clones of a VI (by its runtime name) that the runtime holds in a context.
+        /// </summary>
+        public IEnumerable<CloneVIInfo> GetAllClones(string runtimeName, NativeLVContext context)
+        {
+            EntryPoint<GetAllClonesDelegate>("NCGGetAllClones")(runtimeName, context, out var count, out var entries);
+            var clones = new CloneVIInfo[Math.Max(count, 0)];
+            var size = Marshal.SizeOf<NativeCloneEntry>();
+            for (int i = 0; i < clones.Length; i++)
+            {
+                var entry = Marshal.PtrToStructure<NativeCloneEntry>(entries + (i * size));
+                clones[i] = new CloneVIInfo((VIReference)entry.VIReference, entry.CloneNumber);
+            }
+            if (entries != IntPtr.Zero)
+            {
+                DSDisposePointer(entries);
+            }
+            return clones;
+        }
+
+        /// <summary>
+        /// Gets the clones of a VI on the runtime's UI thread; none when <paramref name="isMasterStillValid"/> says the master
+        /// went away before the list is read there.
+        /// </summary>
+        public Task<IEnumerable<CloneVIInfo>> GetAllClonesAsync(string runtimeName, NativeLVContext context, Func<bool> isMasterStillValid)
+        {
+            return NativeUIThreadDispatcher.InvokeAsync(
+                PlatformDispatcherPriority.Normal,
+                PlatformDispatcher.AsyncOperationAlwaysValid,
+                () => isMasterStillValid() ? GetAllClones(runtimeName, context) : Enumerable.Empty<CloneVIInfo>(),
+                CancellationToken.None);
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct NativeCloneEntry
+        {
+            public uint VIReference;
+            public int CloneNumber;
+        }
+
+        /// <summary>
+        /// Registers the callbacks through which the runtime reports the execution errors and test-set changes of the VIs of a
+        /// context. The caller keeps the delegates alive.
+        /// </summary>
+        public void RegisterTargetCallbacks(NativeLVContext context, ReportExecutionErrorCallback reportExecutionError, AddedToTestSetCallback addedToTestSet, RemovedFromTestSetCallback removedFromTestSet)
+        {
+            EntryPoint<RegisterTargetCallbacksDelegate>("NCGRegisterTargetCallbacks")(context, reportExecutionError, addedToTestSet, removedFromTestSet);
         }
 
         internal Task<VIReference> OpenVIFromComponentAsync(NativeLVContext context, ComponentReference component, string viName, OpenVIReferenceFlags options)
@@ -281,6 +336,8 @@ namespace NationalInstruments.NativeTarget.Runtime
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void WriteDataspaceDelegate(uint viReference, int dataIndex, IntPtr operateDataPointer, ManagedToUnmanagedCopyProcedure copyProcedure);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate IntPtr ClassInstanceDelegate(IntPtr buffer, UnmanagedClassDataCopyProcedure readData);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void SetClassInstanceDelegate(IntPtr buffer, TdrPointer tdr, [MarshalAs(UnmanagedType.LPUTF8Str)] string className, UnmanagedClassDataCopyProcedure writeData);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void RegisterTargetCallbacksDelegate(NativeLVContext context, ReportExecutionErrorCallback reportExecutionError, AddedToTestSetCallback addedToTestSet, RemovedFromTestSetCallback removedFromTestSet);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void GetAllClonesDelegate([MarshalAs(UnmanagedType.LPUTF8Str)] string runtimeName, NativeLVContext context, out int count, out IntPtr entries);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate uint DotNetCookieDelegate(NativeLVContext context, IntPtr objectHandle);
 
         #endregion

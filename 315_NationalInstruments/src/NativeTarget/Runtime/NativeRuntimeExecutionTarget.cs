@@ -57,6 +57,32 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// <summary>
         /// Native target subclasses will need to be able to get/set the LVContext property.
         /// </summary>
+        // The editor target's executable lookup and its handlers of what the runtime reports; held in fields so the delegates the
+        // runtime calls back stay alive as long as this target.
+        private GetExecutable _getExecutable;
+        private ReportExecutionErrorCallback _reportExecutionError;
+        private AddedToTestSetCallback _addedToTestSet;
+        private RemovedFromTestSetCallback _removedFromTestSet;
+
+        /// <summary>
+        /// Binds this target to a native context with the editor target's executable lookup and its handlers of the execution errors
+        /// and test-set changes of the context's VIs; with <paramref name="registerWithRuntime"/> the runtime is given the handlers,
+        /// which it calls when it reports them.
+        /// </summary>
+        public virtual void Initialize(NativeLVContext context, GetExecutable getExecutable, ReportExecutionErrorCallback reportExecutionError,
+            AddedToTestSetCallback addedToTestSet, RemovedFromTestSetCallback removedFromTestSet, bool registerWithRuntime)
+        {
+            LVContext = context;
+            _getExecutable = getExecutable;
+            _reportExecutionError = reportExecutionError;
+            _addedToTestSet = addedToTestSet;
+            _removedFromTestSet = removedFromTestSet;
+            if (registerWithRuntime)
+            {
+                NativeRuntimeExecutionLibrary.Instance.RegisterTargetCallbacks(context, _reportExecutionError, _addedToTestSet, _removedFromTestSet);
+            }
+        }
+
         public NativeLVContext LVContext
         {
             get;

@@ -356,6 +356,12 @@ public enum RuntimeErrorCode
 	PythonDllAtPathNotFoundError = 1760,
 	/// <summary>A Python DLL path was specified but cannot be loaded.</summary>
 	PythonDllAtPathLoadFailedError = 1761,
+	/// <summary>Getting a component's properties to deploy it failed (named by 313's execution target; the next free code after the component codes).</summary>
+	DeployComponentFailed = 1762,
+	/// <summary>The component a path names can't be deployed from that path (an application component; named by 313's execution target).</summary>
+	InvalidComponentPath = 1763,
+	/// <summary>A runtime callback that must not run on the runtime's UI thread was called there (named by 313's execution target).</summary>
+	NotOnUIThreadMessage = 1764,
 	/// <summary> The specified type library could not be found in the specified location.</summary>
 	TypeLibraryNotFound = 3002
 }

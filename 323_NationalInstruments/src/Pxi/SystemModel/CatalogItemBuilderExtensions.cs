@@ -1,7 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Design;
 
 namespace NationalInstruments.Pxi.SystemModel
 {

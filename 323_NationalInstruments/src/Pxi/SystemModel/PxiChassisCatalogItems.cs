@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Design;
 
 namespace NationalInstruments.Pxi.SystemModel
 {

@@ -5,13 +5,12 @@ using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Design;
 
 namespace NationalInstruments.Pxi.SystemModel
 {
 	/// <summary>A catalog item for the peripheral side of the CompactPCIe connector on a PXI chassis slot</summary>
 	[StableApi]
-	[ExportItemToCatalog(typeof(CompactPciePeripheralConnectorCatalogItem), AccessModifier = CatalogAccessModifier.InAssembly)]
+	[ExportItemToCatalog(typeof(CompactPciePeripheralConnectorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithConnectorMetadata(typeof(CompactPciePeripheralConnectorPortKind))]
 	public class CompactPciePeripheralConnectorCatalogItem : ICatalogItemExport<ConnectorKind>
 	{
@@ -33,7 +32,7 @@ namespace NationalInstruments.Pxi.SystemModel
 
 	/// <summary>A catalog item for the basic PXIe connector on a PXIe chassis slot</summary>
 	[StableApi]
-	[ExportItemToCatalog(typeof(PxiePeripheralConnectorCatalogItem), AccessModifier = CatalogAccessModifier.InAssembly)]
+	[ExportItemToCatalog(typeof(PxiePeripheralConnectorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithConnectorMetadata(typeof(PxiePeripheralConnectorPortKind))]
 	public class PxiePeripheralConnectorCatalogItem : ICatalogItemExport<ConnectorKind>
 	{
@@ -54,7 +53,7 @@ namespace NationalInstruments.Pxi.SystemModel
 
 	/// <summary>A catalog item for the peripheral side of the CompactPCI connector on a PXI chassis slot</summary>
 	[StableApi]
-	[ExportItemToCatalog(typeof(CompactPciPeripheralConnectorCatalogItem), AccessModifier = CatalogAccessModifier.InAssembly)]
+	[ExportItemToCatalog(typeof(CompactPciPeripheralConnectorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithConnectorMetadata(typeof(CompactPciPeripheralConnectorPortKind))]
 	public class CompactPciPeripheralConnectorCatalogItem : ICatalogItemExport<ConnectorKind>
 	{
@@ -75,7 +74,7 @@ namespace NationalInstruments.Pxi.SystemModel
 
 	/// <summary>A catalog item for the basic PXI connector on a PXI chassis slot</summary>
 	[StableApi]
-	[ExportItemToCatalog(typeof(PxiPeripheralConnectorCatalogItem), AccessModifier = CatalogAccessModifier.InAssembly)]
+	[ExportItemToCatalog(typeof(PxiPeripheralConnectorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithConnectorMetadata(typeof(PxiPeripheralConnectorPortKind))]
 	public class PxiPeripheralConnectorCatalogItem : ICatalogItemExport<ConnectorKind>
 	{
@@ -96,7 +95,7 @@ namespace NationalInstruments.Pxi.SystemModel
 
 	/// <summary>A catalog item for the peripheral side of the CompactPCI/PXI hybrid connector on a PXI chassis slot</summary>
 	[StableApi]
-	[ExportItemToCatalog(typeof(CompactPciHybridConnectorCatalogItem), AccessModifier = CatalogAccessModifier.InAssembly)]
+	[ExportItemToCatalog(typeof(CompactPciHybridConnectorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithConnectorMetadata(typeof(CompactPciHybridConnectorPortKind))]
 	public class CompactPciHybridConnectorCatalogItem : ICatalogItemExport<ConnectorKind>
 	{
@@ -117,7 +116,7 @@ namespace NationalInstruments.Pxi.SystemModel
 
 	/// <summary>A catalog item for the hybrid PXI connector on a PXI chassis slot</summary>
 	[StableApi]
-	[ExportItemToCatalog(typeof(PxiHybridConnectorCatalogItem), AccessModifier = CatalogAccessModifier.InAssembly)]
+	[ExportItemToCatalog(typeof(PxiHybridConnectorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithConnectorMetadata(typeof(PxiHybridConnectorPortKind))]
 	public class PxiHybridConnectorCatalogItem : ICatalogItemExport<ConnectorKind>
 	{
@@ -139,7 +138,7 @@ namespace NationalInstruments.Pxi.SystemModel
 
 	/// <summary>A catalog item for the timing interconnect side of the PXIe hybrid connector on a PXI chassis slot</summary>
 	[StableApi]
-	[ExportItemToCatalog(typeof(PxieTimingConnectorCatalogItem), AccessModifier = CatalogAccessModifier.InAssembly)]
+	[ExportItemToCatalog(typeof(PxieTimingConnectorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithConnectorMetadata(typeof(PxieTimingConnectorPortKind))]
 	public class PxieTimingConnectorCatalogItem : ICatalogItemExport<ConnectorKind>
 	{

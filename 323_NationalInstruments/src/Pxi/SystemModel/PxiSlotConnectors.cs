@@ -5,13 +5,12 @@ using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Design;
 
 namespace NationalInstruments.Pxi.SystemModel
 {
 	/// <summary>A catalog item for the system manager side of the PXI connector on a PXI chassis slot</summary>
 	[StableApi]
-	[ExportItemToCatalog(typeof(Pxi1ControllerConnectorCatalogItem), AccessModifier = CatalogAccessModifier.InAssembly)]
+	[ExportItemToCatalog(typeof(Pxi1ControllerConnectorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithConnectorMetadata(typeof(Pxi1ControllerConnectorPortKind))]
 	public class Pxi1ControllerConnectorCatalogItem : ICatalogItemExport<ConnectorKind>
 	{
@@ -32,7 +31,7 @@ namespace NationalInstruments.Pxi.SystemModel
 
 	/// <summary>A catalog item for the system manager side of the PXIe connector on a PXI chassis slot</summary>
 	[StableApi]
-	[ExportItemToCatalog(typeof(PxieControllerConnectorCatalogItem), AccessModifier = CatalogAccessModifier.InAssembly)]
+	[ExportItemToCatalog(typeof(PxieControllerConnectorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithConnectorMetadata(typeof(PxieControllerConnectorPortKind))]
 	public class PxieControllerConnectorCatalogItem : ICatalogItemExport<ConnectorKind>
 	{

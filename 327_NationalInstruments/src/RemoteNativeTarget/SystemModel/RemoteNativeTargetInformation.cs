@@ -100,7 +100,7 @@ namespace NationalInstruments.RemoteNativeTarget.SystemModel
 
                     if (!addresses.Any())
                     {
-                        var hostName = remoteSystem.HostName;
+                        var hostName = remoteSystem.Hostname;
                         if (!string.IsNullOrEmpty(hostName))
                         {
                             addresses.Add(hostName);
@@ -304,7 +304,7 @@ namespace NationalInstruments.RemoteNativeTarget.SystemModel
             var hostName = GetSystemHostName();
             // Without a host name no system matches, so IsUniquelyIdentifiable is then true.
             return hostName != null
-                ? _remoteSystemsManager.RemoteSystems.Where(s => HostNamesAreEqual(s.HostName, hostName))
+                ? _remoteSystemsManager.RemoteSystems.Where(s => HostNamesAreEqual(s.Hostname, hostName))
                 : Enumerable.Empty<IRemoteSystem>();
         }
 

@@ -1,5 +1,4 @@
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System;
@@ -44,7 +43,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
         {
             // Controller-only details such as OS, boot, CPU and platform are written only for
             // items that report the SystemController service.
-            if (bag.HasService(ServiceType.SystemController))
+            if (bag.HasService(ServiceType.LocalSystem))
             {
                 context.SetValue(content, DiscoverySymbols.IsSystemController, true);
 
@@ -148,7 +147,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 operationalState = OperationalState.Unknown;
             }
 
-            context.SetValue(content, DiscoverySymbols.OperationalState, operationalState);
+            context.SetValue(content, DiscoverySymbols.OperationalState, (NationalInstruments.SystemManagement.OperationalState)operationalState);
 
             context.SetValue(content, DiscoverySymbols.IsReadyForUse, bag.ItemPresentStatusIsReadyForUse());
         }
@@ -169,7 +168,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
             var connectsToBusType = (int)bag.GetPropertyOrDefault(AttributeTag.ConnectsToBusType, default(int));
             // Only PCI/PXI and USB buses qualify, so an Ethernet or serial device with just the
             // built-in expert is never flagged as driver-less.
-            return connectsToBusType == (int)BusType.BusTypePCIXi || connectsToBusType == (int)BusType.BusTypeUsb;
+            return connectsToBusType == (int)AttrBusType.Pxi || connectsToBusType == (int)AttrBusType.Usb;
         }
 
         private void UpdateFirmwareSymbolsFromBag(ISystemModelContent content, IReadOnlyPropertyBag bag, IDiscoveryModificationContext context)
@@ -193,21 +192,21 @@ namespace NationalInstruments.SystemApi.SystemManagement
         {
             // Only these three modes are handled by ApplyChangeToBag; any other mode leaves the
             // bag untouched.
-            return mode == ResourceChangeMode.ModifyResource || mode == ResourceChangeMode.CreateResource || mode == ResourceChangeMode.ExportContent;
+            return mode == ResourceChangeMode.Modify || mode == ResourceChangeMode.Create || mode == ResourceChangeMode.Export;
         }
 
         /// <inheritdoc />
         protected override void ApplyChangeToBag(ISystemApiBackEnd backEnd, ResourceChangeDescriptor changeDescriptor, PropertyBag bag, IResourceChangeContext context)
         {
-            if (changeDescriptor.Mode == ResourceChangeMode.CreateResource)
+            if (changeDescriptor.Mode == ResourceChangeMode.Create)
             {
                 ApplyCreationChange(bag, backEnd, changeDescriptor, context);
             }
-            else if (changeDescriptor.Mode == ResourceChangeMode.ModifyResource)
+            else if (changeDescriptor.Mode == ResourceChangeMode.Modify)
             {
                 ApplyModificationChange(bag, changeDescriptor);
             }
-            else if (changeDescriptor.Mode == ResourceChangeMode.ExportContent)
+            else if (changeDescriptor.Mode == ResourceChangeMode.Export)
             {
                 ApplyExportChange(bag, backEnd, changeDescriptor, context);
             }
@@ -274,7 +273,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
             // the alias is read-only in the design, or the driver reports that renaming is
             // unsupported. A missing rename property defaults to true and so does not block the
             // write.
-            var driverSupportsRenamingAlias = bag.HasService(ServiceType.SystemController) ||
+            var driverSupportsRenamingAlias = bag.HasService(ServiceType.LocalSystem) ||
                 DiscoveryUtilities.IsHardwareAliasReadOnly(changeDescriptor.Content) ||
                 bag.GetPropertyOrDefault(AttributeTag.DriverSupportRenameAlias0, true) == (SysProperty)false;
             SystemApiModificationServiceContextExtensions.UpdateBagFromChangeDescriptor<string>(bag, AttributeTag.DriverUserAlias0, DiscoverySymbols.HardwareAlias, changeDescriptor, x => (SysProperty)x, !driverSupportsRenamingAlias);
@@ -297,7 +296,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
 
                 // A bus type of 0 means unknown. Any known bus other than a PXI module still marks
                 // the item as a device, even when its kind is not DeviceKind.
-                var itemIsDevice = content.IsKind<DeviceKind>() || (connectsToBusType != 0 && connectsToBusType != (int)BusType.BusTypePxiMod); // PXI Modules (Embedded Controllers) are not devices.
+                var itemIsDevice = content.IsKind<DeviceKind>() || (connectsToBusType != 0 && connectsToBusType != (int)AttrBusType.PxiModule); // PXI Modules (Embedded Controllers) are not devices.
                 bag.SetProperty(AttributeTag.ItemIsDevice, itemIsDevice, false);
 
                 // Zero is not written, which leaves ConnectsToBusType absent rather than set to an
@@ -318,7 +317,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
             if (content.IsSystemController() && (SysProperty)bag.GetPropertyOrDefault(AttributeTag.NumberOfServices, 0) == (SysProperty)0)
             {
                 bag.SetProperty(AttributeTag.NumberOfServices, 1, false);
-                bag.SetProperty(AttributeTag.ServiceType0, (uint)ServiceType.SystemController, false);
+                bag.SetProperty(AttributeTag.ServiceType0, (uint)ServiceType.LocalSystem, false);
             }
 
             if (!bag.ContainsProperty(AttributeTag.SimulatedVirtual))
@@ -382,19 +381,19 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 var port = ports.First();
                 if (port.IsKind<EthernetConnectorPortKind>())
                 {
-                    return (int)BusType.BusTypeTcpipLxi;
+                    return (int)AttrBusType.Lan;
                 }
                 if (port.IsKind<GpibConnectorPortKind>())
                 {
-                    return (int)BusType.BusTypeGpib;
+                    return (int)AttrBusType.Gpib;
                 }
                 if (port.IsKind<SerialConnectorPortKind>())
                 {
-                    return (int)BusType.BusTypeRs232;
+                    return (int)AttrBusType.Serial;
                 }
                 if (port.IsKind<UsbConnectorPortKind>())
                 {
-                    return (int)BusType.BusTypeUsb;
+                    return (int)AttrBusType.Usb;
                 }
             }
 

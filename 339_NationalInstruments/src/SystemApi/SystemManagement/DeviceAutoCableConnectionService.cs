@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemApi.Core;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -31,15 +30,15 @@ namespace NationalInstruments.SystemApi.SystemManagement
             // cabled never gets a second cable.
             if (resource != null && backEnd.GetLinkParentForResource(resource) == null)
             {
-                // A missing property bag yields null and a missing bus type yields NotSet; both
+                // A missing property bag yields null and a missing bus type yields Unknown; both
                 // fall to the default case and add no cable.
-                var busType = backEnd.GetBagForResource(resource)?.GetPropertyOrDefault(AttributeTag.ConnectsToBusType, SysProperty.NotSet);
+                var busType = backEnd.GetBagForResource(resource)?.GetConnectsToBusType();
                 switch (busType)
                 {
-                    case SysProperty.Usb:
+                    case AttrBusType.Usb:
                         AddCableToDevice<UsbConnectorPortKind>(context, controller, content, UsbCableCatalogItem.Name);
                         break;
-                    case SysProperty.Ethernet:
+                    case AttrBusType.Lan:
                         AddCableToDevice<EthernetConnectorPortKind>(context, controller, content, EthernetCableCatalogItem.Name);
                         break;
                     default:
@@ -53,7 +52,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
         {
             // Only an unconnected, upstream-facing port of the matching kind on the device can
             // take the cable; without one the device is left alone.
-            var connectorPort = deviceContent.GetDescendantUnconnectedPorts().OfKind<TPortKind>().Where(ConnectorHelpers.IsConnectorUpstream).FirstOrDefault();
+            var connectorPort = ConnectorHelpers.GetDescendantUnconnectedPorts(deviceContent).OfKind<TPortKind>().Where(ConnectorHelpers.IsConnectorUpstream).FirstOrDefault();
             if (connectorPort == null)
             {
                 return;

@@ -36,6 +36,12 @@ namespace NationalInstruments.SystemApi.SystemManagement
             // from resources.
             return false;
         }
+
+        /// <inheritdoc />
+        protected override void ApplyChangeToResourceCore(ISystemApiBackEnd backEnd, ResourceChangeDescriptor changeDescriptor, IDiscoveryResource resource, IResourceChangeContext context)
+        {
+            // Never called: no change mode is supported for deployment.
+        }
         #endregion
     }
 }

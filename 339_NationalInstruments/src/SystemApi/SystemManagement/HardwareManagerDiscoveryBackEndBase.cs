@@ -572,7 +572,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
             }
 
             // Always update cached resource status
-            var deploymentResult = ConvertToFirmwareDeploymentResult(result.ReturnCode, result.DetailedResults, result.FirmwareStatus, result.PercentComplete, isErase);
+            var deploymentResult = ConvertToFirmwareDeploymentResult(result.ReturnCode, result.DetailedResults, (FirmwareUpdateState)result.FirmwareStatus, result.PercentComplete, isErase);
             // The cast throws InvalidCastException for a resource that is not a SystemApiResource.
             // That cannot happen when GetItemIdForResource above has already returned, because it
             // throws ArgumentException for any other type first.

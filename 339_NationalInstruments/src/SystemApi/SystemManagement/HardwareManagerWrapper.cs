@@ -1,8 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.SystemApi.Hardware;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemDiscovery.Persistence;
-using NationalInstruments.SystemDiscovery.SystemModels;
 using NationalInstruments.SystemManagement;
 using System;
 using System.Collections.Generic;
@@ -47,7 +45,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
         /// <inheritdoc/>
         public QueryResult<T> QueryService<T>() where T : class
         {
-            return QueryResult<T>.FromObject(HardwareManager);
+            return QueryResult<T>.FromPair(null, HardwareManager);
         }
 
         /// <inheritdoc/>

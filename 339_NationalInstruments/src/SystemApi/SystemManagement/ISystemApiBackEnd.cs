@@ -18,6 +18,9 @@ namespace NationalInstruments.SystemApi.SystemManagement
         /// </summary>
         IDiscoveryResource SystemResource { get; }
 
+        /// <summary>The persistent id of the system this back end discovers (the discovery back end's own).</summary>
+        string PersistentSystemId { get; }
+
         /// <summary>
         /// Gets the list of failed experts.
         /// </summary>

@@ -1,4 +1,3 @@
-using NationalInstruments.ApplicationFramework;
 using NationalInstruments.SystemApi.SystemManagement;
 
 namespace NationalInstruments.SystemApi.SystemManagement
@@ -11,11 +10,11 @@ namespace NationalInstruments.SystemApi.SystemManagement
         /// <summary>
         /// Item Label attribute
         /// </summary>
-        public static readonly AttributeTag ItemLabel = new AttributeTag(218255360, PropertyType.String);
+        public static readonly AttributeTag ItemLabel = new AttributeTag(218255360, PropertyType.UnicodeString);
 
         /// <summary>
         /// Embedded Content Parent Uri attribute
         /// </summary>
-        public static readonly AttributeTag EmbeddedContentParentUriTag = new AttributeTag(218263552, PropertyType.String);
+        public static readonly AttributeTag EmbeddedContentParentUriTag = new AttributeTag(218263552, PropertyType.UnicodeString);
     }
 }

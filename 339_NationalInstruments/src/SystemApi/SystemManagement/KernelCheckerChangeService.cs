@@ -1,5 +1,4 @@
 using NationalInstruments.CommonModel;
-using NationalInstruments.Compiler.Structure.Refactoring;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Compiler;
 using NationalInstruments.SystemManagement;

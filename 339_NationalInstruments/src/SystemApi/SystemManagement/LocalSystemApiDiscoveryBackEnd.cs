@@ -157,10 +157,16 @@ namespace NationalInstruments.SystemApi.SystemManagement
 
             // A restart is tolerated only for Ethernet-connected resources. Any local resource
             // that needs one trips the assert.
-            Log.Assert(0xFA05FFAE, !deploymentResult.RequiresRestart || resourceToSave.Bag.GetConnectsToBusType() == AttrBusType.Ethernet,
+            Log.Assert(0xFA05FFAE, !deploymentResult.RequiresRestart || resourceToSave.Bag.GetConnectsToBusType() == AttrBusType.Lan,
                 "A local call to System API PersistPropertyChanges requires a restart, which is not yet supported.");
 
             return deploymentResult;
+        }
+
+        /// <inheritdoc />
+        public override Task<DeploymentResult> ExecuteRestartAsync(IDiscoveryResource resource)
+        {
+            throw new NotSupportedException();
         }
 
         protected override Guid GetItemIdForResource(IDiscoveryResource resource)
@@ -208,7 +214,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
 
             try
             {
-                SetInstalledSoftwareStatus(InstalledSoftwareQueryStatus.Pending);
+                SetInstalledSoftwareStatus(InstalledSoftwareQueryStatus.InProgress);
                 var (queryStatus, installedPackages) = await localSoftwarePackageAccessor.GetInstalledSoftwarePackagesAsync().ConfigureAwait(false);
                 // ToDictionary throws on a duplicate package name. The catch below then records
                 // QueryFailed with an empty package set.
@@ -217,7 +223,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
             catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
             {
                 Log.ReportErrorInternal(0u, ex);
-                SetInstalledSoftwareStatus(InstalledSoftwareQueryStatus.QueryFailed, EmptyPackages);
+                SetInstalledSoftwareStatus(InstalledSoftwareQueryStatus.Failed, EmptyPackages);
                 return false;
             }
 
@@ -250,7 +256,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
         {
             // Fire and forget, so the hardware manager's event thread does not wait for update
             // processing.
-            _ = ProcessUpdateNotificationAsync(args).IgnoreAwait();
+            ProcessUpdateNotificationAsync(args).IgnoreAwait();
         }
 
         public override InstalledSoftwareQueryStatus GetInstalledSoftwareQueryResult(out IReadOnlyDictionary<string, Package> installedSoftwarePackages)

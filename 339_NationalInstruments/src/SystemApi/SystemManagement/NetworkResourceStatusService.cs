@@ -35,7 +35,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
         {
             // Only resources whose bus type is Ethernet qualify. Per the class summary, wireless
             // resources must also report Ethernet as their bus type.
-            return backEnd.GetBagForResource(resource).GetConnectsToBusType() == AttrBusType.Ethernet;
+            return backEnd.GetBagForResource(resource).GetConnectsToBusType() == AttrBusType.Lan;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
     /// system model namespaces.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(new[] { "http://www.ni.com/SystemDesigner/SystemModel", "http://www.ni.com/SystemDesigner/Common/SystemModel" })]
+    [ProcessServiceBuilder("http://www.ni.com/SystemDesigner/SystemModel", "http://www.ni.com/SystemDesigner/Common/SystemModel")]
     internal sealed class ProcessServiceBuilder : IProcessServiceBuilder
     {
         [Import]

@@ -260,7 +260,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                                 (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryVirtTotal, -1), (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryVirtFree, -1));
                         }
                         break;
-                    case MonitorDataTypes.TemperatureSensor:
+                    case MonitorDataTypes.Temperature:
                         var tempMonitorData = new List<TemperatureSensorMonitorData>();
 
                         // Unlike the other sensor types there is no Name0 guard, so the list is
@@ -277,7 +277,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
 
                         monitorData.TemperatureSensorData = tempMonitorData;
                         break;
-                    case MonitorDataTypes.VoltageSensor:
+                    case MonitorDataTypes.Voltage:
                         var voltageSensorMonitorData = new List<VoltageSensorMonitorData>();
                         if (populatedBag.ContainsProperty(AttributeTag.SensorVoltName0))
                         {
@@ -294,7 +294,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
 
                         monitorData.VoltageSensorData = voltageSensorMonitorData;
                         break;
-                    case MonitorDataTypes.PowerSensor:
+                    case MonitorDataTypes.Power:
                         var powerSensorMonitorData = new List<PowerSensorMonitorData>();
 
                         if (populatedBag.ContainsProperty(AttributeTag.SensorPowerName0))
@@ -368,7 +368,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 yield return SystemAttribute.MemoryVirtTotal;
                 yield return SystemAttribute.MemoryVirtFree;
             }
-            if (dataToPopulate.HasFlag(MonitorDataTypes.TemperatureSensor))
+            if (dataToPopulate.HasFlag(MonitorDataTypes.Temperature))
             {
                 yield return AttributeTag.SensorTempCount;
                 yield return AttributeTag.SensorTempName0;
@@ -376,7 +376,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 yield return AttributeTag.SensorTempLowerCritical0;
                 yield return AttributeTag.SensorTempUpperCritical0;
             }
-            if (dataToPopulate.HasFlag(MonitorDataTypes.VoltageSensor))
+            if (dataToPopulate.HasFlag(MonitorDataTypes.Voltage))
             {
                 yield return AttributeTag.SensorVoltCount;
                 yield return AttributeTag.SensorVoltName0;
@@ -385,7 +385,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 yield return AttributeTag.SensorVoltLowerCritical0;
                 yield return AttributeTag.SensorVoltUpperCritical0;
             }
-            if (dataToPopulate.HasFlag(MonitorDataTypes.PowerSensor))
+            if (dataToPopulate.HasFlag(MonitorDataTypes.Power))
             {
                 yield return AttributeTag.SensorPowerCount;
                 yield return AttributeTag.SensorPowerName0;

@@ -1,7 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Validation;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,7 +10,6 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemApi.Hardware;
 using NationalInstruments.SystemManagement;
@@ -144,6 +142,16 @@ namespace NationalInstruments.SystemApi.SystemManagement
         protected abstract Task<DeploymentResult> RemoveItemAsync(SystemApiResource resourceToRemove, DeleteMode mode);
 
 		/// <inheritdoc />
+        /// <summary>
+        /// Sets the back end up for a registered remote system; a local back end has nothing to set up.
+        /// </summary>
+        public virtual Task InitializeAsync(IRemoteSystem remoteSystem) => Task.CompletedTask;
+
+        /// <summary>
+        /// Called before the system is unregistered; nothing to do unless a remote back end overrides it.
+        /// </summary>
+        public virtual Task PreUnregisterAsync() => Task.CompletedTask;
+
 		public override Task RefreshResourceAsync(IDiscoveryResource resource) => ExecutePopulateRefreshAsync(resource, Enumerable.Empty<AttributeTag>());
 
 		/// <inheritdoc />
@@ -167,11 +175,11 @@ namespace NationalInstruments.SystemApi.SystemManagement
 		/// Gets an <see cref="InstalledSoftwareQueryStatus"/> for this system.
 		/// </summary>
 		/// <param name="installedSoftwarePackages">The installed software packages. This parameter is only initialized if the result is
-		/// <see cref="InstalledSoftwareQueryStatus.Success"/>.</param>
+		/// <see cref="InstalledSoftwareQueryStatus.Completed"/>.</param>
 		public virtual InstalledSoftwareQueryStatus GetInstalledSoftwareQueryResult(out IReadOnlyDictionary<string, Package> installedSoftwarePackages)
 		{
 			installedSoftwarePackages = EmptyPackages;
-			return InstalledSoftwareQueryStatus.Success;
+			return InstalledSoftwareQueryStatus.Completed;
 		}
 
         internal static readonly Dictionary<string, Package> EmptyPackages = new Dictionary<string, Package>(0);
@@ -311,7 +319,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
 			var systemApiResource = (SystemApiResource)existingResource;
 			// Delete uses the live cached bag; other modes work on a deep clone so edits don't
 			// reach the cache before deploy.
-			return (changeMode == ResourceChangeMode.Delete ? (PropertyBag)systemApiResource.Bag : systemApiResource.Bag.Clone(true), systemApiResource.ResourceId);
+			return (changeMode == ResourceChangeMode.Remove ? (PropertyBag)systemApiResource.Bag : systemApiResource.Bag.Clone(true), systemApiResource.ResourceId);
 		}
 
 		/// <inheritdoc />
@@ -391,7 +399,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
 					if (resourceChange.WritableBag.ChangedTags.Any())
                         deploymentResults.Add(await SaveItemAsync(resourceChange));
 				}
-				else if (resourceChange.ChangeMode == ResourceChangeMode.Delete)
+				else if (resourceChange.ChangeMode == ResourceChangeMode.Remove)
 				{
 				    var result = await RemoveItemAsync(resourceChange, ConvertToDeleteMode(resourceChange.DependencyMode));
                     deploymentResults.Add(new ResourceChangeDeploymentResult(result.StatusCode, result.Message, Enumerable.Empty<IProcess>()));
@@ -439,7 +447,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
 				return false;
 
 		    // A null resource was handled above, so Bag is read only for created resources.
-		    return resource.Bag.GetConnectsToBusType() == AttrBusType.Network;
+		    return resource.Bag.GetConnectsToBusType() == AttrBusType.Lan;
 		}
 
 		private async Task<ResourceChangeDeploymentResult> SaveItemAsync(SystemApiResourceChange resourceChange)
@@ -578,7 +586,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
 		private bool IsConflictingGhostItem(IReadOnlyPropertyBag bag, string desiredName)
         {    
 			return 
-				bag.GetPropertyOrDefault(AttributeTag.IsPresentStatus, -1) == (int)ReservationStatus.Absent &&
+				bag.GetPropertyOrDefault(AttributeTag.IsPresentStatus, -1) == (int)IsPresentStatus.NotPresent &&
 				bag.GetExpertIndexedStringValues(AttributeTag.DriverUserAlias0).Contains(desiredName);// Present unless onreq. Quick check.
 		}
 
@@ -1050,7 +1058,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
         /// </summary>
         private static string FormatCombinedLinkName(IReadOnlyPropertyBag bag, bool connect)
         {
-            var busType = (int)bag.GetPropertyOrDefault(connect ? AttributeTag.ConnectsToBusType : AttributeTag.ProvidesBusType, (int)AttrBusType.NoBus);
+            var busType = (int)bag.GetPropertyOrDefault(connect ? AttributeTag.ConnectsToBusType : AttributeTag.ProvidesBusType, (int)AttrBusType.Unknown);
             var linkName = GetBestLinkName(bag, connect);
             if (string.IsNullOrEmpty(linkName))
             {
@@ -1131,7 +1139,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 return ResourceSortGroup.SystemResources;
             }
 
-            if (systemApiResource.Bag.HasService(ServiceType.NetworkInterface))
+            if (systemApiResource.Bag.HasService(ServiceType.LocalNetInterface))
             {
                 return ResourceSortGroup.NetworkAdapters;
             }

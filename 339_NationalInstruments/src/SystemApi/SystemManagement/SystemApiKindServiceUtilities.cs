@@ -1,5 +1,4 @@
 using NationalInstruments.Common;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using static NationalInstruments.SystemManagement.DiscoverySymbols;

@@ -37,7 +37,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
             // The bag is null when the back end has no configuration data for the resource, and in
             // that case the resource is skipped.
             var sysConfigBag = backEnd.GetBagForResource(resource);
-            if (sysConfigBag == null || !sysConfigBag.HasService(ServiceType.Ethernet))
+            if (sysConfigBag == null || !sysConfigBag.HasService(ServiceType.LocalNetInterface))
             {
                 return;
             }

@@ -62,13 +62,13 @@ namespace NationalInstruments.SystemApi.SystemManagement
       // written back in the same form.
       context.UpdateSymbolFromBag(bag, NetworkAttribute.AdapterMode, NetworkConfigurationSymbols.AdapterMode, content, x => (NetworkAdapterModes)x.Value);
       context.UpdateSymbolFromBag(bag, NetworkAttribute.SupportedAdapterModes, NetworkConfigurationSymbols.SupportedAdapterModes, content, x => (NetworkAdapterModes)x.Value);
-      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPRequestMode, NetworkConfigurationSymbols.Ipv4RequestMode, content, x => (TcpIpv4RequestModes)x.Value);
-      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpSupportedIPRequestModes, NetworkConfigurationSymbols.SupportedIpv4RequestModes, content, x => (TcpIpv4RequestModes)x.Value);
+      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPRequestMode, NetworkConfigurationSymbols.IPv4RequestMode, content, x => (TcpIpv4RequestModes)x.Value);
+      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpSupportedIPRequestModes, NetworkConfigurationSymbols.SupportedIPv4RequestModes, content, x => (TcpIpv4RequestModes)x.Value);
       context.UpdateSymbolFromBag(bag, NetworkAttribute.MACAddress, NetworkConfigurationSymbols.MacAddress, content);
-      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPv4Address0, NetworkConfigurationSymbols.Ipv4Address, content, ParseIpAddress);
-      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPv4Subnet, NetworkConfigurationSymbols.Ipv4SubnetMask, content, ParseIpAddress);
-      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPv4Gateway, NetworkConfigurationSymbols.Ipv4Gateway, content, ParseIpAddress);
-      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPv4DnsServer, NetworkConfigurationSymbols.Ipv4DnsServer, content, ParseIpAddress);
+      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPv4Address0, NetworkConfigurationSymbols.IPv4Address, content, ParseIpAddress);
+      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPv4Subnet, NetworkConfigurationSymbols.IPv4SubnetMask, content, ParseIpAddress);
+      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPv4Gateway, NetworkConfigurationSymbols.IPv4Gateway, content, ParseIpAddress);
+      context.UpdateSymbolFromBag(bag, NetworkAttribute.TcpIPv4DnsServer, NetworkConfigurationSymbols.IPv4DnsServer, content, ParseIpAddress);
     }
 
     /// <inheritdoc/>
@@ -76,7 +76,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
     {
       // Only changes that modify an existing deployment are handled. Every other mode is reported
       // as unsupported.
-      return mode == ResourceChangeMode.ModifyDeployment;
+      return mode == ResourceChangeMode.Modify;
     }
 
     /// <inheritdoc/>
@@ -87,11 +87,11 @@ namespace NationalInstruments.SystemApi.SystemManagement
       // Enums are written back as uint and addresses as their dotted text, for example
       // 192.168.1.10. These are the inverse of the conversions in UpdateContentFromBag. The MAC
       // address and the supported-mode lists are read but never written back.
-      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPRequestMode, NetworkConfigurationSymbols.Ipv4RequestMode, changeDescriptor, (TcpIpv4RequestModes x) => (uint)x);
-      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPv4Address0, NetworkConfigurationSymbols.Ipv4Address, changeDescriptor, (IPAddress x) => x.ToString());
-      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPv4Subnet, NetworkConfigurationSymbols.Ipv4SubnetMask, changeDescriptor, (IPAddress x) => x.ToString());
-      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPv4Gateway, NetworkConfigurationSymbols.Ipv4Gateway, changeDescriptor, (IPAddress x) => x.ToString());
-      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPv4DnsServer, NetworkConfigurationSymbols.Ipv4DnsServer, changeDescriptor, (IPAddress x) => x.ToString());
+      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPRequestMode, NetworkConfigurationSymbols.IPv4RequestMode, changeDescriptor, (TcpIpv4RequestModes x) => (uint)x);
+      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPv4Address0, NetworkConfigurationSymbols.IPv4Address, changeDescriptor, (IPAddress x) => x.ToString());
+      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPv4Subnet, NetworkConfigurationSymbols.IPv4SubnetMask, changeDescriptor, (IPAddress x) => x.ToString());
+      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPv4Gateway, NetworkConfigurationSymbols.IPv4Gateway, changeDescriptor, (IPAddress x) => x.ToString());
+      bag.UpdateBagFromChangeDescriptor(NetworkAttribute.TcpIPv4DnsServer, NetworkConfigurationSymbols.IPv4DnsServer, changeDescriptor, (IPAddress x) => x.ToString());
     }
   }
 }

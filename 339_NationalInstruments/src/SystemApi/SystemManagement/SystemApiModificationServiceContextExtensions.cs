@@ -132,7 +132,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 // for markAsChanged.
                 markAsChanged = true;
             }
-            else if (changeDescriptor.Mode != ResourceChangeMode.ExplicitChange)
+            else if (changeDescriptor.Mode != ResourceChangeMode.Modify)
             {
                 // In explicit change mode the bag is written only for symbols listed in the
                 // change, so the other properties keep their discovered values.
@@ -173,7 +173,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 // missing count tag defaults to the new count and is not flagged.
                 markCountAsChanged |= bag.GetPropertyOrDefault(countTag, values.Count) != values.Count;
             }
-            else if (changeDescriptor.Mode != ResourceChangeMode.ExplicitChange)
+            else if (changeDescriptor.Mode != ResourceChangeMode.Modify)
             {
                 // Content is used here without a null check, unlike the single value overload.
                 changeDescriptor.Content.TryGetValue(symbol, out values);

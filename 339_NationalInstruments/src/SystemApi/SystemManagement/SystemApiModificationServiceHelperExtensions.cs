@@ -3,8 +3,6 @@ using System.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemDesigner.Discovery;
-using NationalInstruments.SystemDesigner.Resources.Persistence;
 using NationalInstruments.SystemManagement;
 using ResourceChangeMode = NationalInstruments.SystemManagement.ResourceChangeMode;
 

@@ -17,7 +17,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
         {
             // Alias handling applies only to resources that offer the network service; others keep
             // whatever alias they had.
-            if (!bag.HasService(ServiceType.Network))
+            if (!bag.HasService(ServiceType.LocalNetInterface))
             {
                 return;
             }
@@ -62,8 +62,8 @@ namespace NationalInstruments.SystemApi.SystemManagement
             // bag and in the model enums must match.
             context.UpdateSymbolFromBag(bag,NetworkAttribute.AdapterMode, NetworkConfigurationSymbols.AdapterMode,content,x=>(NationalInstruments.SystemModel.NetworkAdapterModes)x.Value );
             context.UpdateSymbolFromBag(bag,NetworkAttribute.SupportedAdapterModes, NetworkConfigurationSymbols.SupportedAdapterModes,content,x=>(NationalInstruments.SystemModel.NetworkAdapterModes)x.Value );
-            context.UpdateSymbolFromBag(bag,NetworkAttribute.TcpIPRequestMode, NetworkConfigurationSymbols.IPv4RequestMode,content,x=>(NationalInstruments.SystemModel.TcpIPv4RequestModes)x.Value );
-            context.UpdateSymbolFromBag(bag,NetworkAttribute.TcpSupportedIPRequestModes, NetworkConfigurationSymbols.SupportedIPv4RequestModes,content,x=>(NationalInstruments.SystemModel.TcpIPv4RequestModes)x.Value );
+            context.UpdateSymbolFromBag(bag,NetworkAttribute.TcpIPRequestMode, NetworkConfigurationSymbols.IPv4RequestMode,content,x=>(NationalInstruments.SystemModel.TcpIpv4RequestModes)x.Value );
+            context.UpdateSymbolFromBag(bag,NetworkAttribute.TcpSupportedIPRequestModes, NetworkConfigurationSymbols.SupportedIPv4RequestModes,content,x=>(NationalInstruments.SystemModel.TcpIpv4RequestModes)x.Value );
             context.UpdateSymbolFromBag(bag,NetworkAttribute.TcpSupportedLinkSpeeds, NetworkConfigurationSymbols.SupportedLinkSpeeds,content,x=>(NationalInstruments.SystemModel.TcpLinkSpeeds)x.Value );
             context.UpdateSymbolFromBag(bag,NetworkAttribute.TcpCurrentLinkSpeed, NetworkConfigurationSymbols.CurrentLinkSpeed,content,x=>(NationalInstruments.SystemModel.TcpLinkSpeeds)x.Value );
             context.UpdateSymbolFromBag(bag,NetworkAttribute.TcpPreferredLinkSpeed, NetworkConfigurationSymbols.PreferredLinkSpeed,content,x=>(NationalInstruments.SystemModel.TcpLinkSpeeds)x.Value );
@@ -79,7 +79,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
         {
             // Deployment takes only explicit changes; other modes reach the bag only through the
             // content fallback in UpdateBagFromChangeDescriptor.
-            return mode == ResourceChangeMode.ExplicitChange;
+            return mode == ResourceChangeMode.Modify;
         }
 
         /// <inheritdoc/>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -27,7 +26,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
         {
             // Every root item maps to one fixed name, so a root never gets a name from model,
             // serial or expert data below.
-            if (bag.HasService(ServiceType.NiSysCfgRoot))
+            if (bag.HasService(ServiceType.LocalSystem))
             {
                 // Root items will use the same discovery address item to avoid a bunch of dup ones in the case in which
                 // we have installed a different system configuration that we are connected to.
@@ -243,10 +242,10 @@ namespace NationalInstruments.SystemApi.SystemManagement
         /// <returns><see langword="true"/> if the item's present status matches at least one of the values in the parameter list.</returns>
         public static bool ItemPresentStatusMatches(this IReadOnlyPropertyBag bag, params IsPresentStatus[] valuesToMatch)
         {
-            // A missing status counts as CorrectAddressAndModel, so bags without the tag read as
+            // A missing status counts as Present, so bags without the tag read as
             // present and ready.
             var isPresent = (int)bag.GetPropertyOrDefault(AttributeTag.IsPresentStatus,
-                (int)IsPresentStatus.CorrectAddressAndModel);
+                (int)IsPresentStatus.Present);
             return valuesToMatch.Contains((IsPresentStatus)isPresent);
         }
 
@@ -256,15 +255,11 @@ namespace NationalInstruments.SystemApi.SystemManagement
         /// <param name="bag">Property bag to read.</param>
         /// <returns><see langword="true"/> if the item's present status indicates it is ready for use.</returns>
         /// <remarks>
-        /// There are two present status values which indicate that the item is ready for use:
-        /// <list type="bullet">
-        /// <item><term>InUse</term><description>Another application has acquired the item.</description></item>
-        /// <item><term>CorrectAddressAndModel</term><description>The item is connected correctly at its configured address and its model matches the configured model.</description></item>
-        /// </list>
+        /// An item is ready for use when its present status is Present (the System API's one value for a present item).
         /// </remarks>
         internal static bool ItemPresentStatusIsReadyForUse(this IReadOnlyPropertyBag bag)
         {
-            return bag.ItemPresentStatusMatches(IsPresentStatus.InUse, IsPresentStatus.CorrectAddressAndModel);
+            return bag.ItemPresentStatusMatches(IsPresentStatus.Present);
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
-using NationalInstruments.SystemDesigner;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemApi.SystemManagement
@@ -50,8 +50,8 @@ namespace NationalInstruments.SystemApi.SystemManagement
 
             // An override that returns NoStatus, or no override being composed, falls back to the
             // present-status check.
-            var status = ResourceStatusOverride?.GetDefaultResourceConnectionStatus(bag) ?? ResourceConnectionStatus.NoStatus;
-            if (status != ResourceConnectionStatus.NoStatus)
+            var status = ResourceStatusOverride?.GetDefaultResourceConnectionStatus(bag) ?? ResourceConnectionStatus.NotSpecified;
+            if (status != ResourceConnectionStatus.NotSpecified)
             {
                 return status;
             }
@@ -64,7 +64,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
             // Only InUse and CorrectAddressAndModel count as connected. Every other present status
             // reports NotConnected.
             return bag.ItemPresentStatusIsReadyForUse() ? ResourceConnectionStatus.Connected :
-                ResourceConnectionStatus.NotConnected;
+                ResourceConnectionStatus.Disconnected;
         }
 
         /// <summary>

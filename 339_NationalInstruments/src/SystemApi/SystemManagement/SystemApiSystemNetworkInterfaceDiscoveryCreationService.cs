@@ -38,7 +38,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
             var bag = backEnd.GetBagForResource(resource);
             // Only bags that advertise the network interface service produce content. Missing bags
             // are skipped too.
-            if (bag == null || bag.HasService(ServiceType.NetworkInterface) == false)
+            if (bag == null || bag.HasService(ServiceType.LocalNetInterface) == false)
             {
                 return;
             }

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Foundation;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -107,8 +106,8 @@ namespace NationalInstruments.SystemApi.SystemManagement
 
             // Changes go to a temporary copy limited to this resource, which keeps them apart from
             // dependents until deployment.
-            var tempResource = discoveryBackEnd.PrepareTemporaryResourceForChange(ResourceChangeMode.Update, resource,
-                ResourceDependencyMode.MyselfOnly);
+            var tempResource = discoveryBackEnd.PrepareTemporaryResourceForChange(ResourceChangeMode.Modify, resource,
+                ResourceDependencyMode.IgnoreDependencies);
 
             var tempBag = backEnd.GetWritableBagForResource(tempResource);
             tempBag[SystemAttribute.CurrentTime] = timeToSet.CurrentTime;

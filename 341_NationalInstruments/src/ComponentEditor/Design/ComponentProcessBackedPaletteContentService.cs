@@ -1,3 +1,4 @@
+using NationalInstruments.Restricted.MocCommon.Components.Design;
 using NationalInstruments.Compiler;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Composition;

@@ -1,3 +1,4 @@
+using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

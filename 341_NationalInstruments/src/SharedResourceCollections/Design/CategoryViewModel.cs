@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel;
@@ -261,7 +262,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
                 CultureInfo.CurrentCulture,
                 LocalizedStrings.SharedResourceCollection_CreateNewPaletteTitleFormat,
                 Name);
-            return SystemDocumentViewModelUtilities.OpenContextPaletteForViewModel(dropHandler, Parent, title);
+            return dropHandler.OpenContextPaletteForViewModel(Parent, title);
         }
     }
 }

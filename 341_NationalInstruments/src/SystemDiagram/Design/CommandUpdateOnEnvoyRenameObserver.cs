@@ -94,7 +94,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             // Use the document for the root edit site as opposed to the source model envoy. The forms document model doesn't 
             // change, but the root edit site's sender in the MSA document does when translating a source model to UML.
-            _systemDiagram.ActiveEditControl?.EditSite?.RootEditSite?.RefreshCommandContent(NationalInstruments.Core.RefreshCommandOption.Default, true);
+            _systemDiagram.ActiveEditControl?.EditSite?.RootEditSite?.RefreshCommandContent(NationalInstruments.Core.RefreshCommandOption.Default);
         }
     }
 }

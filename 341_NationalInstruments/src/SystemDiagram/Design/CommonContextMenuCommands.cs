@@ -1,13 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Restricted.MetaDiagram.Design;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
+using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
@@ -24,7 +27,8 @@ namespace NationalInstruments.SystemDiagram.Design
     /// may be renamed; adding a comment at a point places an empty comment there in the active diagram editor; a software item's file is
     /// highlighted in the project's files, its document opened in a chosen editor; finding items in the table switches
     /// the document to its table and selects their rows; hiding a port clears its show-in-diagram flag (the flexible ports' visibility change), managing the
-    /// ports' visibility opens the ports' popup. Its other member (placing unplaced live hardware) is not
+    /// ports' visibility opens the ports' popup; showing a project item in the system diagram opens the diagram and highlights
+    /// the item's content there (as the table's find-in-diagram command does for a row). Its other member (placing unplaced live hardware) is not
     /// written: the tree holds neither them nor the operations they would run.
     /// </summary>
     public static class CommonContextMenuCommands
@@ -201,6 +205,74 @@ namespace NationalInstruments.SystemDiagram.Design
         private static bool CanRenameToCustomLabel(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
             return selection.CanRename();
+        }
+
+        /// <summary>
+        /// Shows a project item's system model content in the system diagram: opens (or activates) the diagram, switches it to
+        /// its full diagram view and highlights the content, or its nearest ancestor placed on the diagram.
+        /// </summary>
+        public static readonly ICommandEx ShowInSystemDiagram = new ShellRelayCommand(OnShowInSystemDiagram)
+        {
+            LabelTitle = LocalizedStrings.FindInSystemDiagram,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(CommonContextMenuCommands), nameof(ShowInSystemDiagram)),
+            LargeImageSource = SystemDiagramCommandImages.ShowInSystemDiagramLarge.Value,
+            SmallImageSource = SystemDiagramCommandImages.ShowInSystemDiagramSmall.Value,
+        };
+
+        /// <summary>
+        /// The show-in-system-diagram item of a project item's context menu, or null when the envoy has no content in the
+        /// project's system model.
+        /// </summary>
+        /// <param name="envoy">The project item's envoy.</param>
+        public static ShellCommandInstance CreateShowInSystemDiagramCommand(Envoy envoy)
+        {
+            return envoy?.GetAssociatedContent() == null ? null : ShowInSystemDiagram.SetParameter(envoy);
+        }
+
+        private static void OnShowInSystemDiagram(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            if (parameter.Parameter is Envoy envoy)
+            {
+                AsyncHelpers.IgnoreAwait(ShowInSystemDiagramAsync(envoy, host), nameof(OnShowInSystemDiagram));
+            }
+        }
+
+        private static async Task ShowInSystemDiagramAsync(Envoy envoy, ICompositionHost host)
+        {
+            var documentManager = host.GetSharedExportedValue<IDocumentManager>();
+            await new SystemDiagramActivator(documentManager).OpenExistingOrDefaultAsync();
+            var document = documentManager.OpenDocuments.OfType<SystemDiagramDocument>().FirstOrDefault();
+            var modelContent = envoy.GetAssociatedContent();
+            ISystemDocumentContent documentContent = null;
+            // The content itself, or the nearest ancestor placed on the diagram when it has no presence there.
+            while (document != null && documentContent == null && modelContent != null)
+            {
+                if (document.Model.TryGetSystemDocumentContent(modelContent, out var documentContents))
+                {
+                    documentContent = documentContents.FirstOrDefault();
+                }
+                else
+                {
+                    modelContent = modelContent.Parent;
+                }
+            }
+            if (documentContent == null)
+            {
+                return;
+            }
+            // The diagram editor may not be loaded yet when the document has just opened, so the find waits at low priority.
+            document.SplitEditControl.SetFirstFullView();
+            host.BeginInvoke(
+                AsyncTaskPriority.Low,
+                () =>
+                {
+                    DocumentModelUtilities.EnsureVisibleTransacted(documentContent);
+                    document.SystemDiagramEditControl.FindViewModelForModelElement(
+                        (Element)documentContent,
+                        new FindViewModelOptions { Show = true, Highlight = true, SelectItem = false },
+                        null);
+                },
+                nameof(ShowInSystemDiagramAsync));
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.ComponentModel.Composition;
 
+using NationalInstruments.ComponentEditor.Design;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;

@@ -1,6 +1,7 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
+using NationalInstruments.ComponentEditor.Design;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Distributions.Design;
 using NationalInstruments.Shell;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
+using NationalInstruments.ComponentEditor.Design;
 using NationalInstruments.Composition;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;

@@ -1,4 +1,5 @@
 using System.ComponentModel.Composition;
+using NationalInstruments.ComponentEditor.Design;
 using NationalInstruments.MocCommon.Distributions.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SystemDiagram.SourceModel;

@@ -4,8 +4,11 @@ using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;
 using System.Windows;
@@ -234,6 +237,12 @@ namespace NationalInstruments.SystemDiagram.Design
         yield return HardwareBackground;
       }
     }
+
+    //*****************************************************************************
+    // Whether this hardware stands in the local system: the top process above it holds the local system controller.
+    private bool IsHardwareInLocalSystem =>
+      SystemModelContent is IProcess process
+      && process.SelfAndAncestorProcesses.Last().SelfAndDescendantProcesses.OfKind<HardwareKind>().Any(DiscoveryUtilities.IsLocalSystemController);
 
     //*****************************************************************************
     public Thickness OuterMargin

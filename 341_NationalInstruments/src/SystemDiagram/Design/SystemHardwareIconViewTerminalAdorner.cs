@@ -126,7 +126,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
     private Rect GetTerminalVisualRect()
     {
-      var visualRect = this.AdornedElement.GetVisualRect(this);
+      var visualRect = PlatformSupport.GetVisualRect(this.AdornedElement, this);
       var transform = this.GetAdornerTransform(AdornedElement);
       var hwTerminalVisual = TerminalVisual.AsFrameworkElement as SystemHardwareIconViewTerminalVisual;
       if (hwTerminalVisual != null)

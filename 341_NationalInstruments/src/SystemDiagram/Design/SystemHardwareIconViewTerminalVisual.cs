@@ -87,7 +87,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // Create the wire if there is only one unwired terminal
             if (_iconViewModel.Hardware.Terminals.Count((t) => !t.Connected) == 1)
             {
-                _tool.WiringToolViewModel.StartWiring(iconVisual, _iconViewModel.Hardware.Terminals.First((t) => !t.Connected), startDiagramPoint, startDiagramPoint, false);
+                _tool.WiringToolViewModel.StartWiring(iconVisual, (WireableTerminal)_iconViewModel.Hardware.Terminals.First((t) => !t.Connected), startDiagramPoint, startDiagramPoint, false);
             }
             else
             {

@@ -55,6 +55,11 @@ namespace NationalInstruments.SystemDiagram.Design
         }
 
         /// <summary>
+        /// Whether Find in Table has a table to look in: the active system diagram document's split editor holds its table editor.
+        /// </summary>
+        private bool CanFindInTable => (EditSite?.ActiveDocument as SystemDiagramDocument)?.SplitEditControl?.FindSctEditControl() != null;
+
+        /// <summary>
         /// Adds the context menus for the element.
         /// </summary>
         /// <param name="args"><see cref="CreateContextMenuRoutedEventArgs"/> for collecting ObservableOrderedCommands.</param>

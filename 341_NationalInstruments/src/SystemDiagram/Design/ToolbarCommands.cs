@@ -70,6 +70,21 @@ namespace NationalInstruments.SystemDiagram.Design
             UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, nameof(SystemFilterComboBox))
         };
 
+        /// <summary>
+        /// Opens the project's system diagram, or brings it to the front when it is open already.
+        /// </summary>
+        public static readonly ICommandEx ShowSystemDiagram = new ShellRelayCommand(OnShowSystemDiagram)
+        {
+            LabelTitle = LocalizedStrings.ToolbarCommands_ShowSystemDiagram,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, nameof(ShowSystemDiagram))
+        };
+
+        private static void OnShowSystemDiagram(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            var activator = new SystemDiagramActivator(host.GetSharedExportedValue<IDocumentManager>());
+            AsyncHelpers.IgnoreAwait(activator.OpenExistingOrDefaultAsync(), nameof(OnShowSystemDiagram));
+        }
+
         private static SystemDiagramDefinition GetDefinition(DocumentEditSite site)
         {
             return (site?.ActiveDocument as DefinitionDocument)?.Definition as SystemDiagramDefinition;

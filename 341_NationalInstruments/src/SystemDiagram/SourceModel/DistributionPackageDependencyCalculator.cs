@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.MocCommon.Distributions.SourceModel;
 using NationalInstruments.PackageManagement.SourceModel;
 using NationalInstruments.SourceModel;

@@ -1,3 +1,4 @@
+using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;

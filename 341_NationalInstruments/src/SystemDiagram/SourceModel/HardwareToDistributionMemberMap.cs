@@ -100,7 +100,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         public override void MapHardware(ISystemModelContent target)
         {
             // Walks the target's hardware, starting the matching context at the top-level members.
-            base.MapHardware(target, _topLevelDistributionMembers, AddDistributionMapping);
+            base.MapHardware<IEnumerable<SystemModelDistributionMember>>(target, _topLevelDistributionMembers, AddDistributionMapping);
         }
 
         protected override bool IsRelevantHardware(ISystemModelContent content)

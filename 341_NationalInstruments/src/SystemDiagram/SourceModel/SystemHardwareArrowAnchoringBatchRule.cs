@@ -58,7 +58,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             var arrowTransactionDictionary = CreateArrowTransactionDictionary(provider);
 
             // Get the Bounds Change Transactions
-            var nodeBoundsChangeTransactions = provider.QueryFilter<TypeFilteredTransactionCache>().OfType<PropertyTransactionItem>().CollapseBoundsChanges().ToList();
+            var nodeBoundsChangeTransactions = provider.QueryFilter<TypeFilteredTransactionCache>().OfType<PropertyTransactionItem>().CollapseBoundsChanges<Node>().ToList();
 
             // Handle Owner Component Switches
             HandleOwnerComponentChangeOperations(provider);

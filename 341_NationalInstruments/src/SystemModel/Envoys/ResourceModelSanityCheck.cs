@@ -62,10 +62,10 @@ namespace NationalInstruments.SystemModel.Envoys
                 var componentEnvoy =
                     envoy.GetSelfAndAncestors().OfType<Envoy>().Where(e => e.ReferencesComponentDefinition()).FirstOrDefault();
                 var name = componentEnvoy?.Name;
-                var defaultComponentName = MocCommon.Components.SourceModel.DefaultComponentHelpers.DefaultComponentName;
+                var defaultComponentName = ComponentEditor.SourceModel.DefaultComponentHelpers.DefaultComponentName;
                 // The name is null when no envoy on the chain references a component definition,
                 // and that case returns false.
-                return name.HasValue && name.GetValueOrDefault() == defaultComponentName;
+                return name != null && name == defaultComponentName;
             }
         }
 

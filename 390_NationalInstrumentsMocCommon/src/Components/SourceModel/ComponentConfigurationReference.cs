@@ -71,5 +71,12 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
     /// Unlike exports and top levels, these are included regardless of reachability.
     /// </summary>
     public abstract System.Collections.Generic.IEnumerable<EnvoyInformation> GetAlwaysIncludedMembers();
+
+    /// <summary>
+    /// Gets the envoys of the top level members of the referenced configuration; none while it isn't resolved.
+    /// (Written new: 279's build specification cleanup rule calls it.)
+    /// </summary>
+    public System.Collections.Generic.IEnumerable<Envoy> GetAllTopLevelEnvoys() =>
+      Configuration?.TopLevelEnvoys ?? System.Linq.Enumerable.Empty<Envoy>();
   }
 }

@@ -16,6 +16,20 @@ namespace NationalInstruments.Controls.Shell
     /// </summary>
     public class ShellRoutedCommand : RoutedCommand, ICommandEx
     {
+        /// <summary>Initializes a new instance of the <see cref="ShellRoutedCommand"/> class.</summary>
+        public ShellRoutedCommand()
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="ShellRoutedCommand"/> class with a name and the type that
+        /// registers it, as WPF's routed commands keep them (381's diagram control's commands).</summary>
+        /// <param name="name">The command's name.</param>
+        /// <param name="ownerType">The type that registers the command.</param>
+        public ShellRoutedCommand(string name, System.Type ownerType)
+            : base(name, ownerType)
+        {
+        }
+
         /// <inheritdoc />
         public ImageSource LargeImageSource { get; set; }
 

@@ -14,25 +14,30 @@ namespace NationalInstruments.Controls.Shell
     public static class StandardCommandContent
     {
         /// <summary>
-        /// Makes the standard content of a command source: the image of its command parameter and the parameter's label,
-        /// both bound to the parameter the source holds.
+        /// Makes the standard content of a command source: the small image of its command parameter with the parameter's
+        /// label beside it, both bound to the parameter the source holds.
         /// </summary>
         /// <param name="source">The command source (a framework element) the content is shown in.</param>
-        /// <param name="useLargeImage">True for the parameter's large image, false for its small one.</param>
-        /// <param name="stackVertically">True to put the label under the image, false beside it.</param>
+        /// <param name="omitDisabledIndicator">True to leave the content as it is when the source is disabled; false to show
+        /// it disabled with the source.</param>
+        /// <param name="supportsMargin">True to give the content the standard margin around it.</param>
         /// <param name="imageTextSpacing">The gap between the image and the label.</param>
         /// <returns>The content.</returns>
-        public static FrameworkElement CreateStandardCommandContent(this ICommandSourceEx source, bool useLargeImage, bool stackVertically, double imageTextSpacing)
+        public static FrameworkElement CreateStandardCommandContent(this ICommandSourceEx source, bool omitDisabledIndicator, bool supportsMargin, double imageTextSpacing)
         {
             var image = new Image { Stretch = System.Windows.Media.Stretch.None };
-            image.SetBinding(Image.SourceProperty, new Binding("CommandParameter." + (useLargeImage ? "LargeImageSource" : "SmallImageSource")) { Source = source });
+            image.SetBinding(Image.SourceProperty, new Binding("CommandParameter.SmallImageSource") { Source = source });
             var text = new TextBlock
             {
                 VerticalAlignment = VerticalAlignment.Center,
-                Margin = stackVertically ? new Thickness(0, imageTextSpacing, 0, 0) : new Thickness(imageTextSpacing, 0, 0, 0)
+                Margin = new Thickness(imageTextSpacing, 0, 0, 0)
             };
             text.SetBinding(TextBlock.TextProperty, new Binding("CommandParameter.LabelTitle") { Source = source });
-            var panel = new StackPanel { Orientation = stackVertically ? Orientation.Vertical : Orientation.Horizontal };
+            var panel = new StackPanel { Orientation = Orientation.Horizontal, Margin = supportsMargin ? new Thickness(2) : new Thickness(0) };
+            if (!omitDisabledIndicator)
+            {
+                panel.SetBinding(UIElement.IsEnabledProperty, new Binding("IsEnabled") { Source = source });
+            }
             panel.Children.Add(image);
             panel.Children.Add(text);
             return panel;

@@ -1,6 +1,7 @@
-// The shell commands' and the project information menu item's labels (written new, in the Designer's form; the texts are in LocalizedStrings.resx).
+// The shell commands' and the project information menu item's labels (written new, in the Designer's form; the texts are in LocalizedStrings.resx), and the method call node's find-all-instances label.
 namespace NationalInstruments.PlatformFramework.Resources {
     public partial class LocalizedStrings {
+        public static string MethodCallViewModelCommands_FindAllInstances { get { return ResourceManager.GetString("MethodCallViewModelCommands_FindAllInstances", resourceCulture); } }
         public static string ShellCommands_SaveAll { get { return ResourceManager.GetString("ShellCommands_SaveAll", resourceCulture); } }
         public static string ShellCommands_SaveProject { get { return ResourceManager.GetString("ShellCommands_SaveProject", resourceCulture); } }
         public static string ShellCommands_CloseProject { get { return ResourceManager.GetString("ShellCommands_CloseProject", resourceCulture); } }

@@ -487,16 +487,19 @@ namespace NationalInstruments.SourceModel.Envoys
         public void SetNameAndUpdateRelationshipsForThisLinkNonTransacting(QualifiedName newName, QualifiedName oldName)
         {
             var absoluteOldName = Rooted ? MakeAbsoluteQualifiedName() : null;
+            // The absolute names of the envoys below change with this one: their old names, as the change tells them.
+            var oldNames = Rooted
+                ? new[] { this }.Concat(GetDescendantsBreadthFirst().OfType<Envoy>()).ToDictionary(envoy => envoy, envoy => envoy.MakeAbsoluteQualifiedName())
+                : null;
             _name = newName ?? QualifiedName.Empty;
             NotifyPropertyChanged(nameof(Name));
             if (Rooted)
             {
                 ParentScope?.Linker.ScopeChanged();
                 ParentScope?.Linker.OnAbsoluteNameChanged(absoluteOldName, MakeAbsoluteQualifiedName());
-                // The absolute names of the envoys below change with this one.
-                foreach (var envoy in new[] { this }.Concat(GetDescendantsBreadthFirst().OfType<Envoy>()).ToList())
+                foreach (var pair in oldNames)
                 {
-                    envoy._absoluteNameChanged?.Invoke(envoy, new EnvoyNameChangeEventArgs(envoy));
+                    pair.Key._absoluteNameChanged?.Invoke(pair.Key, new EnvoyNameChangeEventArgs(pair.Key, pair.Value));
                 }
             }
         }
@@ -567,13 +570,17 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Gets the absolute name of the envoy: the names of its owning envoys and its own, from the project down.
+        /// Gets the absolute name of the envoy: the names of its owning envoys and its own, from the project down. An envoy
+        /// manager of a file of its own (a component's) goes on from the envoy that references the file, as the link names
+        /// of its envoys do (<see cref="CalculateLinkReferenceNameFromEnvoyManager"/>).
         /// </summary>
         /// <returns>The name, which starts with an empty identifier.</returns>
         public QualifiedName MakeAbsoluteQualifiedName()
         {
             var identifiers = new List<string>();
-            for (Element element = this; element != null && !(element is Project); element = element.Owner)
+            var visited = new HashSet<Element>();
+            for (Element element = this; element != null && !(element is Project) && visited.Add(element);
+                element = element is EnvoyManager manager && manager.ReferencingEnvoy != null ? manager.ReferencingEnvoy : element.Owner)
             {
                 var envoy = element as Envoy;
                 if (envoy != null)

@@ -248,5 +248,31 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return new EnvoyCreateInfo(original.ModelDefinitionType, ReferencedFileOwnerCreateReason.ForDuplicate) { Duplicate = original };
         }
+
+        /// <summary>
+        /// Makes a copy of the info with another model definition type (309's class type definitions are made as a plain type
+        /// definition first): the reason, name and uniqueness, storage, stream, duplicate, priority, binding keywords, attached
+        /// services and overriding type are kept.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type of the copy.</param>
+        /// <returns>The copy.</returns>
+        public EnvoyCreateInfo ChangeModelDefinitionType(BindingKeyword modelDefinitionType)
+        {
+            var copy = new EnvoyCreateInfo(modelDefinitionType, Reason)
+            {
+                Priority = Priority,
+                StoragePath = StoragePath,
+                Stream = Stream,
+                Duplicate = Duplicate,
+                CanSupportLazyInitialization = CanSupportLazyInitialization,
+                Name = Name,
+                NameUniqueness = NameUniqueness,
+                StorageManager = StorageManager,
+                OverridingModelDefinitionType = OverridingModelDefinitionType
+            };
+            copy._services.AddRange(_services);
+            copy._bindingKeywords.AddRange(_bindingKeywords);
+            return copy;
+        }
     }
 }

@@ -346,6 +346,17 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets whether an envoy stands in a <see cref="SparseEnvoyManager"/>: an owner is one, or an owning envoy's
+        /// definition is one (279's software rule keeps such envoys off the system diagram).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsUnderSparseEnvoyManager(this Envoy envoy)
+        {
+            return envoy.GetAncestors().Any(owner => owner is SparseEnvoyManager || (owner as Envoy)?.ReferenceDefinition is SparseEnvoyManager);
+        }
+
+        /// <summary>
         /// Gets whether an envoy can be used: it still stands in its envoy manager (it was not deleted).
         /// </summary>
         /// <param name="envoy">The envoy.</param>

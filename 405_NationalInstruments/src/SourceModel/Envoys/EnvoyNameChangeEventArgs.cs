@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
@@ -10,9 +11,21 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Initializes a new instance of the <see cref="EnvoyNameChangeEventArgs"/> class.</summary>
         /// <param name="envoy">The envoy whose absolute name changed.</param>
         public EnvoyNameChangeEventArgs(Envoy envoy)
+            : this(envoy, QualifiedName.Empty)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="EnvoyNameChangeEventArgs"/> class.</summary>
+        /// <param name="envoy">The envoy whose absolute name changed.</param>
+        /// <param name="oldName">The envoy's absolute name before the change.</param>
+        public EnvoyNameChangeEventArgs(Envoy envoy, QualifiedName oldName)
         {
             Envoy = envoy;
+            OldName = oldName ?? QualifiedName.Empty;
         }
+
+        /// <summary>Gets the envoy's absolute name before the change (empty when not told).</summary>
+        public QualifiedName OldName { get; }
 
         /// <summary>Gets the envoy whose absolute name changed.</summary>
         public Envoy Envoy { get; }

@@ -348,12 +348,18 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <param name="storageManager">The storage manager.</param>
         /// <param name="directory">The folder.</param>
-        /// <returns>The access the user has there (none when the folder does not exist).</returns>
+        /// <returns>The access the user has there; for a folder not made yet (a project's build cache before its first
+        /// build), the access of the nearest folder above it that exists, where it can be made; none without one.</returns>
         public static System.IO.FileAccess ValidateStoragePermissions(this IStorageManager storageManager, string directory)
         {
-            if (string.IsNullOrEmpty(directory) || !storageManager.DirectoryExists(directory))
+            if (string.IsNullOrEmpty(directory))
             {
                 return 0;
+            }
+            if (!storageManager.DirectoryExists(directory))
+            {
+                var parent = storageManager.GetDirectory(directory);
+                return string.IsNullOrEmpty(parent) || parent == directory ? 0 : storageManager.ValidateStoragePermissions(parent);
             }
             if (!(storageManager.BackingStorageManagerOrSelf is FileStorageManager))
             {

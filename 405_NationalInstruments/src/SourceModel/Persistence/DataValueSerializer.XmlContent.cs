@@ -42,6 +42,41 @@ namespace NationalInstruments.SourceModel.Persistence
         }
 
         /// <summary>
+        /// Escapes, as <see cref="EscapeStringForXmlContent"/> does ("\uXXXX"), the characters a file name may not hold, so
+        /// that the component can stand in a path; <see cref="UnescapeStringFromXmlContent"/> reverses it (295's path mutation).
+        /// </summary>
+        /// <param name="component">The path component.</param>
+        /// <param name="escapeBackslash">Whether a backslash is escaped too (false for a component whose backslashes already
+        /// stand for escapes).</param>
+        /// <returns>The escaped component.</returns>
+        public static string EscapeIllegalPathCharacters(string component, bool escapeBackslash)
+        {
+            if (component == null)
+            {
+                return null;
+            }
+            // The characters no file name may hold on any platform the files are read on, besides control characters.
+            const string illegal = "<>:\"/\\|?*";
+            var builder = new StringBuilder(component.Length);
+            foreach (var character in component)
+            {
+                if (character == '\\' && !escapeBackslash)
+                {
+                    builder.Append(character);
+                }
+                else if (illegal.IndexOf(character) >= 0 || char.IsControl(character))
+                {
+                    builder.Append("\\u").Append(((int)character).ToString("x4", CultureInfo.InvariantCulture));
+                }
+                else
+                {
+                    builder.Append(character);
+                }
+            }
+            return builder.ToString();
+        }
+
+        /// <summary>
         /// Reverses <see cref="EscapeStringForXmlContent"/>.
         /// </summary>
         /// <param name="value">The escaped string.</param>

@@ -45,6 +45,9 @@ namespace NationalInstruments.SourceModel.Persistence
 
         private XElement _propertyElement;
 
+        // The file the parse reads into (it records the unknown content met), or null.
+        private SourceFileBase ParsedFile { get; set; }
+
         /// <summary>Gets how the parse is done.</summary>
         public ModelParserOptions Options => _options;
 
@@ -58,6 +61,7 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <returns>The element read, or no element when its content was skipped.</returns>
         public ModelParserResult Parse(Element owner)
         {
+            ParsedFile = owner as SourceFileBase ?? owner?.GetFirstAncestorOfType<SourceFileBase>();
             var result = new ModelParserResult();
             using (ParsedElementServices.Enter(owner, _madeElements))
             {
@@ -320,6 +324,7 @@ namespace NationalInstruments.SourceModel.Persistence
 
             public void ReportUnknownParsable(IParsable parent, XName parsableName, bool throwException)
             {
+                _parser.ParsedFile?.GetOrCreateUnknownManager().Add(parsableName);
                 if (throwException)
                 {
                     throw new ModelParserException("The element " + parsableName + " is not known.");
@@ -328,6 +333,7 @@ namespace NationalInstruments.SourceModel.Persistence
 
             public void ReportUnknownParsable(IParsable parent, IUnknownParsableInfo unknownParsableInfo, bool throwException)
             {
+                _parser.ParsedFile?.GetOrCreateUnknownManager().Add(unknownParsableInfo);
                 if (throwException)
                 {
                     throw new ModelParserException("An element of " + parent?.Name + " is not known.");

@@ -8,7 +8,7 @@ namespace NationalInstruments.Restricted.Desktop.SystemModel
     /// <summary>
     /// Exports component specific services to <see cref="HostTargetKind"/>.
     /// </summary>
-    [ProcessServiceBuilder("http://www.instruments.example/SystemDesigner/Desktop/SystemModel")]
+    [ProcessServiceBuilder(DesktopNamespaceSchema.XmlNamespace)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal class CommonTargetProcessFactoryServiceBuilder : IProcessServiceBuilder
     {

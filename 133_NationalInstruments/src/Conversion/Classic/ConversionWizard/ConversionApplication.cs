@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.Core.Logging.Appenders;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Licensing;
@@ -48,8 +49,9 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
         /// Start the application, should be called *before* .Run()
         /// </summary>
         /// <param name="args">Command line arguments</param>
+        /// <param name="startupInfo">The startup info of the product that starts the tool</param>
         /// <param name="codeReadiness">The minimum <see cref="CodeReadiness"/> for the current application</param>
-        public void StartApplication(string[] args, CodeReadiness codeReadiness)
+        public void StartApplication(string[] args, StartupInfo startupInfo, CodeReadiness codeReadiness)
         {
             // In case we are running in command line mode, attach to whatever console
             // was opened up by the exe that invoked the conversion tool main entry point
@@ -60,7 +62,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
             var loggingStartedTime = System.DateTime.Now;
 
             // Setup our licensing
-            ActivateLicenses(args, ConversionWizardHelpers.ProductStartupInfo);
+            ActivateLicenses(args, startupInfo);
             // If startup without required products, return and the app should shutdown
             if (LicenseActivationStorage.ProductLicenseCheckPassed)
             {

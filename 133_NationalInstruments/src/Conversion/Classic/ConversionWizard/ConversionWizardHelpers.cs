@@ -8,7 +8,7 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.Restricted.Conversion;
 using NationalInstruments.Restricted.Conversion.Classic.ConversionWizard;
-using NationalInstruments.Restricted.Conversion.Classic.ConversionWizard.Resources;
+using NationalInstruments.Conversion.Classic.ConversionWizard.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.VI;
 using System;

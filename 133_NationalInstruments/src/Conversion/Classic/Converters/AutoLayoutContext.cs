@@ -13,7 +13,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Utilities;
 using NationalInstruments.VI.SourceModel;
 
 using Point = System.Drawing.Point;

@@ -1,4 +1,3 @@
-using Microsoft.LabVIEW.Logging;
 using NationalInstruments;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.FileTypes.ClassFiles;
@@ -24,7 +23,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Conversion.Classic.Heap;
-using Microsoft.LabVIEW.ComponentModel.Reporting;
+using NationalInstruments.Conversion.Classic.Types;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -22,7 +22,6 @@ namespace NationalInstruments.Conversion.Classic.Converters
     using Restricted.Conversion.Classic.Runner;
     using Reporting;
     using SourceModel;
-    using Models;
     using MocCommon.SourceModel;
     using NationalInstruments.VI.SourceModel;
     using NationalInstruments.DataTypes;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.Heap.View;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Heap.View;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;

@@ -1,21 +1,16 @@
-using NationalInstruments.Conversion.Classic.Converters.VI;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.SourceModel;
 using NI = NationalInstruments;
 using NationalInstruments.VI.SourceModel;
 using SharedVisual = NationalInstruments.Shared.SourceModel;
-using NationalInstruments.Shared.SourceModel;
 using CommonModel = NationalInstruments.CommonModel;
 using SourceModel = NationalInstruments.SourceModel;
 using NationalInstruments.Core;
 using System.Drawing;
 using Microsoft.Win32;
-using NationalInstruments.Conversion.Classic.RunTimeValues;
-using NationalInstruments.Conversion.Classic.SignatureModel;
 using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Converters.VI.TypedefDependencies;
 using NationalInstruments.MocCommon.SourceModel;
 
 namespace NationalInstruments.Conversion.Classic.Converters

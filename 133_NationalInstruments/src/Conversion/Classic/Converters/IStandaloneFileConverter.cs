@@ -1,4 +1,3 @@
-using NationalInstruments.Conversion.Classic.Factories;
 using NationalInstruments.SourceModel;
 
 

@@ -10,8 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.Dialog.Interactivity;
-using NationalInstruments.Dialog.UI;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Conversion.Classic.Reporting;
 

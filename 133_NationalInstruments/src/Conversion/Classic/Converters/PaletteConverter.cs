@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
-using NationalInstruments.Conversion.Classic.Palette;
+using NationalInstruments.Restricted.Conversion.Classic.Palette;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.VI;

@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using System.Text;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.SourceModel.Palettes;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.Harness;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Conversion.Classic.Converters

@@ -15,6 +15,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
 using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.Core;
-using NationalInstruments.Compiler.SourceModel;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Restricted.Conversion.Classic.Utilities;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 using System;
 using System.Collections.Immutable;

@@ -1,8 +1,7 @@
-using NationalInstruments.Conversion.Classic.Manipulators;
 using NationalInstruments.Conversion.Classic.Reporting;
-using NationalInstruments.Conversion.Classic.SourceFileInformation;
 using NationalInstruments.Conversion.Classic.Types;
 using System.Threading.Tasks;
+using NationalInstruments.Conversion.Classic.Heap;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -7,7 +7,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.FileTypes;
 using NationalInstruments.Conversion.Classic.FileTypes.ClassFiles;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
-using NationalInstruments.Conversion.Classic.FileTypes.LabVIEWProject;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
@@ -17,7 +16,7 @@ using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Restricted.Conversion.Classic.Runner;
-using NationalInstruments.Restricted.Conversion.Classic.Values;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
 
 namespace NationalInstruments.Conversion.Classic.Converters

@@ -9,8 +9,6 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
-using NationalInstruments.Restricted.Conversion.Classic.Diagnostics.Messages;
-using NationalInstruments.Restricted.Conversion.Classic.Utilities;
 using NationalInstruments.SourceModel;
 using LoopTunnel = NationalInstruments.Conversion.Classic.Heap.LoopTunnel;
 using Signal = NationalInstruments.Conversion.Classic.Heap.Signal;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.DataValues;
-using NationalInstruments.DataValues.Expressions;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 
 namespace NationalInstruments.Conversion.Classic.Converters

@@ -14,6 +14,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion.Classic.FileTypes;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Restricted.Conversion.Classic.VI;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Conversion.Classic.FileTypes
 {

@@ -11,12 +11,10 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
-using NationalInstruments.Conversion.Classic.VI.ComponentConversion;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.LoadFlags;
 
 namespace NationalInstruments.Conversion.Classic.FileTypes
 {

@@ -17,7 +17,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// <summary>
 /// Gets or sets TunnelLink property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.TunnelLink)]
+      [HeapTagName(HeapTagName.TunnelLink)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public AbstractConditionalTunnel TunnelLink { get; set; }
     }

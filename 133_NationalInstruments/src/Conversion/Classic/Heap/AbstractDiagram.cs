@@ -63,32 +63,32 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// <summary>
 /// Gets or sets BackColor property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.BackColor)]
+      [HeapTagName(HeapTagName.BackColor)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.DColor)]
       public System.Drawing.Color BackColor { get; set; }
       /// <summary>
 /// Gets or sets FirstNodeIndex property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.FirstNodeIndex)]
+      [HeapTagName(HeapTagName.FirstNodeIndex)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int FirstNodeIndex { get; set; }
       
       /// <summary>
 /// Gets ZPlaneList property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ZPlaneList)]
+      [HeapTagName(HeapTagName.ZPlaneList)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<BasicObject> ZPlaneList { get; } = new List<BasicObject>();
       /// <summary>
 /// Gets Nodes property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.Nodes)]
+      [HeapTagName(HeapTagName.Nodes)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<Node> Nodes { get; } = new List<Node>();
       /// <summary>
 /// Gets Signals property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.Signals)]
+      [HeapTagName(HeapTagName.Signals)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<Signal> Signals { get; } = new List<Signal>();
     }

@@ -17,25 +17,25 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// <summary>
 /// Gets or sets ItemDataSize property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ActiveXItemDataSize)]
+      [HeapTagName(HeapTagName.ActiveXItemDataSize)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ItemDataSize { get; set; }
       /// <summary>
 /// Gets or sets ItemObjectManager property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ActiveXItemObjMgrFlags)]
+      [HeapTagName(HeapTagName.ActiveXItemObjMgrFlags)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ItemObjectManager { get; set; }
       /// <summary>
 /// Gets or sets ItemOriginalType property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ActiveXItemOrigVarType)]
+      [HeapTagName(HeapTagName.ActiveXItemOrigVarType)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ItemOriginalType { get; set; }
       /// <summary>
 /// Gets or sets ItemOriginalIndex property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ActiveXItemOrigIndex)]
+      [HeapTagName(HeapTagName.ActiveXItemOrigIndex)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ItemOriginalIndex { get; set; }
     }

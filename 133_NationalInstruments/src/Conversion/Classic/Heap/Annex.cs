@@ -62,7 +62,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// <summary>
 /// Gets or sets WizardData property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.WizardData)]
+      [HeapTagName(HeapTagName.WizardData)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public WizardData WizardData { get; set; }
             
@@ -71,7 +71,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// the items actually added, so it stays 0 until References is filled. A negative value makes
       /// the Capacity setter throw.
       /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ReferenceCount)]
+      [HeapTagName(HeapTagName.ReferenceCount)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ReferenceCount
       {
@@ -89,7 +89,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// Same as ReferenceCount: the record count only reserves capacity in HorizontalGrowNodes,
       /// and a negative count throws.
       /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.HorizontalGrowNodeCount)]
+      [HeapTagName(HeapTagName.HorizontalGrowNodeCount)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int HorizontalGrowNodeCount
       {
@@ -105,37 +105,37 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// <summary>
 /// Gets or sets ResourceID property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ResourceID)]
+      [HeapTagName(HeapTagName.ResourceID)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int16)]
       public short ResourceID { get; set; }
       /// <summary>
 /// Gets or sets RuntimePopupVersion property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.RuntimePopupVersion)]
+      [HeapTagName(HeapTagName.RuntimePopupVersion)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int RuntimePopupVersion { get; set; }
       /// <summary>
 /// Gets or sets RuntimePopupString property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.RuntimePopupString)]
+      [HeapTagName(HeapTagName.RuntimePopupString)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.String)]
       public string RuntimePopupString { get; set; }
       /// <summary>
 /// Gets or sets AnnexDataDisplayFlags property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.AnnexDataDisplayFlags)]
+      [HeapTagName(HeapTagName.AnnexDataDisplayFlags)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int AnnexDataDisplayFlags { get; set; }
       /// <summary>
 /// Gets Refererences property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.Refererences)]
+      [HeapTagName(HeapTagName.Refererences)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<BasicObject> References { get; } = new List<BasicObject>();
       /// <summary>
 /// Gets HorizontalGrowNodes property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.HorizontalGrowNodes)]
+      [HeapTagName(HeapTagName.HorizontalGrowNodes)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<BasicObject> HorizontalGrowNodes { get; } = new List<BasicObject>();
       }

@@ -21,13 +21,13 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// <summary>
 /// Gets or sets SourceDataController property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.SourceController4)]
+      [HeapTagName(HeapTagName.SourceController4)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public DataController SourceDataController { get; set; }
       /// <summary>
 /// Gets or sets LengthController property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.LengthController)]
+      [HeapTagName(HeapTagName.LengthController)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public DataController LengthController { get; set; }
         
@@ -45,7 +45,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// <summary>
 /// Gets or sets DeleteController property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.DeleteController)]
+      [HeapTagName(HeapTagName.DeleteController)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public DataController DeleteController { get; set; }
       

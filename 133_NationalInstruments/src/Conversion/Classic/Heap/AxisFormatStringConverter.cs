@@ -5,7 +5,6 @@ using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Internal;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Hierarchy;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Conversion.Classic.Converters;

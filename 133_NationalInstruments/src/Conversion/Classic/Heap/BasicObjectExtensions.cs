@@ -1,5 +1,4 @@
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Researcher.Profiles;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System;
 using
 NationalInstruments.Conversion.PlatformFramework;
-using NationalInstruments.Conversion.Classic.Framework.ClassConversion;
 namespace NationalInstruments.Conversion.Classic.Heap
 {
     /// <summary>

@@ -1,12 +1,10 @@
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
-using NationalInstruments.Conversion.Classic.Researcher.Interfaces;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Resource;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;

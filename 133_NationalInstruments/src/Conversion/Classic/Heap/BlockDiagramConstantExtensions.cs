@@ -4,9 +4,7 @@ using NationalInstruments.Restricted.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.Researcher.VirtualInstrument;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Resource;
 using System.CodeDom;
 using System.Diagnostics.CodeAnalysis;
 

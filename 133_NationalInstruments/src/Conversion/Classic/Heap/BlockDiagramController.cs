@@ -1,6 +1,5 @@
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Resource;
 using System;
 using System.Drawing;
 using System.Linq;

@@ -1,5 +1,3 @@
-using NationalInstruments.Conversion.PlatformFramework;
-using NationalInstruments.Conversion.Classic.Framework.ClassConversion;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

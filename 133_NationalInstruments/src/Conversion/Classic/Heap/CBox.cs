@@ -3,11 +3,8 @@ using System.IO;
 using System.Threading.Tasks;
 
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Classic.TagDataHandlers;
-using NationalInstruments.Conversion.Classic.Flattening;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Restricted.Conversion.Classic.ConverterSupport;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 

@@ -1,12 +1,9 @@
-using NationalInstruments.Conversion.Classic.Flattening;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
-using NationalInstruments.Conversion.Classic.TagDataHandlers;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Restricted.Conversion.Classic.ConverterSupport;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;

@@ -1,4 +1,3 @@
-using NationalInstruments.Conversion.Classic.Framework.ClassConversion;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -1,20 +1,13 @@
-using NationalInstruments.Conversion.Classic.Catalog;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.TagDataHandlers;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
-using NationalInstruments.Restricted.Conversion.Classic.VISourceModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.Conversion.Classic.FileTypes.Classes;
 using NationalInstruments.Conversion.SourceMapping;
-using NationalInstruments.Raw.FileTypes.Classes;
-using NationalInstruments.Restricted.Conversion.Classic.ConverterSupport;
-using NationalInstruments.Restricted.Conversion.Classic.FileTypes.Classes;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

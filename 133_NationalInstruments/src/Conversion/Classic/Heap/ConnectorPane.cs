@@ -7,12 +7,11 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Support;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.CommonModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
-using NationalInstruments.Restricted.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
 

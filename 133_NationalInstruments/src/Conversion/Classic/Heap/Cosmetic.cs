@@ -5,7 +5,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Core;
 using NationalInstruments.Controls;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.Restricted.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Heap.View;

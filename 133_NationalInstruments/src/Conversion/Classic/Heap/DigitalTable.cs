@@ -1,18 +1,13 @@
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Core.Log;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
-using NationalInstruments.Restricted.Conversion.Classic.NativeTargetExtensions.Heap.VisualModel;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.Behavior.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Classic.Heap.Conversion.SourceMapping;
-using NationalInstruments.Restricted.Conversion.Classic.NativeTargetExtensions.Heap;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.Conversion.Classic.Heap

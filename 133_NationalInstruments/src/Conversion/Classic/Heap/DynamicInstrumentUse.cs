@@ -1,33 +1,19 @@
-using NationalInstruments.Conversion.Classic.Core;
-using NationalInstruments.Conversion.Classic.Core.Log;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.Conversion.Classic.Factories;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
-using NationalInstruments.Restricted.Conversion.Classic.Linkage.SymbolTable;
-using NationalInstruments.Restricted.Conversion.Classic.Linkage.Dfir;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.Linkage;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Restricted.Conversion.Classic.Heap.VisualModel;
-using NationalInstruments.Conversion.Classic.Heap.Conversion.Next;
-using NationalInstruments.Restricted.Conversion.Classic.Heap.Conversion.SM2.VisualModel;
-using NationalInstruments.Conversion.Classic.Constraints;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Restricted.Conversion.Classic.FileTypes.Common;
-using NationalInstruments.Restricted.Conversion.Classic.Factories.Entities;
-using NationalInstruments.Restricted.Conversion.Classic.FileTypes.LabVIEW;
-using NationalInstruments.Restricted.Conversion.Classic.constraints.Entities;
-using NationalInstruments.Restricted.Conversion.Classic.Linkage.LinkRefs;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Conversion.Classic.Heap.Conversion.Next.Linkage;
 using NationalInstruments.Controls;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Dfir;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.NonDiagramSpecific.Heap.DynamicInstrumentUse;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -1,7 +1,6 @@
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.NonDiagramSpecific.Heap.PolymorphicVisUse;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.Conversion.Classic.Heap

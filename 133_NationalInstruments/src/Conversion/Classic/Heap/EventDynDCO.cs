@@ -1,4 +1,4 @@
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 

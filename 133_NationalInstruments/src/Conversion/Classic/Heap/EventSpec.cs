@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
-using NationalInstruments.Conversion.Classic.Core;
-using NationalInstruments.Conversion.Classic.DataBuffer;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Resources;
-using NationalInstruments.Conversion.Classic.Source;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap

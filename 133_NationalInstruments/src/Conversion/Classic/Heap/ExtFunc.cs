@@ -22,7 +22,6 @@ namespace NationalInstruments.Conversion.Classic.Heap
 	using Types;
 	using SourceModel;
 	using SourceModel.Envoys;
-	using VI.SourceModel;
 	using ConvertersImplementation = NationalInstruments.Conversion.Classic.Converters;
 	using MocCommonNodes = NationalInstruments.MocCommon.SourceModel;
 

@@ -14,7 +14,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
-using NationalInstruments.Restricted.Conversion.Classic.Values;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;

@@ -5,7 +5,6 @@ using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.UI.Controls;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using System;

@@ -2,7 +2,6 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
-using NationalInstruments.Restricted.UI.Controls;
 using NationalInstruments.SourceModel;
 using System;
 using LANRADORForLoop = NationalInstruments.VI.SourceModel.ForLoop;

@@ -7,7 +7,6 @@ using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
 using NationalInstruments.Restricted.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.UI.Controls;
 using NationalInstruments.SourceModel;
 using System;
 using System.Collections.Generic;

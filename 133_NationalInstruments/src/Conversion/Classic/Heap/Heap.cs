@@ -9,18 +9,11 @@ using System.Globalization;
 using System.Linq;
 
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.CustomControls;
-using NationalInstruments.Conversion.Classic.DataValues;
-using NationalInstruments.Conversion.Classic.Heap.Controllers;
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
-using NationalInstruments.Conversion.Classic.InitialValueParsers;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Devices;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Reporting;
-using NationalInstruments.Restricted.RTOSConversion.Classic.Reporting;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Conversion.Classic.Types;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

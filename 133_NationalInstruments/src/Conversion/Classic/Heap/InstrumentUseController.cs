@@ -1,6 +1,5 @@
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Converters.ClassicVILib;
-using NationalInstruments.Conversion.Classic.Converters.VIInlining;
+using NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlining;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
@@ -9,23 +8,18 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core;
-using NationalInstruments.Description.Conversion.Classic.Types;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
-using NationalInstruments.Restricted.Conversion.Classic.MultiFile;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 using NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlining;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Compilation;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.Restricted.Conversion.Classic.Core.Transforms;
-using NationalInstruments.Conversion.Classic.Core.Resources;
 namespace NationalInstruments.Conversion.Classic.Heap
 {
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Converters.ClassicVILib;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
@@ -10,13 +9,11 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core;
-using NationalInstruments.Description.Conversion.Classic.Types;
 using NationalInstruments.VI.Design;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
-using NationalInstruments.Restricted.Conversion.Classic.MultiFile;
 using NationalInstruments.Restricted.Conversion.Classic.Resources;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers;
 using NationalInstruments.SourceModel;
@@ -27,8 +24,6 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
-using NationalInstruments.Restricted.Conversion.Classic.Core.Resources;
-using NationalInstruments.Restricted.Conversion.Classic.Core.Transforms;
 using NationalInstruments.MocCommon.SourceModel;
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.Description.Conversion.Classic.Types;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 namespace NationalInstruments.Conversion.Classic.Heap

@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
-using NationalInstruments.Conversion.Memory;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.Conversion.Classic;

@@ -2,7 +2,6 @@ using engModel = NationalInstruments;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Conversion.Classic.Reporting;
-using NationalInstruments.Conversion.Classic.Editor.DataController;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Core;
 

@@ -1,5 +1,4 @@
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Model.VIDescription.Primitive;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.Conversion.Classic.Types;

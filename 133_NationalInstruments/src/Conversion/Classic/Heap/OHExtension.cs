@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading.Tasks;
-using NationalInstruments.Conversion.Classic.Conversion;
+using NationalInstruments.Restricted.Conversion;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using NationalInstruments.Conversion.Classic.Conversion;
+using NationalInstruments.Restricted.Conversion;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Core;
 

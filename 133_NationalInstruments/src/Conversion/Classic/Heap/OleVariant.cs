@@ -1,5 +1,3 @@
-using NationalInstruments.Compiler.MocUtilityLibrary;
-using NationalInstruments.Conversion.Classic.DataFormatters;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap

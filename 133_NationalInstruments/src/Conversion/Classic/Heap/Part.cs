@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using NationalInstruments.Conversion.Classic.Conversion;
+using NationalInstruments.Restricted.Conversion;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Core;

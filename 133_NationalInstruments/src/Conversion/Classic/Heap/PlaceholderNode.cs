@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
-using NationalInstruments.Conversion.Classic.Conversion;
+using NationalInstruments.Restricted.Conversion;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Loader;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 

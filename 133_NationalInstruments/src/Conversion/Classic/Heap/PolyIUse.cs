@@ -1,6 +1,4 @@
 using System;
-using NationalInstruments.Compiler.MocUtilityLibrary;
-using NationalInstruments.Conversion.Classic.DataFormatters;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.Types;
 

@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.Conversion.Classic.DataFormatters;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap

@@ -5,14 +5,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Validation.Rules;
 
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
-using NationalInstruments.Description;
-using NationalInstruments.Cloning;
-using NationalInstruments.SourceModel.Reflection;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -5,14 +5,11 @@ using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Splines;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Structures.ExtensionMethods;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
-using NationalInstruments.Annotation.SourceModel.Envoys;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

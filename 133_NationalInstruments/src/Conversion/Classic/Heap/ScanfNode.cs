@@ -5,7 +5,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Classic.Heap.View;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Heap.View;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using Signal = NationalInstruments.CommonModel.Signal;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.SourceModel.Datatypes;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -1,16 +1,12 @@
 using System.Windows;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Core;
-using NationalInstruments.Conversion.Classic.Exceptions;
-using NationalInstruments.Conversion.Classic.Virtuals;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
-using NationalInstruments.VI.Semantics;
-using NationalInstruments.VI.SourceModel.Wiring;
 using LabVIEWLayout = NationalInstruments.Core.LabVIEWLayout;
 using SMColor = NationalInstruments.Core.SMColor;
 

@@ -1,9 +1,7 @@
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.Semantics;
-using NationalInstruments.VI.SourceModel.Wiring;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

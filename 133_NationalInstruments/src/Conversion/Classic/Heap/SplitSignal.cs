@@ -4,8 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.Semantics;
-using NationalInstruments.VI.SourceModel.Wiring;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

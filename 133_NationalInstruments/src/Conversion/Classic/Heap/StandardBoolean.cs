@@ -4,7 +4,6 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
-using NationalInstruments.Conversion.Classic.HeapProxy.Generated;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using System.Drawing;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Core;
-using NationalInstruments.VI.Semantics;
-using NationalInstruments.VI.SourceModel.Wiring;
-using NationalInstruments.Conversion.Classic.Virtuals;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Core;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

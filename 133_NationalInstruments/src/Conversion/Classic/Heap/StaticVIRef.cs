@@ -1,6 +1,6 @@
 using System.Linq;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.Conversion.Classic.Reporting;
@@ -10,9 +10,7 @@ using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Restricted.Conversion.Classic.FileTypes.Common;
-using NationalInstruments.Restricted.Conversion.Classic.Linkage.LinkRefs;
-using NationalInstruments.VI.Semantics;
-using NationalInstruments.VI.SourceModel.Wiring;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;

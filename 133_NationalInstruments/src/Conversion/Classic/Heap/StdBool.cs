@@ -11,12 +11,9 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Heap.SourceModel.LabVIEW;
-using NationalInstruments.Conversion.Classic.Heap.View;
-using NationalInstruments.Conversion.Classic.Heap.View.Text;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Heap.View;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
-using NationalInstruments.Conversion.CompilerGenerated.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -765,32 +762,5 @@ namespace NationalInstruments.Conversion.Classic.Heap
         }
     }
 
-    public static class StdBoolExtensions
-    {
-        public static string ToLocalizedString(this BooleanMechanicalAction mechanicalAction)
-        {
-            switch (mechanicalAction)
-            {
-                case BooleanMechanicalAction.ClickAndRelease:
-                    return ClassicNodeResources.SwitchWhenReleased;
-                case BooleanMechanicalAction.LatchUntilReleased:
-                    return ClassicNodeResources.LatchUntilReleased;
-                case BooleanMechanicalAction.LatchWhenPressed:
-                    return ClassicNodeResources.LatchWhenPressed;
-                case BooleanMechanicalAction.LatchWhenReleased:
-                    return ClassicNodeResources.LatchWhenReleased;
-                case BooleanMechanicalAction.WhilePressed:
-                    return ClassicNodeResources.SwitchUntilReleased;
-                case BooleanMechanicalAction.WhileRemainsDown:
-                    return ClassicNodeResources.SwitchWhenPressed;
-                // SwitchWhenReleased reports the same localized text as WhilePressed, so two
-                // different actions can produce identical log messages; keep this mapping only
-                // here.
-                case BooleanMechanicalAction.SwitchWhenReleased: // Our LabVIEW version of Switch when released is different wrt core meaning. Hence we need to use "SwitchUntilReleased" messages here. Don't copy this code to other places.
-                    return ClassicNodeResources.SwitchUntilReleased;
-            }
-            // Actions not in the switch report as SwitchWhenReleased.
-            return ClassicNodeResources.SwitchWhenReleased;
-        }
-    }
+    // StdBoolExtensions: built once, from StdBoolExtensions.cs (the mechanical actions 318 declares).
 }

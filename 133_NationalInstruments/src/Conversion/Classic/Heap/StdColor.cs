@@ -5,7 +5,6 @@ using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.Panel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;

@@ -3,15 +3,12 @@ using System.Drawing;
 using System.Threading.Tasks;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Physical;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.PropertyContexts.PartContexts;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Physical;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Conversion.Classic.Core;
-using NationalInstruments.LabVIEW.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Types;
 

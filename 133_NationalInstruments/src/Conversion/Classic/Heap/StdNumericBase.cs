@@ -46,39 +46,39 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// <summary>
 /// Gets or sets DataspaceOffset property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.DataspaceOffset)]
+      [HeapTagName(HeapTagName.DataspaceOffset)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.IgnoredInt32)]
       public int DataspaceOffset { get; set; }
       /// <summary>
 /// Gets or sets DataspaceTypeIndex property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.DataspaceTypeIndex)]
+      [HeapTagName(HeapTagName.DataspaceTypeIndex)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int DataspaceTypeIndex { get; set; }
       /// <summary>
 /// Gets or sets Format property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.Format)]
+      [HeapTagName(HeapTagName.Format)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int Format { get; set; }
       /// <summary>
 /// Gets or sets MinimumValue property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.StdNumMin)]
+      [HeapTagName(HeapTagName.StdNumMin)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Special0)]
       [SpecialParserType("DDOOrDCOValueTypeParserStdNumeric")]
       public ClassicValue MinimumValue { get; set; }
       /// <summary>
 /// Gets or sets MaximumValue property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.StdNumMax)]
+      [HeapTagName(HeapTagName.StdNumMax)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Special0)]
       [SpecialParserType("DDOOrDCOValueTypeParserStdNumeric")]
       public ClassicValue MaximumValue { get; set; }
       /// <summary>
 /// Gets or sets Increment property.
 /// </summary>
-      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.StdNumInc)]
+      [HeapTagName(HeapTagName.StdNumInc)]
       [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Special0)]
       [SpecialParserType("DDOOrDCOValueTypeParserStdNumeric")]
       public ClassicValue Increment { get; set; }

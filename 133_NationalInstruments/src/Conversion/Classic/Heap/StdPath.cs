@@ -4,17 +4,14 @@ using System.Globalization;
 using System.Threading.Tasks;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Physical;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.PropertyContexts.PartContexts;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Physical;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Controls;
 using NationalInstruments.Restricted.FeatureToggles;
-using NationalInstruments.Conversion.Classic.Core;
-using NationalInstruments.LabVIEW.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Conversion.Classic.Heap

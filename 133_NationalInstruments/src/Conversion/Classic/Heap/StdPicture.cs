@@ -3,12 +3,9 @@ using System.Drawing;
 using System.Threading.Tasks;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Physical;
 using NationalInstruments.Conversion.Classic.Reporting;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.PropertyContexts.PartContexts;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Physical;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.Types;
 
 namespace NationalInstruments.Conversion.Classic.Heap

@@ -1,9 +1,8 @@
 using System.Drawing;
-using NationalInstruments.Conversion.Classic.Core;
-using NationalInstruments.LabVIEW.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.PropertyContexts.PartContexts;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

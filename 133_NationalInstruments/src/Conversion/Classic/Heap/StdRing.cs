@@ -12,8 +12,6 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Constraints;
-using NationalInstruments.VI.SourceModel.Behaviors;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -3,7 +3,6 @@ using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
-using NationalInstruments.Restricted.Conversion.Classic.TypeMaps.TypeMappers;
 using NationalInstruments.VI.SourceModel;
 
 

@@ -2,7 +2,6 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Extensions.ClassicVisitors;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
@@ -11,7 +10,6 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
 using System.Linq;
 using System.Text;
-using NationalInstruments.Restricted.Conversion.Classic.Converters.TypeFactories;
 using System.Threading.Tasks;
 using NationalInstruments.PanelCommon.SourceModel;
 

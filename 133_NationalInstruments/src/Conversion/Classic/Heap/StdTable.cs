@@ -1,4 +1,3 @@
-using NationalInstruments.Conversion.Classic.Controls;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;

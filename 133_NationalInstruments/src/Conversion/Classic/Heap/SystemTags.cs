@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using engModel = NationalInstruments;
-using NationalInstruments.Conversion.Classic.Editor;
-using NationalInstruments.Conversion.Classic.Editor.Controls;
-using NationalInstruments.Conversion.Classic.Editor.DataController;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Reporting;
 using ngModel = NationalInstruments.NativeTarget.VI.SourceModel;
 using NationalInstruments.NativeTarget.VI.SourceModel;
-using NationalInstruments.NativeTarget.VI.SourceModel.SystemDesignWrappers.Externalization.VILayout;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Core;
 

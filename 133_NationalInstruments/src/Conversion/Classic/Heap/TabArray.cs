@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using NationalInstruments.Conversion.Classic.Regions;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Conversion.Classic.Heap

@@ -8,7 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
-using NationalInstruments.Restricted.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
 using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;

@@ -1,5 +1,5 @@
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Restricted.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

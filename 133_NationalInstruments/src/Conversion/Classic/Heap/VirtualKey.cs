@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Utilities;
 using System.Text;
 namespace NationalInstruments.Conversion.Classic.Heap
 {

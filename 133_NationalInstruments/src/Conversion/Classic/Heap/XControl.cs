@@ -1,6 +1,6 @@
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Restricted.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap

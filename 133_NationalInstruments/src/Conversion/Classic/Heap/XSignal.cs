@@ -1,4 +1,4 @@
-using NationalInstruments.Restricted.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using System.Drawing;
 
 namespace NationalInstruments.Conversion.Classic.Heap

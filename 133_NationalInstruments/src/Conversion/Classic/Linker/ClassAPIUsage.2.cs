@@ -1,6 +1,4 @@
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Interfaces;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Tags;
 
 namespace NationalInstruments.Conversion.Classic.Linker
 {

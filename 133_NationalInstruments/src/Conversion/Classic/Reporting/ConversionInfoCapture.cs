@@ -1,4 +1,3 @@
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Reporting;
 
 namespace NationalInstruments.Conversion.Classic.Reporting
    {

@@ -1,4 +1,5 @@
 using NationalInstruments.Conversion.Classic.FileTypes;
+using NationalInstruments.Conversion.Classic.Converters;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

@@ -8,15 +8,12 @@ using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
-using NationalInstruments.Conversion.Classic.FileTypes.ProjectFiles.Target;
-using NationalInstruments.Conversion.Classic.FileTypes.VirtualInstruments;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Conversion.Classic;
 using NationalInstruments.Restricted.Conversion.Classic.Runner;
-using NationalInstruments.Restricted.VirtualInstruments;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

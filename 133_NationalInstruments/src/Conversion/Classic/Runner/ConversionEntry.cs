@@ -1,15 +1,11 @@
 using NationalInstruments.Composition;
-using NationalInstruments.Conversion.Classic.Cache;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.DiskLayout;
-using NationalInstruments.Conversion.Classic.FileProcessors;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Reporting;
-using NationalInstruments.Conversion.Classic.SourceMapping;
 using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
-using NationalInstruments.Project;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using System;
@@ -19,11 +15,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.Conversion.Classic.Signaling;
 using NationalInstruments.MocCommon.Components;
-using NationalInstruments.Conversion.Collections;
-using NationalInstruments.Executables.SourceMapping;
-using NationalInstruments.Conversion.Classic.FileTypes.FrontPanel;
 using static NationalInstruments.Conversion.Classic.FileTypes.Common.ClaimedAssetFileState;
 
 namespace NationalInstruments.Conversion.Classic.Runner

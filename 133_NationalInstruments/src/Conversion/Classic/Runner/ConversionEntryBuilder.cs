@@ -15,9 +15,8 @@ using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic.Converters;
 using LongPath = NationalInstruments.Core.IO.LongPath;
 using NationalInstruments.Core.IO;
-using NationalInstruments.Conversion.Classic.Values;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
 using NationalInstruments.Conversion.Classic;
-using NationalInstruments.ImplementationReferences;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

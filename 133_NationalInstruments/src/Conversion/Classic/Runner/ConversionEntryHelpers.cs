@@ -1,15 +1,10 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Conversion.Classic;
-using NationalInstruments.Conversion.Classic.Prescan;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
-using NationalInstruments.Conversion.Classic.Signaling;
-using NationalInstruments.Conversion.Classic.SourceMapping;
 using NationalInstruments.Conversion.Classic.VI;
-using NationalInstruments.Conversion.Collections;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core;
-using NationalInstruments.PropertySchema;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.Conversion.Classic.Runner;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
@@ -21,8 +16,8 @@ using System.IO;
 using System.Linq;
 using NationalInstruments.VI;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.LabVIEW.ErrorHandling;
 using NationalInstruments.Composition;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

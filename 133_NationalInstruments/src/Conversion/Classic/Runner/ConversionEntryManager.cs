@@ -1,12 +1,9 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
-using NationalInstruments.Conversion.Classic.FileTypes.NativeProject;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.VI;
-using NationalInstruments.ProjectConversion;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.ObjectModel;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.DiskLayout;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Reporting;
-using NationalInstruments.Conversion.ConverterSupport;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core;
 using NationalInstruments.PackageManagement;

@@ -1,6 +1,7 @@
 using NationalInstruments.Conversion.Classic.FileTypes;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.SourceMapping;
+using NationalInstruments.Conversion.Classic.Converters;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

@@ -1,14 +1,9 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.ExternalCode;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.FileTypes.ProjectFiles;
-using NationalInstruments.Conversion.Classic.FileTypes.VirtualInstruments;
 using NationalInstruments.Core;
-using NationalInstruments.Conversion.Classic.FileTypes.ProjectFiles.Target;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.VirtualInstruments;
-using NationalInstruments.Conversion.Classic.VirtualInstruments.VirtualMemberSigs;
 using NationalInstruments.MocCommon;
 using System;
 using System.Collections.Generic;

@@ -6,6 +6,7 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core.IO;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Conversion.Classic.Converters;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.SourceModel.Unknowns;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

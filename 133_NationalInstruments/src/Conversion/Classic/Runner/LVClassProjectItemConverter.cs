@@ -4,6 +4,7 @@ using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Conversion.Classic.Converters;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

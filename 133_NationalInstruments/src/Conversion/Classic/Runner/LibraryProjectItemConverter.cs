@@ -3,6 +3,7 @@ using NationalInstruments.Conversion.Classic.FileTypes;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Conversion.Classic.Converters;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

@@ -1,9 +1,6 @@
 using System.Diagnostics;
 using NationalInstruments.Core;
-using NationalInstruments.Conversion.Classic.FileTypes.VirtualInstruments;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.VirtualInstruments;
-using NationalInstruments.Conversion.Classic.VirtualInstruments.VirtualMemberSigs;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

@@ -2,55 +2,7 @@ using System;
 
 namespace NationalInstruments.Conversion.Classic.Types
 {
-    /// <summary>
-    /// The format of the min/max/delta values. Currently unused in LabVIEW.
-    /// </summary>
-    public enum RangeFormat
-    {
-        /// <summary>
-        /// The IEEE754
-        /// </summary>
-        IEEE754 = 0,
-    }
-
-    /// <summary>
-    /// The data encoding format for a fixed point type. Currently only Signed or 
-    /// Unsigned are supported for AllocOv.
-    /// </summary>
-    public enum DataEncoding
-    {
-        /// <summary>
-        /// The normal
-        /// </summary>
-        Normal = 0,
-        
-        /// <summary>
-        /// The signed
-        /// </summary>
-        Signed = 1,
-    }
-
-    /// <summary>
-    /// The data endianness format for the bits. Currently unused in LabVIEW.
-    /// </summary>
-    public enum DataEndianness
-    {
-        /// <summary>
-        /// The normal format
-        /// </summary>
-        Normal = 0, 
-    }
-
-    /// <summary>
-    /// The data unit format for the bits. Currently unused in LabVIEW.
-    /// </summary>
-    public enum DataUnit
-    {
-        /// <summary>
-        /// The basic unit
-        /// </summary>
-        Base = 0, 
-    }
+    // RangeFormat, DataEncoding, DataEndianness and DataUnit: built once, from DataValRefnumKnob.cs and BaseType.2.cs (the values the callers use).
 
     /// <summary>
     /// Stores the flags for a fixed point type

@@ -1,6 +1,5 @@
 using System.Linq;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Expressions;
 
 namespace NationalInstruments.Conversion.Classic.Types
 {

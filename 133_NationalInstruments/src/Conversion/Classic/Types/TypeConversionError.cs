@@ -77,13 +77,7 @@ namespace NationalInstruments.Conversion.Classic.Types
         public TypeNameChangedReasons Reason { get; }
     }
 
-    /// <summary>
-    /// Describes the reason a <see cref="TypeNameChanged"/> error was encountered.
-    /// </summary>
-    internal enum TypeNameChangedReasons
-    {
-        VariableBoundArrayConversion
-    }
+    // TypeNameChangedReasons: built once, from ConversionReport.cs (the values the callers use).
 
     /// <summary>
     /// An error that arose during type conversion because a type was replaced with a

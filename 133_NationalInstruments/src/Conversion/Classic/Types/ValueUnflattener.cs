@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Linq;
 using System.Runtime.InteropServices;
-using NationalInstruments.Compiler.ExecutableCode.Instructions;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.DataTypes;

@@ -3,7 +3,6 @@ namespace NationalInstruments.Conversion.Classic.VI
     using NationalInstruments.Composition;
     using NationalInstruments.Conversion.Classic.FileTypes.Common;
     using NationalInstruments.Conversion.Classic.Runner;
-    using NationalInstruments.Conversion.Classic.Serialization;
     using NationalInstruments.MocCommon.Design;
     using System.Collections.Generic;
     using System.ComponentModel.Composition;

@@ -12,14 +12,12 @@ namespace NationalInstruments.Conversion.Classic.VI
     using NationalInstruments.Conversion.Classic.Reporting;
     using NationalInstruments.Conversion.Classic.Resources;
     using NationalInstruments.Conversion.Classic.Runner;
-    using NationalInstruments.Conversion.Classic.Serialization;
     using NationalInstruments.Conversion.Classic.Types;
     using NationalInstruments.Restricted.Conversion.Classic.Types;
     using NationalInstruments.Restricted.Conversion.Classic.VI;
     using NationalInstruments.Restricted.Conversion.Classic.VI.Parsers;
     using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile;
     using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
-    using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Serialization;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.Composition;

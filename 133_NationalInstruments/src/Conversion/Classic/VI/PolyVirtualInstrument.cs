@@ -9,7 +9,6 @@ namespace NationalInstruments.Conversion.Classic.VI
     using NationalInstruments.Conversion.Classic.Heap;
     using NationalInstruments.Conversion.Classic.Reporting;
     using NationalInstruments.Conversion.Classic.Runner;
-    using NationalInstruments.Conversion.Classic.Serialization;
     using NationalInstruments.Core;
     using NationalInstruments.Restricted.Conversion.Classic.VI;
     using NationalInstruments.Restricted.Conversion.Classic.VI.Parsers;

@@ -1,6 +1,5 @@
 namespace NationalInstruments.Conversion.Classic.VI
 {
-    using NationalInstruments.Conversion.Classic.Serialization;
     using NationalInstruments.Core;
     using System.Runtime.CompilerServices;
 

@@ -3,7 +3,6 @@ using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Restricted.Conversion.Classic.Resources;
-using NationalInstruments.Restricted.PlatformSupport;
 using NationalInstruments.SourceModel.Envoys;
 using System;
 using System.Threading.Tasks;

@@ -12,7 +12,6 @@ using NationalInstruments.Conversion.Classic;
 using NationalInstruments;
 using NationalInstruments.Conversion.Classic.Reporting;
 using System.IO;
-using NationalInstruments.Shell.Infrastructure;
 using NationalInstruments.Conversion.Classic.Runner;
 
 namespace NationalInstruments.Restricted.Conversion.APIMigration

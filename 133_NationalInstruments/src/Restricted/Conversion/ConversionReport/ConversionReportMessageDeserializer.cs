@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Web.Script.Serialization;
-using NationalInstruments.Attributes;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Mutation;
 

@@ -143,7 +143,7 @@ namespace NationalInstruments.Restricted.Comparison.Shell
             {
                 var allSupportedExtensions = from e in compareEngineManager.FileExtensionsAndNamesSupportedByCompare.Values
                                              select e.FileExtension;
-                filters.Insert(0, StringUtilities.MakeFileNameFilter(LocalizedStrings.FileSelectionBrowse_AllCompareSupportedDocuments, allSupportedExtensions));
+                filters.Insert(0, StringUtilities.MakeFileNameFilter(LocalizedStrings.FileSelectionBrowse_AllCompareSupportedDocuments, allSupportedExtensions.ToArray()));
             }
 
             filters.Add(DocumentManagerExtensions.AllFilesOpenDocumentFilter);
@@ -459,7 +459,7 @@ var showMessageTask = asyncTaskManager.RunUIActivityAsync("show compare error me
         internal ILockedSourceFile CreateCompareDefinition(ICompareFile sourceFile, ICompareFile targetFile)
         {
             ILockedSourceFile compareDefinitionFile = null;
-            var adjustedFileName = DocumentManager.GetDefaultDocumentFileName(CompareDocument.CompareDocumentIdentifier);
+            var adjustedFileName = DocumentManager.FileTypeManager.GetFileTypeAndInfo(CompareDocument.CompareDocumentIdentifier)?.Metadata.DefaultFileName;
             if (sourceFile != null && targetFile != null)
             {
                 // The title combines the default document name with both display names, e.g.
@@ -475,7 +475,7 @@ var showMessageTask = asyncTaskManager.RunUIActivityAsync("show compare error me
                 // type in the current AppDomain which is shared among all instances of the application (which can result in different versions of
                 // the same file type in the same AppDomain).
                 var compareDocumentFileType = DocumentManager.FileTypeManager.GetFileTypeAndInfo("NationalInstruments.Restricted.VersionManagement.Comparison.CompareEngine.CompareDocument");
-                compareDefinitionFile = ComponentDefinition.AddNewFile(qualifiedName, compareDocumentFileType.Metadata, compareDocumentFileType.Value, ComponentDefinition.RootNamespace);
+                compareDefinitionFile = ComponentDefinitionExtensions.AddNewFile(ComponentDefinition, qualifiedName, compareDocumentFileType.Metadata, compareDocumentFileType.Value, ComponentDefinition.RootNamespace);
                 compareDefinitionFile.Envoy.SetPersistent(false);
                 transaction.Commit();
             }
@@ -588,7 +588,7 @@ var showMessageTask = asyncTaskManager.RunUIActivityAsync("show compare error me
             var peekFile = SourceFile.CreateScratchSourceFile(Host);
             try
             {
-                using (var stream = await storageManager.OpenReadStreamAsync(filePath))
+                using (var stream = await storageManager.OpenReadStreamAsync(filePath, AsyncTaskPriority.Normal, System.Threading.CancellationToken.None))
                 {
                     peekFile.LoadSynchronously(stream, options);
                 }
@@ -799,7 +799,7 @@ var showMessageTask = asyncTaskManager.RunUIActivityAsync("show compare error me
 
         private void CreateCompareTargetAndComponent()
         {
-            using (var trans = Project.TransactionManager.BeginTransaction("add compare target", TransactionPurpose.LoadTimeOnly))
+            using (var trans = Project.TransactionManager.BeginTransaction("add compare target", TransactionPurpose.NonUser))
             {
                 _compareTarget = Project.AddNewScope(CompareTarget.ModelDefinitionTypeKeyword);
 
@@ -808,7 +808,7 @@ var showMessageTask = asyncTaskManager.RunUIActivityAsync("show compare error me
 
                 // Every namespace and file the manager adds later goes into this component, so
                 // this must run in the constructor before anything else is used.
-                var compareComponentFile = ((IQualifiedScopeService)_compareTarget).Envoy.CreateComponent(new QualifiedName(CompareComponentName), "Source", new QualifiedName(CompareComponentDefaultNamespaceName));
+                var compareComponentFile = ComponentCreator.CreateComponent(((IQualifiedScopeService)_compareTarget).Envoy, new QualifiedName(CompareComponentName), "Source", new QualifiedName(CompareComponentDefaultNamespaceName));
                 ComponentDefinition = compareComponentFile.Envoy.GetAssociatedComponentDefinition();
 
                 trans.Commit();

@@ -30,7 +30,7 @@ namespace NationalInstruments.Restricted.Skyline.SystemManagement
         protected override void ApplyChangeToBag(ISystemApiBackEnd backEnd,
              ResourceChangeDescriptor changeDescriptor,
              PropertyBag bag,
-            IResourceChangeHelper helper)
+            IResourceChangeContext helper)
         {
         }
 
@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.Skyline.SystemManagement
             ISystemApiBackEnd backEnd,
             ISystemModelContent content,
             IReadOnlyPropertyBag bag,
-            IDiscoveryModificationHelper helper)
+            IDiscoveryModificationContext helper)
         {
             // Determine the target compatibility of remote targets that we currently support.
             // This is used after deploy/undeploy to check if the target is compatible.

@@ -45,7 +45,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         {
             // On the parser path, IsReturnParameter keeps its default here.
             var param = new JSLibraryParameter(); 
-            param.Init(elementCreateInfo);
+            param.Initialize(elementCreateInfo);
             return param;
         }
 
@@ -55,10 +55,10 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         /// </summary>
         public static JSLibraryParameter Create(IElementCreateInfo elementCreateInfo, bool isReturn)
         {
-            // The return flag is set in the object initializer before Init, so anything Init runs
+            // The return flag is set in the object initializer before Initialize, so anything Initialize runs
             // already sees it.
             var param = new JSLibraryParameter { IsReturnParameter = isReturn };
-            param.Init(elementCreateInfo);
+            param.Initialize(elementCreateInfo);
             return param;
         }
 

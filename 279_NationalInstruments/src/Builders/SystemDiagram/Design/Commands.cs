@@ -22,9 +22,10 @@ using NationalInstruments.SharedResourceCollections.SourceModel;
 using NationalInstruments.SharedResourceCollections.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SystemDesigner.SourceModel.Symbols;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.MocCommon.Components.Design;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Builders.SystemDiagram.Design
 {

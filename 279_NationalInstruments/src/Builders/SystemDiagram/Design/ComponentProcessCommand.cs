@@ -8,6 +8,7 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Builders.SystemDiagram.Design
 {
@@ -32,9 +33,9 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
 			Verifier.VerifyArgumentIsNotNullOrEmpty(uniqueId, "uniqueId");
 			UniqueId = uniqueId;
 			// These defaults apply to every derived command unless its constructor overrides them
-			// afterwards, as the Debug and Run commands do with RequireOne.
+			// afterwards, as the Debug and Run commands do (acting on several selected items).
 			SupportsEmptySelection = false;
-			MultipleSelectionBehavior = MultipleSelectionSupport.Never;
+			MultipleSelectionBehavior = MultipleSelectionSupport.Disabled;
 		}
 
 		/// <inheritdoc/>

@@ -9,6 +9,8 @@ using NationalInstruments.Restricted.Builders.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.MocCommon.Components.SourceModel;
+using NationalInstruments.MocCommon.Components.Design;
 
 namespace NationalInstruments.Builders.SystemDiagram.Design
 {
@@ -38,8 +40,9 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
         /// Determines whether the command should be hidden for the specified selection in the current context.
         /// </summary>
         /// <param name="selection">The selected documents.</param>
+        /// <param name="site">The document edit site.</param>
         /// <returns>True if the command should be hidden for the selection, else false.</returns>
-        protected override bool ShouldHideCommandForSelection(IEnumerable<IViewModel> selection)
+        protected override bool ShouldHideCommandForSelection(IEnumerable<IViewModel> selection, DocumentEditSite site)
         {
             // Hidden when any selected component's target offers no distribution build support, or
             // does not support the content type it would produce.

@@ -31,8 +31,8 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
             // first. The result is 0.12 + 0.01 = 0.13, so Debug sorts after Run. A reference back
             // to DebugCommand from that chain would find it still null.
             Weight = RunApplicationProcessCommand.RunCommand.Weight + .01;
-            // Overrides the base default of Never.
-            MultipleSelectionBehavior = MultipleSelectionSupport.RequireOne;
+            // Overrides the base default (disabled while several items are selected).
+            MultipleSelectionBehavior = MultipleSelectionSupport.Enabled;
         }
 
         /// <summary>

@@ -30,8 +30,8 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
 			// Reading DeployCommand forces the Deploy and Build commands to be created first: 0.11
 			// + 0.01 = 0.12.
 			Weight = DeployApplicationProcessCommand.DeployCommand.Weight + .01;
-			// Overrides the base default of Never.
-			MultipleSelectionBehavior = MultipleSelectionSupport.RequireOne;
+			// Overrides the base default (disabled while several items are selected).
+			MultipleSelectionBehavior = MultipleSelectionSupport.Enabled;
 		}
 
 		/// <summary>

@@ -58,7 +58,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
 		{
             // The index reported is the position in the resolved envoys, not in the original
             // selection.
-            int firstNullEnvoyIndex = envoysForSelectedItems.IndexOf(null);
+            int firstNullEnvoyIndex = envoysForSelectedItems.ToList().IndexOf(null);
             Log.ReportErrorInternal(2710494784, "No {0} is associated with the selected view model. First null {0} index: {1}.", nameof(Envoy), firstNullEnvoyIndex);
 		}
 

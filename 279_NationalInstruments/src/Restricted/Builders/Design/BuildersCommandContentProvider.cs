@@ -7,6 +7,8 @@ using NationalInstruments.Design;
 using NationalInstruments.Restricted.Builders.Design;
 using NationalInstruments.Restricted.Builders.Resources;
 using NationalInstruments.FeatureToggles;
+using NationalInstruments.MocCommon.Components.Design;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.Design
 {

@@ -7,6 +7,7 @@ using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
 using System.Threading.Tasks;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SourceModel
 {

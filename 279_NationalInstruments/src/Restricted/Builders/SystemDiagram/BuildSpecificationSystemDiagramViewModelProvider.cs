@@ -3,6 +3,7 @@ using NationalInstruments.Design;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
+using NationalInstruments.MocCommon.Components.Design;
 
 namespace NationalInstruments.Restricted.Builders.SystemDiagram
 {

@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.MocCommon.Distributions.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemDiagram
 {

@@ -8,6 +8,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.Builders.SystemModel;
+using NationalInstruments.Restricted.FeatureToggles;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemDiagram
 {

@@ -37,8 +37,8 @@ namespace NationalInstruments.Restricted.Builders.SystemDiagram
         {
             helper.RegisterService<CommandContentService, ComponentKind>(new ComponentProcessCommandContentService());
             helper.RegisterContextMenuItemsService<ComponentKind>(new ComponentProcessContextMenuItemsService());
-            helper.RegisterService<ISystemHardwareContentService, ComponentKind>(new Design.ComponentSystemContentService());
-            helper.RegisterService<SystemDiagramIconService, ComponentKind>(new Design.ComponentIconService());
+            helper.RegisterService<ISystemHardwareContentService, ComponentKind>(new SourceModel.ComponentSystemContentService());
+            helper.RegisterService<SystemDiagramIconService, ComponentKind>(new SourceModel.ComponentIconService());
             // The SCT content service receives the registered ComponentKind instance from the
             // helper rather than constructing its own.
             var sctContentService = new SourceModel.ComponentSctContentService(helper.GetKind<ComponentKind>());

@@ -26,7 +26,7 @@ namespace NationalInstruments.Restricted.Builders.SystemDiagram
         /// <summary>
         /// Project item envoy for the component
         /// </summary>
-        private sealed class ComponentProjectItemContextMenuService : ProjectItemEnvoyService, IProjectItemProvideContextMenuItems
+        private sealed class ComponentProjectItemContextMenuService : ProjectItemProjectService, IProjectItemProvideContextMenuItems
         {
             /// <summary>
             /// Gets all the Shell commands which should be available in the context of the Component.

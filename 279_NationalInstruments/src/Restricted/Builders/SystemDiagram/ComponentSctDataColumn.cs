@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Restricted.Builders.Resources;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemDiagram
 {

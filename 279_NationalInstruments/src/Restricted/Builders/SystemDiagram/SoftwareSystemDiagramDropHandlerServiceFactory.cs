@@ -1,6 +1,5 @@
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.SystemDiagram.Design.DragDrop;
 
 namespace NationalInstruments.Restricted.Builders.SystemDiagram
 {

@@ -15,6 +15,7 @@ using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
 using static NationalInstruments.Builders.SystemDiagram.Design.Commands;
+using NationalInstruments.MocCommon.Components.Design;
 
 namespace NationalInstruments.Restricted.Builders.SystemModel
 {

@@ -5,6 +5,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Core;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemModel
 {

@@ -3,14 +3,10 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.Design;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Persistence;
-using NationalInstruments.SystemModel.Persistence.Serialization;
 using NationalInstruments.DAQmx;
-using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.Persistence;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel

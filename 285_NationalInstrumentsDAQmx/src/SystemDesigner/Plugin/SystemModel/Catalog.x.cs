@@ -431,7 +431,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			NationalInstruments.SourceModel.IProcess processData2 = connectorHighLevelHelper.CreateInstance((System.Xml.Linq.XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, "USB");
 			// The connector is marked as an input; the other connector settings are left to the
 			// helper.
-			connectorHighLevelHelper.SetConnectorDirection(processData2, NationalInstruments.SystemModel.ConnectorDirection.Input);
+			connectorHighLevelHelper.SetConnectorDirection(processData2, NationalInstruments.SystemModel.ConnectorDirection.Upstream);
 			// The connector is attached only after its direction has been set.
 			highLevelHelper.AddConnector(processData, processData2);
 		}

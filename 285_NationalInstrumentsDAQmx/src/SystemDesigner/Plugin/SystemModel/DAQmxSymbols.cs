@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
-using NationalInstruments.MAXDeviceMgmt;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.PropertyGroup;
-using static NationalInstruments.MetaDiagram.SourceModel.SystemDiagramPropertySerializers;
+using static NationalInstruments.SystemModel.SystemDiagramPropertySerializers;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -107,7 +105,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		public static readonly DynamicPropertySymbol<IReadOnlyList<double>> StaticAOPowerUpStates = DynamicPropertySymbol.CreateBuilder<IReadOnlyList<double>>
 		("StaticAOPowerUpStates", XmlNamespace).WithDefaultValue(new double[] { 0.0 })
 		.WithSerializer(DoubleReadOnlyListSerializer)
-		.WithEqualityComparer(DoubleEqualityComparer.StaticAOValuesEqualityComparer).ToSymbol();
+		.WithEqualityComparer(ListEqualityComparer<double>.Default).ToSymbol();
 
 		/// <summary>Stores the Serializer for Lines in a powerup state, so that postback is in sync with the line name in case a property is sorted </summary>
 		public static readonly DynamicPropertySymbol<IReadOnlyList<string>> StaticAOPowerUpStateLines =
@@ -203,7 +201,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		/// </summary>
 		public static readonly DynamicPropertySymbol<IReadOnlyList<double>> SensorPowerValues =
 			DynamicPropertySymbol.CreateBuilder<IReadOnlyList<double>>("SensorPowerValues", XmlNamespace).WithDefaultValue(new double[]{0.0}).WithSerializer(DoubleReadOnlyListSerializer)
-				.WithEqualityComparer(DoubleEqualityComparer.SensorPowerValuesEqualityComparer).ToSymbol();
+				.WithEqualityComparer(ListEqualityComparer<double>.Default).ToSymbol();
 
 		/// <summary>Stores Lines for each port property Voltage</summary>
 		public static readonly DynamicPropertySymbol<IReadOnlyList<string>> SensorPowerLines =

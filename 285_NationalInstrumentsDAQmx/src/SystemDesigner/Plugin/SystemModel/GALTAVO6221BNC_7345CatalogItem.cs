@@ -3,7 +3,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.ObjectModel;
 using NationalInstruments.SystemManagement;
 using System.ComponentModel.Composition;
 
@@ -234,7 +233,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			IProcess connector5 = connectorHighLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
 			// The direction is set before the connector is added, so it is marked Incoming when it
 			// is attached to the device.
-			connectorHighLevelHelper.SetConnectorDirection(connector5, ConnectorDirection.Incoming);
+			connectorHighLevelHelper.SetConnectorDirection(connector5, ConnectorDirection.Upstream);
 			deviceHighLevelHelper.AddConnector(rootDevice, connector5);
 		}
 		

@@ -1,6 +1,5 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemApi.Content.Hardware;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
@@ -59,7 +58,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // The connector is marked input and output, and its direction is set before it is
             // added to the device.
-            connectorHelper.SetConnectorDirection(usbConnector1, ConnectorDirection.InputOutput);
+            connectorHelper.SetConnectorDirection(usbConnector1, ConnectorDirection.InOut);
             hardwareHelper.AddConnector(GALTAVO6225_732F, usbConnector1);
 
         }

@@ -3,7 +3,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.ObjectModel;
 using NationalInstruments.SystemManagement;
 using System.ComponentModel.Composition;
 
@@ -350,7 +349,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// kind.
 			IProcess connector5 = connectorHighLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
 			// The connector is marked Incoming before it is attached to the root device.
-			connectorHighLevelHelper.SetConnectorDirection(connector5, ConnectorDirection.Incoming);
+			connectorHighLevelHelper.SetConnectorDirection(connector5, ConnectorDirection.Upstream);
 			deviceHighLevelHelper.AddConnector(rootDevice, connector5);
 		}
 		

@@ -1,6 +1,5 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemApi.Content.Hardware;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
@@ -63,7 +62,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             IProcess usbConnector1 = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
 
             // The direction is set before the connector is attached to the device.
-            connectorHelper.SetConnectorDirection(usbConnector1, ConnectorDirection.InputOutput);
+            connectorHelper.SetConnectorDirection(usbConnector1, ConnectorDirection.InOut);
             hardwareHelper.AddConnector(GALTAVO6255MassTermination_732E, usbConnector1);
 
             // The slot index is 0. Accessories offered for this slot must match one of these names

@@ -385,7 +385,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // attached to the device. That way the device receives it already configured.
             var connectors = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var usbConnector = connectors.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectors.SetConnectorDirection(usbConnector, ConnectorDirection.Output);
+            connectors.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
             deviceHighLevelHelper.AddConnector(device, usbConnector);
 
             // The device helper is reused through its accessory interface. The assignment compiles

@@ -1,7 +1,6 @@
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Providers;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
@@ -354,7 +353,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The connector gets its direction before AddConnector attaches it to the root.
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var connector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
             deviceHighLevelHelper.AddConnector(rootProcess, connector);
         }
     }

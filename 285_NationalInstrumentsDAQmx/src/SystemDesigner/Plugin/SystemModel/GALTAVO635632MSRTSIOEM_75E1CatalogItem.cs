@@ -65,7 +65,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The USB connector is created as an output and then attached to the device root, so
             // the root must already exist at this point.
             IProcess usbConnector = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
             helper.AddConnector(result, usbConnector);
         }
     }

@@ -7,11 +7,6 @@ using NationalInstruments.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Sockets;
-using NationalInstruments.SourceModel.Runtime;
-using NationalInstruments.ServiceConnection;
-using NationalInstruments.SystemManagement.Database.Interfaces;
-using NationalInstruments.SystemManagement.Stores;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -23,7 +18,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [WithHardwareIdentifierMetadata(1, 4243, 1955775684)]
     [WithHardwareDetectionMetadata(HardwareDetection.InjectedByOptimization)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem))]
-    [PartMetadata("LicenseIdentifier", new object[] {"{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
+    [PartMetadata("LicenseIdentifier", new string[] {"{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     public class JalmeTec4300_7492C4C4CatalogItem : ICatalogItemExport<SCExpressPXIeModuleKind>, ICatalogItemExport
     {
         // The local part must match the string passed to CreateRoot in Build.

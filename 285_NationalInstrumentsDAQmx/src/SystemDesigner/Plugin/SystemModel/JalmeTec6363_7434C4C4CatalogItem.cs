@@ -4,8 +4,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     using System.ComponentModel.Composition;
     using System.Xml.Linq;
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.Versioning;
-    using NationalInstruments.SourceModel.Versioning.Unversioned;
     using NationalInstruments.SoftFrontPanel.SystemModel;
     using NationalInstruments.SystemManagement;
     using NationalInstruments.SystemModel;

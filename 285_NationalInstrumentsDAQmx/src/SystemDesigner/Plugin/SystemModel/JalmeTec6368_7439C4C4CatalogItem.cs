@@ -2,15 +2,10 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.Pxi.SystemModel;
-using NationalInstruments.ServiceConnection;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Runtime;
-using NationalInstruments.SourceModel.Sockets;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.Database.Interfaces;
-using NationalInstruments.SystemManagement.Stores;
 using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -24,7 +19,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	[WithHardwareIdentifierMetadata(1, 4243, 1949942980)]
 	[WithHardwareDetectionMetadata(HardwareDetection.InjectedByOptimization)]
 	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem))]
-	[PartMetadata("LicenseIdentifier", new object[]
+	[PartMetadata("LicenseIdentifier", new string[]
 	{
 		"{CD798038-1278-4673-8EB9-C9AF2BC8807B}"
 	})]

@@ -1,7 +1,6 @@
 using NationalInstruments.DAQmx.SystemDesigner.Controls;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemApi.SystemManagement.Remoting;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
@@ -16,7 +15,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
     [WithHardwareIdentifierMetadata((ushort)9, (ushort)4243, (ushort)29381)]
     [WithHardwareDetectionMetadata(HardwareDetection.NotPresent)]
-    [PartMetadata("LicenseIdentifier", new object[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     public class NI9201_72C5CatalogItem : ICatalogItemExport<CompactDAQModuleKind>
     {
         // The local part must match the name string passed to CreateRoot.

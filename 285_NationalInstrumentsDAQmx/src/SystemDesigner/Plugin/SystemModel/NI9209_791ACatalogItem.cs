@@ -7,7 +7,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SourceModel.Versioning;
 using NationalInstruments.SystemManagement;
 using NationalInstruments;
 

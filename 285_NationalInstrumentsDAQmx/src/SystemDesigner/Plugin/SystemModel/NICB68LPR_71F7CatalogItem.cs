@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// driver. WithAccessoryMetadata declares the "68-Pin TB" type that module slots match against.
     /// </summary>
     [ExportItemToCatalog(typeof(NICB68LPR_71F7CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [PartMetadata("LicenseIdentifier", new object[]
+    [PartMetadata("LicenseIdentifier", new string[]
     {
         "{9C23D3B6-4526-4651-9815-13ED5BB616EB}",
         "{D040593E-F184-4AE5-9FEF-C98560B096D8}",

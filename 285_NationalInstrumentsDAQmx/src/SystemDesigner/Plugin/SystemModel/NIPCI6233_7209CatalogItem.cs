@@ -15,7 +15,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// metadata lets driver-based detection match a found device to this entry.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPCI6233_7209CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [PartMetadata("LicenseIdentifier", new object[]
+    [PartMetadata("LicenseIdentifier", new string[]
     {
         "{9C23D3B6-4526-4651-9815-13ED5BB616EB}",
         "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"

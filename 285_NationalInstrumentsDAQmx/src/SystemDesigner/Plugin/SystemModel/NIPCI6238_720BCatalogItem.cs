@@ -14,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// the 6233 PCI entry.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPCI6238_720BCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [PartMetadata("LicenseIdentifier", new object[]
+    [PartMetadata("LicenseIdentifier", new string[]
     {
         "{9C23D3B6-4526-4651-9815-13ED5BB616EB}",
         "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"

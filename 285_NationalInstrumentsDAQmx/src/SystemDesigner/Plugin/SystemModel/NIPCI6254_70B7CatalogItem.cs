@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Import;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
-using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.Helpers;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;

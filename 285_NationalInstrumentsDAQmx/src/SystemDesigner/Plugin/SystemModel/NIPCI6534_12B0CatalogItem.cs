@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Same export pattern as the other boards. The board is not detectable, and the last metadata
     /// value is its hardware identifier.
     /// </summary>
-    [PartMetadata("LicenseIdentifier", new object[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" }), ExportItemToCatalog(typeof(NIPCI6534_12B0CatalogItem), AccessModifier=CatalogAccessModifier.Private), WithHardwareDetectionMetadata(HardwareDetection.NotDetectable), WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x12B0)]
+    [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" }), ExportItemToCatalog(typeof(NIPCI6534_12B0CatalogItem), AccessModifier=CatalogAccessModifier.Private), WithHardwareDetectionMetadata(HardwareDetection.NotDetectable), WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x12B0)]
     public class NIPCI6534_12B0CatalogItem : ICatalogItemExport<DigitalIOPCIModuleKind>
     {
         public static readonly XName Name = XName.Get("NIPCI6534_12B0", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");

@@ -12,7 +12,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// <summary>
     /// Counter/timer board, exported privately and added by hand only, since it is not detectable.
     /// </summary>
-    [PartMetadata("LicenseIdentifier", new object[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" }), ExportItemToCatalog(typeof(NIPCI6602_1310CatalogItem), AccessModifier=CatalogAccessModifier.Private), WithHardwareDetectionMetadata(HardwareDetection.NotDetectable), WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x1310)]
+    [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" }), ExportItemToCatalog(typeof(NIPCI6602_1310CatalogItem), AccessModifier=CatalogAccessModifier.Private), WithHardwareDetectionMetadata(HardwareDetection.NotDetectable), WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x1310)]
     public class NIPCI6602_1310CatalogItem : ICatalogItemExport<TIOSeriesPCIModuleKind>
     {
         public static readonly XName Name = XName.Get("NIPCI6602_1310", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");

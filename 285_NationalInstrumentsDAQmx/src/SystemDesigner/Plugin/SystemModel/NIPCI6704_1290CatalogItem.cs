@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Exported to the catalog through MEF as a private item; it cannot be auto-detected, so it is
     /// only added when the user picks it by hand.
     /// </summary>
-    [PartMetadata("LicenseIdentifier", new object[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" }), ExportItemToCatalog(typeof(NIPCI6704_1290CatalogItem), AccessModifier=CatalogAccessModifier.Private), WithHardwareDetectionMetadata(HardwareDetection.NotDetectable), WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x1290)]
+    [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" }), ExportItemToCatalog(typeof(NIPCI6704_1290CatalogItem), AccessModifier=CatalogAccessModifier.Private), WithHardwareDetectionMetadata(HardwareDetection.NotDetectable), WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x1290)]
     public class NIPCI6704_1290CatalogItem : ICatalogItemExport<AOSeriesPCIModuleKind>
     {
         public static readonly XName Name = XName.Get("NIPCI6704_1290", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");

@@ -5,11 +5,8 @@ using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.ReadWriteModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.ReadWriteModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.ReadWriteModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {

@@ -1,10 +1,7 @@
-using NationalInstruments.Design.SystemModel;
-using NationalInstruments.InstrumentFramework.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Envoys;

@@ -15,7 +15,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// entry that ties it to the PXI hybrid connector catalog item.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPXI6233_720ACatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [PartMetadata("LicenseIdentifier", new object[]
+    [PartMetadata("LicenseIdentifier", new string[]
     {
         "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"
     })]

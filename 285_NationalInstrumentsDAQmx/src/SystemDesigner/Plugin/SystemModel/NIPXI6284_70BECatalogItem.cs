@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;

@@ -14,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// This is a PXI module. Its module metadata ties it to PxiHybridConnectorCatalogItem, and it
     /// uses a different first license identifier from the PCI boards.
     /// </summary>
-    [PartMetadata("LicenseIdentifier", new object[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" }), ExportItemToCatalog(typeof(NIPXI6533_1320CatalogItem), AccessModifier=CatalogAccessModifier.Private), WithHardwareDetectionMetadata(HardwareDetection.NotDetectable), WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x1320), WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
+    [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" }), ExportItemToCatalog(typeof(NIPXI6533_1320CatalogItem), AccessModifier=CatalogAccessModifier.Private), WithHardwareDetectionMetadata(HardwareDetection.NotDetectable), WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x1320), WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
     public class NIPXI6533_1320CatalogItem : ICatalogItemExport<DigitalIOPXIModuleKind>
     {
         public static readonly XName Name = XName.Get("NIPXI6533_1320", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");

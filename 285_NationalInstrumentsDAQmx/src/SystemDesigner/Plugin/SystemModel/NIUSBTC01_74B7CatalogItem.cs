@@ -7,7 +7,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.Utilities;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -47,7 +46,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
          IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
          // The device exposes its USB connector as an output.
          IProcess connector = connectorHelper.CreateInstance((XName) "{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-         connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+         connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
          deviceHelper.AddConnector(process, connector);
       }
    }

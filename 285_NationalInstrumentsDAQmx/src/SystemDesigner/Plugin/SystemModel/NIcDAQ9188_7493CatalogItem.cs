@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
@@ -45,7 +44,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // a USB connector, with direction Output like the USB chassis.
             var networkInterface = builder
                 .GetHighLevelHelper<INetworkInterfaceHighLevelHelper>()
-                .AddNetworkInterface(chassis, null, ConnectorDirection.Output);
+                .AddNetworkInterface(chassis, null, ConnectorDirection.Out);
             // The interface's network settings are marked as not configurable from this entry.
             builder.SetValue(networkInterface, NetworkConfigurationSymbols.SupportsConfiguration, false);
 

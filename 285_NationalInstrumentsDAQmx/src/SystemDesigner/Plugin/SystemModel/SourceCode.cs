@@ -85,7 +85,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var usbConnector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",UsbConnectorCatalogItem.DisplayName, "USB");
             // Input marks the device side of the USB link. The host provides the matching
             // connector it plugs into.
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Input);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             // Unlike the modules, this device has no slot connector. The USB connector is its only
             // attachment point.
             deviceHelper.AddConnector(root, usbConnector);

@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.Desktop.SystemManagement
             }
 
             // Only create content for a desktop system controller
-            if (bag.HasService(NationalInstruments.SystemApi.ServiceType.Desktop))
+            if (bag.HasService(NationalInstruments.SystemApi.ServiceType.LocalSystem))
             {
                 context.CreateContentForResource(resource, DesktopCatalogItem.Name, "SystemController");
             }

@@ -37,14 +37,14 @@ namespace NationalInstruments.Restricted.Desktop.SystemManagement
                 else
                 {
                     // No match means the module exists only in the new model.
-                    yield return new HardwareCompareResult<ISystemModelContent>(aChild);
+                    yield return new HardwareCompareResult<ISystemModelContent>(aChild, null, HardwareMatchType.None);
                 }
             }
 
             // Whatever was never matched exists only in the prior model.
             foreach (var bChild in bChildren)
             {
-                yield return new HardwareCompareResult<ISystemModelContent>(systemModelContentB: bChild);
+                yield return new HardwareCompareResult<ISystemModelContent>(null, bChild, HardwareMatchType.None);
             }
         }
 

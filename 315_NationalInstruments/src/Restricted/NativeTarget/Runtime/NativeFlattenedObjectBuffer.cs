@@ -21,6 +21,18 @@ namespace NationalInstruments.Restricted.NativeTarget.Runtime
 			_handle = handle;
 		}
 
+		/// <summary>
+		/// Frees the native handle through the library that allocated it; a null handle is left alone.
+		/// </summary>
+		public void DisposeHandle(NationalInstruments.NativeTarget.Runtime.NativeDataLibrary nativeDataLibrary)
+		{
+			if (_handle != IntPtr.Zero)
+			{
+				nativeDataLibrary.DSDisposeHandle(_handle);
+				_handle = IntPtr.Zero;
+			}
+		}
+
 		public bool Equals(NativeFlattenedObjectBuffer other)
 		{
 			return Value == other.Value;

@@ -508,7 +508,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
         /// Reads name of a type (type definition qualified name) from the message buffer.
         /// </summary>
         /// <returns>Name of a type read from the message buffer.</returns>
-        public ExecutionFramework.CompilableDefinitionName ReadCompilableDefinitionName()
+        public NationalInstruments.ExecutionFramework.CompilableDefinitionName ReadCompilableDefinitionName()
         {
             return ReadLabVIEWEncodedString(ByteOrder.BigEndian).ToCompilableDefinitionName();
         }
@@ -862,7 +862,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
         /// Writes a complete fully qualified name into the message buffer.
         /// </summary>
         /// <param name="name">Qualified name containing first and second level qualifiers.</param>
-        public void WriteCompilableDefinitionName(ExecutionFramework.CompilableDefinitionName name)
+        public void WriteCompilableDefinitionName(NationalInstruments.ExecutionFramework.CompilableDefinitionName name)
         {
             WriteQualifiedName(Compiler.ExtendedQualifiedNameHelper.DfirRootNameToRuntimeString(name));
         }

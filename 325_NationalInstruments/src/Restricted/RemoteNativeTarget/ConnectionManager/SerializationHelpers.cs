@@ -307,5 +307,14 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
         }
 
         #endregion
+
+        /// <summary>
+        /// The sizes in bytes of the fixed-size values the protocol's method writers put in a message.
+        /// </summary>
+        public static class TypeSizes
+        {
+            /// <summary>The size of a 32-bit integer.</summary>
+            public const int SizeOfInt32 = sizeof(int);
+        }
     }
 }

@@ -155,7 +155,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
 
         private void OnChannelStateChanged(ILogicalSendChannel channel, ChannelState newState, object channelData)
         {
-            if (newState == ChannelState.Disconnected)
+            if (newState == ChannelState.Detached)
             {
                 // A disconnect fails any operation still pending; if the task has already
                 // completed, this does nothing.

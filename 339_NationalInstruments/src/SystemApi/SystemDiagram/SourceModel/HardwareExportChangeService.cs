@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemApi.Core;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;

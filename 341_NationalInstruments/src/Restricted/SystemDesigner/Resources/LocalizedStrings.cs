@@ -651,6 +651,7 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string ToolbarCommands_DisableHardwareMatching => ResourceManager.GetString("ToolbarCommands_DisableHardwareMatching", Culture);
         public static string ToolbarCommands_EnableHardwareMatching => ResourceManager.GetString("ToolbarCommands_EnableHardwareMatching", Culture);
         public static string ToolbarCommands_HardwareMatchingGroup => ResourceManager.GetString("ToolbarCommands_HardwareMatchingGroup", Culture);
+        public static string ToolbarCommands_ShowSystemDiagram => ResourceManager.GetString("ToolbarCommands_ShowSystemDiagram", Culture);
         public static string ToolbarCommands_SystemFilterComboBox => ResourceManager.GetString("ToolbarCommands_SystemFilterComboBox", Culture);
         public static string ToolbarCommands_ToggleDecorationsVisibility => ResourceManager.GetString("ToolbarCommands_ToggleDecorationsVisibility", Culture);
         public static string Tooltip_HardwareMatchingDisabled => ResourceManager.GetString("Tooltip_HardwareMatchingDisabled", Culture);

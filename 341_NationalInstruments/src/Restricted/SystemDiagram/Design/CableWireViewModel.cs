@@ -242,7 +242,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             // other handlers.
             if (ValidSelectedSegments.Any())
             {
-                MoveSelectedSegments(deltaX, deltaY, true);
+                MoveSelectedSegments(deltaX, deltaY);
                 return true;
             }
 

@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             // The policy is resolved lazily because EditControl is not usable during construction;
             // the first access to DiagramPolicy must come after the view model is attached to an
             // editor.
-            _diagramPolicy = new Lazy<IDiagramPolicy>(() => DiagramPolicy.GetAttachedPolicy<IDiagramPolicy>(EditControl.DocumentEditor));
+            _diagramPolicy = new Lazy<IDiagramPolicy>(() => NationalInstruments.MetaDiagram.Design.DiagramPolicy.GetAttachedPolicy<IDiagramPolicy>((SystemDiagramEditControl)EditControl.DocumentEditor));
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
@@ -40,7 +41,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             var operation = new SystemDiagramSoftwareReparentAndRefactorOperation(parentEnvoy, softwareEnvoys, reparentedContents, targetViewModel, oldOwners);
 
             // The prompt shows UI, so execution switches to the UI thread first.
-            await facade.Curator.Host.YieldToUI(nameof(ReparentAndRefactorSoftwareAsync));
+            await ActivityHelpers.YieldToUI(facade.Curator.Host, nameof(ReparentAndRefactorSoftwareAsync));
 
             return await ReparentAndRefactorProjectItemHelper.PromptToReparentAndRefactorAsync(parentEnvoy, softwareEnvoys, operation, targetViewModel.EditSite);
         }

@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             // locked for rename, delete or move components
             // find the component definition envoys
             var componentDefinitionEnvoys = EnvoyManagementUtilities.GetDescendantEnvoys(content)
-                .SelectMany(e => e.GetSelfAndDescendantsBreadthFirst(element => EnvoyManagerExtensions.RecurseIntoEnvoyManagers(element, searchFlags)).OfType<Envoy>())
+                .SelectMany(e => e.GetSelfAndDescendantsBreadthFirst(element => EnvoySearchExtensions.RecurseIntoEnvoyManagers(element, searchFlags)).OfType<Envoy>())
                 .Where(e => e.IsComponentDefinitionEnvoy());
             // check if they or one of their parents are in debugging group
             var componentBeingDebugged = componentDefinitionEnvoys.Where(IsEnvoyBeingDebugged);

@@ -7,7 +7,7 @@ using NationalInstruments.Core;
 // the graph to the native layout engine, CLV1DArray_LVWirePtr beside it, which no part holds): it lays a graph
 // out in layers from left to right. A node's layer is the longest path of edges to it from a node without incoming
 // edges (an edge that closes a cycle is not followed); the layers' nodes are stacked top to bottom in the order of the
-// mean height of their predecessors.
+// mean height of their predecessors. A node held to the left or right of the diagram takes the first or last layer.
 namespace NationalInstruments.AutoLayout.Algorithms.HierarchicalLayout
 {
     /// <summary>
@@ -70,6 +70,13 @@ namespace NationalInstruments.AutoLayout.Algorithms.HierarchicalLayout
                         ready.Enqueue(edge.Value);
                     }
                 }
+            }
+
+            // A node held to a side of the diagram takes the first or the last layer.
+            var lastLayer = layer.Values.Max();
+            foreach (var node in nodes.OfType<TerminalNode>().Where(n => n.DiagramPosition != DiagramPosition.None))
+            {
+                layer[node] = node.DiagramPosition == DiagramPosition.Left ? 0 : lastLayer;
             }
 
             var options = AlgorithmOptions;

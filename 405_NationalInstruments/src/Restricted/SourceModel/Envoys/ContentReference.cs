@@ -36,6 +36,10 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
         /// </summary>
         public Content ReferencedContent { get; private set; }
 
+        /// <summary>Gets the content the envoy refers to (a component's configuration, which its build specification's
+        /// reference reads through its dependency's target), else what an envoy refers to.</summary>
+        public override Element ReferenceElement => ReferencedContent ?? base.ReferenceElement;
+
         /// <summary>
         /// Points the reference at content by its identifier.
         /// </summary>

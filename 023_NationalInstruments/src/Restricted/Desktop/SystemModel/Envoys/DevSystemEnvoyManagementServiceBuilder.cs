@@ -43,20 +43,26 @@ namespace NationalInstruments.Restricted.Desktop.SystemModel.Envoys
                 // Each time content is created, a DevSystem scope is added under the root envoy
                 // and named by the definition type local name.
                 var rootEnvoy = envoyFacadeHelper.RootEnvoy;
-                var envoy = rootEnvoy.EnvoyManager.AddNewScope(rootEnvoy, DevSystem.ModelDefinitionTypeKeyword, BindingKeyword.Empty, new QualifiedName(DevSystem.ModelDefinitionTypeLocalName)).Envoy;
-                // These keywords replace the scope's keywords. They mark it as an in-process
-                // native desktop target, as any target, and as a native target. Services bound to
-                // any of these keywords then apply to this scope.
-                envoy.ChangeBindingKeywords(new[]
+                // The scope, its keywords and the default component are changes of the project: made in its
+                // transaction (one is begun when none is open, as the system model's edits run in the file's).
+                using (var transaction = rootEnvoy.TransactionManager.BeginTransactionIfNecessary("Add Development System", TransactionPurpose.NonUser))
                 {
-                    new BindingKeyword(NationalInstruments.MocCommon.SourceModel.MocCommonConstants.InProcessNativeDesktopTarget, ""),
-                    NationalInstruments.MocCommon.SourceModel.MocCommonConstants.AnyTarget,
-                    NationalInstruments.MocCommon.SourceModel.MocCommonConstants.NativeTarget
-                }, null);
-                // The default component is ensured before the process mapping is added, so the
-                // project has it as soon as the envoy is mapped to content.
-                DefaultComponentHelpers.GetOrCreateDefaultComponent(envoy.Project);
-                envoyFacadeHelper.AddEnvoyProcessMapping(envoy, content);
+                    var envoy = rootEnvoy.EnvoyManager.AddNewScope(rootEnvoy, DevSystem.ModelDefinitionTypeKeyword, BindingKeyword.Empty, new QualifiedName(DevSystem.ModelDefinitionTypeLocalName)).Envoy;
+                    // These keywords replace the scope's keywords. They mark it as an in-process
+                    // native desktop target, as any target, and as a native target. Services bound to
+                    // any of these keywords then apply to this scope.
+                    envoy.ChangeBindingKeywords(new[]
+                    {
+                        new BindingKeyword(NationalInstruments.MocCommon.SourceModel.MocCommonConstants.InProcessNativeDesktopTarget, ""),
+                        NationalInstruments.MocCommon.SourceModel.MocCommonConstants.AnyTarget,
+                        NationalInstruments.MocCommon.SourceModel.MocCommonConstants.NativeTarget
+                    }, null);
+                    // The default component is ensured before the process mapping is added, so the
+                    // project has it as soon as the envoy is mapped to content.
+                    DefaultComponentHelpers.GetOrCreateDefaultComponent(envoy.Project);
+                    envoyFacadeHelper.AddEnvoyProcessMapping(envoy, content);
+                    transaction?.Commit();
+                }
             }
 
             /// <inheritdoc/>

@@ -1,6 +1,3 @@
-using NationalInstruments.Conversion.Classic.FileTypes.PropertyNode;
-using NationalInstruments.Conversion.Classic.Framework;
-using NationalInstruments.Conversion.Classic.Framework.ClassConversion;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Conversion.Classic.Converters.PropertyNodeConversion

@@ -8,7 +8,6 @@ using NationalInstruments;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic;
-using NationalInstruments.Restricted.Conversion.Migration.Converters;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.MocCommon.SourceModel;

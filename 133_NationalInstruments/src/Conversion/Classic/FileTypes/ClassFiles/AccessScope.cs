@@ -1,4 +1,3 @@
-using NationalInstruments.Conversion.Classic.Framework.ClassConversion;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Core;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
-using NationalInstruments.Conversion.Classic.Persistence;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;

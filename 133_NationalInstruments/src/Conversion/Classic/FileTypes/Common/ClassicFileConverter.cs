@@ -7,7 +7,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.VI;
-using NationalInstruments.Conversion.Serialization;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion.SourceMapping;

@@ -1,5 +1,3 @@
-using NationalInstruments.Conversion.PlatformFramework;
-using NationalInstruments.Conversion.Classic.Framework.ClassConversion;
 using NationalInstruments.Conversion.Classic.Heap;
 
 namespace NationalInstruments.Conversion.Classic.FileTypes.VI

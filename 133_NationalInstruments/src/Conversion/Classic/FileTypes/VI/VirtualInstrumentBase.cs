@@ -30,6 +30,7 @@ using NationalInstruments.Restricted.Conversion.SourceMapping;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Conversion.Classic.FileTypes.VI
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.Restricted.LabVIEW.Compiler;
 
 namespace NationalInstruments.Conversion.Classic.Heap.Interfaces
 {

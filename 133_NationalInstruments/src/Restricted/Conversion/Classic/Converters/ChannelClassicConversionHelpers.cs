@@ -7,7 +7,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.Conversion.Classic.Values;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using Node = NationalInstruments.Conversion.Classic.Heap.Node;

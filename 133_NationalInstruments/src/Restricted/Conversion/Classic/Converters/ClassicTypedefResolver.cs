@@ -7,7 +7,6 @@ using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Packaging;
 using System;
 using System.Threading.Tasks;
 

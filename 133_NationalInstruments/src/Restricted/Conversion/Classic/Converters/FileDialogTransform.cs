@@ -1,6 +1,5 @@
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.Converters.Oriented;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.SourceModel;

@@ -12,7 +12,7 @@ using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.Conversion.Classic.Values;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
 using NationalInstruments.SourceModel;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 

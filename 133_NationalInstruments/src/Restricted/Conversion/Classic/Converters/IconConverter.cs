@@ -9,7 +9,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
-using NationalInstruments.Converters;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

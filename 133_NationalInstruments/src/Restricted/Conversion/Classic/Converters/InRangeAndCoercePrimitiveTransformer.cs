@@ -10,7 +10,6 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.ErrorModel;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters

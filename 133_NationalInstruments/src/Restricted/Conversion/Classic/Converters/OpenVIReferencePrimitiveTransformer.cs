@@ -8,7 +8,6 @@ using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExternalCodeService.Experimental.LLB;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using BaseType = NationalInstruments.Conversion.Classic.Types.BaseType;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.Converters.MocGenerators;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Core;
 

@@ -7,7 +7,6 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.Conversion.Classic.Converters.MocGenerators;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

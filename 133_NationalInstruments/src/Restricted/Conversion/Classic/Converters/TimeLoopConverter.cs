@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.DataTypes;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;

@@ -1,12 +1,8 @@
-using ClassicCompiler.Analysis;
-using ClassicCompiler.GenericIR.NIAnalysisInternal;
-using Diagnostics;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Dfir;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

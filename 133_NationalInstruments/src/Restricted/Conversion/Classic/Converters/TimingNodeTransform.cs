@@ -2,7 +2,6 @@ using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.PortInstanceSupport;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.DataTypes;

@@ -4,33 +4,20 @@ using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic.FileTypes.VI.TerminalReordering;
 using NationalInstruments.Conversion.Classic.Converters;
-using Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Classic.VI.Primitives;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.VI;
-using NationalInstruments.Conversion.Classic.VI.Apis;
-using NationalInstruments.Conversion.Classic.VI.PrimitivesByName;
-using NationalInstruments.Conversion.Classic.VI.Properties;
-using NationalInstruments.Conversion.Utility;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.FileTypes.Common;
-using Analysis.Measurement;
 using NationalInstruments.Conversion;
-using NationalInstruments.Conversion.Framework;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.Conversion.Classic;
-using NationalInstruments.Conversion.Classic.FileTypes.BreakConnections;
-using NationalInstruments.Conversion.Classic.Exceptions;
 using IgnoredTypedefReason = NationalInstruments.Restricted.Conversion.Classic.Converters.IgnoredTypedefReason;
-using NationalInstruments.Conversion.Classic.Registry;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModelApi;
-using NationalInstruments.Conversion.Classic.VI.Controls;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -4,20 +4,13 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Conversion.Classic.Types;
-using Diagnostics;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
-using NationalInstruments.Conversion.Classic.VI.Primitives;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Conversion.Classic.VI.Apis;
-using NationalInstruments.Conversion.Classic.VI.PrimitivesByName;
-using NationalInstruments.Conversion.Classic.VI.Properties;
 using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.MocCommon;
-using NationalInstruments.MocCommon.SourceModelApi;
-using NationalInstruments.Conversion.Classic.VI.Controls;
 using NationalInstruments.ExecutionFramework;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters

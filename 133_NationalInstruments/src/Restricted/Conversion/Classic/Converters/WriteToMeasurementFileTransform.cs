@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.RegexUtilities;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.DataValues;

@@ -9,7 +9,6 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Heap.Interfaces;
-using NationalInstruments.Utilities.Security;
 using System.Linq;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap

@@ -10,7 +10,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.SolvaNia;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;

@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Classic.Traversal;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 {

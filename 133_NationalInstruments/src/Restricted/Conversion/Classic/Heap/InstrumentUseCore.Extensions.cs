@@ -12,7 +12,6 @@ using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core.IO;
-using NationalInstruments.InternalChecks;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 using NationalInstruments.SourceModel;
 

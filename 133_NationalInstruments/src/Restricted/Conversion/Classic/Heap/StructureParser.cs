@@ -9,7 +9,6 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.InternalChecks;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap

@@ -3,7 +3,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.VI;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.PathVisitors
 {

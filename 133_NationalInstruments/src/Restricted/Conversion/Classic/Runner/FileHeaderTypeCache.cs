@@ -11,6 +11,7 @@ using NationalInstruments.Restricted.Conversion.Classic.VI;
 using NationalInstruments.Restricted.Conversion.Classic.VI.Parsers;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.FileTypes.RuntimeMenu;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Runner
 {

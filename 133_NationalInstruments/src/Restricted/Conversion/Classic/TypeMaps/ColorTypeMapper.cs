@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Classic.TypeMaps;
+using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.Core;
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;

@@ -1,6 +1,6 @@
 using NationalInstruments.Conversion.Classic.Types;
 using System.Threading.Tasks;
-using NationalInstruments.Conversion.Classic.TypeMaps;
+using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.Conversion.Classic.Converters;
 using System.Collections.Generic;
 using System.Linq;

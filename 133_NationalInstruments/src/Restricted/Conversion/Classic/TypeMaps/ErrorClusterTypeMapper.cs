@@ -6,7 +6,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Classic.TypeMaps;
+using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.Core;
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;

@@ -1,6 +1,6 @@
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Classic.TypeMaps;
+using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.TypeMaps

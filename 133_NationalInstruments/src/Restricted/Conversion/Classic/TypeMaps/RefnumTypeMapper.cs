@@ -4,7 +4,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
-using NationalInstruments.Conversion.Classic.TypeMaps;
+using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.VI.DataTypes;

@@ -382,7 +382,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
                     double maxZoomScale = 1.0d;
                     autoZoomScale = Math.Min(autoZoomScale, maxZoomScale);
                 }
-                else if(LeftEditor is IconDocumentEditControl)
+                else if(LeftEditor is IconAndConnectorPaneDocumentEditControl)
                 {
                     double maxZoomScale = 2.0d;
                     autoZoomScale = Math.Min(autoZoomScale, maxZoomScale);
@@ -405,7 +405,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
                 {
                     // A ZoomLevel parameter is routed to the pane whose zoom control issued it.
                     // Any other parameter type does nothing when panes are not linked.
-                    if (parameter.Parameter is ZoomLevel)
+                    if (parameter.Parameter is double)
                     {
                         var zoomControl = parameter.AssociatedVisual as ZoomControl;
                         if (zoomControl != null)

@@ -7,7 +7,6 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted.Comparison.Matching;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Instruments;
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine.ProjectCompare
 {

@@ -7,6 +7,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ProjectCompare
 	using NationalInstruments.Comparison.SourceModel;
 	using NationalInstruments.Comparison.ViewModel;
 	using NationalInstruments.ComponentEditor.SourceModel;
+	using NationalInstruments.MocCommon.Components.SourceModel;
 	using NationalInstruments.Composition;
 	using NationalInstruments.Core;
 	using NationalInstruments.Linking;

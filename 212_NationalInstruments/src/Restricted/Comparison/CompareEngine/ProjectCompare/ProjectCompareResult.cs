@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using NationalInstruments.Comparison;
 using NationalInstruments.Comparison.Matching;
 using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.MocCommon.Components.Design;
 
 namespace NationalInstruments.Restricted.Builders.SystemDiagram.Design
 {

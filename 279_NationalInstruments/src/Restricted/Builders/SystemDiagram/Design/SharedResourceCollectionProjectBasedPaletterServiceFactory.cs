@@ -6,10 +6,10 @@ using System.Linq;
 using NationalInstruments.ComponentEditor.Design;
 using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.Design;
-using NationalInstruments.Restricted.SharedResourceCollections.Design.ViewModel;
 using NationalInstruments.SharedResourceCollections.Design;
 using NationalInstruments.SharedResourceCollections.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.MocCommon.Components.Design;
 
 namespace NationalInstruments.Restricted.Builders.SystemDiagram.Design
 {

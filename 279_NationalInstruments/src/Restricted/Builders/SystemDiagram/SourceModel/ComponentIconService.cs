@@ -4,7 +4,9 @@ using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemDiagram.SourceModel
 {

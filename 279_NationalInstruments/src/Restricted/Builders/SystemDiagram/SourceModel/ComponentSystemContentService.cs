@@ -1,5 +1,4 @@
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDiagram.NIModuleInstrumentContentModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
 
@@ -11,6 +10,6 @@ namespace NationalInstruments.Restricted.Builders.SystemDiagram.SourceModel
     internal class ComponentSystemContentService : SystemHardwareModuleResourceContentService
     {
         /// <inheritdoc />
-        public override bool Renameable => false;
+        public override bool Renamable => false;
     }
 }

@@ -2,13 +2,11 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Builders.SystemDiagram.Interop.Resources;
 using NationalInstruments.Builders.SystemModel;
 using NationalInstruments.Linking;
 using NationalInstruments.Restricted.Builders.SystemModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
-using NationalInstruments.ComponentEditor.Design.Utilities;
 
 namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
 {

@@ -4,6 +4,7 @@ using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
 {

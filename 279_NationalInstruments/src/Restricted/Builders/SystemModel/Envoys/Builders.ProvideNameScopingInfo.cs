@@ -5,6 +5,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
 {

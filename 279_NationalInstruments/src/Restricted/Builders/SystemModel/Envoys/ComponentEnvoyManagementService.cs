@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
 {
@@ -21,6 +22,16 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
     /// </summary>
     internal class ComponentEnvoyManagementService : IEnvoyManagementService
     {
+        /// <summary>
+        /// Gets the scope within which a component's name is validated: among its siblings, as for other system model elements.
+        /// </summary>
+        public NameUniqueness NameUniqueness => NameUniqueness.Children;
+
+        /// <summary>
+        /// Gets the symbol that ties the alias name to an item named programmatically: none for a component.
+        /// </summary>
+        public DynamicPropertySymbol<string> AliasNameSynchronizationSymbol => null;
+
         /// <summary>
         /// Called when a component process is created.
         /// </summary>
@@ -46,7 +57,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
                     else
                     {
                         // This is called when the Files Pane drives the creation of the component envoy.  It already created the envoy in the file system, so we need to grab it from the project.
-                        newEnvoy = ((Content)content).GetProject().AddExistingFile((Element)((ISystemModelContent)content.Parent).GetAssociatedEnvoy(), info.StorageName);
+                        newEnvoy = Project.GetProject((Element)content).AddExistingFile(((ISystemModelContent)content.Parent).GetAssociatedEnvoy(), info.StorageName);
                     }
                 }
                 else
@@ -182,7 +193,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
 
         private void EditAndPatchComponent(FileStreamInfo info, Envoy componentEnvoy, ISystemModelContent componentProcess)
         {
-            var editDocInfo = new EditDocumentInfo { ActivateExistingMode = ActivateExistingMode.ActivateExistingDocIfOk, FocusMode = ActivationFocusMode.DontActivateWindow };
+            var editDocInfo = new EditDocumentInfo { ActivateExistingMode = ActivateExistingMode.ActivateExistingOrCreateNew, FocusMode = ActivationFocusMode.NeverFocus };
             componentEnvoy.Edit(
                 editDocInfo,
                 PlatformDispatcher.Current,
@@ -216,7 +227,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
                 Envoy componentChildEnvoyWithinCorrectScope = GetLinkedEnvoyUnderGivenScope(componentChildEnvoyOutsideCorrectScope, componentScope);
                 if (componentChildEnvoyWithinCorrectScope != null)
                 {
-                    var editDocInfo = new EditDocumentInfo { ActivateExistingMode = ActivateExistingMode.ActivateExistingDocIfOk, FocusMode = ActivationFocusMode.DontActivateWindow };
+                    var editDocInfo = new EditDocumentInfo { ActivateExistingMode = ActivateExistingMode.ActivateExistingOrCreateNew, FocusMode = ActivationFocusMode.NeverFocus };
                     componentChildEnvoyWithinCorrectScope.Edit(editDocInfo, PlatformDispatcher.Current);
                 }
             }
@@ -262,7 +273,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
             Envoy owningTargetEnvoy = ((ISystemModelContent)content.Parent).GetAssociatedEnvoy();
             var createOptions = CreateComponentCreateOptions(owningTargetEnvoy.Host, content);
 
-            return owningTargetEnvoy.CreateComponent(createOptions);
+            return ComponentCreator.CreateComponent(owningTargetEnvoy, createOptions);
         }
 
         private static ComponentCreateOptions CreateComponentCreateOptions(ICompositionHost host, ISystemModelContent content)
@@ -295,7 +306,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
         {
             if (content.IsKind<ApplicationKind>())
             {
-                return ComponentType.Executable;
+                return ComponentType.Application;
             }
 
             if (content.IsKind<LibraryKind>())

@@ -1,6 +1,7 @@
 using System.Xml.Linq;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
 {

@@ -6,9 +6,7 @@ using System.Xml.Linq;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.AlrirenMgr.SourceModel.Embeddables;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.ProjectExplorer.Composition;
 using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -17,7 +15,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
-using NationalInstruments.VI.SourceModel;
+using NationalInstruments.MocCommon.Distributions.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
 {
@@ -106,14 +105,14 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
             List<DPathStep> dpathSteps = new List<DPathStep>();
             DPathStep projectStep = new DPathStep()
             {
-                Axis = DPathStepAxis.Extension | DPathStepAxis.Specific,
+                Axis = DPathStepAxis.Ancestor, // the project owns the merged content
                 IsStrongType = true,
                 TypeName = PlatformSupport.PlatformGetTypeInfo(project.GetType()).Name
             };
             dpathSteps.Add(projectStep);
             DPathStep nullTargetStep = new DPathStep()
             {
-                Axis = DPathStepAxis.Target | DPathStepAxis.Identification,
+                Axis = DPathStepAxis.Child, // the project's target named below
                 IsStrongType = true,
                 TypeName = PlatformSupport.PlatformGetTypeInfo(nullTarget.GetType()).Name
             };
@@ -136,7 +135,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
         {
             // Excluded: items with no project item info, items owned by a component or typedef,
             // distributions, and files stored outside the project.
-            if (ProjectExplorerUtilities.GetProjectItemInfo(associatedEnvoy) != null &&
+            if (associatedEnvoy.GetProjectItemInfo() != null &&
                 !IsComponentOwnedEnvoy(associatedEnvoy) &&
                 !IsTypedefOwnedEnvoy(associatedEnvoy) &&
                 !IsDistributionEnvoy(associatedEnvoy) &&

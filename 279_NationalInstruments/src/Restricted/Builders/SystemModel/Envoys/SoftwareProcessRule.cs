@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
 {
@@ -75,7 +76,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
                         // The visibility symbol is written only when it differs from the wanted
                         // value, which avoids redundant changes in the transaction.
                         var showInDiagramIsTrue = GetShowInDiagramSymbolValue(content);
-                        var shouldBeVisible = content.HasAncestorWithDocumentContent();
+                        var shouldBeVisible = SystemDocumentContentUtilities.HasAncestorWithDocumentContent(content);
                         if (showInDiagramIsTrue != shouldBeVisible)
                         {
                             SetShowInDiagramSymbolValue(tagEnvoy.FindSystemModelFacade(), content, shouldBeVisible);
@@ -270,7 +271,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
                 Log.Assert(2386793978, matchingEnvoy == fileReferenceEnvoy, "invalid envoy mapping");
 
                 // Hide dependent software processes that are not on target diagram
-                if (!envoyProcess.HasAncestorWithDocumentContent())
+                if (!SystemDocumentContentUtilities.HasAncestorWithDocumentContent(envoyProcess))
                 {
                     SetShowInDiagramSymbolValue(facade, envoyProcess, false);
                 }
@@ -351,7 +352,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
                         IProcess newProcess = facade.CreateSoftwareProcess(envoy, owningProcess, match.Item2.Kind, match.Item1);
                         // Loose software is always created hidden. Component processes are shown
                         // only when they end up on a diagram that has document content.
-                        var shouldBeVisible = !looseSoftware && newProcess.HasAncestorWithDocumentContent();
+                        var shouldBeVisible = !looseSoftware && SystemDocumentContentUtilities.HasAncestorWithDocumentContent(newProcess);
                         SetShowInDiagramSymbolValue(facade, newProcess, shouldBeVisible);
                         return newProcess;
                     }

@@ -25,7 +25,7 @@ namespace NationalInstruments.Restricted.Pxi.SystemDiagram.Design
                 ISystemModelContent chassis = content.AncestorContent.OfKind<PxiChassisKind>().First<ISystemModelContent>();
                 // Only the domain is kept from the chassis help id; the other two components are
                 // discarded.
-                ContextHelpHelper.GetContextHelpIdInfo(null, null, chassis).GetHelpId().RetrieveHelpIdComponents(out domain, out _, out _);
+                HelpCommonHelpers.RetrieveHelpIdComponents(ContextHelpHelper.GetContextHelpIdInfo(null, null, chassis).GetHelpId(), out domain, out _, out _);
                 id = "Slot" + slotNumber.ToString();
                 result = true;
             }

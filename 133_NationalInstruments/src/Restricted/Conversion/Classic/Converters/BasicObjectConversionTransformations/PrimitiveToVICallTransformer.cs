@@ -1,5 +1,4 @@
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Verbiage;
 using NationalInstruments.VI.SourceModel;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.DataValues;
-using NationalInstruments.DataValueTypes;
 using System.IO;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core

@@ -16,6 +16,7 @@ using System.ComponentModel.Composition;
 using System.IO;
 using System.Globalization;
 using System.Linq;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.LLB
 {

@@ -1,6 +1,5 @@
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
-using NationalInstruments.Conversion.Classic.Structures;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Conversion.Classic.Structures;
 using NationalInstruments.Conversion.Classic.Types;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage

@@ -16,7 +16,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.TypeDefinition
 {
    /// <summary>
    /// MEF export for TypeDefinitionMemberEditControl. This type must match the editor the
-   /// ScrollForwardingPanel lookup below expects.
+   /// VirtualCanvas lookup below expects.
    /// </summary>
    [Export(typeof(IEditorScreenCaptureGenerator))]
    [ExportMetadata("SupportedEditorTypes", typeof(TypeDefinitionMemberEditControl), IsMultiple = true)]
@@ -44,12 +44,12 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.TypeDefinition
       /// <returns></returns>
       public async Task GenerateOverviewScreenCaptureAsync(DocumentEditControl documentEditControl, ScreenCaptureGenerator screenCaptureGenerator, string screenCapturePath)
       {
-         // Only the first ScrollForwardingPanel in the visual tree is used. If the editor holds
+         // Only the first VirtualCanvas in the visual tree is used. If the editor holds
          // several, the search order decides which one is captured.
-         var editPanel = documentEditControl.FindVisualChildren<ScrollForwardingPanel>().FirstOrDefault();
+         var editPanel = documentEditControl.FindVisualChildren<VirtualCanvas>().FirstOrDefault();
          // The null check below still runs after this assert, so a missing panel skips the capture
          // instead of failing the comparison.
-         Log.Assert(2627733264u, editPanel != null, "Member function editor's ScrollForwardingPanel should not be null");
+         Log.Assert(2627733264u, editPanel != null, "Member function editor's VirtualCanvas should not be null");
          
          // if edit panel is null, skip generating screen capture.
          // The left side in Review window may shows a O instead of Thumbnail but the compare process is fine.

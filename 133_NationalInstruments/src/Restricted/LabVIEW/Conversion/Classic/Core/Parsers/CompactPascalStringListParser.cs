@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Diagnostics.Contracts;
-using NationalInstruments.Conversion.Common;
-using NationalInstruments.Conversion.Common.Reporting;
 using NationalInstruments.Composition;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.Parsers

@@ -2,7 +2,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.FileTypes;
 using NationalInstruments.Conversion.Classic.FileTypes.ClassFiles;
-using NationalInstruments.Conversion.Classic.LVLibp;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.VI;
@@ -12,7 +11,7 @@ using NationalInstruments.Restricted.Conversion.Classic.Runner;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.FileTypes.RuntimeMenu;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.LLB;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Definitions;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile
 {

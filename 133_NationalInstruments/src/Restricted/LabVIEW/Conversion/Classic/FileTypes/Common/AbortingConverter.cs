@@ -3,6 +3,7 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Core;
 using System.Threading.Tasks;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.FileTypes.Common
 {

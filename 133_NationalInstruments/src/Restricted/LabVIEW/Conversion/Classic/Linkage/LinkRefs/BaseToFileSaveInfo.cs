@@ -3,6 +3,7 @@ using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
 {

@@ -5,6 +5,7 @@ using NationalInstruments.Conversion.Classic.Linker;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using LinkRefType = NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefType;
 
 

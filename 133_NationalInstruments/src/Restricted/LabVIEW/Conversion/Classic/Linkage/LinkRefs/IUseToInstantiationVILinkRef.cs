@@ -1,5 +1,5 @@
 using NationalInstruments.Conversion.Classic;
-using NationalInstruments.Conversion.Classic.Linkage;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs

@@ -1,6 +1,6 @@
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
-using NationalInstruments.Conversion.Classic.Linkage;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Core;

@@ -1,8 +1,6 @@
 using System;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
-using NationalInstruments.Conversion.Classic.LinkageDataExpansion.Model;
-using NationalInstruments.Conversion.Classic.Parsers;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;

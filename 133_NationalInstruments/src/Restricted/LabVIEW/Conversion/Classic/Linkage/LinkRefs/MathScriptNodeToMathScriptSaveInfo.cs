@@ -1,7 +1,5 @@
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
-using NationalInstruments.Conversion.Classic.LinkageDataExpansion.Model;
-using NationalInstruments.Conversion.Classic.Parsers;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;

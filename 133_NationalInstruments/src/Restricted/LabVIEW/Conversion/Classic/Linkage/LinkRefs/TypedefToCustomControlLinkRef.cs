@@ -1,7 +1,6 @@
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
 {
     using NationalInstruments.Conversion.Classic;
-    using NationalInstruments.Conversion.Classic.Diagram;
     using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
     using NationalInstruments.Conversion.Classic.FileTypes.VI;
     using NationalInstruments.Core;

@@ -3,7 +3,6 @@ using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.TypeDescriptors;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs

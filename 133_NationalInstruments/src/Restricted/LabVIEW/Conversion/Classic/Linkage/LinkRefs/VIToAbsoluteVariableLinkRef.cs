@@ -5,8 +5,6 @@ using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
-using NationalInstruments.Conversion.Classic.LinkageDataExpansion.Model;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.Model.Resolved.Items;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
 {

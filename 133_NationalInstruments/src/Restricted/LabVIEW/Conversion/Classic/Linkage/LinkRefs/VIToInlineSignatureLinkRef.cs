@@ -4,7 +4,6 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.Link
     using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
     using NationalInstruments.Conversion.Classic.FileTypes.VI;
     using NationalInstruments.Core;
-    using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Translator;
 
     /// <summary>
     ///     Represents a VIToInlineSignatureLinkRef object

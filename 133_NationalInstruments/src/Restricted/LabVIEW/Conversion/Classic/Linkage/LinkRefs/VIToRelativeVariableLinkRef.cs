@@ -3,9 +3,8 @@ using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Linker;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Helpers;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs.Variables;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
 {

@@ -5,8 +5,6 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.Link
     using NationalInstruments.Conversion.Classic.FileTypes.VI;
     using NationalInstruments.Core;
     using NationalInstruments.Conversion.Classic.Runner;
-    using NationalInstruments.VI.Domain;
-    using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Translator;
 
     /// <summary>
     /// Represents a VIToVIWithAdaptiveInplacenessLinkRef

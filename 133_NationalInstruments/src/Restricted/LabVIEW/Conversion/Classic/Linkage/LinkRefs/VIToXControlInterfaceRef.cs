@@ -1,3 +1,4 @@
+using NationalInstruments.Conversion.Classic;
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
 {
     using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;

@@ -2,7 +2,6 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.Link
 {
     using NationalInstruments.Conversion.Classic;
     using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-    using NationalInstruments.Conversion.Classic.Diagram;
     using NationalInstruments.Conversion.Classic.FileTypes.VI;
     using NationalInstruments.Core;
     using NationalInstruments.Conversion.Classic.Runner;

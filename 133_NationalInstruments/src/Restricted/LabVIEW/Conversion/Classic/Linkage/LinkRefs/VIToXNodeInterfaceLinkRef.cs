@@ -3,7 +3,6 @@ using System;
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
 {
     using NationalInstruments.Conversion.Classic;
-    using NationalInstruments.Conversion.Classic.Diagram;
     using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
     using NationalInstruments.Conversion.Classic.FileTypes.VI;
     using NationalInstruments.Core;

@@ -4,7 +4,6 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.Link
     using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
     using NationalInstruments.Conversion.Classic.FileTypes.VI;
     using NationalInstruments.Core;
-    using NationalInstruments.Conversion.Classic.DataSpace;
     using NationalInstruments.Conversion.Classic;
     using NationalInstruments.Conversion.Classic.Reporting;
 

@@ -1,11 +1,9 @@
 using NationalInstruments.Conversion.Classic;
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
-using NationalInstruments.Conversion.Classic.Linkage.LinkRefs;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
-using NationalInstruments.Conversion.Classic.RSL;
-using NationalInstruments.Conversion.Classic.UI;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs

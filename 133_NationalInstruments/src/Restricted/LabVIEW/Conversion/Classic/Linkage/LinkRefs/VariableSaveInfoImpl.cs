@@ -1,11 +1,10 @@
 using System;
 
 using NationalInstruments.Conversion.Classic;
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Linker;
 using NationalInstruments.Conversion.Classic.Reporting;
-using NationalInstruments.Conversion.Classic.RSL;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;

@@ -1,14 +1,11 @@
 using NationalInstruments.Conversion.Classic;
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Linker;
 using NationalInstruments.Conversion.Classic.Reporting;
-using NationalInstruments.Conversion.Classic.RSL;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Cpp;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
-using NationalInstruments.Restricted.LabVIEW.CompiledCodeNode;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic.Resources;

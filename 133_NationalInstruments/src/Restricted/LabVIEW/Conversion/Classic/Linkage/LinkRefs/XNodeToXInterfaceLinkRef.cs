@@ -1,11 +1,9 @@
-using NationalInstruments.Conversion.Classic.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
-using NationalInstruments.Conversion.Classic.Linkage;
-using NationalInstruments.Conversion.Classic.Linkage.GInterface;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
-using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.GInterface;
 using System;
 using System.ComponentModel.Composition;
 

@@ -7,10 +7,7 @@ using NationalInstruments.Core;
 
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers
 {
-    public interface IParseTypeInfo
-    {
-        string TypeCode { get; }
-    }
+    // IParseTypeInfo: declared once, in ConversionTypeParser.cs.
 
     /// <summary>
     /// This implementation implements the metadata in ExportParseTypeAttribute.

@@ -392,7 +392,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parser
             // The range format has to be known before anything else is read, so the header is read
             // first.
             ReadFixedPointType(typeParser, type);
-            if (type.RangeFormat == RangeFormat.Flt64)
+            if (type.RangeFormat == RangeFormat.Float64)
             {
                 throw new NotImplementedException("Don't know how to parse Float64 ranges.");
             }

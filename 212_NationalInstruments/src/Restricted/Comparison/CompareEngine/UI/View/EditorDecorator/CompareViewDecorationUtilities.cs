@@ -133,12 +133,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Editor
         {
             if (editControl != null)
             {
-                var scrollForwardingPanel = VisualTreeWalker.FindVisualChild<ScrollForwardingPanel>(editControl);
-                if (scrollForwardingPanel != null)
-                {
-                    // Returns null when the forwarded panel is not a VirtualCanvas.
-                    return scrollForwardingPanel.ForwardedPanel as VirtualCanvas;
-                }
+                return VisualTreeWalker.FindVisualChild<VirtualCanvas>(editControl);
             }
 
             return null;
@@ -325,11 +320,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Editor
         {
             if (editControl != null)
             {
-                var scrollForwardingPanel = VisualTreeWalker.FindVisualChild<ScrollForwardingPanel>(editControl);
-                if (scrollForwardingPanel != null)
-                {
-                    return scrollForwardingPanel.ForwardedPanel as VirtualCanvas;
-                }
+                return VisualTreeWalker.FindVisualChild<VirtualCanvas>(editControl);
             }
 
             return null;

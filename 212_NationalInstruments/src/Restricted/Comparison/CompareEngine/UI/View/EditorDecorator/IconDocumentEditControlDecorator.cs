@@ -53,9 +53,9 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Editor
                     };
                 Refresh(compareDocument, subEditControl, side);
             }
-            else if (subEditControl is IconDocumentEditControl)
+            else if (subEditControl is IconAndConnectorPaneDocumentEditControl)
             {
-                ((IconDocumentEditControl)subEditControl).ViewModel.IsReadOnly = false;
+                ((IconAndConnectorPaneDocumentEditControl)subEditControl).ViewModel.IsReadOnly = false;
                 Refresh(compareDocument, subEditControl, side);
             }
         }
@@ -78,7 +78,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Editor
             {
                 // Icon group editors are skipped unless they are backed by an
                 // IconDocumentEditViewModel.
-                if (IconWrapper.IconGroupType.IsInstanceOfType(subEditControl.EditorInfo.DataContext) && !(subEditControl.DataContext is IconDocumentEditViewModel))
+                if (IconWrapper.IconGroupType.IsInstanceOfType(subEditControl.EditorInfo.DataContext) && !(subEditControl.DataContext is IconAndConnectorPaneDocumentEditViewModel))
                 {
                     return;
                 }
@@ -88,7 +88,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Editor
                 // from its own results.
                 ICollection<OneSideGroupViewModel> groupResults = comparisonResults.TryGetViewModels<OneSideGroupViewModel>(isSource);
                 if (groupResults != null &&
-                    subEditControl.ViewModel is IconDocumentEditViewModel)
+                    subEditControl.ViewModel is IconAndConnectorPaneDocumentEditViewModel)
                 {
                     // Precondition: LastActiveEditor must be a CompareDocumentEditControl here, or
                     // the cast throws.

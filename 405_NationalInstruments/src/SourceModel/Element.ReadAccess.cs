@@ -1,6 +1,7 @@
 namespace NationalInstruments.SourceModel
 {
-    public abstract partial class UIModel
+    // Written new: moved up from UIModel, as 279's scoping builders assert it on envoys.
+    public abstract partial class Element
     {
         /// <summary>
         /// Asserts that the model is read under its lock (read or write), as code that reads a model's state from

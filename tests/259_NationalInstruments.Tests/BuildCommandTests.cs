@@ -1,0 +1,63 @@
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.ComponentEditor.Design;
+using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Components.Design;
+using NationalInstruments.MocCommon.Components.SourceModel;
+using NationalInstruments.Restricted.SystemDiagram.SourceModel;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using Xunit;
+
+namespace NationalInstruments.Tests.ComponentEditor
+{
+    /// <summary>
+    /// A component made on the development system target (the desktop system model's target, placed on a system diagram),
+    /// and the component editor's build command on it.
+    /// </summary>
+    public class BuildCommandTests
+    {
+        [Fact]
+        public void AComponentMadeOnTheDevelopmentSystemStandsInItsDefaultBuildSpecificationWithTheBuildCommand()
+        {
+            var host = CompositionHost.InitializeNew(new AggregateCatalog(
+                new TypeCatalog(SystemModelTypes(typeof(SystemDesignDefinition).Assembly)),
+                new TypeCatalog(SystemModelTypes(System.Type.GetType("NationalInstruments.Restricted.Desktop.SystemModel.DevSystemCatalogItem, NationalInstruments.Desktop.SystemDesign", true).Assembly)),
+                new TypeCatalog(ComponentModelTests.LoadableTypes(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true)),
+                new TypeCatalog(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true)),
+                new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager),
+                    typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
+            var project = new Project(host, new FileStorageManager(), null);
+            var systemFile = new SourceFileReference();
+            project.TransactionManager.TransactTopLevel("New system diagram", TransactionPurpose.User, () =>
+            {
+                systemFile.Name = new QualifiedName("System.gsd");
+                project.AddEnvoy(systemFile);
+            });
+            var systemDesign = SystemDesignDefinition.Create(new ElementCreateInfo(host));
+            SourceFile.Create(host, systemDesign, systemFile);
+
+            // Placing the development system on the diagram is an edit of the diagram's file; its target is made in the project.
+            systemDesign.SystemModelFacade.TransactionManager.TransactTopLevel("Place the development system", TransactionPurpose.User,
+                () => systemDesign.SystemModelFacade.Instantiate(XName.Get("DevSystem", "http://www.ni.com/SystemDesigner/Desktop/SystemModel")));
+            var target = project.GetDescendantsBreadthFirst().OfType<Envoy>().Single(envoy => envoy.ModelDefinitionType.LocalName == "DevSystem");
+            Envoy component = null;
+            project.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User,
+                () => component = ComponentCreator.CreateComponent(target, new QualifiedName("App.gcomp"), GLibraryComponentSubtype.Identifier).Envoy);
+
+            Assert.Same(target.GetTargetScopeService().GetDefaultBuildSpecEnvoy(), component.Owner);
+            Assert.NotNull(ComponentOperationCommandService.GetService(component));
+        }
+
+        // The system model's types that load without WPF, less its designers.
+        private static System.Type[] SystemModelTypes(System.Reflection.Assembly assembly)
+        {
+            return ComponentModelTests.LoadableTypes(assembly, type => !(type.Namespace?.Contains(".Design") ?? false)
+                && !type.Name.EndsWith("PropertyMapperServiceBuilder") && type.Name != "UnknownResourceServiceBuilder");
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Builders.SystemModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.Restricted.SystemDiagram.SourceModel;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SystemModel.Envoys;
+using Xunit;
+
+namespace NationalInstruments.Tests.Builders
+{
+    /// <summary>
+    /// The builders' rules on a system diagram: which software processes a target takes.
+    /// </summary>
+    public class ComponentAdoptionTests
+    {
+        [Fact]
+        public void TheDevelopmentSystemTargetTakesApplicationAndLibraryComponents()
+        {
+            var host = CompositionHost.InitializeNew(new AggregateCatalog(
+                new TypeCatalog(Types(typeof(SystemDesignDefinition).Assembly)),
+                new TypeCatalog(Types(System.Type.GetType("NationalInstruments.Restricted.Desktop.SystemModel.DevSystemCatalogItem, NationalInstruments.Desktop.SystemDesign", true).Assembly)),
+                new TypeCatalog(Types(typeof(LibraryKind).Assembly)),
+                new TypeCatalog(Types(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true)),
+                new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager),
+                    typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
+            var project = new Project(host, new FileStorageManager(), null);
+            var systemFile = new SourceFileReference();
+            project.TransactionManager.TransactTopLevel("New system diagram", TransactionPurpose.User, () =>
+            {
+                systemFile.Name = new QualifiedName("System.gsd");
+                project.AddEnvoy(systemFile);
+            });
+            var systemDesign = SystemDesignDefinition.Create(new ElementCreateInfo(host));
+            systemFile.SetReferencedFile(SourceFile.Create(host, systemDesign, systemFile));
+            var facade = systemDesign.SystemModelFacade;
+            facade.TransactionManager.TransactTopLevel("Place the development system", TransactionPurpose.User,
+                () => facade.Instantiate(XName.Get("DevSystem", "http://www.ni.com/SystemDesigner/Desktop/SystemModel")));
+            var target = project.GetDescendantsBreadthFirst().OfType<Envoy>().Single(envoy => envoy.ModelDefinitionType.LocalName == "DevSystem");
+            var targetProcess = (IProcess)((IEnvoyFacadeHelper)facade).GetAssociatedContent(target);
+
+            // The catalog items the target's process factory offers (its software filter asks the target's scope).
+            var adoptable = targetProcess.ProcessFactory.AdoptableCatalogItems(targetProcess).ToList();
+            Assert.Contains(LibraryCatalogItem.Name, adoptable);
+            Assert.Contains(ApplicationCatalogItem.Name, adoptable);
+        }
+
+        // The types of an assembly whose members load without WPF (Mono has none), less the designers.
+        private static System.Type[] Types(System.Reflection.Assembly assembly, System.Func<System.Type, bool> wanted = null)
+        {
+            System.Type[] types;
+            try
+            {
+                types = assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                types = e.Types;
+            }
+            return types.Where(type => type != null && (wanted ?? IsNoDesigner)(type) && Loads(type)).ToArray();
+        }
+
+        private static bool IsNoDesigner(System.Type type) => !(type.Namespace?.Contains(".Design") ?? false)
+            && !type.Name.EndsWith("PropertyMapperServiceBuilder") && type.Name != "UnknownResourceServiceBuilder";
+
+        private static bool Loads(System.Type type)
+        {
+            try
+            {
+                type.GetMembers(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static);
+                type.GetCustomAttributes(true);
+                return true;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
+    }
+}
