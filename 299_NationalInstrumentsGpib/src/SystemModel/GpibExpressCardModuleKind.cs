@@ -1,6 +1,5 @@
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
-using Foundation = NationalInstruments.VI2.Core;
 using NationalInstruments.SourceModel.Persistence;
 using System.ComponentModel.Composition;
 using NationalInstruments.SystemModel;

@@ -2,7 +2,6 @@ using NationalInstruments.Desktop.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
-using NationalInstruments.Gpib.Explorer;
 using NationalInstruments.Gpib.Resources;
 
 namespace NationalInstruments.Gpib.SystemModel

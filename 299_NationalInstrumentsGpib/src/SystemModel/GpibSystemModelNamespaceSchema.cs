@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Reflection;
-using Foundation = NationalInstruments.VI2.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Gpib.Resources;
 using NationalInstruments.SourceModel;

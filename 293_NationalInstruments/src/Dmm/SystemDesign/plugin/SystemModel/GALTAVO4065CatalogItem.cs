@@ -1,9 +1,7 @@
 using Foundation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.SystemModel;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
@@ -32,7 +30,7 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
             // Creates a USB connector instance from the shared connector catalog.
             var usbConnector = channelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // Set to Input so that the device is treated as the receiving end of the USB link.
-            channelHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Input);
+            channelHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             // The connector is attached only after its direction has been set.
             hlHelper.AddConnector(module, usbConnector);
         }
