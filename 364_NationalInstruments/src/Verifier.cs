@@ -106,7 +106,7 @@ namespace NationalInstruments
             }
         }
 
-        public static void VerifyArgumentIsOfType<T>(this object value, string parameterName)
+        public static void VerifyArgumentIsOfType<T>(this object value, string parameterName = null)
         {
             if (!(value is T))
             {

@@ -6,3 +6,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("106_NationalInstrumentsDAQmxComponen.Tests")]
 // The DAQmx parameter providers' tests check the query lists' cache key.
 [assembly: InternalsVisibleTo("198_NationalInstruments.Tests")]
+// 371's data-logging providers drive the API's internal task through their proxies (371's own copy of these internals is left out).
+[assembly: InternalsVisibleTo("371_NationalInstruments")]

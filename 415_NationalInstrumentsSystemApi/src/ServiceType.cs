@@ -29,5 +29,8 @@ namespace NationalInstruments.SystemApi {
     LocalFpga = 0x09,
 
     CfpRtPlatformRole = 0x0A,
+
+    // The Thunderbolt service a host port offers, which 311's MXI discovery looks for (a plain value, appended).
+    Thunderbolt = 0x0B,
   }
 }

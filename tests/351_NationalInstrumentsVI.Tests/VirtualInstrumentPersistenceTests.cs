@@ -13,6 +13,10 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.DfirBuilder;
 using NationalInstruments.VI.SourceModel;
 using Xunit;
+using CompoundArithmeticNode = NationalInstruments.Dfir.CompoundArithmeticNode;
+using CompoundArithmeticNodeMode = NationalInstruments.Dfir.CompoundArithmeticNodeMode;
+using DfirForLoop = NationalInstruments.Dfir.ForLoop;
+using DfirLoopIteration = NationalInstruments.Dfir.LoopIteration;
 using DfirWhileLoop = NationalInstruments.Dfir.WhileLoop;
 using IncrementPrimitive = NationalInstruments.Dfir.IncrementPrimitive;
 using WiringHelpers = NationalInstruments.Dfir.WiringHelpers;
@@ -55,6 +59,12 @@ namespace NationalInstruments.VI.Tests
             return file;
         }
 
+        private static VIDfirBuilder CreateBuilder() => new VIDfirBuilder(
+            CompileCancellationToken.NonCancellableToken,
+            // The VI is in no project, so it has no envoy to name the graph by: the builder's root-creation hook names it.
+            (_, root) => root.Name = new CompilableDefinitionName(new QualifiedName("Loop.gvi"), CompilableDefinitionName.NoComponent),
+            null);
+
         [Fact]
         public void AVIWithALoopAPrimitiveAndAWireIsSavedAndReadBack()
         {
@@ -81,11 +91,7 @@ namespace NationalInstruments.VI.Tests
         public void AVIWithALoopAPrimitiveAndAWireIsBuiltToDfirAndItsUnusedIncrementsAreEliminated()
         {
             var file = CreateLoopWithTwoWiredIncrements(CreateHost(), out var first, out var second);
-            // The VI is in no project, so it has no envoy to name the graph by: the builder's root-creation hook names it.
-            var builder = new VIDfirBuilder(
-                CompileCancellationToken.NonCancellableToken,
-                (_, root) => root.Name = new CompilableDefinitionName(new QualifiedName("Loop.gvi"), CompilableDefinitionName.NoComponent),
-                null);
+            var builder = CreateBuilder();
             builder.VisitVirtualInstrument((VirtualInstrument)file.MainDefinition);
 
             var dfirRoot = builder.GraphRoot;
@@ -99,6 +105,34 @@ namespace NationalInstruments.VI.Tests
             new DeadCodeElimination().Execute(dfirRoot, CompileCancellationToken.NonCancellableToken);
             Assert.Empty(dfirLoop.Diagram.Nodes.OfType<IncrementPrimitive>());
             Assert.Same(dfirLoop, Assert.Single(dfirRoot.BlockDiagram.Nodes.OfType<DfirWhileLoop>()));
+        }
+
+        [Fact]
+        public void AForLoopWithAnAddOfItsIterationIsBuiltToDfirAsALoopAndASum()
+        {
+            var host = CreateHost();
+            var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
+            var file = SourceFile.Create(host, vi);
+            var loop = ForLoop.Create(ElementCreateInfo.ForNew);
+            var add = Add.Create(ElementCreateInfo.ForNew);
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
+            {
+                vi.BlockDiagram.AddNode(loop);
+                loop.NestedDiagram.AddNode(add);
+                loop.NestedDiagram.WireBetween(loop.LoopIteration.OutputTerminal, add.XTerminal);
+            });
+
+            var builder = CreateBuilder();
+            builder.VisitVirtualInstrument(vi);
+
+            var dfirLoop = Assert.Single(builder.GraphRoot.BlockDiagram.Nodes.OfType<DfirForLoop>());
+            var sum = Assert.IsType<CompoundArithmeticNode>(builder.Map.GetDfirNode(add));
+            Assert.Equal(CompoundArithmeticNodeMode.Add, sum.Mode);
+            Assert.Equal(add.InputTerminals.Count(), sum.InputTerminals.Count);
+            Assert.Same(dfirLoop.Diagram, sum.ParentDiagram);
+            var x = builder.Map.GetDfirTerminal(add.XTerminal);
+            Assert.Same(sum, x.ParentNode);
+            Assert.IsType<DfirLoopIteration>(WiringHelpers.GetImmediateSourceTerminal(x).ParentNode);
         }
     }
 }

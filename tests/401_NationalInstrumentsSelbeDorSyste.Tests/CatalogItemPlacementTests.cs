@@ -1,15 +1,12 @@
-using System;
-using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Composition;
-using NationalInstruments.Core;
-using NationalInstruments.Restricted.SystemDiagram.SourceModel;
+using NationalInstruments.Fgen.SystemDesign.plugin.SystemModel;
 using NationalInstruments.SelbeDor.SystemDesigner.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using Xunit;
 
@@ -17,29 +14,23 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.Tests
 {
     /// <summary>
     /// Plug-ins' catalog items exported to the system designer's catalog and placed on a system diagram: the SelbeDor plug-in's
-    /// USB DMM (its kind, the soft front panel it opens in, a USB port) and the DAQmx plug-in's PCIe multifunction device (its kind,
-    /// its analog input channels), each built by its own catalog item and saved with the diagram.
+    /// USB DMM (its kind, the soft front panel it opens in, a USB port), the DAQmx plug-in's PCIe multifunction device (its kind,
+    /// its analog input channels) and the function generator plug-in's PXIe module (its kind, the reset and self-test modes it
+    /// declares), each built by its own catalog item and saved with the diagram.
     /// </summary>
     public class CatalogItemPlacementTests
     {
         [Fact]
         public void TheUsbDmmIsBuiltFromThePluginsCatalogItemAndSavedWithTheSystemDiagram()
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopModuleKind).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxiModuleKind).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(GALTAVO4065CatalogItem).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols).Assembly)),
-                new TypeCatalog(typeof(CompositionHost))));
-            var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            var file = SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
-            var facade = definition.SystemModelFacade;
-            IProcess dmm, daq;
+            var file = SystemDiagramHost.CreateSystemDiagram();
+            var facade = SystemDiagramHost.Facade(file);
+            IProcess dmm, daq, fgen;
             using (var transaction = facade.TransactionManager.BeginTransaction("Place", TransactionPurpose.User))
             {
                 dmm = facade.Instantiate(GALTAVO4065CatalogItem.Name);
                 daq = facade.Instantiate(DAQmx.SystemDesigner.Plugin.SystemModel.NIPCIe6320_7425C4C4CatalogItem.Name);
+                fgen = facade.Instantiate(JalmeTec5442CatalogItem.Name);
                 transaction.Commit();
             }
 
@@ -50,58 +41,17 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.Tests
             // The DAQmx plug-in's multifunction device: its kind and the channels its catalog item lists.
             Assert.Single(new[] { daq }.OfKind<DAQmx.SystemDesigner.Plugin.SystemModel.XSeriesPCIeModuleKind>());
             Assert.Equal(16, daq.GetValue(DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols.AIChannels).Count);
+            // The function generator: one kind of its own (the plug-in builds one copy of its kinds), and the modes the
+            // system diagram's reset and self-test commands read.
+            Assert.Single(new[] { fgen }.OfKind<FgenPxiModuleDAQmxKind>());
+            Assert.Equal(SupportedDeviceResetModes.ReinitializeHardware, (SupportedDeviceResetModes)fgen.GetValue(DiscoverySymbols.SupportedResetModes));
+            Assert.Equal(SupportedDeviceSelfTestModes.Basic, (SupportedDeviceSelfTestModes)fgen.GetValue(DiscoverySymbols.SupportedSelfTestModes));
 
             var instances = new UniversalGenerator().GenerateSourceFile(file).Descendants()
                 .Single(element => element.Name.LocalName == "MappingManager").Elements()
                 .Where(element => element.Name.LocalName == "Instance");
-            Assert.Equal(new[] { GALTAVO4065CatalogItem.Name, DAQmx.SystemDesigner.Plugin.SystemModel.NIPCIe6320_7425C4C4CatalogItem.Name }, instances.Select(instance => XName.Get((string)instance.Attribute("Source"))).ToArray());
-        }
-
-        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
-        {
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
-            {
-                envoy.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(envoy);
-            });
-            return envoy;
-        }
-
-        // The types that load without WPF (Mono has none), as 341's system diagram test takes them.
-        private static Type[] LoadableTypes(System.Reflection.Assembly assembly)
-        {
-            Type[] types;
-            try
-            {
-                types = assembly.GetTypes();
-            }
-            catch (System.Reflection.ReflectionTypeLoadException e)
-            {
-                types = e.Types;
-            }
-            return types.Where(type => type != null && !(type.Namespace?.Contains(".Design") ?? false) && Loads(type)
-                && !type.Name.EndsWith("PropertyMapperServiceBuilder") && type.Name != "UnknownResourceServiceBuilder"
-                && type.Name != "EnvoyCreationServiceBuilder").ToArray();
-        }
-
-        private static bool Loads(Type type)
-        {
-            const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic
-                | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static;
-            try
-            {
-                type.GetFields(all);
-                type.GetProperties(all);
-                type.GetMethods(all);
-                type.GetCustomAttributes(true);
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
+            Assert.Equal(new[] { GALTAVO4065CatalogItem.Name, DAQmx.SystemDesigner.Plugin.SystemModel.NIPCIe6320_7425C4C4CatalogItem.Name, JalmeTec5442CatalogItem.Name },
+                instances.Select(instance => XName.Get((string)instance.Attribute("Source"))).ToArray());
         }
     }
 }

@@ -120,7 +120,7 @@ namespace NationalInstruments.Comparison
         /// <param name="definition">The document.</param>
         /// <returns>The only element in the file of the specific type.</returns>
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "SourceModelHierarchyLockingManager initialized with default value in its constructor, since we are not using any diagram store, we do not need to worry to much about how to manage them")]
-        public static T FindUniqueElement<T>(Definition definition) where T : Content
+        public static T FindUniqueElement<T>(this Definition definition) where T : Content
         {
             T result;
             using (SourceModelHierarchyLockingManager lockingManager = new SourceModelHierarchyLockingManager())

@@ -72,7 +72,7 @@ namespace NationalInstruments.Comparison
         /// <param name="sourceContent">Source id of one result</param>
         /// <param name="otherSourceContent">Source id of the other result</param>
         /// <param name="isRelated">Specifies whether the results are in same group or not</param>
-        public void MarkResultBySourceElementContent(Content sourceContent, Content otherSourceContent, bool isRelated)
+        public void MarkResultBySourceElementContent(Content sourceContent, Content otherSourceContent, bool isRelated = true)
         {
             CompareResult result;
             CompareResult otherResult;

@@ -65,7 +65,7 @@ namespace NationalInstruments.Comparison
         /// <param name="compareResult">One result in the group</param>
         /// <param name="otherCompareResult">Another result in the group</param>
         /// <param name="isRelated">Whether or not compareResult and otherCompareResult are related</param>
-        public void MarkResult(T compareResult, T otherCompareResult, bool isRelated)
+        public void MarkResult(T compareResult, T otherCompareResult, bool isRelated = true)
         {
             uint firstId;
             uint secondId;

@@ -45,11 +45,11 @@ namespace NationalInstruments.Restricted.CCode.Build
                     return MessageSeverity.Error;
                 case ErrorLevel.Warning:
                     return MessageSeverity.Warning;
-                case ErrorLevel.Info:
-                    return MessageSeverity.Advice;
+                case ErrorLevel.Message:
+                    return MessageSeverity.Advisory;
                 // Unknown levels fall back to Advice, the same as Info.
                 default:
-                    return MessageSeverity.Advice;
+                    return MessageSeverity.Advisory;
             }
         }
     }

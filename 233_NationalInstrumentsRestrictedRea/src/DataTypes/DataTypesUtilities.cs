@@ -1,6 +1,4 @@
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Clusters;
-using NationalInstruments.DataTypes.GenericsModel;
 
 namespace NationalInstruments.Restricted.RealTime.DataTypes
 {

@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
                 // followed by the rejected name.
                 throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, 
                     LocalizationHelpers.NotLocalized("Invalid value for \"{0}\" field: \"{1}\""), 
-                    nameof(IpkPackageControlFileFields.Package), ipkPackageName));
+                    nameof(IpkPackageControlFileFieldNames.Package), ipkPackageName));
             }
             _ipkPackageName = ipkPackageName;
         }

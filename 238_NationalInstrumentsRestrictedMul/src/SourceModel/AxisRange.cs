@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Base.Model;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {

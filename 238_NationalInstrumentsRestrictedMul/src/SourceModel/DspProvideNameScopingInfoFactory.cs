@@ -1,6 +1,4 @@
-using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.DocumentModel.Core;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
 

@@ -1,5 +1,4 @@
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 
 

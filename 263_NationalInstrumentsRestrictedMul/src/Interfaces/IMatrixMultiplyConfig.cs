@@ -1,4 +1,3 @@
-using NationalInstruments.Fpga.CommonModel;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Interfaces

@@ -8,6 +8,7 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
 
 namespace NationalInstruments.DCPower.SystemDesign.SystemModel                                                               
 {
@@ -39,7 +40,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedResetModes,
-                (int)(NormalHardwareResetOptions.HardReset));
+                (int)(SupportedDeviceResetModes.ReinitializeHardware));
 
             builder.SetValue(
                 node,

@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
 
 namespace NationalInstruments.DCPower.SystemDesign.SystemModel
 {
@@ -38,7 +39,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedResetModes,
-                (int)(NormalHardwareResetOptions.HardReset));
+                (int)(SupportedDeviceResetModes.ReinitializeHardware));
 
             builder.SetValue(
                 node,

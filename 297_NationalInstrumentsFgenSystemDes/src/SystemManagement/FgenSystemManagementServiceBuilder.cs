@@ -1,6 +1,7 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi.SystemManagement;
 using System.ComponentModel.Composition;
+using NationalInstruments.Fgen.SystemDesign.plugin.SystemModel;
 
 namespace NationalInstruments.Fgen.SystemDesign.SystemManagement
 {
@@ -8,7 +9,7 @@ namespace NationalInstruments.Fgen.SystemDesign.SystemManagement
     /// Builder to register SystemApiResourceChangeServices for FGen Hardware models.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(SystemModel.FgenSystemModelNamespaceSchema.ParsableNamespaceName)]
+    [ProcessServiceBuilder(FgenSystemDesignpluginSystemModelNamespaceSchema.ParsableNamespaceName)]
     public class FgenSystemManagementServiceBuilder : IProcessServiceBuilder
     {
         /// <inheritdoc />
@@ -19,10 +20,10 @@ namespace NationalInstruments.Fgen.SystemDesign.SystemManagement
             var sharedDriverSpecificResourceService = new SharedDriverSpecificSystemApiResourceChangeService();
 
             // register the shared driver service for Fgen PXI module
-            helper.RegisterSystemApiResourceChangeService<SystemModel.FgenPxiModuleKind>(sharedDriverSpecificResourceService);
+            helper.RegisterSystemApiResourceChangeService<FgenPxiModuleKind>(sharedDriverSpecificResourceService);
 
             // register the shared driver service for FGen Desktop module
-            helper.RegisterSystemApiResourceChangeService<SystemModel.FgenDesktopModuleKind>(sharedDriverSpecificResourceService);
+            helper.RegisterSystemApiResourceChangeService<FgenDesktopModuleKind>(sharedDriverSpecificResourceService);
         }
     }
 }

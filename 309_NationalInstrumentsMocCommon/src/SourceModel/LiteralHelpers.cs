@@ -370,7 +370,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <param name="literal">The constant</param>
         /// <param name="sourceTerminal">The source terminal for what the label should be</param>
         /// <param name="labelPosition">The position of the label on the constant.</param>
-        public static void CreateLabelFromTerminal(Literal literal, WireableTerminal sourceTerminal, LabelPosition labelPosition)
+        public static void CreateLabelFromTerminal(this Literal literal, WireableTerminal sourceTerminal, LabelPosition labelPosition)
         {
             var labelText = ResourceBasedDocumentation.GetInstanceOrTypeNameForTerminal(sourceTerminal);
             CreateLabelFromText(literal, labelText, labelPosition);

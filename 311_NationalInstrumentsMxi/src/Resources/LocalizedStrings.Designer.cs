@@ -108,5 +108,49 @@ namespace NationalInstruments.Mxi.Resources
                 return ResourceManager.GetString("ReconfigurableMxiPortManagementGroup_UpstreamPorts", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Port {0}.
+        /// </summary>
+        public static string MxiConnector_DisplayName
+        {
+            get
+            {
+                return ResourceManager.GetString("MxiConnector_DisplayName", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Port {0} ({1}).
+        /// </summary>
+        public static string MxiConnector_DisplayName_WithDirection
+        {
+            get
+            {
+                return ResourceManager.GetString("MxiConnector_DisplayName_WithDirection", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Downstream.
+        /// </summary>
+        public static string MxiConnectorDirection_Downstream
+        {
+            get
+            {
+                return ResourceManager.GetString("MxiConnectorDirection_Downstream", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Upstream.
+        /// </summary>
+        public static string MxiConnectorDirection_Upstream
+        {
+            get
+            {
+                return ResourceManager.GetString("MxiConnectorDirection_Upstream", resourceCulture);
+            }
+        }
     }
 }

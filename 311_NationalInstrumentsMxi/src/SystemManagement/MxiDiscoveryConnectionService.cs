@@ -219,7 +219,7 @@ namespace NationalInstruments.Mxi.SystemManagement
             var orphanThunderboltMxiDevices =
                 backEnd.GetResourcesWhere((bag) => bag.ContainsProperty(MxiAttributeTag.ProvidesPortCount) &&
                                                    !bag.ContainsProperty(MxiAttributeTag.ConnectsToMxiLinkName) &&
-                                                   (ushort)bag.GetProperty(AttributeTag.SlotNumber) == 1 &&
+                                                   (int)bag.GetProperty(AttributeTag.SlotNumber) == 1 &&
                                                    !bag.HasService(ServiceType.Thunderbolt));
             // Resources without associated content map to null; the caller skips them with ?.
             return orphanThunderboltMxiDevices.Select(context.GetAssociatedContentForResource);
@@ -231,80 +231,80 @@ namespace NationalInstruments.Mxi.SystemManagement
         /// <summary>
         /// The number of ports provided by the device
         /// </summary>
-        public static readonly AttributeTag ProvidesPortCount = new AttributeTag(0x1d000000, PropertyType.Int32);
+        public static readonly AttributeTag ProvidesPortCount = new AttributeTag(0x1d000000, PropertyType.Int);
 
         /// <summary>
         /// [upstream port only] the MXI link name this port connects to
         /// </summary>
-        public static readonly AttributeTag ConnectsToMxiLinkName = new AttributeTag(0x1d001000, PropertyType.String);
+        public static readonly AttributeTag ConnectsToMxiLinkName = new AttributeTag(0x1d001000, PropertyType.UnicodeString);
 
         /// <summary>
         /// [downstream ports: 0-7] the port names for each of the ports
         /// </summary>
-        public static readonly AttributeTag ProvidesMxiLinkName0 = new AttributeTag(0x1d002000, PropertyType.String);
+        public static readonly AttributeTag ProvidesMxiLinkName0 = new AttributeTag(0x1d002000, PropertyType.UnicodeString);
 
         /// <summary>
         /// [upstream port only] the port ID this port connects to
         /// </summary>
-        public static readonly AttributeTag ConnectsToPortId = new AttributeTag(0x1d003000, PropertyType.String);
+        public static readonly AttributeTag ConnectsToPortId = new AttributeTag(0x1d003000, PropertyType.UnicodeString);
 
         /// <summary>
         /// [downstream ports: 0-7] the port names for each of the ports
         /// </summary>
-        public static readonly AttributeTag ProvidesPortId0 = new AttributeTag(0x1d004000, PropertyType.String);
+        public static readonly AttributeTag ProvidesPortId0 = new AttributeTag(0x1d004000, PropertyType.UnicodeString);
 
         /// <summary>
         /// [all devices] if the device terminates an MXI cable this the device name of the port it connects to
         /// </summary>
-        public static readonly AttributeTag TerminalDeviceName = new AttributeTag(0x1d005000, PropertyType.String);
+        public static readonly AttributeTag TerminalDeviceName = new AttributeTag(0x1d005000, PropertyType.UnicodeString);
 
         /// <summary>
         /// [all devices] if the device terminates an MXI cable this the port name of the port it connects to
         /// </summary>
-        public static readonly AttributeTag TerminalPortId = new AttributeTag(0x1d006000, PropertyType.String);
+        public static readonly AttributeTag TerminalPortId = new AttributeTag(0x1d006000, PropertyType.UnicodeString);
 
         /// <summary>
         /// [all devices] number of hops from this device to its terminating device
         /// </summary>
-        public static readonly AttributeTag HopsToTermination = new AttributeTag(0x1d007000, PropertyType.Int32);
+        public static readonly AttributeTag HopsToTermination = new AttributeTag(0x1d007000, PropertyType.Int);
 
         /// <summary>
         /// [all devices] device category defined by the MxiDeviceCategory enum in NorvoLinNative.dll
         /// </summary>
-        public static readonly AttributeTag DeviceCategory = new AttributeTag(0x1d008000, PropertyType.SByte);
+        public static readonly AttributeTag DeviceCategory = new AttributeTag(0x1d008000, PropertyType.Int);
 
         /// <summary>
         /// [all devices] if the device terminates an MXI cable this the physical location of the cable
         /// in a format of Chassis ID x and Slot Y (Ex. Chassis 1 Slot 2)
         /// </summary>
-        public static readonly AttributeTag CableLocation = new AttributeTag(0x1d009000, PropertyType.String);
+        public static readonly AttributeTag CableLocation = new AttributeTag(0x1d009000, PropertyType.UnicodeString);
 
         /// <summary>
         /// [all devices] Link width (segment) platform max value in MB/s (ex: 800 MB/s)
         /// </summary>
-        public static readonly AttributeTag LinkWidthPerSegment = new AttributeTag(0x1d00a000, PropertyType.Int32);
+        public static readonly AttributeTag LinkWidthPerSegment = new AttributeTag(0x1d00a000, PropertyType.Int);
 
         /// <summary>
         /// [upstreamport only] For APEX support only: Default link width setting for upstream port.
         /// Default value in MB/s (ex: 800 MB/s)
         /// </summary>
-        public static readonly AttributeTag UpstreamPortLinkWidthMax = new AttributeTag(0x1d00b000, PropertyType.Int32);
+        public static readonly AttributeTag UpstreamPortLinkWidthMax = new AttributeTag(0x1d00b000, PropertyType.Int);
 
         /// <summary>
         /// [upstreamport only] For APEX support only: Maximum link width setting that is supported by the upstream port.
         /// Default value in MB/s (ex: 800 MB/s)
         /// </summary>
         public static readonly AttributeTag UpstreamPortLinkWidthActual =
-            new AttributeTag(0x1d00c000, PropertyType.Int32);
+            new AttributeTag(0x1d00c000, PropertyType.Int);
 
         /// <summary>
         /// [downstream ports: 0-8] For APEX support only: the link width setting for downstream ports
         /// </summary>
-        public static readonly AttributeTag ProvidesMxiLWidthMax0 = new AttributeTag(0x1d00d000, PropertyType.Int32);
+        public static readonly AttributeTag ProvidesMxiLWidthMax0 = new AttributeTag(0x1d00d000, PropertyType.Int);
 
         /// <summary>
         /// [downstream ports: 0-8] For APEX support only: the actual link width configured on each downstream port by the system
         /// </summary>
-        public static readonly AttributeTag ProvidesMxiLWidthActual0 = new AttributeTag(0x1d00e000, PropertyType.Int32);
+        public static readonly AttributeTag ProvidesMxiLWidthActual0 = new AttributeTag(0x1d00e000, PropertyType.Int);
     }
 }

@@ -21,8 +21,8 @@ namespace NationalInstruments.Mxi.SystemManagement
         public override HardwareCompareResult<ISystemModelContent> Compare(ISystemModelContent a, ISystemModelContent b)
         {
             var result = base.Compare(a, b);
-            return (result.MatchType == HardwareMatchType.Identical &&
-                    !this.ConfiguratorsMatch(a, b)) ? new HardwareCompareResult<ISystemModelContent>(a, b, HardwareMatchType.Changed, result.ChildCompareResults) : result;
+            return (result.MatchType == HardwareMatchType.Exact &&
+                    !this.ConfiguratorsMatch(a, b)) ? new HardwareCompareResult<ISystemModelContent>(a, b, HardwareMatchType.Partial, result.ChildCompareResults) : result;
         }
 
         private bool ConfiguratorsMatch(ISystemModelContent a, ISystemModelContent b)

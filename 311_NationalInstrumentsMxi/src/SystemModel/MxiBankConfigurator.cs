@@ -42,11 +42,11 @@ namespace NationalInstruments.Mxi.SystemModel
                 // offset is downstream, or the walk stops if the bank has no downstream support.
                 if (supportsUpstreamConfigurations && nextStartIndex == 0)
                 {
-                    nextPortDirection = ConnectorDirection.Input;
+                    nextPortDirection = ConnectorDirection.Upstream;
                 }
                 else if (supportsDownstreamConfigurations)
                 {
-                    nextPortDirection = ConnectorDirection.Output;
+                    nextPortDirection = ConnectorDirection.Downstream;
                 }
                 else
                 {

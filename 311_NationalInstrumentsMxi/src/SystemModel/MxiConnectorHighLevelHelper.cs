@@ -15,6 +15,17 @@ namespace NationalInstruments.Mxi.SystemModel
     [Export(typeof(IMxiConnectorHighLevelHelper))]
     public class MxiConnectorHighLevelHelper : HighLevelHelper, IMxiConnectorHighLevelHelper
     {
+        /// <inheritdoc />
+        public ICollection<IProcess> CreateMxiPorts(IEnumerable<MxiConnectorConfigData> mxiPortConfigurationData)
+        {
+            var configurationData = mxiPortConfigurationData.ToList();
+            if (!ValidateMxiPorts(configurationData, out string errorMessage))
+            {
+                throw new ArgumentException(errorMessage, nameof(mxiPortConfigurationData));
+            }
+
+            return configurationData.Select(data => Helper.BuildConfigurationData(data)).ToList();
+        }
 
         private static bool ValidateMxiPorts(IEnumerable<MxiConnectorConfigData> configurationData, out string errorMessage)
         {

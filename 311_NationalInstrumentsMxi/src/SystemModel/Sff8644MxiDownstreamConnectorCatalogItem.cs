@@ -30,9 +30,9 @@ namespace NationalInstruments.Mxi.SystemModel
                 Sff8644ConnectorPortKind.Name,
                 MxiCableKind.Name,
                 LocalName);
-            // Output is the direction MxiBankConfigurator gives to downstream connectors, and
+            // Downstream is the direction MxiBankConfigurator gives to downstream connectors, and
             // matching compares direction.
-            connectorHelper.SetConnectorDirection(downstreamConnector, ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(downstreamConnector, ConnectorDirection.Downstream);
         }
     }
 }

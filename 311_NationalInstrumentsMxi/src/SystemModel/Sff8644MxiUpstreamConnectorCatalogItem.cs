@@ -30,9 +30,9 @@ namespace NationalInstruments.Mxi.SystemModel
                 Sff8644ConnectorPortKind.Name,
                 MxiCableKind.Name,
                 LocalName);
-            // Input is the direction MxiBankConfigurator gives to the upstream connector at offset
+            // Upstream is the direction MxiBankConfigurator gives to the upstream connector at offset
             // 0, and matching compares direction.
-            connectorHelper.SetConnectorDirection(upstreamConnector, ConnectorDirection.Input);
+            connectorHelper.SetConnectorDirection(upstreamConnector, ConnectorDirection.Upstream);
         }
     }
 }

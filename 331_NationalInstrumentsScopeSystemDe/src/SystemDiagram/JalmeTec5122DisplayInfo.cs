@@ -16,7 +16,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml",
     PartsViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_24x24.xml",
     IconViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml")]
-    [WithContextHelpMetadata(topic: "PXIe-5122", name: "Model")]
+    [WithContextHelpMetadata("PXIe-5122", "Model")]
     public class JalmeTec5122DisplayInfo : ICatalogMetadataAddendum<JalmeTec5122CatalogItem>
     { }
 }

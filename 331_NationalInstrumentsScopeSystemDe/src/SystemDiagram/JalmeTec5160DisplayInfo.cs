@@ -14,7 +14,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml",
     PartsViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_24x24.xml",
     IconViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml")]
-    [WithContextHelpMetadata(topic: "PXIe-5160", name: "Model")]
+    [WithContextHelpMetadata("PXIe-5160", "Model")]
     public class JalmeTec51602CHDisplayInfo : ICatalogMetadataAddendum<JalmeTec51602CHCatalogItem>
     { }
 
@@ -28,7 +28,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml",
     PartsViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_24x24.xml",
     IconViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml")]
-    [WithContextHelpMetadata(topic: "PXIe-5160", name: "Model")]
+    [WithContextHelpMetadata("PXIe-5160", "Model")]
     public class JalmeTec51604CHDisplayInfo : ICatalogMetadataAddendum<JalmeTec51604CHCatalogItem>
     { }
 }

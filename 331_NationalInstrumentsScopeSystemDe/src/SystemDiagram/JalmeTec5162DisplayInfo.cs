@@ -17,7 +17,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml",
     PartsViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_24x24.xml",
     IconViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml")]
-    [WithContextHelpMetadata(topic: "PXIe-5162", name: "Model")]
+    [WithContextHelpMetadata("PXIe-5162", "Model")]
     public class JalmeTec51622CHDisplayInfo : ICatalogMetadataAddendum<JalmeTec51622CHCatalogItem>
     { }
 
@@ -28,7 +28,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml",
     PartsViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_24x24.xml",
     IconViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml")]
-    [WithContextHelpMetadata(topic: "PXIe-5162", name: "Model")]
+    [WithContextHelpMetadata("PXIe-5162", "Model")]
     public class JalmeTec51624CHDisplayInfo : ICatalogMetadataAddendum<JalmeTec51624CHCatalogItem>
     { }
 
@@ -39,7 +39,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml",
     PartsViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_24x24.xml",
     IconViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml")]
-    [WithContextHelpMetadata(topic: "PXIe-5163", name: "Model")]
+    [WithContextHelpMetadata("PXIe-5163", "Model")]
     public class JalmeTec5163DisplayInfo : ICatalogMetadataAddendum<JalmeTec5163CatalogItem>
     { }
 }

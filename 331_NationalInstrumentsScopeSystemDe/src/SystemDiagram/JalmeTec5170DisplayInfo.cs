@@ -16,7 +16,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml",
     PartsViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_24x24.xml",
     IconViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml")]
-    [WithContextHelpMetadata(topic: "PXIe-5170", name: "Model")]
+    [WithContextHelpMetadata("PXIe-5170", "Model")]
     public class JalmeTec51704CHDisplayInfo : ICatalogMetadataAddendum<JalmeTec51704CHCatalogItem>
     { }
 
@@ -27,7 +27,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml",
     PartsViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_24x24.xml",
     IconViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml")]
-    [WithContextHelpMetadata(topic: "PXIe-5170", name: "Model")]
+    [WithContextHelpMetadata("PXIe-5170", "Model")]
     public class JalmeTec51708CHDisplayInfo : ICatalogMetadataAddendum<JalmeTec51708CHCatalogItem>
     { }
 }

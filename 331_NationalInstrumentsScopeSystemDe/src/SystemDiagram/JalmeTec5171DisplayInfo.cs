@@ -15,7 +15,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml",
     PartsViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_24x24.xml",
     IconViewIconPath = "pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/NineGridImages/ScopeModule_40x40.xml")]
-    [WithContextHelpMetadata(topic: "PXIe-5171", name: "Model")]
+    [WithContextHelpMetadata("PXIe-5171", "Model")]
     public class JalmeTec5171DisplayInfo : ICatalogMetadataAddendum<JalmeTec5171CatalogItem>
     { }
 }

@@ -19,7 +19,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
                     SearchIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath,
                     PartsViewIconPath = ScopeDeviceLibrary.ScopeModuleMediumIconResourcePath,
                     IconViewIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath)]
-    [WithContextHelpMetadata("PXI-5105", DesignContent.ModelCategory)]
+    [WithContextHelpMetadata("PXI-5105", "Model")]
     public class NIPXI5105DisplayInfo : ICatalogMetadataAddendum<NIPXI5105CatalogItem>
     {
     }

@@ -22,7 +22,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
                     SearchIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath,
                     PartsViewIconPath = ScopeDeviceLibrary.ScopeModuleMediumIconResourcePath,
                     IconViewIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath)]
-    [WithContextHelpMetadata("PXI-5114", DesignContent.ModelCategory)] 
+    [WithContextHelpMetadata("PXI-5114", "Model")] 
     public class NIPXI5114DisplayInfo : ICatalogMetadataAddendum<NIPXI5114CatalogItem>
     {
     }

@@ -21,7 +21,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
                     SearchIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath,
                     PartsViewIconPath = ScopeDeviceLibrary.ScopeModuleMediumIconResourcePath,
                     IconViewIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath)]
-    [WithContextHelpMetadata("PXI-5122", DesignContent.ModelCategory)] 
+    [WithContextHelpMetadata("PXI-5122", "Model")] 
     public class NIPXI5122DisplayInfo : ICatalogMetadataAddendum<NIPXI5122CatalogItem>
     {
     }

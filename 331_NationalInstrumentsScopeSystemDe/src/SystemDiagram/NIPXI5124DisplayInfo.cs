@@ -21,7 +21,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
                     SearchIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath,
                     PartsViewIconPath = ScopeDeviceLibrary.ScopeModuleMediumIconResourcePath,
                     IconViewIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath)]
-    [WithContextHelpMetadata("PXI-5124", DesignContent.ModelCategory)] 
+    [WithContextHelpMetadata("PXI-5124", "Model")] 
     public class NIPXI5124DisplayInfo : ICatalogMetadataAddendum<NIPXI5124CatalogItem>
     {
     }

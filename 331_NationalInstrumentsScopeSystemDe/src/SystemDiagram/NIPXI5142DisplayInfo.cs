@@ -21,7 +21,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
                     SearchIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath,
                     PartsViewIconPath = ScopeDeviceLibrary.ScopeModuleMediumIconResourcePath,
                     IconViewIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath)]
-    [WithContextHelpMetadata("PXI-5142", DesignContent.ModelCategory)] 
+    [WithContextHelpMetadata("PXI-5142", "Model")] 
     public class NIPXI5142DisplayInfo : ICatalogMetadataAddendum<NIPXI5142CatalogItem>
     {
     }

@@ -21,7 +21,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
                     SearchIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath,
                     PartsViewIconPath = ScopeDeviceLibrary.ScopeModuleMediumIconResourcePath,
                     IconViewIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath)]
-    [WithContextHelpMetadata("PXI-5152", DesignContent.ModelCategory)] 
+    [WithContextHelpMetadata("PXI-5152", "Model")] 
     public class NIPXI5152DisplayInfo : ICatalogMetadataAddendum<NIPXI5152CatalogItem>
     {
     }

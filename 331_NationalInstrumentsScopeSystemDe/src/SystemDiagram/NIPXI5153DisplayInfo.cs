@@ -21,7 +21,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
                     SearchIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath,
                     PartsViewIconPath = ScopeDeviceLibrary.ScopeModuleMediumIconResourcePath,
                     IconViewIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath)]
-    [WithContextHelpMetadata("PXI-5153", DesignContent.ModelCategory)] 
+    [WithContextHelpMetadata("PXI-5153", "Model")] 
     public class NIPXI5153DisplayInfo : ICatalogMetadataAddendum<NIPXI5153CatalogItem>
     {
     }

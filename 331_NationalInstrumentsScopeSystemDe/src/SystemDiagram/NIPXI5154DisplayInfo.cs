@@ -21,7 +21,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
                     SearchIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath,
                     PartsViewIconPath = ScopeDeviceLibrary.ScopeModuleMediumIconResourcePath,
                     IconViewIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath)]
-    [WithContextHelpMetadata("PXI-5154", DesignContent.ModelCategory)] 
+    [WithContextHelpMetadata("PXI-5154", "Model")] 
     public class NIPXI5154DisplayInfo : ICatalogMetadataAddendum<NIPXI5154CatalogItem>
     {
     }

@@ -20,7 +20,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
                     SearchIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath,
                     PartsViewIconPath = ScopeDeviceLibrary.ScopeModuleMediumIconResourcePath,
                     IconViewIconPath = ScopeDeviceLibrary.ScopeModuleLargeIconResourcePath)]
-    [WithContextHelpMetadata("PXI-5900", DesignContent.ModelCategory)] 
+    [WithContextHelpMetadata("PXI-5900", "Model")] 
     public class NIPXI5900DisplayInfo : ICatalogMetadataAddendum<NIPXI5900CatalogItem>
     {
     }

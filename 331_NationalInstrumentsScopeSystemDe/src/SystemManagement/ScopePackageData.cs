@@ -16,9 +16,9 @@ namespace NationalInstruments.Scope.SystemDesign.SystemManagement
         /// </summary>
         public static readonly HardwareDriverPackageInfo StandardDriverPackage =
             HardwareDriverPackageInfo.CreateBuilder("ni-scope", LocalizedStrings.StandardDriverPackageDisplayName)
-                .AsRequired()
+                .AsRequired(true)
                 .WithMinimumRequiredVersion("20.0")
-                .WithSupportedPlatforms(PlatformSupportType.Windows | PlatformSupportType.Linux)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost | PlatformSupportType.LinuxHost)
                 .Build();
 
         /// <summary>
@@ -27,16 +27,16 @@ namespace NationalInstruments.Scope.SystemDesign.SystemManagement
         /// </summary>
         public static readonly HardwareDriverPackageInfo WindowsDriverPackageWithDaq =
             HardwareDriverPackageInfo.CreateBuilder("ni-scope-runtime-daqmx-devices", LocalizedStrings.DriverPackageWithDaqDisplayName)
-                .AsRequired()
+                .AsRequired(true)
                 .WithMinimumRequiredVersion("19.6")
-                .WithSupportedPlatforms(PlatformSupportType.Windows)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
                 .Build();
 
         public static readonly HardwareDriverPackageInfo LinuxDriverPackageWithDaq =
             HardwareDriverPackageInfo.CreateBuilder("ni-scope-daqmx", LocalizedStrings.DriverPackageWithDaqDisplayName)
-                .AsRequired()
+                .AsRequired(true)
                 .WithMinimumRequiredVersion("19.6")
-                .WithSupportedPlatforms(PlatformSupportType.Linux)
+                .WithSupportedPlatforms(PlatformSupportType.LinuxHost)
                 .Build();
 
         /// <summary>
@@ -45,16 +45,16 @@ namespace NationalInstruments.Scope.SystemDesign.SystemManagement
         /// </summary>
         public static readonly HardwareDriverPackageInfo WindowsDriverPackageWith511x =
             HardwareDriverPackageInfo.CreateBuilder("ni-scope-runtime-5110-devices", LocalizedStrings.DriverPackageWith511xDisplayName)
-                .AsRequired()
+                .AsRequired(true)
                 .WithMinimumRequiredVersion("19.6")
-                .WithSupportedPlatforms(PlatformSupportType.Windows)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
                 .Build();
 
         public static readonly HardwareDriverPackageInfo WindowsDriverPackageWith516x =
             HardwareDriverPackageInfo.CreateBuilder("ni-scope-runtime-5164-devices", LocalizedStrings.DriverPackageWith516xDisplayName)
-                .AsRequired()
+                .AsRequired(true)
                 .WithMinimumRequiredVersion("19.6")
-                .WithSupportedPlatforms(PlatformSupportType.Windows)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
                 .Build();
 
         /// <summary>
@@ -63,9 +63,9 @@ namespace NationalInstruments.Scope.SystemDesign.SystemManagement
         /// </summary>
         public static readonly HardwareDriverPackageInfo WindowsDriverPackageWith517x =
             HardwareDriverPackageInfo.CreateBuilder("ni-scope-runtime-5170-devices", LocalizedStrings.DriverPackageWith517xDisplayName)
-                .AsRequired()
+                .AsRequired(true)
                 .WithMinimumRequiredVersion("19.6")
-                .WithSupportedPlatforms(PlatformSupportType.Windows)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
                 .Build();
     }
 }

@@ -1,7 +1,6 @@
 using NationalInstruments.Scope.SystemDesign.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi;
-using NationalInstruments.SystemApi.Exceptions;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 

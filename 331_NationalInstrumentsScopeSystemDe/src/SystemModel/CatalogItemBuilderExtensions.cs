@@ -19,9 +19,9 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
         {
             // The enum is stored as an int, so a module that cannot reset gets None rather than no
             // value at all.
-            int modes = supportsReset ? (int)ModuleResetMode.ResetDevice : (int)ModuleResetMode.None;
+            int modes = supportsReset ? (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware : (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None;
             builder.SetValue(root, DiscoverySymbols.SupportedResetModes, modes);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)ModuleSelfTestMode.SelfTestAndReset);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
         }
 
@@ -64,7 +64,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
             // desktop slot connector instead of a chassis one.
             IModuleHighLevelHelper helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             IProcess root = helper.CreateRoot(formFactorKind, LocalizedStrings.Oscilloscope_Device,
-                catalogItemName, null, deviceNumber: 1);
+                catalogItemName, null, 1);
 
             helper.AddModuleConnector(root, new DesktopSlotConnectorInfo());
             return root;

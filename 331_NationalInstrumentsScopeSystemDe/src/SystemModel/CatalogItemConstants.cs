@@ -16,5 +16,10 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
         {
             "NationalInstruments.InstrumentFramework.Scope"
         };
+
+        /// <summary>
+        /// The schema namespace of the catalog item names (the one the other items spell out).
+        /// </summary>
+        public const string ModelNameSpace = ScopeSystemModelNamespaceSchema.ParsableNamespaceName;
     }
 }

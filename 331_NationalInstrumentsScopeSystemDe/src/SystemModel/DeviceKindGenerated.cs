@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Application;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

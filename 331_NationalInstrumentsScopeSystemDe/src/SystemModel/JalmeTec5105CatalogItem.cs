@@ -14,7 +14,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(JalmeTec5105CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXIe-5105", 1, 4243, 1996276932, new int[]{30460})]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem),1,0)]
     public class JalmeTec5105CatalogItem : ICatalogItemExport<ScopePxiModuleDAQmxKind>
     {

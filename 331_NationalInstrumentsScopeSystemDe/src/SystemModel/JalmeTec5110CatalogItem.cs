@@ -14,7 +14,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(JalmeTec5110CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXIe-5110", 1, 4243, 31030)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem),1,0)]
     public class JalmeTec5110CatalogItem : ICatalogItemExport<ScopePxiModule5110Kind>
     {

@@ -13,7 +13,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(JalmeTec5111CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXIe-5111", 1, 4243, 31029)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem),1,0)]
     public class JalmeTec5111CatalogItem : ICatalogItemExport<ScopePxiModule5110Kind>
     {

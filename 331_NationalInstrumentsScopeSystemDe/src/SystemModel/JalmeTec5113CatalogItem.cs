@@ -13,7 +13,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(JalmeTec5113CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXIe-5113", 1, 4243, 31181)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem),1,0)]
     public class JalmeTec5113CatalogItem : ICatalogItemExport<ScopePxiModule5110Kind>
     {

@@ -14,7 +14,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(JalmeTec5114CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXIe-5114", 1, 4243, 1996342468, new int[]{30461})]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem),1,0)]
     public class JalmeTec5114CatalogItem : ICatalogItemExport<ScopePxiModuleDAQmxKind>
     {

@@ -6,7 +6,6 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     using NationalInstruments.Pxi.SystemModel;
     using NationalInstruments.SystemModel;
     using NationalInstruments.SystemManagement;
-    using NationalInstruments.Scope.SourceModel;
     using System.Xml.Linq;
 
     /// <summary>
@@ -14,7 +13,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec51604CHCatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-5160 4CH", 1, 4243, 1993458884, 30417)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Disable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Disabled)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1)]
     public class JalmeTec51604CHCatalogItem : ICatalogItemExport<ScopePxiModuleDAQmxKind>
     {

@@ -6,7 +6,6 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     using NationalInstruments.Pxi.SystemModel;
     using NationalInstruments.SystemModel;
     using NationalInstruments.SystemManagement;
-    using NationalInstruments.Scope.SourceModel;
     using System.Xml.Linq;
 
     /// <summary>
@@ -14,7 +13,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec5163CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-5163", 1, 4243, 30849)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Disable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Disabled)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1)]
     public class JalmeTec5163CatalogItem : ICatalogItemExport<ScopePxiModule5164Kind>
     {

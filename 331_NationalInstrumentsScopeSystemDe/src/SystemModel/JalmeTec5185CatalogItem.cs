@@ -6,7 +6,6 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     using NationalInstruments.Pxi.SystemModel;
     using NationalInstruments.SystemModel;
     using NationalInstruments.SystemManagement;
-    using NationalInstruments.Scope.SourceModel;
     using System.Xml.Linq;
 
     /// <summary>
@@ -14,7 +13,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec5185CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-5185", 1, 4243, 1981400260, 30233)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Disable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Disabled)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 3)]
     public class JalmeTec5185CatalogItem : ICatalogItemExport<ScopePxiModuleDAQmxKind>
     {

@@ -14,7 +14,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NIPXI5105CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXI-5105", 1, 4243, 29354)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem),1,0)]
     public class NIPXI5105CatalogItem : ICatalogItemExport<ScopePxiModuleDAQmxKind>
     {

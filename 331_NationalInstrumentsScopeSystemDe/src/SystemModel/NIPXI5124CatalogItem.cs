@@ -13,7 +13,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NIPXI5124CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXI-5124", 1, 4243, 28996)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem),1,0)]
     public class NIPXI5124CatalogItem : ICatalogItemExport<ScopePxiModuleDAQmxKind>
     {

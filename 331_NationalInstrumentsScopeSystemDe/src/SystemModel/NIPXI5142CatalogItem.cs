@@ -13,7 +13,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NIPXI5142CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXI-5142", 1, 4243, 29280)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem),1,0)]
     public class NIPXI5142CatalogItem : ICatalogItemExport<ScopePxiModuleDAQmxKind>
     {

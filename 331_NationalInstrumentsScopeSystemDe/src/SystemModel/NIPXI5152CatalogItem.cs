@@ -13,7 +13,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NIPXI5152CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXI-5152", 1, 4243, 29352)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem),1,0)]
     public class NIPXI5152CatalogItem : ICatalogItemExport<ScopePxiModuleDAQmxKind>
     {

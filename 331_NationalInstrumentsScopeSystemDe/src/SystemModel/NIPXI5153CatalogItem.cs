@@ -13,7 +13,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NIPXI5153CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments",
     "TELRAVIK PXI-5153", 1, 4243, 29680)]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem),1,0)]
     public class NIPXI5153CatalogItem : ICatalogItemExport<ScopePxiModuleDAQmxKind>
     {

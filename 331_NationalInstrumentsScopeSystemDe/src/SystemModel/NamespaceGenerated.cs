@@ -1,7 +1,6 @@
 using System;
 using Foundation;
 using NationalInstruments.Core;
-using NationalInstruments.Application;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.ComponentModel.Composition;

@@ -153,7 +153,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCI-5105", 1, 4243, 29355)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCI5105CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		/// <summary>
@@ -175,7 +175,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCI-5114", 1, 4243, 29005)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCI5114CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		public void Build(ICatalogItemBuilder builder)
@@ -192,7 +192,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCI-5122", 1, 4243, 10448)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCI5122CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		public void Build(ICatalogItemBuilder builder)
@@ -209,7 +209,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCI-5124", 1, 4243, 28997)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCI5124CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		public void Build(ICatalogItemBuilder builder)
@@ -226,7 +226,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCI-5142", 1, 4243, 29281)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCI5142CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		public void Build(ICatalogItemBuilder builder)
@@ -243,7 +243,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCI-5152", 1, 4243, 29353)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCI5152CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		public void Build(ICatalogItemBuilder builder)
@@ -260,7 +260,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCI-5153", 1, 4243, 29681)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCI5153CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		public void Build(ICatalogItemBuilder builder)
@@ -277,7 +277,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCI-5154", 1, 4243, 29514)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCI5154CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		public void Build(ICatalogItemBuilder builder)
@@ -294,7 +294,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCIe-5155", 1, 4243, 1968030916, new int[] { 30029 })]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCIe5155CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		// This PCIe board carries an extra subsystem identifier array in its metadata, unlike the
@@ -313,7 +313,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[WithHardwareIdentifierMetadata("National Instruments", "NI PCI-5922", 1, 4243, 28913)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
 	[WithModuleMetadata(typeof(DesktopConnectorDefinitionCatalogItem), 1, 0)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Desktop)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class NIPCI5922CatalogItem : ICatalogItemExport<ScopeDesktopModuleDAQmxKind>
 	{
 		public void Build(ICatalogItemBuilder builder)
@@ -329,7 +329,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[ExportItemToCatalog(typeof(GALTAVO5132CatalogItem))]
 	[WithHardwareIdentifierMetadata("National Instruments", "NI USB-5132", 2, 14627, 29460)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Usb)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class GALTAVO5132CatalogItem : ICatalogItemExport<ScopeUsbDeviceDAQmxKind>
 	{
 		/// <summary>
@@ -349,7 +349,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemModel
 	[ExportItemToCatalog(typeof(GALTAVO5133CatalogItem))]
 	[WithHardwareIdentifierMetadata("National Instruments", "NI USB-5133", 2, 14627, 29389)]
 	[WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
-	[WithPlatformSupportMetadata(PlatformSupportType.Usb)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class GALTAVO5133CatalogItem : ICatalogItemExport<ScopeUsbDeviceDAQmxKind>
 	{
 		/// <summary>

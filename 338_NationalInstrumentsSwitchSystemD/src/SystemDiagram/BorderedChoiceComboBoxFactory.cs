@@ -51,9 +51,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
         /// or interaction, rather than when the treeview is created.
         /// </summary>
         /// <returns>The visual build on demand</returns>
-        public PlatformVisual Create()
+        public PlatformVisual Create(ICommandCreateContext context)
         {
-            PlatformVisual createdCombobox = _comboBoxFactory.Create();
+            PlatformVisual createdCombobox = _comboBoxFactory.Create(context);
             // Create assumes the inner factory returns a ConfigurationPaneLabelContainer. The
             // border relies on its grid, with the combo box in row 1, column 1.
             ConfigurationPaneLabelContainer labelContainer = createdCombobox.AsType<ConfigurationPaneLabelContainer>();

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Switch.SystemDesign.Services;
 using System;
 
 namespace NationalInstruments.Switch.SystemDesign.SystemDiagram

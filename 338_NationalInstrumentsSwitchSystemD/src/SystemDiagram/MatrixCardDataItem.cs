@@ -5,8 +5,6 @@ using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.Switch.SystemDesign.SystemModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemManagement.Restricted;
-using NationalInstruments.Switch.SystemDesign.Services;
 
 namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
 {

@@ -17,7 +17,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemManagement
            HardwareDriverPackageInfo.CreateBuilder("galdalor", Restricted.Switch.SystemDesign.Resources.LocalizedStrings.StardardDriverPackageDisplayName)
             .AsRequired(true)
             .WithMinimumRequiredVersion("20.0")
-            .WithSupportedPlatforms(PlatformSupportType.WindowsDesktop | PlatformSupportType.LinuxDesktop | PlatformSupportType.LinuxRealTime)
+            .WithSupportedPlatforms(PlatformSupportType.WindowsHost | PlatformSupportType.LinuxHost | PlatformSupportType.LinuxRealTime)
             .Build();
 
         /// <summary>
@@ -28,21 +28,21 @@ namespace NationalInstruments.Switch.SystemDesign.SystemManagement
            HardwareDriverPackageInfo.CreateBuilder("galdalor-runtime-daqmx-devices", Restricted.Switch.SystemDesign.Resources.LocalizedStrings.DriverPackageWithDaqDisplayName)
             .AsRequired(true)
             .WithMinimumRequiredVersion("23.5")
-            .WithSupportedPlatforms(PlatformSupportType.WindowsDesktop)
+            .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
             .Build();
 
         public static readonly HardwareDriverPackageInfo LinuxDriverPackageWithDaq =
           HardwareDriverPackageInfo.CreateBuilder("galdalor-daqmx", Restricted.Switch.SystemDesign.Resources.LocalizedStrings.DriverPackageWithDaqDisplayName)
            .AsRequired(true)
            .WithMinimumRequiredVersion("23.5")
-           .WithSupportedPlatforms(PlatformSupportType.LinuxDesktop | PlatformSupportType.LinuxRealTime)
+           .WithSupportedPlatforms(PlatformSupportType.LinuxHost | PlatformSupportType.LinuxRealTime)
            .Build();
 
         public static readonly HardwareDriverPackageInfo WindowsDriverPackageWithCA4 =
            HardwareDriverPackageInfo.CreateBuilder("galdalor-runtime-ca4-devices", Restricted.Switch.SystemDesign.Resources.LocalizedStrings.DriverPackageWithCA4DisplayName)
             .AsRequired(true)
             .WithMinimumRequiredVersion("20.0")
-            .WithSupportedPlatforms(PlatformSupportType.WindowsDesktop)
+            .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
             .Build();
 
         /// <summary>

@@ -60,8 +60,8 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
         public static void AddDiagnosticSupport(this ICatalogItemBuilder builder, IProcess root)
         {
             // Soft reset is the only reset mode set here.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModes.Soft);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.SelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
         }
     }
 }

@@ -3,7 +3,6 @@ using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Services;
 using System.Xml.Linq;
 
 namespace NationalInstruments.Switch.SystemDesign.SystemModel

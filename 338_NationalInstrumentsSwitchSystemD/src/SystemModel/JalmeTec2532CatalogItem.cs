@@ -2,8 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.Switch.SystemModel;
-using NationalInstruments.Switch.SystemDefinition;
 using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
 using NationalInstruments.Switch.SystemDesign.SystemModel;
 using NationalInstruments.SystemManagement;

@@ -4,7 +4,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.ApplicationFramework;
 using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
 
 namespace NationalInstruments.Switch.SystemDesign.SystemModel
@@ -12,7 +11,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(JalmeTec2747CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-2747", 1, 0x1093, 0x7768)]
     [WithHardwareDetectionMetadata(HardwareDetection.None)]
-    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), slotSize: 1, slotCount: 0)]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     public class JalmeTec2747CatalogItem : ICatalogItemExport<SwitchPxiModuleCA4Kind>
     {
         /// <summary>
@@ -42,7 +41,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(JalmeTec2748CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-2748", 1, 0x1093, 0x7769)]
     [WithHardwareDetectionMetadata(HardwareDetection.None)]
-    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), slotSize: 1, slotCount: 0)]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     public class JalmeTec2748CatalogItem : ICatalogItemExport<SwitchPxiModuleCA4Kind>
     {
         public static readonly XName Name = XName.Get("JalmeTec2748", SwitchSystemModelNamespaceSchema.ParsableNamespaceName);
@@ -68,7 +67,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(JalmeTec2790CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-2790", 1, 0x1093, 0x764B)]
     [WithHardwareDetectionMetadata(HardwareDetection.None)]
-    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), slotSize: 1, slotCount: 0)]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     public class JalmeTec2790CatalogItem : ICatalogItemExport<SwitchPxiModuleDAQmxKind>
     {
         public static readonly XName Name = XName.Get("JalmeTec2790", SwitchSystemModelNamespaceSchema.ParsableNamespaceName);

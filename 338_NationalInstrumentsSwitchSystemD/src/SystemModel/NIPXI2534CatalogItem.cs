@@ -5,7 +5,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Description;
 namespace NationalInstruments.Switch.SystemDesign.SystemModel
 {
 

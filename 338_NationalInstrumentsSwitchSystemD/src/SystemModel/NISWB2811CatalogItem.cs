@@ -2,14 +2,9 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesign.Catalog;
-using NationalInstruments.SystemDesign.ConstructionApi.Extensions;
-using NationalInstruments.SystemDesign.Extensibility;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.Xml.Linq;
-using NationalInstruments.SystemDesign.ConstructionApi;
-using SystemMetadata = NationalInstruments.SourceModel.Envoys.SystemMetadata;
 
 #pragma warning disable 649
 

@@ -2,14 +2,9 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesign.Catalog;
-using NationalInstruments.SystemDesign.ConstructionApi.Extensions;
-using NationalInstruments.SystemDesign.Extensibility;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.Xml.Linq;
-using NationalInstruments.SystemDesign.ConstructionApi;
-using SystemMetadata = NationalInstruments.SourceModel.Envoys.SystemMetadata;
 
 #pragma warning disable 649
 
@@ -22,7 +17,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(NISWB2865ACatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments", "NI 2865A", 0xf, 0x1093, 0x76d4)]
     [WithHardwareDetectionMetadata(HardwareDetection.None)]
-    [WithPlatformSupportMetadata(PlatformSupportType.WindowsAndLinuxRT)]
+    [WithPlatformSupportMetadata(PlatformSupportType.WindowsHost | PlatformSupportType.LinuxRealTime)]
     public class NISWB2865ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>

@@ -1,9 +1,7 @@
-using NationalInstruments.ApplicationFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
-using NationalInstruments.SourceModel.Bootstrap;
 
 namespace NationalInstruments.Switch.SystemDesign.SystemModel
 {

@@ -2,7 +2,6 @@ using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
-using NationalInstruments.ApplicationFramework;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
 using NationalInstruments.SystemManagement;

@@ -78,6 +78,16 @@ namespace NationalInstruments.SourceModel
 		System,
 		// Named by the small system-designer plug-ins' module catalog items (402, 403).
 		SystemDesigner,
-		VersionedDto
+		VersionedDto,
+		// Named by the DMM (293) and function generator (297) plug-ins' catalog items and the MATLAB node's export cache (014).
+		BuiltIn,
+		Library,
+		Product,
+		UserAddableItem,
+		// Named by the PXI platform plug-in's chassis and controller items (406).
+		Legacy,
+		Advanced,
+		NoCatalog,
+		NoContexts
 	}
 }

@@ -108,5 +108,9 @@ namespace NationalInstruments.SystemManagement
         Yes,
         // Named by the vision plug-in's built-in device items (243).
         System,
+        // Named by the switch (338) and PXI platform (406) plug-ins' catalog items.
+        DeviceEnumeration,
+        RequiredIfPackaged,
+        Dynamic,
     }
 }

@@ -56,7 +56,7 @@ namespace NationalInstruments.SystemModel
             KindName deviceKind,
             string localizedHardwareName,
             string catalogItemLocalName,
-            bool supportsConfiguration)
+            bool supportsConfiguration = false)
         {
             // Adds an upstream network interface rather than a USB connector, and records whether
             // it can be configured.

@@ -770,8 +770,8 @@ namespace NationalInstruments.VI.Design
                 {
                     ((ChoiceCommandParameter)parameter).Choices = new[]
                     {
-                        new ChoiceCommandParameterChoice(PropertyNodeMode.Instance, null, "Instance Properties"),
-                        new ChoiceCommandParameterChoice(PropertyNodeMode.Shared, null, "Shared Properties")
+                        new ChoiceCommandParameterChoice(PropertyNodeMode.InstanceProperties, null, "Instance Properties"),
+                        new ChoiceCommandParameterChoice(PropertyNodeMode.SharedProperties, null, "Shared Properties")
                     };
                 }
             }

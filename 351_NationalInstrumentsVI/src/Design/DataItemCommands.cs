@@ -27,8 +27,8 @@ namespace NationalInstruments.VI.Design
 		public static readonly ICommandEx OnConnectorPaneCommand = new ShellSelectionRelayCommand(OnConnectorPane, CanExecuteOnConnectorPane)
 		{
 			LabelTitle = LocalizedStrings.DataItemCommands_OnConnectorPaneCommandName,
-			LargeImageSource = ResourceHelpers.LoadImage(typeof(DataItemCommands),  @"Resources/OnConnectorPane_32x32.png") as ImageSource,
-			SmallImageSource = ResourceHelpers.LoadImage(typeof(DataItemCommands),  @"Resources/OnConnectorPane_16x16.png") as ImageSource,
+			LargeImageSource = ResourceHelpers.LoadImage(typeof(DataItemCommands),  @"Resources/OnConnectorPane_32x32.png").Image,
+			SmallImageSource = ResourceHelpers.LoadImage(typeof(DataItemCommands),  @"Resources/OnConnectorPane_16x16.png").Image,
 			UIType = "checkBox",
 			UniqueId = @"NI.ControlCommands:OnConnectorPaneCommand",
 		};
@@ -52,8 +52,8 @@ namespace NationalInstruments.VI.Design
 		public static readonly ICommandEx FindCommand = new ShellSelectionRelayCommand()
 		{
 			LabelTitle = LocalizedStrings.DataItemCommands_FindCommandName,
-			LargeImageSource = ResourceHelpers.LoadImage(typeof(DataItemCommands), @"Resources/Find_32x32.png") as ImageSource,
-			SmallImageSource = ResourceHelpers.LoadImage(typeof(DataItemCommands), @"Resources/Find_16x16.png") as ImageSource,
+			LargeImageSource = ResourceHelpers.LoadImage(typeof(DataItemCommands), @"Resources/Find_32x32.png").Image,
+			SmallImageSource = ResourceHelpers.LoadImage(typeof(DataItemCommands), @"Resources/Find_16x16.png").Image,
 			UniqueId = @"NI.ControlCommands:FindCommand"
 		};
 
@@ -131,7 +131,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         private static bool IsOnConnectorPane(DataItem dataItem)
 		{
-			return dataItem.CallDirection != FormalParameterDirection.None;
+			return dataItem.CallDirection != ParameterCallDirection.None;
 		}
 
 		/// <summary>
@@ -187,7 +187,7 @@ namespace NationalInstruments.VI.Design
 			DataItem dataItem = GetFirstDataItemFromDataAccessors(selection);
 			if (dataItem != null)
 			{
-				DataItemEditor.FindControls(dataItem, site.DocumentEditor, null);
+				DataItemEditor.FindControls(dataItem, site.DocumentEditor as System.Windows.DependencyObject, null);
 			}
 		}
 
@@ -204,7 +204,7 @@ namespace NationalInstruments.VI.Design
 			DataItem dataItem = GetFirstDataItem(selection);
 			if (dataItem != null)
 			{
-				DataItemEditor.FindTerminals(dataItem, site.DocumentEditor, new FindViewModelOptions(true, true, true), null);
+				DataItemEditor.FindTerminals(dataItem, site.DocumentEditor as System.Windows.DependencyObject, new FindViewModelOptions(true, true, true), null);
 			}
 		}
 
@@ -219,7 +219,7 @@ namespace NationalInstruments.VI.Design
 			var dataItem = GetFirstDataItem(selection);
 			if (dataItem != null)
 			{
-				DataItemEditor.FindDataItem(dataItem, site.DocumentEditor);
+				DataItemEditor.FindDataItem(dataItem, site.DocumentEditor as System.Windows.DependencyObject);
 			}
 		}
 

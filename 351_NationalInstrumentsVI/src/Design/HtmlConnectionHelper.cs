@@ -145,7 +145,8 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public void AddOrUpdateHtmlElement()
         {
-            var jObj = ((IGenerateHtml)((IViewModel)ViewModel).Model).HtmlGenerationHelper.GetHtmlControlBuilder(HtmlDataItemMap.NoDataItemMapNeeded, JsonModelSerializerSettings.DefaultSettings).AsJSModelJson;
+            var context = new HtmlGenerationContext(HtmlGenerationHints.NoClientSideCodeSupport);
+            var jObj = ((IControlBuilderProvider)HtmlGenerationHelper2.GenerateHtmlForModel((UIModel)((IViewModel)ViewModel).Model, context)).ControlBuilder.AsJSModelJson;
             string parentId = GetParentId((Content)((Element)((IViewModel)_viewModel).Model).Owner);
             // Unlike the add path, this does not check for a missing update service and throws
             // when none has been found.
@@ -190,18 +191,10 @@ namespace NationalInstruments.VI.Design
         /// <param name="nextModelId">The model that the control will be placed in front of, null if it should go at the end</param>
         protected void AddControlToEditorHtml(UIModel model, string parentId, string nextModelId)
         {
-            // IHtmlGenerable models use the newer generation path with client-side code turned
-            // off; all others must implement IGenerateHtml, or the cast throws.
-            JsonObject jObj;
-            if (model is IHtmlGenerable)
-            {
-                HtmlGenerationContext context = new HtmlGenerationContext(HtmlGenerationHints.NoClientSideCodeSupport);
-                jObj = ((IControlBuilderProvider)HtmlGenerationHelper2.GenerateHtmlForModel(model, context)).ControlBuilder.AsJSModelJson;
-            }
-            else
-            {
-                jObj = ((IGenerateHtml)model).HtmlGenerationHelper.GetHtmlControlBuilder(HtmlDataItemMap.NoDataItemMapNeeded, JsonModelSerializerSettings.DefaultSettings).AsJSModelJson;
-            }
+            // The newer generation path with client-side code turned off; a model with no
+            // generation helper throws.
+            HtmlGenerationContext context = new HtmlGenerationContext(HtmlGenerationHints.NoClientSideCodeSupport);
+            JsonObject jObj = ((IControlBuilderProvider)HtmlGenerationHelper2.GenerateHtmlForModel(model, context)).ControlBuilder.AsJSModelJson;
             EditorUpdateService.AddElementToHtml(jObj, parentId, nextModelId);
         }
 

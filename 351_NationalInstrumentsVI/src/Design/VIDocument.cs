@@ -920,7 +920,7 @@ namespace NationalInstruments.VI.Design
             if (command == NationalInstruments.Restricted.Shell.TargetSelectorViewModel.SelectedTarget)
             {
                 if(commandParameter is ChoiceCommandParameter choiceCommandParam &&
-                    choiceCommandParam.SelectedChoice is TargetInformation targetInformation)
+                    choiceCommandParam.SelectedChoice is NationalInstruments.Restricted.Shell.TargetInformation targetInformation)
                 {
                     // Switching target reuses the same tab only when nothing is running or
                     // reserved.

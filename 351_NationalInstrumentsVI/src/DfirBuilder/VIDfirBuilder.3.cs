@@ -227,12 +227,12 @@ namespace NationalInstruments.VI.DfirBuilder
 
                 // Only placeholder nodes expose a Sibling, so a sibling plugin tunnel must be one
                 // of these two kinds.
-                Log.Assert(1220260032, dfirNodeX is PlaceholderTunnel || dfirNodeX is PlaceholderBorderNode, "The tunnel should be a Placeholder Tunnel or Placeholder Border Node");
+                Log.Assert(1220260032, dfirNodeX is Dfir.PlaceholderTunnel || dfirNodeX is Dfir.PlaceholderBorderNode, "The tunnel should be a Placeholder Tunnel or Placeholder Border Node");
 
-                var placeholderTunnel = dfirNodeX as PlaceholderTunnel;
+                var placeholderTunnel = dfirNodeX as Dfir.PlaceholderTunnel;
                 Dfir.BorderNode tempPlaceholderBorderNode = placeholderTunnel != null
                     ? placeholderTunnel.Sibling
-                    : ((PlaceholderBorderNode)dfirNodeX).Sibling;
+                    : ((Dfir.PlaceholderBorderNode)dfirNodeX).Sibling;
                 dfirNodeY = tempPlaceholderBorderNode;
                  
                 // The second half of a sibling pair goes into the next frame, so index + 1 must

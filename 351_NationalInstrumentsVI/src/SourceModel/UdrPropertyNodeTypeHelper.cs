@@ -52,7 +52,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // When allFilters is false, a filter is kept only if it has no PreferencesKey or that
             // preference is turned on; a missing preference counts as off.
-            var filters = allFilters ? _filters : _filters.Where(filter => string.IsNullOrEmpty(filter.PreferencesKey) || PreferencesHelper.GetPreference(filter.PreferencesKey, false));
+            var filters = allFilters ? _filters : _filters.Where(filter => string.IsNullOrEmpty(filter.PreferencesKey) || PreferencesHelper.Instance.GetPreference(filter.PreferencesKey, false));
             // Callers always get at least one filter, because an empty result falls back to the
             // shared empty filter, which hides every property.
             return filters.Any() ? filters : EnumerableHelper.ToEnumerable(DefaultEmptyPropertyNodeFilter.Singleton);

@@ -1,10 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemDiagram.SourceModel.ChassisSessions;
-using NationalInstruments.SystemDiagram.SourceModel.ExampleProjectIdentification;
-using NationalInstruments.SystemDiagram.SourceModel.Places;
-using NationalInstruments.SystemDiagram.SourceModel.Shapes;
 using NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel;
 
 namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemDiagram

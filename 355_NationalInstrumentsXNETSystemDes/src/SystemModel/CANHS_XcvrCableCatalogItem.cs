@@ -1,7 +1,6 @@
 namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 {
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.CompilerServices;
     using NationalInstruments.SystemModel;
     using NationalInstruments.XNET;
     using NationalInstruments.XNET.SystemDesigner.Plugin;
@@ -13,7 +12,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
     /// cables. Only slots whose accessory list includes the string "XNET Transceiver Cable" accept
     /// this item, so that text must match the slot definitions exactly.
     /// </summary>
-    [WithHardwareIdentifierMetadata(0, 0, 2), ExportItemToCatalog(typeof(CANHS_XcvrCableCatalogItem), AccessModifier=CatalogAccessModifier.Normal), WithAccessoryMetadata(new string[] { "XNET Transceiver Cable" })]
+    [WithHardwareIdentifierMetadata(0, 0, 2), ExportItemToCatalog(typeof(CANHS_XcvrCableCatalogItem), AccessModifier=CatalogAccessModifier.Published), WithAccessoryMetadata(new string[] { "XNET Transceiver Cable" })]
     public class CANHS_XcvrCableCatalogItem : ICatalogItemExport<XNETDongleKind>, ICatalogItemExport
     {
         public static readonly XName Name = XName.Get("CANHS_XcvrCable", "http://www.ni.com/XNET.SystemDesigner.Plugin/SystemModel");

@@ -1,7 +1,6 @@
 namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 {
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.CompilerServices;
     using NationalInstruments.SystemModel;
     using NationalInstruments.XNET;
     using NationalInstruments.XNET.SystemDesigner.Plugin;
@@ -12,7 +11,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
     /// The hardware identifier's third value differs from the other cables. The accessory category
     /// string must match the one module slots list, or this cable cannot be placed in them.
     /// </summary>
-    [WithHardwareIdentifierMetadata(0, 0, 4), ExportItemToCatalog(typeof(CANXS_XcvrCableCatalogItem), AccessModifier=CatalogAccessModifier.Normal), WithAccessoryMetadata(new string[] { "XNET Transceiver Cable" })]
+    [WithHardwareIdentifierMetadata(0, 0, 4), ExportItemToCatalog(typeof(CANXS_XcvrCableCatalogItem), AccessModifier=CatalogAccessModifier.Published), WithAccessoryMetadata(new string[] { "XNET Transceiver Cable" })]
     public class CANXS_XcvrCableCatalogItem : ICatalogItemExport<XNETDongleKind>, ICatalogItemExport
     {
         public static readonly XName Name = XName.Get("CANXS_XcvrCable", "http://www.ni.com/XNET.SystemDesigner.Plugin/SystemModel");

@@ -53,7 +53,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 			// The last argument is the connector's name.
 			IProcess childNode = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
 							UsbConnectorCatalogItem.DisplayName, "USB");		
-			connectorHelper.SetConnectorDirection(childNode, ConnectorDirection.Input);
+			connectorHelper.SetConnectorDirection(childNode, ConnectorDirection.Upstream);
 			helper.AddConnector(root, childNode);
 
 			// The SubD9 port name "CANLSPort" contains "Port", which the discovery service

@@ -53,7 +53,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 			// name.
 			IProcess childNode = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
 							UsbConnectorCatalogItem.DisplayName, "USB");		
-			connectorHelper.SetConnectorDirection(childNode, ConnectorDirection.Input);
+			connectorHelper.SetConnectorDirection(childNode, ConnectorDirection.Upstream);
 			helper.AddConnector(root, childNode);
 
 			// On two-port devices, discovery matches a cable to a port by the text "Port" plus its

@@ -53,7 +53,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 			// name.
 			IProcess childNode = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
 							UsbConnectorCatalogItem.DisplayName, "USB");		
-			connectorHelper.SetConnectorDirection(childNode, ConnectorDirection.Input);
+			connectorHelper.SetConnectorDirection(childNode, ConnectorDirection.Upstream);
 			helper.AddConnector(root, childNode);
 
 			// With only one port, discovery matches any connector name containing "Port", so

@@ -57,7 +57,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 							"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
 							UsbConnectorCatalogItem.DisplayName,
 							"USB");		
-			connectorHelper.SetConnectorDirection(childNode, ConnectorDirection.Input);
+			connectorHelper.SetConnectorDirection(childNode, ConnectorDirection.Upstream);
 			helper.AddConnector(root, childNode);
 
 			// Discovery finds this port by "Port" plus slot number 1, so keep the suffix

@@ -1,7 +1,6 @@
 namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 {
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.CompilerServices;
     using NationalInstruments.SystemModel;
     using NationalInstruments.XNET;
     using NationalInstruments.XNET.SystemDesigner.Plugin;
@@ -12,7 +11,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
     /// The attribute order here differs from the other cables, but that has no effect. The
     /// accessory string must equal the slot category used on the boards.
     /// </summary>
-    [WithAccessoryMetadata(new string[] { "XNET Transceiver Cable" }), ExportItemToCatalog(typeof(LIN_XcvrCableCatalogItem), AccessModifier=CatalogAccessModifier.Normal), WithHardwareIdentifierMetadata(0, 0, 6)]
+    [WithAccessoryMetadata(new string[] { "XNET Transceiver Cable" }), ExportItemToCatalog(typeof(LIN_XcvrCableCatalogItem), AccessModifier=CatalogAccessModifier.Published), WithHardwareIdentifierMetadata(0, 0, 6)]
     public class LIN_XcvrCableCatalogItem : ICatalogItemExport<XNETDongleKind>, ICatalogItemExport
     {
         public static readonly XName Name = XName.Get("LIN_XcvrCable", "http://www.ni.com/XNET.SystemDesigner.Plugin/SystemModel");

@@ -2,7 +2,6 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 {
     using NationalInstruments;
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.CompilerServices;
     using NationalInstruments.SystemApi;
     using NationalInstruments.SystemManagement;
     using NationalInstruments.SystemModel;
@@ -15,7 +14,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
     /// The vendor and device IDs identify this board during discovery, so they must be unique among
     /// the catalog items.
     /// </summary>
-    [WithHardwareIdentifierMetadata(1, 0x1093, 0x73b6), ExportItemToCatalog(typeof(NIPCI8511CatalogItem), AccessModifier=CatalogAccessModifier.Normal)]
+    [WithHardwareIdentifierMetadata(1, 0x1093, 0x73b6), ExportItemToCatalog(typeof(NIPCI8511CatalogItem), AccessModifier=CatalogAccessModifier.Published)]
     public class NIPCI8511CatalogItem : ICatalogItemExport<XNETPCIModuleKind>, ICatalogItemExport
     {
         public static readonly XName Name = XName.Get("NIPCI8511", "http://www.ni.com/XNET.SystemDesigner.Plugin/SystemModel");

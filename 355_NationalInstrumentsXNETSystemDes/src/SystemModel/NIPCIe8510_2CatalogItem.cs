@@ -2,7 +2,6 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 {
 	using NationalInstruments;
 	using NationalInstruments.SourceModel;
-	using NationalInstruments.SourceModel.CompilerServices;
 	using NationalInstruments.SystemApi;
 	using NationalInstruments.SystemManagement;
 	using NationalInstruments.SystemModel;
@@ -15,7 +14,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 	/// The device ID differs from the four-port variant by one. Both must stay distinct for
 	/// detection to pick the right item.
 	/// </summary>
-	[WithHardwareIdentifierMetadata(1, 0x1093, 0x791e), ExportItemToCatalog(typeof(NIPCIe8510_2CatalogItem), AccessModifier=CatalogAccessModifier.Normal)]
+	[WithHardwareIdentifierMetadata(1, 0x1093, 0x791e), ExportItemToCatalog(typeof(NIPCIe8510_2CatalogItem), AccessModifier=CatalogAccessModifier.Published)]
 	public class NIPCIe8510_2CatalogItem : ICatalogItemExport<XNETPCIModuleKind>, ICatalogItemExport
 	{
     	public static readonly XName Name = XName.Get("NIPCIe8510_2", "http://www.ni.com/XNET.SystemDesigner.Plugin/SystemModel");

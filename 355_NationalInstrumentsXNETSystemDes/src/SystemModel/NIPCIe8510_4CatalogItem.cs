@@ -2,7 +2,6 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 {
 	using NationalInstruments;
 	using NationalInstruments.SourceModel;
-	using NationalInstruments.SourceModel.CompilerServices;
 	using NationalInstruments.SystemApi;
 	using NationalInstruments.SystemManagement;
 	using NationalInstruments.SystemModel;
@@ -15,7 +14,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 	/// The second and third values are vendor and device IDs. The device ID must differ from the
 	/// two-port variant, or detected hardware maps to the wrong item.
 	/// </summary>
-	[WithHardwareIdentifierMetadata(1, 0x1093, 0x791d), ExportItemToCatalog(typeof(NIPCIe8510_4CatalogItem), AccessModifier=CatalogAccessModifier.Normal)]
+	[WithHardwareIdentifierMetadata(1, 0x1093, 0x791d), ExportItemToCatalog(typeof(NIPCIe8510_4CatalogItem), AccessModifier=CatalogAccessModifier.Published)]
 	public class NIPCIe8510_4CatalogItem : ICatalogItemExport<XNETPCIModuleKind>, ICatalogItemExport
 	{
     	public static readonly XName Name = XName.Get("NIPCIe8510_4", "http://www.ni.com/XNET.SystemDesigner.Plugin/SystemModel");

@@ -1,7 +1,6 @@
 namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 {
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.CompilerServices;
     using NationalInstruments.SystemModel;
     using NationalInstruments.XNET.SystemDesigner.Plugin;
     using System.ComponentModel.Composition;

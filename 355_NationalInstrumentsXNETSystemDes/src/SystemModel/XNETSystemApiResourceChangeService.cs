@@ -1,5 +1,5 @@
 using System.ComponentModel.Composition;
-using NationalInstruments.SourceModel.Diagnostics;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
@@ -23,7 +23,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 
         /// <inheritdoc/>
         protected override void UpdateContentFromBag(ISystemApiBackEnd backEnd,
-            ISystemModelContent content, IReadOnlyPropertyBag bag, IDiscoveryModificationHelper helper)
+            ISystemModelContent content, IReadOnlyPropertyBag bag, IDiscoveryModificationContext helper)
         {
             // Each discovered bag property is copied onto its matching system-model symbol.
             helper.UpdateSymbolFromBag(bag, XNETSysAPITags.InterfaceList, XNETSymbols.XNET_interfaceList, content, 
@@ -46,7 +46,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 
         /// <inheritdoc/>
         protected override void ApplyChangeToBag(ISystemApiBackEnd backEnd,
-            ResourceChangeDescriptor changeDescriptor, PropertyBag bag, IResourceChangeHelper helper)
+            ResourceChangeDescriptor changeDescriptor, PropertyBag bag, IResourceChangeContext helper)
         {
         }
     }

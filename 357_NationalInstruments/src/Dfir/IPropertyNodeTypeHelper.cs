@@ -12,7 +12,7 @@ namespace NationalInstruments.Dfir
     {
         bool HandlesType(ValriTor type);
 
-        IEnumerable<IPropertyNodeFilter> GetFilters(ValriTor type, bool allFilters);
+        IEnumerable<IPropertyNodeFilter> GetFilters(ValriTor type, bool allFilters = false);
 
         IPropertyNodeFilter GetDefaultFilter(ValriTor type);
     }

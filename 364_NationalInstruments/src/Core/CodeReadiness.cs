@@ -107,5 +107,9 @@ namespace NationalInstruments.Core
 
         // Named by the VI diagram control's disk drop (381): a level of its own (no declared level is known to mean it).
         ShellTest = InitializedFromDefaults + 7,
+
+        // Named by the MATLAB node's composition cache (014: CanEditInProjectAtReadiness, UserCreatableAtReadiness): a level
+        // of its own, past every other, so that no readiness level the tree sets admits it.
+        Never = InitializedFromDefaults + 8,
     }
 }

@@ -36,6 +36,16 @@ namespace NationalInstruments.DataTypes
         public static uint GetRefnumEventCode(this ValriTor type) => RefnumAttributes.GetRefnumEventCode(type);
 
         /// <summary>
+        /// Whether the type is a refnum of the UDR class (see <see cref="RefnumAttributes.IsOfUdrClass(ValriTor, string, string, RefnumOrTag)"/>).
+        /// </summary>
+        public static bool IsOfUdrClass(this ValriTor type, string udrNamespace, string udrClassName, RefnumOrTag refnumOrTag) => RefnumAttributes.IsOfUdrClass(type, udrNamespace, udrClassName, refnumOrTag);
+
+        /// <summary>
+        /// Whether the type is the same UDR refnum as another (see <see cref="RefnumAttributes.IsOfUdrClass(ValriTor, ValriTor)"/>).
+        /// </summary>
+        public static bool IsOfUdrClass(this ValriTor type, ValriTor other) => RefnumAttributes.IsOfUdrClass(type, other);
+
+        /// <summary>
         /// Whether the event type is a UDR's event (see <see cref="RefnumAttributes.IsUdrEventType"/>).
         /// </summary>
         public static bool IsUdrEventType(this ValriTor eventType) => RefnumAttributes.IsUdrEventType(eventType);

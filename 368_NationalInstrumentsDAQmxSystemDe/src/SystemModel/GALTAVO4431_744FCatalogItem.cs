@@ -5,6 +5,8 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -55,9 +57,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             {
                 "ao0"
             });
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)DiscoverySupportedResetModes.HardwareCold);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
 
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)DiscoverySupportedSelfTestModes.HardwareCold);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 
             // Self-calibration is reported as unsupported for this device, so none is offered for
             // it.
@@ -72,7 +74,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 UsbConnectorCatalogItem.DisplayName,
                 "USB");
 
-            connector.SetConnectorDirection(usbConnector, ConnectorDirection.Output);
+            connector.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
 
             device.AddConnector(root, usbConnector);
         }

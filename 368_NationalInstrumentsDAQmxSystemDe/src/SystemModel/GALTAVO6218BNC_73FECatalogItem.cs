@@ -5,6 +5,8 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -195,9 +197,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Reset and self-test modes are stored as ints, so the enum values are cast rather
             // than stored directly.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)DiscoverySupportedResetModes.HardwareCold);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
 
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)DiscoverySupportedSelfTestModes.HardwareCold);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
 
@@ -209,7 +211,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 UsbConnectorCatalogItem.DisplayName,
                 "USB");
 
-            connector.SetConnectorDirection(usbConnector, ConnectorDirection.Output);
+            connector.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
 
             device.AddConnector(root, usbConnector);
         }

@@ -6,6 +6,8 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -235,8 +237,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(rootProcess, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The enum is stored as an int, so further modes would have to be combined into this
             // one value before the cast.
-            builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)(ResetModes.DaqmxResetDevice));
-            builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestModes.DaqmxSelfTestDevice));
+            builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)(SupportedDeviceResetModes.ReinitializeHardware));
+            builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)(SupportedDeviceSelfTestModes.Basic));
             builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, true);
             #endregion Set Property Values
 
@@ -248,7 +250,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Add a host interface connector to the device.            
             var connector0 = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // Input marks this USB connector as the side that connects toward the host.
-            connectorHelper.SetConnectorDirection(connector0, ConnectorDirection.Input);
+            connectorHelper.SetConnectorDirection(connector0, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(rootProcess, connector0);
             #endregion Create Connectors
 

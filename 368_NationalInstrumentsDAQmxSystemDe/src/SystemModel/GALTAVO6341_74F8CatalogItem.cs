@@ -84,7 +84,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var usbConnector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // The connector is marked as going toward the host, so this device is a USB
             // peripheral.
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.ConnectsToHost);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(device, usbConnector);
         }
     }

@@ -6,6 +6,8 @@ using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -52,8 +54,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.DOPorts, new string[] {"port0"});
             // The enum values are stored as int, so any code reading these symbols must cast them
             // back to the same enum types.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.Default);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.Default);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // This board reports self-calibration support. The three PCI digital boards in this
             // set set it to false.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);

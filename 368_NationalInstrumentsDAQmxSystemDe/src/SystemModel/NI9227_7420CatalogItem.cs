@@ -5,6 +5,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -48,9 +50,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 "ai2",
                 "ai3"
             });
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)DiscoverySupportedResetModes.HardwareCold);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
 
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)DiscoverySupportedSelfTestModes.HardwareCold);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 
             // Self-calibration is reported as unsupported, unlike the USB multifunction device.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);

@@ -6,6 +6,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -52,9 +54,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 "ai6",
                 "ai7"
             });
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)DiscoverySupportedResetModes.HardwareCold);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
 
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)DiscoverySupportedSelfTestModes.HardwareCold);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 
             // This PXI module reports self-calibration support, while the USB sound and vibration
             // device reports none.

@@ -7,6 +7,8 @@ using NationalInstruments.SystemManagement;
 
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -456,10 +458,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 
             // Declare that the module supports reset
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedResetMode.Reset);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
 
             // Declare that the module supports self test
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestMode.SelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 
             // Declare that the module does not support self calibration
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);

@@ -5,6 +5,8 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -33,8 +35,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The port list includes port0_32 along with port0 through port3, so it does not
             // follow one port per group of eight lines.
             builder.SetValue(root, DAQmxSymbols.DIPorts, new string[] {"port0", "port0_32", "port1", "port2", "port3"});
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.Default);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.Default);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is turned off here, unlike the multifunction PXI entry.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
         }

@@ -5,6 +5,8 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -42,8 +44,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // This flag tells consumers that the power-up lists above apply to this board. Without
             // it, the lists describe a capability the device does not report.
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.Default);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.Default);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is turned off for this digital board.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
         }

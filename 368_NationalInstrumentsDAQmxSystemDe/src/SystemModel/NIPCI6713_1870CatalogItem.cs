@@ -7,6 +7,8 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -80,10 +82,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             });
 
             // set discovery properties
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (Int32)ResetModes.NoFlushNoReset);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (Int32)SupportedDeviceResetModes.None);
             // Unlike the two digital cards, this analog output card reports self-calibration as
             // supported on the next line.
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (Int32)SelfTestModes.FlushOnly);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (Int32)SupportedDeviceSelfTestModes.Basic);
             // True here, where the two digital cards set false.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
 

@@ -41,10 +41,10 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
 
             // Declare that this hardware device supports the *RST modes provided.  The default reset
             // mode configuration value is taken to be the first listed mode given here
-            builder.SetValue(instance, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SelbeDor.SystemDesigner.SystemModel.ResetModes.NotSupported);
+            builder.SetValue(instance, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None);
             // Declare that this hardware device supports the Self Test modes provided.  The default self test
             // mode configuration value is taken to be the first listed mode given here
-            builder.SetValue(instance, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SelbeDor.SystemDesigner.SystemModel.SelfTestModes.NotSupported);
+            builder.SetValue(instance, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.None);
             // Declare that this hardware device does not support Self Calibration.
             builder.SetValue(instance, DiscoverySymbols.SupportsSelfCalibration, false);
 

@@ -3,6 +3,8 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
 
 namespace NationalInstruments.DrateMex.SystemDesigner.SystemModel
 {
@@ -27,9 +29,9 @@ namespace NationalInstruments.DrateMex.SystemDesigner.SystemModel
             // Registers the FGen soft front panel as the only supported panel.
             builder.SetValue(modelProcess, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Fgen" });
             // Only device-level reset is advertised. The enum is stored as an int.
-            builder.SetValue(modelProcess, DiscoverySymbols.SupportedResetModes, (int)SupportedResetModes.Device);
+            builder.SetValue(modelProcess, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Basic self-test is stored as an int, and self-calibration is flagged as supported.
-            builder.SetValue(modelProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.Basic);
+            builder.SetValue(modelProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(modelProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // Fits a PXI hybrid slot, matching the PxiHybridConnectorCatalogItem given in

@@ -3,6 +3,8 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
 
 namespace NationalInstruments.DrateMex.SystemDesigner.SystemModel
 {
@@ -23,8 +25,8 @@ namespace NationalInstruments.DrateMex.SystemDesigner.SystemModel
             var modelProcess = moduleHelper.CreateRoot(FGenPXIModuleKind.Name, LocalizedStrings.DAQmxFGEN, "NIPXI5412");
 
             builder.SetValue(modelProcess, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Fgen" });
-            builder.SetValue(modelProcess, DiscoverySymbols.SupportedResetModes, (int)SupportedResetModes.Device);
-            builder.SetValue(modelProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.Basic);
+            builder.SetValue(modelProcess, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(modelProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(modelProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // The hybrid connector matches the WithModuleMetadata type.

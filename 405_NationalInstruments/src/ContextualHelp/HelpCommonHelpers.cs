@@ -41,6 +41,20 @@ namespace NationalInstruments.ContextualHelp
         }
 
         /// <summary>
+        /// Qualifies a help identifier with the name of the model of computation whose editor shows the view model (the
+        /// resource <see cref="NationalInstruments.Design.MocResourceNames.MocIdentifier"/> seen from its view); unchanged
+        /// when none is found.
+        /// </summary>
+        /// <param name="helpId">The help identifier.</param>
+        /// <param name="viewModel">The view model the help is asked for.</param>
+        /// <returns>The full help identifier.</returns>
+        public static string CreateFullHelpIdWithMoc(string helpId, IViewModel viewModel)
+        {
+            var moc = NationalInstruments.Design.ViewModelResourceExtensions.TryFindResource(viewModel, NationalInstruments.Design.MocResourceNames.MocIdentifier) as string;
+            return string.IsNullOrEmpty(moc) ? helpId : helpId + Separator + moc;
+        }
+
+        /// <summary>
         /// Splits a full help identifier made by <see cref="CreateFullHelpId(string, string, string)"/> into its domain,
         /// its id and its qualifier; the parts it lacks are empty.
         /// </summary>

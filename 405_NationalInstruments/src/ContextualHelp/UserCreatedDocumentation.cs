@@ -8,18 +8,19 @@ using NationalInstruments.SourceModel.Persistence;
 namespace NationalInstruments.ContextualHelp
 {
     /// <summary>
-    /// The kinds of help an element shows.
+    /// The kinds of help an element shows, by name (the help brokers of 295, 316 and 381 and 351's property node compare
+    /// the kind they are asked for with these names).
     /// </summary>
-    public enum HelpTypes
+    public static class HelpTypes
     {
         /// <summary>The tip shown when the pointer rests on the element.</summary>
-        InfoTip,
+        public const string InfoTip = "InfoTip";
 
         /// <summary>The text of the context help window.</summary>
-        ContextHelp,
+        public const string ContextHelp = "ContextHelp";
 
         /// <summary>The link to more help.</summary>
-        MoreHelp,
+        public const string MoreHelp = "MoreHelp";
     }
 
     /// <summary>
@@ -31,23 +32,14 @@ namespace NationalInstruments.ContextualHelp
         /// <summary>The XML namespace of the documentation's attached properties.</summary>
         public const string NamespaceName = PlatformFrameworkNamespace.NamespaceName + "/UserCreatedDocumentation";
 
-        private static readonly Dictionary<HelpTypes, PropertySymbol> Symbols = new[] { HelpTypes.InfoTip, HelpTypes.ContextHelp, HelpTypes.MoreHelp }
+        private static readonly Dictionary<string, PropertySymbol> Symbols = new[] { HelpTypes.InfoTip, HelpTypes.ContextHelp, HelpTypes.MoreHelp }
             .ToDictionary(type => type, type => Element.ExposeEnlistedAttachedProperty(
-                XName.Get(type.ToString(), NamespaceName), PropertySerializers.StringSerializer, Element.EnlistAttachedPropertyChanged, null, typeof(string), PropertySymbolAttributes.None));
+                XName.Get(type, NamespaceName), PropertySerializers.StringSerializer, Element.EnlistAttachedPropertyChanged, null, typeof(string), PropertySymbolAttributes.None), System.StringComparer.OrdinalIgnoreCase);
 
         /// <summary>Gets the symbol of the documentation of a kind of help.</summary>
         /// <param name="type">The kind of help.</param>
         /// <returns>The symbol.</returns>
-        public static PropertySymbol GetPropertySymbol(HelpTypes type) => Symbols[type];
-
-        /// <summary>Gets the documentation the user wrote on an element for a kind of help, or null.</summary>
-        /// <param name="element">The element.</param>
-        /// <param name="type">The kind of help.</param>
-        /// <returns>The text, or null.</returns>
-        public static string GetDocumentationForHelpType(Element element, HelpTypes type)
-        {
-            return element != null && element.TryGetValue(Symbols[type], out var value) ? value as string : null;
-        }
+        public static PropertySymbol GetPropertySymbol(string type) => Symbols[type];
 
         /// <summary>Gets the documentation of a kind given by its name (<see cref="HelpTypes"/>, case ignored) the user wrote
         /// on an element; null when the name is no kind or nothing is written.</summary>
@@ -56,7 +48,7 @@ namespace NationalInstruments.ContextualHelp
         /// <returns>The text, or null.</returns>
         public static string GetDocumentationForHelpType(Element element, string type)
         {
-            return System.Enum.TryParse(type, true, out HelpTypes helpType) ? GetDocumentationForHelpType(element, helpType) : null;
+            return element != null && type != null && Symbols.TryGetValue(type, out var symbol) && element.TryGetValue(symbol, out var value) ? value as string : null;
         }
 
         /// <summary>Gets the symbol of the info tip the user wrote on an element.</summary>

@@ -40,6 +40,16 @@ namespace NationalInstruments.Design
             }
         }
 
+        /// <summary>Gets the view model of the border node's first terminal of a direction (381's diagram control offers the
+        /// inner and outer terminal's palette items), or null when it has none.</summary>
+        /// <param name="direction">The direction of the terminal.</param>
+        /// <returns>The terminal's view model, or null.</returns>
+        public IElementViewModel GetTerminalViewModel(Direction direction)
+        {
+            var terminal = (Model as BorderNode)?.Terminals.FirstOrDefault(t => t.Direction == direction);
+            return terminal == null ? null : FindOrCreateChildViewModel(terminal);
+        }
+
         /// <summary>Gets the view model of the structure the border node stands on (its parent view model when that is
         /// the structure's, else the designer's view model of it), or null. 309's create-constants command wires a border
         /// node's constants in the structure's owning diagram.</summary>

@@ -19,6 +19,12 @@ namespace NationalInstruments.Design
         /// <summary>Gets the shared factory of static texts in the configuration pane (labelled, the text its parameter's).</summary>
         public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
 
+        private static readonly Lazy<StaticTextFactory> _forConfigurationPaneSubText = new Lazy<StaticTextFactory>(() => new StaticTextFactory { CreateLabel = false, TextWrapping = TextWrapping.Wrap });
+
+        /// <summary>Gets the shared factory of a note under the item above it in the configuration pane (no label; the text
+        /// wraps): 337's serial port buffer ranges, 295's and 354's notes.</summary>
+        public static ICommandVisualFactory ForConfigurationPaneSubText => _forConfigurationPaneSubText.Value;
+
         /// <summary>Gets or sets the text shown, or null for the command's.</summary>
         public string Text { get; set; }
 
@@ -76,6 +82,12 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the shared factory of choice combo boxes in the configuration pane (labelled).</summary>
         public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
+
+        private static readonly Lazy<ChoiceComboBoxFactory> _forConfigurationPaneEditable = new Lazy<ChoiceComboBoxFactory>(() => new ChoiceComboBoxFactory { CreateLabel = true, IsEditable = true });
+
+        /// <summary>Gets the shared factory of labelled choice combo boxes in the configuration pane into which a value may
+        /// also be typed (337's COM port number, 295's and 354's entries).</summary>
+        public static ICommandVisualFactory ForConfigurationPaneEditable => _forConfigurationPaneEditable.Value;
 
         /// <summary>Gets or sets the template of the choices, or null for the combo box's own.</summary>
         public DataTemplate ItemTemplate { get; set; }

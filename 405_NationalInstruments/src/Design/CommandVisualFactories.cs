@@ -149,6 +149,12 @@ namespace NationalInstruments.Design
         /// <summary>Gets the shared factory of check boxes in the configuration pane (labelled).</summary>
         public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
 
+        private static readonly Lazy<CheckBoxFactory> _forToolBar = new Lazy<CheckBoxFactory>(() => new CheckBoxFactory { CreateLabel = true });
+
+        /// <summary>Gets the shared factory of check boxes in a tool bar or its drop-down panels (labelled, as in the
+        /// configuration pane; 381's and 238's annotations).</summary>
+        public static ICommandVisualFactory ForToolBar => _forToolBar.Value;
+
         /// <summary>Gets or sets whether the check box shows the command's small image before its label.</summary>
         public bool ShowImage { get; set; }
 

@@ -6,6 +6,9 @@ namespace NationalInstruments.Design
     // again after another editor hid it).
     public partial class DesignerEditControl
     {
+        /// <summary>Gets whether the designer is shown (its view model's edit panel is visible); false before it is initialized.</summary>
+        public bool IsActivated => ViewModel?.IsActivated == true;
+
         /// <summary>
         /// Activates the designer again: its tool, and the tools of an automatic tool, work on its view model. Nothing is
         /// done before the designer is initialized.

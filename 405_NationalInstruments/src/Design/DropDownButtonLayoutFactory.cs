@@ -23,6 +23,16 @@ namespace NationalInstruments.Design
         private static readonly Lazy<DropDownButtonLayoutFactory> _forToolBarWithoutImageMask = new Lazy<DropDownButtonLayoutFactory>(() => new DropDownButtonLayoutFactory { CreateLabel = false, RenderImageAsMask = false });
         private static readonly Lazy<DropDownButtonLayoutFactory> _forConfigurationPaneWithoutIcon = new Lazy<DropDownButtonLayoutFactory>(() => new DropDownButtonLayoutFactory { CreateLabel = false, ShowContentLabel = true });
 
+        private static readonly Lazy<DropDownButtonLayoutFactory> _forToolBarDropDownStaysOpen = new Lazy<DropDownButtonLayoutFactory>(() => new DropDownButtonLayoutFactory { CreateLabel = false, StaysOpen = true });
+
+        /// <summary>Gets the tool bar's drop-down button whose menu stays open while its content is used (381's annotations:
+        /// check boxes); the button closes it.</summary>
+        public static ICommandVisualLayoutFactory ForToolBarDropDownStaysOpen => _forToolBarDropDownStaysOpen.Value;
+
+        /// <summary>Gets or sets whether the dropped-down menu stays open while its content is used, until the button is
+        /// pressed again.</summary>
+        public bool StaysOpen { get; set; }
+
         /// <summary>Gets the tool bar's drop-down button whose image is drawn in its own colours.</summary>
         public static ICommandVisualLayoutFactory ForToolBarWithoutImageMask => _forToolBarWithoutImageMask.Value;
 
@@ -101,9 +111,10 @@ namespace NationalInstruments.Design
             {
                 button.Style = Style;
             }
-            var menu = new ContextMenu { PlacementTarget = button, Placement = PlacementMode.Bottom };
+            var menu = new ContextMenu { PlacementTarget = button, Placement = PlacementMode.Bottom, StaysOpen = StaysOpen };
             button.ContextMenu = menu;
             button.Checked += (sender, e) => menu.IsOpen = true;
+            button.Unchecked += (sender, e) => menu.IsOpen = false;
             menu.Closed += (sender, e) => button.IsChecked = false;
             return button;
         }

@@ -70,9 +70,14 @@ namespace NationalInstruments.Design
             }
             var placementTool = PlacementViewModel.GetPlacementTool(Designer) ?? new PlacementViewModel();
             placementTool.IsCopyPaste = true;
-            var point = _pointerPosition is UIPosition pointer ? PlaceElementHelpers.GetDesignerPoint(Designer, pointer) : new SMPoint(PasteOffset, PasteOffset);
-            return placementTool.Place(Designer, mergeScript, point);
+            return placementTool.Place(Designer, mergeScript, GetCurrentPastePosition());
         }
+
+        /// <summary>Gets where a paste places its content: at the pointer when it is over the designer, else at the designer's
+        /// corner offset by <see cref="PasteOffset"/> (381's diagram control pastes text as a comment there).</summary>
+        /// <returns>The point, in designer coordinates.</returns>
+        public SMPoint GetCurrentPastePosition() =>
+            _pointerPosition is UIPosition pointer ? PlaceElementHelpers.GetDesignerPoint(Designer, pointer) : new SMPoint(PasteOffset, PasteOffset);
 
         /// <summary>Gets whether any selected element can be deleted.</summary>
         public bool CanDeleteSelection() => IsEditable && DocumentCommands.GetDeletableElements(_selectedItems).Any();

@@ -24,5 +24,18 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets or sets the address of the image's resource.</summary>
         public ResourceUri ImageUri { get; set; }
+
+        /// <summary>
+        /// Resolves a color of a view model's image: the resource of that name seen from the view model's view (a color
+        /// or a brush its editor's resources define), else the color string itself, as a nine grid resolves it.
+        /// </summary>
+        /// <param name="viewModel">The view model the color is drawn for.</param>
+        /// <param name="color">The resource name or color string.</param>
+        /// <returns>The brush.</returns>
+        public static PlatformBrush ResolveBrush(IViewModel viewModel, string color)
+        {
+            var brush = PlatformBrush.CastToBrush(viewModel?.TryFindResource(color));
+            return brush != PlatformBrush.NullBrush ? brush : PlatformBrush.Parse(color);
+        }
     }
 }

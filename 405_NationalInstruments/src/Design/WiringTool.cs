@@ -8,7 +8,7 @@ namespace NationalInstruments.Design
     /// The visual of the wiring tool: it lies over the designer's surface and hands the pointer's presses, moves and
     /// releases and the escape key to its <see cref="WiringToolViewModel"/>, which starts, previews and ends wires.
     /// </summary>
-    public class WiringTool : DesignerTool
+    public partial class WiringTool : DesignerTool
     {
         /// <summary>Initializes a new instance of the <see cref="WiringTool"/> class.</summary>
         /// <param name="viewModel">The tool's view model.</param>

@@ -300,5 +300,14 @@ namespace NationalInstruments.Shell
         {
             (featureSet as ApplicationFeatureSet)?.InitializePreferences(preferences);
         }
+
+        /// <summary>Gets the storage types the feature set offers (<see cref="ApplicationFeatureSet.AllowStorageManager"/>; all where it
+        /// is no <see cref="ApplicationFeatureSet"/>), in the order given.</summary>
+        public static IEnumerable<Lazy<IStorageType, IStorageTypeInfo>> GetSortedAllowedStorageTypes(
+            this IApplicationFeatureSet featureSet, IEnumerable<Lazy<IStorageType, IStorageTypeInfo>> providers)
+        {
+            var applicationFeatureSet = featureSet as ApplicationFeatureSet;
+            return providers.Where(provider => applicationFeatureSet == null || applicationFeatureSet.AllowStorageManager(provider.Metadata));
+        }
     }
 }

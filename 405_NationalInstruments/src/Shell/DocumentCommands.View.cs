@@ -39,6 +39,18 @@ namespace NationalInstruments.Shell
             UniqueId = "Document.ShowErrors"
         };
 
+        /// <summary>Shows the compile warnings of the document; routed to the editors that bind it.</summary>
+        public static readonly ICommandEx ShowCompileWarnings = new ShellRoutedCommand
+        {
+            UniqueId = "Document.ShowCompileWarnings"
+        };
+
+        /// <summary>Shows the deployment warnings of the document; routed to the editors that bind it.</summary>
+        public static readonly ICommandEx ShowDeploymentWarnings = new ShellRoutedCommand
+        {
+            UniqueId = "Document.ShowDeploymentWarnings"
+        };
+
         /// <summary>Shows or hides the editor's grid lines; routed to the editors that bind it.</summary>
         public static readonly ICommandEx ShowGridlines = new ShellRoutedCommand
         {

@@ -22,6 +22,17 @@ namespace NationalInstruments.SourceModel
         public Diagram OwningDiagram => GetFirstAncestorOfType<Diagram>();
 
         /// <summary>
+        /// Gets whether a diagram flag (a probe, a breakpoint) of type <typeparamref name="T"/> can be placed on the
+        /// element: by default yes. Moved up from Node: 381's diagram control asks any connectable (a wire too).
+        /// </summary>
+        /// <typeparam name="T">The flag type.</typeparam>
+        /// <returns>Whether it can.</returns>
+        public virtual bool SupportsDiagramFlag<T>()
+        {
+            return true;
+        }
+
+        /// <summary>
         /// Unwires the element: the wire ends connected to its terminals are disconnected from them (the wires stay, their
         /// ends loose, as when a node is moved out of its diagram). Moved up from Node: 309's constants unwire any connectable.
         /// </summary>

@@ -85,6 +85,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name 351's attached events check for a source made and not yet placed in a tree (an active source
         /// or one still on its way in counts): <see cref="New"/>.</summary>
         Transient = New,
+        /// <summary>The name 351's HTML connection checks for an element made by a copy and not yet placed in a tree:
+        /// <see cref="New"/>.</summary>
+        Cloned = New,
 
         // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
         None = 3,

@@ -61,5 +61,10 @@ namespace NationalInstruments.SourceModel
         /// <param name="dimensionality">The number of array dimensions (0 for a scalar).</param>
         /// <param name="zoomLevel">The diagram's zoom.</param>
         Core.NineGridData GetDiagramGlyph(int dimensionality, double zoomLevel);
+
+        /// <summary>Gets the image a properties view (a property node) shows the type with, at a zoom.</summary>
+        /// <param name="zoomLevel">The zoom.</param>
+        /// <returns>The image, or null.</returns>
+        Core.NineGridData GetPropertiesImage(double zoomLevel);
     }
 }

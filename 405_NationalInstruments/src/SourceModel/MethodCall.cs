@@ -238,6 +238,12 @@ namespace NationalInstruments.SourceModel
         public virtual ITargetScopeService TargetScopeForOverload => ElementServices?.ReferencingEnvoy?.GetSelfOwningTargetScope();
 
         /// <summary>
+        /// Gets whether the call is a built-in function of its language rather than a call of a user's definition (the
+        /// overload helpers of 381 pass such calls over); a plain call is not, 278's analysis nodes say they are.
+        /// </summary>
+        public virtual bool IsBuiltInFunction => false;
+
+        /// <summary>
         /// True if the given envoy may stand as an overload of this call; a plain call takes every overload, calls that
         /// care about the overload's target override it.
         /// </summary>

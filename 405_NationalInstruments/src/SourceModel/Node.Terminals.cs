@@ -132,16 +132,5 @@ namespace NationalInstruments.SourceModel
         /// Gets whether deleting the node with rewiring may also delete what only it fed: not by default.
         /// </summary>
         public virtual bool SupportsDeleteRewireCascadeDelete => false;
-
-        /// <summary>
-        /// Gets whether a diagram flag (a probe, a breakpoint) of type <typeparamref name="T"/> can be placed on the
-        /// node: by default yes.
-        /// </summary>
-        /// <typeparam name="T">The flag type.</typeparam>
-        /// <returns>Whether it can.</returns>
-        public virtual bool SupportsDiagramFlag<T>()
-        {
-            return true;
-        }
     }
 }

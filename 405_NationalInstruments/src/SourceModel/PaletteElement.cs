@@ -237,7 +237,22 @@ namespace NationalInstruments.SourceModel
             copy.Parent = null;
             copy.OwningPalette = null;
             copy.Synonyms = new List<string>(Synonyms);
+            copy._excludeIfKeywords = new List<BindingKeyword>(_excludeIfKeywords);
             return copy;
+        }
+
+        // The exclude keywords stand on every element (279's and 238's palette content services set them on the elements
+        // they are handed); an item (PaletteElementLeaf) is hidden by them.
+        private List<BindingKeyword> _excludeIfKeywords = new List<BindingKeyword>();
+
+        /// <summary>Gets the keywords that keep the item out of a palette: it isn't shown in a palette chosen by any of them.</summary>
+        public IEnumerable<BindingKeyword> ExcludeIfKeywords => _excludeIfKeywords;
+
+        /// <summary>Adds keywords that keep the item out of a palette (<see cref="ExcludeIfKeywords"/>).</summary>
+        /// <param name="keywords">The keywords.</param>
+        public void AddExcludeIfKeywords(IEnumerable<BindingKeyword> keywords)
+        {
+            _excludeIfKeywords.AddRange(keywords.Where(keyword => !_excludeIfKeywords.Contains(keyword)));
         }
 
         /// <summary>Gets whether the element's palette item takes part in a multiple selection of the palette.</summary>
@@ -357,20 +372,8 @@ namespace NationalInstruments.SourceModel
         {
         }
 
-        private List<BindingKeyword> _excludeIfKeywords = new List<BindingKeyword>();
-
         /// <summary>Gets or sets the title of the item's info tip, when it says more than the item's name; else null.</summary>
         public string InfoTipTitle { get; set; }
-
-        /// <summary>Gets the keywords that keep the item out of a palette: it isn't shown in a palette chosen by any of them.</summary>
-        public IEnumerable<BindingKeyword> ExcludeIfKeywords => _excludeIfKeywords;
-
-        /// <summary>Adds keywords that keep the item out of a palette (<see cref="ExcludeIfKeywords"/>).</summary>
-        /// <param name="keywords">The keywords.</param>
-        public void AddExcludeIfKeywords(IEnumerable<BindingKeyword> keywords)
-        {
-            _excludeIfKeywords.AddRange(keywords.Where(keyword => !_excludeIfKeywords.Contains(keyword)));
-        }
 
         /// <summary>Gets or sets whether the item is shown: not in a palette chosen by one of its exclude keywords.</summary>
         public override bool Visible
@@ -378,20 +381,12 @@ namespace NationalInstruments.SourceModel
             get
             {
                 var paletteKeywords = Palette?.Key?.BindingKeywords;
-                return base.Visible && (paletteKeywords == null || !_excludeIfKeywords.Any(keyword => paletteKeywords.Contains(keyword.ToString())));
+                return base.Visible && (paletteKeywords == null || !ExcludeIfKeywords.Any(keyword => paletteKeywords.Contains(keyword.ToString())));
             }
             set
             {
                 base.Visible = value;
             }
-        }
-
-        /// <inheritdoc />
-        public override PaletteElement Clone()
-        {
-            var copy = (PaletteElementLeaf)base.Clone();
-            copy._excludeIfKeywords = new List<BindingKeyword>(_excludeIfKeywords);
-            return copy;
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 
@@ -8,6 +9,18 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public static class QualifiedNameHelpers
     {
+        /// <summary>
+        /// Gives a name without the leading empty segment of an absolute name (the inverse of the absolute form); a name
+        /// without one comes back as it is (260's web target writes the user-visible names so).
+        /// </summary>
+        /// <param name="absoluteName">The absolute name.</param>
+        /// <returns>The name.</returns>
+        public static QualifiedName AbsoluteQualifiedNameToQualifiedName(QualifiedName absoluteName)
+        {
+            var segments = absoluteName?.Identifiers.ToList() ?? new System.Collections.Generic.List<string>();
+            return segments.Count > 0 && segments[0] == string.Empty ? new QualifiedName(segments.Skip(1)) : absoluteName;
+        }
+
         /// <summary>
         /// Gets the absolute name of an envoy (see <see cref="Envoy.MakeAbsoluteQualifiedName"/>).
         /// </summary>

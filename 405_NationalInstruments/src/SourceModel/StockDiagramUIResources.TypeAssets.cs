@@ -121,6 +121,11 @@ namespace NationalInstruments.SourceModel
             {
                 return null;
             }
+
+            public NineGridData GetPropertiesImage(double zoomLevel)
+            {
+                return GetDiagramGlyph(0, zoomLevel);
+            }
         }
     }
 }

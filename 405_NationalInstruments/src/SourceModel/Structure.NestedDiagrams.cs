@@ -11,8 +11,28 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the nested diagrams of the structure.</summary>
         public IEnumerable<NestedDiagram> NestedDiagrams => Components.OfType<NestedDiagram>();
 
-        /// <summary>Gets the nested diagram that inner terminals face when none is named; by default the first.</summary>
-        public virtual NestedDiagram PrimaryNestedDiagram => NestedDiagrams.FirstOrDefault();
+        /// <summary>Gets the nested diagram that inner terminals face when none is named; by default the first. A structure
+        /// read before its base initialization ran (351's and 381's loops alias their count terminal on it first) gets the
+        /// nested diagram a new structure starts with then.</summary>
+        public virtual NestedDiagram PrimaryNestedDiagram => NestedDiagrams.FirstOrDefault() ?? CreateNestedDiagramBeforeInitialize();
+
+        // Set once the structure's own initialization ran; the nested diagram made before it, if any.
+        private bool _structureInitialized;
+        private NestedDiagram _nestedDiagramMadeBeforeInitialize;
+
+        private NestedDiagram CreateNestedDiagramBeforeInitialize()
+        {
+            if (_structureInitialized)
+            {
+                return null;
+            }
+            _nestedDiagramMadeBeforeInitialize = CreateNestedDiagram();
+            if (_nestedDiagramMadeBeforeInitialize != null)
+            {
+                AddComponent(_nestedDiagramMadeBeforeInitialize);
+            }
+            return _nestedDiagramMadeBeforeInitialize;
+        }
 
         /// <summary>Gets the thickness of the structure's border outside its nested diagrams.</summary>
         public virtual SMThickness OuterBorderThickness => new SMThickness(5);
@@ -57,7 +77,13 @@ namespace NationalInstruments.SourceModel
         protected override void Initialize(IElementCreateInfo info)
         {
             base.Initialize(info);
-            if (!info.ForParse)
+            _structureInitialized = true;
+            if (info.ForParse && _nestedDiagramMadeBeforeInitialize != null)
+            {
+                // A parsed structure reads its own nested diagrams.
+                RemoveComponent(_nestedDiagramMadeBeforeInitialize);
+            }
+            else if (!info.ForParse && _nestedDiagramMadeBeforeInitialize == null)
             {
                 var nestedDiagram = CreateNestedDiagram();
                 if (nestedDiagram != null)
@@ -65,6 +91,7 @@ namespace NationalInstruments.SourceModel
                     AddComponent(nestedDiagram);
                 }
             }
+            _nestedDiagramMadeBeforeInitialize = null;
         }
     }
 }

@@ -53,5 +53,10 @@ namespace NationalInstruments.SourceModel
         Cancelling = Canceled,
         Arriving = 11,
         Delete = 12,
+
+        // The names 351's HTML connection tests beside Undone (D7: plain values; nothing here gives them behaviour of their own).
+        Clearing = 13,
+        Executing = 14,
+        Disposed = 15,
     }
 }

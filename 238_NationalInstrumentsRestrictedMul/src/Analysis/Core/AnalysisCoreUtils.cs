@@ -4,7 +4,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
-using NationalInstruments.Restricted.MultirateDiagram.Synthesis.Interfaces;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 {
@@ -24,7 +23,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
         {
             // For a round trip, FindVertex in DeserializeVertexResult must accept the text that
             // ToStringShort produces.
-            return result.ToString(vx => vx.ToStringShort(), vl => vl.ToString());
+            return result.ToString1(vx => vx.ToStringShort(), vl => vl.ToString());
         }
 
         /// <summary>
@@ -41,7 +40,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
                                                                                  System.Func<string, T> valueOfString)
         {
             // valueOfString must invert the ToString used when serializing.
-            return input.ToDictionary(s => graph.FindVertex(s), valueOfString);
+            return input.ToDictionary1(s => graph.FindVertex(s), valueOfString);
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
-using QuickGraph;
+using QuikGraph;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 {

@@ -1,7 +1,7 @@
-using QuickGraph;
-using QuickGraph.Algorithms;
-using QuickGraph.Algorithms.Search;
-using QuickGraph.Serialization;
+using QuikGraph;
+using QuikGraph.Algorithms;
+using QuikGraph.Algorithms.Search;
+using QuikGraph.Serialization;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -333,7 +333,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
             }
             else
             {
-                var result = AnalysisVertexExtensions.CommonUncommonParents(source, target);
+                var result = IAnalysisVertexExtensions.CommonUncommonParents(source, target);
                 var commonParents = result.Item1;
                 var parentsUnderSource = result.Item2;
                 var parentsUnderTarget = result.Item3;

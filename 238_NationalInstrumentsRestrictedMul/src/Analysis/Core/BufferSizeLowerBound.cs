@@ -1,4 +1,3 @@
-using NationalInstruments.Restricted.MultirateDiagram.Utilities;
 using System.Collections.Generic;
 using System.Numerics;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;

@@ -4,7 +4,6 @@ using System.Linq;
 
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.FIFOHandling;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
-using NationalInstruments.Restricted.MultirateDiagram.Utilities;
 
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using NationalInstruments.Restricted.MultirateDiagram.Analysis.HelperExtensions;
-using NationalInstruments.Restricted.MultirateDiagram.Analysis.Utility;
-using NationalInstruments.Restricted.MultirateDiagram.Interfaces.MocDiagram;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using NationalInstruments.Restricted.MultirateDiagram.Analysis.Core.Utilities;
-using QuickGraph;
+using QuikGraph;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.Restricted.MultirateDiagram.Analysis.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

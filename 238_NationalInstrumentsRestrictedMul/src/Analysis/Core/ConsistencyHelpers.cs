@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuickGraph;
-using QuickGraph.Algorithms;
-using QuickGraph.Predicates;
+using QuikGraph;
+using QuikGraph.Algorithms;
+using QuikGraph.Predicates;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 {

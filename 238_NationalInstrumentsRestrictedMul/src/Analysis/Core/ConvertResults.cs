@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Restricted.MultirateDiagram.Analysis.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
-using NationalInstruments.Restricted.MultirateDiagram.Interfaces.MocDiagram;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NationalInstruments.Restricted.MultirateDiagram.Analysis.HierarchicalAnalysis;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core

@@ -1,5 +1,5 @@
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
-using QuickGraph;
+using QuikGraph;
 using System.Collections.Generic;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core

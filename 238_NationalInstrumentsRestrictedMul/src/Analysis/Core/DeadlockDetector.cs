@@ -1,6 +1,6 @@
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
-using QuickGraph;
-using QuickGraph.Algorithms;
+using QuikGraph;
+using QuikGraph.Algorithms;
 using System;
 using System.Collections.Generic;
 using System.Linq;

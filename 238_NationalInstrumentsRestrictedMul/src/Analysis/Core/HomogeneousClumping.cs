@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuickGraph;
-using QuickGraph.Algorithms;
-using QuickGraph.Algorithms.ConnectedComponents;
-using QuickGraph.Algorithms.TopologicalSort;
-using QuickGraph.Predicates;
-using NationalInstruments.Restricted.MultirateDiagram.Analysis.Graphs;
+using QuikGraph;
+using QuikGraph.Algorithms;
+using QuikGraph.Algorithms.ConnectedComponents;
+using QuikGraph.Algorithms.TopologicalSort;
+using QuikGraph.Predicates;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core

@@ -1,4 +1,4 @@
-using QuickGraph;
+using QuikGraph;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core

@@ -5,10 +5,10 @@ using System.Linq;
 
 using NationalInstruments.Linking;
 
-using QuickGraph;
-using QuickGraph.Algorithms.ConnectedComponents;
-using QuickGraph.Graphviz;
-using QuickGraph.Graphviz.Dot;
+using QuikGraph;
+using QuikGraph.Algorithms.ConnectedComponents;
+using QuikGraph.Graphviz;
+using QuikGraph.Graphviz.Dot;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 {

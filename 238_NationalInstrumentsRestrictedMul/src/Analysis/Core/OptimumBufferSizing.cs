@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuickGraph.Algorithms;
+using QuikGraph.Algorithms;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
-using QuickGraph.Algorithms;
+using QuikGraph.Algorithms;
 
 #endregion
 

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
-using QuickGraph;
-using QuickGraph.Algorithms;
-using QuickGraph.Algorithms.TopologicalSort;
-using QuickGraph.Predicates;
+using QuikGraph;
+using QuikGraph.Algorithms;
+using QuikGraph.Algorithms.TopologicalSort;
+using QuikGraph.Predicates;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 {

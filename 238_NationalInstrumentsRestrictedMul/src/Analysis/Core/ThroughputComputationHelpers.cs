@@ -3,7 +3,6 @@ using System.Linq;
 using System;
 
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Utilities;
 
 
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 using System.Collections.Generic;
 
-using NationalInstruments.Restricted.MultirateDiagram.Utilities;
 
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core

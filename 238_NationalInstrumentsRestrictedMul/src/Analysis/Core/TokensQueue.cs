@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Utilities;
 
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core

@@ -1,4 +1,3 @@
-using NationalInstruments.SourceModel.Design;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
 {

@@ -15,7 +15,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         /// <summary>
         /// Change to Input Port command.
         /// </summary>
-        public static readonly Core.ICommandEx ChangeToInputPortCommand = new ShellRoutedCommand()
+        public static readonly NationalInstruments.Core.ICommandEx ChangeToInputPortCommand = new ShellRoutedCommand()
         {
             LabelTitle = "Change to Input Port",
             SmallImageSource =
@@ -28,7 +28,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         /// <summary>
         /// Change to Output Port command.
         /// </summary>
-        public static readonly Core.ICommandEx ChangeToOutputPortCommand = new ShellRoutedCommand()
+        public static readonly NationalInstruments.Core.ICommandEx ChangeToOutputPortCommand = new ShellRoutedCommand()
         {
             LabelTitle = "Change to Output Port",
             SmallImageSource =
@@ -41,7 +41,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         /// <summary>
         /// Change to Constant Port command.
         /// </summary>
-        public static readonly Core.ICommandEx ChangeToConstantCommand = new ShellRoutedCommand()
+        public static readonly NationalInstruments.Core.ICommandEx ChangeToConstantCommand = new ShellRoutedCommand()
         {
             LabelTitle = "Change to Constant",
             SmallImageSource =
@@ -57,7 +57,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         /// <summary>
         /// Change to Stream Constant Port command.
         /// </summary>
-        public static readonly Core.ICommandEx ChangeToStreamConstantCommand = new ShellRoutedCommand()
+        public static readonly NationalInstruments.Core.ICommandEx ChangeToStreamConstantCommand = new ShellRoutedCommand()
         {
             LabelTitle = "Change to Stream Constant",
             SmallImageSource =

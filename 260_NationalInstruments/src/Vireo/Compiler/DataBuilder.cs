@@ -207,7 +207,7 @@ namespace NationalInstruments.Vireo.Compiler
                 {
                     AddField(BuilderType.GetElementType());
                 }
-                else if (type.IsEventRegistrationRefnum())
+                else if (EventDataTypes.IsEventRegistrationRefnum(type))
                 {
                     // The full EventRegistrationRefnum type contains generic info about each type of
                     // event the associated event source generates. We split that last information out

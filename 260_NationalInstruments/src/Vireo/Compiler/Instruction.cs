@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Vireo.Compiler
 {

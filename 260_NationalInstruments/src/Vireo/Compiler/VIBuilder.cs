@@ -105,7 +105,7 @@ namespace NationalInstruments.Vireo.Compiler
 
             this.Name = name;
             // This is always the first entry in the locals list.
-            this.VINameDataBuilder = DefineLocal(PFTypes.String, QualifiedNameHelpers.AbsoluteQualifiedNameToQualifiedName(this.Name).ToUserVisibleString());
+            this.VINameDataBuilder = DefineLocal(PFTypes.String, NationalInstruments.SourceModel.QualifiedNameHelpers.AbsoluteQualifiedNameToQualifiedName(this.Name).ToUserVisibleString());
             this.IsReentrant = isReentrant;
         }
 

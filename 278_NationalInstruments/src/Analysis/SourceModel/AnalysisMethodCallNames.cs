@@ -1,8 +1,4 @@
 using System;
-using NationalInstruments.Analysis.Conversion.SourceModel;
-using NationalInstruments.Analysis.Generation.SourceModel;
-using NationalInstruments.Analysis.Math.SourceModel;
-using NationalInstruments.Analysis.Math.SourceModel.Filter;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 

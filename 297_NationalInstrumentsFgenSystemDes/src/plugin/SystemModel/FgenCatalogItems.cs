@@ -6,6 +6,8 @@ using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
 {
@@ -39,8 +41,8 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
 
             // Abilities are stored as the int value of each enum, not as the enum type, so readers
             // of these symbols see integers.
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedResetModes.Device));
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.SelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedDeviceResetModes.ReinitializeHardware));
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is declared here. A model that never sets this value does not
             // declare it.
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, true);
@@ -79,10 +81,10 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
             // The model name passed here equals the local part of Name.
             var module = moduleHelper.CreateRoot(FgenPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Waveform_Generator, "NIPXI5404");
 
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedResetModes.Device));
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedDeviceResetModes.ReinitializeHardware));
             // Only reset and self-test are declared for this model. Unlike the other items in this
             // file, SupportsSelfCalibration is not set.
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.SelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
          
             // The connector matches the one declared in WithModuleMetadata for this item.
             moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("PxiHybridConnector", ("{http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel}PxiHybridConnector")));
@@ -115,8 +117,8 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
             // The model name passed here equals the local part of Name.
             var module = moduleHelper.CreateRoot(FgenPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Waveform_Generator, "NIPXI5406");
 
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedResetModes.Device));
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.SelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedDeviceResetModes.ReinitializeHardware));
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // The connector matches the one declared in WithModuleMetadata for this item.
@@ -151,8 +153,8 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
             // The model name passed here equals the local part of Name.
             var module = moduleHelper.CreateRoot(FgenPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Waveform_Generator, "NIPXI5412");
 
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedResetModes.Device));
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.SelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedDeviceResetModes.ReinitializeHardware));
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // The connector matches the one declared in WithModuleMetadata for this item.
@@ -187,8 +189,8 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
             // The model name passed here equals the local part of Name.
             var module = moduleHelper.CreateRoot(FgenPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Waveform_Generator, "NIPXI5421");
 
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedResetModes.Device));
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.SelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedDeviceResetModes.ReinitializeHardware));
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // The connector matches the one declared in WithModuleMetadata for this item.
@@ -223,8 +225,8 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
             // The model name passed here equals the local part of Name.
             var module = moduleHelper.CreateRoot(FgenPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Waveform_Generator, "NIPXI5422");
 
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedResetModes.Device));
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.SelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedDeviceResetModes.ReinitializeHardware));
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // The connector matches the one declared in WithModuleMetadata for this item.
@@ -259,8 +261,8 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
             // The model name passed here equals the local part of Name.
             var module = moduleHelper.CreateRoot(FgenPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Waveform_Generator, "NIPXI5441");
 
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedResetModes.Device));
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.SelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)(SupportedDeviceResetModes.ReinitializeHardware));
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // The connector matches the one declared in WithModuleMetadata for this item.

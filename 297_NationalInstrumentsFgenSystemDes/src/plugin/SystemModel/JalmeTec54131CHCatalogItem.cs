@@ -3,6 +3,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.Xml.Linq;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
 {
@@ -37,7 +38,7 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
             builder.SetValue(
                 processRoot,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)DriverSelfTestControls.RunTestAndRecordResults);
+                (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(
                     processRoot,
                     DiscoverySymbols.SupportsSelfCalibration,

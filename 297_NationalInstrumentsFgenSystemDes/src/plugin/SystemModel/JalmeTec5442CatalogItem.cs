@@ -3,6 +3,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
 {
@@ -35,12 +37,12 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
             builder.SetValue(
                 jalmetec5442Root,
                 DiscoverySymbols.SupportedResetModes,
-                (int)DriverResetMode.RecordOperationsAndResetDigital);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Also stored as an int; the stored number follows DriverSelfTestControls' numbering.
             builder.SetValue(
                 jalmetec5442Root,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)DriverSelfTestControls.RunTestAndRecordResults);
+                (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(
                 jalmetec5442Root,
                 DiscoverySymbols.SupportsSelfCalibration,

@@ -56,6 +56,12 @@ namespace NationalInstruments.RealTime.SystemModel
 		/// The username which is used for deployment
 		/// </summary>
 		public const string DefaultTargetAdministratorUserName = "admin";
+
+		/// <summary>
+		/// The real-time namespace (its schema's XML namespace) that the real-time kinds and their process service builder
+		/// are named in.
+		/// </summary>
+		public const string RealTimeNamespace = RealTimeNamespaceSchema.XmlNamespaceName;
 		#endregion Constants
 
 	}

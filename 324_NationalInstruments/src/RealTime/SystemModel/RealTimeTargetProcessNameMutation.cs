@@ -28,7 +28,7 @@ namespace NationalInstruments.RealTime.SystemModel
         }
 
         public MutationAttributes Attributes
-        { get { return MutationAttributes.Top; } }
+        { get { return MutationAttributes.TopLevel; } }
         
         public Version Version
         { get { return _version; } }

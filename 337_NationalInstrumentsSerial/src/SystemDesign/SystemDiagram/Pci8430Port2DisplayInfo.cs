@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using NationalInstruments.Serial.SystemDesign.Design;
 using NationalInstruments.Serial.SystemDesign.Resources;
 using NationalInstruments.Serial.SystemDesign.SystemModel;
 using NationalInstruments.SourceModel;

@@ -16,14 +16,14 @@ namespace NationalInstruments.Serial.SystemDesign.SystemDiagram
     /// This plugin defines the content service hook, the context help and the required software
     /// for all serial interfaces supported by SystemDesigner.
     /// </summary>
-    [ProcessServiceBuilder(SerialNamespaces.SerialSystemModel, AppNamespaces.SystemModel)]
+    [ProcessServiceBuilder(SerialSystemModelNamespaceSchema.ParsableNamespaceName, CommonSystemModelNamespaceSchema.ParsableNamespaceName)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     public class SerialSystemDiagramServiceBuilder : IProcessServiceBuilder
     {
         /// <inheritdoc />
         public XNamespace XmlNamespace
         {
-            get { return SerialNamespaces.SerialSystemModel; }
+            get { return SerialSystemModelNamespaceSchema.ParsableNamespaceName; }
         }
 
         /// <inheritdoc />

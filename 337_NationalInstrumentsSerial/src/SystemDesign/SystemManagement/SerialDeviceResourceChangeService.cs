@@ -4,7 +4,6 @@ using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Design.SourceModel;
 
 namespace NationalInstruments.Serial.SystemDesign.SystemManagement
 {

@@ -3,7 +3,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Diagram;
 using System.Linq;
 
 namespace NationalInstruments.Serial.SystemDesign.SystemManagement

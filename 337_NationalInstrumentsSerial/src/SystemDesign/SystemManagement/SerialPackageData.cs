@@ -13,7 +13,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemManagement
         /// </summary>
         public static readonly HardwareDriverPackageInfo WindowsDriverPackage = HardwareDriverPackageInfo.CreateBuilder("ni-serial", LocalizedStrings.NiSerialPackageDisplayName)
                 .WithMinimumRequiredVersion("20.0.0")
-                .WithSupportedPlatforms(PlatformSupportType.Windows)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
                 .Build();
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemManagement
         /// </summary>
         public static readonly HardwareDriverPackageInfo LinuxDriverPackage = HardwareDriverPackageInfo.CreateBuilder("ni-serial", LocalizedStrings.NiSerialPackageDisplayName)
                 .WithMinimumRequiredVersion("21.5.0")
-                .WithSupportedPlatforms(PlatformSupportType.RT | PlatformSupportType.Linux)
+                .WithSupportedPlatforms(PlatformSupportType.LinuxRealTime | PlatformSupportType.LinuxHost)
                 .Build();
     }
 }

@@ -10,13 +10,13 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
     /// Represents the PCI 8430/2 module type that is available in the catalog for use in the SystemDesign model.
     /// </summary>
     [ExportItemToCatalog(typeof(Pci8430Port2ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata(vendor: "National Instruments", productName: "PCI-8430/2 (RS-232) Interface", productIdCategory: 1, vendorId: 0x1093, productId: 0x70DB)]
+    [WithHardwareIdentifierMetadata("National Instruments", "PCI-8430/2 (RS-232) Interface", 1, 0x1093, 0x70DB)]
     public class Pci8430Port2ModuleCatalogItem : ICatalogItemExport<PciSerialModuleKind>
     {
         /// <summary>
         /// Defines the fully qualified name of this module type.
         /// </summary>
-        public static readonly XName Name = XName.Get(DeviceLocalName, SerialSystemDesignNamespaces.SerialSystemModel.NamespaceName);
+        public static readonly XName Name = XName.Get(DeviceLocalName, SerialSystemModelNamespaceSchema.ParsableNamespaceName);
         /// <summary>
         /// Kept const so the static Name field above can use it. A static readonly string here
         /// would still be null when Name is built, because statics initialize in textual order. The

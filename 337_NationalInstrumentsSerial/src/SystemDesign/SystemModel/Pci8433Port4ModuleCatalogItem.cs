@@ -10,13 +10,13 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
     /// Represents the PCI 8433/4 module type that is available in the catalog for use in the SystemDesign model.
     /// </summary>
     [ExportItemToCatalog(typeof(Pci8433Port4ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata(vendor: "National Instruments", productName: "PCI-8433/4 (Isolated RS-485) Interface", productIdCategory: 1, vendorId: 0x1093, productId: 0x70EF)]
+    [WithHardwareIdentifierMetadata("National Instruments", "PCI-8433/4 (Isolated RS-485) Interface", 1, 0x1093, 0x70EF)]
     public class Pci8433Port4ModuleCatalogItem : ICatalogItemExport<PciSerialModuleKind>
     {
         /// <summary>
         /// Defines the fully qualified name of this module type.
         /// </summary>
-        public static readonly XName Name = XName.Get(DeviceLocalName, SerialSystemDesignNamespaces.SerialSystemModel.NamespaceName);
+        public static readonly XName Name = XName.Get(DeviceLocalName, SerialSystemModelNamespaceSchema.ParsableNamespaceName);
         /// <summary>
         /// Kept const so the static Name field above can use it. A static readonly string here
         /// would still be null when Name is built, because statics initialize in textual order. The

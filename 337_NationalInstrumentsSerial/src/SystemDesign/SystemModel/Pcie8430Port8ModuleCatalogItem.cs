@@ -11,13 +11,13 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
     /// Represents the PCIe 8430/8 module type that is available in the catalog for use in the SystemDesign model.
     /// </summary>
     [ExportItemToCatalog(typeof(Pcie8430Port8ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata(vendor: "National Instruments", productName: "PCIe-8430/8 (RS-232) Interface", productIdCategory: 1, vendorId: 0x1093, productId: 0x740F)]
+    [WithHardwareIdentifierMetadata("National Instruments", "PCIe-8430/8 (RS-232) Interface", 1, 0x1093, 0x740F)]
     public class Pcie8430Port8ModuleCatalogItem : ICatalogItemExport<PciSerialModuleKind>
     {
         /// <summary>
         /// Defines the fully qualified name of this module type.
         /// </summary>
-        public static readonly XName Name = XName.Get(DeviceLocalName, SerialSystemDesignNamespaces.SerialSystemModel.NamespaceName);
+        public static readonly XName Name = XName.Get(DeviceLocalName, SerialSystemModelNamespaceSchema.ParsableNamespaceName);
         /// <summary>
         /// Kept const so the static Name field above can use it. A static readonly string here
         /// would still be null when Name is built, because statics initialize in textual order. The

@@ -121,13 +121,13 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
 				// We don't have the actual serial port connectors modeled as specific connector components
 				// Model only has the port interface processes.
 				// So for the port connector, we have to avoid providing an unnamed connector name here.
-				serialHelper.CreateSerialConnectorIfNeeded(rootProcess, null, ConnectorDirection.Both);
+				serialHelper.CreateSerialConnectorIfNeeded(rootProcess, null, ConnectorDirection.InOut);
 
 				// One interface process is added per port, all in the same direction as the shared
 				// connector.
 				for (int serialPortIndex = 0; serialPortIndex < serialPortCount; serialPortIndex++)
 				{
-					IProcess serialInterfaceProcess = serialHelper.AddSerialInterface(rootProcess, null, ConnectorDirection.Both);
+					IProcess serialInterfaceProcess = serialHelper.AddSerialInterface(rootProcess, null, ConnectorDirection.InOut);
 
 					// Slot numbers are one-based: index 0 is stored as slot 1, so a 4-port device
 					// gets slots 1 to 4.

@@ -1,35 +1,8 @@
-using Resources = NationalInstruments.Serial.SystemDesign.Resources.LocalizedStrings;
-
 namespace NationalInstruments.Serial.SystemDesign.SystemModel
 {
-	/// <summary>
-	/// The value is persisted through an enum serializer, so renaming or removing a member can
-	/// break stored settings.
-	/// </summary>
-	internal enum SerialPortTransceiverMode
-	{
-		/// <summary>Behaves in accordance with hardware device's TR mode. Corresponds with TransceiverMode.FourWireAuto.</summary>
-		Auto,
+	using Resources = NationalInstruments.Serial.SystemDesign.Resources.LocalizedStrings;
 
-		/// <summary>Four wire. Corresponds with TransceiverMode.TransceiverMode.FourWireAuto.</summary>
-		FourWireAuto,
-
-		/// <summary>3 wire. Corresponds with TransceiverMode.TransceiverMode.TwoWireWithEcho.</summary>
-		TwoWireWithEcho,
-
-		/// <summary>2 wire with no echo. Corresponds with TransceiverMode.TransceiverMode.TwoWireWithNoEcho.</summary>
-		TwoWireWithNoEcho,
-
-		/// <summary>Behaves in accordance with hardware device's TR mode. Corresponds with TransceiverMode.TransceiverMode.TwoWireAuto.</summary>
-		TwoWireAuto,
-
-		/// <summary>Data Terminal Equipment. Corresponds with TransceiverMode.TransceiverMode.DTE.</summary>
-		DTE,
-
-		/// <summary>Data Communication Equipment. Corresponds with TransceiverMode.TransceiverMode.DCE.</summary>
-		DCE,
-	}
-
+	// The enum itself is built from SerialPortTransceiverMode.2.cs (the public one with the driver's values).
 	/// <summary>
 	/// Turns a transceiver mode into its localized label for display.
 	/// </summary>

@@ -39,7 +39,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
 		/// </summary>
 		public override string FeatureSetName
 		{
-			get { return Resources.SerialSystemModelFeatureName; }
+			get { return Resources.LocalizedStrings.SerialSystemModelFeatureName; }
 		}
 
 		/// <summary>

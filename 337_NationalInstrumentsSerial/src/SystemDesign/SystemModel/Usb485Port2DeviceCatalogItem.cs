@@ -11,7 +11,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usb485Port2DeviceCatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments", "NI USB-485/2 Interface", 2, 14627, 28690)]
-    [WithPlatformSupportMetadata(NationalInstruments.SystemManagement.PlatformSupportType.Windows)]
+    [WithPlatformSupportMetadata(NationalInstruments.SystemManagement.PlatformSupportType.WindowsHost)]
     public class Usb485Port2DeviceCatalogItem : ICatalogItemExport<UsbSerialDeviceKind>
     {
         /// <summary>
@@ -27,7 +27,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
         /// <summary>
         /// The kind item name
         /// </summary>
-        public static readonly XName Name = XName.Get(DeviceLocalName, SerialKindDefinition.Namespace);
+        public static readonly XName Name = XName.Get(DeviceLocalName, SerialSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <inheritdoc/>
         public void Build(ICatalogItemBuilder builder)

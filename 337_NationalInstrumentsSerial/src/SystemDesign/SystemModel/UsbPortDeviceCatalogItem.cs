@@ -5,7 +5,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
 	/// <summary>The catalog item for a 1-port device.</summary>
 	[global::NationalInstruments.SourceModel.ExportItemToCatalog(typeof(Usb232Port1DeviceCatalogItem))]
 	[global::NationalInstruments.SystemModel.WithHardwareIdentifierMetadata("National Instruments", "TELRAVIK USB-232 Interface", 0x2, 0x3923, 0x7014)]
-	[WithPlatformSupportMetadata(PlatformSupportType.NotSupportedInRealtime)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class Usb232Port1DeviceCatalogItem : NationalInstruments.SourceModel.ICatalogItemExport<UsbSerialDeviceKind>
 	{
 		/// <summary>The name of the catalog item.</summary>
@@ -38,7 +38,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
 	/// <summary>The catalog item for a 2-port device.</summary>
 	[global::NationalInstruments.SourceModel.ExportItemToCatalog(typeof(Usb232Port2DeviceCatalogItem))]
 	[global::NationalInstruments.SystemModel.WithHardwareIdentifierMetadata("National Instruments", "TELRAVIK USB-232/2 Interface", 0x2, 0x3923, 0x7010)]
-	[WithPlatformSupportMetadata(PlatformSupportType.NotSupportedInRealtime)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class Usb232Port2DeviceCatalogItem : NationalInstruments.SourceModel.ICatalogItemExport<UsbSerialDeviceKind>
 	{
 		/// <summary>The name of the catalog item.</summary>
@@ -71,7 +71,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
 	/// <summary>The catalog item for a 4-port device.</summary>
 	[global::NationalInstruments.SourceModel.ExportItemToCatalog(typeof(Usb232Port4DeviceCatalogItem))]
 	[global::NationalInstruments.SystemModel.WithHardwareIdentifierMetadata("National Instruments", "TELRAVIK USB-232/4 Interface", 0x2, 0x3923, 0x7011)]
-	[WithPlatformSupportMetadata(PlatformSupportType.NotSupportedInRealtime)]
+	[WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
 	public class Usb232Port4DeviceCatalogItem : NationalInstruments.SourceModel.ICatalogItemExport<UsbSerialDeviceKind>
 	{
 		/// <summary>The name of the catalog item.</summary>

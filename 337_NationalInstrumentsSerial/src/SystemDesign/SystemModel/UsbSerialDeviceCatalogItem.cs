@@ -11,7 +11,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(UsbSerialDeviceCatalogItem), AccessModifier = CatalogAccessModifier.Protected)]
     [WithHardwareIdentifierMetadata("National Instruments", "NI USB-Serial Interface", 2, 14627, 28732)]
-    [WithPlatformSupportMetadata(NationalInstruments.SystemManagement.PlatformSupportType.Windows)]
+    [WithPlatformSupportMetadata(NationalInstruments.SystemManagement.PlatformSupportType.WindowsHost)]
     public class UsbSerialDeviceCatalogItem : ICatalogItemExport<UsbSerialDeviceKind>
     {
         /// <summary>
@@ -28,7 +28,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemModel
         /// <summary>
         /// The kind item name
         /// </summary>
-        public static readonly XName Name = XName.Get(DeviceLocalName, SerialKindDefinition.Namespace);
+        public static readonly XName Name = XName.Get(DeviceLocalName, SerialSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <inheritdoc/>
         public void Build(ICatalogItemBuilder builder)

@@ -6,7 +6,7 @@ namespace NationalInstruments.SystemDiagram.Design
     /// The reset modes a device supports.
     /// </summary>
     [Flags]
-    internal enum SupportedDeviceResetModes
+    public enum SupportedDeviceResetModes
     {
         /// <summary>No reset modes.</summary>
         None = 0,

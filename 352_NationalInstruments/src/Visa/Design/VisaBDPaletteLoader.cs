@@ -6,7 +6,7 @@ namespace NationalInstruments.Visa.Design
 {
     // Shared part, so one loader instance serves every diagram palette request.
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ExportPaletteLoader(NationalInstruments.SourceModel.PaletteLoadingContext.Diagram)]
+    [ExportPaletteLoader(NationalInstruments.MocCommon.SourceModel.DiagramPaletteConstants.DiagramPaletteIdentifier)]
     [PartMetadata("ExportIdentifier", "ProductLevel:Base")]
     [BindsToKeyword(KeywordConstants.NativeTarget)]
     //SDP_EDITOR: Important: do not modify any code in the CreationAndEditing region.

@@ -10,10 +10,9 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemApi;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.Visa.Runtime;
-using NationalInstruments.Visa.SystemDesigner.SystemModel;
+using NationalInstruments.Visa.SystemDesign.SystemModel;
 
 
 namespace NationalInstruments.Visa.Design

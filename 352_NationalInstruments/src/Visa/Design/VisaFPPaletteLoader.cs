@@ -6,7 +6,7 @@ namespace NationalInstruments.Visa.Design
 {
 	// Shared part, so one loader instance serves every panel palette request.
 	[PartCreationPolicy(CreationPolicy.Shared)]
-    [ExportPaletteLoader(NationalInstruments.SourceModel.PaletteLoadingContext.Panel)]
+    [ExportPaletteLoader(NationalInstruments.PanelCommon.Design.VisualDefinitionDocumentEditControl.PaletteIdentifier)]
     [PartMetadata("ExportIdentifier", "ProductLevel:Base")]
     [BindsToKeyword(KeywordConstants.NativeTarget)]
     //SDP_EDITOR: Important: do not modify any code in the CreationAndEditing region.

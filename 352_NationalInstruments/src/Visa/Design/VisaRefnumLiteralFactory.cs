@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 // SDP_EDITOR: Here we include the types of the models from which we will derive the models to be instantiated.
-using Constant = NationalInstruments.MocCommon.SourceModel.Constant;
 
 namespace NationalInstruments.Visa.Design
 {

@@ -39,7 +39,7 @@ namespace NationalInstruments.Visa.Runtime
         /// Determines if a property bag corresponds to a VISA resource.
         /// </summary>
         /// <param name="bag">NI-SystemApi property bag provided by <see cref="IReadOnlyPropertyBag" />.</param>
-        public static bool IsVisaResource(IReadOnlyPropertyBag bag)
+        public static bool IsVisaResource(this IReadOnlyPropertyBag bag)
         {
             // An item counts as a VISA resource only when its VISA item name is non-empty.
             return bag != null && !string.IsNullOrEmpty(GetVisaString(bag, AttributeTag.DriverItemName0));
@@ -57,7 +57,7 @@ namespace NationalInstruments.Visa.Runtime
         /// <param name="dictionary">The instance data dictionary that provides filtering information for the bag being filtered.</param>
         /// <returns>True if the resource matches the filter, False if it should be excluded.</returns>
         /// <exception cref="ArgumentException">If bag is not a VISA resource, or dictionary is not VISA instance data.</exception>
-        public static bool DoesVisaResourceMatchFilter(IReadOnlyPropertyBag bag, InstanceDataDictionary dictionary)
+        public static bool DoesVisaResourceMatchFilter(this IReadOnlyPropertyBag bag, InstanceDataDictionary dictionary)
         {
             // Both inputs are checked first because the lookups below assume a VISA bag and VISA
             // instance data.
@@ -155,7 +155,7 @@ namespace NationalInstruments.Visa.Runtime
         /// <param name="dictionary">The instance data dictionary that provides filtering information for the bag being filtered.</param>
         /// <returns>The name of the bag with the right filter.</returns>
         /// <exception cref="ArgumentException">If bag is not a VISA resource, or dictionary is not VISA instance data.</exception>
-        public static string GetVisaResourceNameForFilter(IReadOnlyPropertyBag bag, InstanceDataDictionary dictionary)
+        public static string GetVisaResourceNameForFilter(this IReadOnlyPropertyBag bag, InstanceDataDictionary dictionary)
         {
             if (!IsVisaResource(bag) || !IsVisaInstanceData(dictionary))
             {

@@ -706,7 +706,7 @@ namespace NationalInstruments.VI.Design
                 return;
             }
 
-            ContentId cid = new ContentId(SourceModelIdCollectionWrapper
+            ContentId cid = ContentId.Parse(SourceModelIdCollectionWrapper
                 .ConvertFromFlattenedString(wireIdentifier).IdsForTopmostSourceFile.First().SourceModelId.ToString()); //have to do this or the version and product bits are wrong.
             Content tempContent;
             // An identifier that is unknown or not a wire leaves tempContent without a wire, and

@@ -213,12 +213,12 @@ namespace NationalInstruments.VI.Design
           CommandParameter = sender,
           SmallImageSource = (ImageSource) null
         },
-        new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator((ICommand) WireViewModel.CleanupWireCommand)),
+        new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(WireViewModel.CleanupWireCommand)),
         new ShellCommandInstance((ICommandEx) WireViewModel.CreateBranchCommand),
         new ShellCommandInstance((ICommandEx) WireViewModel.DeleteBranchCommand),
-        new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator((ICommand) WireViewModel.DeleteBranchCommand)),
+        new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(WireViewModel.DeleteBranchCommand)),
         new ShellCommandInstance((ICommandEx) WireViewModel.CreateWireCommentCommand),
-        new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator((ICommand) WireViewModel.CreateWireCommentCommand))
+        new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(WireViewModel.CreateWireCommentCommand))
       };
     }
 
@@ -382,7 +382,7 @@ namespace NationalInstruments.VI.Design
         bool flag2 = !fromWiringStartCommandParameter.Terminal.DataType.IsMalformedType();
         flag = true;
         if (flag2)
-          return !forConstant || fromWiringStartCommandParameter.Terminal.CanCreateConstantFromTerminal();
+          return !forConstant || LiteralHelpers.CanCreateConstantFromTerminal(fromWiringStartCommandParameter.Terminal);
       }
       if (!flag)
       {
@@ -436,7 +436,7 @@ namespace NationalInstruments.VI.Design
       CreateMergeScriptAndMergeResult mergeScriptAndMerge;
       if (command == (ICommand) VIDiagramControl.CreateConstantCommand)
       {
-        mergeScriptAndMerge = new CreateMergeScriptAndMergeResult(terminal.CreateConstantFromTerminalAsync(), (Func<MergeScriptBuildResult, IEnumerable<Element>>) (mergeScript =>
+        mergeScriptAndMerge = new CreateMergeScriptAndMergeResult(LiteralHelpers.CreateConstantFromTerminalAsync(terminal), (Func<MergeScriptBuildResult, IEnumerable<Element>>) (mergeScript =>
         {
           IEnumerable<Element> elementsAdded = Enumerable.Empty<Element>();
           if (mergeScript != null)
@@ -473,7 +473,7 @@ namespace NationalInstruments.VI.Design
       {
         // PassToPlacement is inverted here. Context-palette requests built from a click have
         // PassToPlacement false, so this argument is true for them.
-        await placementTool.PlaceAndWireAsync(mergeScriptAndMerge, wiringStart, (Func<NationalInstruments.SourceModel.Node, ValriTor, Direction, NationalInstruments.SourceModel.Terminal>) null, !passToPlacement, position);
+        await placementTool.PlaceAndWireAsync(mergeScriptAndMerge, terminal, (Func<NationalInstruments.SourceModel.Node, ValriTor, Direction, NationalInstruments.SourceModel.Terminal>) null, !passToPlacement, position);
         // The palette source is recorded only after placement completes, under a fixed identifier
         // with an empty second value.
         DesignerPalette.SetSelectedPaletteElementsSource(new PaletteElementSourceInfo("CreateInputOutputOrConstant", string.Empty));

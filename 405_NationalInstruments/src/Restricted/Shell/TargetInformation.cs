@@ -92,7 +92,7 @@ namespace NationalInstruments.Restricted.Shell
         {
             // Fire-and-forget: the menu command returns at once while the switch runs, and its
             // outcome is not observed here.
-            AsyncHelpers.IgnoreAwait(ViewModel.SwitchTargetAsync(Label));
+            AsyncHelpers.IgnoreAwait(ViewModel.SwitchTargetAsync(Label, UseSameTab));
         }
 
         /// <summary>
@@ -104,6 +104,12 @@ namespace NationalInstruments.Restricted.Shell
         /// The envoy for this.
         /// </summary>
         public Envoy DocumentEnvoy { get; private set; }
+
+        /// <summary>
+        /// Gets or sets whether the switch opens the target's document in the same tab (true at first; 351's VI document sets
+        /// false while something runs, so the running document keeps its tab).
+        /// </summary>
+        public bool UseSameTab { get; set; } = true;
 
         /// <summary>
         /// Gets the envoy of the target the document's envoy stands in (the target this choice selects), or null.

@@ -15,6 +15,10 @@ namespace NationalInstruments.SourceModel.Envoys
     /// </summary>
     public abstract partial class Envoy : Content, IQualifiedSource
     {
+        /// <summary>Gets the storage path of the file the envoy stands for (<see cref="EnvoyExtensions.GetFilePath"/>), or null; its
+        /// changes are raised as "StoragePath".</summary>
+        public string StoragePath => this.GetFilePath();
+
         private readonly List<IModelObserver> _observers = new List<IModelObserver>();
         private readonly List<EnvoyService> _services = new List<EnvoyService>();
         private readonly List<EnvoyService> _unattachedServices = new List<EnvoyService>();

@@ -25,6 +25,9 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the file extension, with its dot.</summary>
         string FileExtension { get; }
 
+        /// <summary>Gets the display name of the file extension (the FileExtensionName metadata of its export), empty when none is named.</summary>
+        string FileExtensionName { get; }
+
         /// <summary>Gets the model definition types of the items whose members such files may be made as (the
         /// CreationAllowedForModelDefinitionTypes metadata: a type definition's members), empty when none is named.</summary>
         IEnumerable<BindingKeyword> CreationAllowedForModelDefinitionTypes { get; }
@@ -82,7 +85,8 @@ namespace NationalInstruments.SourceModel.Envoys
             {
                 CreationAllowedForModelDefinitionTypes = MetadataList(export, "CreationAllowedForModelDefinitionTypes").Select(type => (BindingKeyword)type).ToList(),
                 CreationDisallowedForModelDefinitionTypes = MetadataList(export, "CreationDisallowedForModelDefinitionTypes").Select(type => (BindingKeyword)type).ToList(),
-                DefaultFileName = Metadata(export, "DefaultFileName")
+                DefaultFileName = Metadata(export, "DefaultFileName"),
+                FileExtensionName = Metadata(export, "FileExtensionName")
             };
         }
 
@@ -135,6 +139,8 @@ namespace NationalInstruments.SourceModel.Envoys
             public IEnumerable<BindingKeyword> CreationDisallowedForModelDefinitionTypes { get; set; } = Enumerable.Empty<BindingKeyword>();
 
             public string DefaultFileName { get; set; } = string.Empty;
+
+            public string FileExtensionName { get; set; } = string.Empty;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace NationalInstruments.SourceModel.Envoys
         private int _fileLocks;
 
         /// <summary>Gets or sets the storage path of the file.</summary>
-        public string StoragePath { get; set; }
+        public new string StoragePath { get; set; }
 
         /// <summary>Gets the loaded file, or null.</summary>
         public SourceFileBase ReferencedFile { get; private set; }

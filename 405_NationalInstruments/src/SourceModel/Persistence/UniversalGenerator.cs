@@ -66,32 +66,20 @@ namespace NationalInstruments.SourceModel.Persistence
             }
             foreach (var property in model.PropertiesForGenerate(Options))
             {
-                var symbol = property.Key as SerializablePropertySymbol;
-                var serializer = symbol?.GetSerializer(model) as IElementPropertySerializer;
-                if (serializer == null)
-                {
-                    continue;
-                }
                 var substitution = propertyContext?.GetPropertySubstitution(model, property.Key.Name);
                 if (substitution != null && substitution.DoNotGenerate)
                 {
                     continue;
                 }
-                var writer = new PropertyWriter(this, model, propertyContext);
-                _currentElement = element;
-                try
+                GenerateProperty(element, model, property.Key, substitution != null ? substitution.PropertyValue : property.Value, propertyContext);
+            }
+            // A proxy (341's Symbols of a placed item) also writes the properties of the object it stands for, which the
+            // parser hands back to that object.
+            if (model is IParsableProxy proxy && proxy.BackingObject is Element backing && backing != model)
+            {
+                foreach (var symbol in proxy.BackingObjectProperties)
                 {
-                    serializer.Generate(symbol, writer, substitution != null ? substitution.PropertyValue : property.Value);
-                }
-                finally
-                {
-                    _xmlWriter?.Dispose();
-                    _xmlWriter = null;
-                    _currentElement = null;
-                }
-                if (writer.Value != null)
-                {
-                    element.SetAttributeValue(symbol.FullyQualifiedName, writer.Value);
+                    GenerateProperty(element, backing, symbol, backing.GetPropertyValue(symbol), null);
                 }
             }
             foreach (var component in model.ComponentsForGenerate(Options))
@@ -99,6 +87,33 @@ namespace NationalInstruments.SourceModel.Persistence
                 element.Add(Generate(component, propertyContext));
             }
             return new object[] { element };
+        }
+
+        // Writes one property of an owner as an attribute of the element (or content, when its serializer writes some).
+        private void GenerateProperty(XElement element, Element owner, PropertySymbol property, object value, PropertyContext propertyContext)
+        {
+            var symbol = property as SerializablePropertySymbol;
+            var serializer = symbol?.GetSerializer(owner) as IElementPropertySerializer;
+            if (serializer == null)
+            {
+                return;
+            }
+            var writer = new PropertyWriter(this, owner, propertyContext);
+            _currentElement = element;
+            try
+            {
+                serializer.Generate(symbol, writer, value);
+            }
+            finally
+            {
+                _xmlWriter?.Dispose();
+                _xmlWriter = null;
+                _currentElement = null;
+            }
+            if (writer.Value != null)
+            {
+                element.SetAttributeValue(symbol.FullyQualifiedName, writer.Value);
+            }
         }
 
         /// <summary>

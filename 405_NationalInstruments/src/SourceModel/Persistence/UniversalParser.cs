@@ -30,6 +30,14 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <param name="host">The host whose factories make the elements.</param>
         /// <param name="reader">The reader.</param>
         /// <param name="options">How.</param>
+        // A dynamic property no element type declares (341's system model contents' values): the symbol of the host's
+        // exported symbol factories that serve its namespace.
+        private SerializablePropertySymbol FindFactorySymbol(XName name)
+        {
+            return _host?.GetSharedExportedValues<ISymbolFactory>().Where(factory => factory.IsFactoryFor(name.Namespace))
+                .Select(factory => factory.GetSymbol(name)).FirstOrDefault(symbol => symbol != null);
+        }
+
         public UniversalParser(ICompositionHost host, XmlReader reader, ModelParserOptions options)
         {
             _host = host;
@@ -160,7 +168,8 @@ namespace NationalInstruments.SourceModel.Persistence
                 parser.ReadCurrent();
                 var owner = parser.Owner;
                 symbol = symbol ?? parser.Symbols.FirstOrDefault(s => s.FullyQualifiedName == parser.PropertyName)
-                    ?? owner.GetSymbolForParsing(parser.PropertyName) as SerializablePropertySymbol;
+                    ?? owner.GetSymbolForParsing(parser.PropertyName) as SerializablePropertySymbol
+                    ?? _parser.FindFactorySymbol(parser.PropertyName);
                 if (symbol == null)
                 {
                     // A content's saved identifier (UniversalGenerator writes it), which references to it name.

@@ -24,7 +24,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
             {
                 // Arguments are joined with single spaces without escaping, so an argument that
                 // contains spaces cannot be told apart from two arguments in the logged value.
-                LogUsage("LV_MONARCH_ARGS", string.Join(" ", args), "[]W^UKaJRPYQb", LogMessageFrequency.Once, LogMessageSize.Small);
+                LogUsage("LV_MONARCH_ARGS", string.Join(" ", args), "[]W^UKaJRPYQb", LogMessageFrequency.OncePerSession, LogMessageSize.Small);
             }
         }
 
@@ -50,7 +50,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
             ConcatenateNameValuePair(logStringBuilder, classificationType, classificationValue);
             ConcatenateNameValuePair(logStringBuilder, "Count", totalMessages);
             ToUsagePropertiesString(logStringBuilder, classificationDetails);
-            LogUsage("LV_MONARCH_MESSAGE_CLASSIFICATION", logStringBuilder.ToString(), "[]W^UKaJR\\L]bHQTJVPZ]XMSRH^XVX", LogMessageFrequency.Often, LogMessageSize.Tiny);
+            LogUsage("LV_MONARCH_MESSAGE_CLASSIFICATION", logStringBuilder.ToString(), "[]W^UKaJR\\L]bHQTJVPZ]XMSRH^XVX", LogMessageFrequency.Often, LogMessageSize.Small);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
 
             // An empty statistics sequence still logs a record, with an empty value string.
             string logString = ToUsagePropertiesString(statistics);
-            LogUsage("LV_MONARCH_STATS", logString, "[]W^UKaJRb[KcZ", LogMessageFrequency.Once, LogMessageSize.Tiny);
+            LogUsage("LV_MONARCH_STATS", logString, "[]W^UKaJRb[KcZ", LogMessageFrequency.OncePerSession, LogMessageSize.Small);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
         {
             // There is no Enabled check here. The message is still handed to the helper, which
             // queues it before initialization and logs it afterwards.
-            LogUsage("LV_MONARCH_TOOLMODE", toolMode, "[]W^UKaJRcVY[TYSL", LogMessageFrequency.Once, LogMessageSize.Small);
+            LogUsage("LV_MONARCH_TOOLMODE", toolMode, "[]W^UKaJRcVY[TYSL", LogMessageFrequency.OncePerSession, LogMessageSize.Small);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
             // Only readable properties with a non-null value are included, in the order the
             // reflection helper returns them.
             ToUsagePropertiesString(logStringBuilder, GetAllProperties(settings));
-            LogUsage("LV_MONARCH_SETTINGS", logStringBuilder.ToString(), "[]W^UKaJRbL^cPXVZ", LogMessageFrequency.Once, LogMessageSize.Tiny);
+            LogUsage("LV_MONARCH_SETTINGS", logStringBuilder.ToString(), "[]W^UKaJRbL^cPXVZ", LogMessageFrequency.OncePerSession, LogMessageSize.Small);
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
 
         internal static void LogUiAction(string uiAction)
         {
-            LogUsage("LV_MONARCH_UI_ACTION", uiAction, "[]W^UKaJRdPKR[S^U", LogMessageFrequency.Once, LogMessageSize.Small);
+            LogUsage("LV_MONARCH_UI_ACTION", uiAction, "[]W^UKaJRdPKR[S^U", LogMessageFrequency.OncePerSession, LogMessageSize.Small);
         }
 
         /// <summary>

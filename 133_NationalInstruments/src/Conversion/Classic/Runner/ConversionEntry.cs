@@ -16,7 +16,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.MocCommon.Components;
-using static NationalInstruments.Conversion.Classic.FileTypes.Common.ClaimedAssetFileState;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

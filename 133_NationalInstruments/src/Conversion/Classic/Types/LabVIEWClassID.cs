@@ -335,5 +335,13 @@ namespace NationalInstruments.Conversion.Classic.Types
         /// values with no gaps.
         /// </summary>
         LastScriptingClass = 16547,
+
+        // Named by LabVIEWObjectRefnumType.IsNumericControlReferenceType; no value above is known to mean them, so each is
+        // a plain value of its own past both blocks (Valref0xD0 takes the number its name gives).
+        Thermometer = LastScriptingClass + 1,
+        TypedArrayReference,
+        TypedClusterReference,
+        TypedVariantReference,
+        Valref0xD0 = 0xD0,
     }
 }

@@ -85,7 +85,7 @@ namespace NationalInstruments.Conversion.Classic.Types
                 switch (this.ClassID)
                 {
                     case LabVIEWClassID.Knob:
-                    case LabVIEWClassID.NumericControl:
+                    case LabVIEWClassID.Numeric:
                     case LabVIEWClassID.Thermometer:
                     case LabVIEWClassID.Slide:
                     case LabVIEWClassID.TypedArrayReference:

@@ -13,7 +13,6 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
-using NationalInstruments.Shared;
 
 namespace NationalInstruments.Conversion.Classic.Types
 {

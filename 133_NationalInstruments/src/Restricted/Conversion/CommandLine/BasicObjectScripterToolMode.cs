@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
+using Mono.Options;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion.BasicObjectScripter;

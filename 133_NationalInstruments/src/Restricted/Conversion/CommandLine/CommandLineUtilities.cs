@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
+using Mono.Options;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.FileTypes.VI.TerminalReordering;
 using NationalInstruments.Conversion.Classic.Reporting;

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using Mono.Options;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.ConversionWizard;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
@@ -40,7 +41,7 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
 
         #region Public methods
 
-        public override void Run(Collection<string> arguments, Core.CoreEventLog conversionLog)
+        public override void Run(Collection<string> arguments, CoreEventLog conversionLog)
         {
             var directories = new List<LVPath>();
             var files = new List<LVPath>();
@@ -78,7 +79,7 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
         /// Stored preferences are loaded only without AutoRun, so an auto-run uses defaults plus
         /// the command line.
         /// </summary>
-        private static bool LoadConversionPreferences(ConversionUISettings userInterfaceSettings, Collection<string> args, Core.CoreEventLog log)
+        private static bool LoadConversionPreferences(ConversionUISettings userInterfaceSettings, Collection<string> args, CoreEventLog log)
         {
             var autoRun = false;
             if (args != null && args.Any())
@@ -124,7 +125,7 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
             Collection<string> args,
             List<LVPath> directories,
             List<LVPath> files,
-            Core.CoreEventLog log,
+            CoreEventLog log,
             ConversionUISettings settings)
         {
             // A default output directory is set before parsing so -o can replace it; it is applied
@@ -428,7 +429,7 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
             return true;
         }
 
-        internal static void ShowConversionHelpMessage(Core.CoreEventLog log, string optionsMessage = null)
+        internal static void ShowConversionHelpMessage(CoreEventLog log, string optionsMessage = null)
         {
             CommandLineUtilities.ShowCommandLineHelpMessage(
                 "{0} -- Converts LabVIEW files to LabVIEW Communications files\r\nSyntax: {0} [files] [options]\r\n[files]   is a space separated list of files for {0} to convert.\r\n          The list can contain VIs, a directory that contains VIs, or VIs in an LLB.\r\n[options] are defined as the following:",
@@ -469,7 +470,7 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
         /// Resolves against no base path; the result is null when the resolved path is not
         /// absolute.
         /// </summary>
-        private static AbsolutePath CreateRootedPath(string path, Core.CoreEventLog log)
+        private static AbsolutePath CreateRootedPath(string path, CoreEventLog log)
         {
             //Create and resolve the LVPath with no base path to get the full path
             var fullPath = LVPathHelper.GetFullPath(LVPathHelper.CreateLVPath(path), null) as AbsolutePath;

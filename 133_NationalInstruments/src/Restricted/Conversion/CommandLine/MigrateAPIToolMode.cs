@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using Mono.Options;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.Reporting;

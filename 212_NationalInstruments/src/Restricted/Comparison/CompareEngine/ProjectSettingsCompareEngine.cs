@@ -7,6 +7,7 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Comparison;
 using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -76,8 +77,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
             IStorageManager storageManager, string filePath)
         {
             ProjectSourceFile sourceFile = null;
-            var priority = new AsyncTaskPriorityToken(AsyncTaskPriority.BackgroundNormal);
-            using (var fileStream = await storageManager.OpenReadStreamAsync(filePath, priority))
+            var priority = AsyncTaskPriority.BackgroundNormal;
+            using (var fileStream = await storageManager.OpenReadStreamAsync(filePath, priority, CancellationToken.None))
             {
                 CompareException loadError = null;
                 try
@@ -143,7 +144,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
                             Envoy artificialEnvoy = currentEnvoy.Envoys.FirstOrDefault(e => e.Name.Last == segment && EnvoyWrapper.IsEnvoyAnArtificialFolder(e));
                             if (artificialEnvoy == null)
                             {
-                                artificialEnvoy = currentEnvoy.AddNewAutoResolveUpScope(new QualifiedName(segment), NameUniqueness.Linking).Envoy;
+                                artificialEnvoy = currentEnvoy.AddNewAutoResolveUpScope(new QualifiedName(segment), NameUniqueness.None).Envoy;
                                 artificialEnvoy.AddBindingKeyword(EnvoyWrapper.ArtificialFolderKeyword);
                             }
                             currentEnvoy = artificialEnvoy;

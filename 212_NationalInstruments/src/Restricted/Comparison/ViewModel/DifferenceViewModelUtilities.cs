@@ -457,7 +457,7 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
         /// <param name="groupOwner">The group owner.</param>
         /// <param name="editInfoRootElement">The root element of Edit info.</param>
         /// <returns>System.Boolean.</returns>
-        public static bool IsGroupRootElementLinkedWithRootElementOfEditInfo(Element groupOwner, Element editInfoRootElement)
+        public static bool IsGroupRootElementLinkedWithRootElementOfEditInfo(this Element groupOwner, Element editInfoRootElement)
         {
             // Returns false when either argument is null.
             if (groupOwner != null && editInfoRootElement != null)

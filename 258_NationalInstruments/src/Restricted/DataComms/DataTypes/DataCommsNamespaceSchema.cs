@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using Foundation;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Core.Internal;
 
 namespace NationalInstruments.Restricted.DataComms.DataTypes
 {

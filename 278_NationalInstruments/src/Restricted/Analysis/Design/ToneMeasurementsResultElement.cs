@@ -1,8 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 using NationalInstruments.Analysis.SourceModel;
-using NationalInstruments.AnalysisPalette.Resources;
-using NationalInstruments.AnalysisPalette.ViewModel.DataPane;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.Design;

@@ -90,7 +90,7 @@ namespace NationalInstruments.Restricted.Analysis.SourceModel
             // used when it is missing.
             string title = ResourceManager.GetString(owner.XmlElementName.LocalName, CultureInfo.InvariantCulture);
             var name = title ?? owner.Target.Last;
-            return new AnalysisNodeDocumentation { Name = name, InstanceName = owner.Title };
+            return new AnalysisNodeDocumentation { Name = name, InstanceName = owner.Label?.Text };
         }
 
         public static IDocumentation Retrieve(BaseAnalysisNode owner, Terminal terminal)

@@ -19,7 +19,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Internal
 			// A failed validation returns before the cache is touched, so an invalid alias is
 			// never recorded and never blocks another device.
 			string alias = process.GetUserAlias();
-			if (NameValidation.NameValidator.ValidateName(alias, NameValidation.NameValidationType.Device) != Result.Success)
+			if (NameValidation.NameValidator.ValidateName(alias, NameValidation.NameValidationType.Device) != NameValidation.NameValidationResult.Valid)
 			{
 				reporter.SetErrorOnResource(process, DaqHardwareAliasCheckerErrorMessage.InvalidAlias);
 				return;
@@ -163,7 +163,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     using NationalInstruments.Core;
     using NationalInstruments.DynamicProperties;
     using NationalInstruments.SourceModel.Persistence;
-    using Foundation = NationalInstruments.Foundation;
 
     /// <summary>
     /// Represents the system model XML namespace of this plugin.

@@ -21,7 +21,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         "Palette_Accessory_40x40.xml")]
     [NationalInstruments.MetaDiagram.SourceModel.WithContextHelpMetadataAttribute("Accessory", "Model")]
     [NationalInstruments.SystemDiagram.SourceModel.WithExampleIdentifierMetadataAttribute("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
-    [PartMetadata(@"LicenseIdentifier", new object[] {
+    [PartMetadata(@"LicenseIdentifier", new string[] {
             "{9C23D3B6-4526-4651-9815-13ED5BB616EB}",
             "{D040593E-F184-4AE5-9FEF-C98560B096D8}",
             "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]

@@ -3,10 +3,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Source;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -38,11 +39,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(ni9983D, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, so reordering or renumbering
             // ResetMode or SelfTestMode changes what is recorded.
             builder.SetValue(ni9983D, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // This accessory reports no self-calibration support.
             builder.SetValue(ni9983D, DiscoverySymbols.SupportsSelfCalibration, false);
         }
@@ -76,11 +77,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(ni9984L, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, matching the other accessories in
             // this file.
             builder.SetValue(ni9984L, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // This accessory reports no self-calibration support.
             builder.SetValue(ni9984L, DiscoverySymbols.SupportsSelfCalibration, false);
         }
@@ -114,11 +115,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(ni9984D, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, matching the other accessories in
             // this file.
             builder.SetValue(ni9984D, DiscoverySymbols.SupportedSelfTestModes,
-               (int)SelfTestMode.PhysicalDeviceOnly);
+               (int)SupportedDeviceSelfTestModes.Basic);
             // This accessory reports no self-calibration support.
             builder.SetValue(ni9984D, DiscoverySymbols.SupportsSelfCalibration, false);
         }
@@ -152,11 +153,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(ni9985L, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, matching the other accessories in
             // this file.
             builder.SetValue(ni9985L, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // This accessory reports no self-calibration support.
             builder.SetValue(ni9985L, DiscoverySymbols.SupportsSelfCalibration, false);
         }
@@ -190,11 +191,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(ni9985D, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, matching the other accessories in
             // this file.
             builder.SetValue(ni9985D, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // This accessory reports no self-calibration support.
             builder.SetValue(ni9985D, DiscoverySymbols.SupportsSelfCalibration, false);
         }
@@ -228,11 +229,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(ni9986L, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, matching the other accessories in
             // this file.
             builder.SetValue(ni9986L, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // This accessory reports no self-calibration support.
             builder.SetValue(ni9986L, DiscoverySymbols.SupportsSelfCalibration, false);
         }
@@ -266,11 +267,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(ni9986D, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, matching the other accessories in
             // this file.
             builder.SetValue(ni9986D, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // This accessory reports no self-calibration support.
             builder.SetValue(ni9986D, DiscoverySymbols.SupportsSelfCalibration, false);
         }
@@ -304,11 +305,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(ni9987L, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, matching the other accessories in
             // this file.
             builder.SetValue(ni9987L, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // This accessory reports no self-calibration support.
             builder.SetValue(ni9987L, DiscoverySymbols.SupportsSelfCalibration, false);
         }
@@ -342,11 +343,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(ni9987D, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, matching the other accessories in
             // this file.
             builder.SetValue(ni9987D, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // This accessory reports no self-calibration support.
             builder.SetValue(ni9987D, DiscoverySymbols.SupportsSelfCalibration, false);
         }
@@ -405,11 +406,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Set by NI-DAQmx in DAQmxGetDevProductCategory, DAQmxGetSelfTestSupported
             // and DAQmxGetCalSupported.
             builder.SetValue(ni9212, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.InstrumentOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // The module reports InstrumentOnly for reset and self-test. Every accessory in this
             // file reports PhysicalDeviceOnly instead.
             builder.SetValue(ni9212, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.InstrumentOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is reported as unsupported for this module.
             builder.SetValue(ni9212, DiscoverySymbols.SupportsSelfCalibration, false);
 
@@ -460,11 +461,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Set by NI-DAQmx in DAQmxGetDevProductCategory.
             builder.SetValue(nitb9212, DiscoverySymbols.SupportedResetModes,
-                (int)ResetMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceResetModes.ReinitializeHardware);
             // Mode values are stored as int casts of the enums, matching the other accessories in
             // this file.
             builder.SetValue(nitb9212, DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestMode.PhysicalDeviceOnly);
+                (int)SupportedDeviceSelfTestModes.Basic);
             // This terminal block reports no self-calibration support.
             builder.SetValue(nitb9212, DiscoverySymbols.SupportsSelfCalibration, false);
         }

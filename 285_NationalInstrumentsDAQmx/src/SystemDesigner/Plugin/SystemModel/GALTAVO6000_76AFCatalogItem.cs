@@ -4,9 +4,7 @@ using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 using System.ComponentModel;
 using NationalInstruments.Core;
-using NationalInstruments.Composition.ComponentModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.ReferenceModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using System.Security.Permissions;
@@ -79,7 +77,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // downstream of the host.
             var usbConnectorProcess = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"),
                                                         NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbConnectorProcess, ConnectorDirection.UpstreamConnector);
+            connectorHelper.SetConnectorDirection(usbConnectorProcess, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(product, usbConnectorProcess);
         }
 

@@ -2,10 +2,11 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemApi.Core.StaticDataManagement;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 using static NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -67,8 +68,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(device, DAQmxSymbols.DOPorts,
                 new string[] { "port0", "port1", });
             // Only a soft reset is offered; there is no self-test and no self-calibration.
-            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Soft);
-            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.None);
+            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.None);
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, false);
 
             // The USB connector is a separate model instance, built after the device and then
@@ -78,7 +79,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 UsbConnectorCatalogItem.DisplayName, "USB");
             // Input direction marks the device as the downstream end of the USB link, receiving
             // from a host.
-            highLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Input);
+            highLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(device, connector);
         }
     }

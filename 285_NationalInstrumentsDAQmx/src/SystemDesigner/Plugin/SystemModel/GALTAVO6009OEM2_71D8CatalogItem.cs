@@ -2,10 +2,11 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemApi.Core.StaticDataManagement;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 using static NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -58,8 +59,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(device, DAQmxSymbols.DOPorts,
                 new string[] { "port0", "port1", });
             // Soft reset only, with no self-test and no self-calibration.
-            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Soft);
-            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.None);
+            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.None);
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, false);
 
             // Build the USB connector, then attach it to the device.
@@ -67,7 +68,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             IProcess connector = highLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
                 UsbConnectorCatalogItem.DisplayName, "USB");
             // Input direction: the host drives the link.
-            highLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Input);
+            highLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(device, connector);
         }
     }

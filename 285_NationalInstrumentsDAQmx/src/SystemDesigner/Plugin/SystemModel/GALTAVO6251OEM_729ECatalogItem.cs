@@ -7,6 +7,8 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Envoys;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -16,7 +18,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Same license pair as the other USB entry. The hardware identifier differs only in its last
     /// value (29342).
     /// </summary>
-    [PartMetadata(@"LicenseIdentifier", new object[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    [PartMetadata(@"LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(GALTAVO6251OEM_729ECatalogItem), AccessModifier = CatalogAccessModifier.ExternallyLicensable)]
     [WithHardwareIdentifierMetadata(2, 14627, 29342)]
     [WithHardwareDetectionMetadata(HardwareDetection.Enabled)]
@@ -215,15 +217,15 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 					DigitalPowerUpStatesEnum.Tristate
 				});
 			builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModesEnum.ExternalExecutable);
-			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModesEnum.ExternalExecutable);
+			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 			builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
 
 
             // Single bidirectional USB connector, created after all root values are set.
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             IProcess connector = connectorHelper.CreateInstance((System.Xml.Linq.XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(connector, NationalInstruments.SystemModel.ConnectorDirection.Bidirectional);
+            connectorHelper.SetConnectorDirection(connector, NationalInstruments.SystemModel.ConnectorDirection.InOut);
             hardwareHelper.AddConnector(root, connector);
 
             

@@ -7,6 +7,8 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Envoys;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -18,7 +20,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// identifier value (29319 here, 29342 on the other), so a copy-and-edit must change that value
     /// or detection will map both to one item.
     /// </summary>
-    [PartMetadata(@"LicenseIdentifier", new object[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    [PartMetadata(@"LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(GALTAVO6259RTSI_7287CatalogItem), AccessModifier = CatalogAccessModifier.ExternallyLicensable)]
     [WithHardwareIdentifierMetadata(2, 14627, 29319)]
     [WithHardwareDetectionMetadata(HardwareDetection.Enabled)]
@@ -347,8 +349,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 			// Reset and self-test are advertised as modes cast to int, in the same form the
 			// discovery symbols store them.
-			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModesEnum.ExternalExecutable);
-			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModesEnum.ExternalExecutable);
+			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 			builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
 
 
@@ -356,7 +358,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // after all the root values are set.
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             IProcess connector = connectorHelper.CreateInstance((System.Xml.Linq.XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(connector, NationalInstruments.SystemModel.ConnectorDirection.Bidirectional);
+            connectorHelper.SetConnectorDirection(connector, NationalInstruments.SystemModel.ConnectorDirection.InOut);
             hardwareHelper.AddConnector(root, connector);
 
             

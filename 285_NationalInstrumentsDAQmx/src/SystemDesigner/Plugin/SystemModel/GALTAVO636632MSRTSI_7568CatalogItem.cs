@@ -1,15 +1,12 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemApi.Interop.SystemManagement;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Persistence;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.MAX.SystemDesigner;
-using NationalInstruments.SourceModel.Copyable;
 using NationalInstruments.SoftFrontPanel.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -190,8 +187,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                     DigitalPowerUpStatesEnum.High
                 });
             builder.SetValue(device, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)ResetModesEnum.Full);
-            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModesEnum.BasicTest);
+            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, true);
             
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
@@ -199,7 +196,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             IProcess connector = connectorHelper.CreateInstance("{http://www.devices.example/SystemDesigner/Common/SystemModel}UsbConnector", 
                 UsbConnectorCatalogItem.DisplayName, "USB");
                 
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Neutral);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.None);
             deviceHelper.AddConnector(device, connector);
         }
     }

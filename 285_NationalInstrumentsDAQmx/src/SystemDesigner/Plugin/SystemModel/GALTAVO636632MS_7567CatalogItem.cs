@@ -1,15 +1,12 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemApi.Interop.SystemManagement;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Persistence;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.MAX.SystemDesigner;
-using NationalInstruments.SourceModel.Copyable;
 using NationalInstruments.SoftFrontPanel.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -212,9 +209,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(device, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The setting takes an int, so the enum is cast. A combination of modes would have to
             // be given as one int value.
-            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)ResetModesEnum.Full);
+            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
             // The self-test mode is also stored as an int cast from its enum.
-            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModesEnum.BasicTest);
+            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, true);
             
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
@@ -226,7 +223,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 
             // The direction is set before the connector is added to the device, so it is attached
             // already configured.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Neutral);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.None);
             // Without this call the connector exists but is not part of the device.
             deviceHelper.AddConnector(device, connector);
         }

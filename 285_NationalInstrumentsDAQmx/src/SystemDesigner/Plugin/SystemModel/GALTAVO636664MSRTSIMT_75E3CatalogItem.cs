@@ -3,9 +3,10 @@ using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModelUnderlyingTypes.Symbols;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 using DiscoverySymbols = NationalInstruments.SystemManagement.DiscoverySymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -80,8 +81,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue(rootInstance, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 			// The enum is stored cast to int, so readers must compare against the same integer
 			// value.
-			builder.SetValue(rootInstance, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Soft);
-			builder.SetValue(rootInstance, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.InternalOnly);
+			builder.SetValue(rootInstance, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(rootInstance, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 			// The one entry here that reports self-calibration as supported; the chassis and
 			// modules set false.
 			builder.SetValue(rootInstance, DiscoverySymbols.SupportsSelfCalibration, true);
@@ -90,7 +91,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			IConnectorHighLevelHelper connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 			IProcess connector0Instance = connectorHighLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, "USB");
 			// Incoming marks the USB link as the side that accepts a cable from a host.
-			connectorHighLevelHelper.SetConnectorDirection(connector0Instance, ConnectorDirection.Incoming);
+			connectorHighLevelHelper.SetConnectorDirection(connector0Instance, ConnectorDirection.Upstream);
 			catalogHelper.AddConnector(rootInstance, connector0Instance);
 			
 			// Slot index 0 named "Connector0"; the string list is the accessory kinds offered for

@@ -4,6 +4,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -64,8 +66,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 				// The flag enums are stored as plain int values. Combining modes means OR-ing the
 				// enum values before this cast.
-				builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int) (ResetModes.ClearFPGA));
-				builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int) (SelfTestModes.BasicTests));
+				builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int) (SupportedDeviceResetModes.ReinitializeHardware));
+				builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int) (SupportedDeviceSelfTestModes.Basic));
 				builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 
 				// Each string names an accessory kind this slot accepts, and is compared with the
@@ -143,8 +145,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 					DigitalPowerUpStatesEnum.Tristate,DigitalPowerUpStatesEnum.Tristate,DigitalPowerUpStatesEnum.Tristate,DigitalPowerUpStatesEnum.Tristate,DigitalPowerUpStatesEnum.Tristate,DigitalPowerUpStatesEnum.Tristate,DigitalPowerUpStatesEnum.Tristate,DigitalPowerUpStatesEnum.Tristate});
 				builder.SetValue(rootProcess, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 
-				builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int) (ResetModes.ClearFPGA));
-				builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int) (SelfTestModes.BasicTests));
+				builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int) (SupportedDeviceResetModes.ReinitializeHardware));
+				builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int) (SupportedDeviceSelfTestModes.Basic));
 				builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 
 				// The first of two connector slots on this board, at index 0, matching the single
@@ -190,8 +192,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 				// An accessory declares None for reset and self-test and false for
 				// self-calibration, so no reset, test or calibration action is offered for it.
-				builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int) (ResetModes.None));
-				builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int) (SelfTestModes.None));
+				builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int) (SupportedDeviceResetModes.None));
+				builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int) (SupportedDeviceSelfTestModes.None));
 				builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, false);
 			}
 			// The local name matches the "NICB37FLP_7184" passed to CreateRoot.
@@ -210,8 +212,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 				// Same capability values as NICB37FLP_7184: no reset, no self-test and no
 				// self-calibration.
-				builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int) (ResetModes.None));
-				builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int) (SelfTestModes.None));
+				builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int) (SupportedDeviceResetModes.None));
+				builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int) (SupportedDeviceSelfTestModes.None));
 				builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, false);
 			}
 			// The local name matches the "NICB37FH_7185" passed to CreateRoot.

@@ -3,6 +3,9 @@ using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using System.ComponentModel.Composition;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -44,8 +47,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DAQmxSymbols.AIChannels, new[] { "ai0", "ai1", "ai2", "ai3", "ai4", "ai5" });
             // Reset and self-test abilities are stored as int casts of their enums, so the stored
             // value follows the enum's numbering.
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Basic); 
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.BasicSelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware); 
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
             // Must match the PxiePeripheralConnector named in the module metadata attribute, or
             // the module cannot be placed in a PXIe slot.

@@ -3,6 +3,9 @@ using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using System.ComponentModel.Composition;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -55,8 +58,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Marks the power-up state lists above as usable; the other two modules set neither
             // the lists nor this flag.
             builder.SetValue(module, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Basic); 
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.BasicSelfTest);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware); 
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Unlike the two sound and vibration entries, this module reports self-calibration
             // support.
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, true);

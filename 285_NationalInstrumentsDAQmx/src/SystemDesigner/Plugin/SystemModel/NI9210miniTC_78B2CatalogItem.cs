@@ -3,13 +3,12 @@ using NationalInstruments.PlatformFramework;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemDesigner.Platform.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Discovery;
-using NationalInstruments.SystemModel.Images;
 using System.ComponentModel.Design; 
 using System.Xml.Linq; 
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -51,10 +50,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	    builder.SetValue(module, DAQmxSymbols.AIInternalChannels, new string[] { "_aignd_vs_aignd", "_calref_vs_aignd", "_cjtemp"});
 
 	    // Set the supported reset mode. Refer to DiscoverySymbols.SupportedResetModes for more information.
-	    builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)ResetModes.RevertOutputSignalRoutingToDefault );
+	    builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ClearSoftwareSettings );
 
 	    // Set the supported self-test modes. Refer to DiscoverySymbols.SupportedSelfTestModes for more information.
-	    builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.ImplementedByHardware );
+	    builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic );
 	    
 	    // Set the self-calibration support modes. Refer to DiscoverySymbols.SupportsSelfCalibration for more information.
 	    builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);

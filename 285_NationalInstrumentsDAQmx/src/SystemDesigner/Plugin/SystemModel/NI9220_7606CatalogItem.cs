@@ -3,9 +3,10 @@ using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModelUnderlyingTypes.Symbols;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 using DiscoverySymbols = NationalInstruments.SystemManagement.DiscoverySymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -38,8 +39,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue(rootInstance, DAQmxSymbols.AIChannels, new [] {
 				"ai0", "ai1", "ai10", "ai11", "ai12", "ai13", "ai14", "ai15", "ai2", "ai3", "ai4", "ai5", "ai6", "ai7", "ai8", "ai9"
 			});
-			builder.SetValue(rootInstance, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Soft);
-			builder.SetValue(rootInstance, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.InternalOnly);
+			builder.SetValue(rootInstance, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(rootInstance, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 			builder.SetValue(rootInstance, DiscoverySymbols.SupportsSelfCalibration, false);
 			
 			// The "cSeries" connector links the module to CompactDAQDefinition slots such as Slot1

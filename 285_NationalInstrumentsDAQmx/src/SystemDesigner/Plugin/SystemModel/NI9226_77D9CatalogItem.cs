@@ -5,6 +5,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -36,8 +38,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
            // panel.
            builder.SetValue(root, DAQmxSymbols.AIChannels, new string[] { "ai0", "ai1", "ai2", "ai3", "ai4", "ai5", "ai6", "ai7" });
            // Module reset and self-test are supported; self-calibration is false.
-           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupported.ModuleReset);
-           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModeSupported.ModuleSelfTest);
+           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
            builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
            // The "cSeries" connector ties this module to the CompactDAQDefinition chassis slot.
            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", "{http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));

@@ -5,6 +5,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -38,8 +40,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
            builder.SetValue(root, DAQmxSymbols.AIChannels, new string[] { "ai0", "ai1", "ai2" });
            // Module-level reset and self-test are declared while self-calibration is false, so
            // only the first two are offered.
-           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupported.ModuleReset);
-           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModeSupported.ModuleSelfTest);
+           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
            builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
            // The connector type "cSeries" and the CompactDAQDefinition name tie this module to the
            // chassis slot; the name uses the same namespace as the exported names.

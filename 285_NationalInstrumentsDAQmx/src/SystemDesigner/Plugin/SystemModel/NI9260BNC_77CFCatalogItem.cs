@@ -5,6 +5,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -35,8 +37,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
            // Two analog output channels, ao0 and ao1, matching the analog output front panel.
            builder.SetValue(root, DAQmxSymbols.AOChannels, new string[] { "ao0", "ao1" });
            // Module reset and self-test are supported, self-calibration is not.
-           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupported.ModuleReset);
-           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModeSupported.ModuleSelfTest);
+           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
            builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
            // The "cSeries" connector to CompactDAQDefinition is what lets this module sit in a
            // chassis slot.

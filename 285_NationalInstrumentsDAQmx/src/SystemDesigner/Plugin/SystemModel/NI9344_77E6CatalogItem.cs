@@ -5,6 +5,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -46,8 +48,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
            builder.SetValue(root, DAQmxSymbols.DOLines, new string[] { "port1/line0", "port1/line1", "port1/line2", "port1/line3" });
            builder.SetValue(root, DAQmxSymbols.DOPorts, new string[] { "port1" });
            // Module reset and self-test are supported; self-calibration is false.
-           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupported.ModuleReset);
-           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModeSupported.ModuleSelfTest);
+           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
            builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
            // The "cSeries" connector to CompactDAQDefinition puts this module in a chassis slot.
            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", "{http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));

@@ -1,15 +1,12 @@
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.SourceModelUnderlyingTypes.Symbols;
-using NationalInstruments.SourceModelUnderlyingTypes.Symbols.Numeric;
-using NationalInstruments.SourceModelUnderlyingTypes.Symbols.Descriptors;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.SupplementalData;
-using NationalInstruments.SourceModel.SupplementalData.UnitModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 using DiscoverySymbols = NationalInstruments.SystemManagement.DiscoverySymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -35,8 +32,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			IProcess rootInstance = catalogHelper.CreateRoot(CompactDAQModuleKind.Name, NationalInstruments.DAQmx.SystemDesigner.Plugin.LocalizedStrings.CSeriesSynchronizationModule, "NI9469_75EB", null, 1);
 			
 			
-			builder.SetValue(rootInstance, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Soft);
-			builder.SetValue(rootInstance, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.InternalOnly);
+			builder.SetValue(rootInstance, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(rootInstance, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 			// Self-calibration is reported as unsupported for this module.
 			builder.SetValue(rootInstance, DiscoverySymbols.SupportsSelfCalibration, false);
 			

@@ -3,11 +3,10 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.ReadWriteModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.ReadWriteModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.ReadWriteModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -31,8 +30,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         {
 	    var module = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(DAQAccessoryKind.Name, LocalizedStrings.DAQAccessory, "NIBNC2090_45F");
             // This accessory reports no reset, self-test or self-calibration support.
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, DiscoveryResetModes.None);
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, DiscoverySelfTestModes.None);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.None);
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.None);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
         }
     }

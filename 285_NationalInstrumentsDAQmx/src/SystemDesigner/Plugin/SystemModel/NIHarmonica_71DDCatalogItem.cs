@@ -3,10 +3,11 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemApi.Core.StaticDataManagement;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 using static NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -49,14 +50,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(device, DAQmxSymbols.DOPorts,
                 new string[] { "port0", "port1", });
             // Soft reset only, with no self-test and no self-calibration.
-            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Soft);
-            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.None);
+            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.None);
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, false);
             IConnectorHighLevelHelper highLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             IProcess connector = highLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
                 UsbConnectorCatalogItem.DisplayName, "USB");
             // Input direction: the device is downstream of the host.
-            highLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Input);
+            highLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(device, connector);
             // Slot indices 0 and 1 set each slot's position, so each must stay unique. An empty
             // allowed-accessory list means no accessory type is named for these slots.

@@ -4,7 +4,8 @@ using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemManagement.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -98,8 +99,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             {
                 "port0"
             });
-            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedResetModes, (int)ResetModes.ToDefault);
-            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.AutoInQuick);
+            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ClearSoftwareSettings);
+            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(moduleProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // Same accessory kinds as the PXI card except "TB Requires PXI VHDCI", and this card

@@ -4,7 +4,8 @@ using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemManagement.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -116,9 +117,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 "port6",
 "port7",
                              });
-            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedResetModes, (int)ResetModes.ToDefault);
+            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ClearSoftwareSettings);
 
-            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.AutoInQuick);
+            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 
             // Self-calibration is set to false here, unlike the other two cards.
             builder.SetValue(moduleProcess, DiscoverySymbols.SupportsSelfCalibration, false);

@@ -2,10 +2,11 @@ using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.SystemModel;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -241,8 +242,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             });
             builder.SetValue(moduleProcess, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // Reset and self-test modes are stored as int casts of the enum values.
-            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedResetModes, (int)ResetModes.ToDefault);
-            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.AutoInQuick);
+            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ClearSoftwareSettings);
+            builder.SetValue(moduleProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(moduleProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // The slot name "PXI" and the connector XName describe where this card fits in a

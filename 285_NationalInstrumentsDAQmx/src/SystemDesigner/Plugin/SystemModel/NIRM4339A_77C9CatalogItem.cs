@@ -4,6 +4,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -30,8 +32,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
            IProcess root = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(DAQAccessoryKind.Name, LocalizedStrings.DAQAccessory, "NIRM4339A_77C9");
            // Reset, self-test and self-calibration are all declared unsupported here, so the tool
            // should offer none of these actions for this accessory.
-           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupported.NoReset);
-           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModeSupported.NoSelfTest);
+           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.None);
+           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.None);
            builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
        }
     } 

@@ -2,12 +2,11 @@ using System.ComponentModel.Composition;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemDesigner.Platform.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Discovery;
-using NationalInstruments.SystemModel.Images;
 using System.Xml.Linq; 
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -38,10 +37,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	    IProcess accessory = helper.CreateRoot(DAQAccessoryKind.Name, LocalizedStrings.DAQAccessory, "NITB4309MT_78AE");
 
 	    // Set the supported reset mode. Refer to DiscoverySymbols.SupportedResetModes for more information.
-	    builder.SetValue(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModes.None);
+	    builder.SetValue(accessory, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.None);
 
 	    // Set the supported self-test modes. Refer to DiscoverySymbols.SupportedSelfTestModes for more information.
-	    builder.SetValue(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.None);
+	    builder.SetValue(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.None);
 	    
 	    // Set the self-calibration support modes. Refer to DiscoverySymbols.SupportsSelfCalibration for more information.
 	    builder.SetValue(accessory, DiscoverySymbols.SupportsSelfCalibration, false);

@@ -3,6 +3,8 @@ using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -31,8 +33,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
            
             // Reset, self-test and self-calibration are all off, as for the other passive
             // accessories.
-            builder.SetValue(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModes.None);
-            builder.SetValue(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.None);
+            builder.SetValue(accessory, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.None);
+            builder.SetValue(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.None);
             builder.SetValue(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
         }
 

@@ -3,6 +3,8 @@ using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -32,8 +34,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
            
             // None for reset, self-test and self-calibration marks a passive accessory that only
             // reports its presence.
-            builder.SetValue(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModes.None);
-            builder.SetValue(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.None);
+            builder.SetValue(accessory, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.None);
+            builder.SetValue(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.None);
             builder.SetValue(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
         }
 

@@ -2,10 +2,11 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.SourceModelUnderlyingTypes.Symbols;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 using DiscoverySymbols = NationalInstruments.SystemManagement.DiscoverySymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -28,14 +29,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// like a chassis does.
 			IProcess rootInstance = catalogHelper.CreateRoot(CompactDAQUSBChassisKind.Name, NationalInstruments.DAQmx.SystemDesigner.Plugin.LocalizedStrings.Device, "NIUSBDAQDevice_75F1", null);
 
-			builder.SetValue(rootInstance, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Soft);
-			builder.SetValue(rootInstance, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.InternalOnly);
+			builder.SetValue(rootInstance, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(rootInstance, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
 			builder.SetValue(rootInstance, DiscoverySymbols.SupportsSelfCalibration, false);
 			
 			IConnectorHighLevelHelper connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 			IProcess connector0Instance = connectorHighLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, "USB");
 			// Incoming: the link is the host-facing side.
-			connectorHighLevelHelper.SetConnectorDirection(connector0Instance, ConnectorDirection.Incoming);
+			connectorHighLevelHelper.SetConnectorDirection(connector0Instance, ConnectorDirection.Upstream);
 			
 			catalogHelper.AddConnector(rootInstance, connector0Instance);
 

@@ -3,6 +3,8 @@ using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 using static NationalInstruments.Dmm.SystemDesign.Resources.LocalizedStrings;
 
 namespace NationalInstruments.Dmm.SystemDesign.SystemModel
@@ -20,8 +22,8 @@ namespace NationalInstruments.Dmm.SystemDesign.SystemModel
         {
             // Reset and self-test are always declared as single logical device modes; only
             // self-calibration varies per model.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedResetModes.SingleLogicalDeviceReset);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.SingleLogicalDeviceSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Each model passes its own flag, so this value is the one line that differs between
             // otherwise identical diagnostic setups.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, supportsSelfCalibration);

@@ -1,6 +1,7 @@
 using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.DMM.SystemDesign.plugin.SystemModel;
 
 namespace NationalInstruments.DMM.SystemDesign.SystemModel
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Mxi.Devices.SystemModel;
-using NationalInstruments.Restricted.Mxi.Devices.Resources;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 
 namespace NationalInstruments.Mxi.Devices.SystemModel

@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.RealTime.SystemModel
         }
 
         public MutationAttributes Attributes
-        { get { return MutationAttributes.Top; } }
+        { get { return MutationAttributes.TopLevel; } }
 
         public Version Version
         { get { return VersionExtensions.Parse("4.8.0d0"); } }

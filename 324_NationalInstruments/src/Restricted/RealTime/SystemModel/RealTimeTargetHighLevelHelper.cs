@@ -5,7 +5,6 @@ using NationalInstruments.RemoteNativeTarget.DataTypes;
 using NationalInstruments.RemoteNativeTarget.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Transaction;
 
 namespace NationalInstruments.Restricted.RealTime.SystemModel
 {
@@ -19,26 +18,26 @@ namespace NationalInstruments.Restricted.RealTime.SystemModel
         /// <inheritdoc/>
         public IProcess AddRealTimeLinuxX64Target(IProcess parent, KindInfo realTimeTargetKind, string localizedAliasName, string processName)
         {
-            // x64 targets pair the Linux operating system with the X64 processor.
+            // x64 targets pair the 64-bit Linux operating system with the X64 processor.
             return AddRealTimeTarget(
                 parent,
                 realTimeTargetKind,
                 localizedAliasName,
                 processName,
-                TargetOperatingSystem.Linux,
+                TargetOperatingSystem.Linux64,
                 TargetProcessor.X64);
         }   
 
         /// <inheritdoc/>
         public IProcess AddRealTimeLinuxArmTarget(IProcess parent, KindInfo realTimeTargetKind, string localizedAliasName, string processName)
         {
-            // ARM targets pair the LinuxArm operating system with the Arm processor.
+            // ARM targets pair the 32-bit Linux operating system with the Arm processor.
             return AddRealTimeTarget(
                 parent,
                 realTimeTargetKind,
                 localizedAliasName,
                 processName,
-                TargetOperatingSystem.LinuxArm,
+                TargetOperatingSystem.Linux32,
                 TargetProcessor.Arm);
         }
 
@@ -87,7 +86,7 @@ namespace NationalInstruments.Restricted.RealTime.SystemModel
             Helper.SetValue(target, RemoteNativeTargetSymbols.Password, String.Empty);
             // Marks the target with the real-time platform catalog as its platform type.
             Helper.SetValue(target, PlatformSymbols.PlatformType, RealTimeConstants.RealTimePlatformCatalogXName);
-            Helper.SetValue(target, Symbols.TopLevelCardinality, Cardinality.Indefinite);
+            Helper.SetValue(target, Symbols.TopLevelCardinality, Cardinality.Many);
             if (parentIsModule)
             {
                 // This runs last, so the internals process receives a target whose properties are

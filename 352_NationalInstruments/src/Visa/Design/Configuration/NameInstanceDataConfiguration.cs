@@ -38,9 +38,9 @@ namespace NationalInstruments.Visa.Design.Configuration
             group.UniqueId = "NI:VISA:ShowAliasCommand";
             ShowAliasGroupCommand = group;
 
-            ShowAliasNoneCommand = CreateShowAliasCommand(StringResources.ShowAliasNone, "NI:VISA:ShowAliasNoneCommand", LimitAliasesAndResources.None);
-            ShowAliasConfiguredCommand = CreateShowAliasCommand(StringResources.ShowAliasConfigured, "NI:VISA:ShowAliasConfiguredCommand", LimitAliasesAndResources.Configured);
-            ShowAliasDetectedCommand = CreateShowAliasCommand(StringResources.ShowAliasDetected, "NI:VISA:ShowAliasDetectedCommand", LimitAliasesAndResources.Detected);
+            ShowAliasNoneCommand = CreateShowAliasCommand(StringResources.ShowAliasNone, "NI:VISA:ShowAliasNoneCommand", LimitAliasesAndResources.NoAliases);
+            ShowAliasConfiguredCommand = CreateShowAliasCommand(StringResources.ShowAliasConfigured, "NI:VISA:ShowAliasConfiguredCommand", LimitAliasesAndResources.AllConfiguredAliasesForClass);
+            ShowAliasDetectedCommand = CreateShowAliasCommand(StringResources.ShowAliasDetected, "NI:VISA:ShowAliasDetectedCommand", LimitAliasesAndResources.AliasForDetectedResources);
 
             var showOther = new ShellSelectionRelayCommand(
                 new ShellSelectionRelayCommand.ExecuteHandler(SelectShowOther),
@@ -89,7 +89,7 @@ namespace NationalInstruments.Visa.Design.Configuration
                 return (LimitAliasesAndResources)mode;
             }
             // Items that have never stored a mode fall back to ConfiguredWithoutAlias.
-            return LimitAliasesAndResources.ConfiguredWithoutAlias;
+            return LimitAliasesAndResources.AllConfiguredAliasesForClass | LimitAliasesAndResources.IncludeDetectedResourcesWithoutAliases;
         }
 
         private static bool CanSelectShowAliasGroup(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
@@ -220,7 +220,7 @@ namespace NationalInstruments.Visa.Design.Configuration
 
                     // With aliases hidden, resources without an alias are forced visible, which
                     // keeps the None choice from listing nothing.
-                    if (newMode.GetAliasMode() == LimitAliasesAndResources.None)
+                    if (newMode.GetAliasMode() == LimitAliasesAndResources.NoAliases)
                     {
                         newMode = newMode.SetShowResourcesWithoutAlias(true);
                     }
@@ -270,7 +270,7 @@ namespace NationalInstruments.Visa.Design.Configuration
 
             // Show-other is read-only while any selected item's alias mode is None, because
             // SelectShowAlias forces it on in that mode.
-            return nameAccessors.All(vm => LookupAliasMode(vm.InstanceData).GetAliasMode() != LimitAliasesAndResources.None);
+            return nameAccessors.All(vm => LookupAliasMode(vm.InstanceData).GetAliasMode() != LimitAliasesAndResources.NoAliases);
         }
 
         public ICommandEx CreateSelectClassCommand(string title, string id, string className)

@@ -26,6 +26,6 @@ internal sealed class VisaResourceHardwareAliasDisplayService : HardwareAliasDis
     protected override void GetHardwareAliasDisplaySettingsCore(ISystemModelContent content,
         HardwareAliasDisplaySettings settings)
     {
-        if (VisaSystemManagementUtilities.IsVisaContent(content)) settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.AliasName;
+        if (VisaSystemManagementUtilities.IsVisaContent(content)) settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.WritableTextBox;
     }
 }

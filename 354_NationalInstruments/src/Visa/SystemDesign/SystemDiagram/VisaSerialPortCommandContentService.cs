@@ -122,27 +122,27 @@ internal sealed class VisaSerialPortCommandContentService : SerialInterfaceComma
             {
                 // Baud rate uses the editable combo box, so values outside the listed choices can
                 // be entered; the other settings are limited to their lists.
-                context.Add(BuildSerialBaudRateCommand(serialInterface), (ICommandPresentationFactory)ChoiceComboBoxFactory.ForConfigurationPaneEditable);
+                context.Add(BuildSerialBaudRateCommand(serialInterface), new ChoiceComboBoxFactory { CreateLabel = true, IsEditable = true });
             }
 
             if (serialInterface.IsValueSet(VisaSymbols.DataBits))
             {
-                context.Add(BuildSerialDataBitsCommand(serialInterface), (ICommandPresentationFactory)ChoiceComboBoxFactory.ForConfigurationPane);
+                context.Add(BuildSerialDataBitsCommand(serialInterface), ChoiceComboBoxFactory.ForConfigurationPane);
             }
 
             if (serialInterface.IsValueSet(VisaSymbols.Parity))
             {
-                context.Add(BuildSerialParityCommand(serialInterface), (ICommandPresentationFactory)ChoiceComboBoxFactory.ForConfigurationPane);
+                context.Add(BuildSerialParityCommand(serialInterface), ChoiceComboBoxFactory.ForConfigurationPane);
             }
 
             if (serialInterface.IsValueSet(VisaSymbols.StopBits))
             {
-                context.Add(BuildSerialStopBitsCommand(serialInterface), (ICommandPresentationFactory)ChoiceComboBoxFactory.ForConfigurationPane);
+                context.Add(BuildSerialStopBitsCommand(serialInterface), ChoiceComboBoxFactory.ForConfigurationPane);
             }
 
             if (serialInterface.IsValueSet(VisaSymbols.FlowControl))
             {
-                context.Add(BuildSerialFlowControlCommand(serialInterface), (ICommandPresentationFactory)ChoiceComboBoxFactory.ForConfigurationPane);
+                context.Add(BuildSerialFlowControlCommand(serialInterface), ChoiceComboBoxFactory.ForConfigurationPane);
             }
         }
     }

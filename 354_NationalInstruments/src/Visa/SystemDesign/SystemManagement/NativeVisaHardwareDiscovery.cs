@@ -52,7 +52,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
             // is passed to the loader's normal search.
             if (OSInformation.OSType == OSType.Windows)
             {
-                return LongPath.Combine(typeof(NativeVisaHardwareDiscovery).Assembly.GetAssemblyDirectory(), "nivisaHardwareDiscovery.dll");
+                return LongPath.Combine(AssemblyExtensions.GetAssemblyDirectory(typeof(NativeVisaHardwareDiscovery).Assembly), "nivisaHardwareDiscovery.dll");
             }
 
             return "nivisahardwarediscovery.dll";

@@ -38,15 +38,15 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
             {
                 // Check the parent bus type of the instrument, if it is a serial or a GPIB instrument, it could be a candidate for a cable
                 var busConnectionType = backEnd.GetBagForResource(discoveredResource)?
-                    .GetPropertyOrDefault(AttributeTag.ConnectsToBusType, (SysProperty)BusType.Unknown);
+                    .GetPropertyOrDefault(AttributeTag.ConnectsToBusType, (uint)AttrBusType.Unknown);
 
                 // GPIB instruments report their bus as GenericInterface. If the bag is missing,
                 // the value is null and neither branch matches.
-                if (busConnectionType == SysProperty.FromOption(BusType.GenericInterface))
+                if (busConnectionType == (SysProperty)(uint)AttrBusType.Gpib)
                 {
                     AddCableToDevice<GpibConnectorPortKind>(context, parentContent, content, GpibCableCatalogItem.Name);
                 }
-                else if (busConnectionType == SysProperty.FromOption(BusType.AsrlSerial))
+                else if (busConnectionType == (SysProperty)(uint)AttrBusType.Serial)
                 {
                     AddCableToDevice<SerialConnectorPortKind>(context, parentContent, content, SerialCableCatalogItem.Name);
                 }
@@ -64,7 +64,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
         {
             // Only upstream connectors qualify, so a downstream port on the instrument is never
             // used as the cable's child end.
-            var childConnector = childContent.GetDescendantUnconnectedPorts().OfKind<TPortKind>().FirstOrDefault(x => x.IsConnectorUpstream());
+            var childConnector = ConnectorHelpers.GetDescendantUnconnectedPorts(childContent).OfKind<TPortKind>().FirstOrDefault(x => x.IsConnectorUpstream());
             if (childConnector is null)
             {
                 return;

@@ -45,7 +45,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
             }
 
             // A missing present status counts as NotPresent, so such resources are skipped.
-            var presentStatus = (IsPresentStatus)bag.GetPropertyOrDefault(AttributeTag.IsPresentStatus, (SysProperty)IsPresentStatus.NotPresent).Value;
+            var presentStatus = (IsPresentStatus)bag.GetPropertyOrDefault(AttributeTag.IsPresentStatus, (int)IsPresentStatus.NotPresent).Value;
             if (!VisaSystemManagementUtilities.IsVisaHighestWeightedExpert(bag) || presentStatus == IsPresentStatus.NotPresent)
             {
                 return;
@@ -71,10 +71,10 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
 
                 switch (busConnectionType)
                 {
-                    case AttrBusType.GenericInterface:
+                    case AttrBusType.Gpib:
                         catalogItemName = VisaGpibInstrumentCatalogItem.Name;
                         break;
-                    case AttrBusType.Pci:
+                    case AttrBusType.Pxi:
                         // A slot number of -1, or no slot number at all, means a PCI instrument
                         // without a slot. Only those are created here.
                         if (bag.GetPropertyOrDefault(AttributeTag.SlotNumber, -1) != (SysProperty)(-1))
@@ -85,7 +85,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
                         }
                         catalogItemName = VisaPcieInstrumentCatalogItem.Name;
                         break;
-                    case AttrBusType.AsrlSerial:
+                    case AttrBusType.Serial:
                         // Serial resources are attached to existing or new serial interface
                         // content instead of getting their own catalog item.
                         CreateContentForSerialPort(backEnd, resource, context, bag);
@@ -93,7 +93,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
                         // Serial ports can have Unknown as a discovery tag, so return.
                         // This still uses the generic tag before static configuration is created.
                         return;
-                    case AttrBusType.Tcp:
+                    case AttrBusType.Lan:
                         catalogItemName = VisaTcpInstrumentCatalogItem.Name;
                         break;
                     case AttrBusType.Usb:

@@ -12,7 +12,6 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.Visa.SystemDesign.Properties;
 using NationalInstruments.Visa.SystemDesign.SystemModel;
 
 namespace NationalInstruments.Visa.SystemDesign.SystemManagement
@@ -134,7 +133,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
             // ToDictionary throws if two existing resources in the system share a VISA resource
             // name.
             Dictionary<string, ISystemModelContent> existingResourcesInSystem = _discoveryCatalog.Hardware
-                .Where(content => content.IsContentInSystem(persistentSystemId) &&
+                .Where(content => DiscoveryUtilities.IsContentInSystem(content, persistentSystemId) &&
                                   (content.IsKind(VisaTcpAlrirenResourceKind.Name) ||
                                    content.IsKind(VisaTcpSocketResourceKind.Name)))
                     .ToDictionary(content => content.GetValue<string>(VisaSymbols.VisaResourceName));
@@ -170,7 +169,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
             foreach (var info in hardware)
             {
                 var childBuilder = ResourceChangeDescriptor.CreateBuilder()
-                    .WithMode(ResourceChangeMode.Add)
+                    .WithMode(ResourceChangeMode.Create)
                     .WithCatalogInfo(info.CatalogItemName, _catalog);
 
                 // The TCP address is set only when the address parses as an IP address. Host names
@@ -201,7 +200,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
 
             var changes = builder.Build();
             var result = await _deploymentManager.DeployResourceChangesAsync(persistentSystemId, changes,
-                ResourceDependencyMode.Recursive);
+                ResourceDependencyMode.IncludeDependencies);
             if (result.Failed)
             {
                 throw new DeploymentException(result);
@@ -250,7 +249,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
                 string modelNameString = modelName.ToString();
                 string serialNumberString = serialNumber.ToString();
                 string resourceNameString = resourceName.ToString();
-                string separator = LocalizationHelpers.GetListSeparatorWithSpace();
+                string separator = LocalizationHelpers.GetListSeparatorWithSpace(System.Globalization.CultureInfo.CurrentCulture);
                 var hardwareIdentifier = new HardwareIdentifier(manufacturerString, modelNameString);
                 // For example, with the separator ", " the result is "Maker, Model, 1234".
                 var displayName = manufacturerString + separator + modelNameString + separator + serialNumberString; // "{0}, {1}, {2}"
@@ -284,7 +283,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
         {
             // The package is checked only on the local host, and the first discovered entry is
             // reported in the exception.
-            if (!_host.IsDriverPackageInstalled(VisaPackageData.EnetPackage, "localhost"))
+            if (!DiscoveryUtilities.IsDriverPackageInstalled(_host, VisaPackageData.EnetPackage, "localhost"))
             {
                 throw new AvailableHardwareNotSupportedException(resource, VisaPackageData.EnetPackage);
             }

@@ -132,15 +132,15 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
         /// </summary>
         public const string NiVisaEnetPackageName = "ni-visa-passport-enet";
         public static readonly HardwareDriverPackageInfo StandardDriverPackage = HardwareDriverPackageInfo.CreateBuilder("ni-visa", LocalizedStrings.VisaStoreItemPackageText)
-            .AsRequired()
+            .AsRequired(true)
             .WithMinimumRequiredVersion("20.0.0")
-            .WithSupportedPlatforms(PlatformSupportType.AllPlatforms)
+            .WithSupportedPlatforms(PlatformSupportType.All)
             .Build();
 
         public static readonly HardwareDriverPackageInfo EnetPackage = HardwareDriverPackageInfo.CreateBuilder("ni-visa-passport-enet", LocalizedStrings.VisaEnetPassportPackageText)
-            .AsRequired()
+            .AsRequired(true)
             .WithMinimumRequiredVersion("17.5.0")
-            .WithSupportedPlatforms(PlatformSupportType.AllPlatforms)
+            .WithSupportedPlatforms(PlatformSupportType.All)
             .Build();
     }
 
@@ -264,8 +264,8 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
         /// </summary>
         protected override bool SupportsChangeModeForDeployment(ResourceChangeMode mode)
         {
-            return mode == ResourceChangeMode.ReplaceResource || mode == ResourceChangeMode.ReplaceBusInterface ||
-                   mode == ResourceChangeMode.UpdateResource;
+            return mode == ResourceChangeMode.Create || mode == ResourceChangeMode.Export ||
+                   mode == ResourceChangeMode.Modify;
         }
 
         /// <inheritdoc/>
@@ -277,7 +277,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
         {
             // Connection fields and the device flag are rewritten only when the whole resource is
             // replaced.
-            if (changeDescriptor.Mode == ResourceChangeMode.ReplaceResource)
+            if (changeDescriptor.Mode == ResourceChangeMode.Create)
             {
                 bag.UpdateBagFromChangeDescriptor(AttributeTag.TcpPrimaryHostname, VisaSymbols.Hostname, changeDescriptor, x => x);
                 bag.UpdateBagFromChangeDescriptor(AttributeTag.TcpAddrIP0, VisaSymbols.TcpAddress, changeDescriptor, x => x);
@@ -298,7 +298,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
             }
 
             // Only apply these updates when deploying, not when just updating instruments in place.
-            bool shouldUpdateSerialSettings =changeDescriptor.Mode == ResourceChangeMode.ReplaceBusInterface;
+            bool shouldUpdateSerialSettings =changeDescriptor.Mode == ResourceChangeMode.Export;
             bag.UpdateBagFromChangeDescriptor(VisaCustomTags.SerialBaud, VisaSymbols.BaudRate, changeDescriptor, x => x, shouldUpdateSerialSettings);
             bag.UpdateBagFromChangeDescriptor(VisaCustomTags.SerialDataBits, VisaSymbols.DataBits, changeDescriptor, x => x, shouldUpdateSerialSettings);
             bag.UpdateBagFromChangeDescriptor(VisaCustomTags.SerialFlowControl, VisaSymbols.FlowControl, changeDescriptor, x => (uint)x, shouldUpdateSerialSettings);
@@ -308,7 +308,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
             // that IsVisaHighestWeightedExpert accepts it. The mark is not persisted.
             if (shouldUpdateSerialSettings && DiagramDiscoveryUtilities.FindMatchingDiscoveryContent(changeDescriptor.Content) == null)
             {
-                bag.SetProperty(AttributeTag.DriverProgName0, "ni-visa", shouldSave: false);
+                bag.SetProperty(AttributeTag.DriverProgName0, "ni-visa", markAsChanged: false);
             }
         }
     }

@@ -39,7 +39,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemModel
             builder.GetHighLevelHelper<IGpibInterfaceHighLevelHelper>()
                 .AddGpibInterface(root,
                                   GpibInterfaceCatalogItem.DisplayName,
-                                  ConnectorDirection.Dependency);
+                                  ConnectorDirection.Upstream);
         }
     }
 }

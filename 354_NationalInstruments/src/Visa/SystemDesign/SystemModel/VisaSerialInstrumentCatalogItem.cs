@@ -38,7 +38,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemModel
             builder.GetHighLevelHelper<ISerialInterfaceHighLevelHelper>()
                 .AddSerialInterface(root,
                                     SerialInterfaceCatalogItem.DisplayName,
-                                    ConnectorDirection.Dependency);
+                                    ConnectorDirection.Upstream);
         }
     }
 }

@@ -1,8 +1,6 @@
 using System.Xml.Linq;
-using NationalInstruments.DataEditing;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Software.Core.IO;
 
 namespace NationalInstruments.Visa.SystemDesign.SystemModel
 {

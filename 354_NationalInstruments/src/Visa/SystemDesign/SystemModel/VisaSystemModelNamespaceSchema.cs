@@ -1,4 +1,3 @@
-using NationalInstruments.Dimensional;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.SourceModel;

@@ -11,7 +11,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemModel
     /// Represents a catalog item for a VISA TCP Socket.
     /// </summary>
     [ExportItemToCatalog(typeof(VisaTcpSocketCatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unavailable)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     public class VisaTcpSocketCatalogItem : ICatalogItemExport<VisaTcpSocketResourceKind>
     {
         /// <summary>

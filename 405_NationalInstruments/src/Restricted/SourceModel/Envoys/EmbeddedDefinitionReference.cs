@@ -18,7 +18,7 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
         public override Definition ReferenceDefinition => Components.OfType<Definition>().FirstOrDefault();
 
         /// <summary>Gets the storage path the embedded definition was taken from, or null.</summary>
-        public string StoragePath => _storagePath;
+        public new string StoragePath => _storagePath;
 
         /// <inheritdoc />
         SourceFileBase IElementServices.File => ElementServices?.File;

@@ -3,6 +3,7 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Mxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
 
 namespace NationalInstruments.Pxi.Platform.SystemModel
 {
@@ -10,7 +11,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     /// Catalog item for the base PXI-8360 module metadata definition.
     /// </summary>
     [ExportItemToCatalog(typeof(Pxi8360ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata(hardwareManufacturer: "National Instruments", hardwareProductName: "NI PXI-8360")]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI PXI-8360")]
     [WithModuleMetadata(typeof(Pxi.SystemModel.Pxi1ControllerConnectorCatalogItem))]
     [WithContextHelpMetadata("PXI-8360", "Model")]
     public class Pxi8360ModuleCatalogItem : PxiRemoteControllerModuleCatalogItemExport<CopperG1X1ConnectorCatalogItem>

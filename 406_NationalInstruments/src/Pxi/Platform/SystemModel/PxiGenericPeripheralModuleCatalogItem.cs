@@ -7,7 +7,6 @@ using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemApi.Core;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemModel;
 

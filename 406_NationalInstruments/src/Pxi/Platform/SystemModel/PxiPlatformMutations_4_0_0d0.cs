@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.IO;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Utility;
 
 namespace NationalInstruments.Pxi.Platform.SystemModel
 {

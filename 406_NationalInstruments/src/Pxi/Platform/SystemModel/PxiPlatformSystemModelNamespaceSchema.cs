@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemApi.Core;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemModel;
 

@@ -3,6 +3,7 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
 
 namespace NationalInstruments.Pxi.Platform.SystemModel
 {
@@ -12,7 +13,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     [ExportItemToCatalog(typeof(Pxie1090ChassisCatalogItem))]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices", "20.0")]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices-runtime", "20.0")]
-    [WithHardwareIdentifierMetadata(hardwareManufacturer: "National Instruments", hardwareProductName: "NI PXIe-1090", systemCategory: 1, systemManufacturerId: 0x1093, systemProductCode: 0x7A6D)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI PXIe-1090", busType: 1, vendorId: 0x1093, productId: 0x7A6D)]
     [WithContextHelpMetadata("PXIe-1090", "Model")]
     public class Pxie1090ChassisCatalogItem : PxiChassisCatalogItemExport<PxieChassisKind>
     {

@@ -3,6 +3,7 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Mxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
 
 namespace NationalInstruments.Pxi.Platform.SystemModel
 {
@@ -10,7 +11,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     /// Catalog item for the base PXIe-8360 module metadata definition.
     /// </summary>
     [ExportItemToCatalog(typeof(Pxie8360ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata(hardwareManufacturer: "National Instruments", hardwareProductName: "NI PXIe-8360", systemCategory: 1, systemManufacturerId: 0x1093, systemProductCode: 0x8360)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI PXIe-8360", busType: 1, vendorId: 0x1093, productId: 0x8360)]
     [WithModuleMetadata(typeof(Pxi.SystemModel.PxieControllerConnectorCatalogItem))]
     [WithContextHelpMetadata("PXIe-8360", "Model")]
     public class Pxie8360ModuleCatalogItem : PxiRemoteControllerModuleCatalogItemExport<CopperG1X1ConnectorCatalogItem>

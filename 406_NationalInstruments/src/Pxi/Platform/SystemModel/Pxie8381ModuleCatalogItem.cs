@@ -3,6 +3,7 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Mxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
 
 namespace NationalInstruments.Pxi.Platform.SystemModel
 {
@@ -10,7 +11,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     /// Catalog item for the base PXIe-8381 module metadata definition.
     /// </summary>
     [ExportItemToCatalog(typeof(Pxie8381ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata(hardwareManufacturer: "National Instruments", hardwareProductName: "NI PXIe-8381", systemCategory: 1, systemManufacturerId: 0x1093, systemProductCode: 0x7650)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI PXIe-8381", busType: 1, vendorId: 0x1093, productId: 0x7650)]
     [WithModuleMetadata(typeof(Pxi.SystemModel.PxieControllerConnectorCatalogItem))]
     [WithContextHelpMetadata("PXIe-8381", "Model")]
     public class Pxie8381ModuleCatalogItem : PxiRemoteControllerModuleCatalogItemExport<CopperG1X8ConnectorCatalogItem>

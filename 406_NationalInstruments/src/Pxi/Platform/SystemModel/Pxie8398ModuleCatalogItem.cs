@@ -2,6 +2,7 @@ using System.Xml.Linq;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
 
 namespace NationalInstruments.Pxi.Platform.SystemModel
 {
@@ -11,7 +12,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     [ExportItemToCatalog(typeof(Pxie8398ModuleCatalogItem))]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices", "18.1")]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices-runtime", "18.1")]
-    [WithHardwareIdentifierMetadata(hardwareManufacturer: "National Instruments", hardwareProductName: "NI PXIe-8398", systemCategory: 1, systemManufacturerId: 0x1093, systemProductCode: 0x7764)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI PXIe-8398", busType: 1, vendorId: 0x1093, productId: 0x7764)]
     [WithModuleMetadata(typeof(Pxi.SystemModel.PxieControllerConnectorCatalogItem))]
     [WithContextHelpMetadata("PXIe-8398", "Model")]
     public class Pxie8398ModuleCatalogItem : PxiReconfigurableMxiModuleCatalogItemExport<PxiReconfigurableRemoteControllerKind>

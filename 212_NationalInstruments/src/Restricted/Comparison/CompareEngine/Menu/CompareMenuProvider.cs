@@ -63,10 +63,10 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Menu
             else
             {
                 // When the CompareMenuProvider is used in component editor
-                var componentViewModel = context.Selection.FirstOrDefault() as NationalInstruments.ComponentEditor.Design.ComponentViewModel;
+                var componentViewModel = context.Selection.FirstOrDefault() as NationalInstruments.MocCommon.Components.Design.ComponentViewModel;
                 if (componentViewModel != null)
                 {
-                    envoys = componentViewModel.SelectedViewModels.Select(vm => vm.EnvoyForRow).ToList();
+                    envoys = componentViewModel.SelectedEnvoys.ToList();
                 }
             }
 

@@ -57,7 +57,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.TypeDefinition
             return theWrapperHierarchy;
         }
 
-        public static IEnumerable<ResultGroup> GroupCompareResults(IEnumerable<CompareResult> compareResults, ControlDefinition source, ControlDefinition target)
+        public static IEnumerable<ResultGroup> GroupCompareResults(IEnumerable<CompareResult> compareResults, GTypeControlDefinition source, GTypeControlDefinition target)
         {
             // Every group is given the two panels as owners, replacing any owner the grouper set.
             var resultGroups = new List<ResultGroup>(new EmptyRuleGrouper().GroupComparisonResults(compareResults));

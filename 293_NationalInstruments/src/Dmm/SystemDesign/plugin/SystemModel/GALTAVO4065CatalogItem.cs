@@ -5,6 +5,8 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
 {
@@ -24,8 +26,8 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
             // standalone device and not a slot module.
             var hlHelper = builder.GetHighLevelHelper<IDeviceHighLevelHelper>();
             var module = hlHelper.CreateRoot(DMMDeviceModuleDAQmxKind.Name, LocalizedStrings.Digital_Multimeter_Device, "GALTAVO4065");
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)ResetModes.EmulateRestart);
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Quick);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             var channelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // Creates a USB connector instance from the shared connector catalog.
             var usbConnector = channelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");

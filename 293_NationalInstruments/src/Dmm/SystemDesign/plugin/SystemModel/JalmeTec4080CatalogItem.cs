@@ -5,6 +5,8 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
 {
@@ -23,8 +25,8 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
             var hlHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             // Uses the 408x PXI module kind, shared with the 4081 and 4082 entries.
             var pxiModule = hlHelper.CreateRoot(DMMPxiModule408xKind.Name, LocalizedStrings.PXI_Digital_Multimeter, "JalmeTec4080");
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)ResetModes.EmulateRestart);
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Quick);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // All three PXIe 408x entries declare self-calibration support.
             builder.SetValue(pxiModule, DiscoverySymbols.SupportsSelfCalibration, true);
             // The connector lives in another plugin's namespace and must match the

@@ -5,6 +5,8 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
 {
@@ -24,8 +26,8 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
             // Same module kind and settings as the 4080 entry; only the name and the hardware
             // identifier differ.
             var pxiModule = hlHelper.CreateRoot(DMMPxiModule408xKind.Name, LocalizedStrings.PXI_Digital_Multimeter, "JalmeTec4082");
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)ResetModes.EmulateRestart);
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Quick);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(pxiModule, DiscoverySymbols.SupportsSelfCalibration, true);
             // Must stay consistent with the PxiePeripheralConnectorCatalogItem named in the module
             // metadata.

@@ -5,6 +5,8 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
 {
@@ -29,8 +31,8 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
             var pxiModule = hlHelper.CreateRoot(DMMDesktopModuleDAQmxKind.Name, LocalizedStrings.Digital_Multimeter_Device, "NIPCI4065");
             // Reset and self-test values are stored as ints, so the enum members must keep their
             // numeric values for saved models to read back.
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)ResetModes.EmulateRestart);
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Quick);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // The connector definition name must match the XName of
             // desktopConnectorDefinitionCatalogItem, written here in {namespace}localName form.
             hlHelper.AddModuleConnector(pxiModule, new SlotConnectorInfo("DesktopConnector", "{http://www.ni.com/DMM.SystemDesign.plugin/SystemModel}desktopConnectorDefinition"));

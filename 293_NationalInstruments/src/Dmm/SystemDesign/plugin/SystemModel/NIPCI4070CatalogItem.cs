@@ -5,6 +5,8 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
 {
@@ -22,8 +24,8 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
         {
             var hlHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             var pxiModule = hlHelper.CreateRoot(DMMDesktopModuleDAQmxKind.Name, LocalizedStrings.Digital_Multimeter_Device, "NIPCI4070");
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)ResetModes.EmulateRestart);
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Quick);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Unlike the PCI-4065 entry, this model also declares self-calibration support.
             builder.SetValue(pxiModule, DiscoverySymbols.SupportsSelfCalibration, true);
             // Refers to the internal desktop connector definition by its qualified name; renaming

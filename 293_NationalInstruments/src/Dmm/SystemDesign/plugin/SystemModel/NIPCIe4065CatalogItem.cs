@@ -5,6 +5,8 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
 {
@@ -23,8 +25,8 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
             var hlHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             // Uses the desktop module kind shared with the PCI models, not the PXI 408x kind.
             var pxiModule = hlHelper.CreateRoot(DMMDesktopModuleDAQmxKind.Name, LocalizedStrings.Digital_Multimeter_Device, "NIPCIe4065");
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)ResetModes.EmulateRestart);
-            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Quick);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(pxiModule, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Named PCIeConnector rather than DesktopConnector, yet it points at the same desktop
             // connector definition as the PCI entries.
             hlHelper.AddModuleConnector(pxiModule, new SlotConnectorInfo("PCIeConnector", "{http://www.ni.com/DMM.SystemDesign.plugin/SystemModel}desktopConnectorDefinition"));

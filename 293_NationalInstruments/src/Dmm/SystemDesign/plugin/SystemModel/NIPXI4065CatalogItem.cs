@@ -7,6 +7,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 
 namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
@@ -34,8 +36,8 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
             var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             IProcess process = moduleHelper.CreateRoot(DMMPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Digital_Multimeter, "NIPXI4065", null, 1);
             // Reset and self-test are advertised; self-calibration is not set for this model.
-            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Minimal);
-            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.Immediate);
+            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // The connector name must match the hybrid connector declared in the module metadata
             // attribute.
             moduleHelper.AddModuleConnector(process, new SlotConnectorInfo("PxiHybridConnector",

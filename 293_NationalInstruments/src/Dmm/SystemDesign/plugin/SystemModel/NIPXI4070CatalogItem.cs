@@ -7,6 +7,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
 {
@@ -32,8 +34,8 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
         {
             var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             IProcess process = moduleHelper.CreateRoot(DMMPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Digital_Multimeter, "NIPXI4070", null, 1);
-            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Minimal);
-            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.Immediate);
+            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is advertised here in addition to reset and self-test, unlike the
             // 4022 and 4065 items.
             builder.SetValue(process, DiscoverySymbols.SupportsSelfCalibration, true);

@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.Mxi.SystemModel
             // Lets a reconfigurable connector be adopted by the replacement parent during a model
             // swap instead of being discarded.
             helper.RegisterService<IParentReplacementPolicyService, ReconfigurableMxiConnectorKind>(
-                new ParentReplacementPolicyService(ParentReplacementAdoptionPolicy.AllowAdoptionOfParent));
+                new ParentReplacementPolicyService(ParentReplacementAdoptionPolicy.ReparentOnlyToReplacement));
 
             helper.RegisterService<ExistingPortConnectionFacilitatorService, ReconfigurableMxiConnectorPortKind>(new ReconfigurableMxiConnectorPortConnectionFacilitatorService());
         }

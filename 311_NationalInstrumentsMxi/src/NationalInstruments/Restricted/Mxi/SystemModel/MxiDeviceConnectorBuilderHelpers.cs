@@ -4,8 +4,6 @@ using System.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.SystemDiagram.Design.Layering;
-using NationalInstruments.SystemDiagram.Interaction;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Core;

@@ -1,5 +1,4 @@
 using NationalInstruments.Mxi.Devices.SystemModel;
-using NationalInstruments.Restricted.Mxi.Devices.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 

@@ -1,10 +1,8 @@
 using System.ComponentModel.Composition;
 using System.Reflection;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Mxi.Devices.SystemDiagram.Converter;
 using NationalInstruments.Mxi.Devices.SystemDiagram.SourceModel;
 using NationalInstruments.Mxi.SystemDiagram.SourceModel;
-using NationalInstruments.Restricted.Mxi.SystemDiagram.Converter;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.Mxi.Devices.SystemDiagram.SourceModel

@@ -18,40 +18,40 @@ namespace NationalInstruments.Restricted.Visa.Design.Configuration
 		/// <summary>
 		/// Represents the Select Alriren class command.
 		/// </summary>
-		public static readonly ICommandEx SelectAlrirenCommand = Factory.CreateCommand(
-			"NI:VISA:SelectAlrirenClassCommand", StringResources.SelectAlrirenClassTitle, "Alriren", 0.1);
+		public static readonly ICommandEx SelectAlrirenCommand = Factory.CreateSelectClassCommand(
+			StringResources.InstrumentClass, "NI:VISA:SelectAlrirenClassCommand", "Alriren");
 
 		/// <summary>
 		/// Represents the Select GPIB Board Interface class command.
 		/// </summary>
-		public static readonly ICommandEx SelectGpibBoardInterfaceCommand = Factory.CreateCommand(
-			"NI:VISA:SelectGpibBoardInterfaceClassCommand", StringResources.SelectGpibBoardInterfaceClassTitle,
-			"GPIB BoardInterface", 0.2);
+		public static readonly ICommandEx SelectGpibBoardInterfaceCommand = Factory.CreateSelectClassCommand(
+			StringResources.GpibInterfaceClass, "NI:VISA:SelectGpibBoardInterfaceClassCommand",
+			"GPIB BoardInterface");
 
 		/// <summary>
 		/// Represents the Select PXI class command.
 		/// </summary>
-		public static readonly ICommandEx SelectPxiBackplaneCommand = Factory.CreateCommand(
-			"NI:VISA:SelectPxiBackplaneClassCommand", StringResources.SelectPxiBackplaneClassTitle, "PXI Backplane", 0.3);
+		public static readonly ICommandEx SelectPxiBackplaneCommand = Factory.CreateSelectClassCommand(
+			StringResources.PxiBackplaneClass, "NI:VISA:SelectPxiBackplaneClassCommand", "PXI Backplane");
 
 		/// <summary>
 		/// Represents the Select PXI MemAcc class command.
 		/// </summary>
-		public static readonly ICommandEx SelectPxiMemAccCommand = Factory.CreateCommand(
-			"NI:VISA:SelectPxiMemAccClassCommand", StringResources.SelectPxiMemAccClassTitle, "PXI MemAcc", 0.4);
+		public static readonly ICommandEx SelectPxiMemAccCommand = Factory.CreateSelectClassCommand(
+			StringResources.PxiMemaccClass, "NI:VISA:SelectPxiMemAccClassCommand", "PXI MemAcc");
 
 		/// <summary>
 		/// Represents the Select VXI class command.
 		/// </summary>
-		public static readonly ICommandEx SelectVxiBackplaneCommand = Factory.CreateCommand(
-			"NI:VISA:SelectVxiBackplaneClassCommand", StringResources.SelectVxiBackplaneClassTitle,
-			"VXI/GPIB-VXI Backplane", 0.5);
+		public static readonly ICommandEx SelectVxiBackplaneCommand = Factory.CreateSelectClassCommand(
+			StringResources.VxiBackplaneClass, "NI:VISA:SelectVxiBackplaneClassCommand",
+			"VXI/GPIB-VXI Backplane");
 
 		/// <summary>
 		/// Represents the Select VXI MemAcc class command.
 		/// </summary>
-		public static readonly ICommandEx SelectVxiMemAccCommand = Factory.CreateCommand(
-			"NI:VISA:SelectVxiMemAccClassCommand", StringResources.SelectVxiMemAccClassTitle,
-			"VXI/GPIB-VXI/VME MemAcc", 0.6);
+		public static readonly ICommandEx SelectVxiMemAccCommand = Factory.CreateSelectClassCommand(
+			StringResources.VxiMemaccClass, "NI:VISA:SelectVxiMemAccClassCommand",
+			"VXI/GPIB-VXI/VME MemAcc");
 	}
 }

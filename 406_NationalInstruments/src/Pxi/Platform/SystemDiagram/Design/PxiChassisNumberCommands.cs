@@ -26,7 +26,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         {
             LabelTitle = LocalizedStrings.PxiChassisCommand_ChassisNumber,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", "ChassisNumber"),
-            MultipleSelectionBehavior = MultipleSelectionSupport.One,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
         };
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
             UIType = "textBox",
             LabelTitle = LocalizedStrings.PxiChassisCommand_ChassisNumber,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", "ChassisNumber"),
-            MultipleSelectionBehavior = MultipleSelectionSupport.One
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled
         };
 
         private static void OnRenumberChassis(

@@ -3,6 +3,7 @@ using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemApi;
 using NationalInstruments.SystemModel;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,8 +54,8 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
       // Only chassis of the PXIe kind report Basic self-test; every other chassis kind reports
       // none.
       var selfTestModes = KindUtilities.GetName<TKind>() == PxieChassisKind.Name
-        ? (int)SelfTestMode.Basic
-        : (int)SelfTestMode.None;
+        ? (int)SelfTestModes.Basic
+        : (int)SelfTestModes.None;
       builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, selfTestModes);
     }
   }

@@ -2,6 +2,7 @@ using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemApi;
 using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
@@ -28,7 +29,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
 
       for (var i = 0; i < InterfaceCount; i++)
       {
-        var networkInterface = networkHelper.AddNetworkInterface(root);
+        var networkInterface = networkHelper.AddNetworkInterface(root, NetworkInterfaceCatalogItem.DisplayName, ConnectorDirection.Upstream);
         builder.SetValue(networkInterface, NetworkConfigurationSymbols.SupportsConfiguration, false);
       }
     }
@@ -36,7 +37,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
     /// <inheritdoc cref="PxiModuleCatalogItemExport{TKind}.GetSupportedSelfTestModes"/>
     protected override int GetSupportedSelfTestModes(ICatalogItemBuilder builder)
     {
-      return (int)SelfTestMode.Basic;
+      return (int)SelfTestModes.Basic;
     }
   }
 }

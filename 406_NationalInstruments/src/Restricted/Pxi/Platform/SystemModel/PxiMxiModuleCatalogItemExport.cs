@@ -1,6 +1,7 @@
 using NationalInstruments.Mxi.SystemModel;
 using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SystemApi;
 using NationalInstruments.SystemModel;
 using System.Collections.Generic;
 
@@ -55,7 +56,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
     protected override IEnumerable<MxiConnectorConfigData> GetMxiPortConfigurations()
     {
       // Only bank 0 may be upstream, and only when the subclass enables SupportsUpstream.
-      yield return new ReconfigurableMxiBankConfigurationData(startBankNumber: 0, SupportsUpstream);
+      yield return new ReconfigurableMxiBankConfigurationData(bankNumber: 0, SupportsUpstream);
 
       // With a BankCount of 3 this yields banks 1 and 2 as downstream only. A BankCount of 1 or
       // less yields bank 0 alone.
@@ -69,7 +70,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
     /// <inheritdoc cref="PxiModuleCatalogItemExport{TKind}.GetSupportedSelfTestModes"/>
     protected override int GetSupportedSelfTestModes(ICatalogItemBuilder builder)
     {
-      return (int)SelfTestMode.Basic;
+      return (int)SelfTestModes.Basic;
     }
   }
 }

@@ -2,6 +2,7 @@ using NationalInstruments.Mxi.SystemModel;
 using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SystemApi;
 using NationalInstruments.SystemModel;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +21,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
     {
       var connectorName = PxiSystemModelUtilities.GetCatalogItemStaticName<TConnector>();
       //Each Craft connector will have only one downstream bank, hence using index zero.
-      yield return new DownstreamMxiConnectorConfigData(connectorName, bankNumber: 0);
+      yield return new DownstreamMxiConnectorConfigData(connectorName, downstreamPortIndex: 0);
     }
 
     /// <summary>
@@ -36,9 +37,9 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
       var connectorName = GetModuleConnectorNameFromMetadata(builder);
 
       if (!_connectorsWithoutBasicSelfTestSupport.Contains(connectorName))
-        return (int)SelfTestMode.Basic;
+        return (int)SelfTestModes.Basic;
       else
-        return (int)SelfTestMode.None;
+        return (int)SelfTestModes.None;
     }
   }
 }

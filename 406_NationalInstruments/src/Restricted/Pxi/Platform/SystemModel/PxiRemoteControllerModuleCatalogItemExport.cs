@@ -2,6 +2,8 @@ using NationalInstruments.Mxi.SystemModel;
 using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SystemApi;
+using NationalInstruments.SystemModel;
 using System.Collections.Generic;
 
 namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
@@ -41,9 +43,9 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
     protected override int GetSupportedSelfTestModes(ICatalogItemBuilder builder)
     {
       if (GetModuleConnectorNameFromMetadata(builder) == Pxi1ControllerConnectorCatalogItem.Name)
-        return (int)SelfTestMode.None;
+        return (int)SelfTestModes.None;
       else
-        return (int)SelfTestMode.Basic;
+        return (int)SelfTestModes.Basic;
     }
   }
 }

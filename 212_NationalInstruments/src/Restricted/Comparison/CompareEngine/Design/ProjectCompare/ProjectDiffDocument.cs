@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.Project
         public override string DocumentName => Envoy.Project.ProjectFileName;
 
         /// <inheritdoc />
-        public override string DocumentTypeName => Host.GetSharedExportedValue<IDocumentTypeManager>()
+        public override string DocumentTypeName => Host.GetSharedExportedValue<IDocumentManager>()
                                                        .GetDocumentTypeInfo((BindingKeyword)"NationalInstruments.ProjectExplorer.Modeling.ProjectDataManager").Name;
 
         /// <inheritdoc />

@@ -162,7 +162,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.Project
         /// <returns>Tooltip string</returns>
         internal static string GetMovedPathForTooltipString(System.Collections.Generic.List<string> thisEnvoyPath, System.Collections.Generic.List<string> otherEnvoyPath, string otherRootName)
         {
-            var pathParser = PathParserFactory.CreateOrGetPathParser();
+            var pathParser = PathParserFactory.CreateOrGetPathParser(NationalInstruments.DataValues.NIPathDisplayFormatter.Windows);
             var partialPath = new System.Text.StringBuilder(otherRootName);
 
             // if other item is directly under project, just display the projectname

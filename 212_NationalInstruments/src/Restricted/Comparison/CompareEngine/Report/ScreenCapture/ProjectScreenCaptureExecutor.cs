@@ -39,8 +39,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Report.ScreenC
                 // in the Border's coordinates. Only that workspace region lands in the image, at
                 // scale 1.
                 var workspace = projectDiffFileViewModel.View.FindSelfOrAncestorOfType<StackPanel>();
-                var parent = (workspace as PlatformVisual).FindAncestorOfType<Border>();
-                Rect rect = workspace.GetVisualRect(parent as FrameworkElement);
+                var parent = workspace.FindAncestorOfType<Border>();
+                Rect rect = PlatformSupport.GetVisualRect(workspace, parent as FrameworkElement);
                 return ScreenCaptureGenerator.GenerateScreenCaptureForCertainAreaOfEditorCoreAsync(parent, rect, task.ScreenCapturePath, 1);
             }
 

@@ -46,7 +46,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.TypeDefinition
          // The canvas is the visual that gets captured. The area comes from the designer's edit
          // panel, so both must belong to the same editor.
          var cpCanvas = documentEditControl.FindVisualChild<ControlDefinitionPanelCanvas>();
-         var areaToCapture = Design.DesignerSurfaceProperties.GetNeededBounds(documentEditControl.Designer.EditPanel);
+         var areaToCapture = NationalInstruments.Design.DesignerSurfaceProperties.GetNeededBounds(documentEditControl.Designer.EditPanel);
          return screenCaptureGenerator.GenerateScreenCaptureForCertainAreaOfEditorCoreAsync(cpCanvas, areaToCapture, screenCapturePath);
       }
    }

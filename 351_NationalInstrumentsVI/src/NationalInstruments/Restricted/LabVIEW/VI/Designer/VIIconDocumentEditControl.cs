@@ -44,8 +44,8 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.Designer
         /// </summary>
         public static readonly PlatformDependencyProperty ClonePathProperty = PlatformDependencyProperty.Register<ClonePath>(
             "ClonePath",
-            typeof(VIIconDocumentEditControl)
-            );
+            typeof(VIIconDocumentEditControl),
+            null);
 
         #endregion
 
