@@ -2,6 +2,8 @@
 // document with a language, tab settings and parse data) and syntax languages as service registries.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using QuaneniaSoftware.Text.Analysis;
 using QuaneniaSoftware.Text.Parsing;
 using QuaneniaSoftware.Text.Utility;
@@ -43,8 +45,38 @@ namespace QuaneniaSoftware.Text {
 		bool AutoConvertTabsToSpaces { get; set; }
 		ISyntaxLanguage Language { get; set; }
 		IParseData ParseData { get; set; }
-		event EventHandler LanguageChanged;
-		event EventHandler ParseDataChanged;
+		event EventHandler<SyntaxLanguageChangedEventArgs> LanguageChanged;
+		event EventHandler<ParseDataPropertyChangedEventArgs> ParseDataChanged;
+	}
+
+	/// <summary>Raised when a string property changes: the value before and after.</summary>
+	public class StringPropertyChangedEventArgs : EventArgs {
+		public StringPropertyChangedEventArgs(string oldValue, string newValue) {
+			this.OldValue = oldValue;
+			this.NewValue = newValue;
+		}
+		public string NewValue { get; }
+		public string OldValue { get; }
+	}
+
+	/// <summary>Raised when a document's language changes: the language before and after.</summary>
+	public class SyntaxLanguageChangedEventArgs : EventArgs {
+		public SyntaxLanguageChangedEventArgs(ISyntaxLanguage oldValue, ISyntaxLanguage newValue) {
+			this.OldValue = oldValue;
+			this.NewValue = newValue;
+		}
+		public ISyntaxLanguage NewValue { get; }
+		public ISyntaxLanguage OldValue { get; }
+	}
+
+	/// <summary>Raised when a document's parse data changes: the data before and after.</summary>
+	public class ParseDataPropertyChangedEventArgs : EventArgs {
+		public ParseDataPropertyChangedEventArgs(IParseData oldValue, IParseData newValue) {
+			this.OldValue = oldValue;
+			this.NewValue = newValue;
+		}
+		public IParseData NewValue { get; }
+		public IParseData OldValue { get; }
 	}
 
 	/// <summary>
@@ -67,8 +99,9 @@ namespace QuaneniaSoftware.Text {
 			set {
 				value = value ?? Implementation.SyntaxLanguage.PlainText;
 				if (this.language != value) {
+					var oldValue = this.language;
 					this.language = value;
-					this.LanguageChanged?.Invoke(this, EventArgs.Empty);
+					this.LanguageChanged?.Invoke(this, new SyntaxLanguageChangedEventArgs(oldValue, value));
 				}
 			}
 		}
@@ -77,14 +110,90 @@ namespace QuaneniaSoftware.Text {
 			get { return this.parseData; }
 			set {
 				if (this.parseData != value) {
+					var oldValue = this.parseData;
 					this.parseData = value;
-					this.ParseDataChanged?.Invoke(this, EventArgs.Empty);
+					this.ParseDataChanged?.Invoke(this, new ParseDataPropertyChangedEventArgs(oldValue, value));
 				}
 			}
 		}
 
-		public event EventHandler LanguageChanged;
-		public event EventHandler ParseDataChanged;
+		public event EventHandler<SyntaxLanguageChangedEventArgs> LanguageChanged;
+		public event EventHandler<ParseDataPropertyChangedEventArgs> ParseDataChanged;
+
+		private string fileName;
+
+		/// <summary>The file the document was loaded from or saved to.</summary>
+		public string FileName {
+			get { return this.fileName; }
+			set {
+				if (this.fileName != value) {
+					var oldValue = this.fileName;
+					this.fileName = value;
+					this.FileNameChanged?.Invoke(this, new StringPropertyChangedEventArgs(oldValue, value));
+				}
+			}
+		}
+
+		public event EventHandler<StringPropertyChangedEventArgs> FileNameChanged;
+
+		/// <summary>Data a language keeps with the document.</summary>
+		public object LanguageData { get; set; }
+
+		/// <summary>The casing applied to typed characters (kept for the editor view).</summary>
+		public CharacterCasing AutoCharacterCasing { get; set; }
+
+		/// <summary>Reads the file's text into the document (line ends made newlines); gives the file's line terminator.</summary>
+		public LineTerminator LoadFile(string path) { return this.LoadFile(path, Encoding.UTF8); }
+
+		public LineTerminator LoadFile(string path, Encoding encoding) {
+			LineTerminator lineTerminator;
+			using (var stream = File.OpenRead(path))
+				lineTerminator = this.LoadFile(stream, encoding);
+			this.FileName = path;
+			this.IsModified = false;
+			return lineTerminator;
+		}
+
+		public LineTerminator LoadFile(Stream stream, Encoding encoding) {
+			string text;
+			using (var reader = new StreamReader(stream, encoding ?? Encoding.UTF8, true, 4096, true))
+				text = reader.ReadToEnd();
+			var lineTerminator = text.Contains("\r\n") ? LineTerminator.CrLf : (text.Contains("\r") ? LineTerminator.Cr : LineTerminator.Newline);
+			this.SetText(text.Replace("\r\n", "\n").Replace('\r', '\n'));
+			this.UndoHistory.Clear();
+			this.IsModified = false;
+			return lineTerminator;
+		}
+
+		/// <summary>Writes the document's text with the line terminator given.</summary>
+		public void SaveFile(string path, LineTerminator lineTerminator) { this.SaveFile(path, Encoding.UTF8, lineTerminator); }
+
+		public void SaveFile(string path, Encoding encoding, LineTerminator lineTerminator) {
+			using (var stream = File.Create(path))
+				this.SaveFile(stream, encoding, lineTerminator);
+			this.FileName = path;
+		}
+
+		public void SaveFile(Stream stream, Encoding encoding, LineTerminator lineTerminator) {
+			using (var writer = new StreamWriter(stream, encoding ?? Encoding.UTF8, 4096, true))
+				writer.Write(this.CurrentSnapshot.GetText(lineTerminator));
+			this.IsModified = false;
+		}
+
+		/// <summary>Creates the request with which the document is parsed; null when there is none.</summary>
+		protected virtual IParseRequest CreateParseRequest() {
+			var parser = this.Language.GetService<IParser>();
+			return parser == null ? null : new Parsing.Implementation.ParseRequest(this.UniqueId.ToString(), this.CurrentSnapshot.GetMergedBufferReader(), parser, null) { Snapshot = this.CurrentSnapshot };
+		}
+
+		/// <summary>
+		/// Parses the document now (no background parse dispatcher here): the request's parser gives the new parse data.
+		/// </summary>
+		public void QueueParseRequest() {
+			var request = this.CreateParseRequest();
+			if (request != null)
+				this.ParseData = request.Parser.Parse(request);
+		}
 	}
 
 	/// <summary>

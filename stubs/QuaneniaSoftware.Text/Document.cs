@@ -13,6 +13,7 @@ namespace QuaneniaSoftware.Text {
 	/// The kind of a text change (typing, paste, delete, ...); its key names it in the undo history.
 	/// </summary>
 	public interface ITextChangeType {
+		string Description { get; }
 		string Key { get; }
 	}
 
@@ -23,6 +24,8 @@ namespace QuaneniaSoftware.Text {
 		private sealed class TextChangeType : ITextChangeType {
 			public TextChangeType(string key) { this.Key = key; }
 			public string Key { get; }
+			/// <summary>The kind's key stands as its description (no string table of descriptions here).</summary>
+			public string Description { get { return this.Key; } }
 			public override string ToString() { return this.Key; }
 		}
 
@@ -87,6 +90,7 @@ namespace QuaneniaSoftware.Text {
 	/// A set of operations applied together to a document as one step of its history.
 	/// </summary>
 	public interface ITextChange {
+		string Description { get; }
 		ITextDocument Document { get; }
 		bool IsApplied { get; }
 		int LastTextReplacementOperationIndex { get; }
@@ -165,7 +169,7 @@ namespace QuaneniaSoftware.Text {
 	/// <summary>
 	/// A text document.
 	/// </summary>
-	public class TextDocument : ITextDocument {
+	public class TextDocument : ITextDocument, System.ComponentModel.INotifyPropertyChanged {
 
 		private TextSnapshot currentSnapshot;
 		private readonly PropertyDictionary properties = new PropertyDictionary();
@@ -181,16 +185,69 @@ namespace QuaneniaSoftware.Text {
 		}
 
 		public ITextSnapshot CurrentSnapshot { get { return this.currentSnapshot; } }
-		public bool IsReadOnly { get; set; }
+
+		private bool isReadOnly;
+		private bool isModified;
+
+		public bool IsReadOnly {
+			get { return this.isReadOnly; }
+			set {
+				if (this.isReadOnly != value) {
+					this.isReadOnly = value;
+					this.IsReadOnlyChanged?.Invoke(this, EventArgs.Empty);
+					this.OnPropertyChanged("IsReadOnly");
+				}
+			}
+		}
+
+		/// <summary>Whether the text changed since the document was made, loaded or saved (or the flag was cleared).</summary>
+		public bool IsModified {
+			get { return this.isModified; }
+			set {
+				if (this.isModified != value) {
+					this.isModified = value;
+					this.IsModifiedChanged?.Invoke(this, EventArgs.Empty);
+					this.OnPropertyChanged("IsModified");
+				}
+			}
+		}
 
 		public int TabSize {
 			get { return this.tabSize; }
 			set {
 				if (value < 1)
 					throw new ArgumentOutOfRangeException("value");
-				this.tabSize = value;
+				if (this.tabSize != value) {
+					this.tabSize = value;
+					this.TabSizeChanged?.Invoke(this, EventArgs.Empty);
+					this.OnPropertyChanged("TabSize");
+				}
 			}
 		}
+
+		/// <summary>The text of the current snapshot; setting it replaces the whole text.</summary>
+		public string Text {
+			get { return this.currentSnapshot.Text; }
+			set { this.SetText(value); }
+		}
+
+		public event EventHandler IsModifiedChanged;
+		public event EventHandler IsReadOnlyChanged;
+		public event EventHandler TabSizeChanged;
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+		protected void OnPropertyChanged(string propertyName) {
+			this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+		}
+
+		/// <summary>Whether a change of the range is refused: the whole document is read-only or not.</summary>
+		public bool IsTextRangeReadOnly(TextRange textRange) { return this.IsReadOnly; }
+
+		public bool AppendText(ITextChangeType type, string text) { return this.AppendText(type, text, null); }
+		public bool AppendText(ITextChangeType type, string text, ITextChangeOptions options) { return this.InsertText(type, this.currentSnapshot.Length, text, options); }
+		public bool DeleteText(ITextChangeType type, int offset, int length) { return this.DeleteText(type, offset, length, null); }
+		public bool ReplaceText(ITextChangeType type, int offset, int length, string text) { return this.ReplaceText(type, offset, length, text, null); }
+		public bool SetText(ITextChangeType type, string text, ITextChangeOptions options) { return this.ReplaceText(type, this.currentSnapshot.TextRange, text, options); }
 
 		public PropertyDictionary Properties { get { return this.properties; } }
 		public IUndoHistory UndoHistory { get { return this.undoHistory; } }
@@ -247,6 +304,7 @@ namespace QuaneniaSoftware.Text {
 
 			if (recordUndo)
 				this.undoHistory.Record(change);
+			this.IsModified = true;
 
 			this.OnTextChanged(new TextSnapshotChangedEventArgs(oldSnapshot, this.currentSnapshot, change));
 			return true;
@@ -316,6 +374,7 @@ namespace QuaneniaSoftware.Text {
 		public ITextSnapshot Snapshot { get { return this.snapshot; } }
 		public ITextSnapshot NewSnapshot { get; private set; }
 		public ITextChangeType Type { get; }
+		public string Description { get { return (this.Type == null) ? null : this.Type.Description; } }
 
 		public bool Apply() {
 			if (this.IsApplied)

@@ -127,6 +127,9 @@ namespace QuaneniaSoftware.Text {
 	/// </summary>
 	public struct TextPositionRange : IEquatable<TextPositionRange> {
 
+		/// <summary>The range that stands nowhere (both ends at the empty position).</summary>
+		public static readonly TextPositionRange Empty = new TextPositionRange(TextPosition.Empty);
+
 		public TextPositionRange(TextPosition position) : this(position, position) { }
 
 		public TextPositionRange(int startLine, int startCharacter, int endLine, int endCharacter)

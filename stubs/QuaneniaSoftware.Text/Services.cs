@@ -71,6 +71,13 @@ namespace QuaneniaSoftware.Text.Parsing {
 	/// </summary>
 	public interface IParseData { }
 
+	/// <summary>How severe a parse error is.</summary>
+	public enum ParseErrorLevel {
+		Information,
+		Warning,
+		Error,
+	}
+
 	public interface IParseError {
 		IClassificationType ClassificationType { get; }
 		string Description { get; }
@@ -120,6 +127,21 @@ namespace QuaneniaSoftware.Text.Parsing {
 }
 
 namespace QuaneniaSoftware.Text.Parsing.Implementation {
+
+	/// <summary>A parse error: its level, message and range; its classification type may be set.</summary>
+	public class ParseError : IParseError {
+		public ParseError(ParseErrorLevel level, string description, TextPositionRange positionRange) {
+			this.Level = level;
+			this.Description = description;
+			this.PositionRange = positionRange;
+			this.ClassificationType = (level == ParseErrorLevel.Error) ? ClassificationTypes.SyntaxError
+				: ((level == ParseErrorLevel.Warning) ? ClassificationTypes.Warning : ClassificationTypes.OtherError);
+		}
+		public IClassificationType ClassificationType { get; set; }
+		public string Description { get; }
+		public ParseErrorLevel Level { get; }
+		public TextPositionRange PositionRange { get; }
+	}
 
 	public class ParseRequest : IParseRequest {
 		public ParseRequest(string key, ITextBufferReader textBufferReader, IParser parser, IParseTarget target) {

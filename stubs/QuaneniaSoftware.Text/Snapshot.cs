@@ -67,6 +67,7 @@ namespace QuaneniaSoftware.Text {
 		string GetSubstring(int offset, int length);
 		string GetSubstring(TextRange textRange);
 		string GetSubstring(TextRange textRange, LineTerminator lineTerminator);
+		string GetSubstring(int offset, int length, LineTerminator lineTerminator);
 		char this[int offset] { get; }
 		int PositionToOffset(TextPosition position);
 		TextRange PositionRangeToTextRange(TextPositionRange positionRange);
@@ -105,6 +106,7 @@ namespace QuaneniaSoftware.Text {
 		string Text { get; }
 		TextRange TextRange { get; }
 		TextRange TextRangeIncludingLineTerminator { get; }
+		bool Contains(int offset);
 	}
 
 	/// <summary>
@@ -155,6 +157,8 @@ namespace QuaneniaSoftware.Text {
 
 		public string GetSubstring(int offset, int length) { return this.Text.Substring(offset, length); }
 		public string GetSubstring(TextRange textRange) { return this.Text.Substring(textRange.FirstOffset, textRange.AbsoluteLength); }
+
+		public string GetSubstring(int offset, int length, LineTerminator lineTerminator) { return this.GetSubstring(TextRange.FromSpan(offset, length), lineTerminator); }
 
 		public string GetSubstring(TextRange textRange, LineTerminator lineTerminator) {
 			string text = this.GetSubstring(textRange);
@@ -242,6 +246,8 @@ namespace QuaneniaSoftware.Text {
 		public ITextSnapshot Snapshot { get { return this.snapshot; } }
 		public TextSnapshotRange SnapshotRange { get { return new TextSnapshotRange(this.snapshot, this.TextRange); } }
 		public int StartOffset { get { return this.snapshot.GetLineStart(this.Index); } }
+		/// <summary>Whether the offset stands on the line, its end (before the terminator) included.</summary>
+		public bool Contains(int offset) { return (offset >= this.StartOffset) && (offset <= this.EndOffset); }
 		public string Text { get { return this.snapshot.GetSubstring(this.TextRange); } }
 		public TextRange TextRange { get { return new TextRange(this.StartOffset, this.EndOffset); } }
 		public TextRange TextRangeIncludingLineTerminator { get { return new TextRange(this.StartOffset, this.EndOffsetIncludingLineTerminator); } }

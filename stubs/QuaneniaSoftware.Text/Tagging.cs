@@ -18,6 +18,16 @@ namespace QuaneniaSoftware.Text {
 	}
 
 	/// <summary>
+	/// The classification types of code text and its parse errors.
+	/// </summary>
+	public static class ClassificationTypes {
+		public static readonly IClassificationType Identifier = new ClassificationType("Identifier");
+		public static readonly IClassificationType OtherError = new ClassificationType("OtherError", "Other Error");
+		public static readonly IClassificationType SyntaxError = new ClassificationType("SyntaxError", "Syntax Error");
+		public static readonly IClassificationType Warning = new ClassificationType("Warning");
+	}
+
+	/// <summary>
 	/// The classification types of the editor's own display items.
 	/// </summary>
 	public static class DisplayItemClassificationTypes {

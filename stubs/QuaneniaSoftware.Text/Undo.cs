@@ -18,6 +18,20 @@ namespace QuaneniaSoftware.Text.Undo {
 		void Clear();
 		bool Redo();
 		bool Undo();
+		event EventHandler<UndoRedoRequestEventArgs> UndoRedoRequested;
+	}
+
+	/// <summary>
+	/// Raised before the history undoes or redoes a change; setting Cancel keeps the change as it is.
+	/// </summary>
+	public class UndoRedoRequestEventArgs : EventArgs {
+		public UndoRedoRequestEventArgs(ITextChange textChange, bool isUndo) {
+			this.TextChange = textChange;
+			this.IsUndo = isUndo;
+		}
+		public bool Cancel { get; set; }
+		public bool IsUndo { get; }
+		public ITextChange TextChange { get; }
 	}
 
 	/// <summary>
@@ -49,10 +63,20 @@ namespace QuaneniaSoftware.Text.Undo {
 			this.redoStack.Clear();
 		}
 
+		public event EventHandler<UndoRedoRequestEventArgs> UndoRedoRequested;
+
+		private bool IsRequestCancelled(ITextChange change, bool isUndo) {
+			var e = new UndoRedoRequestEventArgs(change, isUndo);
+			this.UndoRedoRequested?.Invoke(this, e);
+			return e.Cancel;
+		}
+
 		public bool Undo() {
 			if (!this.CanUndo)
 				return false;
 			var change = this.undoStack.Peek();
+			if (this.IsRequestCancelled(change, true))
+				return false;
 			var inverse = (TextChange)this.document.CreateTextChange(TextChangeTypes.Undo, new TextChangeOptions());
 			inverse.IsUndoRedo = true;
 			foreach (var operation in change.Operations.Reverse())
@@ -67,6 +91,8 @@ namespace QuaneniaSoftware.Text.Undo {
 			if (!this.CanRedo)
 				return false;
 			var change = this.redoStack.Peek();
+			if (this.IsRequestCancelled(change, false))
+				return false;
 			var again = (TextChange)this.document.CreateTextChange(TextChangeTypes.Redo, new TextChangeOptions());
 			again.IsUndoRedo = true;
 			foreach (var operation in change.Operations)

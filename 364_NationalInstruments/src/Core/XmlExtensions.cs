@@ -51,6 +51,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Creates an indented writer of a whole document into <paramref name="writer"/> (the analysis graph writes its GraphML so).
+        /// </summary>
+        public static XmlWriter CreatePersistenceWriter(this TextWriter writer)
+        {
+            return XmlWriter.Create(writer, new XmlWriterSettings { Indent = true });
+        }
+
+        /// <summary>
         /// Creates a writer of an XML fragment (no declaration, several top elements allowed) into <paramref name="builder"/>.
         /// </summary>
         public static XmlWriter CreateFragmentWriter(StringBuilder builder)

@@ -605,7 +605,7 @@ namespace NationalInstruments.Conversion.Classic
         /// Create an LVPath, which can be a relative path or an absolute path. If not, it
         /// represents an invalid path.
         /// </summary>
-        public static LVPath CreateLVPath(string path)
+        public static LVPath CreateLVPath(this string path)
         {
             try
             {
@@ -1102,7 +1102,7 @@ namespace NationalInstruments.Conversion.Classic
         /// <summary>
         /// Indicates whether the LVPath is null or an empty string.
         /// </summary>
-        public static bool IsNullOrEmpty(LVPath path)
+        public static bool IsNullOrEmpty(this LVPath path)
         {
             // This test is based on the text, so an InvalidPath with no text counts as empty.
             return path == null || path.Length() == 0;
@@ -1128,7 +1128,7 @@ namespace NationalInstruments.Conversion.Classic
         /// <summary>
         /// Converts the LVPath to a string, or null if the path is null.
         /// </summary>
-        public static string LVPathToString(LVPath path)
+        public static string LVPathToString(this LVPath path)
         {
             return path == null ? null : path.ToString();
         }

@@ -158,7 +158,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// <summary>
         /// Emits instruction with an array of arguments determined by the op code.
         /// </summary>
-        internal void Emit(string opName, IReadOnlyList<object> arguments, bool isVarArg)
+        internal void Emit(string opName, IReadOnlyList<object> arguments, bool isVarArg = false)
         {
             var instruction = new GeneralInstruction(opName, arguments, isVarArg);
             _instructions.Add(instruction);

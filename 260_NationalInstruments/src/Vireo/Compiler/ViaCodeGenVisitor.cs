@@ -7,10 +7,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.JavaScript;
 using NationalInstruments.Vireo.Constants;
-using NationalInstruments.Vireo.Constants.FunctionSignature;
-using NationalInstruments.Vireo.Constants.LVClassDefinition;
 using NationalInstruments.VI;
 using NationalInstruments.PanelCommon.Common;
 using NationalInstruments.Common;
@@ -412,7 +409,7 @@ namespace NationalInstruments.Vireo.Compiler
                 parameters.Add(param);
             }
             
-            var targetVIName = methodCall.TargetName.Name;
+            var targetVIName = methodCall.TargetName.SourceName;
 
             // Emit the call instruction itself, passing a reference to the target VI.
             Generator.EmitMethodCall(targetVIName, parameters, hideOutputs: false);
@@ -430,18 +427,18 @@ namespace NationalInstruments.Vireo.Compiler
             Parameter error = GetCallLibraryErrorTerminalAsParameterIfAvailable(methodCall);
             parameters.Add(error);
 
-            Generator.EmitMethodCall(methodCall.TargetName.Name, parameters, true);
+            Generator.EmitMethodCall(methodCall.TargetName.SourceName, parameters, true);
         }
 
         private void VisitJavaScriptMethodCall(MethodCall methodCall)
         {
             // The call instruction takes an instance argument, and a fresh Occurrence local fills
             // that slot.
-            var dummyInstanceBuilder = VIBuilder.DefineLocal(PFTypes.Occurrence);
+            var dummyInstanceBuilder = VIBuilder.DefineLocal(SolvaNia.Occurrence);
             DataBuilder errorIn = GetCallLibraryErrorTerminalIfAvailable(methodCall);
             List<DataBuilder> argList = GetJavaScriptLibraryArguments(methodCall);
             DataBuilder returnArg = GetReturnArgument(methodCall);
-            var methodName = methodCall.TargetName.Name.Last;
+            var methodName = methodCall.TargetName.SourceName.Last;
             const bool hideOutput = false;
             Generator.EmitJavaScriptMethodCall(methodName, hideOutput, dummyInstanceBuilder, errorIn, returnArg,
                 argList);
@@ -2442,7 +2439,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// <param name="propertyNode">the selected PropertyNode Node</param>
         private void VisitPropertyNodeForControlReferenceWithJSRef(PropertyNode propertyNode)
         {
-            var dummyInstanceBuilder = VIBuilder.DefineLocal(PFTypes.Occurrence);
+            var dummyInstanceBuilder = VIBuilder.DefineLocal(SolvaNia.Occurrence);
             VisitPropertyNodeIOForControlReferenceWithJSRef(propertyNode, dummyInstanceBuilder);
         }
 
@@ -2582,7 +2579,7 @@ namespace NationalInstruments.Vireo.Compiler
             AddTerminal(args, tickCountNode.TimerValueTerminal);
             switch (tickCountNode.Units)
             {
-                case TimingUnit.TickCount:
+                case TimingUnit.Ticks:
                     Generator.Emit("TickCount", args);
                     break;
                 case TimingUnit.Microseconds:
@@ -2619,7 +2616,7 @@ namespace NationalInstruments.Vireo.Compiler
 
             switch (waitNode.Units)
             {
-                case TimingUnit.TickCount:
+                case TimingUnit.Ticks:
                     // tick count && ms appear 1 to 1
                     Generator.Emit("WaitTickCount", argList);
                     break;
@@ -2644,7 +2641,7 @@ namespace NationalInstruments.Vireo.Compiler
 
             switch (waitUntilNextMultipleNode.Units)
             {
-                case TimingUnit.TickCount:
+                case TimingUnit.Ticks:
                     // tick count && ms appear 1 to 1
                     Generator.Emit("WaitUntilTickCountMultiple", argList);
                     break;
@@ -3957,7 +3954,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             if (VireoTargetFeatureToggles.IsUnhandledErrorPrintingEnabled)
             {
-                DataBuilder dummyInstanceBuilder = VIBuilder.DefineLocal(PFTypes.Occurrence);
+                DataBuilder dummyInstanceBuilder = VIBuilder.DefineLocal(SolvaNia.Occurrence);
                 DataBuilder errIn = VIBuilder.DefineNull();
 
                 var errorInputTerminal = TermData(automaticErrorHandlerNode.ErrorInputTerminal);
@@ -4022,7 +4019,7 @@ namespace NationalInstruments.Vireo.Compiler
         protected void EmitGetControlReference(DataBuilder controlRef, uint controlRuntimeId)
         {
             // in_instance_1
-            var dummyInstanceBuilder = VIBuilder.DefineLocal(PFTypes.Occurrence);
+            var dummyInstanceBuilder = VIBuilder.DefineLocal(SolvaNia.Occurrence);
             
             // error_io_1
             DataBuilder errorDataBuilder = VIBuilder.DefineLocal(PFTypes.Error);

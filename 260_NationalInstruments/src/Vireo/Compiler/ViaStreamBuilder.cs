@@ -6,15 +6,12 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using NationalInstruments;
-using NationalInstruments.Builders;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Shell;
-using NationalInstruments.Parsing.Expressions;
 using NationalInstruments.DataValues;
 using NationalInstruments.Linking;
 using NationalInstruments.Core;
-using NationalInstruments.VI.Core;
 using NationalInstruments.SourceModel.Persistence;
 using System.Text.RegularExpressions;
 using NationalInstruments.PanelCommon.Common;
@@ -293,7 +290,7 @@ namespace NationalInstruments.Vireo.Compiler
             {
                 // Apply same encoding to VI names as to variable names due to Vireo
                 // restrictions.
-                var absoluteQualifiedNameToQualifiedName = QualifiedNameHelpers.AbsoluteQualifiedNameToQualifiedName(viName);
+                var absoluteQualifiedNameToQualifiedName = NationalInstruments.SourceModel.QualifiedNameHelpers.AbsoluteQualifiedNameToQualifiedName(viName);
                 var name = DataBuilder.GenerateEncodedName(absoluteQualifiedNameToQualifiedName.ToUserVisibleString(), string.Empty, string.Empty);
                 _standardVINames[viName] = name;
                 return name;
@@ -393,7 +390,7 @@ namespace NationalInstruments.Vireo.Compiler
 
             // Parameters appear in the order this sort returns, and a parameter without a
             // DataBuilder is skipped.
-            SortedParameterList parameters = vi.SortParametersByDirectionAndConnectorPaneIndex(vi.Parameters);
+            var parameters = vi.SortParametersByDirectionAndConnectorPaneIndex(vi.Parameters);
             foreach (Parameter parameter in parameters)
             {
                 DataBuilder dataBuilder = parameter.DataBuilder;
@@ -1475,7 +1472,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             var ts = (PrecisionDateTime)data;
             // Written as the (seconds fractions) pair that ToLabViewTime returns.
-            ts.ToLabViewTime(out var labviewSeconds, out var fractions);
+            ts.ToLabViewTime(out long labviewSeconds, out ulong fractions);
             _stringWriter.Write("(");
             _stringWriter.Write(labviewSeconds);
             _stringWriter.Write(" ");
@@ -1827,7 +1824,7 @@ namespace NationalInstruments.Vireo.Compiler
             const string analogWaveformTypeString = "AnalogWaveform";
             if (db.BuilderType.IsAnalogWaveform())
             {
-                var subType = DataTypeSerializationHelpers.GetInlineTypeString(db.BuilderType.GetAnalogWaveformSampleType());
+                var subType = DataTypeSerializationDictionaryHelpers.GetInlineTypeString(db.BuilderType.GetAnalogWaveformSampleType());
 
                 _stringWriter.Write(analogWaveformTypeString + "<" + subType + ">");
                 return true;
@@ -1964,7 +1961,7 @@ namespace NationalInstruments.Vireo.Compiler
 
         private bool EmitOccurrenceType(DataBuilder db)
         {
-            if (PFTypes.IsOccurrence(db.BuilderType))
+            if (db.BuilderType.IsOccurrence())
             {
                 _stringWriter.Write("Occurrence");
                 return true;

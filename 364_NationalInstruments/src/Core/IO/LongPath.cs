@@ -21,6 +21,12 @@ namespace NationalInstruments.Core.IO
         /// <summary>The alternate directory separator of the platform (<see cref="Path.AltDirectorySeparatorChar"/>).</summary>
         public static readonly char AltDirectorySeparatorChar = Path.AltDirectorySeparatorChar;
 
+        /// <summary>The volume separator of the platform (<see cref="Path.VolumeSeparatorChar"/>).</summary>
+        public static readonly char VolumeSeparatorChar = Path.VolumeSeparatorChar;
+
+        /// <summary>The longest path, prefix included, that the long-path file functions accept.</summary>
+        public const int MaxTotalPathLength = 32767;
+
         /// <summary>Compares paths as <see cref="PathNameEquals"/> does (a path and its hash without regard to case or
         /// separator form).</summary>
         public static readonly IEqualityComparer<string> PathEqualityComparer = new PathNameComparer();

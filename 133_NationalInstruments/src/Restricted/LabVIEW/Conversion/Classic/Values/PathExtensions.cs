@@ -387,7 +387,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
             return path;
         }
 
-        public static string GetExtension(string path)
+        public static string GetExtension(this string path)
         {
             int index = path.LastIndexOf('.');
             int pathIndex = path.LastIndexOf(LongPath.DirectorySeparatorChar);
@@ -431,7 +431,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
         const string QuestionMarkSentinel = "_thisIsAQuestionMark2342344419z_";
         const string QuoteSentinel = "_thisIsAQuote2342344419z_";
 
-        public static string GetValidPath(string path)
+        public static string GetValidPath(this string path)
         {
             // The long-path prefix is protected first so that its '?' is not replaced, and it is
             // restored at the end.
@@ -443,7 +443,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
                 .Replace(LongPathSentinel, @"\\?\");
         }
         
-        public static string RestoreCorrectPath( string path )
+        public static string RestoreCorrectPath(this string path )
         {
             return path.Replace(ForwardSlashSentinel, "/")
                        .Replace(QuestionMarkSentinel, "?")
