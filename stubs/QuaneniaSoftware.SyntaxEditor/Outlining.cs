@@ -1,6 +1,6 @@
 // Stand-in for the syntax editor's outlining contracts (a third party's library that no registry serves), compiled into
 // the editor assembly with the tree's part 348. The outlining engine (building nodes from a language's outliner) is not
-// rebuilt: the manager keeps its mode and no nodes.
+// rebuilt: the manager keeps its mode and the manual nodes added to it, nested by containment.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +33,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining {
 	}
 
 	/// <summary>A collapsible node of a document's outline.</summary>
-	public interface IOutliningNode {
+	public interface IOutliningNode : IEnumerable<IOutliningNode> {
+		IOutliningNodeDefinition Definition { get; }
 		bool IsCollapsed { get; set; }
 		TextSnapshotRange SnapshotRange { get; }
 	}
@@ -52,6 +53,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining {
 	/// <summary>Manages the outline of a document.</summary>
 	public interface IOutliningManager {
 		OutliningMode ActiveMode { get; }
+		IOutliningNode RootNode { get; }
+		IOutliningNode AddManualNode(TextSnapshotRange snapshotRange, IOutliningNodeDefinition definition);
+		IEnumerable<IOutliningNode> GetStartingNodes(TextSnapshotRange snapshotRange);
+		bool RemoveManualNode(TextSnapshotOffset snapshotOffset);
 	}
 }
 
@@ -69,6 +74,82 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 		}
 
 		public OutliningMode ActiveMode { get { return this.document.OutliningMode; } }
+
+		private OutliningNode root;
+
+		/// <summary>The node of the whole text; manual nodes stand under it, nested by containment.</summary>
+		public IOutliningNode RootNode {
+			get {
+				if (this.root == null)
+					this.root = new OutliningNode(this.document, this.document.CurrentSnapshot.SnapshotRange, null);
+				return this.root;
+			}
+		}
+
+		/// <summary>
+		/// Adds a node over the range under the deepest node that holds it; the nodes the range holds become its children.
+		/// </summary>
+		public IOutliningNode AddManualNode(TextSnapshotRange snapshotRange, IOutliningNodeDefinition definition) {
+			var parent = (OutliningNode)this.RootNode;
+			var range = snapshotRange.TranslateTo(this.document.CurrentSnapshot).TextRange;
+			OutliningNode inner;
+			while ((inner = parent.Children.FirstOrDefault(c => c.SnapshotRange.TextRange.Contains(range))) != null)
+				parent = inner;
+			var node = new OutliningNode(this.document, snapshotRange, definition) {
+				IsCollapsed = (definition as OutliningNodeDefinition)?.IsDefaultCollapsed ?? false
+			};
+			foreach (var child in parent.Children.Where(c => range.Contains(c.SnapshotRange.TextRange)).ToList()) {
+				parent.Children.Remove(child);
+				node.Children.Add(child);
+			}
+			parent.Children.Add(node);
+			parent.Children.Sort((a, b) => a.SnapshotRange.StartOffset.CompareTo(b.SnapshotRange.StartOffset));
+			return node;
+		}
+
+		/// <summary>The nodes (at any depth) that start within the range, in offset order.</summary>
+		public IEnumerable<IOutliningNode> GetStartingNodes(TextSnapshotRange snapshotRange) {
+			var range = snapshotRange.TranslateTo(this.document.CurrentSnapshot).TextRange;
+			return ((OutliningNode)this.RootNode).Descendants()
+				.Where(n => (n.SnapshotRange.StartOffset >= range.StartOffset) && (n.SnapshotRange.StartOffset <= range.EndOffset))
+				.OrderBy(n => n.SnapshotRange.StartOffset).ToList();
+		}
+
+		/// <summary>Removes the innermost node starting at the offset; its children move to its parent.</summary>
+		public bool RemoveManualNode(TextSnapshotOffset snapshotOffset) {
+			var offset = new TextSnapshotRange(snapshotOffset.Snapshot, snapshotOffset.Offset, snapshotOffset.Offset).TranslateTo(this.document.CurrentSnapshot).StartOffset;
+			var root = (OutliningNode)this.RootNode;
+			var node = root.Descendants().LastOrDefault(n => n.SnapshotRange.StartOffset == offset);
+			if (node == null)
+				return false;
+			var parent = root.Descendants().Concat(new[] { root }).First(n => n.Children.Contains(node));
+			var index = parent.Children.IndexOf(node);
+			parent.Children.RemoveAt(index);
+			parent.Children.InsertRange(index, node.Children);
+			return true;
+		}
+
+		/// <summary>A node of the outline; its range follows the document's edits.</summary>
+		private sealed class OutliningNode : IOutliningNode {
+			private readonly IEditorDocument document;
+			private readonly ITextVersionRange versionRange;
+			public OutliningNode(IEditorDocument document, TextSnapshotRange snapshotRange, IOutliningNodeDefinition definition) {
+				this.document = document;
+				this.versionRange = snapshotRange.ToVersionRange(TextRangeTrackingModes.Default);
+				this.Definition = definition;
+			}
+			public List<OutliningNode> Children { get; } = new List<OutliningNode>();
+			public IOutliningNodeDefinition Definition { get; }
+			public bool IsCollapsed { get; set; }
+			public TextSnapshotRange SnapshotRange {
+				get { return (this.Definition == null) ? this.document.CurrentSnapshot.SnapshotRange : this.versionRange.Translate(this.document.CurrentSnapshot); }
+			}
+			public IEnumerable<OutliningNode> Descendants() {
+				return this.Children.SelectMany(c => new[] { c }.Concat(c.Descendants()));
+			}
+			public IEnumerator<IOutliningNode> GetEnumerator() { return this.Children.Cast<IOutliningNode>().GetEnumerator(); }
+			System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return this.GetEnumerator(); }
+		}
 
 		/// <summary>The tag of a collapsed region's text.</summary>
 		public class CollapsedRegionTag : IIntraTextSpacerTag {

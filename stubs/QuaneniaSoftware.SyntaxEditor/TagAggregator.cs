@@ -12,7 +12,16 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 	internal sealed class TagAggregator<T> : ITagAggregator<T> where T : ITag {
 
 		private readonly ITextView view;
+		private readonly ICodeDocument document;
 		private List<ITagger<T>> taggers;
+
+		/// <summary>The tags of a document without a view: its language's document tagger providers.</summary>
+		public TagAggregator(ICodeDocument document) {
+			this.document = document;
+			this.taggers = this.CreateTaggers();
+			foreach (var tagger in this.taggers)
+				tagger.TagsChanged += this.OnTaggerTagsChanged;
+		}
 
 		public TagAggregator(ITextView view) {
 			this.view = view;
@@ -25,6 +34,15 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
 		private List<ITagger<T>> CreateTaggers() {
 			var result = new List<ITagger<T>>();
+			if (this.view == null) {
+				var providers = this.document?.Language?.GetServices<ICodeDocumentTaggerProvider>() ?? Enumerable.Empty<ICodeDocumentTaggerProvider>();
+				foreach (var provider in providers.Where(p => p.TagTypes.Any(t => typeof(T).IsAssignableFrom(t)))) {
+					var tagger = provider.GetTagger<T>(this.document);
+					if ((tagger != null) && !result.Contains(tagger))
+						result.Add(tagger);
+				}
+				return result;
+			}
 			var editor = this.view.SyntaxEditor;
 			var document = editor?.Document;
 			if (document == null)

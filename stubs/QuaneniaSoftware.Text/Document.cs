@@ -186,6 +186,24 @@ namespace QuaneniaSoftware.Text {
 
 		public ITextSnapshot CurrentSnapshot { get { return this.currentSnapshot; } }
 
+		internal string HeaderText { get; private set; }
+		internal string FooterText { get; private set; }
+
+		/// <summary>
+		/// Sets the text that stands before and after the editable text; the current snapshot (same text and version)
+		/// then carries them. False when both are unchanged.
+		/// </summary>
+		public bool SetHeaderAndFooterText(string headerText, string footerText) {
+			headerText = headerText ?? string.Empty;
+			footerText = footerText ?? string.Empty;
+			if ((headerText == this.currentSnapshot.HeaderText) && (footerText == this.currentSnapshot.FooterText))
+				return false;
+			this.HeaderText = headerText;
+			this.FooterText = footerText;
+			this.currentSnapshot = new TextSnapshot(this, this.currentSnapshot.TextVersion, this.currentSnapshot.Text);
+			return true;
+		}
+
 		private bool isReadOnly;
 		private bool isModified;
 

@@ -134,6 +134,8 @@ namespace QuaneniaSoftware.Text {
 					starts.Add(i + 1);
 			this.lineStarts = starts.ToArray();
 			this.lines = new LineCollection(this);
+			this.HeaderText = document?.HeaderText ?? string.Empty;
+			this.FooterText = document?.FooterText ?? string.Empty;
 		}
 
 		internal TextVersion TextVersion { get; }
@@ -150,8 +152,9 @@ namespace QuaneniaSoftware.Text {
 
 		public ITextSnapshotReader GetReader(int offset) { return new TextSnapshotReader(this, offset); }
 		public ITextBufferReader GetMergedBufferReader() { return new TextBufferReader(this, 0); }
-		public string HeaderText { get { return string.Empty; } }
-		public string FooterText { get { return string.Empty; } }
+		/// <summary>The document's header and footer text when this snapshot was made (text outside the editable text).</summary>
+		public string HeaderText { get; }
+		public string FooterText { get; }
 		public string GetText(LineTerminator lineTerminator) { return this.GetSubstring(this.TextRange, lineTerminator); }
 		public char this[int offset] { get { return this.Text[offset]; } }
 

@@ -246,8 +246,7 @@ namespace NationalInstruments.TextCode.Text
 
 			// Only a DocumentRange carries its own snapshot, so only it can be translated. Other
 			// offset ranges are taken as already being in this content's offsets.
-			var documentRange = range as DocumentRange;
-			if (documentRange != null)
+			if (range is DocumentRange documentRange)
 			{
 				// Range is in a different document.
 				if (documentRange.Snapshot.Document != codeContent.GetTextCodeEditorDocument())

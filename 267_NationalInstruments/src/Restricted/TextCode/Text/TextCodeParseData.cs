@@ -60,7 +60,8 @@ namespace NationalInstruments.Restricted.TextCode.Text
                                                                         error.Range.StartColumn,
                                                                         error.Range.EndLine,
                                                                         error.Range.EndColumn);
-            var errorLevel = error.Level;
+            var errorLevel = error.Level == NationalInstruments.TextCode.Text.ErrorLevel.Error ? QuaneniaSoftware.Text.Parsing.ParseErrorLevel.Error
+                : error.Level == NationalInstruments.TextCode.Text.ErrorLevel.Warning ? QuaneniaSoftware.Text.Parsing.ParseErrorLevel.Warning : QuaneniaSoftware.Text.Parsing.ParseErrorLevel.Information;
             // Levels not handled below keep the identifier classification.
             QuaneniaSoftware.Text.IClassificationType errorClassificationType = QuaneniaSoftware.Text.ClassificationTypes.Identifier;
 
@@ -92,7 +93,7 @@ namespace NationalInstruments.Restricted.TextCode.Text
                 var messageDescriptorTranslator = textCodeErrorMessage.ErrorTextProvider;
                 var stringBuilder = new System.Text.StringBuilder();
 
-                stringBuilder.Append(messageDescriptorTranslator.TranslateMessage(textCodeErrorMessage.Descriptor));
+                stringBuilder.Append(messageDescriptorTranslator.TranslateError(textCodeErrorMessage.Descriptor));
 
                 // The translated message is written back and the flag cleared only when attributes
                 // exist; without attributes the translation is used here but redone on every call.

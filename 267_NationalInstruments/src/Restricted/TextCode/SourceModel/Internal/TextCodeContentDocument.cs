@@ -13,7 +13,6 @@ using NationalInstruments.Restricted.TextCode.SourceModel;
 using NationalInstruments.Restricted.TextCode.Text;
 using NationalInstruments.Restricted.TextCode.Text.Outlining;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Units;
 using NationalInstruments.TextCode.Design;
 using NationalInstruments.TextCode.SourceModel;
 using NationalInstruments.TextCode.Text;
@@ -25,6 +24,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using IParseRequestDispatcher = NationalInstruments.TextCode.SourceModel.IParseRequestDispatcher;
+using TextPosition = NationalInstruments.Core.TextPosition;
 
 namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
 {
@@ -502,12 +503,12 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
         /// Lines are joined with CR LF whatever terminator the snapshot holds internally. Header
         /// and footer are not included.
         /// </summary>
-        public string DocumentText => CurrentSnapshot.GetText(LineTerminator.CarriageReturnNewline);
+        public string DocumentText => CurrentSnapshot.GetText(LineTerminator.CrLf);
 
         /// <summary>
         /// Provides both the declaration and implementation text.
         /// </summary>
-        public string FullDocumentText => CurrentSnapshot.HeaderText + CurrentSnapshot.GetText(LineTerminator.CarriageReturnNewline) + CurrentSnapshot.FooterText;
+        public string FullDocumentText => CurrentSnapshot.HeaderText + CurrentSnapshot.GetText(LineTerminator.CrLf) + CurrentSnapshot.FooterText;
 
         public int VersionNumber => CurrentSnapshot.Version.Number;
 
@@ -641,7 +642,7 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
             // still finds that line. The range returned starts at the first non-whitespace
             // character.
             ITextSnapshotLine snapshotLine = CurrentSnapshot.Lines.Cast<ITextSnapshotLine>().FirstOrDefault(line => line.Contains(offset) || line.EndOffset.Equals(offset));
-            return snapshotLine == null ? TextOffsetRange.Invalid : new TextOffsetRange(snapshotLine.FirstNonWhitespaceCharacterOffset, snapshotLine.EndOffset);
+            return snapshotLine == null ? TextOffsetRange.Invalid : new TextOffsetRange(snapshotLine.FirstNonWhitespaceOffset, snapshotLine.EndOffset);
         }
 
         internal string Text

@@ -7,6 +7,8 @@ using QuaneniaSoftware.Text.Parsing;
 using NationalInstruments.TextCode.Text;
 using NationalInstruments.TextCode.SourceModel;
 using NationalInstruments.Restricted.TextCode.Text;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
+using TextPosition = NationalInstruments.Core.TextPosition;
 
 namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
 {
@@ -42,7 +44,7 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
 		public string DocumentText
 		{
 			// Excludes header and footer text, unlike FullDocumentText.
-			get { return CurrentSnapshot.GetText(LineTerminator.None); }
+			get { return CurrentSnapshot.GetText(LineTerminator.Newline); }
 		}
 
 		/// <summary>
@@ -54,7 +56,7 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
 			{
 				// Header and footer are concatenated directly, with nothing inserted between them
 				// and the text.
-				return CurrentSnapshot.HeaderText + CurrentSnapshot.GetText(LineTerminator.None) + CurrentSnapshot.FooterText;
+				return CurrentSnapshot.HeaderText + CurrentSnapshot.GetText(LineTerminator.Newline) + CurrentSnapshot.FooterText;
 			}
 		}
 
@@ -238,7 +240,7 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
 				|| l.EndOffset.Equals(offset));
 			if (line != null)
 			{
-				return new TextOffsetRange(line.FirstNonWhitespaceCharacterOffset, line.EndOffset);
+				return new TextOffsetRange(line.FirstNonWhitespaceOffset, line.EndOffset);
 			}
 
 			return TextOffsetRange.Invalid;
