@@ -54,6 +54,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments {
 	/// <summary>The editor's own adornment layers.</summary>
 	public static class AdornmentLayerDefinitions {
 		public static readonly AdornmentLayerDefinition TextBackground = new AdornmentLayerDefinition("TextBackground");
+		public static readonly AdornmentLayerDefinition Selection = new AdornmentLayerDefinition("Selection", new Ordering("TextBackground", OrderPlacement.After));
 		public static readonly AdornmentLayerDefinition Guides = new AdornmentLayerDefinition("Guides", new Ordering("TextBackground", OrderPlacement.After));
 		public static readonly AdornmentLayerDefinition Highlight = new AdornmentLayerDefinition("Highlight", new Ordering("Guides", OrderPlacement.After));
 		public static readonly AdornmentLayerDefinition TextForeground = new AdornmentLayerDefinition("TextForeground", new Ordering("Highlight", OrderPlacement.After));

@@ -16,6 +16,17 @@ using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
+	/// <summary>A language service told when a view of a document in its language is attached to it or detached from it.</summary>
+	public interface ITextViewLifecycleEventSink {
+		void NotifyViewAttached(ITextView view);
+		void NotifyViewDetached(ITextView view);
+	}
+
+	/// <summary>A language service told when the selection of a view of a document in its language changes.</summary>
+	public interface IEditorViewSelectionChangeEventSink {
+		void NotifySelectionChanged(IEditorView view, EditorViewSelectionEventArgs e);
+	}
+
 	/// <summary>How a location between characters is turned into a position.</summary>
 	public enum LocationToPositionAlgorithm {
 		Block,

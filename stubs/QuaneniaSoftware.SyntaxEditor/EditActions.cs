@@ -8,10 +8,11 @@ using System.Xml;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 
-namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
 	/// <summary>
-	/// The base of edit actions: a key (the class name), and execution in a view unless its document is read-only.
+	/// The base of edit actions (in the editor's namespace: the actions of its EditActions namespace and the callers that
+	/// import only the editor's namespace both find it there): a key (the class name), and execution in a view unless its document is read-only.
 	/// </summary>
 	public abstract class EditActionBase : IEditAction {
 
@@ -35,6 +36,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 
 		public override string ToString() { return this.Key; }
 	}
+}
+
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 
 	/// <summary>
 	/// Changes the casing of the selected text (or the character at the caret when nothing is selected).

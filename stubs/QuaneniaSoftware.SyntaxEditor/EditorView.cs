@@ -193,8 +193,12 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		}
 
 		internal void NotifySelectionChanged() {
-			if (!this.SyntaxEditor.AreEditorViewSelectionEventsSuspended)
-				this.SelectionChanged?.Invoke(this, new EditorViewSelectionEventArgs(this));
+			if (this.SyntaxEditor.AreEditorViewSelectionEventsSuspended)
+				return;
+			var args = new EditorViewSelectionEventArgs(this);
+			foreach (var sink in this.SyntaxEditor.GetServices<IEditorViewSelectionChangeEventSink>(false))
+				sink.NotifySelectionChanged(this, args);
+			this.SelectionChanged?.Invoke(this, args);
 		}
 
 		public TextPosition OffsetToPosition(int offset) { return this.CurrentSnapshot.OffsetToPosition(offset); }

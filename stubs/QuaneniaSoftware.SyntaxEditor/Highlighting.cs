@@ -97,6 +97,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting.Implementa
 
 	/// <summary>A highlighting style.</summary>
 	public class HighlightingStyle : IHighlightingStyle {
+		public HighlightingStyle() { }
 		public HighlightingStyle(string key) { this.Key = key; }
 		public HighlightingStyle(IClassificationType classificationType, Color? foreground, Color? background)
 			: this(classificationType.Key) {

@@ -141,7 +141,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 		IList<string> Keywords { get; }
 		IList<ICodeSnippetAssemblyReference> References { get; }
 		string Shortcut { get; set; }
-		IList<string> SnippetTypes { get; }
+		CodeSnippetTypes SnippetTypes { get; set; }
 		string Title { get; set; }
 	}
 
@@ -149,7 +149,17 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 	public interface ICodeSnippetMetadata {
 		string CodeLanguage { get; }
 		string Shortcut { get; }
+		CodeSnippetTypes SnippetTypes { get; }
 		ICodeSnippet GetCodeSnippet();
+	}
+
+	/// <summary>The kinds a snippet is offered as (flags): inserted at the caret, wrapped around a selection, or a refactoring.</summary>
+	[Flags]
+	public enum CodeSnippetTypes {
+		None = 0,
+		Expansion = 1,
+		SurroundsWith = 2,
+		Refactoring = 4,
 	}
 
 	public interface ICodeSnippetFolder {
@@ -177,6 +187,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 	public abstract class CodeSnippetMetadataBase : ICodeSnippetMetadata {
 		public string CodeLanguage { get; set; }
 		public string Shortcut { get; set; }
+		public CodeSnippetTypes SnippetTypes { get; set; }
 		public abstract ICodeSnippet GetCodeSnippet();
 	}
 

@@ -11,6 +11,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins {
 		ScrollableRight,
 		ScrollableTop,
 		Right,
+		Top,
+		Bottom,
+		Leading,
+		Trailing,
 	}
 
 	public enum PrinterViewMarginPlacement {

@@ -13,6 +13,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining {
 		None,
 		Manual,
 		Automatic,
+		/// <summary>A plain value: the mode a document's settings give when none is chosen.</summary>
+		Default,
 	}
 
 	public enum OutliningNodeAction {

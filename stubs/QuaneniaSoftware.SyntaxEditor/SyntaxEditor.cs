@@ -1,6 +1,7 @@
 // Stand-in for the syntax editor's control (a third party's library that no registry serves), compiled into the editor
 // assembly with the tree's part 348: the members that 348 and 361 call. It holds an editor document and one view,
-// forwards the document's text changes to its event sinks and events, and keeps the licence in force: the control
+// forwards the document's text changes to its event sinks and events, tells its document language's services when
+// its view is attached or detached and when the view's selection changes, and keeps the licence in force: the control
 // asks the product licence for itself, which the tree's licence (349) never grants.
 using System;
 using System.Collections.Generic;
@@ -115,12 +116,17 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 			var oldDocument = e.OldValue as IEditorDocument;
 			var newDocument = e.NewValue as IEditorDocument;
 			if (oldDocument != null) {
+				// The old document's language services let go of the view; the new one's take it up below.
+				foreach (var sink in oldDocument.Language?.GetServices<ITextViewLifecycleEventSink>() ?? Enumerable.Empty<ITextViewLifecycleEventSink>())
+					sink.NotifyViewDetached(editor.ActiveView);
 				oldDocument.TextChanging -= editor.OnDocumentTextChanging;
 				oldDocument.TextChanged -= editor.OnDocumentTextChanged;
 			}
 			if (newDocument != null) {
 				newDocument.TextChanging += editor.OnDocumentTextChanging;
 				newDocument.TextChanged += editor.OnDocumentTextChanged;
+				foreach (var sink in newDocument.Language?.GetServices<ITextViewLifecycleEventSink>() ?? Enumerable.Empty<ITextViewLifecycleEventSink>())
+					sink.NotifyViewAttached(editor.ActiveView);
 			}
 			editor.ActiveView.NotifyDocumentChanged();
 			editor.DocumentChanged?.Invoke(editor, new EditorDocumentChangedEventArgs(oldDocument, newDocument));

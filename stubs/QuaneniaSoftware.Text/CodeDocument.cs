@@ -27,6 +27,13 @@ namespace QuaneniaSoftware.Text {
 			return value;
 		}
 
+		/// <summary>
+		/// The value stored under its own type as the key, created and stored on first request.
+		/// </summary>
+		public T GetOrCreateSingleton<T>(Func<T> creator) where T : class {
+			return this.GetOrCreateSingleton(typeof(T), creator);
+		}
+
 		public bool TryGetValue<T>(object key, out T value) {
 			object raw;
 			if (base.TryGetValue(key, out raw) && (raw is T)) {
@@ -231,6 +238,21 @@ namespace QuaneniaSoftware.Text {
 		int FindNextWordStart(TextSnapshotOffset snapshotOffset);
 		int FindPreviousWordStart(TextSnapshotOffset snapshotOffset);
 	}
+
+	/// <summary>How the lines a line break starts are indented: as the line before (block) or as a language reckons (smart).</summary>
+	public enum IndentMode {
+		Block,
+		Smart,
+	}
+
+	/// <summary>
+	/// A language service that reckons the indent of a new line (its mode, and the amount at an offset given the editor's default).
+	/// </summary>
+	public interface IIndentProvider {
+		IndentMode Mode { get; }
+		int GetIndentAmount(TextSnapshotOffset snapshotOffset, int defaultAmount);
+	}
+
 }
 
 namespace QuaneniaSoftware.Text.Implementation {
@@ -269,6 +291,15 @@ namespace QuaneniaSoftware.Text.Implementation {
 			this.services[typeof(T)] = service;
 		}
 
+		/// <summary>Registers a service under the given type (a tagger or adornment provider under its own type).</summary>
+		public void RegisterService(Type serviceType, object service) {
+			if (serviceType == null)
+				throw new ArgumentNullException("serviceType");
+			if (service == null)
+				throw new ArgumentNullException("service");
+			this.services[serviceType] = service;
+		}
+
 		public void UnregisterService<T>() where T : class {
 			this.services.Remove(typeof(T));
 		}
@@ -277,14 +308,21 @@ namespace QuaneniaSoftware.Text.Implementation {
 	}
 
 	/// <summary>
-	/// Word breaks between runs of word characters (letters, digits, '_'), whitespace and other characters.
+	/// Word breaks between runs of word characters (letters, digits, '_'), whitespace and other characters; each
+	/// standalone character (brackets and separators) is a word of its own.
 	/// </summary>
 	public class DefaultWordBreakFinder : IWordBreakFinder {
+
+		/// <summary>The characters that are a word by themselves.</summary>
+		public static readonly ICollection<char> DefaultWordStandaloneCharacters =
+			new System.Collections.ObjectModel.ReadOnlyCollection<char>("()[]{}<>,;".ToCharArray());
 
 		private static int Classify(char ch) {
 			if (char.IsLetterOrDigit(ch) || (ch == '_'))
 				return 0;
-			return char.IsWhiteSpace(ch) ? 1 : 2;
+			if (char.IsWhiteSpace(ch))
+				return 1;
+			return DefaultWordStandaloneCharacters.Contains(ch) ? 3 : 2;
 		}
 
 		public int FindCurrentWordEnd(TextSnapshotOffset snapshotOffset) {
@@ -293,6 +331,8 @@ namespace QuaneniaSoftware.Text.Implementation {
 			if (offset >= text.Length)
 				return text.Length;
 			int kind = Classify(text[offset]);
+			if (kind == 3)
+				return offset + 1;
 			while ((offset < text.Length) && (Classify(text[offset]) == kind))
 				offset++;
 			return offset;
@@ -304,6 +344,8 @@ namespace QuaneniaSoftware.Text.Implementation {
 			if (offset == 0)
 				return 0;
 			int kind = Classify(text[offset - 1]);
+			if (kind == 3)
+				return offset - 1;
 			while ((offset > 0) && (Classify(text[offset - 1]) == kind))
 				offset--;
 			return offset;

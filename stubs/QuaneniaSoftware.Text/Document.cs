@@ -70,6 +70,8 @@ namespace QuaneniaSoftware.Text {
 	/// </summary>
 	public interface ITextChangeOptions {
 		bool CheckReadOnly { get; set; }
+		/// <summary>Whether the applied change stays out of the document's undo stack.</summary>
+		bool DoNotChangeUndoStack { get; set; }
 		TextChangeOffsetDelta OffsetDelta { get; set; }
 		bool RetainSelection { get; set; }
 	}
@@ -80,6 +82,12 @@ namespace QuaneniaSoftware.Text {
 	public interface ITextChangeOperation {
 		string DeletedText { get; }
 		TextRange DeletedTextRange { get; }
+		int DeletionLength { get; }
+		bool HasDeletion { get; }
+		bool HasInsertion { get; }
+		int InsertionEndOffset { get; }
+		int InsertionLength { get; }
+		int StartOffset { get; }
 		string InsertedText { get; }
 		TextRange InsertedTextRange { get; }
 		int LengthDelta { get; }
@@ -89,22 +97,21 @@ namespace QuaneniaSoftware.Text {
 	/// <summary>
 	/// A set of operations applied together to a document as one step of its history.
 	/// </summary>
-	public interface ITextChange {
-		string Description { get; }
+	public interface ITextChange : IUndoableTextChange {
 		ITextDocument Document { get; }
 		bool IsApplied { get; }
 		int LastTextReplacementOperationIndex { get; }
-		IList<ITextChangeOperation> Operations { get; }
 		ITextChangeOptions Options { get; }
 		ITextSnapshot Snapshot { get; }
 		ITextSnapshot NewSnapshot { get; }
-		ITextChangeType Type { get; }
 		bool Apply();
+		bool AppendText(string text);
 		bool DeleteText(int offset, int length);
 		bool DeleteText(TextRange textRange);
 		bool InsertText(int offset, string text);
 		bool ReplaceText(int offset, int length, string text);
 		bool ReplaceText(TextRange textRange, string text);
+		bool SetText(string text);
 	}
 
 	/// <summary>
@@ -320,7 +327,7 @@ namespace QuaneniaSoftware.Text {
 			this.currentSnapshot = new TextSnapshot(this, version, builder.ToString());
 			change.SetApplied(this.currentSnapshot);
 
-			if (recordUndo)
+			if ((recordUndo) && ((change.Options == null) || (!change.Options.DoNotChangeUndoStack)))
 				this.undoHistory.Record(change);
 			this.IsModified = true;
 
@@ -348,6 +355,12 @@ namespace QuaneniaSoftware.Text {
 		}
 		public string DeletedText { get; }
 		public TextRange DeletedTextRange { get { return new TextRange(this.Offset, this.Offset + this.DeletedText.Length); } }
+		public int DeletionLength { get { return this.DeletedText.Length; } }
+		public bool HasDeletion { get { return this.DeletedText.Length > 0; } }
+		public bool HasInsertion { get { return this.InsertedText.Length > 0; } }
+		public int InsertionEndOffset { get { return this.Offset + this.InsertedText.Length; } }
+		public int InsertionLength { get { return this.InsertedText.Length; } }
+		public int StartOffset { get { return this.Offset; } }
 		public string InsertedText { get; }
 		public TextRange InsertedTextRange { get { return new TextRange(this.Offset, this.Offset + this.InsertedText.Length); } }
 		public int LengthDelta { get { return this.InsertedText.Length - this.DeletedText.Length; } }
@@ -393,11 +406,23 @@ namespace QuaneniaSoftware.Text {
 		public ITextSnapshot NewSnapshot { get; private set; }
 		public ITextChangeType Type { get; }
 		public string Description { get { return (this.Type == null) ? null : this.Type.Description; } }
+		/// <summary>A change as it was applied is not a merge of others.</summary>
+		public bool WasMerged { get { return false; } }
 
 		public bool Apply() {
 			if (this.IsApplied)
 				throw new InvalidOperationException("The text change has already been applied.");
 			return ((TextDocument)this.snapshot.Document).ApplyChange(this, !this.IsUndoRedo);
+		}
+
+		/// <summary>Inserts the text at the end of the text the change's operations so far produce.</summary>
+		public bool AppendText(string text) {
+			return this.InsertText((this.Options.OffsetDelta == TextChangeOffsetDelta.Next) ? this.workingText.Length : this.snapshot.Length, text);
+		}
+
+		/// <summary>Replaces the whole text the change's operations so far produce.</summary>
+		public bool SetText(string text) {
+			return this.ReplaceText(0, (this.Options.OffsetDelta == TextChangeOffsetDelta.Next) ? this.workingText.Length : this.snapshot.Length, text);
 		}
 
 		public bool DeleteText(int offset, int length) { return this.ReplaceText(offset, length, null); }
@@ -444,6 +469,7 @@ namespace QuaneniaSoftware.Text.Implementation {
 	/// </summary>
 	public class TextChangeOptions : ITextChangeOptions {
 		public bool CheckReadOnly { get; set; }
+		public bool DoNotChangeUndoStack { get; set; }
 		public TextChangeOffsetDelta OffsetDelta { get; set; }
 		public bool RetainSelection { get; set; }
 	}

@@ -18,8 +18,12 @@ namespace QuaneniaSoftware.Text {
 		/// <summary>Text inserted at the end is taken into the range (the end moves).</summary>
 		ExpandLastEdge = 2,
 		ExpandBothEdges = ExpandFirstEdge | ExpandLastEdge,
+		/// <summary>Text inserted at either edge is taken into the range (another name of ExpandBothEdges).</summary>
+		InclusiveInclusive = ExpandBothEdges,
 		/// <summary>A range whose text was deleted whole stays deleted.</summary>
 		DeleteWhenZeroLength = 4,
+		/// <summary>A plain value (an adornment's range named with it is tracked as by Default; no view draws here).</summary>
+		TrackEndWithSnapshotRange = 8,
 	}
 
 	/// <summary>

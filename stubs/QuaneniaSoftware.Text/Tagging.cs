@@ -1,10 +1,12 @@
 // Stand-in for the syntax editor's text core (a third party's library that no registry serves): tags over text ranges,
-// taggers and tag aggregation, tagger providers, and classification types and tags.
+// taggers and tag aggregation, tagger providers, a token tagger, and classification types and tags.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using QuaneniaSoftware.Text.Implementation;
+using QuaneniaSoftware.Text.Lexing;
+using QuaneniaSoftware.Text.Lexing.Implementation;
 using QuaneniaSoftware.Text.Tagging;
 using QuaneniaSoftware.Text.Utility;
 
@@ -397,6 +399,50 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 				this.owner = null;
 			}
 		}
+	}
+
+	/// <summary>
+	/// A token's tag: the token and the classification its tagger gave it.
+	/// </summary>
+	public class TokenTag : ITokenTag, IClassificationTag {
+		public TokenTag(IToken token, IClassificationType classificationType) {
+			this.Token = token;
+			this.ClassificationType = classificationType;
+		}
+		public IClassificationType ClassificationType { get; }
+		public IToken Token { get; }
+	}
+
+	/// <summary>
+	/// Tags the tokens of its document's snapshot (as the document's language lexes them) that meet the asked ranges,
+	/// each with the classification ClassifyToken gives it; a token classified null gets no tag.
+	/// </summary>
+	public abstract class TokenTagger : TaggerBase<ITokenTag> {
+
+		protected TokenTagger(ICodeDocument document) : base("Token", null, document, true) { }
+
+		public abstract IClassificationType ClassifyToken(IToken token);
+
+		public override IEnumerable<TagSnapshotRange<ITokenTag>> GetTags(NormalizedTextSnapshotRangeCollection snapshotRanges, object parameter) {
+			foreach (var range in snapshotRanges) {
+				foreach (var token in SnapshotTokens.Get(range.Snapshot)) {
+					bool meets = (token.StartOffset < range.EndOffset) && (token.EndOffset > range.StartOffset)
+						|| ((token.StartOffset == range.StartOffset) && (range.IsZeroLength || (token.Length == 0)));
+					if (!meets)
+						continue;
+					var classificationType = this.ClassifyToken(token);
+					if (classificationType != null)
+						yield return new TagSnapshotRange<ITokenTag>(new TextSnapshotRange(range.Snapshot, token.TextRange), new TokenTag(token, classificationType));
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Gives a document its token tagger, one per document.
+	/// </summary>
+	public class TokenTaggerProvider<TTagger> : CodeDocumentTaggerProvider<TTagger> where TTagger : TokenTagger {
+		public TokenTaggerProvider() : base(typeof(TTagger)) { }
 	}
 
 	/// <summary>

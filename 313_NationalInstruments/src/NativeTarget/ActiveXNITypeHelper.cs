@@ -191,7 +191,7 @@ namespace NationalInstruments.NativeTarget
         /// <summary>
         /// Returns true when the type is marked as an ActiveX enum.
         /// </summary>
-        public static bool HasEnumTypeAttribute(ValriTor activeXType)
+        public static bool HasEnumTypeAttribute(this ValriTor activeXType)
         {
             var attribute = activeXType.TryGetAttributeValue(_isEnumTypeAttributeName);
             // A missing attribute counts as false, so this can be called on any type.

@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.Design
 {
@@ -47,8 +48,8 @@ namespace NationalInstruments.VI.Design
             {
                 // An input-side wire terminal is preferred; its output side is used only when
                 // there is no input terminal.
-                WireTerminal connectedWireTerm = wire.InputTerminals.FirstOrDefault() ??
-                                                 wire.OutputTerminals.FirstOrDefault();
+                WireTerminal connectedWireTerm = (WireTerminal)wire.InputTerminals.FirstOrDefault() ??
+                                                 (WireTerminal)wire.OutputTerminals.FirstOrDefault();
                 if (connectedWireTerm != null && connectedWireTerm.ConnectedTerminal != null)
                 {
                     WireableTerminal destTerm = connectedWireTerm.ConnectedWireableTerminal;
@@ -62,7 +63,7 @@ namespace NationalInstruments.VI.Design
                 WireableTerminal output = null;
                 if (wireable.Terminals.Count() == 1)
                 {
-                    input = wireable.Terminals.First();
+                    input = (WireableTerminal)wireable.Terminals.First();
                     output = input;
                 }
                 else
@@ -71,12 +72,12 @@ namespace NationalInstruments.VI.Design
                     // two inputs or two outputs leave that side unset.
                     if (wireable.InputTerminals.Count() == 1)
                     {
-                        input = wireable.InputTerminals.First();
+                        input = (WireableTerminal)wireable.InputTerminals.First();
                     }
 
                     if (wireable.OutputTerminals.Count() == 1)
                     {
-                        output = wireable.OutputTerminals.First();
+                        output = (WireableTerminal)wireable.OutputTerminals.First();
                     }
                 }
 

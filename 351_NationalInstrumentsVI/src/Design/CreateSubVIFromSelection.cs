@@ -1707,7 +1707,7 @@ namespace NationalInstruments.VI.Design
 		TransactionTransferPolicy IInteractiveTransactionOwner.NewTransactionStarting(IInteractiveTransactionOwner newTransaction)
 		{
 			// Any new transaction is let into the open interactive one, so nested edits join it.
-			return TransactionTransferPolicy.Allow;
+			return TransactionTransferPolicy.Nest;
 		}
 
 		#endregion

@@ -245,7 +245,7 @@ namespace NationalInstruments.VI.Design
             if (managerType == typeof(TransactionEndedEventManager))
             {
                 TransactionEventArgs eventArgs = (TransactionEventArgs)e;
-                if (eventArgs.Reason == TransactionChangeReason.EndOfTransaction)
+                if (eventArgs.Reason == TransactionChangeReason.Completed)
                 {
                     HandlePossibleItemChanges();
                 }

@@ -283,6 +283,31 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public static bool EnableVIRecording { get; set; }
 
+        internal static void CreateRecordingCommandContentCore(DocumentEditControl documentEditControl, ICommandPresentationContext context)
+        {
+            // With recording enabled, a recording button group and a stop button are shown.
+            // Otherwise a single capture command routed through the designer is shown.
+            if (EnableVIRecording)
+            {
+                var viewModel = new DataRecordingProviderViewModel(documentEditControl.Document as IDataRecordingProvider);
+                using (context.AddGroup(RecordingDataCommands.RecordDataCommand, new StartRecordingButtonLayoutFactory(viewModel)))
+                {
+                    context.Add(RecordingDataCommands.ContinuousRecordDataCommand);
+                    context.Add(RecordingDataCommands.TimedRecordDataCommand);
+                    context.Add(RecordingDataCommands.CaptureFromRecordingCommand);
+                }
+                context.Add(RecordingDataCommands.StopRecordDataCommand, new StopRecordingButtonFactory(viewModel));
+            }
+            else
+            {
+                var newCommand = new ShellCommandInstance(RecordingDataCommands.CaptureFromDocumentCommand)
+                {
+                    LabelTitle = NationalInstruments.DataManagement.Resources.LocalizedStrings.CapturePanelData
+                };
+                context.Add(newCommand.RouteThroughDesigner(documentEditControl));
+            }
+        }
+
         internal static void CreateToolBarDebuggingCommands(DocumentEditControl editControl, ICommandPresentationContext context)
         {
             DebuggingCommands.AddRunButton(context, null, editControl);

@@ -225,7 +225,7 @@ namespace NationalInstruments.VI.Dfir
             // The remaining elements become an array of the element type of the queue. The helper
             // name says a cluster is added where needed, so the element type is not always used
             // directly, for example when the element type could not itself be an array element.
-            this.ValuesOutTerminal.DataType = global::NationalInstruments.Dfir.Plugin.PluginTypePropagationHelper.MakeArrayWithClusterIfNeeded(global::NationalInstruments.DataTypes.ValriTorExtensions.GetElementType(this.ReferenceInTerminal.DataType));
+            this.ValuesOutTerminal.DataType = global::NationalInstruments.VI.Dfir.PluginTypePropagationHelper.MakeArrayWithClusterIfNeeded(global::NationalInstruments.DataTypes.ValriTorExtensions.GetElementType(this.ReferenceInTerminal.DataType));
         }
     }
 }

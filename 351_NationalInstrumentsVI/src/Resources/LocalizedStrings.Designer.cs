@@ -2909,5 +2909,53 @@ namespace NationalInstruments.VI.Resources
                 return ResourceManager.GetString("WindowPanelCommands_WindowTitleOption_Title", resourceCulture);
             }
         }
+        
+        internal static string NumericProfilingService_AccessDeniedMessage {
+            get {
+                return ResourceManager.GetString("NumericProfilingService_AccessDeniedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string NumericProfilingService_CannotSetNumericProfilingModeAfterEnablingProfilingMessage {
+            get {
+                return ResourceManager.GetString("NumericProfilingService_CannotSetNumericProfilingModeAfterEnablingProfilingMessage", resourceCulture);
+            }
+        }
+        
+        internal static string NumericProfilingService_CouldNotInitializeNumericProfilingMessage {
+            get {
+                return ResourceManager.GetString("NumericProfilingService_CouldNotInitializeNumericProfilingMessage", resourceCulture);
+            }
+        }
+        
+        internal static string NumericProfilingService_DataSetIdConflictMessage {
+            get {
+                return ResourceManager.GetString("NumericProfilingService_DataSetIdConflictMessage", resourceCulture);
+            }
+        }
+        
+        internal static string NumericProfilingService_InternalErrorAnalyzingProfileDataErrorFormat {
+            get {
+                return ResourceManager.GetString("NumericProfilingService_InternalErrorAnalyzingProfileDataErrorFormat", resourceCulture);
+            }
+        }
+        
+        internal static string NumericProfilingService_InternalErrorWhileRenamingProfiledVI {
+            get {
+                return ResourceManager.GetString("NumericProfilingService_InternalErrorWhileRenamingProfiledVI", resourceCulture);
+            }
+        }
+        
+        internal static string NumericProfilingService_NumericProfilingEnabledMessage {
+            get {
+                return ResourceManager.GetString("NumericProfilingService_NumericProfilingEnabledMessage", resourceCulture);
+            }
+        }
+        
+        internal static string NumericProfilingService_OutOfDiskSpaceMessage {
+            get {
+                return ResourceManager.GetString("NumericProfilingService_OutOfDiskSpaceMessage", resourceCulture);
+            }
+        }
     }
 }

@@ -79,7 +79,7 @@ namespace NationalInstruments.VI.SourceModel
 
             if (!swappingHappend)
             {
-                return LayoutAlgorithmResult.Fail;
+                return LayoutAlgorithmResult.Failed;
             }
 
             // Only the widest input (Item2) sets the column layout; the output widths are computed
@@ -113,7 +113,7 @@ namespace NationalInstruments.VI.SourceModel
                     rowColumnLayouterOptions.StartOffsetY = (int)FrontPanelLayoutHelper.CeilToGrid(maxUsedY) + rowColumnLayouterOptions.VerticalSpacing;
                 }
 
-                success = tra.Commit().Status == TransactionResultStatus.Success;
+                success = tra.Commit().Status != TransactionResultStatus.Failed;
             }
 
             // The statistics are logged even when the commit fails.
@@ -124,7 +124,7 @@ namespace NationalInstruments.VI.SourceModel
                 return LayoutAlgorithmResult.Success;
             }
 
-            return LayoutAlgorithmResult.Fail;
+            return LayoutAlgorithmResult.Failed;
         }
 
         /// <summary>

@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
             _filters.Add(filter);
         }
 
-        public IEnumerable<IPropertyNodeFilter> GetFilters(ValriTor type, bool allFilters)
+        public virtual IEnumerable<IPropertyNodeFilter> GetFilters(ValriTor type, bool allFilters)
         {
             // When allFilters is false, a filter is kept only if it has no PreferencesKey or that
             // preference is turned on; a missing preference counts as off.

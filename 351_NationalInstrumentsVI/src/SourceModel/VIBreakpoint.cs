@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.DataValues;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -63,6 +63,13 @@ namespace NationalInstruments.DataTypes
             return path.Replace("*", Environment.Is64BitProcess ? "64" : "32");
         }
 
+        /// <summary>The attribute of whether the library is embedded in the built package.</summary>
+        public const string IsEmbeddedLibraryAttributeName = "NativeMethod.IsEmbeddedLibrary";
+
+        /// <summary>Gets whether the method's library is embedded in the built package (false when none is given).</summary>
+        public static bool GetIsEmbeddedLibrary(this ValriTor nativeMethod) =>
+            !nativeMethod.IsUnset() && nativeMethod.TryGetAttributeValue(IsEmbeddedLibraryAttributeName)?.Value is bool embedded && embedded;
+
         /// <summary>Gets whether the library path is wired on the diagram (a terminal of the call) instead of fixed in the type.</summary>
         public static bool GetSpecifyPathOnDiagram(this ValriTor nativeMethod) =>
             nativeMethod.TryGetAttributeValue(SpecifyPathOnDiagramAttributeName)?.Value is bool specify && specify;

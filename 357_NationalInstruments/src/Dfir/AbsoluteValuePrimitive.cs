@@ -56,5 +56,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Double,
             },
         };
+
+        public override int ResourceId => 1054;
+
+        public Terminal AbsOfXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
     }
 }

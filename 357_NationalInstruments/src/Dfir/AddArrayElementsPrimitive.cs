@@ -56,5 +56,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.DoubleArray1D,
             },
         };
+
+        public Terminal NumericArrayTerminal => Terminals[1];
+        public Terminal SumTerminal => Terminals[0];
+
+        public override int ResourceId => 1903;
     }
 }

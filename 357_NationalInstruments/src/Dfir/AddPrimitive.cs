@@ -65,5 +65,9 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Double,
             },
         };
+
+        public Terminal XPlusYTerminal => Terminals[0];
+
+        public override int ResourceId => 1050;
     }
 }

@@ -56,5 +56,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.BooleanArray1D,
             },
         };
+
+        public Terminal BooleanArrayTerminal => Terminals[1];
+        public Terminal LogicalANDTerminal => Terminals[0];
+
+        public override int ResourceId => 1911;
     }
 }

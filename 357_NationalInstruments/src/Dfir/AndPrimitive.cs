@@ -65,5 +65,9 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Boolean,
             },
         };
+
+        public override int ResourceId => 1061;
+
+        public Terminal IsXAndYTerminal => Terminals[0];
     }
 }

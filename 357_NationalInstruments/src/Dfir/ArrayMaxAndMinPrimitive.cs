@@ -83,5 +83,9 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.DoubleArray1D,
             },
         };
+
+        public Terminal ArrayTerminal => Terminals[4];
+
+        public override int ResourceId => 1907;
     }
 }

@@ -56,5 +56,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.DoubleArray1D,
             },
         };
+
+        public Terminal ArrayTerminal => Terminals[1];
+        public Terminal SizeTerminal => Terminals[0];
+
+        public override int ResourceId => 1809;
     }
 }

@@ -101,5 +101,10 @@ namespace NationalInstruments.Dfir
                 }
             }
         }
+
+        public Terminal ArrayTerminal => Terminals[1];
+        public Terminal ClusterTerminal => Terminals[0];
+
+        public override int ResourceId => 1168;
     }
 }

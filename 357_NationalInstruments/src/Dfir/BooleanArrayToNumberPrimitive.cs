@@ -115,5 +115,10 @@ namespace NationalInstruments.Dfir
                 return Terminals[1];
             }
         }
+
+        public Terminal BooleanArrayTerminal => Terminals[1];
+        public Terminal NumberTerminal => Terminals[0];
+
+        public override int ResourceId => 1815;
     }
 }

@@ -58,5 +58,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Boolean,
             },
         };
+
+        public override int ResourceId => 1167;
+
+        public Terminal BooleanTerminal => Terminals[1];
+        public Terminal ZeroOrOneTerminal => Terminals[0];
     }
 }

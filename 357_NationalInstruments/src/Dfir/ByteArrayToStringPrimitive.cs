@@ -93,5 +93,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Error,
             },
         };
+
+        public Terminal StringTerminal => Terminals[0];
+        public Terminal UnsignedByteArrayTerminal => Terminals[2];
+
+        public override int ResourceId => 1609;
     }
 }

@@ -56,5 +56,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Void,
             },
         };
+
+        public Terminal ArrayTerminal => Terminals[0];
+        public Terminal ClusterTerminal => Terminals[1];
+
+        public override int ResourceId => 1169;
     }
 }

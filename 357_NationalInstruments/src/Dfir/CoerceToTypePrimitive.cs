@@ -68,5 +68,7 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Double,
             },
         };
+
+        public override int ResourceId => 2402;
     }
 }

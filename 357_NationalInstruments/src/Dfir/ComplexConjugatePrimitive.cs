@@ -70,5 +70,10 @@ namespace NationalInstruments.Dfir
                 SideIndex = new SideIndex(TerminalSide.Right, 0),
             },
         };
+
+        public Terminal XMinusIyTerminal => Terminals[0];
+        public Terminal XPlusIyTerminal => Terminals[1];
+
+        public override int ResourceId => 1048;
     }
 }

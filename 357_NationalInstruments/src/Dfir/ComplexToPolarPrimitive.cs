@@ -82,5 +82,10 @@ namespace NationalInstruments.Dfir
                 SideIndex = new SideIndex(TerminalSide.Left, 1),
             },
         };
+
+        public Terminal RTerminal => Terminals[1];
+        public Terminal RTimesEToTheITimesThetaTerminal => Terminals[0];
+
+        public override int ResourceId => 1045;
     }
 }

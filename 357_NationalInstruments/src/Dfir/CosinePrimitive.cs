@@ -56,5 +56,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Double,
             },
         };
+
+        public Terminal CosOfXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
+
+        public override int ResourceId => 1201;
     }
 }

@@ -23,6 +23,8 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Don't show this data item in the connector pane at all.
         /// </summary>
-        None
+        None,
+        // Named by the native target's compile handler: a data item passed in by reference.
+        PassInReference
     }
 }

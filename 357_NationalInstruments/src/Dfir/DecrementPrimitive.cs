@@ -114,5 +114,10 @@ namespace NationalInstruments.Dfir
         /// <summary>The node that this was translated from.</summary>
         public Node OriginalNode { get; set; }
         #endregion
+
+        public override int ResourceId => 1058;
+
+        public Terminal XMinus1Terminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
     }
 }

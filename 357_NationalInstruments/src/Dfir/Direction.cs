@@ -46,6 +46,11 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// No direction yet: a border node before its terminals are made.
         /// </summary>
-        None = 6
+        None = 6,
+
+        // Named by the native target's serializer (a constant's terminal) and its timed loop's left and right ears.
+        Constant = 7,
+        Left = 8,
+        Right = 9
     }
 }

@@ -118,5 +118,9 @@ namespace NationalInstruments.Dfir
         /// <summary>The node that this was translated from.</summary>
         public Node OriginalNode { get; set; }
         #endregion
+
+        public Terminal XOrYTerminal => Terminals[0];
+
+        public override int ResourceId => 1053;
     }
 }

@@ -42,6 +42,10 @@ namespace NationalInstruments.Dfir
         /// Dynamic, non UDR non FP;
         /// </summary>
 		NonUdrDynamic = 6,
+		// Named by the native target's serializer.
+		Notifier = 7,
+		// Named by the web target's allocator: the event structure's timeout case.
+		Timeout = 8,
     }
 
     /// <summary>

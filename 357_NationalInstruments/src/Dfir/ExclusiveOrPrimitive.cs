@@ -93,5 +93,6 @@ namespace NationalInstruments.Dfir
         /// <summary>The x node input to exclusive-OR with the y node input.</summary>
         public Terminal XTerminal => Terminals[2];
 
+        public override int ResourceId => 1063;
     }
 }

@@ -81,5 +81,6 @@ namespace NationalInstruments.Dfir
         /// <summary>The exp(x) node's input node.</summary>
         public Terminal InputTerminal => Terminals[1];
 
+        public override int ResourceId => 1211;
     }
 }

@@ -81,5 +81,11 @@ namespace NationalInstruments.Dfir
         /// <summary>The Format Date Time String node's time format string (%c) input node.</summary>
         public Terminal FormatStringTerminal => Terminals[3];
 
+        public Terminal DateOrTimeStringTerminal => Terminals[0];
+        public Terminal TimeFormatStringTerminal => Terminals[3];
+        public Terminal TimeStampTerminal => Terminals[2];
+        public Terminal UTCFormatTerminal => Terminals[1];
+
+        public override int ResourceId => 8100;
     }
 }

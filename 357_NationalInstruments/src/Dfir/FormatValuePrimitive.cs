@@ -80,5 +80,7 @@ namespace NationalInstruments.Dfir
 
         /// <summary>The Format Value node's string ("") input node.</summary>
         public Terminal InitialStringTerminal => Terminals[3];
+
+        public override int ResourceId => 1512;
     }
 }

@@ -75,5 +75,6 @@ namespace NationalInstruments.Dfir
         /// <summary>The Get Current Time node's current time output node.</summary>
         public Terminal OutputTerminal => Terminals[0];
 
+        public override int ResourceId => 1303;
     }
 }

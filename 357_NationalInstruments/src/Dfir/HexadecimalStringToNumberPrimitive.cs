@@ -86,5 +86,6 @@ namespace NationalInstruments.Dfir
         /// <summary>The Hexadecimal String to Number node's string input node.</summary>
         public Terminal StringInTerminal => Terminals[4];
 
+        public override int ResourceId => 1185;
     }
 }

@@ -60,5 +60,7 @@ namespace NationalInstruments.Dfir
             new CommonPluginNodeTerminalInfo {Name = "sinh(x)", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double},
             new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double}
         };
+
+        public override int ResourceId => 1214;
     }
 }

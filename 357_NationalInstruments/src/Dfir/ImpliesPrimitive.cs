@@ -63,5 +63,9 @@ namespace NationalInstruments.Dfir
             new CommonPluginNodeTerminalInfo {Name = "y", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Boolean},
             new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Boolean}
         };
+
+        public Terminal IsXImpliesYTerminal => Terminals[0];
+
+        public override int ResourceId => 1080;
     }
 }

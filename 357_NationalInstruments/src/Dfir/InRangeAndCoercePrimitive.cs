@@ -192,5 +192,10 @@ namespace NationalInstruments.Dfir
             new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 1)},
             new CommonPluginNodeTerminalInfo {Name = "upper limit", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 0)}
         };
+
+        public Terminal CoercedOfXTerminal => Terminals[1];
+        public Terminal XTerminal => Terminals[3];
+
+        public override int ResourceId => 1127;
     }
 }

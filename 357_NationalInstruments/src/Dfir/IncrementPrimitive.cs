@@ -88,5 +88,10 @@ namespace NationalInstruments.Dfir
             new CommonPluginNodeTerminalInfo {Name = "x+1", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 0)},
             new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 0)}
         };
+
+        public override int ResourceId => 1057;
+
+        public Terminal XPlus1Terminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
     }
 }

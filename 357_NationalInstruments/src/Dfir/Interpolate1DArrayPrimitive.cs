@@ -69,5 +69,11 @@ namespace NationalInstruments.Dfir
             new CommonPluginNodeTerminalInfo {Name = "fractional index or x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double},
             new CommonPluginNodeTerminalInfo {Name = "array of numbers or points", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.DoubleArray1D}
         };
+
+        public Terminal ArrayOfNumbersOrPointsTerminal => Terminals[2];
+        public Terminal FractionalIndexOrXTerminal => Terminals[1];
+        public Terminal YValueTerminal => Terminals[0];
+
+        public override int ResourceId => 1905;
     }
 }

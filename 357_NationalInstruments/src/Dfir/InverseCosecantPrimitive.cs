@@ -58,5 +58,10 @@ namespace NationalInstruments.Dfir
             new CommonPluginNodeTerminalInfo {Name = "arccsc(x)", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double},
             new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double}
         };
+
+        public Terminal ArccscOfXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
+
+        public override int ResourceId => 23050;
     }
 }

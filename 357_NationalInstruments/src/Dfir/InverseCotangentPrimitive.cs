@@ -59,5 +59,10 @@ namespace NationalInstruments.Dfir
             new CommonPluginNodeTerminalInfo {Name = "arccot(x)", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double},
             new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double}
         };
+
+        public Terminal ArccotOfXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
+
+        public override int ResourceId => 23052;
     }
 }

@@ -88,5 +88,7 @@ Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 }
 };
+
+        public override int ResourceId => 1218;
     }
 }

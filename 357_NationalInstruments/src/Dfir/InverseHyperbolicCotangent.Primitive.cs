@@ -87,5 +87,7 @@ Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 }
 };
+
+        public override int ResourceId => 23058;
     }
 }

@@ -85,5 +85,7 @@ Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 }
 };
+
+        public override int ResourceId => 1217;
     }
 }

@@ -84,5 +84,10 @@ Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 }
 };
+
+        public Terminal ArcsinOfXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
+
+        public override int ResourceId => 1206;
     }
 }

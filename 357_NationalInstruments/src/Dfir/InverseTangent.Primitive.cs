@@ -86,5 +86,10 @@ Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 }
 };
+
+        public Terminal ArctanOfXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
+
+        public override int ResourceId => 1208;
     }
 }

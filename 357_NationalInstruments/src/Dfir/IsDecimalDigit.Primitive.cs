@@ -85,5 +85,10 @@ Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.String,
 }
 };
+
+        public Terminal CharTerminal => Terminals[1];
+        public Terminal IsDigitTerminal => Terminals[0];
+
+        public override int ResourceId => 1119;
     }
 }

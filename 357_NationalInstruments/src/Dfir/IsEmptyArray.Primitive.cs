@@ -85,5 +85,10 @@ Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.DoubleArray1D,
 }
 };
+
+        public Terminal ArrayTerminal => Terminals[1];
+        public Terminal IsEmptyTerminal => Terminals[0];
+
+        public override int ResourceId => 23063;
     }
 }

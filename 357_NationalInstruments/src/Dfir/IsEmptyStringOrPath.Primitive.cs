@@ -86,5 +86,10 @@ Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.String,
 }
 };
+
+        public Terminal IsEmptyTerminal => Terminals[0];
+        public Terminal StringOrPathTerminal => Terminals[1];
+
+        public override int ResourceId => 1112;
     }
 }

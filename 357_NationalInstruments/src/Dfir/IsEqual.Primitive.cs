@@ -182,5 +182,9 @@ DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 SideIndex = new NationalInstruments.CommonModel.SideIndex(NationalInstruments.CommonModel.TerminalSide.Right, 0),
 }
 };
+
+        public override int ResourceId => 1102;
+
+        public Terminal IsXEqualToYTerminal => Terminals[0];
     }
 }

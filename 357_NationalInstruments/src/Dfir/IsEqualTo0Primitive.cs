@@ -79,5 +79,9 @@ namespace NationalInstruments.Dfir
 			}
 		};
 
+		public override int ResourceId => 1113;
+
+		public Terminal IsXEqualTo0Terminal => Terminals[0];
+		public Terminal XTerminal => Terminals[1];
 	}
 }

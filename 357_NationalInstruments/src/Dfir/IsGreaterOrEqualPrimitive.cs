@@ -141,5 +141,9 @@ namespace NationalInstruments.Dfir
 				SideIndex = new SideIndex(TerminalSide.Left, 0)
 			}
 		};
+
+		public override int ResourceId => 1103;
+
+		public Terminal IsXGreaterThanEqualToYTerminal => Terminals[0];
 	}
 }

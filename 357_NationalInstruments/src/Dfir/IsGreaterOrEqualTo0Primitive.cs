@@ -79,5 +79,10 @@ namespace NationalInstruments.Dfir
 				SideIndex = new SideIndex(TerminalSide.Left, 0)
 			}
 		};
+
+		public override int ResourceId => 1114;
+
+		public Terminal IsXGreaterThanEqualTo0Terminal => Terminals[0];
+		public Terminal XTerminal => Terminals[1];
 	}
 }

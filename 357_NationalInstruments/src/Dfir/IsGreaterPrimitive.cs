@@ -138,5 +138,9 @@ namespace NationalInstruments.Dfir
 				SideIndex = new SideIndex(TerminalSide.Left, 0)
 			}
 		};
+
+		public override int ResourceId => 1110;
+
+		public Terminal IsXGreaterThanYTerminal => Terminals[0];
 	}
 }

@@ -148,5 +148,9 @@ namespace NationalInstruments.Dfir
 				SideIndex = new SideIndex(TerminalSide.Left, 0)
 			}
 		};
+
+		public override int ResourceId => 1104;
+
+		public Terminal IsXLessThanEqualToYTerminal => Terminals[0];
 	}
 }

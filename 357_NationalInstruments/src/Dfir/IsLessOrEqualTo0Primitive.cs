@@ -79,5 +79,10 @@ namespace NationalInstruments.Dfir
 				SideIndex = new SideIndex(TerminalSide.Left, 0)
 			}
 		};
+
+		public override int ResourceId => 1115;
+
+		public Terminal IsXLessThanEqualTo0Terminal => Terminals[0];
+		public Terminal XTerminal => Terminals[1];
 	}
 }

@@ -145,5 +145,9 @@ namespace NationalInstruments.Dfir
 				SideIndex = new SideIndex(TerminalSide.Left, 0)
 			}
 		};
+
+		public override int ResourceId => 1111;
+
+		public Terminal IsXLessThanYTerminal => Terminals[0];
 	}
 }

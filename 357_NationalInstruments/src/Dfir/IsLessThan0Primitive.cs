@@ -134,5 +134,10 @@ namespace NationalInstruments.Dfir
             get;set;
         }
         #endregion
+
+        public override int ResourceId => 1118;
+
+        public Terminal IsXLessThan0Terminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
     }
 }

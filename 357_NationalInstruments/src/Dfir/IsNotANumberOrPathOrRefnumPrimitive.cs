@@ -99,5 +99,10 @@ namespace NationalInstruments.Dfir
 			get { return Terminals[1]; }
 		}
         #endregion
+
+        public Terminal IsNaNOrPathOrRefnumTerminal => Terminals[0];
+        public Terminal NumberOrPathOrRefnumTerminal => Terminals[1];
+
+        public override int ResourceId => 1128;
     }
 }

@@ -197,5 +197,8 @@ namespace NationalInstruments.Dfir
 		/// </summary>
 		bool _compareAggregates;
 
+        public override int ResourceId => 1105;
+
+        public Terminal IsXNotEqualToYTerminal => Terminals[0];
     }
 }

@@ -126,5 +126,10 @@ namespace NationalInstruments.Dfir
             get;set;
         }
         #endregion
+
+        public override int ResourceId => 1116;
+
+        public Terminal IsXNotEqualTo0Terminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
     }
 }

@@ -99,5 +99,10 @@ namespace NationalInstruments.Dfir
 			get { return Terminals[1]; }
 		}
         #endregion
+
+        public Terminal CharTerminal => Terminals[1];
+        public Terminal IsOctalTerminal => Terminals[0];
+
+        public override int ResourceId => 1129;
     }
 }

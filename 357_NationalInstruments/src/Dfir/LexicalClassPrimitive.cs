@@ -99,5 +99,7 @@ namespace NationalInstruments.Dfir
 			get { return Terminals[1]; }
 		}
         #endregion
+
+        public override int ResourceId => 1126;
     }
 }

@@ -98,5 +98,7 @@ namespace NationalInstruments.Dfir
 			get { return Terminals[1]; }
 		}
         #endregion
+
+        public override int ResourceId => 1210;
     }
 }

@@ -117,5 +117,7 @@ namespace NationalInstruments.Dfir
 			get { return Terminals[2]; }
 		}
         #endregion
+
+        public override int ResourceId => 1081;
     }
 }

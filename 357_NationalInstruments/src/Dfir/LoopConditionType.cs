@@ -11,5 +11,7 @@ namespace NationalInstruments.Dfir
 
         /// <summary>The loop runs while its condition is false (another name of <see cref="StopIfTrue"/>).</summary>
         ContinueIfFalse = StopIfTrue,
+        // Named by the native target's timed loop.
+        Error = 3,
     }
 }

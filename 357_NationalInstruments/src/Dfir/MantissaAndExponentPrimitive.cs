@@ -110,6 +110,8 @@ namespace NationalInstruments.Dfir
 		};
 
 		#endregion
+
+        public override int ResourceId => 1150;
     }
 	#endregion
 }

@@ -163,6 +163,16 @@ namespace NationalInstruments.Dfir
 		};
 
 		#endregion
+
+        public Terminal AfterSubstringTerminal => Terminals[5];
+        public Terminal BeforeSubstringTerminal => Terminals[3];
+        public Terminal MatchSubstringTerminal => Terminals[4];
+        public Terminal OffsetPastMatchTerminal => Terminals[6];
+        public Terminal OffsetTerminal => Terminals[2];
+        public Terminal RegularExpressionTerminal => Terminals[1];
+        public Terminal StringTerminal => Terminals[0];
+
+        public override int ResourceId => 1535;
     }
 	#endregion
 }

@@ -194,6 +194,11 @@ namespace NationalInstruments.Dfir
         public Node OriginalNode { get; set; }
 
         #endregion
+
+        public Terminal MaxTerminal => Terminals[1];
+        public Terminal MinTerminal => Terminals[0];
+
+        public override int ResourceId => 1108;
     }
 	#endregion
 }

@@ -120,6 +120,11 @@ namespace NationalInstruments.Dfir
 		};
 
 		#endregion
+
+        public Terminal NumericArrayTerminal => Terminals[1];
+        public Terminal ProductTerminal => Terminals[0];
+
+        public override int ResourceId => 1904;
     }
 	#endregion
 }

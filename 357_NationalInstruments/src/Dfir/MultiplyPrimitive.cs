@@ -105,6 +105,10 @@ namespace NationalInstruments.Dfir
 		};
 
 		#endregion
+
+        public Terminal XTimesYTerminal => Terminals[0];
+
+        public override int ResourceId => 1052;
     }
 	#endregion
 }

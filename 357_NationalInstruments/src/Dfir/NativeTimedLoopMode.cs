@@ -10,5 +10,8 @@ namespace NationalInstruments.Dfir
         DiscardMissedPeriodsMaintainOriginalPhase = 2,
         ProcessMissedPeriodsIgnoreOriginalPhase = 3,
         DiscardMissedPeriodsIgnoreOriginalPhase = 4,
+        // Named by the native target's timed loop data: its default mode, and "leave the mode unchanged".
+        TimingLoop = 5,
+        DoNotChange = 6,
     }
 }

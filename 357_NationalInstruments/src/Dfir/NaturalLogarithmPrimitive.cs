@@ -90,6 +90,8 @@ namespace NationalInstruments.Dfir
 		};
 
 		#endregion
+
+        public override int ResourceId => 1209;
     }
 	#endregion
 }

@@ -117,6 +117,11 @@ namespace NationalInstruments.Dfir
         public Node OriginalNode { get; set; }
 
         #endregion
+
+        public override int ResourceId => 1069;
+
+        public Terminal MinusXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
     }
 	#endregion
 }

@@ -73,6 +73,11 @@ namespace NationalInstruments.Dfir
         public Node ParentNode { get; private set; }
 
         /// <summary>
+        /// Gets or sets whether execution stops at this node (its hard breakpoint; the native target's serializer writes it).
+        /// </summary>
+        public bool HardBreakpoint { get; set; }
+
+        /// <summary>
         /// Gets the diagram this node is on: a border node's is the diagram of its structure; a diagram has none.
         /// </summary>
         public Diagram ParentDiagram

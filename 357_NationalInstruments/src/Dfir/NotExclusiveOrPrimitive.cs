@@ -103,6 +103,8 @@ namespace NationalInstruments.Dfir
 		};
 
 		#endregion
+
+        public override int ResourceId => 1073;
     }
 	#endregion
 }

@@ -103,6 +103,8 @@ namespace NationalInstruments.Dfir
 		};
 
 		#endregion
+
+        public override int ResourceId => 1072;
     }
 	#endregion
 }

@@ -90,6 +90,11 @@ namespace NationalInstruments.Dfir
 		};
 
 		#endregion
+
+        public Terminal IsNotXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
+
+        public override int ResourceId => 1064;
     }
 	#endregion
 }

@@ -120,5 +120,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.UInt32,
             },
         };
+
+        public Terminal BooleanArrayTerminal => Terminals[0];
+        public Terminal NumberTerminal => Terminals[1];
+
+        public override int ResourceId => 1814;
     }
 }

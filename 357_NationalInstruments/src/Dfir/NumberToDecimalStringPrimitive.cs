@@ -138,5 +138,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Int32,
             },
         };
+
+        public Terminal DecimalIntegerStringTerminal => Terminals[0];
+        public Terminal NumberTerminal => Terminals[2];
+
+        public override int ResourceId => 1180;
     }
 }

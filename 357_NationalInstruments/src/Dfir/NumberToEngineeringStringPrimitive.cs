@@ -174,5 +174,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Double,
             },
         };
+
+        public Terminal EngineeringStringTerminal => Terminals[0];
+        public Terminal NumberTerminal => Terminals[4];
+
+        public override int ResourceId => 1183;
     }
 }

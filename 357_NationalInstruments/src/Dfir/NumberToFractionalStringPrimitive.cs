@@ -174,5 +174,11 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Double,
             },
         };
+
+        public Terminal NumberTerminal => Terminals[4];
+
+        public Terminal FractionalFormatStringTerminal => Terminals[0];
+
+        public override int ResourceId => 1506;
     }
 }

@@ -138,5 +138,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Int32,
             },
         };
+
+        public Terminal NumberTerminal => Terminals[2];
+        public Terminal OctalIntegerStringTerminal => Terminals[0];
+
+        public override int ResourceId => 1182;
     }
 }

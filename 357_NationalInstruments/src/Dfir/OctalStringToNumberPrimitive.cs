@@ -176,5 +176,13 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.String,
             },
         };
+
+        public Terminal DefaultTerminal => Terminals[2];
+        public Terminal NumberTerminal => Terminals[0];
+        public Terminal OffsetPastNumberTerminal => Terminals[1];
+        public Terminal OffsetTerminal => Terminals[3];
+        public Terminal StringTerminal => Terminals[4];
+
+        public override int ResourceId => 1186;
     }
 }

@@ -117,5 +117,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.BooleanArray1D,
             },
         };
+
+        public Terminal BooleanArrayTerminal => Terminals[1];
+        public Terminal LogicalORTerminal => Terminals[0];
+
+        public override int ResourceId => 1910;
     }
 }

@@ -139,5 +139,9 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Boolean,
             },
         };
+
+        public override int ResourceId => 1062;
+
+        public Terminal IsXOrYTerminal => Terminals[0];
     }
 }

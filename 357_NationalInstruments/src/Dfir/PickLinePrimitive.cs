@@ -157,5 +157,11 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.String,
             },
         };
+
+        public Terminal MultiMinusLineStringTerminal => Terminals[2];
+        public Terminal OutputStringTerminal => Terminals[0];
+        public Terminal StringTerminal => Terminals[3];
+
+        public override int ResourceId => 1510;
     }
 }

@@ -136,5 +136,10 @@ namespace NationalInstruments.Dfir
                 DataType = SolvaNia.Double,
             },
         };
+
+        public Terminal RTerminal => Terminals[2];
+        public Terminal RTimesEToTheITimesThetaTerminal => Terminals[0];
+
+        public override int ResourceId => 1047;
     }
 }

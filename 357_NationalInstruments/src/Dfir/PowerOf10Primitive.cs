@@ -104,5 +104,7 @@ namespace NationalInstruments.Dfir
 			};
 
 		#endregion Primitive Specific API
+
+		public override int ResourceId => 1212;
 	}
 }

@@ -104,5 +104,7 @@ namespace NationalInstruments.Dfir
             };
 
         #endregion
+
+        public override int ResourceId => 1223;
     }
 }

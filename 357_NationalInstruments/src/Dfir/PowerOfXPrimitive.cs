@@ -117,5 +117,9 @@ namespace NationalInstruments.Dfir
 			};
 
 		#endregion
+
+		public Terminal XToTheYTerminal => Terminals[0];
+
+		public override int ResourceId => 1213;
 	}
 }

@@ -29,7 +29,7 @@ namespace NationalInstruments.Dfir
         /// is any of the IPropertyItems are FieldAccessPolicy.ReadWrite, or if the mix of
         /// FieldAccessPolicy.Read and FieldAccessPolicy.Write are found in the property items.
         /// </returns>
-        public static NIFieldAccessPolicies ComputeAction(IPropertyNode node)
+        public static NIFieldAccessPolicies ComputeAction(this IPropertyNode node)
         {
             // Throws on a null node before the property items are read.
             Verifier.VerifyArgumentIsNotNull(node, "node");
@@ -58,7 +58,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="action">The FieldAccessPolicy to convert to Dfir.Direction</param>
         /// <returns>The Dfir.Direction associated with the action.</returns>
-        public static Direction GetPropertyItemDirectionFromAction(NIFieldAccessPolicies action)
+        public static Direction GetPropertyItemDirectionFromAction(this NIFieldAccessPolicies action)
         {
             // Only the three single values map; a combined value such as Read|Write from
             // ComputeAction, or None, throws.
@@ -88,7 +88,7 @@ namespace NationalInstruments.Dfir
         /// is concerned. Functionally equivalence is more constraining than non-functional equivalence (i.e.,
         /// "plain" structurally equivalence).
         /// </remarks>
-        public static bool PropertyNodeInterfaceFieldsFunctionallyEquivalent(IPropertyNode left, IPropertyNode right)
+        public static bool PropertyNodeInterfaceFieldsFunctionallyEquivalent(this IPropertyNode left, IPropertyNode right)
         {
             if (left == right)
             {
@@ -144,7 +144,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="node">The IPropertyNode instance.</param>
         /// <returns>The offset</returns>
-        public static int PropertyItemsTerminalOffset(IPropertyNode node)
+        public static int PropertyItemsTerminalOffset(this IPropertyNode node)
         {
             // Throws on a null node.
             Verifier.VerifyArgumentIsNotNull(node, nameof(node));

@@ -131,5 +131,7 @@ namespace NationalInstruments.Dfir
 				}
 			};
         #endregion
+
+        public override int ResourceId => 1056;
     }
 }

@@ -155,5 +155,10 @@ namespace NationalInstruments.Dfir
 					SideIndex = new NationalInstruments.CommonModel.SideIndex(NationalInstruments.CommonModel.TerminalSide.Left),
 				}
 			};
+
+        public override int ResourceId => 1059;
+
+        public Terminal OneDividedByXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
     }
 }

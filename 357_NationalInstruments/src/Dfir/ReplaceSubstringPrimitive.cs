@@ -157,5 +157,13 @@ namespace NationalInstruments.Dfir
 				}
 			};
         #endregion
+
+        public Terminal OffsetTerminal => Terminals[3];
+        public Terminal ReplacedSubstringTerminal => Terminals[0];
+        public Terminal ResultStringTerminal => Terminals[1];
+        public Terminal StringTerminal => Terminals[5];
+        public Terminal SubstringTerminal => Terminals[4];
+
+        public override int ResourceId => 3913;
     }
 }

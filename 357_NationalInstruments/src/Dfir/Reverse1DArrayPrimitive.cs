@@ -73,5 +73,9 @@ namespace NationalInstruments.Dfir
 
     #endregion
 
+      public Terminal ArrayTerminal => Terminals[1];
+      public Terminal ReversedArrayTerminal => Terminals[0];
+
+      public override int ResourceId => 1900;
   }
 }

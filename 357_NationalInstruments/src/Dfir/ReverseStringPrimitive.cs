@@ -73,5 +73,9 @@ namespace NationalInstruments.Dfir
 
     #endregion
 
+      public Terminal ReversedTerminal => Terminals[0];
+      public Terminal StringTerminal => Terminals[1];
+
+      public override int ResourceId => 1537;
   }
 }

@@ -76,5 +76,9 @@ namespace NationalInstruments.Dfir
 
     #endregion
 
+      public Terminal InputArrayTerminal => Terminals[1];
+      public Terminal OutputArrayTerminal => Terminals[0];
+
+      public override int ResourceId => 1906;
   }
 }

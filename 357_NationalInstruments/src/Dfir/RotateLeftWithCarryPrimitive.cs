@@ -80,5 +80,11 @@ namespace NationalInstruments.Dfir
 
     #endregion
 
+      public override int ResourceId => 1606;
+
+      public Terminal CarryTerminal => Terminals[3];
+      public Terminal InputValueTerminal => Terminals[2];
+      public Terminal MsbCarryOutTerminal => Terminals[1];
+      public Terminal OutputValueTerminal => Terminals[0];
   }
 }

@@ -76,5 +76,8 @@ namespace NationalInstruments.Dfir
 
     #endregion
 
+      public override int ResourceId => 1082;
+
+      public Terminal XRotatedLeftByYTerminal => Terminals[0];
   }
 }

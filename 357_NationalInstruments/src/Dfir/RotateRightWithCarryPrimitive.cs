@@ -77,5 +77,11 @@ namespace NationalInstruments.Dfir
 
     #endregion
 
+      public override int ResourceId => 1607;
+
+      public Terminal CarryTerminal => Terminals[3];
+      public Terminal InputValueTerminal => Terminals[2];
+      public Terminal LsbCarryOutTerminal => Terminals[1];
+      public Terminal OutputValueTerminal => Terminals[0];
   }
 }

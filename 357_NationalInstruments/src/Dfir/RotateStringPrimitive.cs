@@ -71,5 +71,9 @@ namespace NationalInstruments.Dfir
 
     #endregion
 
+      public Terminal FirstCharLastTerminal => Terminals[0];
+      public Terminal StringTerminal => Terminals[1];
+
+      public override int ResourceId => 1536;
   }
 }

@@ -100,5 +100,9 @@ namespace NationalInstruments.Dfir
     public Node OriginalNode{ get; set; }
     #endregion
 
+      public override int ResourceId => 1055;
+
+      public Terminal NearestIntegerValueTerminal => Terminals[0];
+      public Terminal NumberTerminal => Terminals[1];
   }
 }

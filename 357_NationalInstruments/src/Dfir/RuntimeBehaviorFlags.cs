@@ -111,5 +111,9 @@ namespace NationalInstruments.Dfir
         Throwing = 1L << 58,
         ThrowsErrors = 1L << 59,
         UsefulForDebugging = 1L << 60,
+        // Named by the native target's DFIR nodes.
+        ControlFlow = 1L << 61,
+        Deallocations = 1L << 62,
+        NonDeterministic = ReliesOnRuntimeState,
     }
 }

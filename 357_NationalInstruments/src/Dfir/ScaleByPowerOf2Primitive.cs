@@ -105,5 +105,8 @@ namespace NationalInstruments.Dfir
     public Node OriginalNode{ get; set; }
     #endregion
 
+      public Terminal XTimesTwoToTheNTerminal => Terminals[0];
+
+      public override int ResourceId => 1074;
   }
 }

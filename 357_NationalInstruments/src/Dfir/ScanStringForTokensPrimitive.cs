@@ -111,5 +111,8 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public Terminal StringInTerminal => Terminals[9];
 
+        public override int ResourceId => 8101;
+
+        public Terminal InputStringTerminal => Terminals[9];
     }
 }

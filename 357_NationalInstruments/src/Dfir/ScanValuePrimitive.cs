@@ -78,5 +78,11 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public Terminal StringInTerminal => Terminals[4];
 
+        public Terminal DefaultTerminal => Terminals[2];
+        public Terminal OutputStringTerminal => Terminals[1];
+        public Terminal StringTerminal => Terminals[4];
+        public Terminal ValueTerminal => Terminals[0];
+
+        public override int ResourceId => 1534;
     }
 }

@@ -74,5 +74,11 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public Terminal ArrayInTerminal => Terminals[3];
 
+        public Terminal ElementTerminal => Terminals[2];
+        public Terminal IndexOfElementTerminal => Terminals[0];
+        public Terminal OneDArrayTerminal => Terminals[3];
+        public Terminal StartIndexTerminal => Terminals[1];
+
+        public override int ResourceId => 1901;
     }
 }

@@ -171,5 +171,11 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public Terminal ErrorOutTerminal => Terminals[11];
 
+        public override int ResourceId => 3914;
+
+        public Terminal InputStringTerminal => Terminals[0];
+        public Terminal IsMultilineTerminal => Terminals[3];
+        public Terminal IsReplaceAllTerminal => Terminals[1];
+        public Terminal ResultStringTerminal => Terminals[4];
     }
 }

@@ -138,5 +138,13 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public Terminal StringInTerminal => Terminals[5];
 
+        public Terminal MatchPlusRestOfStringTerminal => Terminals[1];
+        public Terminal OffsetOfMatchTerminal => Terminals[0];
+        public Terminal OffsetTerminal => Terminals[3];
+        public Terminal SearchStringOrCharTerminal => Terminals[4];
+        public Terminal StringTerminal => Terminals[5];
+        public Terminal SubstringBeforeMatchTerminal => Terminals[2];
+
+        public override int ResourceId => 1538;
     }
 }

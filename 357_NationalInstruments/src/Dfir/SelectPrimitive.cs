@@ -104,5 +104,12 @@ namespace NationalInstruments.Dfir
             get;
             set;
         }
+
+        public Terminal FTerminal => Terminals[1];
+        public Terminal STerminal => Terminals[2];
+        public Terminal SelectTrueOrFalseTerminal => Terminals[0];
+        public Terminal TTerminal => Terminals[3];
+
+        public override int ResourceId => 1516;
     }
 }

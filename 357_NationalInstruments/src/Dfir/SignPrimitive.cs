@@ -90,5 +90,10 @@ namespace NationalInstruments.Dfir
             get;
             set;
         }
+
+        public Terminal Minus1ZeroOrOneTerminal => Terminals[0];
+        public Terminal NumberTerminal => Terminals[1];
+
+        public override int ResourceId => 1049;
     }
 }

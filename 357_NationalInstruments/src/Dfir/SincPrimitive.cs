@@ -61,5 +61,9 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public Terminal InputTerminal => Terminals[1];
 
+        public Terminal SinOfXOrXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
+
+        public override int ResourceId => 1227;
     }
 }

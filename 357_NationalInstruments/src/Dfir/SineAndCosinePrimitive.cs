@@ -113,5 +113,11 @@ namespace NationalInstruments.Dfir
 		public Terminal CosTerminal => Terminals[2];
 
 		#endregion
+
+		public Terminal CosOfXTerminal => Terminals[2];
+		public Terminal SinOfXTerminal => Terminals[1];
+		public Terminal XTerminal => Terminals[0];
+
+		public override int ResourceId => 1220;
 	}
 }

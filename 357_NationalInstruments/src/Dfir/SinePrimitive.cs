@@ -93,5 +93,10 @@ namespace NationalInstruments.Dfir
 		public Terminal InputTerminal => Terminals[1];
 
 		#endregion
+
+		public Terminal SinOfXTerminal => Terminals[0];
+		public Terminal XTerminal => Terminals[1];
+
+		public override int ResourceId => 1200;
 	}
 }

@@ -94,5 +94,10 @@ namespace NationalInstruments.Dfir
 		public Terminal InputTerminal => Terminals[1];
 
 		#endregion
+
+		public Terminal ArrayTerminal => Terminals[1];
+		public Terminal SortedArrayTerminal => Terminals[0];
+
+		public override int ResourceId => 1120;
 	}
 }

@@ -120,5 +120,12 @@ namespace NationalInstruments.Dfir
 		public Terminal ArrayInTerminal => Terminals[3];
 
 		#endregion
+
+		public Terminal ArrayTerminal => Terminals[3];
+		public Terminal FirstSubarrayTerminal => Terminals[1];
+		public Terminal IndexTerminal => Terminals[2];
+		public Terminal SecondSubarrayTerminal => Terminals[0];
+
+		public override int ResourceId => 1908;
 	}
 }

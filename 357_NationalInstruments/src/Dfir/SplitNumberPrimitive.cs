@@ -107,5 +107,7 @@ namespace NationalInstruments.Dfir
 		public Terminal LowerHalfTerminal => Terminals[2];
 
 		#endregion
+
+		public override int ResourceId => 1170;
 	}
 }

@@ -118,5 +118,9 @@ namespace NationalInstruments.Dfir
 		public Node OriginalNode{ get; set; }
 		#endregion
 
+		public Terminal XSquaredTerminal => Terminals[0];
+		public Terminal XTerminal => Terminals[1];
+
+		public override int ResourceId => 23059;
 	}
 }

@@ -116,5 +116,9 @@ namespace NationalInstruments.Dfir
 		public Node OriginalNode{ get; set; }
 		#endregion
 
+		public override int ResourceId => 1060;
+
+		public Terminal SqrtOfXTerminal => Terminals[0];
+		public Terminal XTerminal => Terminals[1];
 	}
 }

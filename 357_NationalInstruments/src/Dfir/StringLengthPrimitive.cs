@@ -93,5 +93,10 @@ namespace NationalInstruments.Dfir
 		public Terminal InputTerminal => Terminals[1];
 
 		#endregion
+
+		public Terminal LengthTerminal => Terminals[0];
+		public Terminal StringTerminal => Terminals[1];
+
+		public override int ResourceId => 1502;
 	}
 }

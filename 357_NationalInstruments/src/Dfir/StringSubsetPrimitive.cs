@@ -119,5 +119,11 @@ namespace NationalInstruments.Dfir
 		public Terminal StringInTerminal => Terminals[3];
 
 		#endregion
+
+		public Terminal OffsetTerminal => Terminals[2];
+		public Terminal StringTerminal => Terminals[3];
+		public Terminal SubstringTerminal => Terminals[0];
+
+		public override int ResourceId => 1503;
 	}
 }

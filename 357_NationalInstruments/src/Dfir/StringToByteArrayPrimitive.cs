@@ -131,5 +131,10 @@ namespace NationalInstruments.Dfir
 		public Terminal ErrorInTerminal => Terminals[4];
 
 		#endregion
+
+		public Terminal StringTerminal => Terminals[2];
+		public Terminal UnsignedByteArrayTerminal => Terminals[1];
+
+		public override int ResourceId => 1608;
 	}
 }

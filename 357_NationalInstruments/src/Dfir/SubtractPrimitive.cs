@@ -131,5 +131,8 @@ namespace NationalInstruments.Dfir
 		public Node OriginalNode{ get; set; }
 		#endregion
 
+		public Terminal XMinusYTerminal => Terminals[0];
+
+		public override int ResourceId => 1051;
 	}
 }

@@ -93,5 +93,7 @@ namespace NationalInstruments.Dfir
 		public Terminal InputTerminal => Terminals[1];
 
 		#endregion
+
+		public override int ResourceId => 1162;
 	}
 }

@@ -97,5 +97,7 @@ namespace NationalInstruments.Dfir
         /// Gets input terminal.
         /// </summary>
         public Terminal InputTerminal => Terminals[1];
+
+        public override int ResourceId => 1163;
     }
 }

@@ -93,5 +93,10 @@ namespace NationalInstruments.Dfir
         /// Gets input terminal.
         /// </summary>
         public Terminal InputTerminal => Terminals[1];
+
+        public Terminal TanOfXTerminal => Terminals[0];
+        public Terminal XTerminal => Terminals[1];
+
+        public override int ResourceId => 1202;
     }
 }

@@ -113,5 +113,7 @@ namespace NationalInstruments.Dfir
         Visible = 79,
         Writeonly = 80,
         Connection = 81,
+        // Named by the native target's Python call node (its session and error terminals).
+        Polymorphic = 82,
     }
 }

@@ -120,5 +120,12 @@ namespace NationalInstruments.Dfir
         /// Gets input terminal.
         /// </summary>
         public Terminal ArrayInTerminal => Terminals[3];
+
+        public Terminal ArrayOfNumbersOrPointsTerminal => Terminals[3];
+        public Terminal FractionalIndexOrXTerminal => Terminals[0];
+        public Terminal StartIndexTerminal => Terminals[1];
+        public Terminal ThresholdYTerminal => Terminals[2];
+
+        public override int ResourceId => 1909;
     }
 }

@@ -122,5 +122,10 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public Node OriginalNode { get; set; }
         #endregion
+
+        public override int ResourceId => 1152;
+
+        public Terminal DoublePrecisionComplexTerminal => Terminals[0];
+        public Terminal NumberTerminal => Terminals[1];
     }
 }

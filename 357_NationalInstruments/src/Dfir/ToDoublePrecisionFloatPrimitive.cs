@@ -124,5 +124,10 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public Node OriginalNode { get; set; }
         #endregion
+
+        public override int ResourceId => 1147;
+
+        public Terminal DoublePrecisionFloatTerminal => Terminals[0];
+        public Terminal NumberTerminal => Terminals[1];
     }
 }

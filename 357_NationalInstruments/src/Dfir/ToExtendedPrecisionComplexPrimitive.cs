@@ -93,5 +93,7 @@ namespace NationalInstruments.Dfir
         /// Gets input terminal.
         /// </summary>
         public Terminal ValueInTerminal => Terminals[1];
+
+        public override int ResourceId => 1154;
     }
 }

@@ -92,5 +92,7 @@ namespace NationalInstruments.Dfir
         /// Gets input terminal.
         /// </summary>
         public Terminal ValueInTerminal => Terminals[1];
+
+        public override int ResourceId => 1149;
     }
 }

@@ -81,5 +81,10 @@ namespace NationalInstruments.Dfir
         /// <inheritdoc />
         protected internal override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo) => new ToLowerCasePrimitive(
             (Diagram)newParentNode, this, copyInfo);
+
+        public Terminal AllLowerCaseStringTerminal => Terminals[0];
+        public Terminal StringTerminal => Terminals[1];
+
+        public override int ResourceId => 1189;
     }
 }

@@ -118,5 +118,11 @@ namespace NationalInstruments.Dfir
         /// <inheritdoc />
         protected internal override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo) => new ToMoreSpecificClassPrimitive(
             (Diagram)newParentNode, this, copyInfo);
+
+        public override int ResourceId => 8016;
+
+        public Terminal ReferenceTerminal => Terminals[3];
+        public Terminal SpecificClassReferenceTerminal => Terminals[0];
+        public Terminal TargetClassTerminal => Terminals[2];
     }
 }

@@ -108,5 +108,10 @@ namespace NationalInstruments.Dfir
         public Node OriginalNode { get; set; }
 
         #endregion
+
+        public override int ResourceId => 1141;
+
+        public Terminal NumberTerminal => Terminals[1];
+        public Terminal SixteenBitIntegerTerminal => Terminals[0];
     }
 }

@@ -108,5 +108,10 @@ namespace NationalInstruments.Dfir
         public Node OriginalNode { get; set; }
 
         #endregion
+
+        public override int ResourceId => 1140;
+
+        public Terminal EightBitIntegerTerminal => Terminals[0];
+        public Terminal NumberTerminal => Terminals[1];
     }
 }

@@ -127,5 +127,10 @@ namespace NationalInstruments.Dfir
         /// Settable without checks, and nothing in this type reads it.
         /// </summary>
         public Node OriginalNode { get; set; }
+
+		public override int ResourceId => 1146;
+
+		public Terminal NumberTerminal => Terminals[1];
+		public Terminal SinglePrecisionFloatTerminal => Terminals[0];
 	}
 }

@@ -101,5 +101,10 @@ namespace NationalInstruments.Dfir
         {
             get { return Terminals [1]; }
         }
+
+		public override int ResourceId => 5560;
+
+		public Terminal TimeStampTerminal => Terminals[0];
+		public Terminal NumberTerminal => Terminals[1];
 	}
 }

@@ -125,5 +125,10 @@ namespace NationalInstruments.Dfir
         /// Settable without checks, and nothing in this type reads it.
         /// </summary>
         public Node OriginalNode { get; set; }
+
+		public override int ResourceId => 1144;
+
+		public Terminal NumberTerminal => Terminals[1];
+		public Terminal UnsignedSixteenBitIntegerTerminal => Terminals[0];
 	}
 }

@@ -125,5 +125,10 @@ namespace NationalInstruments.Dfir
         /// Settable without checks, and nothing in this type reads it.
         /// </summary>
         public Node OriginalNode { get; set; }
+
+		public override int ResourceId => 1156;
+
+		public Terminal NumberTerminal => Terminals[1];
+		public Terminal UnsignedSixtyFourBitIntegerTerminal => Terminals[0];
 	}
 }

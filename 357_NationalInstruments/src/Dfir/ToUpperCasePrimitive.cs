@@ -101,5 +101,10 @@ namespace NationalInstruments.Dfir
         {
             get { return Terminals [1]; }
         }
+
+		public Terminal AllUpperCaseStringTerminal => Terminals[0];
+		public Terminal StringTerminal => Terminals[1];
+
+		public override int ResourceId => 1188;
 	}
 }

@@ -99,5 +99,10 @@ namespace NationalInstruments.Dfir
         {
             get { return Terminals [1]; }
         }
+
+		public Terminal TransposedArrayTerminal => Terminals[0];
+		public Terminal TwoDArrayTerminal => Terminals[1];
+
+		public override int ResourceId => 1902;
 	}
 }

@@ -190,5 +190,10 @@ namespace NationalInstruments.Dfir
         {
             get { return Terminals [2]; }
         }
+
+		public override int ResourceId => 1166;
+
+		public Terminal TypecastTerminal => Terminals[2];
+		public Terminal XTerminal => Terminals[0];
 	}
 }

@@ -115,5 +115,7 @@ namespace NationalInstruments.Dfir
             // Index 2 is y, the root degree.
             get { return Terminals [2]; }
         }
+
+		public override int ResourceId => 23062;
 	}
 }

@@ -111,5 +111,9 @@ namespace NationalInstruments.Core
         // Named by the MATLAB node's composition cache (014: CanEditInProjectAtReadiness, UserCreatableAtReadiness): a level
         // of its own, past every other, so that no readiness level the tree sets admits it.
         Never = InitializedFromDefaults + 8,
+
+        // Named by the conversion tool's start (enableUI = !AllowReadiness(UI)): a level of its own, past every other, so
+        // that no readiness level the tree sets admits it and the tool starts with its window and licence checks.
+        UI = InitializedFromDefaults + 9,
     }
 }

@@ -199,6 +199,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Reports an error to the user under an error id, with a message and no exception (the conversion tool's start).
+        /// </summary>
+        public void ReportError(uint errorId, string message)
+        {
+            ReportError(errorId, null, message);
+        }
+
+        /// <summary>
         /// Increments a counter of the logger.
         /// </summary>
         /// <param name="key">A unique id for the count.</param>

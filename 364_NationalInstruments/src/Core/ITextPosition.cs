@@ -11,6 +11,11 @@ namespace NationalInstruments.Core
         int Line { get; }
 
         /// <summary>
+        /// Gets the one-based line.
+        /// </summary>
+        int DisplayLine { get; }
+
+        /// <summary>
         /// Gets the zero-based column.
         /// </summary>
         int Column { get; }

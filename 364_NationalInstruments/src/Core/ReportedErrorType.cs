@@ -17,6 +17,11 @@ namespace NationalInstruments.Core
         Silent,
 
         /// <summary>Report an internal error and crash immediately.</summary>
-        Crash
+        Crash,
+
+        // Named by the conversion tool's start, which ends the process on either: an error the application can't go on
+        // after, and an exception that nothing handled.
+        FatalError,
+        UnhandledException
     }
 }

@@ -16,6 +16,18 @@ namespace NationalInstruments.DataTypes
         public static bool CanHaveValues(this ValriTor type) => !type.IsUnset() && !type.IsVoid();
 
         /// <summary>
+        /// Creates an error cluster value (<see cref="SolvaNia.Error"/>) holding the given status, code and source, in that order.
+        /// </summary>
+        public static DataValues.ICluster CreateErrorCluster(bool status, int code, string source)
+        {
+            var errorCluster = (DataValues.ICluster)SolvaNia.Error.CreateDefaultValue();
+            errorCluster[0] = status;
+            errorCluster[1] = code;
+            errorCluster[2] = source ?? string.Empty;
+            return errorCluster;
+        }
+
+        /// <summary>
         /// Converts data to a type; the source type is taken from the data (null is an object).
         /// </summary>
         /// <exception cref="ConvertDataException">The data cannot be converted to the type.</exception>

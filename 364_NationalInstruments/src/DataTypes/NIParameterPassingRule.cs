@@ -93,5 +93,14 @@ namespace NationalInstruments.DataTypes
         CloneOnReturn = 29,
         ShareOnReturn = 30,
         ReuseOrUpAllocateOnReturn = 31,
+        // Named by 313's DFIR serializer (a parameter the callee allocates: in, or out with a simple output; the hub-and-spoke
+        // rules each set a bit of their own in the parameter table): rules of their own.
+        AllocatingInput = 32,
+        AllocatingOutput = 33,
+        HubAndSpoke = 34,
+        SimpleOutputHubAndSpoke = 35,
+        // Named by 313's connector pane parameter settings (bit 0x8000 of a parameter's settings chooses a handle over a pointer).
+        ByLabViewHandle = 36,
+        ByLabVIEWPointer = 37,
     }
 }

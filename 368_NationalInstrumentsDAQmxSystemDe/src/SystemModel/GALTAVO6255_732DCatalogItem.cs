@@ -57,14 +57,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The flag enums are cast to int before storing, and only the Safe bit is set for both
             // reset and self-test.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)(ResetModeBits.Safe));
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestModeBits.Safe));
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware));
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic));
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
             
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The connector is created, given its direction and only then attached to the root.
             var usbConnector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Outbound);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
             deviceHelper.AddConnector(root, usbConnector);
         }
     }

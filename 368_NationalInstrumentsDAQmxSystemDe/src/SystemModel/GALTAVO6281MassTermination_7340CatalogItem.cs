@@ -47,8 +47,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue(rootProcess, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 			// The enum is stored as an int, so further modes would have to be combined as bits in
 			// this one value.
-			builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)(DiscoverySymbols.DeviceResetMode.Software));
-			builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)(DiscoverySymbols.DeviceSelfTestMode.Software));
+			builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware));
+			builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic));
 			builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 
 			var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
@@ -56,7 +56,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// compile time.
 			var connectorIntroduction = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
 			// Output direction marks this device as the side that plugs into a host's USB port.
-			connectorHelper.SetConnectorDirection(connectorIntroduction, ConnectorDirection.Output);
+			connectorHelper.SetConnectorDirection(connectorIntroduction, ConnectorDirection.Out);
 			helper.AddConnector(rootProcess, connectorIntroduction);
 
 			// The only connector slot, named "Connector0" at index 0; it accepts any of the five

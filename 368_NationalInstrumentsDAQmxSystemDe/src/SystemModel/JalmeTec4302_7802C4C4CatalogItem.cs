@@ -17,7 +17,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec4302_7802C4C4CatalogItem))]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
-    [WithHardwareIdentifierMetadata(1u, 0x1093u, 2013447364u)]
+    [WithHardwareIdentifierMetadata(1, 0x1093, 2013447364)]
     [WithHardwareDetectionMetadata(HardwareDetection.Detectable)]
     [PartMetadata("LicenseIdentifier", new string[] {
         "{D040593E-F184-4AE5-9FEF-C98560B096D8}",

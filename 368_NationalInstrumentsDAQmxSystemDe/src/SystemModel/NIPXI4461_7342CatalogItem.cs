@@ -31,8 +31,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue(rootProcess, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.AnalogInput", "NationalInstruments.InstrumentFramework.AnalogOutput" });
 			builder.SetValue(rootProcess, DAQmxSymbols.AIChannels, new[] { "ai0", "ai1" });
 			builder.SetValue(rootProcess, DAQmxSymbols.AOChannels, new[] { "ao0", "ao1" });
-			builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)(DiscoverySymbols.DeviceResetMode.Software));
-			builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)(DiscoverySymbols.DeviceSelfTestMode.Software));
+			builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware));
+			builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic));
 			builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 			// The connector type name must name the same hybrid connector as the
 			// WithModuleMetadata attribute.

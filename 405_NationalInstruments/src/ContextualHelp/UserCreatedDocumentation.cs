@@ -63,9 +63,6 @@ namespace NationalInstruments.ContextualHelp
             return GetDocumentationForHelpType(element, HelpTypes.InfoTip) ?? (emptyWhenNone ? string.Empty : null);
         }
 
-        /// <summary>Sets the info tip of an element; null or an empty text removes it.</summary>
-        /// <param name="element">The element.</param>
-        /// <param name="description">The text.</param>
         /// <summary>Gets the description the user wrote for an element (its context help text).</summary>
         /// <param name="element">The element.</param>
         /// <param name="emptyWhenNone">Whether an element with no description gives an empty string (else null).</param>
@@ -91,6 +88,9 @@ namespace NationalInstruments.ContextualHelp
             }
         }
 
+        /// <summary>Sets the info tip of an element; null or an empty text removes it.</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="description">The text.</param>
         public static void SetInfoTipDescription(this Element element, string description)
         {
             if (string.IsNullOrEmpty(description))

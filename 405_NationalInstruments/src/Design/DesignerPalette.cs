@@ -38,5 +38,13 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the element's name.</summary>
         public string ElementName { get; }
+
+        /// <summary>Makes the source of an element dragged from the unplaced items palette.</summary>
+        /// <param name="elementId">The element's identifier in the palette.</param>
+        /// <returns>The source.</returns>
+        public static PaletteElementSourceInfo MakePaletteElementSourceInfoForUnplacedItems(string elementId)
+        {
+            return new PaletteElementSourceInfo("UnplacedItems", elementId);
+        }
     }
 }

@@ -99,6 +99,21 @@ namespace NationalInstruments.Design
     }
 
     /// <summary>
+    /// Shows palette items' info tips on other elements.
+    /// </summary>
+    public static class PaletteInfoTipExtensions
+    {
+        /// <summary>Makes an element's tool tip (a <see cref="System.Windows.Controls.ToolTip"/> it already has) show the item's info tip (351's
+        /// unplaced items button).</summary>
+        /// <param name="item">The item.</param>
+        /// <param name="element">The element.</param>
+        public static void AttachInfotip(this IPaletteInfoTip item, FrameworkElement element)
+        {
+            NationalInstruments.ContextualHelp.InfoTipProvider.ConfigureInfoTip(element, item.InfoTipProvider, null);
+        }
+    }
+
+    /// <summary>
     /// Helpers of the context palette.
     /// </summary>
     public static partial class ContextPaletteHelper

@@ -100,6 +100,57 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets or sets the view model of the palette the grid belongs to.</summary>
         public IDockedPaletteViewModel DockedPaletteViewModel { get; set; }
+
+        /// <summary>Gets or sets the edit control whose document the grid's items are placed into (351's unplaced items palette).</summary>
+        public NationalInstruments.Shell.DocumentEditControl DocumentEditControl { get; set; }
+
+        /// <summary>Gets or sets how many items a row holds at most; 0 (the default) for as many as fit.</summary>
+        public int MaxNodesPerRowInGridView
+        {
+            get
+            {
+                return _maxNodesPerRow;
+            }
+
+            set
+            {
+                _maxNodesPerRow = value;
+                var panel = new FrameworkElementFactory(value > 0 ? typeof(System.Windows.Controls.Primitives.UniformGrid) : typeof(WrapPanel));
+                if (value > 0)
+                {
+                    panel.SetValue(System.Windows.Controls.Primitives.UniformGrid.ColumnsProperty, value);
+                    panel.SetValue(VerticalAlignmentProperty, VerticalAlignment.Top);
+                }
+                ItemsPanel = new ItemsPanelTemplate(panel);
+            }
+        }
+
+        /// <summary>Gets or sets whether the items' buttons show their tool tips (true by default).</summary>
+        public bool ShowInfoTips
+        {
+            get
+            {
+                return _showInfoTips;
+            }
+
+            set
+            {
+                _showInfoTips = value;
+                var button = new FrameworkElementFactory(typeof(PaletteItemButton));
+                button.SetValue(ToolTipService.IsEnabledProperty, value);
+                ItemTemplate = new DataTemplate { VisualTree = button };
+            }
+        }
+
+        /// <summary>Gets or sets whether the grid offers to show its items in one list; held, as this grid shows no such
+        /// button.</summary>
+        public bool ShowSmashButton { get; set; } = true;
+
+        /// <summary>Gets or sets whether the grid offers its view choices; held, as this grid shows no such buttons.</summary>
+        public bool ShowViewButtons { get; set; } = true;
+
+        private int _maxNodesPerRow;
+        private bool _showInfoTips = true;
     }
 
     /// <summary>
@@ -128,5 +179,12 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the grid of the items.</summary>
         public PaletteGridView PaletteGridViewControl { get; }
+
+        /// <summary>Shows the items again (the palette's items changed).</summary>
+        public void Refresh()
+        {
+            PaletteGridViewControl.GetBindingExpression(ItemsControl.ItemsSourceProperty)?.UpdateTarget();
+            PaletteGridViewControl.Items.Refresh();
+        }
     }
 }

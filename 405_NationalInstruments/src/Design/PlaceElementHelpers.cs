@@ -96,6 +96,51 @@ namespace NationalInstruments.Design
             return added;
         }
 
+        /// <summary>
+        /// Moves an element of the model to a point of a designer's view, in one user transaction: into the diagram or
+        /// panel under the point (else the designer's root), its top left corner at the point, in its new owner's
+        /// coordinates.
+        /// </summary>
+        /// <param name="element">The element (a view element).</param>
+        /// <param name="point">Where to place it.</param>
+        /// <param name="designer">The designer.</param>
+        /// <returns>The element moved; null when nothing took it.</returns>
+        internal static IReadOnlyList<Element> ReparentAtPoint(Element element, SMPoint point, DesignerEditControlViewModel designer)
+        {
+            var view = element as IViewElement;
+            var transactionManager = designer?.TransactionManager;
+            if (view == null || transactionManager == null)
+            {
+                return null;
+            }
+            Element target = designer.GetHitTest(point)?.ClosestSelectable?.Element;
+            while (target != null && (target == element || !(target is Diagram || target is IViewElementParent)))
+            {
+                target = target.Owner;
+            }
+            target = target ?? designer.RootModel;
+            if (!(target is Diagram || target is IViewElementParent))
+            {
+                return null;
+            }
+            var offset = GetOffsetInDefinition(target);
+            transactionManager.TransactUser("Place", () =>
+            {
+                if (target is Diagram diagram)
+                {
+                    diagram.AddChild(view);
+                }
+                else
+                {
+                    var parent = (IViewElementParent)target;
+                    parent.InsertChild(parent.Children.Count(), view);
+                }
+                view.Left = (float)(point.X - offset.X);
+                view.Top = (float)(point.Y - offset.Y);
+            });
+            return new[] { element };
+        }
+
         private static SMPoint GetOffsetInDefinition(Element element)
         {
             double x = 0, y = 0;

@@ -44,13 +44,28 @@ namespace NationalInstruments.Design
             return data?.GetDataPresent(DockedPaletteDragDropHelper.MergeScriptDataFormat) == true;
         }
 
+        /// <summary>The drag format of an element of the model dragged to a new parent (an unplaced item dragged onto
+        /// its panel or diagram); the data is a <see cref="ReparentingElementDataInfo"/>.</summary>
+        public static readonly string ReparentingElementDataFormat = typeof(ReparentingElementDataInfo).FullName;
+
         /// <summary>Places the merge script dropped on the designer at the drop's position; other data (files from
         /// outside, ...) is converted by the edit control's clipboard converter into the designer's clipboard format.</summary>
         /// <param name="position">Where it was dropped.</param>
         /// <param name="data">The data dropped.</param>
-        /// <returns>Whether the data was a merge script (or converted into one) that the tool took.</returns>
+        /// <returns>Whether the data was a merge script (or converted into one) or an element moved to the drop's
+        /// parent (<see cref="ReparentingElementDataFormat"/>) that the tool took.</returns>
         public bool ProcessDrop(UIPosition position, IDataObject data)
         {
+            if (data?.GetDataPresent(ReparentingElementDataFormat) == true)
+            {
+                var element = (data.GetData(ReparentingElementDataFormat) as ReparentingElementDataInfo)?.Element;
+                var moved = Designer == null ? null : PlaceElementHelpers.ReparentAtPoint(element, PlaceElementHelpers.GetDesignerPoint(Designer, position), Designer);
+                if (moved != null)
+                {
+                    FirePlacementRelease(Designer, PlacementStatus.Placed, moved, false);
+                }
+                return moved != null;
+            }
             var script = ProcessDragOver(data) ? (data.GetData(DockedPaletteDragDropHelper.MergeScriptDataFormat) as MergeScriptData)?.MergeText : ConvertDrop(data);
             if (script == null || Designer == null)
             {
@@ -106,5 +121,27 @@ namespace NationalInstruments.Design
             }
             designer.EditControl?.Designer?.RaiseEventInTools(args);
         }
+    }
+
+    /// <summary>
+    /// An element of the model dragged to a new parent (<see cref="PlacementViewModel.ReparentingElementDataFormat"/>):
+    /// the element and the clipboard format of the designer it was dragged from.
+    /// </summary>
+    public sealed class ReparentingElementDataInfo
+    {
+        /// <summary>Initializes a new instance of the <see cref="ReparentingElementDataInfo"/> class.</summary>
+        /// <param name="element">The element dragged.</param>
+        /// <param name="clipboardDataFormat">The clipboard format of the designer it was dragged from.</param>
+        public ReparentingElementDataInfo(Element element, string clipboardDataFormat)
+        {
+            Element = element;
+            ClipboardDataFormat = clipboardDataFormat;
+        }
+
+        /// <summary>Gets the element dragged.</summary>
+        public Element Element { get; }
+
+        /// <summary>Gets the clipboard format of the designer it was dragged from.</summary>
+        public string ClipboardDataFormat { get; }
     }
 }

@@ -340,6 +340,11 @@ namespace NationalInstruments.Design
         /// the items no longer selected.</summary>
         private void UpdateSelectionAdorner()
         {
+            // Inside BeginSelectionChanges the update waits for the last change's end.
+            if (_selectionChangesDepth > 0)
+            {
+                return;
+            }
             // The adorner's members are reached in methods of their own, run only when there is an adorner (a visual
             // framework), so the selection works without one.
             if (_selectionAdorner != null)

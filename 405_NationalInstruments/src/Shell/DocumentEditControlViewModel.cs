@@ -142,6 +142,9 @@ namespace NationalInstruments.Shell
 
         private bool IsEditable => EditControl?.IsReadOnly != true;
 
+        /// <summary>Gets the clipboard format of the edit control's content (its editor's), or null.</summary>
+        public string ClipboardDataFormat => EditControl?.EditorInfo?.ClipboardDataFormat;
+
         private T Behavior<T>() where T : class => DesignerLayoutBehavior?.QueryService<T>().FirstOrDefault();
     }
 }

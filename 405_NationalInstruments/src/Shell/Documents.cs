@@ -39,6 +39,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the envoy of the document.</summary>
         public Envoy Envoy { get; private set; }
 
+        /// <summary>Gets the referenced file service of the document's envoy (where its file is stored), or null.</summary>
+        public IReferencedFileService ReferencedFileService => Envoy.GetReferencedFileService();
+
         /// <summary>Gets the document manager that opened the document.</summary>
         public IDocumentManager DocumentManager { get; internal set; }
 

@@ -63,4 +63,23 @@ namespace NationalInstruments.SourceModel
             ((ITransactionManager)source).AtomicActionComplete -= DeliverEvent;
         }
     }
+
+    /// <summary>
+    /// The weak event manager of <see cref="ITransactionManager.TransactionEnded"/>, for listeners (351's unplaced items
+    /// palette) that must not be kept alive by the model.
+    /// </summary>
+    public class TransactionEndedEventManager : WeakEventManagerBase<ITransactionManager, TransactionEndedEventManager>
+    {
+        /// <inheritdoc />
+        protected override void StartListening(object source)
+        {
+            ((ITransactionManager)source).TransactionEnded += DeliverEvent;
+        }
+
+        /// <inheritdoc />
+        protected override void StopListening(object source)
+        {
+            ((ITransactionManager)source).TransactionEnded -= DeliverEvent;
+        }
+    }
 }

@@ -371,6 +371,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether a parameter is connected to the terminal.</summary>
         public bool IsConnected => Parameter != null;
 
+        /// <summary>Gets the side of the pane the terminal's hotspot lies on (<see cref="GetSideIndex"/>'s side; Unknown off any pane).</summary>
+        public TerminalSide Side => GetSideIndex().Side;
+
         /// <summary>
         /// Gets the side of the pane the terminal's hotspot lies on and its place on that side (counted from the top
         /// or the left).

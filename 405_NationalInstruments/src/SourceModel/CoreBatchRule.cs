@@ -30,6 +30,29 @@ namespace NationalInstruments.SourceModel
             ArrangeNestedDiagrams(items, context);
         }
 
+        /// <summary>
+        /// Sizes a panel around its children: its width and height reach the children's right and bottom edges (their
+        /// positions are relative to the panel) plus the margin, and never fall below the minimum size. Set in the
+        /// current transaction.
+        /// </summary>
+        /// <param name="parent">The panel.</param>
+        /// <param name="minimumSize">The smallest size the panel is given.</param>
+        /// <param name="margin">The room kept beyond the children's right and bottom edges.</param>
+        public static void AutoAdjustParentBoundsAroundChildren(LayoutControlModel parent, SMSize minimumSize, float margin = 0)
+        {
+            var width = minimumSize.Width;
+            var height = minimumSize.Height;
+            foreach (var child in parent.Children)
+            {
+                width = System.Math.Max(width, (float)(child.Left + child.Width + margin));
+                height = System.Math.Max(height, (float)(child.Top + child.Height + margin));
+            }
+            if (parent.Width != width || parent.Height != height)
+            {
+                parent.Bounds = new SMRect(parent.Left, parent.Top, width, height);
+            }
+        }
+
         /// <summary>The name of the tag that marks a place-resize.</summary>
         public const string PlaceResizeTagName = "NI.PF.PlaceResize";
 

@@ -61,6 +61,28 @@ namespace NationalInstruments.SourceModel
             return GetFirstSelfAndAncestorOfType<DiagramDefinition>().WiringBehavior.WireBetween(this, source, destination);
         }
 
+        /// <summary>Wires two terminals that face this diagram (<see cref="WireBetween(WireableTerminal, WireableTerminal)"/>;
+        /// moved up from the nested diagram, as callers wire within any diagram).</summary>
+        /// <param name="source">The terminal data flows from.</param>
+        /// <param name="destination">The terminal data flows to.</param>
+        /// <returns>The wire.</returns>
+        public Wire WireWithin(WireableTerminal source, WireableTerminal destination)
+        {
+            return WireBetween(source, destination);
+        }
+
+        /// <summary>
+        /// Merges copied content (a merge script's text, as a copy of a selection writes it) into this diagram, in the
+        /// open transaction.
+        /// </summary>
+        /// <param name="serialized">The merge script's text.</param>
+        /// <param name="host">The composition host the script's elements are parsed with.</param>
+        /// <returns>What was merged, or null when the text is empty.</returns>
+        public MergeResult Paste(string serialized, NationalInstruments.Composition.ICompositionHost host)
+        {
+            return string.IsNullOrEmpty(serialized) ? null : new MergeScriptResolver(MergeScript.FromString(serialized, host), host).Merge(this);
+        }
+
         /// <summary>
         /// Wires a start (a terminal, or a joint of a wire) to a terminal: from a terminal as <see cref="WireBetween(WireableTerminal, WireableTerminal)"/>;
         /// from a joint, its wire gets an end at the terminal, joined to the joint.

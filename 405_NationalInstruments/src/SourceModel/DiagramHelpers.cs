@@ -98,15 +98,16 @@ namespace NationalInstruments.SourceModel
         /// <param name="diagram">The diagram of both nodes.</param>
         /// <param name="anchor">The terminal that stays where it is.</param>
         /// <param name="moving">The terminal whose node is placed.</param>
-        /// <param name="location">The side of <paramref name="anchor"/> the node of <paramref name="moving"/> goes on.</param>
+        /// <param name="location">The side of <paramref name="anchor"/> the node of <paramref name="moving"/> goes on (Middle: right of it, the
+        /// node's middle level with it).</param>
         /// <returns>The wire between the terminals.</returns>
-        public static Wire WireBetweenAndAlign(Diagram diagram, WireableTerminal anchor, WireableTerminal moving, RelativeLocation location)
+        public static Wire WireBetweenAndAlign(this Diagram diagram, WireableTerminal anchor, WireableTerminal moving, RelativeLocation location)
         {
             if (moving.Owner is Node node)
             {
                 var anchorPoint = anchor.TransformActualHotspot(diagram);
                 var bounds = node.Bounds;
-                var top = anchorPoint.Y - moving.Hotspot.Y;
+                var top = location == RelativeLocation.Middle ? anchorPoint.Y - bounds.Height / 2 : anchorPoint.Y - moving.Hotspot.Y;
                 var leftEdge = (location & RelativeLocation.Left) != 0
                     ? anchorPoint.X - AlignmentGap - bounds.Width
                     : anchorPoint.X + AlignmentGap;

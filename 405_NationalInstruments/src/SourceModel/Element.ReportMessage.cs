@@ -24,5 +24,20 @@ namespace NationalInstruments.SourceModel
         /// its errors so).</summary>
         /// <param name="message">The message.</param>
         public void ReportMessage(Message message) => ReportMessage(message, null);
+
+        /// <summary>
+        /// Reports a message about this element, placed on it in its message scope (an envoy's: its file's; nothing is
+        /// reported while there is no scope). Moved up from Envoy: 351's and 381's profiling and fixed-point hints report on
+        /// a definition and a terminal.
+        /// </summary>
+        /// <param name="severity">How severe it is.</param>
+        /// <param name="category">Its category.</param>
+        /// <param name="originatingSource">The element whose compile reported it (a build's source), or null.</param>
+        /// <param name="descriptor">What it says.</param>
+        /// <param name="arguments">The arguments of its text.</param>
+        public void ReportMessage(MessageSeverity severity, string category, Element originatingSource, MessageDescriptor descriptor, params string[] arguments)
+        {
+            MessageScope?.AllMessages.Add(this, new Message(this, originatingSource, severity, category, descriptor, arguments));
+        }
     }
 }

@@ -63,6 +63,26 @@ namespace NationalInstruments.SourceModel
             stream.Write(bytes, 0, bytes.Length);
         }
 
+        /// <summary>
+        /// Gets the objects of the last copy (<see cref="CopyMergeScript"/>) that its merge script could not hold and that
+        /// travel beside it. This copy writes every selected element into the script, so it leaves none.
+        /// </summary>
+        public List<object> Cookies { get; } = new List<object>();
+
+        /// <summary>Writes the selected elements as a merge script (<see cref="Copy"/>, with no merge data).</summary>
+        /// <param name="host">The composition host of the elements.</param>
+        /// <param name="prohibitCookies">Whether the copy may leave no <see cref="Cookies"/> (it leaves none either way).</param>
+        /// <returns>The merge script.</returns>
+        public string CopyMergeScript(ICompositionHost host, bool prohibitCookies)
+        {
+            Cookies.Clear();
+            using (var stream = new MemoryStream())
+            {
+                Copy(stream, null, null, host);
+                return Encoding.UTF8.GetString(stream.ToArray());
+            }
+        }
+
         /// <summary>Reads the wire ends a copy recorded as wired to its connected contents (<see cref="Copy"/>).</summary>
         /// <param name="script">The merge script.</param>
         /// <returns>The recorded wire ends.</returns>

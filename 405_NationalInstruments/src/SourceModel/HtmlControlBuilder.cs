@@ -15,8 +15,8 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the CSS of the control (351's HTML panel document writes each control's into the page).</summary>
         public HtmlControlCssBuilder Css { get; set; }
 
-        /// <summary>Gets the properties as the JSON model text of the control.</summary>
-        public string AsJSModelJson => ToString();
+        /// <summary>Gets the properties as the JSON model of the control (the object an editor's page adds or updates).</summary>
+        public JsonObject AsJSModelJson => this;
 
         /// <summary>
         /// Gets the properties as the attributes of the control's element: each property's name with its JSON text (a

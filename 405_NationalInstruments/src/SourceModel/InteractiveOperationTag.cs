@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace NationalInstruments.SourceModel
 {
     // Written new (declared in no part of this generation; 405's interactive auto layout and 341's rules read it): the
@@ -28,9 +30,34 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets the kind of the operation.</summary>
-        public InteractiveOperationKind Kind { get; }
+        public InteractiveOperationKind Kind { get; internal set; }
 
         /// <summary>Gets the element the operation started on, or null when it names none.</summary>
         public Element StartElement { get; }
+    }
+
+    /// <summary>
+    /// Tags an open transaction with the kind of its interactive operation.
+    /// </summary>
+    public static class InteractiveOperationTagExtensions
+    {
+        /// <summary>
+        /// Sets the kind of the transaction's operation: the kind of its <see cref="InteractiveOperationTag"/> when it has one,
+        /// else a new tag of the kind.
+        /// </summary>
+        /// <param name="transaction">The open transaction.</param>
+        /// <param name="kind">The kind of the operation.</param>
+        public static void AddOrUpdateInteractiveOperationTag(this IActiveTransaction transaction, InteractiveOperationKind kind)
+        {
+            var tag = transaction.GetTag<InteractiveOperationTag>().FirstOrDefault();
+            if (tag != null)
+            {
+                tag.Kind = kind;
+            }
+            else
+            {
+                transaction.AddTag(new InteractiveOperationTag(kind));
+            }
+        }
     }
 }

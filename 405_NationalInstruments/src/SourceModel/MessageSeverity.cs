@@ -61,6 +61,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>An exception a tool threw.</summary>
         Exception = 13,
 
+        // The name 313's native target checker and 267's text-code markers give a message that stops the compile (D7: a plain value).
+        Fatal = 14,
+
         /// <summary>Detailed information.</summary>
         Verbose = -3,
         // The name 390's build monitor uses for its most detailed messages.

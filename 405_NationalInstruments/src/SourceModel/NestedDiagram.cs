@@ -89,15 +89,6 @@ namespace NationalInstruments.SourceModel
             TransactionRecruiter.EnlistListItem(this, nameof(TerminalAliases), e => ((NestedDiagram)e)._terminalAliases, ListChangeType.Remove, terminal, null, index);
         }
 
-        /// <summary>Wires two terminals that face this diagram (<see cref="Diagram.WireBetween"/>).</summary>
-        /// <param name="source">The terminal data flows from.</param>
-        /// <param name="destination">The terminal data flows to.</param>
-        /// <returns>The wire.</returns>
-        public Wire WireWithin(WireableTerminal source, WireableTerminal destination)
-        {
-            return WireBetween(source, destination);
-        }
-
         /// <summary>
         /// Takes the bounds a <see cref="MakeSpaceHelper"/> works out for the diagram when it grows it to hold its elements
         /// and the space made: by default the diagram (where it is a view element) takes them; a diagram whose layout

@@ -66,5 +66,24 @@ namespace NationalInstruments.SourceModel
                 }
             }
         }
+    
+        /// <summary>Gets the items' changes of owner that put a <typeparamref name="TComponent"/> into an owner of type
+        /// <typeparamref name="TOwner"/> (351's unplaced items palette asks whether an undo put a control back there).</summary>
+        /// <typeparam name="TComponent">The type of the component.</typeparam>
+        /// <typeparam name="TOwner">The type of the owner.</typeparam>
+        /// <param name="items">The items.</param>
+        /// <returns>The changes, in the order of the items.</returns>
+        public static IEnumerable<TransactionOwnerChange<TComponent, TOwner>> InsertOwnerChanges<TComponent, TOwner>(this IEnumerable<TransactionItem> items)
+            where TComponent : Element
+            where TOwner : Element
+        {
+            foreach (var change in items.OwnerChanges<TComponent, TOwner>())
+            {
+                if (change.NewOwner != null)
+                {
+                    yield return change;
+                }
+            }
+        }
     }
 }

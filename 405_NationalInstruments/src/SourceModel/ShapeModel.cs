@@ -63,4 +63,57 @@ namespace NationalInstruments.SourceModel
             return ellipse;
         }
     }
+
+    /// <summary>
+    /// A rectangle drawn in its bounds, its corners rounded by two radii (the element the generated composition cache 206
+    /// records as parsed from "Rectangle"; 133's conversion makes the rectangles of old panels' decorations with it).
+    /// </summary>
+    public class RoundedRectModel : ShapeModel
+    {
+        /// <summary>The XML name of a rectangle.</summary>
+        public const string ElementName = "Rectangle";
+
+        /// <summary>The horizontal radius of the corners; 0 for square corners.</summary>
+        public static readonly PropertySymbol RadiusXSymbol = ExposePropertySymbol<RoundedRectModel>(nameof(RadiusX), 0f);
+
+        /// <summary>The vertical radius of the corners; 0 for square corners.</summary>
+        public static readonly PropertySymbol RadiusYSymbol = ExposePropertySymbol<RoundedRectModel>(nameof(RadiusY), 0f);
+
+        /// <summary>
+        /// Initializes a new instance; use <see cref="Create"/>.
+        /// </summary>
+        protected RoundedRectModel()
+        {
+        }
+
+        /// <inheritdoc />
+        public override XName XmlElementName => XName.Get(ElementName, PlatformFrameworkNamespace.NamespaceName);
+
+        /// <summary>Gets or sets the horizontal radius of the corners.</summary>
+        public float RadiusX
+        {
+            get => ImmediateValueOrDefault<float>(RadiusXSymbol);
+            set => SetOrReplaceImmediateValue(RadiusXSymbol, value);
+        }
+
+        /// <summary>Gets or sets the vertical radius of the corners.</summary>
+        public float RadiusY
+        {
+            get => ImmediateValueOrDefault<float>(RadiusYSymbol);
+            set => SetOrReplaceImmediateValue(RadiusYSymbol, value);
+        }
+
+        /// <summary>
+        /// Creates a rectangle.
+        /// </summary>
+        /// <param name="info">How it is created.</param>
+        /// <returns>The rectangle.</returns>
+        [XmlParserFactoryMethod(ElementName, PlatformFrameworkNamespace.NamespaceName)]
+        public static RoundedRectModel Create(IElementCreateInfo info)
+        {
+            var rectangle = new RoundedRectModel();
+            rectangle.Initialize(info);
+            return rectangle;
+        }
+    }
 }

@@ -43,7 +43,7 @@ public static class SortableDataItemExtensions
 	/// <param name="dataItems">The data items to sort.</param>
 	/// <param name="dataItemsWithConnectorPaneIndex">On return contains data items with valid connector pane indexes sorted by connector pane index and then SCTLib order if no connector pane indexes are specified.</param>
 	/// <param name="dataItemsWithoutConnectorPaneIndex">On return contains data items without valid connector pane indexes.</param>
-	public static void SortDataItemsInConnectorPaneOrder<T>(IEnumerable<T> dataItems, out List<T> dataItemsWithConnectorPaneIndex, out List<T> dataItemsWithoutConnectorPaneIndex)
+	public static void SortDataItemsInConnectorPaneOrder<T>(this IEnumerable<T> dataItems, out List<T> dataItemsWithConnectorPaneIndex, out List<T> dataItemsWithoutConnectorPaneIndex)
 		where T : class, ISortableDataItem
 	{
 		dataItemsWithConnectorPaneIndex = [];

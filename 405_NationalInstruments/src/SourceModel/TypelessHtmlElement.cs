@@ -41,7 +41,7 @@ namespace NationalInstruments.SourceModel
         public IReadOnlyDictionary<string, string> CssStyleProperties => _cssStyleProperties;
 
         /// <inheritdoc />
-        public JsonObject ControlBuilder { get; } = new JsonObject();
+        public HtmlControlBuilder ControlBuilder { get; } = new HtmlControlBuilder();
 
         /// <summary>
         /// Sets an HTML attribute.
@@ -90,6 +90,6 @@ namespace NationalInstruments.SourceModel
     public interface IControlBuilderProvider
     {
         /// <summary>Gets the JSON properties of the control.</summary>
-        JsonObject ControlBuilder { get; }
+        HtmlControlBuilder ControlBuilder { get; }
     }
 }

@@ -43,6 +43,18 @@ namespace NationalInstruments.SourceModel
             return terminal;
         }
 
+        /// <summary>Takes an end out of the wire (the opposite of <see cref="AddNewWireTerminal"/>): it leaves its joint,
+        /// which stays on the wire.</summary>
+        /// <param name="terminal">The end; one of another wire is passed over.</param>
+        public void RemoveWireTerminal(WireTerminal terminal)
+        {
+            if (terminal?.Wire == this)
+            {
+                terminal.Joint = null;
+                RemoveComponent(terminal);
+            }
+        }
+
         /// <summary>Gets the wiring behavior of the definition the wire's diagram is in.</summary>
         public IWiringBehavior GetWiringBehavior()
         {

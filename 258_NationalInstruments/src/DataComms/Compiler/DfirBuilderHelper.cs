@@ -15,16 +15,17 @@ using NationalInstruments.Restricted.DataComms.SystemModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.SharedResourceCollections.SourceModel;
-using NationalInstruments.SharedResourceCollections.Symbols;
 using NationalInstruments.SharedResourceCollections.SystemModel;
-using NationalInstruments.SharedResourceCollections.VI.Dfir;
-using NationalInstruments.SharedResourceCollections.VI.Dfir.Compiler;
 using System.IO;
 using NationalInstruments.DataValues;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.ExecutionFramework;
 using NationalInstruments.Restricted.DataComms.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 #endregion
 namespace NationalInstruments.DataComms.Compiler
@@ -124,7 +125,7 @@ namespace NationalInstruments.DataComms.Compiler
             // get here, since error reporting does not stop the build.
             if (!IsValidInitialValue(configuration.DataType, configuration.InitialValue) && !configuration.DataType.IsVoid())
             {
-                configuration.InitialValue = configuration.DataType.CreateDefaultValueAllocatingArrays();
+                configuration.InitialValue = configuration.DataType.CreateDefaultValue();
             }
         }
 
@@ -331,7 +332,7 @@ namespace NationalInstruments.DataComms.Compiler
             }
             if (process.Dependencies.IsEmpty())
             {
-                return resourceDataType.CreateDefaultValueAllocatingArrays();
+                return resourceDataType.CreateDefaultValue();
             }
             // will return null if a typedef value cannot be found
             var typedefDependency = process.Dependencies
@@ -339,7 +340,7 @@ namespace NationalInstruments.DataComms.Compiler
                                                 .FirstOrDefault(d => IsOfResourceDataType(d, resourceDataType));
             if (typedefDependency == null)
             {
-                return resourceDataType.CreateDefaultValueAllocatingArrays();
+                return resourceDataType.CreateDefaultValue();
             }
 
             // Expects the matching dependency to have at least one qualified target; First throws
@@ -347,7 +348,7 @@ namespace NationalInstruments.DataComms.Compiler
             var typeEnvoy = typedefDependency.QualifiedTargets.First();
             if (!typeEnvoy.IsSourceFileReference())
             {
-                return resourceDataType.CreateDefaultValueAllocatingArrays();
+                return resourceDataType.CreateDefaultValue();
             }
 
             return typeEnvoy.GetTypeDefinitionDefaultValue();

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using NationalInstruments.DataComms.Compiler;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.DataComms.BusInterface;
-using NationalInstruments.Restricted.DataComms.BusInterface.DataTransportCustomization;
 using NationalInstruments.Restricted.DataComms.Compiler;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;

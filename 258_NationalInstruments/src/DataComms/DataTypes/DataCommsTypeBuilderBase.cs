@@ -5,7 +5,6 @@ using System.Linq;
 using NationalInstruments.DataComms.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.DataComms.BusInterface;
 
 namespace NationalInstruments.DataComms.DataTypes
 {

@@ -101,7 +101,7 @@ namespace NationalInstruments.DataComms.DataTypes
                 .SetGenericParameter(dataType).CreateType();
         }
 
-        internal static ValriTor BuildInterface(string name, params ValriTor[] implementedInterfaces)
+        internal static ValriTor BuildInterface(this string name, params ValriTor[] implementedInterfaces)
         {
             NIClassBuilder builder = PFTypes.Factory.DefineReferenceInterface(name);
             foreach (var i in implementedInterfaces)
@@ -109,13 +109,13 @@ namespace NationalInstruments.DataComms.DataTypes
             return builder.CreateType();
         }
 
-        internal static ValriTor BuildBaseInterface(string name, params ValriTor[] implementedInterfaces)
+        internal static ValriTor BuildBaseInterface(this string name, params ValriTor[] implementedInterfaces)
         {
             // For example, "Tag" becomes the interface "TagBase".
             return BuildInterface(name + "Base", implementedInterfaces);
         }
 
-        internal static ValriTor BuildGenericInterface(string name, params ValriTor[] implementedInterfaces)
+        internal static ValriTor BuildGenericInterface(this string name, params ValriTor[] implementedInterfaces)
         {
             NIClassBuilder builder = PFTypes.Factory.DefineReferenceInterface(name);
             // The new interface gets exactly one generic parameter, "Element".
@@ -198,7 +198,7 @@ namespace NationalInstruments.DataComms.DataTypes
             // later calls return the cached type without querying.
             if (_endpointStateDataType == PFTypes.UInt16)
             {
-                ValriTor resolvedType = (await ResolveUtilities.ResolveDependencyAsync(diagram, DataCommsRefnumInformation.EndpointStateTypedefQualifiedName)).Item1;
+                ValriTor resolvedType = (await ResolveUtilities.ResolveDependencyAsync(diagram, DataCommsRefnumInformation.EndpointStateTypedefQualifiedName)).FirstOrDefault().Signature;
                 if (resolvedType == ValriTor.Unset)
                 {
                     _endpointStateDataType = PFTypes.UInt16;
@@ -223,7 +223,7 @@ namespace NationalInstruments.DataComms.DataTypes
             // repeats until the scope typedef resolves.
             if (_scopeDataType == PFTypes.UInt16)
             {
-                ValriTor resolvedType = (await ResolveUtilities.ResolveDependencyAsync(diagram, DataCommsRefnumInformation.ScopeTypedefQualifiedName)).Item1;
+                ValriTor resolvedType = (await ResolveUtilities.ResolveDependencyAsync(diagram, DataCommsRefnumInformation.ScopeTypedefQualifiedName)).FirstOrDefault().Signature;
                 if (resolvedType == ValriTor.Unset)
                 {
                     _scopeDataType = PFTypes.UInt16;

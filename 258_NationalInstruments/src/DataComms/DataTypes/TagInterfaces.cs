@@ -54,7 +54,7 @@ namespace NationalInstruments.DataComms.DataTypes
         {
             // The same name also goes to the refnum attributes and the typedef builder below; keep
             // all three in step.
-            var pluginBuilder = PFTypes.Factory.DefineReferenceInterface($"{nameof(TagPlugin)}");
+            var pluginBuilder = PFTypes.Factory.DefineReferenceInterface(DataCommsRefnumInformation.TagPluginClassName);
 
             // Define DataComms Plugin to inherit
             pluginBuilder.DefineImplementedInterfaceFromExisting(DataCommsInterfaces.GetDataCommsTypedefBuilder(DataCommsInterfaces.DataCommsPluginType));
@@ -63,11 +63,11 @@ namespace NationalInstruments.DataComms.DataTypes
             DefineTagPluginFields(pluginBuilder);
 
             // Define RefNum attributes
-            DataCommsInterfaces.AddDataCommsRefnumAttributesToBuilder(pluginBuilder, nameof(TagPlugin));
+            DataCommsInterfaces.AddDataCommsRefnumAttributesToBuilder(pluginBuilder, DataCommsRefnumInformation.TagPluginClassName);
 
             // The typedef builder, not the class builder, is what the field keeps and
             // GetTagTypedefBuilder returns.
-            return DataCommsInterfaces.CreateDataCommsTypedefBuilder(pluginBuilder, nameof(TagPlugin));
+            return DataCommsInterfaces.CreateDataCommsTypedefBuilder(pluginBuilder, DataCommsRefnumInformation.TagPluginClassName);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace NationalInstruments.DataComms.DataTypes
         {
             // The Unset check comes first, so Unset returns false instead of reaching the
             // interface test.
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TagPluginType);
+            return !type.IsUnset() && type.IsOrImplements(TagPluginType);
         }
         #endregion
 
@@ -290,7 +290,7 @@ namespace NationalInstruments.DataComms.DataTypes
         public static bool IsTagConfiguration(this ValriTor type)
         {
             // Matches the plain configuration interface and anything implementing it.
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TagConfigurationType);
+            return !type.IsUnset() && type.IsOrImplements(TagConfigurationType);
         }
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace NationalInstruments.DataComms.DataTypes
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "ReSharper")]
         public static bool IsTagEndpoint(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TagEndpointType);
+            return !type.IsUnset() && type.IsOrImplements(TagEndpointType);
         }
 
         /// <summary>
@@ -384,7 +384,7 @@ namespace NationalInstruments.DataComms.DataTypes
         {
             // All capability checks share this form: Unset gives false; otherwise the type must be
             // or implement the interface.
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TagDeterministicAccessInterface);
+            return !type.IsUnset() && type.IsOrImplements(TagDeterministicAccessInterface);
         }
 
         /// <summary>
@@ -396,7 +396,7 @@ namespace NationalInstruments.DataComms.DataTypes
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "ReSharper")]
         public static bool IsTagConfigurationDeterministicAccessInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TagConfigurationDeterministicAccessInterface);
+            return !type.IsUnset() && type.IsOrImplements(TagConfigurationDeterministicAccessInterface);
         }
 
         /// <summary>
@@ -424,7 +424,7 @@ namespace NationalInstruments.DataComms.DataTypes
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "ReSharper")]
         public static bool IsTagTimestampsInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TagTimestampsInterface);
+            return !type.IsUnset() && type.IsOrImplements(TagTimestampsInterface);
         }
 
         /// <summary>
@@ -436,7 +436,7 @@ namespace NationalInstruments.DataComms.DataTypes
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "ReSharper")]
         public static bool IsTagConfigurationTimestampsInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TagConfigurationTimestampsInterface);
+            return !type.IsUnset() && type.IsOrImplements(TagConfigurationTimestampsInterface);
         }
 
         /// <summary>
@@ -456,7 +456,7 @@ namespace NationalInstruments.DataComms.DataTypes
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "ReSharper")]
         public static bool IsTagReadInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TagReadInterface);
+            return !type.IsUnset() && type.IsOrImplements(TagReadInterface);
         }
 
         /// <summary>
@@ -476,7 +476,7 @@ namespace NationalInstruments.DataComms.DataTypes
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "ReSharper")]
         public static bool IsTagWriteInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TagWriteInterface);
+            return !type.IsUnset() && type.IsOrImplements(TagWriteInterface);
         }
         #endregion
 

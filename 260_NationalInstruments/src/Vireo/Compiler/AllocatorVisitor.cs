@@ -98,7 +98,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             // The string output starts as an empty string; inputs get nothing here because their
             // wires supply storage.
-            this.AllocatorDictionary.AddTerminalWithValue(formatIntoStringNode.OutputTerminal, string.Empty);
+            this.AllocatorDictionary.AddTerminalWithValue(formatIntoStringNode.StringOutTerminal, string.Empty);
             this.AllocatorDictionary.AddTerminal(formatIntoStringNode.ErrorOutTerminal);
         }
 
@@ -182,7 +182,7 @@ namespace NationalInstruments.Vireo.Compiler
             // Each DfirRoot gets a fresh VIBuilder, replacing the previous one together with its
             // allocator dictionary; the builder is reentrant whenever Reentrancy is anything but
             // None.
-            VIBuilder viBuilder = new VIBuilder(dfirRoot.Name.Name, dfirRoot.Reentrancy != DfirReentrancyMode.None);
+            VIBuilder viBuilder = new VIBuilder(dfirRoot.Name.SourceName, dfirRoot.Reentrancy != Reentrancy.None);
             this.VIBuilder = viBuilder;
             // Only the first diagram of the root is walked.
             dfirRoot.Diagrams.First().AcceptVisitor(this);
@@ -407,8 +407,8 @@ namespace NationalInstruments.Vireo.Compiler
 
                 // Add the parameter with the correct orderindex, and whether it's an input or output
                 var paramReference = new Parameter(builder, builder.BuilderType, dataAccessor.DataItem.Name,
-                    configuration == DataItemConnectorPaneConfiguration.Input || configuration == DataItemConnectorPaneConfiguration.Both,
-                    configuration == DataItemConnectorPaneConfiguration.Output || configuration == DataItemConnectorPaneConfiguration.Both,
+                    configuration == DataItemConnectorPaneConfiguration.Input || configuration == DataItemConnectorPaneConfiguration.InputOutput,
+                    configuration == DataItemConnectorPaneConfiguration.Output || configuration == DataItemConnectorPaneConfiguration.InputOutput,
                     order);
                 this.VIBuilder.AddParameter(paramReference);
             }
@@ -470,7 +470,7 @@ namespace NationalInstruments.Vireo.Compiler
         #region Dynamic Events
 
         /// <inheritdoc />
-        protected override void VisitLeftDynamicEventRegistration(LeftDynamicEventRegistrationNode node)
+        protected override void VisitLeftDynamicEventRegistrationNode(LeftDynamicEventRegistrationNode node)
         {
             // If the outer terminal is an input, AllocateTerminal adds nothing and the storage
             // comes from the wire feeding it; an output gets new storage.
@@ -517,7 +517,7 @@ namespace NationalInstruments.Vireo.Compiler
         }
 
         /// <inheritdoc />
-        protected override void VisitRightDynamicEventRegistration(RightDynamicEventRegistrationNode node)
+        protected override void VisitRightDynamicEventRegistrationNode(RightDynamicEventRegistrationNode node)
         {
             // Create the data builder for the Unregistration ID
             var dataBuilder = this.VIBuilder.DefineLocal(node.GetOuterTerminal(0).DataType);

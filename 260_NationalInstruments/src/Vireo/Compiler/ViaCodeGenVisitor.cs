@@ -352,7 +352,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// <param name="methodCall">MethodCall node.</param>
         protected override void VisitMethodCall(MethodCall methodCall)
         {
-            var methodType = methodCall.MethodType;
+            var methodType = methodCall.MethodSignature;
             // The subVI test comes before the native and script tests. A call whose resolved
             // overload implements the compiler attribute is therefore treated as a subVI whatever
             // its MethodType.
@@ -377,7 +377,7 @@ namespace NationalInstruments.Vireo.Compiler
 
         private static bool IsSubVI(MethodCall methodCall)
         {
-            var vireoOverload = methodCall.Overloads[methodCall.ResolvedOverload];
+            var vireoOverload = methodCall.MethodSignature;
             return !NIMethodCallTarget.DoesNotImplementMocCompilerAttribute(vireoOverload);
         }
 
@@ -412,7 +412,7 @@ namespace NationalInstruments.Vireo.Compiler
             var targetVIName = methodCall.TargetName.SourceName;
 
             // Emit the call instruction itself, passing a reference to the target VI.
-            Generator.EmitMethodCall(targetVIName, parameters, hideOutputs: false);
+            Generator.EmitMethodCall(targetVIName, parameters, false);
         }
 
         /// <summary>
@@ -450,7 +450,7 @@ namespace NationalInstruments.Vireo.Compiler
             // unwired input is dropped, and the arguments after it move up one position.
             var argList = new List<DataBuilder>();
             // skip input which doesn't belong to arguments
-            foreach (var input in methodCall.Terminals.Where(t => t.IsConnected && t.IsInput && t != methodCall.ErrorInputTerminal))
+            foreach (var input in methodCall.Terminals.Where(t => t.IsConnected && t.IsInput && t != methodCall.ErrorInTerminal))
             {
                 var inputArg = GenerateMethodCallDataBuilder(input);
                 argList.Add(inputArg);
@@ -461,7 +461,7 @@ namespace NationalInstruments.Vireo.Compiler
 
         private DataBuilder GetReturnArgument(MethodCall methodCall)
         {
-            var outputs = methodCall.Terminals.Where(t => t.IsOutput && t != methodCall.ErrorOutputTerminal);
+            var outputs = methodCall.Terminals.Where(t => t.IsOutput && t != methodCall.ErrorOutTerminal).ToList();
             
             if (outputs.Count > 1)
             {
@@ -521,9 +521,9 @@ namespace NationalInstruments.Vireo.Compiler
                 return null;
             }
 
-            Terminal error = methodCall.ErrorOutputTerminal;
+            Terminal error = methodCall.ErrorOutTerminal;
             return new Parameter(outputError, error.DataType, error.Name, error.Direction == Direction.Input, error.Direction == Direction.Output,
-                methodCall.GetCallIndexFromTerminal(methodCall.ErrorOutputTerminal));
+                methodCall.GetCallIndexFromTerminal(methodCall.ErrorOutTerminal));
         }
 
         private DataBuilder GetCallLibraryErrorTerminalIfAvailable(MethodCall methodCall)
@@ -531,13 +531,13 @@ namespace NationalInstruments.Vireo.Compiler
             // Both error terminals must exist; if either is missing, no copy is emitted and null
             // is returned. The Copy is emitted here, before the caller emits its call, so the
             // incoming error reaches the output before the call runs.
-            if (methodCall.ErrorInputTerminal != null && methodCall.ErrorOutputTerminal != null)
+            if (methodCall.ErrorInTerminal != null && methodCall.ErrorOutTerminal != null)
             {
-                var outputError = GenerateMethodCallDataBuilder(methodCall.ErrorOutputTerminal);
+                var outputError = GenerateMethodCallDataBuilder(methodCall.ErrorOutTerminal);
                 // Receive error data on the input terminal into the output terminal.
                 var argsForCopy = new List<object>();
-                AddTerminal(argsForCopy, methodCall.ErrorInputTerminal);
-                AddTerminal(argsForCopy, methodCall.ErrorOutputTerminal);
+                AddTerminal(argsForCopy, methodCall.ErrorInTerminal);
+                AddTerminal(argsForCopy, methodCall.ErrorOutTerminal);
 
                 Generator.Emit("Copy", argsForCopy);
                 return outputError;
@@ -594,7 +594,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// <param name="compoundArithmeticNode">CompoundArithmeticNode Node</param>
         protected override void VisitCompoundArithmeticNode(CompoundArithmeticNode compoundArithmeticNode)
         {
-            DataBuilder outputTerminalDataBuilder = this.TermData(compoundArithmeticNode.ResultTerminal);
+            DataBuilder outputTerminalDataBuilder = this.TermData(compoundArithmeticNode.OutputTerminal);
             string operation;
             List<object> args;
 
@@ -1221,8 +1221,8 @@ namespace NationalInstruments.Vireo.Compiler
                 case PrimIDs.StringToHexadecimalNumber:
                     {
                         var prim = (HexadecimalStringToNumberPrimitive)primitive;
-                        StringToNumberConversion("HexStringToNumber", argList, prim.NumberTerminal, prim.OffsetPastNumberTerminal,
-                             prim.StringTerminal, prim.OffsetTerminal, prim.DefaultTerminal);
+                        StringToNumberConversion("HexStringToNumber", argList, prim.ValueOutTerminal, prim.OffsetOutTerminal,
+                             prim.StringInTerminal, prim.OffsetInTerminal, prim.DefaultValueTerminal);
                     }
                     break;
                 case PrimIDs.StringToOctalNumber:
@@ -1265,7 +1265,7 @@ namespace NationalInstruments.Vireo.Compiler
 
                         argList.Add(TermData(prim.StringTerminal));
                         
-                        InsertConversionForEnum(prim.OutputEncodingTerminal, argList);
+                        InsertConversionForEnum(prim.EncodingTerminal, argList);
 
                         argList.Add(TermData(prim.UnsignedByteArrayTerminal));
                         
@@ -1720,7 +1720,7 @@ namespace NationalInstruments.Vireo.Compiler
 
                         argList.Add(valueDataBuilder);
                         
-                        Generator.Emit("ScanValue", argList, hideOutputs: true);
+                        Generator.Emit("ScanValue", argList, true);
                     }
                     break;
                 case PrimIDs.SearchSplitString:
@@ -1739,23 +1739,23 @@ namespace NationalInstruments.Vireo.Compiler
                     {
                         var prim = (FormatValuePrimitive)primitive;
 
-                        DataBuilder outputStringDataBuilder = TermData(prim.OutputStringTerminal);
+                        DataBuilder outputStringDataBuilder = TermData(prim.StringOutTerminal);
                         // With a wired input string, the formatted text goes into a temporary and
                         // is then appended after the input string. Otherwise it is written
                         // straight into the output. For example, an input of "x=" and a formatted
                         // "5" give "x=5".
-                        DataBuilder formattedDataBuilder = prim.StringTerminal.IsConnected ? VIBuilder.DefineLocal(outputStringDataBuilder.BuilderType) : outputStringDataBuilder;
+                        DataBuilder formattedDataBuilder = prim.InitialStringTerminal.IsConnected ? VIBuilder.DefineLocal(outputStringDataBuilder.BuilderType) : outputStringDataBuilder;
 
                         argList.Add(formattedDataBuilder);
                         argList.Add(TermData(prim.FormatStringTerminal, PFTypes.String, string.Empty));
-                        argList.Add(TermData(prim.ValueTerminal));
+                        argList.Add(TermData(prim.ValueInTerminal));
 
-                        Generator.Emit("FormatValue", argList, hideOutputs: true);
+                        Generator.Emit("FormatValue", argList, true);
 
                         // Append the formatted value to the input string
-                        if (prim.StringTerminal.IsConnected)
+                        if (prim.InitialStringTerminal.IsConnected)
                         {
-                            argList = new List<object> { TermData(prim.OutputStringTerminal), TermData(prim.StringTerminal), formattedDataBuilder };
+                            argList = new List<object> { TermData(prim.StringOutTerminal), TermData(prim.InitialStringTerminal), formattedDataBuilder };
                             Generator.Emit("StringConcatenate", argList, true);
                         }
                     }
@@ -1933,7 +1933,7 @@ namespace NationalInstruments.Vireo.Compiler
                 case 1303:
                     {
                         var prim = (GetCurrentTimePrimitive)primitive;
-                        AddTerminal(argList, prim.CurrentTimeTerminal);
+                        AddTerminal(argList, prim.OutputTerminal);
                         Generator.Emit("GetCurrentTime", argList);
                     }
                     break;
@@ -1958,7 +1958,7 @@ namespace NationalInstruments.Vireo.Compiler
                 case 5560:
                     {
                         var conversionArgs = new List<object>();
-                        var prim = (ToTimeStampPrimitive)primitive;
+                        var prim = (ToTimestampPrimitive)primitive;
                         AddTerminal(conversionArgs, prim.TimeStampTerminal);
                         AddTerminal(conversionArgs, prim.NumberTerminal);
                         Generator.Emit("Conversion", conversionArgs);
@@ -2218,7 +2218,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// </summary>
         private void VisitFirstCallPrimitive(IsFirstCallPrimitive firstCallPrimitive)
         {
-            Terminal firstCallTerminal = firstCallPrimitive.IsFirstCallTerminal;
+            Terminal firstCallTerminal = firstCallPrimitive.OutputTerminal;
             // The flag is a local defined with true. The first Copy hands its value to the output
             // and the second clears it, so the read must come before the clear; swapping the two
             // would make the output false from the start.
@@ -2279,10 +2279,10 @@ namespace NationalInstruments.Vireo.Compiler
         protected override void VisitFormatIntoStringNode(FormatIntoStringNode formatIntoStringNode)
         {
             List<object> argList = new List<object>();
-            DataBuilder outputTerminalDataBuilder = TermData(formatIntoStringNode.OutputTerminal);
+            DataBuilder outputTerminalDataBuilder = TermData(formatIntoStringNode.StringOutTerminal);
             // Same pattern as FormatValue: a temporary is used only when an input string must be
             // prepended.
-            DataBuilder outputDataBuilder = formatIntoStringNode.InputTerminal.IsConnected == false ? outputTerminalDataBuilder : VIBuilder.DefineLocal(outputTerminalDataBuilder.BuilderType);
+            DataBuilder outputDataBuilder = formatIntoStringNode.InitialStringTerminal.IsConnected == false ? outputTerminalDataBuilder : VIBuilder.DefineLocal(outputTerminalDataBuilder.BuilderType);
 
             argList.Add(outputDataBuilder);
             argList.Add(TermData(formatIntoStringNode.FormatStringTerminal, PFTypes.String, string.Empty));
@@ -2293,16 +2293,16 @@ namespace NationalInstruments.Vireo.Compiler
             AddTerminalIfConnectedOrNull(argList, errorTerminal);
             
             // Add element input terminals
-            foreach (Terminal elemInputT in formatIntoStringNode.ElementInputTerminals)
+            foreach (Terminal elemInputT in formatIntoStringNode.ValueInTerminals)
             {
                 argList.Add(TermData(elemInputT));
             }
 
             Generator.Emit("StringFormat", argList, true);
             // Append input string to the created string
-            if (formatIntoStringNode.InputTerminal.IsConnected == true)
+            if (formatIntoStringNode.InitialStringTerminal.IsConnected == true)
             {
-                argList = new List<object> { TermData(formatIntoStringNode.OutputTerminal), TermData(formatIntoStringNode.InputTerminal), outputDataBuilder };
+                argList = new List<object> { TermData(formatIntoStringNode.StringOutTerminal), TermData(formatIntoStringNode.InitialStringTerminal), outputDataBuilder };
                 Generator.Emit("StringConcatenate", argList, true);
             }
         }
@@ -2313,34 +2313,34 @@ namespace NationalInstruments.Vireo.Compiler
         protected override void VisitScanFromStringNode(ScanFromStringNode scanFromStringNode)
         {
             // First, prepopulate all of the unslurped inputs into the downstream locations.
-            for (var elementInputIndex = 0; elementInputIndex < scanFromStringNode.ElementDefaultTerminals.Count(); elementInputIndex++)
+            for (var elementInputIndex = 0; elementInputIndex < scanFromStringNode.DefaultValueTerminals.Count(); elementInputIndex++)
             {
                 // Defaults and outputs are paired by position: default i goes to output i. An
                 // output the scan does not fill keeps its default.
-                Terminal inputTerminal = scanFromStringNode.ElementDefaultTerminals.ElementAt(elementInputIndex);
+                Terminal inputTerminal = scanFromStringNode.DefaultValueTerminals.ElementAt(elementInputIndex);
                 if (inputTerminal.IsConnected)
                 {
-                    Terminal outputTerminal = scanFromStringNode.ElementOutputTerminals.ElementAt(elementInputIndex);
+                    Terminal outputTerminal = scanFromStringNode.ValueOutTerminals.ElementAt(elementInputIndex);
                     List <object> copyArgs = new List<object> { TermData(inputTerminal), TermData(outputTerminal) };
                     Generator.Emit("Copy", copyArgs);
                 }
             }
 
-            DataBuilder inputString = TermData(scanFromStringNode.InputTerminal);
-            DataBuilder scanPositionArg = TermData(scanFromStringNode.ScanPositionTerminal, PFTypes.UInt32, 0);
+            DataBuilder inputString = TermData(scanFromStringNode.StringInTerminal);
+            DataBuilder scanPositionArg = TermData(scanFromStringNode.OffsetInTerminal, PFTypes.UInt32, 0);
 
             List<object> argList = new List<object>();
-            DataBuilder scanOffsetDataBuilder = TermData(scanFromStringNode.ScanOffsetTerminal);
+            DataBuilder scanOffsetDataBuilder = TermData(scanFromStringNode.OffsetOutTerminal);
 
             argList.Add(inputString);
-            argList.Add(TermData(scanFromStringNode.OutputTerminal));
+            argList.Add(TermData(scanFromStringNode.RemainingStringTerminal));
             argList.Add(TermData(scanFromStringNode.FormatStringTerminal));
             argList.Add(scanPositionArg);
             argList.Add(scanOffsetDataBuilder);
             var errorTerminal = SelectPassTroughTerminal(scanFromStringNode.ErrorInTerminal, scanFromStringNode.ErrorOutTerminal);
             AddTerminalIfConnectedOrNull(argList, errorTerminal);
             
-            foreach (Terminal elementTerminal in scanFromStringNode.ElementOutputTerminals)
+            foreach (Terminal elementTerminal in scanFromStringNode.ValueOutTerminals)
             {
                 argList.Add(TermData(elementTerminal));
             }
@@ -2576,7 +2576,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             var args = new List<object> { };
             // Time
-            AddTerminal(args, tickCountNode.TimerValueTerminal);
+            AddTerminal(args, tickCountNode.OutputTerminal);
             switch (tickCountNode.Units)
             {
                 case TimingUnit.Ticks:
@@ -2611,8 +2611,8 @@ namespace NationalInstruments.Vireo.Compiler
         protected override void VisitWaitNode(WaitNode waitNode)
         {
             List<object> argList = new List<object>();
-            AddTerminal(argList, waitNode.TimeToWaitTerminal);
-            AddTerminalIfConnectedOrNull(argList, waitNode.TimerValueTerminal);
+            AddTerminal(argList, waitNode.InputTerminal);
+            AddTerminalIfConnectedOrNull(argList, waitNode.OutputTerminal);
 
             switch (waitNode.Units)
             {
@@ -2636,8 +2636,8 @@ namespace NationalInstruments.Vireo.Compiler
         protected override void VisitWaitUntilNextMultipleNode(WaitUntilNextMultipleNode waitUntilNextMultipleNode)
         {
             List<object> argList = new List<object>();
-            AddTerminal(argList, waitUntilNextMultipleNode.MultipleToWaitUntilTerminal);
-            AddTerminalIfConnectedOrNull(argList, waitUntilNextMultipleNode.TimerValueTerminal);
+            AddTerminal(argList, waitUntilNextMultipleNode.InputTerminal);
+            AddTerminalIfConnectedOrNull(argList, waitUntilNextMultipleNode.OutputTerminal);
 
             switch (waitUntilNextMultipleNode.Units)
             {
@@ -2660,12 +2660,12 @@ namespace NationalInstruments.Vireo.Compiler
         #region ArrayNodes
         protected override void VisitInitializeArrayNode(InitializeArrayNode initializeArrayNode)
         {
-            List<object> argList = new List<object> { TermData(initializeArrayNode.ArrayOutTerminal), TermData(initializeArrayNode.ElementTerminal) };
+            List<object> argList = new List<object> { TermData(initializeArrayNode.ArrayOutTerminal), TermData(initializeArrayNode.ValueInTerminal) };
             // Dimension terminals are added from last to first, so for a 2D node the arguments end
             // with dimension 1 and then dimension 0.
             for (int d = initializeArrayNode.NumberOfDimensions - 1; d >= 0; d--)
             {
-                argList.Add(TermData(initializeArrayNode.GetDimensionTerminal(d)));
+                argList.Add(TermData(initializeArrayNode.GetDimensionSizeTerminal(d)));
             }
             Generator.Emit("ArrayFillNDV", argList);
         }
@@ -2742,7 +2742,7 @@ namespace NationalInstruments.Vireo.Compiler
             AddIndex(argList, arrayRank, connectedIndex, dimensionPosition);
 
             // Only the first element terminal is inserted.
-            Terminal elementTerminal = insertIntoArrayNode.GetElementTerminal(0);
+            Terminal elementTerminal = insertIntoArrayNode.GetElementInTerminal(0);
             AddTerminal(argList, elementTerminal);
             EmitInsertIntoArrayInstruction(argList, elementTerminal);
         }
@@ -2838,7 +2838,7 @@ namespace NationalInstruments.Vireo.Compiler
             {
                 List<object> argList = new List<object>();
                 AddTerminal(argList, arrayIndexNode.ArrayInTerminal);
-                AddTerminal(argList, arrayIndexNode.GetElementTerminal(i));
+                AddTerminal(argList, arrayIndexNode.GetElementOutTerminal(i));
 
                 // Add index. Fill 0 for dimensions not connected
                 for (int d = 0; d < arrayIndexNode.NumberOfDimensions; d++)
@@ -2888,7 +2888,7 @@ namespace NationalInstruments.Vireo.Compiler
                 AddTerminalIfConnectedOrNull(argList, replaceArraySubsetNode.GetIndexTerminal(0, i));
             }
 
-            AddTerminal(argList, replaceArraySubsetNode.GetElementTerminal(0));
+            AddTerminal(argList, replaceArraySubsetNode.GetElementInTerminal(0));
             Generator.Emit("ArrayReplaceSubset", argList);
         }
 
@@ -3007,7 +3007,7 @@ namespace NationalInstruments.Vireo.Compiler
                 AddTerminalIfConnectedOrNull(instructionArgs, inTerminal);
             }
 
-            Generator.Emit("MergeErrors", instructionArgs, hideOutputs: true);
+            Generator.Emit("MergeErrors", instructionArgs, true);
         }
 
         protected override void VisitTunnel(Tunnel tunnel)
@@ -3944,7 +3944,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             var errorTerminal = SelectPassTroughTerminal(node.ErrorInTerminal, node.ErrorOutTerminal);
             var args = new List<object>();
-            AddTerminal(args, node.RegistrationRefnumTerminal);
+            AddTerminal(args, node.ReferenceInTerminal);
             AddTerminal(args, errorTerminal);
 
             Generator.Emit("UnregisterForEvents", args);
@@ -3957,7 +3957,7 @@ namespace NationalInstruments.Vireo.Compiler
                 DataBuilder dummyInstanceBuilder = VIBuilder.DefineLocal(SolvaNia.Occurrence);
                 DataBuilder errIn = VIBuilder.DefineNull();
 
-                var errorInputTerminal = TermData(automaticErrorHandlerNode.ErrorInputTerminal);
+                var errorInputTerminal = TermData(automaticErrorHandlerNode.ErrorInTerminal);
                 // Fields are found by encoded name, and First throws InvalidOperationException if
                 // a field is missing.
                 var func_status = GetClusterField(errorInputTerminal, "status");

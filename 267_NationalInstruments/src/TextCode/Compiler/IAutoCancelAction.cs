@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using NationalInstruments.Core;
+using Timer = System.Threading.Timer;
 
 namespace NationalInstruments.TextCode.Compiler
 {

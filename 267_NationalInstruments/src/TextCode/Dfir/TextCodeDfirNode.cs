@@ -17,6 +17,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Compiler.SemanticAnalysis;
+using Direction = NationalInstruments.Dfir.Direction;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.TextCode.Dfir
 {

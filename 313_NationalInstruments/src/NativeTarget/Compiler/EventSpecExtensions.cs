@@ -17,7 +17,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         {
             var eventKind = eventSpec.EventKind;
             if (eventKind == EventKind.User ||
-                eventKind == EventKind.Dynamic)
+                eventKind == EventKind.NonUdrDynamic)
             {
                 // The element type of the event data type is the type that is registered.
                 return eventSpec.EventDataType.GetElementType();

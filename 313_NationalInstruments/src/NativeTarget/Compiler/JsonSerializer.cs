@@ -16,9 +16,11 @@ using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.NativeTarget.Serialization;
+using NationalInstruments.VI;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;
 using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {
@@ -1305,7 +1307,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // This dictionary happens to match runtime values.
             Dictionary<Direction, int> directionValues = new Dictionary<Direction, int>
             {
-                {Direction.Invalid, 0},
+                {Direction.Unknown, 0},
                 {Direction.Constant, 1},
                 {Direction.Input, 3},
                 {Direction.Output, 4},
@@ -1694,7 +1696,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             VIOutput.Append(",");
             AppendPair(JNColumn, "false");
             VIOutput.Append(",");
-            bool appendInputsMode = (buildArrayNode.ConcatenateInputsMode == BuildArrayNode.ConcatenateInputsModeResult.Concatenate);
+            bool appendInputsMode = (buildArrayNode.ConcatenateInputsMode == BuildArrayNode.ConcatenateInputsModeResult.ConcatenateInputs);
             AppendPair(JNConcatenateArray, appendInputsMode);
             VIOutput.Append(ObjectEnd);
             VIOutput.Append(",");
@@ -2570,7 +2572,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             VIOutput.Append(ObjectEnd);
 
             // Initializer explanation - Initializer blockdiagram for such a node is guaranteed to exist if it is "Using Initializer"
-            if (feedbackInputNode.InitializationStyle == InitializationStyle.FromInitializer)
+            if (feedbackInputNode.InitializationStyle == InitializationStyle.InitializerOnLoop)
             {
                 VIOutput.Append(",");
                 Log.Assert(2854970268, feedbackInputNode.InitializerBorderNode != null, "Expected to have init border node");
@@ -3019,8 +3021,8 @@ namespace NationalInstruments.NativeTarget.Compiler
         {
             // for loops do not have conditions.  Just set the condition
             // here permenantly to the "Stop When True" value.
-            LoopConditionType condition = LoopConditionType.StopWhenTrue;
-            // Loops with no condition terminal, such as for loops, are written with StopWhenTrue.
+            LoopConditionType condition = LoopConditionType.StopIfTrue;
+            // Loops with no condition terminal, such as for loops, are written with StopIfTrue.
             if (null != loop.LoopCondition)
             {
                 condition = loop.LoopCondition.LoopConditionMode;
@@ -3068,7 +3070,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         {
             if (pluginNode is BuildMatrixNode)
             {
-                var isRow = (((BuildMatrixNode)pluginNode).AppendMode == BuildMatrixMode.RowWise);
+                var isRow = (((BuildMatrixNode)pluginNode).AppendMode == BuildMatrixMode.AppendByRows);
                 return new Dictionary<string, object> {
                     // old way
                     {JsonSerializer.JNColumn, isRow},
@@ -3667,8 +3669,8 @@ namespace NationalInstruments.NativeTarget.Compiler
 
                 // A reference wire terminal on a call to the parent method is given the type of
                 // the caller's first InOut data item; First throws if there is none.
-                var terminalType = (methodCall.IsCallParentMethod && terminal.Usage == TerminalUsage.ReferenceWire)
-                                       ? methodCall.DfirRoot.DataItems.First(dataItem => dataItem.ConnectorPaneInputPassingRule == NIParameterPassingRule.InOut).DataType
+                var terminalType = (methodCall.IsCallParentMethod && terminal.Usage == TerminalUsage.Reference)
+                                       ? methodCall.DfirRoot.DataItems.First(dataItem => dataItem.ConnectorPaneInputPassingRule == NIParameterPassingRule.InputOutput).DataType
                                        : terminal.DataType;
                 AppendPair(JNTerminalType, TypeSerializer.BasicTypeFromValriTor(terminalType, TypeInfo)).Append(",");
                 AppendPair(JNMethodCallTerminalDirection, terminal.Direction).Append(",");
@@ -3711,7 +3713,7 @@ namespace NationalInstruments.NativeTarget.Compiler
 
         private static bool ShouldSerializeAsNativeMethodCall(MethodCall methodCall)
         {
-            return methodCall.MethodSignature.IsNativeMethodType();
+            return NativeMethodType.IsNativeMethodType(methodCall.MethodSignature);
         }
 
         /// <summary>
@@ -3946,7 +3948,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             VIOutput.Append(",");
 
             // We should never have thrall map entries for the type describing this input/output.
-            if(staticVIReferenceNode.StrictlyTypedVIReference && staticVIReferenceNode.ReferencedVIConnectorPaneType.ContainsThrallMapAttribute())
+            if(staticVIReferenceNode.StrictlyTypedVIReference && ThrallMapHelper.ContainsThrallMapAttribute(staticVIReferenceNode.ReferencedVIConnectorPaneType))
             {
                 Log.ReportErrorInternal(2649729550, "Unexpected thrall map on type describing strict VI reference refee.");
             }
@@ -4029,7 +4031,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 case NIParameterPassingRule.SimpleOutputHubAndSpoke:
                     paddingValue |= 4096u;
                     break;
-                case NIParameterPassingRule.InOut:
+                case NIParameterPassingRule.InputOutput:
                     paddingValue |= 32768u;
                     break;
             }
@@ -4212,9 +4214,9 @@ namespace NationalInstruments.NativeTarget.Compiler
             QuantizationMode quantizationMode = overrideAttribute.WordLengthReductionMode.QuantizationMode;
             OverflowMode overflowMode = overrideAttribute.WordLengthReductionMode.OverflowMode;
             // Translate the inherit modes to the defaults.
-            if (quantizationMode == QuantizationMode.Inherit || quantizationMode == QuantizationMode.Unspecified)
+            if (quantizationMode == QuantizationMode.Inherit || quantizationMode == QuantizationMode.Unset)
             {
-                quantizationMode = QuantizationMode.Truncation;
+                quantizationMode = QuantizationMode.Truncate;
             }
             if (overflowMode == OverflowMode.Inherit)
             {
@@ -4234,7 +4236,7 @@ namespace NationalInstruments.NativeTarget.Compiler
 
             if (!methodSignature.GetSpecifyPathOnDiagram())
             {
-                string libPath = methodSignature.GetLibraryPathWithWildcardsResolved();
+                string libPath = NativeMethodType.GetLibraryPathWithWildcardsResolved(methodSignature);
                 // Only attempt to resolve if the library path is not a special path or fully qualified
                 if (libPath != "LabVIEW" && !LongPath.IsPathRooted(libPath) && methodCall.GetRootPath() != null)
                 {
@@ -4260,7 +4262,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             AppendPair(JNCallingConvention, (int)methodSignature.GetNativeCallingConvention()).Append(",");
             AppendPair(JNErrorCheckingLevel, (int)methodSignature.GetErrorCheckingLevel()).Append(",");
             AppendPair(JNStringEncoding, (int)methodSignature.GetStringEncoding());
-            if (methodSignature.GetThreadingRestriction() == NativeMethodThreadingRestriction.UINonUIThread)
+            if (methodSignature.GetThreadingRestriction() == NativeMethodThreadingRestriction.NotApplicationMainThread)
             {
                 VIOutput.Append(",");
                 AppendPair(JNUseNonUIThread, true);
@@ -4747,7 +4749,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // This uses the increment for data items and doesn't use the pertinence since 
             // all data items are always pertinent for non-DSIP VIs
             int connectorPaneIndex = -1;
-            if (dataItem.ConnectorPaneConfiguration != DataItemConnectorPaneConfiguration.Ignore)
+            if (dataItem.ConnectorPaneConfiguration != DataItemConnectorPaneConfiguration.None)
             {
                 connectorPaneIndex = nextConnectorPaneIndex++;
             }
@@ -4794,7 +4796,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             ValriTor dataType = dataItem.DataType;
             if (dataType.IsFixedSizeArray())
             {
-                defaultValue = dataType.CreateDefaultValueAllocatingArrays();
+                defaultValue = dataType.CreateDefaultValue();
 
                 if (defaultValue == null)
                 {

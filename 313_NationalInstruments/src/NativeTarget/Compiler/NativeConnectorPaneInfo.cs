@@ -251,9 +251,9 @@ namespace NationalInstruments.NativeTarget.Compiler
         {
             switch (sourceBuiltPackage.ObjType)
             {
-                case Compiler.ObjectTypeInExecutionSystem.VirtualInstrument:
+                case ObjectTypeInExecutionSystem.VirtualInstrument:
                     return new Restricted.NativeTarget.Compiler.NativeVIExecutableInfo((Compiler.NativeVIBuiltPackage)sourceBuiltPackage);
-                case Compiler.ObjectTypeInExecutionSystem.Class:
+                case ObjectTypeInExecutionSystem.Class:
                     return new Restricted.NativeTarget.Compiler.NativeTypeExecutableInfo((Compiler.NativeTypeBuiltPackage)sourceBuiltPackage);
             }
             // Object types other than routine and class have no executable info and give null.

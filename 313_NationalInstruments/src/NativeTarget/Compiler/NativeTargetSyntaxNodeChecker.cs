@@ -404,15 +404,15 @@ namespace NationalInstruments.NativeTarget.Compiler
         }
         
         private static readonly DfirMessage _unsupportedMethodCallTarget = new DfirMessage(
-            CommonModel.MessageSeverity.Fatal, BuiltInMessageCategory.Semantic,
+            NationalInstruments.SourceModel.MessageSeverity.Fatal, BuiltInMessageCategory.Semantic,
             NativeTargetCompilerErrorMessage.UnsupportedMethodCall);
 
         private static readonly DfirMessage _inputOutputUnsupported = new DfirMessage(
-            CommonModel.MessageSeverity.Fatal, BuiltInMessageCategory.Semantic,
+            NationalInstruments.SourceModel.MessageSeverity.Fatal, BuiltInMessageCategory.Semantic,
             NativeTargetCompilerErrorMessage.InputOutputUnsupported);
 
         private static readonly DfirMessage _historyBufferTooLarge = new DfirMessage(
-            CommonModel.MessageSeverity.Fatal, BuiltInMessageCategory.Semantic,
+            NationalInstruments.SourceModel.MessageSeverity.Fatal, BuiltInMessageCategory.Semantic,
             NativeTargetCompilerErrorMessage.HistoryBufferTooLarge);
     }
 }

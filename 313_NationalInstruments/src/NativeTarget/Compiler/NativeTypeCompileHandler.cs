@@ -141,7 +141,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // wrong root type would still reach the branches below.
             Core.Log.Assert(3980935702, CanHandleThis(targetDfir.RuntimeType), "Should not have been called for this build spec");
 
-            ValriTor typeDefinition = Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(targetDfir);
+            ValriTor typeDefinition = NationalInstruments.Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(targetDfir);
 
             CompileCacheEntry entry = null;
 
@@ -157,7 +157,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 Compiler.AddToBuiltPackagesCache(builtPackage);
                 // The cache entry is created only after the package has been added to the built
                 // packages cache, since the entry refers to it by token.
-                entry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.CompileSucceeded, targetDfir, new Dictionary<CompilableDefinitionName, CompileSignature>(), builtPackage.Token, cancellationToken, progressToken, compileThreadState, true);
+                entry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.Complete, targetDfir, new Dictionary<CompilableDefinitionName, CompileSignature>(), builtPackage.Token, cancellationToken, progressToken, compileThreadState, true);
             }
             else if (typeDefinition.IsUserDefinedClass())
             {
@@ -174,7 +174,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 ManagedFlattenedObjectBuffer flattenedClassDataType = null;
                 Exception compileException = null;
 
-                var defaultValueInstructions = Dfir.TypeDefinitionHelper.GetTypeDefinitionDefaultValue(targetDfir);
+                var defaultValueInstructions = NationalInstruments.Dfir.TypeDefinitionHelper.GetTypeDefinitionDefaultValue(targetDfir);
 
                 MarshalValueCallback defaultValueMarshaler = null;
                 if (defaultValueInstructions != null)
@@ -264,7 +264,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 var signatureDependencies = await GetSignatureDependenciesAsync(targetDfir, cancellationToken, progressToken, compileThreadState);
 
                 // Get a compile cache entry for the type class
-                entry = new CompileCacheEntry(CompileState.CompileSucceeded, signatureDependencies, builtPackage.Token, Dfir.SemanticRevisionIdHelper.GetSemanticRevisionId(targetDfir));
+                entry = new CompileCacheEntry(CompileState.Complete, signatureDependencies, builtPackage.Token, Dfir.SemanticRevisionIdHelper.GetSemanticRevisionId(targetDfir));
             }
             else
             {
@@ -391,7 +391,7 @@ namespace NationalInstruments.NativeTarget.Compiler
 
         private static Dictionary<string, TypeMemberFunctionPropertiesForSerialization> GetFunctionPropertiesToSerialize(NationalInstruments.Dfir.DfirRoot typeTargetDfir)
         {
-            var functionNameToType = Dfir.TypeDefinitionHelper.GetTypeDefinitionFunctions(typeTargetDfir);
+            var functionNameToType = NationalInstruments.Dfir.TypeDefinitionHelper.GetTypeDefinitionFunctions(typeTargetDfir);
 
             // A function with no entry in the type map is serialized with ValriTor.Unset.
             // Dictionary.Add throws on a duplicate name, so a property accessor cannot share a
@@ -435,27 +435,27 @@ namespace NationalInstruments.NativeTarget.Compiler
         private NativeTypeCompileSignature GenerateCompileSignature(NationalInstruments.Dfir.DfirRoot targetDfir, ClassRuntimeNameMapping precomputedMapping)
         {
             var nameMapping = NativeTypeCompileSignature.FillClassRuntimeNameMapping(targetDfir, precomputedMapping);
-            var signatureType = Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(targetDfir);
+            var signatureType = NationalInstruments.Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(targetDfir);
             return new NativeTypeCompileSignature(signatureType, targetDfir.Name, GetDynamicApiInformation(targetDfir), nameMapping);
         }
 
         private static DynamicApiInformation GetDynamicApiInformation(NationalInstruments.Dfir.DfirRoot targetDfir)
         {
-            var typeDfirRuntimeType = Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(targetDfir);
+            var typeDfirRuntimeType = NationalInstruments.Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(targetDfir);
 
             if (typeDfirRuntimeType.IsUserDefinedClass())
             {
                 // The query runs lazily. The specifications are produced whenever
                 // DynamicApiInformation enumerates them, not at this point.
                 IEnumerable<CompileSpecification> specifications =
-                    Dfir.TypeDefinitionHelper.GetTypeDefinitionFunctions(targetDfir).Values
+                    NationalInstruments.Dfir.TypeDefinitionHelper.GetTypeDefinitionFunctions(targetDfir).Values
                         .Where(member => !member.IsUnset() && member.IsDynamicDispatchMethod())
                         .Select(member =>
                         {
                             return CreateClassMemberDynamicApiCompileSpecification(targetDfir, member);
                         });
 
-                var runtimeClassCompileSpecification = Dfir.TypeDefinitionHelper.GetParentClassCompileSpecification(targetDfir);
+                var runtimeClassCompileSpecification = NationalInstruments.Dfir.TypeDefinitionHelper.GetParentClassCompileSpecification(targetDfir);
                 return new DynamicApiInformation(runtimeClassCompileSpecification, specifications);
             }
             // Typedefs have no dynamic API.

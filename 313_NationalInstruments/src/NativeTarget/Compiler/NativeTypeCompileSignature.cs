@@ -39,7 +39,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // not the argument, is what gets filled and returned.
             var typeInfoAggregator =
                 new NativeSourceBasedTypeInfoAggregator(new ClassRuntimeNameMapping(classRuntimeNameMapping));
-            var typeDfirType = Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(type);
+            var typeDfirType = NationalInstruments.Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(type);
             // A user-defined class is cached under the runtime name from its own compile
             // specification. The ancestor search then starts from its base type. Any other type is
             // searched from the type itself.

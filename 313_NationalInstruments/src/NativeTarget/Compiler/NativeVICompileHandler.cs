@@ -19,6 +19,7 @@ using NationalInstruments.NativeTarget.Compiler.Transforms;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Serialization;
 using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 // Suppress a warning related to officially obsolete types like Transform and PROCESS. We cannot remove them yet or the deserialization
 // of old files will fail. If you are bitten by the issue please create a new type and remove the attribute in derived classes.
@@ -147,7 +148,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             var reentrancy = targetDfir.Reentrancy;
             var isYielding = false;
             var isFunctional = false;
-            var threadAffinity = ThreadAffinity.Any;
+            var threadAffinity = ThreadAffinity.Either;
             var shouldAlwaysInline = targetDfir.InlineIntoCaller;
             var mayWantToInline = false;
             var priority = ExecutionPriority.Normal;

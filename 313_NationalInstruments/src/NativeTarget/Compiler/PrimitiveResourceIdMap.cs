@@ -291,7 +291,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             {typeof(TdmsOpenPrimitive), 2012},
             {typeof(TdmsReadPrimitive), 2011},
             {typeof(TdmsSetPropertiesPrimitive), 2014},
-            {typeof(TdmsWritePrimitive), 2010},
+            {typeof(TDMSWritePrimitive), 2010},
             {typeof(TemporaryDirectoryPrimitive), 1435},
             {typeof(TimestampAddPrimitive), 1050},
             {typeof(TimestampDecrementPrimitive), 1058},

@@ -31,6 +31,9 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>The value is clipped to the range's nearest end (another name of <see cref="Saturate"/>).</summary>
         Clip = Saturate,
+
+        // Named by the native target's serializer: the mode is inherited.
+        Inherit,
     }
 
     /// <summary>
@@ -65,6 +68,9 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>Rounds to the nearest value (another name of <see cref="RoundHalfEven"/>).</summary>
         RoundToNearest = RoundHalfEven,
+
+        // Named by the native target's serializer: the mode is inherited.
+        Inherit,
     }
 
     /// <summary>

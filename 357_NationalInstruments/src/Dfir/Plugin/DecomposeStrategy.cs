@@ -15,5 +15,18 @@ namespace NationalInstruments.Dfir.Plugin
 
         // Named by the VI's waveform nodes: decomposed early, before semantic analysis.
         Early = BeforeSemanticAnalysis,
+        // Named by the native target's Python call node: decomposed when the action starts.
+        WhenActionStarted = 3,
+        // Named by the data communications nodes (258) as their DecomposeWhen.
+        DontFlatten = 4,
+        Preserve = 5,
+        DuringTypePropagation = 6,
+        Always = 7,
+        DuringSemanticAnalysis = 8,
+        DuringInlining = 9,
+        IfTargetHasNativeMocPath = 10,
+        DecomposeExhaustively = 11,
+        RtOnly = 12,
+        AtLeafForReal = 13,
     }
 }

@@ -32,6 +32,13 @@ namespace NationalInstruments.Dfir.Plugin
         }
 
         /// <summary>
+        /// Creates a plug-in node with the terminals of <paramref name="terminalInfo"/> and the given dependencies.
+        /// </summary>
+        protected PluginNode(Node parentNode, PluginNodeTerminalInfo terminalInfo, IEnumerable<DfirDependency> dependencies) : this(parentNode, new List<CommonPluginNodeTerminalInfo>(terminalInfo.TerminalInfos), dependencies)
+        {
+        }
+
+        /// <summary>
         /// Constructs an instance of this class from a plugin node's description (its terminals, in order).
         /// </summary>
         protected PluginNode(Node parentNode, NationalInstruments.CommonModel.CommonPluginNodeInfo nodeInfo) : this(parentNode, new List<CommonPluginNodeTerminalInfo>(nodeInfo.Terminals), null)

@@ -257,6 +257,14 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
         /// Volts RMS Unit
         /// </summary>
         VoltsRms = 62,
+        /// <summary>
+        /// Feet of water Unit
+        /// </summary>
+        FootOfWater = 63,
+        /// <summary>
+        /// Kilopounds per square inch Unit
+        /// </summary>
+        KiloPsi = 64,
 
         BaseMask = 0x00FFFFFF,
 

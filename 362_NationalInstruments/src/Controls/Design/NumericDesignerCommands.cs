@@ -305,8 +305,8 @@ namespace NationalInstruments.Controls.Design
         {
             LabelTitle = Resources.LocalizedStrings.NumericPointerCommands_ShowScaleName,
             UniqueId = "NI.NumericCommands:ShowScaleCommand",
-            SmallImageSource = ResourceHelpers.LoadBitmapImage(typeof(GraphCommands), "Resources/placeholder_16x16.png"),
-            LargeImageSource = ResourceHelpers.LoadBitmapImage(typeof(GraphCommands), "Resources/placeholder_32x32.png")
+            SmallImageSource = ResourceHelpers.LoadBitmapImage(typeof(NumericDesignerCommands), "Resources/placeholder_16x16.png"),
+            LargeImageSource = ResourceHelpers.LoadBitmapImage(typeof(NumericDesignerCommands), "Resources/placeholder_32x32.png")
         };
 
         /// <summary>
@@ -317,8 +317,8 @@ namespace NationalInstruments.Controls.Design
         {
             LabelTitle = Resources.LocalizedStrings.NumericPointerCommands_InvertScaleName,
             UniqueId = "NI.NumericCommands:LinearNumericPointerInvertScaleCommand",
-            SmallImageSource = ResourceHelpers.LoadBitmapImage(typeof(GraphCommands), "Resources/placeholder_16x16.png"),
-            LargeImageSource = ResourceHelpers.LoadBitmapImage(typeof(GraphCommands), "Resources/placeholder_32x32.png")
+            SmallImageSource = ResourceHelpers.LoadBitmapImage(typeof(NumericDesignerCommands), "Resources/placeholder_16x16.png"),
+            LargeImageSource = ResourceHelpers.LoadBitmapImage(typeof(NumericDesignerCommands), "Resources/placeholder_32x32.png")
         };
 
         /// <summary>
@@ -329,8 +329,8 @@ namespace NationalInstruments.Controls.Design
         {
             LabelTitle = Resources.LocalizedStrings.NumericPointerCommands_InvertScaleName,
             UniqueId = "NI.NumericCommands:RadialNumericPointerInvertScaleCommand",
-            SmallImageSource = ResourceHelpers.LoadBitmapImage(typeof(GraphCommands), "Resources/placeholder_16x16.png"),
-            LargeImageSource = ResourceHelpers.LoadBitmapImage(typeof(GraphCommands), "Resources/placeholder_32x32.png")
+            SmallImageSource = ResourceHelpers.LoadBitmapImage(typeof(NumericDesignerCommands), "Resources/placeholder_16x16.png"),
+            LargeImageSource = ResourceHelpers.LoadBitmapImage(typeof(NumericDesignerCommands), "Resources/placeholder_32x32.png")
         };
 
         /// <summary>

@@ -1000,7 +1000,7 @@ namespace NationalInstruments.VI.Design
             var left = Double.MaxValue;
             var top = Double.MaxValue;
             var bottom = Double.MinValue;
-            foreach (var diagramElement in BlockDiagram.Children)
+            foreach (var diagramElement in BlockDiagram.Children.OfType<IViewElement>())
             {
                 left = Math.Min(left, diagramElement.Left);
                 top = Math.Min(top, diagramElement.Top);
@@ -1140,7 +1140,7 @@ namespace NationalInstruments.VI.Design
             // treated as a paste.
             placementTool.IsCopyPaste = true;
 
-            return PlaceTextAsComment(text, selectionTool.GetCurrentPastePosition(), false);
+            return PlaceTextAsComment(text, new UIPosition(new PlatformVisual(Designer), selectionTool.GetCurrentPastePosition()), false);
         }
 
         #endregion

@@ -710,7 +710,7 @@ namespace NationalInstruments.VI.Design
 
                     // For left shift registers and loop counts, a change on an input terminal can
                     // affect their output terminals, so those outputs are refreshed.
-                    if(terminal.Owner is LeftShiftRegister || terminal.Owner is LoopCount)
+                    if(terminal.Owner is LeftShiftRegister || terminal.Owner is LoopMax)
                     {
                         BorderNode borderNode = terminal.Owner as BorderNode;
                         terminalsToBeUpdated.AddRange(borderNode.OutputTerminals);
@@ -856,7 +856,7 @@ namespace NationalInstruments.VI.Design
 
             // Only these border node kinds are watched. Their terminal changes are handled
             // specially in ModelPropertyChanged.
-            if(borderNode is LeftShiftRegister || borderNode is LoopCount || borderNode is StackedStructureTunnel)
+            if(borderNode is LeftShiftRegister || borderNode is LoopMax || borderNode is StackedStructureTunnel)
             {
                 // watch border node and all borderNodes inside borderNode.
                 elementsToWatch.Add(borderNode);
@@ -884,7 +884,7 @@ namespace NationalInstruments.VI.Design
             {
                 // A single terminal added to or removed from a watched border node kind is tracked
                 // on its own. Terminals on other owners are ignored.
-                if (owner is LeftShiftRegister || owner is LoopCount || owner is StackedStructureTunnel)
+                if (owner is LeftShiftRegister || owner is LoopMax || owner is StackedStructureTunnel)
                 {
                     elementsToWatch.Add(element);
                 }

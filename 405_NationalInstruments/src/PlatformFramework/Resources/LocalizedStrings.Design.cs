@@ -5,6 +5,7 @@ namespace NationalInstruments.PlatformFramework.Resources {
         public static string DocumentCommands_MoveToFront { get { return ResourceManager.GetString("DocumentCommands_MoveToFront", resourceCulture); } }
         public static string DocumentCommands_BringForward { get { return ResourceManager.GetString("DocumentCommands_BringForward", resourceCulture); } }
         public static string DocumentCommands_MoveToBack { get { return ResourceManager.GetString("DocumentCommands_MoveToBack", resourceCulture); } }
+        public static string ConfigurationPaneCommands_CustomTitleCommandLabel { get { return ResourceManager.GetString("ConfigurationPaneCommands_CustomTitleCommandLabel", resourceCulture); } }
         public static string DocumentCommands_SendBackwards { get { return ResourceManager.GetString("DocumentCommands_SendBackwards", resourceCulture); } }
     }
 }

@@ -15,19 +15,6 @@ namespace NationalInstruments.SourceModel.Envoys
         public System.Collections.Generic.IEnumerable<Envoy> LoadedSynchronizedLinkedEnvoys => System.Linq.Enumerable.Where(LoadedLinkedEnvoys, envoy => envoy is SourceFileReference);
 
         /// <summary>
-        /// Reports a message about the envoy's file, placed on the envoy (nothing is reported while the file is not loaded).
-        /// </summary>
-        /// <param name="severity">How severe it is.</param>
-        /// <param name="category">Its category.</param>
-        /// <param name="originatingSource">The element whose compile reported it (a build's source), or null.</param>
-        /// <param name="descriptor">What it says.</param>
-        /// <param name="arguments">The arguments of its text.</param>
-        public void ReportMessage(MessageSeverity severity, string category, Element originatingSource, MessageDescriptor descriptor, params string[] arguments)
-        {
-            MessageScope?.AllMessages.Add(this, new Message(this, originatingSource, severity, category, descriptor, arguments));
-        }
-
-        /// <summary>
         /// Reports an error about the envoy's file, placed on the envoy (259/390's run, deploy and distribution builds).
         /// </summary>
         /// <param name="category">Its category.</param>

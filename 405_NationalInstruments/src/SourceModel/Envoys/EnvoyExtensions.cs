@@ -601,6 +601,29 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Loads the definitions of some envoys (<see cref="Envoy.LoadAsync"/>) at a priority and keeps them locked; an
+        /// envoy whose definition can't be loaded (<see cref="EnvoyLoadException"/>) is passed over.
+        /// </summary>
+        /// <param name="envoys">The envoys.</param>
+        /// <param name="priority">The priority of the loads.</param>
+        /// <returns>The task of the loads: the locked files of the envoys loaded (the caller disposes them).</returns>
+        public static async System.Threading.Tasks.Task<IList<ILockedSourceFile>> TryLoadEnvoysAsync(this IEnumerable<Envoy> envoys, AsyncTaskPriorityToken priority)
+        {
+            var lockedSourceFiles = new List<ILockedSourceFile>();
+            foreach (var envoy in envoys.ToList())
+            {
+                try
+                {
+                    lockedSourceFiles.Add(await envoy.LoadAsync(new EnvoyLoadOptions { OpenPriority = priority }).ConfigureAwait(true));
+                }
+                catch (EnvoyLoadException)
+                {
+                }
+            }
+            return lockedSourceFiles;
+        }
+
+        /// <summary>
         /// Finds the envoys that stand under the envoy managers some envoys reference: each envoy's file is loaded, and the
         /// envoys of its envoy manager are gathered, going on into the envoy managers those reference in turn.
         /// </summary>

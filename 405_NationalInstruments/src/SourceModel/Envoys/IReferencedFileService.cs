@@ -11,6 +11,9 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets or sets the storage path of the file (309's mutations move a file and give its service the new path).</summary>
         string StoragePath { get; set; }
 
+        /// <summary>Gets the storage path of the file as the project records it (relative to the project where it can be).</summary>
+        string RelativeStoragePath { get; }
+
         /// <summary>Gets whether the file is loaded.</summary>
         bool ReferencedFileLoaded { get; }
 

@@ -19,6 +19,18 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Adds under an element of the project (an envoy: a folder, a target) a duplicate of the envoy of a referenced file
+        /// (see <see cref="Envoy.AddDuplicateFileReference"/>); nothing under an element that is no envoy.
+        /// </summary>
+        /// <param name="owner">The element the duplicate goes under.</param>
+        /// <param name="referencedFileService">The file service of the envoy to duplicate.</param>
+        /// <returns>The duplicate, or null.</returns>
+        public static Envoy AddDuplicateFileReference(this Element owner, IReferencedFileService referencedFileService)
+        {
+            return (owner as Envoy)?.AddDuplicateFileReference(referencedFileService);
+        }
+
+        /// <summary>
         /// Gets whether an envoy stands for a file of its own.
         /// </summary>
         /// <param name="envoy">The envoy.</param>

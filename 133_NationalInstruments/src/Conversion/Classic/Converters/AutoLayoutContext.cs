@@ -17,6 +17,8 @@ using NationalInstruments.VI.SourceModel;
 
 using Point = System.Drawing.Point;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using Node = NationalInstruments.SourceModel.Node;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

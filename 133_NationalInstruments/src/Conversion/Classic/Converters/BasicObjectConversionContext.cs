@@ -15,6 +15,7 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys; // Necessary for Project
+using Diagram = NationalInstruments.Conversion.Classic.Heap.Diagram;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

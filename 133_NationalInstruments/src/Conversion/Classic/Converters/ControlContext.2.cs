@@ -12,6 +12,8 @@ using NationalInstruments.VI.SourceModel;
 using System.Globalization;
 using System.Drawing;
 using System.Diagnostics.CodeAnalysis;
+using Diagram = NationalInstruments.SourceModel.Diagram;
+using ConnectorPane = NationalInstruments.SourceModel.ConnectorPane;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

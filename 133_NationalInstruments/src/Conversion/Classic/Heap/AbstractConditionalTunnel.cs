@@ -18,7 +18,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 /// Gets or sets TunnelLink property.
 /// </summary>
       [HeapTagName(HeapTagName.TunnelLink)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public AbstractConditionalTunnel TunnelLink { get; set; }
     }
 }

@@ -64,32 +64,32 @@ namespace NationalInstruments.Conversion.Classic.Heap
 /// Gets or sets BackColor property.
 /// </summary>
       [HeapTagName(HeapTagName.BackColor)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.DColor)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.DColor)]
       public System.Drawing.Color BackColor { get; set; }
       /// <summary>
 /// Gets or sets FirstNodeIndex property.
 /// </summary>
       [HeapTagName(HeapTagName.FirstNodeIndex)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int FirstNodeIndex { get; set; }
       
       /// <summary>
 /// Gets ZPlaneList property.
 /// </summary>
       [HeapTagName(HeapTagName.ZPlaneList)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<BasicObject> ZPlaneList { get; } = new List<BasicObject>();
       /// <summary>
 /// Gets Nodes property.
 /// </summary>
       [HeapTagName(HeapTagName.Nodes)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<Node> Nodes { get; } = new List<Node>();
       /// <summary>
 /// Gets Signals property.
 /// </summary>
       [HeapTagName(HeapTagName.Signals)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<Signal> Signals { get; } = new List<Signal>();
     }
 }

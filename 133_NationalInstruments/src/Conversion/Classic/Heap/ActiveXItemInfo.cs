@@ -18,25 +18,25 @@ namespace NationalInstruments.Conversion.Classic.Heap
 /// Gets or sets ItemDataSize property.
 /// </summary>
       [HeapTagName(HeapTagName.ActiveXItemDataSize)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ItemDataSize { get; set; }
       /// <summary>
 /// Gets or sets ItemObjectManager property.
 /// </summary>
       [HeapTagName(HeapTagName.ActiveXItemObjMgrFlags)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ItemObjectManager { get; set; }
       /// <summary>
 /// Gets or sets ItemOriginalType property.
 /// </summary>
       [HeapTagName(HeapTagName.ActiveXItemOrigVarType)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ItemOriginalType { get; set; }
       /// <summary>
 /// Gets or sets ItemOriginalIndex property.
 /// </summary>
       [HeapTagName(HeapTagName.ActiveXItemOrigIndex)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ItemOriginalIndex { get; set; }
     }
 }

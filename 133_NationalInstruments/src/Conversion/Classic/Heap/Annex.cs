@@ -63,7 +63,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 /// Gets or sets WizardData property.
 /// </summary>
       [HeapTagName(HeapTagName.WizardData)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public WizardData WizardData { get; set; }
             
       /// <summary>
@@ -72,7 +72,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// the Capacity setter throw.
       /// </summary>
       [HeapTagName(HeapTagName.ReferenceCount)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int ReferenceCount
       {
         get
@@ -90,7 +90,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
       /// and a negative count throws.
       /// </summary>
       [HeapTagName(HeapTagName.HorizontalGrowNodeCount)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int HorizontalGrowNodeCount
       {
         get
@@ -106,37 +106,37 @@ namespace NationalInstruments.Conversion.Classic.Heap
 /// Gets or sets ResourceID property.
 /// </summary>
       [HeapTagName(HeapTagName.ResourceID)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int16)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int16)]
       public short ResourceID { get; set; }
       /// <summary>
 /// Gets or sets RuntimePopupVersion property.
 /// </summary>
       [HeapTagName(HeapTagName.RuntimePopupVersion)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int RuntimePopupVersion { get; set; }
       /// <summary>
 /// Gets or sets RuntimePopupString property.
 /// </summary>
       [HeapTagName(HeapTagName.RuntimePopupString)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.String)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.String)]
       public string RuntimePopupString { get; set; }
       /// <summary>
 /// Gets or sets AnnexDataDisplayFlags property.
 /// </summary>
       [HeapTagName(HeapTagName.AnnexDataDisplayFlags)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int AnnexDataDisplayFlags { get; set; }
       /// <summary>
 /// Gets Refererences property.
 /// </summary>
       [HeapTagName(HeapTagName.Refererences)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<BasicObject> References { get; } = new List<BasicObject>();
       /// <summary>
 /// Gets HorizontalGrowNodes property.
 /// </summary>
       [HeapTagName(HeapTagName.HorizontalGrowNodes)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.List)]
       public List<BasicObject> HorizontalGrowNodes { get; } = new List<BasicObject>();
       }
 }

@@ -22,13 +22,13 @@ namespace NationalInstruments.Conversion.Classic.Heap
 /// Gets or sets SourceDataController property.
 /// </summary>
       [HeapTagName(HeapTagName.SourceController4)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public DataController SourceDataController { get; set; }
       /// <summary>
 /// Gets or sets LengthController property.
 /// </summary>
       [HeapTagName(HeapTagName.LengthController)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public DataController LengthController { get; set; }
         
       /// <summary>
@@ -46,7 +46,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 /// Gets or sets DeleteController property.
 /// </summary>
       [HeapTagName(HeapTagName.DeleteController)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.ScopedObject)]
       public DataController DeleteController { get; set; }
       
       internal override Task DoPostTraversalAsync(BasicObjectConversionContext context)

@@ -1,6 +1,4 @@
 using System;
-using
-NationalInstruments.Conversion.PlatformFramework;
 namespace NationalInstruments.Conversion.Classic.Heap
 {
     /// <summary>

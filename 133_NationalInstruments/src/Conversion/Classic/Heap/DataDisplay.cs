@@ -6,7 +6,6 @@ using System.Drawing;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.LabVIEW.VI;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon;

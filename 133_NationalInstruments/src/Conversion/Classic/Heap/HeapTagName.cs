@@ -7,6 +7,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
   /// </summary>
   public enum HeapTagName
   {
+    // Named by heap objects' properties that are read without a tag name of their own (SubCosmetic, Joint, ...).
+    None = 0,
     ActiveDiagram = 1,
     ActiveMarker = 2,
     ActivePlot = 3,

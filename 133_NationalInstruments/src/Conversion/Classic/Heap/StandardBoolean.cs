@@ -71,7 +71,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// Gets or sets the MinimumButtonSize of boolean.
         /// </summary>
         [HeapTagName(HeapTagName.MinButSize)]
-        [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Point)]
+        [TagDataTypeAttribute(NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Point)]
         public System.Drawing.Point MinimumButtonSize { get; set; }
 
         /// <summary>

@@ -47,39 +47,39 @@ namespace NationalInstruments.Conversion.Classic.Heap
 /// Gets or sets DataspaceOffset property.
 /// </summary>
       [HeapTagName(HeapTagName.DataspaceOffset)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.IgnoredInt32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.IgnoredInt32)]
       public int DataspaceOffset { get; set; }
       /// <summary>
 /// Gets or sets DataspaceTypeIndex property.
 /// </summary>
       [HeapTagName(HeapTagName.DataspaceTypeIndex)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int DataspaceTypeIndex { get; set; }
       /// <summary>
 /// Gets or sets Format property.
 /// </summary>
       [HeapTagName(HeapTagName.Format)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
       public int Format { get; set; }
       /// <summary>
 /// Gets or sets MinimumValue property.
 /// </summary>
       [HeapTagName(HeapTagName.StdNumMin)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Special0)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Special0)]
       [SpecialParserType("DDOOrDCOValueTypeParserStdNumeric")]
       public ClassicValue MinimumValue { get; set; }
       /// <summary>
 /// Gets or sets MaximumValue property.
 /// </summary>
       [HeapTagName(HeapTagName.StdNumMax)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Special0)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Special0)]
       [SpecialParserType("DDOOrDCOValueTypeParserStdNumeric")]
       public ClassicValue MaximumValue { get; set; }
       /// <summary>
 /// Gets or sets Increment property.
 /// </summary>
       [HeapTagName(HeapTagName.StdNumInc)]
-      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Special0)]
+      [TagDataTypeAttribute(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Special0)]
       [SpecialParserType("DDOOrDCOValueTypeParserStdNumeric")]
       public ClassicValue Increment { get; set; }
           

@@ -12,7 +12,6 @@ using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
 using NationalInstruments.SourceModel;
 using Element = NationalInstruments.SourceModel.Element;
-using Environment = NationalInstruments.SourceModel.Environment;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -5,6 +5,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

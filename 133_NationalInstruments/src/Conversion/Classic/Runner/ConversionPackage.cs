@@ -4,6 +4,7 @@ using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core;
+using NationalInstruments.DataInfrastructure;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.Restricted.Conversion;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;

@@ -11,7 +11,6 @@ using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.FileTypes.ProjectFiles;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Helpers;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Conversion.Classic.DiskLayout;

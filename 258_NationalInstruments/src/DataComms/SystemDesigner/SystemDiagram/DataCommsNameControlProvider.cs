@@ -6,8 +6,6 @@ using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.DataComms.Compiler;
 using NationalInstruments.DataComms;
-using NationalInstruments.DataComms.DataStreamingInterface;
-using NationalInstruments.Restricted.DataComms.RuntimeProtocolInterface;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataComms.Resources;
 using NationalInstruments.DataTypes;

@@ -203,10 +203,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
                 DataTypesUtilities.AccessDataType);
 
             // Conect primitive terminals to node terminals
-            terminalAssociator.AssociateTerminalByName(ConfigurationInTerminalName, createPrimitive.ConfigInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ConfigurationInTerminalName, createPrimitive.ConfigInTerm);
             // Access is typed with AccessDataType here and in the primitive's creation above. The
             // two must match for the association to hold.
-            terminalAssociator.AssociateTerminalByName(AccessTerminalName, createPrimitive.AccessInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(AccessTerminalName, createPrimitive.AccessInTerm);
 
             // An unwired error in gets a default-valued constant, so the create primitive's error
             // input is always driven.
@@ -239,8 +239,8 @@ namespace NationalInstruments.DataComms.VI.Dfir
             }
 
             // Associate Terminals
-            terminalAssociator.AssociateTerminalByName(EndpointReferenceOutTerminalName, registerPrimitive.RefObjOut);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, registerPrimitive.ErrorOut);
+            terminalAssociator.AssociateTerminalByIdentifier(EndpointReferenceOutTerminalName, registerPrimitive.RefObjOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, registerPrimitive.ErrorOut);
 
             // All wiring is done synchronously, so a completed task is returned.
             return AsyncHelpers.CompletedTask;

@@ -1,7 +1,6 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Construct;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using System;
@@ -50,7 +49,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
         /// <inheritdoc />
         [Obsolete("Dependency Rearchitecture", true)]
-        public override IEnumerable<SignatureDependency> SignatureDependencies => _dependencies?.OfType<SignatureDependency>() ?? Enumerable.Empty<SignatureDependency>();
+        public IEnumerable<SignatureDependency> SignatureDependencies => _dependencies?.OfType<SignatureDependency>() ?? Enumerable.Empty<SignatureDependency>();
         /// <inheritdoc />
         public override IEnumerable<DfirDependency> Dependencies => _dependencies ?? Enumerable.Empty<DfirDependency>();
 
@@ -94,7 +93,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // The error source node sits after the inner node's error out and becomes the outer
             // error out.
             var errorSourceNode = ErrorSourceGeneratorHelper.Create(diagram, nodeName);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTermName, errorSourceNode.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTermName, errorSourceNode.ErrorOutTerminal);
             WiringHelpers.WireTogether(nodeErrorOutTerminal, errorSourceNode.ErrorInNodeTerminal);
 
             // If the outer error in is unwired, a default, no-error constant feeds both the inner
@@ -107,8 +106,8 @@ namespace NationalInstruments.DataComms.VI.Dfir
             }
             else
             {
-                terminalAssociator.AssociateTerminalByName(ErrorInTermName, nodeErrorInTerminal);
-                terminalAssociator.AssociateTerminalByName(ErrorInTermName, errorSourceNode.ErrorInTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ErrorInTermName, nodeErrorInTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ErrorInTermName, errorSourceNode.ErrorInTerminal);
             }
         }
     }

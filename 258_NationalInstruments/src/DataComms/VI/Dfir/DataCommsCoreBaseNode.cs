@@ -2,7 +2,6 @@ using System;
 
 using NationalInstruments.Core;
 
-using NationalInstruments.SystemDesign;
 using NationalInstruments.Dfir;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.Compiler;
@@ -10,7 +9,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 
-using NationalInstruments.Common.Native;
 using System.Threading.Tasks;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.DataTypes;
@@ -78,6 +76,14 @@ namespace NationalInstruments.DataComms.VI.Dfir
         /// <param name="cancellationToken">Cancellation Token to provide the option to abort this operation midway</param>
         /// <returns>Task that is executed when the operation is completed.</returns>
         public abstract Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken);
+
+        /// <summary>
+        /// Types this node's terminals: the compiler's call, handed to the node form above.
+        /// </summary>
+        public Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        {
+            return DoTypePropagationAsync(this, typePropagationAccessor, cancellationToken);
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="DataCommsCoreBaseNode"/> class.

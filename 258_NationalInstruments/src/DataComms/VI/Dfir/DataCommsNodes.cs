@@ -2,7 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.BuiltInTypeDefinition;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.DataTypes;
@@ -105,10 +104,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
             terminalAssociator.AssociateOrWireConstantWithDefaultValue(errorInTerminal, deletePrimitive.ErrorInTerm, diagram);
 
             // Create EndpointRef binding
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, deletePrimitive.RefInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, deletePrimitive.RefInTerm);
 
             // Error out
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, deletePrimitive.ErrorOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, deletePrimitive.ErrorOutTerm);
 
             return AsyncHelpers.CompletedTask;
         }

@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.BuiltInTypeDefinition;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
@@ -136,10 +135,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
             newEndpointNode.RefOutTerminal.DataType = tagRefOutTerm.DataType;
             newEndpointNode.InitialValueTerminal.DataType = tagEndpointDataType;
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, newEndpointNode.ConfigurationInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, newEndpointNode.ConfigurationInTerminal);
 
             // Copy initial value element default value into Create Endpoint node's initial value
-            WiringHelpers.WireTogether(Constant.Create(diagram, tagEndpointDataType.CreateDefaultValueAllocatingArrays(), tagEndpointDataType).OutputTerminal,
+            WiringHelpers.WireTogether(Constant.Create(diagram, tagEndpointDataType.CreateDefaultValue(), tagEndpointDataType).OutputTerminal,
                                        newEndpointNode.InitialValueTerminal);
 
             // Write access is requested only when the output reference is a write interface
@@ -176,7 +175,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
                 // The input-direction branch is where the outer write-access terminal attaches,
                 // which makes the outer wire the source for every other branch.
                 writeAccessInBranch.Direction = Direction.Input;
-                terminalAssociator.AssociateTerminalByName(WriteAccessInTerminalName, writeAccessInBranch);
+                terminalAssociator.AssociateTerminalByIdentifier(WriteAccessInTerminalName, writeAccessInBranch);
                 WiringHelpers.WireTogether(writeAccessWire.CreateBranch(), usageSelectNode.STerminal);
                 WiringHelpers.WireTogether(writeAccessWire.CreateBranch(), wrappedEndpointSetMaskNode.ValueInTerm);
                 // Types are set only after all branches exist, so that every branch becomes
@@ -211,7 +210,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, newEndpointNode.ErrorIn, wrappedEndpointSetScopeNode.ErrorOutTerm, ContextHelp_resources.TagCreateProxy_Name);
 
             // The reference output comes from the newly created Endpoint node
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, newEndpointNode.RefOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, newEndpointNode.RefOutTerminal);
 
             return AsyncHelpers.CompletedTask;
         }
@@ -404,10 +403,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
             linkNode.RefIn.DataType = linkNode.RefOut.DataType = GetTerminalByName(ReferenceInTerminalName).DataType;
             linkNode.OtherRefIn.DataType = linkNode.OtherRefOut.DataType = GetTerminalByName(ProxyInTerminalName).DataType;
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, linkNode.RefIn);
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, linkNode.RefOut);
-            terminalAssociator.AssociateTerminalByName(ProxyInTerminalName, linkNode.OtherRefIn);
-            terminalAssociator.AssociateTerminalByName(ProxyOutTerminalName, linkNode.OtherRefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, linkNode.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, linkNode.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ProxyInTerminalName, linkNode.OtherRefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ProxyOutTerminalName, linkNode.OtherRefOut);
 
             // No timeout exposed
             WiringHelpers.WireTogether(Constant.Create(diagram, false).OutputTerminal, linkNode.CancelOnTimeout);
@@ -416,7 +415,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // The readiness check comes first so that the scope terminal is looked up only when it
             // was created.
             if (CodeReadinessSupport.AllowReadiness(CodeReadiness.Beta) && GetTerminalByName(ScopeTerminalName).IsConnected)
-                terminalAssociator.AssociateTerminalByName(ScopeTerminalName, linkNode.Scope);
+                terminalAssociator.AssociateTerminalByIdentifier(ScopeTerminalName, linkNode.Scope);
             else
             {
                 // A scope that is unwired or unavailable gets a 0 constant of the scope data type,

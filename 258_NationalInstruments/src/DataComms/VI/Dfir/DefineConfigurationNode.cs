@@ -115,8 +115,8 @@ namespace NationalInstruments.DataComms.VI.Dfir
             
             // The node's reference out is bound to the duplicate refnum, while the refnum input
             // stays fed only by the define primitive.
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, register.DuplicateRefnumTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, register.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, register.DuplicateRefnumTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, register.ErrorOutTerminal);
 
             return AsyncHelpers.CompletedTask;
         }

@@ -120,8 +120,8 @@ namespace NationalInstruments.DataComms.VI.Dfir
                 GetTerminalByName(ErrorInTerminalName),
                 primitiveNode.ErrorInTerminal,
                 diagram);
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, primitiveNode.ReferenceInTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, primitiveNode.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, primitiveNode.ReferenceInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, primitiveNode.ErrorOutTerminal);
             return AsyncHelpers.CompletedTask;
         }
     }

@@ -1,7 +1,6 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Construct;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.DataComms.Compiler;
@@ -187,20 +186,20 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // The wrapper is built from the propagated input types, so DoTypePropagationAsync must
             // have run first.
             var linkEndpointWrapper = LinkEndpointPrimitiveWrapper.Create(diagram, RefIn.DataType, OtherRefIn.DataType);
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, linkEndpointWrapper.LinkeeRefOrUrlInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, linkEndpointWrapper.LinkeeRefOrUrlInTerm);
             // The reference outputs have no wrapper terminal and simply pass the matching inputs
             // through.
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
             // A default-valued constant is wired when error in cannot be associated.
             DataCommsDfirExtensions.AssociateOrWireConstantWithDefaultValue(terminalAssociator, GetTerminalByName(ErrorInTerminalName), linkEndpointWrapper.ErrorInTerm, diagram);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, linkEndpointWrapper.ErrorOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, linkEndpointWrapper.ErrorOutTerm);
             // This node's reference is the linkee and the other endpoint is the linker.
-            terminalAssociator.AssociateTerminalByName(LinkEndpointNode.OtherReferenceInTermName, linkEndpointWrapper.LinkerRefOrUrlInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(LinkEndpointNode.OtherReferenceInTermName, linkEndpointWrapper.LinkerRefOrUrlInTerm);
             terminalAssociator.AssociateInputWithOutputTerminalByName(LinkEndpointNode.OtherReferenceInTermName, LinkEndpointNode.OtherReferenceOutTermName);
-            terminalAssociator.AssociateTerminalByName(LinkEndpointNode.ScopeTermName, linkEndpointWrapper.ScopeInTerm);
-            terminalAssociator.AssociateTerminalByName(LinkEndpointNode.CancelOnTimeoutTermName, linkEndpointWrapper.CancelOnTimeoutTerm);
-            terminalAssociator.AssociateTerminalByName(LinkEndpointNode.TimeoutTermName, linkEndpointWrapper.TimeoutTerm);
-            terminalAssociator.AssociateTerminalByName(LinkEndpointNode.TimedOutTermName, linkEndpointWrapper.IsTimedOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(LinkEndpointNode.ScopeTermName, linkEndpointWrapper.ScopeInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(LinkEndpointNode.CancelOnTimeoutTermName, linkEndpointWrapper.CancelOnTimeoutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(LinkEndpointNode.TimeoutTermName, linkEndpointWrapper.TimeoutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(LinkEndpointNode.TimedOutTermName, linkEndpointWrapper.IsTimedOutTerm);
             return AsyncHelpers.CompletedTask;
         }
     }

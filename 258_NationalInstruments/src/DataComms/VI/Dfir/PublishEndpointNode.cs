@@ -121,7 +121,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             var primitive = PublishEndpointPrimitiveWrapper.Create(diagram, RefIn.DataType,
                 await diagram.GetScopeDataTypeAsync());
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, primitive.RefInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, primitive.RefInTerm);
             // The primitive has no reference output, so the node's reference out is the same
             // reference that came in.
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
@@ -129,11 +129,11 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // An unwired error in gets a default-valued constant, so the primitive's error input
             // is always driven.
             terminalAssociator.AssociateOrWireConstantWithDefaultValue(GetTerminalByName(ErrorInTerminalName), primitive.ErrorInTerm, diagram);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, primitive.ErrorOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, primitive.ErrorOutTerm);
 
-            terminalAssociator.AssociateTerminalByName(NameTerminalName, primitive.NameInTerm);
-            terminalAssociator.AssociateTerminalByName(ScopeTerminalName, primitive.ScopeInTerm);
-            terminalAssociator.AssociateTerminalByName(AllowRemoteWritesTerminalName, primitive.AllowRemoteWritesInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(NameTerminalName, primitive.NameInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ScopeTerminalName, primitive.ScopeInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(AllowRemoteWritesTerminalName, primitive.AllowRemoteWritesInTerm);
         }
 
         #endregion

@@ -245,7 +245,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
                 var dataInConversionNode = ToVariantPrimitive.Create(diagram);
                 dataInConversionNode.AnythingTerminal.DataType = dataInTerm.DataType;
                 WiringHelpers.WireTogether(dataInConversionNode.VariantTerminal, readEndpointDfirNode.DataInTerm, default(SourceModelIdSource));
-                terminalAssociator.AssociateTerminalByName(DataInTerminalName, dataInConversionNode.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTerminalName, dataInConversionNode.AnythingTerminal);
             }
             else
             {
@@ -263,16 +263,16 @@ namespace NationalInstruments.DataComms.VI.Dfir
             WiringHelpers.WireTogether(readEndpointDfirNode.ErrorOutTerm, dataPrimitive.ErrorInTerminal, default(SourceModelIdSource));
 
             //Associate data output
-            terminalAssociator.AssociateTerminalByName(DataTerminalName, dataPrimitive.DataTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, dataPrimitive.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(DataTerminalName, dataPrimitive.DataTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, dataPrimitive.ErrorOutTerminal);
             terminalAssociator.AssociateOrWireConstantWithDefaultValue(GetTerminalByName(ErrorInTerminalName), readEndpointDfirNode.ErrorInTerm, diagram);
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, readEndpointDfirNode.RefInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, readEndpointDfirNode.RefInTerm);
             // Reference Out is mapped to whatever feeds Reference In rather than to a primitive
             // output.
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
-            terminalAssociator.AssociateTerminalByName(StateTerminalName, readEndpointDfirNode.StateTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(StateTerminalName, readEndpointDfirNode.StateTerm);
             if (optionalTimestampTerm != null)
-                terminalAssociator.AssociateTerminalByName(TimestampTerminalName, readEndpointDfirNode.TimestampTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(TimestampTerminalName, readEndpointDfirNode.TimestampTerm);
 
 
             return AsyncHelpers.CompletedTask;

@@ -11,7 +11,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
       : base(parent)
     {
       // Input
-      CreateTerminal(DataTypeInTerminalName, NationalInstruments.Dfir.Direction.In, DataCommsCoreBaseNode.DefaultDataType);
+      CreateTerminal(DataTypeInTerminalName, NationalInstruments.Dfir.Direction.Input, DataCommsCoreBaseNode.DefaultDataType);
     }
 
     /// <summary>Creates a copy of <see cref="RequestDataTypeNode"/> for paste operations.</summary>

@@ -1,5 +1,4 @@
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Construct;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.Compiler;
 

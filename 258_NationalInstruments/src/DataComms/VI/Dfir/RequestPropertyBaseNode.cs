@@ -57,19 +57,19 @@ namespace NationalInstruments.DataComms.VI.Dfir
             toVariant.AnythingTerminal.DataType = ConfigurationValue.DataType;
             WiringHelpers.WireTogether(toVariant.VariantTerminal, settingPrimitive.ValueInTerm);
             
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, settingPrimitive.RefInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, settingPrimitive.RefInTerm);
             // Reference out passes on the reference in value unchanged.
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
             // An unwired error in gets a constant with the default value.
             DataCommsDfirExtensions.AssociateOrWireConstantWithDefaultValue(terminalAssociator, GetTerminalByName(ErrorInTerminalName), settingPrimitive.ErrorInTerm, diagram);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, settingPrimitive.ErrorOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, settingPrimitive.ErrorOutTerm);
             
             var keyInTerm = Constant.Create(diagram, ConfigurationKey).OutputTerminal;
             // The enum becomes its integer value for the constant wired to UsageTerm.
             var usageInTerm = System.Convert.ToInt32(PropertyUsage, CultureInfo.InvariantCulture);
             WiringHelpers.WireTogether(keyInTerm, settingPrimitive.KeyInTerm);
             WiringHelpers.WireTogether(Constant.Create(diagram, usageInTerm).OutputTerminal, settingPrimitive.UsageTerm);
-            terminalAssociator.AssociateTerminalByName(ConfigurationValue.Name, coerceToValueDataType.InputTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ConfigurationValue.Name, coerceToValueDataType.InputTerminal);
             
             return AsyncHelpers.CompletedTask;
         }

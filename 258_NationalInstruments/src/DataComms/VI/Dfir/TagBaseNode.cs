@@ -180,14 +180,14 @@ namespace NationalInstruments.DataComms.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             //If we know the target spec then we can decompose that node early
-            return DecomposeStrategy.DecomposeEarly;
+            return DecomposeStrategy.Early;
         }
 
         /// <summary>
         /// Gets the runnable existence dependency on the tag endpoint, if the target compiler and the dependency are present.
         /// </summary>
         [Obsolete("Dependency Rearchitecture", true)]
-        public override IEnumerable<RunnableExistenceDependency> RunnableExistenceDependencies
+        public IEnumerable<RunnableExistenceDependency> RunnableExistenceDependencies
         {
             // Because this uses yield, DfirRoot and Dependencies are read only when the caller
             // enumerates, not when the property is read.

@@ -233,11 +233,11 @@ namespace NationalInstruments.DataComms.VI.Dfir
             if (CodeReadinessSupport.AllowReadiness(CodeReadiness.Internal_ModifiedLabVIEW))
             {
                 configureAndCreateNode.PluginTerminal.DataType = PluginTerminal.DataType;
-                terminalAssociator.AssociateTerminalByName(PluginTerminalName, configureAndCreateNode.PluginTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(PluginTerminalName, configureAndCreateNode.PluginTerminal);
             }
 
-            terminalAssociator.AssociateTerminalByName(DataTypeInTerminalName, configureAndCreateNode.InitialValueTerminal);
-            terminalAssociator.AssociateTerminalByName(TimestampsInTerminalName, configureAndCreateNode.TimestampTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(DataTypeInTerminalName, configureAndCreateNode.InitialValueTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(TimestampsInTerminalName, configureAndCreateNode.TimestampTerminal);
 
             var tagCreateNode = TagCreateNode.Create(diagram, _dataCommsProvider, this.Dependencies);
             tagCreateNode.GetTerminalByName(ReferenceInTerminalName).DataType = configurationDataType;
@@ -249,7 +249,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // after configuration and sees its errors.
             tagCreateNode.GetTerminalByName(ReferenceInTerminalName).WireTo(configureAndCreateNode.GetTerminalByName(ReferenceOutTerminalName));
             tagCreateNode.GetTerminalByName(ErrorInTermName).WireTo(configureAndCreateNode.GetTerminalByName(ErrorOutTermName));
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, tagCreateNode.GetTerminalByName(ReferenceOutTerminalName));
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, tagCreateNode.GetTerminalByName(ReferenceOutTerminalName));
 
             // We need to delete configuration if Create fails so we don't leave dangling configurations
             var deleteConfiguration = DeleteConfigurationNode.Create(diagram);

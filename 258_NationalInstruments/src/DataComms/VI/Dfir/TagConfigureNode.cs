@@ -191,7 +191,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
                 WiringHelpers.WireTogether(refOutTerminal, pluginNameNode.RefIn);
                 WiringHelpers.WireTogether(errorTerminal, pluginNameNode.ErrorIn);
-                terminalAssociator.AssociateTerminalByName(PluginTerminalName, pluginNameNode.NameTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(PluginTerminalName, pluginNameNode.NameTerminal);
 
                 refOutTerminal = pluginNameNode.RefOut;
                 errorTerminal = pluginNameNode.ErrorOut;
@@ -209,7 +209,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             WiringHelpers.WireTogether(errorTerminal, requestDataTypeNode.ErrorIn);
             // The same initial value source is associated twice, once here to declare the data
             // type and once below to supply the value.
-            terminalAssociator.AssociateTerminalByName(InitialValueTerminalName, requestDataTypeNode.DataTypeTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(InitialValueTerminalName, requestDataTypeNode.DataTypeTerminal);
 
             //Create the request initial value node
             RequestInitialValueNode requestInitialValueNode = RequestInitialValueNode.Create(diagram);
@@ -219,7 +219,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             //Wire things together
             WiringHelpers.WireTogether(requestDataTypeNode.RefOut, requestInitialValueNode.RefIn);
             WiringHelpers.WireTogether(requestDataTypeNode.ErrorOut, requestInitialValueNode.ErrorIn);
-            terminalAssociator.AssociateTerminalByName(InitialValueTerminalName, requestInitialValueNode.InitialValueTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(InitialValueTerminalName, requestInitialValueNode.InitialValueTerminal);
 
             //Create the request timestamp node
             RequestTimestampNode requestTimestampNode = RequestTimestampNode.Create(diagram);
@@ -232,7 +232,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             if(this.GetTerminalByName(TimestampsTerminalName).IsConnected)
             {
                 //If a timestamp value is wired in associate the terminal normally
-                terminalAssociator.AssociateTerminalByName(TimestampsTerminalName, requestTimestampNode.TimestampTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(TimestampsTerminalName, requestTimestampNode.TimestampTerminal);
             }
             else
             {
@@ -251,7 +251,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             if (this.DeterministicAccessTerminal.IsConnected)
             {
                 //If a deterministic value is wired in associate the terminal normally
-                terminalAssociator.AssociateTerminalByName(DeterministicAccessTerminalName, requestDeterministicAccessNode.DeterministicAccessTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DeterministicAccessTerminalName, requestDeterministicAccessNode.DeterministicAccessTerminal);
             }
             else
             {
@@ -274,7 +274,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
             // Ref out is taken from the last node in the chain, so every configuration request
             // runs before the reference leaves this node.
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, requestAccessNode.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, requestAccessNode.RefOut);
 
             //Create error source
             this.ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, defineConfigNode.ErrorIn, requestAccessNode.ErrorOut, Resources.TagConfigure_Name);

@@ -18,6 +18,8 @@ using DataCommsErrorCodes = NationalInstruments.Restricted.DataComms.Resources.D
 using VIMocResource = MocTemplate.VI.Resource_InLabVIEW;
 
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.DataComms.VI.Dfir
 {
@@ -147,11 +149,11 @@ namespace NationalInstruments.DataComms.VI.Dfir
             createEndpoint.RefOutTerminal.DataType = referenceOutTerminal.DataType;
             createEndpoint.InitialValueTerminal.DataType = dataType;
             // Moves the wire on this node's configuration input onto the create step's input.
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, createEndpoint.ConfigurationInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, createEndpoint.ConfigurationInTerminal);
 
             // The node has no initial value input, so the endpoint always starts from the element
             // type's default value.
-            var initialValueConstant = Constant.Create(diagram, dataType.CreateDefaultValueAllocatingArrays(), dataType);
+            var initialValueConstant = Constant.Create(diagram, dataType.CreateDefaultValue(), dataType);
             WiringHelpers.WireTogether(initialValueConstant.OutputTerminal, createEndpoint.InitialValueTerminal, SourceModelIdSource.Generated);
 
             // Access is fixed by this constant because the node has no access input.
@@ -177,7 +179,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
             // Reference out comes straight from the create step. Only the error chain passes
             // through the property set.
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, createEndpoint.RefOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, createEndpoint.RefOutTerminal);
 
             // Report errors from script.
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, createEndpoint.ErrorIn, setLinkingRolePropertyNode.ErrorOutTerm, ContextHelpResource.TagCreate_Name);

@@ -14,6 +14,8 @@ using NationalInstruments.DataComms.DataTypes;
 using ContextHelpResource = NationalInstruments.Restricted.DataComms.Resources.ContextHelp_resources;
 using DataCommsErrorCodes = NationalInstruments.Restricted.DataComms.Resources.DataCommsErrorCodes_localized;
 using VIMocResource = MocTemplate.VI.Resource_InLabVIEW;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.DataComms.VI.Dfir
 {
@@ -113,7 +115,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             var deleteEndpointNode = DeleteEndpointNode.Create(diagram);
             var onlineRefInput = GetTerminalByName(TagBaseNode.ReferenceInTerminalName);
             deleteEndpointNode.RefIn.DataType = onlineRefInput.DataType;
-            terminalAssociator.AssociateTerminalByName(TagBaseNode.ReferenceInTerminalName, deleteEndpointNode.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(TagBaseNode.ReferenceInTerminalName, deleteEndpointNode.RefIn);
 
             // Report errors from script.
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, deleteEndpointNode.ErrorIn, deleteEndpointNode.ErrorOut, ContextHelpResource.TagDestroy_Name);

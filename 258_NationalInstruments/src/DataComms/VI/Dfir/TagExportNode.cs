@@ -15,6 +15,9 @@ using ContextHelpResource = NationalInstruments.Restricted.DataComms.Resources.C
 using DataCommsErrorCodes = NationalInstruments.Restricted.DataComms.Resources.DataCommsErrorCodes_localized;
 using VIMocResource = MocTemplate.VI.Resource_InLabVIEW;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.DataComms.VI.Dfir
 {
@@ -186,11 +189,11 @@ namespace NationalInstruments.DataComms.VI.Dfir
             decomposeNode.RefIn.DataType = decomposeNode.RefOut.DataType = this.GetTerminalByName(ReferenceInTerminalName).DataType;
             // Reference in and out both map onto the publish step, so the reference flows through
             // it.
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, decomposeNode.RefIn);
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, decomposeNode.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, decomposeNode.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, decomposeNode.RefOut);
 
             // The name is moved with no default; type propagation requires it to be wired.
-            terminalAssociator.AssociateTerminalByName(NameTerminalName, decomposeNode.NameTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(NameTerminalName, decomposeNode.NameTerm);
 
             if (CodeReadinessSupport.AllowReadiness(CodeReadiness.Node))
             {

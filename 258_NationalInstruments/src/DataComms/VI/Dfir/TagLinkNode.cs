@@ -120,10 +120,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
             linkInterface.RefIn.DataType = linkInterface.RefOut.DataType = GetTerminalByName(ReferenceInTerminalName).DataType;
             // The proxy pair follows the same rule with the proxy in type.
             linkInterface.OtherRefIn.DataType = linkInterface.OtherRefOut.DataType = GetTerminalByName(ProxyInTerminalName).DataType;
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, linkInterface.RefIn);
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, linkInterface.RefOut);
-            terminalAssociator.AssociateTerminalByName(ProxyInTerminalName, linkInterface.OtherRefIn);
-            terminalAssociator.AssociateTerminalByName(ProxyOutTerminalName, linkInterface.OtherRefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, linkInterface.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, linkInterface.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ProxyInTerminalName, linkInterface.OtherRefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ProxyOutTerminalName, linkInterface.OtherRefOut);
             // The link always cancels on timeout; no terminal can change this.
             WiringHelpers.WireTogether(Constant.Create(diagram, true).OutputTerminal, linkInterface.CancelOnTimeout);
             // An unwired timeout becomes a constant of TimeoutDefaultValue, 10000.
@@ -138,7 +138,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             {
                 WiringHelpers.WireTogether(Constant.Create(diagram, (ushort)0).OutputTerminal, linkInterface.Scope);
             }
-            terminalAssociator.AssociateTerminalByName(TimedOutTerminalName, linkInterface.TimedOut);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTerminalName, linkInterface.TimedOut);
             // Error in and error out are routed through the shared helper, which is given the
             // TagLink name resource.
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, linkInterface.ErrorIn, linkInterface.ErrorOut, ContextHelp_resources.TagLink_Name);

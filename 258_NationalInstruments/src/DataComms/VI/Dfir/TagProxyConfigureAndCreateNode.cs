@@ -10,7 +10,6 @@ using NationalInstruments.Restricted.DataComms.DataTypes;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using NationalInstruments.CommonModel;
-using NationalInstruments.Dfir.Construct;
 using NationalInstruments.Restricted.DataComms.Resources;
 using DataCommsTypes = NationalInstruments.DataComms.DataTypes;
 
@@ -158,11 +157,11 @@ namespace NationalInstruments.DataComms.VI.Dfir
             if (CodeReadinessSupport.AllowReadiness(CodeReadiness.Discouraged))
             {
                 configureNode.PluginTerminal.DataType = PluginTerminal.DataType;
-                terminalAssociator.AssociateTerminalByName(PluginTerminalName, configureNode.PluginTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(PluginTerminalName, configureNode.PluginTerminal);
             }
 #pragma warning restore 618
-            terminalAssociator.AssociateTerminalByName(DataTypeInTerminalName, configureNode.InitialValueTerminal);
-            terminalAssociator.AssociateTerminalByName(TimestampsInTerminalName, configureNode.TimestampTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(DataTypeInTerminalName, configureNode.InitialValueTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(TimestampsInTerminalName, configureNode.TimestampTerminal);
 
             var proxyNode = TagCreateProxyNode.Create(diagram, _dataCommsProvider, Dependencies);
             // This must equal the configure node's reference out type, because the two terminals
@@ -174,8 +173,8 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // The error chain runs configure, then proxy, then delete. Dataflow on this chain
             // fixes the order of execution.
             WiringHelpers.WireTogether(proxyNode.GetTerminalByName(ErrorInTermName), configureNode.GetTerminalByName(ErrorOutTermName));
-            terminalAssociator.AssociateTerminalByName(TagBaseNode.ReferenceOutTerminalName, proxyNode.GetTerminalByName(TagBaseNode.ReferenceOutTerminalName));
-            terminalAssociator.AssociateTerminalByName(TagCreateProxyNode.WriteAccessInTerminalName, proxyNode.GetTerminalByName(TagCreateProxyNode.WriteAccessInTerminalName));
+            terminalAssociator.AssociateTerminalByIdentifier(TagBaseNode.ReferenceOutTerminalName, proxyNode.GetTerminalByName(TagBaseNode.ReferenceOutTerminalName));
+            terminalAssociator.AssociateTerminalByIdentifier(TagCreateProxyNode.WriteAccessInTerminalName, proxyNode.GetTerminalByName(TagCreateProxyNode.WriteAccessInTerminalName));
             // The delete node's error in comes from the proxy's error out. So the configuration is
             // released only after the proxy has been created from it.
             var deleteNode = DeleteConfigurationNode.Create(diagram);

@@ -51,35 +51,35 @@ namespace NationalInstruments.DataComms.VI.Dfir
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = ReferenceInTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.In,
+        Direction = NationalInstruments.Dfir.Direction.Input,
         DataType = TagReferenceDataType
       });
 
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = DataInTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.In,
+        Direction = NationalInstruments.Dfir.Direction.Input,
         DataType = ElementDataType
       });
 
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = DataCommsBaseNode.ErrorInTermName,
-        Direction = NationalInstruments.Dfir.Direction.In,
+        Direction = NationalInstruments.Dfir.Direction.Input,
         DataType = NationalInstruments.DataTypes.PFTypes.Error
       });
 
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = ReferenceOutTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.Out,
+        Direction = NationalInstruments.Dfir.Direction.Output,
         DataType = TagReferenceDataType
       });
 
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = DataTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.Out,
+        Direction = NationalInstruments.Dfir.Direction.Output,
         DataType = ElementDataType
       });
 
@@ -88,14 +88,14 @@ namespace NationalInstruments.DataComms.VI.Dfir
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = TimestampTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.Out,
+        Direction = NationalInstruments.Dfir.Direction.Output,
         DataType = NationalInstruments.DataTypes.PFTypes.Timestamp
       });
       
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = DataCommsBaseNode.ErrorOutTermName,
-        Direction = NationalInstruments.Dfir.Direction.Out,
+        Direction = NationalInstruments.Dfir.Direction.Output,
         DataType = NationalInstruments.DataTypes.PFTypes.Error
       });
 
@@ -124,7 +124,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = StateTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.Out,
+        Direction = NationalInstruments.Dfir.Direction.Output,
         DataType = NationalInstruments.DataTypes.PFTypes.UInt16
       });
 
@@ -179,21 +179,21 @@ namespace NationalInstruments.DataComms.VI.Dfir
       readEndpointNode.Data.DataType = DataTerminal.DataType;
       readEndpointNode.DataInTerminal.DataType = DataInTerminal.DataType;
                   
-      terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, readEndpointNode.RefIn);
-      terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, readEndpointNode.RefOut);
-      terminalAssociator.AssociateTerminalByName(DataTerminalName, readEndpointNode.Data);
+      terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, readEndpointNode.RefIn);
+      terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, readEndpointNode.RefOut);
+      terminalAssociator.AssociateTerminalByIdentifier(DataTerminalName, readEndpointNode.Data);
       
       // Only nodes built by CreateWithStateTerminal have this terminal.
       if (GetTerminalByName(StateTerminalName) != null)
       {
-        terminalAssociator.AssociateTerminalByName(StateTerminalName, readEndpointNode.StateTerminal);
+        terminalAssociator.AssociateTerminalByIdentifier(StateTerminalName, readEndpointNode.StateTerminal);
       }
-      terminalAssociator.AssociateTerminalByName(DataInTerminalName, readEndpointNode.DataInTerminal);
+      terminalAssociator.AssociateTerminalByIdentifier(DataInTerminalName, readEndpointNode.DataInTerminal);
       // Matches the flag passed to ReadEndpointNode.Create, so an unwired timestamp output is
       // never associated.
       if (timestampTerm?.IsConnected == true)
       {
-        terminalAssociator.AssociateTerminalByName(TimestampTerminalName, readEndpointNode.TimestampTerminal);
+        terminalAssociator.AssociateTerminalByIdentifier(TimestampTerminalName, readEndpointNode.TimestampTerminal);
       }
 
       // Script fix for script error Context help navigation
@@ -304,7 +304,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
         if (timestampTerminal == null)
         {
           CreateTerminal(
-            NationalInstruments.Dfir.Direction.Out,
+            NationalInstruments.Dfir.Direction.Output,
             NationalInstruments.DataTypes.PFTypes.Timestamp,
             TimestampTerminalName);
         }

@@ -158,10 +158,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
             restrictedWaitForStateNode.RefIn.DataType = restrictedWaitForStateNode.RefOut.DataType = GetTerminalByName(ReferenceOutTerminalName).DataType;
 
             //Associate the input terminal names to the input terminals.
-            terminalAssociator.AssociateTerminalByName(StateTerminalName, restrictedWaitForStateNode.StateInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(StateTerminalName, restrictedWaitForStateNode.StateInTerm);
             // Only the input side of ref in goes to the lower node; ref out is fed straight from
             // ref in below, not from the lower node's RefOut.
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, restrictedWaitForStateNode.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, restrictedWaitForStateNode.RefIn);
 
             // Assuming diagram to be a diagram of this node's DFIR scripting function. The associator will not
             // wire this node's optional terminal if source is not wired.
@@ -171,10 +171,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
 
             //Associate the output terminal names to the output terminals.
-            terminalAssociator.AssociateTerminalByName(StateOutTerminalName, restrictedWaitForStateNode.StateOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(StateOutTerminalName, restrictedWaitForStateNode.StateOutTerm);
             // Error in and error out are not associated by name; the helper below receives the
             // lower node's ErrorIn and ErrorOut to build this node's error source.
-            terminalAssociator.AssociateTerminalByName(TimedOutTerminalName, restrictedWaitForStateNode.TimedOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTerminalName, restrictedWaitForStateNode.TimedOutTerm);
 
             //Create the error source
             this.ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, restrictedWaitForStateNode.ErrorIn, restrictedWaitForStateNode.ErrorOut, Resources.TagWaitForState_Name);

@@ -45,42 +45,42 @@ namespace NationalInstruments.DataComms.VI.Dfir
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = ReferenceInTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.In,
+        Direction = NationalInstruments.Dfir.Direction.Input,
         DataType = TagReferenceDataType
       });
 
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = DataTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.In,
+        Direction = NationalInstruments.Dfir.Direction.Input,
         DataType = ElementDataType
       });
 
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = TimestampTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.In,
+        Direction = NationalInstruments.Dfir.Direction.Input,
         DataType = NationalInstruments.DataTypes.PFTypes.Timestamp
       });
 
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = DataCommsBaseNode.ErrorInTermName,
-        Direction = NationalInstruments.Dfir.Direction.In,
+        Direction = NationalInstruments.Dfir.Direction.Input,
         DataType = NationalInstruments.DataTypes.PFTypes.Error
       });
 
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = ReferenceOutTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.Out,
+        Direction = NationalInstruments.Dfir.Direction.Output,
         DataType = TagReferenceDataType
       });
 
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = DataCommsBaseNode.ErrorOutTermName,
-        Direction = NationalInstruments.Dfir.Direction.Out,
+        Direction = NationalInstruments.Dfir.Direction.Output,
         DataType = NationalInstruments.DataTypes.PFTypes.Error
       });
 
@@ -109,7 +109,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
       terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
       {
         Name = StateTerminalName,
-        Direction = NationalInstruments.Dfir.Direction.Out,
+        Direction = NationalInstruments.Dfir.Direction.Output,
         DataType = NationalInstruments.DataTypes.PFTypes.UInt16
       });
 
@@ -163,20 +163,20 @@ namespace NationalInstruments.DataComms.VI.Dfir
       writeEndpointNode.RefOut.DataType = GetTerminalByName(ReferenceOutTerminalName).DataType;
       writeEndpointNode.Data.DataType = DataTerminal.DataType;
 
-      terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, writeEndpointNode.RefIn);
-      terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, writeEndpointNode.RefOut);
-      terminalAssociator.AssociateTerminalByName(DataTerminalName, writeEndpointNode.Data);
+      terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, writeEndpointNode.RefIn);
+      terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, writeEndpointNode.RefOut);
+      terminalAssociator.AssociateTerminalByIdentifier(DataTerminalName, writeEndpointNode.Data);
 
       // Only nodes built by CreateWithStateTerminal have this terminal.
       if (GetTerminalByName(StateTerminalName) != null)
       {
-        terminalAssociator.AssociateTerminalByName(StateTerminalName, writeEndpointNode.StateOut);
+        terminalAssociator.AssociateTerminalByIdentifier(StateTerminalName, writeEndpointNode.StateOut);
       }
       // Associated whenever the terminal exists, matching the flag given to
       // WriteEndpointNode.Create.
       if (timestampTerm != null)
       {
-        terminalAssociator.AssociateTerminalByName(TimestampTerminalName, writeEndpointNode.Timestamp);
+        terminalAssociator.AssociateTerminalByIdentifier(TimestampTerminalName, writeEndpointNode.Timestamp);
       }
 
       // Script fix for script error navigation.
@@ -282,7 +282,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
         if (timestampTerminal == null)
         {
           CreateTerminal(
-            NationalInstruments.Dfir.Direction.In,
+            NationalInstruments.Dfir.Direction.Input,
             NationalInstruments.DataTypes.PFTypes.Timestamp,
             TimestampTerminalName);
         }

@@ -218,7 +218,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
                 var dataConversionNode = ToVariantPrimitive.Create(diagram);
                 // The converter's input is typed from Data after association, so the variant wraps
                 // the wired type.
-                terminalAssociator.AssociateTerminalByName(DataTerminalName, dataConversionNode.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataTerminalName, dataConversionNode.AnythingTerminal);
                 dataConversionNode.AnythingTerminal.DataType = GetTerminalByName(DataTerminalName).DataType;
 
                 WiringHelpers.WireTogether(dataConversionNode.VariantTerminal, writeEndpointDfirNode.DataTerminal, default(SourceModelIdSource));
@@ -227,7 +227,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             {
                 // When Data is unwired, it maps straight onto the primitive's data input with no
                 // conversion.
-                terminalAssociator.AssociateTerminalByName(DataTerminalName, writeEndpointDfirNode.DataTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataTerminalName, writeEndpointDfirNode.DataTerminal);
             }
 
             //Wire Timestamp to TimestampTerm
@@ -238,7 +238,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
                 // GenerateTimestampTerminal.
                 if (optionalTimestampTerm.IsConnected)
                 {
-                    terminalAssociator.AssociateTerminalByName(TimestampTerminalName, writeEndpointDfirNode.TimestampTerminal);
+                    terminalAssociator.AssociateTerminalByIdentifier(TimestampTerminalName, writeEndpointDfirNode.TimestampTerminal);
                
                     Constant falseConstant = Constant.Create(diagram, false, PFTypes.Boolean);
                     WiringHelpers.WireTogether(falseConstant.OutputTerminal, writeEndpointDfirNode.GenerateTimestampTerminal, default(SourceModelIdSource));
@@ -257,12 +257,12 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
             // An unwired Error In is replaced by a default-valued error constant.
             terminalAssociator.AssociateOrWireConstantWithDefaultValue(GetTerminalByName(ErrorInTerminalName), writeEndpointDfirNode.ErrorInTerminal, diagram);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, writeEndpointDfirNode.ErrorOutTerminal);
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, writeEndpointDfirNode.RefInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, writeEndpointDfirNode.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, writeEndpointDfirNode.RefInTerminal);
             // Reference Out is mapped to whatever feeds Reference In rather than to a primitive
             // output.
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
-            terminalAssociator.AssociateTerminalByName(StateTerminalName, writeEndpointDfirNode.StateOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(StateTerminalName, writeEndpointDfirNode.StateOutTerminal);
   
             return AsyncHelpers.CompletedTask;
         }

@@ -14,9 +14,9 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 
-using NationalInstruments.DataComms.VI.SourceModel.PropertyPages;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

@@ -16,6 +16,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
     using NationalInstruments.Restricted.DataComms.VI.Dfir;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
     /// <summary>
     /// Represents a node for creating a data communications endpoint.

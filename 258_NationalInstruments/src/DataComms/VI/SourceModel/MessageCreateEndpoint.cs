@@ -5,14 +5,12 @@ using NationalInstruments.Core;
 using NationalInstruments.DataManagement;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Editing;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Dfir;
 using NationalInstruments.Compiler;
 
 using DM = NationalInstruments.DynamicProperties;
@@ -29,6 +27,8 @@ using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

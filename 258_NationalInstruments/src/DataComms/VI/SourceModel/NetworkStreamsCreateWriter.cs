@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dependency;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
@@ -13,6 +12,8 @@ using NationalInstruments.Restricted.DataComms.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using XnodeTerminal = NationalInstruments.SourceModel.NodeTerminal;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

@@ -15,6 +15,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.DataComms.VI.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Linking;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

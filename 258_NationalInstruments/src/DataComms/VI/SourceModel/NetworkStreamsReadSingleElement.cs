@@ -7,18 +7,16 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.Validation;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Dfir;
-using NationalInstruments.MocCommon.Editing;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Editing;
 using NationalInstruments.MocCommon.SourceModel;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 // ReSharper disable once CheckNamespace
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

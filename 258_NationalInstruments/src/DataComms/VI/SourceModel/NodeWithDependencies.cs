@@ -8,6 +8,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
     using NationalInstruments.DataTypes;
     using NationalInstruments.Linking;
     using NationalInstruments.SourceModel;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
     /// <summary>
     /// Represents a base class for Dfir nodes that are also IQualifiedSources.

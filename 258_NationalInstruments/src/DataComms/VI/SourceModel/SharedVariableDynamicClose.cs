@@ -7,6 +7,7 @@ using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -86,7 +87,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 			ErrorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, 3);
 		}
 
-		public override Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
 		{
 			// Dependencies come from the current build spec, so the compiled node is tied to that
 			// build.

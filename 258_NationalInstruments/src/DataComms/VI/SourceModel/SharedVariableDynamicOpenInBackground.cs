@@ -7,6 +7,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -95,7 +96,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 			ErrorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, 3);
 		}
 
-		public override Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
 		{
 			return new SharedVariableDynamicOpenInBackgroundNode(null, terminalInfo, CreateDependencies(helper.BuildSpec));
 		}

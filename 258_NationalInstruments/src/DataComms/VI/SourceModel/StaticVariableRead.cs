@@ -12,6 +12,7 @@ using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

@@ -11,6 +11,8 @@ using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.Core.ObjectModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
@@ -14,11 +13,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.DataComms.DataTypes;
-using NationalInstruments.VI.SourceModel.Dfir;
-using NationalInstruments.SourceModel.BlockDiagram;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

@@ -13,6 +13,8 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.Restricted.DataComms.DataTypes;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

@@ -9,6 +9,8 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.Core.ObjectModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -16,9 +15,8 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.DataComms.DataTypes;
-using NationalInstruments.VI.SourceModel.Dfir;
-using NationalInstruments.Wires;
 using NationalInstruments.DataComms.VI.Dfir;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 
 namespace NationalInstruments.DataComms.VI.SourceModel

@@ -16,6 +16,8 @@ using NationalInstruments.DynamicProperties;
 using System.Xml.Linq;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataComms.VI.Dfir;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

@@ -7,10 +7,10 @@ using NationalInstruments.DataManagement;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.DataComms.SourceModel;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -73,22 +73,22 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         #region NodeTerminals
 
         private readonly NodeTerminal _refInTerminal = new NodeTerminal(
-            Direction.In,
+            Direction.Input,
             Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum,
             "connection ID");
 
         private readonly NodeTerminal _abortTerminal = new NodeTerminal(
-            Direction.In,
+            Direction.Input,
             PFTypes.Boolean,
             "abort");
 
         private readonly NodeTerminal _errorInTerminal = new NodeTerminal(
-            Direction.In,
+            Direction.Input,
             PFTypes.Error,
             "error in");
 
         private readonly NodeTerminal _errorOutTerminal = new NodeTerminal(
-            Direction.Out,
+            Direction.Output,
             PFTypes.Error,
             "error out");
         #endregion Node teminals

@@ -8,10 +8,10 @@ using NationalInstruments.DataManagement;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.DataComms.SourceModel;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -37,14 +37,14 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 
             // Do not reorder these adds. Error out must stay at position 0 and timeout ms at
             // position 5, because the hotspot array and the timeout default are keyed by position.
-            _terminals.Add(new NodeTerminal(Direction.Out, PFTypes.Error, "error out"));
-            _terminals.Add(new NodeTerminal(Direction.Out, PFTypes.UInt16, "actual port"));
-            _terminals.Add(new NodeTerminal(Direction.Out, Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum, "listener ID"));
-            _terminals.Add(new NodeTerminal(Direction.In, PFTypes.String, "net address"));
-            _terminals.Add(new NodeTerminal(Direction.In, PFTypes.Error, "error in"));
-            _terminals.Add(new NodeTerminal(Direction.In, PFTypes.Int32, "timeout ms"));
-            _terminals.Add(new NodeTerminal(Direction.In, PFTypes.UInt16, "port"));
-            _terminals.Add(new NodeTerminal(Direction.In, PFTypes.String, "service name"));
+            _terminals.Add(new NodeTerminal(Direction.Output, PFTypes.Error, "error out"));
+            _terminals.Add(new NodeTerminal(Direction.Output, PFTypes.UInt16, "actual port"));
+            _terminals.Add(new NodeTerminal(Direction.Output, Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum, "listener ID"));
+            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.String, "net address"));
+            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Error, "error in"));
+            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Int32, "timeout ms"));
+            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.UInt16, "port"));
+            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.String, "service name"));
             // This runs only after all eight adds, since SetIconViewGeometry indexes terminals[0]
             // to terminals[7]. With fewer terminals it would throw IndexOutOfRangeException.
             SetIconViewGeometry();

@@ -1,4 +1,3 @@
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using System;
 using System.Collections.Generic;

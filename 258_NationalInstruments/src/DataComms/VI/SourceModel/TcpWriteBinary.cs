@@ -5,10 +5,10 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.DataComms.SourceModel;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -62,37 +62,37 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// index used for the timeout default.
         /// </summary>
         private readonly NodeTerminal _refInTerminal = new NodeTerminal(
-            Direction.In,
+            Direction.Input,
             Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum,
             "connection ID");
 
         private readonly NodeTerminal _dataInTerminal = new NodeTerminal(
-            Direction.In,
+            Direction.Input,
             PFTypes.UInt8Array1D,
             "data in");
 
         private readonly NodeTerminal _timeoutMsTerminal = new NodeTerminal(
-            Direction.In,
+            Direction.Input,
             PFTypes.Int32,
             "timeout ms");
 
         private readonly NodeTerminal _errorInTerminal = new NodeTerminal(
-            Direction.In,
+            Direction.Input,
             PFTypes.Error,
             "error in");
 
         private readonly NodeTerminal _refOutTerminal = new NodeTerminal(
-            Direction.Out,
+            Direction.Output,
             Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum,
             "connection ID out");
 
         private readonly NodeTerminal _bytesWrittenTerminal = new NodeTerminal(
-            Direction.Out,
+            Direction.Output,
             PFTypes.Int32,
             "bytes written");
 
         private readonly NodeTerminal _errorOutTerminal = new NodeTerminal(
-            Direction.Out,
+            Direction.Output,
             PFTypes.Error,
             "error out");
 

@@ -2,11 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.AppBuilding;
-using NationalInstruments.AppBuilding.PluginLibrary;
 using NationalInstruments.Compiler;
-using NationalInstruments.DataComms.SourceModel;
-using NationalInstruments.DataComms.SourceModel.Interfacing;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.DataComms.DataTypes;
@@ -17,7 +13,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Shell.Commands;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 
 namespace NationalInstruments.DataComms.VI.SourceModel

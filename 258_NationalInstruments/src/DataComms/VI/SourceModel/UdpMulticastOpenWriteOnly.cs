@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.AppBuilding;
-using NationalInstruments.AppBuilding.PluginLibrary;
 using NationalInstruments.Compiler;
-using NationalInstruments.DataComms.SourceModel;
-using NationalInstruments.DataComms.SourceModel.Interfacing;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.DataTypes;
@@ -18,7 +14,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Shell.Commands;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

@@ -8,23 +8,18 @@ using NationalInstruments.Core;
 using NationalInstruments.DataComms.VI;
 using NationalInstruments.Dfir;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.DataComms.Common.Dfir;
 using NationalInstruments.Reflection;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.DataTypes.PolyVIs;
-using NationalInstruments.VI.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Compiler.Primitives.Dfir;
-using NationalInstruments.VI.SourceModel.Interfaces;
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
-using NationalInstruments.Restricted.DataComms.DataTypes.Tcp;
 using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Dfir.Plugin;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 
 namespace NationalInstruments.DataComms.VI.SourceModel
@@ -160,7 +155,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
             /// Builds the node
             /// </summary>
-        public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {
             // The terminal info and helper are ignored, so the built node does not depend on how
             // the block is wired.

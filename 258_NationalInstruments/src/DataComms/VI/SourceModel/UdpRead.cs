@@ -8,23 +8,19 @@ using NationalInstruments.Core;
 using NationalInstruments.DataComms.VI;
 using NationalInstruments.Dfir;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.DataComms.Common.Dfir;
 using NationalInstruments.Reflection;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.DataTypes.PolyVIs;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Compiler.Primitives.Dfir;
-using NationalInstruments.VI.SourceModel.Interfaces;
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 using NationalInstruments.Dfir.Plugin;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -161,7 +157,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
         /// Builds the node
         /// </summary>
-        public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {
             // UInt32 matches the type of the "address" output terminal. Only the terminal info and
             // helper go unused.

@@ -12,6 +12,8 @@ using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -143,7 +145,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 			terms[8].Hotspot = new SMPoint(0, 5);
 		}
 
-		public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
 		{
 			// AddressOutputType.String matches the String type of the "address" output terminal.
 			return UdpReadBinaryNode.Create(null, terminalInfo, AddressOutputType.String);

@@ -11,6 +11,8 @@ using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -132,7 +134,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 			terms[7].Hotspot = new SMPoint(0, 5);
 		}
 
-		public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
 		{
 			return UdpWriteNode.Create(null);
 		}

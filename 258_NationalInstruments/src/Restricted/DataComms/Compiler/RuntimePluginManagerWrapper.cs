@@ -153,7 +153,7 @@ namespace NationalInstruments.Restricted.DataComms.Compiler
                     if (!useOnlyRequiredProperties && DfirBuilderHelper.IsValidInitialValue(configuration.DataType, configuration.InitialValue))
                         initialValueBuffer = marshaler.WriteIntoNativeHandle(nativeType, configuration.InitialValue);
                     else
-                        initialValueBuffer = marshaler.WriteIntoNativeHandle(nativeType, configuration.DataType.CreateDefaultValueAllocatingArrays());
+                        initialValueBuffer = marshaler.WriteIntoNativeHandle(nativeType, configuration.DataType.CreateDefaultValue());
                 }
 
                 error = NativeMethods.ni_datacomms_DefineConfiguration(ref configurationRefnum);

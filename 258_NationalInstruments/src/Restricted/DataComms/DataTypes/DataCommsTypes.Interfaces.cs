@@ -98,7 +98,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // An unset type is rejected before the interface check, so it is never reported as a
             // plugin. The same guard heads every Is* check in this class.
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(DataCommsPluginType);
+            return !type.IsUnset() && type.IsOrImplements(DataCommsPluginType);
         }
 
         private static NITypedefBuilder CreateConfigurationTypedefBuilder()
@@ -127,7 +127,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// </summary>
         public static bool IsDataCommsConfiguration(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(DataCommsConfigurationType);
+            return !type.IsUnset() && type.IsOrImplements(DataCommsConfigurationType);
         }
 
         public static ValriTor ConfigurationBaseInterface
@@ -150,7 +150,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// </summary>
         public static bool IsConfigurationBaseInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(ConfigurationBaseInterface);
+            return !type.IsUnset() && type.IsOrImplements(ConfigurationBaseInterface);
         }
         public static bool IsConfigurationInterface(this ValriTor type)
         {
@@ -176,7 +176,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// </summary>
         public static bool IsChannelBaseInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(ChannelBaseInterface);
+            return !type.IsUnset() && type.IsOrImplements(ChannelBaseInterface);
         }
         public static bool IsChannelInterface(this ValriTor type)
         {
@@ -209,7 +209,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// </summary>
         public static bool IsDataCommsEndpoint(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(DataCommsEndpointType);
+            return !type.IsUnset() && type.IsOrImplements(DataCommsEndpointType);
         }
 
         public static ValriTor EndpointBaseInterface
@@ -228,7 +228,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         }
         public static bool IsEndpointBaseInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(EndpointBaseInterface);
+            return !type.IsUnset() && type.IsOrImplements(EndpointBaseInterface);
         }
         public static bool IsEndpointInterface(this ValriTor type)
         {
@@ -244,7 +244,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         }
         public static bool IsDeterministicAccessInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(DeterministicAccessInterface);
+            return !type.IsUnset() && type.IsOrImplements(DeterministicAccessInterface);
         }
         
         public static ValriTor TimestampsInterface
@@ -256,7 +256,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         }
         public static bool IsTimestampsInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(TimestampsInterface);
+            return !type.IsUnset() && type.IsOrImplements(TimestampsInterface);
         }
         public static ValriTor ScopeLocalInterface
         {
@@ -274,11 +274,11 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         }
         public static bool IsScopeLocalInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(ScopeLocalInterface);
+            return !type.IsUnset() && type.IsOrImplements(ScopeLocalInterface);
         }
         public static bool IsScopeNetworkInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(ScopeNetworkInterface);
+            return !type.IsUnset() && type.IsOrImplements(ScopeNetworkInterface);
         }
         
         public static ValriTor ReadBaseInterface
@@ -297,7 +297,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         }
         public static bool IsReadBaseInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(ReadBaseInterface);
+            return !type.IsUnset() && type.IsOrImplements(ReadBaseInterface);
         }
         public static bool IsReadInterface(this ValriTor type)
         {
@@ -320,7 +320,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         }
         public static bool IsWriteBaseInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(WriteBaseInterface);
+            return !type.IsUnset() && type.IsOrImplements(WriteBaseInterface);
         }
         public static bool IsWriteInterface(this ValriTor type)
         {

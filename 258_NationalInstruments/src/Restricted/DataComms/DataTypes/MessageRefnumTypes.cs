@@ -2,7 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.DataComms.DataTypes;
-using NationalInstruments.Restricted.DataComms.Messages;
 
 namespace NationalInstruments.Restricted.DataComms.DataTypes
 {

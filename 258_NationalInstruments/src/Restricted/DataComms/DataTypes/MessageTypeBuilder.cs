@@ -1,6 +1,5 @@
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.DataComms.Messages;
 
 namespace NationalInstruments.Restricted.DataComms.DataTypes
 {

@@ -24,22 +24,22 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// </summary>
         public static bool IsNoAcknowledgementsInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(NoAcknowledgementsInterface);
+            return !type.IsUnset() && type.IsOrImplements(NoAcknowledgementsInterface);
         }
 
         public static bool IsAcknowledgementsOnlyInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(AcknowledgementsOnlyInterface);
+            return !type.IsUnset() && type.IsOrImplements(AcknowledgementsOnlyInterface);
         }
 
         public static bool IsRepliesOnlyInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(RepliesOnlyInterface);
+            return !type.IsUnset() && type.IsOrImplements(RepliesOnlyInterface);
         }
 
         public static bool IsAcknowledgementsAndRepliesInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(AcknowledgementsAndRepliesInterface);
+            return !type.IsUnset() && type.IsOrImplements(AcknowledgementsAndRepliesInterface);
         }
 
         // This is a hack around circular static constructors.
@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
 
         public static bool IsMessagePlugin(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(MessagePluginType);
+            return !type.IsUnset() && type.IsOrImplements(MessagePluginType);
         }
 
         // This is a hack around circular static constructors.
@@ -107,7 +107,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         public static ValriTor MessageConfigurationGenericType { get { return _messageConfigurationGenericType.Value; } }
 
         public static bool IsMessageConfiguration(this ValriTor type)
-            => !type.IsUnset() && type.IsOrImplementsAnyInterface(MessageConfigurationType);
+            => !type.IsUnset() && type.IsOrImplements(MessageConfigurationType);
 
         /// <summary>
         /// Open-generic matching accepts any specialization of the generic configuration, whatever
@@ -157,7 +157,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         public static ValriTor MessageEndpointGenericType => _messageEndpointGenericType.Value;
 
         public static bool IsMessageEndpoint(this ValriTor type)
-            => !type.IsUnset() && type.IsOrImplementsAnyInterface(MessageEndpointType);
+            => !type.IsUnset() && type.IsOrImplements(MessageEndpointType);
 
         public static bool IsMessageEndpointGeneric(this ValriTor type)
             => type.IsOrImplementsAnyOpenGenericInterface(MessageEndpointGenericType);
@@ -169,7 +169,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         public static ValriTor MessageReceiveInterface => _messageReceiveInterface.Value;
 
         public static bool IsMessageReceiveInterface(this ValriTor type)
-            => !type.IsUnset() && type.IsOrImplementsAnyInterface(MessageReceiveInterface);
+            => !type.IsUnset() && type.IsOrImplements(MessageReceiveInterface);
 
         // This is a hack around circular static constructors.
         private static readonly Lazy<ValriTor> _messageSendInterface = new Lazy<ValriTor>(() =>
@@ -178,7 +178,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         public static ValriTor MessageSendInterface => _messageSendInterface.Value;
 
         public static bool IsMessageSendInterface(this ValriTor type)
-            => !type.IsUnset() && type.IsOrImplementsAnyInterface(MessageSendInterface);
+            => !type.IsUnset() && type.IsOrImplements(MessageSendInterface);
 
         /// <remarks>
         /// NOTE: These are to be internal only, can be accessed by a set of extensions

@@ -40,19 +40,19 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             var networkStreamClassBuilder = PFTypes.Factory.DefineReferenceClass(Name);
 
-            networkStreamClassBuilder.DefineField(PFTypes.String, "Name", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.String, "URL", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.Boolean, "Readable", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.Boolean, "Writable", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.Variant, "DataType", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.Int32, "BufferSize", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.Int32, "AvailElmntsForWrite", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.Int32, "AvailElmntsForRead", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.Boolean, "Connected", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.UInt32, "NumDisconnects", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.Boolean, "RemoteEndptDestroyed", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.UInt64, "TotalElmntsWritten", NIFieldAccessPolicies.AccessRequiredAnyAccess);
-            networkStreamClassBuilder.DefineField(PFTypes.UInt64, "TotalElmntsRead", NIFieldAccessPolicies.AccessRequiredAnyAccess);
+            networkStreamClassBuilder.DefineField(PFTypes.String, "Name", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.String, "URL", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.Boolean, "Readable", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.Boolean, "Writable", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.Variant, "DataType", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.Int32, "BufferSize", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.Int32, "AvailElmntsForWrite", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.Int32, "AvailElmntsForRead", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.Boolean, "Connected", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.UInt32, "NumDisconnects", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.Boolean, "RemoteEndptDestroyed", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.UInt64, "TotalElmntsWritten", NIFieldAccessPolicies.ReadWrite);
+            networkStreamClassBuilder.DefineField(PFTypes.UInt64, "TotalElmntsRead", NIFieldAccessPolicies.ReadWrite);
 
             AddNetworkStreamsRefnumAttributesToBuilder(networkStreamClassBuilder);
 
@@ -144,12 +144,12 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
 
         public static bool IsNetworkStreamsReadInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(NetworkStreamsReadInterface);
+            return !type.IsUnset() && type.IsOrImplements(NetworkStreamsReadInterface);
         }
 
         public static bool IsNetworkStreamsWriteInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(NetworkStreamsWriteInterface);
+            return !type.IsUnset() && type.IsOrImplements(NetworkStreamsWriteInterface);
         }
     }
 }

@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// </summary>
         public static bool IsParadigmStreamInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(ParadigmStreamInterface);
+            return !type.IsUnset() && type.IsOrImplements(ParadigmStreamInterface);
         }
 
         public static ValriTor StreamConfigurationBaseInterface
@@ -104,7 +104,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         public static bool IsStreamConfigurationBaseInterface(this ValriTor type)
         {
             // Matches the non-generic base interface.
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(StreamConfigurationBaseInterface);
+            return !type.IsUnset() && type.IsOrImplements(StreamConfigurationBaseInterface);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// </summary>
         public static bool IsStreamEndpointBaseInterface(this ValriTor type)
         {
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(StreamEndpointBaseInterface);
+            return !type.IsUnset() && type.IsOrImplements(StreamEndpointBaseInterface);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.NIDataTypes;
 
 namespace NationalInstruments.Restricted.DataComms.DataTypes
 {

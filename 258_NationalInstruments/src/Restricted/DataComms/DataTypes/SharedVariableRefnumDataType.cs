@@ -735,7 +735,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // Containers, variables and all their generic forms implement VariableObject, directly
             // or through Variable, so all of them pass. Engines do not.
-            return type.IsOrImplementsAnyInterface(_variableObjectType);
+            return type.IsOrImplements(_variableObjectType);
         }
 
         /// <summary>
@@ -746,7 +746,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // PSP, IO and generic variables all declare the Variable typedef as an implemented
             // interface, so this check is not limited to the plain Variable type.
-            return type.IsOrImplementsAnyInterface(_variableType);
+            return type.IsOrImplements(_variableType);
         }
 
         /// <summary>
@@ -769,7 +769,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // PSPVariableGeneric implements the PSPVariable typedef, so generic PSP refnums pass
             // this check as well.
-            return type.IsOrImplementsAnyInterface(_pspVariableType);
+            return type.IsOrImplements(_pspVariableType);
         }
 
         /// <summary>
@@ -789,7 +789,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // IOVariableGeneric implements the IOVariable typedef, so generic IO refnums pass this
             // check as well.
-            return type.IsOrImplementsAnyInterface(_ioVariableType);
+            return type.IsOrImplements(_ioVariableType);
         }
 
         /// <summary>
@@ -809,7 +809,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // This covers PSP and IO containers and the generic IO container, since all of them
             // implement the VariableContainer typedef.
-            return type.IsOrImplementsAnyInterface(_variableContainerType);
+            return type.IsOrImplements(_variableContainerType);
         }
 
         /// <summary>
@@ -818,7 +818,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// <param name="type">The type to check.</param>
         public static bool IsPSPVariableContainerType(this ValriTor type)
         {
-            return type.IsOrImplementsAnyInterface(_pspVariableContainerType);
+            return type.IsOrImplements(_pspVariableContainerType);
         }
 
         /// <summary>
@@ -827,7 +827,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// <param name="type">The type to check.</param>
         public static bool IsIOVariableContainerType(this ValriTor type)
         {
-            return type.IsOrImplementsAnyInterface(_ioVariableContainerType);
+            return type.IsOrImplements(_ioVariableContainerType);
         }
 
         /// <summary>
@@ -838,7 +838,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // PSP and IO engines implement the VariableEngine typedef and pass here. No variable
             // or container type does.
-            return type.IsOrImplementsAnyInterface(_variableEngineType);
+            return type.IsOrImplements(_variableEngineType);
         }
 
         /// <summary>
@@ -847,7 +847,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// <param name="type">The type to check.</param>
         public static bool IsPSPVariableEngineType(this ValriTor type)
         {
-            return type.IsOrImplementsAnyInterface(_pspVariableEngineType);
+            return type.IsOrImplements(_pspVariableEngineType);
         }
 
         /// <summary>
@@ -856,7 +856,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// <param name="type">The type to check.</param>
         public static bool IsIOVariableEngineType(this ValriTor type)
         {
-            return type.IsOrImplementsAnyInterface(_ioVariableEngineType);
+            return type.IsOrImplements(_ioVariableEngineType);
         }
         #endregion
 
@@ -942,7 +942,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // No family is checked here. Any set type implementing the timestamp interface passes,
             // whether or not it is a shared variable refnum.
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(SharedVariableReadTimestampInterface);
+            return !type.IsUnset() && type.IsOrImplements(SharedVariableReadTimestampInterface);
         }
 
         /// <summary>
@@ -979,7 +979,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // Like the timestamp check, this tests only the interface, not membership in a
             // variable family.
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(SharedVariableReadInterface);
+            return !type.IsUnset() && type.IsOrImplements(SharedVariableReadInterface);
         }
 
         /// <summary>
@@ -990,7 +990,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         {
             // Like the read check, this tests only the write interface. Family membership is
             // checked separately by the Accepted methods above.
-            return !type.IsUnset() && type.IsOrImplementsAnyInterface(SharedVariableWriteInterface);
+            return !type.IsUnset() && type.IsOrImplements(SharedVariableWriteInterface);
         }
         #endregion
     }

@@ -1,6 +1,5 @@
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.NIDataTypes;
 using System;
 
 namespace NationalInstruments.Restricted.DataComms.DataTypes

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataComms.DataTypes;
-using NationalInstruments.UIModel;
 
 namespace NationalInstruments.Restricted.DataComms.DataTypes
 {

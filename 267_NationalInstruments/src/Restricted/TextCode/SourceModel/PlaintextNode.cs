@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.TextCode.Dfir;
 using NationalInstruments.TextCode.SourceModel;
 using NationalInstruments.TextCode.Text;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.TextCode.SourceModel
 {

@@ -57,7 +57,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
                 return 0;
             }
 
-            return HashCodeHelper.CombineHashCodes(seed:0, obj);
+            return HashCodeHelper.CombineHashCodes(0, obj);
         }
 
         public int GetHashCode(double obj) => obj.GetHashCode();

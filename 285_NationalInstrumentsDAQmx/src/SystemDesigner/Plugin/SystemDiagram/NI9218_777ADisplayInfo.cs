@@ -32,7 +32,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 	    PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_StrainAndBridge_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_StrainAndBridge_40x40.xml"
 	)]
-	[WithContextHelpMetadata("9218", "Model", "", connectorType: "LEMO")]
+	[WithContextHelpMetadata("9218", "Model", "", "LEMO")]
     [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
 	public class NI9218_777ADisplayInfo : ICatalogMetadataAddendum<NI9218_777ACatalogItem>
 	{

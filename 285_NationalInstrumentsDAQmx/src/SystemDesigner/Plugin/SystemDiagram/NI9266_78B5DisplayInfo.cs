@@ -31,7 +31,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 	    PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_SignalGeneration_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_SignalGeneration_40x40.xml"
 	)]
-	[WithContextHelpMetadata("9266", "Model", "", connectorType: "ScrewTerm")]
+	[WithContextHelpMetadata("9266", "Model", "", "ScrewTerm")]
     [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
 	public class NI9266_78B5DisplayInfo : ICatalogMetadataAddendum<NI9266_78B5CatalogItem>
 	{

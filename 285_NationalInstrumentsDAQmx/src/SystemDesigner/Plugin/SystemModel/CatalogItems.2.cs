@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(GALTAVO6000OEM_76B0CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
-    [WithHardwareIdentifierMetadata(2, 14627, (int)HwModelId.GALTAVO6000OEM_76B0)]
+    [WithHardwareIdentifierMetadata(2, 14627, 0x76B0)]
     [WithHardwareDetectionMetadata(HardwareDetection.Manual)]
     public class GALTAVO6000OEM_76B0CatalogItem : ICatalogItemExport<LowCostUSBDeviceKind>
     {
@@ -57,8 +57,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // The enum values are cast to int because the discovery symbols store plain integers.
             // The helper types are not given the enum itself.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.SoftReset);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.DeviceSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is set to false explicitly on every entry in this file, including
             // the accessory, rather than being left out.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
@@ -72,7 +72,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
             // The direction is set before AddConnector, so the connector already carries Output
             // when it is attached to root.
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
             deviceHighLevelHelper.AddConnector(root, connector);
         }
     }
@@ -83,7 +83,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(NISCB68A_76B4CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(13, 4243, (int)HwModelId.NISCB68A_76B4)]
+    [WithHardwareIdentifierMetadata(13, 4243, 0x76B4)]
     [WithHardwareDetectionMetadata(HardwareDetection.AutomaticByModelName)]
     [WithAccessoryMetadata(new[] { "68-Pin TB", "68-Pin TIO" })]
     public class NISCB68A_76B4CatalogItem : ICatalogItemExport<DAQAccessoryKind>
@@ -111,8 +111,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // None is stored for both reset and self-test, so discovery offers neither operation
             // for this accessory.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.None);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.None);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.None);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
         }
     }
@@ -123,7 +123,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(GALTAVO6001_76BFCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(2, 14627, (int)HwModelId.GALTAVO6001_76BF)]
+    [WithHardwareIdentifierMetadata(2, 14627, 0x76BF)]
     [WithHardwareDetectionMetadata(HardwareDetection.Manual)]
     public class GALTAVO6001_76BFCatalogItem : ICatalogItemExport<LowCostUSBDeviceKind>
     {
@@ -168,13 +168,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.DOLines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7", "port1/line0", "port1/line1", "port1/line2", "port1/line3", "port2/line0" });
             builder.SetValue(root, DAQmxSymbols.DOPorts, new[] { "port0", "port1", "port2" });
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.SoftReset);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.DeviceSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
 
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
             deviceHighLevelHelper.AddConnector(root, connector);
         }
     }
@@ -185,7 +185,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(GALTAVO6001OEM_76C0CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
-    [WithHardwareIdentifierMetadata(2, 14627, (int)HwModelId.GALTAVO6001OEM_76C0)]
+    [WithHardwareIdentifierMetadata(2, 14627, 0x76C0)]
     [WithHardwareDetectionMetadata(HardwareDetection.Manual)]
     public class GALTAVO6001OEM_76C0CatalogItem : ICatalogItemExport<LowCostUSBDeviceKind>
     {
@@ -226,13 +226,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.DOLines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7", "port1/line0", "port1/line1", "port1/line2", "port1/line3", "port2/line0" });
             builder.SetValue(root, DAQmxSymbols.DOPorts, new[] { "port0", "port1", "port2" });
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.SoftReset);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.DeviceSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
 
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
             deviceHighLevelHelper.AddConnector(root, connector);
         }
     }
@@ -243,7 +243,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(GALTAVO6002_76C4CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(2, 14627, (int)HwModelId.GALTAVO6002_76C4)]
+    [WithHardwareIdentifierMetadata(2, 14627, 0x76C4)]
     [WithHardwareDetectionMetadata(HardwareDetection.Manual)]
     public class GALTAVO6002_76C4CatalogItem : ICatalogItemExport<LowCostUSBDeviceKind>
     {
@@ -282,15 +282,15 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.DOLines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7", "port1/line0", "port1/line1", "port1/line2", "port1/line3", "port2/line0" });
             builder.SetValue(root, DAQmxSymbols.DOPorts, new[] { "port0", "port1", "port2" });
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.SoftReset);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.DeviceSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
 
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The connector type name uses the common SystemModel namespace, not the plugin
             // namespace used by Name.
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
             deviceHighLevelHelper.AddConnector(root, connector);
         }
     }

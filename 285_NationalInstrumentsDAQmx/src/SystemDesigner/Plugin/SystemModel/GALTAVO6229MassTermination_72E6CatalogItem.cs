@@ -56,14 +56,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // Only device-level reset and self-test are offered, each stored as the int value of
             // its enum.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModeType.Device);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModeType.Device);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var usbConnector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // The USB connector is marked as an output on this device, the side that a host link
             // joins to.
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
             deviceHelper.AddConnector(root, usbConnector);
             // Both slots take the same five accessory types and differ only by index and label:
             // slot 0 here and slot 1 below.

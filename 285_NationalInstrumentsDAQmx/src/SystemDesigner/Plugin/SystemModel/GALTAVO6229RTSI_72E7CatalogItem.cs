@@ -52,13 +52,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // Reset and self-test are stored as int values of their enums, with device-level mode
             // only.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModeType.Device);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModeType.Device);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var usbConnector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // The USB connector is set as an output, the end a host cable connects to.
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
             deviceHelper.AddConnector(root, usbConnector);
             // Slots 0 and 1 accept the same five 68-pin accessory types.
             deviceHelper.AddAccessorySlot(root, "Connector0", 0, new[] { "68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16" }, LocalizedStrings.Connector0);

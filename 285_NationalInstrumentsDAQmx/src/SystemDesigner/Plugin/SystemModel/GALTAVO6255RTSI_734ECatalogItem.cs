@@ -294,15 +294,15 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Set to true because per-line power-up states are supplied above.
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The enum values are cast to int because the symbol stores an integer.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)(DeviceResetModes.DoNotReset));
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestModes.Production));
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None));
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic));
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
             IConnectorHighLevelHelper connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The connector type is named by its full XML name, namespace in braces and then the
             // local name.
             IProcess connector = connectorHighLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // The connector is marked as signal output before it is attached to the root.
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.SignalOutput);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
             hardwareHighLevelHelper.AddConnector(root, connector);
             IAccessoryConnectorHighLevelHelper accessorySlotHighLevelHelper = hardwareHighLevelHelper;
             // Slot 0 accepts five accessory kinds, one more than before the "68-Pin MIO16" entry;

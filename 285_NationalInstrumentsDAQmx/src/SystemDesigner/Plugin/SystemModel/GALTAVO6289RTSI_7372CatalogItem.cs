@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// </summary>
 	[PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 	[NationalInstruments.SourceModel.ExportItemToCatalog(typeof(GALTAVO6289RTSI_7372CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-	[WithHardwareIdentifierMetadata(VendorId: 2, ProductId: 14627, ProductType: 29554)]
+	[WithHardwareIdentifierMetadata(2, 14627, 29554)]
 	[WithHardwareDetectionMetadata(HardwareDetection.Queryable)]
 	public class GALTAVO6289RTSI_7372CatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
 		{
@@ -105,7 +105,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				// The connector is created, given its direction, and only then added to the
 				// device, so the direction is already set when it is attached.
 				var connector0 = connectorHelper.CreateInstance ("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-				connectorHelper.SetConnectorDirection(connector0, ConnectorDirection.Input);
+				connectorHelper.SetConnectorDirection(connector0, ConnectorDirection.Upstream);
 				deviceHelper.AddConnector(instance, connector0);
 
 			// Both slots take the same five accessory types; the integers 0 and 1 match the digits

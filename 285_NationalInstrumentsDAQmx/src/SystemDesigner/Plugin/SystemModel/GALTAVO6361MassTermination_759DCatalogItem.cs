@@ -137,7 +137,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 #region Hardware configuration
                 var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
                 var propertyConnector= connectorHelper.CreateInstance(XName.Get("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector"), UsbConnectorCatalogItem.DisplayName, "USB");
-                connectorHelper.SetConnectorDirection(propertyConnector, ConnectorDirection.Output);
+                connectorHelper.SetConnectorDirection(propertyConnector, ConnectorDirection.Out);
                 deviceHelper.AddConnector(rootItem, propertyConnector);
                 // This compiles only because IDeviceHighLevelHelper converts implicitly to
                 // IAccessoryConnectorHighLevelHelper. No second helper is fetched from the
@@ -145,8 +145,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 IAccessoryConnectorHighLevelHelper accessoryHelper = deviceHelper;
                 // There is a single accessory slot, numbered 0. Any of the five listed 68-pin
                 // accessories may fill it.
-                accessoryHelper.AddAccessorySlot(rootItem, "Connector0", slotNumber: 0,  connectorsToAdd:new string[]{"68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16"}, 
-                    displayName: LocalizedStrings.Connector0);
+                accessoryHelper.AddAccessorySlot(rootItem, "Connector0", 0, new string[]{"68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16"}, 
+                    LocalizedStrings.Connector0);
 
                 #endregion
           }

@@ -138,19 +138,19 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 // root item.
                 var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
                 var propertyConnector= connectorHelper.CreateInstance(XName.Get("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector"), UsbConnectorCatalogItem.DisplayName, "USB");
-                connectorHelper.SetConnectorDirection(propertyConnector, ConnectorDirection.Output);
+                connectorHelper.SetConnectorDirection(propertyConnector, ConnectorDirection.Out);
                 deviceHelper.AddConnector(rootItem, propertyConnector);
                 // This works as a plain assignment because the device helper converts implicitly
                 // to the accessory helper interface.
                 IAccessoryConnectorHighLevelHelper accessoryHelper = deviceHelper;
                 // Slot 0 and slot 1 accept the same five 68-pin accessories. Each slot needs its
                 // own name, slot number and display name.
-                accessoryHelper.AddAccessorySlot(rootItem, "Connector0", slotNumber: 0,  connectorsToAdd:new string[]{"68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16"}, 
-                    displayName: LocalizedStrings.Connector0);
+                accessoryHelper.AddAccessorySlot(rootItem, "Connector0", 0, new string[]{"68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16"}, 
+                    LocalizedStrings.Connector0);
                 // This second slot is the one extra hardware-configuration step in this model
                 // compared with the 6361. Its slot number has to differ from Connector0's.
-                accessoryHelper.AddAccessorySlot(rootItem, "Connector1", slotNumber: 1,  connectorsToAdd:new string[]{"68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16"}, 
-                    displayName: LocalizedStrings.Connector1);
+                accessoryHelper.AddAccessorySlot(rootItem, "Connector1", 1, new string[]{"68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16"}, 
+                    LocalizedStrings.Connector1);
 
                 #endregion
           }

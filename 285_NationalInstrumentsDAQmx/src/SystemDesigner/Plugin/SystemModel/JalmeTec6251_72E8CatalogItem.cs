@@ -54,8 +54,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue<bool>(module, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 			// The enum is stored as an int, so the catalog keeps a plain number, not the enum
 			// type.
-			builder.SetValue(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(HardwareResetModes.ResetHardware));
-			builder.SetValue(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, (int)(HardwareSelfTestModes.ResetAndSelfTest));
+			builder.SetValue(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware));
+			builder.SetValue(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic));
 			builder.SetValue<bool>(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration, true);
 			
 			// connector info

@@ -55,8 +55,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue<IReadOnlyList<DigitalPowerUpStatesEnum>>(module, DAQmxSymbols.DigitalPowerUpStates, Enumerable.Repeat(DigitalPowerUpStatesEnum.Tristate, 48).ToArray());
 			builder.SetValue<bool>(module, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 			// Stored as an int, the same as in the 6251 entry.
-			builder.SetValue(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(HardwareResetModes.ResetHardware));
-			builder.SetValue(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, (int)(HardwareSelfTestModes.ResetAndSelfTest));
+			builder.SetValue(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware));
+			builder.SetValue(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic));
 			builder.SetValue<bool>(module, NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration, true);
 			
 			// connector info

@@ -15,7 +15,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(JalmeTec6396_799FC4C4CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
-    [WithHardwareIdentifierMetadata(1, 0x1093, 2040513732u)]
+    [WithHardwareIdentifierMetadata(1, 0x1093, 2040513732)]
     [WithHardwareDetectionMetadata(HardwareDetection.Immediate)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     public class JalmeTec6396_799FC4C4CatalogItem : ICatalogItemExport<XSeriesPXIeModuleKind>

@@ -27,7 +27,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
       public void Build(ICatalogItemBuilder builder)
       {
          IModuleHighLevelHelper highLevelHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
-         IProcess process = highLevelHelper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesAnalogInputModule, "NI9207DSUB_74DF", slotCount: 1);
+         IProcess process = highLevelHelper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesAnalogInputModule, "NI9207DSUB_74DF", identifier: null, numberOfSlotsTaken: 1);
          builder.SetValue<IEnumerable<string>>((ISystemModelContent) process, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[1]
          {
             "NationalInstruments.InstrumentFramework.AnalogInput"

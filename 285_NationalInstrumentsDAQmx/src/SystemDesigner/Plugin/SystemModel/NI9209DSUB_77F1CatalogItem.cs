@@ -74,10 +74,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 					"ai9"});
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes,
-	            (int)NationalInstruments.SystemManagement.Mode.Safe);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes,
-	            (int)NationalInstruments.SystemManagement.Mode.Safe);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration,
 	            false);

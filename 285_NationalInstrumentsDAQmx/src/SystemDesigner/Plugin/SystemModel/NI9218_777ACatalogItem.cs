@@ -5,6 +5,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -31,7 +33,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // single-slot module metadata on the class.
             IProcess module = moduleHelper.CreateRoot(CompactDAQModuleKind.Name,
                 LocalizedStrings.CSeriesUniversalAnalogInputModule, "NI9218_777A",
-                slots: 1);
+                identifier: null, numberOfSlotsTaken: 1);
 
             builder.SetValue(module, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new []
             {
@@ -42,8 +44,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DAQmxSymbols.AIChannels, new [] { "ai0","ai1" });
             // Reset and self-test modes are stored as ints, so the enum casts must stay in place
             // for the values to match what readers of these symbols expect.
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)ResetModes.Software);
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Basic);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
 
             // The connector's target is written as "{namespace}localname", the same XName form

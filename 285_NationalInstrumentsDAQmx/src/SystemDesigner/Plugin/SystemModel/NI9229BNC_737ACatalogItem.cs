@@ -13,9 +13,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// </summary>
 	[PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 	[NationalInstruments.SourceModel.ExportItemToCatalog(typeof(NI9229BNC_737ACatalogItem), AccessModifier = CatalogAccessModifier.None)]
-	[WithHardwareIdentifierMetadata(VendorId: 9, ProductId: 4243, ProductType: 29562)]
+	[WithHardwareIdentifierMetadata(9, 4243, 29562)]
 	[WithHardwareDetectionMetadata(HardwareDetection.Queryable)]
-	[WithModuleMetadata(HostType: typeof(CompactDAQDefinitionCatalogItem), Module: 1)]
+	[WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1)]
 	public class NI9229BNC_737ACatalogItem : ICatalogItemExport<CompactDAQModuleKind>
 		{
 		/// <summary>

@@ -46,10 +46,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	        // Reset and self-test take Safe, and self-calibration is off.
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes,
-	            (int)NationalInstruments.SystemManagement.Mode.Safe);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes,
-	            (int)NationalInstruments.SystemManagement.Mode.Safe);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration,
 	            false);

@@ -49,10 +49,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	        // Reset and self-test both take the Safe mode, cast to int as the symbol expects.
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes,
-	            (int)NationalInstruments.SystemManagement.Mode.Safe);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes,
-	            (int)NationalInstruments.SystemManagement.Mode.Safe);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration,
 	            false);

@@ -26,7 +26,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
       public void Build(ICatalogItemBuilder builder)
       {
          IModuleHighLevelHelper highLevelHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
-         IProcess process = highLevelHelper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesVoltageOutputModule, "NI9269_74E6", slotCount: 1);
+         IProcess process = highLevelHelper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesVoltageOutputModule, "NI9269_74E6", identifier: null, numberOfSlotsTaken: 1);
          // This entry uses the analog output front panel because it lists channels under
          // AOChannels, not AIChannels.
          builder.SetValue<IEnumerable<string>>((ISystemModelContent) process, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[1]

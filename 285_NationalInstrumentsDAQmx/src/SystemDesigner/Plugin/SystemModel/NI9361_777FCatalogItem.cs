@@ -4,6 +4,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -30,7 +32,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // single-slot module metadata on the class.
             IProcess module = moduleHelper.CreateRoot(CompactDAQModuleKind.Name,
                 LocalizedStrings.CSeriesCounterDigitalInputModule, "NI9361_777F",
-                slots: 1);
+                identifier: null, numberOfSlotsTaken: 1);
 
             // The same front-panel kind appears twice, so that kind is listed more than once in
             // this value.
@@ -41,8 +43,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Eight counter channels are listed, ctr0 through ctr7; there are no analog or digital
             // channel lists on this module.
             builder.SetValue(module, DAQmxSymbols.CIChannels, new [] { "ctr0","ctr1","ctr2","ctr3","ctr4","ctr5","ctr6","ctr7" });
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)ResetModes.Software);
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Basic);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
 
             // The connector's target is written as "{namespace}localname", which must match the

@@ -4,6 +4,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
+using SupportedDeviceSelfTestModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -30,7 +32,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // single-slot module metadata on the class.
             IProcess module = moduleHelper.CreateRoot(CompactDAQModuleKind.Name,
                 LocalizedStrings.CSeriesDigitalModule, "NI9437_778D",
-                slots: 1);
+                identifier: null, numberOfSlotsTaken: 1);
 
             // There are two counter front panels and one digital front panel, matching the counter
             // and digital channel lists that follow.
@@ -64,8 +66,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                    "port0"
             });
             
-            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)ResetModes.Software);
-            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Basic);
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
             
 

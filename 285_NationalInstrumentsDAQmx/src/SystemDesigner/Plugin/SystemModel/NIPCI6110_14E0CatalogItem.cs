@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		public void Build(ICatalogItemBuilder builder)
 		{
 			var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
-			var module = helper.CreateRoot(SSeriesPCIModuleKind.Name, LS.MultifunctionIODevice, "NIPCI6110_14E0", hardwareIdentifier: null, weight: 1);
+			var module = helper.CreateRoot(SSeriesPCIModuleKind.Name, LS.MultifunctionIODevice, "NIPCI6110_14E0", identifier: null, 1);
 			// CounterInput is listed twice in this list as well, and the analog panels come first.
 			builder.SetValue(module, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new [] {"NationalInstruments.InstrumentFramework.AnalogInput", "NationalInstruments.InstrumentFramework.AnalogOutput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput"});
 			builder.SetValue(module, DAQmxSymbols.AIChannels, new [] {"ai0", "ai1", "ai2", "ai3"});

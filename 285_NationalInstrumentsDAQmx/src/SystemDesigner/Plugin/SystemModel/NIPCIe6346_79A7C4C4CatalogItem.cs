@@ -14,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(NIPCIe6346_79A7C4C4CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
-    [WithHardwareIdentifierMetadata(1, 0x1093, 2041038020u)]
+    [WithHardwareIdentifierMetadata(1, 0x1093, 2041038020)]
     [WithHardwareDetectionMetadata(HardwareDetection.Immediate)]
     public class NIPCIe6346_79A7C4C4CatalogItem : ICatalogItemExport<XSeriesPCIeModuleKind>
     {

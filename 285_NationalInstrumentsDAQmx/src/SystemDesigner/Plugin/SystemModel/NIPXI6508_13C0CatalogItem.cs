@@ -27,7 +27,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		{
 			var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 			// The display string is the digital I/O module label, shared with the 6534 entry.
-			var module = helper.CreateRoot(DigitalIOPXIModuleKind.Name, LS.PXIDigitalIOModule, "NIPXI6508_13C0", hardwareIdentifier: null, weight: 1);
+			var module = helper.CreateRoot(DigitalIOPXIModuleKind.Name, LS.PXIDigitalIOModule, "NIPXI6508_13C0", identifier: null, 1);
 			builder.SetValue(module, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new [] {"NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput"});
 			// There are twelve 8-bit ports, port0 to port11, which gives 96 lines. They are sorted
 			// as strings, so port10 and port11 come right after port1.

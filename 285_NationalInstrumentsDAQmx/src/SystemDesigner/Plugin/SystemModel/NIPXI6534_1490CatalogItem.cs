@@ -24,7 +24,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		public void Build(ICatalogItemBuilder builder)
 		{
 			var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
-			var module = helper.CreateRoot(DigitalIOPXIModuleKind.Name, LS.PXIDigitalIOModule, "NIPXI6534_1490", hardwareIdentifier: null, weight: 1);
+			var module = helper.CreateRoot(DigitalIOPXIModuleKind.Name, LS.PXIDigitalIOModule, "NIPXI6534_1490", identifier: null, 1);
 			builder.SetValue(module, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new [] {"NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput"});
 			// There are 36 input lines: port0 to port3 have eight lines each, and port4 adds line0
 			// to line3.

@@ -27,7 +27,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 			// The root is created with a null hardware identifier; the identifier is declared only
 			// through the class attribute above.
-			var module = helper.CreateRoot(TIOSeriesPXIModuleKind.Name, LS.PXICounterTimerModule, "NIPXI6602_1360", hardwareIdentifier: null, weight: 1);
+			var module = helper.CreateRoot(TIOSeriesPXIModuleKind.Name, LS.PXICounterTimerModule, "NIPXI6602_1360", identifier: null, 1);
 			// CounterInput appears twice in this list, and every value set here is kept exactly as
 			// written.
 			builder.SetValue(module, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new [] {"NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput"});

@@ -36,10 +36,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	        // supporting no reset and no self-test.
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes,
-	            (int)NationalInstruments.SystemManagement.Mode.None);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes,
-	            (int)NationalInstruments.SystemManagement.Mode.None);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
 	        builder.SetValue(hardware,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration,
 	            false);

@@ -37,10 +37,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	        // the modules.
 	        builder.SetValue(root,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes,
-	            (int)NationalInstruments.SystemManagement.Mode.Safe);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 	        builder.SetValue(root,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes,
-	            (int)NationalInstruments.SystemManagement.Mode.Safe);
+	            (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
 	        builder.SetValue(root,
 	            NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration,
 	            false);

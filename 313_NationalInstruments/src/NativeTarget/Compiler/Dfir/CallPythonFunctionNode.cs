@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.NativeTarget.Compiler.Dfir
 {
@@ -353,7 +354,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Dfir
         private static readonly UnaryTypeVerifier _scalarTypeVerifierForPythonNodeSupportedTypes =
             (ISemanticAnalysisTargetInfo target, ref ValriTor type, Terminal inputTerminal) =>
             {
-                var result = new UnaryTypeValidityResult(UnaryTypeValidityFlags.InvalidDataType);
+                var result = new UnaryTypeValidityResult(UnaryTypeValidityFlags.InvalidType);
                 // Numeric types are accepted except extended, fixed point and complex; strings and
                 // booleans are always accepted. Because && binds tighter than ||, the three
                 // exclusions apply only to the numeric branch.
@@ -364,7 +365,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Dfir
                     || type.IsString()
                     || type.IsBoolean())
                 {
-                    result.ValidityFlags = UnaryTypeValidityFlags.None;
+                    result.ValidityFlags = UnaryTypeValidityFlags.Valid;
                 }
                 else
                 {

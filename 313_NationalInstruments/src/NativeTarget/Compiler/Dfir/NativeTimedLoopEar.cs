@@ -89,7 +89,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Dfir
         /// <summary>
         /// The runtime behavior of the node.
         /// </summary>
-        public override RuntimeBehaviorFlags RuntimeBehavior => RuntimeBehaviorFlags.SideEffecting | RuntimeBehaviorFlags.ReadsGlobalState | RuntimeBehaviorFlags.WritesGlobalState | RuntimeBehaviorFlags.NonDeterministic;
+        public override RuntimeBehaviorFlags RuntimeBehavior => RuntimeBehaviorFlags.CausesRuntimeSideEffects | RuntimeBehaviorFlags.ReliesOnRuntimeState | RuntimeBehaviorFlags.CausesRuntimeSideEffects | RuntimeBehaviorFlags.NonDeterministic;
 
         /// <summary>
         /// Dispatches to the visitor's VisitTimedLoopEar method if the

@@ -46,6 +46,21 @@ namespace NationalInstruments.Core.Logging.Appenders
         /// <param name="e">Contains arguments used to describe the logging event.</param>
         public sealed override void LineAppended(object sender, LineAppendedEventArgs e)
         {
+            WriteLine(Formatter(e));
+        }
+
+        /// <summary>
+        /// Writes a line appended to a <see cref="CoreEventLog"/> to the log file (the conversion tool's log).
+        /// </summary>
+        /// <param name="sender">The object that is attempting to append the line.</param>
+        /// <param name="e">Contains arguments used to describe the logging event.</param>
+        public void LineAppended(object sender, NationalInstruments.Core.LineAppendedEventArgs e)
+        {
+            WriteLine(e.ToString());
+        }
+
+        private void WriteLine(string text)
+        {
             // One lock covers reopening and writing, so lines from concurrent threads neither
             // interleave nor race a file switch.
             lock (_syncLock)
@@ -53,7 +68,7 @@ namespace NationalInstruments.Core.Logging.Appenders
                 // The file is opened lazily on the first line and reopened whenever the current
                 // name changes, which is how rolling appenders switch files.
                 AcquireFile();
-                _fileWriter.WriteLine(Formatter(e));
+                _fileWriter.WriteLine(text);
 
                 if (FlushAfterWrite)
                 {

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.DAQmx.Api.Internal;
 using Newtonsoft.Json.Linq;
 
 namespace NationalInstruments.DAQmx.Datasheet.Internal
 {
+    using NationalInstruments.DAQmx.Api.Internal;
     /// <summary>
     /// Exposes the analog input capabilities of one device channel. Each property reads one
     /// attribute from the datasheet whose key is the property's own name, so renaming a property

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.DAQmx.Api.Internal;
 
 namespace NationalInstruments.DAQmx.Datasheet.Internal
 {
+    using NationalInstruments.DAQmx.Api.Internal;
 	/// <summary>
 	/// A datasheet used when multiple physically-isolated, incompatible chassis are
 	/// in a system.

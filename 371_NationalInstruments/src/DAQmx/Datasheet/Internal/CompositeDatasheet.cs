@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Internal;
 
 namespace NationalInstruments.DAQmx.Datasheet.Internal
 {
+    using NationalInstruments.DAQmx.Api.Internal;
 	/// <summary>
 	/// Datasheet containing multiple datasheets. Terminals are reported with a device name prepended.
 	/// </summary>

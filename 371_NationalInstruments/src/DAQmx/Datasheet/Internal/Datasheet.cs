@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using NationalInstruments.DAQmx.Internal;
-using NationalInstruments.DAQmx.Api.Internal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +7,7 @@ using System.Runtime.CompilerServices;
 
 namespace NationalInstruments.DAQmx.Datasheet.Internal
 {
+    using NationalInstruments.DAQmx.Api.Internal;
   /// <summary>
   /// Handles getting values from an product's datasheet.
   /// </summary>

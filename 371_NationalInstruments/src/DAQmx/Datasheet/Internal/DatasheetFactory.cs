@@ -1,12 +1,12 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NationalInstruments.DAQmx.Api.Internal;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
 namespace NationalInstruments.DAQmx.Datasheet.Internal
 {
+    using NationalInstruments.DAQmx.Api.Internal;
     /// <summary>
     /// Builds datasheets from a JSON object keyed by product identifier in decimal text; the whole
     /// file is read once in the constructor and held for the factory's lifetime.

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using NationalInstruments.DAQmx.Api.Internal;
 
 namespace NationalInstruments.DAQmx.Datasheet.Internal
 {
+    using NationalInstruments.DAQmx.Api.Internal;
 	internal interface IAnalogDatasheet : IDatasheet
 	{
         IEnumerable<double> CurrentRanges { get; }

@@ -1,8 +1,8 @@
-using NationalInstruments.DAQmx.Api.Internal;
 using System.Collections.Generic;
 
 namespace NationalInstruments.DAQmx.Datasheet.Internal
 {
+    using NationalInstruments.DAQmx.Api.Internal;
 	internal interface IAnalogFilterCapabilities : IDatasheet
 	{
         IEnumerable<double> SupportedLowpassFilterCutoffs { get; }

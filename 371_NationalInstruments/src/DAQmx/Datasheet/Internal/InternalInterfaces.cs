@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using NationalInstruments.DAQmx.Api.Internal;
 
 namespace NationalInstruments.DAQmx.Datasheet.Internal
 {
+    using NationalInstruments.DAQmx.Api.Internal;
     /// <summary>
     /// Read-only description of one device's capabilities, taken from its datasheet rather than
     /// queried per task. Only UseDatasheetCache is writable, so callers can switch caching per

@@ -1,4 +1,5 @@
 using NationalInstruments.DAQmx.Api.Internal;
+using NiDAQmxAttributes = NationalInstruments.DAQmx.Internal.Id;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {

@@ -2,13 +2,6 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {
     using System.Collections.Generic;
     using NationalInstruments.DAQmx.Api.Internal;
-    using NationalInstruments.CommonToolWindowSetup.Internal.TreeView;
-    using NationalInstruments.Editors;
-    using NationalInstruments.TaskLib.Internal.Serialization;
-    using NationalInstruments.TaskLib.Internal.ViewModels;
-    using NationalInstruments.TaskLib.Internal.ViewModels.AttributeInfo;
-    using NationalInstruments.TaskLib.Internal.ViewModels.AttributeInfo.Internal;
-    using NationalInstruments.TaskLib.Internal.Views;
 
     internal partial class LumberjackAttributes
     {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 
-using NationalInstruments.Lumberjack.DAQmx.Internal.Json;
-using NationalInstruments.Lumberjack.DAQmx.Internal.Json.Api;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {

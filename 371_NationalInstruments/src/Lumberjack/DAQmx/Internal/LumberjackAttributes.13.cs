@@ -1,5 +1,6 @@
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Internal;
+using Attributes = NationalInstruments.DAQmx.Internal.Id;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {
@@ -12,12 +13,12 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// query results, not from the configuration written by SetDODataXferReqCond, so it
             /// reflects what the task reports for that channel.
             /// </summary>
-            public void GetDODataXferReqCond(string activeChannel, out OutputDataTransferCondition data )
+            public void GetDODataXferReqCond(string activeChannel, out NationalInstruments.DAQmx.Api.Internal.OutputDataTransferCondition data )
             {
                 // The attribute enum is cast to int because the query manager keys every attribute
                 // by its integer identifier. Every accessor in this class follows the same
                 // convention.
-                data = jsonTaskQueryManager.GetAttributeValue<OutputDataTransferCondition>((int)Attributes.DoDataxferReqCond, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.OutputDataTransferCondition>((int)Attributes.DODataXferReqCond, activeChannel);
             }
             
             /// <summary>
@@ -39,9 +40,9 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// name. No channel argument is taken, so callers cannot limit the result to a subset
             /// here.
             /// </summary>
-            public System.Collections.Generic.Dictionary<string, OutputDataTransferCondition> GetAllDODataXferReqCond() 
+            public System.Collections.Generic.Dictionary<string, NationalInstruments.DAQmx.Api.Internal.OutputDataTransferCondition> GetAllDODataXferReqCond() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<OutputDataTransferCondition>((int)Attributes.DoDataxferReqCond);
+                return jsonTaskQueryManager.GetAttributeValues<NationalInstruments.DAQmx.Api.Internal.OutputDataTransferCondition>((int)Attributes.DODataXferReqCond);
             }
 
             /// <summary>
@@ -49,12 +50,12 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// request queued for the same channel, so a later query returns what the task actually
             /// applied. If AddChannelAttribute throws, no request is queued.
             /// </summary>
-            public void SetDODataXferReqCond(string activeChannel, OutputDataTransferCondition value)
+            public void SetDODataXferReqCond(string activeChannel, NationalInstruments.DAQmx.Api.Internal.OutputDataTransferCondition value)
             {
                 // The third argument is true here and in every other setter in this class except
                 // SetCIMeasType, which passes false. Keep that difference when editing these
                 // setters.
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DoDataxferReqCond, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DODataXferReqCond, value, true, activeChannel);
                 // Uses the single-channel overload. Passing a string picks that overload over the
                 // IEnumerable one, so the channel name is not treated as a sequence of characters.
                 AddDODataXferReqCondRequest(activeChannel);
@@ -67,7 +68,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void ResetDODataXferReqCond(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DoDataxferReqCond, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DODataXferReqCond, activeChannel);
             }
             
             /// <summary>
@@ -77,7 +78,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddDOUsbXferReqSizeRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.DoUsbXferReqSize, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.DOUsbXferReqSize, activeChannel);
             }
 
             /// <summary>
@@ -87,7 +88,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetDOUsbXferReqSize(string activeChannel, out uint data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<uint>((int)Attributes.DoUsbXferReqSize, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>((int)Attributes.DOUsbXferReqSize, activeChannel);
             }
             
             /// <summary>
@@ -108,7 +109,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public System.Collections.Generic.Dictionary<string, uint> GetAllDOUsbXferReqSize() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<uint>((int)Attributes.DoUsbXferReqSize);
+                return jsonTaskQueryManager.GetAttributeValues<uint>((int)Attributes.DOUsbXferReqSize);
             }
 
             /// <summary>
@@ -117,7 +118,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetDOUsbXferReqSize(string activeChannel, uint value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DoUsbXferReqSize, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DOUsbXferReqSize, value, true, activeChannel);
                 AddDOUsbXferReqSizeRequest(activeChannel);
             }
 
@@ -127,7 +128,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void ResetDOUsbXferReqSize(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DoUsbXferReqSize, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DOUsbXferReqSize, activeChannel);
             }
             
             /// <summary>
@@ -136,7 +137,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddDOUsbXferReqCountRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.DoUsbXferReqCount, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.DOUsbXferReqCount, activeChannel);
             }
 
             /// <summary>
@@ -144,7 +145,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetDOUsbXferReqCount(string activeChannel, out uint data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<uint>((int)Attributes.DoUsbXferReqCount, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>((int)Attributes.DOUsbXferReqCount, activeChannel);
             }
             
             /// <summary>
@@ -163,7 +164,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public System.Collections.Generic.Dictionary<string, uint> GetAllDOUsbXferReqCount() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<uint>((int)Attributes.DoUsbXferReqCount);
+                return jsonTaskQueryManager.GetAttributeValues<uint>((int)Attributes.DOUsbXferReqCount);
             }
 
             /// <summary>
@@ -171,7 +172,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetDOUsbXferReqCount(string activeChannel, uint value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DoUsbXferReqCount, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DOUsbXferReqCount, value, true, activeChannel);
                 AddDOUsbXferReqCountRequest(activeChannel);
             }
 
@@ -180,7 +181,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void ResetDOUsbXferReqCount(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DoUsbXferReqCount, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DOUsbXferReqCount, activeChannel);
             }
             
             /// <summary>
@@ -188,7 +189,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddDOMemMapEnableRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.DoMemMapEnable, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.DOMemMapEnable, activeChannel);
             }
 
             /// <summary>
@@ -197,7 +198,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetDOMemMapEnable(string activeChannel, out int data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<int>((int)Attributes.DoMemMapEnable, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>((int)Attributes.DOMemMapEnable, activeChannel);
             }
             
             /// <summary>
@@ -217,7 +218,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public System.Collections.Generic.Dictionary<string, int> GetAllDOMemMapEnable() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<int>((int)Attributes.DoMemMapEnable);
+                return jsonTaskQueryManager.GetAttributeValues<int>((int)Attributes.DOMemMapEnable);
             }
 
             /// <summary>
@@ -226,7 +227,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetDOMemMapEnable(string activeChannel, int value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DoMemMapEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DOMemMapEnable, value, true, activeChannel);
                 AddDOMemMapEnableRequest(activeChannel);
             }
 
@@ -235,7 +236,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void ResetDOMemMapEnable(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DoMemMapEnable, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DOMemMapEnable, activeChannel);
             }
             
             /// <summary>
@@ -243,7 +244,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddDOGenerateOnRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.DoGenerateOn, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.DOGenerateOn, activeChannel);
             }
 
             /// <summary>
@@ -252,7 +253,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetDOGenerateOn(string activeChannel, out SampleClockActiveOrInactiveEdgeSelection data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<SampleClockActiveOrInactiveEdgeSelection>((int)Attributes.DoGenerateOn, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<SampleClockActiveOrInactiveEdgeSelection>((int)Attributes.DOGenerateOn, activeChannel);
             }
             
             /// <summary>
@@ -271,7 +272,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public System.Collections.Generic.Dictionary<string, SampleClockActiveOrInactiveEdgeSelection> GetAllDOGenerateOn() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<SampleClockActiveOrInactiveEdgeSelection>((int)Attributes.DoGenerateOn);
+                return jsonTaskQueryManager.GetAttributeValues<SampleClockActiveOrInactiveEdgeSelection>((int)Attributes.DOGenerateOn);
             }
 
             /// <summary>
@@ -279,7 +280,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetDOGenerateOn(string activeChannel, SampleClockActiveOrInactiveEdgeSelection value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DoGenerateOn, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.DOGenerateOn, value, true, activeChannel);
                 AddDOGenerateOnRequest(activeChannel);
             }
 
@@ -288,7 +289,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void ResetDOGenerateOn(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DoGenerateOn, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.DOGenerateOn, activeChannel);
             }
             
             /// <summary>
@@ -296,7 +297,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIMaxRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiMax, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIMax, activeChannel);
             }
 
             /// <summary>
@@ -305,7 +306,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetCIMax(string activeChannel, out double data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CiMax, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CIMax, activeChannel);
             }
             
             /// <summary>
@@ -324,7 +325,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public System.Collections.Generic.Dictionary<string, double> GetAllCIMax() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CiMax);
+                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CIMax);
             }
 
             /// <summary>
@@ -333,7 +334,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIMax(string activeChannel, double value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiMax, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIMax, value, true, activeChannel);
                 AddCIMaxRequest(activeChannel);
             }
 
@@ -342,7 +343,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void ResetCIMax(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiMax, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIMax, activeChannel);
             }
             
             /// <summary>
@@ -350,7 +351,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIMinRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiMin, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIMin, activeChannel);
             }
 
             /// <summary>
@@ -358,7 +359,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetCIMin(string activeChannel, out double data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CiMin, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CIMin, activeChannel);
             }
             
             /// <summary>
@@ -377,7 +378,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public System.Collections.Generic.Dictionary<string, double> GetAllCIMin() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CiMin);
+                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CIMin);
             }
 
             /// <summary>
@@ -386,7 +387,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIMin(string activeChannel, double value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiMin, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIMin, value, true, activeChannel);
                 AddCIMinRequest(activeChannel);
             }
 
@@ -395,7 +396,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void ResetCIMin(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiMin, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIMin, activeChannel);
             }
             
             /// <summary>
@@ -403,7 +404,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCICustomScaleNameRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiCustomScaleName, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CICustomScaleName, activeChannel);
             }
 
             /// <summary>
@@ -411,7 +412,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetCICustomScaleName(string activeChannel, out string data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<string>((int)Attributes.CiCustomScaleName, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<string>((int)Attributes.CICustomScaleName, activeChannel);
             }
             
             /// <summary>
@@ -430,7 +431,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public System.Collections.Generic.Dictionary<string, string> GetAllCICustomScaleName() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<string>((int)Attributes.CiCustomScaleName);
+                return jsonTaskQueryManager.GetAttributeValues<string>((int)Attributes.CICustomScaleName);
             }
 
             /// <summary>
@@ -438,7 +439,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCICustomScaleName(string activeChannel, string value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiCustomScaleName, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CICustomScaleName, value, true, activeChannel);
                 AddCICustomScaleNameRequest(activeChannel);
             }
 
@@ -447,7 +448,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void ResetCICustomScaleName(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiCustomScaleName, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CICustomScaleName, activeChannel);
             }
             
             /// <summary>
@@ -455,7 +456,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIMeasTypeRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiMeasType, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIMeasType, activeChannel);
             }
 
             /// <summary>
@@ -463,7 +464,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetCIMeasType(string activeChannel, out CIMeasurementType data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<CIMeasurementType>((int)Attributes.CiMeasType, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<CIMeasurementType>((int)Attributes.CIMeasType, activeChannel);
             }
             
             /// <summary>
@@ -482,7 +483,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public System.Collections.Generic.Dictionary<string, CIMeasurementType> GetAllCIMeasType() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<CIMeasurementType>((int)Attributes.CiMeasType);
+                return jsonTaskQueryManager.GetAttributeValues<CIMeasurementType>((int)Attributes.CIMeasType);
             }
 
             /// <summary>
@@ -493,7 +494,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The false argument here differs from the true used everywhere else. Change it
                 // only together with whatever AddChannelAttribute does with that flag.
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiMeasType, value, false, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIMeasType, value, false, activeChannel);
                 AddCIMeasTypeRequest(activeChannel);
             }
 
@@ -502,7 +503,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void ResetCIMeasType(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiMeasType, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIMeasType, activeChannel);
             }
             
             /// <summary>
@@ -510,7 +511,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIFreqUnitsRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqUnits, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqUnits, activeChannel);
             }
 
             /// <summary>
@@ -518,7 +519,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetCIFreqUnits(string activeChannel, out FrequencyUnits3 data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<FrequencyUnits3>((int)Attributes.CiFreqUnits, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<FrequencyUnits3>((int)Attributes.CIFreqUnits, activeChannel);
             }
             
             /// <summary>
@@ -534,7 +535,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, FrequencyUnits3> GetAllCIFreqUnits() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<FrequencyUnits3>((int)Attributes.CiFreqUnits);
+                return jsonTaskQueryManager.GetAttributeValues<FrequencyUnits3>((int)Attributes.CIFreqUnits);
             }
 
             /// <summary>
@@ -542,13 +543,13 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqUnits(string activeChannel, FrequencyUnits3 value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqUnits, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqUnits, value, true, activeChannel);
                 AddCIFreqUnitsRequest(activeChannel);
             }
 
             public void ResetCIFreqUnits(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqUnits, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqUnits, activeChannel);
             }
             
             /// <summary>
@@ -556,7 +557,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIFreqTermRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqTerm, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqTerm, activeChannel);
             }
 
             /// <summary>
@@ -564,7 +565,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetCIFreqTerm(string activeChannel, out string data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<string>((int)Attributes.CiFreqTerm, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<string>((int)Attributes.CIFreqTerm, activeChannel);
             }
             
             public void AddCIFreqTermRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -577,7 +578,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, string> GetAllCIFreqTerm() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<string>((int)Attributes.CiFreqTerm);
+                return jsonTaskQueryManager.GetAttributeValues<string>((int)Attributes.CIFreqTerm);
             }
 
             /// <summary>
@@ -585,13 +586,13 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqTerm(string activeChannel, string value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqTerm, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqTerm, value, true, activeChannel);
                 AddCIFreqTermRequest(activeChannel);
             }
 
             public void ResetCIFreqTerm(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqTerm, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqTerm, activeChannel);
             }
             
             /// <summary>
@@ -599,7 +600,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIFreqTermCfgRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqTermCfg, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqTermCfg, activeChannel);
             }
 
             /// <summary>
@@ -607,7 +608,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetCIFreqTermCfg(string activeChannel, out InputTermCfg2 data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<InputTermCfg2>((int)Attributes.CiFreqTermCfg, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<InputTermCfg2>((int)Attributes.CIFreqTermCfg, activeChannel);
             }
             
             public void AddCIFreqTermCfgRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -620,18 +621,18 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, InputTermCfg2> GetAllCIFreqTermCfg() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<InputTermCfg2>((int)Attributes.CiFreqTermCfg);
+                return jsonTaskQueryManager.GetAttributeValues<InputTermCfg2>((int)Attributes.CIFreqTermCfg);
             }
 
             public void SetCIFreqTermCfg(string activeChannel, InputTermCfg2 value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqTermCfg, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqTermCfg, value, true, activeChannel);
                 AddCIFreqTermCfgRequest(activeChannel);
             }
 
             public void ResetCIFreqTermCfg(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqTermCfg, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqTermCfg, activeChannel);
             }
             
             /// <summary>
@@ -639,15 +640,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIFreqLogicLvlBehaviorRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqLogicLvlBehavior, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqLogicLvlBehavior, activeChannel);
             }
 
             /// <summary>
             /// Reads the logic level behavior as the LogicLvlBehavior enum.
             /// </summary>
-            public void GetCIFreqLogicLvlBehavior(string activeChannel, out LogicLvlBehavior data )
+            public void GetCIFreqLogicLvlBehavior(string activeChannel, out NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<LogicLvlBehavior>((int)Attributes.CiFreqLogicLvlBehavior, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior>((int)Attributes.CIFreqLogicLvlBehavior, activeChannel);
             }
             
             public void AddCIFreqLogicLvlBehaviorRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -658,20 +659,20 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 }
             }
 
-            public System.Collections.Generic.Dictionary<string, LogicLvlBehavior> GetAllCIFreqLogicLvlBehavior() 
+            public System.Collections.Generic.Dictionary<string, NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior> GetAllCIFreqLogicLvlBehavior() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<LogicLvlBehavior>((int)Attributes.CiFreqLogicLvlBehavior);
+                return jsonTaskQueryManager.GetAttributeValues<NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior>((int)Attributes.CIFreqLogicLvlBehavior);
             }
 
-            public void SetCIFreqLogicLvlBehavior(string activeChannel, LogicLvlBehavior value)
+            public void SetCIFreqLogicLvlBehavior(string activeChannel, NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqLogicLvlBehavior, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqLogicLvlBehavior, value, true, activeChannel);
                 AddCIFreqLogicLvlBehaviorRequest(activeChannel);
             }
 
             public void ResetCIFreqLogicLvlBehavior(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqLogicLvlBehavior, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqLogicLvlBehavior, activeChannel);
             }
             
             /// <summary>
@@ -679,12 +680,12 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIFreqThreshVoltageRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqThreshVoltage, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqThreshVoltage, activeChannel);
             }
 
             public void GetCIFreqThreshVoltage(string activeChannel, out double data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CiFreqThreshVoltage, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CIFreqThreshVoltage, activeChannel);
             }
             
             public void AddCIFreqThreshVoltageRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -697,7 +698,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, double> GetAllCIFreqThreshVoltage() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CiFreqThreshVoltage);
+                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CIFreqThreshVoltage);
             }
 
             /// <summary>
@@ -705,23 +706,23 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqThreshVoltage(string activeChannel, double value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqThreshVoltage, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqThreshVoltage, value, true, activeChannel);
                 AddCIFreqThreshVoltageRequest(activeChannel);
             }
 
             public void ResetCIFreqThreshVoltage(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqThreshVoltage, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqThreshVoltage, activeChannel);
             }
             
             public void AddCIFreqHystRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqHyst, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqHyst, activeChannel);
             }
 
             public void GetCIFreqHyst(string activeChannel, out double data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CiFreqHyst, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CIFreqHyst, activeChannel);
             }
             
             public void AddCIFreqHystRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -734,7 +735,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, double> GetAllCIFreqHyst() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CiFreqHyst);
+                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CIFreqHyst);
             }
 
             /// <summary>
@@ -742,13 +743,13 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqHyst(string activeChannel, double value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqHyst, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqHyst, value, true, activeChannel);
                 AddCIFreqHystRequest(activeChannel);
             }
 
             public void ResetCIFreqHyst(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqHyst, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqHyst, activeChannel);
             }
             
             /// <summary>
@@ -756,7 +757,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIFreqDigFltrEnableRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqDigFltrEnable, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqDigFltrEnable, activeChannel);
             }
 
             /// <summary>
@@ -764,7 +765,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void GetCIFreqDigFltrEnable(string activeChannel, out int data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<int>((int)Attributes.CiFreqDigFltrEnable, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>((int)Attributes.CIFreqDigFltrEnable, activeChannel);
             }
             
             public void AddCIFreqDigFltrEnableRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -777,7 +778,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, int> GetAllCIFreqDigFltrEnable() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<int>((int)Attributes.CiFreqDigFltrEnable);
+                return jsonTaskQueryManager.GetAttributeValues<int>((int)Attributes.CIFreqDigFltrEnable);
             }
 
             /// <summary>
@@ -785,23 +786,23 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqDigFltrEnable(string activeChannel, int value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqDigFltrEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqDigFltrEnable, value, true, activeChannel);
                 AddCIFreqDigFltrEnableRequest(activeChannel);
             }
 
             public void ResetCIFreqDigFltrEnable(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqDigFltrEnable, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqDigFltrEnable, activeChannel);
             }
             
             public void AddCIFreqDigFltrMinPulseWidthRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqDigFltrMinPulseWidth, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqDigFltrMinPulseWidth, activeChannel);
             }
 
             public void GetCIFreqDigFltrMinPulseWidth(string activeChannel, out double data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CiFreqDigFltrMinPulseWidth, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CIFreqDigFltrMinPulseWidth, activeChannel);
             }
             
             public void AddCIFreqDigFltrMinPulseWidthRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -814,7 +815,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, double> GetAllCIFreqDigFltrMinPulseWidth() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CiFreqDigFltrMinPulseWidth);
+                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CIFreqDigFltrMinPulseWidth);
             }
 
             /// <summary>
@@ -823,23 +824,23 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqDigFltrMinPulseWidth(string activeChannel, double value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqDigFltrMinPulseWidth, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqDigFltrMinPulseWidth, value, true, activeChannel);
                 AddCIFreqDigFltrMinPulseWidthRequest(activeChannel);
             }
 
             public void ResetCIFreqDigFltrMinPulseWidth(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqDigFltrMinPulseWidth, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqDigFltrMinPulseWidth, activeChannel);
             }
             
             public void AddCIFreqDigFltrTimebaseSrcRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqDigFltrTimebaseSrc, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqDigFltrTimebaseSrc, activeChannel);
             }
 
             public void GetCIFreqDigFltrTimebaseSrc(string activeChannel, out string data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<string>((int)Attributes.CiFreqDigFltrTimebaseSrc, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<string>((int)Attributes.CIFreqDigFltrTimebaseSrc, activeChannel);
             }
             
             public void AddCIFreqDigFltrTimebaseSrcRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -852,7 +853,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, string> GetAllCIFreqDigFltrTimebaseSrc() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<string>((int)Attributes.CiFreqDigFltrTimebaseSrc);
+                return jsonTaskQueryManager.GetAttributeValues<string>((int)Attributes.CIFreqDigFltrTimebaseSrc);
             }
 
             /// <summary>
@@ -860,23 +861,23 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqDigFltrTimebaseSrc(string activeChannel, string value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqDigFltrTimebaseSrc, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqDigFltrTimebaseSrc, value, true, activeChannel);
                 AddCIFreqDigFltrTimebaseSrcRequest(activeChannel);
             }
 
             public void ResetCIFreqDigFltrTimebaseSrc(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqDigFltrTimebaseSrc, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqDigFltrTimebaseSrc, activeChannel);
             }
             
             public void AddCIFreqDigFltrTimebaseRateRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqDigFltrTimebaseRate, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqDigFltrTimebaseRate, activeChannel);
             }
 
             public void GetCIFreqDigFltrTimebaseRate(string activeChannel, out double data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CiFreqDigFltrTimebaseRate, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CIFreqDigFltrTimebaseRate, activeChannel);
             }
             
             public void AddCIFreqDigFltrTimebaseRateRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -889,7 +890,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, double> GetAllCIFreqDigFltrTimebaseRate() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CiFreqDigFltrTimebaseRate);
+                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CIFreqDigFltrTimebaseRate);
             }
 
             /// <summary>
@@ -897,23 +898,23 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqDigFltrTimebaseRate(string activeChannel, double value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqDigFltrTimebaseRate, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqDigFltrTimebaseRate, value, true, activeChannel);
                 AddCIFreqDigFltrTimebaseRateRequest(activeChannel);
             }
 
             public void ResetCIFreqDigFltrTimebaseRate(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqDigFltrTimebaseRate, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqDigFltrTimebaseRate, activeChannel);
             }
             
             public void AddCIFreqDigSyncEnableRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqDigSyncEnable, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqDigSyncEnable, activeChannel);
             }
 
             public void GetCIFreqDigSyncEnable(string activeChannel, out int data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<int>((int)Attributes.CiFreqDigSyncEnable, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>((int)Attributes.CIFreqDigSyncEnable, activeChannel);
             }
             
             public void AddCIFreqDigSyncEnableRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -926,7 +927,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, int> GetAllCIFreqDigSyncEnable() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<int>((int)Attributes.CiFreqDigSyncEnable);
+                return jsonTaskQueryManager.GetAttributeValues<int>((int)Attributes.CIFreqDigSyncEnable);
             }
 
             /// <summary>
@@ -934,23 +935,23 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqDigSyncEnable(string activeChannel, int value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqDigSyncEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqDigSyncEnable, value, true, activeChannel);
                 AddCIFreqDigSyncEnableRequest(activeChannel);
             }
 
             public void ResetCIFreqDigSyncEnable(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqDigSyncEnable, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqDigSyncEnable, activeChannel);
             }
             
             public void AddCIFreqStartingEdgeRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqStartingEdge, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqStartingEdge, activeChannel);
             }
 
             public void GetCIFreqStartingEdge(string activeChannel, out Edge1 data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<Edge1>((int)Attributes.CiFreqStartingEdge, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<Edge1>((int)Attributes.CIFreqStartingEdge, activeChannel);
             }
             
             public void AddCIFreqStartingEdgeRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -963,7 +964,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, Edge1> GetAllCIFreqStartingEdge() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<Edge1>((int)Attributes.CiFreqStartingEdge);
+                return jsonTaskQueryManager.GetAttributeValues<Edge1>((int)Attributes.CIFreqStartingEdge);
             }
 
             /// <summary>
@@ -971,23 +972,23 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqStartingEdge(string activeChannel, Edge1 value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqStartingEdge, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqStartingEdge, value, true, activeChannel);
                 AddCIFreqStartingEdgeRequest(activeChannel);
             }
 
             public void ResetCIFreqStartingEdge(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqStartingEdge, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqStartingEdge, activeChannel);
             }
             
             public void AddCIFreqMeasMethRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqMeasMeth, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqMeasMeth, activeChannel);
             }
 
-            public void GetCIFreqMeasMeth(string activeChannel, out CounterFrequencyMethod data )
+            public void GetCIFreqMeasMeth(string activeChannel, out NationalInstruments.DAQmx.Api.Internal.CounterFrequencyMethod data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<CounterFrequencyMethod>((int)Attributes.CiFreqMeasMeth, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.CounterFrequencyMethod>((int)Attributes.CIFreqMeasMeth, activeChannel);
             }
             
             public void AddCIFreqMeasMethRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -998,33 +999,33 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 }
             }
 
-            public System.Collections.Generic.Dictionary<string, CounterFrequencyMethod> GetAllCIFreqMeasMeth() 
+            public System.Collections.Generic.Dictionary<string, NationalInstruments.DAQmx.Api.Internal.CounterFrequencyMethod> GetAllCIFreqMeasMeth() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<CounterFrequencyMethod>((int)Attributes.CiFreqMeasMeth);
+                return jsonTaskQueryManager.GetAttributeValues<NationalInstruments.DAQmx.Api.Internal.CounterFrequencyMethod>((int)Attributes.CIFreqMeasMeth);
             }
 
             /// <summary>
             /// Writes the measurement method, then queues its read-back.
             /// </summary>
-            public void SetCIFreqMeasMeth(string activeChannel, CounterFrequencyMethod value)
+            public void SetCIFreqMeasMeth(string activeChannel, NationalInstruments.DAQmx.Api.Internal.CounterFrequencyMethod value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqMeasMeth, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqMeasMeth, value, true, activeChannel);
                 AddCIFreqMeasMethRequest(activeChannel);
             }
 
             public void ResetCIFreqMeasMeth(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqMeasMeth, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqMeasMeth, activeChannel);
             }
             
             public void AddCIFreqEnableAveragingRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqEnableAveraging, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqEnableAveraging, activeChannel);
             }
 
             public void GetCIFreqEnableAveraging(string activeChannel, out int data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<int>((int)Attributes.CiFreqEnableAveraging, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>((int)Attributes.CIFreqEnableAveraging, activeChannel);
             }
             
             public void AddCIFreqEnableAveragingRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -1037,7 +1038,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, int> GetAllCIFreqEnableAveraging() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<int>((int)Attributes.CiFreqEnableAveraging);
+                return jsonTaskQueryManager.GetAttributeValues<int>((int)Attributes.CIFreqEnableAveraging);
             }
 
             /// <summary>
@@ -1045,23 +1046,23 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqEnableAveraging(string activeChannel, int value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqEnableAveraging, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqEnableAveraging, value, true, activeChannel);
                 AddCIFreqEnableAveragingRequest(activeChannel);
             }
 
             public void ResetCIFreqEnableAveraging(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqEnableAveraging, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqEnableAveraging, activeChannel);
             }
             
             public void AddCIFreqMeasTimeRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqMeasTime, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqMeasTime, activeChannel);
             }
 
             public void GetCIFreqMeasTime(string activeChannel, out double data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CiFreqMeasTime, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>((int)Attributes.CIFreqMeasTime, activeChannel);
             }
             
             public void AddCIFreqMeasTimeRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -1074,7 +1075,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, double> GetAllCIFreqMeasTime() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CiFreqMeasTime);
+                return jsonTaskQueryManager.GetAttributeValues<double>((int)Attributes.CIFreqMeasTime);
             }
 
             /// <summary>
@@ -1082,23 +1083,23 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqMeasTime(string activeChannel, double value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqMeasTime, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqMeasTime, value, true, activeChannel);
                 AddCIFreqMeasTimeRequest(activeChannel);
             }
 
             public void ResetCIFreqMeasTime(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqMeasTime, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqMeasTime, activeChannel);
             }
             
             public void AddCIFreqDivRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiFreqDiv, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIFreqDiv, activeChannel);
             }
 
             public void GetCIFreqDiv(string activeChannel, out uint data )
             {
-                data = jsonTaskQueryManager.GetAttributeValue<uint>((int)Attributes.CiFreqDiv, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>((int)Attributes.CIFreqDiv, activeChannel);
             }
             
             public void AddCIFreqDivRequest(System.Collections.Generic.IEnumerable<string> activeChannel)
@@ -1111,7 +1112,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 
             public System.Collections.Generic.Dictionary<string, uint> GetAllCIFreqDiv() 
             {
-                return jsonTaskQueryManager.GetAttributeValues<uint>((int)Attributes.CiFreqDiv);
+                return jsonTaskQueryManager.GetAttributeValues<uint>((int)Attributes.CIFreqDiv);
             }
 
             /// <summary>
@@ -1120,13 +1121,13 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void SetCIFreqDiv(string activeChannel, uint value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CiFreqDiv, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute((int)Attributes.CIFreqDiv, value, true, activeChannel);
                 AddCIFreqDivRequest(activeChannel);
             }
 
             public void ResetCIFreqDiv(string activeChannel)
             {
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CiFreqDiv, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute((int)Attributes.CIFreqDiv, activeChannel);
             }
             
             /// <summary>
@@ -1135,7 +1136,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public void AddCIPeriodUnitsRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CiPeriodUnits, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute((int)Attributes.CIPeriodUnits, activeChannel);
             }
         }
     }

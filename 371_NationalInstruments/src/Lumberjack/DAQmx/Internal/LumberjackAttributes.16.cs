@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.DAQmx.Internal;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.DAQmx.Api.Internal.TwoWayTaskModel;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {
@@ -132,9 +131,9 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// Reads the value typed as AngularVelocityUnits, the same type the setter writes and
             /// GetAll returns.
             /// </summary>
-            public void GetCIVelocityAngEncoderUnits(string activeChannel, out AngularVelocityUnits data)
+            public void GetCIVelocityAngEncoderUnits(string activeChannel, out NationalInstruments.DAQmx.Api.Internal.AngularVelocityUnits data)
             {
-                data = jsonTaskQueryManager.GetAttributeValue<AngularVelocityUnits>(12504, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.AngularVelocityUnits>(12504, activeChannel);
             }
             
             public void AddCIVelocityAngEncoderUnitsRequest(IEnumerable<string> activeChannel)
@@ -145,15 +144,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 }
             }
             
-            public Dictionary<string, AngularVelocityUnits> GetAllCIVelocityAngEncoderUnits()
+            public Dictionary<string, NationalInstruments.DAQmx.Api.Internal.AngularVelocityUnits> GetAllCIVelocityAngEncoderUnits()
             {
-                return jsonTaskQueryManager.GetAttributeValues<AngularVelocityUnits>(12504);
+                return jsonTaskQueryManager.GetAttributeValues<NationalInstruments.DAQmx.Api.Internal.AngularVelocityUnits>(12504);
             }
             
             /// <summary>
             /// The units are stored per channel, so channels in one task may hold different units.
             /// </summary>
-            public void SetCIVelocityAngEncoderUnits(string activeChannel, AngularVelocityUnits value
+            public void SetCIVelocityAngEncoderUnits(string activeChannel, NationalInstruments.DAQmx.Api.Internal.AngularVelocityUnits value
                 )
             {
                 jsonTaskConfigurationBuilder.AddChannelAttribute(12504, value, true, activeChannel);
@@ -228,9 +227,9 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// Linear encoders use VelocityUnits, while angular ones use AngularVelocityUnits, so
             /// each type has its own attribute id.
             /// </summary>
-            public void GetCIVelocityLinEncoderUnits(string activeChannel, out VelocityUnits data)
+            public void GetCIVelocityLinEncoderUnits(string activeChannel, out NationalInstruments.DAQmx.Api.Internal.VelocityUnits data)
             {
-                data = jsonTaskQueryManager.GetAttributeValue<VelocityUnits>(12506, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.VelocityUnits>(12506, activeChannel);
             }
             
             public void AddCIVelocityLinEncoderUnitsRequest(IEnumerable<string> activeChannel)
@@ -241,16 +240,16 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 }
             }
             
-            public Dictionary<string, VelocityUnits> GetAllCIVelocityLinEncoderUnits()
+            public Dictionary<string, NationalInstruments.DAQmx.Api.Internal.VelocityUnits> GetAllCIVelocityLinEncoderUnits()
             {
-                return jsonTaskQueryManager.GetAttributeValues<VelocityUnits>(12506);
+                return jsonTaskQueryManager.GetAttributeValues<NationalInstruments.DAQmx.Api.Internal.VelocityUnits>(12506);
             }
             
             /// <summary>
             /// Sets linear units only; the distance per pulse is a separate attribute and is not
             /// changed here.
             /// </summary>
-            public void SetCIVelocityLinEncoderUnits(string activeChannel, VelocityUnits value
+            public void SetCIVelocityLinEncoderUnits(string activeChannel, NationalInstruments.DAQmx.Api.Internal.VelocityUnits value
                 )
             {
                 jsonTaskConfigurationBuilder.AddChannelAttribute(12506, value, true, activeChannel);
@@ -448,9 +447,9 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 jsonTaskQueryManager.AddQueryAttribute(12511, activeChannel);
             }
             
-            public void GetCIVelocityEncoderAInputLogicLvlBehavior(string activeChannel, out LogicLvlBehavior data)
+            public void GetCIVelocityEncoderAInputLogicLvlBehavior(string activeChannel, out NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior data)
             {
-                data = jsonTaskQueryManager.GetAttributeValue<LogicLvlBehavior>(12511, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior>(12511, activeChannel);
             }
             
             public void AddCIVelocityEncoderAInputLogicLvlBehaviorRequest(IEnumerable<string> activeChannel)
@@ -461,15 +460,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 }
             }
             
-            public Dictionary<string, LogicLvlBehavior> GetAllCIVelocityEncoderAInputLogicLvlBehavior()
+            public Dictionary<string, NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior> GetAllCIVelocityEncoderAInputLogicLvlBehavior()
             {
-                return jsonTaskQueryManager.GetAttributeValues<LogicLvlBehavior>(12511);
+                return jsonTaskQueryManager.GetAttributeValues<NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior>(12511);
             }
             
             /// <summary>
             /// Sets the logic level behavior on input A; input B is set separately.
             /// </summary>
-            public void SetCIVelocityEncoderAInputLogicLvlBehavior(string activeChannel, LogicLvlBehavior value
+            public void SetCIVelocityEncoderAInputLogicLvlBehavior(string activeChannel, NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior value
                 )
             {
                 jsonTaskConfigurationBuilder.AddChannelAttribute(12511, value, true, activeChannel);
@@ -735,9 +734,9 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 jsonTaskQueryManager.AddQueryAttribute(12518, activeChannel);
             }
             
-            public void GetCIVelocityEncoderBInputLogicLvlBehavior(string activeChannel, out LogicLvlBehavior data)
+            public void GetCIVelocityEncoderBInputLogicLvlBehavior(string activeChannel, out NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior data)
             {
-                data = jsonTaskQueryManager.GetAttributeValue<LogicLvlBehavior>(12518, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior>(12518, activeChannel);
             }
             
             public void AddCIVelocityEncoderBInputLogicLvlBehaviorRequest(IEnumerable<string> activeChannel)
@@ -748,12 +747,12 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 }
             }
             
-            public Dictionary<string, LogicLvlBehavior> GetAllCIVelocityEncoderBInputLogicLvlBehavior()
+            public Dictionary<string, NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior> GetAllCIVelocityEncoderBInputLogicLvlBehavior()
             {
-                return jsonTaskQueryManager.GetAttributeValues<LogicLvlBehavior>(12518);
+                return jsonTaskQueryManager.GetAttributeValues<NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior>(12518);
             }
             
-            public void SetCIVelocityEncoderBInputLogicLvlBehavior(string activeChannel, LogicLvlBehavior value
+            public void SetCIVelocityEncoderBInputLogicLvlBehavior(string activeChannel, NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior value
                 )
             {
                 jsonTaskConfigurationBuilder.AddChannelAttribute(12518, value, true, activeChannel);

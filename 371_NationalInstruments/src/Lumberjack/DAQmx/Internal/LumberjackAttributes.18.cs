@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.Lumberjack.DAQmx.Internal.Lumberjack;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {

@@ -4,7 +4,7 @@ using NationalInstruments.DAQmx.Api.Internal;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal 
 {
-    internal class LumberjackAttributes
+    internal partial class LumberjackAttributes
     {
         /// <summary>
         /// Groups the reference-trigger attributes of one task. Each attribute appears as a family
@@ -13,18 +13,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// that configuration. The id must be identical across all four methods of a family, or a
         /// set value and its read-back will refer to different attributes.
         /// </summary>
-        public class TriggerAttributes
+        public partial class TriggerAttributes
         {
-            /// <summary>
-            /// Receives every Set… and Reset… call; it is the place where configured values are
-            /// collected for the task.
-            /// </summary>
-            private JsonTaskConfigurationBuilder jsonTaskConfigurationBuilder;
-            /// <summary>
-            /// Receives every Add…Request call and serves every Get… call, so reads come from here
-            /// rather than from the configuration builder.
-            /// </summary>
-            private JsonTaskQueryManager jsonTaskQueryManager;
 			
             /// <summary>
             /// Only queues the query. The value becomes available to GetRefTrigPosition through the
@@ -35,9 +25,9 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 				this.jsonTaskQueryManager.AddQueryAttribute(8642, "");
 			}
 			
-			public void GetRefTrigPosition(out NationalInstruments.DAQmx.Api.Internal.DataPosition data)
+			public void GetRefTrigPosition(out DataPosition data)
 			{
-				data = this.jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.DataPosition>(8642, "");
+				data = this.jsonTaskQueryManager.GetAttributeValue<DataPosition>(8642, "");
 			}
 					
             /// <summary>
@@ -45,7 +35,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// the applied position, call AddRefTrigPositionRequest separately before
             /// GetRefTrigPosition.
             /// </summary>
-            public void SetRefTrigPosition(NationalInstruments.DAQmx.Api.Internal.DataPosition value)
+            public void SetRefTrigPosition(DataPosition value)
 			{
 				this.jsonTaskConfigurationBuilder.AddTaskAttribute(8642, value, true);
 			}

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.Lumberjack.DAQmx.Internal.Base;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.Restricted;
-using NationalInstruments.RuntimeFramework;
 using NationalInstruments.DAQmx.Api.Internal;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
@@ -209,16 +208,16 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 jsonTaskQueryManager.AddQueryAttribute(4645, "");
             }
 
-            public void GetReadWfmAttr(out WaveformAttributes data)
+            public void GetReadWfmAttr(out NationalInstruments.DAQmx.Internal.WaveformAttributes data)
             {
-                data = jsonTaskQueryManager.GetAttributeValue<WaveformAttributes>(4645, "");
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Internal.WaveformAttributes>(4645, "");
             }
 
-            public void SetReadWfmAttr(WaveformAttributes value)
+            public void SetReadWfmAttr(NationalInstruments.DAQmx.Internal.WaveformAttributes value)
             {
                 // WaveformAttributes is sent through the same generic path as plain numbers. Its
                 // serialized form therefore depends on how the builder handles that type.
-                jsonTaskConfigurationBuilder.AddTaskAttribute<WaveformAttributes>(4645, value, true);
+                jsonTaskConfigurationBuilder.AddTaskAttribute<NationalInstruments.DAQmx.Internal.WaveformAttributes>(4645, value, true);
                 AddReadWfmAttrRequest();
             }
 

@@ -1,13 +1,10 @@
 using System;
 using System.Xml.Serialization;
-using NationalInstruments.ConfigurationManagement.Wrapper.PXIcDeviceUtility;
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmx.Api;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;
 using NationalInstruments.Design;
 using NationalInstruments.PlatformFramework;
-using NationalInstruments.SystemDesigner;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {

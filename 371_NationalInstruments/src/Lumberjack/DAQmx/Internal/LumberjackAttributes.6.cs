@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.CodecDefinitions.Json;
-using NationalInstruments.Generated;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {

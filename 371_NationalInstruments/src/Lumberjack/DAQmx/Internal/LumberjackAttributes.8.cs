@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using NationalInstruments;
-using NationalInstruments.Configuration;
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.Dimensional;
 using NationalInstruments.Lumberjack;
 using NationalInstruments.RuntimeSerialization;
 
@@ -12,17 +10,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
     //------------------------------------------------------------------------------
     // Section contains methods for interacting with task attributes
     //------------------------------------------------------------------------------
-    internal class LumberjackAttributes
+    internal partial class LumberjackAttributes
     {
         /// <summary>
         /// Each property uses one numeric attribute id in its Add...Request, Get..., GetAll...,
         /// Set... and Reset... methods. The id must be the same in all five, or a read returns a
         /// different property than the one that was written.
         /// </summary>
-        public class ChannelAttributes
+        public partial class ChannelAttributes
         {
-            private JsonTaskConfigurationBuilder jsonTaskConfigurationBuilder;
-			private JsonTaskQueryManager jsonTaskQueryManager;
 			
             /// <summary>
             /// Records the value in the task configuration, then queues a read of the same channel.
@@ -684,9 +680,9 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <summary>
             /// Deserialized as FilterResponse. The stored form must map onto that enum.
             /// </summary>
-            public void GetAIDigFltrResponse(string activeChannel, out FilterResponse data)
+            public void GetAIDigFltrResponse(string activeChannel, out NationalInstruments.DAQmx.Api.Internal.FilterResponse data)
             {
-                data = jsonTaskQueryManager.GetAttributeValue<FilterResponse>(12479, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.FilterResponse>(12479, activeChannel);
             }
 
             public void AddAIDigFltrResponseRequest(IEnumerable<string> activeChannel)
@@ -697,17 +693,17 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 }
             }
 
-            public Dictionary<string, FilterResponse> GetAllAIDigFltrResponse()
+            public Dictionary<string, NationalInstruments.DAQmx.Api.Internal.FilterResponse> GetAllAIDigFltrResponse()
             {
-                return jsonTaskQueryManager.GetAttributeValues<FilterResponse>(12479);
+                return jsonTaskQueryManager.GetAttributeValues<NationalInstruments.DAQmx.Api.Internal.FilterResponse>(12479);
             }
 
             /// <summary>
             /// Writes the filter response and queues a read for the same channel.
             /// </summary>
-            public void SetAIDigFltrResponse(string activeChannel, FilterResponse value)
+            public void SetAIDigFltrResponse(string activeChannel, NationalInstruments.DAQmx.Api.Internal.FilterResponse value)
             {
-                jsonTaskConfigurationBuilder.AddChannelAttribute<FilterResponse>(12479, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute<NationalInstruments.DAQmx.Api.Internal.FilterResponse>(12479, value, true, activeChannel);
                 AddAIDigFltrResponseRequest(activeChannel);
             }
 

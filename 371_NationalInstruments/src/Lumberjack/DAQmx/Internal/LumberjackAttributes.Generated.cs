@@ -1,8 +1,8 @@
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.Platform.Common;
 using NationalInstruments.Core;
+using Attributes = NationalInstruments.DAQmx.Internal.Id;
 // Auto generated file - DO NOT EDIT.
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal

@@ -1,7 +1,6 @@
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmx.Api;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.FlexLogger.Core;
 using System;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal

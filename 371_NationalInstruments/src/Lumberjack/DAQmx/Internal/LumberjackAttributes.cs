@@ -5,7 +5,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
     /// configuration builder and query manager, so a Set made through one group and a request made
     /// through another end up in the same task configuration and the same pending query list.
     /// </summary>
-    internal class LumberjackAttributes
+    internal partial class LumberjackAttributes
     {
         public TimingAttributes Timing { get; private set; }
         public TriggerAttributes Trigger { get; private set; }
@@ -112,12 +112,12 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 jsonTaskQueryManager.AddQueryAttribute(0x183F, "");
             }
 
-            public void GetSampQuantMultiRecType(out NationalInstruments.DAQmx.Api.Internal.AcquisitionRecordType data)
+            public void GetSampQuantMultiRecType(out AcquisitionRecordType data)
             {
-                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.AcquisitionRecordType>(0x183F, "");
+                data = jsonTaskQueryManager.GetAttributeValue<AcquisitionRecordType>(0x183F, "");
             }
 
-            public void SetSampQuantMultiRecType(NationalInstruments.DAQmx.Api.Internal.AcquisitionRecordType value)
+            public void SetSampQuantMultiRecType(AcquisitionRecordType value)
             {
                 // Unlike most setters in this class, this one does not queue a read-back request.
                 // A caller who wants to read the value back after the task is sent must call
@@ -625,12 +625,12 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 jsonTaskQueryManager.AddQueryAttribute(0x1314, "");
             }
 
-            public void GetSampClkOnboardClkSelect(out NationalInstruments.DAQmx.Api.Internal.SampleClockSelect data)
+            public void GetSampClkOnboardClkSelect(out SampleClockSelect data)
             {
-                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.SampleClockSelect>(0x1314, "");
+                data = jsonTaskQueryManager.GetAttributeValue<SampleClockSelect>(0x1314, "");
             }
 
-            public void SetSampClkOnboardClkSelect(NationalInstruments.DAQmx.Api.Internal.SampleClockSelect value)
+            public void SetSampClkOnboardClkSelect(SampleClockSelect value)
             {
                 // No read-back request is queued. AddSampClkOnboardClkSelectRequest must be called
                 // before GetSampClkOnboardClkSelect can return this value from the hardware.
@@ -670,12 +670,12 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 jsonTaskQueryManager.AddQueryAttribute(0x1328, "");
             }
 
-            public void GetSampClkRISMeth(out NationalInstruments.DAQmx.Api.Internal.HsdRISMethod1 data)
+            public void GetSampClkRISMeth(out HsdRISMethod1 data)
             {
-                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.HsdRISMethod1>(0x1328, "");
+                data = jsonTaskQueryManager.GetAttributeValue<HsdRISMethod1>(0x1328, "");
             }
 
-            public void SetSampClkRISMeth(NationalInstruments.DAQmx.Api.Internal.HsdRISMethod1 value)
+            public void SetSampClkRISMeth(HsdRISMethod1 value)
             {
                 jsonTaskConfigurationBuilder.AddTaskAttribute(0x1328, value, true);
             }

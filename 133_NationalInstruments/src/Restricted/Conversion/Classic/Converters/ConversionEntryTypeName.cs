@@ -1,4 +1,3 @@
-extern alias Design;
 using NationalInstruments.Conversion.Classic.FileTypes.ClassFiles;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Converters;
@@ -58,10 +57,10 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             // The Aborted flag is read from the stored property, while the other checks use the
             // argument; in the constructor both are the same entry because the property is set
             // first.
-            return conversionEntry.IsConvertible && !ConversionEntry.Aborted && conversionEntry.Converter is Design::NationalInstruments.Conversion.Classic.Converters.ISignatureDefinitionConverter;
+            return conversionEntry.IsConvertible && !ConversionEntry.Aborted && conversionEntry.Converter is global::NationalInstruments.Conversion.Classic.Converters.ISignatureDefinitionConverter;
         }
 
-        protected override async Task<DataTypes.ValriTor> ResolveTypeDefinitionInternalAsync(ITypeDefinitionResolver resolver)
+        protected override async Task<ValriTor> ResolveTypeDefinitionInternalAsync(ITypeDefinitionResolver resolver)
         {
             // If we have an actual definition (and we know it could not implicitly define an enum), use it
             if (ConversionEntryIsAllowed(ConversionEntry))

@@ -71,6 +71,14 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
     {
     }
 
+    /// <summary>
+    /// Interface for type name strategies that resolve a typedef name to a converted file (a conversion entry); TypeConverter
+    /// tries converted files first for these.
+    /// </summary>
+    public interface IResolveToConversionEntry
+    {
+    }
+
     class RefnumTypeStrategy : TypeNameStrategy, IResolveToMappingTarget
     {
         internal RefnumTypeStrategy(QualifiedName refnumTypeName, ValriTor placeholderType)

@@ -5,7 +5,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.BuildTarget.Deployment.NetworkPath;
 using NationalInstruments.SystemModel.DfirBuilder;
 
 namespace NationalInstruments.Restricted.DataComms.SystemDesigner.Compiler

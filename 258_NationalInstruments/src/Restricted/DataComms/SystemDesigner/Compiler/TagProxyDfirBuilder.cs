@@ -11,6 +11,9 @@ using DFHelpers = NationalInstruments.Dfir.WiringHelpers;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.DfirBuilder;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.DataComms.SystemDesigner.Compiler
 {

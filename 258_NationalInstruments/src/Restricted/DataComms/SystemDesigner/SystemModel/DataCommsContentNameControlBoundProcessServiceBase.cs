@@ -77,11 +77,11 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemModel
 
             //Check all of the interfaces to be included.  The Resource's data type only matches if ALL are supported by it's
             //data type
-            if(!includedInterfaces.All(iface=>GetResourceDataTypeImpl().GetReferenceInterfaces().Any(impl=>impl.IsOrImplementsAnyInterface(iface)))) { return null; }
+            if(!includedInterfaces.All(iface=>GetResourceDataTypeImpl().GetReferenceInterfaces().Any(impl=>impl.IsOrImplements(iface)))) { return null; }
 
             //Check all of the interfaces to be excluded.  The Resource's data type does not match
             //if ANY are supported by it's data type
-            if(excludedInterfaces.Any(iface=>GetResourceDataTypeImpl().GetReferenceInterfaces().Any(impl=>impl.IsOrImplementsAnyInterface(iface)))) { return null; }
+            if(excludedInterfaces.Any(iface=>GetResourceDataTypeImpl().GetReferenceInterfaces().Any(impl=>impl.IsOrImplements(iface)))) { return null; }
 
             // This element type drives both the element-type check and the shape checks below.
             // Subclasses may narrow it from the full data type.

@@ -26,7 +26,6 @@ using NationalInstruments.SharedResourceCollections.SourceModel;
 using NationalInstruments.SharedResourceCollections.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SystemDesigner.SourceModel;
 using DocumentModelUtilities = NationalInstruments.SystemDiagram.SourceModel.DocumentModelUtilities;
 using SharedResourceCollection = NationalInstruments.SharedResourceCollections.SourceModel.SharedResourceCollection;
 using Symbols = NationalInstruments.SystemModel.Symbols;
@@ -180,7 +179,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
             {
                 // If the sanitized value does not fit the converted type, the type's own default
                 // is used, with arrays allocated.
-                convertedDefaultData = dataType.CreateDefaultValueAllocatingArrays();
+                convertedDefaultData = dataType.CreateDefaultValue();
             }
 
             // Simple types use the initial value default.

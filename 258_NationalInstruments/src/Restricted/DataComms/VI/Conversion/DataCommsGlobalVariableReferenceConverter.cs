@@ -1,10 +1,8 @@
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Runner;
-using NationalInstruments.Conversion.Classic.VIObjectModel;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.Restricted.DataComms.DataTypes.Util;
 using NationalInstruments.SourceModel;
 using Generic = System.Collections.Generic;
 using System.ComponentModel.Composition;

@@ -7,7 +7,6 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
-using NationalInstruments.Restricted.DataComms.DataTypes.Util;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Conversion
 {

@@ -3,7 +3,6 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
 using System.ComponentModel.Composition;
 using NationalInstruments.Conversion.Classic;
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Conversion.Classic.Converters;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Conversion

@@ -315,7 +315,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
       {
          get { return SelectionViewModel.TransactionManager; }
       }
-      public event PropertyChangedEventHandler PropertyChanged;
+      public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
       protected void NotifyPropertyChanged(string propertyName)
       {
          if (this.PropertyChanged != null)

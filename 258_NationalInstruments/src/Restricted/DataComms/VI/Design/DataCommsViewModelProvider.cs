@@ -2,7 +2,6 @@ using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using System.ComponentModel.Composition;
 using NationalInstruments.VI.Design;
-using NationalInstruments.DataComms.VI.Design.SharedVariables;
 using NationalInstruments.DataComms.VI.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.DataComms.VI.Design;

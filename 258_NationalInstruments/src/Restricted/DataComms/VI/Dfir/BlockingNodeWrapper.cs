@@ -4,10 +4,8 @@ using NationalInstruments;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.VI.SystemModel.Interop;
 using NationalInstruments.VI;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {

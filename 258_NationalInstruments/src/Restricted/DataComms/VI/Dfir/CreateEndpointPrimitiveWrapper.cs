@@ -33,7 +33,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 createEndpointMethodCall.GetTerminalInfo(methodSignature.GetParameters().ElementAt(2)).Second;
 
             // Error in enters directly at the method call, because no other node comes before it.
-            createEndpointPrimitiveWrapper.ErrorInTerm = createEndpointMethodCall.ErrorInputTerminal;
+            createEndpointPrimitiveWrapper.ErrorInTerm = createEndpointMethodCall.ErrorInTerminal;
 
 
             var createEndpointErrorWires = ErrorHandlingHelper.Create(diagram, false);
@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WiringHelpers.WireTogether(
                 createEndpointMethodCall.GetTerminalInfo(methodSignature.GetReturnType()).First,
                 createEndpointErrorWires.MethodReturnTerm);
-            WiringHelpers.WireTogether(createEndpointMethodCall.ErrorOutputTerminal,
+            WiringHelpers.WireTogether(createEndpointMethodCall.ErrorOutTerminal,
                 createEndpointErrorWires.MethodErrorOutTerm);
             createEndpointPrimitiveWrapper.ErrorOutTerm = createEndpointErrorWires.ErrorOutTerm;
 

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Errors;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel.Envoys;
 
@@ -40,7 +39,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
       // name. When unwired, it is fed a constant of the given value and explicit type.
       if (pluginTerminal.IsConnected)
       {
-        terminalAssociator.AssociateTerminalByName(pluginTerminal.Name, scriptedTerminal);
+        terminalAssociator.AssociateTerminalByIdentifier(pluginTerminal.Name, scriptedTerminal);
       }
       else
       {
@@ -61,7 +60,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
       // Same as the typed overload, except the constant's type comes from the value itself.
       if (pluginTerminal.IsConnected)
       {
-        terminalAssociator.AssociateTerminalByName(pluginTerminal.Name, scriptedTerminal);
+        terminalAssociator.AssociateTerminalByIdentifier(pluginTerminal.Name, scriptedTerminal);
       }
       else
       {
@@ -81,7 +80,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
       // be resolved before decomposition.
       if (pluginTerminal.IsConnected)
       {
-        terminalAssociator.AssociateTerminalByName(pluginTerminal.Name, scriptedTerminal);
+        terminalAssociator.AssociateTerminalByIdentifier(pluginTerminal.Name, scriptedTerminal);
       }
       else
       {

@@ -50,7 +50,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                                 functionName,
                                 CallingConvention.Cdecl)
             {
-                ThreadingRestriction = NativeMethodThreadingRestriction.DontCare
+                ThreadingRestriction = NativeMethodThreadingRestriction.Any
             };
 
             // When callInitAndDispose is true, the runtime calls ni_datacomms_Init when it
@@ -96,7 +96,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             return DefineConfigurationMethodCall(diagram, out nativeMethod, false);
         }
 
-        private static Dfir.MethodCall DefineConfigurationMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
+        private static NationalInstruments.Dfir.MethodCall DefineConfigurationMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
         {
             // Create the native method call to ni_datacomms_DefineConfiguration
             var nativeMethodBuilder = AllocateNativeMethodCallToDataCommsDll("ni_datacomms_DefineConfiguration", callInitAndDispose);
@@ -109,11 +109,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             // The overload array passed in has exactly one entry, so 0 is the only valid index. It
             // is set before UpdateTerminals so that the terminals are laid out for that resolved
             // signature. The same sequence closes every builder in this class.
-            methodCall.ResolvedOverload = 0;
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -146,7 +145,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             return RequestPropertyMethodCall(diagram, out nativeMethod, false);
         }
 
-        private static Dfir.MethodCall RequestPropertyMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
+        private static NationalInstruments.Dfir.MethodCall RequestPropertyMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
         {
             var nativeMethodBuilder = AllocateNativeMethodCallToDataCommsDll("ni_datacomms_RequestProperty", callInitAndDispose);
             nativeMethodBuilder.ReturnType = PFTypes.Int32;
@@ -163,8 +162,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -197,7 +195,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             return DeleteConfigurationMethodCall(diagram, out nativeMethod, true);
         }
 
-        private static Dfir.MethodCall DeleteConfigurationMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
+        private static NationalInstruments.Dfir.MethodCall DeleteConfigurationMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
         {
             var nativeMethodBuilder = AllocateNativeMethodCallToDataCommsDll("ni_datacomms_DeleteConfig", callInitAndDispose);
             nativeMethodBuilder.ReturnType = PFTypes.Int32;
@@ -205,8 +203,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -224,7 +221,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             return CreateEndpointMethodCall(diagram, out nativeMethod, true);
         }
 
-        private static Dfir.MethodCall CreateEndpointMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
+        private static NationalInstruments.Dfir.MethodCall CreateEndpointMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
         {
             var nativeMethodBuilder = AllocateNativeMethodCallToDataCommsDll("ni_datacomms_CreateEndpoint", callInitAndDispose);
             nativeMethodBuilder.ReturnType = PFTypes.Int32;
@@ -237,8 +234,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -272,8 +268,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -306,7 +301,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             return LinkEndpointByRefnumAndUrlMethodCall(diagram, out nativeMethod, false);
         }
 
-        private static Dfir.MethodCall LinkEndpointByRefnumAndUrlMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
+        private static NationalInstruments.Dfir.MethodCall LinkEndpointByRefnumAndUrlMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
         {
             var nativeMethodBuilder = AllocateNativeMethodCallToDataCommsDll("ni_datacomms_LinkEndpointByRefnumAndUrl", callInitAndDispose);
             nativeMethodBuilder.ReturnType = PFTypes.Int32;
@@ -323,8 +318,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -342,7 +336,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             return LinkEndpointByUrlAndRefnumMethodCall(diagram, out nativeMethod, true);
         }
 
-        private static Dfir.MethodCall LinkEndpointByUrlAndRefnumMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
+        private static NationalInstruments.Dfir.MethodCall LinkEndpointByUrlAndRefnumMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
         {
             var nativeMethodBuilder = AllocateNativeMethodCallToDataCommsDll("ni_datacomms_LinkEndpointByUrlAndRefnum", callInitAndDispose);
             nativeMethodBuilder.ReturnType = PFTypes.Int32;
@@ -359,8 +353,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
 
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -388,8 +381,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -417,8 +409,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -439,7 +430,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             return PublishEndpointMethodCall(diagram, out nativeMethod, true);
         }
 
-        private static Dfir.MethodCall PublishEndpointMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
+        private static NationalInstruments.Dfir.MethodCall PublishEndpointMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
         {
             var nativeMethodBuilder = AllocateNativeMethodCallToDataCommsDll("ni_datacomms_PublishEndpoint", callInitAndDispose);
             nativeMethodBuilder.ReturnType = PFTypes.Int32;
@@ -451,8 +442,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -480,8 +470,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -506,8 +495,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -530,8 +518,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -560,8 +547,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -594,7 +580,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             return SetEndpointStateMethodCall(diagram, out nativeMethod, false);
         }
 
-        private static Dfir.MethodCall SetEndpointStateMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
+        private static NationalInstruments.Dfir.MethodCall SetEndpointStateMethodCall(Diagram diagram, out ValriTor nativeMethod, bool callInitAndDispose)
         {
             var nativeMethodBuilder = AllocateNativeMethodCallToDataCommsDll("ni_datacomms_SetEndpointState", callInitAndDispose);
             nativeMethodBuilder.ReturnType = PFTypes.Int32;
@@ -605,8 +591,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -653,8 +638,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -678,8 +662,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -707,8 +690,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -730,8 +712,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -758,8 +739,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -789,8 +769,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -815,8 +794,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -845,8 +823,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -869,8 +846,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -896,8 +872,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -925,8 +900,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -953,8 +927,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -978,8 +951,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -1005,8 +977,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -1030,8 +1001,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -1057,8 +1027,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }
@@ -1082,8 +1051,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Add Native Method Call to diagram
             nativeMethod = nativeMethodBuilder.CreateNativeMethodType();
-            var methodCall = Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, new[] { nativeMethod });
-            methodCall.ResolvedOverload = 0;
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeMethod);
             methodCall.UpdateTerminals();
             return methodCall;
         }

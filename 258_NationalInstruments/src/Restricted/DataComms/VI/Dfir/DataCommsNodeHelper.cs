@@ -1,9 +1,7 @@
 using System;
-using NationalInstruments.Compiler.ConstantProcessing;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
-using NationalInstruments.DataManagement.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.MocCommon.Dfir;

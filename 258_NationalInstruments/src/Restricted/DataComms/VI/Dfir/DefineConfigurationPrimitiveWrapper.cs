@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             defineConfigurationPrimitiveWrapper.RefOutTerm =
                 Constant.CreateConstantWithDefaultValue(diagram, refType).OutputTerminal;
 
-            defineConfigurationPrimitiveWrapper.ErrorInTerm = defineConfigurationCall.ErrorInputTerminal;
+            defineConfigurationPrimitiveWrapper.ErrorInTerm = defineConfigurationCall.ErrorInTerminal;
 
 
             var defineConfigurationErrorWires = ErrorHandlingHelper.Create(diagram, false);
@@ -49,7 +49,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WiringHelpers.WireTogether(
                 defineConfigurationCall.GetTerminalInfo(methodSignature.GetReturnType()).First,
                 defineConfigurationErrorWires.MethodReturnTerm);
-            WiringHelpers.WireTogether(defineConfigurationCall.ErrorOutputTerminal,
+            WiringHelpers.WireTogether(defineConfigurationCall.ErrorOutTerminal,
                 defineConfigurationErrorWires.MethodErrorOutTerm);
             defineConfigurationPrimitiveWrapper.ErrorOutTerm = defineConfigurationErrorWires.ErrorOutTerm;
 

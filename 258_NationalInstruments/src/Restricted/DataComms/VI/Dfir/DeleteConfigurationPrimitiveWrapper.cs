@@ -66,7 +66,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Chaining the error makes the unregister depend on the delete call, so it runs after
             // it.
-            WiringHelpers.WireTogether(deleteMethodCall.ErrorOutputTerminal, unregisterSessionNode.ErrorInTerminal);
+            WiringHelpers.WireTogether(deleteMethodCall.ErrorOutTerminal, unregisterSessionNode.ErrorInTerminal);
 
             var errorHelper = ErrorHandlingHelper.Create(diagram, true);
             deleteConfigurationWrapper.ErrorInTerminal = errorHelper.ErrorInWhenAlwaysExecuteTerm;

@@ -45,7 +45,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WiringHelpers.WireTogether(registerStaticTagCall.SessionOut,
                 deleteStreamMethodCall.GetTerminalInfo(methodSignature.GetParameters().First()).First);
 
-            WiringHelpers.WireTogether(registerStaticTagCall.ErrorOut, deleteStreamMethodCall.ErrorInputTerminal);
+            WiringHelpers.WireTogether(registerStaticTagCall.ErrorOut, deleteStreamMethodCall.ErrorInTerminal);
 
             // Passes true, unlike the other wrappers, which enables the helper's always-execute
             // error input used below.
@@ -54,7 +54,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WiringHelpers.WireTogether(
                 deleteStreamMethodCall.GetTerminalInfo(methodSignature.GetReturnType()).First,
                 deleteCustomErrorInfo.MethodReturnTerm);
-            WiringHelpers.WireTogether(deleteStreamMethodCall.ErrorOutputTerminal,
+            WiringHelpers.WireTogether(deleteStreamMethodCall.ErrorOutTerminal,
                 deleteCustomErrorInfo.MethodErrorOutTerm);
             // The register call's error out feeds both the delete call and the always-execute
             // input. The outer error in is exposed as that same terminal.

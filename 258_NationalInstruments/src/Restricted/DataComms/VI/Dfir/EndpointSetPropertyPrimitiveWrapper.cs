@@ -50,7 +50,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Error in goes straight into the call and not into the merge. That is why
             // ErrorHandlingHelper below is built with alwaysExecute false.
-            endpointSetPropertyPrimitiveWrapper.ErrorInTerm = setPropertyMethodCall.ErrorInputTerminal;
+            endpointSetPropertyPrimitiveWrapper.ErrorInTerm = setPropertyMethodCall.ErrorInTerminal;
 
             // Error out merges the call's error output ahead of the error built from the return
             // code, so an error from the call takes precedence.
@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Wire the error output of the set property method call to the second wire in the clump of wires returned
             // by ErrorHandlingHelper.Create()	
-            WiringHelpers.WireTogether(setPropertyMethodCall.ErrorOutputTerminal, errorHandling.MethodErrorOutTerm);
+            WiringHelpers.WireTogether(setPropertyMethodCall.ErrorOutTerminal, errorHandling.MethodErrorOutTerm);
 
             endpointSetPropertyPrimitiveWrapper.ErrorOutTerm = errorHandling.ErrorOutTerm;
 

@@ -49,8 +49,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             methodOutErrorCase.Selector.CreateRange(methodErrorRefNotValidRef.Index, DataRange.CreateSingleValueRange(false));
 
             // Create tunnels which connect the method node error ref to an error out tunnel and the method node error input to another error out tunnel
-            var methodNodeErrOut = methodOutErrorCase.CreateTunnel(Direction.Output, TunnelMode.Tunnel, PFTypes.Error, PFTypes.Error);
-            var methodNodeErrIn = methodOutErrorCase.CreateTunnel(Direction.Input, TunnelMode.Tunnel, PFTypes.Error, PFTypes.Error);
+            var methodNodeErrOut = methodOutErrorCase.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
+            var methodNodeErrIn = methodOutErrorCase.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
 
             // Wire error in to method error output tunnel
             WiringHelpers.WireTogether(methodOutErrorCase.Selector.GetInnerTerminal(0, 0), methodNodeErrOut.GetInnerTerminal(0));
@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WiringHelpers.WireTogether(methodNodeErrIn.GetInnerTerminal(1),
                                                       methodInErrorCase.Selector.GetOuterTerminal(0));
 
-            var errorFalseOutTunnel = methodInErrorCase.CreateTunnel(Direction.Output, TunnelMode.Tunnel, PFTypes.Error, PFTypes.Error);
+            var errorFalseOutTunnel = methodInErrorCase.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
 
             // Wire error output tunnel in the case where the error ref is not valid to the method error output tunnel.
             WiringHelpers.WireTogether(methodInErrorCase.Selector.GetInnerTerminal(1, 0),

@@ -4,7 +4,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.VI.SemanticAnalysis.Intrinsic;
 using NationalInstruments.VI.Dfir;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir

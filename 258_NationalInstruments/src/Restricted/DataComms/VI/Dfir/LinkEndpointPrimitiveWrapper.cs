@@ -189,9 +189,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             wrapper.IsTimedOutTerm = blockingNodeWrapper.TimedOutTerm;
             // The blocking node wrapper sees this call's error and return value, and uses them to
             // decide whether the loop runs again.
-            WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, blockingMethod.ErrorInputTerminal);
+            WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, blockingMethod.ErrorInTerminal);
             WiringHelpers.WireTogether(blockingMethod.GetTerminalInfo(blockingMethodType.GetReturnType()).First, blockingNodeWrapper.MethodCallReturnTerm);
-            WiringHelpers.WireTogether(blockingMethod.ErrorOutputTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
+            WiringHelpers.WireTogether(blockingMethod.ErrorOutTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
 
             var randomOccurrenceTerms = blockingMethod.GetTerminalInfo(blockingMethodType.GetParameters().ElementAt(3));
             var randomOccurrenceInTerm = randomOccurrenceTerms.First;
@@ -226,7 +226,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // channel refnum.
             WiringHelpers.WireTogether(retryCountInnerInShiftTerm,
                                        unlinkByChannelRefnumMethodCall.GetTerminalInfo(unlinkLinkerType.GetParameters().ElementAt(0)).First);
-            WiringHelpers.WireTogether(unlinkByChannelRefnumMethodCall.ErrorOutputTerminal, undoLinkWrapper.ErrorHandling.MethodErrorOutTerm);
+            WiringHelpers.WireTogether(unlinkByChannelRefnumMethodCall.ErrorOutTerminal, undoLinkWrapper.ErrorHandling.MethodErrorOutTerm);
             WiringHelpers.WireTogether(unlinkByChannelRefnumMethodCall.GetTerminalInfo(unlinkLinkerType.GetReturnType()).First, undoLinkWrapper.ErrorHandling.MethodReturnTerm);
 
             // The error out comes after the undo step, so it carries errors from the link loop and

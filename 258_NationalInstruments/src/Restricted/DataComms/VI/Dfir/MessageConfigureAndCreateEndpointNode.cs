@@ -6,9 +6,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.DataComms.DataTypes;
-using NationalInstruments.DataComms.PortableModel;
 using NationalInstruments.DataComms.VI.Dfir;
-using NationalInstruments.DataQuality;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
@@ -16,6 +14,9 @@ using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Dfir;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -164,7 +165,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             configureEndpointNode.GetTerminalByName(DataTypeTerminalName).DataType = GetTerminalByName(DataTypeTerminalName).DataType;
             // The inner terminal is given the outer type before association, so both ends agree
             // when outer wires are moved onto it.
-            terminalAssociator.AssociateTerminalByName(DataTypeTerminalName, configureEndpointNode.GetTerminalByName(DataTypeTerminalName));
+            terminalAssociator.AssociateTerminalByIdentifier(DataTypeTerminalName, configureEndpointNode.GetTerminalByName(DataTypeTerminalName));
 
             // Forward plugin
             if(CodeReadinessSupport.AllowReadiness(CodeReadiness.MessagePluginArchitecture))
@@ -172,12 +173,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 configureEndpointNode.GetTerminalByName(PluginTerminalName).DataType = GetTerminalByName(PluginTerminalName).DataType;
                 // Guarded by the same flag as Create; without it the plugin terminal was never
                 // added.
-                terminalAssociator.AssociateTerminalByName(PluginTerminalName, configureEndpointNode.GetTerminalByName(PluginTerminalName));
+                terminalAssociator.AssociateTerminalByIdentifier(PluginTerminalName, configureEndpointNode.GetTerminalByName(PluginTerminalName));
             }
 
             // Forward queue size
             configureEndpointNode.GetTerminalByName(MessageQueueSizeTerminalName).DataType = GetTerminalByName(MessageQueueSizeTerminalName).DataType;
-            terminalAssociator.AssociateTerminalByName(MessageQueueSizeTerminalName, configureEndpointNode.GetTerminalByName(MessageQueueSizeTerminalName));
+            terminalAssociator.AssociateTerminalByIdentifier(MessageQueueSizeTerminalName, configureEndpointNode.GetTerminalByName(MessageQueueSizeTerminalName));
 
             // Set configureEndpoint reference out type
             configureEndpointReferenceOut.DataType = configureRefDataType;
@@ -190,7 +191,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             createEndpointNode.GetTerminalByName(RoleTerminalName).DataType = PFTypes.Int32;
             // The role goes only to create endpoint. Configure endpoint receives data type, plugin
             // and queue size.
-            terminalAssociator.AssociateTerminalByName(RoleTerminalName, createEndpointNode.GetTerminalByName(RoleTerminalName));
+            terminalAssociator.AssociateTerminalByIdentifier(RoleTerminalName, createEndpointNode.GetTerminalByName(RoleTerminalName));
 
             // Wire configureEndpoint to createEndpoint reference
             createEndpointReferenceIn.DataType = configureRefDataType;
@@ -202,7 +203,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Forward createEndpoint reference out
             createEndpointNode.GetTerminalByName(ReferenceOutTermName).DataType = GetTerminalByName(ReferenceOutTermName).DataType;
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTermName, createEndpointNode.GetTerminalByName(ReferenceOutTermName));
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTermName, createEndpointNode.GetTerminalByName(ReferenceOutTermName));
 
             // Create delete configuration
             var deleteConfigurationNode = DeleteConfigurationNode.Create(diagram);

@@ -165,11 +165,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             createEndpointNode.RefOutTerminal.DataType = refOut.DataType;
             createEndpointNode.InitialValueTerminal.DataType = initialValueDataType;
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTermName, createEndpointNode.ConfigurationInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, createEndpointNode.ConfigurationInTerminal);
             // The initial value is always the default of its type, with arrays allocated, because
             // this node exposes no initial value terminal.
             WiringHelpers.WireTogether(
-                Constant.Create(diagram, initialValueDataType.CreateDefaultValueAllocatingArrays(), initialValueDataType).OutputTerminal,
+                Constant.Create(diagram, initialValueDataType.CreateDefaultValue(), initialValueDataType).OutputTerminal,
                 createEndpointNode.InitialValueTerminal);
 
             // The setter is typed from the propagated endpoint output. It runs on the newly
@@ -204,7 +204,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // (ushort)2 typed as the message role, so the access terminal is never left unwired.
             if (roleTerm.IsConnected)
             {
-                terminalAssociator.AssociateTerminalByName(RoleTermName, createEndpointNode.AccessTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(RoleTermName, createEndpointNode.AccessTerminal);
             }
             else
             {
@@ -215,10 +215,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                     createEndpointNode.AccessTerminal);
             }
 
-            terminalAssociator.AssociateTerminalByName(DataCommsBaseNode.ErrorInTermName, createEndpointNode.ErrorIn);
+            terminalAssociator.AssociateTerminalByIdentifier(DataCommsBaseNode.ErrorInTermName, createEndpointNode.ErrorIn);
             // The caller's reference output is bound to the same create-node output that also
             // feeds the setter.
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTermName, createEndpointNode.RefOutTerminal);            
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTermName, createEndpointNode.RefOutTerminal);            
 
             // Add the 'Send Script Error' VI
             ScriptErrorSourceGenerationHelper(

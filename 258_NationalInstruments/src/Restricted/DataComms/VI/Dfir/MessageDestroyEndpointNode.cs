@@ -119,8 +119,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Inputs are bound by name so the caller's wires land on the delete node. The delete
             // node's error output is passed to the script-error helper below instead of being
             // associated here.
-            terminalAssociator.AssociateTerminalByName(ReferenceInTermName, deleteEndpointNode.RefIn);
-            terminalAssociator.AssociateTerminalByName(DataCommsBaseNode.ErrorInTermName, deleteEndpointNode.ErrorIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, deleteEndpointNode.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(DataCommsBaseNode.ErrorInTermName, deleteEndpointNode.ErrorIn);
 
             // Add the 'Send Script Error' VI
             ScriptErrorSourceGenerationHelper(

@@ -138,10 +138,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // passes through unchanged.
             publishEndpointNode.RefIn.DataType = publishEndpointNode.RefOut.DataType = refIn.DataType;
 
-            terminalAssociator.AssociateTerminalByName(DataCommsBaseNode.ErrorInTermName, publishEndpointNode.ErrorIn);
-            terminalAssociator.AssociateTerminalByName(ReferenceInTermName, publishEndpointNode.RefIn);
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTermName, publishEndpointNode.RefOut);
-            terminalAssociator.AssociateTerminalByName(NameTermName, publishEndpointNode.NameTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(DataCommsBaseNode.ErrorInTermName, publishEndpointNode.ErrorIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, publishEndpointNode.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTermName, publishEndpointNode.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(NameTermName, publishEndpointNode.NameTerm);
             // The Scope terminal may be unwired, since it is only recommended. The fallback
             // (ushort)0 matches the UInt16 type declared for Scope.
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(

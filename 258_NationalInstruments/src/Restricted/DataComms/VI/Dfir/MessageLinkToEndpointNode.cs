@@ -116,17 +116,17 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             linkEndpointNode.RefIn.DataType = linkEndpointNode.RefOut.DataType = GetTerminalByName(ReferenceInTermName).DataType;
             linkEndpointNode.OtherRefIn.DataType = linkEndpointNode.OtherRefOut.DataType = GetTerminalByName(LinkeeInTermName).DataType;
 
-            terminalAssociator.AssociateTerminalByName(MessageBaseNode.ErrorInTermName, linkEndpointNode.ErrorIn);
-            terminalAssociator.AssociateTerminalByName(MessageBaseNode.ReferenceInTermName, linkEndpointNode.RefIn);
-            terminalAssociator.AssociateTerminalByName(MessageBaseNode.ReferenceOutTermName, linkEndpointNode.RefOut);
-            terminalAssociator.AssociateTerminalByName(LinkeeInTermName, linkEndpointNode.OtherRefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageBaseNode.ErrorInTermName, linkEndpointNode.ErrorIn);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageBaseNode.ReferenceInTermName, linkEndpointNode.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageBaseNode.ReferenceOutTermName, linkEndpointNode.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(LinkeeInTermName, linkEndpointNode.OtherRefIn);
             // Cancel-on-timeout is fixed to true.
             WiringHelpers.WireTogether(Constant.Create(diagram, true).OutputTerminal, linkEndpointNode.CancelOnTimeout);
             // An unwired timeout becomes a constant DefaultTimeoutValue, and an unwired scope
             // becomes 0.
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(terminalAssociator, GetTerminalByName(TimeoutTermName), linkEndpointNode.Timeout, MessageBaseNode.DefaultTimeoutValue, diagram);
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(terminalAssociator, GetTerminalByName(ScopeTermName), linkEndpointNode.Scope, (ushort)0, diagram);
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName, linkEndpointNode.TimedOut);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, linkEndpointNode.TimedOut);
 
             // Error source scripting wraps the link primitive's own error terminals.
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, linkEndpointNode.ErrorIn, linkEndpointNode.ErrorOut, ContextHelp.MessageLinkToEndpoint_Name);

@@ -123,7 +123,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // The node's error in feeds the set-property primitive, not the link primitive. A
             // failure while setting the property therefore reaches the link through its error
             // input.
-            terminalAssociator.AssociateTerminalByName(DataCommsBaseNode.ErrorInTermName, setPropertyWrapper.ErrorInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(DataCommsBaseNode.ErrorInTermName, setPropertyWrapper.ErrorInTerm);
 
             var linkEndpointNode = LinkEndpointNode.Create(diagram);
             linkEndpointNode.RefIn.DataType = linkEndpointNode.RefOut.DataType = referenceInTerm.DataType;
@@ -144,16 +144,16 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             WiringHelpers.WireTogether(defaultFalseSource, linkEndpointNode.RefIn);
 
-            terminalAssociator.AssociateTerminalByName(MessageBaseNode.ReferenceInTermName, defaultFalseDestination);
-            terminalAssociator.AssociateTerminalByName(MessageBaseNode.ReferenceOutTermName, linkEndpointNode.RefOut);
-            terminalAssociator.AssociateTerminalByName(ServiceNameInTermName, linkEndpointNode.OtherRefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageBaseNode.ReferenceInTermName, defaultFalseDestination);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageBaseNode.ReferenceOutTermName, linkEndpointNode.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ServiceNameInTermName, linkEndpointNode.OtherRefIn);
             // The link is always cancelled on timeout; no terminal can change this.
             WiringHelpers.WireTogether(Constant.Create(diagram, true).OutputTerminal, linkEndpointNode.CancelOnTimeout);
             // An unwired timeout becomes a constant DefaultTimeoutValue, and an unwired scope
             // becomes 0.
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(terminalAssociator, GetTerminalByName(TimeoutTermName), linkEndpointNode.Timeout, MessageBaseNode.DefaultTimeoutValue, diagram);
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(terminalAssociator, GetTerminalByName(ScopeTermName), linkEndpointNode.Scope, (ushort)0, diagram);
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName, linkEndpointNode.TimedOut);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, linkEndpointNode.TimedOut);
 
             // Error source scripting is given the link primitive's error terminals, which are the
             // end of the error chain.

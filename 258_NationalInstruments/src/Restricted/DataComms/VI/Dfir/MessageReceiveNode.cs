@@ -16,6 +16,8 @@ using NationalInstruments.VI.Dfir;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.Resources;
 using ContextHelp = NationalInstruments.Restricted.DataComms.Resources.ContextHelp_resources;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -125,7 +127,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 toVariantPrimitive.AnythingTerminal.DataType = dataTypeTerm.DataType;
                 WiringHelpers.WireTogether(toVariantPrimitive.VariantTerminal, receivePrimitiveWrapper.DataTypeTerminal);
 
-                terminalAssociator.AssociateTerminalByName(DataTypeTermName, toVariantPrimitive.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataTypeTermName, toVariantPrimitive.AnythingTerminal);
             }
             else
             {
@@ -155,13 +157,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, receivePrimitiveWrapper.ErrorInTerminal, receivePrimitiveWrapper.ErrorOutTerminal, ContextHelp.MessageReceive_Name);
             }
 
-            terminalAssociator.AssociateTerminalByName(MessageOutTermName, messageOutTerm);
-            terminalAssociator.AssociateTerminalByName(MessageBaseNode.ReferenceInTermName, receivePrimitiveWrapper.RefInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageOutTermName, messageOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageBaseNode.ReferenceInTermName, receivePrimitiveWrapper.RefInTerminal);
             // Reference out is bound to reference in as a pass-through.
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
             // An unwired timeout becomes a constant DefaultTimeoutValue.
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(terminalAssociator, GetTerminalByName(TimeoutTermName), receivePrimitiveWrapper.TimeoutTerminal, MessageBaseNode.DefaultTimeoutValue, diagram);
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName, receivePrimitiveWrapper.TimedOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, receivePrimitiveWrapper.TimedOutTerminal);
 
             return System.Threading.Tasks.Task.CompletedTask;
         }

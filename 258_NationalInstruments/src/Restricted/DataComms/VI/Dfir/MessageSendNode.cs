@@ -16,6 +16,8 @@ using NationalInstruments.Restricted.DataComms.Compiler;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.SourceModel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -163,7 +165,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 GetTerminalByName(MessageInTermName).DataType != PFTypes.Variant)
             {
                 var toVariantPrim = ToVariantPrimitive.Create(diagram);
-                terminalAssociator.AssociateTerminalByName(MessageInTermName, toVariantPrim.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(MessageInTermName, toVariantPrim.AnythingTerminal);
                 // The new primitive's input is set to the message's propagated type after it is
                 // associated with the node's message terminal.
                 toVariantPrim.AnythingTerminal.DataType = messageTypeToSend;
@@ -171,18 +173,18 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             }
             else
             {
-                terminalAssociator.AssociateTerminalByName(MessageInTermName, blockingSend.DataInTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(MessageInTermName, blockingSend.DataInTerminal);
             }
 
             // If error in is unwired, a default-valued constant is wired instead.
             DataCommsDfirExtensions.AssociateOrWireConstantWithDefaultValue(terminalAssociator, GetTerminalByName(DataCommsBaseNode.ErrorInTermName), blockingSend.ErrorInTerminal, diagram);
-            terminalAssociator.AssociateTerminalByName(MessageBaseNode.ReferenceInTermName, blockingSend.RefInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageBaseNode.ReferenceInTermName, blockingSend.RefInTerminal);
             // The reference passes through unchanged. Reference out takes the same wire as
             // reference in, not a primitive output.
             terminalAssociator.AssociateInputWithOutputTerminalByName(MessageBaseNode.ReferenceInTermName, MessageBaseNode.ReferenceOutTermName);
             // An unwired timeout becomes a constant with DefaultTimeoutValue.
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(terminalAssociator, GetTerminalByName(TimeoutTermName), blockingSend.TimeoutTerminal, DefaultTimeoutValue, diagram);
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName, blockingSend.TimedOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, blockingSend.TimedOutTerminal);
             // Error out is not associated directly. This helper receives both primitive error
             // terminals and the node's display name.
             ScriptErrorSourceGenerationHelper(diagram,

@@ -94,15 +94,15 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             var wrapper = NetworkStreamsCreateReaderPrimitiveWrapper.Create(diagram, dataTypeInput, NetworkStreamsElementAllocationModeDataType);
 
             // There is no reference input to associate, because this node produces the reference.
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, wrapper.RefOut);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, wrapper.ErrIn);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, wrapper.ErrOut);
-            terminalAssociator.AssociateTerminalByName(DataTypeTerminalName, wrapper.DataType);
-            terminalAssociator.AssociateTerminalByName(TimeoutTerminalName, wrapper.Timeout);
-            terminalAssociator.AssociateTerminalByName(BufferSizeTerminalName, wrapper.BufferSize);
-            terminalAssociator.AssociateTerminalByName(AllocationModeTerminalName, wrapper.AllocationMode);
-            terminalAssociator.AssociateTerminalByName(WriterTerminalName, wrapper.WriterUrl);
-            terminalAssociator.AssociateTerminalByName(ReaderNameTerminalName, wrapper.ReaderName);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, wrapper.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, wrapper.ErrIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, wrapper.ErrOut);
+            terminalAssociator.AssociateTerminalByIdentifier(DataTypeTerminalName, wrapper.DataType);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutTerminalName, wrapper.Timeout);
+            terminalAssociator.AssociateTerminalByIdentifier(BufferSizeTerminalName, wrapper.BufferSize);
+            terminalAssociator.AssociateTerminalByIdentifier(AllocationModeTerminalName, wrapper.AllocationMode);
+            terminalAssociator.AssociateTerminalByIdentifier(WriterTerminalName, wrapper.WriterUrl);
+            terminalAssociator.AssociateTerminalByIdentifier(ReaderNameTerminalName, wrapper.ReaderName);
 
             return AsyncHelpers.CompletedTask;
         }

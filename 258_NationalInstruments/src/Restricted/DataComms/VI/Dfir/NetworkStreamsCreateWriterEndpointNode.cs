@@ -93,15 +93,15 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Only the output reference is associated, because this node creates the stream
             // reference.
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, wrapper.RefOut);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, wrapper.ErrIn);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, wrapper.ErrOut);
-            terminalAssociator.AssociateTerminalByName(DataTypeTerminalName, wrapper.DataType);
-            terminalAssociator.AssociateTerminalByName(TimeoutTerminalName, wrapper.Timeout);
-            terminalAssociator.AssociateTerminalByName(BufferSizeTerminalName, wrapper.BufferSize);
-            terminalAssociator.AssociateTerminalByName(AllocationModeTerminalName, wrapper.AllocationMode);
-            terminalAssociator.AssociateTerminalByName(ReaderTerminalName, wrapper.ReaderUrl);
-            terminalAssociator.AssociateTerminalByName(WriterNameTerminalName, wrapper.WriterName);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, wrapper.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, wrapper.ErrIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, wrapper.ErrOut);
+            terminalAssociator.AssociateTerminalByIdentifier(DataTypeTerminalName, wrapper.DataType);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutTerminalName, wrapper.Timeout);
+            terminalAssociator.AssociateTerminalByIdentifier(BufferSizeTerminalName, wrapper.BufferSize);
+            terminalAssociator.AssociateTerminalByIdentifier(AllocationModeTerminalName, wrapper.AllocationMode);
+            terminalAssociator.AssociateTerminalByIdentifier(ReaderTerminalName, wrapper.ReaderUrl);
+            terminalAssociator.AssociateTerminalByIdentifier(WriterNameTerminalName, wrapper.WriterName);
 
             return AsyncHelpers.CompletedTask;
         }

@@ -12,6 +12,8 @@ using NationalInstruments.Restricted.DataComms.Resources;
 using System.Threading.Tasks;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.DataComms.DataTypes;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -97,9 +99,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Only reference in and the error pair are associated. The reference ends at this
             // node, and no reference output is mapped.
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.ReferenceInTerminalName, destroyEndpoint.RefIn);
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.ErrorInTerminalName, destroyEndpoint.ErrIn);
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.ErrorOutTerminalName, destroyEndpoint.ErrOut);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.ReferenceInTerminalName, destroyEndpoint.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.ErrorInTerminalName, destroyEndpoint.ErrIn);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.ErrorOutTerminalName, destroyEndpoint.ErrOut);
             
             return AsyncHelpers.CompletedTask;
         }

@@ -12,6 +12,9 @@ using NationalInstruments.Restricted.DataComms.Resources;
 using System.Threading.Tasks;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.DataComms.DataTypes;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -110,20 +113,20 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Reference in and out both map to the primitive, so the reference continues through
             // the flush.
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.ReferenceInTerminalName, flushStream.RefIn);
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.ReferenceOutTerminalName, flushStream.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.ReferenceInTerminalName, flushStream.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.ReferenceOutTerminalName, flushStream.RefOut);
 
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.ErrorInTerminalName, flushStream.ErrIn);
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.ErrorOutTerminalName, flushStream.ErrOut);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.ErrorInTerminalName, flushStream.ErrIn);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.ErrorOutTerminalName, flushStream.ErrOut);
 
             // Timeout is associated directly. No default constant is wired here, unlike the
             // timeout on the message send node.
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.TimeoutTerminalName, flushStream.Timeout);
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.TimedOutTerminalName, flushStream.TimedOut);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.TimeoutTerminalName, flushStream.Timeout);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.TimedOutTerminalName, flushStream.TimedOut);
 
             // The wait condition maps straight to the primitive and already carries the
             // flush-and-wait type.
-            terminalAssociator.AssociateTerminalByName(NetworkStreamsBaseNode.WaitConditionInTerminalName, flushStream.WaitCondition);
+            terminalAssociator.AssociateTerminalByIdentifier(NetworkStreamsBaseNode.WaitConditionInTerminalName, flushStream.WaitCondition);
 
             return AsyncHelpers.CompletedTask;
         }

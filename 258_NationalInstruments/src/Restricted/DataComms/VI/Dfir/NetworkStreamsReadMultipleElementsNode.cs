@@ -10,6 +10,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -128,22 +130,22 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // only when it does.
             var wrapper = NetworkStreamsReadMultiplePrimitiveWrapper.Create(diagram, primitiveStreamsDataType, dataTypeInput, HasDataTypeTerminal);
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, wrapper.RefIn);
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, wrapper.RefOut);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, wrapper.ErrIn);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, wrapper.ErrOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, wrapper.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, wrapper.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, wrapper.ErrIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, wrapper.ErrOut);
             if (HasDataTypeTerminal)
             {
-                terminalAssociator.AssociateTerminalByName(DataTypeTerminalName, wrapper.DataType);
+                terminalAssociator.AssociateTerminalByIdentifier(DataTypeTerminalName, wrapper.DataType);
             }
             // Before association, the wrapper's data terminal is given the array type computed
             // during propagation, so the primitive output carries the same rank.
             wrapper.Data.DataType = DataOutTerminal.DataType;
-            terminalAssociator.AssociateTerminalByName(TimeoutTerminalName, wrapper.Timeout);
-            terminalAssociator.AssociateTerminalByName(TimedOutTerminalName, wrapper.TimedOut);
-            terminalAssociator.AssociateTerminalByName(DataOutTerminalName, wrapper.Data);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutTerminalName, wrapper.Timeout);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTerminalName, wrapper.TimedOut);
+            terminalAssociator.AssociateTerminalByIdentifier(DataOutTerminalName, wrapper.Data);
             // Only the multiple-elements read associates an element count terminal.
-            terminalAssociator.AssociateTerminalByName(NumberOfElementsTerminalName, wrapper.ElementsNumber);
+            terminalAssociator.AssociateTerminalByIdentifier(NumberOfElementsTerminalName, wrapper.ElementsNumber);
 
             return AsyncHelpers.CompletedTask;
         }

@@ -10,6 +10,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -129,17 +130,17 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // wire. That terminal is associated only in that case.
             var wrapper = NetworkStreamsReadSinglePrimitiveWrapper.Create(diagram, primitiveStreamsDataType, dataTypeInput, HasDataTypeTerminal);
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, wrapper.RefIn);
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, wrapper.RefOut);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, wrapper.ErrIn);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, wrapper.ErrOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, wrapper.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, wrapper.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, wrapper.ErrIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, wrapper.ErrOut);
             if (HasDataTypeTerminal)
             {
-                terminalAssociator.AssociateTerminalByName(DataTypeTerminalName, wrapper.DataType);
+                terminalAssociator.AssociateTerminalByIdentifier(DataTypeTerminalName, wrapper.DataType);
             }
-            terminalAssociator.AssociateTerminalByName(TimeoutTerminalName, wrapper.Timeout);
-            terminalAssociator.AssociateTerminalByName(TimedOutTerminalName, wrapper.TimedOut);
-            terminalAssociator.AssociateTerminalByName(DataOutTerminalName, wrapper.Data);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutTerminalName, wrapper.Timeout);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTerminalName, wrapper.TimedOut);
+            terminalAssociator.AssociateTerminalByIdentifier(DataOutTerminalName, wrapper.Data);
 
             return AsyncHelpers.CompletedTask;
         }

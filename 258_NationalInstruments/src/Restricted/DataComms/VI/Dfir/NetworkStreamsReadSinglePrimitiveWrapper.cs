@@ -10,9 +10,7 @@ using NationalInstruments.VI;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.MocCommon;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
-using NationalInstruments.Compiler.CAPI;
 using NationalInstruments.Core;
-using NationalInstruments.DataTypes.FpUtilities;
 using NationalInstruments.DataComms.DataTypes;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir

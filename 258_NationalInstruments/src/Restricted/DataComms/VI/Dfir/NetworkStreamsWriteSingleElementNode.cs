@@ -112,14 +112,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Each outer terminal is mapped by name onto the wrapper. Every terminal the node
             // exposes needs an entry here.
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName, writeSinglePrimitiveWrapper.RefIn);
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTerminalName, writeSinglePrimitiveWrapper.RefOut);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, writeSinglePrimitiveWrapper.ErrIn);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, writeSinglePrimitiveWrapper.ErrOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, writeSinglePrimitiveWrapper.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, writeSinglePrimitiveWrapper.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, writeSinglePrimitiveWrapper.ErrIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, writeSinglePrimitiveWrapper.ErrOut);
 
-            terminalAssociator.AssociateTerminalByName(DataTypeTerminalName, writeSinglePrimitiveWrapper.DataType);
-            terminalAssociator.AssociateTerminalByName(TimeoutTerminalName, writeSinglePrimitiveWrapper.Timeout);
-            terminalAssociator.AssociateTerminalByName(TimedOutTerminalName, writeSinglePrimitiveWrapper.TimedOut);
+            terminalAssociator.AssociateTerminalByIdentifier(DataTypeTerminalName, writeSinglePrimitiveWrapper.DataType);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutTerminalName, writeSinglePrimitiveWrapper.Timeout);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTerminalName, writeSinglePrimitiveWrapper.TimedOut);
 
             return AsyncHelpers.CompletedTask;
         }

@@ -66,7 +66,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             publishEndpointPrimitiveWrapper.ScopeInTerm.Direction = Direction.Output;
             publishEndpointPrimitiveWrapper.AllowRemoteWritesInTerm =
                 publishStreamMethodCall.GetTerminalInfo(methodSignature.GetParameters().ElementAt(3)).First;
-            WiringHelpers.WireTogether(registerStaticTagCall.ErrorOut, publishStreamMethodCall.ErrorInputTerminal);
+            WiringHelpers.WireTogether(registerStaticTagCall.ErrorOut, publishStreamMethodCall.ErrorInTerminal);
 
             // Passes false here, and no always-execute input is used.
             var tagErrorWires = ErrorHandlingHelper.Create(diagram, false);
@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WiringHelpers.WireTogether(
                 publishStreamMethodCall.GetTerminalInfo(methodSignature.GetReturnType()).First,
                 tagErrorWires.MethodReturnTerm);
-            WiringHelpers.WireTogether(publishStreamMethodCall.ErrorOutputTerminal, tagErrorWires.MethodErrorOutTerm);
+            WiringHelpers.WireTogether(publishStreamMethodCall.ErrorOutTerminal, tagErrorWires.MethodErrorOutTerm);
             publishEndpointPrimitiveWrapper.ErrorOutTerm = tagErrorWires.ErrorOutTerm;
 
             return publishEndpointPrimitiveWrapper;

@@ -106,9 +106,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             wrapper.ErrorOutTerminal = blockingNodeWrapper.ErrorOutTerm;
             // The method's error in, return value and error out connect to the blocking node's
             // inner terminals.
-            WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, objectRead.ErrorInputTerminal);
+            WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, objectRead.ErrorInTerminal);
             WiringHelpers.WireTogether(objectRead.GetTerminalInfo(typeOfObjectFromMethodCall.GetReturnType()).First, blockingNodeWrapper.MethodCallReturnTerm);
-            WiringHelpers.WireTogether(objectRead.ErrorOutputTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
+            WiringHelpers.WireTogether(objectRead.ErrorOutTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
 
             return wrapper;
         }

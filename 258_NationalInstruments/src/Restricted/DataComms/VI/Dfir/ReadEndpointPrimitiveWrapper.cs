@@ -121,11 +121,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // The method's return value and error out both go through the error handling helper,
             // whose output becomes the public error out.
             WiringHelpers.WireTogether(methodCall.GetTerminalInfo(typeOfObjectFromMethodCall.GetReturnType()).First, methodErrorTunnels.MethodReturnTerm);
-            WiringHelpers.WireTogether(methodCall.ErrorOutputTerminal, methodErrorTunnels.MethodErrorOutTerm);
+            WiringHelpers.WireTogether(methodCall.ErrorOutTerminal, methodErrorTunnels.MethodErrorOutTerm);
             // Error in enters at the register call, and register's error out feeds the method.
             // Errors therefore flow register first, then read.
             wrapper.ErrorInTerm = registerStaticTagCallWrapper.ErrorIn;
-            WiringHelpers.WireTogether(registerStaticTagCallWrapper.ErrorOut, methodCall.ErrorInputTerminal);
+            WiringHelpers.WireTogether(registerStaticTagCallWrapper.ErrorOut, methodCall.ErrorInTerminal);
             wrapper.ErrorOutTerm = methodErrorTunnels.ErrorOutTerm;
             return wrapper;
         }

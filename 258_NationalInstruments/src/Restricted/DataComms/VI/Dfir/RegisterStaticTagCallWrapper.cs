@@ -38,10 +38,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             caseStruct.Selector.DefaultDiagramIndex = 1;
 
             // setup tunnels 
-            var refObjIn = caseStruct.CreateTunnel(Direction.Input, TunnelMode.Tunnel, refType, refType);
-            var sessionOut = caseStruct.CreateTunnel(Direction.Output, TunnelMode.Tunnel, PFTypes.UInt64, PFTypes.UInt64);
-            var errorIn = caseStruct.CreateTunnel(Direction.Input, TunnelMode.Tunnel, PFTypes.Error, PFTypes.Error);
-            var errorOut = caseStruct.CreateTunnel(Direction.Output, TunnelMode.Tunnel, PFTypes.Error, PFTypes.Error);
+            var refObjIn = caseStruct.CreateTunnel(Direction.Input, TunnelMode.LastValue, refType, refType);
+            var sessionOut = caseStruct.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.UInt64, PFTypes.UInt64);
+            var errorIn = caseStruct.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
+            var errorOut = caseStruct.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
             
             // assign tunnel terminals
             registerStaticTag.SessionIn = caseStruct.Selector.GetOuterTerminal(0);
@@ -70,8 +70,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // In the register branch, the error passes through the call, so an incoming error
             // reaches the call's error input.
-            WiringHelpers.WireTogether(errorIn.GetInnerTerminal(0), registerMethodCall.ErrorInputTerminal);
-            WiringHelpers.WireTogether(registerMethodCall.ErrorOutputTerminal, errorOut.GetInnerTerminal(0));
+            WiringHelpers.WireTogether(errorIn.GetInnerTerminal(0), registerMethodCall.ErrorInTerminal);
+            WiringHelpers.WireTogether(registerMethodCall.ErrorOutTerminal, errorOut.GetInnerTerminal(0));
 
             return registerStaticTag;
         }

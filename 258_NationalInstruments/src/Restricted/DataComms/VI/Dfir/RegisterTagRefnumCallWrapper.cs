@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
       RefObjIn = memberFunctionCall.GetTerminalInfo(memberFunctionDataType.GetParameters().ElementAt(0)).First;
       RefObjOut = memberFunctionCall.GetTerminalInfo(memberFunctionDataType.GetParameters().ElementAt(0)).Second;
 
-      ErrorIn = memberFunctionCall.ErrorInputTerminal;
+      ErrorIn = memberFunctionCall.ErrorInTerminal;
 
       // The helper combines the call's return value and error output into a single ErrorOut.
       var errorHelper = ErrorHandlingHelper.Create(diagram, false);
@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
       // The return value is routed into the error helper rather than exposed, so its status
       // reaches ErrorOut.
       WiringHelpers.WireTogether(memberFunctionCall.GetTerminalInfo(memberFunctionDataType.GetReturnType()).First, errorHelper.MethodReturnTerm, default(SourceModelIdSource));
-      WiringHelpers.WireTogether(memberFunctionCall.ErrorOutputTerminal, errorHelper.MethodErrorOutTerm, default(SourceModelIdSource));
+      WiringHelpers.WireTogether(memberFunctionCall.ErrorOutTerminal, errorHelper.MethodErrorOutTerm, default(SourceModelIdSource));
       ErrorOut = errorHelper.ErrorOutTerm;
     }
     #endregion

@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
          // them and the caller.
          wrapper.ValueInTerm = requestPropertyMethodCall.GetTerminalInfo(requestPropertyMethodType.GetParameters().ElementAt(2)).First;
          wrapper.UsageTerm = requestPropertyMethodCall.GetTerminalInfo(requestPropertyMethodType.GetParameters().ElementAt(3)).First;
-         wrapper.ErrorInTerm = requestPropertyMethodCall.ErrorInputTerminal;
+         wrapper.ErrorInTerm = requestPropertyMethodCall.ErrorInTerminal;
 
          // No blocking loop here. The call sits directly on the given diagram, so there is no
          // timeout or timed-out terminal.
@@ -94,7 +94,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
          // Both the call's return value and its error out go through the processing node. Callers
          // see the node's error out, not the call's.
          WiringHelpers.WireTogether(requestPropertyMethodCall.GetTerminalInfo(requestPropertyMethodType.GetReturnType()).First, standardProcessing.MethodReturnTerm);
-         WiringHelpers.WireTogether(requestPropertyMethodCall.ErrorOutputTerminal, standardProcessing.MethodErrorOutTerm);
+         WiringHelpers.WireTogether(requestPropertyMethodCall.ErrorOutTerminal, standardProcessing.MethodErrorOutTerm);
          wrapper.ErrorOutTerm = standardProcessing.ErrorOutTerm;
 
          return wrapper;

@@ -64,13 +64,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             methodWrapper.StateTerm = setStatePrimitive.GetTerminalInfo(methodType.GetParameters().ElementAt(1)).First;
 
-            methodWrapper.ErrorInTerm = setStatePrimitive.ErrorInputTerminal;
+            methodWrapper.ErrorInTerm = setStatePrimitive.ErrorInTerminal;
 
             // Both the method's return value and its error output feed the helper. The exposed
             // error out therefore reflects both.
             var errorHelper = ErrorHandlingHelper.Create(diagram, false);
             WiringHelpers.WireTogether(setStatePrimitive.GetTerminalInfo(methodType.GetReturnType()).First, errorHelper.MethodReturnTerm);
-            WiringHelpers.WireTogether(setStatePrimitive.ErrorOutputTerminal, errorHelper.MethodErrorOutTerm);
+            WiringHelpers.WireTogether(setStatePrimitive.ErrorOutTerminal, errorHelper.MethodErrorOutTerm);
 
             methodWrapper.ErrorOutTerm = errorHelper.ErrorOutTerm;
 

@@ -119,7 +119,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 terminal2.Direction = terminal.Direction;
                 // Records, by name, which primitive terminal replaces each of this node's
                 // terminals.
-                terminalAssociator.AssociateTerminalByName(Terminals[index].Name, terminal2);
+                terminalAssociator.AssociateTerminalByIdentifier(Terminals[index].Name, terminal2);
                 index++;
             }
             return AsyncHelpers.CompletedTask;

@@ -11,6 +11,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.DataComms.Compiler;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {

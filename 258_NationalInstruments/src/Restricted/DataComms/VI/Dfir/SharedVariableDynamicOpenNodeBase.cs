@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 Terminal terminal2 = legacyNode.Terminals.ElementAt(index);
                 terminal2.DataType = terminal.DataType;
                 terminal2.Direction = terminal.Direction;
-                terminalAssociator.AssociateTerminalByName(Terminals[index].Name, terminal2);
+                terminalAssociator.AssociateTerminalByIdentifier(Terminals[index].Name, terminal2);
                 index++;
             }
             // The data type flag comes from the last type propagation. The other three attributes

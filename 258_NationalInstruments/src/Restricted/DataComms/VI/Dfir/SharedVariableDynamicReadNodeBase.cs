@@ -13,6 +13,8 @@ using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.Restricted.DataComms.Compiler;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
 
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
@@ -239,7 +241,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var primitiveLinkTip = legacyNodeId.Terminals[i];
                 primitiveLinkTip.DataType = this.Terminals[i].DataType;
                 primitiveLinkTip.Direction = this.Terminals[i].Direction;
-                terminalAssociator.AssociateTerminalByName(this.Terminals[i].Name, primitiveLinkTip);
+                terminalAssociator.AssociateTerminalByIdentifier(this.Terminals[i].Name, primitiveLinkTip);
             }
 
             // These flags tell the runtime which optional terminals are present, so they must

@@ -158,7 +158,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 Terminal terminal2 = legacyPrimitive.Terminals.ElementAt(index);
                 terminal2.DataType = terminal.DataType;
                 terminal2.Direction = terminal.Direction;
-                terminalAssociator.AssociateTerminalByName(Terminals[index].Name, terminal2);
+                terminalAssociator.AssociateTerminalByIdentifier(Terminals[index].Name, terminal2);
                 index++;
             }
             return AsyncHelpers.CompletedTask;

@@ -11,6 +11,9 @@ using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.Restricted.DataComms.Compiler;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
@@ -145,7 +148,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var primitiveLinkTip = legacyNodeId.Terminals[i];
                 primitiveLinkTip.DataType = this.Terminals[i].DataType;
                 primitiveLinkTip.Direction = this.Terminals[i].Direction;
-                terminalAssociator.AssociateTerminalByName(this.Terminals[i].Name, primitiveLinkTip);
+                terminalAssociator.AssociateTerminalByIdentifier(this.Terminals[i].Name, primitiveLinkTip);
             }
 
             // The write runtime node never has timeout terminals, and it receives no data type or

@@ -9,6 +9,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -123,13 +125,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Input. New terminals must follow the same pattern.
             errorInTerm.Direction = Direction.Output;
             errorInTerm.DataType = PFTypes.Error;
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, errorInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, errorInTerm);
 
             //error out
             var errorOutTerm = staticVar.Terminals.ElementAt(1);
             errorOutTerm.Direction = Direction.Input;
             errorOutTerm.DataType = PFTypes.Error;
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, errorOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, errorOutTerm);
 
 
             if (VariableNodeConfiguration.Write)
@@ -137,7 +139,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var dataInTerm = staticVar.Terminals.ElementAt(2);
                 dataInTerm.Direction = Direction.Output;
                 dataInTerm.DataType = GetTerminalByName(DataInTerminalName).DataType;
-                terminalAssociator.AssociateTerminalByName(DataInTerminalName, dataInTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTerminalName, dataInTerm);
             }
             else
             {
@@ -145,7 +147,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var dataOutTerm = staticVar.Terminals.ElementAt(2);
                 dataOutTerm.Direction = Direction.Input;
                 dataOutTerm.DataType = VariableNodeConfiguration.DataType;
-                terminalAssociator.AssociateTerminalByName(DataOutTerminalName, dataOutTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(DataOutTerminalName, dataOutTerm);
 
                 if (VariableNodeConfiguration.BlockOnData)
                 {
@@ -153,13 +155,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                     var timeOutTerm = staticVar.Terminals.ElementAt(3);
                     timeOutTerm.Direction = Direction.Output;
                     timeOutTerm.DataType = PFTypes.Int32;
-                    terminalAssociator.AssociateTerminalByName(TimeOutTerminalName, timeOutTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(TimeOutTerminalName, timeOutTerm);
 
                     //timed out
                     var timedOutTerm = staticVar.Terminals.ElementAt(4);
                     timedOutTerm.Direction = Direction.Input;
                     timedOutTerm.DataType = PFTypes.Boolean;
-                    terminalAssociator.AssociateTerminalByName(TimedOutTerminalName, timedOutTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(TimedOutTerminalName, timedOutTerm);
                 }
 
                 if (VariableNodeConfiguration.ShowTimestamp)
@@ -170,7 +172,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                     var timestampTerm = staticVar.Terminals.ElementAt(index);
                     timestampTerm.Direction = Direction.Input;
                     timestampTerm.DataType = PFTypes.Timestamp;
-                    terminalAssociator.AssociateTerminalByName(TimestampTerminalName, timestampTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(TimestampTerminalName, timestampTerm);
                 }
             }
 

@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WiringHelpers.WireTogether(defConfigNode.RefOut, reqDataTypeNode.RefIn, SourceModelIdSource.NoSource);
             WiringHelpers.WireTogether(defConfigNode.ErrorOut, reqDataTypeNode.ErrorIn, SourceModelIdSource.NoSource);
 
-            terminalAssociator.AssociateTerminalByName(DataTypeTermName, reqDataTypeNode.DataTypeTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(DataTypeTermName, reqDataTypeNode.DataTypeTerminal);
 
             RequestBufferSizeNode reqBuffSizeNode = RequestBufferSizeNode.Create(diagram);
             reqBuffSizeNode.RefIn.DataType = confRefType;
@@ -94,7 +94,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             WiringHelpers.WireTogether(reqDataTypeNode.RefOut, reqBuffSizeNode.RefIn, SourceModelIdSource.NoSource);
             WiringHelpers.WireTogether(reqDataTypeNode.ErrorOut, reqBuffSizeNode.ErrorIn, SourceModelIdSource.NoSource);
-            terminalAssociator.AssociateTerminalByName(BufferSizeTermName, reqBuffSizeNode.BufferSizeTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(BufferSizeTermName, reqBuffSizeNode.BufferSizeTerminal);
 
             RequestDeterministicAccessNode reqDeterAccessNode = RequestDeterministicAccessNode.Create(diagram);
             reqDeterAccessNode.RefIn.DataType = confRefType;
@@ -105,7 +105,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             
             if (GetTerminalByName(DeterminismTermName).IsConnected)
             {
-                terminalAssociator.AssociateTerminalByName(DeterminismTermName, reqDeterAccessNode.DeterministicAccessTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DeterminismTermName, reqDeterAccessNode.DeterministicAccessTerminal);
             }
             else
             {
@@ -123,7 +123,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             if (GetTerminalByName(ElementAllocationModeTermName).IsConnected)
             {
-                terminalAssociator.AssociateTerminalByName(ElementAllocationModeTermName, reqElementAllocationModeNode.ElementAllocationModeTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ElementAllocationModeTermName, reqElementAllocationModeNode.ElementAllocationModeTerminal);
             }
             else
             {
@@ -144,7 +144,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // The user's ref out maps to the end of the chain, so a consumer sees the reference
             // only after every request has been applied.
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTermName, reqParadigmNode.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTermName, reqParadigmNode.RefOut);
             // Error in enters at the Define node and error out leaves from the Paradigm node, so
             // one error cluster threads through the whole chain.
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, defConfigNode.ErrorIn, reqParadigmNode.ErrorOut, Resources.ContextHelp_resources.StreamConfigure_Name);

@@ -75,7 +75,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             StreamCreateReaderEndpointNode createReader = StreamCreateReaderEndpointNode.Create(diagram, Dependencies);
             createReader.RefOutTerm.DataType = refOutTerm.DataType;
             createReader.RefInTerm.DataType = refInTerm.DataType;
-            terminalAssociator.AssociateTerminalByName(StreamBaseNode.ReferenceInTermName, createReader.RefInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, createReader.RefInTerm);
 
             Terminal resultantRefOut;
             if (uriTerm.IsConnected)
@@ -89,7 +89,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 WiringHelpers.WireTogether(createReader.ErrorOutTerm, linkNode.ErrorInTerm, SourceModelIdSource.NoSource);
                 if (scopeTerm.IsConnected)
                 {
-                    terminalAssociator.AssociateTerminalByName(ScopeTermName, linkNode.ScopeTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(ScopeTermName, linkNode.ScopeTerm);
                 }
                 else
                 {
@@ -99,7 +99,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 }
                 if (timeoutTerm.IsConnected)
                 {
-                    terminalAssociator.AssociateTerminalByName(TimeoutTermName, linkNode.TimeoutTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(TimeoutTermName, linkNode.TimeoutTerm);
                 }
                 else
                 {
@@ -107,7 +107,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                     WiringHelpers.WireTogether(Constant.Create(diagram, DefaultTimeoutValue).OutputTerminal, linkNode.TimeoutTerm, SourceModelIdSource.NoSource);
                 }
 
-                terminalAssociator.AssociateTerminalByName(UriTermName, linkNode.UrlTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(UriTermName, linkNode.UrlTerm);
 
                 // In the linked branch, ref out comes from the link node, after linking.
                 resultantRefOut = linkNode.RefOutTerm;
@@ -125,14 +125,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 WiringHelpers.WireTogether(createReader.ErrorOutTerm, publishNode.ErrorInTerm, SourceModelIdSource.NoSource);
                 if (scopeTerm.IsConnected)
                 {
-                    terminalAssociator.AssociateTerminalByName(ScopeTermName, publishNode.ScopeInTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(ScopeTermName, publishNode.ScopeInTerm);
                 }
                 else
                 {
                     WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)2, await DataTypesUtilities.GetScopeDataTypeAsync(diagram)).OutputTerminal, publishNode.ScopeInTerm, SourceModelIdSource.NoSource);
                 }
 
-                terminalAssociator.AssociateTerminalByName(NameTermName, publishNode.NameInTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(NameTermName, publishNode.NameInTerm);
 
                 resultantRefOut = createReader.RefOutTerm;
 
@@ -142,7 +142,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 WiringHelpers.WireTogether(Constant.Create(diagram, true).OutputTerminal, publishNode.AllowRemoteWritesInTerm, SourceModelIdSource.NoSource);
             }
 
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTermName, resultantRefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTermName, resultantRefOut);
         }
 
         /// <summary>

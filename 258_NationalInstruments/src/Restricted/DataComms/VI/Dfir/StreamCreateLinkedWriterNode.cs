@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Nlc;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataTypes;
@@ -74,7 +73,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // settled, so the inner nodes match what the outer wires carry.
             createWriter.RefOutTerm.DataType = referenceOutputTerminal.DataType;
             createWriter.RefInTerm.DataType = referenceInputTerminal.DataType;
-            terminalAssociator.AssociateTerminalByName(StreamBaseNode.ReferenceInTermName, createWriter.RefInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, createWriter.RefInTerm);
             Terminal refOutputTerm;
             // A connected URL selects linking; otherwise the writer is published under the name
             // input. Only one of the url and name inputs is ever forwarded.
@@ -91,7 +90,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
                 if (scopeTerm.IsConnected)
                 {
-                    terminalAssociator.AssociateTerminalByName(ScopeTermName, linkNode.ScopeTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(ScopeTermName, linkNode.ScopeTerm);
                 }
                 else
                 {
@@ -102,7 +101,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
                 if (timeoutTerm.IsConnected)
                 {
-                    terminalAssociator.AssociateTerminalByName(TimeoutTermName, linkNode.TimeoutTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(TimeoutTermName, linkNode.TimeoutTerm);
                 }
                 else
                 {
@@ -111,7 +110,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                     WiringHelpers.WireTogether(Constant.Create(diagram, DefaultTimeoutValue).OutputTerminal, linkNode.TimeoutTerm);
                 }
 
-                terminalAssociator.AssociateTerminalByName(UriTermName, linkNode.UrlTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(UriTermName, linkNode.UrlTerm);
                 // With a URL, callers receive the link step's reference, so downstream wiring
                 // depends on the link having run.
                 refOutputTerm = linkNode.RefOutTerm;
@@ -131,14 +130,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
                 if (scopeTerm.IsConnected)
                 {
-                    terminalAssociator.AssociateTerminalByName(ScopeTermName, publishNode.ScopeInTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(ScopeTermName, publishNode.ScopeInTerm);
                 }
                 else
                 {
                     WiringHelpers.WireTogether(Constant.Create(diagram, (ushort)2, await DataTypesUtilities.GetScopeDataTypeAsync(diagram)).OutputTerminal, publishNode.ScopeInTerm);
                 }
 
-                terminalAssociator.AssociateTerminalByName(NameTermName, publishNode.NameInTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(NameTermName, publishNode.NameInTerm);
                 // Without a URL, the writer's reference is forwarded directly rather than taken
                 // from the publish step.
                 refOutputTerm = createWriter.RefOutTerm;
@@ -151,7 +150,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Both branches assign refOutputTerm, so the reference output is always bound to one
             // inner terminal.
-            terminalAssociator.AssociateTerminalByName(StreamBaseNode.ReferenceOutTermName, refOutputTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceOutTermName, refOutputTerm);
         }
 
         /// <inheritdoc/>

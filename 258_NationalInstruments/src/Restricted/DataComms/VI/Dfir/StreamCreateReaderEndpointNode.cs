@@ -184,12 +184,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WiringHelpers.WireTogether(Constant.Create(diagram, (ushort)0, DataTypesUtilities.AccessDataType).OutputTerminal, createEndpointNode.AccessTerminal);
             // The initial value is the element type's default, with arrays allocated, so the
             // endpoint starts from a concrete value of the stream type.
-            WiringHelpers.WireTogether(Constant.Create(diagram, streamingType.CreateDefaultValueAllocatingArrays(), streamingType).OutputTerminal, createEndpointNode.InitialValueTerminal);
+            WiringHelpers.WireTogether(Constant.Create(diagram, streamingType.CreateDefaultValue(), streamingType).OutputTerminal, createEndpointNode.InitialValueTerminal);
 
             // Outer reference terminals are rebound to the inner node, so wires into and out of
             // this node reach the create-endpoint step.
-            terminalAssociator.AssociateTerminalByName(StreamBaseNode.ReferenceInTermName, createEndpointNode.ConfigurationInTerminal);
-            terminalAssociator.AssociateTerminalByName(StreamBaseNode.ReferenceOutTermName, createEndpointNode.RefOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, createEndpointNode.ConfigurationInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceOutTermName, createEndpointNode.RefOutTerminal);
             
             // The error in and error out of the create step become this node's error chain and are
             // reported under the reader's name.

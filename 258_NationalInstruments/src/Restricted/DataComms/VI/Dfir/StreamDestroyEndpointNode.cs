@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Only the reference and error terminals are rebound; the delete step consumes the
             // reference.
-            terminalAssociator.AssociateTerminalByName(StreamBaseNode.ReferenceInTermName, deleteEndpointNode.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, deleteEndpointNode.RefIn);
             // The delete step's error in and error out become this node's error chain, reported
             // under the destroy node's name.
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, deleteEndpointNode.ErrorIn, deleteEndpointNode.ErrorOut, ContextHelp_resources.StreamDestroyEndpoint_Name);

@@ -107,9 +107,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
          // The call's error in and out connect to the wrapper's inner terminals, so errors pass
          // through the wrapper both ways.
-         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, streamFlushMethodCall.ErrorInputTerminal);
+         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, streamFlushMethodCall.ErrorInTerminal);
          WiringHelpers.WireTogether(streamFlushMethodCall.GetTerminalInfo(streamFlushMethodType.GetReturnType()).First, blockingNodeWrapper.MethodCallReturnTerm);
-         WiringHelpers.WireTogether(streamFlushMethodCall.ErrorOutputTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
+         WiringHelpers.WireTogether(streamFlushMethodCall.ErrorOutTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
          return wrapper;
       }
       #endregion

@@ -122,9 +122,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
          // The call's error in and out connect to the wrapper's inner terminals, so errors pass
          // through the wrapper both ways.
-         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, readMultipleMethodCall.ErrorInputTerminal);
+         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, readMultipleMethodCall.ErrorInTerminal);
          WiringHelpers.WireTogether(readMultipleMethodCall.GetTerminalInfo(streamReadMultipleType.GetReturnType()).First, blockingNodeWrapper.MethodCallReturnTerm);
-         WiringHelpers.WireTogether(readMultipleMethodCall.ErrorOutputTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
+         WiringHelpers.WireTogether(readMultipleMethodCall.ErrorOutTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
          return wrapper;
       }
       #endregion

@@ -112,9 +112,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
          // The call's error in and out connect to the wrapper's inner terminals, so errors pass
          // through the wrapper both ways.
-         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, readSingleMethodCall.ErrorInputTerminal);
+         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, readSingleMethodCall.ErrorInTerminal);
          WiringHelpers.WireTogether(readSingleMethodCall.GetTerminalInfo(streamReadSingleType.GetReturnType()).First, blockingNodeWrapper.MethodCallReturnTerm);
-         WiringHelpers.WireTogether(readSingleMethodCall.ErrorOutputTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
+         WiringHelpers.WireTogether(readSingleMethodCall.ErrorOutTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
          return wrapper;
       }
       #endregion

@@ -104,9 +104,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
          // The call's error in and out connect to the wrapper's inner terminals, so errors pass
          // through the wrapper both ways.
-         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, writeMultipleMethodCall.ErrorInputTerminal);
+         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, writeMultipleMethodCall.ErrorInTerminal);
          WiringHelpers.WireTogether(writeMultipleMethodCall.GetTerminalInfo(streamWriteMultipleType.GetReturnType()).First, blockingNodeWrapper.MethodCallReturnTerm);
-         WiringHelpers.WireTogether(writeMultipleMethodCall.ErrorOutputTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
+         WiringHelpers.WireTogether(writeMultipleMethodCall.ErrorOutTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
          return wrapper;
       }
       #endregion

@@ -104,9 +104,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
          // The call's error in and out connect to the wrapper's inner terminals, so errors pass
          // through the wrapper both ways.
-         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, writeSingleMethodCall.ErrorInputTerminal);
+         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, writeSingleMethodCall.ErrorInTerminal);
          WiringHelpers.WireTogether(writeSingleMethodCall.GetTerminalInfo(streamWriteSingleType.GetReturnType()).First, blockingNodeWrapper.MethodCallReturnTerm);
-         WiringHelpers.WireTogether(writeSingleMethodCall.ErrorOutputTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
+         WiringHelpers.WireTogether(writeSingleMethodCall.ErrorOutTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
          return wrapper;
       }
       #endregion

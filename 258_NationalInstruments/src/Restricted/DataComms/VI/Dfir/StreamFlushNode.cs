@@ -85,13 +85,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // read nodes use.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTermName), flushPrimitive.TimeoutTerm, DefaultTimeoutValue, diagram);
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTermName, flushPrimitive.ReferenceInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, flushPrimitive.ReferenceInTerm);
             // The reference output carries the same value as the reference input, so flushing
             // never produces a new reference.
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
 
-            terminalAssociator.AssociateTerminalByName(TimeoutTermName, flushPrimitive.TimeoutTerm);
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName, flushPrimitive.TimedOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutTermName, flushPrimitive.TimeoutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, flushPrimitive.TimedOutTerm);
 
             // Error in and error out are routed through the primitive by the shared helper. The
             // flush name becomes the source reported in errors.

@@ -266,10 +266,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // The node's reference feeds the linkee side and its URL feeds the linker side.
             // Swapping these two associations reverses which endpoint is the linkee.
-            terminalAssociator.AssociateTerminalByName(ReferenceInTermName, linkPrimitive.LinkeeRefOrUrlInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, linkPrimitive.LinkeeRefOrUrlInTerm);
             // The reference output is the same value as the reference input, not a new endpoint.
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
-            terminalAssociator.AssociateTerminalByName(UrlTermName, linkPrimitive.LinkerRefOrUrlInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(UrlTermName, linkPrimitive.LinkerRefOrUrlInTerm);
 
             // An unwired scope gets the constant 2. The ushort cast keeps the constant unsigned
             // 16-bit, matching the declared scope type, instead of a plain int.

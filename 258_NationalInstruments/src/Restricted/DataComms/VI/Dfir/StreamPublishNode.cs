@@ -11,10 +11,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.Resources;
-using NationalInstruments.Dfir.Sugar;
-using NationalInstruments.Dfir.GraphicalDerivations;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
-using NationalInstruments.Pfi.Conversion;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -90,13 +87,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // The ref types are set before the terminals are associated, so the replacement node's
             // RefIn and RefOut already carry this node's ref in type. Both get the same type, so
             // the reference passes through publishing unchanged.
-            terminalAssociator.AssociateTerminalByName(ReferenceInTermName, publishEndpointNode.RefIn);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, publishEndpointNode.RefIn);
             //Associate refnum Out
-            terminalAssociator.AssociateTerminalByName(ReferenceOutTermName, publishEndpointNode.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTermName, publishEndpointNode.RefOut);
             //Associate Name Term
-            terminalAssociator.AssociateTerminalByName(NameTermName, publishEndpointNode.NameTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(NameTermName, publishEndpointNode.NameTerm);
             //Associate Scope Term
-            terminalAssociator.AssociateTerminalByName(ScopeTermName, publishEndpointNode.ScopeTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ScopeTermName, publishEndpointNode.ScopeTerm);
             // generate the source message for the script node
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator,
                 publishEndpointNode.ErrorIn, publishEndpointNode.ErrorOut, ContextHelp_resources.StreamPublish_Name);

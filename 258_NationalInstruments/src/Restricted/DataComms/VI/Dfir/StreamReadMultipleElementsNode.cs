@@ -100,7 +100,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // Only the converted value is wired into the primitive. The original typed
                 // terminal maps onto the conversion's input.
                 toVariant.VariantTerminal.WireTogether(readPrimitive.DataTypeTerm, default(SourceModelIdSource));
-                terminalAssociator.AssociateTerminalByName(DataInTermName, toVariant.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.AnythingTerminal);
             }
             else
             {
@@ -123,7 +123,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // conversion failure therefore leave through one chain.
                 readPrimitive.ErrorOutTerm.WireTogether(fromVariant.ErrorInTerminal, default(SourceModelIdSource));
 
-                terminalAssociator.AssociateTerminalByName(DataOutTermName, fromVariant.DataTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataOutTermName, fromVariant.DataTerminal);
                 // In this branch the node's error out comes from the conversion, not the read
                 // primitive. Wiring it to the primitive would bypass conversion errors.
                 ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, readPrimitive.ErrorInTerm, fromVariant.ErrorOutTerminal, Resources.ContextHelp_resources.StreamReadMultipleElements_Name);
@@ -131,18 +131,18 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             else
             {
                 ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, readPrimitive.ErrorInTerm, readPrimitive.ErrorOutTerm, Resources.ContextHelp_resources.StreamReadMultipleElements_Name);
-                terminalAssociator.AssociateTerminalByName(DataOutTermName, readPrimitive.DataOutTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(DataOutTermName, readPrimitive.DataOutTerm);
             }
 
             // An unwired element count gets the int constant -1.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(NumberOfElementsTermName), readPrimitive.ElementsTerm, -1, diagram);
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTermName, readPrimitive.ReferenceInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, readPrimitive.ReferenceInTerm);
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
             // An unwired timeout falls back to DefaultTimeoutValue.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTermName), readPrimitive.TimeoutTerm, DefaultTimeoutValue, diagram);
 
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName, readPrimitive.TimedOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, readPrimitive.TimedOutTerm);
 
             return AsyncHelpers.CompletedTask;
         }

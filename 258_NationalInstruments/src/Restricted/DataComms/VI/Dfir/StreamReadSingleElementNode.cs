@@ -93,7 +93,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 toVariant.AnythingTerminal.DataType = GetTerminalByName(DataInTermName).DataType;
                 toVariant.VariantTerminal.WireTogether(readPrimitive.DataTypeTerm, default(SourceModelIdSource));
 
-                terminalAssociator.AssociateTerminalByName(DataInTermName, toVariant.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.AnythingTerminal);
             }
             else
             {
@@ -115,7 +115,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // failures leave through one chain.
                 readPrimitive.ErrorOutTerm.WireTogether(fromVariant.ErrorInTerminal, default(SourceModelIdSource));
 
-                terminalAssociator.AssociateTerminalByName(DataOutTermName, fromVariant.DataTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataOutTermName, fromVariant.DataTerminal);
                 // In this branch the node's error out comes from the conversion, not the read
                 // primitive.
                 ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, readPrimitive.ErrorInTerm, fromVariant.ErrorOutTerminal, Resources.ContextHelp_resources.StreamReadSingleElement_Name);
@@ -123,16 +123,16 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             else
             {
                 ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, readPrimitive.ErrorInTerm, readPrimitive.ErrorOutTerm, Resources.ContextHelp_resources.StreamReadSingleElement_Name);
-                terminalAssociator.AssociateTerminalByName(DataOutTermName, readPrimitive.DataOutTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(DataOutTermName, readPrimitive.DataOutTerm);
             }
 
-            terminalAssociator.AssociateTerminalByName(ReferenceInTermName, readPrimitive.ReferenceInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, readPrimitive.ReferenceInTerm);
             terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
             // An unwired timeout falls back to DefaultTimeoutValue. Unlike the multiple-element
             // read, there is no element count to default.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTermName), readPrimitive.TimeoutTerm, DefaultTimeoutValue, diagram);
 
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName, readPrimitive.TimedOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, readPrimitive.TimedOutTerm);
 
             return AsyncHelpers.CompletedTask;
         }

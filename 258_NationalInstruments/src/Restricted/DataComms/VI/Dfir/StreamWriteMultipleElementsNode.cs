@@ -77,21 +77,21 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // wire carries is accepted as is.
                 toVariant.AnythingTerminal.DataType = GetTerminalByName(DataInTermName).DataType;
                 WiringHelpers.WireTogether(toVariant.VariantTerminal, streamEndpointWriteMultiplePrimitiveWrapper.DataInTerm);
-                terminalAssociator.AssociateTerminalByName(DataInTermName, toVariant.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.AnythingTerminal);
             }
             else
             {
-                terminalAssociator.AssociateTerminalByName(DataInTermName, streamEndpointWriteMultiplePrimitiveWrapper.DataInTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, streamEndpointWriteMultiplePrimitiveWrapper.DataInTerm);
             }
 
             // Reference out is not produced by the primitive. It is tied to reference in, so the
             // same reference passes through the node.
-            terminalAssociator.AssociateTerminalByName(StreamBaseNode.ReferenceInTermName, streamEndpointWriteMultiplePrimitiveWrapper.ReferenceInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, streamEndpointWriteMultiplePrimitiveWrapper.ReferenceInTerm);
             terminalAssociator.AssociateInputWithOutputTerminalByName(StreamBaseNode.ReferenceInTermName, StreamBaseNode.ReferenceOutTermName);
             // When timeout is unwired, a constant holding DefaultTimeoutValue is wired into the
             // primitive instead.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTermName), streamEndpointWriteMultiplePrimitiveWrapper.TimeoutTerm, DefaultTimeoutValue, diagram);
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName, streamEndpointWriteMultiplePrimitiveWrapper.TimedOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, streamEndpointWriteMultiplePrimitiveWrapper.TimedOutTerm);
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, streamEndpointWriteMultiplePrimitiveWrapper.ErrorInTerm, streamEndpointWriteMultiplePrimitiveWrapper.ErrorOutTerm, ContextHelp_resources.StreamWriteMultipleElements_Name);
             return AsyncHelpers.CompletedTask;
         }

@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 // use an IL to convert things to a type that will be compatible with the primitive
                 ToVariantPrimitive toVariant = ToVariantPrimitive.Create(diagram);
-                terminalAssociator.AssociateTerminalByName(DataInTermName, toVariant.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.AnythingTerminal);
                 // The conversion input gets the data in type that was read at the start of this
                 // method.
                 toVariant.AnythingTerminal.DataType = dataInTermType;
@@ -84,16 +84,16 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             }
             else
             {
-                terminalAssociator.AssociateTerminalByName(DataInTermName, streamEndpointWriteSinglePrimitiveWrapper.DataInTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, streamEndpointWriteSinglePrimitiveWrapper.DataInTerm);
             }
 
-            terminalAssociator.AssociateTerminalByName(StreamBaseNode.ReferenceInTermName, streamEndpointWriteSinglePrimitiveWrapper.ReferenceInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, streamEndpointWriteSinglePrimitiveWrapper.ReferenceInTerm);
             // Reference out passes reference in through, because the primitive has no reference
             // output of its own.
             terminalAssociator.AssociateInputWithOutputTerminalByName(StreamBaseNode.ReferenceInTermName, StreamBaseNode.ReferenceOutTermName);
             // An unwired timeout is replaced by a constant holding DefaultTimeoutValue.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTermName), streamEndpointWriteSinglePrimitiveWrapper.TimeoutTerm, DefaultTimeoutValue, diagram);
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName, streamEndpointWriteSinglePrimitiveWrapper.TimedOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, streamEndpointWriteSinglePrimitiveWrapper.TimedOutTerm);
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, streamEndpointWriteSinglePrimitiveWrapper.ErrorInTerm, streamEndpointWriteSinglePrimitiveWrapper.ErrorOutTerm, ContextHelp_resources.StreamWriteSingleElement_Name);
 
             return AsyncHelpers.CompletedTask;

@@ -147,8 +147,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // The same flag is passed to the primitive, so its output shape matches the type set
             // during propagation.
             StringToIpPrimitiveWrapper stringToIpPrimitiveNode = StringToIpPrimitiveWrapper.Create(diagram, _multipleOutput);
-            terminalAssociator.AssociateTerminalByName(NetAddressTerminalName, stringToIpPrimitiveNode.NetAddressTerm);
-            terminalAssociator.AssociateTerminalByName(NameTerminalName, stringToIpPrimitiveNode.NameTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(NetAddressTerminalName, stringToIpPrimitiveNode.NetAddressTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(NameTerminalName, stringToIpPrimitiveNode.NameTerm);
 
             return AsyncHelpers.CompletedTask;
         }

@@ -72,13 +72,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             TcpCloseConnectionPrimitiveWrapper tcpCloseConnectionPrimitiveWrapper = TcpCloseConnectionPrimitiveWrapper.Create(diagram);
             
             // Associate Input terminals with the primitive's terminals
-            terminalAssociator.AssociateTerminalByName(ConnectionIDTerminalName, tcpCloseConnectionPrimitiveWrapper.RefInTerm);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, tcpCloseConnectionPrimitiveWrapper.ErrorInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIDTerminalName, tcpCloseConnectionPrimitiveWrapper.RefInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, tcpCloseConnectionPrimitiveWrapper.ErrorInTerm);
             // Abort is passed straight through to the primitive without any conversion or default.
-            terminalAssociator.AssociateTerminalByName(AbortTerminalName, tcpCloseConnectionPrimitiveWrapper.AbortTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(AbortTerminalName, tcpCloseConnectionPrimitiveWrapper.AbortTerminal);
 
             // Associate Output terminals with the primitive's terminals
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, tcpCloseConnectionPrimitiveWrapper.ErrorOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, tcpCloseConnectionPrimitiveWrapper.ErrorOutTerm);
 
             return AsyncHelpers.CompletedTask;
         }

@@ -6,10 +6,11 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
 using Node = NationalInstruments.Dfir.Node;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -298,7 +299,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 {
                     // When associateNetAddressTerminal is false, the primitive's net address is
                     // skipped here and wired to the conversion node instead.
-                    terminalAssociator.AssociateTerminalByName(data.Name, terminal);
+                    terminalAssociator.AssociateTerminalByIdentifier(data.Name, terminal);
                 }
             }
             return node;
@@ -327,8 +328,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var stringPrim = StringToIpWithZeroDefaultValue.Create(diagram);
                 var node = CreateLegacyPrimitive(diagram, terminalAssociator, false);
                 // Default value terminal corresponds to value of input at compile time
-                terminalAssociator.AssociateTerminalByName(NetAddressTerminal.Name, stringPrim.NameTerminal);
-                terminalAssociator.AssociateTerminalByName(NetAddressTerminal.Name, stringPrim.DefaultNameTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(NetAddressTerminal.Name, stringPrim.NameTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(NetAddressTerminal.Name, stringPrim.DefaultNameTerminal);
                 // Index 3 is the "net address" entry in _terminalData, so this index must change
                 // if that entry moves.
                 WiringHelpers.WireTogether(stringPrim.NetAddressTerminal, node.Terminals.ElementAt(3));

@@ -59,8 +59,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // Both flags are reported regardless of wiring. The node has a timeout input
                 // (60000 ms by its label), so it is flagged as blocking as well as data
                 // communication.
-                return RuntimeBehaviorFlags.Blocking
-                    | RuntimeBehaviorFlags.DataCommunication;
+                return RuntimeBehaviorFlags.CanBlock
+                    | RuntimeBehaviorFlags.InputOutput;
             }
         }
 
@@ -272,8 +272,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 // Reported unconditionally. The read has a timeout input (25000 ms by its label),
                 // like the open.
-                return RuntimeBehaviorFlags.Blocking
-                    | RuntimeBehaviorFlags.DataCommunication;
+                return RuntimeBehaviorFlags.CanBlock
+                    | RuntimeBehaviorFlags.InputOutput;
             }
         }
 

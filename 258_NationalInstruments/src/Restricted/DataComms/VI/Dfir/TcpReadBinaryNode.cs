@@ -114,8 +114,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // Mode feeds both the comparison and the select's true input. A mode below 2
                 // passes through unchanged, and any other value becomes 3. For example, mode 1
                 // stays 1, while mode 2 becomes 3.
-                terminalAssociator.AssociateTerminalByName(ModeTerminalName, isLessPrimitive.XTerminal);
-                terminalAssociator.AssociateTerminalByName(ModeTerminalName, selectPrimitive.TTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ModeTerminalName, isLessPrimitive.XTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ModeTerminalName, selectPrimitive.TTerminal);
                 WiringHelpers.WireTogether(twoConstant.OutputTerminal, isLessPrimitive.YTerminal);
                 WiringHelpers.WireTogether(threeConstant.OutputTerminal, selectPrimitive.FTerminal);
                 WiringHelpers.WireTogether(isLessPrimitive.IsXLessThanYTerminal, selectPrimitive.STerminal);
@@ -124,13 +124,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             }
 
             // Associate Input terminals with the primitive's terminals
-            terminalAssociator.AssociateTerminalByName(ConnectionIdTerminalName, tcpReadPrimitive.ConnectionIDTerminal);
-            terminalAssociator.AssociateTerminalByName(BytesToReadTerminalName, tcpReadPrimitive.BytesToReadTerminal);
-            terminalAssociator.AssociateTerminalByName(TimeoutMsTerminalName, tcpReadPrimitive.TimeoutMsTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, tcpReadPrimitive.ErrorInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIdTerminalName, tcpReadPrimitive.ConnectionIDTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(BytesToReadTerminalName, tcpReadPrimitive.BytesToReadTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutMsTerminalName, tcpReadPrimitive.TimeoutMsTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, tcpReadPrimitive.ErrorInTerminal);
 
             // Associate Output terminals with the primitive's terminals
-            terminalAssociator.AssociateTerminalByName(ConnectionIdOutTerminalName, tcpReadPrimitive.ConnectionIDOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIdOutTerminalName, tcpReadPrimitive.ConnectionIDOutTerminal);
 
             // The default-valued UInt8 array constant only supplies the target type, so data out
             // always leaves as a byte array.
@@ -138,8 +138,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // The primitive's raw data goes through the typecast rather than straight to the
             // node's data out.
             WiringHelpers.WireTogether(tcpReadPrimitive.DataOutTerminal, typeCastPrim.XTerminal);
-            terminalAssociator.AssociateTerminalByName(DataOutTerminalName, typeCastPrim.TypecastTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, tcpReadPrimitive.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(DataOutTerminalName, typeCastPrim.TypecastTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, tcpReadPrimitive.ErrorOutTerminal);
 
             return AsyncHelpers.CompletedTask;
         }

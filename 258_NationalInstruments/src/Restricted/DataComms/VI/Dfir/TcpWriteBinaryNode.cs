@@ -5,8 +5,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.DataComms.Primitives.Networking.TcpUtility;
-using NationalInstruments.Restricted.DataComms.Primitives.Networking.TcpUtilityV2;
 using NationalInstruments.Restricted.ExecutionFramework;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
@@ -65,7 +63,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
             var primitive = TcpWritePrimitive.Create(diagram);
-            terminalAssociator.AssociateTerminalByName(ConnectionIdTerminalName, primitive.ConnectionIDTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIdTerminalName, primitive.ConnectionIDTerminal);
 
             // The cast is only built when data in is wired. When it is not, nothing is associated
             // with or wired to the primitive's data input.
@@ -79,17 +77,17 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var stringDefaultValueConstant = Constant.CreateConstantWithDefaultValue(diagram, PFTypes.String);
                 WiringHelpers.WireTogether(stringDefaultValueConstant.OutputTerminal, typeInputTerminal);
 
-                terminalAssociator.AssociateTerminalByName(DataInTerminalName, typeCastPrimitive.XTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTerminalName, typeCastPrimitive.XTerminal);
                 // The node's data in feeds the cast's X input, and the cast result feeds the
                 // primitive, so the primitive never sees the original wire type.
                 WiringHelpers.WireTogether(typeCastPrimitive.TypecastTerminal, primitive.DataInTerminal);
             }
 
-            terminalAssociator.AssociateTerminalByName(TimeoutMsTerminalName, primitive.TimeoutMsTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, primitive.ErrorInTerminal);
-            terminalAssociator.AssociateTerminalByName(ConnectionIdOutTerminalName, primitive.ConnectionIDOutTerminal);
-            terminalAssociator.AssociateTerminalByName(BytesWrittenTerminalName, primitive.BytesWrittenTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, primitive.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutMsTerminalName, primitive.TimeoutMsTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, primitive.ErrorInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIdOutTerminalName, primitive.ConnectionIDOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(BytesWrittenTerminalName, primitive.BytesWrittenTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, primitive.ErrorOutTerminal);
             return AsyncHelpers.CompletedTask;
         }
 
@@ -111,7 +109,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             // The node decomposes very early, so later build stages see only the TCP write
             // primitive and the optional cast.
-            return DecomposeStrategy.VeryEarlyInBuild;
+            return DecomposeStrategy.Early;
         }
     }
 }

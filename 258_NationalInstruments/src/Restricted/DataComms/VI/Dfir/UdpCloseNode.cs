@@ -4,7 +4,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.DataComms.Primitives.Networking.UdpUtility;
 using NationalInstruments.Restricted.ExecutionFramework;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
@@ -57,7 +56,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             // The node decomposes very early, so later build stages see only the close primitive
             // wrapper.
-            return DecomposeStrategy.VeryEarlyInBuild;
+            return DecomposeStrategy.Early;
         }
 
         /// <inheritdoc />
@@ -66,9 +65,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Terminals map one to one onto the wrapper. The node's connection ID feeds the
             // wrapper's reference input, and no conversion is inserted.
             UdpClosePrimitiveWrapper primitive = UdpClosePrimitiveWrapper.Create(diagram);
-            terminalAssociator.AssociateTerminalByName(ConnectionIDTerminalName, primitive.RefInTerm);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, primitive.ErrorInTerm);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, primitive.ErrorOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIDTerminalName, primitive.RefInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, primitive.ErrorInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, primitive.ErrorOutTerm);
             return AsyncHelpers.CompletedTask;
         }
 

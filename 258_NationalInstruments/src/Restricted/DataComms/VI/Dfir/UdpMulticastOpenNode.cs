@@ -5,7 +5,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.DataComms.Primitives.Networking.UdpUtility;
 using NationalInstruments.Restricted.ExecutionFramework;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
@@ -145,10 +144,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// way to determine if there is a primitive implementation available at the node level.
         /// </summary>
         /// <param name="targetInfo">Information about the current target</param>
-        /// <returns>DecomposeStrategy.VeryEarlyInBuild</returns>
+        /// <returns>DecomposeStrategy.Early</returns>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.VeryEarlyInBuild;
+            return DecomposeStrategy.Early;
         }
 
         /// <inheritdoc />
@@ -201,25 +200,25 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             CompileCancellationToken cancellationToken)
         {
             UdpMulticastOpenPrimitiveWrapper primitive = UdpMulticastOpenPrimitiveWrapper.Create(diagram);
-            terminalAssociator.AssociateTerminalByName(PortTerminalName, primitive.PortTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(PortTerminalName, primitive.PortTerm);
             // The conversion is used only when net address is both wired and string-typed. An
             // unwired or numeric net address is associated straight with the primitive.
             if (GetTerminalByName(NetAddressTerminalName).IsConnected && GetTerminalByName(NetAddressTerminalName).DataType.IsString())
             {
                 var stringToIpAddressNode = StringToIpWithZeroDefaultValue.Create(diagram);
-                terminalAssociator.AssociateTerminalByName(NetAddressTerminal.Name, stringToIpAddressNode.NameTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(NetAddressTerminal.Name, stringToIpAddressNode.NameTerminal);
                 // The same node terminal is associated with both the name and default name inputs,
                 // so one string feeds both inputs of the conversion.
-                terminalAssociator.AssociateTerminalByName(NetAddressTerminal.Name, stringToIpAddressNode.DefaultNameTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(NetAddressTerminal.Name, stringToIpAddressNode.DefaultNameTerminal);
                 WiringHelpers.WireTogether(stringToIpAddressNode.NetAddressTerminal, primitive.NetAddressTerm);
             }
             else
             {
-                terminalAssociator.AssociateTerminalByName(NetAddressTerminalName, primitive.NetAddressTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(NetAddressTerminalName, primitive.NetAddressTerm);
             }
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, primitive.ErrorInTerm);
-            terminalAssociator.AssociateTerminalByName(ConnectionIdTerminalName, primitive.ConnectionIdTerm);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, primitive.ErrorOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, primitive.ErrorInTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIdTerminalName, primitive.ConnectionIdTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, primitive.ErrorOutTerm);
 
             // This relies on the type set during type propagation. In the read modes, that type
             // decides whether a string-to-IP conversion is placed in front of the primitive.
@@ -229,38 +228,38 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 case UdpMulticastOpenMode.ReadOnly:
                     // Actual port is only associated in the two read modes. In WriteOnly mode it
                     // stays unassociated.
-                    terminalAssociator.AssociateTerminalByName(ActualPortTerminalName, primitive.ActualPortTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(ActualPortTerminalName, primitive.ActualPortTerm);
 
                     if (terminal.DataType.IsString())
                     {
                         var stringToIpAddressNode = StringToIpAddressNode.Create(diagram, false);
-                        terminalAssociator.AssociateTerminalByName(MulticastAddressTerminalName, stringToIpAddressNode.NameTerminal);
+                        terminalAssociator.AssociateTerminalByIdentifier(MulticastAddressTerminalName, stringToIpAddressNode.NameTerminal);
                         WiringHelpers.WireTogether(stringToIpAddressNode.NetAddressTerminal, primitive.MulticastAddressTerm);
                     }
                     else
                     {
-                        terminalAssociator.AssociateTerminalByName(MulticastAddressTerminalName, primitive.MulticastAddressTerm);
+                        terminalAssociator.AssociateTerminalByIdentifier(MulticastAddressTerminalName, primitive.MulticastAddressTerm);
                     }
                     break;
 
                 case UdpMulticastOpenMode.ReadWrite:
-                    terminalAssociator.AssociateTerminalByName(ActualPortTerminalName, primitive.ActualPortTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(ActualPortTerminalName, primitive.ActualPortTerm);
                     if (terminal.DataType.IsString())
                     {
                         var stringToIpAddressNode = StringToIpAddressNode.Create(diagram, false);
-                        terminalAssociator.AssociateTerminalByName(MulticastAddressTerminalName, stringToIpAddressNode.NameTerminal);
+                        terminalAssociator.AssociateTerminalByIdentifier(MulticastAddressTerminalName, stringToIpAddressNode.NameTerminal);
                         WiringHelpers.WireTogether(stringToIpAddressNode.NetAddressTerminal, primitive.MulticastAddressTerm);
                     }
                     else
                     {
-                        terminalAssociator.AssociateTerminalByName(MulticastAddressTerminalName, primitive.MulticastAddressTerm);
+                        terminalAssociator.AssociateTerminalByIdentifier(MulticastAddressTerminalName, primitive.MulticastAddressTerm);
                     }
 
                     // When time-to-live is unwired in ReadWrite mode, a UInt16 constant of
                     // TimeToLiveDefaultValue (1) feeds the primitive instead.
                     if (GetTerminalByName(TimeToLiveTerminalName).IsConnected)
                     {
-                        terminalAssociator.AssociateTerminalByName(TimeToLiveTerminalName, primitive.TimeToLiveTerm);
+                        terminalAssociator.AssociateTerminalByIdentifier(TimeToLiveTerminalName, primitive.TimeToLiveTerm);
                     }
                     else
                     {
@@ -274,7 +273,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 case UdpMulticastOpenMode.WriteOnly:
                     // In WriteOnly mode time-to-live is associated directly, with no default
                     // constant, whether or not it is wired.
-                    terminalAssociator.AssociateTerminalByName(TimeToLiveTerminalName, primitive.TimeToLiveTerm);
+                    terminalAssociator.AssociateTerminalByIdentifier(TimeToLiveTerminalName, primitive.TimeToLiveTerm);
                     break;
             }
 

@@ -9,9 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Compiler.Dfir;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -272,8 +270,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                                              associateNetAddressTerminal: false);
             // The same outer net address feeds both the name and the default name inputs of the
             // converter.
-            terminalAssociator.AssociateTerminalByName(NetAddressTerminal.Name, stringToIp.NameTerminal);
-            terminalAssociator.AssociateTerminalByName(NetAddressTerminal.Name, stringToIp.DefaultNameTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(NetAddressTerminal.Name, stringToIp.NameTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(NetAddressTerminal.Name, stringToIp.DefaultNameTerminal);
             // Index 3 is net address in the legacy terminal order set by _terminalData.
             WiringHelpers.WireTogether(stringToIp.NetAddressTerminal, node.Terminals[3]);
             return AsyncHelpers.CompletedTask;
@@ -305,7 +303,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // converter.
                 if (!(td.Name == "net address" && !associateNetAddressTerminal))
                 {
-                    terminalAssociator.AssociateTerminalByName(td.Name, terminal);
+                    terminalAssociator.AssociateTerminalByIdentifier(td.Name, terminal);
                 }
             }
 
@@ -315,7 +313,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         ///<inheritdoc/>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.DecomposeLate;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
     }
 }

@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 using NationalInstruments.Restricted.ExecutionFramework;
 
@@ -118,14 +117,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // out is wired.
             TypeCastPrimitive typeCastPrimitive = TypeCastPrimitive.Create(diagram);
 
-            terminalAssociator.AssociateTerminalByName(ConnectionIdTerminalName, udpReadPrimitive.ConnectionIDTerminal);
-            terminalAssociator.AssociateTerminalByName(MaxSizeTerminalName, udpReadPrimitive.MaxSizeTerminal);
-            terminalAssociator.AssociateTerminalByName(TimeoutMsTerminalName, udpReadPrimitive.TimeoutMsTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, udpReadPrimitive.ErrorInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIdTerminalName, udpReadPrimitive.ConnectionIDTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(MaxSizeTerminalName, udpReadPrimitive.MaxSizeTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutMsTerminalName, udpReadPrimitive.TimeoutMsTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, udpReadPrimitive.ErrorInTerminal);
 
-            terminalAssociator.AssociateTerminalByName(AddressTerminalName, udpReadPrimitive.AddressTerminal);
-            terminalAssociator.AssociateTerminalByName(PortTerminalName, udpReadPrimitive.PortTerminal);
-            terminalAssociator.AssociateTerminalByName(ConnectionIdOutTerminalName, udpReadPrimitive.ConnectionIDOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(AddressTerminalName, udpReadPrimitive.AddressTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(PortTerminalName, udpReadPrimitive.PortTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIdOutTerminalName, udpReadPrimitive.ConnectionIDOutTerminal);
 
             // Hardcode the Data Out Terminal to Array of U8
             var typeInputTerminal = typeCastPrimitive.TypeTerminal;
@@ -135,9 +134,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WiringHelpers.WireTogether(udpReadPrimitive.DataOutTerminal, typeCastPrimitive.XTerminal);
             // The node's data out is associated with the cast result, not with the primitive's own
             // data output.
-            terminalAssociator.AssociateTerminalByName(DataOutTerminalName, typeCastPrimitive.TypecastTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(DataOutTerminalName, typeCastPrimitive.TypecastTerminal);
 
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, udpReadPrimitive.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, udpReadPrimitive.ErrorOutTerminal);
 
             return AsyncHelpers.CompletedTask;
         }
@@ -164,7 +163,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             // The node decomposes very early, so later build stages see only the read primitive
             // and the cast.
-            return DecomposeStrategy.VeryEarlyInBuild;
+            return DecomposeStrategy.Early;
         }
     }
 }

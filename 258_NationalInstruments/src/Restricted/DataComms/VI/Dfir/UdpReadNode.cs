@@ -9,9 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Compiler.Dfir;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
@@ -74,7 +72,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         ///<inheritdoc/>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.DecomposeLate;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <summary>
@@ -290,7 +288,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var terminal = legacyNode.Terminals[i];
                 terminal.DataType = Terminals[i].DataType;
                 terminal.Direction = Terminals[i].Direction;
-                terminalAssociator.AssociateTerminalByName(td.Name, terminal);
+                terminalAssociator.AssociateTerminalByIdentifier(td.Name, terminal);
             }
         }
         
@@ -332,7 +330,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 
                 // The node's address name now resolves to the converter's string output in place
                 // of the primitive's UInt32 one.
-                terminalAssociator.AssociateTerminalByName(AddressTerminal.Name, ipAddressToString.GetTerminalByName(ipAddressToString.NameTerminal.Name));
+                terminalAssociator.AssociateTerminalByIdentifier(AddressTerminal.Name, ipAddressToString.GetTerminalByName(ipAddressToString.NameTerminal.Name));
                 WiringHelpers.WireTogether(ipAddressToString.GetTerminalByName(ipAddressToString.NetAddressTerminal.Name), outputTerminal);
             }
             else

@@ -3,7 +3,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using Node = NationalInstruments.Dfir.Node;
 
@@ -162,7 +161,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             udpWriteNode.AddressTerminal.DataType = GetTerminalByName(AddressTerminalName).DataType;
             udpWriteNode.PortOrServiceNameTerminal.DataType = GetTerminalByName(PortOrServiceTerminalName).DataType;
 
-            terminalAssociator.AssociateTerminalByName(ConnectionIdTerminalName, udpWriteNode.ConnectionIDTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIdTerminalName, udpWriteNode.ConnectionIDTerminal);
             // Cast binary data in to a string for the UDP Write node
             if (GetTerminalByName(DataInTerminalName).IsConnected)
             {
@@ -173,7 +172,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 WiringHelpers.WireTogether(Constant.CreateConstantWithDefaultValue(diagram, PFTypes.String).OutputTerminal, typecastNode.TypeTerminal);
 
                 // Associate block diagram data in terminal with typecast x terminal
-                terminalAssociator.AssociateTerminalByName(DataInTerminalName, typecastNode.XTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTerminalName, typecastNode.XTerminal);
 
                 // The cast output carries the same bytes, typed as String, into the inner node's
                 // data in.
@@ -181,12 +180,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             }
 
             // The remaining terminals map one to one, by name, onto the inner node.
-            terminalAssociator.AssociateTerminalByName(TimeoutMsTerminalName, udpWriteNode.TimeoutMsTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminalName, udpWriteNode.ErrorInTerminal);
-            terminalAssociator.AssociateTerminalByName(AddressTerminalName, udpWriteNode.AddressTerminal);
-            terminalAssociator.AssociateTerminalByName(PortOrServiceTerminalName, udpWriteNode.PortOrServiceNameTerminal);
-            terminalAssociator.AssociateTerminalByName(ConnectionIdOutTerminalName, udpWriteNode.ConnectionIDOutTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, udpWriteNode.ErrorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutMsTerminalName, udpWriteNode.TimeoutMsTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminalName, udpWriteNode.ErrorInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(AddressTerminalName, udpWriteNode.AddressTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(PortOrServiceTerminalName, udpWriteNode.PortOrServiceNameTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ConnectionIdOutTerminalName, udpWriteNode.ConnectionIDOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, udpWriteNode.ErrorOutTerminal);
 
             return NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }

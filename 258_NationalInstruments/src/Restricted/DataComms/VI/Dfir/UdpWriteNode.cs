@@ -6,10 +6,11 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using Node = NationalInstruments.Dfir.Node;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -305,7 +306,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                     }
                     // With associateAddressTerminal false, the primitive's address terminal is not
                     // associated here and is fed by a wire from the conversion node instead.
-                    terminalAssociator.AssociateTerminalByName(data.Name, terminal);
+                    terminalAssociator.AssociateTerminalByIdentifier(data.Name, terminal);
                 }
             }
             return node;
@@ -334,8 +335,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var stringPrim = StringToIpWithZeroDefaultValue.Create(diagram);
                 var node = CreateLegacyPrimitive(diagram, terminalAssociator, false);
                 // Default value terminal corresponds to value of input at compile time
-                terminalAssociator.AssociateTerminalByName(AddressTerminal.Name, stringPrim.NameTerminal);
-                terminalAssociator.AssociateTerminalByName(AddressTerminal.Name, stringPrim.DefaultNameTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(AddressTerminal.Name, stringPrim.NameTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(AddressTerminal.Name, stringPrim.DefaultNameTerminal);
                 // Index 3 is the "address" entry in _terminalData, so this index must change if
                 // that entry moves.
                 WiringHelpers.WireTogether(stringPrim.NetAddressTerminal, node.Terminals.ElementAt(3));

@@ -35,8 +35,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             caseStruct.Selector.SetDataType(PFTypes.Boolean);
             undoLinkInstance.TimedOutTerm = caseStruct.Selector.GetOuterTerminal(0);
 
-            var errInTunnel = caseStruct.CreateTunnel(Direction.Input, TunnelMode.Tunnel, PFTypes.Error, PFTypes.Error);
-            var errOutTunnel = caseStruct.CreateTunnel(Direction.Output, TunnelMode.Tunnel, PFTypes.Error, PFTypes.Error);
+            var errInTunnel = caseStruct.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
+            var errOutTunnel = caseStruct.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
 
             var falseRange = 0;
             var trueRange = 1;

@@ -165,11 +165,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 RefIn.DataType);
 
             // Associate input terminals with the node
-            terminalAssociator.AssociateTerminalByName(ReferenceInTerminalName,
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName,
                 waitForMessage.RefInTerm);
-            terminalAssociator.AssociateTerminalByName(StateTermName,
+            terminalAssociator.AssociateTerminalByIdentifier(StateTermName,
                 waitForMessage.StateTerm);
-            terminalAssociator.AssociateTerminalByName(TimeoutTermName,
+            terminalAssociator.AssociateTerminalByIdentifier(TimeoutTermName,
                 waitForMessage.TimeoutTerm);
 
             // Associate output terminals for the node
@@ -177,9 +177,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 ReferenceOutTerminalName);
             // Reference out was associated above as a pass-through of reference in; only state out
             // and timed out come from the wrapper.
-            terminalAssociator.AssociateTerminalByName(StateOutTermName,
+            terminalAssociator.AssociateTerminalByIdentifier(StateOutTermName,
                 waitForMessage.StateOutTerm);
-            terminalAssociator.AssociateTerminalByName(TimedOutTermName,
+            terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName,
                 waitForMessage.TimedOutTerm);
 
             // ensure that optional error in terminals have values
@@ -188,7 +188,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             waitForMessage.ErrorInTerm, diagram);
 
             // associate output error
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminalName, waitForMessage.ErrorOutTerm);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, waitForMessage.ErrorOutTerm);
 
             return AsyncHelpers.CompletedTask;
         }

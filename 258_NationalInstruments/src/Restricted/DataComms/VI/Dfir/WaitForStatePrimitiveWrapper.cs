@@ -84,9 +84,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Registration's error output feeds the blocking node. The error chain is therefore
             // converter, then registration, then the loop.
             WiringHelpers.WireTogether(registerStaticTagCallWrapper.ErrorOut, blockingNode.ErrorInTerm);
-            WiringHelpers.WireTogether(blockingNode.MethodCallErrorInTerm, waitForStateCall.ErrorInputTerminal);
+            WiringHelpers.WireTogether(blockingNode.MethodCallErrorInTerm, waitForStateCall.ErrorInTerminal);
             WiringHelpers.WireTogether(waitForStateCall.GetTerminalInfo(nativeWaitForState.GetReturnType()).First, blockingNode.MethodCallReturnTerm);
-            WiringHelpers.WireTogether(waitForStateCall.ErrorOutputTerminal, blockingNode.MethodCallErrorOutTerm);
+            WiringHelpers.WireTogether(waitForStateCall.ErrorOutTerminal, blockingNode.MethodCallErrorOutTerm);
             result.ErrorOutTerm = blockingNode.ErrorOutTerm;
             
             return result;

@@ -56,9 +56,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // The call's errors and return value go through the blocking node. Callers therefore
             // wire ErrorInTerminal and ErrorOutTerminal on the blocking node, not on the call.
-            WiringHelpers.WireTogether(blockingNode.MethodCallErrorInTerm, writeEndpointBlockingCall.ErrorInputTerminal);
+            WiringHelpers.WireTogether(blockingNode.MethodCallErrorInTerm, writeEndpointBlockingCall.ErrorInTerminal);
             WiringHelpers.WireTogether(writeEndpointBlockingCall.GetTerminalInfo(nativeWriteEndpointBlocking.GetReturnType()).First, blockingNode.MethodCallReturnTerm);
-            WiringHelpers.WireTogether(writeEndpointBlockingCall.ErrorOutputTerminal, blockingNode.MethodCallErrorOutTerm);
+            WiringHelpers.WireTogether(writeEndpointBlockingCall.ErrorOutTerminal, blockingNode.MethodCallErrorOutTerm);
 
             return result;
         }

@@ -63,9 +63,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // output becomes ErrorOutTerminal.
             var errorHandling = ErrorHandlingHelper.Create(diagram, false);
             WiringHelpers.WireTogether(writeCall.GetTerminalInfo(nativeWrite.GetReturnType()).First, errorHandling.MethodReturnTerm);
-            WiringHelpers.WireTogether(writeCall.ErrorOutputTerminal, errorHandling.MethodErrorOutTerm);
+            WiringHelpers.WireTogether(writeCall.ErrorOutTerminal, errorHandling.MethodErrorOutTerm);
             result.ErrorInTerminal = registerStaticTagCallWrapper.ErrorIn;
-            WiringHelpers.WireTogether(registerStaticTagCallWrapper.ErrorOut, writeCall.ErrorInputTerminal);
+            WiringHelpers.WireTogether(registerStaticTagCallWrapper.ErrorOut, writeCall.ErrorInTerminal);
             result.ErrorOutTerminal = errorHandling.ErrorOutTerm;
 
             return result;

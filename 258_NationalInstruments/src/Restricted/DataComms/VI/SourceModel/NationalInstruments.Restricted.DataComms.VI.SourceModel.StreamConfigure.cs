@@ -8,7 +8,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.PropertyDescriptorImplementation;
 using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.DataComms.DataTypes;
@@ -16,6 +15,8 @@ using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
 {

@@ -15,6 +15,8 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 
 namespace NationalInstruments.Restricted.DataComms.VI.SourceModel

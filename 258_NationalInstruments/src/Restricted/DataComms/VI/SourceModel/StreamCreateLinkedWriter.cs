@@ -16,6 +16,8 @@ using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
 using System;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 
 namespace NationalInstruments.Restricted.DataComms.VI.SourceModel

@@ -11,15 +11,13 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Preprocessor;
-using NationalInstruments.SourceModel.Utilities;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Implementation;
-using NationalInstruments.VI.SourceModel.Validation;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.Compiler;
 using NationalInstruments.Restricted.DataComms.VI.SourceModel;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
 {

@@ -16,6 +16,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Xml.Linq;
 using StreamBaseNode = NationalInstruments.Restricted.DataComms.VI.Dfir.StreamBaseNode;
 using DataCommsBaseNode = NationalInstruments.DataComms.VI.Dfir.DataCommsBaseNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
 {

@@ -71,8 +71,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
                         var unitConverter = PrefixUnitConverter.Instance;
                         // The millivolt prefix is applied to the stored number, so a range of -2,
                         // 2 is expected to become -0.002, 0.002.
-                        var maximumMillivoltValue = unitConverter.Convert(Unit.Millivolts, Unit.Nothing, volatageRange.Maximum);
-                        var minimumMillivoltValue = unitConverter.Convert(Unit.Millivolts, Unit.Nothing, volatageRange.Minimum);
+                        var maximumMillivoltValue = unitConverter.Convert(Unit.Millivolts, Unit.Volts, volatageRange.Maximum);
+                        var minimumMillivoltValue = unitConverter.Convert(Unit.Millivolts, Unit.Volts, volatageRange.Minimum);
 
                         // The minimum is written first because TryGetRange reads min and then max.
                         rangeAttribute.Value = string.Format(

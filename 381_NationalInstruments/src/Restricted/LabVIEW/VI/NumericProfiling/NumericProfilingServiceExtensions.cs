@@ -573,7 +573,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         /// </summary>
         /// <param name="project">The project that will own the folder.</param>
         /// <returns>The name of the folder. May be empty if creating the folder failed.</returns>
-        public static string CreateProfileFolder(Project project)
+        public static string CreateProfileFolder(this Project project)
         {
             // An unsaved project has no storage path, so its folder goes under a new random
             // subfolder of the temp directory. Each call then gives a different path, such as

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Data.Design;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
@@ -14,12 +13,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemModel;
-using NationalInstruments.DataComms.CodeGeneration;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.FeatureToggles;
-using NationalInstruments.Restricted.ValueNotation.Design;
 
 namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.Design
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Data;
-using NationalInstruments.Data.Design;
 using System.ComponentModel.Composition;
 using NationalInstruments;
 using NationalInstruments.Composition;
@@ -19,12 +17,10 @@ using NationalInstruments.SharedResourceCollections.SystemModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.DataComms.CodeGeneration;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.Restricted.DataComms.SystemModel;
-using NationalInstruments.Restricted.ValueNotation.Design;
 namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.Design
 {
 internal static partial class DataCommsResourceCommands 

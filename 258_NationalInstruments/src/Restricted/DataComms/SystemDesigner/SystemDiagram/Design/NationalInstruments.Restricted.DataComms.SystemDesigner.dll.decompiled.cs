@@ -229,7 +229,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 		{
 			// A null stored value is replaced by a default of the element's own type, with arrays
 			// allocated, before conversion to the tag type.
-			object value = (await (System.Threading.Tasks.Task<object>)dataElement.GetValueAsync()) ?? ((NationalInstruments.DataManagement.SourceModel.IDataElementInfo)dataElement).DataType.CreateDefaultValueAllocatingArrays();
+			object value = (await (System.Threading.Tasks.Task<object>)dataElement.GetValueAsync()) ?? ((NationalInstruments.DataManagement.SourceModel.IDataElementInfo)dataElement).DataType.CreateDefaultValue();
 			NationalInstruments.SourceModel.IFacade systemModelFacade = content.FindSystemModelFacade();
 			// Conversion runs before the transaction, so a value that cannot be converted throws
 			// before anything in the model changes.

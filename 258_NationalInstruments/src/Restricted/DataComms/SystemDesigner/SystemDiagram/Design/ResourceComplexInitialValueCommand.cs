@@ -8,7 +8,6 @@ using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.Restricted.DataComms.SystemModel;
-using NationalInstruments.Restricted.DataComms.SystemModel.DataModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

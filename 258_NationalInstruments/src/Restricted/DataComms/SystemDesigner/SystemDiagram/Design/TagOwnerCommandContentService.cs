@@ -4,12 +4,10 @@ using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Design;
-using NationalInstruments.DataComms.CodeGeneration;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.Restricted.DataComms.SystemModel;
-using NationalInstruments.Restricted.ValueNotation.Design;
 namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.Design
 {
   /// <summary>

@@ -7,14 +7,11 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.Data.Design;
 using NationalInstruments.MetaDiagram.Design;
-using NationalInstruments.DataComms.CodeGeneration;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.Restricted.DataComms.SystemModel;
-using NationalInstruments.Restricted.ValueNotation.Design;
 namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.Design
 {
   /// <summary>

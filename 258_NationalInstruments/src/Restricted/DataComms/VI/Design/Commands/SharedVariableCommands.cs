@@ -5,7 +5,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.DataComms.DataTypes;
-using NationalInstruments.DataComms.DataTypes.SharedVariable;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.DataComms.DataTypes;

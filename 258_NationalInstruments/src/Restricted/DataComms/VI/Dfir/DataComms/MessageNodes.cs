@@ -10,18 +10,14 @@ using NationalInstruments.DataComms;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.GraphicalDerivations;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Dfir.Sugar;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DfirReconstruct;
 using NationalInstruments.NativeTarget;
-using NationalInstruments.Pfi.Conversion;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 
-namespace NationalInstruments.Restricted.DataComms.VI.Dfir.DataComms
+namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
     /// <summary>
     /// Represents the message base node
@@ -309,7 +305,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir.DataComms
             // Only the first node of the chain takes error in. Each later node takes its error in
             // from the node before it.
             defineConfigNode.RefOut.DataType = refDataType;
-            terminalAssociator.AssociateTerminalByName(MessageConfigureEndpointNode.ErrorInTermName, defineConfigNode.ErrorIn);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageConfigureEndpointNode.ErrorInTermName, defineConfigNode.ErrorIn);
 
             // These two variables track the tail of the chain, so that each node is wired after
             // whichever node was placed last.
@@ -325,7 +321,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir.DataComms
                 requestPluginNameNode.RefIn.DataType = requestPluginNameNode.RefOut.DataType = refDataType;
                 WiringHelpers.WireTogether(defineConfigNode.RefOut, requestPluginNameNode.RefIn, SourceModelIdSource.NoSourceModelId);
                 WiringHelpers.WireTogether(defineConfigNode.ErrorOut, requestPluginNameNode.ErrorIn, SourceModelIdSource.NoSourceModelId);
-                terminalAssociator.AssociateTerminalByName(MessageConfigureEndpointNode.PluginTermName, requestPluginNameNode.NameTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(MessageConfigureEndpointNode.PluginTermName, requestPluginNameNode.NameTerminal);
                 refOutTerminal = requestPluginNameNode.RefOut;
                 errorOutTerminal = requestPluginNameNode.ErrorOut;
             }
@@ -337,7 +333,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir.DataComms
             requestDataTypeNode.DataTypeTerminal.DataType = GetTerminalByName(MessageConfigureEndpointNode.DataTypeTermName).DataType;
             WiringHelpers.WireTogether(refOutTerminal, requestDataTypeNode.RefIn, SourceModelIdSource.NoSourceModelId);
             WiringHelpers.WireTogether(errorOutTerminal, requestDataTypeNode.ErrorIn, SourceModelIdSource.NoSourceModelId);
-            terminalAssociator.AssociateTerminalByName(MessageConfigureEndpointNode.DataTypeTermName, requestDataTypeNode.DataTypeTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageConfigureEndpointNode.DataTypeTermName, requestDataTypeNode.DataTypeTerminal);
 
             //Place Message Queue specified or default message queue depending on the connectivity of
             //Message Queue Size terminal.
@@ -368,7 +364,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir.DataComms
 
             // Ref out is taken from the last node of the chain, so that all earlier requests have
             // been applied before the configuration leaves the node.
-            terminalAssociator.AssociateTerminalByName(MessageConfigureEndpointNode.ReferenceOutTermName, requestParadigmNode.RefOut);
+            terminalAssociator.AssociateTerminalByIdentifier(MessageConfigureEndpointNode.ReferenceOutTermName, requestParadigmNode.RefOut);
 
             // generate the source message for the script node
             ScriptErrorSourceGenerationHelper(diagram, terminalAssociator,
@@ -450,7 +446,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir.DataComms
             // receive the same value.
             if (messageQueueSizeTerminal.IsConnected)
             {
-                terminalAssociator.AssociateTerminalByName(MessageQueueSizeTermName, requestMessageQueueSizeNodeForDefault.MessageQueueSizeTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(MessageQueueSizeTermName, requestMessageQueueSizeNodeForDefault.MessageQueueSizeTerminal);
             }
             else
             {
@@ -467,7 +463,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir.DataComms
             WiringHelpers.WireTogether(requestMessageQueueSizeNodeForDefault.ErrorOut, requestMessageQueueSizeNodeForCustom.ErrorIn, SourceModelIdSource.NoSourceModelId);
             if (messageQueueSizeTerminal.IsConnected)
             {
-                terminalAssociator.AssociateTerminalByName(MessageQueueSizeTermName, requestMessageQueueSizeNodeForCustom.MessageQueueSizeTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(MessageQueueSizeTermName, requestMessageQueueSizeNodeForCustom.MessageQueueSizeTerminal);
             }
             else
             {

@@ -1741,7 +1741,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 
         private NationalInstruments.DataTypes.ValriTor GetDataType(Terminal sourceModelTerminal, TerminalInformation terminalInfo)
         {
-            DataTypes.ValriTor dataType = DataTypes.ValriTor.Unset;
+            NationalInstruments.DataTypes.ValriTor dataType = NationalInstruments.DataTypes.ValriTor.Unset;
 
             if (sourceModelTerminal == null)
             {
@@ -1761,7 +1761,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
                 // the terminal is configured by the function help rather than the updated terminal (which has overrideTypeKind
                 // recorded at Measure mode). If the folded terminal is targetted in iterating numeric profiled terminals,
                 // need to override the dataType to the inited one.
-                return FloatToFixedConverter.GetDataTypeForTerminal((owner as MultiplyAccumulate).InitValueTerminal);
+                return FloatToFixedConverter.GetDataTypeForTerminal((owner as MultiplyAccumulate).InitialValueTerminal);
             }
 
             return FloatToFixedConverter.GetDataTypeForTerminal(sourceModelTerminal);

@@ -22,6 +22,7 @@ using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.Primitives;
 using System.Windows;
 using System.Windows.Data;
+using AdaptToTypeCommands = NationalInstruments.PanelCommon.Design.AdaptToTypeCommands;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

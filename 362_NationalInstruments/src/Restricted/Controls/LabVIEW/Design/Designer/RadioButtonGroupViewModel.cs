@@ -316,8 +316,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // The new name is written before validation because ValidateDataCore checks the
             // collection as it currently stands.
             _selectorInfoToEdit.DisplayValueOverride = sourceContent;
-            NationalInstruments.PanelCommon.Design.DataModelErrorInfo error = SelectorInfoValidator.ValidateDataCore(radioButtonGroupModel, SelectorHelpers.GetSelectorControlOperations(_infoType), BackingCollection);
-            if (error.Error.HasFlag(NationalInstruments.PanelCommon.Design.SelectorInfoError.NamesNotUnique) || error.Error.HasFlag(NationalInstruments.PanelCommon.Design.SelectorInfoError.EmptyName))
+            NationalInstruments.PanelCommon.Design.DataModelErrorInfo error = SelectorInfoValidator.ValidateDataCore(radioButtonGroupModel, SelectorHelpers.GetSelectorControlOperations(_infoType), new System.Collections.ObjectModel.Collection<SelectorInfoDataModel>(BackingCollection.Select(info => new SelectorInfoDataModel(info.DisplayValue, info.DisplayValueOverride, info.Value, info.IsEnabled)).ToList()));
+            if (error.Error.HasFlag(NationalInstruments.PanelCommon.Design.SelectorInfoError.DuplicateDisplayValueOverride))
             {
                 // With no earlier name to fall back on, a unique name is made from the entered
                 // text. For example, a duplicate "On" might become a numbered variant, and the

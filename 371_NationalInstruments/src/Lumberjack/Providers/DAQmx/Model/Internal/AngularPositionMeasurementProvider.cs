@@ -17,7 +17,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         public Unit DefaultUnits
         {
-            get { return Unit.Degree; }
+            get { return Unit.AngleDegrees; }
         }
 
         public IUnitConverter UnitConverter
@@ -31,7 +31,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         /// </summary>
         public IEnumerable<Unit> SupportedPhysicalUnits
         {
-            get { return new List<Unit>{ Unit.Degree, Unit.Radian}; }
+            get { return new List<Unit>{ Unit.AngleDegrees, Unit.Radians}; }
         }
     }
 }

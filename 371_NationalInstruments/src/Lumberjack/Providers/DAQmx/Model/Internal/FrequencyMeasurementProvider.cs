@@ -30,7 +30,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         /// </summary>
         public IEnumerable<Unit> SupportedPhysicalUnits
         {
-            get { return new List<Unit>{ Unit.Megahertz, Unit.Kilohertz, Unit.Hertz}; }
+            get { return new List<Unit>{ Unit.MegaHertz, Unit.KiloHertz, Unit.Hertz}; }
         }
     }
 }

@@ -14,7 +14,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         public Unit DefaultUnits
         {
-            get { return Unit.Millimeter; }
+            get { return Unit.MilliMeters; }
         }
 
         public IUnitConverter UnitConverter
@@ -24,7 +24,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         public IEnumerable<Unit> SupportedPhysicalUnits
         {
-            get { return new List<Unit>{ Unit.Meter, Unit.Millimeter, Unit.Micrometer, Unit.Inch, Unit.Mil}; }
+            get { return new List<Unit>{ Unit.Meters, Unit.MilliMeters, Unit.MicroMeters, Unit.Inches, Unit.Mils}; }
         }
     }
 }

@@ -14,7 +14,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         public Unit DefaultUnits
         {
-            get { return Unit.MeterPerSecond; }
+            get { return Unit.MetersPerSecond; }
         }
 
         public IUnitConverter UnitConverter
@@ -24,7 +24,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         public IEnumerable<Unit> SupportedPhysicalUnits
         {
-            get { return new List<Unit> { Unit.MeterPerSecond, Unit.InchPerSecond }; }
+            get { return new List<Unit> { Unit.MetersPerSecond, Unit.InchesPerSecond }; }
         }
     }
 }

@@ -25,7 +25,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         public override IEnumerable<ValueAndUnit<Range<double>>> SupportedCustomMinimumPulseWidthRanges =>
             new List<ValueAndUnit<Range<double>>>
             {
-                new ValueAndUnit<Range<double>>(new Range<double>(0, 0), Unit.Second)
+                new ValueAndUnit<Range<double>>(new Range<double>(0, 0), Unit.Seconds)
             };
 
         public override void ConfigureDigitalFilter(IDigitalFilterConfigurationSettings settings) { }

@@ -27,7 +27,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             get
             {
                 // The default unit must also appear in SupportedPhysicalUnits below.
-                return Unit.Psi;
+                return Unit.PoundsPerSquareInch;
             }
         }
 
@@ -51,10 +51,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
                 // affecting this provider.
                 return new List<Unit>
                 {
-                    Unit.Psi,
+                    Unit.PoundsPerSquareInch,
                     Unit.KiloPsi,
-                    Unit.Megapascal,
-                    Unit.Pascal,
+                    Unit.MegaPascals,
+                    Unit.Pascals,
                     Unit.FootOfWater
                 };
             }

@@ -24,7 +24,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         public IEnumerable<Unit> SupportedPhysicalUnits
         {
-            get { return new List<Unit> { Unit.Seconds, Unit.Milliseconds, Unit.Microseconds }; }
+            get { return new List<Unit> { Unit.Seconds, Unit.MilliSeconds, Unit.MicroSeconds }; }
         }
     }
 }

@@ -15,7 +15,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         public Unit DefaultUnits
         {
-            get { return Unit.Ohm; }
+            get { return Unit.Ohms; }
         }
 
         public IUnitConverter UnitConverter
@@ -28,7 +28,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         {
             // A new list is built on every read, so callers may change it without affecting the
             // provider.
-            get { return new List<Unit> { Unit.Ohm, Unit.KiloOhm }; }
+            get { return new List<Unit> { Unit.Ohms, Unit.KiloOhms }; }
         }
     }
 }

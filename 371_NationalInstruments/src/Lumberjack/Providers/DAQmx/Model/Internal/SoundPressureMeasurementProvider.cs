@@ -27,7 +27,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             get
             {
                 // Pascal is both the default and the only supported unit for sound pressure.
-                return Unit.Pascal;
+                return Unit.Pascals;
             }
         }
 
@@ -49,7 +49,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
                 // A new single-item list is built on every read.
                 return new List<Unit>
                 {
-                    Unit.Pascal
+                    Unit.Pascals
                 };
             }
         }

@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
+using ScaleType = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.ScaleType;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

@@ -19,7 +19,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         public Unit DefaultUnits
         {
-            get { return Unit.Volt; }
+            get { return Unit.Volts; }
         }
 
         public IUnitConverter UnitConverter
@@ -37,10 +37,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             {
                 return new List<Unit>
                        {
-                           Unit.Millivolt,
-                           Unit.Volt,
-                           Unit.Kilovolt,
-                           Unit.Megavolt,
+                           Unit.Millivolts,
+                           Unit.Volts,
+                           Unit.KiloVolts,
+                           Unit.MegaVolts,
                        };
             }
         }

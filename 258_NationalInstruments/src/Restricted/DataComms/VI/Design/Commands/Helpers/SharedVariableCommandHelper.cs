@@ -6,9 +6,6 @@ using NationalInstruments.Design;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.VI.Design.Infrastructure;
-using NationalInstruments.VI.SemanticAnalysis;
-using NationalInstruments.VI.SemanticAnalysis.DFIR;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
 {

@@ -1,0 +1,66 @@
+// Stand-in for the data-logging program's core (D21): the metadata of the system's nodes that the DAQmx provider (371)
+// names, written from its calls only.
+using System.Collections.Generic;
+using NationalInstruments.DataTypes;
+using NationalInstruments.DynamicProperties;
+
+namespace NationalInstruments.Hmi.Core.SystemReflection
+{
+    /// <summary>
+    /// One named, typed metadata value of a node (logged with its channel's data).
+    /// </summary>
+    public interface IMetadataItem
+    {
+        string Name { get; }
+
+        object Value { get; }
+
+        ValriTor Type { get; }
+    }
+
+    /// <summary>
+    /// A metadata value: a name, a value and its data type.
+    /// </summary>
+    public class MetadataItem : IMetadataItem
+    {
+        public MetadataItem(string name, object value, ValriTor type)
+        {
+            Name = name;
+            Value = value;
+            Type = type;
+        }
+
+        public string Name { get; }
+
+        public object Value { get; }
+
+        public ValriTor Type { get; }
+
+        /// <summary>
+        /// The current value of a property of an element as metadata, named after the property unless a name is given.
+        /// </summary>
+        public static MetadataItem FromPropertySymbol(object owner, PropertySymbol symbol, string name = null)
+        {
+            return new MetadataItem(name ?? symbol.Name, owner.GetPropertyValue(symbol), symbol.ValueType.GetValriTor());
+        }
+    }
+
+    /// <summary>
+    /// A channel whose metadata the providers' nodes add to.
+    /// </summary>
+    public interface IMetadataProviderChannel
+    {
+    }
+
+    /// <summary>
+    /// A node that adds metadata items to the channels it provides them for.
+    /// </summary>
+    public interface IMetadataProvider
+    {
+        IEnumerable<IMetadataItem> MetadataItems { get; }
+
+        IReadOnlyList<string> PropertiesCausingMetadataItemsChange { get; }
+
+        IEnumerable<IMetadataProviderChannel> ProvidesMetadataForChannels { get; }
+    }
+}
