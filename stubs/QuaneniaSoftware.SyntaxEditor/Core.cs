@@ -416,13 +416,16 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public IEditorView View { get; }
 	}
 
-	/// <summary>The search options of an editor's find and replace, with their scope.</summary>
-	public class EditorSearchOptions : SearchOptions, IEditorSearchOptions {
-		public EditorSearchScope Scope { get; set; }
-	}
-
 	public enum EditorSearchMode {
 		Find,
 		Replace,
+	}
+}
+
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
+
+	/// <summary>The search options of an editor's find and replace, with their scope (among the editor's implementation types, where its callers import it).</summary>
+	public class EditorSearchOptions : SearchOptions, IEditorSearchOptions {
+		public EditorSearchScope Scope { get; set; }
 	}
 }

@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using QuaneniaSoftware.Products.SyntaxEditor;
 using QuaneniaSoftware.Text;
+using QuaneniaSoftware.Windows;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
@@ -36,6 +37,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
 		private readonly List<object> services = new List<object>();
 		private readonly SyntaxEditorLicenseToken licenseToken;
+		private bool isOverwriteModeActive;
 		private bool isUpdatingText;
 		private int selectionEventSuspendCount;
 
@@ -64,6 +66,20 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public bool IsDelimiterHighlightingEnabled { get; set; }
 		public bool IsIncrementalSearchResultHighlightingEnabled { get; set; }
 		public bool IsLicensed { get { return this.licenseToken.IsValid; } }
+
+		/// <summary>
+		/// Whether typing replaces the characters after the caret (the status bar's overwrite mode); a change raises
+		/// <see cref="IsOverwriteModeActiveChanged"/> with the old and new value.
+		/// </summary>
+		public bool IsOverwriteModeActive {
+			get { return this.isOverwriteModeActive; }
+			set {
+				if (this.isOverwriteModeActive == value)
+					return;
+				this.isOverwriteModeActive = value;
+				this.IsOverwriteModeActiveChanged?.Invoke(this, new BooleanPropertyChangedRoutedEventArgs(!value, value));
+			}
+		}
 		public bool IsTextDataBindingEnabled { get; set; }
 		public bool IsVirtualSpaceAtLineEndEnabled { get; set; }
 		public bool SelectionCollapsesToAnchor { get; set; }
@@ -79,6 +95,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		internal UniversalTimer UniversalTimer { get; }
 
 		public event EventHandler<EditorDocumentChangedEventArgs> DocumentChanged;
+		public event EventHandler<BooleanPropertyChangedRoutedEventArgs> IsOverwriteModeActiveChanged;
 		public event EventHandler<EditorSnapshotChangedEventArgs> DocumentTextChanged;
 		public event EventHandler<EditorSnapshotChangingEventArgs> DocumentTextChanging;
 		public event EventHandler<EditorViewSearchEventArgs> ViewSearch;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Vireo.Compiler;
 using Xunit;
 
@@ -9,7 +10,7 @@ namespace NationalInstruments.VireoTarget.Tests
 {
     /// <summary>
     /// The web target's output for a small VI: a VI whose root clump adds two constants, held by the VIA builders as the
-    /// compile handler hands them to the web runtime's text writer (the DFIR code generator that fills them still waits).
+    /// compile handler hands them to the web runtime's text writer (the second test fills them through the allocator and the DFIR code generator).
     /// </summary>
     public class ViaTextTests
     {
@@ -40,24 +41,19 @@ namespace NationalInstruments.VireoTarget.Tests
         }
 
         [Fact]
-        public void ADfirGraphAddingTwoConstantsIsGeneratedIntoTheClumpInTerminalOrder()
+        public void ADfirGraphAddingTwoConstantsIsAllocatedAndGeneratedIntoTheClumpInTerminalOrder()
         {
-            var root = DfirRoot.Create();
+            var root = DfirRoot.Create(new CompilableDefinitionName(new QualifiedName(new[] { string.Empty, "Add.gvi" }), null));
             var x = Constant.Create(root.BlockDiagram, 2.0, SolvaNia.Double);
             var y = Constant.Create(root.BlockDiagram, 3.0, SolvaNia.Double);
             var add = AddPrimitive.Create(root.BlockDiagram);
             Wire.Create(root.BlockDiagram, x.OutputTerminal, add.XTerminal);
             Wire.Create(root.BlockDiagram, y.OutputTerminal, add.YTerminal);
 
-            // The allocator's work for this graph, as its VisitConstant and VisitWire do it (the allocator itself waits):
-            // a wired constant becomes a data space constant, a wire's sink shares its source's, an output gets a local.
-            var vi = new VIBuilder(new QualifiedName(new[] { string.Empty, "Add.gvi" }), false);
-            vi.AllocatorDictionary.Add(x.OutputTerminal, vi.DefineConstant(PFTypes.Double, 2.0));
-            vi.AllocatorDictionary.Add(y.OutputTerminal, vi.DefineConstant(PFTypes.Double, 3.0));
-            vi.AllocatorDictionary.Add(add.XTerminal, vi.AllocatorDictionary.Find(x.OutputTerminal));
-            vi.AllocatorDictionary.Add(add.YTerminal, vi.AllocatorDictionary.Find(y.OutputTerminal));
-            vi.AllocatorDictionary.AddTerminal(add.XPlusYTerminal);
-
+            // The allocator first, then the code generator into the builder it filled, as the compile handler runs them.
+            var allocator = new AllocatorVisitor(root.Name.SourceName);
+            root.AcceptVisitor(allocator);
+            var vi = allocator.VIBuilder;
             root.AcceptVisitor(new ViaCodeGenVisitor { VIBuilder = vi });
 
             string text;

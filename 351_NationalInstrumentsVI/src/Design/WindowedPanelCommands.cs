@@ -57,7 +57,7 @@ namespace NationalInstruments.VI.Design
 			Choices = new[]
 			{
 				new ChoiceCommandParameterChoice(
-					WindowTitleOption.Empty,
+					WindowTitleOption.None,
 					null,
 					LocalizedStrings.WindowPanelCommands_WindowTitleOption_Empty),
 				new ChoiceCommandParameterChoice(
@@ -223,7 +223,7 @@ namespace NationalInstruments.VI.Design
 			var command = parameter as TextCommandParameter;
 
 			NativeFrontPanel panel = GetPanelFromSite(site);
-			IDocument activeDocument = site.ActiveDocument;
+			Document activeDocument = site.ActiveDocument;
 			if (command != null && panel != null)
 			{
 				command.Text = panel.Title;
@@ -546,15 +546,15 @@ namespace NationalInstruments.VI.Design
 			Choices = new[]
 			{
 				new ChoiceCommandParameterChoice(
-					SizingDirections.BothDirections,
+					SizingDirections.Both,
 					null,
 					LocalizedStrings.WindowPanelCommands_WindowResizeDirection_AllDirections),
 				new ChoiceCommandParameterChoice(
-					SizingDirections.VerticalDirection,
+					SizingDirections.Vertical,
 					null,
 					LocalizedStrings.WindowPanelCommands_WindowResizeDirection_Vertically),
 				new ChoiceCommandParameterChoice(
-					SizingDirections.HorizontalDirection,
+					SizingDirections.Horizontal,
 					null,
 					LocalizedStrings.WindowPanelCommands_WindowResizeDirection_Horizontally),
 				new ChoiceCommandParameterChoice(
@@ -1281,7 +1281,7 @@ namespace NationalInstruments.VI.Design
 		/// shared by every caller.
 		/// </summary>
 		private static readonly Lazy<NumericTextBoxFactory> _windowPositionNumericTextBoxFactory = new Lazy<NumericTextBoxFactory>(() =>
-			new NumericTextBoxFactory(@with: SolvaNia.Double, valueRange: new Range<double>(0, double.MaxValue)));
+			new NumericTextBoxFactory(valueType: SolvaNia.Double, range: new Range<double>(0, double.MaxValue)));
 
 		/// <summary>
 		/// NumericTextBoxFactory that is used by the panel window position commands.

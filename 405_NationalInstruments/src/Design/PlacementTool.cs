@@ -27,10 +27,15 @@ namespace NationalInstruments.Design
 
         private void HandleDragOver(object sender, DragEventArgs e)
         {
-            // Left to other handlers when the data is no merge script.
+            // Left to other handlers when the data is no merge script and no element moved to a new parent.
             if (ViewModel.ProcessDragOver(e.Data))
             {
                 e.Effects = DragDropEffects.Copy;
+                e.Handled = true;
+            }
+            else if (e.Data?.GetDataPresent(PlacementViewModel.ReparentingElementDataFormat) == true)
+            {
+                e.Effects = DragDropEffects.Move;
                 e.Handled = true;
             }
         }

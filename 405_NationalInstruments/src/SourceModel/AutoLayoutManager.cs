@@ -35,6 +35,23 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Lays a panel's controls out with a layout context made for it, in the caller's transaction: when the layouter
+        /// succeeds the layout is written back to the panel.
+        /// </summary>
+        /// <param name="panel">The panel.</param>
+        /// <param name="context">The layout of the panel.</param>
+        /// <returns>What the layouter did.</returns>
+        public LayoutAlgorithmResult DoLayout(LayoutControlModel panel, SourceModelPanelAutoLayoutContext context)
+        {
+            var result = context.Layouter.LayoutGraph();
+            if (result == LayoutAlgorithmResult.Success)
+            {
+                context.SyncToOriginal();
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Lays a diagram out with a layout context made for it, in a transaction of its own (nested in the caller's
         /// where there is one): when the layouter succeeds the layout is written back to the diagram and committed,
         /// else the transaction is cancelled.

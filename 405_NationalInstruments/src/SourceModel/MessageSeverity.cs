@@ -64,6 +64,12 @@ namespace NationalInstruments.SourceModel
         // The name 313's native target checker and 267's text-code markers give a message that stops the compile (D7: a plain value).
         Fatal = 14,
 
+        // 267's text-code markers name a caution (shown as a warning) and an unspecified severity (shown as information),
+        // beside the others (D7: plain values).
+        Caution = 5,
+
+        Unspecified = -5,
+
         /// <summary>Detailed information.</summary>
         Verbose = -3,
         // The name 390's build monitor uses for its most detailed messages.

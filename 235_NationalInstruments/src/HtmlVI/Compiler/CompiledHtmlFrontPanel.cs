@@ -1,4 +1,5 @@
 using NationalInstruments.Compiler;
+using NationalInstruments.HtmlVI.SourceModel;
 
 namespace NationalInstruments.HtmlVI.Compiler
 {

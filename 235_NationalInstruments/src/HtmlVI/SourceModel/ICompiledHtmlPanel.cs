@@ -3,7 +3,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
     /// <summary>
     /// Interface to use to extend <see cref="Compiler.ICompiledPanel"/> to provide data that the server respects.
     /// </summary>
-    public interface ICompiledHtmlPanel : Compiler.ICompiledPanel
+    public interface ICompiledHtmlPanel : NationalInstruments.Compiler.ICompiledPanel
     {
         /// <summary>
         /// Returns the name of the panel deployed on the server.

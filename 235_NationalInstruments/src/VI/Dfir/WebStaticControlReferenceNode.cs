@@ -1,4 +1,6 @@
 using System;
+using System.Threading.Tasks;
+using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
@@ -35,7 +37,7 @@ namespace NationalInstruments.VI.Dfir
         //DO NOT use it for copying old nodes. Use the copy constructor instead.
         private WebStaticControlReferenceNode(Node parentNode, ControlReferenceProxyTypeInformation proxyInformation,
             DataItem dataItem, string proxyFactoryName, NationalInstruments.Composition.ICompositionHost host, ContentId controlSourceId, bool isPointingToUnplacedControl)
-            : base(parentNode, proxyInformation, dataItem, proxyFactoryName, host, controlSourceId, isPointingToUnplacedControl)
+            : base(parentNode, proxyInformation, dataItem, host, controlSourceId, isPointingToUnplacedControl)
         {
         }
 
@@ -51,6 +53,12 @@ namespace NationalInstruments.VI.Dfir
         /// gets the same strategy.
         /// </summary>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo) => DecomposeStrategy.DecomposeAsynchronously;
+
+        /// <summary>
+        /// Not reached: <see cref="DecomposeWhen"/> keeps the node whole, and the web code generator emits it itself.
+        /// </summary>
+        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken) =>
+            throw new NotSupportedException(nameof(WebStaticControlReferenceNode) + " is not decomposed; the web code generator emits it.");
 
         /// <inheritdoc />
         protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)

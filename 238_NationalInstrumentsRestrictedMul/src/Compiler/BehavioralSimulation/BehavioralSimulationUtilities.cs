@@ -358,7 +358,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             }
 
             // The element output yields the entry for the current configuration.
-            return indexNode.GetElementTerminal(0);
+            return indexNode.GetElementOutTerminal(0);
         }
 
         #endregion
@@ -504,7 +504,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var arrayIndex = ArrayIndexNode.Create(diagram, 1, 1);
             diagram.CreateAndConnectConstant(0, PFTypes.Int32, arrayIndex.GetIndexTerminal(0, 0));
             inputTerminal.ReplaceInputTerminal(arrayIndex.ArrayInTerminal);
-            var element = arrayIndex.GetElementTerminal(0);
+            var element = arrayIndex.GetElementOutTerminal(0);
             // The element terminal takes the input terminal's original type, so downstream typing
             // matches what the node expected.
             element.DataType = originalType;

@@ -942,7 +942,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             var indexNode = ArrayIndexNode.Create(actorTemplateDiagram, 1, 1);
             WiringHelpers.WireTogether(indexNode.ArrayInTerminal, colorArrayOutputTerminal, SourceModelIdCollection.Empty, true);
             DSPDHelpers.CreateNumericConstantOnTerminal(indexNode.GetIndexTerminal(0, 0), streamIndex, PFTypes.Int32);
-            WiringHelpers.WireTogether(DataAccessor.Create(actorTemplateDiagram, actorTemplateVi.CreateDataItem(CycleAccurateHelpers.DataOutValidLabel(streamIndex), PFTypes.String), Direction.Output).Terminal, indexNode.GetElementTerminal(0), SourceModelIdCollection.Empty, true);
+            WiringHelpers.WireTogether(DataAccessor.Create(actorTemplateDiagram, actorTemplateVi.CreateDataItem(CycleAccurateHelpers.DataOutValidLabel(streamIndex), PFTypes.String), Direction.Output).Terminal, indexNode.GetElementOutTerminal(0), SourceModelIdCollection.Empty, true);
             WiringHelpers.WireTogether(DataAccessor.Create(actorTemplateDiagram, actorTemplateVi.CreateDataItem(CycleAccurateHelpers.DataOutLabel(streamIndex), distributeStreamNode.InTerm.DataType), Direction.Output).Terminal, accessorDataIn.Terminal, SourceModelIdCollection.Empty, true);
          }
 
@@ -1084,7 +1084,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             var indexNode = ArrayIndexNode.Create(actorTemplateVi.BlockDiagram, 1, 1);
             WiringHelpers.WireTogether(indexNode.ArrayInTerminal, colorArrayOutputTerminal, SourceModelIdCollection.Empty, true);
             DSPDHelpers.CreateNumericConstantOnTerminal(indexNode.GetIndexTerminal(0, 0), inputIndex, PFTypes.Int32);
-            WiringHelpers.WireTogether(indexNode.GetElementTerminal(0), DataAccessor.Create(actorTemplateVi.BlockDiagram, actorTemplateVi.CreateDataItem(CycleAccurateHelpers.ReadyForInputLabel(inputIndex), PFTypes.Boolean), Direction.Output).Terminal, SourceModelIdCollection.Empty, true);
+            WiringHelpers.WireTogether(indexNode.GetElementOutTerminal(0), DataAccessor.Create(actorTemplateVi.BlockDiagram, actorTemplateVi.CreateDataItem(CycleAccurateHelpers.ReadyForInputLabel(inputIndex), PFTypes.Boolean), Direction.Output).Terminal, SourceModelIdCollection.Empty, true);
             WiringHelpers.WireTogether(DataAccessor.Create(actorTemplateVi.BlockDiagram, actorTemplateVi.CreateDataItem(CycleAccurateHelpers.DataInValidLabel(inputIndex), PFTypes.Boolean), Direction.Input).Terminal, adaptedInputValids.GetInputTerminal(inputIndex), SourceModelIdCollection.Empty, true);
 
             var dataInTerminal = adaptedDataIns.GetInputTerminal(inputIndex);
@@ -1131,7 +1131,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       {
          var replaceSubSetNode = ReplaceArraySubsetNode.Create(diagram, 1, 1);
          WiringHelpers.WireTogether(inputs[0], replaceSubSetNode.ArrayInTerminal, SourceModelIdCollection.Empty);
-         WiringHelpers.WireTogether(inputs[1], replaceSubSetNode.GetElementTerminal(0), SourceModelIdCollection.Empty);
+         WiringHelpers.WireTogether(inputs[1], replaceSubSetNode.GetElementInTerminal(0), SourceModelIdCollection.Empty);
          WiringHelpers.WireTogether(outputs[0], replaceSubSetNode.ArrayOutTerminal, SourceModelIdCollection.Empty);
          DSPDHelpers.CreateNumericConstantOnTerminal(replaceSubSetNode.GetIndexTerminal(0, 0), parameterValue, PFTypes.Int32);
       }

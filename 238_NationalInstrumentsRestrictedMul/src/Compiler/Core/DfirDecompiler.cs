@@ -519,7 +519,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          // terminals.
          for (var chunkIndex = 0; chunkIndex < chunkCount; chunkIndex++)
          {
-            if (dfirTerminal == dfirArrayIndexNode.GetElementTerminal(chunkIndex))
+            if (dfirTerminal == dfirArrayIndexNode.GetElementOutTerminal(chunkIndex))
             {
                return viArrayIndexNode.GetElementTerminal(chunkIndex);
             }
@@ -600,7 +600,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          // Each chunk has one element terminal and one index terminal per dimension.
          for (var chunkIndex = 0; chunkIndex < chunkCount; chunkIndex++)
          {
-            if (dfirTerminal == dfirReplaceArraySubsetNode.GetElementTerminal(chunkIndex))
+            if (dfirTerminal == dfirReplaceArraySubsetNode.GetElementInTerminal(chunkIndex))
             {
                return viReplaceArraySubsetNode.GetElementTerminal(chunkIndex) as SourceModel.WireableTerminal;
             }
@@ -1713,7 +1713,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             {typeof(Dfir.DecrementPrimitive), VI.SourceModel.Decrement.Create},
             {typeof(Dfir.AbsoluteValuePrimitive), VI.SourceModel.AbsoluteValue.Create},
             {typeof(Dfir.RoundToNearestPrimitive), VI.SourceModel.RoundToNearest.Create},
-            {typeof(Dfir.RoundTowardMinusInfinityPrimitive), VI.SourceModel.RoundTowardNegativeInfinity.Create},
+            {typeof(Dfir.RoundTowardNegativeInfinityPrimitive), VI.SourceModel.RoundTowardNegativeInfinity.Create},
             {typeof(Dfir.RoundTowardPlusInfinityPrimitive), VI.SourceModel.RoundTowardPositiveInfinity.Create},
             {typeof(Dfir.ScaleByPowerOf2Primitive), VI.SourceModel.ScaleByPowerOf2.Create},
             {typeof(Dfir.SquareRootPrimitive), VI.SourceModel.SquareRoot.Create},

@@ -141,8 +141,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             // Starts from a UInt16 array of _numberOfParameters default elements, which the subset
             // node then overwrites one slot per port.
             InitializeArrayNode initArrayNode = InitializeArrayNode.Create(diagram, 1);
-            initArrayNode.ElementTerminal.ReplaceOrCreateNumericConstantOnTerminal(PFTypes.UInt16.CreateDefaultValue(), PFTypes.UInt16);
-            initArrayNode.GetDimensionTerminal(0).ReplaceOrCreateNumericConstantOnTerminal(_numberOfParameters, PFTypes.UInt16);
+            initArrayNode.ValueInTerminal.ReplaceOrCreateNumericConstantOnTerminal(PFTypes.UInt16.CreateDefaultValue(), PFTypes.UInt16);
+            initArrayNode.GetDimensionSizeTerminal(0).ReplaceOrCreateNumericConstantOnTerminal(_numberOfParameters, PFTypes.UInt16);
 
             var replaceArraySubsetNode = ReplaceArraySubsetNode.Create(diagram, 1, _numberOfParameters);
             replaceArraySubsetNode.ArrayInTerminal.WireTogether(initArrayNode.ArrayOutTerminal);
@@ -155,7 +155,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             {
                 replaceArraySubsetNode.GetIndexTerminal(currentIndex, 0).ReplaceOrCreateNumericConstantOnTerminal(currentIndex, PFTypes.Int32);
                 // Dictionary.Add throws if the same port appears twice.
-                _portToIndexTerminalMap.Add(port, replaceArraySubsetNode.GetElementTerminal(currentIndex++));
+                _portToIndexTerminalMap.Add(port, replaceArraySubsetNode.GetElementInTerminal(currentIndex++));
             }
         }
 

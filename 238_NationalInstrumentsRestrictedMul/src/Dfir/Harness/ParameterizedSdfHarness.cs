@@ -308,7 +308,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
             DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(indexer.GetIndexTerminal(0, 0), index, PFTypes.Int32);
             WiringHelpers.WireTogether(indexer.ArrayInTerminal, parameterArrayAccessor.Terminal.GetUltimateSourceTerminal(), SourceModelIdCollection.Empty);
 
-            WiringHelpers.WireTogether(select.TTerminal, indexer.GetElementTerminal(0), SourceModelIdCollection.Empty);
+            WiringHelpers.WireTogether(select.TTerminal, indexer.GetElementOutTerminal(0), SourceModelIdCollection.Empty);
             WiringHelpers.WireTogether(select.STerminal, updateIndividualParameterAccessor.Terminal.GetUltimateSourceTerminal(), SourceModelIdCollection.Empty);
             WiringHelpers.WireTogether(select.FTerminal, feedback.OutputNode.OutputTerminal, SourceModelIdCollection.Empty);
             WiringHelpers.WireTogether(select.SelectTrueOrFalseTerminal, feedback.InputNode.FeedbackTerminal, SourceModelIdCollection.Empty);
@@ -393,7 +393,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
                 // Each port is mapped to its element terminal so a later step can wire that port's
                 // value into the packed array. Keys are the ports, so each port may appear only
                 // once.
-                parameterToTerminalDictionary.Add(parameterPort, replaceParamDataArray.GetElementTerminal(portIndex++));
+                parameterToTerminalDictionary.Add(parameterPort, replaceParamDataArray.GetElementInTerminal(portIndex++));
             }
 
             packedFifoAccessor = packerCopyInfo.GetMappingFor(packedFifoAccessor) as DataAccessor;

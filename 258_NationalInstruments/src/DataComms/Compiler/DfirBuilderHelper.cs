@@ -135,7 +135,7 @@ namespace NationalInstruments.DataComms.Compiler
             // types.
             if (configuration.DataType.IsOrContainsFixedSizeArray())
             {
-                configuration.DataType = configuration.DataType.ChangeFixedSizeArrayToVariable();
+                configuration.DataType = NationalInstruments.Compiler.SemanticAnalysis.SemanticAnalysisExtensions.ChangeFixedSizeArrayToVariable(configuration.DataType);
             }
         }
 

@@ -150,12 +150,12 @@ namespace NationalInstruments.DataComms.DataTypes
             // Define the named Tag Configuration fields
             tagConfigurationBuilder.DefineField(PFTypes.Boolean,
                 name: "Timestamp",
-                access: NIFieldAccessPolicies.ReadWrite);
+                fieldAccessPolicy: NIFieldAccessPolicies.ReadWrite);
 
             // InitialValue is read only, while Timestamp is read-write.
             tagConfigurationBuilder.DefineField(PFTypes.Variant,
                 name: "InitialValue",
-                access: NIFieldAccessPolicies.Read);
+                fieldAccessPolicy: NIFieldAccessPolicies.Read);
         }
 
         /// <summary>
@@ -223,15 +223,15 @@ namespace NationalInstruments.DataComms.DataTypes
 
             tagEndpointBuilder.DefineField(PFTypes.Int32,
                 name: "Scope",
-                access: NIFieldAccessPolicies.ReadWrite);
+                fieldAccessPolicy: NIFieldAccessPolicies.ReadWrite);
 
             tagEndpointBuilder.DefineField(DataTypesUtilities.EndpointStateType,
                 name: "State",
-                access: NIFieldAccessPolicies.ReadWrite);
+                fieldAccessPolicy: NIFieldAccessPolicies.ReadWrite);
 
             tagEndpointBuilder.DefineField(PFTypes.Boolean,
                 name: "Timestamp",
-                access: NIFieldAccessPolicies.ReadWrite);
+                fieldAccessPolicy: NIFieldAccessPolicies.ReadWrite);
         }
 
         /// <summary>

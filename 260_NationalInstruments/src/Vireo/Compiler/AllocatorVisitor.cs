@@ -157,12 +157,12 @@ namespace NationalInstruments.Vireo.Compiler
 
                     if (FeatureToggles.VireoTargetFeatureToggles.IsPropertyNodeWithJSInvokeEnabled)
                     {
-                        this.VIBuilder.AllocatorDictionary.AddTerminal(webControlReference.ControlReferenceTerminal);
+                        this.VIBuilder.AllocatorDictionary.AddTerminal(webControlReference.OutputTerminal);
                     }
                     else
                     {
                         // Add a constant control reference entry into the dictionary so that downstream nodes using the control reference output
-                        var controlReferenceTerminal = webControlReference.ControlReferenceTerminal;
+                        var controlReferenceTerminal = webControlReference.OutputTerminal;
                         // Without the toggle the reference becomes a constant literal; for a
                         // RuntimeId of 7 the value is ControlReference("7").
                         var controlReferenceValue = string.Format("ControlReference(\"{0}\")", webControlReference.RuntimeId);

@@ -301,7 +301,7 @@ namespace NationalInstruments.Vireo.Compiler
             {
                 // The allocator must already be registered for the control reference terminal
                 // before this visit.
-                var typeRefAllocator = VIBuilder.AllocatorDictionary[pluginNode.ControlReferenceTerminal];
+                var typeRefAllocator = VIBuilder.AllocatorDictionary[pluginNode.OutputTerminal];
                 EmitGetControlReference(typeRefAllocator, pluginNode.RuntimeId);
             }
         }

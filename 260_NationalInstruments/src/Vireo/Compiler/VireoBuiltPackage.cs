@@ -23,7 +23,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// </summary>
         private const string CurrentPackageVersion = "4a02bac1-96c5-4dbf-b34d-5834d7002d18";
         private readonly string _version;
-        private readonly List<SpecAndQName> _dependencies;
+        private readonly List<CompileSpecification> _dependencies;
 
         internal string VIName { get; }
         internal string ViaText { get; }
@@ -34,10 +34,10 @@ namespace NationalInstruments.Vireo.Compiler
             ICompiledPanel frontPanel,
             string via,
             string viaClosingText,
-            SpecAndQName identity,
+            CompileSpecification identity,
             QualifiedName targetIdentity,
             Dictionary<string, object> dataItems,
-            IEnumerable<SpecAndQName> dependencies)
+            IEnumerable<CompileSpecification> dependencies)
         {
             // A new package always takes the current version. Only the deserializing constructor
             // can load a different one.
@@ -45,7 +45,7 @@ namespace NationalInstruments.Vireo.Compiler
             // A null panel gives an empty string and LabVIEWUI rather than nulls, so serialization
             // and equality always see defined values.
             FrontPanel = frontPanel == null ? string.Empty : frontPanel.CompiledPanel;
-            FrontPanelType = frontPanel == null ? NationalInstruments.Compiler.FrontPanelType.LabVIEWUI : frontPanel.CompiledPanelType;
+            FrontPanelType = frontPanel == null ? NationalInstruments.Compiler.FrontPanelType.Xaml : frontPanel.CompiledPanelType;
             // DeployedFrontPanel stays null unless the panel is an HTML panel.
             var htmlPanel = frontPanel as ICompiledHtmlPanel;
             if (htmlPanel != null)
@@ -57,13 +57,13 @@ namespace NationalInstruments.Vireo.Compiler
             RuntimeEntityIdentity = identity;
             TargetIdentity = targetIdentity;
             // identity must be non-null here. VIName is derived from its qualified name.
-            VIName = identity.QualifiedName.GetUnqualifiedProjectItemName();
+            VIName = identity.Name.SourceName.Last;
             // Data items survive only for HTML panels, and the caller's dictionary is kept as
             // given. Any other panel, or none, gets a fresh empty dictionary.
             DataItems = htmlPanel != null ? dataItems : new Dictionary<string, object>();
             // This copies the sequence, so later changes to the caller's collection do not reach
             // the package. A null sequence throws here.
-            _dependencies = new List<SpecAndQName>(dependencies);
+            _dependencies = new List<CompileSpecification>(dependencies);
         }
 
         /// <summary>
@@ -139,8 +139,8 @@ namespace NationalInstruments.Vireo.Compiler
             // Only this entry may be absent, for older packages. Every other read below throws if
             // its name is missing, so those names must match GetObjectData exactly.
             _version = DeSerializeStringIfExists(info, "_version");
-            _dependencies = (List<SpecAndQName>)info.GetValue("_dependencies", typeof(List<SpecAndQName>));
-            RuntimeEntityIdentity = (SpecAndQName)info.GetValue("RuntimeEntityIdentity", typeof(SpecAndQName));
+            _dependencies = (List<CompileSpecification>)info.GetValue("_dependencies", typeof(List<CompileSpecification>));
+            RuntimeEntityIdentity = (CompileSpecification)info.GetValue("RuntimeEntityIdentity", typeof(CompileSpecification));
             TargetIdentity = (QualifiedName)info.GetValue("TargetIdentity", typeof(QualifiedName));
             VIName = info.GetString("VIName");
             ViaText = info.GetString("ViaText");

@@ -4,6 +4,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Envoys;
@@ -24,12 +25,13 @@ namespace NationalInstruments.Vireo.Compiler
         /// <summary>
         /// Initializes a new instance of the <see cref="VireoTargetCompiler"/> class.
         /// </summary>
-        internal VireoTargetCompiler(Project project, ICompositionHost host, QualifiedName targetQualifiedName, IPersistentCache compileCache, IEnumerable<ITargetCompileHandlerFactory> factories, IsInByReferenceComponent isInByReferenceComponentDelegate)
+        internal VireoTargetCompiler(Project project, ICompositionHost host, TargetCompilerIdentity targetCompilerIdentity, IPersistentCache compileCache, IEnumerable<ITargetCompileHandlerFactory> factories, IsInByReferenceComponent isInByReferenceComponentDelegate)
             : base(host.GetSharedExportedValue<AnyMocCompiler>(),
                 host.GetSharedExportedValue<ScheduledActivityManager>(),
                 compileCache,
-                targetQualifiedName,
-                factories)
+                targetCompilerIdentity,
+                factories,
+                project.GetTargetCompilerLookup())
         {
             Project = project;
             // Creation is deferred, so building the compiler does not construct the serializer.
@@ -49,28 +51,27 @@ namespace NationalInstruments.Vireo.Compiler
         {
             // This reports the process running the compiler, not the browser runtime. A 64-bit
             // process yields WindowsX64.
-            get { return System.Environment.Is64BitProcess ? CodeId.WindowsX64 : CodeId.WindowsX86; }
+            get { return System.Environment.Is64BitProcess ? CodeId.kx86Win64CodeID : CodeId.kx86WinCodeID; }
         }
 
         /// <summary>
         /// Create a <see cref="BuildSpec"/> for the top level ExtendedQualifiedName.
         /// </summary>
         /// <param name="topLevelSourceModelName">The top level ExtendedQualifiedName involved in the build.</param>
-        public override BuildSpec CreateDefaultBuildSpec(ExtendedQualifiedName topLevelSourceModelName, IReadOnlySymbolTable symbolTable)
+        public override BuildSpec CreateDefaultBuildSpec(CompilableDefinitionName topLevelSourceModelName, IReadOnlySymbolTable symbolTable)
         {
-            // The same name is passed as both the first and the last argument of the spec.
-            Core.Log.Assert(3283509959, topLevelSourceModelName.ComponentName != null, "Component name must be set in ExtendedQualifiedNames passed to compiler");
+            // The top-level name is the spec's source name.
+            Core.Log.Assert(3283509959, topLevelSourceModelName.OwningComponentRuntimeName != null, "Component name must be set in ExtendedQualifiedNames passed to compiler");
 
-            return new BuildSpec(topLevelSourceModelName, "ObjFile", symbolTable, this, topLevelSourceModelName);
+            return new BuildSpec(TargetCompilerIdentity, symbolTable, topLevelSourceModelName.SourceName);
         }
 
         /// <summary>
         /// Creates a build spec to build a child of a given build spec.
         /// </summary>
-        public override BuildSpec CreateChildBuildSpec(BuildSpec parentBuildSpec, ExtendedQualifiedName childQualifiedName)
+        public override BuildSpec CreateChildBuildSpec(BuildSpec parentBuildSpec, CompilableDefinitionName childQualifiedName)
         {
-            // The child spec covers exactly the single child name.
-            return new BuildSpec(parentBuildSpec, childQualifiedName, new List<ExtendedQualifiedName> { childQualifiedName });
+            return parentBuildSpec.CreateChildBuildSpec(childQualifiedName);
         }
 
         /// <summary>

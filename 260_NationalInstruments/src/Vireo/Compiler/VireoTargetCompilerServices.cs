@@ -85,9 +85,9 @@ namespace NationalInstruments.Vireo.Compiler
 
         private IBuiltPackage GetBuiltPackage(IRuntimeEntityIdentity name)
         {
-            // Every identity passed in must be a SpecAndQName, or the cast throws. This call also
+            // Every identity passed in must be a CompileSpecification, or the cast throws. This call also
             // creates the compiler if needed.
-            return _compiler.Value.GetBuiltPackage((SpecAndQName)name);
+            return _compiler.Value.GetBuiltPackage((CompileSpecification)name);
         }
 
         private VireoTargetCompiler CreateTargetCompiler()
@@ -97,7 +97,7 @@ namespace NationalInstruments.Vireo.Compiler
             return new VireoTargetCompiler(
                 AssociatedEnvoy.Project,
                 Host,
-                GetTargetQualifiedName(),
+                TargetCompilerIdentity,
                 AssociatedEnvoy.Project.GetPersistentCache(),
                 SpecializedTargetCompilerFactories,
                 IsAssociatedWithByReferenceRoot);

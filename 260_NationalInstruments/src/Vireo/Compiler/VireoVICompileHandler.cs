@@ -47,7 +47,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// Returns the cache entry with the signature. When the transforms fail, the signature is
         /// null and the entry carries the errors instead of a built package.
         /// </summary>
-        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> BackEndCompileAsyncCore(SpecAndQName specAndQName, DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
+        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> CompileCoreAsync(CompileSpecification specAndQName, DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
         {
             // The signature is built from the untransformed root, so it depends only on its data
             // items and declaration, not on transform results.
@@ -76,7 +76,7 @@ namespace NationalInstruments.Vireo.Compiler
 
                 // The allocator must visit first, because codegen writes into the VIBuilder that
                 // the allocator populated.
-                var allocatorVisitor = new AllocatorVisitor(targetDfir.Name.Name);
+                var allocatorVisitor = new AllocatorVisitor(targetDfir.Name.SourceName);
                 targetDfir.AcceptVisitor(allocatorVisitor);
 
                 var vireoBuilder = allocatorVisitor.VIBuilder;
@@ -102,7 +102,7 @@ namespace NationalInstruments.Vireo.Compiler
                 // evaluation order.
                 var dependencies = DependencyStatusUtilities.EvaluateStatusOfDependencies(targetDfir)
                     .Where(dep => dep.DependencyStatus == DependencyStatus.Found)
-                    .Select(dep => dep.SpecAndQName)
+                    .Select(dep => dep.CompileSpecification)
                     .Distinct()
                     .OrderByDescending(saqn => saqn.Name);
 
@@ -112,19 +112,19 @@ namespace NationalInstruments.Vireo.Compiler
             }
             else
             {
-                builtPackage = new VireoBuiltPackage(frontPanel: null, contents: String.Empty, closingContents: String.Empty, specAndQName: specAndQName, targetName: Compiler.TargetName, dataItemDefaultValues: new Dictionary<string, Object>(), dependencies: Enumerable.Empty<SpecAndQName>());
+                builtPackage = new VireoBuiltPackage(frontPanel: null, via: String.Empty, viaClosingText: String.Empty, identity: specAndQName, targetIdentity: Compiler.TargetName, dataItems: new Dictionary<string, Object>(), dependencies: Enumerable.Empty<CompileSpecification>());
             }
 
             // ToList takes a snapshot because the loop adds dependencies to targetDfir while
             // iterating.
             foreach (var dependency in targetDfir.Dependencies.OfType<CompileInvalidationDfirDependency>().ToList())
             {
-                var signature = await Compiler.GetCompileSignatureAsync(dependency.SpecAndQName, cancellationToken, progressToken, compileThreadState);
+                var signature = await Compiler.GetCompileSignatureAsync(dependency.DependeeName, cancellationToken, progressToken, compileThreadState);
                 // A dependency whose signature is not available is skipped and gets no signature
                 // dependency.
                 if (signature != null)
                 {
-                    targetDfir.AddDependency(targetDfir, new CompileSignatureDependency(dependency.SpecAndQName, signature));
+                    targetDfir.AddDependency(targetDfir, new CompileSignatureDependency(dependency.DependeeName, signature));
                 }
             }
 
@@ -132,7 +132,7 @@ namespace NationalInstruments.Vireo.Compiler
             // token.
             builtPackageToken = Compiler.AddToBuiltPackagesCache(builtPackage);
 
-            var cacheEntry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.BackendCompiled, targetDfir, builtPackageToken, compileThreadState);
+            var cacheEntry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.Complete, targetDfir, builtPackageToken, compileThreadState);
             return new Tuple<CompileCacheEntry, CompileSignature>(cacheEntry, topSignature);
         }
 
@@ -144,28 +144,28 @@ namespace NationalInstruments.Vireo.Compiler
         /// </summary>
         protected virtual IEnumerable<IDfirTransformBase> DefaultDfirTransforms(BuildSpec buildSpec, ProgressToken progressToken)
         {
-            yield return new TransformSemanticAnalysisStartTransform(Compiler);
+            yield return new TransformSemanticAnalysisStartTransform(Compiler, host: null);
             yield return new DisableStructureDecomposition();
-            yield return new TransformSemanticAnalysisPerformingTransform(includeInProfiles: false, transformName: nameof(DisableStructureDecomposition));
+            yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(DisableStructureDecomposition));
 
             yield return new PolymorphicDecomposer();
-            yield return new TransformSemanticAnalysisPerformingTransform(includeInProfiles: false, transformName: nameof(PolymorphicDecomposer));
+            yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(PolymorphicDecomposer));
 
             // Coercion decomposition runs twice: here it inserts explicit coercions, and later it
             // decomposes them.
             yield return CoercionNodeDecomposition.CreateForExplicitCoercionInsertion(Compiler);
-            yield return new TransformSemanticAnalysisPerformingTransform(includeInProfiles: false, transformName: nameof(CoercionNodeDecomposition));
+            yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(CoercionNodeDecomposition));
 
-            yield return new TransformSemanticAnalysisPerformingTransform(includeInProfiles: false, transformName: "Plugin Node Decomposition");
-            yield return new TransformSemanticAnalysisPerformingTransform(includeInProfiles: false, transformName: nameof(NativeMethodCallPreambleDfirTransform));
+            yield return new TransformSemanticAnalysisPerformingTransform(false, "Plugin Node Decomposition");
+            yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(NativeMethodCallPreambleDfirTransform));
 
             yield return new ComplexAbsoluteValueTransform();
-            yield return new TransformSemanticAnalysisPerformingTransform(includeInProfiles: false, transformName: nameof(ComplexAbsoluteValueTransform));
+            yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(ComplexAbsoluteValueTransform));
 
-            yield return new PolymorphicDecomposerDfirTransform(new TransformSemanticAnalysisPerformingTransform(includeInProfiles: false, transformName: nameof(PolymorphicDecomposerDfirTransform)));
+            yield return new PolymorphicDecomposerDfirTransform(new TransformSemanticAnalysisPerformingTransform(false, nameof(PolymorphicDecomposerDfirTransform)));
 
             yield return new WebConfigurableDataTypeConversionInserterTransform();
-            yield return new TransformSemanticAnalysisPerformingTransform(includeInProfiles: false, transformName: "WebConfigurableDataTypeConversionInserterTransform");
+            yield return new TransformSemanticAnalysisPerformingTransform(false, "WebConfigurableDataTypeConversionInserterTransform");
 
             yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(CompoundDecomposition));
             yield return new UnwiredShiftRegistersForLoopTransform();
@@ -183,7 +183,7 @@ namespace NationalInstruments.Vireo.Compiler
             if (VireoTargetFeatureToggles.IsFeedbackNodeEnabled)
             {
                 yield return new FeedbackNodeDecomposition();
-                yield return new TransformSemanticAnalysisPerformingTransform(includeInProfiles: false, transformName: nameof(FeedbackNodeDecomposition));
+                yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(FeedbackNodeDecomposition));
             }
             yield return new PropertyNodeModeDecomposition();
             yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(PropertyNodeModeDecomposition));
@@ -255,7 +255,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             var parameters = new List<CompileSignatureParameter>(dfirRoot.DataItems.Count);
             //order the parameters by callIndex
-            foreach (var dataItem in dfirRoot.DataItems.Where(p => p.ConnectorPaneConfiguration != DataItemConnectorPaneConfiguration.Hidden).OrderByDirectionThenByCallIndex())
+            foreach (var dataItem in dfirRoot.DataItems.Where(p => p.ConnectorPaneConfiguration != DataItemConnectorPaneConfiguration.None).OrderByDirectionThenByCallIndex())
             {
                 var parameter = dataItem.ConvertToParameter();
                 parameters.Add(parameter);
@@ -320,7 +320,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// The opening and closing contents both come from the same writer over the same module
         /// builder.
         /// </summary>
-        private VireoBuiltPackage BuildPackage(ModuleBuilder moduleBuilder, ICompiledPanel frontPanel, SpecAndQName specAndQName, Dictionary<string, object> dataItemDefaultValues, IEnumerable<SpecAndQName> dependencies)
+        private VireoBuiltPackage BuildPackage(ModuleBuilder moduleBuilder, ICompiledPanel frontPanel, CompileSpecification specAndQName, Dictionary<string, object> dataItemDefaultValues, IEnumerable<CompileSpecification> dependencies)
         {
             var writer = new ViaStreamBuilder(moduleBuilder);
 
@@ -328,7 +328,7 @@ namespace NationalInstruments.Vireo.Compiler
 
             var closingContents = writer.GenerateClosingContents();
 
-            return new VireoBuiltPackage(frontPanel: frontPanel, contents: contents, closingContents: closingContents, specAndQName: specAndQName, targetName: Compiler.TargetName, dataItemDefaultValues: dataItemDefaultValues, dependencies: dependencies);
+            return new VireoBuiltPackage(frontPanel: frontPanel, via: contents, viaClosingText: closingContents, identity: specAndQName, targetIdentity: Compiler.TargetName, dataItems: dataItemDefaultValues, dependencies: dependencies);
         }
     }
 }

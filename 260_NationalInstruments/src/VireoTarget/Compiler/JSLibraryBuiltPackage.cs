@@ -26,9 +26,9 @@ namespace NationalInstruments.VireoTarget.Compiler
 
     internal JSLibraryBuiltPackage(
       IEnumerable<JSLibraryDependencyData> jsLibraryDependencies,
-      SpecAndQName identity,
+      CompileSpecification identity,
       NationalInstruments.Core.QualifiedName targetIdentity,
-      IEnumerable<SpecAndQName> dependencies)
+      IEnumerable<CompileSpecification> dependencies)
     {
       _version = CurrentPackageVersion;
       JSLibraryDependencies = jsLibraryDependencies;
@@ -36,7 +36,7 @@ namespace NationalInstruments.VireoTarget.Compiler
       TargetIdentity = targetIdentity;
       // The dependencies are copied into a new list, so later changes to the caller's sequence do
       // not reach the package.
-      _dependencies = new List<SpecAndQName>(dependencies);
+      _dependencies = new List<CompileSpecification>(dependencies);
     }
 
     #endregion
@@ -55,7 +55,7 @@ namespace NationalInstruments.VireoTarget.Compiler
     /// </returns>
     public IEnumerable<IRuntimeEntityIdentity> GetDependencies()
     {
-      // The stored entries are SpecAndQName and are exposed through their IRuntimeEntityIdentity
+      // The stored entries are CompileSpecifications and are exposed through their IRuntimeEntityIdentity
       // interface.
       return _dependencies.Cast<IRuntimeEntityIdentity>();
     }
@@ -82,7 +82,7 @@ namespace NationalInstruments.VireoTarget.Compiler
     /// </summary>
     public bool IsPackageValid => _version == CurrentPackageVersion;
 
-    private readonly List<SpecAndQName> _dependencies;
+    private readonly List<CompileSpecification> _dependencies;
 
     internal IEnumerable<JSLibraryDependencyData> JSLibraryDependencies { get; }
 
@@ -96,8 +96,8 @@ namespace NationalInstruments.VireoTarget.Compiler
       // Keys must match those written in GetObjectData exactly; renaming one on either side stops
       // stored packages from loading.
       _version = info.GetString("_version");
-      _dependencies = (List<SpecAndQName>) info.GetValue("_dependencies", typeof (List<SpecAndQName>));
-      RuntimeEntityIdentity = (SpecAndQName) info.GetValue("RuntimeEntityIdentity", typeof (SpecAndQName));
+      _dependencies = (List<CompileSpecification>) info.GetValue("_dependencies", typeof (List<CompileSpecification>));
+      RuntimeEntityIdentity = (CompileSpecification) info.GetValue("RuntimeEntityIdentity", typeof (CompileSpecification));
       TargetIdentity = (QualifiedName) info.GetValue("TargetIdentity", typeof (QualifiedName));
       Token = (BuiltPackageToken) info.GetValue("Token", typeof (BuiltPackageToken));
       JSLibraryDependencies = (List<JSLibraryDependencyData>) info.GetValue("JSLibraryDependencies", typeof (List<JSLibraryDependencyData>));

@@ -7,6 +7,7 @@ using NationalInstruments.Core;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.HtmlVI.Server;
 using NationalInstruments.VireoTarget.JSLibrary.SourceModel;
+using NationalInstruments.Vireo.Compiler;
 
 namespace NationalInstruments.VireoTarget.Compiler
 {
@@ -21,7 +22,7 @@ namespace NationalInstruments.VireoTarget.Compiler
     /// </summary>
     public static string GenerateScriptDependenciesText(VireoBuiltPackage vireoPackage, HtmlVIRunContext callingContext)
     {
-      var topLevel = (SpecAndQName)vireoPackage.RuntimeEntityIdentity;
+      var topLevel = (CompileSpecification)vireoPackage.RuntimeEntityIdentity;
       // Walks the graph from the top-level package through GetDirectDependencies. The order of
       // this sequence fixes the order of the emitted tags.
       var allScriptsSortedInCorrectOrder = topLevel.TopologicalSortUsingKahnsAlgorithm(GetDirectDependencies);
@@ -31,15 +32,15 @@ namespace NationalInstruments.VireoTarget.Compiler
     }
 
     /// <summary>
-    /// Every dependency reported by a built package must be a SpecAndQName, or the cast throws.
+    /// Every dependency reported by a built package must be a CompileSpecification, or the cast throws.
     /// </summary>
-    private static IEnumerable<SpecAndQName> GetDirectDependencies(SpecAndQName specAndQName)
+    private static IEnumerable<CompileSpecification> GetDirectDependencies(CompileSpecification specAndQName)
     {
       return
-        specAndQName.BuildSpec.TargetCompiler.GetBuiltPackage(specAndQName).GetDependencies().Cast<SpecAndQName>();
+        specAndQName.BuildSpec.TargetCompiler.GetBuiltPackage(specAndQName).GetDependencies().Cast<CompileSpecification>();
     }
 
-    private static IEnumerable<JSLibraryDependencyData> GetJSLibraryDependencyDataFromSpecAndQNames(IEnumerable<SpecAndQName> specAndQNames)
+    private static IEnumerable<JSLibraryDependencyData> GetJSLibraryDependencyDataFromSpecAndQNames(IEnumerable<CompileSpecification> specAndQNames)
     {
       var allDependencies = new List<JSLibraryDependencyData>();
       foreach (var specAndQName in specAndQNames)

@@ -42,6 +42,9 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// <exception cref="InvalidOperationException">No execution library has been loaded.</exception>
         public static NativeRuntimeExecutionLibrary Instance => _instance ?? throw new InvalidOperationException("The native runtime execution library is not loaded.");
 
+        /// <summary>Checks that the native runtime execution library is loaded; without it, stops with its not-loaded error (258's data-comms plug-in manager calls it before its native calls).</summary>
+        public static void VerifyLoaded() => _ = Instance;
+
         #region Contexts and references
 
         public NativeLVContext AllocateLVContext(string uniqueGuid) => EntryPoint<AllocateContextDelegate>("NCGAllocateLVContext")(uniqueGuid);

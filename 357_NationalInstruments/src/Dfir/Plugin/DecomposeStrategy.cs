@@ -28,5 +28,8 @@ namespace NationalInstruments.Dfir.Plugin
         DecomposeExhaustively = 11,
         RtOnly = 12,
         AtLeafForReal = 13,
+        // Named by the web target's static control reference node (235): no synchronous decomposition stage reaches it, so the
+        // node stays whole for the web code generator, which emits it itself.
+        DecomposeAsynchronously = 14,
     }
 }

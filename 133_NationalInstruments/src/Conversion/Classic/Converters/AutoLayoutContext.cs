@@ -19,6 +19,7 @@ using Point = System.Drawing.Point;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 using Node = NationalInstruments.SourceModel.Node;
 using Diagram = NationalInstruments.SourceModel.Diagram;
+using AutoLayoutBaseContext = NationalInstruments.AutoLayout.StagingAutoLayoutContext;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -43,6 +43,12 @@ using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 using Structure = NationalInstruments.Conversion.Classic.Heap.Structure;
 using Label = NationalInstruments.Conversion.Classic.Heap.Label;
 using FlatSequenceTunnel = NationalInstruments.Conversion.Classic.Heap.FlatSequenceTunnel;
+using Diagram = NationalInstruments.SourceModel.Diagram;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
+using MethodCall = NationalInstruments.SourceModel.MethodCall;
+using Primitive = NationalInstruments.VI.SourceModel.Primitive;
+using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -3,6 +3,7 @@ using NationalInstruments.SourceModel;
 using System.Drawing;
 using Label = NationalInstruments.Conversion.Classic.Heap.Label;
 using Node = NationalInstruments.Conversion.Classic.Heap.Node;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 namespace NationalInstruments.Conversion.Classic.Converters
 {
     /// <summary>

@@ -5,6 +5,7 @@ using NI = NationalInstruments;
 using NationalInstruments.VI.SourceModel;
 using Loop = NationalInstruments.VI.SourceModel.Loop;
 using LoopTunnel = NationalInstruments.VI.SourceModel.LoopTunnel;
+using IRankAdaptiveNode = NationalInstruments.VI.SourceModel.IRankAdaptiveNode;
 using CommonModel = NationalInstruments.CommonModel;
 using SourceModel = NationalInstruments.SourceModel;
 using NationalInstruments.Core;

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading.Tasks;
 using Label = NationalInstruments.Conversion.Classic.Heap.Label;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 namespace NationalInstruments.Conversion.Classic.Converters
 {
     /// <summary>

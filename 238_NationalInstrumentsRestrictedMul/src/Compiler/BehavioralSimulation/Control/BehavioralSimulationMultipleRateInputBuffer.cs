@@ -234,7 +234,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             BehavioralSimulationUtilities.ConnectTerminals(cacheInTokenNumberTunnel.GetInnerTerminal(cacheData.Index),
                 replaceArraySubset.GetIndexTerminal(0, 0));
 
-            BehavioralSimulationUtilities.ConnectTerminals(sourceTerminal, replaceArraySubset.GetElementTerminal(0));
+            BehavioralSimulationUtilities.ConnectTerminals(sourceTerminal, replaceArraySubset.GetElementInTerminal(0));
 
             BehavioralSimulationUtilities.ConnectTerminals(addNewToken.XPlusYTerminal,
                 writeTokenCountBackTunnel.GetInnerTerminal(cacheData.Index));
@@ -294,7 +294,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     retrieveToken.ArrayInTerminal);
                 BehavioralSimulationUtilities.CreateAndConnectConstant(clearDataTrueDiagram, 0, PFTypes.Int32,
                     new[] {retrieveToken.GetIndexTerminal(0, 0)});
-                BehavioralSimulationUtilities.ConnectTerminals(retrieveToken.GetElementTerminal(0),
+                BehavioralSimulationUtilities.ConnectTerminals(retrieveToken.GetElementOutTerminal(0),
                     dataOutTunnel.GetInnerTerminal(clearDataTrueDiagram.Index));
             }
             else
@@ -329,7 +329,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 // InjectMultirateHarnesses resolves and removes these proxies after all harnesses
                 // are built.
                 BehavioralSimulationDataValidProxy.Create(diagram,
-                    replaceArraySubset.GetElementTerminal(0), enableData);
+                    replaceArraySubset.GetElementInTerminal(0), enableData);
             }
 
             DataTerminal = dataOutTunnel.GetOuterTerminal(0);

@@ -793,8 +793,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         arraySizeTerminal.ConnectTerminals(twoDimTerminalArraySize.ArrayInTerminal);
 
                         // Connect the actual element count
-                        arraySizeTerminal = twoDimTerminalArraySize.GetElementTerminal(0);
-                        var actualElementCountTerminal = twoDimTerminalArraySize.GetElementTerminal(1);
+                        arraySizeTerminal = twoDimTerminalArraySize.GetElementOutTerminal(0);
+                        var actualElementCountTerminal = twoDimTerminalArraySize.GetElementOutTerminal(1);
 
                         // Compare the actual element count to the expected elements per token
                         var expectedElementsPerToken = (int)inputPortTerminal.GetElementsPerToken();
@@ -1284,8 +1284,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 elementCountTerminal.ConnectTerminals(twoDimTerminalArraySize.ArrayInTerminal);
 
                 // Connect the actual element count
-                elementCountTerminal = twoDimTerminalArraySize.GetElementTerminal(0);
-                arrayWidthTerminal = twoDimTerminalArraySize.GetElementTerminal(1);
+                elementCountTerminal = twoDimTerminalArraySize.GetElementOutTerminal(0);
+                arrayWidthTerminal = twoDimTerminalArraySize.GetElementOutTerminal(1);
             }
 
             // Make a shift register for the tokens consumed per iteration
@@ -1314,14 +1314,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var sizeOfDomain = parameterPort.GetDomainSize();
             // Flooring random times size gives an index into the domain. With 5 entries, 0.73*5 =
             // 3.65 becomes index 3.
-            var randomIndex = ScaleRandomDouble(diagram, sizeOfDomain, 0, RoundTowardMinusInfinityPrimitive.Create(diagram));
+            var randomIndex = ScaleRandomDouble(diagram, sizeOfDomain, 0, RoundTowardNegativeInfinityPrimitive.Create(diagram));
             var arrayIndex = ArrayIndexNode.Create(diagram, 1, 1);
 
             // Convert the domain into a Constant with numeric discrete data values
             diagram.InjectDomainDataConstantOnDiagram(parameterPort)
                 .OutputTerminal.ConnectTerminals(arrayIndex.ArrayInTerminal);
             randomIndex.ConnectTerminals(arrayIndex.GetIndexTerminal(0, 0));
-            return arrayIndex.GetElementTerminal(0);
+            return arrayIndex.GetElementOutTerminal(0);
         }
 
         /// <summary>
@@ -1556,7 +1556,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     var arrayIndex = ArrayIndexNode.Create(indexGenerationDiagram, 1, 1);
                     parameterPortTunnel.GetInnerTerminal().ConnectTerminals(arrayIndex.ArrayInTerminal);
                     simulationAttributes.CurrentIterationTerminalMapper.AddSinkTerminal(arrayIndex.GetIndexTerminal(0, 0));
-                    arrayIndex.GetElementTerminal(0).ConnectTerminals(arrSearchPrimitive.ElementTerminal);
+                    arrayIndex.GetElementOutTerminal(0).ConnectTerminals(arrSearchPrimitive.ElementTerminal);
 
                     index += 1;
                 }

@@ -223,7 +223,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // The default-valued Boolean array of the output size supplies the zero padding.
             BehavioralSimulationUtilities.ConnectTerminals(Constant.CreateConstantWithDefaultValue(diagram, PFTypes.Boolean.MakeFixedSizeArray(new long[] {outType.GetOneDimFixedSize()})).OutputTerminal, replaceSubsetNode.ArrayInTerminal);
             BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, 0, PFTypes.Int32, replaceSubsetNode.GetIndexTerminal(0, 0));
-            BehavioralSimulationUtilities.ConnectTerminals(inputTerminal, replaceSubsetNode.GetElementTerminal(0));
+            BehavioralSimulationUtilities.ConnectTerminals(inputTerminal, replaceSubsetNode.GetElementInTerminal(0));
 
             BehavioralSimulationUtilities.ReplaceOutputTerminal(outputTerminal, replaceSubsetNode.ArrayOutTerminal);
         }

@@ -56,7 +56,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     {
                         var index = ArrayIndexNode.Create(alvinNode.ParentDiagram, 1, 1);
                         alvinInput.ReplaceInputTerminal(index.ArrayInTerminal);
-                        index.GetElementTerminal(0).ConnectTerminals(methodCallInput);
+                        index.GetElementOutTerminal(0).ConnectTerminals(methodCallInput);
 
                         // Index 0 selects the first element of each firing.
                         alvinNode.ParentDiagram.CreateAndConnectConstant((byte)0, PFTypes.UInt8, index.GetIndexTerminal(0, 0));
@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         alvinNode.ParentDiagram.CreateAndConnectConstant((byte)0, PFTypes.UInt8, arrayIndexNode.GetIndexTerminal(0, 0));
                         methodCallOutput.ConnectTerminals(arrayIndexNode.ArrayInTerminal);
 
-                        alvinOutput.ReplaceOutputTerminal(arrayIndexNode.GetElementTerminal(0));
+                        alvinOutput.ReplaceOutputTerminal(arrayIndexNode.GetElementOutTerminal(0));
                     }
                     else
                     {

@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 ArrayIndexNode element0 = ArrayIndexNode.Create(diagram, 1, 1);
                 BehavioralSimulationUtilities.ConnectTerminals(inputSourceTerminal, element0.ArrayInTerminal);
                 BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, (byte)0, PFTypes.UInt8, element0.GetIndexTerminal(0, 0));
-                inputSourceTerminal = element0.GetElementTerminal(0);
+                inputSourceTerminal = element0.GetElementOutTerminal(0);
             }
 
             BehavioralSimulationUtilities.ReplaceOutputTerminal(arrayToStreamNode.StreamOutTerminal, inputSourceTerminal);

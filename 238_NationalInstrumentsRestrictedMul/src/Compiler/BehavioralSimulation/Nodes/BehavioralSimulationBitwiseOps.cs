@@ -134,7 +134,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             BehavioralSimulationUtilities.CreateAndConnectConstant(dataflowImplementationDiagram, carryPortIndex, PFTypes.Int32,
                 arrayIndexCarryOut.GetIndexTerminal(0, 0));
             BehavioralSimulationUtilities.ConnectTerminals(rotator1D.OutputArrayTerminal, arrayIndexCarryOut.ArrayInTerminal);
-            carryoutTerminal = arrayIndexCarryOut.GetElementTerminal(0);
+            carryoutTerminal = arrayIndexCarryOut.GetElementOutTerminal(0);
 
             // Set carry bit:
             ReplaceArraySubsetNode replaceArraySubsetNode = ReplaceArraySubsetNode.Create(dataflowImplementationDiagram, 1, 1);
@@ -143,7 +143,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             BehavioralSimulationUtilities.ConnectTerminals(rotator1D.OutputArrayTerminal, replaceArraySubsetNode.ArrayInTerminal);
             BehavioralSimulationUtilities.CreateAndConnectConstant(dataflowImplementationDiagram, carryPortIndex, PFTypes.Int32,
                 replaceArraySubsetNode.GetIndexTerminal(0, 0));
-            BehavioralSimulationUtilities.ConnectTerminals(carryInTerminal, replaceArraySubsetNode.GetElementTerminal(0));
+            BehavioralSimulationUtilities.ConnectTerminals(carryInTerminal, replaceArraySubsetNode.GetElementInTerminal(0));
 
             BooleanArrayToNumberPrimitive boolArrayToNumber =
                 BehavioralSimulationUtilities.CreateNode<BooleanArrayToNumberPrimitive>(dataflowImplementationDiagram, associatedNode, null, BooleanArrayToNumberPrimitive.Create);

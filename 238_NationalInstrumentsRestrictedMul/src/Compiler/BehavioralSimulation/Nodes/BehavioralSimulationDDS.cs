@@ -252,7 +252,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var toFxp = BehavioralSimulationUtilities.CreateNode<ToFixedPointPrimitive>(diagram, ddsNode, null, ToFixedPointPrimitive.Create);
             var fixedPointType = PFTypes.Factory.MakeFixedPoint(false, outputType.GetSizeOfTypeInBits(), 0);
 
-            arrayIndex.GetElementTerminal(0).ConnectTerminals(toFxp.NumberTerminal);
+            arrayIndex.GetElementOutTerminal(0).ConnectTerminals(toFxp.NumberTerminal);
             // Saturate and Round make out-of-range or fractional doubles clamp and round rather
             // than wrap or truncate before the bits are reinterpreted.
             toFxp.FixedPointTerminal.Override(fixedPointType, OverflowMode.Saturate, QuantizationMode.Round);

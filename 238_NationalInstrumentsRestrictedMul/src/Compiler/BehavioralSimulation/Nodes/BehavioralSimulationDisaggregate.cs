@@ -171,7 +171,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 BehavioralSimulationUtilities.ConnectTerminals(burnerRhsConstant.OutputTerminal, paddingSetNode.ArrayInTerminal);
 
                 BehavioralSimulationUtilities.CreateAndConnectConstant(loopDiagram, 0, PFTypes.Int32, paddingSetNode.GetIndexTerminal(0, 0));
-                BehavioralSimulationUtilities.ConnectTerminals(arraySubsetNode.ArrayOutTerminal, paddingSetNode.GetElementTerminal(0));
+                BehavioralSimulationUtilities.ConnectTerminals(arraySubsetNode.ArrayOutTerminal, paddingSetNode.GetElementInTerminal(0));
                 toOutputTunnel = paddingSetNode.ArrayOutTerminal;
             }
 

@@ -125,7 +125,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     firstElementIndex.ConnectTerminals(arrayIndex.GetIndexTerminal(0, 0));
 
                     // Now change the node's output to reference the Array Index
-                    outputStream.ReplaceOutputTerminal(arrayIndex.GetElementTerminal(0));
+                    outputStream.ReplaceOutputTerminal(arrayIndex.GetElementOutTerminal(0));
                 }
                 else
                 {

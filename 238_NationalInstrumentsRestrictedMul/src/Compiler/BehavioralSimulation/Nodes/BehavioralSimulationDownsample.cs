@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     arrayIndexNode.GetIndexTerminal(0, 0));
                 BehavioralSimulationUtilities.ReplaceInputTerminal(inTerminal, arrayIndexNode.ArrayInTerminal);
                 BehavioralSimulationUtilities.ReplaceOutputTerminal(downsampleNode.OutTerm,
-                    arrayIndexNode.GetElementTerminal(0));
+                    arrayIndexNode.GetElementOutTerminal(0));
             }
 
 			// This runs on every branch, after the output has been given its new source, so

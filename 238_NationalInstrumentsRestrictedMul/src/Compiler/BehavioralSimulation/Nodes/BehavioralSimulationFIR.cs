@@ -182,7 +182,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     var firNodePerformanceFactory = ArrayIndexNode.Create(diagram, 1, 1);
                     dataOut.ConnectTerminals(firNodePerformanceFactory.ArrayInTerminal);
                     diagram.CreateAndConnectConstant((byte)0, PFTypes.UInt8, firNodePerformanceFactory.GetIndexTerminal(0, 0));
-                    dataOut = firNodePerformanceFactory.GetElementTerminal(0);
+                    dataOut = firNodePerformanceFactory.GetElementOutTerminal(0);
                 }
                 outputEnumerator.Current.ReplaceOutputTerminal(dataOut);
             }
@@ -347,7 +347,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     var firNodePerformanceFactory = ArrayIndexNode.Create(diagram, 1, 1);
                     nativeCallDataOutNewCoef.ConnectTerminals(firNodePerformanceFactory.ArrayInTerminal);
                     diagram.CreateAndConnectConstant((byte)0, PFTypes.UInt8, firNodePerformanceFactory.GetIndexTerminal(0, 0));
-                    nativeCallDataOutNewCoef = firNodePerformanceFactory.GetElementTerminal(0);
+                    nativeCallDataOutNewCoef = firNodePerformanceFactory.GetElementOutTerminal(0);
                 }
 
                 // Replace the output terminal with the Dfir subgraph operations

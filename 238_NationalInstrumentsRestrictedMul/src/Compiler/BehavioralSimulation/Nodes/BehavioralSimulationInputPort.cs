@@ -120,7 +120,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var inputIndexFeedback = BehavioralSimulationUtilities.CreateScalarFeedbackNode(dataPortParentDiagram, null, 1, PFTypes.Int32);
 
             // arr[]
-            var indexedArraySourceTerminal = arrayIndexNode.GetElementTerminal(0);
+            var indexedArraySourceTerminal = arrayIndexNode.GetElementOutTerminal(0);
 
             // The same simulation array feeds both the index node and the size primitive below, so
             // the wrap point always matches the array being read.
@@ -177,7 +177,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
             // create ArrayIndexNode and connect it to the parameter port
             var arrayIndexNode = ArrayIndexNode.Create(parameterPortParentDiagram);
-            var indexedArraySourceTerminal = arrayIndexNode.GetElementTerminal(0);
+            var indexedArraySourceTerminal = arrayIndexNode.GetElementOutTerminal(0);
 
             BehavioralSimulationUtilities.ConnectTerminals(simulationOutputTunnelOuterTerminal, arrayIndexNode.ArrayInTerminal);
 

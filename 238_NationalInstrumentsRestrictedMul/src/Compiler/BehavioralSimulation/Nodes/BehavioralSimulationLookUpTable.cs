@@ -64,7 +64,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
                 BehavioralSimulationUtilities.ReplaceOutputTerminal(
                     lookupTableNode.ValueTerminal,
-                    arrayIndexNode.GetElementTerminal(0));
+                    arrayIndexNode.GetElementOutTerminal(0));
 
                 // The message shows the original address, not the coerced one. The upper limit is
                 // fixed into the format string when this transform runs.

@@ -207,7 +207,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     var arrayIndex = ArrayIndexNode.Create(diagram, 1, 1);
                     inputTerminal.ReplaceInputTerminal(arrayIndex.ArrayInTerminal);
                     chosenOffsetTerminal.ConnectTerminals(arrayIndex.GetIndexTerminal(0, 0));
-                    outputTerminal.ReplaceOutputTerminal(arrayIndex.GetElementTerminal(0));
+                    outputTerminal.ReplaceOutputTerminal(arrayIndex.GetElementOutTerminal(0));
                 }
             }
             else

@@ -36,8 +36,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 // Length 1 means the stream carries one scalar element, so it is wrapped in a
                 // one-element array. For example, value x becomes [x].
                 var initArrayNode = InitializeArrayNode.Create(diagram, 1);
-                streamTerminal.ConnectTerminals(initArrayNode.ElementTerminal);
-                diagram.CreateAndConnectConstant(1, PFTypes.Int32, initArrayNode.GetDimensionTerminal(0));
+                streamTerminal.ConnectTerminals(initArrayNode.ValueInTerminal);
+                diagram.CreateAndConnectConstant(1, PFTypes.Int32, initArrayNode.GetDimensionSizeTerminal(0));
 
                 // The output below is rewired to the new array instead of the raw stream.
                 streamTerminal = initArrayNode.ArrayOutTerminal;

@@ -163,7 +163,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     BehavioralSimulationUtilities.ConnectTerminals(callTerminal, arrayIndexNode.ArrayInTerminal);
                     BehavioralSimulationUtilities.CreateAndConnectConstant(parentDiagram, 0, PFTypes.Int32,
                         new[] { arrayIndexNode.GetIndexTerminal(0, 0) });
-                    callTerminal = arrayIndexNode.GetElementTerminal(0);
+                    callTerminal = arrayIndexNode.GetElementOutTerminal(0);
                 }
                 else if (BehavioralSimulationUtilities.GetDimension(outputParameter.ParameterType) == 2)
                 {

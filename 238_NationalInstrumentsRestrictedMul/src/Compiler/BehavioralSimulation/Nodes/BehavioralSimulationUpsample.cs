@@ -70,8 +70,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // Every branch except factor 1 writes the input into this default-valued array of the
             // full output length.
             var initArray = InitializeArrayNode.Create(diagram, 1);
-            initLengthTerm.ConnectTerminals(initArray.GetDimensionTerminal(0));
-            diagram.CreateAndConnectConstant(inTermDataType.CreateDefaultValue(), inTermDataType, initArray.ElementTerminal);
+            initLengthTerm.ConnectTerminals(initArray.GetDimensionSizeTerminal(0));
+            diagram.CreateAndConnectConstant(inTermDataType.CreateDefaultValue(), inTermDataType, initArray.ValueInTerminal);
 
             // Upsample(x,1) refers to x, and will result in outputting the input sample.
             // Removing the upsample node will allow a direct connection from the original input term to the original output term
@@ -89,7 +89,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 var replaceArraySubset = _ReplaceArraySubsetNode.Create(diagram, 1, 1);
                 initArray.ArrayOutTerminal.ConnectTerminals(replaceArraySubset.ArrayInTerminal);
                 // Connect input term to element term
-                inTerm.ReplaceInputTerminal(replaceArraySubset.GetElementTerminal(0));
+                inTerm.ReplaceInputTerminal(replaceArraySubset.GetElementInTerminal(0));
 
                 outTerm.ReplaceOutputTerminal(replaceArraySubset.ArrayOutTerminal);
             }
@@ -103,7 +103,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
                 // Replace InTerm with the element terminal of ReplaceArraySubset
                 var replaceArraySubset = _ReplaceArraySubsetNode.Create(forDiagram, 1, 1);
-                inTerm.ReplaceInputTerminal(replaceArraySubset.GetElementTerminal(0));
+                inTerm.ReplaceInputTerminal(replaceArraySubset.GetElementInTerminal(0));
 
                 var forLoopIndexTerm = forLoop.LoopIndex.Terminals[0];
                 // Check forLoopIndex term

@@ -3,6 +3,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
+using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.Compiler;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
@@ -189,13 +190,13 @@ namespace NationalInstruments.DataComms.VI.Dfir
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, linkEndpointWrapper.LinkeeRefOrUrlInTerm);
             // The reference outputs have no wrapper terminal and simply pass the matching inputs
             // through.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTerminalName, ReferenceOutTerminalName);
             // A default-valued constant is wired when error in cannot be associated.
             DataCommsDfirExtensions.AssociateOrWireConstantWithDefaultValue(terminalAssociator, GetTerminalByName(ErrorInTerminalName), linkEndpointWrapper.ErrorInTerm, diagram);
             terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, linkEndpointWrapper.ErrorOutTerm);
             // This node's reference is the linkee and the other endpoint is the linker.
             terminalAssociator.AssociateTerminalByIdentifier(LinkEndpointNode.OtherReferenceInTermName, linkEndpointWrapper.LinkerRefOrUrlInTerm);
-            terminalAssociator.AssociateInputWithOutputTerminalByName(LinkEndpointNode.OtherReferenceInTermName, LinkEndpointNode.OtherReferenceOutTermName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(LinkEndpointNode.OtherReferenceInTermName, LinkEndpointNode.OtherReferenceOutTermName);
             terminalAssociator.AssociateTerminalByIdentifier(LinkEndpointNode.ScopeTermName, linkEndpointWrapper.ScopeInTerm);
             terminalAssociator.AssociateTerminalByIdentifier(LinkEndpointNode.CancelOnTimeoutTermName, linkEndpointWrapper.CancelOnTimeoutTerm);
             terminalAssociator.AssociateTerminalByIdentifier(LinkEndpointNode.TimeoutTermName, linkEndpointWrapper.TimeoutTerm);

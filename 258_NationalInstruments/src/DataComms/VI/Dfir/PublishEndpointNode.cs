@@ -124,7 +124,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, primitive.RefInTerm);
             // The primitive has no reference output, so the node's reference out is the same
             // reference that came in.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTerminalName, ReferenceOutTerminalName);
 
             // An unwired error in gets a default-valued constant, so the primitive's error input
             // is always driven.

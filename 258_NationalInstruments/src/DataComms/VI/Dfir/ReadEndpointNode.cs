@@ -243,9 +243,9 @@ namespace NationalInstruments.DataComms.VI.Dfir
             if (dataInTerm.IsConnected)
             {
                 var dataInConversionNode = ToVariantPrimitive.Create(diagram);
-                dataInConversionNode.AnythingTerminal.DataType = dataInTerm.DataType;
-                WiringHelpers.WireTogether(dataInConversionNode.VariantTerminal, readEndpointDfirNode.DataInTerm, default(SourceModelIdSource));
-                terminalAssociator.AssociateTerminalByIdentifier(DataInTerminalName, dataInConversionNode.AnythingTerminal);
+                dataInConversionNode.InputTerminal.DataType = dataInTerm.DataType;
+                WiringHelpers.WireTogether(dataInConversionNode.OutputTerminal, readEndpointDfirNode.DataInTerm, default(SourceModelIdSource));
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTerminalName, dataInConversionNode.InputTerminal);
             }
             else
             {
@@ -256,20 +256,20 @@ namespace NationalInstruments.DataComms.VI.Dfir
             dataPrimitive = VariantToDataPrimitive.Create(diagram);
             // The variant read result is converted back to the Data type. Both the type input and
             // the output of the conversion use that type.
-            dataPrimitive.TypeTerminal.DataType = dataPrimitive.DataTerminal.DataType = GetTerminalByName(DataTerminalName).DataType;
-            WiringHelpers.WireTogether(readEndpointDfirNode.DataOutTerm, dataPrimitive.VariantTerminal, default(SourceModelIdSource));
+            dataPrimitive.TypeTerminal.DataType = dataPrimitive.ValueOutTerminal.DataType = GetTerminalByName(DataTerminalName).DataType;
+            WiringHelpers.WireTogether(readEndpointDfirNode.DataOutTerm, dataPrimitive.VariantInTerminal, default(SourceModelIdSource));
             // Errors from the read flow through the conversion, so Error Out below reports read
             // and conversion errors together.
             WiringHelpers.WireTogether(readEndpointDfirNode.ErrorOutTerm, dataPrimitive.ErrorInTerminal, default(SourceModelIdSource));
 
             //Associate data output
-            terminalAssociator.AssociateTerminalByIdentifier(DataTerminalName, dataPrimitive.DataTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(DataTerminalName, dataPrimitive.ValueOutTerminal);
             terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, dataPrimitive.ErrorOutTerminal);
             terminalAssociator.AssociateOrWireConstantWithDefaultValue(GetTerminalByName(ErrorInTerminalName), readEndpointDfirNode.ErrorInTerm, diagram);
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, readEndpointDfirNode.RefInTerm);
             // Reference Out is mapped to whatever feeds Reference In rather than to a primitive
             // output.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTerminalName, ReferenceOutTerminalName);
             terminalAssociator.AssociateTerminalByIdentifier(StateTerminalName, readEndpointDfirNode.StateTerm);
             if (optionalTimestampTerm != null)
                 terminalAssociator.AssociateTerminalByIdentifier(TimestampTerminalName, readEndpointDfirNode.TimestampTerm);

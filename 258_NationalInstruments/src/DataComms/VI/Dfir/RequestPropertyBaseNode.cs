@@ -52,14 +52,14 @@ namespace NationalInstruments.DataComms.VI.Dfir
             var toVariant = ToVariantPrimitive.Create(diagram);
             var settingPrimitive = RequestPropertyPrimitiveWrapper.Create(diagram, RefIn.DataType);
             
-            WiringHelpers.WireTogether(coerceToValueDataType.OutputTerminal, toVariant.AnythingTerminal);
+            WiringHelpers.WireTogether(coerceToValueDataType.OutputTerminal, toVariant.InputTerminal);
             // Set directly so the variant conversion carries the property's own type.
-            toVariant.AnythingTerminal.DataType = ConfigurationValue.DataType;
-            WiringHelpers.WireTogether(toVariant.VariantTerminal, settingPrimitive.ValueInTerm);
+            toVariant.InputTerminal.DataType = ConfigurationValue.DataType;
+            WiringHelpers.WireTogether(toVariant.OutputTerminal, settingPrimitive.ValueInTerm);
             
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, settingPrimitive.RefInTerm);
             // Reference out passes on the reference in value unchanged.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTerminalName, ReferenceOutTerminalName);
             // An unwired error in gets a constant with the default value.
             DataCommsDfirExtensions.AssociateOrWireConstantWithDefaultValue(terminalAssociator, GetTerminalByName(ErrorInTerminalName), settingPrimitive.ErrorInTerm, diagram);
             terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, settingPrimitive.ErrorOutTerm);

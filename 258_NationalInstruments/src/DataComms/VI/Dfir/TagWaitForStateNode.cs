@@ -168,7 +168,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTerminalName), restrictedWaitForStateNode.TimeoutInTerm, TimeoutDefaultValue, diagram);
             
             //Wire the Reference In terminal to the Ref Out terminal so that the transaction will work
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTerminalName, ReferenceOutTerminalName);
 
             //Associate the output terminal names to the output terminals.
             terminalAssociator.AssociateTerminalByIdentifier(StateOutTerminalName, restrictedWaitForStateNode.StateOutTerm);

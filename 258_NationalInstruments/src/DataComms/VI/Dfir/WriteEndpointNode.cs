@@ -218,10 +218,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
                 var dataConversionNode = ToVariantPrimitive.Create(diagram);
                 // The converter's input is typed from Data after association, so the variant wraps
                 // the wired type.
-                terminalAssociator.AssociateTerminalByIdentifier(DataTerminalName, dataConversionNode.AnythingTerminal);
-                dataConversionNode.AnythingTerminal.DataType = GetTerminalByName(DataTerminalName).DataType;
+                terminalAssociator.AssociateTerminalByIdentifier(DataTerminalName, dataConversionNode.InputTerminal);
+                dataConversionNode.InputTerminal.DataType = GetTerminalByName(DataTerminalName).DataType;
 
-                WiringHelpers.WireTogether(dataConversionNode.VariantTerminal, writeEndpointDfirNode.DataTerminal, default(SourceModelIdSource));
+                WiringHelpers.WireTogether(dataConversionNode.OutputTerminal, writeEndpointDfirNode.DataTerminal, default(SourceModelIdSource));
             }
             else
             {
@@ -261,7 +261,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminalName, writeEndpointDfirNode.RefInTerminal);
             // Reference Out is mapped to whatever feeds Reference In rather than to a primitive
             // output.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName, ReferenceOutTerminalName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTerminalName, ReferenceOutTerminalName);
             terminalAssociator.AssociateTerminalByIdentifier(StateTerminalName, writeEndpointDfirNode.StateOutTerminal);
   
             return AsyncHelpers.CompletedTask;

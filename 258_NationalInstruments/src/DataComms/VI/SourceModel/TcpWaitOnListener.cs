@@ -1,3 +1,4 @@
+using static NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using static NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using System;
 using System.Collections.Generic;
 using System.Linq;

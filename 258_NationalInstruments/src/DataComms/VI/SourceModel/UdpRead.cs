@@ -1,3 +1,4 @@
+using static NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;

@@ -144,7 +144,7 @@ namespace NationalInstruments.Restricted.DataComms.Compiler
                  */
                 if (configuration.DataType != ValriTor.Unset)
                 {
-                    var portableDatatype = configuration.DataType.IsOrContainsFixedSizeArray() ? configuration.DataType.ChangeFixedSizeArrayToVariable() : configuration.DataType;
+                    var portableDatatype = configuration.DataType.IsOrContainsFixedSizeArray() ? NationalInstruments.Compiler.SemanticAnalysis.SemanticAnalysisExtensions.ChangeFixedSizeArrayToVariable(configuration.DataType) : configuration.DataType;
                     nativeType = NativeDataTypeFactory.FromValriTorForExecution(portableDatatype, jsonSerializer);
 
                     // In required-only mode, or when the initial value is invalid, a default value

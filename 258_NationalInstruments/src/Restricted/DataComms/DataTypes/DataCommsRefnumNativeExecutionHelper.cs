@@ -20,9 +20,9 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
             // serializer helper's mapping for those two.
             switch (nativeDataType.RefnumFlavor)
             {
-                case RefnumFlavor.TcpServer:
+                case RefnumFlavor.TcpNetConnRefnumKind:
                     return TcpUdp.TcpNetworkConnectionRefnum;
-                case RefnumFlavor.Udp:
+                case RefnumFlavor.UdpNetConnRefnumKind:
                     return TcpUdp.UdpNetworkConnectionRefnum;
             }
             // Unset signals an unrecognized flavor; the helpers passed in are not consulted.

@@ -6,9 +6,9 @@ using NationalInstruments.NativeTarget.Runtime;
 namespace NationalInstruments.Restricted.DataComms.DataTypes
 {
     /// <summary>
-    /// Provider for IRefnumNativeExecutionJSONSerializerHelper.
+    /// Provider for IRefnumNativeExecutionJsonSerializerHelper.
     /// </summary>
-    public sealed class DataCommsRefnumNativeExecutionJSONSerializerHelper : IRefnumNativeExecutionJSONSerializerHelper
+    public sealed class DataCommsRefnumNativeExecutionJSONSerializerHelper : IRefnumNativeExecutionJsonSerializerHelper
     {
         /// <summary>
         /// Private constructor, so the only instance is the shared one exposed through Instance.
@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// <summary>
         /// Gets an instance of the DataCommsRefnumNativeExecutionJSONSerializerHelper class.
         /// </summary>
-        public static readonly IRefnumNativeExecutionJSONSerializerHelper Instance = new DataCommsRefnumNativeExecutionJSONSerializerHelper();
+        public static readonly IRefnumNativeExecutionJsonSerializerHelper Instance = new DataCommsRefnumNativeExecutionJSONSerializerHelper();
 
         /// <inheritdoc />
         public bool HandlesRefnumType(ValriTor refnumType)
@@ -53,12 +53,12 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
             // type below maps to a tag refnum named by a namespace and a class.
             if (refnumType.Equals(TcpUdp.TcpNetworkConnectionRefnum))
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.TcpServer);
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.TcpNetConnRefnum);
             }
 
             if (refnumType.Equals(TcpUdp.UdpNetworkConnectionRefnum))
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.Udp);
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.UdpNetConnRefnum);
             }
 
             if (refnumType.IsSharedVariableClassHierarchyType())

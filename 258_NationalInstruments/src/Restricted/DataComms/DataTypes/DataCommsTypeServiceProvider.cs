@@ -16,7 +16,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
 	/// types it binds to, and ReferenceType is required.
 	/// </summary>
 	[ExportTypeServiceProvider(typeof(ITypeAssetProvider))]
-    [ProvidedInterface(typeof(IRefnumNativeExecutionJSONSerializerHelper))]
+    [ProvidedInterface(typeof(IRefnumNativeExecutionJsonSerializerHelper))]
     [RequiredKeyword("ReferenceType")]
     [BindsToKeyword("DataComms")]
     [BindsToKeyword("Variable")]
@@ -56,13 +56,13 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// <returns>Returns the queried type service provider.</returns>
         public QueryResult<T> QueryService<T>(ValriTor type) where T : class
         {
-            // First check to see if the desired Service is IRefnumNativeExecutionJSONSerializerHelper
-            if (typeof(T) == typeof(IRefnumNativeExecutionJSONSerializerHelper) && DataCommsRefnumNativeExecutionJSONSerializerHelper.Instance.HandlesRefnumType(type))
+            // First check to see if the desired Service is IRefnumNativeExecutionJsonSerializerHelper
+            if (typeof(T) == typeof(IRefnumNativeExecutionJsonSerializerHelper) && DataCommsRefnumNativeExecutionJSONSerializerHelper.Instance.HandlesRefnumType(type))
             {
                 // The double cast is needed because C# allows an explicit conversion to type
                 // parameter T from an interface but not from an arbitrary class. The typeof check
                 // above guarantees that T is that interface, so the cast succeeds.
-                return new QueryResult<T>((T)(IRefnumNativeExecutionJSONSerializerHelper)DataCommsRefnumNativeExecutionJSONSerializerHelper.Instance);
+                return new QueryResult<T>((T)(IRefnumNativeExecutionJsonSerializerHelper)DataCommsRefnumNativeExecutionJSONSerializerHelper.Instance);
             }
 
             // Check to see if the incoming type has a UDR ancestor in its type constraints.

@@ -27,7 +27,7 @@ namespace NationalInstruments.Vireo.Compiler.Transforms
         public async Task ExecuteAsync(DfirRoot dfirRoot, CompileCancellationToken cancellationToken)
         {
             // The check is passed only the short name of the root, not its fully qualified name.
-            if (!_isInByReferenceComponent(dfirRoot.Name.Name))
+            if (!_isInByReferenceComponent(dfirRoot.Name.SourceName))
             {
                 await DfirTransformHelpers.ExecuteTransformAsync(_automaticErrorHandlingTransform, dfirRoot, cancellationToken);
             }

@@ -5,7 +5,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DAQmx.Datasheet;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
-using NationalInstruments.Core.Hardware.Channels;
 
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx

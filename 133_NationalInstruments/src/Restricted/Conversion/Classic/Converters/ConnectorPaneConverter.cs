@@ -11,6 +11,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Conversion.SourceMapping;
 
 using ConnectorPaneTerminal = NationalInstruments.SourceModel.ConnectorPaneTerminal;
+using ConnectorPane = NationalInstruments.SourceModel.ConnectorPane;
 using NationalInstruments.MocCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

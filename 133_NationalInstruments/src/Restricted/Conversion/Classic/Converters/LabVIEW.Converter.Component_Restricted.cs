@@ -1,5 +1,6 @@
 using System.Linq;
 using NationalInstruments.Composition;
+using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.FileTypes;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Runner;

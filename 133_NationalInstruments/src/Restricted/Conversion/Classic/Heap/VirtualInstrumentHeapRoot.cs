@@ -19,6 +19,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using VirtualInstrument = NationalInstruments.Conversion.Classic.VI.VirtualInstrument;
+using ConnectorPane = NationalInstruments.Conversion.Classic.Heap.ConnectorPane;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 {

@@ -41,7 +41,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.Compiler
             DfirBuilderHelper.SanitizeDataType(configuration);
             var systemConfiguration = configuration;
 
-            systemConfiguration.Access = systemConfiguration.SupportsRemoteWrite ? PluginAccess.ReadWrite : PluginAccess.ReadOnly;
+            systemConfiguration.Access = systemConfiguration.SupportsRemoteWrite ? PluginAccess.ReadWrite : PluginAccess.Read;
 
             // The proxy is the linker side and links to an owner's linkee endpoint.
             configuration.LinkingRole = LinkingRoleEndpointProperty.LinkerRole;

@@ -3,6 +3,7 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
 using System.ComponentModel.Composition;
 using NationalInstruments.Conversion.Classic;
+using static NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Conversion.Classic.Converters;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Conversion

@@ -47,7 +47,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             BlockingNodeWrapper instance = new BlockingNodeWrapper();
             // The loop repeats the method call and its wait until a case frame drives the stop
             // condition true. The loop is OnTrueStopsLoop, so true ends the wait.
-            WhileLoop loop = WhileLoop.Create(diagram, LoopConditionType.OnTrueStopsLoop);
+            WhileLoop loop = WhileLoop.Create(diagram, LoopConditionType.StopIfTrue);
             instance.Loop = loop;
 
             Tunnel inTunnelErrorIn = loop.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
@@ -73,7 +73,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // The tick count is read once, before the first pass, and serves as the start time for
             // every elapsed-time check.
             Tunnel inTunnelTick = loop.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.Int32, PFTypes.Int32);
-            WiringHelpers.WireTogether(TickCountNode.Create(diagram).TimerValueTerminal, inTunnelTick.GetOuterTerminal(), SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(TickCountNode.Create(diagram).OutputTerminal, inTunnelTick.GetOuterTerminal(), SourceModelIdSource.NoSourceModelId);
 
             Tunnel outTunnelErrorOut = loop.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
             instance.ErrorOutTerm = outTunnelErrorOut.GetOuterTerminal();
@@ -154,10 +154,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             WaitOnOccurrencePrimitive waitOnOccurrence = WaitOnOccurrencePrimitive.Create(caseStructCalling.Diagrams[leftCase]);
             // With IgnorePrevious false, an occurrence that is already set is not ignored.
             WiringHelpers.WireTogether(Constant.Create(caseStructCalling.Diagrams[leftCase], false).OutputTerminal, waitOnOccurrence.IgnorePreviousTerminal, SourceModelIdSource.NoSourceModelId);
-            WiringHelpers.WireTogether(inTunnelCallingOccurIn.GetInnerTerminal(leftCase), waitOnOccurrence.OccurrenceTerminal, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(inTunnelCallingOccurIn.GetInnerTerminal(leftCase), waitOnOccurrence.ReferenceInTerminal, SourceModelIdSource.NoSourceModelId);
             // Each wait uses the remaining timeout from the shift register, not the caller's
             // original value.
-            WiringHelpers.WireTogether(inTunnelCallingTimeout.GetInnerTerminal(leftCase), waitOnOccurrence.TimeoutInMillisecondsTerminal, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(inTunnelCallingTimeout.GetInnerTerminal(leftCase), waitOnOccurrence.TimeoutTerminal, SourceModelIdSource.NoSourceModelId);
 
             CaseStructure caseStructInTimeout = CaseStructure.Create(caseStructCalling.Diagrams[leftCase]);
             caseStructInTimeout.CreateDiagram();
@@ -230,7 +230,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // remaining = original timeout - Int32(tick now - start tick). For example, with
             // timeout 1000 and start tick 5000, a tick of 5300 leaves 700 for the next wait. A
             // tick of 6000 or later leaves 0 or less.
-            WiringHelpers.WireTogether(tickCount.TimerValueTerminal, subtract2.XTerminal, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(tickCount.OutputTerminal, subtract2.XTerminal, SourceModelIdSource.NoSourceModelId);
             WiringHelpers.WireTogether(inTunnelTimedOutTimeout.GetInnerTerminal(rightCase), subtract2.YTerminal, SourceModelIdSource.NoSourceModelId);
             WiringHelpers.WireTogether(inTunnelTimedOutOccurIn.GetInnerTerminal(rightCase), subtract.XTerminal, SourceModelIdSource.NoSourceModelId);
             // The tick difference is converted to Int32 before it is subtracted from the Int32

@@ -51,15 +51,15 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             var deleteMethodCall = DataCommsMethodCallHelper.DeleteConfigurationMethodCallForExecution(diagram, out deleteMethodDataType);
 
             var session = RefnumToSessionPrimitive.Create(diagram);
-            session.RefnumTerminal.DataType = refType;
-            var refInWire = Wire.Create(diagram, session.RefnumTerminal);
+            session.ReferenceInTerminal.DataType = refType;
+            var refInWire = Wire.Create(diagram, session.ReferenceInTerminal);
             // One wire carries the reference; its branches feed both this exposed input and the
             // unregister node.
             deleteConfigurationWrapper.ReferenceInTerminal = refInWire.CreateBranch();
             deleteConfigurationWrapper.ReferenceInTerminal.Direction = Direction.Source;
 
             // Wire Session as the input to delete method to pass Session to delete method.
-            WiringHelpers.WireTogether(session.SessionTerminal, deleteMethodCall.GetTerminalInfo(deleteMethodDataType.GetParameters().ElementAt(0)).First);
+            WiringHelpers.WireTogether(session.SessionOutTerminal, deleteMethodCall.GetTerminalInfo(deleteMethodDataType.GetParameters().ElementAt(0)).First);
 
             var unregisterSessionNode = UdrUnregisterSessionNodeDfirPlugin.Create(diagram);
             WiringHelpers.WireTogether(refInWire.CreateBranch(), unregisterSessionNode.RefnumInTerminal);

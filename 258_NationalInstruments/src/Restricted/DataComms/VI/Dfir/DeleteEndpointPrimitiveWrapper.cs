@@ -24,18 +24,18 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
 
             var refnum2SessionNode = RefnumToSessionPrimitive.Create(diagram);
-            refnum2SessionNode.RefnumTerminal.DataType = refType;
+            refnum2SessionNode.ReferenceInTerminal.DataType = refType;
 
             var registerStaticTagCall = RegisterStaticTagCallWrapper.Create(diagram, refType);
 
             // One wire carries the reference to both the converter and the register call. Its
             // branch is marked Output so the outer reference drives it.
-            var refnumWire = Wire.Create(diagram, refnum2SessionNode.RefnumTerminal, registerStaticTagCall.RefObj);
+            var refnumWire = Wire.Create(diagram, refnum2SessionNode.ReferenceInTerminal, registerStaticTagCall.RefObj);
             deleteEndpointPrimitiveWrapper.RefInTerm = refnumWire.CreateBranch();
             deleteEndpointPrimitiveWrapper.RefInTerm.DataType = refType;
             deleteEndpointPrimitiveWrapper.RefInTerm.Direction = Direction.Output;
 
-            WiringHelpers.WireTogether(refnum2SessionNode.SessionTerminal, registerStaticTagCall.SessionIn);
+            WiringHelpers.WireTogether(refnum2SessionNode.SessionOutTerminal, registerStaticTagCall.SessionIn);
             WiringHelpers.WireTogether(refnum2SessionNode.ErrorOutTerminal, registerStaticTagCall.ErrorIn);
 
             ValriTor methodSignature;

@@ -37,12 +37,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             var setPropertyMethodCall = DataCommsMethodCallHelper.EndpointSetPropertyMethodCallForExecution(diagram, setPropertyCase, out propGetMethodType);
 
             var refnumToSessionPrimitive = RefnumToSessionPrimitive.Create(diagram);
-            endpointSetPropertyPrimitiveWrapper.RefInTerm = refnumToSessionPrimitive.RefnumTerminal;
+            endpointSetPropertyPrimitiveWrapper.RefInTerm = refnumToSessionPrimitive.ReferenceInTerminal;
             // The refnum terminal takes the caller's refType, so the conversion produces a session
             // for that refnum type.
             endpointSetPropertyPrimitiveWrapper.RefInTerm.DataType = refType;
 
-            WiringHelpers.WireTogether(refnumToSessionPrimitive.SessionTerminal, setPropertyMethodCall.GetTerminalInfo(propGetMethodType.GetParameters().ElementAt(0)).First);
+            WiringHelpers.WireTogether(refnumToSessionPrimitive.SessionOutTerminal, setPropertyMethodCall.GetTerminalInfo(propGetMethodType.GetParameters().ElementAt(0)).First);
 
             endpointSetPropertyPrimitiveWrapper.PropertyNameInTerm = setPropertyMethodCall.GetTerminalInfo(propGetMethodType.GetParameters().ElementAt(1)).First;
             endpointSetPropertyPrimitiveWrapper.ValueInTerm = setPropertyMethodCall.GetTerminalInfo(propGetMethodType.GetParameters().ElementAt(2)).First;

@@ -121,7 +121,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 // convert the linkee refnum to a session and register its static tag before handing it to the method
                 var linkeeRefnumToSession = RefnumToSessionPrimitive.Create(diagram);
-                linkeeRefnumToSession.RefnumTerminal.DataType = linkeeReferenceType;
+                linkeeRefnumToSession.ReferenceInTerminal.DataType = linkeeReferenceType;
                 // Only refnum inputs set this. When both inputs are strings it stays unset, and
                 // when both are refnums the linker branch below replaces it.
                 wrapper.ErrorInTerm = linkeeRefnumToSession.ErrorInTerminal;
@@ -129,13 +129,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // One wire feeds both the refnum-to-session refnum and the register call's RefObj.
                 // The branch handed out becomes the wrapper's input, so a single user wire drives
                 // both.
-                var linkeeRefnumWire = Wire.Create(diagram, new Terminal[] { linkeeRefnumToSession.RefnumTerminal, linkeeRegisterTag.RefObj });
+                var linkeeRefnumWire = Wire.Create(diagram, new Terminal[] { linkeeRefnumToSession.ReferenceInTerminal, linkeeRegisterTag.RefObj });
                 wrapper.LinkeeRefOrUrlInTerm = linkeeRefnumWire.CreateBranch();
                 wrapper.LinkeeRefOrUrlInTerm.DataType = linkeeReferenceType;
                 // The branch is created without a direction. It must be an input, or the user's
                 // source can't be wired to it.
                 wrapper.LinkeeRefOrUrlInTerm.Direction = Direction.Input;
-                WiringHelpers.WireTogether(linkeeRefnumToSession.SessionTerminal, linkeeRegisterTag.SessionIn);
+                WiringHelpers.WireTogether(linkeeRefnumToSession.SessionOutTerminal, linkeeRegisterTag.SessionIn);
                 WiringHelpers.WireTogether(linkeeRefnumToSession.ErrorOutTerminal, linkeeRegisterTag.ErrorIn);
                 WiringHelpers.WireTogether(linkeeRegisterTag.SessionOut, linkeeRefOrUrlInTerm);
                 // Registration finishes before the loop starts, because its error out is what
@@ -151,14 +151,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 // convert the linker refnum to a session and register its static tag before handing it to the method
                 var linkerRefnumToSession = RefnumToSessionPrimitive.Create(diagram);
-                linkerRefnumToSession.RefnumTerminal.DataType = linkerReferenceType;
+                linkerRefnumToSession.ReferenceInTerminal.DataType = linkerReferenceType;
                 wrapper.ErrorInTerm = linkerRefnumToSession.ErrorInTerminal;
                 var linkerRegisterTag = RegisterStaticTagCallWrapper.Create(diagram, linkerReferenceType);
-                var linkerRefnumWire = Wire.Create(diagram, new Terminal[] { linkerRefnumToSession.RefnumTerminal, linkerRegisterTag.RefObj });
+                var linkerRefnumWire = Wire.Create(diagram, new Terminal[] { linkerRefnumToSession.ReferenceInTerminal, linkerRegisterTag.RefObj });
                 wrapper.LinkerRefOrUrlInTerm = linkerRefnumWire.CreateBranch();
                 wrapper.LinkerRefOrUrlInTerm.DataType = linkerReferenceType;
                 wrapper.LinkerRefOrUrlInTerm.Direction = Direction.Input;
-                WiringHelpers.WireTogether(linkerRefnumToSession.SessionTerminal, linkerRegisterTag.SessionIn);
+                WiringHelpers.WireTogether(linkerRefnumToSession.SessionOutTerminal, linkerRegisterTag.SessionIn);
                 WiringHelpers.WireTogether(linkerRefnumToSession.ErrorOutTerminal, linkerRegisterTag.ErrorIn);
                 WiringHelpers.WireTogether(linkerRegisterTag.SessionOut, linkerRefOrUrlInTerm);
                 WiringHelpers.WireTogether(linkerRegisterTag.ErrorOut, blockingNodeWrapper.ErrorInTerm);

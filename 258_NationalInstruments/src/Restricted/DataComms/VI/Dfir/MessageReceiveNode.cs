@@ -18,6 +18,7 @@ using NationalInstruments.Restricted.DataComms.Resources;
 using ContextHelp = NationalInstruments.Restricted.DataComms.Resources.ContextHelp_resources;
 using Diagram = NationalInstruments.Dfir.Diagram;
 using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -124,10 +125,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             if(dataTypeTerm.IsConnected && dataTypeTerm.DataType != PFTypes.Variant)
             {
                 var toVariantPrimitive = ToVariantPrimitive.Create(diagram);
-                toVariantPrimitive.AnythingTerminal.DataType = dataTypeTerm.DataType;
-                WiringHelpers.WireTogether(toVariantPrimitive.VariantTerminal, receivePrimitiveWrapper.DataTypeTerminal);
+                toVariantPrimitive.InputTerminal.DataType = dataTypeTerm.DataType;
+                WiringHelpers.WireTogether(toVariantPrimitive.OutputTerminal, receivePrimitiveWrapper.DataTypeTerminal);
 
-                terminalAssociator.AssociateTerminalByIdentifier(DataTypeTermName, toVariantPrimitive.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataTypeTermName, toVariantPrimitive.InputTerminal);
             }
             else
             {
@@ -141,11 +142,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             if(GetTerminalByName(MessageOutTermName).DataType != PFTypes.Variant)
             {
                 var toDataPrimitive = VariantToDataPrimitive.Create(diagram);
-                toDataPrimitive.TypeTerminal.DataType = toDataPrimitive.DataTerminal.DataType = GetTerminalByName(MessageOutTermName).DataType;
-                WiringHelpers.WireTogether(receivePrimitiveWrapper.DataOutTerminal, toDataPrimitive.VariantTerminal);
+                toDataPrimitive.TypeTerminal.DataType = toDataPrimitive.ValueOutTerminal.DataType = GetTerminalByName(MessageOutTermName).DataType;
+                WiringHelpers.WireTogether(receivePrimitiveWrapper.DataOutTerminal, toDataPrimitive.VariantInTerminal);
                 WiringHelpers.WireTogether(receivePrimitiveWrapper.ErrorOutTerminal, toDataPrimitive.ErrorInTerminal);
 
-                messageOutTerm = toDataPrimitive.DataTerminal;
+                messageOutTerm = toDataPrimitive.ValueOutTerminal;
 
                 ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, receivePrimitiveWrapper.ErrorInTerminal, toDataPrimitive.ErrorOutTerminal, ContextHelp.MessageReceive_Name);
             }
@@ -160,7 +161,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             terminalAssociator.AssociateTerminalByIdentifier(MessageOutTermName, messageOutTerm);
             terminalAssociator.AssociateTerminalByIdentifier(MessageBaseNode.ReferenceInTermName, receivePrimitiveWrapper.RefInTerminal);
             // Reference out is bound to reference in as a pass-through.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTermName, ReferenceOutTermName);
             // An unwired timeout becomes a constant DefaultTimeoutValue.
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(terminalAssociator, GetTerminalByName(TimeoutTermName), receivePrimitiveWrapper.TimeoutTerminal, MessageBaseNode.DefaultTimeoutValue, diagram);
             terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, receivePrimitiveWrapper.TimedOutTerminal);

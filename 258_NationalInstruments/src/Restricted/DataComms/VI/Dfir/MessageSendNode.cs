@@ -18,6 +18,7 @@ using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.SourceModel;
 using Diagram = NationalInstruments.Dfir.Diagram;
 using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -165,11 +166,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 GetTerminalByName(MessageInTermName).DataType != PFTypes.Variant)
             {
                 var toVariantPrim = ToVariantPrimitive.Create(diagram);
-                terminalAssociator.AssociateTerminalByIdentifier(MessageInTermName, toVariantPrim.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(MessageInTermName, toVariantPrim.InputTerminal);
                 // The new primitive's input is set to the message's propagated type after it is
                 // associated with the node's message terminal.
-                toVariantPrim.AnythingTerminal.DataType = messageTypeToSend;
-                WiringHelpers.WireTogether(toVariantPrim.VariantTerminal, blockingSend.DataInTerminal);
+                toVariantPrim.InputTerminal.DataType = messageTypeToSend;
+                WiringHelpers.WireTogether(toVariantPrim.OutputTerminal, blockingSend.DataInTerminal);
             }
             else
             {
@@ -181,7 +182,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             terminalAssociator.AssociateTerminalByIdentifier(MessageBaseNode.ReferenceInTermName, blockingSend.RefInTerminal);
             // The reference passes through unchanged. Reference out takes the same wire as
             // reference in, not a primitive output.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(MessageBaseNode.ReferenceInTermName, MessageBaseNode.ReferenceOutTermName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(MessageBaseNode.ReferenceInTermName, MessageBaseNode.ReferenceOutTermName);
             // An unwired timeout becomes a constant with DefaultTimeoutValue.
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(terminalAssociator, GetTerminalByName(TimeoutTermName), blockingSend.TimeoutTerminal, DefaultTimeoutValue, diagram);
             terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, blockingSend.TimedOutTerminal);

@@ -230,7 +230,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// Gets the node's signature dependencies.
         /// </summary>
         [Obsolete("Dependency Rearchitecture", true)]
-        public override IEnumerable<SignatureDependency> SignatureDependencies => _dependencies?.OfType<SignatureDependency>() ?? Enumerable.Empty<SignatureDependency>();
+        public IEnumerable<SignatureDependency> SignatureDependencies => _dependencies?.OfType<SignatureDependency>() ?? Enumerable.Empty<SignatureDependency>();
 
         /// <summary>
         /// Gets the node's all node depncies.

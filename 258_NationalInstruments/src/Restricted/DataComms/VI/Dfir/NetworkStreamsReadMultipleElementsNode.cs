@@ -12,6 +12,7 @@ using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;
 using Diagram = NationalInstruments.Dfir.Diagram;
 using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {

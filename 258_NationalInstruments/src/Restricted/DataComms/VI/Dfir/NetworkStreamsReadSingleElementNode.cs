@@ -11,6 +11,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;
 using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {

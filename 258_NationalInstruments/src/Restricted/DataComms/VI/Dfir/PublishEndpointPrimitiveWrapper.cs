@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
 
             var refnum2SessionNode = RefnumToSessionPrimitive.Create(diagram);
-            refnum2SessionNode.RefnumTerminal.DataType = refType;
+            refnum2SessionNode.ReferenceInTerminal.DataType = refType;
             // The outer error in enters at the converter, so errors run through conversion,
             // registration and publish in that order.
             publishEndpointPrimitiveWrapper.ErrorInTerm = refnum2SessionNode.ErrorInTerminal;
@@ -41,12 +41,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // One wire carries the reference to both the converter and the register call. Its
             // branch is marked Output so the outer reference drives it.
-            var refnumWire = Wire.Create(diagram, refnum2SessionNode.RefnumTerminal, registerStaticTagCall.RefObj);
+            var refnumWire = Wire.Create(diagram, refnum2SessionNode.ReferenceInTerminal, registerStaticTagCall.RefObj);
             publishEndpointPrimitiveWrapper.RefInTerm = refnumWire.CreateBranch();
             publishEndpointPrimitiveWrapper.RefInTerm.DataType = refType;
             publishEndpointPrimitiveWrapper.RefInTerm.Direction = Direction.Output;
 
-            WiringHelpers.WireTogether(refnum2SessionNode.SessionTerminal, registerStaticTagCall.SessionIn);
+            WiringHelpers.WireTogether(refnum2SessionNode.SessionOutTerminal, registerStaticTagCall.SessionIn);
             WiringHelpers.WireTogether(refnum2SessionNode.ErrorOutTerminal, registerStaticTagCall.ErrorIn);
 
             ValriTor methodSignature;

@@ -66,10 +66,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // Wrap the refnum with session
             var refnumToSessionPrimitive = RefnumToSessionPrimitive.Create(diagram);
-            wrapper.RefInTerminal = refnumToSessionPrimitive.RefnumTerminal;
+            wrapper.RefInTerminal = refnumToSessionPrimitive.ReferenceInTerminal;
             wrapper.RefInTerminal.DataType = refType;
             //wire the object that is pointing to the correct refnum obj attribute
-            WiringHelpers.WireTogether(refnumToSessionPrimitive.SessionTerminal, objectRead.GetTerminalInfo(typeOfObjectFromMethodCall.GetParameters().ElementAt(0)).First);
+            WiringHelpers.WireTogether(refnumToSessionPrimitive.SessionOutTerminal, objectRead.GetTerminalInfo(typeOfObjectFromMethodCall.GetParameters().ElementAt(0)).First);
 
             //Wire up the tunnel stuff
             wrapper.DataTypeTerminal = DataCommsMethodCallHelper.CreateTunnelForMethodCallTerminal(

@@ -71,12 +71,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Ultimately we need a wrapper around the RefnumToSession primitive and the Script.Register PrimitiveOperation to ensure a shared refnum 
             // value is used between the two calls.
             RefnumToSessionPrimitive refnumToSession = RefnumToSessionPrimitive.Create(diagram);
-            refnumToSession.RefnumTerminal.DataType = refType;
+            refnumToSession.ReferenceInTerminal.DataType = refType;
 
             RegisterStaticTagCallWrapper registerStaticTagCallWrapper = RegisterStaticTagCallWrapper.Create(diagram, refType);
 
             // clone refnum wire
-            Wire refnumWire = Wire.Create(diagram, new Terminal[] { refnumToSession.RefnumTerminal, registerStaticTagCallWrapper.RefObj });
+            Wire refnumWire = Wire.Create(diagram, new Terminal[] { refnumToSession.ReferenceInTerminal, registerStaticTagCallWrapper.RefObj });
 
             // The public ref input is a branch of the single wire that feeds both the session
             // conversion and the register call, so both see the same refnum value.
@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // The session runs from the conversion into the register call, and then from register
             // into the read at parameter 0. This chain makes the read depend on registration.
-            WiringHelpers.WireTogether(refnumToSession.SessionTerminal, registerStaticTagCallWrapper.SessionIn);
+            WiringHelpers.WireTogether(refnumToSession.SessionOutTerminal, registerStaticTagCallWrapper.SessionIn);
             ValriTor typeOfObjectFromMethodCall;
             MethodCall methodCall;
             // Parameter 0 is the session and parameter 1 is the data. Parameter 2 is the state

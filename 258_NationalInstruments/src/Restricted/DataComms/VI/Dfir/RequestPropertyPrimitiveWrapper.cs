@@ -71,14 +71,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
          var requestPropertyMethodCall = DataCommsMethodCallHelper.RequestPropertyMethodCallForExecution(diagram, out requestPropertyMethodType);
 
          //wiring RefIn to method input
-         var refToSessionPrim = VI.Dfir.RefnumToSessionPrimitive.Create(diagram);
+         var refToSessionPrim = NationalInstruments.VI.Dfir.RefnumToSessionPrimitive.Create(diagram);
          // The refnum is converted to a session before it reaches parameter 0. Only the
          // conversion's refnum input is exposed to callers.
-         wrapper.RefInTerm = refToSessionPrim.RefnumTerminal;
+         wrapper.RefInTerm = refToSessionPrim.ReferenceInTerminal;
          // Types the conversion's input with the caller's reference type rather than leaving it
          // untyped.
          wrapper.RefInTerm.DataType = refInType;
-         WiringHelpers.WireTogether(refToSessionPrim.SessionTerminal, requestPropertyMethodCall.GetTerminalInfo(requestPropertyMethodType.GetParameters().ElementAt(0)).First);
+         WiringHelpers.WireTogether(refToSessionPrim.SessionOutTerminal, requestPropertyMethodCall.GetTerminalInfo(requestPropertyMethodType.GetParameters().ElementAt(0)).First);
 
          //input terminals of the node
          wrapper.KeyInTerm = requestPropertyMethodCall.GetTerminalInfo(requestPropertyMethodType.GetParameters().ElementAt(1)).First;

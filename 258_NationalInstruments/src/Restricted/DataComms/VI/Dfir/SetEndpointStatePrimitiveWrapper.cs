@@ -55,12 +55,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // The caller's reference is a refnum, so it is converted to a session before it
             // reaches parameter 0. The refnum terminal takes the given reference type.
             var convertPrim = RefnumToSessionPrimitive.Create(diagram);
-            methodWrapper.RefInTerm = convertPrim.RefnumTerminal;
+            methodWrapper.RefInTerm = convertPrim.ReferenceInTerminal;
             methodWrapper.RefInTerm.DataType = referenceType;
 
 
             // Wire up the input terminal of the tunnelmethod
-            WiringHelpers.WireTogether(convertPrim.SessionTerminal, setStatePrimitive.GetTerminalInfo(methodType.GetParameters().ElementAt(0)).First, SourceModelIdSource.None);
+            WiringHelpers.WireTogether(convertPrim.SessionOutTerminal, setStatePrimitive.GetTerminalInfo(methodType.GetParameters().ElementAt(0)).First, SourceModelIdSource.None);
 
             methodWrapper.StateTerm = setStatePrimitive.GetTerminalInfo(methodType.GetParameters().ElementAt(1)).First;
 

@@ -288,7 +288,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
         /// <inheritdoc/>
         [ObsoleteAttribute("Dependency Rearchitecture", true)]
-        public override IEnumerable<SignatureDependency> SignatureDependencies
+        public IEnumerable<SignatureDependency> SignatureDependencies
         {
             get
             {

@@ -15,6 +15,7 @@ using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;
 using Diagram = NationalInstruments.Dfir.Diagram;
 using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir

@@ -74,10 +74,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
          var streamFlushMethodCall = DataCommsMethodCallHelper.StreamFlushMethodCallForExecution(loopDiagram, out streamFlushMethodType);
 
          //wiring refIn to method input
-         var refToSessionPrim = VI.Dfir.RefnumToSessionPrimitive.Create(diagram);
-         wrapper.ReferenceInTerm = refToSessionPrim.RefnumTerminal;
+         var refToSessionPrim = NationalInstruments.VI.Dfir.RefnumToSessionPrimitive.Create(diagram);
+         wrapper.ReferenceInTerm = refToSessionPrim.ReferenceInTerminal;
          wrapper.ReferenceInTerm.DataType = referenceType;
-         WiringHelpers.WireTogether(refToSessionPrim.SessionTerminal, streamFlushMethodCall.GetTerminalInfo(streamFlushMethodType.GetParameters().ElementAt(0)).First);
+         WiringHelpers.WireTogether(refToSessionPrim.SessionOutTerminal, streamFlushMethodCall.GetTerminalInfo(streamFlushMethodType.GetParameters().ElementAt(0)).First);
 
          //wiring wait condition input with tunnel of loop
          var wiatConditionTunnel = blockingNodeWrapper.Loop.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.UInt16, PFTypes.UInt16);

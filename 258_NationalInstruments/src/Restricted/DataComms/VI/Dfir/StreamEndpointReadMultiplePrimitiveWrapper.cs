@@ -86,11 +86,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
          var readMultipleMethodCall = DataCommsMethodCallHelper.StreamReadMultipleMethodCallForExecution(loopDiagram, out streamReadMultipleType);
 
          //wiring refIn to method input
-         var refToSessionPrim = VI.Dfir.RefnumToSessionPrimitive.Create(diagram);
+         var refToSessionPrim = NationalInstruments.VI.Dfir.RefnumToSessionPrimitive.Create(diagram);
          // Types the conversion's refnum input with the caller's reference type.
-         wrapper.ReferenceInTerm = refToSessionPrim.RefnumTerminal;
+         wrapper.ReferenceInTerm = refToSessionPrim.ReferenceInTerminal;
          wrapper.ReferenceInTerm.DataType = referenceType;
-         WiringHelpers.WireTogether(refToSessionPrim.SessionTerminal, readMultipleMethodCall.GetTerminalInfo(streamReadMultipleType.GetParameters().ElementAt(0)).First);
+         WiringHelpers.WireTogether(refToSessionPrim.SessionOutTerminal, readMultipleMethodCall.GetTerminalInfo(streamReadMultipleType.GetParameters().ElementAt(0)).First);
 
          //wiring datatype input of method call to loop tunnel
          wrapper.DataTypeTerm = DataCommsMethodCallHelper.CreateTunnelForMethodCallTerminal(blockingNodeWrapper.Loop, Direction.Input, PFTypes.Variant, streamReadMultipleType, readMultipleMethodCall, 1);

@@ -74,11 +74,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
          var writeSingleMethodCall = DataCommsMethodCallHelper.StreamWriteSingleMethodCallForExecution(loopDiagram, out streamWriteSingleType);
 
          //wiring refIn to method input
-         var refToSessionPrim = VI.Dfir.RefnumToSessionPrimitive.Create(diagram);
+         var refToSessionPrim = NationalInstruments.VI.Dfir.RefnumToSessionPrimitive.Create(diagram);
          // Types the conversion's refnum input with the caller's reference type.
-         wrapper.ReferenceInTerm = refToSessionPrim.RefnumTerminal;
+         wrapper.ReferenceInTerm = refToSessionPrim.ReferenceInTerminal;
          wrapper.ReferenceInTerm.DataType = referenceType;
-         WiringHelpers.WireTogether(refToSessionPrim.SessionTerminal, writeSingleMethodCall.GetTerminalInfo(streamWriteSingleType.GetParameters().ElementAt(0)).First);
+         WiringHelpers.WireTogether(refToSessionPrim.SessionOutTerminal, writeSingleMethodCall.GetTerminalInfo(streamWriteSingleType.GetParameters().ElementAt(0)).First);
 
          //wiring variant input of method call to loop tunnel
          wrapper.DataInTerm = DataCommsMethodCallHelper.CreateTunnelForMethodCallTerminal(blockingNodeWrapper.Loop, Direction.Input, PFTypes.Variant, streamWriteSingleType, writeSingleMethodCall, 1);

@@ -71,7 +71,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <param name="targetInfo">Info about the device this diagram will be compiled for.</param>
         /// <param name="cancellationToken">Cancellation information on this task.</param>
         /// <returns>Await-able Task.</returns>
-        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
             // The primitive is specialised on the reference-in type. Type propagation must run
             // first so that an unsuitable reference has already been replaced by the write stream
@@ -88,7 +88,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, flushPrimitive.ReferenceInTerm);
             // The reference output carries the same value as the reference input, so flushing
             // never produces a new reference.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTermName, ReferenceOutTermName);
 
             terminalAssociator.AssociateTerminalByIdentifier(TimeoutTermName, flushPrimitive.TimeoutTerm);
             terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, flushPrimitive.TimedOutTerm);
@@ -109,7 +109,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <returns>
         /// An async task.
         /// </returns>
-        public override Task DoTypePropagationAsync(Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override Task DoTypePropagationAsync(Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             var streamFlushNode = (StreamFlushNode)node;
 

@@ -258,7 +258,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <param name="targetInfo">Info about the device this diagram will be compiled for.</param>
         /// <param name="cancellationToken">Cancellation information on this task.</param>
         /// <returns>Await-able Task.</returns>
-        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
             // The link primitive is specialised on both the reference type and the URL type, so
             // both must already be propagated when decomposition runs.
@@ -268,7 +268,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Swapping these two associations reverses which endpoint is the linkee.
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, linkPrimitive.LinkeeRefOrUrlInTerm);
             // The reference output is the same value as the reference input, not a new endpoint.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTermName, ReferenceOutTermName);
             terminalAssociator.AssociateTerminalByIdentifier(UrlTermName, linkPrimitive.LinkerRefOrUrlInTerm);
 
             // An unwired scope gets the constant 2. The ushort cast keeps the constant unsigned
@@ -297,7 +297,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <returns>
         /// An async task.
         /// </returns>
-        public override async Task DoTypePropagationAsync(Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             var linkStreamNode = (StreamLinkNode)node;
 

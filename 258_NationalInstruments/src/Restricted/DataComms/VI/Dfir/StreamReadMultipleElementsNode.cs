@@ -84,7 +84,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <param name="targetInfo">Info about the device this diagram will be compiled for.</param>
         /// <param name="cancellationToken">Cancellation information on this task.</param>
         /// <returns>Await-able Task.</returns>
-        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
             // The read primitive is specialised on the propagated reference-in type, which
             // propagation may already have reset to the read stream reference type.
@@ -96,11 +96,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             if (GetTerminalByName(DataInTermName).IsConnected && GetTerminalByName(DataInTermName).DataType != PFTypes.Variant)
             {
                 var toVariant = ToVariantPrimitive.Create(diagram);
-                toVariant.AnythingTerminal.DataType = GetTerminalByName(DataInTermName).DataType;
+                toVariant.InputTerminal.DataType = GetTerminalByName(DataInTermName).DataType;
                 // Only the converted value is wired into the primitive. The original typed
                 // terminal maps onto the conversion's input.
-                toVariant.VariantTerminal.WireTogether(readPrimitive.DataTypeTerm, default(SourceModelIdSource));
-                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.AnythingTerminal);
+                toVariant.OutputTerminal.WireTogether(readPrimitive.DataTypeTerm, default(SourceModelIdSource));
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.InputTerminal);
             }
             else
             {
@@ -116,14 +116,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var fromVariant = VariantToDataPrimitive.Create(diagram);
                 // The type terminal and data terminal both get the propagated data out type, so
                 // the conversion yields exactly that type, for example an array of Int32.
-                fromVariant.TypeTerminal.DataType = fromVariant.DataTerminal.DataType = GetTerminalByName(DataOutTermName).DataType;
+                fromVariant.TypeTerminal.DataType = fromVariant.ValueOutTerminal.DataType = GetTerminalByName(DataOutTermName).DataType;
 
-                readPrimitive.DataOutTerm.WireTogether(fromVariant.VariantTerminal, default(SourceModelIdSource));
+                readPrimitive.DataOutTerm.WireTogether(fromVariant.VariantInTerminal, default(SourceModelIdSource));
                 // The read's error out feeds the conversion's error in. A read failure and a
                 // conversion failure therefore leave through one chain.
                 readPrimitive.ErrorOutTerm.WireTogether(fromVariant.ErrorInTerminal, default(SourceModelIdSource));
 
-                terminalAssociator.AssociateTerminalByIdentifier(DataOutTermName, fromVariant.DataTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataOutTermName, fromVariant.ValueOutTerminal);
                 // In this branch the node's error out comes from the conversion, not the read
                 // primitive. Wiring it to the primitive would bypass conversion errors.
                 ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, readPrimitive.ErrorInTerm, fromVariant.ErrorOutTerminal, Resources.ContextHelp_resources.StreamReadMultipleElements_Name);
@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(NumberOfElementsTermName), readPrimitive.ElementsTerm, -1, diagram);
 
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, readPrimitive.ReferenceInTerm);
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTermName, ReferenceOutTermName);
             // An unwired timeout falls back to DefaultTimeoutValue.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTermName), readPrimitive.TimeoutTerm, DefaultTimeoutValue, diagram);
 
@@ -156,7 +156,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <returns>
         /// An async task.
         /// </returns>
-        public override Task DoTypePropagationAsync(Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override Task DoTypePropagationAsync(Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             var readStreamNode = (StreamReadMultipleElementsNode)node;
 

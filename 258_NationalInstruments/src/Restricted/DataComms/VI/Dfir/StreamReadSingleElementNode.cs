@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <param name="targetInfo">Info about the device this diagram will be compiled for.</param>
         /// <param name="cancellationToken">Cancellation information on this task.</param>
         /// <returns>Await-able Task.</returns>
-        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
             // The read primitive is specialised on the propagated reference-in type, which may
             // already have been reset to the read stream reference type.
@@ -90,10 +90,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             if (GetTerminalByName(DataInTermName).IsConnected && GetTerminalByName(DataInTermName).DataType != PFTypes.Variant)
             {
                 var toVariant = ToVariantPrimitive.Create(diagram);
-                toVariant.AnythingTerminal.DataType = GetTerminalByName(DataInTermName).DataType;
-                toVariant.VariantTerminal.WireTogether(readPrimitive.DataTypeTerm, default(SourceModelIdSource));
+                toVariant.InputTerminal.DataType = GetTerminalByName(DataInTermName).DataType;
+                toVariant.OutputTerminal.WireTogether(readPrimitive.DataTypeTerm, default(SourceModelIdSource));
 
-                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.InputTerminal);
             }
             else
             {
@@ -108,14 +108,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 var fromVariant = VariantToDataPrimitive.Create(diagram);
                 // The type terminal and data terminal both get the propagated data out type, so
                 // the conversion yields exactly the element type.
-                fromVariant.TypeTerminal.DataType = fromVariant.DataTerminal.DataType = GetTerminalByName(DataOutTermName).DataType;
+                fromVariant.TypeTerminal.DataType = fromVariant.ValueOutTerminal.DataType = GetTerminalByName(DataOutTermName).DataType;
 
-                readPrimitive.DataOutTerm.WireTogether(fromVariant.VariantTerminal, default(SourceModelIdSource));
+                readPrimitive.DataOutTerm.WireTogether(fromVariant.VariantInTerminal, default(SourceModelIdSource));
                 // The read's error out feeds the conversion's error in, so read and conversion
                 // failures leave through one chain.
                 readPrimitive.ErrorOutTerm.WireTogether(fromVariant.ErrorInTerminal, default(SourceModelIdSource));
 
-                terminalAssociator.AssociateTerminalByIdentifier(DataOutTermName, fromVariant.DataTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataOutTermName, fromVariant.ValueOutTerminal);
                 // In this branch the node's error out comes from the conversion, not the read
                 // primitive.
                 ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, readPrimitive.ErrorInTerm, fromVariant.ErrorOutTerminal, Resources.ContextHelp_resources.StreamReadSingleElement_Name);
@@ -127,7 +127,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             }
 
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTermName, readPrimitive.ReferenceInTerm);
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTermName, ReferenceOutTermName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTermName, ReferenceOutTermName);
             // An unwired timeout falls back to DefaultTimeoutValue. Unlike the multiple-element
             // read, there is no element count to default.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTermName), readPrimitive.TimeoutTerm, DefaultTimeoutValue, diagram);
@@ -146,7 +146,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <returns>
         /// An async task.
         /// </returns>
-        public override Task DoTypePropagationAsync(Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override Task DoTypePropagationAsync(Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             var readStreamNode = (StreamReadSingleElementNode)node;
 

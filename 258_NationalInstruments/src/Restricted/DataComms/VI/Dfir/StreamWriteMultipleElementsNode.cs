@@ -75,9 +75,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 ToVariantPrimitive toVariant = ToVariantPrimitive.Create(diagram);
                 // The conversion input takes the node's data in type, so any element array the
                 // wire carries is accepted as is.
-                toVariant.AnythingTerminal.DataType = GetTerminalByName(DataInTermName).DataType;
-                WiringHelpers.WireTogether(toVariant.VariantTerminal, streamEndpointWriteMultiplePrimitiveWrapper.DataInTerm);
-                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.AnythingTerminal);
+                toVariant.InputTerminal.DataType = GetTerminalByName(DataInTermName).DataType;
+                WiringHelpers.WireTogether(toVariant.OutputTerminal, streamEndpointWriteMultiplePrimitiveWrapper.DataInTerm);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.InputTerminal);
             }
             else
             {
@@ -87,7 +87,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Reference out is not produced by the primitive. It is tied to reference in, so the
             // same reference passes through the node.
             terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, streamEndpointWriteMultiplePrimitiveWrapper.ReferenceInTerm);
-            terminalAssociator.AssociateInputWithOutputTerminalByName(StreamBaseNode.ReferenceInTermName, StreamBaseNode.ReferenceOutTermName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, StreamBaseNode.ReferenceOutTermName);
             // When timeout is unwired, a constant holding DefaultTimeoutValue is wired into the
             // primitive instead.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTermName), streamEndpointWriteMultiplePrimitiveWrapper.TimeoutTerm, DefaultTimeoutValue, diagram);

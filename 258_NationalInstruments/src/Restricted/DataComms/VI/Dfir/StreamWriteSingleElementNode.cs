@@ -76,11 +76,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 // use an IL to convert things to a type that will be compatible with the primitive
                 ToVariantPrimitive toVariant = ToVariantPrimitive.Create(diagram);
-                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.AnythingTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(DataInTermName, toVariant.InputTerminal);
                 // The conversion input gets the data in type that was read at the start of this
                 // method.
-                toVariant.AnythingTerminal.DataType = dataInTermType;
-                WiringHelpers.WireTogether(toVariant.VariantTerminal, streamEndpointWriteSinglePrimitiveWrapper.DataInTerm);
+                toVariant.InputTerminal.DataType = dataInTermType;
+                WiringHelpers.WireTogether(toVariant.OutputTerminal, streamEndpointWriteSinglePrimitiveWrapper.DataInTerm);
             }
             else
             {
@@ -90,7 +90,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             terminalAssociator.AssociateTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, streamEndpointWriteSinglePrimitiveWrapper.ReferenceInTerm);
             // Reference out passes reference in through, because the primitive has no reference
             // output of its own.
-            terminalAssociator.AssociateInputWithOutputTerminalByName(StreamBaseNode.ReferenceInTermName, StreamBaseNode.ReferenceOutTermName);
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(StreamBaseNode.ReferenceInTermName, StreamBaseNode.ReferenceOutTermName);
             // An unwired timeout is replaced by a constant holding DefaultTimeoutValue.
             terminalAssociator.AssociateOrWireConstantWithValue(GetTerminalByName(TimeoutTermName), streamEndpointWriteSinglePrimitiveWrapper.TimeoutTerm, DefaultTimeoutValue, diagram);
             terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, streamEndpointWriteSinglePrimitiveWrapper.TimedOutTerm);

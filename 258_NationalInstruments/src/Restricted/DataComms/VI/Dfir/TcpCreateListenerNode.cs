@@ -6,6 +6,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
+using static NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
 using Node = NationalInstruments.Dfir.Node;

@@ -10,6 +10,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
+using static NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir

@@ -3,6 +3,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
+using static NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using Node = NationalInstruments.Dfir.Node;
 

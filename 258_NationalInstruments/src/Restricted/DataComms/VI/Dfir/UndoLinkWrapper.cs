@@ -1,6 +1,7 @@
 using System;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir

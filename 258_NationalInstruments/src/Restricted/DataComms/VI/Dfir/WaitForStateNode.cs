@@ -173,7 +173,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 waitForMessage.TimeoutTerm);
 
             // Associate output terminals for the node
-            terminalAssociator.AssociateInputWithOutputTerminalByName(ReferenceInTerminalName,
+            terminalAssociator.AssociateInputWithOutputTerminalByIdentifier(ReferenceInTerminalName,
                 ReferenceOutTerminalName);
             // Reference out was associated above as a pass-through of reference in; only state out
             // and timed out come from the wrapper.

@@ -30,7 +30,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // The converter and registration stay on the outer diagram. Only the wait call is
             // scripted inside the loop.
             var refToSession = RefnumToSessionPrimitive.Create(diagram);
-            refToSession.RefnumTerminal.DataType = refType;
+            refToSession.ReferenceInTerminal.DataType = refType;
             // The caller's error enters at the converter, so conversion and registration both run
             // before the blocking node receives the error chain.
             result.ErrorInTerm = refToSession.ErrorInTerminal;
@@ -40,12 +40,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
             // One wire connects the converter's refnum input to the registration call's RefObj.
             // The caller's input is a branch of that wire, so a single refnum reaches both.
-            var combinedRefnumWire = Wire.Create(diagram, refToSession.RefnumTerminal, registerStaticTagCallWrapper.RefObj);
+            var combinedRefnumWire = Wire.Create(diagram, refToSession.ReferenceInTerminal, registerStaticTagCallWrapper.RefObj);
             result.RefInTerm = combinedRefnumWire.CreateBranch();
             result.RefInTerm.DataType = refType;
             result.RefInTerm.Direction = Direction.Input;
 
-            WiringHelpers.WireTogether(refToSession.SessionTerminal, registerStaticTagCallWrapper.SessionIn);
+            WiringHelpers.WireTogether(refToSession.SessionOutTerminal, registerStaticTagCallWrapper.SessionIn);
             WiringHelpers.WireTogether(refToSession.ErrorOutTerminal, registerStaticTagCallWrapper.ErrorIn);
             // The session passes through registration first, so the wait call receives the
             // registered session as parameter 0.

@@ -32,10 +32,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // The refnum-to-session converter stays on the outer diagram. Only its session output
             // crosses into the loop, as parameter 0.
             var wirePortConverter = RefnumToSessionPrimitive.Create(diagram);
-            result.RefInTerminal = wirePortConverter.RefnumTerminal;
+            result.RefInTerminal = wirePortConverter.ReferenceInTerminal;
             result.RefInTerminal.DataType = refType;
 
-            WiringHelpers.WireTogether(wirePortConverter.SessionTerminal, writeEndpointBlockingCall.GetTerminalInfo(nativeWriteEndpointBlocking.GetParameters().ElementAt(0)).First);
+            WiringHelpers.WireTogether(wirePortConverter.SessionOutTerminal, writeEndpointBlockingCall.GetTerminalInfo(nativeWriteEndpointBlocking.GetParameters().ElementAt(0)).First);
 
             result.DataInTerminal = DataCommsMethodCallHelper.CreateTunnelForMethodCallTerminal(blockingNode.Loop, Direction.Input, PFTypes.Variant, nativeWriteEndpointBlocking, writeEndpointBlockingCall, 1);
 

@@ -20,17 +20,17 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             var result = new WriteEndpointPrimitiveWrapper();
 
             var refToSession = RefnumToSessionPrimitive.Create(diagram);
-            refToSession.RefnumTerminal.DataType = refType;
+            refToSession.ReferenceInTerminal.DataType = refType;
             var registerStaticTagCallWrapper = RegisterStaticTagCallWrapper.Create(diagram, refType);
 
             // One wire feeds both the converter and the registration call's RefObj, and the
             // caller's refnum input is a branch of it.
-            var combinedRefnumWire = Wire.Create(diagram, refToSession.RefnumTerminal, registerStaticTagCallWrapper.RefObj);
+            var combinedRefnumWire = Wire.Create(diagram, refToSession.ReferenceInTerminal, registerStaticTagCallWrapper.RefObj);
             result.RefInTerminal = combinedRefnumWire.CreateBranch();
             result.RefInTerminal.DataType = refType;
             result.RefInTerminal.Direction = Direction.Input;
 
-            WiringHelpers.WireTogether(refToSession.SessionTerminal, registerStaticTagCallWrapper.SessionIn);
+            WiringHelpers.WireTogether(refToSession.SessionOutTerminal, registerStaticTagCallWrapper.SessionIn);
 
             ValriTor nativeWrite;
             MethodCall writeCall = null;

@@ -6,11 +6,9 @@ using System.Linq;
 using NationalInstruments;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.DCFlexPanel.DataContracts;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.LabVIEW.NumericProfiling;
 
 namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 {

@@ -18,7 +18,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         {
             // Only non-chassis CDAQ hardware qualifies, and only when it reports on-board
             // counters; everything else falls to other providers.
-            if (hardwareInformation.IsChassis || hardwareInformation.DeviceFamily != DeviceFamily.CDAQ)
+            if (hardwareInformation.IsChassis || hardwareInformation.DeviceFamily != DeviceFamily.Cdaq)
             {
                 return false;
             }

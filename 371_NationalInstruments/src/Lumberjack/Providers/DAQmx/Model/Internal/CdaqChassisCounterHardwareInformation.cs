@@ -18,7 +18,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         {
             // Chassis that are not CDAQ or have no counters keep the chassis identity the base
             // class gave them.
-            if (!chassisHardwareInformation.HasLegacyCounters || chassisHardwareInformation.DeviceFamily != DeviceFamily.CDAQ)
+            if (!chassisHardwareInformation.HasLegacyCounters || chassisHardwareInformation.DeviceFamily != DeviceFamily.Cdaq)
             {
                 return;
             }
