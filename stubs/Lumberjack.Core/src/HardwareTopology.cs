@@ -3,6 +3,7 @@
 // it, written from its calls only.
 using System;
 using System.Collections.Generic;
+using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 
@@ -14,9 +15,9 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
     public enum DeviceFamily
     {
         Unknown,
-        Cdaq,
-        CdaqChassis,
         CompactDAQ,
+        Cdaq = CompactDAQ,
+        CdaqChassis,
         LegacyCdaq,
         FieldDAQ,
         XSeries,
@@ -34,6 +35,18 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         PxiModularInstrument,
         PxieModularInstrument,
         FieldPoint
+    }
+
+    /// <summary>
+    /// The bus a piece of hardware is reached through (the values the providers name).
+    /// </summary>
+    public enum BusType
+    {
+        Unknown,
+        Pxi,
+        Pxie,
+        Usb,
+        Ethernet
     }
 
     /// <summary>
@@ -71,6 +84,7 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             IsStandaloneUsbDevice = other.IsStandaloneUsbDevice;
             HasLegacyCounters = other.HasLegacyCounters;
             DeviceFamily = other.DeviceFamily;
+            BusType = other.BusType;
             IpAddresses = other.IpAddresses;
         }
 
@@ -93,6 +107,8 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         public bool HasLegacyCounters { get; set; }
 
         public DeviceFamily DeviceFamily { get; set; }
+
+        public BusType BusType { get; set; }
 
         public IReadOnlyList<string> IpAddresses
         {
@@ -142,9 +158,22 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
     }
 
     /// <summary>
+    /// An element with a group path in the system's tables: the path is cached by the element and rebuilt after
+    /// <see cref="InvalidatePath"/>; the named properties change its path name.
+    /// </summary>
+    public interface IPathProvider
+    {
+        GroupPathData Path { get; }
+
+        IReadOnlyCollection<string> PropertiesCausingPathNameChange { get; }
+
+        void InvalidatePath();
+    }
+
+    /// <summary>
     /// The model of a piece of hardware in the system document: its names, serial number and whether it is simulated.
     /// </summary>
-    public abstract class HardwareModel : UIModel
+    public abstract class HardwareModel : UIModel, IPathProvider
     {
         public static readonly PropertySymbol DeviceNameSymbol = ExposePropertySymbol<HardwareModel>(nameof(DeviceName), string.Empty);
 
@@ -185,6 +214,12 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             get { return ImmediateValueOrDefault<bool>(IsSimulatedSymbol); }
             set { SetOrReplaceImmediateValue(IsSimulatedSymbol, value); }
         }
+
+        public abstract GroupPathData Path { get; }
+
+        public virtual IReadOnlyCollection<string> PropertiesCausingPathNameChange => Array.Empty<string>();
+
+        public abstract void InvalidatePath();
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.TextCode.Design.Internal;
-using NationalInstruments.Restricted.TextCode.Editor.View;
 using NationalInstruments.TextCode.Resources;
 using QuaneniaSoftware.Text;
 using System.ComponentModel;

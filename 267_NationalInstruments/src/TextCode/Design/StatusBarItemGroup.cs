@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using NationalInstruments.MocCommon.Helpers;
 
 namespace NationalInstruments.TextCode.Design
 {

@@ -3,20 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.DataValueType;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.Design;
-using NationalInstruments.Design.PresentationContent;
-using NationalInstruments.Shell.Presentation;
-using NationalInstruments.FunctionalTerminal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.TextCode.Editor;
-using NationalInstruments.TextCode.BackEnd;
-using NationalInstruments.TextCode.Editor.Presentation;
-using NationalInstruments.TextCode.Editor.Presentation.Tools;
 using NationalInstruments.TextCode.SourceModel;
-using NationalInstruments.TextCode.SourceModel.Internal;
 using NationalInstruments.Restricted.TextCode.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Compiler;
@@ -25,7 +17,6 @@ using NationalInstruments.ProjectExplorer;
 using NationalInstruments.TextCode.Text.AutoCompletion;
 using NationalInstruments.Restricted.TextCode.Editor.Configuration.Internal;
 using NationalInstruments.TextCode.Compiler;
-using NationalInstruments.Restricted.TextCode.Compiler;
 
 namespace NationalInstruments.TextCode.Design
 {

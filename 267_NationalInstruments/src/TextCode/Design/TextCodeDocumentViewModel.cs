@@ -22,7 +22,6 @@ using NationalInstruments.TextCode.Text;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments;
-using NationalInstruments.MocCommon.Helpers;
 using System.Windows.Media;
 
 namespace NationalInstruments.TextCode.Design

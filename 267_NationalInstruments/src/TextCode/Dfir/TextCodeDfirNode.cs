@@ -585,14 +585,13 @@ namespace NationalInstruments.TextCode.Dfir
         /// Does the type propagation steps; clear the messages, pull the input types, validate the terminals,
         /// parse the code, and update messaging.
         /// </summary>
-        /// <param name="node">The node</param>
         /// <param name="typePropagationAccessor">The type propagation accessor.</param>
         /// <param name="cancellationToken">The global cancellation token.</param>
-        public async Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public async Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // Only the action messages are cleared here, so the available-variables and
             // parse-result messages set below replace the ones from the previous pass.
-            node.ClearDfirMessages(TextNodeMessageKeys.ActionMessage);
+            this.ClearDfirMessages(TextNodeMessageKeys.ActionMessage);
 
             InputTerminals.Where(t => !t.IsErrorTerminal()).ForEach(t =>
             {

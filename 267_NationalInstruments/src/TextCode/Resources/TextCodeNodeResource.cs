@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using System.Resources;
-using NationalInstruments.Core.Internal;
 
 namespace NationalInstruments.TextCode.Resources
 {

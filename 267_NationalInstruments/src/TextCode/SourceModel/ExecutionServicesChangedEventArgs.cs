@@ -12,8 +12,6 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Compiler;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.SourceModel.Editing;
-using NationalInstruments.SourceModel.Editing.EditReasons;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 

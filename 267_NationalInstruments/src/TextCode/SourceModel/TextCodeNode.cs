@@ -1,11 +1,9 @@
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Implementation;
-using QuaneniaSoftware.Text.Languages.Snippets.Implementation;
 using QuaneniaSoftware.Text.Parsing;
 using QuaneniaSoftware.Text.Utility;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining;
 using NationalInstruments.Compiler;
-using NationalInstruments.Configuration;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;

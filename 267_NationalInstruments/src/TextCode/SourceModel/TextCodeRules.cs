@@ -1,5 +1,4 @@
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Rules;
 using System.Collections.Generic;
 using System;
 

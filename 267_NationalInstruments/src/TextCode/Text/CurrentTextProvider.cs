@@ -9,7 +9,6 @@ using NationalInstruments.Restricted.TextCode.Text;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
-using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Text.Rendering;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

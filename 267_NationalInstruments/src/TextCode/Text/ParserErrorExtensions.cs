@@ -1,6 +1,5 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.TextCode.Scanning;
 
 namespace NationalInstruments.TextCode.Text
 {

@@ -20,7 +20,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx
             if (hardwareInformation.IsChassis)
                 return false;
 
-            return hardwareInformation.BusType == BusType.PXI;
+            return hardwareInformation.BusType == BusType.Pxi;
         }
 
         public IHardwareDisplayStrategy CreateDisplayStrategy(HardwareModel hardware)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins;
-using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins.Implementation;
 using QuaneniaSoftware.Text.Utility;
 using NationalInstruments.Restricted.TextCode.Editor.UserSettings;
 using NationalInstruments.TextCode.Design;
@@ -12,7 +11,6 @@ using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
 using NationalInstruments.Restricted.TextCode.Design;
 using System.Windows.Input;
 using NationalInstruments.TextCode.SourceModel;
-using NationalInstruments.TextCode.Shared.Text;
 using System.Collections.ObjectModel;
 using NationalInstruments.Core;
 

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Media;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
-using QuaneniaSoftware.Windows.Media.Animation;
 using NationalInstruments.Compiler;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;

@@ -9,7 +9,6 @@ using NationalInstruments.Core;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.Restricted.MocCommon;
 using NationalInstruments.Restricted.TextCode.Design.Internal;
-using NationalInstruments.Restricted.TextCode.Design.ViewModel;
 using NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal;
 using NationalInstruments.Shell;
 using NationalInstruments.TextCode.Design;

@@ -8,7 +8,6 @@ using NationalInstruments.Restricted.TextCode.SourceModel.Internal;
 #if WPFBUILD
 using System.Windows;
 #else
-using NationalInstruments.Interop.Windows;
 #endif
 
 namespace NationalInstruments.TextCode.Editor.Text.CodeAssist

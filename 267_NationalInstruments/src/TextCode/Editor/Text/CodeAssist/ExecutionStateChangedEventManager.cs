@@ -2,7 +2,6 @@ using NationalInstruments.TextCode.Text;
 #if WPFBUILD
 using System.Windows;
 #else
-using NationalInstruments.Interop.Windows;
 #endif
 
 namespace NationalInstruments.TextCode.Editor.Text.CodeAssist

@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 #if WPFBUILD
 using System.Windows;
 #else
-using NationalInstruments.Interop.Windows;
 #endif
 
 namespace NationalInstruments.TextCode.Editor.Text.CodeAssist

@@ -35,7 +35,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
 
             // PXI is matched by bus type rather than device family, unlike the cDAQ and FieldDAQ
             // providers.
-            return hardwareInformation.BusType == BusType.PXI;
+            return hardwareInformation.BusType == BusType.Pxi;
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ using NationalInstruments.Restricted.TextCode.SourceModel;
 using NationalInstruments.Restricted.TextCode.Text;
 using NationalInstruments.SourceModel;
 using NationalInstruments.TextCode.Text;
-using NationalInstruments.Tools;
 using System.Windows;
 using System.Windows.Media;
 using NationalInstruments.TextCode.SourceModel;

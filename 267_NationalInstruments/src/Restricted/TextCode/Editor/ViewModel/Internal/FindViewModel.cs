@@ -19,7 +19,6 @@ using NationalInstruments.TextCode.Design;
 using NationalInstruments.TextCode.Resources;
 using NationalInstruments.TextCode.SourceModel;
 using NationalInstruments.TextCode.ViewModel;
-using NationalInstruments.TextCode.ViewModel.Internal;
 
 namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
 {
