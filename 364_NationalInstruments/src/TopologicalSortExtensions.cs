@@ -85,5 +85,31 @@ namespace NationalInstruments
             // greaterThan forms a cycle.
             return ret;
         }
+
+        /// <summary>
+        /// Topological sort of the graph reached from <paramref name="root"/> through <paramref name="getChildren"/>,
+        /// by <see cref="TopologicalSort{T}"/> (Kahn's algorithm): each item comes after its children.
+        /// </summary>
+        /// <param name="root">The item the graph is walked from; it is in the result.</param>
+        /// <param name="getChildren">Gives an item's direct children.</param>
+        /// <typeparam name="T">Item type</typeparam>
+        /// <returns>Sorted items, each reachable item once</returns>
+        public static List<T> TopologicalSortUsingKahnsAlgorithm<T>(this T root, Func<T, IEnumerable<T>> getChildren)
+        {
+            // Each item's children are asked for once.
+            var children = new Dictionary<T, List<T>>();
+            var pending = new Stack<T>();
+            pending.Push(root);
+            while (pending.Count > 0)
+            {
+                var item = pending.Pop();
+                if (!children.ContainsKey(item))
+                {
+                    children[item] = getChildren(item).ToList();
+                    children[item].ForEach(pending.Push);
+                }
+            }
+            return children.Keys.ToList().TopologicalSort((parent, child) => children[parent].Contains(child));
+        }
     }
 }

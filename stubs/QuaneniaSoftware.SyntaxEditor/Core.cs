@@ -332,6 +332,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
 	/// <summary>What is under a point of the editor.</summary>
 	public interface IHitTestResult {
+		int Offset { get; }
+		ITextSnapshotReader GetReader();
 		TextPosition Position { get; }
 		HitTestResultType Type { get; }
 		IEditorView View { get; }

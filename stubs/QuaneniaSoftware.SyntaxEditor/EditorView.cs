@@ -50,7 +50,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		public TextPosition FirstVisiblePosition { get; set; }
 		public double FirstVisibleX { get; set; }
 		public bool HasFocus { get { return this.IsKeyboardFocusWithin; } }
-		public IHighlightingStyleRegistry HighlightingStyleRegistry { get { return AmbientHighlightingStyleRegistry.Instance; } }
+		public IHighlightingStyleRegistry HighlightingStyleRegistry { get { return this.SyntaxEditor.HighlightingStyleRegistry; } }
 		public TextSnapshotRange HighlightedResultSearchOptionsRange { get { return this.CurrentSnapshot.SnapshotRange; } }
 		public bool IsActive { get; internal set; }
 		public EditorViewPlacement Placement { get; }
@@ -108,6 +108,16 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			if (this.selection.IsZeroLength)
 				return false;
 			return this.ReplaceSelectedText(type, null, options);
+		}
+
+		/// <summary>Runs an edit action in this view where it can run; a macro being recorded keeps it.</summary>
+		public void ExecuteEditAction(IEditAction action) {
+			if (action == null)
+				throw new ArgumentNullException("action");
+			if (!action.CanExecute(this))
+				return;
+			action.Execute(this);
+			this.SyntaxEditor.MacroRecording.Add(action);
 		}
 
 		public int FindNextWordStart() {

@@ -51,7 +51,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting {
 	/// <summary>The highlighting styles of classification types.</summary>
 	public interface IHighlightingStyleRegistry {
 		IHighlightingStyle this[IClassificationType classificationType] { get; set; }
+		IEnumerable<IClassificationType> ClassificationTypes { get; }
 		IHighlightingStyle GetHighlightingStyle(IClassificationTag tag, IClassificationType classificationType);
+		void Register(IClassificationType classificationType, IHighlightingStyle style, bool overwriteExisting);
+		void Unregister(IClassificationType classificationType);
 	}
 
 	/// <summary>An object that names the registry its styles come from.</summary>
@@ -62,6 +65,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting {
 	/// <summary>A registry of highlighting styles by classification type key.</summary>
 	public class HighlightingStyleRegistry : IHighlightingStyleRegistry {
 		private readonly Dictionary<string, IHighlightingStyle> styles = new Dictionary<string, IHighlightingStyle>();
+		private readonly Dictionary<string, IClassificationType> types = new Dictionary<string, IClassificationType>();
+
+		/// <summary>The classification types that have a style, as they were registered.</summary>
+		public IEnumerable<IClassificationType> ClassificationTypes { get { return this.types.Values; } }
 
 		public IHighlightingStyle this[IClassificationType classificationType] {
 			get {
@@ -71,11 +78,28 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting {
 			set {
 				if (classificationType == null)
 					throw new ArgumentNullException("classificationType");
-				if (value == null)
+				if (value == null) {
 					this.styles.Remove(classificationType.Key);
-				else
+					this.types.Remove(classificationType.Key);
+				}
+				else {
 					this.styles[classificationType.Key] = value;
+					this.types[classificationType.Key] = classificationType;
+				}
 			}
+		}
+
+		/// <summary>Gives a classification type its style; a type that has one keeps it unless told to overwrite it.</summary>
+		public void Register(IClassificationType classificationType, IHighlightingStyle style, bool overwriteExisting) {
+			if (classificationType == null)
+				throw new ArgumentNullException("classificationType");
+			if (overwriteExisting || !this.styles.ContainsKey(classificationType.Key))
+				this[classificationType] = style;
+		}
+
+		/// <summary>Removes a classification type's style.</summary>
+		public void Unregister(IClassificationType classificationType) {
+			this[classificationType] = null;
 		}
 
 		/// <summary>The style of the tag's classification type; a tag that names its own registry is looked up there.</summary>
@@ -135,5 +159,16 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting.Implementa
 					&& (this.FontFamilyName == null) && (this.FontSize <= 0);
 			}
 		}
+	}
+
+	/// <summary>
+	/// Hands out the classification types of the editor's own display items (the current line, matched delimiters and the
+	/// change marks), so that a settings page can give each a style: the types of <see cref="DisplayItemClassificationTypes"/>.
+	/// </summary>
+	public class DisplayItemClassificationTypeProvider {
+		public IClassificationType CurrentLine { get { return DisplayItemClassificationTypes.CurrentLine; } }
+		public IClassificationType DelimiterMatching { get { return DisplayItemClassificationTypes.DelimiterMatching; } }
+		public IClassificationType SavedChangesMark { get { return DisplayItemClassificationTypes.SavedChangesMark; } }
+		public IClassificationType UnsavedChangesMark { get { return DisplayItemClassificationTypes.UnsavedChangesMark; } }
 	}
 }

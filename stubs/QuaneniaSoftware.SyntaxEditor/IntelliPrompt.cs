@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Media;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Utility;
+using QuaneniaSoftware.Text.Tagging;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 
@@ -101,6 +102,16 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 	public interface IQuickInfoProvider : IOrderable {
 		object GetContext(IEditorView view, int offset);
 		bool RequestSession(IEditorView view, object context, bool canTrackMouse);
+	}
+
+	/// <summary>Opens parameter info sessions for a view.</summary>
+	public interface IParameterInfoProvider {
+		bool RequestSession(IEditorView view);
+	}
+
+	/// <summary>Opens code snippet selection sessions (insert or surround-with) for a view.</summary>
+	public interface ICodeSnippetProvider {
+		bool RequestSelectionSession(IEditorView view, CodeSnippetTypes types);
 	}
 
 	public interface IParameterInfoSession : IIntelliPromptSession {
@@ -247,6 +258,84 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 		}
 
 		public void Reposition() { }
+	}
+
+	/// <summary>
+	/// A quick-info session: the content shown for a context, anchored to a range of the view's text (no popup is drawn).
+	/// </summary>
+	public class QuickInfoSession : IQuickInfoSession {
+		public object Content { get; set; }
+		public object Context { get; set; }
+		public bool IsOpen { get; private set; }
+		public IIntelliPromptSessionType SessionType { get { return IntelliPromptSessionTypes.QuickInfo; } }
+		public TextRange SnapshotTextRange { get; private set; }
+		public IEditorView View { get; private set; }
+
+		public void Close(bool cancelled) {
+			if (!this.IsOpen)
+				return;
+			this.IsOpen = false;
+			this.View.SyntaxEditor.IntelliPrompt.Sessions.Remove(this);
+		}
+
+		/// <summary>Opens the session in the view, replacing the quick-info session open there.</summary>
+		public void Open(IEditorView view, TextRange textRange) {
+			if (view == null)
+				throw new ArgumentNullException("view");
+			view.SyntaxEditor.IntelliPrompt.CloseSessions(this.SessionType);
+			this.View = view;
+			this.SnapshotTextRange = textRange;
+			this.IsOpen = true;
+			view.SyntaxEditor.IntelliPrompt.Sessions.Add(this);
+		}
+
+		public void Reposition() { }
+	}
+
+	/// <summary>
+	/// Quick info for squiggle tags (parse errors and the like): over a squiggled range whose tag has a content provider,
+	/// a session shows that content, anchored to the range.
+	/// </summary>
+	public class SquiggleTagQuickInfoProvider : QuickInfoProviderBase {
+
+		/// <summary>The squiggled range hovered; equal for the same range and tag, so an open tip is not opened again.</summary>
+		private sealed class SquiggleTagContext {
+			public TagSnapshotRange<ISquiggleTag> TagRange;
+
+			public override bool Equals(object obj) {
+				var other = obj as SquiggleTagContext;
+				return (other != null) && (other.TagRange.SnapshotRange == this.TagRange.SnapshotRange) && Equals(other.TagRange.Tag, this.TagRange.Tag);
+			}
+
+			public override int GetHashCode() { return this.TagRange.SnapshotRange.GetHashCode(); }
+		}
+
+		public SquiggleTagQuickInfoProvider() : base("SquiggleTag") { }
+
+		protected override IEnumerable<Type> ContextTypes { get { return new[] { typeof(SquiggleTagContext) }; } }
+
+		public override object GetContext(IEditorView view, int offset) {
+			if (view == null)
+				throw new ArgumentNullException("view");
+			var snapshot = view.CurrentSnapshot;
+			using (var aggregator = view.CreateTagAggregator<ISquiggleTag>()) {
+				foreach (var tagRange in aggregator.GetTags(new[] { new TextSnapshotRange(snapshot, 0, snapshot.Length) })) {
+					var range = tagRange.SnapshotRange;
+					if ((tagRange.Tag.ContentProvider != null) && (range.StartOffset <= offset) && (offset < range.EndOffset))
+						return new SquiggleTagContext { TagRange = tagRange };
+				}
+			}
+			return null;
+		}
+
+		protected override bool RequestSession(IEditorView view, object context) {
+			var squiggleContext = context as SquiggleTagContext;
+			if ((view == null) || (squiggleContext == null))
+				return false;
+			var session = new QuickInfoSession { Context = context, Content = squiggleContext.TagRange.Tag.ContentProvider.GetContent() };
+			session.Open(view, squiggleContext.TagRange.SnapshotRange.TextRange);
+			return true;
+		}
 	}
 
 	/// <summary>A keyed context of a navigation request.</summary>

@@ -36,6 +36,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining {
 
 	/// <summary>A collapsible node of a document's outline.</summary>
 	public interface IOutliningNode : IEnumerable<IOutliningNode> {
+		/// <summary>The number of child nodes.</summary>
+		int Count { get; }
 		IOutliningNodeDefinition Definition { get; }
 		bool IsCollapsed { get; set; }
 		TextSnapshotRange SnapshotRange { get; }
@@ -54,11 +56,20 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining {
 
 	/// <summary>Manages the outline of a document.</summary>
 	public interface IOutliningManager {
-		OutliningMode ActiveMode { get; }
+		OutliningMode ActiveMode { get; set; }
 		IOutliningNode RootNode { get; }
 		IOutliningNode AddManualNode(TextSnapshotRange snapshotRange, IOutliningNodeDefinition definition);
+		void CollapseToDefinitions();
+		void RemoveAllManualNodes();
+		void ToggleAllOutliningExpansion();
+		void ToggleOutliningExpansion(TextSnapshotOffset snapshotOffset);
 		IEnumerable<IOutliningNode> GetStartingNodes(TextSnapshotRange snapshotRange);
 		bool RemoveManualNode(TextSnapshotOffset snapshotOffset);
+	}
+
+	public static class OutliningLanguageExtensions {
+		/// <summary>The outliner the language registers as a service, if any.</summary>
+		public static IOutliner GetOutliner(this ISyntaxLanguage language) { return language.GetService<IOutliner>(); }
 	}
 }
 
@@ -75,7 +86,38 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 			this.document = document;
 		}
 
-		public OutliningMode ActiveMode { get { return this.document.OutliningMode; } }
+		private OutliningMode? activeMode;
+
+		/// <summary>The mode set on the manager (the outlining actions switch it), else the document's.</summary>
+		public OutliningMode ActiveMode {
+			get { return this.activeMode ?? this.document.OutliningMode; }
+			set { this.activeMode = value; }
+		}
+
+		/// <summary>Collapses the nodes whose definition marks an implementation; the others are expanded.</summary>
+		public void CollapseToDefinitions() {
+			foreach (var node in ((OutliningNode)this.RootNode).Descendants())
+				node.IsCollapsed = (node.Definition as OutliningNodeDefinition)?.IsImplementation ?? false;
+		}
+
+		/// <summary>Expands every node when one is collapsed, else collapses every node.</summary>
+		public void ToggleAllOutliningExpansion() {
+			var nodes = ((OutliningNode)this.RootNode).Descendants().ToList();
+			bool collapse = !nodes.Any(n => n.IsCollapsed);
+			foreach (var node in nodes)
+				node.IsCollapsed = collapse;
+		}
+
+		/// <summary>Toggles the innermost node that holds the offset.</summary>
+		public void ToggleOutliningExpansion(TextSnapshotOffset snapshotOffset) {
+			int offset = new TextSnapshotRange(snapshotOffset.Snapshot, snapshotOffset.Offset, snapshotOffset.Offset).TranslateTo(this.document.CurrentSnapshot).StartOffset;
+			var node = ((OutliningNode)this.RootNode).Descendants().LastOrDefault(n => n.SnapshotRange.TextRange.Contains(offset));
+			if (node != null)
+				node.IsCollapsed = !node.IsCollapsed;
+		}
+
+		/// <summary>Removes every node under the root.</summary>
+		public void RemoveAllManualNodes() { ((OutliningNode)this.RootNode).Children.Clear(); }
 
 		private OutliningNode root;
 
@@ -141,6 +183,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 				this.Definition = definition;
 			}
 			public List<OutliningNode> Children { get; } = new List<OutliningNode>();
+			public int Count { get { return this.Children.Count; } }
 			public IOutliningNodeDefinition Definition { get; }
 			public bool IsCollapsed { get; set; }
 			public TextSnapshotRange SnapshotRange {

@@ -20,6 +20,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		}
 		public Func<IEditorViewLine, Range, Range> BlockEditRangeAdjustFunc { get; set; }
 		public bool CanApplyToBlockEdit { get; set; }
+		/// <summary>The text is a block (copied from a block selection); held for the caller, the stand-in's edits are stream edits.</summary>
+		public bool IsBlock { get; set; }
 		public bool SelectInsertedText { get; set; }
 		public IEditorView View { get; }
 		public bool VirtualCharacterFill { get; set; }

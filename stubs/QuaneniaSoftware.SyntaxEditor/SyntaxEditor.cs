@@ -12,6 +12,7 @@ using System.Windows.Controls;
 using QuaneniaSoftware.Products.SyntaxEditor;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
@@ -35,6 +36,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public static readonly RoutedEvent ViewSplitMovedEvent = EventManager.RegisterRoutedEvent("ViewSplitMoved", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SyntaxEditor));
 		public static readonly RoutedEvent ViewSplitRemovedEvent = EventManager.RegisterRoutedEvent("ViewSplitRemoved", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SyntaxEditor));
 
+		public static readonly RoutedEvent CutCopyDragEvent = EventManager.RegisterRoutedEvent("CutCopyDrag", RoutingStrategy.Bubble, typeof(EventHandler<CutCopyDragEventArgs>), typeof(SyntaxEditor));
+		public static readonly RoutedEvent PasteDragDropEvent = EventManager.RegisterRoutedEvent("PasteDragDrop", RoutingStrategy.Bubble, typeof(EventHandler<PasteDragDropEventArgs>), typeof(SyntaxEditor));
+
 		private readonly List<object> services = new List<object>();
 		private readonly SyntaxEditorLicenseToken licenseToken;
 		private bool isOverwriteModeActive;
@@ -52,6 +56,33 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
 		public bool AcceptsTab { get; set; } = true;
 		public EditorView ActiveView { get; private set; }
+
+		/// <summary>The editor's macro recorder (<see cref="EditorView.ExecuteEditAction"/> hands it each action run).</summary>
+		public MacroRecording MacroRecording { get; } = new MacroRecording();
+		public bool CanCutCopyBlankLineWhenNoSelection { get; set; } = true;
+		public bool CanCutCopyDragWithHtml { get; set; } = true;
+		public bool CanCutCopyDragWithRtf { get; set; } = true;
+		public bool SelectionCollapsesOnCopy { get; set; }
+		/// <summary>False for a single-line editor (pasted text keeps its first line).</summary>
+		public bool IsMultiLine { get; set; } = true;
+		/// <summary>The editor's highlighting styles: the application-wide registry unless one is set.</summary>
+		public IHighlightingStyleRegistry HighlightingStyleRegistry {
+			get { return this.highlightingStyleRegistry ?? AmbientHighlightingStyleRegistry.Instance; }
+			set { this.highlightingStyleRegistry = value; }
+		}
+		private IHighlightingStyleRegistry highlightingStyleRegistry;
+		public IPrintSettings PrintSettings { get; set; }
+
+		public void RaiseCutCopyDragEvent(CutCopyDragEventArgs e) {
+			e.RoutedEvent = CutCopyDragEvent;
+			this.RaiseEvent(e);
+		}
+
+		public void RaisePasteDragDropEvent(PasteDragDropEventArgs e) {
+			e.RoutedEvent = PasteDragDropEvent;
+			this.RaiseEvent(e);
+		}
+
 		public bool CanMoveCaretToNextLineAtLineEnd { get; set; } = true;
 		public bool CanMoveCaretToPreviousLineAtLineStart { get; set; } = true;
 		public ICaret Caret { get { return this.ActiveView.Caret; } }
@@ -63,6 +94,35 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		}
 
 		public SyntaxEditorIntelliPrompt IntelliPrompt { get; }
+
+		/// <summary>
+		/// Puts the editor's key bindings back to its defaults. The stand-in binds no keys of its own, so its defaults are
+		/// none: the bindings are cleared, and an editor that derives from it adds its own (267's text-code editor).
+		/// </summary>
+		public virtual void ResetInputBindings() { this.InputBindings.Clear(); }
+
+		/// <summary>Puts the editor's command bindings back to its defaults: none on the stand-in, as for the key bindings.</summary>
+		public virtual void ResetCommandBindings() { this.CommandBindings.Clear(); }
+
+		/// <summary>
+		/// Finds what lies under a point given in the editor's coordinates. The active view fills the editor and lays its
+		/// lines out on a grid of fixed line height and character width: a point over a line's text is over that character,
+		/// one past the text is over the line, one below the last line is in the text area (at the end of the text), and
+		/// one above or left of the view is outside it.
+		/// </summary>
+		public IHitTestResult HitTest(Point location) {
+			var view = this.ActiveView;
+			if ((location.X < 0) || (location.Y < 0))
+				return new HitTestResult(HitTestResultType.Other, view, null, TextPosition.Empty, -1);
+			var snapshot = view.CurrentSnapshot;
+			int lineIndex = (int)(location.Y / view.DefaultLineHeight);
+			if (lineIndex >= snapshot.Lines.Count)
+				return new HitTestResult(HitTestResultType.ViewTextArea, view, null, snapshot.OffsetToPosition(snapshot.Length), snapshot.Length);
+			var viewLine = view.GetViewLine(new TextPosition(lineIndex, 0));
+			var position = viewLine.LocationToPosition(location.X, LocationToPositionAlgorithm.Block);
+			var type = (position.Character < viewLine.CharacterCount) ? HitTestResultType.ViewTextAreaOverCharacter : HitTestResultType.ViewTextAreaOverLine;
+			return new HitTestResult(type, view, viewLine, position, viewLine.CharacterIndexToOffset(position.Character));
+		}
 		public bool IsDelimiterHighlightingEnabled { get; set; }
 		public bool IsIncrementalSearchResultHighlightingEnabled { get; set; }
 		public bool IsLicensed { get { return this.licenseToken.IsValid; } }
@@ -200,5 +260,29 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public SyntaxEditor SyntaxEditor { get; }
 
 		public void CloseAllSessions() { this.sessions.CloseAllSessions(); }
+
+		/// <summary>Closes the open sessions of one type (the quick-info providers close their own kind).</summary>
+		public void CloseSessions(IIntelliPromptSessionType sessionType) { this.sessions.CloseSessionsExcept(sessionType, null); }
+	}
+
+	/// <summary>What <see cref="SyntaxEditor.HitTest"/> found under a point.</summary>
+	internal sealed class HitTestResult : IHitTestResult {
+		public HitTestResult(HitTestResultType type, IEditorView view, ITextViewLine viewLine, TextPosition position, int offset) {
+			this.Type = type;
+			this.View = view;
+			this.ViewLine = viewLine;
+			this.Position = position;
+			this.Offset = offset;
+		}
+
+		public int Offset { get; }
+		public TextPosition Position { get; }
+		public HitTestResultType Type { get; }
+		public IEditorView View { get; }
+		public ITextViewLine ViewLine { get; }
+		public object VisualElement { get { return this.View; } }
+
+		/// <summary>A reader of the view's text at the offset hit (at the start when nothing was hit).</summary>
+		public ITextSnapshotReader GetReader() { return this.View.CurrentSnapshot.GetReader(Math.Max(0, this.Offset)); }
 	}
 }

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using QuaneniaSoftware.Text.Analysis;
 using QuaneniaSoftware.Text.Parsing;
@@ -220,6 +221,15 @@ namespace QuaneniaSoftware.Text {
 		public static IStructureMatcher GetStructureMatcher(this ISyntaxLanguage language) { return language.GetService<IStructureMatcher>(); }
 		public static ITextFormatter GetTextFormatter(this ISyntaxLanguage language) { return language.GetService<ITextFormatter>(); }
 		public static IWordBreakFinder GetWordBreakFinder(this ISyntaxLanguage language) { return language.GetService<IWordBreakFinder>(); }
+		public static ILineCommenter GetLineCommenter(this ISyntaxLanguage language) { return language.GetService<ILineCommenter>(); }
+	}
+
+	/// <summary>
+	/// Comments and uncomments the lines that text ranges touch, in one text change each (true when the text changed).
+	/// </summary>
+	public interface ILineCommenter {
+		bool Comment(ITextSnapshot snapshot, TextRange[] textRanges, ITextChangeOptions options);
+		bool Uncomment(ITextSnapshot snapshot, TextRange[] textRanges, ITextChangeOptions options);
 	}
 
 	/// <summary>
@@ -256,6 +266,63 @@ namespace QuaneniaSoftware.Text {
 }
 
 namespace QuaneniaSoftware.Text.Implementation {
+
+	/// <summary>
+	/// Comments lines with a start delimiter (and an end delimiter, when one is set) around the text of each non-blank
+	/// line after its indentation; uncommenting removes them where a line's text is so wrapped.
+	/// </summary>
+	public class LineBasedLineCommenter : ILineCommenter {
+
+		public string StartDelimiter { get; set; }
+
+		protected virtual string LineEndDelimiter { get { return null; } }
+
+		public bool Comment(ITextSnapshot snapshot, TextRange[] textRanges, ITextChangeOptions options) {
+			return this.Change(snapshot, textRanges, options, true);
+		}
+
+		public bool Uncomment(ITextSnapshot snapshot, TextRange[] textRanges, ITextChangeOptions options) {
+			return this.Change(snapshot, textRanges, options, false);
+		}
+
+		private bool Change(ITextSnapshot snapshot, TextRange[] textRanges, ITextChangeOptions options, bool comment) {
+			if (snapshot == null)
+				throw new ArgumentNullException("snapshot");
+			if (string.IsNullOrEmpty(this.StartDelimiter))
+				return false;
+			string end = this.LineEndDelimiter ?? string.Empty;
+			options.OffsetDelta = TextChangeOffsetDelta.SequentialOnly;
+			var change = snapshot.CreateTextChange(TextChangeTypes.Custom, options);
+			var lines = textRanges.SelectMany(r => Enumerable.Range(snapshot.Lines.IndexOf(r.FirstOffset), snapshot.Lines.IndexOf(r.LastOffset) - snapshot.Lines.IndexOf(r.FirstOffset) + 1))
+				.Distinct().OrderBy(i => i);
+			foreach (int index in lines) {
+				var line = snapshot.Lines[index];
+				string text = line.Text.TrimStart(' ', '\t').TrimEnd();
+				if (text.Length == 0)
+					continue;
+				int start = line.FirstNonWhitespaceOffset, stop = start + text.Length;
+				if (comment) {
+					change.InsertText(start, this.StartDelimiter);
+					if (end.Length > 0)
+						change.InsertText(stop, end);
+				}
+				else if (text.StartsWith(this.StartDelimiter, StringComparison.Ordinal) && text.EndsWith(end, StringComparison.Ordinal) && (text.Length >= this.StartDelimiter.Length + end.Length)) {
+					change.DeleteText(start, this.StartDelimiter.Length);
+					if (end.Length > 0)
+						change.DeleteText(stop - end.Length, end.Length);
+				}
+			}
+			return change.Operations.Count > 0 && change.Apply();
+		}
+	}
+
+	/// <summary>Comments each non-blank line between a start and an end delimiter.</summary>
+	public class RangeLineCommenter : LineBasedLineCommenter {
+
+		public string EndDelimiter { get; set; }
+
+		protected override string LineEndDelimiter { get { return this.EndDelimiter; } }
+	}
 
 	/// <summary>
 	/// A syntax language whose services are registered by type.

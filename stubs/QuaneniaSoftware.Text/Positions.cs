@@ -101,6 +101,10 @@ namespace QuaneniaSoftware.Text {
 
 		public int Line { get; }
 		public int Character { get; }
+		/// <summary>The one-based line, as a status bar shows it.</summary>
+		public int DisplayLine { get { return this.Line + 1; } }
+		/// <summary>The one-based character, as a status bar shows it.</summary>
+		public int DisplayCharacter { get { return this.Character + 1; } }
 		public bool IsEmpty { get { return this.Line < 0; } }
 
 		public int CompareTo(TextPosition other) {

@@ -74,6 +74,8 @@ namespace QuaneniaSoftware.Text {
 		int Length { get; }
 		string TokenText { get; }
 		bool GoToNextToken();
+		/// <summary>Goes to the next token that matches; when none does, the reader stays where it was.</summary>
+		bool GoToNextToken(Predicate<IToken> predicate);
 		bool GoToPreviousToken();
 		bool GoToNextTokenWithId(int id);
 		/// <summary>From a start token, goes to its matching end token (nested pairs skipped).</summary>
@@ -276,9 +278,13 @@ namespace QuaneniaSoftware.Text {
 		}
 
 		public bool GoToNextTokenWithId(int id) {
+			return this.GoToNextToken(token => token.Id == id);
+		}
+
+		public bool GoToNextToken(Predicate<IToken> predicate) {
 			int start = this.Offset;
 			while (this.GoToNextToken()) {
-				if (this.Token.Id == id)
+				if (predicate(this.Token))
 					return true;
 			}
 			this.Offset = start;

@@ -88,6 +88,8 @@ namespace QuaneniaSoftware.Text {
 		Lf,
 		/// <summary>The newline character "\n" (the terminator the documents keep).</summary>
 		Newline,
+		/// <summary>The line terminator of the system ("\r\n" here).</summary>
+		Other,
 	}
 
 	/// <summary>
@@ -169,7 +171,7 @@ namespace QuaneniaSoftware.Text {
 
 		public string GetSubstring(TextRange textRange, LineTerminator lineTerminator) {
 			string text = this.GetSubstring(textRange);
-			if (lineTerminator == LineTerminator.CrLf)
+			if ((lineTerminator == LineTerminator.CrLf) || ((lineTerminator == LineTerminator.Other) && (Environment.NewLine == "\r\n")))
 				return text.Replace("\n", "\r\n");
 			return (lineTerminator == LineTerminator.Cr) ? text.Replace('\n', '\r') : text;
 		}
@@ -369,6 +371,7 @@ namespace QuaneniaSoftware.Text {
 		public ITextSnapshotLine StartLine { get { return this.Snapshot.Lines[this.Snapshot.Lines.IndexOf(this.StartOffset)]; } }
 
 		public bool Contains(int offset) { return this.TextRange.Contains(offset); }
+		public bool Contains(TextRange textRange) { return this.TextRange.Contains(textRange); }
 
 		public bool Contains(TextSnapshotRange snapshotRange) {
 			return (this.Snapshot == snapshotRange.Snapshot) && this.TextRange.Contains(snapshotRange.TextRange);

@@ -209,6 +209,11 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 		}
 
 		public void Dispose() {
+			this.Close();
+		}
+
+		/// <summary>Closes the tagger once (a tagger that keeps its own disposal, such as 267's current-text tagger, calls it).</summary>
+		public void Close() {
 			if (!this.IsClosed) {
 				this.IsClosed = true;
 				this.OnClosed();

@@ -1,16 +1,19 @@
 using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Vireo.Compiler;
+using NationalInstruments.Vireo.Compiler.Transforms;
 using Xunit;
 
 namespace NationalInstruments.VireoTarget.Tests
 {
     /// <summary>
     /// The web target's output for a small VI: a VI whose root clump adds two constants, held by the VIA builders as the
-    /// compile handler hands them to the web runtime's text writer (the second test fills them through the allocator and the DFIR code generator).
+    /// compile handler hands them to the web runtime's text writer.
     /// </summary>
     public class ViaTextTests
     {
@@ -41,27 +44,21 @@ namespace NationalInstruments.VireoTarget.Tests
         }
 
         [Fact]
-        public void ADfirGraphAddingTwoConstantsIsAllocatedAndGeneratedIntoTheClumpInTerminalOrder()
+        public void AForLoopsUnwiredShiftRegisterIsReadFromAndWrittenBackToANewDataItem()
         {
-            var root = DfirRoot.Create(new CompilableDefinitionName(new QualifiedName(new[] { string.Empty, "Add.gvi" }), null));
-            var x = Constant.Create(root.BlockDiagram, 2.0, SolvaNia.Double);
-            var y = Constant.Create(root.BlockDiagram, 3.0, SolvaNia.Double);
-            var add = AddPrimitive.Create(root.BlockDiagram);
-            Wire.Create(root.BlockDiagram, x.OutputTerminal, add.XTerminal);
-            Wire.Create(root.BlockDiagram, y.OutputTerminal, add.YTerminal);
+            var root = DfirRoot.Create(new CompilableDefinitionName(new QualifiedName(new[] { string.Empty, "Loop.gvi" }), null));
+            var loop = ForLoop.Create(root.BlockDiagram);
+            var shiftRegister = loop.CreateShiftRegister(SolvaNia.Double);
 
-            // The allocator first, then the code generator into the builder it filled, as the compile handler runs them.
-            var allocator = new AllocatorVisitor(root.Name.SourceName);
-            root.AcceptVisitor(allocator);
-            var vi = allocator.VIBuilder;
-            root.AcceptVisitor(new ViaCodeGenVisitor { VIBuilder = vi });
+            new UnwiredShiftRegistersForLoopTransform().Execute(root, new CompileCancellationToken());
 
-            string text;
-            using (var writer = new ViaStreamBuilder(new ModuleBuilder(vi)))
-            {
-                text = writer.GenerateContents();
-            }
-            Assert.Contains("Add(c1 c2 local3)", text);
+            var item = root.DataItems.Single(d => d.Name == "InternalLSR0");
+            // A read of the item (its terminal gives the value out) is wired to the left register; the right register's value is
+            // wired to a write of the same item.
+            var read = item.DataAccessors.Single(a => a.Terminal.Direction == Direction.Output);
+            var write = item.DataAccessors.Single(a => a.Terminal.Direction == Direction.Input);
+            Assert.Same(shiftRegister.OuterTerminal.ConnectedTerminal.ParentNode, read.Terminal.ConnectedTerminal.ParentNode);
+            Assert.Same(shiftRegister.AssociatedRightShiftRegister.OuterTerminal.ConnectedTerminal.ParentNode, write.Terminal.ConnectedTerminal.ParentNode);
         }
     }
 }

@@ -57,6 +57,60 @@ namespace NationalInstruments.TextCode.Tests
             Assert.Equal(new[] { word, space, word, word, space, word }, ids);
         }
 
+        [Fact]
+        public async System.Threading.Tasks.Task APlainTextSourceIsParsedIntoItsDistinctTokensThroughTheParsersRequest()
+        {
+            var document = MakeDocument("b a\nb c", out _);
+            var reader = new TextCodeTokenReader(document.CurrentSnapshot.GetReader(0));
+            reader.Offset = 5;
+            var parser = new PlaintextParser { ShouldParse = true };
+
+            // The request the parser makes reads the reader's snapshot: its text and its line/column conversions.
+            var request = parser.CreateParseRequest(reader, null, null);
+            Assert.Equal("b a\nb c", request.FullDocumentText);
+            Assert.Equal(6, request.PositionToOffset(new Core.TextPosition(1, 2)));
+            Assert.Equal(new Core.TextPosition(1, 0), request.OffsetToPosition(4));
+
+            // The parse reads from the start whatever the reader's place; each token text once.
+            var result = (PlaintextParseResult)await parser.ParseTextCodeAsync(request, null);
+            Assert.True(result.Symbols.SetEquals(new[] { "a", "b", "c", " ", "\n" }));
+            Assert.Empty(result.ParseErrors);
+
+            // A parser told not to parse completes with no result.
+            parser.ShouldParse = false;
+            Assert.Null(await parser.ParseTextCodeAsync(request, null));
+        }
+
+        private sealed class ParseResultWithErrors : IParseResult
+        {
+            public TextCodeParseContext ParseContext { get; set; }
+            public IEnumerable<IParserError> ParseErrors { get; set; }
+            public TextCodeSemanticRangeCollection SemanticRanges => null;
+        }
+
+        [Fact]
+        public void TheEditorsParseDataKeepsTheErrorsOfTheParsedFileAsTheEditorsErrors()
+        {
+            var range = new Core.PositionRange(new Core.TextPosition(0, 1), new Core.TextPosition(0, 3));
+            var result = new ParseResultWithErrors
+            {
+                ParseContext = new TextCodeParseContext("a.c", true, null),
+                ParseErrors = new IParserError[]
+                {
+                    new TextCodeParserError(ErrorLevel.Error, "missing ;", "a.c", range),
+                    new TextCodeParserError(ErrorLevel.Warning, "in another file", "b.h", range),
+                    new TextCodeParserError(ErrorLevel.Warning, "unused", "a.c", range),
+                },
+            };
+
+            var errors = new List<QuaneniaSoftware.Text.Parsing.IParseError>(new TextCodeParseData(result, null, null).Errors);
+
+            Assert.Equal(new[] { "missing ;", "unused" }, errors.ConvertAll(e => e.Description));
+            Assert.Equal(ClassificationTypes.SyntaxError, errors[0].ClassificationType);
+            Assert.Equal(ClassificationTypes.Warning, errors[1].ClassificationType);
+            Assert.Equal(new TextPositionRange(0, 1, 0, 3), errors[0].PositionRange);
+        }
+
         private sealed class TokenTarget : ILexerTarget, ILexerContext
         {
             public readonly List<IToken> Tokens = new List<IToken>();

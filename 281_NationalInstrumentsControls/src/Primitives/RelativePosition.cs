@@ -7,5 +7,7 @@ namespace NationalInstruments.Controls.Primitives
         Near = 0,
         /// <summary>The far side.</summary>
         Far,
+        /// <summary>Outside the reference (362's scale label editor compares an axis's position with it; no position sets it yet).</summary>
+        Outside,
     }
 }

@@ -102,7 +102,7 @@ namespace NationalInstruments.ExternalCode.Compiler
             // subclass transforms come before error reflection.
             transforms.AddRange(GetAdditionalSemanticAnalysisTransforms());
             transforms.Add(new ComputeErrorsToReflectTransform());
-            transforms.Add(new ReflectErrorsTransform());
+            transforms.Add(new ReflectErrorsTransform(CompilePhase.SemanticAnalysis));
 
             return new StandardMocTransformManager(
                 compileSpecification,

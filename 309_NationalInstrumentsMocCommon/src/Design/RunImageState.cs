@@ -37,5 +37,9 @@ namespace NationalInstruments.MocCommon.Design
         /// Run button is in a disabled state.
         /// </summary>
         RunDisabled,
+        /// <summary>
+        /// Run button is in a running state for a top-level run.
+        /// </summary>
+        RunTopLevel,
     }
 }

@@ -257,6 +257,11 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         public string Identifier { get; protected set; }
 
+        /// <summary>
+        /// The connectable (such as a wire) the probe is associated with; null when it is not associated with one.
+        /// </summary>
+        public Connectable Connectable => Element as Connectable;
+
         /// <inheritdoc />
         protected override void OnAbsoluteNameChanged(object sender, EnvoyNameChangeEventArgs args)
         {

@@ -584,6 +584,19 @@ namespace NationalInstruments.SystemModel
         /// </summary>
         Out = Downstream,
         InOut = None,
+        /// <summary>
+        /// The names the DAQ devices' catalog items give the connector by which the device plugs into its host (its USB
+        /// port or network interface; each item's comment says so): the device side, <see cref="Upstream"/>, as the
+        /// other USB devices' items set it.
+        /// </summary>
+        DevicePort = Upstream,
+        Provider = Upstream,
+        Left = Upstream,
+        PushedIntoBusHost = Upstream,
+        Male = Upstream,
+        Female = Upstream,
+        Passive = Upstream,
+        Target = Upstream,
     }
     
     /// <summary>

@@ -126,7 +126,7 @@ namespace NationalInstruments.VI.Design
                 // Creation is deferred so the node is only built once the placement tool asks for
                 // it.
                 Func<Node> createControlReference = () => CreateControlReferenceNodeInternal(referencedModel);
-                placementVM.BeginPlacement(createControlReference, UIPosition.GetMousePositionRelativeTo(selectedItemViewModel.EditControl.EditPanel));
+                placementVM.BeginPlacement(createControlReference, UIPosition.GetCurrentMousePosition(selectedItemViewModel.EditControl.EditPanel));
             }
             else
             {
@@ -199,7 +199,7 @@ namespace NationalInstruments.VI.Design
             if (document is VIDocument vi && (
                 vi.Envoy.GetOwningTrueTargetScope() is ITargetScopeService targetScope &&
                 targetScope.Envoy.BindingKeywords.Contains(vi.VirtualInstrument.FrontPanel.PanelBindingKeyword) &&
-                !(vi.ActiveEditControl is IconDocumentEditControl)))
+                !(vi.ActiveEditControl is IconAndConnectorPaneDocumentEditControl)))
             {
                 return true;
             }
@@ -256,7 +256,7 @@ namespace NationalInstruments.VI.Design
             {
                 var newReference = CreateControlReferenceNodeInternal(model);
                 controlReferences.Add(newReference);
-                vi.FunctionDefinition.DiagramUnplacedItems.AddNode(newReference);
+                vi.DiagramUnplacedItems.AddNode(newReference);
             });
             if (site != null)
             {
@@ -266,7 +266,7 @@ namespace NationalInstruments.VI.Design
                 site.SwitchToEditor(diagramEditInfo);
                 foreach (var item in controlReferences)
                 {
-                    site.FindViewModelForModelElement(item, new FindViewModelOptions(true, true, true));
+                    site.FindViewModelForModelElement(item, new FindViewModelOptions(true, true, true), null);
                 }
             }
         }

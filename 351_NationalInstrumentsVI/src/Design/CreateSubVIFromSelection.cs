@@ -199,7 +199,7 @@ namespace NationalInstruments.VI.Design
 				// The work is scheduled with data model affinity, which serializes it with other
 				// model activities while the busy dialog is shown.
 				var scheduledActivity = new BasicAsyncFuncActivity(
-					ActivityResourceAffinities.DataModel,
+					ActivityResourceAffinities.UIThread,
 					AsyncTaskPriority.Normal,
 					"ExecuteInternalAsync",
 					() => true,
@@ -295,7 +295,7 @@ namespace NationalInstruments.VI.Design
 				// Each target's callback decrements the shared count; only the callback that
 				// brings it to zero continues, so FinishExecuteInternal runs once after every
 				// target has reported, whatever order they finish in.
-				methodCallTarget.Initialize((mct, error) =>
+				methodCallTarget.Initialize(new InitializationToken(), (mct, error) =>
 				{
 					// Only the first error reported is kept; later errors are dropped so that a
 					// single exception is rethrown with its original stack trace.
@@ -445,7 +445,7 @@ namespace NationalInstruments.VI.Design
 					// Data accessors inside selected structures are checked as well as directly
 					// selected ones. The flag guards the callback, which cannot stop the
 					// descendant walk early.
-					selectedStructure.ForEachDescendantOfType<MocCommon.SourceModel.DataAccessor>(null, (dataAccessor) =>
+					selectedStructure.ForEachDescendantOfType<MocCommon.SourceModel.DataAccessor>((dataAccessor) =>
 					{
 						if (!foundDataAccessor)
 						{
@@ -716,7 +716,7 @@ namespace NationalInstruments.VI.Design
 			// If a node is being decomposed from within a built-in structure it might contain DataAccessors and we need to record them as well
 			foreach (var structure in SelectionTool.SelectedElements.OfType<Structure>())
 			{
-				structure.ForEachDescendantOfType<MocCommon.SourceModel.DataAccessor>(null, (dataAccessor) =>
+				structure.ForEachDescendantOfType<MocCommon.SourceModel.DataAccessor>((dataAccessor) =>
 				{
 					_terminalsInOriginalCode.Add(new KeyValuePair<WireableTerminal, MocCommon.SourceModel.DataAccessor>(dataAccessor.Terminal, dataAccessor));
 					_implicitlySelectedDataAccessors.Add(dataAccessor);
@@ -1257,7 +1257,7 @@ namespace NationalInstruments.VI.Design
 			var duplicateDataAccessors = new List<MocCommon.SourceModel.DataAccessor>();
 			var dataItems = new HashSet<MocCommon.SourceModel.DataItem>();
 
-			newVIDiagram.ForEachDescendantOfType<MocCommon.SourceModel.DataAccessor>(null, (dataAccessor) =>
+			newVIDiagram.ForEachDescendantOfType<MocCommon.SourceModel.DataAccessor>((dataAccessor) =>
 			{
 				// The first accessor for each data item is kept, and later ones are disconnected
 				// from it as duplicates.
@@ -1321,7 +1321,7 @@ namespace NationalInstruments.VI.Design
 
 		private int DataAccessorPositionComparison(MocCommon.SourceModel.DataAccessor a, MocCommon.SourceModel.DataAccessor b)
 		{
-			RootDiagram aDiagram = a.OwningDiagram.FindRootDiagram();
+			RootDiagram aDiagram = (RootDiagram)a.OwningDiagram.FindRootDiagram();
 			// Both positions are transformed into the root diagram of the first accessor, so
 			// accessors nested in different structures are compared in one coordinate space.
 			Point aPosition = (Point)a.TransformPoint(new SMPoint(), aDiagram);
@@ -1399,9 +1399,9 @@ namespace NationalInstruments.VI.Design
 			// go through the dataAccessors and terminals in the new subVI
 			using (var transaction = newVIDiagram.TransactionManager.BeginTransaction("Connect data accessors to connector pane"))
 			{
-				newVIDiagram.ForEachDescendantOfType<MocCommon.SourceModel.DataAccessor>(null, (dataAccessor) =>
+				newVIDiagram.ForEachDescendantOfType<MocCommon.SourceModel.DataAccessor>((dataAccessor) =>
 				{
-					if (dataAccessor.DataItem.GetConnectedDirectionDefault() == ParameterCallDirection.In)
+					if (dataAccessor.DataItem.GetConnectedDirectionDefault() == ParameterCallDirection.Input)
 					{
 						subVIInputs.Add(dataAccessor);
 					}
@@ -1456,7 +1456,7 @@ namespace NationalInstruments.VI.Design
 		private void DeleteSelectedCodeFromOriginalVI(Diagram owningDiagram)
 		{
 			var selectionTool = SelectionTool;
-			Verifier.VerifyValueIsNotNull<SelectionToolViewModel>(selectionTool, "SelectionTool");
+			Verifier.VerifyValueIsNotNull(selectionTool, "SelectionTool");
 
 			//Delete the data accessors with all broken wires
 			bool itemWasDeselected;
@@ -1556,9 +1556,9 @@ namespace NationalInstruments.VI.Design
 				var terminalsInOriginalVIOutputTerminals = _terminalsInOriginalCode.Where(t => !(((Terminal)t.Key).Direction == Direction.Input)).ToList<KeyValuePair<WireableTerminal, MocCommon.SourceModel.DataAccessor>>();
 
 				// Output terminals of the original code feed the method call inputs
-				WireOriginalCodeToMethodCall(owningDiagram, terminalsInOriginalVIOutputTerminals, mocCommonMethodCall.InputTerminals);
+				WireOriginalCodeToMethodCall(owningDiagram, terminalsInOriginalVIOutputTerminals, mocCommonMethodCall.InputTerminals.Cast<WireableTerminal>());
 				// Input terminals of the original code are fed by the method call outputs
-				WireOriginalCodeToMethodCall(owningDiagram, terminalsInOriginalVIInputTerminals, mocCommonMethodCall.OutputTerminals);
+				WireOriginalCodeToMethodCall(owningDiagram, terminalsInOriginalVIInputTerminals, mocCommonMethodCall.OutputTerminals.Cast<WireableTerminal>());
 				wireTerminalsTransaction.Commit();
 			}
 

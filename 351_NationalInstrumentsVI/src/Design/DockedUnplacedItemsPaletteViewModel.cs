@@ -20,7 +20,7 @@ namespace NationalInstruments.VI.Design
     /// <summary>
     /// Represents the UnplacedItems root palette. 
     /// </summary>
-    public class DockedUnplacedItemsPaletteViewModel : PaletteItemViewModelBase, IPaletteViewModel
+    public class DockedUnplacedItemsPaletteViewModel : PaletteItemViewModelBase, IPaletteViewModel, IModelObserver
     {
         private readonly VIDocument _viDocument;
         private readonly ObservableCollection<IPaletteItemViewModel> _diagramUnplacedItemsProxy;
@@ -316,7 +316,7 @@ namespace NationalInstruments.VI.Design
         private IList<IViewElement> BDUnplacedItems =>
             _viDocument.VirtualInstrument.DiagramUnplacedItems
                 ?.Children
-                .Where(model => model is DataAccessor || model is Node).ToList()
+                .Where(model => model is DataAccessor || model is Node).Cast<IViewElement>().ToList()
             ?? new List<IViewElement>();
 
         internal IEnumerable<UnplacedItemViewModel> BDUnplacedItemViewModels =>
@@ -636,16 +636,16 @@ namespace NationalInstruments.VI.Design
                 // These properties can change whether an item qualifies or how it appears, so they
                 // mark the lists for a rebuild.
                 if (propertyName == DataItemHelpers.DPBindingsPropertyName ||
-                    propertyName == nameof(DataAccessor.CallDirection) ||
-                    propertyName == nameof(DataAccessor.DataType) ||
-                    propertyName == nameof(DataAccessor.Name) ||
-                    propertyName == nameof(DataItem.ControlIndicatorChange))
+                    propertyName == nameof(DataItem.CallDirection) ||
+                    propertyName == nameof(DataItem.DataType) ||
+                    propertyName == nameof(DataItem.Name) ||
+                    propertyName == "ControlIndicatorChange")
                 {
                     _unplacedItemsPossiblyChanged = true;
                 }
                 // A rename refreshes the display name on every view model in both lists right
                 // away, without waiting for the rebuild.
-                if (propertyName == nameof(DataAccessor.Name))
+                if (propertyName == nameof(DataItem.Name))
                 {
                     foreach (var viewModel in DiagramUnplacedItems.OfType<UnplacedItemViewModel>())
                     {

@@ -228,7 +228,7 @@ namespace NationalInstruments.VI.Design
                 editControl = (editControl as SplitEditControl).ActiveEditControl;
             }
 
-            return !(editControl is VIPanelControl || editControl is IconDocumentEditControl);
+            return !(editControl is VIPanelControl || editControl is IconAndConnectorPaneDocumentEditControl);
         }
 
         private static void HandleProfile(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
@@ -338,7 +338,7 @@ namespace NationalInstruments.VI.Design
             }
 
             // A closed document is treated as not running without querying its run image state.
-            RunImageState runImageState = dataflowDocument.Closed ? RunImageState.NoRun : dataflowDocument.QueryActiveRunImageState();
+            RunImageState runImageState = dataflowDocument.Closed ? RunImageState.Idle : dataflowDocument.QueryActiveRunImageState();
             return runImageState == RunImageState.Running || runImageState == RunImageState.RunTopLevel;
         }
 

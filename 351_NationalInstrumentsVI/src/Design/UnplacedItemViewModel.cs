@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Dfir;
 using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
+using DragDropEffects = System.Windows.DragDropEffects;
 
 namespace NationalInstruments.VI.Design
 {

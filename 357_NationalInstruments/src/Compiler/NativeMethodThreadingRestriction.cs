@@ -17,5 +17,9 @@ namespace NationalInstruments.DataTypes
         // Named by 351's native method calls: a call that may run on any thread.
         Any = 2,
         None = Any,
+        // Named by 133's shared-library conversion: a thread-safe call may run on any thread; one that isn't runs in the
+        // user interface thread.
+        ThreadSafe = Any,
+        NotThreadSafe = UIThread,
     }
 }

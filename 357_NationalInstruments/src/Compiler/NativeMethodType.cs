@@ -243,6 +243,11 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>The error code the native function returns.</summary>
         UseNativeErrorCode,
+
+        // Plain values named by 133's shared-library conversion (the shared-library entry point's levels).
+        Auto,
+        Silent,
+        OnError,
     }
 
     /// <summary>

@@ -149,7 +149,7 @@ namespace NationalInstruments.Compiler
         /// <inheritdoc />
         public virtual BuildSpec CreateDefaultBuildSpec(CompilableDefinitionName topLevelSourceModelName, IReadOnlySymbolTable symbolTable)
         {
-            return new BuildSpec(TargetCompilerIdentity, symbolTable);
+            return new BuildSpec(this, symbolTable, QualifiedName.Empty);
         }
 
         /// <summary>

@@ -43,6 +43,19 @@ namespace NationalInstruments.Dfir
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="BuildSpec"/> class that a target compiler makes for itself: its
+        /// identity, and the compiler itself as <see cref="TargetCompiler"/>.
+        /// </summary>
+        /// <param name="targetCompiler">The compiler to use for compilation.</param>
+        /// <param name="symbolTable">The symbol table to use for the build spec.</param>
+        /// <param name="buildSpecSourceName">Name of the build spec source.</param>
+        public BuildSpec(TargetCompiler targetCompiler, IReadOnlySymbolTable symbolTable, QualifiedName buildSpecSourceName)
+            : this(targetCompiler.TargetCompilerIdentity, symbolTable, buildSpecSourceName)
+        {
+            TargetCompiler = targetCompiler;
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="BuildSpec"/> class with the specified target compiler
         /// identity and symbol table. The build spec source name will be set to empty.
         /// </summary>
@@ -64,6 +77,7 @@ namespace NationalInstruments.Dfir
             : this(existingBuildSpec.TargetCompilerIdentity, newSymbolsToAdd.MergeCompilerSymbolTables(existingBuildSpec.CompilerSymbols),
                   existingBuildSpec.BuildSpecSourceName)
         {
+            TargetCompiler = existingBuildSpec.TargetCompiler;
         }
 
         /// <summary>
@@ -74,7 +88,7 @@ namespace NationalInstruments.Dfir
         {
             // The child output name is not used, so a child spec equals its parent in target,
             // symbols and source name.
-            return new BuildSpec(TargetCompilerIdentity, _symbols, BuildSpecSourceName);
+            return new BuildSpec(TargetCompilerIdentity, _symbols, BuildSpecSourceName) { TargetCompiler = TargetCompiler };
         }
 
         /// <summary>
@@ -102,6 +116,12 @@ namespace NationalInstruments.Dfir
         /// Gets the target compiler identity.
         /// </summary>
         public TargetCompilerIdentity TargetCompilerIdentity { get; }
+
+        /// <summary>
+        /// Gets the compiler that made this build spec (or its parent), which builds what it names; null for a build
+        /// spec made from an identity alone or read back. It is not part of equality: the identity names the compiler.
+        /// </summary>
+        public TargetCompiler TargetCompiler { get; private set; }
 
         /// <summary>
         /// Gets the name of the target.

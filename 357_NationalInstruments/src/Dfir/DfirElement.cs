@@ -41,8 +41,8 @@ namespace NationalInstruments.Dfir
         {
             get
             {
-                // With no ids this yields the default ExtendedQualifiedName.
-                return _sourceModelIds.IdsForTopmostSourceFile.FirstOrDefault();
+                // With no ids this yields the empty ExtendedQualifiedName (a class here, so not its default, null).
+                return _sourceModelIds.IdsForTopmostSourceFile.FirstOrDefault() ?? ExtendedQualifiedName.Empty;
             }
         }
 

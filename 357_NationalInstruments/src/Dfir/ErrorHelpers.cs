@@ -469,5 +469,32 @@ namespace NationalInstruments.Dfir
                 WiringHelpers.WireTogether(pair.Key, pair.Value.GetInnerTerminal(executionDiagramIndex), pair.Key.SourceModelIds);
             }
         }
+
+        /// <summary>
+        /// Creates a boolean case structure that selects on the status of an error cluster, with an error tunnel in and out.
+        /// </summary>
+        /// <param name="parentDiagram">The diagram where the case structure is created.</param>
+        /// <param name="noErrorDiagramIndex">The index of the diagram that runs when there is no error.</param>
+        /// <param name="errorDiagramIndex">The index of the diagram that runs when there is an error.</param>
+        /// <param name="errorInTerminal">The terminal that accepts the error cluster.</param>
+        /// <param name="errorInTunnel">The error input tunnel.</param>
+        /// <param name="errorOutTunnel">The error output tunnel.</param>
+        /// <returns>The case structure.</returns>
+        public static CaseStructure CreateErrorCaseStructure(
+            this Diagram parentDiagram,
+            out int noErrorDiagramIndex,
+            out int errorDiagramIndex,
+            out Terminal errorInTerminal,
+            out Tunnel errorInTunnel,
+            out Tunnel errorOutTunnel)
+        {
+            var snippet = ErrorCaseStructureSnippet.Create(parentDiagram);
+            noErrorDiagramIndex = ErrorCaseStructureSnippet.NoErrorDiagramIndex;
+            errorDiagramIndex = ErrorCaseStructureSnippet.ErrorDiagramIndex;
+            errorInTerminal = snippet.ErrorInTerminal;
+            errorInTunnel = snippet.ErrorInTunnel;
+            errorOutTunnel = snippet.ErrorOutTunnel;
+            return snippet.CaseStructure;
+        }
     }
 }

@@ -91,6 +91,14 @@ namespace NationalInstruments.Core
             _visualChildren = new VisualCollection(this);
             Child = adornerControl;
         }
+
+        /// <summary>
+        /// Adorns a visual with no content yet; the derived adorner sets <see cref="Child"/>.
+        /// </summary>
+        /// <param name="adornedElement">The element that will be adorned</param>
+        public ContentAdorner(PlatformVisual adornedElement) : this(adornedElement, PlatformVisual.NullVisual)
+        {
+        }
         /// <summary>
         /// Gets the visual inside the adorner or null if not available
         /// </summary>

@@ -29,6 +29,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// As the overload above, with a <paramref name="description"/> of the queued work.
+        /// </summary>
+        public static void BeginInvoke(this Dispatcher dispatcher, AsyncTaskPriority priority, CheckAsyncOperationValid isValid, Action action, string description)
+        {
+            BeginInvoke(dispatcher, priority.ToDispatcherPriority(), isValid, action, description);
+        }
+
+        /// <summary>
         /// Runs <paramref name="action"/> on the dispatcher's thread at <paramref name="priority"/> and waits for it.
         /// </summary>
         public static void Invoke(Dispatcher dispatcher, DispatcherPriority priority, CheckAsyncOperationValid isValid, Action action, string description)

@@ -58,8 +58,9 @@ namespace NationalInstruments.DataTypes
         /// <summary>The value passes through the call unchanged.</summary>
         Pass,
 
-        /// <summary>The rule is not known yet: the compiler infers it from how the data item is used.</summary>
-        InferenceNeeded,
+        /// <summary>The rule is not known yet: the compiler infers it from how the data item is used. Like <see cref="DontCare"/>,
+        /// it puts no data item on the connector pane (the compiler's data items made without a connector pane index carry it).</summary>
+        InferenceNeeded = NotAllowed,
         // Named by 351's native method calls (the rules its DFIR nodes give their parameters): the rules that say the
         // parameter need not be passed or must be passed are the ones above; the others are rules of their own.
         Default = NotAllowed,

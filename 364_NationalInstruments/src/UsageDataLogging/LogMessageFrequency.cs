@@ -37,5 +37,10 @@ namespace NationalInstruments.UsageDataLogging
 
         // Named by the component editor's usage logging: a message logged often.
         Often = HighFrequency,
+
+        // Named by the VI panel layout's usage logging: summaries logged when the application closes,
+        // and a message logged as soon as it happens.
+        ApplicationCloseDag = Standard + 1,
+        Immediate = Standard + 2,
     }
 }

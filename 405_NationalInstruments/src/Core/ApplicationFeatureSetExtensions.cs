@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Linq;
 
 namespace NationalInstruments.Core
 {
@@ -26,6 +28,22 @@ namespace NationalInstruments.Core
             var directory = featureSet.ApplicationTempDirectory();
             Directory.CreateDirectory(directory);
             return directory;
+        }
+
+        /// <summary>
+        /// Gets the name of the language the application offers (<see cref="Shell.ApplicationFeatureSet.AvailableLanguages"/>; the
+        /// installed cultures where the feature set is no ApplicationFeatureSet) that is closest to a culture (the culture itself,
+        /// else its nearest parent); else the neutral resources language.
+        /// </summary>
+        /// <param name="featureSet">The feature set.</param>
+        /// <param name="cultureName">The culture's name; null or empty for the current user interface culture.</param>
+        /// <returns>The language's name.</returns>
+        public static string FindClosestMatchingUICultureNameOrDefault(this IApplicationFeatureSet featureSet, string cultureName)
+        {
+            var languages = (featureSet as Shell.ApplicationFeatureSet)?.AvailableLanguages ?? LocalizationHelpers.GetAvailableCultures().Select(culture => culture.Name);
+            var closest = languages.Select(name => new CultureInfo(name)).ToList()
+                .FindClosestMatchingCultureInfo(string.IsNullOrEmpty(cultureName) ? null : new CultureInfo(cultureName));
+            return closest?.Name ?? LocalizationHelpers.NeutralResourcesLanguageName;
         }
 
         /// <summary>

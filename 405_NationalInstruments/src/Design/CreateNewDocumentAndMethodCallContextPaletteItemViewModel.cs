@@ -3,6 +3,7 @@ using NationalInstruments.SCT;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
 using System;
+using System.Windows;
 
 namespace NationalInstruments.Design
 {

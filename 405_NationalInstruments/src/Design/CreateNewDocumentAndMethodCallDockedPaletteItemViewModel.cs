@@ -1,4 +1,5 @@
 using System;
+using System.Windows;
 using NationalInstruments.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;

@@ -1,9 +1,9 @@
 using System;
+using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.Restricted.Design;
-using NationalInstruments.Restricted.Editors;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Shell;
@@ -79,7 +79,7 @@ namespace NationalInstruments.Design
         };
 
         //Replace the placeholder text with the target from the newly created document
-        var targetString = mergeTextWithPlaceholder.Replace(NewMethodCallPaletteLoader.NewDocumentMethodCallTargetDefault, newEnvoy.Name.ToString());
+        var targetString = mergeTextWithPlaceholder.Replace(NewDocumentMethodCallPaletteItem.NewDocumentItemTargetPlaceholder, newEnvoy.Name.ToString());
 
         //Set this merge text as the target
         setPaletteItemViewModelTarget(targetString);

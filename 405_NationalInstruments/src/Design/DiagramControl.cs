@@ -6,25 +6,15 @@ using System.Windows.Media;
 namespace NationalInstruments.Design
 {
     // Written new: the control that shows a diagram element's view model in the designer (341's system diagram, hardware,
-    // row and card controls derive from it and are bound to their view models through BindToElement).
+    // row and card controls derive from it and are bound to their view models through BindToElement). It is a content
+    // control: 309's cluster constant control holds its cluster in its content, 267's text-code node control is handed on
+    // as one.
 
     /// <summary>
     /// A control that shows the view model of a diagram element.
     /// </summary>
-    public class DiagramControl : Control, IElementPresentation
+    public class DiagramControl : ContentControl, IElementPresentation
     {
-        /// <summary>Identifies the <see cref="Content"/> dependency property.</summary>
-        public static readonly DependencyProperty ContentProperty = DependencyProperty.Register(
-            nameof(Content), typeof(object), typeof(DiagramControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsMeasure));
-
-        /// <summary>Gets or sets the control's content object, which its template shows (309's cluster constant control
-        /// holds its cluster there).</summary>
-        public object Content
-        {
-            get { return GetValue(ContentProperty); }
-            set { SetValue(ContentProperty, value); }
-        }
-
         /// <summary>Gets the view model the control shows, or null before it is bound.</summary>
         public IViewElementViewModel ViewModel { get; private set; }
 

@@ -17,4 +17,32 @@ namespace NationalInstruments.Design
         {
         }
     }
+
+    /// <summary>
+    /// The view model of a rounded rectangle shape (written new, as <see cref="EllipseViewModel"/>: 362's controls view
+    /// model provider makes it for a <see cref="RoundedRectModel"/>).
+    /// </summary>
+    public class RoundedRectViewModel : ShapeViewModel
+    {
+        /// <summary>Initializes a new instance of the <see cref="RoundedRectViewModel"/> class.</summary>
+        /// <param name="model">The rectangle.</param>
+        public RoundedRectViewModel(RoundedRectModel model)
+            : base(model)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The view model of an arc shape (written new, as <see cref="EllipseViewModel"/>: 362's controls view model provider
+    /// makes it for an <see cref="LVArcModel"/>).
+    /// </summary>
+    public class LVArcViewModel : ShapeViewModel
+    {
+        /// <summary>Initializes a new instance of the <see cref="LVArcViewModel"/> class.</summary>
+        /// <param name="model">The arc.</param>
+        public LVArcViewModel(LVArcModel model)
+            : base(model)
+        {
+        }
+    }
 }

@@ -72,6 +72,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the margin of the grid inside the group's control; null leaves none.</summary>
         public Thickness? InnerGridMargin { get; set; }
 
+        /// <summary>Gets or sets how the grid is aligned in the width it is given (stretched by default; 362's column header sets Left).</summary>
+        public HorizontalAlignment HorizontalAlignment { get; set; } = HorizontalAlignment.Stretch;
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
@@ -88,6 +91,7 @@ namespace NationalInstruments.Design
             {
                 grid.Margin = InnerGridMargin.Value;
             }
+            grid.HorizontalAlignment = HorizontalAlignment;
             return new ShellContentControl { Content = grid };
         }
 

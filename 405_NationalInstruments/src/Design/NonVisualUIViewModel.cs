@@ -106,22 +106,48 @@ namespace NationalInstruments.Design
             }
             var entry = Entry;
             entry.BindToView(view, view);
-            var model = Element as UIModel;
-            if (model == null)
+            InitializeProxiedObject(Element);
+        }
+
+        /// <summary>
+        /// Applies every property of a model to the view (362's color scale pushes its changed markers so, outside a
+        /// transaction); nothing when the model is no UI model.
+        /// </summary>
+        /// <param name="model">The model whose properties the view takes.</param>
+        public void InitializeProxiedObject(Element model)
+        {
+            var uiModel = model as UIModel;
+            if (uiModel == null)
             {
                 return;
             }
             IsInitializingProxiedObject = true;
             try
             {
-                foreach (var property in model.AllPropertyExpressions.ToList())
+                foreach (var property in uiModel.AllPropertyExpressions.ToList())
                 {
-                    SetProperty(property.Key, model.ImmediateValueOrDefault<object>(property.Key));
+                    SetProperty(property.Key, uiModel.ImmediateValueOrDefault<object>(property.Key));
                 }
             }
             finally
             {
                 IsInitializingProxiedObject = false;
+            }
+        }
+
+        /// <summary>
+        /// Announces that the view of the model leaves its owner's view (362's graph tells so of a plot it removed): the
+        /// designer's selection lets go of the view model, unless the view is taken out only to be put back
+        /// (<paramref name="forReuse"/>, the older generation's re-add). This designer removes at once, so
+        /// <paramref name="force"/> changes nothing.
+        /// </summary>
+        /// <param name="force">Whether the removal happens even while a drag is under way.</param>
+        /// <param name="forReuse">Whether the view is put back.</param>
+        protected void NotifyModelVisualRemoving(bool force, bool forReuse)
+        {
+            if (!forReuse)
+            {
+                EditControl?.SelectionTool?.DeselectItem(this);
             }
         }
 

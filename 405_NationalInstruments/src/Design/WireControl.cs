@@ -115,6 +115,10 @@ namespace NationalInstruments.Design
             {
                 UpdateWireStatus();
             }
+            else if (e.PropertyName == WireViewModel.ToolTipTextPropertyName)
+            {
+                ToolTip = DisplayTypeToolTip ? ViewModel?.GetToolTipText() : null;
+            }
             else
             {
                 InvalidateWire();

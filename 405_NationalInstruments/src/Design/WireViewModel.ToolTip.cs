@@ -22,6 +22,16 @@ namespace NationalInstruments.Design
             return type.IsUnset() ? null : type.GetTypeAssets(Host, Wire).GetLongName(type);
         }
 
+        /// <summary>The name of the change <see cref="UpdateToolTipText"/> tells of.</summary>
+        public const string ToolTipTextPropertyName = "ToolTipText";
+
+        /// <summary>Tells the wire's view that the tool tip's text changed (351's VI wire, when its probe's value changes): the
+        /// wire control shows <see cref="GetToolTipText"/> again.</summary>
+        protected void UpdateToolTipText()
+        {
+            NotifyPropertyChanged(ToolTipTextPropertyName);
+        }
+
         /// <summary>Called as the wire's tool tip closes: nothing to release by default.</summary>
         public virtual void UninitializeToolTip()
         {

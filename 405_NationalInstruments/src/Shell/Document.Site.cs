@@ -24,6 +24,15 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the document's key bindings made so far, or null when it made none.</summary>
         internal System.Windows.Input.InputBindingCollection InputBindingsIfAny => _inputBindings;
 
+        /// <summary>Gets the document whose edit control shows a view (351's control reference commands ask it of a
+        /// context menu's view), or null when the view stands in no edit control.</summary>
+        /// <param name="view">The view.</param>
+        /// <returns>The document, or null.</returns>
+        public static Document GetDocument(NationalInstruments.Core.PlatformVisual view)
+        {
+            return DocumentEditControl.GetDocumentEditControl(view.Visual)?.Document;
+        }
+
         /// <summary>Gets the active document of the document manager of a host, or null.</summary>
         /// <param name="host">The host.</param>
         /// <returns>The active document, or null.</returns>

@@ -32,13 +32,13 @@ namespace NationalInstruments.Shell
         /// <summary>
         /// Zooms the edit control's window so that its designer's content fits into the edit control: content larger
         /// than the edit control (with a margin of 32) is zoomed out to fit, smaller content is shown at 100%. Nothing
-        /// changes when zoom is off or there is no designer's panel.
+        /// changes when zoom or zoom to fit is off or there is no designer's panel.
         /// </summary>
         /// <param name="parameter">The parameter of the command.</param>
         public virtual void ZoomToFit(ICommandParameter parameter)
         {
             var panel = Designer?.EditPanel.AsUIElement;
-            if (!ZoomEnabled || panel == null)
+            if (!ZoomEnabled || !ZoomFitEnabled || panel == null)
             {
                 return;
             }

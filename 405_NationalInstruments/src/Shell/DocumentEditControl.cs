@@ -120,7 +120,7 @@ namespace NationalInstruments.Shell
                 DocumentEditSite.SetEditSite(this, editSite);
             }
             Designer?.Initialize(this);
-            (DataContext as DocumentEditControlViewModel)?.InitializeForEditor(editorInfo);
+            (DataContext as DocumentEditControlViewModel)?.InitializeForEditor(this, editorInfo);
             Initialize();
             RestoreScrollAndZoom();
         }

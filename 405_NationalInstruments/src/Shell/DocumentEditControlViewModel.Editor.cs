@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
+using System.Windows.Input;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 
@@ -33,10 +34,18 @@ namespace NationalInstruments.Shell
             }
         }
 
-        /// <summary>Called by the edit control as it is initialized with its editor.</summary>
-        internal void InitializeForEditor(IDocumentEditControlInfo info)
+        /// <summary>Gets the command bindings the edit control handles for its editor: none by default.</summary>
+        protected virtual IEnumerable<CommandBinding> CommandBindings => System.Linq.Enumerable.Empty<CommandBinding>();
+
+        /// <summary>Called by the edit control as it is initialized with its editor: the view model initializes, then
+        /// its command bindings join the edit control's.</summary>
+        internal void InitializeForEditor(DocumentEditControl editControl, IDocumentEditControlInfo info)
         {
             Initialize(info);
+            foreach (var binding in CommandBindings)
+            {
+                editControl.CommandBindings.Add(binding);
+            }
         }
 
         /// <summary>

@@ -73,7 +73,11 @@ namespace NationalInstruments.Shell
         public object Model
         {
             get => _model ?? EditControl?.EditorInfo?.RootElement;
-            set => _model = value;
+            set
+            {
+                _model = value;
+                NotifyPropertyChanged(nameof(Model));
+            }
         }
 
         private object _model;
@@ -85,14 +89,14 @@ namespace NationalInstruments.Shell
         public IViewModel ParentViewModel => null;
 
         /// <summary>Gets the services of a type of the edit control (212's compare edit control's view model merges those
-        /// of its two sides): the view model itself where it is one, then its edit control's.</summary>
+        /// of its two sides): the view model itself where it is one, then the service set on it, then its edit control's.</summary>
         /// <typeparam name="T">The service type.</typeparam>
         /// <returns>The services.</returns>
         public virtual QueryResult<T> QueryService<T>() where T : class
         {
             return this is T self
                 ? new QueryResult<T>(self)
-                : EditControl?.QueryService<T>() ?? new QueryResult<T>(Enumerable.Empty<object>());
+                : QuerySetService<T>() ?? EditControl?.QueryService<T>() ?? new QueryResult<T>(Enumerable.Empty<object>());
         }
 
         /// <summary>Gets the designer layout behavior of the editor.</summary>
@@ -133,9 +137,10 @@ namespace NationalInstruments.Shell
             get => EditControl?.IsReadOnly == true;
             set
             {
-                if (EditControl != null)
+                if (EditControl != null && EditControl.IsReadOnly != value)
                 {
                     EditControl.IsReadOnly = value;
+                    NotifyPropertyChanged(nameof(IsReadOnly));
                 }
             }
         }

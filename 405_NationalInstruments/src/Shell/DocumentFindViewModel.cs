@@ -113,13 +113,18 @@ namespace NationalInstruments.Shell
     public partial class DocumentEditControl
     {
         /// <summary>Finds (or creates) the view model of an element in the edit control's designer; an edit control with
-        /// no designer finds none, silently.</summary>
+        /// no designer asks its view model (a text editor's finds the element's text), else finds none, silently.</summary>
         /// <param name="modelElement">The element.</param>
         /// <param name="options">Whether the view model is selected; gets the error info.</param>
         /// <param name="findComplete">Gets the view model found, or null; may be null.</param>
         public virtual void FindViewModelForModelElement(Element modelElement, FindViewModelOptions options, Action<IViewModel> findComplete)
         {
             var designer = DocumentEditor.GetDesigner(this);
+            if (designer == null && DataContext is ISearchablePresentation searchable)
+            {
+                searchable.FindViewModelForModelElement(modelElement, options, findComplete);
+                return;
+            }
             if (designer == null)
             {
                 options.AttachService(new FindViewModelErrorInfo(ErrorType.Silent, null));

@@ -90,6 +90,14 @@ namespace NationalInstruments.Shell
             closed?.Invoke(!manager.OpenDocuments.Contains(document));
         }
 
+        /// <summary>Closes a document and tells <paramref name="closed"/> whether it closed (see
+        /// <see cref="CloseDocument(IDocumentManager, Document, bool, System.Action{bool})"/>); this manager neither asks to save
+        /// nor refuses, so <paramref name="force"/> closes it the same way.</summary>
+        public static void CloseDocument(this IDocumentManager manager, Document document, bool checkToSave, System.Action<bool> closed, bool force)
+        {
+            manager.CloseDocument(document, checkToSave, closed);
+        }
+
         /// <summary>Closes a document (see <see cref="CloseDocument(IDocumentManager, Document, bool)"/>); this manager
         /// neither asks to save nor refuses, so <paramref name="force"/> closes it the same way.</summary>
         /// <param name="manager">The document manager.</param>

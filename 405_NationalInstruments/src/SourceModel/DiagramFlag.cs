@@ -94,7 +94,8 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the flagged element as content, or null.</summary>
         public Content Content => Element as Content;
 
-        /// <summary>Gets the envoy of the flagged element; a parsed flag finds it by <see cref="EnvoyName"/> in its project.</summary>
+        /// <summary>Gets the envoy of the flagged element; a parsed flag finds it by <see cref="EnvoyName"/> in its project. A kind
+        /// of flag made for an envoy (351's probe, for its breakpoint's) is given it.</summary>
         public override Envoy Envoy
         {
             get
@@ -104,6 +105,11 @@ namespace NationalInstruments.SourceModel
                     SetEnvoy(project.GetDescendantsBreadthFirst().OfType<Envoy>().FirstOrDefault(envoy => Equals(envoy.MakeAbsoluteQualifiedName(), EnvoyName)));
                 }
                 return _envoy;
+            }
+
+            protected set
+            {
+                SetEnvoy(value);
             }
         }
 

@@ -11,5 +11,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets a value indicating whether the transaction propagates to linked copies of its content.</summary>
         bool ShouldPropagate { get; }
+
+        /// <summary>Gets whether the transaction can still be rolled back by <see cref="TransactionManagerExtensions.RevertCommittedNestedTransaction"/>:
+        /// it was committed into a transaction that is still open (362's data grid reverts a resize step so).</summary>
+        bool CanRevertCommittedNestedTransaction { get; }
     }
 }

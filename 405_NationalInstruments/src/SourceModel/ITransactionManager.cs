@@ -61,6 +61,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether an atomic action (<see cref="BeginAtomicAction"/>) is open.</summary>
         bool InAtomicAction { get; }
 
+        /// <summary>Gets whether an atomic action is open or the manager is telling of a transaction's changes (362's data
+        /// grids start no interactive transaction then).</summary>
+        bool InAtomicActionOrNotification { get; }
+
         /// <summary>Gets whether the model needs changes of the managers of linked editing contexts that are not applied to it yet.</summary>
         bool RequiresUnappliedChangesFromLinkedManagers { get; }
 

@@ -156,6 +156,17 @@ namespace NationalInstruments.SourceModel
             return new SMPoint(rect.X, rect.Y);
         }
 
+        /// <summary>
+        /// Maps a point in the coordinates of <paramref name="from"/> into the coordinates of a diagram (351's subVI
+        /// creation places data accessors at their place in a root diagram so): those of the nearest view element that is
+        /// or holds the diagram, as <see cref="DiagramPoint.TransformTo"/> takes them (a diagram that is no view element
+        /// lies at the origin of its holder; a root diagram's are the space of the root).
+        /// </summary>
+        public static SMPoint TransformPoint(this IViewElement from, SMPoint point, Diagram to)
+        {
+            return TransformPoint(from, point, to?.GetFirstSelfAndAncestorOfType<IViewElement>());
+        }
+
         /// <summary>Gets the size of a view element (its width and height).</summary>
         public static SMSize GetSize(this IViewElement viewElement)
         {

@@ -39,5 +39,13 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the node of the terminal.</summary>
         public Node Node => Owner as Node;
+
+        /// <summary>Gets or sets the terminal's facade (the UI form its view takes; 267's text-code variables choose theirs
+        /// by the node's template); null until set.</summary>
+        public virtual string Facade { get; set; }
+
+        /// <summary>Gets or sets the terminal's own bounds, where a kind of terminal is shown as an element of its own
+        /// (267's text-code variables); empty until set.</summary>
+        public virtual SMRect Bounds { get; set; }
     }
 }

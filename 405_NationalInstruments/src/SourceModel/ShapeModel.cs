@@ -116,4 +116,38 @@ namespace NationalInstruments.SourceModel
             return rectangle;
         }
     }
+
+    /// <summary>
+    /// An arc drawn in its bounds (the element the generated composition cache 206 records as parsed from "LVArc"; 362's
+    /// controls view model provider shows it). No caller names a property of its own.
+    /// </summary>
+    public class LVArcModel : ShapeModel
+    {
+        /// <summary>The XML name of an arc.</summary>
+        public const string ElementName = "LVArc";
+
+        /// <summary>
+        /// Initializes a new instance; use <see cref="Create"/>.
+        /// </summary>
+        protected LVArcModel()
+        {
+        }
+
+        /// <inheritdoc />
+        public override XName XmlElementName => XName.Get(ElementName, PlatformFrameworkNamespace.NamespaceName);
+
+        /// <summary>
+        /// Creates an arc.
+        /// </summary>
+        /// <param name="info">How it is created.</param>
+        /// <returns>The arc.</returns>
+        [XmlParserFactoryMethod(ElementName, PlatformFrameworkNamespace.NamespaceName)]
+        public static LVArcModel Create(IElementCreateInfo info)
+        {
+            var arc = new LVArcModel();
+            arc.Initialize(info);
+            return arc;
+        }
+    }
 }
+

@@ -23,5 +23,13 @@ namespace NationalInstruments.SourceModel
                 }
             }
         }
+
+        /// <summary>Gets whether the terminal must stay shown (a kind of terminal whose decoration can't be cleared from
+        /// its element says so; 267's text-code terminal variables); false by default.</summary>
+        /// <returns>Whether it must stay shown.</returns>
+        public virtual bool MustStayVisible()
+        {
+            return false;
+        }
     }
 }

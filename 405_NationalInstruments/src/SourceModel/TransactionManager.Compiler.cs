@@ -9,6 +9,12 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public bool InAtomicAction => _atomicActionDepth > 0;
 
+        /// <inheritdoc />
+        public bool InAtomicActionOrNotification => InAtomicAction || _notificationDepth > 0;
+
+        // How deep the manager is in telling of transactions' changes (Notify).
+        private int _notificationDepth;
+
         /// <summary>
         /// Gets false: a model of this framework is edited in one context only, so no linked context's changes are ever
         /// waiting for it.

@@ -629,6 +629,19 @@ namespace NationalInstruments.SourceModel
 
         private void Notify(Transaction transaction, NotificationOrder order, TransactionChangeReason reason)
         {
+            _notificationDepth++;
+            try
+            {
+                NotifyCore(transaction, order, reason);
+            }
+            finally
+            {
+                _notificationDepth--;
+            }
+        }
+
+        private void NotifyCore(Transaction transaction, NotificationOrder order, TransactionChangeReason reason)
+        {
             var items = order == NotificationOrder.Forward ? transaction.Transactions.ToList() : transaction.Transactions.Reverse().ToList();
             foreach (var item in items)
             {

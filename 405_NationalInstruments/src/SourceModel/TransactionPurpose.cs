@@ -162,5 +162,22 @@ namespace NationalInstruments.SourceModel
         NormalDesigntime = 13,
         Modification = 14,
         Undo = 15,
+
+        // The purposes 133's converters name: the converter's own edits of the models it writes (not the user's edit), what is
+        // converted to be kept (saved), scratch work that is not kept, and a conversion setting the user changed.
+        PurposeDoesNotMatterNotMissable = NonUser,
+        InternalToUser = NonUser,
+        InternalToNIDW = NonUser,
+        DebugOrOtherMajorModifications = NonUser,
+        Conversion = NonUser,
+        Convert = NonUser,
+        Structural = NonUser,
+        Logical = NonUser,
+        Algorithmic = NonUser,
+        Rebind = NonUser,
+        ForPersistence = Persistent,
+        LoadSave = Persistent,
+        Discardable = Ephemeral,
+        UserModified = User,
     }
 }

@@ -49,6 +49,17 @@ namespace NationalInstruments.SourceModel
         {
             _setter?.Invoke(NewValueAsType, TransactionItemCallbackReason.Redo);
         }
+
+        /// <summary>Tells as every item does, then tells the element that a property it enlisted itself was transacted
+        /// (<see cref="Element.OnNestedPropertyTransacted"/>).</summary>
+        protected internal override void Notify()
+        {
+            base.Notify();
+            if (PropertyName != null)
+            {
+                TargetElement?.OnNestedPropertyTransacted(this);
+            }
+        }
     }
 
     /// <summary>

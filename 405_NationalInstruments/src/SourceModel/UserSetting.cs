@@ -60,8 +60,15 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets the envoy whose user settings keep the setting (that of the settings manager owning it), or null
-        /// while no manager keeps it.</summary>
-        public virtual NationalInstruments.SourceModel.Envoys.Envoy Envoy => (Owner as UserSettingsManager)?.AssociatedEnvoy;
+        /// while no manager keeps it; a kind of setting that flags an envoy of its own (351's probes, made for their
+        /// breakpoint's envoy) is given it.</summary>
+        public virtual NationalInstruments.SourceModel.Envoys.Envoy Envoy
+        {
+            get => _envoy ?? (Owner as UserSettingsManager)?.AssociatedEnvoy;
+            protected set => _envoy = value;
+        }
+
+        private NationalInstruments.SourceModel.Envoys.Envoy _envoy;
 
         /// <inheritdoc />
         public string Name => XmlElementName.LocalName;

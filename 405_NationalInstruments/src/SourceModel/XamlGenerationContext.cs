@@ -3,7 +3,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// What XAML is generated for, and how data types are written for the target.
     /// </summary>
-    public class XamlGenerationContext : NationalInstruments.Core.IQueryService
+    public partial class XamlGenerationContext : NationalInstruments.Core.IQueryService
     {
         private readonly System.Collections.Generic.List<object> _services = new System.Collections.Generic.List<object>();
 

@@ -17,7 +17,7 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         Unknown,
         CompactDAQ,
         Cdaq = CompactDAQ,
-        CdaqChassis,
+        CdaqChassis = CompactDAQ,
         LegacyCdaq,
         FieldDAQ,
         XSeries,
@@ -86,6 +86,10 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             DeviceFamily = other.DeviceFamily;
             BusType = other.BusType;
             IpAddresses = other.IpAddresses;
+            ProductIdentifier = other.ProductIdentifier;
+            Slot = other.Slot;
+            ModelName = other.ModelName;
+            IsSimulated = other.IsSimulated;
         }
 
         public ISystemModelContent Hardware { get; }
@@ -115,6 +119,30 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             get { return _ipAddresses; }
             set { _ipAddresses = value ?? Array.Empty<string>(); }
         }
+
+        /// <summary>The product's numeric identifier (the datasheets are looked up by it).</summary>
+        public ulong ProductIdentifier { get; set; }
+
+        /// <summary>The slot of a module in its chassis.</summary>
+        public ulong Slot { get; set; }
+
+        public string ModelName { get; set; }
+
+        public bool IsSimulated { get; set; }
+    }
+
+    /// <summary>
+    /// What the system knows of a device after it was renamed: its new information and the name it had before.
+    /// </summary>
+    public class HardwareRenamedInformation : HardwareInformation
+    {
+        public HardwareRenamedInformation(ISystemModelContent hardware, HardwareInformation renamed, string oldUserAlias)
+            : base(hardware, renamed)
+        {
+            OldUserAlias = oldUserAlias;
+        }
+
+        public string OldUserAlias { get; }
     }
 
     /// <summary>
@@ -185,6 +213,10 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
 
         public static readonly PropertySymbol IsSimulatedSymbol = ExposePropertySymbol<HardwareModel>(nameof(IsSimulated), false);
 
+        public static readonly PropertySymbol ProductIdentifierSymbol = ExposePropertySymbol<HardwareModel>(nameof(ProductIdentifier), 0ul);
+
+        public static readonly PropertySymbol AvailableSymbol = ExposePropertySymbol<HardwareModel>(nameof(Available), false);
+
         public string DeviceName
         {
             get { return ImmediateValueOrDefault<string>(DeviceNameSymbol); }
@@ -215,6 +247,78 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             set { SetOrReplaceImmediateValue(IsSimulatedSymbol, value); }
         }
 
+        public ulong ProductIdentifier
+        {
+            get { return ImmediateValueOrDefault<ulong>(ProductIdentifierSymbol); }
+            set { SetOrReplaceImmediateValue(ProductIdentifierSymbol, value); }
+        }
+
+        /// <summary>
+        /// Whether the hardware is present in the system (discovered and not removed since).
+        /// </summary>
+        public bool Available
+        {
+            get { return ImmediateValueOrDefault<bool>(AvailableSymbol); }
+            set { SetOrReplaceImmediateValue(AvailableSymbol, value); }
+        }
+
+        /// <summary>
+        /// The system discovered this hardware: it is present, with what the system knows of it.
+        /// </summary>
+        public virtual void AddDiscoveredHardware(HardwareInformation hardwareInformation)
+        {
+            Available = true;
+            UpdateHardwareInformation(hardwareInformation);
+        }
+
+        /// <summary>
+        /// The hardware was renamed in the system: the model takes its new information.
+        /// </summary>
+        public virtual void RenameDiscoveredHardware(HardwareRenamedInformation hardwareRenamedInformation)
+        {
+            UpdateHardwareInformation(hardwareRenamedInformation);
+        }
+
+        /// <summary>
+        /// The hardware left the system: the model stays, with what it last knew, and is no longer available.
+        /// </summary>
+        public virtual void RemoveDiscoveredHardware(HardwareInformation hardwareInformation)
+        {
+            Available = false;
+        }
+
+        /// <summary>
+        /// Copies what the system knows of the hardware into the model (nothing when there is no information).
+        /// </summary>
+        protected virtual void UpdateHardwareInformation(HardwareInformation hardwareInformation)
+        {
+            if (hardwareInformation == null)
+            {
+                return;
+            }
+
+            DeviceName = hardwareInformation.UserAlias;
+            SerialNumber = hardwareInformation.SerialNumber;
+            ProductIdentifier = hardwareInformation.ProductIdentifier;
+            IsSimulated = hardwareInformation.IsSimulated;
+        }
+
+        /// <summary>
+        /// Whether this model stands for the hardware <paramref name="other"/> describes.
+        /// </summary>
+        public bool Equals(HardwareInformation other)
+        {
+            return other != null && EqualsCore(other);
+        }
+
+        /// <summary>
+        /// The same product with the same serial number.
+        /// </summary>
+        protected virtual bool EqualsCore(HardwareInformation other)
+        {
+            return ProductIdentifier == other.ProductIdentifier && string.Equals(SerialNumber, other.SerialNumber, StringComparison.Ordinal);
+        }
+
         public abstract GroupPathData Path { get; }
 
         public virtual IReadOnlyCollection<string> PropertiesCausingPathNameChange => Array.Empty<string>();
@@ -225,6 +329,26 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
     /// <summary>
     /// The model of a chassis: the hardware that holds modules in its slots, reached by host name or address.
     /// </summary>
+    /// <summary>
+    /// How a module is named in the system's group paths: by its device name.
+    /// </summary>
+    public static class ModuleModelExtensions
+    {
+        /// <summary>The properties whose change renames the module's path.</summary>
+        public static IReadOnlyCollection<string> PropertiesCausingPathNameChange { get; } = new[] { nameof(HardwareModel.DeviceName) };
+
+        public static string GetPathName(this HardwareModel module) => module.DeviceName;
+    }
+
+    /// <summary>
+    /// How a chassis is named in the system's group paths: by its device name.
+    /// </summary>
+    public static class ChassisModelExtensions
+    {
+        /// <summary>The properties whose change renames the chassis's path.</summary>
+        public static IReadOnlyCollection<string> PropertiesCausingPathNameChange { get; } = new[] { nameof(HardwareModel.DeviceName) };
+    }
+
     public abstract class ChassisModel : HardwareModel
     {
         public static readonly PropertySymbol HostnameSymbol = ExposePropertySymbol<ChassisModel>(nameof(Hostname), string.Empty);

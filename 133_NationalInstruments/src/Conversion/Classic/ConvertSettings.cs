@@ -197,5 +197,21 @@ namespace NationalInstruments.Conversion.Classic
         /// </summary>
         public string LooseFilesProjectName { get; set; }
         #endregion
+
+        // Written new: the three tests its callers make of these settings (declared nowhere in the tree).
+        /// <summary>
+        /// Whether strings are converted to or from a target culture (one is set).
+        /// </summary>
+        public bool ShouldLocalize() => LocalizedCulture != null;
+
+        /// <summary>
+        /// Whether ActiveX containers are converted.
+        /// </summary>
+        public bool ShouldConvertActiveX() => ConvertActiveX;
+
+        /// <summary>
+        /// Whether project elements are converted as components of their own.
+        /// </summary>
+        public bool ShouldComponentize() => EnableProjectComponentization;
     }
 }

@@ -713,8 +713,8 @@ namespace NationalInstruments.Conversion.Classic
         /// <param name="host">The host providing services during the resolution.</param>
         /// <param name="pathResolver">Helper that will be used to resolve dependent paths.</param>
         /// <returns>True if the LVPath exists on disk. False otherwise.</returns>
-        public static bool FileExists(this LVPath path, ICompositionHost host,
-            IDependentPathResolver pathResolver)
+        public static bool FileExists(this LVPath path, ICompositionHost host = null,
+            IDependentPathResolver pathResolver = null)
         {
             if (path == null)
             {
@@ -731,8 +731,8 @@ namespace NationalInstruments.Conversion.Classic
         /// <param name="host">The host providing services during the resolution.</param>
         /// <param name="pathResolver">Helper that will be used to resolve dependent paths.</param>
         /// <returns>True if the LVPath exists on disk. False otherwise.</returns>
-        public static bool DirectoryExists(this LVPath path, ICompositionHost host,
-            IDependentPathResolver pathResolver)
+        public static bool DirectoryExists(this LVPath path, ICompositionHost host = null,
+            IDependentPathResolver pathResolver = null)
         {
             // These cases return false instead of reaching the visitor: an LLB path needs a host,
             // and relative paths and pseudopaths need a resolver.
@@ -861,7 +861,7 @@ namespace NationalInstruments.Conversion.Classic
         /// <param name="path1">The first path.</param>
         /// <param name="path2">The second path.</param>
         /// <returns>The two paths combined.</returns>
-        public static LVPath Combine(LVPath path1, LVPath path2)
+        public static LVPath Combine(this LVPath path1, LVPath path2)
         {
             return LVPathCombineVisitor.Combine(path1, path2);
         }
@@ -872,7 +872,7 @@ namespace NationalInstruments.Conversion.Classic
         /// <param name="path1">The first path.</param>
         /// <param name="path2">The second path.</param>
         /// <returns>The two paths combined.</returns>
-        public static LVPath Combine(LVPath path1, string path2)
+        public static LVPath Combine(this LVPath path1, string path2)
         {
             return Combine(path1, CreateLVPath(path2));
         }
@@ -893,7 +893,7 @@ namespace NationalInstruments.Conversion.Classic
         /// </summary>
         /// <param name="path">The LVPath that contains the filename *</param>
         /// <returns>A new LVPath with the * being replaced with the new filename.</returns>
-        public static LVPath ResolveWildcards(LVPath path)
+        public static LVPath ResolveWildcards(this LVPath path)
         {
             return LVPathResolveWildcardsVisitor.ResolveWildcards(path);
         }
@@ -918,7 +918,7 @@ namespace NationalInstruments.Conversion.Classic
         /// <param name="path">The path that should be expanded to an absolute path.</param>
         /// <param name="pathResolver">PathResolver created for the parent VI.</param>
         /// <returns>The fully expanded LVPath.</returns>
-        public static LVPath GetFullPath(this LVPath path, IDependentPathResolver pathResolver)
+        public static LVPath GetFullPath(this LVPath path, IDependentPathResolver pathResolver = null)
         {
             // A null or empty input is returned unchanged, and the resolver is not consulted.
             return IsNullOrEmpty(path) ?
@@ -1008,7 +1008,7 @@ namespace NationalInstruments.Conversion.Classic
         /// <param name="pathA"> First path to compare. </param>
         /// <param name="pathB"> Second path to compare. </param>
         /// <param name="comparisonType"> One of the System.StringComparison values. </param>
-        public static int Compare(LVPath pathA, LVPath pathB, StringComparison comparisonType)
+        public static int Compare(this LVPath pathA, LVPath pathB, StringComparison comparisonType)
         {
             // A null path compares as a null string, which sorts before any text.
             return string.Compare(LVPathToString(pathA), LVPathToString(pathB), comparisonType);
@@ -1111,7 +1111,7 @@ namespace NationalInstruments.Conversion.Classic
         /// <summary>
         /// Indicates whether the LVPath is null or an invalid path.
         /// </summary>
-        public static bool IsNullOrInvalid(LVPath path)
+        public static bool IsNullOrInvalid(this LVPath path)
         {
             return path == null || path is InvalidPath;
         }

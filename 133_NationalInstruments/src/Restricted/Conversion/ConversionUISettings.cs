@@ -203,13 +203,13 @@ namespace NationalInstruments.Restricted.Conversion
         #endregion Properties passed to convert settings
 
         /// <summary>
-        /// Only the Application lifetime writes to the preferences store; any other lifetime
+        /// Only the PersistAcrossSessions lifetime writes to the preferences store; any other lifetime
         /// changes the value for this instance only.
         /// </summary>
         public void SetUpdateAccessorNames(bool newValue, SettingsLifetime settingsLifetime)
         {
             UpdateAccessorNames = newValue;
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(UpdateAccessorNames), newValue);
             }
@@ -223,7 +223,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             CopyNonNIFiles = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(CopyNonNIFiles), newValue);
             }
@@ -237,7 +237,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             OutputDirectory = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(OutputDirectory), newValue);
             }
@@ -252,7 +252,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             PromptForPasswords = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(PromptForPasswords), newValue);
             }
@@ -266,7 +266,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             PasswordFilePath = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(PasswordFilePath), newValue);
             }
@@ -285,7 +285,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             DoNotCopySharedLibraries = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(DoNotCopySharedLibraries), newValue);
             }
@@ -302,7 +302,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             Use5335 = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(Use5335), newValue);
             }
@@ -320,7 +320,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             ConvertLabVIEWFiles = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(ConvertLabVIEWFiles), newValue);
             }
@@ -338,7 +338,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             TryToConvertLicensedFiles = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(TryToConvertLicensedFiles), newValue);
             }
@@ -351,7 +351,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             LocalizedCulture = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(LocalizedCulture), newValue);
             }
@@ -364,7 +364,7 @@ namespace NationalInstruments.Restricted.Conversion
         {
             UserInterfaceLanguage = newValue;
 
-            if (settingsLifetime == SettingsLifetime.Application)
+            if (settingsLifetime == SettingsLifetime.PersistAcrossSessions)
             {
                 PersistSetting(nameof(UserInterfaceLanguage), newValue);
             }

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using NationalInstruments.CommonModel;
+using NationalInstruments.PanelCommon.CommonModel;
 using NationalInstruments.PanelCommon.SourceModel;
+using ControlDiagramEventField = NationalInstruments.PanelCommon.CommonModel.ControlDiagramEventField;
 using NationalInstruments.SourceModel;
 using NationalInstruments.HtmlControls.Resources;
 using NationalInstruments.DataTypes;
@@ -46,9 +49,21 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<string> DefaultEventDataNodeProperties => new[] { ConnectedFieldName };
 
         /// <inheritdoc />
-        protected override IEnumerable<ControlDiagramEventField> EventFields
+        protected override IControlEventDataFactory CreateControlEventDataFactory(IControlReferenceTypeProvider controlReferenceTypeProvider)
+            => new OnlineStatusChangedEventDataFactory(EventName, controlReferenceTypeProvider);
+
+        /// <summary>
+        /// The event data of the online status changed event.
+        /// </summary>
+        private sealed class OnlineStatusChangedEventDataFactory : ControlEventDataFactory
         {
-            get
+            public OnlineStatusChangedEventDataFactory(string eventName, IControlReferenceTypeProvider controlReferenceTypeProvider)
+                : base(eventName, controlReferenceTypeProvider)
+            {
+            }
+
+            /// <inheritdoc />
+            protected override IEnumerable<ControlDiagramEventField> GetEventFields(PropertyBindingBehavior bindingBehavior)
             {
                 // The only field is the Boolean named by ConnectedFieldName.
                 // DefaultEventDataNodeProperties lists that same name, so renaming one without the

@@ -83,7 +83,7 @@ namespace NationalInstruments.Vireo.Compiler
     {
       // The ref id is the same for either Panel events and Ctrl (LV "control" aka HTML "input") events
       return eventStructure.EventSpecs.Where(es => es.DiagramIndex == terminalIndex)
-          .Any(es => es.EventSourceKind == EventSourceKind.Panel || es.EventSourceKind == EventSourceKind.Control);
+          .Any(es => es.EventSourceKind == EventSourceKind.VI || es.EventSourceKind == EventSourceKind.Control);
 
     }
   }

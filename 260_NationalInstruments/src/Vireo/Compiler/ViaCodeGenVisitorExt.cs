@@ -4,7 +4,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Moc.Varia;
 using NationalInstruments.VI.Dfir;
 using static NationalInstruments.FeatureToggles.VireoTargetFeatureToggles;
 namespace NationalInstruments.Vireo.Compiler
@@ -31,45 +30,45 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitSpreadsheetStringToArrayPrimitive(SpreadsheetStringToArrayPrimitive spreadsheetStringToArrayPrimitive)
         {
             var operands = new List<object>();
-            AddTerminal(operands, spreadsheetStringToArrayPrimitive.SpreadsheetStringTerminal);
+            AddTerminal(operands, spreadsheetStringToArrayPrimitive.StringInTerminal);
             // The operand order is the same as ArrayToSpreadsheetString: string, format,
             // delimiter, array.
             AddTerminalIfConnectedOrTypedLocal(operands, spreadsheetStringToArrayPrimitive.FormatStringTerminal, spreadsheetStringToArrayPrimitive.FormatStringTerminal.DataType);
             AddTerminalIfConnectedOrTypedLocal(operands, spreadsheetStringToArrayPrimitive.DelimiterTerminal, spreadsheetStringToArrayPrimitive.DelimiterTerminal.DataType);
-            AddTerminal(operands, spreadsheetStringToArrayPrimitive.ArrayTerminal);
+            AddTerminal(operands, spreadsheetStringToArrayPrimitive.ArrayOutTerminal);
             Generator.Emit("spreadsheetStringToArray", operands, false);
         }
 
-        private void VisitFlattenToJSONPrimitive(FlattenToJSONPrimitive flattenToJSONPrimitive)
+        private void VisitFlattenToJSONPrimitive(FlattenToJsonPrimitive flattenToJSONPrimitive)
         {
             // One operand stands for both the error-in and error-out terminals. Error is always
             // the last operand of this instruction.
             var passThroughTerminal = SelectPassTroughTerminal(flattenToJSONPrimitive.ErrorInTerminal, flattenToJSONPrimitive.ErrorOutTerminal);
             var operands = new List<object>();
-            AddTerminal(operands, flattenToJSONPrimitive.AnythingTerminal);
+            AddTerminal(operands, flattenToJSONPrimitive.ValueInTerminal);
             // When unwired, extensions default to enabled (true), matching UnflattenFromJSON.
-            AddTerminalIfConnectedOrTypedLocalWithValue(operands, flattenToJSONPrimitive.IsEnableLabVIEWExtensionsTerminal, PFTypes.Boolean, true);
-            AddTerminal(operands, flattenToJSONPrimitive.JSONStringTerminal);
+            AddTerminalIfConnectedOrTypedLocalWithValue(operands, flattenToJSONPrimitive.EnableLabVIEWExtensionsTerminal, PFTypes.Boolean, true);
+            AddTerminal(operands, flattenToJSONPrimitive.StringOutTerminal);
             AddTerminal(operands, passThroughTerminal);
             Generator.Emit("FlattenToJSON", operands, false);
         }
-        private void VisitUnflattenFromJSONPrimitive(UnflattenFromJSONPrimitive unflattenFromJSONPrimitive)
+        private void VisitUnflattenFromJSONPrimitive(UnflattenFromJsonPrimitive unflattenFromJSONPrimitive)
         {
             var passThroughTerminal = SelectPassTroughTerminal(unflattenFromJSONPrimitive.ErrorInTerminal, unflattenFromJSONPrimitive.ErrorOutTerminal);
             // The type-and-defaults input and the value output share one operand, the same way the
             // error pair does.
-            var unflattenedTerminal = SelectPassTroughTerminal(unflattenFromJSONPrimitive.TypeAndDefaultsTerminal, unflattenFromJSONPrimitive.ValueTerminal);
+            var unflattenedTerminal = SelectPassTroughTerminal(unflattenFromJSONPrimitive.TypeAndDefaultValueTerminal, unflattenFromJSONPrimitive.ValueOutTerminal);
             var operands = new List<object>();
-            AddTerminal(operands, unflattenFromJSONPrimitive.JSONStringTerminal);
+            AddTerminal(operands, unflattenFromJSONPrimitive.StringInTerminal);
             AddTerminal(operands, unflattenedTerminal);
             // When the path is unwired, a local typed as a 1D string array takes its place, so the
             // operand count stays fixed.
-            AddTerminalIfConnectedOrTypedLocal(operands, unflattenFromJSONPrimitive.PathTerminal, PFTypes.StringArray1D);
+            AddTerminalIfConnectedOrTypedLocal(operands, unflattenFromJSONPrimitive.ItemPathTerminal, PFTypes.StringArray1D);
             // Unwired defaults are extensions enabled, null elements not defaulted, and strict
             // validation off.
             AddTerminalIfConnectedOrTypedLocalWithValue(operands, unflattenFromJSONPrimitive.EnableLabVIEWExtensionsTerminal, PFTypes.Boolean, true);
-            AddTerminalIfConnectedOrTypedLocalWithValue(operands, unflattenFromJSONPrimitive.DefaultNullElementsTerminal, PFTypes.Boolean, false);
-            AddTerminalIfConnectedOrTypedLocalWithValue(operands, unflattenFromJSONPrimitive.StrictValidationTerminal, PFTypes.Boolean, false);
+            AddTerminalIfConnectedOrTypedLocalWithValue(operands, unflattenFromJSONPrimitive.UseDefaultForNullValuesTerminal, PFTypes.Boolean, false);
+            AddTerminalIfConnectedOrTypedLocalWithValue(operands, unflattenFromJSONPrimitive.UseStrictValidationTerminal, PFTypes.Boolean, false);
             AddTerminal(operands, passThroughTerminal);
             Generator.Emit("UnflattenFromJSON", operands, false);
         }
@@ -90,7 +89,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             var operands = new List<object>();
             // The output comes first, then X and Y, on the generic Add instruction.
-            AddTerminal(operands, node.XplusYTerminal);
+            AddTerminal(operands, node.OutputTerminal);
             AddTerminal(operands, node.XTerminal);
             AddTerminal(operands, node.YTerminal);
             Generator.Emit("Add", operands, false);
@@ -100,7 +99,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             var operands = new List<object>();
             // The output comes first, then X and Y, so the emitted result is X minus Y.
-            AddTerminal(operands, node.XminusYTerminal);
+            AddTerminal(operands, node.OutputTerminal);
             AddTerminal(operands, node.XTerminal);
             AddTerminal(operands, node.YTerminal);
             Generator.Emit("Subtract", operands, false);
@@ -159,9 +158,9 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitGetDateAndTimeStringPrimitive(GetDateAndTimeStringPrimitive getDateAndTimeStringPrimitive)
         {
             var operands = new List<object>();
-            AddTerminalIfConnectedOrNull(operands, getDateAndTimeStringPrimitive.TimeStampTerminal);
+            AddTerminalIfConnectedOrNull(operands, getDateAndTimeStringPrimitive.TimestampInTerminal);
             AddTerminalIfConnectedOrNull(operands, getDateAndTimeStringPrimitive.DateFormatTerminal);
-            AddTerminalIfConnectedOrNull(operands, getDateAndTimeStringPrimitive.IsWantSecondsTerminal);
+            AddTerminalIfConnectedOrNull(operands, getDateAndTimeStringPrimitive.IncludeSecondsTerminal);
             // Fills the fourth operand slot with null. No terminal of this node corresponds to
             // that slot, and the date and time string outputs must stay in the fifth and sixth
             // positions.
@@ -176,11 +175,11 @@ namespace NationalInstruments.Vireo.Compiler
             // The queue output comes first; the error pair shares the last operand.
             var passThroughTerminal = SelectPassTroughTerminal(obtainQueuePrimitive.ErrorInTerminal, obtainQueuePrimitive.ErrorOutTerminal);
             var operands = new List<object>();
-            AddTerminal(operands, obtainQueuePrimitive.QueueOutTerminal);
-            AddTerminalIfConnectedOrNull(operands, obtainQueuePrimitive.MaxQueueSizeTerminal);
-            AddTerminalIfConnectedOrNull(operands, obtainQueuePrimitive.NameUnnamedTerminal);
-            AddTerminalIfConnectedOrNull(operands, obtainQueuePrimitive.IsCreateIfNotFoundTerminal);
-            AddTerminalIfConnectedOrNull(operands, obtainQueuePrimitive.IsCreatedNewTerminal);
+            AddTerminal(operands, obtainQueuePrimitive.ReferenceOutTerminal);
+            AddTerminalIfConnectedOrNull(operands, obtainQueuePrimitive.MaxNumberOfElementsTerminal);
+            AddTerminalIfConnectedOrNull(operands, obtainQueuePrimitive.NameTerminal);
+            AddTerminalIfConnectedOrNull(operands, obtainQueuePrimitive.CreateIfNotFoundTerminal);
+            AddTerminalIfConnectedOrNull(operands, obtainQueuePrimitive.CreatedNewTerminal);
             AddTerminalIfConnectedOrNull(operands, passThroughTerminal);
             Generator.Emit("ObtainQueue", operands, false);
         }
@@ -189,9 +188,9 @@ namespace NationalInstruments.Vireo.Compiler
         {
             var passThroughTerminal = SelectPassTroughTerminal(releaseQueuePrimitive.ErrorInTerminal, releaseQueuePrimitive.ErrorOutTerminal);
             var operands = new List<object>();
-            AddTerminal(operands, releaseQueuePrimitive.QueueTerminal);
-            AddTerminalIfConnectedOrNull(operands, releaseQueuePrimitive.QueueNameTerminal);
-            AddTerminalIfConnectedOrNull(operands, releaseQueuePrimitive.RemainingElementsTerminal);
+            AddTerminal(operands, releaseQueuePrimitive.ReferenceInTerminal);
+            AddTerminalIfConnectedOrNull(operands, releaseQueuePrimitive.NameTerminal);
+            AddTerminalIfConnectedOrNull(operands, releaseQueuePrimitive.ValuesOutTerminal);
             AddTerminalIfConnectedOrNull(operands, passThroughTerminal);
             Generator.Emit("ReleaseQueue", operands, false);
         }
@@ -201,16 +200,16 @@ namespace NationalInstruments.Vireo.Compiler
             var passThroughErrorTerminal = SelectPassTroughTerminal(getQueueStatusPrimitive.ErrorInTerminal, getQueueStatusPrimitive.ErrorOutTerminal);
             // In the queue operations below, the queue input and output share the first operand
             // and the error pair shares the last one.
-            var passThroughQueueTerminal = SelectPassTroughTerminal(getQueueStatusPrimitive.QueueTerminal, getQueueStatusPrimitive.QueueOutTerminal);
+            var passThroughQueueTerminal = SelectPassTroughTerminal(getQueueStatusPrimitive.ReferenceInTerminal, getQueueStatusPrimitive.ReferenceOutTerminal);
             var operands = new List<object>();
             AddTerminalIfConnectedOrNull(operands, passThroughQueueTerminal);
-            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.IsReturnElementsTerminal);
-            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.MaxQueueSizeTerminal);
-            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.QueueNameTerminal);
-            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.NumberOfPendingRemoveTerminal);
-            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.NumberOfPendingInsertTerminal);
-            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.NumberOfElementsInQueueTerminal);
-            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.ElementsTerminal);
+            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.ShouldReturnElementsTerminal);
+            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.MaxNumberOfElementsTerminal);
+            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.NameTerminal);
+            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.NumberOfPendingRemovesTerminal);
+            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.NumberOfPendingInsertsTerminal);
+            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.NumberOfElementsTerminal);
+            AddTerminalIfConnectedOrNull(operands, getQueueStatusPrimitive.ValuesOutTerminal);
             AddTerminalIfConnectedOrNull(operands, passThroughErrorTerminal);
             Generator.Emit("GetQueueStatus", operands, false);
         }
@@ -218,12 +217,12 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitEnqueueElementPrimitive(EnqueueElementPrimitive enqueueElementPrimitive)
         {
             var passThroughErrorTerminal = SelectPassTroughTerminal(enqueueElementPrimitive.ErrorInTerminal, enqueueElementPrimitive.ErrorOutTerminal);
-            var passThroughQueueTerminal = SelectPassTroughTerminal(enqueueElementPrimitive.QueueTerminal, enqueueElementPrimitive.QueueOutTerminal);
+            var passThroughQueueTerminal = SelectPassTroughTerminal(enqueueElementPrimitive.ReferenceInTerminal, enqueueElementPrimitive.ReferenceOutTerminal);
             var operands = new List<object>();
             AddTerminalIfConnectedOrNull(operands, passThroughQueueTerminal);
-            AddTerminalIfConnectedOrNull(operands, enqueueElementPrimitive.ElementTerminal);
-            AddTerminalIfConnectedOrNull(operands, enqueueElementPrimitive.TimeoutInMsTerminal);
-            AddTerminalIfConnectedOrNull(operands, enqueueElementPrimitive.IsTimedOutTerminal);
+            AddTerminalIfConnectedOrNull(operands, enqueueElementPrimitive.ValueInTerminal);
+            AddTerminalIfConnectedOrNull(operands, enqueueElementPrimitive.TimeoutTerminal);
+            AddTerminalIfConnectedOrNull(operands, enqueueElementPrimitive.TimedOutTerminal);
             AddTerminalIfConnectedOrNull(operands, passThroughErrorTerminal);
             Generator.Emit("Enqueue", operands, false);
         }
@@ -231,12 +230,12 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitDequeueElementPrimitive(DequeueElementPrimitive dequeueElementPrimitive)
         {
             var passThroughErrorTerminal = SelectPassTroughTerminal(dequeueElementPrimitive.ErrorInTerminal, dequeueElementPrimitive.ErrorOutTerminal);
-            var passThroughQueueTerminal = SelectPassTroughTerminal(dequeueElementPrimitive.QueueTerminal, dequeueElementPrimitive.QueueOutTerminal);
+            var passThroughQueueTerminal = SelectPassTroughTerminal(dequeueElementPrimitive.ReferenceInTerminal, dequeueElementPrimitive.ReferenceOutTerminal);
             var operands = new List<object>();
             AddTerminalIfConnectedOrNull(operands, passThroughQueueTerminal);
-            AddTerminalIfConnectedOrNull(operands, dequeueElementPrimitive.ElementTerminal);
-            AddTerminalIfConnectedOrNull(operands, dequeueElementPrimitive.TimeoutInMsTerminal);
-            AddTerminalIfConnectedOrNull(operands, dequeueElementPrimitive.IsTimedOutTerminal);
+            AddTerminalIfConnectedOrNull(operands, dequeueElementPrimitive.ValueOutTerminal);
+            AddTerminalIfConnectedOrNull(operands, dequeueElementPrimitive.TimeoutTerminal);
+            AddTerminalIfConnectedOrNull(operands, dequeueElementPrimitive.TimedOutTerminal);
             AddTerminalIfConnectedOrNull(operands, passThroughErrorTerminal);
             Generator.Emit("Dequeue", operands, false);
         }
@@ -244,12 +243,12 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitPreviewQueueElementPrimitive(PreviewQueueElementPrimitive previewQueueElementPrimitive)
         {
             var passThroughErrorTerminal = SelectPassTroughTerminal(previewQueueElementPrimitive.ErrorInTerminal, previewQueueElementPrimitive.ErrorOutTerminal);
-            var passThroughQueueTerminal = SelectPassTroughTerminal(previewQueueElementPrimitive.QueueTerminal, previewQueueElementPrimitive.QueueOutTerminal);
+            var passThroughQueueTerminal = SelectPassTroughTerminal(previewQueueElementPrimitive.ReferenceInTerminal, previewQueueElementPrimitive.ReferenceOutTerminal);
             var operands = new List<object>();
             AddTerminalIfConnectedOrNull(operands, passThroughQueueTerminal);
-            AddTerminalIfConnectedOrNull(operands, previewQueueElementPrimitive.ElementTerminal);
-            AddTerminalIfConnectedOrNull(operands, previewQueueElementPrimitive.TimeoutInMsTerminal);
-            AddTerminalIfConnectedOrNull(operands, previewQueueElementPrimitive.IsTimedOutTerminal);
+            AddTerminalIfConnectedOrNull(operands, previewQueueElementPrimitive.ValueOutTerminal);
+            AddTerminalIfConnectedOrNull(operands, previewQueueElementPrimitive.TimeoutTerminal);
+            AddTerminalIfConnectedOrNull(operands, previewQueueElementPrimitive.TimedOutTerminal);
             AddTerminalIfConnectedOrNull(operands, passThroughErrorTerminal);
             Generator.Emit("PeekQueue", operands, false);
         }
@@ -257,10 +256,10 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitFlushQueuePrimitive(FlushQueuePrimitive flushQueuePrimitive)
         {
             var passThroughErrorTerminal = SelectPassTroughTerminal(flushQueuePrimitive.ErrorInTerminal, flushQueuePrimitive.ErrorOutTerminal);
-            var passThroughQueueTerminal = SelectPassTroughTerminal(flushQueuePrimitive.QueueTerminal, flushQueuePrimitive.QueueOutTerminal);
+            var passThroughQueueTerminal = SelectPassTroughTerminal(flushQueuePrimitive.ReferenceInTerminal, flushQueuePrimitive.ReferenceOutTerminal);
             var operands = new List<object>();
             AddTerminalIfConnectedOrNull(operands, passThroughQueueTerminal);
-            AddTerminalIfConnectedOrNull(operands, flushQueuePrimitive.RemainingElementsTerminal);
+            AddTerminalIfConnectedOrNull(operands, flushQueuePrimitive.ValuesOutTerminal);
             AddTerminalIfConnectedOrNull(operands, passThroughErrorTerminal);
             Generator.Emit("FlushQueue", operands, false);
         }
@@ -268,12 +267,12 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitEnqueueElementAtOppositeEndPrimitive(EnqueueElementAtOppositeEndPrimitive enqueueElementAtOppositeEndPrimitive)
         {
             var passThroughErrorTerminal = SelectPassTroughTerminal(enqueueElementAtOppositeEndPrimitive.ErrorInTerminal, enqueueElementAtOppositeEndPrimitive.ErrorOutTerminal);
-            var passThroughQueueTerminal = SelectPassTroughTerminal(enqueueElementAtOppositeEndPrimitive.QueueTerminal, enqueueElementAtOppositeEndPrimitive.QueueOutTerminal);
+            var passThroughQueueTerminal = SelectPassTroughTerminal(enqueueElementAtOppositeEndPrimitive.ReferenceInTerminal, enqueueElementAtOppositeEndPrimitive.ReferenceOutTerminal);
             var operands = new List<object>();
             AddTerminalIfConnectedOrNull(operands, passThroughQueueTerminal);
-            AddTerminalIfConnectedOrNull(operands, enqueueElementAtOppositeEndPrimitive.ElementTerminal);
-            AddTerminalIfConnectedOrNull(operands, enqueueElementAtOppositeEndPrimitive.TimeoutInMsTerminal);
-            AddTerminalIfConnectedOrNull(operands, enqueueElementAtOppositeEndPrimitive.IsTimedOutTerminal);
+            AddTerminalIfConnectedOrNull(operands, enqueueElementAtOppositeEndPrimitive.ValueInTerminal);
+            AddTerminalIfConnectedOrNull(operands, enqueueElementAtOppositeEndPrimitive.TimeoutTerminal);
+            AddTerminalIfConnectedOrNull(operands, enqueueElementAtOppositeEndPrimitive.TimedOutTerminal);
             AddTerminalIfConnectedOrNull(operands, passThroughErrorTerminal);
             // The operand layout is identical to Enqueue; only the instruction name differs.
             Generator.Emit("EnqueueFront", operands, false);
@@ -282,14 +281,14 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitLossyEnqueueElementPrimitive(LossyEnqueueElementPrimitive lossyEnqueueElementPrimitive)
         {
             var passThroughErrorTerminal = SelectPassTroughTerminal(lossyEnqueueElementPrimitive.ErrorInTerminal, lossyEnqueueElementPrimitive.ErrorOutTerminal);
-            var passThroughQueueTerminal = SelectPassTroughTerminal(lossyEnqueueElementPrimitive.QueueTerminal, lossyEnqueueElementPrimitive.QueueOutTerminal);
+            var passThroughQueueTerminal = SelectPassTroughTerminal(lossyEnqueueElementPrimitive.ReferenceInTerminal, lossyEnqueueElementPrimitive.ReferenceOutTerminal);
             var operands = new List<object>();
             AddTerminalIfConnectedOrNull(operands, passThroughQueueTerminal);
-            AddTerminalIfConnectedOrNull(operands, lossyEnqueueElementPrimitive.ElementTerminal);
+            AddTerminalIfConnectedOrNull(operands, lossyEnqueueElementPrimitive.ValueInTerminal);
             // The lossy variant swaps the timeout and timed-out slots for an overflow element and
             // an overflow flag, keeping the same five-operand shape.
-            AddTerminalIfConnectedOrNull(operands, lossyEnqueueElementPrimitive.OverflowElementTerminal);
-            AddTerminalIfConnectedOrNull(operands, lossyEnqueueElementPrimitive.IsOverflowTerminal);
+            AddTerminalIfConnectedOrNull(operands, lossyEnqueueElementPrimitive.OverflowedValueOutTerminal);
+            AddTerminalIfConnectedOrNull(operands, lossyEnqueueElementPrimitive.OverflowedTerminal);
             AddTerminalIfConnectedOrNull(operands, passThroughErrorTerminal);
             Generator.Emit("LossyEnqueue", operands, false);
         }
@@ -306,7 +305,7 @@ namespace NationalInstruments.Vireo.Compiler
             }
         }
 
-        private void VisitOneButtonDialog(OneButtonDialog oneButtonDialog)
+        private void VisitOneButtonDialog(OneButtonDialogNode oneButtonDialog)
         {
             // Gated by a feature toggle. When it is off, the dialog emits no instructions and
             // compilation continues, unlike an unknown node, which throws.
@@ -314,11 +313,11 @@ namespace NationalInstruments.Vireo.Compiler
             {
                 // The JavaScript call receives a fresh Occurrence-typed local as its error and a
                 // null pass-through error.
-                var error = VIBuilder.DefineLocal(PFTypes.Occurrence);    
+                var error = VIBuilder.DefineLocal(SolvaNia.Occurrence);    
                 var passThroughError = VIBuilder.DefineNull();
                 var doneTerminal = TermData(oneButtonDialog.OutputTerminal);
                 var message = GenerateLocal(oneButtonDialog.MessageTerminal, PFTypes.String, System.String.Empty);
-                var okButtonText = GenerateLocal(oneButtonDialog.OKButtonTextTerminal, PFTypes.String, OneButtonDialog.DefaultOKButtonText);
+                var okButtonText = GenerateLocal(oneButtonDialog.OKButtonTextTerminal, PFTypes.String, OneButtonDialogNode.DefaultOKButtonText);
                 
                 // Positional: message first, then the button text, matching the order of the
                 // JavaScript method's parameters.
@@ -328,16 +327,16 @@ namespace NationalInstruments.Vireo.Compiler
             }
         }
 
-        private void VisitTwoButtonDialog(TwoButtonDialog twoButtonDialog)
+        private void VisitTwoButtonDialog(TwoButtonDialogNode twoButtonDialog)
         {
             if (AreOneAndTwoButtonDialogsEnabled)
             {
-                var error = VIBuilder.DefineLocal(PFTypes.Occurrence);
+                var error = VIBuilder.DefineLocal(SolvaNia.Occurrence);
                 var passThroughError = VIBuilder.DefineNull();
                 var result = TermData(twoButtonDialog.OutputTerminal);
                 var message = GenerateLocal(twoButtonDialog.MessageTerminal, PFTypes.String, System.String.Empty);
-                var trueButton = GenerateLocal(twoButtonDialog.TrueButtonTextTerminal, PFTypes.String, TwoButtonDialog.DefaultTrueButtonText);
-                var falseButton = GenerateLocal(twoButtonDialog.FalseButtonTextTerminal, PFTypes.String, TwoButtonDialog.DefaultFalseButtonText);
+                var trueButton = GenerateLocal(twoButtonDialog.TrueButtonTextTerminal, PFTypes.String, TwoButtonDialogNode.DefaultTrueButtonText);
+                var falseButton = GenerateLocal(twoButtonDialog.FalseButtonTextTerminal, PFTypes.String, TwoButtonDialogNode.DefaultFalseButtonText);
 
                 // Positional: message, true-button text, false-button text.
                 var parameters = new List<DataBuilder> { message, trueButton, falseButton };
@@ -346,24 +345,24 @@ namespace NationalInstruments.Vireo.Compiler
             }
         }
 
-        private void VisitThreeButtonDialog(ThreeButtonDialog threeButtonDialog)
+        private void VisitThreeButtonDialog(ThreeButtonDialogNode threeButtonDialog)
         {
             // Gated by its own toggle, separate from the one- and two-button dialogs.
             if (IsThreeButtonDialogEnabled)
             {
-                var error = VIBuilder.DefineLocal(PFTypes.Occurrence);
+                var error = VIBuilder.DefineLocal(SolvaNia.Occurrence);
                 var passThroughError = VIBuilder.DefineNull();
                 var result = TermData(threeButtonDialog.OutputTerminal);
-                var message = GenerateLocal(threeButtonDialog.MessageTextTerminal, PFTypes.String, System.String.Empty);
+                var message = GenerateLocal(threeButtonDialog.MessageTerminal, PFTypes.String, System.String.Empty);
                 var windowTitle = GenerateLocal(threeButtonDialog.WindowTitleTextTerminal, PFTypes.String, string.Empty);
                 // The default is the first value of the justify enum type, (ushort)0.
-                var justifyMessage = GenerateLocal(threeButtonDialog.JustifyMessageTerminal, ThreeButtonDialog.JustifyMessageEnumType, (ushort)0);
-                var leftButtonText = GenerateLocal(threeButtonDialog.LeftButtonTextTerminal, PFTypes.String, ThreeButtonDialog.DefaultLeftButtonText);
-                var centerButtonText = GenerateLocal(threeButtonDialog.CenterButtonTextTerminal, PFTypes.String, ThreeButtonDialog.DefaultCenterButtonText);
-                var rightButtonText = GenerateLocal(threeButtonDialog.RightButtonTextTerminal, PFTypes.String, ThreeButtonDialog.DefaultRightButtonText);
-                var keyboardShortcuts = GenerateLocal(threeButtonDialog.KeyboardShortcutsTerminal, ThreeButtonDialog.KeyboardShortcutsType, ThreeButtonDialog.DefaultKeyboardShortcutsCollectionValue);
+                var justifyMessage = GenerateLocal(threeButtonDialog.JustificationTerminal, ThreeButtonDialogNode.JustificationType, (ushort)0);
+                var leftButtonText = GenerateLocal(threeButtonDialog.LeftButtonTextTerminal, PFTypes.String, ThreeButtonDialogNode.DefaultLeftButtonText);
+                var centerButtonText = GenerateLocal(threeButtonDialog.CenterButtonTextTerminal, PFTypes.String, ThreeButtonDialogNode.DefaultCenterButtonText);
+                var rightButtonText = GenerateLocal(threeButtonDialog.RightButtonTextTerminal, PFTypes.String, ThreeButtonDialogNode.DefaultRightButtonText);
+                var keyboardShortcuts = GenerateLocal(threeButtonDialog.KeyboardShortcutsTerminal, ThreeButtonDialogNode.KeyboardShortcutsType, ThreeButtonDialogNode.DefaultKeyboardShortcutsValue);
                 // When unwired, the user may close the window (true).
-                var allowUserToCloseWindow = GenerateLocal(threeButtonDialog.AllowUserToCloseWindowTerminal, PFTypes.Boolean, true);
+                var allowUserToCloseWindow = GenerateLocal(threeButtonDialog.AllowCloseTerminal, PFTypes.Boolean, true);
 
                 // Positional list of eight parameters. Every entry comes from GenerateLocal, so
                 // none has Constant storage.
@@ -377,7 +376,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// Returns the data for a terminal, or the given default when it has none. The result never
         /// has Constant storage, because constants are copied into a local with the same type and
         /// value. For example, an unwired OKButtonTextTerminal yields
-        /// OneButtonDialog.DefaultOKButtonText; if that comes back as a constant, a local holding
+        /// OneButtonDialogNode.DefaultOKButtonText; if that comes back as a constant, a local holding
         /// that text is returned instead.
         /// </summary>
         private DataBuilder GenerateLocal(Terminal terminal, NationalInstruments.DataTypes.ValriTor type, object defaultValue)
@@ -394,21 +393,21 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitToVariantPrimitive(ToVariantPrimitive node)
         {
             var operands = new List<object>();
-            AddTerminal(operands, node.AnythingTerminal);
+            AddTerminal(operands, node.InputTerminal);
             // The anything input comes first, then the variant output.
-            AddTerminalIfConnectedOrNull(operands, node.VariantTerminal);
+            AddTerminalIfConnectedOrNull(operands, node.OutputTerminal);
             Generator.Emit("DataToVariant", operands, false);
         }
 
         private void VisitVariantToDataPrimitive(VariantToDataPrimitive node)
         {
             var operands = new List<object>();
-            AddTerminal(operands, node.VariantTerminal);
+            AddTerminal(operands, node.VariantInTerminal);
             // The error pair is the second operand here, before the data output, unlike most other
             // nodes where error comes last.
             var ptError = SelectPassTroughTerminal(node.ErrorInTerminal, node.ErrorOutTerminal);
             AddTerminalIfConnectedOrNull(operands, ptError);
-            AddTerminalIfConnectedOrNull(operands, node.DataTerminal);
+            AddTerminalIfConnectedOrNull(operands, node.ValueOutTerminal);
             Generator.Emit("VariantToData", operands, false);
         }
 
@@ -419,22 +418,22 @@ namespace NationalInstruments.Vireo.Compiler
             // name operand, and its value output is not merged with a default value.
             if (node.GetAllAttributes)
             {
-                var ptVariant = SelectPassTroughTerminal(node.VariantTerminal, node.VariantOutTerminal);
+                var ptVariant = SelectPassTroughTerminal(node.VariantInTerminal, node.VariantOutTerminal);
                 AddTerminal(operands, ptVariant);
                 AddTerminalIfConnectedOrNull(operands, node.FoundTerminal);
-                AddTerminalIfConnectedOrNull(operands, node.ValueTerminal);
+                AddTerminalIfConnectedOrNull(operands, node.ValueOutTerminal);
                 var ptError = SelectPassTroughTerminal(node.ErrorInTerminal, node.ErrorOutTerminal);
                 AddTerminalIfConnectedOrNull(operands, ptError);
                 Generator.Emit("GetVariantAttributeAll", operands, false);
             }
             else
             {
-                var ptVariant = SelectPassTroughTerminal(node.VariantTerminal, node.VariantOutTerminal);
+                var ptVariant = SelectPassTroughTerminal(node.VariantInTerminal, node.VariantOutTerminal);
                 AddTerminal(operands, ptVariant);
                 AddTerminal(operands, node.NameTerminal);
                 // In single-attribute mode, the default-value input and the value output share one
                 // operand.
-                var ptDefValueValue = SelectPassTroughTerminal(node.DefaultValueTerminal,node.ValueTerminal);
+                var ptDefValueValue = SelectPassTroughTerminal(node.DefaultValueTerminal,node.ValueOutTerminal);
                 AddTerminal(operands, ptDefValueValue);
                 AddTerminalIfConnectedOrNull(operands, node.FoundTerminal);
                 var ptError = SelectPassTroughTerminal(node.ErrorInTerminal, node.ErrorOutTerminal);
@@ -448,11 +447,11 @@ namespace NationalInstruments.Vireo.Compiler
             var operands = new List<object>();
             // The variant input and output share one operand, which is always first. The error
             // pair is always last.
-            var ptVariant = SelectPassTroughTerminal(node.VariantTerminal, node.VariantOutTerminal);
+            var ptVariant = SelectPassTroughTerminal(node.VariantInTerminal, node.VariantOutTerminal);
             AddTerminal(operands, ptVariant);
             AddTerminalIfConnectedOrNull(operands, node.NameTerminal);
-            AddTerminalIfConnectedOrNull(operands, node.ValueTerminal);
-            AddTerminalIfConnectedOrNull(operands, node.ReplacedTerminal);
+            AddTerminalIfConnectedOrNull(operands, node.NewValueInTerminal);
+            AddTerminalIfConnectedOrNull(operands, node.OldValueOutTerminal);
             var ptError = SelectPassTroughTerminal(node.ErrorInTerminal, node.ErrorOutTerminal);
             AddTerminalIfConnectedOrNull(operands, (ptError));
             Generator.Emit("SetVariantAttribute", operands, false);
@@ -461,7 +460,7 @@ namespace NationalInstruments.Vireo.Compiler
         private void VisitDeleteVariantAttributePrimitive(DeleteVariantAttributePrimitive node)
         {
             var operands = new List<object>();
-            var ptVariant = SelectPassTroughTerminal(node.VariantTerminal, node.VariantOutTerminal);
+            var ptVariant = SelectPassTroughTerminal(node.VariantInTerminal, node.VariantOutTerminal);
             AddTerminal(operands, ptVariant);
             AddTerminalIfConnectedOrNull(operands, node.NameTerminal);
             var ptError = SelectPassTroughTerminal(node.ErrorInTerminal, node.ErrorOutTerminal);
@@ -484,13 +483,13 @@ namespace NationalInstruments.Vireo.Compiler
             {
                 VisitSpreadsheetStringToArrayPrimitive((SpreadsheetStringToArrayPrimitive)pluginNode);
             }
-            else if (pluginNode is FlattenToJSONPrimitive)
+            else if (pluginNode is FlattenToJsonPrimitive)
             {
-                VisitFlattenToJSONPrimitive((FlattenToJSONPrimitive)pluginNode);
+                VisitFlattenToJSONPrimitive((FlattenToJsonPrimitive)pluginNode);
             }
-            else if (pluginNode is UnflattenFromJSONPrimitive)
+            else if (pluginNode is UnflattenFromJsonPrimitive)
             {
-                VisitUnflattenFromJSONPrimitive((UnflattenFromJSONPrimitive)pluginNode);
+                VisitUnflattenFromJSONPrimitive((UnflattenFromJsonPrimitive)pluginNode);
             }
             else if (pluginNode is GetDateAndTimeStringPrimitive)
             {
@@ -561,19 +560,19 @@ namespace NationalInstruments.Vireo.Compiler
             {
                 VisitWebStaticControlReferenceNode((WebStaticControlReferenceNode)pluginNode);
             }
-            else if (pluginNode is OneButtonDialog)
+            else if (pluginNode is OneButtonDialogNode)
             {
-                VisitOneButtonDialog((OneButtonDialog)pluginNode);
+                VisitOneButtonDialog((OneButtonDialogNode)pluginNode);
             }
 
-            else if (pluginNode is TwoButtonDialog)
+            else if (pluginNode is TwoButtonDialogNode)
             {
-                VisitTwoButtonDialog((TwoButtonDialog)pluginNode);
+                VisitTwoButtonDialog((TwoButtonDialogNode)pluginNode);
             }
 
-            else if (pluginNode is ThreeButtonDialog)
+            else if (pluginNode is ThreeButtonDialogNode)
             {
-                VisitThreeButtonDialog((ThreeButtonDialog)pluginNode);
+                VisitThreeButtonDialog((ThreeButtonDialogNode)pluginNode);
             }
             else if (pluginNode is ToVariantPrimitive)
             {

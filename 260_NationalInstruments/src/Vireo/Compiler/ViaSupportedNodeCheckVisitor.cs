@@ -12,6 +12,28 @@ namespace NationalInstruments.Vireo.Compiler
     using NationalInstruments.PanelCommon.Common;
     using NationalInstruments.SourceModel;
     using NationalInstruments.VI.SourceModel;
+    // This visitor walks the DFIR graph: its node names are the DFIR ones, not the source model's.
+    using Node = NationalInstruments.Dfir.Node;
+    using Loop = NationalInstruments.Dfir.Loop;
+    using CaseStructure = NationalInstruments.Dfir.CaseStructure;
+    using MethodCall = NationalInstruments.Dfir.MethodCall;
+    using Wire = NationalInstruments.Dfir.Wire;
+    using CallChain = NationalInstruments.Dfir.CallChain;
+    using DisableStructure = NationalInstruments.Dfir.DisableStructure;
+    using Primitive = NationalInstruments.Dfir.Primitive;
+    using Terminal = NationalInstruments.Dfir.Terminal;
+    using Diagram = NationalInstruments.Dfir.Diagram;
+    using EventStructure = NationalInstruments.Dfir.EventStructure;
+    using CreateUserEvent = NationalInstruments.Dfir.CreateUserEvent;
+    using DestroyUserEvent = NationalInstruments.Dfir.DestroyUserEvent;
+    using GenerateUserEvent = NationalInstruments.Dfir.GenerateUserEvent;
+    using RegisterForEvents = NationalInstruments.Dfir.RegisterForEvents;
+    using UnregisterForEvents = NationalInstruments.Dfir.UnregisterForEvents;
+    using WhileLoop = NationalInstruments.Dfir.WhileLoop;
+    using ForLoop = NationalInstruments.Dfir.ForLoop;
+    using Tunnel = NationalInstruments.Dfir.Tunnel;
+    using Direction = NationalInstruments.Dfir.Direction;
+    using NationalInstruments.VireoTarget.Compiler;
 
     /// <summary>
     /// Visitor for IR that checks the IR does not contain any unsupported constructs.
@@ -27,7 +49,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             DfirMessage message = new DfirMessage(MessageSeverity.Error,
                                                   BuiltInMessageCategory.Semantic,
-                                                  AllModelsOfComputationErrorMessages.UnsupportedTypeOnTarget);
+                                                  AllModelsOfComputationErrorMessages.UnsupportedTypeOnTerminalForTarget);
             DfirMessageHelper.SetDfirMessage(node, message);
         }
 
@@ -39,7 +61,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             DfirMessage message = new DfirMessage(MessageSeverity.Error,
                                                   BuiltInMessageCategory.Semantic,
-                                                  AllModelsOfComputationErrorMessages.UnsupportedTypeOnTarget);
+                                                  AllModelsOfComputationErrorMessages.UnsupportedTypeOnTerminalForTarget);
             DfirMessageHelper.SetDfirMessage(terminal, message);
         }
 
@@ -209,7 +231,7 @@ namespace NationalInstruments.Vireo.Compiler
             }
 
             // Applies only to data items configured as controls on the connector pane.
-            if (dataAccessor.DataItem.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.Control
+            if (dataAccessor.DataItem.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.Input
                 && HasTerminalWithOppositeDirectionOfConnectorPaneConfig(dataAccessor.DataItem))
             {
                 var message = new DfirMessage(MessageSeverity.Error,
@@ -227,9 +249,9 @@ namespace NationalInstruments.Vireo.Compiler
         {
             switch (dataItem.ConnectorPaneConfiguration)
             {
-                case DataItemConnectorPaneConfiguration.Control:
+                case DataItemConnectorPaneConfiguration.Input:
                     return dataItem.DataAccessors.Any(x => x.Terminal.Direction == Direction.Input);
-                case DataItemConnectorPaneConfiguration.Indicator:
+                case DataItemConnectorPaneConfiguration.Output:
                     return dataItem.DataAccessors.Any(x => x.Terminal.Direction == Direction.Output);
                 default:
                     return false;
@@ -242,7 +264,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// </summary>
         protected override void VisitMethodCall(MethodCall methodCall)
         {
-            var methodType = methodCall.MethodType;
+            var methodType = methodCall.MethodSignature;
             if (!methodCall.IsSourceBasedSubroutine && !NativeMethodType.IsNativeMethodType(methodType) && !JSMethodType.IsJavaScriptMethodType(methodType))
             {
                 UnsupportedNode(methodCall);
@@ -633,9 +655,9 @@ namespace NationalInstruments.Vireo.Compiler
         protected override void VisitPluginNode(NationalInstruments.Dfir.Plugin.PluginNode pluginNode)
         {
             if (!IsSupportedBuildWaveform(pluginNode) &&
-                !(pluginNode is FlattenToJSONPrimitive) &&
+                !(pluginNode is FlattenToJsonPrimitive) &&
                 !(pluginNode is GetDateAndTimeStringPrimitive) &&
-                !(pluginNode is UnflattenFromJSONPrimitive) &&
+                !(pluginNode is UnflattenFromJsonPrimitive) &&
                 !(pluginNode is TimestampAddPrimitive) &&                           
                 !(pluginNode is TimestampSubtractPrimitive) &&
                 !(pluginNode is TimestampUnaryPrimitive) &&
@@ -774,7 +796,7 @@ namespace NationalInstruments.Vireo.Compiler
             }
             else
             {
-                var events = EventDataTypes.GetDynamicallyRegisteredEvents(node.RegistrationRefnumTerminal.DataType);
+                var events = EventDataTypes.GetDynamicallyRegisteredEvents(node.ReferenceInTerminal.DataType);
                 foreach (var e in events)
                 {
                     if (!IsEventTypeSupported(e))
@@ -868,7 +890,7 @@ namespace NationalInstruments.Vireo.Compiler
 
         private bool IsSupportedScalarType(ValriTor type)
         {
-            if (!type.IsNumeric() || type.IsAnyFixedPoint() ||
+            if ((type.IsNumeric() && !type.IsAnyFixedPoint()) ||
                 type.IsBoolean() ||
                 type.IsString() ||
                 type.IsTimestamp() ||

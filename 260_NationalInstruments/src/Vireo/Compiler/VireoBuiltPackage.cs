@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.HtmlVI.Server;
 using NationalInstruments.HtmlVI.SourceModel;
+using NationalInstruments.VireoTarget.Compiler;
 
 namespace NationalInstruments.Vireo.Compiler
 {

@@ -34,6 +34,7 @@ namespace NationalInstruments.Vireo.Compiler
                 project.GetTargetCompilerLookup())
         {
             Project = project;
+            Host = host;
             // Creation is deferred, so building the compiler does not construct the serializer.
             _runtimeTypeFlattener = new System.Lazy<VireoTargetTypeSerializer>(() => new VireoTargetTypeSerializer());
             IsInByReferenceComponentDelegate = isInByReferenceComponentDelegate;
@@ -43,6 +44,11 @@ namespace NationalInstruments.Vireo.Compiler
         /// The current project being compiled.
         /// </summary>
         public Project Project { get; }
+
+        /// <summary>
+        /// The composition host the compiler was created with.
+        /// </summary>
+        public ICompositionHost Host { get; }
 
         /// <summary>
         /// The code identifier for the architecture of the current process.
@@ -63,7 +69,7 @@ namespace NationalInstruments.Vireo.Compiler
             // The top-level name is the spec's source name.
             Core.Log.Assert(3283509959, topLevelSourceModelName.OwningComponentRuntimeName != null, "Component name must be set in ExtendedQualifiedNames passed to compiler");
 
-            return new BuildSpec(TargetCompilerIdentity, symbolTable, topLevelSourceModelName.SourceName);
+            return new BuildSpec(this, symbolTable, topLevelSourceModelName.SourceName);
         }
 
         /// <summary>

@@ -98,8 +98,8 @@ namespace NationalInstruments.Vireo.Compiler
         {
             var symbolTable = SymbolTable.Create();
             // Code that queries TARGET_TYPE sees this target as WebServer. This is the only symbol
-            // provided.
-            symbolTable.Add(new Symbol("TARGET_TYPE", "WebServer", SymbolType.Target));
+            // provided. The target defines it, so it is a reserved conditional disable symbol (it overrides a user symbol of that name).
+            symbolTable.Add(new Symbol("TARGET_TYPE", "WebServer", SymbolType.ReservedConditionalDisableSymbol));
             return symbolTable;
         }
     }

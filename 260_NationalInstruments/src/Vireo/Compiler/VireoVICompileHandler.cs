@@ -35,7 +35,7 @@ namespace NationalInstruments.Vireo.Compiler
         {
             return runtimeType == DfirRootRuntimeType.FunctionType
                 || runtimeType == DfirRootRuntimeType.TypeType
-                || runtimeType == SharedLibraryMocPlugin.SharedLibraryType;
+                || runtimeType == SharedLibraryMocIdentifiers.SharedLibraryRuntimeType;
         }
 
         public override Boolean IsDefaultBuildSpecEager()
@@ -55,8 +55,13 @@ namespace NationalInstruments.Vireo.Compiler
                 GenerateParameters(targetDfir),
                 DeclaringTypeHelper.GetDeclaringType(targetDfir),
                 targetDfir.Reentrancy,
-                initiallyEnabled: true,
-                waitForDebugToHalt: true);
+                false, // isYielding
+                false, // isFunctional
+                ThreadAffinity.Standard,
+                false, // shouldAlwaysInline
+                false, // mayWantToInline
+                ExecutionPriority.Normal,
+                System.Runtime.InteropServices.CallingConvention.StdCall);
 
             var buildSpec = specAndQName.BuildSpec;
             IBuiltPackage builtPackage;
@@ -101,7 +106,7 @@ namespace NationalInstruments.Vireo.Compiler
                 // sorted by name descending. Package dependency order therefore does not depend on
                 // evaluation order.
                 var dependencies = DependencyStatusUtilities.EvaluateStatusOfDependencies(targetDfir)
-                    .Where(dep => dep.DependencyStatus == DependencyStatus.Found)
+                    .Where(dep => dep.DependencyStatus == DependencyStatus.Enabled)
                     .Select(dep => dep.CompileSpecification)
                     .Distinct()
                     .OrderByDescending(saqn => saqn.Name);
@@ -144,7 +149,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// </summary>
         protected virtual IEnumerable<IDfirTransformBase> DefaultDfirTransforms(BuildSpec buildSpec, ProgressToken progressToken)
         {
-            yield return new TransformSemanticAnalysisStartTransform(Compiler, host: null);
+            yield return new TransformSemanticAnalysisStartTransform(Compiler, ((VireoTargetCompiler)Compiler).Host);
             yield return new DisableStructureDecomposition();
             yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(DisableStructureDecomposition));
 
@@ -153,7 +158,7 @@ namespace NationalInstruments.Vireo.Compiler
 
             // Coercion decomposition runs twice: here it inserts explicit coercions, and later it
             // decomposes them.
-            yield return CoercionNodeDecomposition.CreateForExplicitCoercionInsertion(Compiler);
+            yield return CoercionNodeDecomposition.CreateForExplicitCoercionInsertion(Compiler, considerArraySizeCoercion: true);
             yield return new TransformSemanticAnalysisPerformingTransform(false, nameof(CoercionNodeDecomposition));
 
             yield return new TransformSemanticAnalysisPerformingTransform(false, "Plugin Node Decomposition");

@@ -1,6 +1,7 @@
 using NationalInstruments.ExecutionFramework;
 using System.Linq;
 using System.Text;
+using NationalInstruments.Vireo.Compiler;
 
 namespace NationalInstruments.VireoTarget.Compiler
 {

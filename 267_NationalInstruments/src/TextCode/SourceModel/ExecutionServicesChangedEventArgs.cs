@@ -2,7 +2,6 @@ using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Implementation;
 using NationalInstruments.Restricted.TextCode.SourceModel.Internal;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.TextCode.Resources;
 using NationalInstruments.TextCode.Text;

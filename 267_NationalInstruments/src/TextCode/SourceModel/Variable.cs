@@ -341,8 +341,6 @@ namespace NationalInstruments.TextCode.SourceModel
         bool IViewElement.Visible
         {
             get { return true; }
-            // Variables are always visible; a derived class needs its own field to support hiding.
-            set { throw new InvalidOperationException("Can't make invisible. Derive and provide field if needed."); }
         }
 
         /// <summary>

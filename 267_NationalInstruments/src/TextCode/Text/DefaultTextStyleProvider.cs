@@ -10,6 +10,9 @@ namespace NationalInstruments.TextCode.Text
 	/// </summary>
 	public class DefaultTextStyleProvider : IDefaultTextStyleProvider
     {
+        // The file calls NotLocalized(...) in the plain form, which a using static does not reach for an extension method.
+        private static string NotLocalized(string literal) => NationalInstruments.Core.LocalizationHelpers.NotLocalized(literal);
+
         /// <summary>
         /// Every default style is created under this one language identifier, so all of them share
         /// one namespace of keys and a key must not be reused between two styles.

@@ -4,6 +4,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.Dfir;
 using NationalInstruments.NativeTarget.Runtime;
+using static NationalInstruments.SourceModel.SortableDataItemExtensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -82,7 +83,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             {
                 switch (RefnumAttributes.GetRefnumOrTag(dataItem.DataType))
                 {
-                    case RefnumOrTag.RefNum:
+                    case RefnumOrTag.Refnum:
                         runtimeType = typeof(Refnum);
                         break;
                     case RefnumOrTag.String:

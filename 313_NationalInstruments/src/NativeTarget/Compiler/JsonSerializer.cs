@@ -16,6 +16,7 @@ using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.NativeTarget.Serialization;
+using static NationalInstruments.SourceModel.SortableDataItemExtensions;
 using NationalInstruments.VI;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Compiler;
@@ -108,24 +109,24 @@ namespace NationalInstruments.NativeTarget.Compiler
             var newClassRuntimeNameMapping = NativeCompileSignature.FillClassRuntimeNameMapping(graph, precomputedMapping);
 
             // Apart from the graph-derived values and the arguments passed in, every field is
-            // fixed: not saved on exit or completion, any thread, not force-compiled, low
+            // fixed: not yielding, not functional, any thread, not wanting to inline, low
             // priority, and stdcall.
             return new NativeCompileSignature(
-                onDiskName: graph.Name,
+                functionName: graph.Name,
                 parameters: parameters,
                 declaringType: graph.GetDeclaringType(),
                 reentrancy: graph.Reentrancy,
-                mustSaveOnExit: false,
-                mustSaveOnCompletion: false,
+                isYielding: false,
+                isFunctional: false,
                 threadAffinity: ThreadAffinity.Either,
-                inlineIntoCaller: graph.InlineIntoCaller,
-                mustCompile: false,
-                executionPriority: ExecutionPriority.Background,
+                shouldAlwaysInline: graph.InlineIntoCaller,
+                mayWantToInline: false,
+                priority: ExecutionPriority.Background,
                 callingConvention: System.Runtime.InteropServices.CallingConvention.StdCall,
                 connectorPaneSettings: connectorPaneSettings,
-                parameterFlags: parameterFlags,
-                names: paramNames,
-                checksum: checksum,
+                parameterSettings: parameterFlags,
+                nativeParameterNames: paramNames,
+                connectorPaneChecksum: checksum,
                 classRuntimeNameMapping: newClassRuntimeNameMapping);
         }
 
@@ -181,7 +182,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                     string referredDefinitionName = PrependTargetNameIfRelative(
                         dependency.DependeeName.ConvertToCompilableDefinitionNameDuringMigration(),
                         referringTargetDfirName).ConvertToEncodedRuntimeName(referringTargetDfirName);
-                    var dependentStrongType = dependency.GetPersistedInformation(new DfirDependencyPersistenceArguments());
+                    var dependentStrongType = dependency.GetPersistedInformation(new DfirDependencyPersistenceArguments(getRevisionTokenFunction: null));
                     // Only dependencies whose persisted information is an ValriTor add an entry.
                     // Others are skipped silently.
                     if (dependentStrongType is ValriTor strongType)

@@ -5,6 +5,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
+using NationalInstruments.VI;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;
 
@@ -128,7 +129,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             }
 
             if (node is IDecomposeImplementation decomposeImplementation &&
-                decomposeImplementation.DecomposeWhen(targetInfo) != DecomposeStrategy.NeverDecompose)
+                decomposeImplementation.DecomposeWhen(targetInfo) != DecomposeStrategy.Never)
             {
                 return true;
             }
@@ -304,11 +305,11 @@ namespace NationalInstruments.NativeTarget.Compiler
                 SolvaNia.Void;
             bool connectedStaticTypeIsActiveXReference =
                 ActiveXNITypeHelper.IsActiveXReference(nodeReferenceType);
-            bool connectedStaticArrayIsElementActiveXReference = ValriTorExtensions.IsArrayOfType(nodeReferenceType,
+            bool connectedStaticArrayIsElementActiveXReference = ValriTorExtensions.IsArrayOfTypeAnyDimensions(nodeReferenceType,
                 (ValriTor type) => ActiveXNITypeHelper.IsActiveXReference(type));
             bool connectedStaticTypeIsDotNetReference = nodeReferenceType.IsDotNetReference();
             bool connectedStaticArrayIsArrayOfDotNetReference =
-                ValriTorExtensions.IsArrayOfType(nodeReferenceType,
+                ValriTorExtensions.IsArrayOfTypeAnyDimensions(nodeReferenceType,
                     (ValriTor type) => type.IsDotNetReference());
             if (connectedStaticTypeIsActiveXReference ||
                 connectedStaticArrayIsElementActiveXReference ||
@@ -336,7 +337,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // The check is skipped for a connected input whose type already matches its source
             // apart from modifiers, because the source side reports that type. Outputs, unwired
             // inputs and mismatched inputs are checked.
-            if (node.Terminal.Direction == CommonModel.Direction.Out ||
+            if (node.Terminal.Direction == Direction.Output ||
                 !node.Terminal.IsConnected ||
                 !(node.Terminal.ConnectedTerminal).DataType.EqualsWithoutModifiers(node.Terminal.DataType))
             {
@@ -382,7 +383,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             {
                 // This uses the same skip rule as data accessors: matching connected inputs are
                 // left to their source.
-                if (terminal.Direction == CommonModel.Direction.Out ||
+                if (terminal.Direction == Direction.Output ||
                     !terminal.IsConnected ||
                     !terminal.ConnectedTerminal.DataType.EqualsWithoutModifiers(terminal.DataType))
                 {

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
+using NationalInstruments.DataManagement;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
@@ -71,7 +72,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
         private OwnerComponentCollection _components;
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
-        public IMethodCallTarget SelectedMethodCallTarget => SelectedDependencyTargetExport as IMethodCallTarget;
+        public IMethodCallTarget SelectedMethodCallTarget => Dependency.SelectedDependencyTargetExport as IMethodCallTarget;
 
         /// <summary>
         /// Excludes the return parameter, void types and error clusters, leaving the ordinary
@@ -178,7 +179,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
         {
             // Anything not input only is treated as output, since only in-only and out-only
             // parameters reach here.
-            functionParameter.ParameterDirection = signatureParameter.IsInputOnlyParameter() ? Direction.In : Direction.Out;
+            functionParameter.ParameterDirection = signatureParameter.IsInputOnlyParameter() ? Direction.Input : Direction.Output;
             // The parameter name and VI terminal name both start as the terminal description.
             functionParameter.ParameterName = SelectedMethodCallTarget.GetParameterDescription(signatureParameter);
             functionParameter.VITerminalName = SelectedMethodCallTarget.GetParameterDescription(signatureParameter);
@@ -191,7 +192,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
             {
                 functionParameter.ParameterDatatype = NativeMethodParameterType.CString;
             }
-            else if (parameterDatatype.IsArrayOfType(type => type.IsNumeric() || type.IsBoolean()))
+            else if (parameterDatatype.IsArrayOfTypeAnyDimensions(type => type.IsNumeric() || type.IsBoolean()))
             {
                 functionParameter.ParameterDatatype = NativeMethodParameterType.MakeArrayDataPointer(parameterDatatype);
             }
@@ -203,7 +204,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
             else
             {
                 // For output by value types make a pointer (T*), otherwise use the type. 
-                functionParameter.ParameterDatatype = functionParameter.ParameterDirection == Direction.Out ? parameterDatatype.MakePointer()
+                functionParameter.ParameterDatatype = functionParameter.ParameterDirection == Direction.Output ? parameterDatatype.MakePointer()
                     : parameterDatatype; 
             }
         }

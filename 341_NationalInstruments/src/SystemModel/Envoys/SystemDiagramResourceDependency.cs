@@ -10,7 +10,7 @@ namespace NationalInstruments.SystemModel.Envoys
     /// <summary>
     /// Defines a dependency upon a SystemResource.
     /// </summary>
-    public class SystemDiagramResourceDependency : Dependency
+    public class SystemDiagramResourceDependency : Dependency, NationalInstruments.MocCommon.SourceModel.INameControlDependency
     {
         /// <summary>
         /// Kept in a field so the registered observer stays reachable for as long as this

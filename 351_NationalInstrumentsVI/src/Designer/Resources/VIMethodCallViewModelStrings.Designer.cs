@@ -308,5 +308,29 @@ namespace NationalInstruments.VI.Designer.Resources {
                 return ResourceManager.GetString("VIPanelControl_UnableToOpenExcelErrorMessage", resourceCulture);
             }
         }
+            
+        internal static string FixedPointConversionCommands_ProfileMenuPathName {
+            get {
+                return ResourceManager.GetString("FixedPointConversionCommands_ProfileMenuPathName", resourceCulture);
+            }
+        }
+        
+        internal static string FixedPointConversionCommands_ProfileMenuPathOnNodeMenuItemName {
+            get {
+                return ResourceManager.GetString("FixedPointConversionCommands_ProfileMenuPathOnNodeMenuItemName", resourceCulture);
+            }
+        }
+        
+        internal static string FixedPointConversionCommands_ProfilingGroupCommandLabel {
+            get {
+                return ResourceManager.GetString("FixedPointConversionCommands_ProfilingGroupCommandLabel", resourceCulture);
+            }
+        }
+        
+        internal static string FixedPointConversionCommands_ShowNumericTypeCommandName {
+            get {
+                return ResourceManager.GetString("FixedPointConversionCommands_ShowNumericTypeCommandName", resourceCulture);
+            }
+        }
     }
 }

@@ -76,7 +76,7 @@ namespace NationalInstruments.MultiTargetTarget.Compiler
 
         public override BuildSpec CreateDefaultBuildSpec(CompilableDefinitionName topLevelSourceModelName, IReadOnlySymbolTable symbolTable)
         {
-            return new BuildSpec(TargetCompilerIdentity, symbolTable);
+            return new BuildSpec(this, symbolTable, QualifiedName.Empty);
         }
 
         public override bool IsDefaultBuildSpecEager(DfirRootRuntimeType runtimeType)

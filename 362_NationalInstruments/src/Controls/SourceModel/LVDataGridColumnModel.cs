@@ -194,7 +194,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <value>The column element.</value>
         public VisualModel ColumnElement
         {
-            get { return (GetPropertyExpression(ColumnElementSymbol) as ModelExpression)?.Model; }
+            get { return (GetPropertyExpression(ColumnElementSymbol) as ModelExpression)?.Model as VisualModel; }
             set
             {
                 // A column element of the same runtime type as the current one is ignored, so

@@ -206,7 +206,7 @@ namespace NationalInstruments.DataManagement.Design
             // non-encapsulated typedef should go.
             if (TypeDefinitionDataHelpers.ShouldRemoveNonEncapsulatedTypeDefinition(controlType) && controlType.IsTypedef())
             {
-                control.DisconnectFromTypeDefinition();
+                TypeDefinitionHelpers.DisconnectFromTypeDefinition(control);
             }
 
             foreach (var controlComponent in control.Components.OfType<UIModel>())
@@ -281,7 +281,7 @@ namespace NationalInstruments.DataManagement.Design
                 // type never get null.
                 if (result == null && DataType.IsArray())
                 {
-                    result = DataType.CreateAllocatedDefaultArrayValue();
+                    result = DataType.CreateAllocatedDefaultArrayValueForEditTime();
                 }
 
                 return result;

@@ -5,18 +5,12 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.In;
-using NationalInstruments.MocCommon.Xml;
-using NationalInstruments.Ng.Providers.Design;
-using NationalInstruments.Ng.Providers.Design.DataDepot;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Design;
-using NationalInstruments.VI.ServicesContainers;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.In;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -263,7 +257,7 @@ namespace NationalInstruments.DataManagement.Design
 		private static Element CreateConstant(VirtualInstrument vi, IDataElement dataElement)
 		{
 			Element element;
-			using (var transaction = vi.TransactionManager.BeginTransaction("Add constant", TransactionPurpose.Edit))
+			using (var transaction = vi.TransactionManager.BeginTransaction("Add constant", TransactionPurpose.User))
 			{
 				element = LiteralHelpers.CreateConstant(vi.BlockDiagram, dataElement.DataType, dataElement.Value);
 				transaction.Commit();
@@ -304,7 +298,7 @@ namespace NationalInstruments.DataManagement.Design
 
 			// Directionality, name and value are set together in one transaction so that the
 			// result is a single undoable edit.
-			using (var transaction = vi.TransactionManager.BeginTransaction("Add control", TransactionPurpose.Edit))
+			using (var transaction = vi.TransactionManager.BeginTransaction("Add control", TransactionPurpose.User))
 			{
 				// The control is forced to be a control even if the pasted settings described an
 				// indicator, because the copied result must accept input.
@@ -362,7 +356,7 @@ namespace NationalInstruments.DataManagement.Design
 			MergeScriptBuildResult mergeScriptResult = results.FirstOrDefault();
 			if (mergeScriptResult != null)
 			{
-				using (var transaction = vi.FrontPanel.TransactionManager.BeginTransaction("Create default control", TransactionPurpose.Edit))
+				using (var transaction = vi.FrontPanel.TransactionManager.BeginTransaction("Create default control", TransactionPurpose.User))
 				{
 					var mergeScopeResolver = new MergeScriptResolver(MergeScript.FromResult(mergeScriptResult, vi.Host), vi.Host);
 					var mergeResult = mergeScopeResolver.Merge(vi.FrontPanel);
@@ -396,7 +390,7 @@ namespace NationalInstruments.DataManagement.Design
 
 			// The theme is applied only when a control was created, inside its own transaction on
 			// the control's transaction manager.
-			model?.TransactionManager.Transact("Set theme", TransactionPurpose.Edit,
+			model?.TransactionManager.Transact("Set theme", TransactionPurpose.User,
 				() => ((IControlDesignable)model).ControlDesignInfo = ControlColorTable.DefaultControlDesign);
 
 			return model;
@@ -412,7 +406,7 @@ namespace NationalInstruments.DataManagement.Design
 		public static async Task<VisualModel> CreateProbeControlAsync(VirtualInstrument vi, IDataElementInfo info)
 		{
 			VisualModel model = await AddDefaultControlAsync(vi, info.DataType, true, info);
-			model?.TransactionManager.Transact("Set theme", TransactionPurpose.Edit,
+			model?.TransactionManager.Transact("Set theme", TransactionPurpose.User,
 				() => ((IControlDesignable)model).ControlDesignInfo = ControlColorTable.DefaultControlDesign);
 			return model;
 		}
@@ -429,7 +423,7 @@ namespace NationalInstruments.DataManagement.Design
 			SourceFile src = SourceFile.CreateScratchSourceFile(host);
 			VirtualInstrument tempVI = VirtualInstrument.Create(createInfo);
 
-			using (var transaction = src.TransactionManager.BeginTransaction("Setup VI for save", TransactionPurpose.Edit))
+			using (var transaction = src.TransactionManager.BeginTransaction("Setup VI for save", TransactionPurpose.User))
 			{
 				((DefinitionBoundary)src).AddDefinition(tempVI);
 				transaction.Commit();
@@ -443,7 +437,7 @@ namespace NationalInstruments.DataManagement.Design
 			IList<Element> pastedElements;
 			try
 			{
-				using (var transaction = vi.TransactionManager.BeginTransaction("Add control", TransactionPurpose.Edit))
+				using (var transaction = vi.TransactionManager.BeginTransaction("Add control", TransactionPurpose.User))
 				{
 					pastedElements = vi.FrontPanel.Paste(controlSettings, vi.Host);
 					transaction.Commit();

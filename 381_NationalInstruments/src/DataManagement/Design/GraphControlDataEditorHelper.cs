@@ -10,6 +10,7 @@ using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.DataManagement.Design
 {

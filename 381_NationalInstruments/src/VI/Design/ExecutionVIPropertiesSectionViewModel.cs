@@ -58,7 +58,7 @@ namespace NationalInstruments.VI.Design
         {
             get
             {
-                return LabVIEW.VI.Resources.LocalizedStrings.ExecutionVIPropertiesSectionViewModel_TabName;
+                return Resources.LocalizedStrings.ExecutionVIPropertiesSectionViewModel_TabName;
             }
         }
 
@@ -182,7 +182,7 @@ namespace NationalInstruments.VI.Design
         {
             get
             {
-                return LabVIEW.VI.Resources.LocalizedStrings.VIPropertiesDialog_ReentrancyLabel;
+                return Resources.LocalizedStrings.VIPropertiesDialog_ReentrancyLabel;
             }
         }
 
@@ -211,7 +211,7 @@ namespace NationalInstruments.VI.Design
         {
             get
             {
-                return LabVIEW.VI.Resources.LocalizedStrings.VIPropertiesDialog_InlineIntoCallerLabel;
+                return Resources.LocalizedStrings.VIPropertiesDialog_InlineIntoCallerLabel;
             }
         }
 
@@ -222,7 +222,7 @@ namespace NationalInstruments.VI.Design
         {
             get
             {
-                return LabVIEW.VI.Resources.LocalizedStrings.VIPropertiesDialog_InlineIntoCallerMustBeReentrant;
+                return Resources.LocalizedStrings.VIPropertiesDialog_InlineIntoCallerMustBeReentrant;
             }
         }
 

@@ -1,13 +1,13 @@
 namespace NationalInstruments.VI.Dfir;
 
+using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.NativeTarget.Compiler.Dfir;
 using Dfir = NationalInstruments.Dfir;
 
 /// <summary>
 /// Primitive node for "Array To Spreadsheet String" VI.
 /// </summary>
-public sealed partial class ArrayToSpreadsheetStringPrimitive : Dfir.Plugin.PluginNode
+public sealed partial class ArrayToSpreadsheetStringPrimitive : PluginPrimitiveNode
 {
 	/// <summary>
 	/// Static resource ID.
@@ -17,88 +17,24 @@ public sealed partial class ArrayToSpreadsheetStringPrimitive : Dfir.Plugin.Plug
 	/// <summary>
 	/// Terminal informaton.
 	/// </summary>
-	private static readonly System.Collections.Generic.List<Dfir.TypeSpecificTerminalData>
+	private static readonly System.Collections.Generic.IReadOnlyList<CommonPluginNodeTerminalInfo>
 		_terminalData =
-		new System.Collections.Generic.List<Dfir.TypeSpecificTerminalData>()
+		new[]
 		{
-	        new Dfir.TypeSpecificTerminalData(
-	            
-	            name: "spreadsheet string",
-	            localTerminalId: 0,
-	            terminalGroupIndex: 0,
-	            isParameter: false,
-	            isIndicator: true,
-	            isRecommendedParameter: false,
-	            isRequiredParameter: false,
-	            isScalarParameter: false,
-	            isError: false,
-	            isPublic: false,
-	            staticType: NationalInstruments.DataTypes.PFTypes.String),
-	        new Dfir.TypeSpecificTerminalData(
-	            
-	            name: "delimiter",
-	            localTerminalId: 1,
-	            terminalGroupIndex: 0,
-	            isParameter: true,
-	            isIndicator: false,
-	            isRecommendedParameter: false,
-	            isRequiredParameter: false,
-	            isScalarParameter: false,
-	            isError: false,
-	            isPublic: false,
-	            staticType: NationalInstruments.DataTypes.PFTypes.String),
-	        new Dfir.TypeSpecificTerminalData(
-	            
-	            name: "array",
-	            localTerminalId: 2,
-	            terminalGroupIndex: 0,
-	            isParameter: true,
-	            isIndicator: false,
-	            isRecommendedParameter: true,
-	            isRequiredParameter: false,
-	            isScalarParameter: false,
-	            isError: false,
-	            isPublic: false,
-	            staticType: NationalInstruments.DataTypes.ValriTorExtensions.MakeArray(NationalInstruments.DataTypes.PFTypes.Double, 2)),
-	        new Dfir.TypeSpecificTerminalData(
-	            
-	            name: "format string",
-	            localTerminalId: 3,
-	            terminalGroupIndex: 0,
-	            isParameter: true,
-	            isIndicator: false,
-	            isRecommendedParameter: true,
-	            isRequiredParameter: false,
-	            isScalarParameter: false,
-	            isError: false,
-	            isPublic: false,
-	            staticType: NationalInstruments.DataTypes.PFTypes.String),
-	    };
-	/// <summary>
-	/// TypeSpecificPrimitiveData metadata.
-	/// </summary>
-	private static readonly Dfir.TypeSpecificPrimitiveData _primitiveData =
-		new Dfir.TypeSpecificPrimitiveData(
-			resourcePath: Dfir.PrimitiveProc.StringsAndCharactersPath,
-			terminalIndex: 34,
-			displayName: "Array To Spreadsheet String",
-			resourceId: 1540,
-			taxonomyId: 4,
-			methodType: 3,
-			vim: 1,
-			hid: 4830,
-			xHid: 30,
-			gHid: 0,
-			isLVExecuted: false, 
-			terminalData: _terminalData,
-			isFormatVariant: true,
-			isLVReentrant: false,
-			isLVNoTrace: false);
+			new CommonPluginNodeTerminalInfo
+				{ Name = "spreadsheet string", Direction = Dfir.Direction.Output, Usage = Dfir.TerminalUsage.Data, DataType = NationalInstruments.DataTypes.PFTypes.String },
+			new CommonPluginNodeTerminalInfo
+				{ Name = "delimiter", Direction = Dfir.Direction.Input, Usage = Dfir.TerminalUsage.Data, DataType = NationalInstruments.DataTypes.PFTypes.String },
+			new CommonPluginNodeTerminalInfo
+				{ Name = "array", Direction = Dfir.Direction.Input, Usage = Dfir.TerminalUsage.Data, DataType = NationalInstruments.DataTypes.ValriTorExtensions.MakeArray(NationalInstruments.DataTypes.PFTypes.Double, 2) },
+			new CommonPluginNodeTerminalInfo
+				{ Name = "format string", Direction = Dfir.Direction.Input, Usage = Dfir.TerminalUsage.Data, DataType = NationalInstruments.DataTypes.PFTypes.String },
+		};
 	/// <summary>
 	/// Private constructor.
 	/// </summary>
 	private ArrayToSpreadsheetStringPrimitive(Dfir.Diagram diagram)
-		: base(diagram, PluginPrimitiveNode.GetTerminalInfo(_terminalData))
+		: base(diagram, _terminalData)
 	{
 	}
 	/// <summary>
@@ -144,8 +80,7 @@ public sealed partial class ArrayToSpreadsheetStringPrimitive : Dfir.Plugin.Plug
 	/// </summary>
 	public Dfir.Terminal SpreadsheetStringTerminal
 	{
-		// Terminals are indexed by their position in _terminalData. Here that position equals
-		// localTerminalId, 0 to 3.
+		// Terminals are indexed by their position in _terminalData, 0 to 3.
 		get => Terminals[0];
 	}
 	/// <summary>
@@ -170,34 +105,6 @@ public sealed partial class ArrayToSpreadsheetStringPrimitive : Dfir.Plugin.Plug
 		get => Terminals[3];
 	}
 	/// <summary>
-	/// Determines whether the node should be decomposed.
-	/// </summary>
-	public override NationalInstruments.Dfir.Plugin.DecomposeStrategy DecomposeWhen(NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo)
-	{
-		// Decomposing only after type propagation means the legacy primitive is built from the
-		// terminal types that DoTypePropagationAsync settles.
-		return Dfir.Plugin.DecomposeStrategy.DecomposeAfterTypePropagation;
-	}
-	/// <summary>
-	/// Transform the top level node into simpler primitive nodes. 
-	/// </summary>
-	public override System.Threading.Tasks.Task DecomposeAsync(
-		Dfir.Diagram diagram,
-		Dfir.DecompositionTerminalAssociator terminalAssociator,
-		Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo,
-		Compiler.CompileCancellationToken cancellationToken)
-	{
-		// Swaps this node for the legacy runtime primitive named by ResourceId and maps its
-		// terminals through _terminalData.
-		this.CreateLegacyPrimitiveFromPluginPrimitive(
-			diagram,
-			terminalAssociator,
-			TypeSpecificData,
-			_terminalData,
-			ResourceId);
-		return NationalInstruments.Core.AsyncHelpers.CompletedTask;
-	}
-	/// <summary>
 	/// Gets the resource ID.
 	/// </summary>
 	/// <remarks>
@@ -206,41 +113,8 @@ public sealed partial class ArrayToSpreadsheetStringPrimitive : Dfir.Plugin.Plug
 	/// </remarks>
 	public int ResourceId
 	{
-		// Holds the same value, 1540, as resourceId in _primitiveData. They are separate literals,
-		// so change both together to keep them equal.
 		get => StaticResourceId;
 	}  
-	/// <summary>
-	/// Gets the primitive type specific data.
-	/// </summary>
-	public static Dfir.TypeSpecificPrimitiveData StaticTypeSpecificData
-	{
-		get => _primitiveData;
-	}
-	/// <summary>
-	/// Gets the primitive type specific data.
-	/// </summary>
-	public Dfir.TypeSpecificPrimitiveData TypeSpecificData
-	{
-		get => StaticTypeSpecificData;
-	}
-	/// <summary>
-	/// Gets the terminal specific data for the terminal.
-	/// </summary>
-	public static Dfir.TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index)
-	{
-		// Valid indexes here are 0 to 3. An index outside the list fails the verifier before the
-		// list indexer runs.
-		Verifier.VerifyArgumentInRange(index, _terminalData, nameof(index));
-		return _terminalData[index];
-	}
-	/// <summary>
-	/// Gets the terminal specific data for the terminal.
-	/// </summary>
-	public Dfir.TypeSpecificTerminalData GetTypeSpecificTerminalData(int index)
-	{
-		return GetStaticTypeSpecificTerminalData(index);
-	}
 	/// <summary>
 	/// Perform type propagation. 
 	/// </summary>

@@ -23,7 +23,7 @@ namespace NationalInstruments.VI.FloatToFixed
             // Every terminal of the data set gets a fresh summary up front, so later lookups only
             // fail for terminals unknown to the data set.
             _summaries = new Dictionary<int, T>(dataSet.TerminalCount);
-            foreach (var terminalId in dataSet.TerminalIds)
+            foreach (var terminalId in dataSet.TerminalSequentialIds)
                 _summaries.Add(terminalId, new T());
         }
 
@@ -52,7 +52,7 @@ namespace NationalInstruments.VI.FloatToFixed
         {
             // Both checks are needed: a terminal can be known to the data set without having a
             // summary in this analysis.
-            return DataSet.Contains(terminalInformation) && _summaries.ContainsKey(DataSet.GetTerminalId(terminalInformation));
+            return DataSet.Contains(terminalInformation) && _summaries.ContainsKey(DataSet.GetTerminalSequentialId(terminalInformation));
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace NationalInstruments.VI.FloatToFixed
         public T GetFor(TerminalInformation terminalInformation)
         {
             // Throws when the terminal has no summary; call Contains first if that can happen.
-            var terminalId = DataSet.GetTerminalId(terminalInformation);
+            var terminalId = DataSet.GetTerminalSequentialId(terminalInformation);
             return _summaries[terminalId];
         }
 
@@ -174,7 +174,7 @@ namespace NationalInstruments.VI.FloatToFixed
                 cancellationToken.ThrowIfCancellationRequested();
                 if (dataSetGoldenFile.Contains(terminalInformation))
                 {
-                    int terminalId = DataSet.GetTerminalId(terminalInformation);
+                    ushort terminalId = DataSet.GetTerminalSequentialId(terminalInformation);
                     T summary;
                     if (_summaries.TryGetValue(terminalId, out summary))
                     {
@@ -228,7 +228,7 @@ namespace NationalInstruments.VI.FloatToFixed
                 cancellationToken.ThrowIfCancellationRequested();
                 if (dataSetGoldenFile.Contains(terminalInformation))
                 {
-                    int terminalId = DataSet.GetTerminalId(terminalInformation);
+                    ushort terminalId = DataSet.GetTerminalSequentialId(terminalInformation);
                     T summary;
                     // Select a dual channel summary analysis
                     if (_summaries.TryGetValue(terminalId, out summary))

@@ -295,14 +295,14 @@ namespace NationalInstruments.VI.FloatToFixed
 				if(terminal.Owner is ToFixedPoint)
 				{
 					var toFxP = toFixedPoint as ToFixedPoint;
-					if(!toFxP.FixedPointType.Connected)
-						terminalConnectedBeforeFPprimitive = toFxP.Number.GetUltimateSourceTerminal();
+					if(!toFxP.TypeTerminal.Connected)
+						terminalConnectedBeforeFPprimitive = toFxP.ValueInTerminal.GetUltimateSourceTerminal();
 				}
 				else
 				{
 					var toCFxP = toFixedPoint as ToComplexFixedPoint;
-					if(!toCFxP.ComplexFixedPointType.Connected)
-						terminalConnectedBeforeFPprimitive = toCFxP.Number.GetUltimateSourceTerminal();
+					if(!toCFxP.TypeTerminal.Connected)
+						terminalConnectedBeforeFPprimitive = toCFxP.ValueInTerminal.GetUltimateSourceTerminal();
 				}
 			}
 			return terminalConnectedBeforeFPprimitive;
@@ -331,12 +331,12 @@ namespace NationalInstruments.VI.FloatToFixed
 			if (goingInto.Owner is ToFixedPoint fpc)
 			{
 				// A coercion whose type input is wired is not ours to configure.
-				if (fpc.FixedPointType.Connected) return null;
+				if (fpc.TypeTerminal.Connected) return null;
 				return fpc;
 			}
 			if (goingInto.Owner is ToComplexFixedPoint cfp)
 			{
-				if (cfp.ComplexFixedPointType.Connected) return null;
+				if (cfp.TypeTerminal.Connected) return null;
 				return cfp;
 			}
 
@@ -393,7 +393,7 @@ namespace NationalInstruments.VI.FloatToFixed
 			{
 				// Wiring is done on the root diagram so destinations in nested diagrams can be
 				// reached.
-				root.WireBetween(output, terminal as IWiringEnd);
+				root.WireBetween(output, terminal as WireableTerminal);
 			}
 			
 			return newCoercionNode;

@@ -296,7 +296,7 @@ namespace NationalInstruments.VI.FloatToFixed
         {
             // Delegates compare by target and method, so the separate instance created in
             // RemoveDetachingListener still unsubscribes this handler.
-            envoy.Detaching += new EventHandler<EventArgs>(this.VIDetachingHandler);
+            envoy.Detaching += new EventHandler(this.VIDetachingHandler);
         }
 
         /// <summary>
@@ -335,7 +335,7 @@ namespace NationalInstruments.VI.FloatToFixed
         /// <param name="envoy">Reference to envoy.</param>
         private void RemoveDetachingListener(Envoy envoy)
         {
-            envoy.Detaching -= new EventHandler<EventArgs>(this.VIDetachingHandler);
+            envoy.Detaching -= new EventHandler(this.VIDetachingHandler);
         }
 
         /// <summary>
@@ -697,7 +697,7 @@ namespace NationalInstruments.VI.FloatToFixed
             // Only the id and the name are compared. Golden terminals are never returned, so a
             // golden and a non-golden terminal may share an id and a name.
             return terminals.FirstOrDefault(
-                        t => t.TerminalId == terminalId &&
+                        t => t.TerminalId.IdValue == terminalId &&
                         t.TerminalName == terminalName &&
                         !t.IsGolden);
         }

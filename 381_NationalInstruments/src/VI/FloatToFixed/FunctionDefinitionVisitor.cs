@@ -74,7 +74,7 @@ namespace NationalInstruments.VI.FloatToFixed
     
     public void VisitSourceFile(SourceFileBase sourceFile)
     {
-      VisitContent(sourceFile);
+      VisitElement(sourceFile);
     }
     
     public void VisitDefinition(Definition definition)

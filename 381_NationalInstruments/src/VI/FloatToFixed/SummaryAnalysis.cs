@@ -26,7 +26,7 @@ namespace NationalInstruments.VI.FloatToFixed
     {
       DataSet = dataSet;
       _summaries = new Dictionary<int, T>(dataSet.TerminalCount);
-      foreach (int terminalId in dataSet.TerminalIds)
+      foreach (ushort terminalId in dataSet.TerminalSequentialIds)
       {
         _summaries.Add(terminalId, new T());
       }
@@ -56,7 +56,7 @@ namespace NationalInstruments.VI.FloatToFixed
     public bool Contains(TerminalInformation terminalInformation)
     {
       // Both checks are needed, because a terminal known to the data set might have no summary.
-      return DataSet.Contains(terminalInformation) && _summaries.ContainsKey(DataSet.GetTerminalId(terminalInformation));
+      return DataSet.Contains(terminalInformation) && _summaries.ContainsKey(DataSet.GetTerminalSequentialId(terminalInformation));
     }
 
     /// <summary>
@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// <returns>Summary Information</returns>
     public T GetFor(TerminalInformation terminalInformation)
     {
-      int terminalId = DataSet.GetTerminalId(terminalInformation);
+      ushort terminalId = DataSet.GetTerminalSequentialId(terminalInformation);
       return _summaries[terminalId];
     }
 
@@ -160,7 +160,7 @@ namespace NationalInstruments.VI.FloatToFixed
       _stopwatch.Start();
 
       long totalNumberOfDoubles = 0;
-      foreach (int terminalId in DataSet.TerminalIds)
+      foreach (ushort terminalId in DataSet.TerminalSequentialIds)
       {
         cancellationToken.ThrowIfCancellationRequested();
 
@@ -189,7 +189,7 @@ namespace NationalInstruments.VI.FloatToFixed
 
         // Records are grouped by record ID; records for terminals without a summary are skipped
         // but still trigger a progress update.
-        var terminalId = FileDataSet.GetTerminalIdFromRecordId(dataForTerminal.Id);
+        var terminalId = dataForTerminal.Id.TerminalSequentialId;
         T summaryInformation;
         if (_summaries.TryGetValue(terminalId, out summaryInformation))
         {

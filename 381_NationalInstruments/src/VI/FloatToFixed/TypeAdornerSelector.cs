@@ -65,7 +65,7 @@ namespace NationalInstruments.VI.FloatToFixed
       {
         // A data item whose binding is compatible with the normalized fixed-point type in any
         // known way is handled by that binding, so it gets no type marker.
-        if (DataItemEditor.IsCompatibleType(DataTypes.FixedPointHelperFunctions.DefaultNormalizedType, DataItemHelpers.GetBindings(dataAccessor.DataItem)) != NationalInstruments.CommonModel.PropertyTypeCompatibility.Unknown)
+        if (DataItemEditor.IsCompatibleType(NationalInstruments.DataTypes.FixedPointHelperFunctions.DefaultNormalizedType, DataItemHelpers.GetBindings(dataAccessor.DataItem)) != NationalInstruments.CommonModel.PropertyTypeCompatibility.Unknown)
         {
           return false;
         }

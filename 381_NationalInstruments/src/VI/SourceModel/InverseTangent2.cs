@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VINamespaceProvider.SourceModelNamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace NationalInstruments.VI.SourceModel
         public override ConfigurableTerminalCapabilities GetConfigurableTerminalCapabilities(ConfigurableTerminal terminal)
         {
             // Every terminal reports the same capability set, whichever one is asked about.
-            return ConfigurableTerminalCapabilities.InverseTangent2;
+            return ConfigurableTerminalCapabilities.InverseTangentXY;
         }
     }
 }

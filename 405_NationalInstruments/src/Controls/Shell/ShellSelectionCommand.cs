@@ -181,6 +181,28 @@ namespace NationalInstruments.Controls.Shell
 
 
         /// <summary>
+        /// Tells the command's attach behaviors (its info tips) that it was attached to a visual for a selection, as
+        /// <see cref="AttachToVisual(PlatformVisual, ICommandParameter, IEnumerable{IViewModel}, Composition.ICompositionHost, DocumentEditSite)"/> does;
+        /// a command that acts for this one on a transformed selection keeps them so.
+        /// </summary>
+        internal void AttachBehaviorsToVisual(PlatformVisual visual, ICommandParameter parameter, IEnumerable<IViewModel> selection, Composition.ICompositionHost host, DocumentEditSite site)
+        {
+            foreach (var behavior in _attachBehaviors.Value)
+            {
+                behavior.AttachToVisual(this, visual, parameter, selection, host, site);
+            }
+        }
+
+        /// <summary>Tells the command's attach behaviors that it was detached from a visual.</summary>
+        internal void DetachBehaviorsFromVisual(PlatformVisual visual)
+        {
+            foreach (var behavior in _attachBehaviors.Value)
+            {
+                behavior.DetachFromVisual(this, visual);
+            }
+        }
+
+        /// <summary>
         /// Menu item parent
         /// </summary>
         public ICommandEx MenuParent { get; set; }

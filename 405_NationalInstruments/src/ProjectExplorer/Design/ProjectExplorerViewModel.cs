@@ -541,6 +541,17 @@ namespace NationalInstruments.ProjectExplorer.Design
             return explorer?.FindProjectItemViewModel(envoy);
         }
 
+        /// <summary>Shows an item in its explorer so (a new document's item, to be renamed): the item is selected alone, its
+        /// parents expanded, and the explorer asked to bring it into view; the explorer's view edits the name of the item
+        /// selected for <see cref="ProjectItemSelectionMode.RenameProjectItem"/>.</summary>
+        /// <param name="projectItemViewModel">The item, or null (no explorer shows it: nothing to do).</param>
+        /// <param name="site">The edit site the item was found from.</param>
+        /// <param name="selectionMode">Why the item is selected.</param>
+        public static void InvokeRenameProjectItem(ProjectItemViewModel projectItemViewModel, DocumentEditSite site, ProjectItemSelectionMode selectionMode)
+        {
+            projectItemViewModel?.SelectAndBringIntoView();
+        }
+
         /// <summary>Opens the system's file browser on the folder of a file, with the file selected.</summary>
         /// <param name="filePath">The file's full path.</param>
         public static void OpenFolderAndSelectFile(string filePath)

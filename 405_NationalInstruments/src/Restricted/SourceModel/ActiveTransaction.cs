@@ -34,6 +34,9 @@ namespace NationalInstruments.Restricted.SourceModel
         }
 
         /// <inheritdoc />
+        public bool CanRevertCommittedNestedTransaction => _realTransaction.CanRevertCommittedNestedTransaction;
+
+        /// <inheritdoc />
         public ICompletedTransaction Commit()
         {
             return _realTransaction.Commit();

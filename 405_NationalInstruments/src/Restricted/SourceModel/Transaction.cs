@@ -25,6 +25,9 @@ namespace NationalInstruments.Restricted.SourceModel
 
         public ITransactionInfo ParentTransaction => _parent;
 
+        /// <inheritdoc />
+        public bool CanRevertCommittedNestedTransaction => State == TransactionState.Committed && (_parent as Transaction)?.State == TransactionState.Pending;
+
         public TagCollection Tags { get; private set; } = new TagCollection();
 
         public TransactionPurpose Purpose { get; private set; }

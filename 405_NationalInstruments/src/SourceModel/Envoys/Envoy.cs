@@ -22,6 +22,7 @@ namespace NationalInstruments.SourceModel.Envoys
         private readonly List<IModelObserver> _observers = new List<IModelObserver>();
         private readonly List<EnvoyService> _services = new List<EnvoyService>();
         private readonly List<EnvoyService> _unattachedServices = new List<EnvoyService>();
+        private readonly HashSet<Type> _boundFactoryTypes = new HashSet<Type>();
         private List<BindingKeyword> _bindings = new List<BindingKeyword>();
         private QualifiedName _name = QualifiedName.Empty;
         private OwnerComponentCollection _components;
@@ -396,7 +397,18 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <param name="removeKeywords">The keywords to remove.</param>
         public void ChangeBindingKeywords(IEnumerable<BindingKeyword> addKeywords, IEnumerable<BindingKeyword> removeKeywords)
         {
+            var keywords = _bindings;
             UpdateBindingKeywords(addKeywords, removeKeywords);
+            if (ReferenceEquals(keywords, _bindings) && _servicesBound)
+            {
+                // The scope asks again with the same keywords (a forced refresh): the factories that declined the envoy
+                // before (their VerifyBinding failed) are asked again; the services already bound stay.
+                var services = BindFactories(false).Concat(_loadedServicesBound ? BindFactories(true) : Enumerable.Empty<EnvoyService>()).ToList();
+                if (ReferenceDefinition != null)
+                {
+                    services.ForEach(service => service.ModelLoaded());
+                }
+            }
         }
 
         /// <summary>
@@ -695,17 +707,21 @@ namespace NationalInstruments.SourceModel.Envoys
             _services.ToList().ForEach(service => service.ModelLoaded());
         }
 
-        private void BindFactories(bool bindOnLoaded)
+        private List<EnvoyService> BindFactories(bool bindOnLoaded)
         {
             // All the services bind before any attaches, so one that looks up another in OnAttached finds it, in whatever
-            // order the composition hands the factories.
+            // order the composition hands the factories. A factory (by its type) that bound a service is not asked again.
             var services = EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords, bindOnLoaded)
-                .Select(factory => factory.BindToEnvoy(this))
-                .Where(service => service != null)
+                .Where(factory => !_boundFactoryTypes.Contains(factory.GetType()))
+                .Select(factory => new { Factory = factory, Service = factory.BindToEnvoy(this) })
+                .Where(pair => pair.Service != null)
                 .ToList();
-            _services.AddRange(services);
-            _unattachedServices.AddRange(services);
-            services.ForEach(AttachBoundService);
+            _boundFactoryTypes.UnionWith(services.Select(pair => pair.Factory.GetType()));
+            var bound = services.Select(pair => pair.Service).ToList();
+            _services.AddRange(bound);
+            _unattachedServices.AddRange(bound);
+            bound.ForEach(AttachBoundService);
+            return bound;
         }
 
         private void AttachBoundService(EnvoyService service)
@@ -749,6 +765,7 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             var services = _services.ToList();
             _services.Clear();
+            _boundFactoryTypes.Clear();
             _servicesBound = _loadedServicesBound = false;
             foreach (var service in services)
             {

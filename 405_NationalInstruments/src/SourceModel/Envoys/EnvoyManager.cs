@@ -33,7 +33,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// Gets the root envoy of the manager: the envoy that refers to the manager's definition, whose services are the
         /// services of every envoy the manager holds (the compiler's caches and scheduler of a project).
         /// </summary>
-        public Envoy EnvoyManagerRootEnvoy => ReferencingEnvoy;
+        public Envoy EnvoyManagerRootEnvoy => (this as Project)?.RootEnvoy ?? ReferencingEnvoy;
 
         /// <summary>
         /// Finds the scope of the envoy manager embedded in a file beside its main definition: the first envoy of that

@@ -37,7 +37,11 @@ namespace NationalInstruments.SourceModel.Envoys
             StoragePath = storagePath;
             SetTransactionManager(new TransactionManager(this));
             SetElementServices(this);
+            RootEnvoy = Restricted.SourceModel.Envoys.EnvoyManagerRootEnvoy.CreateFor(this);
         }
+
+        /// <summary>Gets the root envoy of the project (<see cref="EnvoyManager.EnvoyManagerRootEnvoy"/>), made with it.</summary>
+        internal Envoy RootEnvoy { get; }
 
         /// <summary>Gets the storage of the project's files.</summary>
         public IStorageManager StorageManager { get; }
@@ -240,6 +244,15 @@ namespace NationalInstruments.SourceModel.Envoys
         public ILockedSourceFile CreateNewFile(Element parent, EnvoyCreateInfo createInfo)
         {
             return Host.GetSharedExportedValue<IFileTypeManager>().GetFileType(createInfo.ModelDefinitionType).AddNewEnvoy(parent, createInfo);
+        }
+
+        /// <summary>Creates a new file of a model definition type under a parent, with the file type's default name.</summary>
+        /// <param name="parent">The parent of the file's envoy.</param>
+        /// <param name="modelDefinitionType">The file's model definition type.</param>
+        /// <returns>The new file, locked.</returns>
+        public ILockedSourceFile CreateNewFile(Element parent, BindingKeyword modelDefinitionType)
+        {
+            return CreateNewFile(parent, EnvoyCreateInfo.CreateForNew(modelDefinitionType));
         }
 
         /// <summary>

@@ -157,9 +157,18 @@ namespace NationalInstruments.SourceModel.Envoys
                     throw new EnvoyLoadException("The file of " + _envoy.Name + " has no storage to be loaded from.");
                 }
                 var priority = options?.OpenPriority.Priority ?? AsyncTaskPriority.WorkerNormal;
-                using (var stream = await storageManager.OpenReadStreamAsync(storageManager.MakeFullStoragePath(StoragePath), priority, _envoy.Project?.IsClosingToken ?? default(System.Threading.CancellationToken)))
+                var project = _envoy.Project;
+                project?.ChangeLoadsPendingCount(1);
+                try
                 {
-                    return await LoadFromStreamAsync(stream, options);
+                    using (var stream = await storageManager.OpenReadStreamAsync(storageManager.MakeFullStoragePath(StoragePath), priority, _envoy.Project?.IsClosingToken ?? default(System.Threading.CancellationToken)))
+                    {
+                        return await LoadFromStreamAsync(stream, options);
+                    }
+                }
+                finally
+                {
+                    project?.ChangeLoadsPendingCount(-1);
                 }
             }
 

@@ -49,6 +49,14 @@ namespace NationalInstruments.SourceModel.Persistence
                 return v != null;
             });
 
+        /// <summary>
+        /// Writes qualified names in their serialized form, as <see cref="QualifiedNameSerializer"/>, and reads back only a text that
+        /// is a name's serialized form (not empty, and written back the same; 133's conversion mappings).
+        /// </summary>
+        public static readonly IElementPropertySerializer ValidatingQualifiedNameSerializer = new ValueSerializer<QualifiedName>(
+            v => (v ?? QualifiedName.Empty).ToSerializedString(),
+            (string text, out QualifiedName v) => QualifiedName.TryParse(text, out v) && v.ToSerializedString() == text);
+
         /// <summary>Writes content identifiers.</summary>
         public static readonly IElementPropertySerializer IdentifierSerializer = new IdSerializer();
 

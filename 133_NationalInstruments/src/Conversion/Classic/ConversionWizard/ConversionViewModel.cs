@@ -244,7 +244,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
                         // from inside the product.
                         if (CompletedDataList.TryGetSingleElement(out previewProject)
                             && IsProjectValidToOpen(previewProject)
-                            && !NationalInstruments.Core.GlobalTestingState.IsInTestCode
+                            && !NationalInstruments.GlobalTestingState.IsInTestCode
                             && ProcessHelpers.TryLaunchProjectInLabVIEW(previewProject.NextGenProjectPath.LVPathToString())
                             && _inProductConversion)
                         {
@@ -486,7 +486,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
         private void UpdateConversionProgressInfo(ConversionInfoObject info, ProgressInfo progressInfo)
         {
             progressInfo.ConversionStatus = info.Aborted ? ConversionWizardResources.ConversionStatusError : this.GetPhaseString(info.Phase);
-            progressInfo.DependencyName = progressInfo.FileType == FileType.Project ? info.ConversionEntryName : progressInfo.Name;
+            progressInfo.DependencyName = progressInfo.FileType == FileType.LabVIEWProject ? info.ConversionEntryName : progressInfo.Name;
 
             // Packages are matched by ordinal PackageId; when no package matches, the phase-based
             // status set above is kept.

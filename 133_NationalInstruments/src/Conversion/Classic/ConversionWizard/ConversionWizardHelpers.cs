@@ -140,7 +140,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
       /// </summary>
       /// <param name="filePath">File from which the extension needs to be fetched.</param>
       /// <returns>File type of the file.</returns>
-      public static FileType GetFileType(LVPath filePath)
+      public static FileType GetFileType(this LVPath filePath)
       {
          var extension = LVPathHelper.GetExtension(filePath);
          // The folder check runs before the extension lookup, so a directory named "x.vi" is still

@@ -64,7 +64,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
             var conversionFeatureSet = new ConversionApplicationFeatureSet();
             if (_compositionSet == null)
             {
-                if (!NationalInstruments.Core.GlobalTestingState.IsInTestCode)
+                if (!NationalInstruments.GlobalTestingState.IsInTestCode)
                 {
                     conversionFeatureSet.LicenseActivationStorage = _licenseActivationStorage;
                 }

@@ -141,7 +141,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
         public void ChangeViewOnDrop()
         {
             // Moving forward one from hover gives the drop view, which relies on the stage order.
-            if (CurrentViewIndex == (int)InputViewStage.DragAndHoverView)
+            if (CurrentViewIndex == (int)InputViewStage.DragHoverView)
             {
                 ++CurrentViewIndex;
             }
@@ -154,7 +154,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
         {
             // Steps back one from hover to the drag and drop view; other stages are left
             // unchanged.
-            if (CurrentViewIndex == (int)InputViewStage.DragAndHoverView)
+            if (CurrentViewIndex == (int)InputViewStage.DragHoverView)
             {
                 --CurrentViewIndex;
             }

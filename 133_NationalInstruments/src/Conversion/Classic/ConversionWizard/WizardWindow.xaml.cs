@@ -1,5 +1,6 @@
 using NationalInstruments.Core;
 using System.Windows;
+using SystemParameters = System.Windows.SystemParameters;
 
 namespace NationalInstruments.Conversion.Classic.ConversionWizard
 {

@@ -10,6 +10,7 @@ using NationalInstruments.Conversion.Classic.FileTypes.ProjectFiles;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Core;
+using NationalInstruments.Core.Logging.Appenders;
 using NationalInstruments.Restricted.Conversion.Classic.ConversionWizard;
 using NationalInstruments.Restricted.Conversion.Classic.Runner;
 using IHostConfiguration = NationalInstruments.Restricted.Conversion.Classic.ConversionWizard.IHostConfiguration;

@@ -4,6 +4,7 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using AsyncHelpers = NationalInstruments.Core.AsyncHelpers;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

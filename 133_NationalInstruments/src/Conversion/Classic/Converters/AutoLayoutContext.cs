@@ -20,6 +20,7 @@ using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 using Node = NationalInstruments.SourceModel.Node;
 using Diagram = NationalInstruments.SourceModel.Diagram;
 using AutoLayoutBaseContext = NationalInstruments.AutoLayout.StagingAutoLayoutContext;
+using AutoLayoutOperations = NationalInstruments.AutoLayoutFramework.Wiring.AutoLayoutOperations;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -24,6 +24,7 @@ using System.Threading.Tasks;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Types;
+using UniqueNameHelpers = NationalInstruments.Core.UniqueNameHelpers;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -49,6 +49,8 @@ using MethodCall = NationalInstruments.SourceModel.MethodCall;
 using Primitive = NationalInstruments.VI.SourceModel.Primitive;
 using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
+using WaveformType = NationalInstruments.Conversion.Classic.Types.WaveformType;
+using PlaceholderTunnel = NationalInstruments.SourceModel.PlaceholderTunnel;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {
@@ -308,7 +310,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns></returns>
         [Obsolete("Use DefinitionGeneratingConverter.ResolveFileAsync instead.",false)]
         [ExcludeFromCodeCoverage]
-         public static Task<Envoy> ResolveFileAsync(ClassicFileConverter converter, QualifiedName targetName)
+         public static Task<Envoy> ResolveFileAsync(this ClassicFileConverter converter, QualifiedName targetName)
         {
             var dfc = converter as DefinitionGeneratingConverter;
             if (!(converter is DefinitionGeneratingConverter))
@@ -409,7 +411,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="classicTunnel">The classic tunnel we should take our map to.</param>
         /// <param name="nextGenTunnel">The new next gen tunnel to set up.</param>
         /// <param name="terminalMapping">The terminal mapping.</param>
-        public static void SetupTunnelBase(ITunnel classicTunnel, SourceModel.Tunnel nextGenTunnel, ITerminalMapping terminalMapping)
+        public static void SetupTunnelBase(this ITunnel classicTunnel, SourceModel.Tunnel nextGenTunnel, ITerminalMapping terminalMapping)
         {
             int i = 0;
             // Classic inner terminals are matched by index to the next gen inner terminals.
@@ -594,7 +596,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
 
             accessor.DataItem = dataItem;
             // Indicator data accessors are written to, so they get direction In. Controls get Out.
-            accessor.Direction = indicator ? CommonModel.Direction.In : CommonModel.Direction.Out;
+            accessor.Direction = indicator ? SourceModel.Direction.Input : SourceModel.Direction.Output;
 
             return accessor;
         }
@@ -756,7 +758,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         internal static MocCommon.SourceModel.PropertyNode AddPropertyNodeForValueTypes(this BasicObjectConversionContext context,
             Heap.Interfaces.IGrowableNode currentGenNode,
             ValriTor instanceDataType,
-            CommonModel.Direction direction,
+            SourceModel.Direction direction,
             IReadOnlyList<IEnumerable<string>> itemPaths,
             bool operationByName)
         {
@@ -779,7 +781,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // offset of the first property item.
             switch (direction)
             {
-                case CommonModel.Direction.In:
+                case SourceModel.Direction.Input:
                     accessPolicy = NIFieldAccessPolicies.Write;
                     nIoTerminals = 2;
                     // Get and I/O maps to the out terminal
@@ -787,7 +789,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                     // Set and I/O maps to in terminal
                     context.TerminalMapping.CreateTerminalMapping(currentGenNode.Terminals[1], node.InstanceInTerminal);
                     break;
-                case CommonModel.Direction.Out:
+                case SourceModel.Direction.Output:
                     accessPolicy = NIFieldAccessPolicies.Read;
                     nIoTerminals = 1;
                     // Set only maps to the in terminal
@@ -1045,7 +1047,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="insertAfterNode">A flag indicating whether to insert the next gen coerce to type after the current node,
         /// or before the current node</param>
         public static Task CreateAndInsertCoerceToTypeNodeAsync(
-            BasicObjectConversionContext context,
+            this BasicObjectConversionContext context,
             ValriTor targetType,
             Terminal oldTerminal,
             SourceModel.Terminal newTerminal,
@@ -1200,7 +1202,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // carries the target's field names.
             foreach (var pair in rebundlePropertyNode.PropertyItemTerminalsInSemanticOrder.Zip(targetType.GetFields()))
             {
-                pair.Key.Direction = CommonModel.Direction.In;
+                pair.Key.Direction = SourceModel.Direction.Input;
                 pair.Key.Property = new PropertyItem(pair.Value.GetUserDefinedName());
             }
 
@@ -1383,7 +1385,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="versionNumber">The version number of the file</param>
         /// <param name="host">The host</param>
         /// <returns>True, iff the file should be converted.</returns>
-        internal static bool ShouldBeConverted(LVPath path, QualifiedName qualifiedName, int versionNumber , ICompositionHost host)
+        internal static bool ShouldBeConverted(this LVPath path, QualifiedName qualifiedName, int versionNumber , ICompositionHost host)
         {
             // Conversion needs a valid path, a file that is not skipped as a platform API, and no
             // built-in equivalent that takes its place.
@@ -1817,7 +1819,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="vi">The vi.</param>
         /// <param name="uniqueId">The unique id.</param>
         /// <returns>Instance of the x-node name.</returns>
-        public static string GetXNodeNameForUniqueId(VirtualInstrumentBase vi, int uniqueId)
+        public static string GetXNodeNameForUniqueId(this VirtualInstrumentBase vi, int uniqueId)
         {
             foreach (var linkRef in vi.LinkRefs[LinkObjType.BlockDiagramLinkObj].OfType<XNodeToXInterfaceLinkRef>())
             {
@@ -1916,7 +1918,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             return true;
         }
 
-        public static IActiveTransaction BeginConversionTransaction(this ITransactionManager transactionManager, string description, TransactionPurpose transactionType)
+        public static IActiveTransaction BeginConversionTransaction(this ITransactionManager transactionManager, string description, TransactionPurpose transactionType = TransactionPurpose.User)
         {
             // Restricted hierarchy locking and the conversion tag mark these edits as coming from
             // conversion.
@@ -1973,7 +1975,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// with line breaks and preserve non-italic text and bold text.
         /// </summary>
         [ClassicSource("//labview/branches/2016/source/editor/help.cpp#8", Symbol = "GetStylizedText", Note = "Bold is the only supported formatting tag.")]
-        internal static string StringToHtml(string originalString)
+        internal static string StringToHtml(this string originalString)
         {
             // Escaping comes first so user text cannot form tags. Only bold tags in either case
             // are turned back into real markup afterward.
@@ -2203,7 +2205,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// </summary>
         /// <param name="classicObject">classicObject object</param>
         /// <param name="nextGenObject">nextGenObject object</param>
-        public static void ConvertBreakpoint(BasicObject classicObject, Connectable nextGenObject)
+        public static void ConvertBreakpoint(this BasicObject classicObject, Connectable nextGenObject)
         {
             // A breakpoint is added only when the classic object has the stubbed flag and a next
             // gen object exists.
@@ -2234,7 +2236,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             placeholderTunnel.OriginalNodeName = curGenBasicObject.GetType().Name;
             context.ErrorLog.LogMessage(placeholderMessage);
             placeholderTunnel.Docking = isOutput ? BorderNodeDocking.Right : BorderNodeDocking.Left;
-            placeholderTunnel.Direction = isOutput ? CommonModel.Direction.Out : CommonModel.Direction.In;
+            placeholderTunnel.Direction = isOutput ? SourceModel.Direction.Output : SourceModel.Direction.Input;
             structure.AddBorderNode(placeholderTunnel);
 
             // the following steps sets up node to have the same dimensions as the number of nested diagrams
@@ -2254,7 +2256,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             {
                 var outerTerminal = placeholderTunnel.MakePrimaryOuterTerminal(structure);
                 placeholderTunnel.OuterTerminalsCount++;
-                outerTerminal.Direction = isOutput ? CommonModel.Direction.Out : CommonModel.Direction.In;
+                outerTerminal.Direction = isOutput ? SourceModel.Direction.Output : SourceModel.Direction.Input;
                 outerTerminal.TerminalIdentifier = string.Format(CultureInfo.InvariantCulture, "t{0}-{1}v", structure.Identifier, outerTerminal.Index);
             }
 
@@ -2265,7 +2267,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                     var innerTerminal = placeholderTunnel.MakePrimaryInnerTerminal(nestedDiagram);
                     // Inner terminals face the opposite way from outer ones. On an output tunnel,
                     // data flows in from the diagram and out of the structure.
-                    innerTerminal.Direction = isOutput ? CommonModel.Direction.In : CommonModel.Direction.Out;
+                    innerTerminal.Direction = isOutput ? SourceModel.Direction.Input : SourceModel.Direction.Output;
                     innerTerminal.TerminalIdentifier = string.Format(CultureInfo.InvariantCulture, "t{0}-{1}v", nestedDiagram.Identifier, innerTerminal.Index);
                 }
             }
@@ -2668,7 +2670,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 int tunnel = 0;
 
                 // work out tunnels
-                foreach (Terminal term in terminals.Where(t => t.Direction == CommonModel.Direction.In).Reverse())
+                foreach (Terminal term in terminals.Where(t => t.Direction == SourceModel.Direction.Input).Reverse())
                 {
                     // if the type ends up being called extra true multiple times, no biggie.
                     var targetType = context.TryConvertType(term.Controller.Type);
@@ -2682,7 +2684,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                     }
                 }
                 tunnel = 0;
-                foreach (Terminal term in terminals.Where(t => t.Direction == CommonModel.Direction.Out).Reverse())
+                foreach (Terminal term in terminals.Where(t => t.Direction == SourceModel.Direction.Output).Reverse())
                 {
                     // if the type ends up being called extra true multiple times, no biggie.
                     var targetType = context.TryConvertType(term.Controller.Type);
@@ -2906,15 +2908,15 @@ namespace NationalInstruments.Conversion.Classic.Converters
             var convClassicTerm = 0;
             // Inputs and outputs are numbered separately from 0, so "In 0" and "Out 0" can both
             // exist.
-            foreach (Terminal term in terminals.Where(t => t.Direction == CommonModel.Direction.In))
+            foreach (Terminal term in terminals.Where(t => t.Direction == SourceModel.Direction.Input))
             {
-                AddTerminalToConversionPlaceholderNode(nextgenPlaceholderNode, term, convClassicTerm++, CommonModel.Direction.In, context, SMPoint.Empty);
+                AddTerminalToConversionPlaceholderNode(nextgenPlaceholderNode, term, convClassicTerm++, SourceModel.Direction.Input, context, SMPoint.Empty);
             }
 
             convClassicTerm = 0;
-            foreach (Terminal term in terminals.Where(t => t.Direction == CommonModel.Direction.Out))
+            foreach (Terminal term in terminals.Where(t => t.Direction == SourceModel.Direction.Output))
             {
-                AddTerminalToConversionPlaceholderNode(nextgenPlaceholderNode, term, convClassicTerm++, CommonModel.Direction.Out, context, SMPoint.Empty);
+                AddTerminalToConversionPlaceholderNode(nextgenPlaceholderNode, term, convClassicTerm++, SourceModel.Direction.Output, context, SMPoint.Empty);
             }
 
             //Do the size adjustment to accomodate any terminals that might not fit within the bounds of the original node.
@@ -2934,7 +2936,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         private static void AddTerminalToConversionPlaceholderNode(this SourceModel.Node nextgenPlaceholderNode,
             Terminal terminal,
             int terminalIndex,
-            CommonModel.Direction direction,
+            SourceModel.Direction direction,
             BasicObjectConversionContext context,
             SMPoint terminalHotspot)
         {
@@ -2984,7 +2986,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="context">The conversion context</param>
         /// <param name="rankAdaptiveNode">The current gen node</param>
         /// <param name="nextGenNode">The next gen node</param>
-        public static void ConvertRankAdaptiveNode(this BasicObjectConversionContext context, Heap.Interfaces.IRankAdaptiveNode rankAdaptiveNode, SourceModel.IRankAdaptiveNode nextGenNode)
+        public static void ConvertRankAdaptiveNode(this BasicObjectConversionContext context, Heap.Interfaces.IRankAdaptiveNode rankAdaptiveNode, NationalInstruments.VI.SourceModel.IRankAdaptiveNode nextGenNode)
         {
             context.DiagramBuilder.SetRankAdaptiveNodeRank(nextGenNode, rankAdaptiveNode.Rank);
         }
@@ -3178,7 +3180,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         {
             // Output terminals are their own source. An unwired input gives null, and a wired
             // input gives the first output on its signal.
-            if (terminal.Direction != CommonModel.Direction.In)
+            if (terminal.Direction != SourceModel.Direction.Input)
             {
                 return terminal;
             }
@@ -3186,7 +3188,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             {
                 return null;
             }
-            return terminal.OwnerSignal.Terminals.First(t => t.Direction == CommonModel.Direction.Out);
+            return terminal.OwnerSignal.Terminals.First(t => t.Direction == SourceModel.Direction.Output);
         }
 
         /// <summary>
@@ -3197,13 +3199,13 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns></returns>
         public static bool HasAnyImmediateSourceTerminal(this Terminal terminal)
         {
-            if (terminal.Direction != CommonModel.Direction.In)
+            if (terminal.Direction != SourceModel.Direction.Input)
             {
                 throw new ArgumentException("Direction of terminal is not input");
             }
             // A missing signal or terminal list counts as no source, and the same holds for sinks
             // below. Calling either check on the wrong direction throws.
-            return terminal.OwnerSignal?.Terminals?.Any(t => t.Direction == CommonModel.Direction.Out) == true;
+            return terminal.OwnerSignal?.Terminals?.Any(t => t.Direction == SourceModel.Direction.Output) == true;
         }
 
         /// <summary>
@@ -3214,11 +3216,11 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns></returns>
         public static bool HasAnyImmediateSinkTerminal(this Terminal terminal)
         {
-            if (terminal.Direction != CommonModel.Direction.Out)
+            if (terminal.Direction != SourceModel.Direction.Output)
             {
                 throw new ArgumentException("Direction of terminal is not output");
             }
-            return terminal.OwnerSignal?.Terminals?.Any(t => t.Direction == CommonModel.Direction.In) == true;
+            return terminal.OwnerSignal?.Terminals?.Any(t => t.Direction == SourceModel.Direction.Input) == true;
         }
 
         private class CustomVICallResolution : MethodCallResolution

@@ -29,6 +29,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
     using VirtualInstrument = NationalInstruments.Conversion.Classic.VI.VirtualInstrument;
     using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
     using Diagram = NationalInstruments.Conversion.Classic.Heap.Diagram;
+    using IconConverter = NationalInstruments.Restricted.Conversion.Classic.Converters.IconConverter;
 
     /// <summary>
     /// Provides basic functionality for converting a VI. Derived classes can override

@@ -549,7 +549,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="newNode">The new node.</param>
         /// <param name="originalBounds">The bounds of the orignal Node before the conversion.</param>
         /// <param name="label">The label for the Classic Source Object.</param>
-        public virtual void AddNode<T>(T newNode, Rectangle originalBounds, Label label)
+        public virtual void AddNode<T>(T newNode, Rectangle originalBounds, Label label = null)
             where T : NationalInstruments.SourceModel.Node
         {
             // Position is grid-coerced for every node. Size is coerced only for structures,
@@ -702,7 +702,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="newStructure">The new structure.</param>
         /// <param name="originalBounds">The bounds of the orignal Node before the conversion.</param>
         /// <param name="label">Classic label</param>
-        public virtual void AddStructure(NationalInstruments.SourceModel.Structure newStructure, Rectangle originalBounds, Label label)
+        public virtual void AddStructure(NationalInstruments.SourceModel.Structure newStructure, Rectangle originalBounds, Label label = null)
         {
             // The commit isolates changes made before the structure, so its resize happens in a
             // fresh transaction.
@@ -727,20 +727,20 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <summary>
         /// Takes a specified source and sinks and wires them within the block diagram
         /// </summary>
-        /// <param name="source">The source object for the created wires.</param>
-        /// <param name="sinks">The sinks or targets being wired by the source.</param>
-        public virtual void WireTerminals(WireableTerminal source, IEnumerable<WireableTerminal> sinks)
+        /// <param name="terminalA">The source object for the created wires.</param>
+        /// <param name="terminalBs">The sinks or targets being wired by the source.</param>
+        public virtual void WireTerminals(WireableTerminal terminalA, IEnumerable<WireableTerminal> terminalBs)
         {
             // A null source wires nothing. A null sinks collection with a non-null source throws
             // when enumerated.
-            if (source == null)
+            if (terminalA == null)
                 return;
             // Each sink gets its own wire from the same source.
-            foreach (var sink in sinks)
+            foreach (var sink in terminalBs)
             {
                 // Wires are created on the root diagram, so sources and sinks in nested diagrams
                 // can be joined. A diagram must be pushed for this to work.
-                CurrentDiagram.FindRootDiagram().WireBetween(source, sink);
+                CurrentDiagram.FindRootDiagram().WireBetween(terminalA, sink);
             }
         }
 

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
@@ -14,6 +15,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using BindingKeyword = NationalInstruments.Core.BindingKeyword;
+using IconConverter = NationalInstruments.Restricted.Conversion.Classic.Converters.IconConverter;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

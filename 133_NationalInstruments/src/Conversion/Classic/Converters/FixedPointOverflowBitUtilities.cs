@@ -11,7 +11,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using Direction = NationalInstruments.CommonModel.Direction;
+using Direction = NationalInstruments.SourceModel.Direction;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 
 namespace NationalInstruments.Conversion.Classic.Converters

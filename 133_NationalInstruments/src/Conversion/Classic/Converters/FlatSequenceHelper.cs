@@ -8,6 +8,9 @@ using System.Drawing;
 using System.Linq;
 using Node = NationalInstruments.SourceModel.Node;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using Diagram = NationalInstruments.SourceModel.Diagram;
+using FlatSequence = NationalInstruments.VI.SourceModel.FlatSequence;
+using FlatSequenceTunnel = NationalInstruments.VI.SourceModel.FlatSequenceTunnel;
 namespace NationalInstruments.Conversion.Classic.Converters
 {
     /// <summary>

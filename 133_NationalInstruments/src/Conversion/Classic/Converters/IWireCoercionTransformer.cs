@@ -4,7 +4,6 @@ using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Types;
 using DataTypes = NationalInstruments.DataTypes;
 using SourceModel = NationalInstruments.SourceModel;
-using NiObject = NationalInstruments.Conversion.Classic.Heap.NiObject;
 using VI = NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.Conversion.Classic.Converters

@@ -15,6 +15,7 @@ using NumericType = NationalInstruments.ExternalCode.SourceModel.NumericType;
 using PathType = NationalInstruments.ExternalCode.SourceModel.PathType;
 using StringType = NationalInstruments.ExternalCode.SourceModel.StringType;
 using WaveformType = NationalInstruments.ExternalCode.SourceModel.WaveformType;
+using VoidType = NationalInstruments.Conversion.Classic.Types.VoidType;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -136,7 +136,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="ownerController">FrontPanelController to get default data value from.</param>
         /// <param name="typeDefinition">Type Definition to configure.</param>
         /// <returns>Awaitable task.</returns>
-        public static async Task ConfigureDefaultDataValueForTypeDefinitionAsync(BasicObjectConversionContext conversionContext, FrontPanelController ownerController, GTypeDefinition typeDefinition)
+        public static async Task ConfigureDefaultDataValueForTypeDefinitionAsync(this BasicObjectConversionContext conversionContext, FrontPanelController ownerController, GTypeDefinition typeDefinition)
         {
             // Only the first data item gets the default. A definition with no data items, or a
             // null controller, is left unchanged.

@@ -23,6 +23,8 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Conversion.Classic.VI;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
+using VirtualInstrument = NationalInstruments.VI.SourceModel.VirtualInstrument;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

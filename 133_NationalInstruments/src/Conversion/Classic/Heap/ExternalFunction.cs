@@ -11,6 +11,7 @@ using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
+using NationalInstruments.FeatureToggles;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
@@ -239,7 +240,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 return;
             }
 
-            var xLinkRef = FindAllLinkRefs<NodeToExternalFuncLinkRef>().FirstOrDefault();
+            var xLinkRef = this.FindAllLinkRefs<NodeToExternalFuncLinkRef>().FirstOrDefault();
             if (xLinkRef == null)
             {
                 // With no link record, the library path is built by prefixing the node's path with
@@ -257,7 +258,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 _absoluteLibraryPath = AbsoluteLibraryPath;
             }
 
-            if (VI.Settings.ExternalFunctionConversionMode == ExternalFunctionConversionMode.SharedLibrary)
+            if (VI.Settings.ExternalFunctionConversionMode == ExternalFunctionConversionMode.ToSharedLibraryMethodCall)
             {
                 LVPath libraryName;
                 if (LibraryPathIsName || _absoluteLibraryPath == null)
@@ -299,7 +300,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             {
                 yield break;
             }
-            var nodeToExternalFuncLinkRef = FindAllLinkRefs<NodeToExternalFuncLinkRef>().FirstOrDefault();
+            var nodeToExternalFuncLinkRef = this.FindAllLinkRefs<NodeToExternalFuncLinkRef>().FirstOrDefault();
             // The referenced library file is listed as a dependency only when a link record exists
             // and an absolute path was computed during parsing.
             if (nodeToExternalFuncLinkRef != null && _absoluteLibraryPath != null)
@@ -312,7 +313,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
             // _dependency is set only in SharedLibrary mode in OnBinaryParsingFinished, so it is
             // yielded under the same condition.
-            if (VI.Settings.ExternalFunctionConversionMode == ExternalFunctionConversionMode.SharedLibrary)
+            if (VI.Settings.ExternalFunctionConversionMode == ExternalFunctionConversionMode.ToSharedLibraryMethodCall)
             {
                 yield return _dependency;
             }
@@ -636,7 +637,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             context.CurrentDocumentConverter.Context.Add(Constants.Contexts.MethodCall, this);
             MapTerminals(context, methodCall);
 
-            ReplaceLinks(context, FindAllLinkRefs<NodeToExternalFuncLinkRef>());
+            ReplaceLinks(context, this.FindAllLinkRefs<NodeToExternalFuncLinkRef>());
 
             foreach (var variantConverter in context.BasicObjectConverter.GetConverters<FileVariantConverterAttribute>())
             {
@@ -646,8 +647,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
             // This assumes the target element is a NativeMethodCall whose selected target is a
             // NativeMethodCallTargetBuilder. Both casts throw otherwise.
-            await UpdateToNewLibraryLocationAsync(context, context.Results.GetTargetElement<VI.SourceModel.NativeMethodCall>(this),
-                (NativeMethodCallTargetBuilder) ((VI.SourceModel.NativeMethodCall) context.Results.GetTargetElement(this))
+            await UpdateToNewLibraryLocationAsync(context, context.Results.GetTargetElement<NationalInstruments.VI.SourceModel.NativeMethodCall>(this),
+                (NativeMethodCallTargetBuilder) ((NationalInstruments.VI.SourceModel.NativeMethodCall) context.Results.GetTargetElement(this))
                 .SelectedCallTargetAs<NativeMethodCallTargetBuilder>());
 
             transaction.Dispose();
@@ -736,7 +737,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
         private async Task UpdateToNewLibraryLocationAsync(
             BasicObjectConversionContext context,
-            VI.SourceModel.NativeMethodCall methodCall, NativeMethodCallTargetBuilder builder)
+            NationalInstruments.VI.SourceModel.NativeMethodCall methodCall, NativeMethodCallTargetBuilder builder)
         {
             if (AbsoluteLibraryPath == null)
             {
@@ -996,7 +997,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             }
         }
 
-        public void MapTerminals(BasicObjectConversionContext context, VI.SourceModel.NativeMethodCall methodCall, bool mapReturn, ITerminalMapping terminalMapping, out bool outputWiringChanged)
+        public void MapTerminals(BasicObjectConversionContext context, NationalInstruments.VI.SourceModel.NativeMethodCall methodCall, bool mapReturn, ITerminalMapping terminalMapping, out bool outputWiringChanged)
         {
             if (PathOnDiagram)
             {

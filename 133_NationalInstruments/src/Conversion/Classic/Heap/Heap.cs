@@ -182,7 +182,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     var control = (FrontPanelController)superCluster.DataDisplays[controller.ArgumentIndex];
                     // The accessor is a reader when the reference's first terminal points out, and
                     // a writer otherwise.
-                    var dataAccessor = ClassicConversionHelpers.CreateDataAccessor(ClassicConversionHelpers.FindDataItem(context, ClassicConversionHelpers.DataAccessorOptionsFromController(control, context.ErrorLog)), Terminals[0].Direction == CommonModel.Direction.Out, context);
+                    var dataAccessor = ClassicConversionHelpers.CreateDataAccessor(ClassicConversionHelpers.FindDataItem(context, ClassicConversionHelpers.DataAccessorOptionsFromController(control, context.ErrorLog)), Terminals[0].Direction == SourceModel.Direction.Output, context);
                     ClassicConversionHelpers.AddNode(context, this, dataAccessor, Bounds, new GlobalReferenceDataAccessorTerminalMapper(dataAccessor));
                     InitializeLocalVariable(dataAccessor);
                 }

@@ -208,9 +208,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
             NationalInstruments.SourceModel.Terminal tunnelTerminal = (NationalInstruments.SourceModel.Terminal)context.TerminalMapping.GetTerminal(initializeTerminal);
             // The casts assume the mapped terminal belongs to a tunnel on a structure that sits in
             // a diagram. Any other shape throws InvalidCastException.
-            Tunnel newTunnel = (Tunnel)tunnelTerminal.Owner;
-            Structure owningStructure = (Structure)newTunnel.Owner;
-            Diagram owningStructureParentDiagram = (Diagram)owningStructure.Owner;
+            NationalInstruments.SourceModel.Tunnel newTunnel = (NationalInstruments.SourceModel.Tunnel)tunnelTerminal.Owner;
+            NationalInstruments.SourceModel.Structure owningStructure = (NationalInstruments.SourceModel.Structure)newTunnel.Owner;
+            NationalInstruments.SourceModel.Diagram owningStructureParentDiagram = (NationalInstruments.SourceModel.Diagram)owningStructure.Owner;
 
             // Add an increment node to the diagram
             Increment incrementNode = context.VirtualInstrument.CreateNode<Increment>();
@@ -268,7 +268,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             context.VirtualInstrument.CurrentDiagram.WireWithin(checkLessThan.OutputTerminal, nextGenSelect.SelectTerminal);
 
             // Enclose the increment with tunnels until we find the desired structure
-            Diagram currentDiagram = incrementNode.OwningDiagram;
+            NationalInstruments.SourceModel.Diagram currentDiagram = incrementNode.OwningDiagram;
             // Walks outward one diagram at a time, from the diagram holding the increment up to
             // the diagram that owns the structure with the initializer tunnel. Each hop carries
             // the counter through a shift register or a pair of tunnels, and carries the initial
@@ -277,7 +277,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             while (currentDiagram != owningStructureParentDiagram)
             {
                 // Make the tunnel
-                Structure currentStructure = (Structure)currentDiagram.Owner;
+                NationalInstruments.SourceModel.Structure currentStructure = (NationalInstruments.SourceModel.Structure)currentDiagram.Owner;
                 // No extra tunnel is made on the structure whose owning diagram is the target. At
                 // that level the existing newTunnel carries the initial value, and it is wired
                 // after the loop.
@@ -292,7 +292,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 }
 
                 // Make the shift register
-                Loop loop = currentStructure as Loop;
+                NationalInstruments.VI.SourceModel.Loop loop = currentStructure as NationalInstruments.VI.SourceModel.Loop;
                 StackedStructure stackedStructure = currentStructure as StackedStructure;
                 if (loop != null)
                 {

@@ -157,14 +157,14 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     }
                 }
 
-                if (nodeTerminal.Direction == NationalInstruments.CommonModel.Direction.Input && nodeTerminal.Direction == currentGenTerminal.Direction)
+                if (nodeTerminal.Direction == NationalInstruments.SourceModel.Direction.Input && nodeTerminal.Direction == currentGenTerminal.Direction)
                 {
                     if (MethodCallTerminalLayout.MakeInputTerminalIdentifierForReferenceType(currentGenTerminal.TerminalName) == nodeTerminal.TerminalIdentifier)
                     {
                         return true;
                     }
                 }
-                else if (nodeTerminal.Direction == NationalInstruments.CommonModel.Direction.Output && nodeTerminal.Direction == currentGenTerminal.Direction)
+                else if (nodeTerminal.Direction == NationalInstruments.SourceModel.Direction.Output && nodeTerminal.Direction == currentGenTerminal.Direction)
                 {
                     if (MethodCallTerminalLayout.MakeOutputTerminalIdentifierForReferenceType(currentGenTerminal.TerminalName) == nodeTerminal.TerminalIdentifier)
                     {
@@ -308,7 +308,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // Otherwise, if this is an Automation Refnum, use ActiveXMethodCallTarget conversion target.
             if (autoRefnum != null)
             {
-                if (NationalInstruments.Restricted.FeatureToggles.ConversionFeatureToggles.IsActiveXConversionEnabled)
+                if (NationalInstruments.FeatureToggles.ConversionFeatureToggles.IsActiveXConversionEnabled)
                 {
                     //Make sure viFragment is committed to source model before deasync'ing
                     context.VirtualInstrument.CommitTransaction();

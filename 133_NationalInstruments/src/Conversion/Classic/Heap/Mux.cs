@@ -38,7 +38,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         private async Task CreatePropertyNodeAsync(BasicObjectConversionContext context, ValriTor instanceDataType)
         {
             var pathForPropNode = ClassicConversionHelpers.GetMuxOrDemuxTypeNames(instanceDataType);
-            var propertyNode = context.AddPropertyNodeForValueTypes(this, instanceDataType, CommonModel.Direction.Input, pathForPropNode, false);
+            var propertyNode = context.AddPropertyNodeForValueTypes(this, instanceDataType, NationalInstruments.SourceModel.Direction.Input, pathForPropNode, false);
             // When terminal 1 is unwired, a constant of the cluster type is wired to the instance
             // input so the node has a value to update; class types get no constant.
             if (instanceDataType.IsCluster() && Terminals.ElementAt(1).OwnerSignal == null)

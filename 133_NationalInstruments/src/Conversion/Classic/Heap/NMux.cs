@@ -65,7 +65,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 }
                 else
                 {
-                    CommonModel.Direction direction = GetFlag(BasicObjectFlag.GrpLockedMask) ? CommonModel.Direction.Output : CommonModel.Direction.Input;
+                    NationalInstruments.SourceModel.Direction direction = GetFlag(BasicObjectFlag.GrpLockedMask) ? NationalInstruments.SourceModel.Direction.Output : NationalInstruments.SourceModel.Direction.Input;
                     var localType = AggregateController.Type;
                     var conversionEntry = context.ClassicConverter.ConversionEntry;
                     // As in Mux, the transaction is committed around the awaited type conversion
@@ -82,7 +82,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     }
                     else
                     {
-                        var errorNodeString = direction == CommonModel.Direction.Input ? ClassicNodeResources.BundleNode : ClassicNodeResources.UnbundleNode;
+                        var errorNodeString = direction == NationalInstruments.SourceModel.Direction.Input ? ClassicNodeResources.BundleNode : ClassicNodeResources.UnbundleNode;
                         ConversionEventSource.Log.TypeNotSupportedForNode(VI.Path, result.ConvertedType, errorNodeString);
                         ReplaceWithPlaceholder(context, errorNodeString, ConversionMessageFactory.ErrorConvertingObject(errorNodeString));
                     }

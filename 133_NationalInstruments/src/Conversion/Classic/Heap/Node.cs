@@ -44,12 +44,12 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// <summary>
         /// Gets the input terminals of this node
         /// </summary>
-        public virtual IEnumerable<Terminal> InputTerminals => Terminals.Where(t => t.Direction == CommonModel.Direction.Input);
+        public virtual IEnumerable<Terminal> InputTerminals => Terminals.Where(t => t.Direction == SourceModel.Direction.Input);
 
         /// <summary>
         /// Gets the output terminals of this node
         /// </summary>
-        public virtual IEnumerable<Terminal> OutputTerminals => Terminals.Where(t => t.Direction == CommonModel.Direction.Output);
+        public virtual IEnumerable<Terminal> OutputTerminals => Terminals.Where(t => t.Direction == SourceModel.Direction.Output);
 
         /// <summary>
         /// Gets or sets the Label of the node.

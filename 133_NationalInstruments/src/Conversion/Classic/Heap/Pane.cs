@@ -69,7 +69,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// </summary>
         [HeapTagName(HeapTagName.Image)]
         [TagDataType(TagDataType.ScopedObjectNoOwner)]
-        [PropertyContextHeapClass(PropertyContextHeapClass.Image, typeof(ImageProxy))]
+        [PropertyContextHeapClass(CommonPropertyHeapClasses.ImageProxyHeapClass, typeof(ImageProxy))]
         public ImageProxy BackImage { get; set; }
 
         /// <inheritdoc />

@@ -144,8 +144,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
             placeHolderNode.OriginalNodeName = "Accessor for property " + ((PropItemInfo)((PropItem)accessorTerminal.Controller).PropList[0]).PropertyItemName;
 
             //Class in and out
-            AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Void, "class in", CommonModel.Direction.Input);
-            AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Void, "class out", CommonModel.Direction.Output);
+            AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Void, "class in", NationalInstruments.SourceModel.Direction.Input);
+            AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Void, "class out", NationalInstruments.SourceModel.Direction.Output);
 
             //Value in or out
             var result = context.TryConvertType(accessorTerminal.Controller.Type);
@@ -157,11 +157,11 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 newType = SolvaNia.Void;
             }
 
-            AddTerminalToPlaceholderNode(placeHolderNode, newType, accessorTerminal.Direction == CommonModel.Direction.Input ? "value in" : "value out", accessorTerminal.Direction);
+            AddTerminalToPlaceholderNode(placeHolderNode, newType, accessorTerminal.Direction == NationalInstruments.SourceModel.Direction.Input ? "value in" : "value out", accessorTerminal.Direction);
 
             //Error in and out
-            AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Error, "error in", CommonModel.Direction.Input);
-            AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Error, "error out", CommonModel.Direction.Output);
+            AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Error, "error in", NationalInstruments.SourceModel.Direction.Input);
+            AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Error, "error out", NationalInstruments.SourceModel.Direction.Output);
 
             placeHolderNode.EnsureView(SourceModel.EnsureViewHints.ComputeLayout);
 
@@ -171,7 +171,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// Each terminal has its hotspot set to the empty point, so the placement is left to the
         /// layout computed afterwards.
         /// </summary>
-        static void AddTerminalToPlaceholderNode(PlaceholderNode nextgenPlaceholderNode, ValriTor newType, string terminalName, CommonModel.Direction direction)
+        static void AddTerminalToPlaceholderNode(PlaceholderNode nextgenPlaceholderNode, ValriTor newType, string terminalName, NationalInstruments.SourceModel.Direction direction)
         {
             var terminal = nextgenPlaceholderNode.AddTerminal(terminalName);
             terminal.Hotspot = Core.SMPoint.Empty;

@@ -111,12 +111,12 @@ namespace NationalInstruments.Conversion.Classic.Heap
             {
                 // a chunk of an HGrow is a pair of cross-connected terminals: one input and one output.
 
-                var cgInputTerminal = cgGrowableTerminalPair.Terminals.First(t => t.Direction == engModel.CommonModel.Direction.Input);
+                var cgInputTerminal = cgGrowableTerminalPair.Terminals.First(t => t.Direction == NationalInstruments.SourceModel.Direction.Input);
                 var nextGenInputTerminal = nextGenNode.NodeTerminals.ElementAt(cgInputTerminalIndex);
 
                 context.TerminalMapping.CreateTerminalMapping(cgInputTerminal, nextGenInputTerminal);
 
-                var cgOutputTerminal = cgGrowableTerminalPair.Terminals.First(t => t.Direction == engModel.CommonModel.Direction.Output);
+                var cgOutputTerminal = cgGrowableTerminalPair.Terminals.First(t => t.Direction == NationalInstruments.SourceModel.Direction.Output);
                 var nextGenOutputTerminal = nextGenNode.NodeTerminals.ElementAt(cgInputTerminalIndex + 1);
 
                 context.TerminalMapping.CreateTerminalMapping(cgOutputTerminal, nextGenOutputTerminal);

@@ -45,7 +45,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         {
             // The stacked sequence is always rebuilt as a flat sequence with one frame per stacked
             // diagram.
-            FlatSequence flatSequence = context.VirtualInstrument.CreateNode<FlatSequence>();
+            NationalInstruments.VI.SourceModel.FlatSequence flatSequence = context.VirtualInstrument.CreateNode<NationalInstruments.VI.SourceModel.FlatSequence>();
             SetConvertedStructure(context, flatSequence);
 
             // ----- Add diagrams to flat sequence structure -----
@@ -66,7 +66,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 {
                     SourceModelDiagram definedInDiagram = flatSequence.NestedDiagrams.ElementAt(seqLocal.DefinedInDiagram);
                     SourceModelDiagram enclosedInDiagram = flatSequence.NestedDiagrams.ElementAt(seqLocal.DefinedInDiagram + 1);
-                    FlatSequenceTunnel innerTun = ClassicConversionHelpers.CreateInnerTunnel<FlatSequenceTunnel>(flatSequence, definedInDiagram, enclosedInDiagram);
+                    NationalInstruments.VI.SourceModel.FlatSequenceTunnel innerTun = ClassicConversionHelpers.CreateInnerTunnel<NationalInstruments.VI.SourceModel.FlatSequenceTunnel>(flatSequence, definedInDiagram, enclosedInDiagram);
                     for (int i = 0; i < this.DiagramCount; i++)
                     {
                         // seqnce local is either input or output
@@ -80,7 +80,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     // border tunnel on the owning diagram instead.
                     SourceModelDiagram startDiagram = flatSequence.NestedDiagrams.ElementAt(seqLocal.DefinedInDiagram);
                     SourceModelDiagram borderDiagram = context.VirtualInstrument.CurrentDiagram;
-                    FlatSequenceTunnel innerTun = ClassicConversionHelpers.CreateBorderTunnel<FlatSequenceTunnel>(flatSequence, startDiagram, borderDiagram, true);
+                    NationalInstruments.VI.SourceModel.FlatSequenceTunnel innerTun = ClassicConversionHelpers.CreateBorderTunnel<NationalInstruments.VI.SourceModel.FlatSequenceTunnel>(flatSequence, startDiagram, borderDiagram, true);
                     SourceModelTerminal t = innerTun.Terminals.FirstOrDefault(i => i.Diagram == startDiagram);
                     context.TerminalMapping.CreateTerminalMapping(seqLocal.Terminals[seqLocal.DefinedInDiagram], t);
                 }
@@ -116,7 +116,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     // Indicator-only tunnels exist just on the last frame, so every frame's inner
                     // terminal is mapped to that single terminal.
                     SourceModelDiagram enclosedInDiagram = flatSequence.NestedDiagrams.Last();
-                    FlatSequenceTunnel innerTun = ClassicConversionHelpers.CreateBorderTunnel<FlatSequenceTunnel>(flatSequence, enclosedInDiagram, flatSequence.OwningDiagram, tunnel.IndicatorOnly);
+                    NationalInstruments.VI.SourceModel.FlatSequenceTunnel innerTun = ClassicConversionHelpers.CreateBorderTunnel<NationalInstruments.VI.SourceModel.FlatSequenceTunnel>(flatSequence, enclosedInDiagram, flatSequence.OwningDiagram, tunnel.IndicatorOnly);
                     for (int i = 0; i < DiagramCount; i++)
                     {
                         Terminal t = tunnel.GetInnerTerminal(i);
@@ -128,23 +128,23 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 }
                 // Tracks the previous frame's tunnel so each new one can be wired from it,
                 // chaining the value through all frames.
-                FlatSequenceTunnel lastNode = null;
+                NationalInstruments.VI.SourceModel.FlatSequenceTunnel lastNode = null;
                 for (int i = 0; i < DiagramCount; ++i)
                 {
                     SourceModelDiagram enclosedInDiagram = flatSequence.NestedDiagrams.ElementAt(i);
                     Terminal innerTerminal = tunnel.GetInnerTerminal(i);
 
-                    FlatSequenceTunnel innerTun;
+                    NationalInstruments.VI.SourceModel.FlatSequenceTunnel innerTun;
                     if (lastNode == null)
                     {
                         // first border node
-                        innerTun = ClassicConversionHelpers.CreateBorderTunnel<FlatSequenceTunnel>(flatSequence, enclosedInDiagram, flatSequence.OwningDiagram, false);
+                        innerTun = ClassicConversionHelpers.CreateBorderTunnel<NationalInstruments.VI.SourceModel.FlatSequenceTunnel>(flatSequence, enclosedInDiagram, flatSequence.OwningDiagram, false);
                         context.TerminalMapping.CreateTerminalMapping(innerTerminal, innerTun.InnerTerminals.First());
                         context.TerminalMapping.CreateTerminalMapping(tunnel.OuterTerminal, innerTun.OuterTerminal);
                     }
                     else
                     {
-                        innerTun = ClassicConversionHelpers.CreateInnerTunnel<FlatSequenceTunnel>(flatSequence, flatSequence.NestedDiagrams.ElementAt(i - 1), enclosedInDiagram);
+                        innerTun = ClassicConversionHelpers.CreateInnerTunnel<NationalInstruments.VI.SourceModel.FlatSequenceTunnel>(flatSequence, flatSequence.NestedDiagrams.ElementAt(i - 1), enclosedInDiagram);
                         context.TerminalMapping.CreateTerminalMapping(innerTerminal, innerTun.SiblingTerminals.Last());
 
                         // The previous node is either a sibling tunnel or the first border tunnel,

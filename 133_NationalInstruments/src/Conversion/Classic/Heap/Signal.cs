@@ -195,7 +195,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 context.VirtualInstrument.BeginTransaction();
 
                 // Bind converted type to terminal
-                context.ClassicConverter.AddedConvertedWireTerminalType(terminal, conversionResult.ConvertedType);
+                ((ClassicConverter)context.ClassicConverter).AddedConvertedWireTerminalType(terminal, conversionResult.ConvertedType);
             }
 
             await context.Host.GetSharedExportedValue<WireConverter>().HandleConversionPhaseAsync(this, context);

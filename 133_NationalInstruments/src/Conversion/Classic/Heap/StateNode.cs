@@ -8,7 +8,6 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
-using LabVIEWLayout = NationalInstruments.Core.LabVIEWLayout;
 using SMColor = NationalInstruments.Core.SMColor;
 
 namespace NationalInstruments.Conversion.Classic.Heap

@@ -13,6 +13,7 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel.Persistence;
 using WpfColor = System.Windows.Media.Color;
 using System.Text.RegularExpressions;
+using VisualModel = NationalInstruments.SourceModel.VisualModel;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -9,6 +9,7 @@ using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Controls;
+using NationalInstruments.FeatureToggles;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;

@@ -12,6 +12,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
+using SelectorVisualMode = NationalInstruments.Controls.SelectorVisualMode;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

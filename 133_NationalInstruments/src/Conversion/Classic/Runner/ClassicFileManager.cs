@@ -93,10 +93,10 @@ namespace NationalInstruments.Conversion.Classic.Runner
                 OnFileFound(file);
             }
 
-            // Each file is loaded at most once. Any result other than NotLoaded skips this block
+            // Each file is loaded at most once. Any result other than Unknown (not yet loaded) skips this block
             // on later calls, and that includes ParseFailure. Files whose type is not loadable are
             // returned without being loaded.
-            if (file.FileType.IsLoadable && file.LoadResult == LoadResult.NotLoaded)
+            if (file.FileType.IsLoadable && file.LoadResult == LoadResult.Unknown)
             {
                 try
                 {
@@ -155,7 +155,7 @@ namespace NationalInstruments.Conversion.Classic.Runner
                 Verifier.VerifyArgumentIsNotNull(file, "file");
                 // An in-memory file has nothing to load from disk. Marking it Success stops
                 // LoadClassicFileAsync from trying to load it. Any result already set is kept.
-                if (file.LoadResult == LoadResult.NotLoaded)
+                if (file.LoadResult == LoadResult.Unknown)
                 {
                     file.LoadResult = LoadResult.Success;
                 }

@@ -17,6 +17,7 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using UniqueNameHelpers = NationalInstruments.Core.UniqueNameHelpers;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

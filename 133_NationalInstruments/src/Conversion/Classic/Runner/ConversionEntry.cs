@@ -16,6 +16,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.MocCommon.Components;
+using LongPath = NationalInstruments.Core.IO.LongPath;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {
@@ -598,7 +599,7 @@ namespace NationalInstruments.Conversion.Classic.Runner
         public void Abort(ConversionError reason, IEnumerable<ConversionMessage> messages)
         {
             // Only the first abort takes effect; later calls do not overwrite Error or log again.
-            if (Error == ConversionError.None && !Aborted)
+            if (Error == ConversionError.NoError && !Aborted)
             {
                 ErrorLog.AbortedConverting(messages);
                 ConversionEventSource.Log.ConversionEntryAborted(ClassicFileDiskPath, reason, messages);
@@ -610,7 +611,7 @@ namespace NationalInstruments.Conversion.Classic.Runner
         [ExcludeFromCodeCoverage]
         public void Abort(ConversionError reason)
         {
-            if (Error == ConversionError.None && !Aborted)
+            if (Error == ConversionError.NoError && !Aborted)
             {
                 ErrorLog.FinishedConverting();
                 AbortCore(reason);

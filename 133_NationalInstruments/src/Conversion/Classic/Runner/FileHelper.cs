@@ -39,10 +39,10 @@ namespace NationalInstruments.Conversion.Classic.Runner
         /// <returns>The <see cref="ClassicFileType"/>, which has discovered the appropriate type.</returns>
         public static ClassicFileType DetermineClassicFileType(LVPath fileName, FileTypeCertainty certainty, ICompositionHost host)
         {
-            // The extension is always checked first. With certainty None the file is never opened.
+            // The extension is always checked first. With certainty ExtensionOnly the file is never opened.
             ClassicFileType fileByName = DetermineClassicFileTypeBasedOnExtension(fileName, host);
 
-            if (certainty == FileTypeCertainty.None)
+            if (certainty == FileTypeCertainty.ExtensionOnly)
             {
                 return fileByName;
             }

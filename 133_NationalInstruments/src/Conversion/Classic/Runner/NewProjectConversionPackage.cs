@@ -10,7 +10,6 @@ using NationalInstruments.Restricted.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.SourceModel.Persistence;
 using ClassicConversionHelpers = NationalInstruments.Conversion.Classic.Converters.ClassicConversionHelpers;
-using Is = NationalInstruments.Conversion.Classic.Verify.Is;
 using NationalInstruments.Conversion.Classic;
 
 namespace NationalInstruments.Conversion.Classic.Runner

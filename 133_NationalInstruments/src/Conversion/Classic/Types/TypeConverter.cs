@@ -32,6 +32,8 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DataTypes;
+using ConnectorPane = NationalInstruments.SourceModel.ConnectorPane;
+using VITypes = NationalInstruments.VI.VITypes;
 
 namespace NationalInstruments.Conversion.Classic.Types
 {
@@ -1890,7 +1892,7 @@ namespace NationalInstruments.Conversion.Classic.Types
             return ConvertTypeAsync(baseType, new TypeResolutionOptions(), host, errorLog, null, null).GetAwaiter().GetResult();
         }
 
-        internal static async Task<TypeConversionResult> ConvertTypeAsync(BaseType baseType, TypeResolutionOptions typeResolutionOptions, ICompositionHost host, IMessageLog errorLog, ITypeDefinitionResolver resolver, IRefnumTypeCache refnumTypeCache)
+        internal static async Task<TypeConversionResult> ConvertTypeAsync(BaseType baseType, TypeResolutionOptions typeResolutionOptions, ICompositionHost host, IMessageLog errorLog, ITypeDefinitionResolver resolver, IRefnumTypeCache refnumTypeCache = null)
         {
             Verifier.VerifyArgumentIsNotNull(host, nameof(host));
             // Each call builds a new converter, so the error list collects errors for this
@@ -1966,7 +1968,7 @@ namespace NationalInstruments.Conversion.Classic.Types
                 if (!encounteredElements.Add(element))
                 {
                     sourceContainedDuplicateItems = true;
-                    element = encounteredElements.CreateUniqueName(element);
+                    element = NationalInstruments.Core.UniqueNameHelpers.CreateUniqueName(encounteredElements, element);
                     encounteredElements.Add(element);
                 }
 

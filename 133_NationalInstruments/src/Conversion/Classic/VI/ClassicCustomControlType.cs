@@ -14,7 +14,7 @@ namespace NationalInstruments.Conversion.Classic.VI
         public override NationalInstruments.Core.BindingKeyword NextGenModelDefinitionType =>
             "NationalInstruments.MocCommon.Modeling.TypeDefinition";
 
-        public override NationalInstruments.Conversion.Classic.FileTypes.Common.ClassicFile CreateFile(NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Conversion.Classic.Serialization.LVPath path) =>
+        public override NationalInstruments.Conversion.Classic.FileTypes.Common.ClassicFile CreateFile(NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Conversion.Classic.LVPath path) =>
             new CustomControl(host, path);
     }
 }

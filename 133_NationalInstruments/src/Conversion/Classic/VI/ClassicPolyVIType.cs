@@ -39,7 +39,7 @@ namespace NationalInstruments.Conversion.Classic.VI
         public override NationalInstruments.Core.BindingKeyword NextGenModelDefinitionType =>
             ModesPaletteDocumentType.ModelDefinitionType;
 
-        public override NationalInstruments.Conversion.Classic.FileTypes.Common.ClassicFile CreateFile(NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Conversion.Classic.Serialization.LVPath path) =>
+        public override NationalInstruments.Conversion.Classic.FileTypes.Common.ClassicFile CreateFile(NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Conversion.Classic.LVPath path) =>
             new PolyVirtualInstrument(host, path);
     }
 }

@@ -27,7 +27,7 @@ namespace NationalInstruments.Conversion.Classic.VI
     /// </summary>
     public class PolyVirtualInstrument : NationalInstruments.Conversion.Classic.FileTypes.VI.VirtualInstrumentBase
     {
-        public PolyVirtualInstrument(NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Conversion.Classic.Serialization.LVPath path) : base(host, path)
+        public PolyVirtualInstrument(NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Conversion.Classic.LVPath path) : base(host, path)
         {
         }
 
@@ -122,7 +122,7 @@ namespace NationalInstruments.Conversion.Classic.VI
             }
         }
 
-        public override NationalInstruments.Conversion.Classic.Runner.ClassicFileType FileType =>
+        public override NationalInstruments.Conversion.Classic.FileTypes.Common.ClassicFileType FileType =>
             base.Host.GetSharedExportedValue<ClassicPolyVIType>();
 
         internal IEnumerable<PolyVirtualInstrumentInstanceRecord> Instances { get; set; }

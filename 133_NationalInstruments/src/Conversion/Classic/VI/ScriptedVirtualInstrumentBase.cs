@@ -1,3 +1,5 @@
+using System.IO;
+using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Conversion.Classic.VI
@@ -9,6 +11,14 @@ namespace NationalInstruments.Conversion.Classic.VI
     {
         protected ScriptedVirtualInstrumentBase(NationalInstruments.Composition.ICompositionHost host, LVPath path) : base(host, path)
         {
+        }
+
+        /// <summary>
+        /// A scripted VI is made in memory, not read from a stream: its load has nothing to parse (as an in-memory component's).
+        /// </summary>
+        protected override Task<LoadResult> LoadInternal(Stream stream)
+        {
+            return Task.FromResult(LoadResult.Success);
         }
 
         /// <summary>

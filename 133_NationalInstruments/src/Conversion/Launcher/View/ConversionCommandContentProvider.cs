@@ -3,6 +3,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.ProjectExplorer.Design;
+using NationalInstruments.FeatureToggles;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Shell;
 using System.ComponentModel.Composition;

@@ -17,6 +17,8 @@ using NationalInstruments.Composition;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
+using ConnectorPane = NationalInstruments.SourceModel.ConnectorPane;
+using VirtualInstrument = NationalInstruments.VI.SourceModel.VirtualInstrument;
 
 namespace NationalInstruments.Restricted.Conversion.APIMigration
 {

@@ -13,6 +13,7 @@ using NationalInstruments;
 using NationalInstruments.Conversion.Classic.Reporting;
 using System.IO;
 using NationalInstruments.Conversion.Classic.Runner;
+using SideIndex = NationalInstruments.CommonModel.SideIndex;
 
 namespace NationalInstruments.Restricted.Conversion.APIMigration
 {

@@ -64,11 +64,11 @@ namespace NationalInstruments.Restricted.Conversion.BasicObjectScripter
             // With no output directory given, results go in a ScriptResults folder beside the
             // source file.
             _scripterSettings.OutputDirectory = LVPathHelper.GetDirectoryName(_classicFilePath) + @"\ScriptResults";
-            Core.IO.LongPathDirectory.CreateDirectory(_scripterSettings.OutputDirectory);
+            NationalInstruments.Core.IO.LongPathDirectory.CreateDirectory(_scripterSettings.OutputDirectory);
          }
-         else if (!Core.IO.LongPathDirectory.Exists(_scripterSettings.OutputDirectory))
+         else if (!NationalInstruments.Core.IO.LongPathDirectory.Exists(_scripterSettings.OutputDirectory))
          {
-            Core.IO.LongPathDirectory.CreateDirectory(_scripterSettings.OutputDirectory);
+            NationalInstruments.Core.IO.LongPathDirectory.CreateDirectory(_scripterSettings.OutputDirectory);
          }
 
          foreach (var bo in _basicObjects)
@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.Conversion.BasicObjectScripter
             var fileContent = BasicObjectScripting.ScriptSingleObject(bo);
             // One file per object, named by UniqueID, so an object reached from two inputs
             // overwrites the same file.
-            Core.IO.LongPathFile.WriteAllText(_scripterSettings.OutputDirectory + @"\Object" + bo.UniqueID + "ScriptingResult.txt", fileContent);
+            NationalInstruments.Core.IO.LongPathFile.WriteAllText(_scripterSettings.OutputDirectory + @"\Object" + bo.UniqueID + "ScriptingResult.txt", fileContent);
          }
 
          return virtualInstrument.LoadResult;

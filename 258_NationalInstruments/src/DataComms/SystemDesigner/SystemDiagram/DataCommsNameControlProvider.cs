@@ -12,9 +12,11 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.DataComms.SystemDesigner.SystemDiagram
 {

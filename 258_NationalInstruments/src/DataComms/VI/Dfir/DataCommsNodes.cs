@@ -1,6 +1,7 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;

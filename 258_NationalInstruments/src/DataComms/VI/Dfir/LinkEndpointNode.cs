@@ -1,4 +1,5 @@
 using NationalInstruments.Compiler;
+using NationalInstruments.Core;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;

@@ -1,4 +1,5 @@
 using System.Collections;
+using NationalInstruments.Core;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -14,12 +14,11 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataComms.DataTypes;
 
 using ContextHelpResource = NationalInstruments.Restricted.DataComms.Resources.ContextHelp_resources;
-using DataCommsErrorCodes = NationalInstruments.Restricted.DataComms.Resources.DataCommsErrorCodes_localized;
-using VIMocResource = MocTemplate.VI.Resource_InLabVIEW;
 
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using Diagram = NationalInstruments.Dfir.Diagram;
 using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.DataComms.VI.Dfir
 {

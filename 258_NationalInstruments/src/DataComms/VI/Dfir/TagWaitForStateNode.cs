@@ -1,4 +1,5 @@
 using NationalInstruments.Dfir;
+using NationalInstruments.Core;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;

@@ -33,7 +33,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
         /// Implements <see cref="IXmlParserFactory"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, DataCommsNamespaces.DataCommsXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static MessageConfigureEndpoint Create(IElementCreateInfo elementCreateInfo)
         {
             MessageConfigureEndpoint node = new MessageConfigureEndpoint();
@@ -62,7 +62,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <exclude/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, DataCommsNamespaces.DataCommsXmlNamespace); }
+            get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion
 

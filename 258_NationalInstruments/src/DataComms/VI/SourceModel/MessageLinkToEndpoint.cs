@@ -1,3 +1,4 @@
+using Direction = NationalInstruments.SourceModel.Direction;
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -17,10 +18,8 @@ using SM = NationalInstruments.SourceModel;
 using TH = NationalInstruments.SourceModel.TerminalHotspots;
 using NationalInstruments.Dfir;
 
-using MessageBaseNodeLocalization = NationalInstruments.Restricted.DataComms.VI.Dfir.MessageBaseNodeResources;
 using MessageBaseNodeRestricted = NationalInstruments.Restricted.DataComms.VI.Dfir.MessageBaseNode;
 using DataTypesRestricted = NationalInstruments.Restricted.DataComms.DataTypes;
-using DataCommsLocalization = NationalInstruments.DataComms.DataCommsResources;
 using NodeRestricted = NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.DataComms.DataTypes;
@@ -43,7 +42,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// Factory method for the MessageLinkToEndpoint.
         /// </summary>
         /// <param name="elementCreateInfo">The information provided in the constructor in order to create the element.</param>
-        [XmlParserFactoryMethod(ElementName, DataCommsSMParserNamespace.ParserNamespaceString)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static MessageLinkToEndpoint Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is private, so this is the only way to get an instance, and Init
@@ -80,7 +79,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, DataCommsSMParserNamespace.ParserNamespaceString);
+                return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
             }
         }
 

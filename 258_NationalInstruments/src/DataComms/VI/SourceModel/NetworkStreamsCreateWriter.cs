@@ -1,3 +1,5 @@
+using NationalInstruments.Restricted.DataComms.DataTypes;
+using Direction = NationalInstruments.SourceModel.Direction;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -31,13 +33,13 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// </summary>
         public const string ElementName = "NWStreamCreateWriter";
 
-        public override XName XmlElementName => XName.Get(ElementName, SerializerDataComms.DataCommsXmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// The constructor is protected, so outside code gets instances from this factory, which
         /// always runs Init right after construction.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SerializerDataComms.DataCommsXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static NetworkStreamsCreateWriter Create(IElementCreateInfo elementCreateInfo)
         {
             var inst = new NetworkStreamsCreateWriter();

@@ -1,3 +1,5 @@
+using NationalInstruments.Restricted.DataComms.DataTypes;
+using Direction = NationalInstruments.SourceModel.Direction;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,9 +31,9 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 
         public const string ElementName = "NWStreamReadMultipleElements";
 
-        public override XName XmlElementName => XName.Get(ElementName, SerializerDataComms.DataCommsXmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
 
-        [XmlParserFactoryMethod(ElementName, SerializerDataComms.DataCommsXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static NetworkStreamsReadMultipleElements Create(IElementCreateInfo elementCreateInfo)
         {
             var inst = new NetworkStreamsReadMultipleElements();

@@ -7,6 +7,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
     using NationalInstruments.Dfir.Plugin;
     using NationalInstruments.DataTypes;
     using NationalInstruments.Linking;
+    using NationalInstruments.PanelCommon.SourceModel;
     using NationalInstruments.SourceModel;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 

@@ -1,3 +1,4 @@
+using NationalInstruments.Restricted.DataComms.DataTypes;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -39,7 +40,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
         /// Implements <see cref="IXmlParserFactory"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, DataCommsNamespaces.DataCommsXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static StaticVariableRead Create(IElementCreateInfo elementCreateInfo)
         {
             // The object initializer assigns the configuration before Init runs. Because the old
@@ -171,7 +172,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <exclude/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, DataCommsNamespaces.DataCommsXmlNamespace); }
+            get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion
 

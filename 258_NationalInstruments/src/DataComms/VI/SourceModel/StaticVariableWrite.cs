@@ -1,3 +1,4 @@
+using NationalInstruments.Restricted.DataComms.DataTypes;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.Compiler;
@@ -37,7 +38,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
         /// Implements <see cref="IXmlParserFactory"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, DataCommsNamespaces.DataCommsXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static StaticVariableWrite Create(IElementCreateInfo elementCreateInfo)
         {
             StaticVariableWrite node = new StaticVariableWrite();
@@ -112,7 +113,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <exclude/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, DataCommsNamespaces.DataCommsXmlNamespace); }
+            get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion
 

@@ -26,7 +26,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
     public class TagConfigure : TagBase
     {
         /// <summary>
-        /// Joined with XmlNamespace both for parser registration and for XmlElementName.
+        /// Joined with the data-comms XML namespace both for parser registration and for XmlElementName.
         /// </summary>
         private const string ElementName = "TagConfigure";
 
@@ -60,7 +60,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
         /// The constructor is private, so every instance is created and initialized here.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static TagConfigure Create(IElementCreateInfo elementCreateInfo)
         {
             TagConfigure element = new TagConfigure();
@@ -99,7 +99,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, XmlNamespace); }
+            get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
     public class TagConfigureAndCreate : TagBase
     {
         /// <summary>
-        /// Joined with XmlNamespace both for parser registration and for XmlElementName.
+        /// Joined with the data-comms XML namespace both for parser registration and for XmlElementName.
         /// </summary>
         private const string ElementName = "TagConfigureAndCreate";
 
@@ -58,7 +58,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
         /// The constructor is private, so every instance is created and initialized here.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static TagConfigureAndCreate Create(IElementCreateInfo elementCreateInfo)
         {
             TagConfigureAndCreate element = new TagConfigureAndCreate();
@@ -107,7 +107,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, XmlNamespace); }
+            get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
         }
         
         /// <summary>

@@ -26,7 +26,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
     public class TagCreateProxy : TagBase
     {
         /// <summary>
-        /// The element name is joined with XmlNamespace both for the parser registration and for
+        /// The element name is joined with the data-comms XML namespace both for the parser registration and for
         /// XmlElementName, so the two only match while both read this constant.
         /// </summary>
         private const string ElementName = "TagCreateProxy";
@@ -58,7 +58,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// The constructor is private, so every instance is built here and initialized before it is
         /// returned.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static TagCreateProxy Create(IElementCreateInfo elementCreateInfo)
         {
             TagCreateProxy element = new TagCreateProxy();
@@ -94,7 +94,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, XmlNamespace); }
+            get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

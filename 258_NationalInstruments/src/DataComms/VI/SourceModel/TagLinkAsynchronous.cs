@@ -27,7 +27,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
     public class TagLinkAsynchronous : TagBase
     {
         /// <summary>
-        /// Joined with XmlNamespace both for parser registration and for XmlElementName.
+        /// Joined with the data-comms XML namespace both for parser registration and for XmlElementName.
         /// </summary>
         private const string ElementName = "TagLinkAsynchronous";
 
@@ -60,7 +60,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// The constructor is private, so instances come only from this factory, already
         /// initialized.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static TagLinkAsynchronous Create(IElementCreateInfo elementCreateInfo)
         {
             TagLinkAsynchronous element = new TagLinkAsynchronous();
@@ -100,7 +100,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, XmlNamespace); }
+            get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using static NationalInstruments.Restricted.DataComms.DataTypes.TcpUdp;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
+using static NationalInstruments.SourceModel.EnsureViewHintsExtensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -14,6 +14,7 @@ using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.Restricted.DataComms.Compiler
 {

@@ -18,7 +18,7 @@ namespace NationalInstruments.Vireo.Compiler.Transforms
             // Selects nodes with aggregate comparison turned off that mix cluster and non-cluster
             // inputs, for example a cluster compared with a scalar. ToList is needed because
             // decomposing them changes the diagram.
-            foreach (var node in dfirRoot.BlockDiagram.GetAllNodes().Where(node => { return node is IHasCompareAggregatesProperty && !((IHasCompareAggregatesProperty)node).CompareAggregates && node.InputTerminals.Any(terminal => PFTypes.IsOrContainsCluster(terminal.DataType)) && node.InputTerminals.Any(terminal => !PFTypes.IsOrContainsCluster(terminal.DataType)); }).ToList())
+            foreach (var node in dfirRoot.BlockDiagram.GetAllNodes().Where(node => { return node is IHasCompareAggregatesProperty && !((IHasCompareAggregatesProperty)node).CompareAggregates && node.InputTerminals.Any(terminal => terminal.DataType.IsOrContainsCluster()) && node.InputTerminals.Any(terminal => !terminal.DataType.IsOrContainsCluster()); }).ToList())
             {
                 PolymorphicDecomposerCore.DecomposePolymorphicOperator(node);
             }

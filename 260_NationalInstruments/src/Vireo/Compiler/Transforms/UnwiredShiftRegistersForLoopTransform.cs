@@ -56,7 +56,7 @@ namespace NationalInstruments.Vireo.Compiler.Transforms
         private static bool IsLeftShiftRegisterWithUnwiredOuterTerminal(LeftShiftRegister lsr)
         {
             // Returns true when the outer terminal is connected.
-            return lsr.GetOuterTerminal().IsConnected;
+            return lsr.OuterTerminal.IsConnected;
         }
 
         private static void HandleLoopWithUnwiredShiftReg(ForLoop forLoop, ref int unwiredShiftRegisterIndexIndex)
@@ -72,17 +72,17 @@ namespace NationalInstruments.Vireo.Compiler.Transforms
                 // The name index is shared across all loops in the root, so the names stay
                 // distinct. For example, two loops with two and one unwired registers get
                 // InternalLSR0, InternalLSR1 and InternalLSR2.
-                var newLsrControl = dfirRoot.CreateDataItem(string.Format("InternalLSR{0}", unwiredShiftRegisterIndexIndex), lsr.GetOuterTerminal().DataType);
+                var newLsrControl = dfirRoot.CreateDataItem(string.Format("InternalLSR{0}", unwiredShiftRegisterIndexIndex), lsr.OuterTerminal.DataType);
                 ++unwiredShiftRegisterIndexIndex;
 
                 // A read of the new item, placed outside the loop, gives the left shift register
                 // its initial value.
-                WiringHelpers.WireTogether(DataAccessor.Create(parentDiagram, newLsrControl, Direction.Read).Terminal,
-                                           lsr.GetOuterTerminal(), SourceModelIdCollection.Empty);
+                WiringHelpers.WireTogether(DataAccessor.Create(parentDiagram, newLsrControl, Direction.Output).Terminal,
+                                           lsr.OuterTerminal, SourceModelIdCollection.Empty);
 
-                DataAccessor writeAccess = DataAccessor.Create(parentDiagram, newLsrControl, Direction.Write);
+                DataAccessor writeAccess = DataAccessor.Create(parentDiagram, newLsrControl, Direction.Input);
                 // The loop's final right shift register value is written back into the same item.
-                WiringHelpers.WireTogether(lsr.AssociatedRightShiftRegister.GetOuterTerminal(), writeAccess.Terminal, SourceModelIdCollection.Empty);
+                WiringHelpers.WireTogether(lsr.AssociatedRightShiftRegister.OuterTerminal, writeAccess.Terminal, SourceModelIdCollection.Empty);
             }
         }
 

@@ -36,12 +36,12 @@ namespace NationalInstruments.Vireo.Compiler.Transforms
 
                 // Feed the handler's current error source into the structure before the handler is
                 // disconnected and moved below.
-                ahn.ErrorInputTerminal.ConnectedTerminal.ConnectTo(errorIn);
+                ahn.ErrorInTerminal.ConnectedTerminal.ConnectTo(errorIn);
 
                 containingCaseStructure.Diagrams[caseDiagramIndex].DisconnectAndMove(ahn);
 
                 // Inside the case, the error tunnel now drives the handler's error input.
-                WiringHelpers.WireTogether(errorTunnel.GetInnerTerminal(caseDiagramIndex), ahn.ErrorInputTerminal, SourceModelIdSource.NoSourceModelId);
+                WiringHelpers.WireTogether(errorTunnel.GetInnerTerminal(caseDiagramIndex), ahn.ErrorInTerminal, SourceModelIdSource.NoSourceModelId);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
             // Adds the marker attribute to the base type. Each field below is therefore a distinct
             // type from its PFTypes counterpart, and conversion between them needs the attribute
             // added or removed.
-            return originalType.DefineAttributed(_javaScriptDataTypeAttributeName, String.Empty, true).CreateType();
+            return originalType.DefineAttributed(_javaScriptDataTypeAttributeName, string.Empty, true).CreateType();
         }
 
         /// <summary>

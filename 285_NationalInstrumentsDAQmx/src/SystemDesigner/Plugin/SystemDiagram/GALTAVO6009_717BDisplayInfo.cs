@@ -24,7 +24,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_USBDevices_40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/IconView_USBDevices2SidedWhite_160x160.xml")]
     [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
-	[WithContextHelpMetadata(targetViewId: "USB-6009", targetHelpPage: "Model")]
+	[WithContextHelpMetadata("USB-6009", "Model")]
     public class GALTAVO6009_717BDisplayInfo : ICatalogMetadataAddendum<GALTAVO6009_717BCatalogItem>
     {
     }

@@ -70,7 +70,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             }
 
             // Remove alert if there are no partial matches or hardware matching is disabled.
-            var partialMatches = HardwareMatchmaker.GetSystemDiagramRootsWithPartialMatches(Facade);
+            var partialMatches = HardwareMatchmaker.GetSystemDiagramRootsWithPartialMatches(Model.SystemModelFacade);
             // A false request does not clear the alert by itself: it stays while any root still
             // has partial matches and matching is enabled.
             if(partialMatches.IsEmpty() || !IsHardwareMatchingEnabled())

@@ -14,5 +14,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
       ViewScrollBarBlock,
       ViewScrollBarSplitter,
       ViewScrollBarTray,
+      // A plain value that 267's editor location names (nothing under the point); added last so the others keep their values.
+      None,
    }
 }

@@ -7,6 +7,7 @@ using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using NationalInstruments.SourceModel.Envoys;
 using System;
 using System.Threading.Tasks;
 
@@ -69,8 +70,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             // type gets an InvalidOperationException.
             if (_callerEntry.Converter is DefinitionGeneratingConverter callerDefinitionGeneratingConverter)
             {
-                DefinitionGeneratingConverter converter = await callerDefinitionGeneratingConverter.ResolveFileAsync(typeName);
-                return await converter.GetInitializedTypeSignatureAsync();
+                Envoy typeEnvoy = await callerDefinitionGeneratingConverter.ResolveFileAsync(typeName);
+                return await typeEnvoy.GetInitializedTypeSignatureAsync();
             }
 
             throw new System.InvalidOperationException("Can only call this method with a caller ConversionEntry with a DefinitionGeneratingConverter.");
@@ -83,9 +84,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 // The type entry's converter must also be a DefinitionGeneratingConverter, or the
                 // cast throws; it is resolved only up to the converted-signature phase before its
                 // type signature is read.
-                DefinitionGeneratingConverter converter = await callerDefinitionGeneratingConverter.ResolveConversionEntryFileAsync(
+                Envoy typeEnvoy = await callerDefinitionGeneratingConverter.ResolveConversionEntryFileAsync(
                     (DefinitionGeneratingConverter) typeEntry.Converter, ConversionPhase.ConvertedSignature);
-                return await converter.GetInitializedTypeSignatureAsync();
+                return await typeEnvoy.GetInitializedTypeSignatureAsync();
             }
 
             throw new System.InvalidOperationException("Can only call this method with a caller ConversionEntry with a DefinitionGeneratingConverter.");

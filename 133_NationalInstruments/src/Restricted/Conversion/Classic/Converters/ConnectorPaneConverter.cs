@@ -113,7 +113,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 string oldName = connectorPaneForCache.OriginalIdentifier(i);
                 // A mapping matches by old index, or by old name when OldIndex is -1. The first
                 // match wins.
-                TerminalMapping terminalMapping = mutation.TerminalMappings.FirstOrDefault(t => t.OldIndex == i || (t.OldIndex == -1 && t.OldName.Equals(oldName)));
+                NationalInstruments.Conversion.SourceMapping.TerminalMapping terminalMapping = mutation.TerminalMappings.FirstOrDefault(t => t.OldIndex == i || (t.OldIndex == -1 && t.OldName.Equals(oldName)));
                 if (terminalMapping != null && terminalMapping.NewIndex != SideIndex.Unknown)
                 {
                     List<ConnectorPaneTerminal> sideTerminals = context.VirtualInstrument.ConnectorPane.GetTerminalsForSide(terminalMapping.NewIndex.Side).ToList();
@@ -262,7 +262,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             // This is the number of extra terminals each side needs beyond the source pattern. For
             // example, a 5x3x3x5 source with 4 terminals needed on top gives an increase of 1.
             // 8x6x6x8 is already the largest pattern, so it is never widened.
-            _terminalIncreasePerSide = maxNoOfTerminals > topBottomTermCount && connectorPane.Pattern != Heap.ConnectorPanePattern.Pattern8x6x6x8
+            _terminalIncreasePerSide = maxNoOfTerminals > topBottomTermCount && connectorPane.Pattern != NationalInstruments.Conversion.Classic.Heap.ConnectorPanePattern.Pattern8x6x6x8
                                                ? maxNoOfTerminals - topBottomTermCount
                                                : 0;
             maxNoOfTerminals = Math.Max(maxNoOfTerminals, topBottomTermCount);
@@ -295,11 +295,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             {
                 switch (pattern)
                 {
-                    case Heap.ConnectorPanePattern.Pattern5x3x3x5:
+                    case NationalInstruments.Conversion.Classic.Heap.ConnectorPanePattern.Pattern5x3x3x5:
                         return _patterns["5x3x3x5"];
-                    case Heap.ConnectorPanePattern.Pattern6x4x4x6:
+                    case NationalInstruments.Conversion.Classic.Heap.ConnectorPanePattern.Pattern6x4x4x6:
                         return _patterns["6x4x4x6"];
-                    case Heap.ConnectorPanePattern.Pattern8x6x6x8:
+                    case NationalInstruments.Conversion.Classic.Heap.ConnectorPanePattern.Pattern8x6x6x8:
                         return _patterns["8x6x6x8"];
                     default: // 4x2x2x4
                         return Use5335Minimum ? _patterns["5x3x3x5"] : _patterns["4x2x2x4"];

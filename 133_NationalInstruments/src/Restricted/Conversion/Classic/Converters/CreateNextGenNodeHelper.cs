@@ -5,9 +5,11 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 
+using NationalInstruments.FeatureToggles;
 using NationalInstruments.Restricted.FeatureToggles;
 
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -30,9 +30,9 @@ public abstract class ITunnelConverter<TCurrentGenTunnel, TNextGenTunnel>
         nextGenTunnel.Top = currentGenTunnel.Bounds.Y;
         // A tunnel left at the origin is moved down by 10; this happens before the subclass hook
         // runs.
-        if (nextGenTunnel.TopLeft == new Core.SMPoint(0, 0))
+        if (nextGenTunnel.TopLeft == new NationalInstruments.Core.SMPoint(0, 0))
         {
-            nextGenTunnel.TopLeft = new Core.SMPoint(0, 10);
+            nextGenTunnel.TopLeft = new NationalInstruments.Core.SMPoint(0, 10);
         }
 
         ConvertTunnelInternal(currentGenTunnel, nextGenTunnel);

@@ -1,5 +1,4 @@
 using System;
-using ISimage = NationalInstruments.SourceModel.Image;
 using Icon = NationalInstruments.SourceModel.Icon;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -6,6 +6,8 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
+using RefnumType = NationalInstruments.ExternalCode.SourceModel.RefnumType;
+using StringType = NationalInstruments.Conversion.Classic.Types.StringType;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

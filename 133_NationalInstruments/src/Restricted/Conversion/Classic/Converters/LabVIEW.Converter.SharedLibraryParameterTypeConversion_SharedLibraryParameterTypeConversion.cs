@@ -5,6 +5,7 @@ using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.ExternalCode.SourceModel;
+using VoidType = NationalInstruments.Conversion.Classic.Types.VoidType;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

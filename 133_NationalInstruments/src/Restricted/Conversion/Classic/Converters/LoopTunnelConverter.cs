@@ -7,7 +7,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters;
 /// <summary>
 /// Class used for converting a classic loop tunnel to XCTD.
 /// </summary>
-public class LoopTunnelConverter : ITunnelConverter<LoopTunnel, VI.SourceModel.LoopTunnel>
+public class LoopTunnelConverter : ITunnelConverter<LoopTunnel, NationalInstruments.VI.SourceModel.LoopTunnel>
 {
     private INextGenBlockDiagramBuilder _builder;
 
@@ -25,7 +25,7 @@ public class LoopTunnelConverter : ITunnelConverter<LoopTunnel, VI.SourceModel.L
     /// </summary>
     /// <param name="currentGenTunnel">Classic loop tunnel.</param>
     /// <param name="nextGenTunnel">Target NextGen loop tunnel.</param>
-    protected override void ConvertTunnelInternal(ITunnel currentGenTunnel, VI.SourceModel.LoopTunnel nextGenTunnel)
+    protected override void ConvertTunnelInternal(ITunnel currentGenTunnel, NationalInstruments.VI.SourceModel.LoopTunnel nextGenTunnel)
     {
         // Tunnels that are not loop tunnels are skipped, so the new tunnel keeps its default
         // flags.

@@ -4,6 +4,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using IRankAdaptiveNode = NationalInstruments.VI.SourceModel.IRankAdaptiveNode;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters;
 

@@ -430,11 +430,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 var unbundlePropertyItemTerminal = inverseBundler.PropertyItemTerminalsInSemanticOrder.First();
                 unbundlePropertyItemTerminal.Property = new PropertyItem(TypeConverter.FixedPointOverflowName);
-                unbundlePropertyItemTerminal.Direction = CommonModel.Direction.Input;
+                unbundlePropertyItemTerminal.Direction = NationalInstruments.SourceModel.Direction.Input;
 
                 var bundlePropertyItemTerminal = inverseBundler.PropertyItemTerminalsInSemanticOrder.Last();
                 bundlePropertyItemTerminal.Property = new PropertyItem(TypeConverter.FixedPointOverflowName);
-                bundlePropertyItemTerminal.Direction = CommonModel.Direction.Output;
+                bundlePropertyItemTerminal.Direction = NationalInstruments.SourceModel.Direction.Output;
 
                 var oldInput = oldPrimitive.InputTerminals.First();
                 var oldValueOutput = oldPrimitive.OutputTerminals.First();
@@ -1093,7 +1093,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     var node = bundle.PropertyItemTerminalsInSemanticOrder.ElementAt(i);
                     node.Property = new PropertyItem(ngElementTypes.ElementAt(i).Name);
                     node.DataType = TypeConverter.TryConvert(elementType, context.Host, context.ErrorLog).ConvertedType;
-                    node.Direction = CommonModel.Direction.Output;
+                    node.Direction = NationalInstruments.SourceModel.Direction.Output;
 
                     var owner = newOperators[i];
 

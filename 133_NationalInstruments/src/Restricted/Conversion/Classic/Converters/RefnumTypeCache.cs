@@ -98,7 +98,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
 				if (typeQualifiedNameTarget != null)
 				{
-					DataTypes.ValriTor type = NationalInstruments.Conversion.Classic.Types.TypeConverter.DefineNewTypeFromTypeMapping(typeQualifiedNameTarget);
+					NationalInstruments.DataTypes.ValriTor type = NationalInstruments.Conversion.Classic.Types.TypeConverter.DefineNewTypeFromTypeMapping(typeQualifiedNameTarget);
 
 					return new RefnumTypeStrategy(typeQualifiedName, type) { Warning = typeQualifiedNameTarget.Warning };
 				}

@@ -9,11 +9,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters;
 /// <summary>
 /// Class used for combining classic sequence tunnels to XCTD flat sequence tunnel.
 /// </summary>
-public class SequenceTunnelConverter : ITunnelConverter<SequenceTunnel, VI.SourceModel.FlatSequenceTunnel>
+public class SequenceTunnelConverter : ITunnelConverter<SequenceTunnel, NationalInstruments.VI.SourceModel.FlatSequenceTunnel>
 {
     private const double FlatSequenceDividerWidth = 5;
 
-    protected override void ConvertTunnelInternal(ITunnel currentGenTunnel, VI.SourceModel.FlatSequenceTunnel nextGenTunnel)
+    protected override void ConvertTunnelInternal(ITunnel currentGenTunnel, NationalInstruments.VI.SourceModel.FlatSequenceTunnel nextGenTunnel)
     {
         NestedDiagram nestedDiagram;
 

@@ -50,7 +50,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// </summary>
         /// <param name="currentGenTerminal">Terminal from current generation (classic) node</param>
         /// <param name="nextGenTerminal">Terminal from next generation node.</param>
-        public void CreateTerminalMapping(Terminal currentGenTerminal, SourceModel.Terminal nextGenTerminal)
+        public void CreateTerminalMapping(Terminal currentGenTerminal, NationalInstruments.SourceModel.Terminal nextGenTerminal)
         {
             if (currentGenTerminal == null) // we might get a null terminal from the MultiConnectorActionTerminalMapper
             {
@@ -112,8 +112,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             var isPatternChanged = (terminalMapper as StandardSubVITerminalMapper)?.IsPatternChanged() ?? false;
 
             // This allows you to lookup named terminals by their terminal arrow label for VIs that declare named terminals
-            var nonLocalizedDescriptions = new Dictionary<SourceModel.Terminal, string>();
-            var methodCall = nextGenNode as SourceModel.MethodCall;
+            var nonLocalizedDescriptions = new Dictionary<NationalInstruments.SourceModel.Terminal, string>();
+            var methodCall = nextGenNode as NationalInstruments.SourceModel.MethodCall;
             var cache = methodCall?.SelectedMethodCallTarget?.AssociatedEnvoy?.GetFunctionDefinitionSignatureCache();
 
             if (cache != null)

@@ -7,6 +7,7 @@ using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using Node = NationalInstruments.Conversion.Classic.Heap.Node;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

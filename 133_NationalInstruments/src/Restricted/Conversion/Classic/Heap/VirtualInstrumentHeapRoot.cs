@@ -20,6 +20,7 @@ using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using VirtualInstrument = NationalInstruments.Conversion.Classic.VI.VirtualInstrument;
 using ConnectorPane = NationalInstruments.Conversion.Classic.Heap.ConnectorPane;
+using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 {
@@ -197,7 +198,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                         destDictionary[key] = entry.LocalizedString;
                     }
                 }
-                else if (context.OldVirtualInstrument.GetLocalizationStatus() == LocalizationPolicy.Localized)
+                else if (context.OldVirtualInstrument.GetLocalizationStatus() == LocalizationPolicy.Localize)
                 {
                     // For a localized file that is not being localized now, this call builds the
                     // dictionary so the file's strings are still extracted, and the result is

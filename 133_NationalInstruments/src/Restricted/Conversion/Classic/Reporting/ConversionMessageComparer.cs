@@ -17,8 +17,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
             {
                 return false;
             }
-            SourceModel.Content xContent = null;
-            SourceModel.Content yContent = null;
+            NationalInstruments.SourceModel.Content xContent = null;
+            NationalInstruments.SourceModel.Content yContent = null;
             // Weak references are unwrapped before comparing; two collected targets both read as
             // null and so count as the same content.
             x.NextGenContent?.TryGetTarget(out xContent);
@@ -41,7 +41,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
             hashCode = HashCodeHelper.CombineHashCodes(hashCode, obj.CurrentGenObjectId.GetHashCode());
             if (obj.NextGenContent != null)
             {
-                SourceModel.Content nextGenContent;
+                NationalInstruments.SourceModel.Content nextGenContent;
                 obj.NextGenContent.TryGetTarget(out nextGenContent);
                 // A collected target adds nothing, matching Equals treating it as null.
                 if (nextGenContent != null)

@@ -18,7 +18,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Runner
         /// the <see cref="ConversionEntry.NextGenFilePath"/> of its <paramref name="childEntry"/>
         /// and the paths of its children's <see cref="ConversionEntry.NextGenFilePath"/> will be updated as well.
         /// </summary>
-        internal static Envoy AddNewFile(ConversionEntry childEntry, string fileName, IFileType fileType, Envoy envoyParent)
+        internal static Envoy AddNewFile(this ConversionEntry childEntry, string fileName, IFileType fileType, Envoy envoyParent)
         {
             var name = new QualifiedName(fileName);
             // Unique name requests let the parent rename the file on a clash, which the name check

@@ -123,6 +123,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.VI
     public enum VirtualInstrumentFlag : int
     {
         /// <summary>
+        /// No flag set (the value the flag tests compare a masked result with).
+        /// </summary>
+        Empty = 0,
+
+        /// <summary>
         /// Set when there are BadObjects on the heap.
         /// </summary>
         BadSigMask = 0x00000001,

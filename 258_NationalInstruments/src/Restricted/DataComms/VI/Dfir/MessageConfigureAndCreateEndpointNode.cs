@@ -86,27 +86,27 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// </summary>
         public static MessageConfigureAndCreateEndpointNode Create(Node parentDiagram, DataCommsRefnumProvider dataCommsProvider, IEnumerable<DfirDependency> dependencies)
         {
-            var terminalNames = new List<CommonModel.CommonPluginNodeTerminalInfo>();
+            var terminalNames = new List<NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo>();
 
             #region Terminals
             // The plugin terminal exists only under this readiness flag. Every later use of
             // PluginTerminalName is guarded by the same check.
             if (CodeReadinessSupport.AllowReadiness(CodeReadiness.MessagePluginArchitecture))
             {
-                terminalNames.Add(new CommonModel.CommonPluginNodeTerminalInfo() { Name = PluginTerminalName, Direction = Direction.Source, DataType = dataCommsProvider.MessagePluginRefnum });
+                terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = PluginTerminalName, Direction = Direction.Source, DataType = dataCommsProvider.MessagePluginRefnum });
             }
-            terminalNames.Add(new CommonModel.CommonPluginNodeTerminalInfo() { Name = DataTypeTerminalName, Direction = Direction.Source, DataType = ElementDataType });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataTypeTerminalName, Direction = Direction.Source, DataType = ElementDataType });
             // The inner create endpoint's role terminal is set to Int32 during decomposition,
             // while this outer terminal is UInt16.
-            terminalNames.Add(new CommonModel.CommonPluginNodeTerminalInfo() { Name = RoleTerminalName, Direction = Direction.Source, DataType = PFTypes.UInt16 });
-            terminalNames.Add(new CommonModel.CommonPluginNodeTerminalInfo() { Name = MessageQueueSizeTerminalName, Direction = Direction.Source, DataType = PFTypes.Int32 });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = RoleTerminalName, Direction = Direction.Source, DataType = PFTypes.UInt16 });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = MessageQueueSizeTerminalName, Direction = Direction.Source, DataType = PFTypes.Int32 });
 
             // Input Terminals
-            terminalNames.Add(new CommonModel.CommonPluginNodeTerminalInfo() { Name = DataCommsBaseNode.ErrorInTermName, Direction = Direction.Source, DataType = PFTypes.Error });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataCommsBaseNode.ErrorInTermName, Direction = Direction.Source, DataType = PFTypes.Error });
 
             // Output Terminals
-            terminalNames.Add(new CommonModel.CommonPluginNodeTerminalInfo() { Name = ReferenceOutTermName, Direction = Direction.Sink, DataType = MessageEndpointGenericDataType });
-            terminalNames.Add(new CommonModel.CommonPluginNodeTerminalInfo() { Name = DataCommsBaseNode.ErrorOutTermName, Direction = Direction.Sink, DataType = PFTypes.Error });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = ReferenceOutTermName, Direction = Direction.Sink, DataType = MessageEndpointGenericDataType });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataCommsBaseNode.ErrorOutTermName, Direction = Direction.Sink, DataType = PFTypes.Error });
             #endregion
 
             // Goes through the public deserialization constructor, which only stores the provider.

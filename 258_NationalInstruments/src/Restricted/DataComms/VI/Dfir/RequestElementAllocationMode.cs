@@ -50,7 +50,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             get
             {
-                return NationalInstruments.Restricted.DataComms.Compiler.NativeTarget.DataCommsConstants.RequestElementAllocationMode;
+                return NationalInstruments.Restricted.DataComms.VI.Dfir.DataCommsConstants.RequestElementAllocationMode;
             }
         }
 

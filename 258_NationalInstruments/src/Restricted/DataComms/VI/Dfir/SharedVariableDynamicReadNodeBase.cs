@@ -16,6 +16,7 @@ using NationalInstruments.SourceModel;
 using Diagram = NationalInstruments.Dfir.Diagram;
 using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.Dfir.Terminal;
+using Direction = NationalInstruments.Dfir.Direction;
 
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir

@@ -6,7 +6,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
     {
         protected override string NodeName => "Write Variable";
 
-        public SharedVariableDynamicWriteNode(Node parent, Plugin.PluginNodeTerminalInfo terminalInfo, System.Collections.Generic.IEnumerable<DfirDependency> dependencies) 
+        public SharedVariableDynamicWriteNode(Node parent, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo, System.Collections.Generic.IEnumerable<DfirDependency> dependencies) 
             : base(parent, terminalInfo, dependencies)
         {
         }

@@ -83,8 +83,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             reqDataTypeNode.RefOut.DataType = confRefType;
             reqDataTypeNode.DataTypeTerminal.DataType = GetTerminalByName(DataTypeTermName).DataType;
 
-            WiringHelpers.WireTogether(defConfigNode.RefOut, reqDataTypeNode.RefIn, SourceModelIdSource.NoSource);
-            WiringHelpers.WireTogether(defConfigNode.ErrorOut, reqDataTypeNode.ErrorIn, SourceModelIdSource.NoSource);
+            WiringHelpers.WireTogether(defConfigNode.RefOut, reqDataTypeNode.RefIn, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(defConfigNode.ErrorOut, reqDataTypeNode.ErrorIn, SourceModelIdSource.NoSourceModelId);
 
             terminalAssociator.AssociateTerminalByIdentifier(DataTypeTermName, reqDataTypeNode.DataTypeTerminal);
 
@@ -92,16 +92,16 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             reqBuffSizeNode.RefIn.DataType = confRefType;
             reqBuffSizeNode.RefOut.DataType = confRefType;
 
-            WiringHelpers.WireTogether(reqDataTypeNode.RefOut, reqBuffSizeNode.RefIn, SourceModelIdSource.NoSource);
-            WiringHelpers.WireTogether(reqDataTypeNode.ErrorOut, reqBuffSizeNode.ErrorIn, SourceModelIdSource.NoSource);
+            WiringHelpers.WireTogether(reqDataTypeNode.RefOut, reqBuffSizeNode.RefIn, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(reqDataTypeNode.ErrorOut, reqBuffSizeNode.ErrorIn, SourceModelIdSource.NoSourceModelId);
             terminalAssociator.AssociateTerminalByIdentifier(BufferSizeTermName, reqBuffSizeNode.BufferSizeTerminal);
 
             RequestDeterministicAccessNode reqDeterAccessNode = RequestDeterministicAccessNode.Create(diagram);
             reqDeterAccessNode.RefIn.DataType = confRefType;
             reqDeterAccessNode.RefOut.DataType = confRefType;
 
-            WiringHelpers.WireTogether(reqBuffSizeNode.RefOut, reqDeterAccessNode.RefIn, SourceModelIdSource.NoSource);
-            WiringHelpers.WireTogether(reqBuffSizeNode.ErrorOut, reqDeterAccessNode.ErrorIn, SourceModelIdSource.NoSource);
+            WiringHelpers.WireTogether(reqBuffSizeNode.RefOut, reqDeterAccessNode.RefIn, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(reqBuffSizeNode.ErrorOut, reqDeterAccessNode.ErrorIn, SourceModelIdSource.NoSourceModelId);
             
             if (GetTerminalByName(DeterminismTermName).IsConnected)
             {
@@ -111,15 +111,15 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 // An unwired Deterministic input becomes a constant false rather than being left
                 // dangling.
-                WiringHelpers.WireTogether(Constant.Create(diagram, false).OutputTerminal, reqDeterAccessNode.DeterministicAccessTerminal, SourceModelIdSource.NoSource);
+                WiringHelpers.WireTogether(Constant.Create(diagram, false).OutputTerminal, reqDeterAccessNode.DeterministicAccessTerminal, SourceModelIdSource.NoSourceModelId);
             }
 
             RequestElementAllocationMode reqElementAllocationModeNode = RequestElementAllocationMode.Create(diagram);
             reqElementAllocationModeNode.RefIn.DataType = confRefType;
             reqElementAllocationModeNode.RefOut.DataType = confRefType;
 
-            WiringHelpers.WireTogether(reqDeterAccessNode.RefOut, reqElementAllocationModeNode.RefIn, SourceModelIdSource.NoSource);
-            WiringHelpers.WireTogether(reqDeterAccessNode.ErrorOut, reqElementAllocationModeNode.ErrorIn, SourceModelIdSource.NoSource);
+            WiringHelpers.WireTogether(reqDeterAccessNode.RefOut, reqElementAllocationModeNode.RefIn, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(reqDeterAccessNode.ErrorOut, reqElementAllocationModeNode.ErrorIn, SourceModelIdSource.NoSourceModelId);
 
             if (GetTerminalByName(ElementAllocationModeTermName).IsConnected)
             {
@@ -129,7 +129,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 // An unwired allocation mode becomes a constant 0 of the element allocation mode
                 // type, which keeps the terminal typed as that enum.
-                WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)0, DataTypesUtilities.ElementAllocationModeType).OutputTerminal, reqElementAllocationModeNode.ElementAllocationModeTerminal, SourceModelIdSource.NoSource);
+                WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)0, DataTypesUtilities.ElementAllocationModeType).OutputTerminal, reqElementAllocationModeNode.ElementAllocationModeTerminal, SourceModelIdSource.NoSourceModelId);
             }
 
             RequestParadigmNode reqParadigmNode = RequestParadigmNode.Create(diagram);
@@ -137,10 +137,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             reqParadigmNode.RefOut.DataType = confRefType;
 
 
-            WiringHelpers.WireTogether(reqElementAllocationModeNode.RefOut, reqParadigmNode.RefIn, SourceModelIdSource.NoSource);
-            WiringHelpers.WireTogether(reqElementAllocationModeNode.ErrorOut, reqParadigmNode.ErrorIn, SourceModelIdSource.NoSource);
+            WiringHelpers.WireTogether(reqElementAllocationModeNode.RefOut, reqParadigmNode.RefIn, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(reqElementAllocationModeNode.ErrorOut, reqParadigmNode.ErrorIn, SourceModelIdSource.NoSourceModelId);
             // Paradigm has no user terminal; it is always wired to this fixed constant.
-            WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)1, DataTypesUtilities.ParadigmDataType).OutputTerminal, reqParadigmNode.ParadigmTerminal, SourceModelIdSource.NoSource);
+            WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)1, DataTypesUtilities.ParadigmDataType).OutputTerminal, reqParadigmNode.ParadigmTerminal, SourceModelIdSource.NoSourceModelId);
 
             // The user's ref out maps to the end of the chain, so a consumer sees the reference
             // only after every request has been applied.

@@ -85,8 +85,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // take the ref out type.
                 linkNode.RefInTerm.DataType = linkNode.RefOutTerm.DataType = refOutTerm.DataType;
 
-                WiringHelpers.WireTogether(createReader.RefOutTerm, linkNode.RefInTerm, SourceModelIdSource.NoSource);
-                WiringHelpers.WireTogether(createReader.ErrorOutTerm, linkNode.ErrorInTerm, SourceModelIdSource.NoSource);
+                WiringHelpers.WireTogether(createReader.RefOutTerm, linkNode.RefInTerm, SourceModelIdSource.NoSourceModelId);
+                WiringHelpers.WireTogether(createReader.ErrorOutTerm, linkNode.ErrorInTerm, SourceModelIdSource.NoSourceModelId);
                 if (scopeTerm.IsConnected)
                 {
                     terminalAssociator.AssociateTerminalByIdentifier(ScopeTermName, linkNode.ScopeTerm);
@@ -95,7 +95,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 {
                     // An unwired scope defaults to a constant 2 of the scope type; the publish
                     // branch uses the same default.
-                    WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)2, await DataTypesUtilities.GetScopeDataTypeAsync(diagram)).OutputTerminal, linkNode.ScopeTerm, SourceModelIdSource.NoSource);
+                    WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)2, await DataTypesUtilities.GetScopeDataTypeAsync(diagram)).OutputTerminal, linkNode.ScopeTerm, SourceModelIdSource.NoSourceModelId);
                 }
                 if (timeoutTerm.IsConnected)
                 {
@@ -104,7 +104,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 else
                 {
                     // An unwired timeout defaults to DefaultTimeoutValue.
-                    WiringHelpers.WireTogether(Constant.Create(diagram, DefaultTimeoutValue).OutputTerminal, linkNode.TimeoutTerm, SourceModelIdSource.NoSource);
+                    WiringHelpers.WireTogether(Constant.Create(diagram, DefaultTimeoutValue).OutputTerminal, linkNode.TimeoutTerm, SourceModelIdSource.NoSourceModelId);
                 }
 
                 terminalAssociator.AssociateTerminalByIdentifier(UriTermName, linkNode.UrlTerm);
@@ -121,15 +121,15 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 PublishEndpointPrimitiveWrapper publishNode = PublishEndpointPrimitiveWrapper.Create(diagram, refInTerm.DataType, await DataTypesUtilities.GetScopeDataTypeAsync(diagram));
                 publishNode.RefInTerm.DataType = refOutTerm.DataType;
 
-                WiringHelpers.WireTogether(createReader.RefOutTerm, publishNode.RefInTerm, SourceModelIdSource.NoSource);
-                WiringHelpers.WireTogether(createReader.ErrorOutTerm, publishNode.ErrorInTerm, SourceModelIdSource.NoSource);
+                WiringHelpers.WireTogether(createReader.RefOutTerm, publishNode.RefInTerm, SourceModelIdSource.NoSourceModelId);
+                WiringHelpers.WireTogether(createReader.ErrorOutTerm, publishNode.ErrorInTerm, SourceModelIdSource.NoSourceModelId);
                 if (scopeTerm.IsConnected)
                 {
                     terminalAssociator.AssociateTerminalByIdentifier(ScopeTermName, publishNode.ScopeInTerm);
                 }
                 else
                 {
-                    WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)2, await DataTypesUtilities.GetScopeDataTypeAsync(diagram)).OutputTerminal, publishNode.ScopeInTerm, SourceModelIdSource.NoSource);
+                    WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)2, await DataTypesUtilities.GetScopeDataTypeAsync(diagram)).OutputTerminal, publishNode.ScopeInTerm, SourceModelIdSource.NoSourceModelId);
                 }
 
                 terminalAssociator.AssociateTerminalByIdentifier(NameTermName, publishNode.NameInTerm);
@@ -139,7 +139,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, createReader.ErrorInTerm, publishNode.ErrorOutTerm, Resources.ContextHelp_resources.StreamCreateLinkedReader_Name);
                 // Remote writes are always allowed on the published endpoint; the user has no
                 // terminal for this.
-                WiringHelpers.WireTogether(Constant.Create(diagram, true).OutputTerminal, publishNode.AllowRemoteWritesInTerm, SourceModelIdSource.NoSource);
+                WiringHelpers.WireTogether(Constant.Create(diagram, true).OutputTerminal, publishNode.AllowRemoteWritesInTerm, SourceModelIdSource.NoSourceModelId);
             }
 
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTermName, resultantRefOut);

@@ -71,15 +71,15 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             // The order of the Add calls below fixes the Terminals indices that the properties
             // above rely on.
-            IList<CommonModel.CommonPluginNodeTerminalInfo> terminalInfos = new List<CommonModel.CommonPluginNodeTerminalInfo>();
-            terminalInfos.Add(new CommonModel.CommonPluginNodeTerminalInfo
+            IList<NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo> terminalInfos = new List<NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo>();
+            terminalInfos.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
                 Name = ReferenceInTermName,
                 Direction = Direction.Input,
                 DataType = StreamConfigurationReferenceDataType,
             });
 
-            terminalInfos.Add(new CommonModel.CommonPluginNodeTerminalInfo
+            terminalInfos.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
                 Name = DataCommsBaseNode.ErrorInTermName,
                 Direction = Direction.Input,
@@ -87,14 +87,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             });
 
             // Propagation overwrites this type with a write reference specialized by element type.
-            terminalInfos.Add(new CommonModel.CommonPluginNodeTerminalInfo
+            terminalInfos.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
                 Name = ReferenceOutTermName,
                 Direction = Direction.Output,
                 DataType = ReadStreamReferenceDataType
             });
 
-            terminalInfos.Add(new CommonModel.CommonPluginNodeTerminalInfo
+            terminalInfos.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
                 Name = DataCommsBaseNode.ErrorOutTermName,
                 Direction = Direction.Output,

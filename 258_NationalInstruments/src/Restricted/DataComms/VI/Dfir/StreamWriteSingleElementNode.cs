@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NationalInstruments.Core;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;

@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Core;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.SourceModel;

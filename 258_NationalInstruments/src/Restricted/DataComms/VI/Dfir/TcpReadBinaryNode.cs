@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;

@@ -9,6 +9,7 @@ using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
+using Direction = NationalInstruments.SourceModel.Direction;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -47,7 +48,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         /// <summary>
         /// Create a <see cref="StreamCreateLinkedReader"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SourceModelUtilities.DataCommsNamespaceString)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static StreamCreateLinkedReader Create(IElementCreateInfo elementCreateInfo)
         {
             // The private constructor lays out the icon and creates the component collection. Init
@@ -142,7 +143,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, SourceModelUtilities.DataCommsNamespaceString);
+        public override XName XmlElementName => XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets the Ref In <see cref="NodeTerminal"/>.

@@ -9,6 +9,7 @@ using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
+using Direction = NationalInstruments.SourceModel.Direction;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -48,7 +49,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         /// <summary>
         /// Create a <see cref="StreamCreateLinkedWriter"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SourceModelUtilities.DataCommsNamespaceString)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static StreamCreateLinkedWriter Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction comes first, since Init adds the terminals to the collection that the
@@ -141,7 +142,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, SourceModelUtilities.DataCommsNamespaceString);
+        public override XName XmlElementName => XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets the Ref In <see cref="NodeTerminal"/>.

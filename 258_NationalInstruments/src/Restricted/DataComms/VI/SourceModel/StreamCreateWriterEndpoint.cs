@@ -8,6 +8,7 @@ using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
+using Direction = NationalInstruments.SourceModel.Direction;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.Linking;
@@ -41,7 +42,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         /// <summary>
         /// Create a <see cref="StreamCreateWriterEndpoint"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SourceModelUtilities.DataCommsNamespaceString)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static StreamCreateWriterEndpoint Create(IElementCreateInfo elementCreateInfo)
         {
             // Init must come after construction, because the component collection it fills is
@@ -108,7 +109,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, SourceModelUtilities.DataCommsNamespaceString);
+        public override XName XmlElementName => XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets the Reference Out <see cref="NodeTerminal"/>.

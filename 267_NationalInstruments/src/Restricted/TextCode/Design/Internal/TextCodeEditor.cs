@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.TextCode.Design.Internal
     public TextCodeEditor()
     {
       // Makes the editor hit-test visible so it receives the mouse handling below.
-      this.SetIsRuntimeHitTestVisible(true);
+      DebuggingToolViewModel.SetIsRuntimeHitTestVisible(this, true);
     }
 
     /// <summary>
@@ -35,13 +35,13 @@ namespace NationalInstruments.Restricted.TextCode.Design.Internal
       // The base handler runs first so the editor still processes the click before the tool
       // selection is adjusted.
       base.OnPreviewMouseRightButtonDown(e);
-      var selectionTool = this.GetSelectionTool();
+      var selectionTool = SelectionToolViewModel.GetSelectionTool(this);
       // Selects the editor only when it is not already selected, so right-clicking an already
       // selected editor leaves the selection alone.
-      if (selectionTool != null && !selectionTool.IsItemSelected(this))
+      if (selectionTool != null && !selectionTool.IsItemSelected(ViewElementViewModel.GetViewModel(this)))
       {
         // This prevents a element block and a cfb from both being selected at the same time.
-        selectionTool.SelectItem(this, true);
+        selectionTool.SelectItem(ViewElementViewModel.GetViewModel(this), true);
 
         // Need to put the keyboard focus back on the editor, so that we get a caret back.
         Dispatcher.BeginInvoke((Action)(() => { ActiveView.Focus(); }));
@@ -54,14 +54,14 @@ namespace NationalInstruments.Restricted.TextCode.Design.Internal
       // The base handler runs before Handled is set, so this method only affects handlers that
       // come after it in the route.
       base.OnPreviewMouseLeftButtonDown(e);
-      var selectionTool = this.GetSelectionTool();
+      var selectionTool = SelectionToolViewModel.GetSelectionTool(this);
       // The click is swallowed in two cases. The first is when the editor is not selected but
       // something else is, so that a selection of one other item blocks the click. The second is
       // when the editor is selected along with at least one other item, for example a selection of
       // the editor plus one element, which is a count of 2. The click passes through when nothing
       // is selected, or when the editor is the only selected item.
-      if (selectionTool != null && (!selectionTool.IsItemSelected(this) && !selectionTool.SelectedItems.IsEmpty() ||
-        selectionTool.IsItemSelected(this) && selectionTool.SelectedItems.HasMoreThanOrExactly(2)))
+      if (selectionTool != null && (!selectionTool.IsItemSelected(ViewElementViewModel.GetViewModel(this)) && !selectionTool.SelectedItems.IsEmpty() ||
+        selectionTool.IsItemSelected(ViewElementViewModel.GetViewModel(this)) && selectionTool.SelectedItems.HasMoreThanOrExactly(2)))
       {
         // This prevents a element block and a cfb from both being selected at the same time.
         e.Handled = true;

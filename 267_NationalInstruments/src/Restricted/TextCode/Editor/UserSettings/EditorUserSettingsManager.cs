@@ -33,6 +33,9 @@ namespace NationalInstruments.Restricted.TextCode.Editor.UserSettings
     [PartCreationPolicy(CreationPolicy.Shared)]
     public sealed class EditorUserSettingsManager : INotifyPropertyChanged
     {
+        // The file calls NotLocalized(...) in the plain form, which a using static does not reach for an extension method.
+        private static string NotLocalized(string literal) => LocalizationHelpers.NotLocalized(literal);
+
         /// <summary>
         /// These keys are preference keys and also case labels in OnEditorSettingPropertyChanged.
         /// Renaming one loses stored values for it.

@@ -1,7 +1,6 @@
 using System;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
-using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Utility;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 {

@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
             // Attributes are found by name on the root, so this string must match wherever the
             // same attribute is read or written.
             return dfirRoot.GetOrCreateNamedSparseAttributeToken<bool>(
-                new AttributeDescriptor("IncludeInNumericProfiling", isInitialized: true));
+                new AttributeDescriptor("IncludeInNumericProfiling", true));
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         public static SparseAttributeToken<int> GetNumericProfileDataSetIdAttribute(this DfirRoot dfirRoot)
         {
             return dfirRoot.GetOrCreateNamedSparseAttributeToken<int>(
-                new AttributeDescriptor("NumericProfileDataSetId", isInitialized: true));
+                new AttributeDescriptor("NumericProfileDataSetId", true));
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         public static SparseAttributeToken<SelectionForNumericProfiling> GetSelectionForNumericProfilingAttribute(this DfirRoot dfirRoot)
         {
             return dfirRoot.GetOrCreateNamedSparseAttributeToken<SelectionForNumericProfiling>(
-                new AttributeDescriptor("SelectionForNumericProfiling", isInitialized: true));
+                new AttributeDescriptor("SelectionForNumericProfiling", true));
         }
 
         /// <summary>

@@ -152,13 +152,13 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 				return;
 			if (node is ComplexToPolarPrimitive || node is ReOrImToPolarPrimitive)
 				return;
-			var terminalIds = new List<int>();
+			var terminalIds = new List<ushort>();
 			foreach (var connectedOutput in node.ConnectedOutputs)
 			{
 				var mirrorPairTerminal = TerminalInformationHelpers.ConstructTerminalInformation(connectedOutput);
 				if (dataSet.Contains(mirrorPairTerminal))
 				{
-					var id = dataSet.GetTerminalId(mirrorPairTerminal);
+					var id = dataSet.GetTerminalSequentialId(mirrorPairTerminal);
 					terminalIds.Add(id);
 				}
 			}

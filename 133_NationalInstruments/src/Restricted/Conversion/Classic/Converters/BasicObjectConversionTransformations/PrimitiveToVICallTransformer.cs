@@ -219,7 +219,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.BasicObje
                 var indexPathTerminal = obj.InputTerminals.FirstOrDefault(t => t.TerminalName.IsEmpty() &&
                                                                                t.Controller.Type is StringType &&
                                                                                t.OwnerSignal == null &&
-                                                                               t.Direction == CommonModel.Direction.Input);
+                                                                               t.Direction == NationalInstruments.SourceModel.Direction.Input);
                 if (indexPathTerminal != null)
                 {
                     var terminal = (SourceModel.WireableTerminal)context.TerminalMapping.GetTerminal(indexPathTerminal);

@@ -15,9 +15,10 @@ using NationalInstruments.Restricted.Conversion.SourceMapping;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
-using IChangeNotification = NationalInstruments.SourceModel.IChangeNotification;
 using Node = NationalInstruments.SourceModel.Node;
 using ClassicNode = NationalInstruments.Conversion.Classic.Heap.Node;
+using Diagram = NationalInstruments.SourceModel.Diagram;
+using FlatSequence = NationalInstruments.VI.SourceModel.FlatSequence;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlining
 {
@@ -77,10 +78,10 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
             var conversionSuccessful = true;
 
             //Only consider valid inputs and outputs with Direction fields
-            var inputs = nodeTerminalInfos.Where(t => t.IsValid && t.Direction == CommonModel.Direction.Input);
+            var inputs = nodeTerminalInfos.Where(t => t.IsValid && t.Direction == NationalInstruments.SourceModel.Direction.Input);
             // These queries are deferred, so they are evaluated only after validation has filled
             // DataAccessorName on the shared entries.
-            var outputs = nodeTerminalInfos.Where(t => t.IsValid && t.Direction == CommonModel.Direction.Output);
+            var outputs = nodeTerminalInfos.Where(t => t.IsValid && t.Direction == NationalInstruments.SourceModel.Direction.Output);
 
             var cache = context.ClassicConverter.ConversionEntry.PrimaryPackage.CompatibilityVICache;
 
@@ -318,7 +319,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
             foreach (var dataAccessorToRemove in dataAccessorsToRemove)
             {
                 // Create constant if the data accessor is an output
-                if (dataAccessorToRemove.Direction == CommonModel.Direction.Output)
+                if (dataAccessorToRemove.Direction == NationalInstruments.SourceModel.Direction.Output)
                 {
                     var item = dataAccessorToRemove.DataItem;
                     await ClassicConversionHelpers.CreateAndWireOrDockConstantToTerminalAsync(context,
@@ -485,7 +486,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
             NodeTerminal mappedTerminal;
             // The temporary node uses the terminal with the same direction as the accessor's
             // terminal, so the wire end it takes over keeps its direction.
-            if (replacementTerminal.Direction == CommonModel.Direction.Input)
+            if (replacementTerminal.Direction == NationalInstruments.SourceModel.Direction.Input)
                 mappedTerminal = node.InputTerminal;
             else
                 mappedTerminal = node.OutputTerminal;
@@ -519,7 +520,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
             // whose index is found uses the mapped name instead.
             var terminalPairs = nodeMutationTerminalMapper?.GetTerminalPairs();
 
-            foreach (var terminalInfo in terminalInfos.Where(t => (t.Direction == CommonModel.Direction.Input || t.Direction == CommonModel.Direction.Output)))
+            foreach (var terminalInfo in terminalInfos.Where(t => (t.Direction == NationalInstruments.SourceModel.Direction.Input || t.Direction == NationalInstruments.SourceModel.Direction.Output)))
             {
                 // FirstOrDefault on key-value pairs returns a default pair with a null value when
                 // no index matches, so the ?? falls back to the terminal's own name.
@@ -538,9 +539,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
                     errors.AddRange(ValidateDataItem(
                         cachedVI.LoadedVI,
                         terminalInfo.DataAccessorName,
-                        terminalInfo.Direction == CommonModel.Direction.Input ?
-                            CommonModel.Direction.Output :
-                            CommonModel.Direction.Input));
+                        terminalInfo.Direction == NationalInstruments.SourceModel.Direction.Input ?
+                            NationalInstruments.SourceModel.Direction.Output :
+                            NationalInstruments.SourceModel.Direction.Input));
                 }
                 else
                 {
@@ -563,7 +564,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
             return node.Terminals.Select((terminal, index) => new InliningTerminalInfo(terminal, index)).Where(p => p.IsValid).ToList();
         }
 
-        internal static IEnumerable<InliningValidationError> ValidateDataItem(VirtualInstrument vi, string dataItemName, CommonModel.Direction direction)
+        internal static IEnumerable<InliningValidationError> ValidateDataItem(VirtualInstrument vi, string dataItemName, NationalInstruments.SourceModel.Direction direction)
         {
             List<InliningValidationError> listErrors = new List<InliningValidationError>();
             // Newlines in the name are compared as spaces, so a multi-line terminal name matches a
@@ -597,7 +598,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
 
             // An input accessor is the one that receives the VI's result. If it is unwired, the
             // classic output would have no source.
-            if (dataAccessor.Direction == CommonModel.Direction.Input && dataAccessor.Terminal.Connected == false)
+            if (dataAccessor.Direction == NationalInstruments.SourceModel.Direction.Input && dataAccessor.Terminal.Connected == false)
             {
                 listErrors.Add(GetDataAccessorOutputNotWired(dataItemName));
             }

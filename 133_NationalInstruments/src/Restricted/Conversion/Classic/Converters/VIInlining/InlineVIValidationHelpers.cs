@@ -120,7 +120,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
         /// <summary>
         /// Gets the direction of the terminal.
         /// </summary>
-        internal virtual CommonModel.Direction Direction 
+        internal virtual NationalInstruments.SourceModel.Direction Direction 
         { 
             get
             {

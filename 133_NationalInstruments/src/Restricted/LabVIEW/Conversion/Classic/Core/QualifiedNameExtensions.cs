@@ -11,7 +11,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core
 			return string.Join(":", name.Identifiers);
 		}
 
-		public static QualifiedName ParseClassicQualifiedName(string nameString)
+		public static QualifiedName ParseClassicQualifiedName(this string nameString)
 		{
 			return new QualifiedName(nameString.Split(':'));
 		}

@@ -102,7 +102,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core
 
 			if (CurrentState.Scope != TagScope.End && !validTags.HasTag(CurrentState.Name))
 			{
-				if (CurrentState.Scope == TagScope.BeginScope)
+				if (CurrentState.Scope == TagScope.Begin)
 				{
 					SkipToEndOfTag();
 				}
@@ -151,7 +151,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core
 		[ClassicSource("//labview/branches/Orion/dev/source/saveload/saveloadbinary.cpp#12", Symbol = "LoadBinary2::SkipToEndOfTagWithID")]
 		public void SkipToEndOfTag()
 		{
-			if (CurrentState.Scope != TagScope.BeginScope)
+			if (CurrentState.Scope != TagScope.Begin)
 			{
 				throw new NotImplementedException("Binary2Parser assertion failure");
 			}
@@ -174,7 +174,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core
 				{
 					ReadTag();
 				}
-				else if (CurrentState.Scope == TagScope.BeginScope)
+				else if (CurrentState.Scope == TagScope.Begin)
 				{
 					SkipToEndOfTag();
 					ReadTag();

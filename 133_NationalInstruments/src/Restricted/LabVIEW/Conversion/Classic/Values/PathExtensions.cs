@@ -188,7 +188,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
         /// <summary>
         /// Does the given string represent a pseudopath.
         /// </summary>
-        public static bool IsPseudopath(string path)
+        public static bool IsPseudopath(this string path)
         {
             // Restores the disk-encoded form first, so "\<prefix>..." is tested as "<prefix>...".
             path = CleanPseudopath(path);
@@ -266,7 +266,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
         /// <param name="host">A valid composition host.</param>
         /// <param name="path">Path to convert to the pseudopath.</param>
         /// <returns>The converted pseudopath, or null if we couldn't find LabVIEW install info.</returns>
-        public static Pseudopath ConvertPathToPseudopath(ICompositionHost host, string path)
+        public static Pseudopath ConvertPathToPseudopath(this ICompositionHost host, string path)
         {
             var info = host.GetSharedExportedValue<LabVIEWInstallationInfo>();
 
@@ -304,7 +304,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
         /// No error is generated to support legacy code.
         /// </summary>
         /// <returns>True if the conversion was successful.</returns>
-        public static bool TryConvertToPseudopath(string path, out string convertedPath)
+        public static bool TryConvertToPseudopath(this string path, out string convertedPath)
         {
             foreach (var pseudoPath in _pseudoPaths)
             {
@@ -323,7 +323,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
         /// <summary>
         /// Is it an API function in a LabVIEW library folder (VI.lib or alriren.lib).
         /// </summary>
-        public static bool IsAPIFromLabVIEW(LVPath pseudopath)
+        public static bool IsAPIFromLabVIEW(this LVPath pseudopath)
         {
             string prefix = pseudopath.GetPseudopathPrefix();
             return ((prefix != null) &&
@@ -355,7 +355,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
             _pseudoPaths[PathParser.ExtraVILibPrefix] = "ExtraVILib";
         }
 
-        public static string GetFolderNameForPseudopathPrefix(string prefix)
+        public static string GetFolderNameForPseudopathPrefix(this string prefix)
         {
             if (!_pseudoPaths.ContainsKey(prefix))
             {
@@ -412,7 +412,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
         
         // Converts the absolute unix path to absolute windows path.
         // Doesn't check for paths to volumes with unix absolute paths to file systems and abs path to mac volumes.
-        public static string ConvertAbsoluteUnixPathToAbsoluteWindowsPath(string unixDiskPath)
+        public static string ConvertAbsoluteUnixPathToAbsoluteWindowsPath(this string unixDiskPath)
         {
             // Splits on '/', joins the parts with '\', then inserts ':' after the first character,
             // so "/c/x/y" becomes "c:\x\y".

@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text.Tagging
             SetEnabledState(_viewModel.IsEditorFontMonospaced);
 
             // Add adornments after all the strings have been loaded. 
-            host.BeginInvoke(Core.AsyncTaskPriority.Normal, () =>
+            host.BeginInvoke(NationalInstruments.Core.AsyncTaskPriority.Normal, () =>
             {
                 // SetEnabledState redraws only when the state changes, so AddAdornments is called
                 // explicitly to draw with the strings now loaded.

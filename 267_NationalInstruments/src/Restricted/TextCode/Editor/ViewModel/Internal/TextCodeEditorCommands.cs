@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining;
 using NationalInstruments.Composition;

@@ -1,5 +1,4 @@
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation {
-    using QuaneniaSoftware.Properties.Shared;
     using QuaneniaSoftware.Text;
     using QuaneniaSoftware.Text.Tagging;
     using QuaneniaSoftware.Text.Utility;

@@ -34,11 +34,11 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.FileTypes.Co
             using (ResourceStore store = new ResourceStore(Host))
             {
                 store.Load(stream, StringEncoding);
-                // A store that failed to parse is reported as InvalidFileFormat without calling
+                // A store that failed to parse is reported as ParseFailure without calling
                 // LoadFromStore, so overrides only ever see a successfully loaded store.
                 result = store.LoadSuccess
                                  ? LoadFromStore(store)
-                                 : LoadResult.InvalidFileFormat;
+                                 : LoadResult.ParseFailure;
                 store.Dispose();
             }
 

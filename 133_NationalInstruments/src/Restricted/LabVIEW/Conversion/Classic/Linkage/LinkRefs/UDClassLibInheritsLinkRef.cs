@@ -1,6 +1,7 @@
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Reporting;
+using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers;
