@@ -11,6 +11,9 @@ namespace NationalInstruments.ExecutionFramework
 		/// <summary>Gets whether the function keeps the values that flowed through its wires (probes show them afterwards).</summary>
 		bool RetainWireValuesEnabled { get; }
 
+		/// <summary>Gets the identifiers of the nodes where paused execution waits, or null when it is not paused.</summary>
+		string PendingNodes { get; }
+
 		/// <summary>Sets a breakpoint that always stops at a location.</summary>
 		/// <param name="locationIdentifier">The identifier of the location (a breakpoint's identifier).</param>
 		/// <returns>The runtime's answer, or null when it has none.</returns>

@@ -216,6 +216,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
 	/// <summary>A view of an editor, with a caret and selection that edit actions work on.</summary>
 	public interface IEditorView : ITextView {
+		bool ScrollToCaretOnSelectionChange { get; set; }
 		ITextViewLine CurrentViewLine { get; }
 		TextPosition FirstVisiblePosition { get; set; }
 		TextSnapshotRange HighlightedResultSearchOptionsRange { get; }
@@ -336,9 +337,15 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		ITextSnapshotReader GetReader();
 		TextPosition Position { get; }
 		HitTestResultType Type { get; }
+		/// <summary>The intra-text spacer under the point, if any.</summary>
+		TagSnapshotRange<IIntraTextSpacerTag> IntraTextSpacerTag { get; }
 		IEditorView View { get; }
 		ITextViewLine ViewLine { get; }
 		object VisualElement { get; }
+	}
+
+	/// <summary>The tag of the spacer that stands for a collapsed region's text.</summary>
+	public interface ICollapsedRegionTag : IIntraTextSpacerTag {
 	}
 
 	/// <summary>A view used to print a document.</summary>
@@ -380,6 +387,12 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 	/// <summary>A document's text change as an editor raises it.</summary>
 	public class EditorSnapshotChangedEventArgs : TextSnapshotChangedEventArgs {
 		public EditorSnapshotChangedEventArgs(TextSnapshotChangedEventArgs e) : base(e.OldSnapshot, e.NewSnapshot, e.TextChange) { }
+
+		/// <summary>Gets the editor that raised the change (set by the editor as it raises it).</summary>
+		public object Source { get; set; }
+
+		/// <summary>Gets or sets whether a sink has handled the change (the sinks after it, handed the same arguments, skip it).</summary>
+		public bool Handled { get; set; }
 	}
 
 	public class EditorSnapshotChangingEventArgs : TextSnapshotChangingEventArgs {
@@ -407,6 +420,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 	public class EditorViewSelectionEventArgs : EventArgs {
 		public EditorViewSelectionEventArgs(IEditorView view) { this.View = view; }
 		public IEditorView View { get; }
+		/// <summary>The view whose selection changed (as <see cref="View"/>).</summary>
+		public object Source { get { return this.View; } }
+		/// <summary>The caret's position after the change, and before it.</summary>
+		public TextPosition CaretPosition { get; set; }
+		public TextPosition LastCaretPosition { get; set; }
 	}
 
 	public class EditorViewSearchEventArgs : EventArgs {

@@ -158,6 +158,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 			if (changed == text)
 				return;
 			var change = view.CurrentSnapshot.CreateTextChange(TextChangeTypes.ToggleCase, new EditorViewTextChangeOptions(view) { CheckReadOnly = true, RetainSelection = true });
+			change.Source = view;
 			change.ReplaceText(range, changed);
 			change.Apply();
 			view.Selection.SelectRange(selection.IsZeroLength ? new TextRange(range.EndOffset) : state);

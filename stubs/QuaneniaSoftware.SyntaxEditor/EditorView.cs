@@ -202,13 +202,21 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			this.selection.NotifyDocumentTextChanged(e);
 		}
 
+		private TextPosition lastCaretPosition;
+
+		/// <summary>Gets or sets whether a selection change scrolls the caret into view.</summary>
+		public bool ScrollToCaretOnSelectionChange { get; set; } = true;
+
 		internal void NotifySelectionChanged() {
 			if (this.SyntaxEditor.AreEditorViewSelectionEventsSuspended)
 				return;
-			var args = new EditorViewSelectionEventArgs(this);
+			var args = new EditorViewSelectionEventArgs(this) { CaretPosition = this.Selection.EndPosition, LastCaretPosition = this.lastCaretPosition };
+			this.lastCaretPosition = args.CaretPosition;
 			foreach (var sink in this.SyntaxEditor.GetServices<IEditorViewSelectionChangeEventSink>(false))
 				sink.NotifySelectionChanged(this, args);
 			this.SelectionChanged?.Invoke(this, args);
+			if (this.ScrollToCaretOnSelectionChange)
+				this.ScrollToCaret();
 		}
 
 		public TextPosition OffsetToPosition(int offset) { return this.CurrentSnapshot.OffsetToPosition(offset); }
@@ -227,6 +235,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			var range = this.selection.TextRange.NormalizedTextRange;
 			string fill = ((options.VirtualCharacterFill) && this.selection.IsZeroLength) ? this.GetVirtualCharacterFillString(this.selection.EndPosition, true) : string.Empty;
 			var change = this.CurrentSnapshot.CreateTextChange(type, options);
+			change.Source = this;
 			change.ReplaceText(range, fill + (text ?? string.Empty));
 			int caret = range.StartOffset + fill.Length + (text ?? string.Empty).Length;
 			if (!change.Apply())
@@ -342,6 +351,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			if (found.Count > 0) {
 				var regex = TextSnapshotSearchExtensions.CreateRegex(options);
 				var change = this.CurrentSnapshot.CreateTextChange(TextChangeTypes.Replace, new EditorViewTextChangeOptions(this) { OffsetDelta = TextChangeOffsetDelta.SequentialOnly });
+				change.Source = this;
 				foreach (var result in found)
 					change.ReplaceText(result.FindSnapshotRange.TextRange, regex.Replace(result.FindSnapshotRange.Text, options.ReplaceText ?? string.Empty));
 				change.Apply();
@@ -405,6 +415,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 				int level = Math.Max(0, value);
 				string indent = document.AutoConvertTabsToSpaces ? new string(' ', document.TabSize * level) : new string('\t', level);
 				var change = this.View.CurrentSnapshot.CreateTextChange(TextChangeTypes.AutoIndent, new EditorViewTextChangeOptions(this.View) { RetainSelection = true });
+				change.Source = this.View;
 				change.ReplaceText(new TextRange(this.StartOffset, this.FirstNonWhitespaceOffset), indent);
 				change.Apply();
 			}

@@ -36,6 +36,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 		void Reposition();
 	}
 
+	/// <summary>The editor's own session types.</summary>
+	public static class IntelliPromptSessionTypes {
+		public static readonly IIntelliPromptSessionType Completion = new Implementation.IntelliPromptSessionType("Completion");
+		public static readonly IIntelliPromptSessionType QuickInfo = new Implementation.IntelliPromptSessionType("QuickInfo", true);
+		public static readonly IIntelliPromptSessionType ParameterInfo = new Implementation.IntelliPromptSessionType("ParameterInfo");
+		public static readonly IIntelliPromptSessionType CodeSnippetSelection = new Implementation.IntelliPromptSessionType("CodeSnippetSelection");
+	}
+
 	public interface IIntelliPromptSessionCollection : IList<IIntelliPromptSession> {
 		bool Contains(IIntelliPromptSessionType sessionType);
 		int IndexOf(IIntelliPromptSessionType sessionType);
@@ -115,8 +123,15 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 	}
 
 	public interface IParameterInfoSession : IIntelliPromptSession {
+		IList<ISignatureItem> Items { get; }
+		ISignatureItem Selection { get; set; }
 		void SelectNext();
 		void SelectPrevious();
+	}
+
+	/// <summary>One signature a parameter info session shows.</summary>
+	public interface ISignatureItem {
+		IContentProvider ContentProvider { get; }
 	}
 
 	public interface INavigableRequestContext {
@@ -260,6 +275,62 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 		public void Reposition() { }
 	}
 
+	/// <summary>A signature shown by its content provider.</summary>
+	public class SignatureItem : ISignatureItem {
+		public SignatureItem(IContentProvider contentProvider) { this.ContentProvider = contentProvider; }
+		public IContentProvider ContentProvider { get; }
+	}
+
+	/// <summary>The base of a language's parameter info provider: it opens sessions for a view when asked.</summary>
+	public abstract class ParameterInfoProviderBase : IParameterInfoProvider {
+		public abstract bool RequestSession(IEditorView view);
+	}
+
+	/// <summary>
+	/// A parameter info session: the signatures shown, the one selected (moved through in a ring), anchored to a range of the
+	/// view's text (no popup is drawn).
+	/// </summary>
+	public class ParameterInfoSession : IParameterInfoSession {
+		public IList<ISignatureItem> Items { get; } = new List<ISignatureItem>();
+		public ISignatureItem Selection { get; set; }
+		public double MaxWidth { get; set; }
+		public bool IsOpen { get; private set; }
+		public IIntelliPromptSessionType SessionType { get { return IntelliPromptSessionTypes.ParameterInfo; } }
+		public TextRange SnapshotTextRange { get; private set; }
+		public IEditorView View { get; private set; }
+
+		public void Close(bool cancelled) {
+			if (!this.IsOpen)
+				return;
+			this.IsOpen = false;
+			this.View.SyntaxEditor.IntelliPrompt.Sessions.Remove(this);
+		}
+
+		/// <summary>Opens the session in the view, replacing the parameter info session open there.</summary>
+		public void Open(IEditorView view, TextRange textRange) {
+			if (view == null)
+				throw new ArgumentNullException("view");
+			view.SyntaxEditor.IntelliPrompt.CloseSessions(this.SessionType);
+			this.View = view;
+			this.SnapshotTextRange = textRange;
+			this.IsOpen = true;
+			view.SyntaxEditor.IntelliPrompt.Sessions.Add(this);
+		}
+
+		public void Reposition() { }
+
+		public void SelectNext() { this.Select(1); }
+
+		public void SelectPrevious() { this.Select(-1); }
+
+		private void Select(int step) {
+			if (this.Items.Count == 0)
+				return;
+			int index = this.Items.IndexOf(this.Selection);
+			this.Selection = this.Items[((index < 0 ? 0 : index + step) + this.Items.Count) % this.Items.Count];
+		}
+	}
+
 	/// <summary>
 	/// A quick-info session: the content shown for a context, anchored to a range of the view's text (no popup is drawn).
 	/// </summary>
@@ -359,11 +430,4 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 		}
 	}
 
-	/// <summary>The editor's own session types.</summary>
-	public static class IntelliPromptSessionTypes {
-		public static readonly IIntelliPromptSessionType Completion = new IntelliPromptSessionType("Completion");
-		public static readonly IIntelliPromptSessionType QuickInfo = new IntelliPromptSessionType("QuickInfo", true);
-		public static readonly IIntelliPromptSessionType ParameterInfo = new IntelliPromptSessionType("ParameterInfo");
-		public static readonly IIntelliPromptSessionType CodeSnippetSelection = new IntelliPromptSessionType("CodeSnippetSelection");
-	}
 }

@@ -15,6 +15,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining {
 		Automatic,
 		/// <summary>A plain value: the mode a document's settings give when none is chosen.</summary>
 		Default,
+		/// <summary>Plain values: the text-code definition's default mode is automatic collapsible regions with marked ones.</summary>
+		AutomaticCollapsibleRegions = 4,
+		MarkedCollapsibleRegions = 8,
 	}
 
 	public enum OutliningNodeAction {
@@ -197,7 +200,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 		}
 
 		/// <summary>The tag of a collapsed region's text.</summary>
-		public class CollapsedRegionTag : IIntraTextSpacerTag {
+		public class CollapsedRegionTag : ICollapsedRegionTag {
 			public CollapsedRegionTag(object key) { this.Key = key; }
 			public double Baseline { get { return 0; } }
 			public object Key { get; }

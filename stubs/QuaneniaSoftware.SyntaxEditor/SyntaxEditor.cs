@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using QuaneniaSoftware.Text.Tagging;
 using QuaneniaSoftware.Products.SyntaxEditor;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows;
@@ -226,7 +227,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
 		private void OnDocumentTextChanged(object sender, TextSnapshotChangedEventArgs e) {
 			this.ActiveView.NotifyDocumentTextChanged(e);
-			var args = new EditorSnapshotChangedEventArgs(e);
+			var args = new EditorSnapshotChangedEventArgs(e) { Source = this };
 			foreach (var sink in this.GetServices<IEditorDocumentTextChangeEventSink>(false))
 				sink.NotifyDocumentTextChanged(this, args);
 			this.DocumentTextChanged?.Invoke(this, args);
@@ -278,6 +279,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public int Offset { get; }
 		public TextPosition Position { get; }
 		public HitTestResultType Type { get; }
+		/// <summary>None: the stand-in's view lays out no intra-text spacers.</summary>
+		public TagSnapshotRange<IIntraTextSpacerTag> IntraTextSpacerTag { get { return null; } }
 		public IEditorView View { get; }
 		public ITextViewLine ViewLine { get; }
 		public object VisualElement { get { return this.View; } }

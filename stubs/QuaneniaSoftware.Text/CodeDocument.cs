@@ -211,6 +211,7 @@ namespace QuaneniaSoftware.Text {
 		string Key { get; }
 		void RegisterService<T>(T service) where T : class;
 		void UnregisterService<T>() where T : class;
+		void UnregisterService<T>(T service) where T : class;
 	}
 
 	/// <summary>
@@ -222,6 +223,9 @@ namespace QuaneniaSoftware.Text {
 		public static ITextFormatter GetTextFormatter(this ISyntaxLanguage language) { return language.GetService<ITextFormatter>(); }
 		public static IWordBreakFinder GetWordBreakFinder(this ISyntaxLanguage language) { return language.GetService<IWordBreakFinder>(); }
 		public static ILineCommenter GetLineCommenter(this ISyntaxLanguage language) { return language.GetService<ILineCommenter>(); }
+		public static void RegisterTextFormatter(this ISyntaxLanguage language, ITextFormatter formatter) { language.RegisterService(formatter); }
+		public static void RegisterIndentProvider(this ISyntaxLanguage language, IIndentProvider provider) { language.RegisterService(provider); }
+		public static void RegisterDelimiterAutoCompleter(this ISyntaxLanguage language, Analysis.IDelimiterAutoCompleter autoCompleter) { language.RegisterService(autoCompleter); }
 	}
 
 	/// <summary>
@@ -369,6 +373,13 @@ namespace QuaneniaSoftware.Text.Implementation {
 
 		public void UnregisterService<T>() where T : class {
 			this.services.Remove(typeof(T));
+		}
+
+		/// <summary>Unregisters the given service from its type, if it is the one registered there (TextCodeNode drops its undo manager so).</summary>
+		public void UnregisterService<T>(T service) where T : class {
+			object registered;
+			if (service != null && this.services.TryGetValue(typeof(T), out registered) && registered == service)
+				this.services.Remove(typeof(T));
 		}
 
 		public override string ToString() { return this.Key; }

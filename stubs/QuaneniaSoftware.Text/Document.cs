@@ -3,6 +3,7 @@
 // undo/redo history of the applied changes.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using QuaneniaSoftware.Text.Implementation;
 using QuaneniaSoftware.Text.Undo;
@@ -63,6 +64,8 @@ namespace QuaneniaSoftware.Text {
 		SequentialOnly,
 		/// <summary>Offsets are in the change's snapshot in any order; one inside a replaced range moves to its end.</summary>
 		Collapse,
+		/// <summary>The name 267's text formatter uses for <see cref="Next"/>: each offset is in the text after the changes before it.</summary>
+		AfterChange = Next,
 	}
 
 	/// <summary>
@@ -92,6 +95,8 @@ namespace QuaneniaSoftware.Text {
 		TextRange InsertedTextRange { get; }
 		int LengthDelta { get; }
 		int Offset { get; }
+		/// <summary>The end of the deleted text (Offset plus DeletionLength).</summary>
+		int DeletionEndOffset { get; }
 	}
 
 	/// <summary>
@@ -99,6 +104,8 @@ namespace QuaneniaSoftware.Text {
 	/// </summary>
 	public interface ITextChange : IUndoableTextChange {
 		ITextDocument Document { get; }
+		/// <summary>What made the change (the editor view it was typed or edited in), or null.</summary>
+		object Source { get; set; }
 		bool IsApplied { get; }
 		int LastTextReplacementOperationIndex { get; }
 		ITextChangeOptions Options { get; }
@@ -162,6 +169,25 @@ namespace QuaneniaSoftware.Text {
 		public ITextSnapshot NewSnapshot { get; }
 		public ITextSnapshot OldSnapshot { get; }
 		public ITextChange TextChange { get; }
+
+		/// <summary>The range of the new snapshot that the change's operations wrote (deleted when it has none).</summary>
+		public TextSnapshotRange ChangedSnapshotRange {
+			get {
+				int start = -1, end = -1;
+				foreach (var operation in this.TextChange.Operations.OfType<TextChangeOperation>()) {
+					// Each operation's offsets are in the text the operations before it made.
+					if (start < 0) {
+						start = operation.Offset;
+						end = operation.InsertionEndOffset;
+						continue;
+					}
+					start = Math.Min(operation.TranslateOffset(start, false), operation.Offset);
+					end = Math.Max(operation.TranslateOffset(end, true), operation.InsertionEndOffset);
+				}
+				return start < 0 ? TextSnapshotRange.Deleted : new TextSnapshotRange(this.NewSnapshot, start, end);
+			}
+		}
+
 		public string TypedText {
 			get {
 				// Only a typing change of one inserting operation has typed text.
@@ -365,6 +391,7 @@ namespace QuaneniaSoftware.Text {
 		public TextRange InsertedTextRange { get { return new TextRange(this.Offset, this.Offset + this.InsertedText.Length); } }
 		public int LengthDelta { get { return this.InsertedText.Length - this.DeletedText.Length; } }
 		public int Offset { get; }
+		public int DeletionEndOffset { get { return this.Offset + this.DeletedText.Length; } }
 
 		/// <summary>
 		/// Moves an offset of the text before this operation into the text after it.
@@ -387,6 +414,8 @@ namespace QuaneniaSoftware.Text {
 		private readonly List<ITextChangeOperation> operations = new List<ITextChangeOperation>();
 		private readonly TextSnapshot snapshot;
 		private string workingText;
+
+		public object Source { get; set; }
 
 		public TextChange(TextSnapshot snapshot, ITextChangeType type, ITextChangeOptions options) {
 			this.snapshot = snapshot;
@@ -463,6 +492,13 @@ namespace QuaneniaSoftware.Text {
 }
 
 namespace QuaneniaSoftware.Text.Implementation {
+
+	/// <summary>
+	/// The base of a plain text document a caller derives its own document from (a private document to search in).
+	/// </summary>
+	public abstract class TextDocumentBase : TextDocument {
+		protected TextDocumentBase() { }
+	}
 
 	/// <summary>
 	/// A plain set of change options.

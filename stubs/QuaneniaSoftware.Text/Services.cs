@@ -18,6 +18,9 @@ namespace QuaneniaSoftware.Text.Analysis {
 		None = 0,
 		Start = 1,
 		End = 2,
+		/// <summary>Other names of Start and End (the text-code matcher's).</summary>
+		Open = Start,
+		Close = End,
 	}
 
 	public interface IStructureMatchOptions {
@@ -47,6 +50,12 @@ namespace QuaneniaSoftware.Text.Analysis {
 	}
 
 	/// <summary>
+	/// Tells whether a typed delimiter may have its partner inserted.
+	/// </summary>
+	public interface IDelimiterAutoCompleter {
+	}
+
+	/// <summary>
 	/// Finds the code block that holds a range.
 	/// </summary>
 	public interface ICodeBlockFinder {
@@ -55,6 +64,86 @@ namespace QuaneniaSoftware.Text.Analysis {
 }
 
 namespace QuaneniaSoftware.Text.Analysis.Implementation {
+
+	/// <summary>One end of a matched structure.</summary>
+	public class StructureMatchResult : IStructureMatchResult {
+		public StructureMatchResult(TextSnapshotRange snapshotRange) { this.SnapshotRange = snapshotRange; }
+		public bool IsSource { get; set; }
+		public StructureMatchEdges MatchEdges { get; set; }
+		public long? NavigationSnapshotOffset { get; set; }
+		public TextSnapshotRange SnapshotRange { get; }
+	}
+
+	/// <summary>
+	/// The base of a language's delimiter auto-completer: a start delimiter is taken as valid, and an end delimiter may be
+	/// inserted where the text after the offset is empty or starts with white space or a closing bracket.
+	/// </summary>
+	public class DelimiterAutoCompleter : IDelimiterAutoCompleter {
+		protected virtual bool IsValidForEndDelimiterAutoComplete(TextSnapshotOffset snapshotOffset, char endDelimiter) {
+			ITextSnapshot snapshot = snapshotOffset.Snapshot;
+			int offset = snapshotOffset.Offset;
+			return offset >= snapshot.Length || char.IsWhiteSpace(snapshot[offset]) || ")]}>".IndexOf(snapshot[offset]) >= 0;
+		}
+
+		protected virtual bool IsValidStartDelimiter(Lexing.IToken token, char startDelimiter) {
+			return true;
+		}
+	}
+
+	public class StructureMatchResultCollection : Collection<IStructureMatchResult> { }
+
+	public class StructureMatchResultSet : IStructureMatchResultSet {
+		public StructureMatchResultSet(IList<IStructureMatchResult> results) { this.Results = results; }
+		public IList<IStructureMatchResult> Results { get; }
+	}
+
+	/// <summary>
+	/// Matches the bracket at (or just before) an offset with its partner, counting nested brackets of the same kind; which
+	/// kinds it matches is set by its CanMatch properties. Brackets in strings or comments are not told apart (no lexer).
+	/// </summary>
+	public class StructureMatcher : IStructureMatcher {
+		public bool CanMatchAngleBraces { get; set; }
+		public bool CanMatchCurlyBraces { get; set; } = true;
+		public bool CanMatchParentheses { get; set; } = true;
+		public bool CanMatchSquareBraces { get; set; } = true;
+
+		private string Pairs {
+			get {
+				return (this.CanMatchAngleBraces ? "<>" : "") + (this.CanMatchCurlyBraces ? "{}" : "")
+					+ (this.CanMatchParentheses ? "()" : "") + (this.CanMatchSquareBraces ? "[]" : "");
+			}
+		}
+
+		public virtual IStructureMatchResultSet Match(TextSnapshotOffset snapshotOffset, IStructureMatchOptions options) {
+			ITextSnapshot snapshot = snapshotOffset.Snapshot;
+			string pairs = this.Pairs;
+			foreach (int offset in new[] { snapshotOffset.Offset, snapshotOffset.Offset - 1 }) {
+				if (offset < 0 || offset >= snapshot.Length)
+					continue;
+				int index = pairs.IndexOf(snapshot[offset]);
+				if (index < 0)
+					continue;
+				bool isOpen = index % 2 == 0;
+				char open = pairs[index - (isOpen ? 0 : 1)], close = pairs[index + (isOpen ? 1 : 0)];
+				int step = isOpen ? 1 : -1, depth = 0;
+				for (int other = offset; other >= 0 && other < snapshot.Length; other += step) {
+					char c = snapshot[other];
+					depth += c == (isOpen ? open : close) ? 1 : (c == (isOpen ? close : open) ? -1 : 0);
+					if (depth != 0)
+						continue;
+					int openOffset = isOpen ? offset : other, closeOffset = isOpen ? other : offset;
+					var results = new StructureMatchResultCollection {
+						new StructureMatchResult(new TextSnapshotRange(snapshot, openOffset, openOffset + 1)) {
+							IsSource = isOpen, MatchEdges = StructureMatchEdges.Start, NavigationSnapshotOffset = openOffset },
+						new StructureMatchResult(new TextSnapshotRange(snapshot, closeOffset, closeOffset + 1)) {
+							IsSource = !isOpen, MatchEdges = StructureMatchEdges.End, NavigationSnapshotOffset = closeOffset + 1 },
+					};
+					return new StructureMatchResultSet(results);
+				}
+			}
+			return new StructureMatchResultSet(new List<IStructureMatchResult>());
+		}
+	}
 
 	/// <summary>
 	/// The base of auto-correctors, which correct the text of a range after it was typed.
@@ -312,6 +401,13 @@ namespace QuaneniaSoftware.Text {
 			catch (ArgumentException ex) {
 				throw new RegularExpressions.InvalidRegexPatternException(ex.Message, ex);
 			}
+		}
+
+		/// <summary>
+		/// All matches of the options' find text in the whole snapshot.
+		/// </summary>
+		public static ISearchResultSet FindAll(this ITextSnapshot snapshot, ISearchOptions options) {
+			return FindAll(snapshot, options, TextSnapshotRange.Deleted);
 		}
 
 		/// <summary>

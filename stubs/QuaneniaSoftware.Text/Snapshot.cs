@@ -122,6 +122,8 @@ namespace QuaneniaSoftware.Text {
 		int Count { get; }
 		ITextSnapshotLine this[int index] { get; }
 		int IndexOf(int offset);
+		/// <summary>The text range of a line, without its terminator.</summary>
+		TextRange GetLineTextRange(int index);
 	}
 
 	internal sealed class TextSnapshot : ITextSnapshot {
@@ -228,6 +230,7 @@ namespace QuaneniaSoftware.Text {
 				}
 			}
 			public int IndexOf(int offset) { return this.snapshot.GetLineIndex(offset); }
+			public TextRange GetLineTextRange(int index) { return this[index].SnapshotRange.TextRange; }
 			public IEnumerator<ITextSnapshotLine> GetEnumerator() {
 				for (int i = 0; i < this.Count; i++)
 					yield return this[i];
@@ -302,6 +305,11 @@ namespace QuaneniaSoftware.Text {
 	/// </summary>
 	public struct TextSnapshotOffset : IEquatable<TextSnapshotOffset> {
 
+		/// <summary>An offset in no snapshot (deleted, or not yet anchored).</summary>
+		public static readonly TextSnapshotOffset Deleted = new TextSnapshotOffset(null, -1);
+
+		public static implicit operator int(TextSnapshotOffset snapshotOffset) { return snapshotOffset.Offset; }
+
 		public TextSnapshotOffset(ITextSnapshot snapshot, int offset) {
 			this.Snapshot = snapshot;
 			this.Offset = offset;
@@ -335,6 +343,12 @@ namespace QuaneniaSoftware.Text {
 	public enum TextOffsetTrackingMode {
 		Negative,
 		Positive,
+		/// <summary>The names the text-code breakpoints and bookmarks track with: Extend moves with text inserted at the
+		/// offset; the default, MoveInside and SnapToLineStart stay before it (at a line start, the line start).</summary>
+		Default = Negative,
+		Extend = Positive,
+		MoveInside = Negative,
+		SnapToLineStart = Negative,
 	}
 
 	/// <summary>

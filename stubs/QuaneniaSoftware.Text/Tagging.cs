@@ -201,6 +201,9 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 
 		public event EventHandler<TagsChangedEventArgs> TagsChanged;
 
+		/// <summary>Raised once, when the tagger closes.</summary>
+		public event EventHandler Closed;
+
 		/// <summary>
 		/// Moves the tagger to another document (an editor's document changed).
 		/// </summary>
@@ -217,6 +220,7 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 			if (!this.IsClosed) {
 				this.IsClosed = true;
 				this.OnClosed();
+				this.Closed?.Invoke(this, EventArgs.Empty);
 			}
 		}
 

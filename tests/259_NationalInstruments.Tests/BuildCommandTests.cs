@@ -27,6 +27,7 @@ namespace NationalInstruments.Tests.ComponentEditor
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(SystemModelTypes(typeof(SystemDesignDefinition).Assembly)),
                 new TypeCatalog(SystemModelTypes(System.Type.GetType("NationalInstruments.Restricted.Desktop.SystemModel.DevSystemCatalogItem, NationalInstruments.Desktop.SystemDesign", true).Assembly)),
+                new TypeCatalog(SystemModelTypes(typeof(NationalInstruments.Builders.SystemModel.LibraryKind).Assembly)),
                 new TypeCatalog(ComponentModelTests.LoadableTypes(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true)),
                 new TypeCatalog(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true)),
                 new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager),
@@ -39,7 +40,7 @@ namespace NationalInstruments.Tests.ComponentEditor
                 project.AddEnvoy(systemFile);
             });
             var systemDesign = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            SourceFile.Create(host, systemDesign, systemFile);
+            systemFile.SetReferencedFile(SourceFile.Create(host, systemDesign, systemFile));
 
             // Placing the development system on the diagram is an edit of the diagram's file; its target is made in the project.
             systemDesign.SystemModelFacade.TransactionManager.TransactTopLevel("Place the development system", TransactionPurpose.User,
@@ -50,7 +51,7 @@ namespace NationalInstruments.Tests.ComponentEditor
                 () => component = ComponentCreator.CreateComponent(target, new QualifiedName("App.gcomp"), GLibraryComponentSubtype.Identifier).Envoy);
 
             Assert.Same(target.GetTargetScopeService().GetDefaultBuildSpecEnvoy(), component.Owner);
-            Assert.NotNull(ComponentOperationCommandService.GetService(component));
+            Assert.True(ComponentOperationCommandService.GetService(component).CanBuild(null));
         }
 
         // The system model's types that load without WPF, less its designers.

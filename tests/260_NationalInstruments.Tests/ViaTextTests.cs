@@ -24,7 +24,8 @@ namespace NationalInstruments.VireoTarget.Tests
             var x = vi.DefineConstant(PFTypes.Double, 2.0);
             var y = vi.DefineConstant(PFTypes.Double, 3.0);
             var sum = vi.DefineLocal(PFTypes.Double);
-            // The code generator lists a primitive's terminals output first (its terminal order), then the inputs.
+            // The code generator lists a primitive's terminals output first (its terminal order), then the inputs; the text
+            // writer puts the inputs first and the output last.
             vi.RootClump.CodeGenerator.Emit("Add", new List<object> { sum, x, y });
 
             string text, closing;

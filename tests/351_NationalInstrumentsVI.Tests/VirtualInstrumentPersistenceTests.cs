@@ -36,9 +36,9 @@ namespace NationalInstruments.VI.Tests
             public override string ApplicationNameIdentifier => "Test";
         }
 
-        private static CompositionHost CreateHost() => CompositionHost.InitializeNew(new TypeCatalog(
+        internal static CompositionHost CreateHost(params System.Type[] moreParts) => CompositionHost.InitializeNew(new TypeCatalog(new[] {
             typeof(CompositionHost), typeof(TestFeatureSet), typeof(VirtualInstrument), typeof(BlockDiagram), typeof(WhileLoop), typeof(LoopDiagram), typeof(LoopIteration), typeof(LoopCondition), typeof(Increment),
-            typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint)));
+            typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint) }.Concat(moreParts)));
 
         /// <summary>A VI with a while loop on its block diagram, two increments in the loop and a wire from the first to the second.</summary>
         private static SourceFile CreateLoopWithTwoWiredIncrements(CompositionHost host, out Increment first, out Increment second)

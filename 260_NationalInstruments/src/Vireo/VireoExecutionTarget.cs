@@ -1,6 +1,7 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
+using NationalInstruments.Vireo.Compiler;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,7 +24,7 @@ namespace NationalInstruments.Vireo
         /// The single top-level name is wrapped into a one-element sequence for the shared
         /// overload.
         /// </summary>
-        public void OnExecutableCreated(VireoExecutableFunction executable, string topLevelVIName)
+        public void OnExecutableCreated(VireoExecutableFunction executable, CompilableDefinitionName topLevelVIName)
         {
             OnExecutableCreated(executable, topLevelVIName.ToEnumerable());
         }
@@ -32,14 +33,22 @@ namespace NationalInstruments.Vireo
         /// Creates a web application executable from the identity and URL map; only the editor name
         /// is passed on as the top-level name.
         /// </summary>
-        public void OnExecutableCreated(IRuntimeEntityIdentity runtimeEntityIdentity, IReadOnlyDictionary<QualifiedName, string> topLevelRelativeUrls, string editorName)
+        public void OnExecutableCreated(IRuntimeEntityIdentity runtimeEntityIdentity, IReadOnlyDictionary<QualifiedName, string> topLevelRelativeUrls, CompilableDefinitionName editorName)
         {
             var executable = new WebApplicationExecutable(this, runtimeEntityIdentity, topLevelRelativeUrls);
             OnExecutableCreated(executable, editorName.ToEnumerable());
         }
 
-        public override void UnloadFunction(String functionName, String compiledComponentName)
+        public override void UnloadFunction(CompilableDefinitionName functionName)
         {
+        }
+
+        /// <summary>
+        /// The target keeps no executables, so none is found.
+        /// </summary>
+        protected override IExecutable TryGetExecutable(CompilableDefinitionName executableName, int cloneNumber)
+        {
+            return null;
         }
 
         /// <summary>

@@ -220,6 +220,16 @@ namespace NationalInstruments.ExecutionFramework
 
 		/// <summary>Gets the state after the change.</summary>
 		public T NewExecutionState { get; }
+
+		/// <summary>
+		/// Creates the arguments replayed to a subscriber that joins late: the current state as a change with no effect
+		/// (old and new state both the state after this change), as the derived arguments' overrides do.
+		/// </summary>
+		/// <returns>The arguments for the new subscriber.</returns>
+		public virtual CurrentStateChangedEventArgs<T> CreateForNewSubscriber()
+		{
+			return new CurrentStateChangedEventArgs<T>(ExecutionTarget, Executable, NewExecutionState, NewExecutionState);
+		}
 	}
 
 	/// <summary>

@@ -49,7 +49,7 @@ namespace NationalInstruments.ExternalCode.Compiler
         /// to be found again.
         /// </summary>
         private static readonly AttributeDescriptor _tokenName =
-            new AttributeDescriptor("NationalInstruments.ExternalCode.Common.Compiler." + nameof(ExternalLibraryInformation), isTransient: false);
+            new AttributeDescriptor("NationalInstruments.ExternalCode.Common.Compiler." + nameof(ExternalLibraryInformation), false);
 
         /// <summary>
         /// Gets the external library information of the dfir graph.

@@ -44,8 +44,8 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             var sequenceFrame = FlatSequenceFrame.Create(diagram);
             // The refnum enters and leaves a flat sequence frame and is wired straight through
             // inside it.
-            var refnumInTunnel = sequenceFrame.CreateTunnel(Direction.Input, TunnelMode.Default, refnumDataType, refnumDataType);
-            var refnumOutTunnel = sequenceFrame.CreateTunnel(Direction.Output, TunnelMode.Default, refnumDataType, refnumDataType);
+            var refnumInTunnel = sequenceFrame.CreateTunnel(Direction.Input, TunnelMode.LastValue, refnumDataType, refnumDataType);
+            var refnumOutTunnel = sequenceFrame.CreateTunnel(Direction.Output, TunnelMode.LastValue, refnumDataType, refnumDataType);
             
             // Wire the ref assigns through the frame
             WiringHelpers.WireTogether(refnumInTunnel.GetInnerTerminal(0), refnumOutTunnel.GetInnerTerminal(0));

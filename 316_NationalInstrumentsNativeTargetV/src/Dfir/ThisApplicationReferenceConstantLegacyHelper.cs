@@ -1,5 +1,6 @@
 using NationalInstruments.Dfir;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
+using NationalInstruments.VI;
 using NationalInstruments.VI.DataTypes;
 
 namespace NationalInstruments.NativeTarget.VI.Dfir

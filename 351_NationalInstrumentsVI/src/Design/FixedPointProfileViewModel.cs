@@ -5,6 +5,7 @@ using System.Linq;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Shell;
 
 namespace NationalInstruments.VI.Design
 {
@@ -87,7 +88,11 @@ namespace NationalInstruments.VI.Design
                         TransactionPurpose.User,
                         () =>
                         {
-                            _definition.ShowTypes = false;
+                            // The types are shown by the VI's document (the model no longer holds them).
+                            if (_definition.Host.GetSharedExportedValue<IDocumentManager>().GetAlreadyBoundDocument(Envoy) is DataflowDocument document)
+                            {
+                                document.ShowTypes = false;
+                            }
                         });
 
                     FixedPointConversionCommands.ProfileOnOff(this.Envoy, ProfileCommandType.UnsupportedTargetProfileOff);

@@ -21,6 +21,11 @@ namespace NationalInstruments.VI.Design
             : base(terminal)
         {
         }
+
+        /// <summary>
+        /// Gets the brush of the terminal's data type (the diagram's stock brush for the type, as its wires draw it).
+        /// </summary>
+        public Brush DataTypeBrush => Host.GetSharedExportedValue<StockDiagramUIResources>().TypeToBrush(this, Terminal.DataType).Brush;
         /// <summary>
         /// Gets the string describing the floating type
         /// </summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
@@ -18,9 +19,18 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public static Task StartDraggingUnplacedPaletteItemAsync(DesignerEditControlViewModel designerViewModel, bool clickPlacement, Element element, string elementId)
         {
+            return StartDraggingUnplacedPaletteItemAsync(designerViewModel, clickPlacement, new[] { element }, elementId);
+        }
+
+        /// <summary>
+        /// Starts dragging several unplaced items at once onto the designer (placing all of a palette's items): one
+        /// reparenting drag of all the elements, which the drop places at their offsets from the first as they were laid out.
+        /// </summary>
+        public static Task StartDraggingUnplacedPaletteItemAsync(DesignerEditControlViewModel designerViewModel, bool clickPlacement, IEnumerable<Element> elements, string elementId)
+        {
             var placementViewModel = PlacementViewModel.GetPlacementTool(designerViewModel);
             var view = placementViewModel != null ? placementViewModel.View : designerViewModel.View;
-            var dragData = new ReparentingElementDataInfo(element, designerViewModel.DocumentEditControlViewModel.ClipboardDataFormat);
+            var dragData = new ReparentingElementDataInfo(elements, designerViewModel.DocumentEditControlViewModel.ClipboardDataFormat);
             var dataObject = new DataObject(PlacementViewModel.ReparentingElementDataFormat, dragData);
             DragDrop.ClickPlacement = clickPlacement;
 

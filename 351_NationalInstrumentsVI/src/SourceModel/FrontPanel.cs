@@ -105,6 +105,18 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <summary>
+        /// Merges copied content (a merge script's text, as a copy of controls writes it) into this panel, in the open
+        /// transaction, as <see cref="Diagram.Paste"/> merges into a diagram.
+        /// </summary>
+        /// <param name="serialized">The merge script's text.</param>
+        /// <param name="host">The composition host the script's elements are parsed with.</param>
+        /// <returns>The elements added.</returns>
+        public IList<Element> Paste(string serialized, NationalInstruments.Composition.ICompositionHost host)
+        {
+            return new MergeScriptResolver(MergeScript.FromString(serialized, host), host).Merge(this).ElementsAdded;
+        }
+
+        /// <summary>
         /// GenerateNeededPanelIds assigns panel ids to content (of DOM elements) in the logical model. In this case it also generates
         /// it for FrontPanel.
         /// </summary>

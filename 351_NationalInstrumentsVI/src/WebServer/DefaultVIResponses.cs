@@ -1,5 +1,6 @@
 using System.Linq;
 using NationalInstruments.Compiler;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.WebServer;
@@ -91,7 +92,7 @@ namespace NationalInstruments.VI.WebServer
          var html = ((VirtualInstrument) envoy
             .ReferenceDefinition)
             .FrontPanel
-            .GenerateHtmlRunPanel(GetEnvoyCompilerKind(envoy));
+            .GenerateHtmlRunPanelAsync(GetEnvoyCompilerKind(envoy)).SynchronouslyWait();
          StringResponse(html);
       }
 

@@ -42,7 +42,49 @@ namespace NationalInstruments.Compiler
             OnConnectToCompilableModel(compilableModel);
             if (HasCompletedInitialization)
             {
-                TriggerCompileRespectingDeferral(CompileInvalidationMode.DefinitionLoad, nameof(ConnectToModel));
+                TriggerCompileOnLoad(AcquireLockedSourceFile(), AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority);
+            }
+        }
+
+        /// <summary>
+        /// Starts the compile a model gets when it is loaded: the definition-load compile (deferred while a compile-deferring
+        /// operation runs) at the given priority. The lock on the source file handed in is kept by the back-end compile of the
+        /// default specification that this call starts and released when that compile ends, finished or canceled. Where the
+        /// call starts no such compile (deferred, semantic analysis only, nothing to compile), it is released at once: deferred
+        /// and semantic-analysis work keep the file loaded through their own locks.
+        /// </summary>
+        /// <param name="lockedSourceFile">A lock keeping the model's file in memory (may be null).</param>
+        /// <param name="priority">The priority of the compile.</param>
+        protected virtual void TriggerCompileOnLoad(ILockedSourceFile lockedSourceFile, AsyncTaskPriorityToken priority)
+        {
+            Task compile = null;
+            if (IsCompilerServiceInValidState && !IsDeferring)
+            {
+                var info = DefaultCompileInfo.Value;
+                var progressBefore = info?.ProgressToken;
+                Func<CompileSpecification, bool> all = s => true;
+                InvalidateAndTriggerSemanticAnalysisAndCompileImmediately(new CompileFilters(all.ToEnumerable(), CompileInvalidationMode.DefinitionLoad), priority);
+                if (info != null && info.DoBackEndCompile && ShouldEagerCompile && info.ProgressToken != progressBefore)
+                {
+                    compile = info.ProgressToken.CompletionTask;
+                }
+            }
+            else
+            {
+                TriggerCompileRespectingDeferral(CompileInvalidationMode.DefinitionLoad, nameof(TriggerCompileOnLoad));
+            }
+
+            if (lockedSourceFile == null)
+            {
+                return;
+            }
+            if (compile == null)
+            {
+                lockedSourceFile.Dispose();
+            }
+            else
+            {
+                compile.ContinueWith(t => lockedSourceFile.Dispose(), TaskScheduler.Default);
             }
         }
 

@@ -487,6 +487,24 @@ namespace NationalInstruments.Compiler
             return _additionalErrorTexts?.TranslateError(descriptor);
         }
 
+        /// <summary>Gets the text of <paramref name="descriptor"/> from a model of computation's own string tables, keyed by
+        /// resource dictionary name and then by message key (as <see cref="ResourceManagerHelpers.ToDictionaryDictionary"/> makes them).</summary>
+        /// <param name="resourceDictionaries">The tables by resource dictionary name.</param>
+        /// <param name="descriptor">The message's descriptor.</param>
+        /// <returns>The text, or null when no table holds it.</returns>
+        protected static string GetMessageDescriptionFromResourceDictionaries(IDictionary<string, IDictionary<string, string>> resourceDictionaries, MessageDescriptor descriptor)
+        {
+            IDictionary<string, string> descriptions;
+            string description;
+            if (string.IsNullOrEmpty(descriptor?.ResourceDictionaryName) || string.IsNullOrEmpty(descriptor.MessageKey))
+            {
+                return null;
+            }
+            return resourceDictionaries.TryGetValue(descriptor.ResourceDictionaryName, out descriptions) && descriptions.TryGetValue(descriptor.MessageKey, out description)
+                ? description
+                : null;
+        }
+
         /// <summary>Gets the title shown for an attribute of a message of <paramref name="resourceDictionaryName"/>.</summary>
         /// <param name="resourceDictionaryName">The message's resource dictionary.</param>
         /// <param name="untranslatedTitle">The attribute's title as the message carries it.</param>

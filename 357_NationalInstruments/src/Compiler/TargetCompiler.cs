@@ -289,6 +289,12 @@ namespace NationalInstruments.Compiler
             {
                 progressToken?.MarkCanceled();
             }
+            catch
+            {
+                // A compile that failed is done too: its waiters (and the locks kept for it) are let go, the failure goes on.
+                progressToken?.MarkCanceled();
+                throw;
+            }
         }
 
         /// <summary>

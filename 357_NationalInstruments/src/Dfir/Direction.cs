@@ -51,6 +51,10 @@ namespace NationalInstruments.Dfir
         // Named by the native target's serializer (a constant's terminal) and its timed loop's left and right ears.
         Constant = 7,
         Left = 8,
-        Right = 9
+        Right = 9,
+
+        // Named by the text-code node's terminals (a terminal linked to a variable of the text, into and out of the node).
+        In_LinkedVariable = 10,
+        Out_LinkedVariable = 11
     }
 }

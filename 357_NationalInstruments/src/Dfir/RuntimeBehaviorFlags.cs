@@ -115,5 +115,13 @@ namespace NationalInstruments.Dfir
         ControlFlow = 1L << 61,
         Deallocations = 1L << 62,
         NonDeterministic = ReliesOnRuntimeState,
+        // Named by the data communication nodes: a tag's work at initialization and shutdown is the implicit start and
+        // stop the session nodes name; ordered plug-in calls run in wiring order (serial dataflow); a managed execution
+        // node is run by the host. Avoiding type propagation has no other value: the last bit.
+        HasInitializationTime = ImplicitStart,
+        HasShutdownTime = ImplicitStop,
+        OrderedPluginCalls = RequiresInSerialDataflow,
+        ManagedExecutionNode = HasDirectHostCall,
+        CanAvoidTypePropagation = 1L << 63,
     }
 }

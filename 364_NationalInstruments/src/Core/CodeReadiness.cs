@@ -115,5 +115,14 @@ namespace NationalInstruments.Core
         // Named by the conversion tool's start (enableUI = !AllowReadiness(UI)): a level of its own, past every other, so
         // that no readiness level the tree sets admits it and the tool starts with its window and licence checks.
         UI = InitializedFromDefaults + 9,
+
+        // Named by the HTML VI's feature toggles: a retired feature, switched off.
+        Retired = Inactive,
+
+        // Named by the data-communications nodes (258): RunOnce, the readiness at which the endpoint read/write nodes' state
+        // output takes the endpoint state type; Feature03, the readiness that offers the I/O variables toggle. Levels of their
+        // own (no declared level is known to mean them), past every other, so that no readiness level the tree sets admits them.
+        RunOnce = InitializedFromDefaults + 10,
+        Feature03 = InitializedFromDefaults + 11,
     }
 }

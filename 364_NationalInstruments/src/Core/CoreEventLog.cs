@@ -164,6 +164,18 @@ namespace NationalInstruments.Core
         public abstract void ReportError(uint errorId, Exception exception, string message);
 
         /// <summary>
+        /// Reports an internal error with <paramref name="errorId"/> to this log when <paramref name="condition"/> is false
+        /// (133's conversion manager).
+        /// </summary>
+        public void Assert(uint errorId, bool condition, string message)
+        {
+            if (!condition)
+            {
+                ReportErrorInternal(errorId, null, message);
+            }
+        }
+
+        /// <summary>
         /// Reports an internal error to this log when <paramref name="condition"/> is false (313's native execution library).
         /// </summary>
         public void Assert(bool condition, string message)

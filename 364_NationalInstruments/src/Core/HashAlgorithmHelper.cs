@@ -15,5 +15,14 @@ namespace NationalInstruments.Core
         {
             return SHA256.Create();
         }
+
+        /// <summary>
+        /// Creates a SHA-512 hash algorithm.
+        /// </summary>
+        /// <returns>The algorithm; the caller disposes it.</returns>
+        public static SHA512 CreateSHA512()
+        {
+            return SHA512.Create();
+        }
     }
 }

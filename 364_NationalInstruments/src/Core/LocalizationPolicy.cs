@@ -20,6 +20,11 @@ namespace NationalInstruments.Core
         /// <summary>
         /// The file's strings are not localized.
         /// </summary>
-        DoNotLocalize
+        DoNotLocalize,
+
+        /// <summary>
+        /// The file's strings are neutral (a plain value named by 133's DataDisplay).
+        /// </summary>
+        Neutral
     }
 }

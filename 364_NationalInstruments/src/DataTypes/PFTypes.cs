@@ -23,8 +23,8 @@ namespace NationalInstruments.DataTypes
         /// <see cref="Number"/>, their complex forms in <see cref="ComplexNumber"/>, enumerations in the integer type
         /// of their data, arrays in .NET arrays of the same rank, clusters in <see cref="ICluster"/>, waveforms in
         /// <see cref="AnalogWaveform{TData}"/> and <see cref="ComplexWaveform{TData}"/>, refnums in <see cref="Refnum"/>,
-        /// tags in strings and tag refnums in <see cref="TagRefnum"/>. Typedefs and other attributes hold the values of
-        /// the type they modify.
+        /// tags in strings and tag refnums in <see cref="TagRefnum"/>, a buffered item's history in the history-buffer
+        /// interface of its element. Typedefs and other attributes hold the values of the type they modify.
         /// </summary>
         public static Type GetDotNetRuntimeType(this ValriTor type)
         {
@@ -83,7 +83,7 @@ namespace NationalInstruments.DataTypes
         /// <summary>
         /// Gets the type whose values the given run-time type holds: the inverse of <see cref="GetDotNetRuntimeType"/>
         /// for the run-time types that stand for one type (numbers, Booleans, strings, the named value classes,
-        /// waveforms and arrays of these).
+        /// waveforms and arrays of these), and the generic history-buffer interfaces.
         /// </summary>
         /// <exception cref="InvalidOperationException">No type stands for the run-time type.</exception>
         public static ValriTor TypeToValriTor(this Type runtimeType)
@@ -163,7 +163,27 @@ namespace NationalInstruments.DataTypes
             {
                 return SolvaNia.GenericTagRefnum;
             }
+            if (runtimeType == typeof(IHistoryBuffer<>))
+            {
+                return _historyBuffer.Value;
+            }
+            if (runtimeType == typeof(I2DHistoryBuffer<>))
+            {
+                return _historyBuffer2D.Value;
+            }
             throw new InvalidOperationException("No type stands for the run-time type " + runtimeType.FullName + ".");
+        }
+
+        // The history buffers that hold a buffered data item's values (a chart's history): interfaces with one generic
+        // parameter, the type of their elements (the compiler's GetBufferedTypeForType replaces it).
+        private static readonly Lazy<ValriTor> _historyBuffer = new(() => GenerateGenericInterfaceType(typeof(IHistoryBuffer<>)));
+        private static readonly Lazy<ValriTor> _historyBuffer2D = new(() => GenerateGenericInterfaceType(typeof(I2DHistoryBuffer<>)));
+
+        private static ValriTor GenerateGenericInterfaceType(Type genericDefinition)
+        {
+            var builder = SolvaNia.Factory.DefineReferenceInterface(genericDefinition.FullName.Substring(0, genericDefinition.FullName.IndexOf('`')));
+            builder.MakeGenericParameters("T");
+            return builder.CreateType();
         }
 
         /// <summary>
@@ -224,6 +244,12 @@ namespace NationalInstruments.DataTypes
             if (type.IsDigitalWaveform())
             {
                 return typeof(DigitalWaveform);
+            }
+            if (IsInstanceOf(type, _historyBuffer.Value) || IsInstanceOf(type, _historyBuffer2D.Value))
+            {
+                var elementRuntimeType = type.GetGenericParameters().First().GetDotNetRuntimeType();
+                var definition = IsInstanceOf(type, _historyBuffer.Value) ? typeof(IHistoryBuffer<>) : typeof(I2DHistoryBuffer<>);
+                return elementRuntimeType == null ? null : definition.MakeGenericType(elementRuntimeType);
             }
             if (type.IsObject())
             {

@@ -151,5 +151,9 @@ namespace NationalInstruments.DynamicProperties
         // (RunOnceMutation, which only mutate forward); all 32 bits are taken and nothing reads them: no flags of their own.
         AdvancedOnly = 0,
         RunOnceMutation = 0,
+
+        // Named by the web target's system model mutations (a mutation kept to the line of versions it was made on); all 32 bits
+        // are taken and nothing reads it: no flag of its own.
+        MutateOnThisBranchOnly = 0,
     }
 }

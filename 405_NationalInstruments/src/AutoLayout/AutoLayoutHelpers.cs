@@ -34,6 +34,44 @@ namespace NationalInstruments.SourceModel
                 .ToList();
         }
 
+        /// <summary>Lays each wire again by its wiring behavior (the wires of a diagram after a layout or conversion).</summary>
+        /// <param name="wires">The wires.</param>
+        public static void RerouteWires(IEnumerable<Wire> wires)
+        {
+            foreach (var wire in wires.ToList())
+            {
+                wire.GetWiringBehavior().RouteWire(wire);
+            }
+        }
+
+        /// <summary>Gets whether a terminal sits on its node's left or right side (its wire leaves horizontally).</summary>
+        /// <param name="terminal">The terminal.</param>
+        public static bool IsHorizontalTerminal(this WireableTerminal terminal)
+        {
+            var direction = terminal.Side.ToLayoutTerminalDirection();
+            return direction == TerminalDirection.Left || direction == TerminalDirection.Right;
+        }
+
+        /// <summary>Gets whether a terminal sits on its node's top or bottom side (its wire leaves vertically).</summary>
+        /// <param name="terminal">The terminal.</param>
+        public static bool IsVerticalTerminal(this WireableTerminal terminal)
+        {
+            var direction = terminal.Side.ToLayoutTerminalDirection();
+            return direction == TerminalDirection.Top || direction == TerminalDirection.Bottom;
+        }
+
+        /// <summary>Gets whether two terminals sit on opposite sides of their nodes (left and right, or top and bottom),
+        /// so that a straight wire can join them.</summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <param name="other">The other terminal.</param>
+        public static bool IsOppositeTo(this WireableTerminal terminal, WireableTerminal other)
+        {
+            var one = terminal.Side.ToLayoutTerminalDirection();
+            var two = other.Side.ToLayoutTerminalDirection();
+            return (one == TerminalDirection.Left && two == TerminalDirection.Right) || (one == TerminalDirection.Right && two == TerminalDirection.Left)
+                || (one == TerminalDirection.Top && two == TerminalDirection.Bottom) || (one == TerminalDirection.Bottom && two == TerminalDirection.Top);
+        }
+
         /// <summary>Gets the side of a layout node that a terminal on this side of a model node sits on.</summary>
         /// <param name="side">The terminal's side.</param>
         public static TerminalDirection ToLayoutTerminalDirection(this TerminalSide side)

@@ -128,6 +128,9 @@ namespace NationalInstruments.ContextualHelp
         /// <summary>Tells the context help that the view model's visual changed.</summary>
         /// <param name="view">The new visual.</param>
         void NotifyContextHelpVisualUpdated(PlatformVisual view);
+
+        /// <summary>Gets the view model whose visual the context help shows.</summary>
+        IElementViewModel ViewModelForContextHelpVisual { get; }
     }
 
     /// <summary>The context help shows no visual for the view model.</summary>
@@ -142,6 +145,9 @@ namespace NationalInstruments.ContextualHelp
 
         /// <summary>Gets the view model.</summary>
         public IElementViewModel ViewModel { get; }
+
+        /// <inheritdoc />
+        public IElementViewModel ViewModelForContextHelpVisual => ViewModel;
 
         /// <inheritdoc />
         public void NotifyContextHelpVisualUpdated(PlatformVisual view)
@@ -166,6 +172,9 @@ namespace NationalInstruments.ContextualHelp
 
         /// <summary>Gets the view model.</summary>
         public IElementViewModel ViewModel { get; }
+
+        /// <inheritdoc />
+        public IElementViewModel ViewModelForContextHelpVisual => ViewModel;
 
         /// <summary>Gets the visual the context help shows for the view model: the view last updated, or null.</summary>
         public PlatformVisual ContextHelpVisual { get; private set; }

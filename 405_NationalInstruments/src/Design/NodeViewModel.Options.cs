@@ -40,9 +40,6 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether "properties" is offered for the node: yes by default.</summary>
         public virtual bool IsShowPropertiesAvailable => true;
 
-        /// <summary>Gets the name of the template the node's view is made from: null for the node's default view.</summary>
-        public virtual string ViewTemplate => null;
-
         /// <summary>Gets whether the user may move the node's label to another side: when the node can show it.</summary>
         public virtual bool CanChangeLabelLocation => CanShowLabel;
 

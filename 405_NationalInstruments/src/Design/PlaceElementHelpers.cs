@@ -97,24 +97,24 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>
-        /// Moves an element of the model to a point of a designer's view, in one user transaction: into the diagram or
-        /// panel under the point (else the designer's root), its top left corner at the point, in its new owner's
-        /// coordinates.
+        /// Moves elements of the model to a point of a designer's view, in one user transaction: into the diagram or
+        /// panel under the point (else the designer's root), the first one's top left corner at the point, in its new
+        /// owner's coordinates, and each other one at the same offset from the first as before.
         /// </summary>
-        /// <param name="element">The element (a view element).</param>
-        /// <param name="point">Where to place it.</param>
+        /// <param name="elements">The elements (view elements; others are left where they are).</param>
+        /// <param name="point">Where to place the first.</param>
         /// <param name="designer">The designer.</param>
-        /// <returns>The element moved; null when nothing took it.</returns>
-        internal static IReadOnlyList<Element> ReparentAtPoint(Element element, SMPoint point, DesignerEditControlViewModel designer)
+        /// <returns>The elements moved; null when nothing took them.</returns>
+        internal static IReadOnlyList<Element> ReparentAtPoint(IReadOnlyList<Element> elements, SMPoint point, DesignerEditControlViewModel designer)
         {
-            var view = element as IViewElement;
+            var views = (elements ?? new Element[0]).OfType<IViewElement>().ToList();
             var transactionManager = designer?.TransactionManager;
-            if (view == null || transactionManager == null)
+            if (views.Count == 0 || transactionManager == null)
             {
                 return null;
             }
             Element target = designer.GetHitTest(point)?.ClosestSelectable?.Element;
-            while (target != null && (target == element || !(target is Diagram || target is IViewElementParent)))
+            while (target != null && (elements.Contains(target) || !(target is Diagram || target is IViewElementParent)))
             {
                 target = target.Owner;
             }
@@ -124,21 +124,27 @@ namespace NationalInstruments.Design
                 return null;
             }
             var offset = GetOffsetInDefinition(target);
+            var first = views[0];
+            var places = views.Select(view => new SMPoint(point.X - offset.X + (view.Left - first.Left), point.Y - offset.Y + (view.Top - first.Top))).ToList();
             transactionManager.TransactUser("Place", () =>
             {
-                if (target is Diagram diagram)
+                for (int i = 0; i < views.Count; i++)
                 {
-                    diagram.AddChild(view);
+                    var view = views[i];
+                    if (target is Diagram diagram)
+                    {
+                        diagram.AddChild(view);
+                    }
+                    else
+                    {
+                        var parent = (IViewElementParent)target;
+                        parent.InsertChild(parent.Children.Count(), view);
+                    }
+                    view.Left = (float)places[i].X;
+                    view.Top = (float)places[i].Y;
                 }
-                else
-                {
-                    var parent = (IViewElementParent)target;
-                    parent.InsertChild(parent.Children.Count(), view);
-                }
-                view.Left = (float)(point.X - offset.X);
-                view.Top = (float)(point.Y - offset.Y);
             });
-            return new[] { element };
+            return views.Cast<Element>().ToList();
         }
 
         private static SMPoint GetOffsetInDefinition(Element element)

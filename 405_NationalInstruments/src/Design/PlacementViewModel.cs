@@ -52,14 +52,14 @@ namespace NationalInstruments.Design
         /// outside, ...) is converted by the edit control's clipboard converter into the designer's clipboard format.</summary>
         /// <param name="position">Where it was dropped.</param>
         /// <param name="data">The data dropped.</param>
-        /// <returns>Whether the data was a merge script (or converted into one) or an element moved to the drop's
-        /// parent (<see cref="ReparentingElementDataFormat"/>) that the tool took.</returns>
+        /// <returns>Whether the data was a merge script (or converted into one) or elements moved to the drop's
+        /// parent (<see cref="ReparentingElementDataFormat"/>, each other one at its offset from the first) that the tool took.</returns>
         public bool ProcessDrop(UIPosition position, IDataObject data)
         {
             if (data?.GetDataPresent(ReparentingElementDataFormat) == true)
             {
-                var element = (data.GetData(ReparentingElementDataFormat) as ReparentingElementDataInfo)?.Element;
-                var moved = Designer == null ? null : PlaceElementHelpers.ReparentAtPoint(element, PlaceElementHelpers.GetDesignerPoint(Designer, position), Designer);
+                var elements = (data.GetData(ReparentingElementDataFormat) as ReparentingElementDataInfo)?.Elements;
+                var moved = Designer == null ? null : PlaceElementHelpers.ReparentAtPoint(elements, PlaceElementHelpers.GetDesignerPoint(Designer, position), Designer);
                 if (moved != null)
                 {
                     FirePlacementRelease(Designer, PlacementStatus.Placed, moved, false);
@@ -124,8 +124,8 @@ namespace NationalInstruments.Design
     }
 
     /// <summary>
-    /// An element of the model dragged to a new parent (<see cref="PlacementViewModel.ReparentingElementDataFormat"/>):
-    /// the element and the clipboard format of the designer it was dragged from.
+    /// Elements of the model dragged to a new parent (<see cref="PlacementViewModel.ReparentingElementDataFormat"/>):
+    /// the elements and the clipboard format of the designer they were dragged from.
     /// </summary>
     public sealed class ReparentingElementDataInfo
     {
@@ -133,13 +133,25 @@ namespace NationalInstruments.Design
         /// <param name="element">The element dragged.</param>
         /// <param name="clipboardDataFormat">The clipboard format of the designer it was dragged from.</param>
         public ReparentingElementDataInfo(Element element, string clipboardDataFormat)
+            : this(new[] { element }, clipboardDataFormat)
         {
-            Element = element;
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="ReparentingElementDataInfo"/> class for several elements
+        /// dragged at once (placed at their offsets from the first).</summary>
+        /// <param name="elements">The elements dragged.</param>
+        /// <param name="clipboardDataFormat">The clipboard format of the designer they were dragged from.</param>
+        public ReparentingElementDataInfo(IEnumerable<Element> elements, string clipboardDataFormat)
+        {
+            Elements = (elements ?? Enumerable.Empty<Element>()).ToList();
             ClipboardDataFormat = clipboardDataFormat;
         }
 
-        /// <summary>Gets the element dragged.</summary>
-        public Element Element { get; }
+        /// <summary>Gets the elements dragged.</summary>
+        public IReadOnlyList<Element> Elements { get; }
+
+        /// <summary>Gets the (first) element dragged.</summary>
+        public Element Element => Elements.FirstOrDefault();
 
         /// <summary>Gets the clipboard format of the designer it was dragged from.</summary>
         public string ClipboardDataFormat { get; }

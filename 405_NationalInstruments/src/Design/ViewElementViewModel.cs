@@ -24,6 +24,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets the smallest size the element can be given in the designer: by default, no limit.</summary>
         public virtual SMSize MinimumSize => SMSize.Empty;
 
+        /// <summary>Gets the name of the template the element's view is made from (a node's, a wire's, a text-code
+        /// variable's): null for the default view.</summary>
+        public virtual string ViewTemplate => null;
+
         /// <summary>Gets whether the element can be moved: by default, any view element.</summary>
         public override bool Moveable => ViewElement != null;
     }

@@ -78,9 +78,6 @@ namespace NationalInstruments.Design
         /// it.</summary>
         public virtual bool IsBroken => HasWireBreakingMessagesOnTerminals;
 
-        /// <summary>Gets the name of the template the wire's view is made from: null for the default wire view.</summary>
-        public virtual string ViewTemplate => null;
-
         /// <summary>Gets the pens the wire is drawn with: those of its data type's type assets (none for an unset type).</summary>
         public virtual WireRenderInfoEnumerable WireRenderInfo
         {

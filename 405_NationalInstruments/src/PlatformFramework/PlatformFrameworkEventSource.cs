@@ -129,6 +129,26 @@ namespace NationalInstruments
             }
         }
 
+        /// <summary>Traces the start of an update of the context help's connector pane.</summary>
+        [NonEvent]
+        public void UpdateContextHelpConnectorPaneContentStart(object serviceProvider)
+        {
+            if (IsEnabled())
+            {
+                ContextHelpConnectorPaneUpdateStarted(serviceProvider?.ToString() ?? string.Empty);
+            }
+        }
+
+        /// <summary>Traces the end of an update of the context help's connector pane.</summary>
+        [NonEvent]
+        public void UpdateContextHelpConnectorPaneContentStop(object serviceProvider)
+        {
+            if (IsEnabled())
+            {
+                ContextHelpConnectorPaneUpdateStopped(serviceProvider?.ToString() ?? string.Empty);
+            }
+        }
+
         [Event(1, Level = EventLevel.Verbose)]
         private void TransactionStarted(string owner, string description, string strategy) => WriteEvent(1, owner, description, strategy);
 
@@ -158,6 +178,12 @@ namespace NationalInstruments
 
         [Event(10, Level = EventLevel.Verbose)]
         private void RenameRefactorEnvoyStopped(string envoy, string oldName) => WriteEvent(10, envoy, oldName);
+
+        [Event(11, Level = EventLevel.Verbose)]
+        private void ContextHelpConnectorPaneUpdateStarted(string serviceProvider) => WriteEvent(11, serviceProvider);
+
+        [Event(12, Level = EventLevel.Verbose)]
+        private void ContextHelpConnectorPaneUpdateStopped(string serviceProvider) => WriteEvent(12, serviceProvider);
 
         private static string Describe(Element owner) => owner?.GetType().Name ?? string.Empty;
     }

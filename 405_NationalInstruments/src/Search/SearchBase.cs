@@ -115,6 +115,14 @@ namespace NationalInstruments.Search
         {
         }
 
+        /// <summary>Initializes a new instance of the <see cref="SearchMetadataAttribute"/> class with the priority of
+        /// its search window (no index manager).</summary>
+        public SearchMetadataAttribute(string[] categories, string[] displayNames, string[] clientIds, SearchWindowPriority priority, double weight)
+            : this(categories, displayNames, clientIds, 0, weight)
+        {
+            Priority = priority;
+        }
+
         /// <summary>Initializes a new instance of the <see cref="SearchMetadataAttribute"/> class.</summary>
         public SearchMetadataAttribute(string[] categories, string[] displayNames, string[] clientIds, int indexManager, double weight)
         {
@@ -139,5 +147,15 @@ namespace NationalInstruments.Search
 
         /// <summary>Gets the weight that orders the categories.</summary>
         public double Weight { get; }
+
+        /// <summary>Gets the priority of the plug-in's search window.</summary>
+        public SearchWindowPriority Priority { get; }
+    }
+
+    /// <summary>The priority of a search plug-in's window (written new: 267's text-code plug-in gives its default).</summary>
+    public enum SearchWindowPriority
+    {
+        /// <summary>The default priority.</summary>
+        Default = 0,
     }
 }

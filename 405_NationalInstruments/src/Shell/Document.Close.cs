@@ -15,7 +15,10 @@ namespace NationalInstruments.Shell
             foreach (var editor in (editors ?? Enumerable.Empty<DocumentEditControl>()).ToList())
             {
                 editor.Cleanup();
-                Editors.Remove(editor);
+                if (Editors.Remove(editor))
+                {
+                    (this as SourceFileDocument)?.EditorRemoved(editor);
+                }
             }
         }
 

@@ -158,12 +158,26 @@ namespace NationalInstruments.Shell
         {
         }
 
+        /// <summary>Called when an edit control of the document was closed and left the document; nothing by default.</summary>
+        /// <param name="editControl">The edit control.</param>
+        protected virtual void OnEditorRemoved(DocumentEditControl editControl)
+        {
+        }
+
+        /// <summary>Tells the document that one of its edit controls left it (<see cref="OnEditorRemoved"/>).</summary>
+        /// <param name="editControl">The edit control.</param>
+        internal void EditorRemoved(DocumentEditControl editControl)
+        {
+            OnEditorRemoved(editControl);
+        }
+
         /// <summary>Cleans up the document's edit controls.</summary>
         public override void FinalizeClose()
         {
-            foreach (var editControl in _editControls)
+            foreach (var editControl in _editControls.ToList())
             {
                 editControl.Cleanup();
+                OnEditorRemoved(editControl);
             }
             _editControls.Clear();
             ActiveEditControl = null;

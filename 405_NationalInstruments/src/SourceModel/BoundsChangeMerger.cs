@@ -41,9 +41,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether the element's size changed (not only its place).</summary>
         public bool IsResize => OldBounds.Width != NewBounds.Width || OldBounds.Height != NewBounds.Height;
 
-        /// <summary>Gets how far the element moved and shrank: the old bounds less the new (a growth counts as no
-        /// change of size, as a rectangle's size is never less than zero).</summary>
-        public SMRect Difference => new SMRect(OldBounds.X - NewBounds.X, OldBounds.Y - NewBounds.Y, OldBounds.Width - NewBounds.Width, OldBounds.Height - NewBounds.Height);
+        /// <summary>Gets how far the element moved and shrank: the old bounds less the new (a growth is a negative size
+        /// change).</summary>
+        public RectDifference Difference => new RectDifference(OldBounds.X - NewBounds.X, OldBounds.Y - NewBounds.Y, OldBounds.Width - NewBounds.Width, OldBounds.Height - NewBounds.Height);
     }
 
     /// <summary>

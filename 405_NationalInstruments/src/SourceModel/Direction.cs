@@ -42,6 +42,14 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// The port passes its parameter by reference (351's stacked structure tunnels test for it)
         /// </summary>
-        ParameterByReference
+        ParameterByReference,
+        /// <summary>
+        /// A text-code variable linked to another, read in (267's text-code hover information translates it to and from 357's)
+        /// </summary>
+        InLinkedVariable,
+        /// <summary>
+        /// A text-code variable linked to another, written out (267's text-code hover information translates it to and from 357's)
+        /// </summary>
+        OutLinkedVariable
     }
 }

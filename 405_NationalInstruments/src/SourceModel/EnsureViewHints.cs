@@ -91,6 +91,16 @@ namespace NationalInstruments.SourceModel
         LinkageAndProject = 1L << 33,
         StructureBounds = 1L << 34,
         TargetDefault = 1L << 35,
+
+        // A value 258's nodes name (D27: a plain value; only their HasFlag tests read it).
+        Structure = 1L << 36,
+
+        // Values 267's text-code node names (D27: plain values; only its variables' EnsureView reads them).
+        ResizeParentIfNeeded = 1L << 37,
+        MoveTerminalIfNeeded = 1L << 38,
+
+        // A value for the creation-time names 258's nodes give (InitHint, CreatingTerminalHint, ViewInitialization, ...; D27: one plain value).
+        Initialize = 1L << 39,
     }
 }
 

@@ -9,6 +9,9 @@ namespace NationalInstruments.SourceModel
         LockHierarchy,
 
         /// <summary>The transaction locks only its owner.</summary>
-        LockOwnerOnly
+        LockOwnerOnly,
+
+        /// <summary>A plain value 133's converter gives its own transactions (D7; the strategy is recorded, not acted on).</summary>
+        Restricted
     }
 }

@@ -10,6 +10,18 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public static class IViewElementHelper
     {
+        /// <summary>Gets the element's render transform as a matrix: its scale (<see cref="ViewElementMinimumSizeExtensions"/>'s
+        /// Scale; a view element here has no angle or translation of its own), the identity for the default scale of 1.</summary>
+        /// <param name="viewElement">The element.</param>
+        /// <returns>The matrix.</returns>
+        public static System.Windows.Media.Matrix GetMatrix(IViewElement viewElement)
+        {
+            var matrix = System.Windows.Media.Matrix.Identity;
+            var scale = viewElement?.Scale ?? 1f;
+            matrix.Scale(scale, scale);
+            return matrix;
+        }
+
         extension(IViewElement viewElement)
         {
             /// <summary>Gets the template the view element is drawn in: a node's own template, else the default (351's

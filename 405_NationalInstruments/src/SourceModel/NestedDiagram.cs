@@ -103,5 +103,26 @@ namespace NationalInstruments.SourceModel
                 element.Bounds = newBounds;
             }
         }
+
+        /// <summary>
+        /// Grows the diagram, when its structure grows automatically (<see cref="Structure.AutoGrow"/>), so that it holds
+        /// the bounds (in its own coordinates): its right and bottom edges move out as far as the bounds' (267's
+        /// text-code rule grows a node's diagram around the node and its terminals).
+        /// </summary>
+        /// <param name="bounds">The bounds to hold.</param>
+        public void AutoGrowAroundBoundsIfNecessary(SMRect bounds)
+        {
+            if (Structure?.AutoGrow != true)
+            {
+                return;
+            }
+            var current = Bounds;
+            float width = System.Math.Max(current.Width, bounds.Right);
+            float height = System.Math.Max(current.Height, bounds.Bottom);
+            if (width != current.Width || height != current.Height)
+            {
+                Bounds = new SMRect(current.Left, current.Top, width, height);
+            }
+        }
     }
 }

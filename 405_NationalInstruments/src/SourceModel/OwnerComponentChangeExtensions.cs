@@ -67,6 +67,28 @@ namespace NationalInstruments.SourceModel
             }
         }
     
+        /// <summary>Gets the <typeparamref name="TComponent"/>s the items removed from an owner of type
+        /// <typeparamref name="TOwner"/> (<see cref="TransactionItem.AsComponentRemove{TComponent, TOwner}"/>; each once;
+        /// 133's converter clears the messages of what a transaction deleted).</summary>
+        /// <typeparam name="TComponent">The type of the component.</typeparam>
+        /// <typeparam name="TOwner">The type of the owner.</typeparam>
+        /// <param name="items">The items.</param>
+        /// <returns>The components removed.</returns>
+        public static IEnumerable<TComponent> ComponentRemoveChanges<TComponent, TOwner>(this IEnumerable<TransactionItem> items)
+            where TComponent : Element
+            where TOwner : Element
+        {
+            var seen = new HashSet<TComponent>();
+            foreach (var item in items)
+            {
+                var removed = item.AsComponentRemove<TComponent, TOwner>();
+                if (removed != null && seen.Add(removed))
+                {
+                    yield return removed;
+                }
+            }
+        }
+
         /// <summary>Gets the items' changes of owner that put a <typeparamref name="TComponent"/> into an owner of type
         /// <typeparamref name="TOwner"/> (351's unplaced items palette asks whether an undo put a control back there).</summary>
         /// <typeparam name="TComponent">The type of the component.</typeparam>

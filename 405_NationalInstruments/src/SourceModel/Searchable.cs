@@ -160,6 +160,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the text put in its place.</summary>
         public string NewText { get; }
+
+        /// <summary>Gets or sets the place of the text found in its element's text (a text-code node's).</summary>
+        public TextOffsetRange TextRange { get; set; }
     }
 
     /// <summary>The searchable service of an element that declares none: searched, by its components, with no texts.</summary>

@@ -41,6 +41,17 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Creates an empty file (holding no definition yet) for the host the create info gives (133's converter makes
+        /// the files it fills so).
+        /// </summary>
+        /// <param name="info">The create info.</param>
+        /// <returns>The file.</returns>
+        public static SourceFile Create(IElementCreateInfo info)
+        {
+            return Create(info?.Host, null);
+        }
+
+        /// <summary>
         /// Adds a definition to the file, after those it holds.
         /// </summary>
         /// <param name="definition">The definition.</param>

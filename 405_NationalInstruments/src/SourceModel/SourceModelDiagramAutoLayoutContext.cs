@@ -177,6 +177,49 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>Marks a wire to stay horizontally straight: its identifier and its layout edges'.</summary>
+        /// <param name="wire">The wire.</param>
+        public void MarkAsHorizontalEdge(Wire wire)
+        {
+            MarkEdges(wire, HorizontalEdgeIds);
+        }
+
+        /// <summary>Marks a wire to stay vertically straight: its identifier and its layout edges'.</summary>
+        /// <param name="wire">The wire.</param>
+        public void MarkAsVerticalEdge(Wire wire)
+        {
+            MarkEdges(wire, VerticalEdgeIds);
+        }
+
+        private void MarkEdges(Wire wire, ISet<string> edgeIds)
+        {
+            edgeIds.Add(wire.Identifier.IdToString());
+            IList<TerminalEdge> edges;
+            if (EdgeMapping.TryGetValue(wire, out edges))
+            {
+                edgeIds.UnionWith(edges.Where(e => e != null).Select(e => e.Identifier));
+            }
+        }
+
+        /// <summary>Lays the graph out with the layouter the host exports under this name instead.</summary>
+        /// <param name="host">The host that exports the layouter.</param>
+        /// <param name="layouterName">The layouter's export name.</param>
+        public void SetRootAlgorithm(ICompositionHost host, string layouterName)
+        {
+            Layouter = GetLayouter(host, layouterName);
+            Layouter.Initialize(Graph, this);
+        }
+
+        private static IAutoLayouter GetLayouter(ICompositionHost host, string layouterName)
+        {
+            var layouter = host.GetExports<IAutoLayouter, IAutoLayouterMetadata>().FirstOrDefault(e => e.Metadata.ExportName == layouterName)?.Value;
+            if (layouter == null)
+            {
+                throw new InvalidOperationException("No layouter is exported as " + layouterName + ".");
+            }
+            return layouter;
+        }
+
         /// <summary>
         /// Creates the layout of a diagram with the layouter the host exports under a name.
         /// </summary>
@@ -185,21 +228,21 @@ namespace NationalInstruments.SourceModel
         /// <param name="diagram">The diagram.</param>
         public static SourceModelDiagramAutoLayoutContext Create(ICompositionHost host, string layouterName, Diagram diagram)
         {
-            var layouter = host.GetExports<IAutoLayouter, IAutoLayouterMetadata>().FirstOrDefault(e => e.Metadata.ExportName == layouterName)?.Value;
-            if (layouter == null)
-            {
-                throw new InvalidOperationException("No layouter is exported as " + layouterName + ".");
-            }
+            var layouter = GetLayouter(host, layouterName);
             var context = new SourceModelDiagramAutoLayoutContext(diagram);
-            context.DiagramMapping[diagram] = context.Graph;
-            foreach (var node in diagram.Nodes)
+            // A null diagram (the converter's definitions without one) gives an empty graph that still keeps bounds.
+            if (diagram != null)
+            {
+                context.DiagramMapping[diagram] = context.Graph;
+            }
+            foreach (var node in diagram?.Nodes ?? Enumerable.Empty<Node>())
             {
                 var graphNode = context.Graph.AddNode("n" + context._nodes.Count, node.Bounds);
                 context._nodes.Add(graphNode, node);
                 context._nodeMapping[node] = graphNode;
             }
             var graphNodes = context._nodes.ToDictionary(pair => pair.Value, pair => pair.Key);
-            foreach (var wire in diagram.Wires)
+            foreach (var wire in diagram?.Wires ?? Enumerable.Empty<Wire>())
             {
                 var source = wire.SourceTerminal?.ConnectedWireableTerminal;
                 if (source == null || !graphNodes.ContainsKey(source.Owner as Node))
@@ -212,7 +255,13 @@ namespace NationalInstruments.SourceModel
                     var destinationNode = graphNodes[(Node)destination.Owner];
                     var sourceTerminal = sourceNode.AddTerminal(source.Hotspot, TerminalDirection.None, TerminalSense.Output);
                     var destinationTerminal = destinationNode.AddTerminal(destination.Hotspot, TerminalDirection.None, TerminalSense.Input);
-                    context.Graph.AddEdge("e" + context.Graph.Edges.Count, sourceTerminal, destinationTerminal);
+                    var edge = context.Graph.AddEdge("e" + context.Graph.Edges.Count, sourceTerminal, destinationTerminal);
+                    IList<TerminalEdge> edges;
+                    if (!context.EdgeMapping.TryGetValue(wire, out edges))
+                    {
+                        context.EdgeMapping[wire] = edges = new List<TerminalEdge>();
+                    }
+                    edges.Add(edge);
                     context._terminals[source] = sourceTerminal;
                     context._terminals[destination] = destinationTerminal;
                 }

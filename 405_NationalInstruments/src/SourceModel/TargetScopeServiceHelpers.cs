@@ -229,13 +229,14 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
-        /// Gets the target scope that truly owns an envoy (see <see cref="GetOwningTargetScope"/>).
+        /// Gets the target scope that truly owns an envoy (see <see cref="GetOwningTargetScope"/>); a target that no other
+        /// target owns is its own (341's software filter asks a top-level target for it).
         /// </summary>
         /// <param name="envoy">The envoy.</param>
         /// <returns>The service, or null.</returns>
         public static ITargetScopeService GetOwningTrueTargetScope(this Envoy envoy)
         {
-            return envoy.GetOwningTargetScope();
+            return envoy.GetOwningTargetScope() ?? GetTargetScopeService(envoy);
         }
 
         /// <summary>

@@ -53,6 +53,12 @@ namespace NationalInstruments.SourceModel
         MediumYQuarter = 8,
         Param = 9,
         Full = 10,
+
+        // Values 258's nodes name (D7: plain values, sized as Small like 351's).
+        TwelvePixel = 11,
+        Size16x16 = 12,
+        Size24 = 13,
+        MediumIconTerminal = 14,
     }
 
     /// <summary>

@@ -76,6 +76,17 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Spreads view elements (a text-code node's terminals) top to bottom between <paramref name="top"/> and
+        /// <paramref name="bottom"/>, clear of <paramref name="avoid"/>, by the rule the border nodes follow; where they
+        /// need more room they are laid out one after the other anyway.
+        /// </summary>
+        public static void PreventVerticalOverlap(this IEnumerable<IViewElement> elements, float top, float bottom, IEnumerable<SMRect> avoid = null)
+        {
+            var views = elements.Where(view => view != null).OrderBy(view => Position(view, false)).ToList();
+            PreventOverlap(views, false, top, bottom, avoid, required => true);
+        }
+
+        /// <summary>
         /// The default answer when the nodes need more room: lay them out one after the other anyway.
         /// </summary>
         public static bool HandleSpaceRequired(IList<BorderNode> elements, bool horizontal, float spaceRequired)
@@ -127,6 +138,12 @@ namespace NationalInstruments.SourceModel
             var nodes = elements.Where(node => node is IViewElement)
                 .OrderBy(node => Position(node, horizontal))
                 .ToList();
+            PreventOverlap(nodes.Cast<IViewElement>().ToList(), horizontal, start, end, avoid, required => (spaceRequired ?? HandleSpaceRequired)(nodes, horizontal, required));
+        }
+
+        // The elements in their order along the span; spaceRequired is asked how to go on where they need more room.
+        private static void PreventOverlap(IList<IViewElement> nodes, bool horizontal, float start, float end, IEnumerable<SMRect> avoid, Func<float, bool> spaceRequired)
+        {
             if (nodes.Count == 0)
             {
                 return;
@@ -152,7 +169,7 @@ namespace NationalInstruments.SourceModel
                 if (places[0] < start || OverlapsObstacle(nodes, places, horizontal, obstacles))
                 {
                     float required = nodes.Sum(node => Length(node, horizontal)) + obstacles.Sum(span => span.Item2 - span.Item1) - (end - start);
-                    if (!(spaceRequired ?? HandleSpaceRequired)(nodes, horizontal, Math.Max(required, 0)))
+                    if (!spaceRequired(Math.Max(required, 0)))
                     {
                         return;
                     }
@@ -161,7 +178,7 @@ namespace NationalInstruments.SourceModel
             }
             for (int i = 0; i < nodes.Count; ++i)
             {
-                var view = (IViewElement)nodes[i];
+                var view = nodes[i];
                 if (horizontal)
                 {
                     view.Left = places[i];
@@ -173,7 +190,7 @@ namespace NationalInstruments.SourceModel
             }
         }
 
-        private static float[] LayForward(IList<BorderNode> nodes, bool horizontal, float start, IList<Tuple<float, float>> obstacles, bool keepPlace)
+        private static float[] LayForward(IList<IViewElement> nodes, bool horizontal, float start, IList<Tuple<float, float>> obstacles, bool keepPlace)
         {
             var places = new float[nodes.Count];
             float next = start;
@@ -194,7 +211,7 @@ namespace NationalInstruments.SourceModel
             return places;
         }
 
-        private static bool OverlapsObstacle(IList<BorderNode> nodes, float[] places, bool horizontal, IList<Tuple<float, float>> obstacles)
+        private static bool OverlapsObstacle(IList<IViewElement> nodes, float[] places, bool horizontal, IList<Tuple<float, float>> obstacles)
         {
             for (int i = 0; i < nodes.Count; ++i)
             {
@@ -209,13 +226,18 @@ namespace NationalInstruments.SourceModel
 
         private static float Position(BorderNode node, bool horizontal)
         {
-            var bounds = ((IViewElement)node).Bounds;
+            return Position((IViewElement)node, horizontal);
+        }
+
+        private static float Position(IViewElement node, bool horizontal)
+        {
+            var bounds = node.Bounds;
             return horizontal ? bounds.Left : bounds.Top;
         }
 
-        private static float Length(BorderNode node, bool horizontal)
+        private static float Length(IViewElement node, bool horizontal)
         {
-            var bounds = ((IViewElement)node).Bounds;
+            var bounds = node.Bounds;
             return horizontal ? bounds.Width : bounds.Height;
         }
 

@@ -2,6 +2,7 @@
 // written from its calls only.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
@@ -60,5 +61,30 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
     /// </summary>
     public abstract class ChannelSpecificationDefinition : Definition
     {
+        /// <summary>The owner of the system's chassis models, saved in this document.</summary>
+        public HardwareTopology.ChassisModelOwner ChassisModelOwner => Components.OfType<HardwareTopology.ChassisModelOwner>().FirstOrDefault();
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
+{
+    using System.Linq;
+    using System.Threading.Tasks;
+    using NationalInstruments.Composition;
+    using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
+
+    /// <summary>
+    /// The channel providers (processing-element models) of the active system, kept by its system manager.
+    /// </summary>
+    public static class ChannelSpecificationExtensions
+    {
+        public static IList<ProcessingElementModel> GetChannelProviders(this ICompositionHost host) =>
+            host.ActivePefSystemManager().ChannelProviders.ToList();
+
+        public static Task<IList<ProcessingElementModel>> GetChannelProvidersAsync(this ICompositionHost host) =>
+            Task.FromResult(host.GetChannelProviders());
+
+        public static void AddChannelProvider(this ICompositionHost host, ProcessingElementModel provider) =>
+            host.ActivePefSystemManager().AddChannelProvider(provider);
     }
 }

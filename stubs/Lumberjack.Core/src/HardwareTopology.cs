@@ -1,11 +1,14 @@
 // Stand-in for the data-logging program's core (D21): the hardware topology (what the system knows of a device, module or
-// chassis, the models of that hardware in the system document, and how they are shown) as the DAQmx provider (371) calls
-// it, written from its calls only.
+// chassis, the models of that hardware in the system document, the owner of the system's chassis models, and how they are
+// shown) as the DAQmx provider (371) calls it, written from its calls only.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Lumberjack.Core.Sync;
 
 namespace NationalInstruments.Lumberjack.Core.HardwareTopology
 {
@@ -174,6 +177,8 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
     /// </summary>
     public class UnknownHardwareDisplayStrategy : IHardwareDisplayStrategy
     {
+        public static UnknownHardwareDisplayStrategy Instance { get; } = new UnknownHardwareDisplayStrategy();
+
         protected UnknownHardwareDisplayStrategy()
         {
         }
@@ -201,8 +206,31 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
     /// <summary>
     /// The model of a piece of hardware in the system document: its names, serial number and whether it is simulated.
     /// </summary>
+    /// <summary>
+    /// A module in the system document, named in its chassis.
+    /// </summary>
+    public interface IModuleModel : IPathProvider
+    {
+        /// <summary>The name of the chassis the module sits in.</summary>
+        string Chassis { get; set; }
+    }
+
+    /// <summary>
+    /// A chassis in the system document and the modules in it.
+    /// </summary>
+    public interface IChassisModel : IPathProvider
+    {
+        string DeviceName { get; }
+
+        string SerialNumber { get; }
+
+        IReadOnlyCollection<IModuleModel> Modules { get; }
+    }
+
     public abstract class HardwareModel : UIModel, IPathProvider
     {
+        private IHardwareDisplayStrategy _displayStrategy;
+
         public static readonly PropertySymbol DeviceNameSymbol = ExposePropertySymbol<HardwareModel>(nameof(DeviceName), string.Empty);
 
         public static readonly PropertySymbol DeviceLabelSymbol = ExposePropertySymbol<HardwareModel>(nameof(DeviceLabel), string.Empty);
@@ -265,10 +293,29 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         /// <summary>
         /// The system discovered this hardware: it is present, with what the system knows of it.
         /// </summary>
+        /// <summary>Whether the hardware is set up for use in the system (each kind of hardware says when).</summary>
+        public abstract bool Configured { get; }
+
+        /// <summary>How the hardware is shown: the strategy of the first display-strategy provider that supports it once
+        /// it was discovered, else the kind's default.</summary>
+        public IHardwareDisplayStrategy DisplayStrategy => _displayStrategy ?? DefaultHardwareDisplayStrategy;
+
+        protected virtual IHardwareDisplayStrategy DefaultHardwareDisplayStrategy => UnknownHardwareDisplayStrategy.Instance;
+
+        /// <summary>Sets up what the model derives from its saved or default state; nothing at this level.</summary>
+        public virtual void InitializeModel()
+        {
+        }
+
         public virtual void AddDiscoveredHardware(HardwareInformation hardwareInformation)
         {
             Available = true;
             UpdateHardwareInformation(hardwareInformation);
+            var provider = Host?.GetSharedExportedValues<IHardwareDisplayStrategyProvider>().FirstOrDefault(p => p.IsSupported(hardwareInformation));
+            if (provider != null)
+            {
+                _displayStrategy = provider.CreateDisplayStrategy(this);
+            }
         }
 
         /// <summary>
@@ -349,8 +396,50 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         public static IReadOnlyCollection<string> PropertiesCausingPathNameChange { get; } = new[] { nameof(HardwareModel.DeviceName) };
     }
 
-    public abstract class ChassisModel : HardwareModel
+    /// <summary>
+    /// A chassis of the system (saved in the channel specification's chassis model owner); its modules are those of the
+    /// providers' chassis proxies registered with it.
+    /// </summary>
+    public class ChassisModel : HardwareModel
     {
+        private const string LocalName = "ChassisModel";
+        private GroupPathData _path;
+
+        protected ChassisModel()
+        {
+        }
+
+        [XmlParserFactoryMethod(LocalName, Sync.SynchronizationModel.CoreNamespace)]
+        public static ChassisModel Create(IElementCreateInfo info)
+        {
+            var chassis = new ChassisModel();
+            chassis.Initialize(info);
+            return chassis;
+        }
+
+        public override System.Xml.Linq.XName XmlElementName => System.Xml.Linq.XName.Get(LocalName, Sync.SynchronizationModel.CoreNamespace);
+
+        /// <summary>The providers' proxies of this chassis.</summary>
+        internal List<IChassisModel> Proxies { get; } = new List<IChassisModel>();
+
+        /// <summary>The modules in this chassis, as its proxies hold them.</summary>
+        public IReadOnlyCollection<HardwareModel> Modules => Proxies.SelectMany(p => p.Modules).OfType<HardwareModel>().ToList();
+
+        public override IEnumerable<Element> Components => ComponentsForModify;
+
+        /// <summary>How the chassis's modules are synchronized: its synchronization model component, else none.</summary>
+        public SynchronizationModel SynchronizationModel => Components.OfType<SynchronizationModel>().FirstOrDefault() ?? NullSynchronizationModel.Instance;
+
+        /// <summary>A chassis is configured when one of its modules is.</summary>
+        public override bool Configured => Modules.Any(m => m.Configured);
+
+        public override GroupPathData Path => _path ?? (_path = new GroupPathData(this.GetPathName()));
+
+        public override void InvalidatePath()
+        {
+            _path = null;
+        }
+
         public static readonly PropertySymbol HostnameSymbol = ExposePropertySymbol<ChassisModel>(nameof(Hostname), string.Empty);
 
         public static readonly PropertySymbol NumberOfSlotsSymbol = ExposePropertySymbol<ChassisModel>(nameof(NumberOfSlots), 0u);
@@ -382,5 +471,81 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             get { return _ipAddresses; }
             set { _ipAddresses = value ?? Array.Empty<string>(); }
         }
+    }
+    /// <summary>
+    /// The chassis of the system, kept in the channel specification: one chassis model for all the providers' proxies of
+    /// the same chassis, added with the first proxy and removed with the last.
+    /// </summary>
+    public class ChassisModelOwner : UIModel
+    {
+        private const string LocalName = "ChassisModelOwner";
+
+        protected ChassisModelOwner()
+        {
+        }
+
+        [XmlParserFactoryMethod(LocalName, Sync.SynchronizationModel.CoreNamespace)]
+        public static ChassisModelOwner Create(IElementCreateInfo info)
+        {
+            var owner = new ChassisModelOwner();
+            owner.Initialize(info);
+            return owner;
+        }
+
+        public override System.Xml.Linq.XName XmlElementName => System.Xml.Linq.XName.Get(LocalName, Sync.SynchronizationModel.CoreNamespace);
+
+        public override IEnumerable<Element> Components => ComponentsForModify;
+
+        public IEnumerable<ChassisModel> ChassisModels => Components.OfType<ChassisModel>();
+
+        /// <summary>
+        /// The chassis model of the proxy's chassis (by serial number, or by device name when it has none), added when
+        /// the system has none yet; the proxy is registered with it.
+        /// </summary>
+        public ChassisModel RegisterChassisModelProxyAndAddChassisModelIfNeeded(IChassisModel proxy)
+        {
+            var chassis = FindChassisModel(proxy);
+            if (chassis == null)
+            {
+                chassis = ChassisModel.Create(new ElementCreateInfo(Host));
+                chassis.DeviceName = proxy.DeviceName;
+                chassis.SerialNumber = proxy.SerialNumber;
+                AddComponent(chassis);
+            }
+            if (!chassis.Proxies.Contains(proxy))
+            {
+                chassis.Proxies.Add(proxy);
+            }
+            return chassis;
+        }
+
+        /// <summary>The proxy is unregistered; a chassis model no proxy is left for is removed.</summary>
+        public void UnregisterChassisModelProxyAndRemoveChassisModelIfNeeded(IChassisModel proxy)
+        {
+            var chassis = ChassisModels.FirstOrDefault(c => c.Proxies.Contains(proxy));
+            if (chassis == null)
+            {
+                return;
+            }
+            chassis.Proxies.Remove(proxy);
+            if (chassis.Proxies.Count == 0)
+            {
+                RemoveComponent(chassis);
+            }
+        }
+
+        private ChassisModel FindChassisModel(IChassisModel proxy) =>
+            string.IsNullOrEmpty(proxy.SerialNumber)
+                ? ChassisModels.FirstOrDefault(c => string.IsNullOrEmpty(c.SerialNumber) && c.DeviceName == proxy.DeviceName)
+                : ChassisModels.FirstOrDefault(c => c.SerialNumber == proxy.SerialNumber);
+    }
+
+    public static class ChassisModelOwnerHostExtensions
+    {
+        /// <summary>The chassis model owner of the channel specification the active system's processing elements are in.</summary>
+        public static ChassisModelOwner GetActiveChassisModelOwner(this NationalInstruments.Composition.ICompositionHost host) =>
+            ProcessingElementManagerFramework.PefSystemManagerHostExtensions.ActivePefSystemManager(host).ChannelProviders
+                .Select(p => p.Definition).OfType<ChannelSpecification.ChannelSpecificationDefinition>()
+                .Select(d => d.ChassisModelOwner).FirstOrDefault(o => o != null);
     }
 }

@@ -45,6 +45,9 @@ namespace NationalInstruments.PefSupervisor
     {
         string EngineAlias { get; }
 
+        /// <summary>The kind of element, as the configuration sent to the engine names it.</summary>
+        string ProcessingElementTypeId { get; }
+
         Task SetParameterAsync(string name, string value, StringParameter kind, CancellationToken cancellationToken);
 
         Task SetParameterAsync<T>(string name, T value, CancellationToken cancellationToken);

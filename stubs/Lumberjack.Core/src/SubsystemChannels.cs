@@ -1,6 +1,9 @@
 // Stand-in for the data-logging program's core (D21): the processing-element framework's channel bases that the DAQmx
 // provider's (371) and the calculated-channel provider's (372) channel models derive from, written from their calls only.
 using System;
+using System.Collections.Generic;
+using NationalInstruments.Controls.Tables.Model;
+using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
@@ -45,11 +48,15 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// <summary>
     /// A channel of a subsystem (an element of the system document): its user alias and the hardware source it reads or writes.
     /// </summary>
-    public abstract class SubsystemChannel : UIModel
+    public abstract class SubsystemChannel : UIModel, ISubsystemChannel
     {
         private static readonly PropertySymbol UserAliasSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(UserAlias), string.Empty);
 
         private static readonly PropertySymbol SourceSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(Source), string.Empty);
+
+        private static readonly PropertySymbol FullNameSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(FullName), string.Empty);
+
+        private static readonly PropertySymbol DisabledSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(Disabled), false);
 
         protected SubsystemChannel()
         {
@@ -75,6 +82,35 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         }
 
         public ValriTor DataType { get; protected set; }
+
+        /// <summary>The channel's name in the system (unique among the system's channels).</summary>
+        public string FullName
+        {
+            get { return ImmediateValueOrDefault<string>(FullNameSymbol); }
+            set { SetOrReplaceImmediateValue(FullNameSymbol, value); }
+        }
+
+        /// <summary>Whether the user turned the channel off.</summary>
+        public bool Disabled
+        {
+            get { return ImmediateValueOrDefault<bool>(DisabledSymbol); }
+            set { SetOrReplaceImmediateValue(DisabledSymbol, value); }
+        }
+
+        /// <summary>Whether the channel is set up to run (not saved: the provider works it out).</summary>
+        public bool Configured { get; set; }
+
+        /// <summary>Whether the channel's hardware is present (not saved: discovery sets it).</summary>
+        public virtual bool Available { get; set; }
+
+        /// <summary>Whether the channel is shown to the user.</summary>
+        public virtual bool IsUserVisible { get; set; } = true;
+
+        /// <summary>The channel's row in the I/O table; none at this level.</summary>
+        public virtual GroupRowPathData RowPath => null;
+
+        /// <summary>The metadata logged with the channel's data; none at this level.</summary>
+        public virtual IEnumerable<IMetadataItem> GetAllMetadata() => Array.Empty<IMetadataItem>();
     }
 
     /// <summary>
@@ -108,6 +144,16 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// </summary>
     public abstract class ConsumerSubsystemChannel : SubsystemChannel
     {
+        public const string MappingAliasName = "MappingAlias";
+        public const string IsSetpointControlledName = "IsSetpointControlled";
+        public const string ResetValueName = "ResetValue";
+        public const string ResetValueEnabledName = "ResetValueEnabled";
+
+        private static readonly PropertySymbol MappingAliasSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(MappingAliasName, string.Empty);
+        private static readonly PropertySymbol IsSetpointControlledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(IsSetpointControlledName, false);
+        private static readonly PropertySymbol ResetValueSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueName, 0d);
+        private static readonly PropertySymbol ResetValueEnabledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueEnabledName, false);
+
         protected ConsumerSubsystemChannel()
         {
         }
@@ -116,5 +162,52 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
             : base(userAlias, source, type)
         {
         }
+
+        /// <summary>An output whose data type its kind gives (none at this level).</summary>
+        protected ConsumerSubsystemChannel(string userAlias, string source)
+            : base(userAlias, source, default(ValriTor))
+        {
+        }
+
+        /// <summary>The full name of the producer whose values the channel takes (saved as its mapping).</summary>
+        public string MappingFullName
+        {
+            get { return ImmediateValueOrDefault<string>(MappingAliasSymbol); }
+            set { SetOrReplaceImmediateValue(MappingAliasSymbol, value); }
+        }
+
+        /// <summary>Whether the channel takes its values from a setpoint instead of a producer (saved).</summary>
+        public bool IsSetpointControlled
+        {
+            get { return ImmediateValueOrDefault<bool>(IsSetpointControlledSymbol); }
+            set { SetOrReplaceImmediateValue(IsSetpointControlledSymbol, value); }
+        }
+
+        /// <summary>The value written when logging stops, where <see cref="ResetValueEnabled"/> (saved).</summary>
+        public double ResetValue
+        {
+            get { return ImmediateValueOrDefault<double>(ResetValueSymbol); }
+            set { SetOrReplaceImmediateValue(ResetValueSymbol, value); }
+        }
+
+        /// <summary>Whether the reset value is written when logging stops (saved).</summary>
+        public bool ResetValueEnabled
+        {
+            get { return ImmediateValueOrDefault<bool>(ResetValueEnabledSymbol); }
+            set { SetOrReplaceImmediateValue(ResetValueEnabledSymbol, value); }
+        }
+
+        /// <summary>The reset value a new channel starts with.</summary>
+        protected virtual double DefaultResetValue => 0d;
+
+        /// <summary>Whether the mapped producer is one of the active system's channels.</summary>
+        public bool MappedProducerCanBeUsedAsSource =>
+            !string.IsNullOrEmpty(MappingFullName) && Host?.ActivePefSystemManager().GetProducerForFullName(MappingFullName) != null;
+
+        /// <summary>Whether the channel can be given a value to return to when logging stops.</summary>
+        public virtual bool IsResetValueSupported => false;
+
+        /// <summary>Whether a new value waits for its timestamp before it is written.</summary>
+        public virtual bool TimestampShouldGateTagUpdates => false;
     }
 }

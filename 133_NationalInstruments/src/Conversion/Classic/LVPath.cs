@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using NationalInstruments.Composition;
 using NationalInstruments.Restricted.Conversion.Classic.PathVisitors;
 using NationalInstruments.Conversion.Classic.Runner;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using System.Linq;
 using NationalInstruments.SourceModel;
 using System.Globalization;

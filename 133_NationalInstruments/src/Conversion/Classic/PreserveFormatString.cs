@@ -77,33 +77,33 @@ namespace NationalInstruments.Conversion.Classic
             // Digits are null for x, o and b and for specifiers without any digit, so those fall
             // back to 6.
             Digits = formatSpecifiers.Digits ?? DefaultPrecisionOrSignificantDigits;
-            DigitDisplayType = formatSpecifiers.IsPrecision ? DigitDisplayType.DigitsAfterPoint : DigitDisplayType.SignificantDigits;
+            DigitDisplayType = formatSpecifiers.IsPrecision ? DigitDisplayType.DigitsOfPrecision : DigitDisplayType.SignificantDigits;
 
             switch (radix)
             {
                 case "x":
-                    Radix = RadixBase.Hex;
+                    Radix = RadixBase.Hexadecimal;
                     NumericValueFormatter = new NumericValueFormatterModel
                     {
-                        DisplayFormat = NumericDisplayFormat.FloatingPointHex,
+                        DisplayFormat = NumericDisplayFormat.Hexadecimal,
                         DigitDisplayType = DigitDisplayType,
                         Digits = Digits
                     };
                     break;
                 case "b":
-                    Radix = RadixBase.Bin;
+                    Radix = RadixBase.Binary;
                     NumericValueFormatter = new NumericValueFormatterModel
                     {
-                        DisplayFormat = NumericDisplayFormat.FloatingPointBinary,
+                        DisplayFormat = NumericDisplayFormat.Binary,
                         DigitDisplayType = DigitDisplayType,
                         Digits = Digits
                     };
                     break;
                 case "o":
-                    Radix = RadixBase.Oct;
+                    Radix = RadixBase.Octal;
                     NumericValueFormatter = new NumericValueFormatterModel
                     {
-                        DisplayFormat = NumericDisplayFormat.FloatingPointOctal,
+                        DisplayFormat = NumericDisplayFormat.Octal,
                         DigitDisplayType = DigitDisplayType,
                         Digits = Digits
                     };
@@ -115,16 +115,16 @@ namespace NationalInstruments.Conversion.Classic
                     Radix = INumericModelExtensions.DefaultRadixBase;    // found that formatted % string should display in optimal format
                     NumericValueFormatter = new NumericValueFormatterModel
                     {
-                        DisplayFormat = NumericDisplayFormat.FloatingPointOptimal,
+                        DisplayFormat = NumericDisplayFormat.Automatic,
                         DigitDisplayType = DigitDisplayType,
                         Digits = Digits
                     };
                     break;
                 case "d":
-                    Radix = RadixBase.Dec;
+                    Radix = RadixBase.Decimal;
                     NumericValueFormatter = new NumericValueFormatterModel
                     {
-                        DisplayFormat = NumericDisplayFormat.FloatingPointFixed,
+                        DisplayFormat = NumericDisplayFormat.Decimal,
                         DigitDisplayType = DigitDisplayType,
                         Digits = Digits
                     };
@@ -133,7 +133,7 @@ namespace NationalInstruments.Conversion.Classic
                     Radix = INumericModelExtensions.DefaultRadixBase;
                     NumericValueFormatter = new NumericValueFormatterModel
                     {
-                        DisplayFormat = NumericDisplayFormat.FloatingPointSignificantDigits,
+                        DisplayFormat = NumericDisplayFormat.FloatingPoint,
                         DigitDisplayType = DigitDisplayType,
                         Digits = Digits
                     };
@@ -142,7 +142,7 @@ namespace NationalInstruments.Conversion.Classic
                     Radix = INumericModelExtensions.DefaultRadixBase;
                     NumericValueFormatter = new NumericValueFormatterModel
                     {
-                        DisplayFormat = NumericDisplayFormat.FloatingPointSignificantDigits,
+                        DisplayFormat = NumericDisplayFormat.FloatingPoint,
                         DigitDisplayType = DigitDisplayType,
                         Digits = Digits
                     };
@@ -371,7 +371,7 @@ namespace NationalInstruments.Conversion.Classic
 
             var displayFormat = NumericCommandsHelper.GetDisplayFormatFromRadix(formatInformation.Radix);
             // SI notation overrides the radix-derived display format.
-            formatInformation.NumericValueFormatter.DisplayFormat = formatInformation.IsSiNotation ? NumericDisplayFormat.FloatingPointOptimal : displayFormat;
+            formatInformation.NumericValueFormatter.DisplayFormat = formatInformation.IsSiNotation ? NumericDisplayFormat.Automatic : displayFormat;
 
             if (formatInformation.LogMessageFlag)
             {

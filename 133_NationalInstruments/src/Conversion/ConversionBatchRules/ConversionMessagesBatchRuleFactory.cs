@@ -66,7 +66,7 @@ namespace NationalInstruments.Conversion.ConversionBatchRules
                         // SelfAndDescendant also clears messages of children of each removed
                         // content; SelfNode clears only that object's own messages; any other
                         // scope value clears nothing.
-                        if (this.ScopeToClearConversionMessage == ConversionMessageContentScope.SelfAndDescendant)
+                        if (this.ScopeToClearConversionMessage == ConversionMessageContentScope.SelfAndDescendantNodes)
                         {
                             this.ConversionContext.ErrorLog.RemoveConversionMessagesForSelfAndDescendantDeletedNextGenObjects(removedContent);
                         }

@@ -52,7 +52,7 @@ namespace NationalInstruments.Conversion.SourceMapping
         public static readonly PropertySymbol WizardPathSymbol =
             ExposeStaticProperty<ExpressNodeSource>(nameof(WizardPath), o => o.WizardPath,
                 (o, value) => o.WizardPath = (LVPath)value,
-                PropertySerializerHelpers.CreateSerializerForImmutableType(
+                PropertySerializerHelpers.CreateSerializerForImmutableType<LVPath>(
                     SerializationHelpers.GenerateLVPath, SerializationHelpers.TryParseLVPath));
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace NationalInstruments.Conversion.SourceMapping
         public static readonly PropertySymbol FilePathSymbol =
             ExposeStaticProperty<FilePathSource>(nameof(FilePath), o => o.FilePath,
                 (o, value) => o.FilePath = (LVPath)value,
-                PropertySerializerHelpers.CreateSerializerForImmutableType(
+                PropertySerializerHelpers.CreateSerializerForImmutableType<LVPath>(
                     SerializationHelpers.GenerateLVPath, SerializationHelpers.TryParseLVPath));
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace NationalInstruments.Conversion.SourceMapping
         /// </summary>
         public static readonly PropertySymbol VersionRangeSymbol =
             ExposeStaticProperty<FilePathSource>(nameof(VersionRange), o => o.VersionRange, (o, value) => o.VersionRange = (VersionRange)value,
-                PropertySerializerHelpers.CreateSerializerForImmutableType(
+                PropertySerializerHelpers.CreateSerializerForImmutableType<VersionRange>(
                     VersionRange.GenerateVersionRange, VersionRange.TryParseVersionRange), VersionRange.None);
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace NationalInstruments.Conversion.SourceMapping
                  "NewIndex",
                  obj => obj.NewIndex,
                  (obj, value) => obj.NewIndex = (SideIndex)value,
-                 PropertySerializers.SideIndexSerializer,
+                 PropertySerializers.CreateEnumSerializer<SideIndex>(),
                  SideIndex.Unknown);
 
         /// <summary>

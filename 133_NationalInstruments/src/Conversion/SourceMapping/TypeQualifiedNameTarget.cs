@@ -42,12 +42,12 @@ namespace NationalInstruments.Conversion.SourceMapping
         }
 
         /// <summary>
-        /// Default value is <see cref="RefnumOrTag.Reference"/>.
+        /// Default value is <see cref="RefnumOrTag.Refnum"/>.
         /// </summary>
         protected override void Initialize(IElementCreateInfo info)
         {
             base.Initialize(info);
-            NewTypeKind = RefnumOrTag.Reference;
+            NewTypeKind = RefnumOrTag.Refnum;
         }
 
         #region Properties
@@ -78,7 +78,7 @@ namespace NationalInstruments.Conversion.SourceMapping
                 o => o.NewTypeKind,
                 (o, value) => o.NewTypeKind = (RefnumOrTag)value,
                 PropertySerializers.CreateEnumSerializer<RefnumOrTag>(),
-                RefnumOrTag.Reference);
+                RefnumOrTag.Refnum);
 
         /// <summary>
         /// Gets or sets the kind of type that the <see cref="QualifiedName"/> refers to.

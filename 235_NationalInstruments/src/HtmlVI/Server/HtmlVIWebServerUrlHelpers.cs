@@ -1,5 +1,5 @@
 using System;
-using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.VI.WebServer;
 using NationalInstruments.WebServer;
@@ -23,10 +23,10 @@ namespace NationalInstruments.HtmlVI.Server
 		{
 			// We use the server created for this environment, to figure out the machine name for this request.
 			var applicationServer = viEnvoy.Host.GetSharedExportedValue<ApplicationWebServer>();
-			var componentPath = componentConfiguration.Definition.AbsoluteName.RelativeUriPathFromQualifiedName(false);
+			var componentPath = WebServerUrlUtilities.RelativeUriPathFromQualifiedName(componentConfiguration.Definition.AbsoluteName, false);
 			// The HTML file's location comes from the configuration's qualified name for this
 			// envoy and file. It is then turned into a relative URI path that is not encoded.
-			string viHtmlFileRelativePath = componentConfiguration.GetQualifiedHtmlFileName(viEnvoy, htmlFileName).RelativeUriPathFromQualifiedName(false);
+			string viHtmlFileRelativePath = WebServerUrlUtilities.RelativeUriPathFromQualifiedName(VIWebServerUrlHelpers.GetQualifiedHtmlFileName(componentConfiguration, viEnvoy, htmlFileName), false);
 			// The definition's AbsoluteName is passed on, and the other overload converts it to a
 			// path again.
 			return FormBuiltWebVIUrl(applicationServer.Url, componentConfiguration.Definition.AbsoluteName, viHtmlFileRelativePath);
@@ -43,7 +43,7 @@ namespace NationalInstruments.HtmlVI.Server
 		{
 			// Build the content response from the context of application server and the current request.
 			// Note: Do not URL encode the VI rel path, since it may contain QNs with reserved chars that need to stay intact.
-			var componentPath = componentName.RelativeUriPathFromQualifiedName(false);
+			var componentPath = WebServerUrlUtilities.RelativeUriPathFromQualifiedName(componentName, false);
 			// The parts are joined with "/" with no trimming or encoding. The result is base +
 			// "/HtmlVI/Build/" + componentPath + "/" + file path, so a base ending in "/" yields
 			// "//". If the result is not an absolute URI, new Uri throws UriFormatException.

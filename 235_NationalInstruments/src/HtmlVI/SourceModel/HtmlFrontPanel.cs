@@ -31,6 +31,9 @@ using NationalInstruments.WebServer;
 using JsonObject = System.Json.JsonObject;
 using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
 using HtmlAttributeCollection = NationalInstruments.SourceModel.HtmlAttributeCollection;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using HtmlFrontPanelLocation = NationalInstruments.PanelCommon.SourceModel.HtmlFrontPanelLocation;
 
 namespace NationalInstruments.HtmlVI.SourceModel
 {
@@ -310,13 +313,8 @@ namespace NationalInstruments.HtmlVI.SourceModel
             return events;
         }
 
-        /// <summary>
-        /// Gets the binding keyword that can be used to bind to this panel.
-        /// </summary>
-        public static string PanelBindingKeywordString => "HtmlPanel";
-        
         /// <inheritdoc />
-        public override Core.BindingKeyword PanelBindingKeyword => new Core.BindingKeyword(PanelBindingKeywordString);
+        public override Core.BindingKeyword PanelBindingKeyword => new Core.BindingKeyword(HtmlFrontPanelConstants.PanelBindingKeywordString);
 
         /// <inheritdoc />
         public override ICompiledPanel CreateCompiledPanel(

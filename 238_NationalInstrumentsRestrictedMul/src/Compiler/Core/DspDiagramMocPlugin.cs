@@ -117,7 +117,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                     root.Name = dspModel.ReferencingEnvoy.CreateExtendedQualifiedName();
                 }
 
-                return GenerateMocTransformManager(creationArguments.SpecAndQName, dspModel, root);
+                return GenerateMocTransformManager(creationArguments.CompileSpecification, dspModel, root);
             }
             else
             {
@@ -147,7 +147,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                     AdditionalErrorTexts,
                     dfirBuilder.Map,
                     creationArguments.BuildSpecSource,
-                    creationArguments.SpecAndQName);
+                    creationArguments.CompileSpecification);
 
                 creationArguments.PrebuildTransform(root, dspReflector, this);
             };
@@ -179,11 +179,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
         }
 
         /// <inheritdoc />
-        public override MocTransformManager GenerateMocTransformManager(SpecAndQName specAndQName, DfirRoot sourceDfir, CompileCancellationToken cancellationToken)
+        public override MocTransformManager GenerateMocTransformManager(CompileSpecification specAndQName, DfirRoot sourceDfir, CompileCancellationToken cancellationToken)
         {
             // This overload is not expected to be reached. The manager is built through
             // GenerateMocTransformManagerAndSourceDfir, which has the model at hand.
-            Log.Assert(752187700u, false, "GenerateMocTransformManager(SpecAndQName, DfirRoot, CompileCancellationToken) was called!");
+            Log.Assert(752187700u, false, "GenerateMocTransformManager(CompileSpecification, DfirRoot, CompileCancellationToken) was called!");
             return null;
         }
 
@@ -194,7 +194,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             return DfirRootRuntimeType.FunctionType;
         }
 
-        private MocTransformManager GenerateMocTransformManager(SpecAndQName specAndQName, IDspDiagramModel dspModel, DfirRoot sourceDfir)
+        private MocTransformManager GenerateMocTransformManager(CompileSpecification specAndQName, IDspDiagramModel dspModel, DfirRoot sourceDfir)
         {
             var compileInfo = DspDiagramCompileInfoAttributeHelper.GetCompileInfo(sourceDfir);
 

@@ -50,7 +50,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
         /// <param name="scheduledActivityManager">The manager for scheduling swapping in the new error objects</param>
         /// <param name="additionalErrorTexts">The additional error text for build errors from the moc</param>
         /// <param name="builderMap">Needed for TypePropagation: relates .NET type attributes to each data node.</param>
-        internal DspDiagramMocReflector(DspDiagramModel source, ReflectionCancellationToken reflectionCancellationToken, IScheduledActivityManager scheduledActivityManager, IMessageDescriptorTranslator additionalErrorTexts, DfirVIModelMap builderMap, NationalInstruments.SourceModel.Envoys.Envoy buildSpecSource, SpecAndQName specAndQName)
+        internal DspDiagramMocReflector(DspDiagramModel source, ReflectionCancellationToken reflectionCancellationToken, IScheduledActivityManager scheduledActivityManager, IMessageDescriptorTranslator additionalErrorTexts, DfirVIModelMap builderMap, NationalInstruments.SourceModel.Envoys.Envoy buildSpecSource, CompileSpecification specAndQName)
             : base(source, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, specAndQName)
         {
             _builderMap = builderMap;

@@ -153,7 +153,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         {
             // The request uses its own new cancellation token, which nothing else holds, so the
             // caller cannot cancel this compile.
-            var specAndName = new SpecAndQName(TargetBuildSpec, TargetName);
+            var specAndName = new CompileSpecification(ExtendedQualifiedNameHelper.CreateCompilableDefinitionName(TargetName), TargetBuildSpec);
             var compiler = host.GetSharedExportedValue<AnyMocCompiler>();
             return await compiler.GetTargetDfirAsync(specAndName, new CompileCancellationToken(), new ProgressToken(), $"{nameof(GetTargetDfirAsync)}");
         }

@@ -11,13 +11,18 @@ namespace NationalInstruments.Vireo.Compiler
   /// <summary>
   /// Used to store and access values needed at runtime by the rest of the UI Framework.
   /// </summary>
-  public class VireoDataspace : INativeDataspace
+  public class VireoDataspace : INativeDataspace, IDataspace
   {
     /// <summary>
     /// Holds every value. Keys are property names, and values are kept as given with no type
     /// checks.
     /// </summary>
     private readonly Dictionary<string, object> _valueDictionary = new Dictionary<string, object>();
+
+    /// <summary>
+    /// The values the dataspace was made with: each property's default.
+    /// </summary>
+    private readonly Dictionary<string, object> _defaultValues;
 
     /// <summary>
     /// Constructor
@@ -31,6 +36,22 @@ namespace NationalInstruments.Vireo.Compiler
       {
         SetPropertyValue(key, dataItemValues[key]);
       }
+      _defaultValues = new Dictionary<string, object>(_valueDictionary);
+    }
+
+    /// <summary>
+    /// Gets whether the dataspace holds at least one property.
+    /// </summary>
+    public bool Any() => _valueDictionary.Count > 0;
+
+    /// <summary>
+    /// Sets a property back to the value the dataspace was made with.
+    /// </summary>
+    /// <param name="propertyName">The name of the property.</param>
+    public void ReinitializeToDefaultPropertyValue(string propertyName)
+    {
+      // An unknown name throws KeyNotFoundException, as GetPropertyValue does.
+      SetPropertyValue(propertyName, _defaultValues[propertyName]);
     }
 
     /// <summary>

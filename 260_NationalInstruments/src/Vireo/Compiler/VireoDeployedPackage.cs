@@ -1,4 +1,3 @@
-using NationalInstruments.ApplicationFramework;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;

@@ -11,6 +11,8 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.HtmlVI.Server;
 using NationalInstruments.LabVIEW.VireoTarget.Resources;
 using NationalInstruments.PanelCommon;
+using ErrorReportedEventArgs = NationalInstruments.ExecutionFramework.ErrorReportedEventArgs;
+using Timer = System.Timers.Timer;
 
 namespace NationalInstruments.Vireo.Compiler
 {
@@ -240,7 +242,7 @@ namespace NationalInstruments.Vireo.Compiler
     /// <summary>
     /// Gets the compiled name of this executable function.
     /// </summary>
-    public string CompiledName { get; }
+    public CompilableDefinitionName CompiledName { get; }
 
     /// <summary>
     /// Gets the name of the component that is associated with the executable function.
@@ -341,9 +343,26 @@ namespace NationalInstruments.Vireo.Compiler
       FinishedRunning();
     }
 
-    private void OnPanelOwnerShipChanged(IRuntimePanelOwner oldOwner, IRuntimePanelOwner newOwner)
+    /// <summary>
+    /// Called when the panel's owner changes; raises <see cref="PanelOwnershipChanged"/>.
+    /// </summary>
+    public void OnPanelOwnershipChanged(IRuntimePanelOwner oldOwner, IRuntimePanelOwner newOwner)
     {
       PanelOwnershipChanged?.Invoke(this, new PanelOwnershipChangedEventArgs(oldOwner, newOwner));
+    }
+
+    /// <summary>
+    /// A web VI's panel runs in the browser: this executable owns no panel, so it has nothing to do when one is shown.
+    /// </summary>
+    public void OnPanelShown()
+    {
+    }
+
+    /// <summary>
+    /// A web VI's panel runs in the browser: this executable owns no panel, so it has nothing to do when one is closed.
+    /// </summary>
+    public void OnPanelClosed()
+    {
     }
 
     private static readonly string OneActivePanelNotSupportedExceptionText =
@@ -381,7 +400,7 @@ namespace NationalInstruments.Vireo.Compiler
     public void StartRun()
     {
       // Only WebVi front panels can run; other built VIs throw InvalidStateException.
-      if (_frontPanelType != FrontPanelType.WebVi)
+      if (_frontPanelType != FrontPanelType.Html)
       {
         throw new InvalidStateException(LocalizedStrings.VireoExecutableFunction_CantRunRegularVIError);
       }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
@@ -21,5 +24,15 @@ namespace NationalInstruments.Vireo.Compiler
     public ITargetTypeSerializer TargetTypeSerializer => null;
 
     public IApplicationReferenceProvider ApplicationReferenceProvider => null;
+
+    /// <summary>
+    /// This runtime target holds no executables, so it has no clones.
+    /// </summary>
+    public IEnumerable<ITopLevelExecutable> GetCloneExecutables(string executableName, string compiledComponentName) => Enumerable.Empty<ITopLevelExecutable>();
+
+    /// <summary>
+    /// This runtime target holds no executables, so none matches.
+    /// </summary>
+    public IEnumerable<ITopLevelExecutable> FindExecutable(Func<ITopLevelExecutable, bool> predicate) => Enumerable.Empty<ITopLevelExecutable>();
   }
 }

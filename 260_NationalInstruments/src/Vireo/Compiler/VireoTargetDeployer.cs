@@ -4,6 +4,7 @@ using System.IO;
 using System.Collections.Generic;
 using NationalInstruments.Compiler;
 using System.Threading.Tasks;
+using NationalInstruments.VireoTarget.Compiler;
 
 namespace NationalInstruments.Vireo.Compiler
 {
@@ -139,7 +140,7 @@ namespace NationalInstruments.Vireo.Compiler
     /// </summary>
     /// <param name="runtimeName">Name of the runtime item that want to be unloaded.</param>
     /// <param name="editorName">Name of the editor item that want to be unloaded.</param>
-    protected override void UnloadCore(string runtimeName, string editorName)
+    protected override void UnloadCore(string runtimeName, CompilableDefinitionName editorName)
     {
       // Local Execution target doesn't have unload capabilities.
     }
@@ -147,11 +148,11 @@ namespace NationalInstruments.Vireo.Compiler
     /// <summary>
     /// Determine if we should disable the Run Top Level button or not - we can disable for top level items that aren't runnable without a UI
     /// </summary>
-    public override bool ShouldDisableRunTopLevel(IBuiltPackage package)
+    public bool ShouldDisableRunTopLevel(IBuiltPackage package)
     {
       // Only front-panel packages that are not WebVi disable run; every other package keeps it
       // enabled.
-      if (package is IFrontPanelBuiltPackage vireoPackage && (vireoPackage.FrontPanelType != FrontPanelType.WebVi))
+      if (package is IFrontPanelBuiltPackage vireoPackage && (vireoPackage.FrontPanelType != FrontPanelType.Html))
       {
         return true;
       }

@@ -25,8 +25,8 @@ namespace NationalInstruments.Vireo.Compiler
         private const string CurrentPackageVersion = "E5E2126E-E993-4586-9555-204567254F66";
 
         private readonly string _version;
-        private readonly SpecAndQName _identity;
-        private readonly List<SpecAndQName> _dependencies;
+        private readonly CompileSpecification _identity;
+        private readonly List<CompileSpecification> _dependencies;
 
         /// <summary>
         /// <see cref="WebApplicationComponentBuiltPackage"/> constructor.
@@ -35,14 +35,14 @@ namespace NationalInstruments.Vireo.Compiler
         /// <param name="targetIdentity">Qualified name of the target being compiled for.</param>
         /// <param name="dependencies">Runtime entity identities for builds which are depended on.</param>
         /// <param name="toplevelVIsRelativeUrls">The toplevel VI relative Urls of the component.</param>
-        public WebApplicationComponentBuiltPackage(SpecAndQName identity, QualifiedName targetIdentity, IEnumerable<SpecAndQName> dependencies, IDictionary<QualifiedName, string> toplevelVIsRelativeUrls)
+        public WebApplicationComponentBuiltPackage(CompileSpecification identity, QualifiedName targetIdentity, IEnumerable<CompileSpecification> dependencies, IDictionary<QualifiedName, string> toplevelVIsRelativeUrls)
         {
             _version = CurrentPackageVersion;
             _identity = identity;
             TargetIdentity = targetIdentity;
             // The dependencies are copied into a new list. The URL map is only wrapped, so later
             // changes to the passed dictionary stay visible.
-            _dependencies = new List<SpecAndQName>(dependencies);
+            _dependencies = new List<CompileSpecification>(dependencies);
             TopLevelRelativeUrls = new ReadOnlyDictionary<QualifiedName, string>(toplevelVIsRelativeUrls);
         }
 
@@ -97,8 +97,8 @@ namespace NationalInstruments.Vireo.Compiler
             // version and fails IsPackageValid instead of throwing. Every other field is required,
             // and GetValue throws if it is absent.
             _version = DeserializeStringIfExists(info, "_version");
-            _identity = (SpecAndQName)info.GetValue("_identity", typeof(SpecAndQName));
-            _dependencies = (List<SpecAndQName>)info.GetValue("_dependencies", typeof(List<SpecAndQName>));
+            _identity = (CompileSpecification)info.GetValue("_identity", typeof(CompileSpecification));
+            _dependencies = (List<CompileSpecification>)info.GetValue("_dependencies", typeof(List<CompileSpecification>));
             Token = (BuiltPackageToken)info.GetValue("Token", typeof(BuiltPackageToken));
             TargetIdentity = (QualifiedName)info.GetValue("TargetIdentity", typeof(QualifiedName));
             // URLs are stored as an array of pairs by GetObjectData and rebuilt here. The keys

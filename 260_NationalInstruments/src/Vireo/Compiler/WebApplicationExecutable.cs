@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using ErrorReportedEventArgs = NationalInstruments.ExecutionFramework.ErrorReportedEventArgs;
 
 namespace NationalInstruments.Vireo.Compiler
 {
@@ -73,12 +74,12 @@ namespace NationalInstruments.Vireo.Compiler
     /// <summary>
     /// Gets the compiled name of this executable element. This is used when report errors.
     /// </summary>
-    public string CompiledName => _runtimeEntityIdentity.EditorName;
+    public CompilableDefinitionName CompiledName => _runtimeEntityIdentity.EditorName;
 
     /// <summary>
     /// Gets the name of the component that is associated with the executable element.
     /// </summary>
-    public string CompiledComponentName => _runtimeEntityIdentity.ComponentName;
+    public string CompiledComponentName => _runtimeEntityIdentity.EditorName.OwningComponentRuntimeName;
 
     /// <summary>
     /// The runtime name of the item being executed.
@@ -159,15 +160,15 @@ namespace NationalInstruments.Vireo.Compiler
     /// </summary>
     public void StartRun()
     {
-      // The identity must be a SpecAndQName; any other identity type makes this cast throw
+      // The identity must be a CompileSpecification; any other identity type makes this cast throw
       // InvalidCastException.
-      var qualifiedName = ((SpecAndQName)_runtimeEntityIdentity).QualifiedName;
+      var qualifiedName = ((CompileSpecification)_runtimeEntityIdentity).Name;
       // The shared web server is looked up on every run, so its current URL is used.
       var server = Host.GetSharedExportedValue<ApplicationWebServer>();
       // With an empty URL map no browser opens and nothing is reported.
       foreach (var topLevelRelativeUrl in _topLevelRelativeUrls.Values.AsEnumerable())
       {
-        LaunchWebBrowser(server.Url, qualifiedName.Name, topLevelRelativeUrl);
+        LaunchWebBrowser(server.Url, qualifiedName.SourceName, topLevelRelativeUrl);
       }
     }
 
@@ -177,13 +178,13 @@ namespace NationalInstruments.Vireo.Compiler
     /// <param name="topLevelToRun">Qualified name of the top level to run</param>
     public void StartRunSingleTopLevel(QualifiedName topLevelToRun)
     {
-      var qualifiedName = ((SpecAndQName)_runtimeEntityIdentity).QualifiedName;
+      var qualifiedName = ((CompileSpecification)_runtimeEntityIdentity).Name;
 
       var server = Host.GetSharedExportedValue<ApplicationWebServer>();
       // Throws KeyNotFoundException when the name is not one of this component's top levels.
       var topLevelRelativeUrl = _topLevelRelativeUrls[topLevelToRun];
 
-      LaunchWebBrowser(server.Url, qualifiedName.Name, topLevelRelativeUrl);
+      LaunchWebBrowser(server.Url, qualifiedName.SourceName, topLevelRelativeUrl);
     }
 
     /// <summary>

@@ -34,7 +34,7 @@ namespace NationalInstruments.VireoTarget.Runtime
     #region IApplicationExecutionService CSMethods
 
     Task IApplicationExecutionService.
-      DeployBuiltComponentAsync(CompileCancellationToken cancellationToken, SpecAndQName specAndQName) => base.DeployBuiltComponentAsync(cancellationToken, specAndQName);
+      DeployBuiltComponentAsync(CompileCancellationToken cancellationToken, CompileSpecification specAndQName) => base.DeployBuiltComponentAsync(cancellationToken, specAndQName);
 
     #endregion IApplicationExecutionService CSMethods
   }

@@ -67,7 +67,7 @@ namespace NationalInstruments.VireoTarget.SystemModel
          // Uses the namespace-qualified platform name, so the target is tied to the Vireo
          // platform.
          builder.SetValue(targetRoot, PlatformSymbols.PlatformType, VireoBrowserSystemModelCatalogConstants.VireoPlatformCatalogXName);
-         builder.SetValue(targetRoot, Symbols.TopLevelCardinality, Cardinality.ZeroOrOne);
+         builder.SetValue(targetRoot, Symbols.TopLevelCardinality, Cardinality.One);
 
          // Set target label
          var moduleLabel = LocalizedStrings.WebServerTargetInitialLabelName;

@@ -41,7 +41,7 @@ namespace NationalInstruments.TextCode.Compiler
 				TextCodeCompilerService service;
 				if ((service = GetCompilerService(envoy)) != null)
 				{
-					service.TriggerSemanticAnalysis(CompileInvalidationMode.Recompile);
+					service.TriggerSemanticAnalysis(CompileInvalidationMode.InvalidateCompile);
 				}
 			}
 		}
@@ -97,7 +97,7 @@ namespace NationalInstruments.TextCode.Compiler
 		public virtual void TriggerSemanticAnalysis(CompileInvalidationMode compileMode)
 		{
 			// Passes this method's name as the reason for the compile request.
-			base.TriggerFrontEndBackEndCompile(compileMode, nameof(this.TriggerSemanticAnalysis));
+			base.TriggerSemanticAnalysisAndCompile(compileMode, nameof(this.TriggerSemanticAnalysis));
 		}
 	}
 }

@@ -22,6 +22,7 @@ using NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal;
 using NationalInstruments.Restricted.TextCode.Text;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows.Controls;
+using UndoAction = QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions.UndoAction;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins;

@@ -8,6 +8,7 @@ using NationalInstruments.Design;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
+using BreakpointHitEventArgs = NationalInstruments.ExecutionFramework.BreakpointHitEventArgs;
 using NationalInstruments.Restricted.TextCode.Design.Internal;
 using NationalInstruments.Restricted.TextCode.Editor;
 using NationalInstruments.Restricted.TextCode.Editor.ContextHelp.Internal;

@@ -55,7 +55,7 @@ namespace NationalInstruments.TextCode.Design
         {
             get
             {
-                return MovementDirection.Vertical;
+                return MovementDirection.UpDown;
             }
         }
 
@@ -352,7 +352,7 @@ namespace NationalInstruments.TextCode.Design
                 // consistently to both axes.
                 var allowedMovementDirection = AllowedMovementDirection;
 
-                if ((allowedMovementDirection & MovementDirection.Vertical) != MovementDirection.Vertical)
+                if ((allowedMovementDirection & MovementDirection.UpDown) != MovementDirection.UpDown)
                 {
                     // Axes that are not allowed keep their current coordinate. By default only
                     // vertical moves are allowed, so X stays fixed.

@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.Dfir;
 
 namespace NationalInstruments.TextCode.Dfir

@@ -170,7 +170,7 @@ namespace NationalInstruments.TextCode.Dfir
         /// <param name="targetInfo">An object describing the target for the application. This
         /// may be needed to compute the desired decomposition implementation.</param>
         /// <returns>A value indicating when the <see cref="Node"/> should be decomposed.</returns>
-        public DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo) => DecomposeStrategy.AfterTypePropagation;
+        public DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo) => DecomposeStrategy.AfterSemanticAnalysis;
 
         /// <summary>
         /// Gets the information from the given terminal.
@@ -395,6 +395,32 @@ namespace NationalInstruments.TextCode.Dfir
             {
                 ReportInvalidVariable(kvp.Key, kvp.Value);
             });
+        }
+
+        /// <summary>
+        /// Reports each name problem that <see cref="ValidateTerminalNames"/> tagged on a variable as an error on its
+        /// terminal (an unacceptable default name is reported as an invalid name).
+        /// </summary>
+        /// <param name="terminal">The terminal of the variable.</param>
+        /// <param name="info">The variable's information with its tags.</param>
+        protected virtual void ReportInvalidVariable(Terminal terminal, VariableInfo info)
+        {
+            if (info.HasEmptyName())
+            {
+                terminal.SetDfirMessage(MessageSeverity.Error, BuiltInMessageCategory.Semantic, TextNodeMessageId.TerminalNameIsEmpty);
+            }
+            if (info.HasInvalidName() || info.HasUnacceptableDefaultName())
+            {
+                terminal.SetDfirMessage(MessageSeverity.Error, BuiltInMessageCategory.Semantic, TextNodeMessageId.TerminalNameIsInvalid);
+            }
+            if (info.HasConflictingName())
+            {
+                terminal.SetDfirMessage(MessageSeverity.Error, BuiltInMessageCategory.Semantic, TextNodeMessageId.TerminalNameConflicts);
+            }
+            if (info.IsDuplicate())
+            {
+                terminal.SetDfirMessage(MessageSeverity.Error, BuiltInMessageCategory.Semantic, TextNodeMessageId.TerminalIsDuplicated);
+            }
         }
 
         /// <summary>

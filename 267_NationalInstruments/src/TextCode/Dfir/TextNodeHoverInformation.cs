@@ -18,7 +18,7 @@ namespace NationalInstruments.TextCode.Dfir
             // If the input is connected, just add the association rule
             if (pluginNodeTerminal.IsConnected)
             {
-                associator.AssociateTerminalByName(pluginNodeTerminal.Name, scriptedTerminal);
+                associator.AssociateTerminalByIdentifier(pluginNodeTerminal.Name, scriptedTerminal);
             }
             else
             {
@@ -54,10 +54,10 @@ namespace NationalInstruments.TextCode.Dfir
         {
             switch (direction)
             {
-                case Direction.Out:
-                    return NationalInstruments.SourceModel.Direction.Out;
-                case Direction.In:
-                    return NationalInstruments.SourceModel.Direction.In;
+                case Direction.Output:
+                    return NationalInstruments.SourceModel.Direction.Output;
+                case Direction.Input:
+                    return NationalInstruments.SourceModel.Direction.Input;
                 case Direction.In_LinkedVariable:
                     return NationalInstruments.SourceModel.Direction.InLinkedVariable;
                 case Direction.Out_LinkedVariable:
@@ -75,10 +75,10 @@ namespace NationalInstruments.TextCode.Dfir
         {
             switch (direction)
             {
-                case NationalInstruments.SourceModel.Direction.Out:
-                    return Direction.Out;
-                case NationalInstruments.SourceModel.Direction.In:
-                    return Direction.In;
+                case NationalInstruments.SourceModel.Direction.Output:
+                    return Direction.Output;
+                case NationalInstruments.SourceModel.Direction.Input:
+                    return Direction.Input;
                 case NationalInstruments.SourceModel.Direction.OutLinkedVariable:
                     return Direction.Out_LinkedVariable;
                 case NationalInstruments.SourceModel.Direction.InLinkedVariable:
@@ -128,20 +128,20 @@ namespace NationalInstruments.TextCode.Dfir
             }
             else
             {
-                associator.AssociateTerminalByName(TextCodeNode.ErrorInIdentifier, errorTerminal);
+                associator.AssociateTerminalByIdentifier(TextCodeNode.ErrorInIdentifier, errorTerminal);
             }
             
             // Map the error dataflow terminals on
-            associator.AssociateTerminalByName(TextCodeNode.ErrorOutIdentifier, ErrorOutTunnel.GetOuterTerminal());
+            associator.AssociateTerminalByIdentifier(TextCodeNode.ErrorOutIdentifier, ErrorOutTunnel.GetOuterTerminal());
 
             // Create the rest of the tunnels
             foreach (var terminal in node.Terminals.Where(t => !t.DataType.IsError()))
             {
                 // Each tunnel takes the node terminal's direction, and its outer and inner types
                 // are both the terminal's data type.
-                var tunnel = Structure.CreateTunnel(terminal.Direction, TunnelMode.Auto, terminal.DataType, terminal.DataType);
+                var tunnel = Structure.CreateTunnel(terminal.Direction, TunnelMode.LastValue, terminal.DataType, terminal.DataType);
 
-                associator.AssociateTerminalByName(terminal.Name, tunnel.GetOuterTerminal());
+                associator.AssociateTerminalByIdentifier(terminal.Name, tunnel.GetOuterTerminal());
 
                 // The map is keyed by the node terminal so that later scripting can find the inner
                 // terminal from the node terminal alone.
@@ -181,7 +181,7 @@ namespace NationalInstruments.TextCode.Dfir
             {
                 // Every error-typed terminal whose direction is not exactly In, linked-variable
                 // directions included, resolves to the error-out tunnel.
-                return nodeTerminal.Direction == Direction.In ? GetErrorIn(diagram) : GetErrorOut(diagram);
+                return nodeTerminal.Direction == Direction.Input ? GetErrorIn(diagram) : GetErrorOut(diagram);
             }
             // The map holds only the non-error terminals of the node given to the constructor. Any
             // other terminal throws KeyNotFoundException. The inner terminal is chosen by the

@@ -96,7 +96,7 @@ namespace NationalInstruments.TextCode.SourceModel
             Bounds = _defaultBounds;
             // A new terminal is Void and has no direction until it is configured.
             DataType = PFTypes.Void;
-            Direction = Direction.Unspecified;
+            Direction = Direction.Unknown;
         }
 
         /// <summary>
@@ -198,15 +198,14 @@ namespace NationalInstruments.TextCode.SourceModel
         {
             // Requires TextCodeNode to be non-null. Unlike OnOwnerChangedFromNewTransaction, there
             // is no check here.
-            RectangleGuide guide = TextCodeNode.GetGuide(this);
+            RectangleBorderNodeGuide guide = TextCodeNode.GetGuide(this);
             // Only Input docks left; Output and Unspecified both dock right.
-            ChildElementDocking docking = (Direction == Direction.Input)
-                ? ChildElementDocking.LeftFlushVertically
-                : ChildElementDocking.RightFlushVertically;
-            ChildElementGeometry geometry =
+            BorderNodeDocking docking = (Direction == Direction.Input)
+                ? BorderNodeDocking.Left
+                : BorderNodeDocking.Right;
+            BorderNodeGeometry geometry =
                 guide.ConstrainBounds(
-                    new ChildElementGeometry(Bounds, docking),
-                    docking,
+                    new BorderNodeGeometry(Bounds, docking),
                     oldMinusNew);
 
             Bounds = geometry.Bounds;

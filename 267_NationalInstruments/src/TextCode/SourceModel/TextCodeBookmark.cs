@@ -67,7 +67,7 @@ namespace NationalInstruments.TextCode.SourceModel
         /// <summary>
         /// Gets the XML element name this element will serialize as.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, TextCodeElementFactory.XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, TextCodeNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Create the TextCodeBookmark.
@@ -86,7 +86,7 @@ namespace NationalInstruments.TextCode.SourceModel
         /// Create the TextCodeBookmark that is parsed from the source.
         /// </summary>
         /// <param name="elementCreateInfo">Element create info for this bookmark.</param>
-        [XmlParserFactoryMethod(ElementName, TextCodeElementFactory.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, TextCodeNamespaceSchema.ParsableNamespaceName)]
         public static TextCodeBookmark CreateTextCodeBookmark(IElementCreateInfo elementCreateInfo)
         {
             var newBookmark = new TextCodeBookmark();

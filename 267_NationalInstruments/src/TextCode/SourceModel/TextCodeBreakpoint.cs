@@ -476,7 +476,7 @@ namespace NationalInstruments.TextCode.SourceModel
         }
 
         /// <inheritdoc/>
-        protected override Breakpoint CopyBreakpointToLinkedEnvoyCore(Envoy linkedEnvoy)
+        protected override DiagramFlag CopyDiagramFlagToLinkedEnvoyCore(Envoy linkedEnvoy)
         {
             return new TextCodeBreakpoint(this, linkedEnvoy);
         }

@@ -32,7 +32,7 @@ namespace NationalInstruments.TextCode.SourceModel
             string arguments,
             string location,
             IEnumerable<IMessageAttribute> attributes,
-            SpecAndQName specAndQName)
+            CompileSpecification specAndQName)
             : base(reportingElement,
                 buildSpecSource,
                 severity,

@@ -12,10 +12,10 @@ using NationalInstruments.FeatureToggles;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.Restricted.TextCode.SourceModel;
 using NationalInstruments.Restricted.TextCode.SourceModel.Internal;
+using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.Restricted.TextCode.Text;
 using NationalInstruments.Search;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.TextCode.Dfir;
 using NationalInstruments.TextCode.Resources;
@@ -29,7 +29,6 @@ using System.Linq;
 using System.Threading;
 using static NationalInstruments.DynamicProperties.PropertySymbolServiceFactoryHelpers;
 using static NationalInstruments.SourceModel.Element;
-using static NationalInstruments.SourceModel.ElementServices;
 
 namespace NationalInstruments.TextCode.SourceModel
 {
@@ -490,7 +489,7 @@ namespace NationalInstruments.TextCode.SourceModel
         /// <param name="variable">The variable to get the guide for.</param>
         /// <remarks>UWP doesn't support RectangleGuide</remarks>
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1", Justification = "This will change when the architecture of core part point guide stops being a bit hacky.")]
-        public virtual RectangleGuide GetGuide(TerminalVariable variable)
+        public virtual RectangleBorderNodeGuide GetGuide(TerminalVariable variable)
         {
             bool isInput = variable.Direction == Direction.Input;
             // An input's guide is its right side and an output's guide is its left side, so each
@@ -501,7 +500,7 @@ namespace NationalInstruments.TextCode.SourceModel
                 : OutputTerminals.OfType<TerminalVariable>().Where(v => v != variable).Select(var => var.Bounds);
             // EdgeOverflow lets the variable stick out of the guide rectangle by its full width,
             // matching how InflateWithVariablesBounds places it outside the node.
-            return new RectangleGuide(GetGuideRect(), sides, default(SMThickness), boundsOfOtherVariables)
+            return new RectangleBorderNodeGuide(GetGuideRect(), sides, isInput ? BorderNodeDocking.Left : BorderNodeDocking.Right, default(SMThickness), boundsOfOtherVariables)
             {
                 EdgeOverflow = variable.Width
             };
@@ -744,6 +743,11 @@ namespace NationalInstruments.TextCode.SourceModel
             return CreateDfirNode(Variables.Select(variable => CreateVariableInfo(variable)), CreateParser());
         }
         #endregion
+
+        /// <summary>
+        /// Gets the language of the node's code (each kind of node gives its own, as a text-code definition does).
+        /// </summary>
+        public abstract TextCodeLanguage TextCodeLanguage { get; }
 
         /// <summary>
         /// Gets the language identifier of the node's code.

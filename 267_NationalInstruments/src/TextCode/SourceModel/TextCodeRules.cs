@@ -36,7 +36,7 @@ namespace NationalInstruments.TextCode.SourceModel
                 var terminal = change.TargetElement;
                 // The view is adjusted in the direction of the change before any enclosing diagram
                 // is grown, so the growth below sees the terminal's final bounds.
-                terminal.EnsureViewDirectional(EnsureViewHints.AllWithBoundsChange, change.Difference);
+                terminal.EnsureViewDirectional(EnsureViewHints.All, change.Difference);
 
                 var node = terminal.TextCodeNode;
                 // Only nodes whose diagram is a NestedDiagram need the diagram grown; nodes on
@@ -99,7 +99,7 @@ namespace NationalInstruments.TextCode.SourceModel
             {
                 // The rule runs at element level only when no root element is set or the root is a
                 // Diagram.
-                return ModelBatchRuleExecuteLevels.Element;
+                return ModelBatchRuleExecuteLevels.Final;
             }
             return ModelBatchRuleExecuteLevels.None;
         }

@@ -200,7 +200,7 @@ namespace NationalInstruments.TextCode.SourceModel
             {
                 // A direction change swaps the side the variable sits on, so it must be moved and
                 // laid out again.
-                EnsureView(EnsureViewHints.ElementHasMoved | EnsureViewHints.ElementNeedsLayout);
+                EnsureView(EnsureViewHints.Location | EnsureViewHints.Layout);
             }
 
             // Base handling runs after the view update so the base still sees the item.

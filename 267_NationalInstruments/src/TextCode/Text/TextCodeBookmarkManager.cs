@@ -60,7 +60,7 @@ namespace NationalInstruments.TextCode.Text
         /// framework namespace. That name and namespace must stay in step with XmlElementName, or
         /// saved settings will not load back into this type.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SourceModelConstants.ElementFrameworkNamespace)]
+        [XmlParserFactoryMethod(ElementName, PlatformFrameworkNamespace.NamespaceName)]
         public new static BookmarkManager Create(IElementCreateInfo elementCreateInfo)
         {
             var manager = new BookmarkManager();
@@ -78,7 +78,7 @@ namespace NationalInstruments.TextCode.Text
         /// </returns>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, SourceModelConstants.ElementFrameworkNamespace); }
+            get { return XName.Get(ElementName, PlatformFrameworkNamespace.NamespaceName); }
         }
 
         /// <summary>

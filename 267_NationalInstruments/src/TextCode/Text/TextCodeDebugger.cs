@@ -434,7 +434,7 @@ namespace NationalInstruments.TextCode.Text
             _currentDetailedExecutionState_doNotUse = eventArgs.NewExecutionState;
 
             // Emit the event if the two states formed are not related.
-            if (!EasyDetailedExecutionStateEquality.ReportsSameExecutionState(eventArgs.OldExecutionState, _currentDetailedExecutionState_doNotUse))
+            if (!EasySimpleExecutionStateEquality.ReportsSameExecutionState(eventArgs.OldExecutionState, _currentDetailedExecutionState_doNotUse))
             {
                 // States that report the same execution state are dropped, so a repeated
                 // notification from the executable emits nothing.
@@ -605,6 +605,18 @@ namespace NationalInstruments.TextCode.Text
         {
             return Task.FromResult<string>(null);
         }
+
+        /// <summary>
+        /// The debug service's name for setting a breakpoint: sets it through <see cref="SetBreakpointAsync"/>.
+        /// </summary>
+        public Task<string> SetUnconditionalBreakpointAsync(string locationIdentifier) => SetBreakpointAsync(locationIdentifier);
+
+        /// <summary>
+        /// Text-code breakpoints carry no conditions: the breakpoint is set through <see cref="SetBreakpointAsync"/> and the
+        /// conditions are not evaluated.
+        /// </summary>
+        public Task<string> SetConditionalBreakpointAsync(string locationIdentifier, IEnumerable<SerializableBreakpointConditionProperty> conditionProperties) =>
+            SetBreakpointAsync(locationIdentifier);
 
         public virtual Task<string> ClearBreakpointAsync(string locationIdentifier)
         {

@@ -889,11 +889,13 @@ namespace NationalInstruments.SystemModel.Envoys
             // Only an envoy currently inserted in the model counts. A deleted or detached envoy
             // gives null.
             if (TransactionRecruiter.IdentifierDictionary.TryGetValue(identifier, out Content associatedEnvoy)
-                && associatedEnvoy.State == ElementState.Inserted)
+                && associatedEnvoy.State == ElementState.Inserted && associatedEnvoy is Envoy)
             {
-                return associatedEnvoy as Envoy;
+                return (Envoy)associatedEnvoy;
             }
-            return null;
+            // A project envoy (such as a target made in the project) is not in this file's dictionary, whose ids are counted
+            // apart from the project's: the facade's own map holds it.
+            return _envoyContentMapping.FirstOrDefault(pair => ReferenceEquals(pair.Value, content) && pair.Key.State == ElementState.Inserted).Key as Envoy;
         }
 
         /// <inheritdoc />

@@ -60,6 +60,8 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
+        public ValriTor CurrentDataType => DataType;
+
         public WordLengthReductionMode WordLengthReductionMode
         {
             get { return _wordLengthReductionMode; }

@@ -21,6 +21,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the type the output is to take.</summary>
         ValriTor DesiredType { get; set; }
 
+        /// <summary>Gets the type the terminal has now (its configuration applied).</summary>
+        ValriTor CurrentDataType { get; }
+
         /// <summary>Gets or sets how the output is brought to a shorter word length (overflow and rounding).</summary>
         WordLengthReductionMode WordLengthReductionMode { get; set; }
 

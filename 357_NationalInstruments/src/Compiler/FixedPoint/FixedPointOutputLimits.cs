@@ -33,6 +33,7 @@ namespace NationalInstruments.DataTypes
             WholeNumberType,
             Custom,
             TargetLimit,
+            HardwareTypes,
         }
 
         /// <summary>The range the formula gives.</summary>
@@ -52,6 +53,9 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>The target's maximum word length plus the offset given with the limits.</summary>
         public static readonly FixedPointWordLengthLimit TargetLimit = new FixedPointWordLengthLimit(LimitKind.TargetLimit, 0);
+
+        /// <summary>The word length of the target hardware's types (the float-to-fixed tool's choice); the formula's range here.</summary>
+        public static readonly FixedPointWordLengthLimit HardwareTypes = new FixedPointWordLengthLimit(LimitKind.HardwareTypes, 0);
 
         private readonly LimitKind _kind;
 
@@ -132,6 +136,8 @@ namespace NationalInstruments.DataTypes
                     return WholeNumberType;
                 case LimitKind.TargetLimit:
                     return TargetLimit;
+                case LimitKind.HardwareTypes:
+                    return HardwareTypes;
                 default:
                     int length = parts.Length > 1 ? int.Parse(parts[parts.Length - 1], System.Globalization.CultureInfo.InvariantCulture) : 0;
                     return length != 0 ? Create(length) : Custom;

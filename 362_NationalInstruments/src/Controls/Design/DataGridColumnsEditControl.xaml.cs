@@ -86,11 +86,11 @@ namespace NationalInstruments.Controls.Design
         /// </summary>
         private void DragBehaviorOnStateChanged(object sender, DataGridDragEventArgs args)
         {
-            if (args.State == DataGridDragState.Stop)
+            if (args.State == DataGridDragState.DragEnded)
             {
                 ViewModel.EndDrag();
             }
-            else if (args.State == DataGridDragState.Start)
+            else if (args.State == DataGridDragState.DragStarted)
             {
                 ViewModel.StartDrag((DataGridColumnDataModel)args.DraggingRow.Item);
             }
@@ -165,7 +165,7 @@ namespace NationalInstruments.Controls.Design
                 }
                 // workaround for CDR591968
                 // Start editing on cell at the end
-                _dataGrid.CurrentCell = new DataGridCellInfo(_dataGrid.SelectedItem, _dataGrid.Columns[2]);
+                _dataGrid.CurrentCell = new System.Windows.Controls.DataGridCellInfo(_dataGrid.SelectedItem, _dataGrid.Columns[2]);
                 // Start edit in cell
                 var draggingRow = _dataGrid.ItemContainerGenerator.ContainerFromItem(_dataGrid.SelectedItem) as DataGridRow;
                 // The cell may not exist yet, so focusing is skipped when it is null.

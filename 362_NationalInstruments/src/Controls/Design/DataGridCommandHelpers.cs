@@ -90,6 +90,25 @@ namespace NationalInstruments.Controls.Design
         }
 
         /// <summary>
+        /// Returns a version of the specified command (typed as the command fields are) that applies to the column:
+        /// a shell command instance as <see cref="GetCommandForColumn(ShellCommandInstance)"/>, any other as a selection command.
+        /// </summary>
+        /// <param name="command">The command.</param>
+        public static ISelectionCommand GetCommandForColumn(this ICommandEx command)
+        {
+            return command is ShellCommandInstance instance ? GetCommandForColumn(instance) : GetCommandForColumn((ISelectionCommand)command);
+        }
+
+        /// <summary>
+        /// Returns a version of the specified command (typed as the command fields are) that applies to the column element.
+        /// </summary>
+        /// <param name="command">The command.</param>
+        public static ISelectionCommand GetCommandForColumnElement(this ICommandEx command)
+        {
+            return command is ShellCommandInstance instance ? GetCommandForColumnElement(instance) : GetCommandForColumnElement((ISelectionCommand)command);
+        }
+
+        /// <summary>
         /// Gets the column view model from a selection of view models.
         /// </summary>
         /// <param name="selection">The selection.</param>
@@ -169,6 +188,34 @@ namespace NationalInstruments.Controls.Design
             // As with AddColumnCommand, the cast throws for a command that is not a selection
             // command.
             context.Add(new ShellCommandInstance(GetCommandForColumnElement((ISelectionCommand)command.Command), command.CommandParameter), visualFactory);
+        }
+
+        /// <summary>
+        /// Adds the specified command (typed as the command fields are) to the context, for the column.
+        /// </summary>
+        /// <param name="context">The context.</param>
+        /// <param name="command">A shell command instance or a selection command.</param>
+        /// <param name="visualFactory">The visual factory.</param>
+        public static void AddColumnCommand(this ICommandPresentationContext context, ICommandEx command, ICommandVisualFactory visualFactory = null)
+        {
+            if (command is ShellCommandInstance instance)
+                AddColumnCommand(context, instance, visualFactory);
+            else
+                AddColumnCommand(context, (ISelectionCommand)command, visualFactory);
+        }
+
+        /// <summary>
+        /// Adds the specified command (typed as the command fields are) to the context, for the column element.
+        /// </summary>
+        /// <param name="context">The context.</param>
+        /// <param name="command">A shell command instance or a selection command.</param>
+        /// <param name="visualFactory">The visual factory.</param>
+        public static void AddColumnElementCommand(this ICommandPresentationContext context, ICommandEx command, ICommandVisualFactory visualFactory = null)
+        {
+            if (command is ShellCommandInstance instance)
+                AddColumnElementCommand(context, instance, visualFactory);
+            else
+                AddColumnElementCommand(context, (ISelectionCommand)command, visualFactory);
         }
     }
 }

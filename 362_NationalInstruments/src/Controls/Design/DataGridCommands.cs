@@ -19,6 +19,16 @@ namespace NationalInstruments.Controls.Design
     ///</summary>
     public static class DataGridCommands
     {
+        /// <summary>
+        /// Gets the element of the selected column of the first data grid in the selection (the model its cells show),
+        /// or null when no column is selected.
+        /// </summary>
+        /// <param name="selection">The selection.</param>
+        public static Element GetColumnElementFromSelection(IEnumerable<IViewModel> selection)
+        {
+            return DataGridCommandHelpers.GetColumnViewModelFromSelection(selection)?.ColumnElementModel;
+        }
+
         ///<summary>
         ///The command paramter for the Data Grid editor command
         ///</summary>

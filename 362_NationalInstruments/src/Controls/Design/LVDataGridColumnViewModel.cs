@@ -253,7 +253,7 @@ namespace NationalInstruments.Controls.Design
                 return;
             }
 
-            var gridViewModel = EditControl.TryGetViewModelForModel(Model.Owner) as VisualViewModel;
+            var gridViewModel = EditControl.TryGetViewModelForModel(((Element)Model).Owner) as VisualViewModel;
             var dataGrid = gridViewModel?.ProxiedElement as LVDataGrid;
 
             // Width changes fired before the owning grid is loaded, such as during creation or
@@ -330,7 +330,7 @@ namespace NationalInstruments.Controls.Design
         public override void CreateCommandContent(ICommandPresentationContext context)
         {
             base.CreateCommandContent(context);
-            using (this.AddConfigurationPaneHeaderAdditionalContent(context))
+            using (context.AddConfigurationPaneHeaderContent())
             {
                 // This is a two-by-two grid. The first column sizes to its label and the second
                 // fills the remaining width. Items fill it in the order added: name label, name
@@ -377,7 +377,7 @@ namespace NationalInstruments.Controls.Design
                 }
             }
 
-            using (this.AddConfigurationPaneContent(context))
+            using (context.AddConfigurationPaneContent())
             {
                 using (context.AddGroup(ConfigurationPaneCommands.BehaviorGroupCommand))
                 {
@@ -586,7 +586,7 @@ namespace NationalInstruments.Controls.Design
         public TransactionTransferPolicy NewTransactionStarting(IInteractiveTransactionOwner newTransaction)
         {
             // A running column drag is never handed over to another interactive owner.
-            return TransactionTransferPolicy.Deny;
+            return TransactionTransferPolicy.Never;
         }
 
         IModelNotificationManager IColumnElementTemplateSchedulerTarget.NotificationManager => NotificationManager;

@@ -541,7 +541,7 @@ namespace NationalInstruments.Controls.Design
 
         private void ColumnRemoved(LVDataGridColumnViewModel componentViewModel)
         {
-            NotificationManager.RemoveObserver(componentViewModel.Model, this);
+            NotificationManager.RemoveObserver((Element)componentViewModel.Model, this);
 
             if (_columnsBackingCollection != null)
             {
@@ -558,7 +558,7 @@ namespace NationalInstruments.Controls.Design
 
         private void ColumnAdded(LVDataGridColumnViewModel componentViewModel)
         {
-            NotificationManager.AddObserver(componentViewModel.Model, this);
+            NotificationManager.AddObserver((Element)componentViewModel.Model, this);
             componentViewModel.EnsureViewCreated();
 
             var newColumn = componentViewModel.ProxiedElement as LVDataGridColumn;
@@ -626,7 +626,7 @@ namespace NationalInstruments.Controls.Design
                 else if (tm.InteractiveTransactionOwner is LVDataGridColumnViewModel columnViewModel)
                 {
                     // Its possible that our data grid is calling CompleteTransaction for one of its children.
-                    if (ReferenceEquals(columnViewModel.Model.Owner, LVDataGridModelBase))
+                    if (ReferenceEquals(((Element)columnViewModel.Model).Owner, LVDataGridModelBase))
                         columnViewModel.CompleteTransaction(cancel);
                 }
 

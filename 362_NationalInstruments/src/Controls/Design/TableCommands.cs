@@ -126,6 +126,12 @@ namespace NationalInstruments.Controls.Design
                 ignoreCommandToolTips: false);
         }
 
+        // The commands typed as their fields are (ICommandEx): a shell command instance as above, any other as a selection command.
+        public static ISelectionCommand GetCommandForTableElement(ICommandEx command)
+        {
+            return command is ShellCommandInstance instance ? GetCommandForTableElement(instance) : GetCommandForTableElement((ISelectionCommand)command);
+        }
+
         public static IViewModel GetTableElementViewModelFromSelection(IEnumerable<IViewModel> selection)
         {
             // Only the first table in the selection is used; the command is redirected to that
@@ -148,6 +154,14 @@ namespace NationalInstruments.Controls.Design
             // The cast throws when the shell command is not an ISelectionCommand; the original
             // parameter is kept.
             context.Add(new ShellCommandInstance(GetCommandForTableElement((ISelectionCommand)command.Command), command.CommandParameter), visualFactory);
+        }
+
+        public static void AddTableElementCommand(this ICommandPresentationContext context, ICommandEx command, ICommandVisualFactory visualFactory = null)
+        {
+            if (command is ShellCommandInstance instance)
+                AddTableElementCommand(context, instance, visualFactory);
+            else
+                AddTableElementCommand(context, (ISelectionCommand)command, visualFactory);
         }
     }
 }

@@ -223,7 +223,7 @@ namespace NationalInstruments.Controls.Design
                         // for the next update.
                         if (itemType == null || itemType == valueType)
                         {
-                            var converter = new DataGridItemsSourceConverter();
+                            var converter = new DataViewerItemsSourceConverter();
                             ((DataGrid)view).ItemsSource = (IList)converter.Convert(list, null, valueType, null);
                         }
                         break;
@@ -413,7 +413,7 @@ namespace NationalInstruments.Controls.Design
                         // zero-length count as the same, so a null value is not replaced by an
                         // empty array (or the reverse), which would record an edit that changes
                         // nothing.
-                        Array valueAsArray = (Array)new DataGridItemsSourceConverter().ConvertBack(value, null, null, null);
+                        Array valueAsArray = (Array)new DataViewerItemsSourceConverter().ConvertBack(value, null, null, null);
                         bool ePropertyIsEmpty = tableModel.Value == null || ((Array)tableModel.Value).Length == 0;
                         bool dispatchIsEmpty = valueAsArray == null || valueAsArray.Length == 0;
                         if (!ReferenceEquals(valueAsArray, tableModel.Value) && (!ePropertyIsEmpty || !dispatchIsEmpty))

@@ -142,7 +142,7 @@ namespace NationalInstruments.Controls.SourceModel
                 {
                     Name = new NameWithNamespace("StaticResource", "http://schemas.microsoft.com/winfx/2006/xaml/presentation"),
                 };
-                var converterName = context.ResourceHelper.AddKeyedResource(typeof(DataGridItemsSourceConverter));
+                var converterName = context.ResourceHelper.AddKeyedResource(typeof(DataViewerItemsSourceConverter));
                 converterBinding.Properties.Add(new NameWithNamespace(converterName, string.Empty), null);
                 // Apply
                 var binding = uiElement.AttributePropertyValues.FirstOrDefault(a => a.Key.Name == DataGrid.ItemsSourceProperty.Name);

@@ -163,7 +163,7 @@ namespace NationalInstruments.DataManagement.Design
                     var mergeScriptBuilder = MergeScriptBuilder.Create(Enumerable.Repeat(_control, 1), _control.Host);
                     // If the paste yields no UIModel, clonedControl is null and the removal step
                     // below throws.
-                    clonedControl = SourceModelHelpers.Paste(dummyVI.FrontPanel, mergeScriptBuilder.ToString(), _control.Host).OfType<UIModel>().FirstOrDefault();
+                    clonedControl = dummyVI.FrontPanel.Paste(mergeScriptBuilder.ToString(), _control.Host).OfType<UIModel>().FirstOrDefault();
                     trans.Commit();
                 }
 

@@ -70,6 +70,16 @@ namespace NationalInstruments.VI.FloatToFixed
             return uType.MakeArray(currentType.GetRankForArrayOrScalar());
         }
 
+        /// <summary>
+        /// Gets whether a fixed-point type is one a terminal can take: a word length (integer and fractional bits) of at
+        /// least one bit and at most the default settings' target maximum word length (64 bits).
+        /// </summary>
+        public static bool IsValidFixedPointConfiguration(this ValriTor fixedPointType)
+        {
+            int wordLength = fixedPointType.GetNumberOfIntegerBits() + fixedPointType.GetNumberOfFractionalBits();
+            return fixedPointType.IsAnyFixedPoint() && wordLength >= 1 && wordLength <= FixedPointParameters.Defaults.TargetMaximumWordLength;
+        }
+
         public static int GetRankForArrayOrScalar(this ValriTor type)
         {
             return (!(type.IsArray())) ? 0 : type.GetRank();

@@ -71,7 +71,7 @@ namespace NationalInstruments.VI.FloatToFixed
 					if (useLimitRangeStrategy && configurableTerminal.ConfigurableTerminalCapabilities.SupportedTypeOverrideKinds.Contains(TypeOverrideKind.LimitConvert))
 					{
 						configurableTerminal.TypeOverrideKind = TypeOverrideKind.LimitConvert;
-						configurableTerminal.FixedPointOutputLimitsStrategy = FixedPointOutputLimitsStrategy.LimitRange;
+						configurableTerminal.FixedPointOutputLimitsStrategy = FixedPointOutputLimitsStrategy.RequestedOutputLimits;
 						configurableTerminal.FixedPointWordLengthLimit = FixedPointWordLengthLimit.HardwareTypes;
 						// The range limit is the integer bit count of the suggestion, so values
 						// stay within the recorded range.
@@ -86,7 +86,7 @@ namespace NationalInstruments.VI.FloatToFixed
 					else if (configurableTerminal.ConfigurableTerminalCapabilities.SupportedTypeOverrideKinds.Any())
 					{
 						configurableTerminal.TypeOverrideKind = configurableTerminal.ConfigurableTerminalCapabilities.SupportedTypeOverrideKinds.First();
-						configurableTerminal.FixedPointWordLengthLimit = FixedPointWordLengthLimit.UseOffset;
+						configurableTerminal.FixedPointWordLengthLimit = FixedPointWordLengthLimit.TargetLimit;
 						// With no convert kind available, the suggestion's total bit size is given
 						// as a word length offset instead.
 						configurableTerminal.FixedPointWordLengthLimitOffset = (int)suggestedType.GetSizeOfTypeInBits();
@@ -172,7 +172,7 @@ namespace NationalInstruments.VI.FloatToFixed
 			}
 			
 			// Without parameters on the function, the conversion defaults decide the strategy.
-			var fixedPointParameters = numericFunctionDef.FixedPointParameters ?? FixedPointParameters.ConversionDefaults1;
+			var fixedPointParameters = numericFunctionDef.FixedPointParameters ?? (FixedPointParameters)FixedPointParameters.Defaults;
 			var currentElementType = terminal.DataType.GetElementTypeIfArray();
 			var suggestedType = ValriTor.Unset;
 			// For any other strategy the suggestion stays Unset.
@@ -217,7 +217,7 @@ namespace NationalInstruments.VI.FloatToFixed
 					    configurableTerminal.TypeOverrideKind,
 					    configurableTerminal.FixedPointOutputLimitsStrategy,
 					    configurableTerminal.FixedPointRangeLimit,
-					    FixedPointWordLengthLimit.UseOffset,
+					    FixedPointWordLengthLimit.TargetLimit,
 					    guardBits,
 					    configurableTerminal.FixedPointGuardBits).Apply(fullRangeType, delegateFixedPointParameters);
 				}

@@ -212,7 +212,7 @@ namespace NationalInstruments.VI.FloatToFixed
     
     public void VisitMergeScript(MergeScript mergeScript)
     {
-      VisitElement(mergeScript);
+      // A merge script is no element here (nothing to forward to VisitElement), as in the element visitors.
     }
     
     public void VisitTargetScope(ITargetScope scope)

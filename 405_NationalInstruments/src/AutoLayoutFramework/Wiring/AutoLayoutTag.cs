@@ -34,17 +34,28 @@ namespace NationalInstruments.SourceModel
     /// <summary>Marks a transaction made by an auto layout, with the operations it performed.</summary>
     public class AutoLayoutTag : BasicTag
     {
-        /// <summary>Initializes a new instance of the <see cref="AutoLayoutTag"/> class.</summary>
+        /// <summary>Initializes a new instance of the <see cref="AutoLayoutTag"/> class. The interactive layouts name the first
+        /// two arguments, the converter's whole-diagram layouts the last two (one constructor: both forms have the same types).</summary>
         /// <param name="isAtomicAction">Whether the layout's edits form one atomic action.</param>
         /// <param name="mayDeferUntilSave">Whether the layout may be put off until the file is saved.</param>
-        /// <param name="operation">The operations performed.</param>
-        public AutoLayoutTag(bool isAtomicAction, bool mayDeferUntilSave, AutoLayoutOperations operation)
+        /// <param name="operations">The operations performed.</param>
+        /// <param name="restrictionEnabled">Whether the layout was restricted (kept, not read).</param>
+        /// <param name="correctTextSizeEnabled">Whether text sizes were corrected (kept, not read).</param>
+        public AutoLayoutTag(bool isAtomicAction = false, bool mayDeferUntilSave = false, AutoLayoutOperations operations = AutoLayoutOperations.None, bool restrictionEnabled = false, bool correctTextSizeEnabled = false)
             : base(nameof(AutoLayoutTag))
         {
             IsAtomicAction = isAtomicAction;
             MayDeferUntilSave = mayDeferUntilSave;
-            Operation = operation;
+            Operation = operations;
+            RestrictionEnabled = restrictionEnabled;
+            CorrectTextSizeEnabled = correctTextSizeEnabled;
         }
+
+        /// <summary>Gets whether the layout was restricted.</summary>
+        public bool RestrictionEnabled { get; }
+
+        /// <summary>Gets whether text sizes were corrected.</summary>
+        public bool CorrectTextSizeEnabled { get; }
 
         /// <summary>Gets whether the layout's edits form one atomic action.</summary>
         public bool IsAtomicAction { get; }

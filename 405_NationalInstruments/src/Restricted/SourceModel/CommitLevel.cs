@@ -9,6 +9,10 @@ namespace NationalInstruments.Restricted.SourceModel
         Complete,
 
         /// <summary>The commit completes a nested step; the outer transaction stays open.</summary>
-        Intermediate
+        Intermediate,
+
+        /// <summary>Whatever the level: a change taken as soon as it is seen (267's text-code node asks for its resizes so;
+        /// no transaction manager reports it as its own level).</summary>
+        Immediate
     }
 }

@@ -14,9 +14,9 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <returns>The lock on the file.</returns>
         Task<ILockedSourceFile> RefreshReferencedFileAsync(RefreshMode refreshMode);
 
-        /// <summary>Gets whether the file in memory differs from its storage (both services of this framework and 288's
-        /// data file services have it; 341's envoy management asks the interface).</summary>
-        bool IsDirty { get; }
+        /// <summary>Gets or sets whether the file in memory differs from its storage (both services of this framework and 288's
+        /// data file services have it; 341's envoy management asks the interface; 267's text-code definition marks its file).</summary>
+        bool IsDirty { get; set; }
     }
 
     // A file of this framework is loaded once and never refreshed from its storage while loaded (see the refresh

@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>
     /// The base of the storage helpers that keep an envoy's file as data of their own kind (written new from its derived
     /// helpers): the helper opens the file's storage, reads the data from the stream (<see cref="ReadFromStreamAsync"/>),
-    /// keeps it and tells the derived helper (<see cref="OnReadFromStreamComplete"/>); a save writes the file through the
+    /// keeps it (or hands it to the envoy's definition where that is an <see cref="IReferencedFileOwner"/>) and tells the derived helper (<see cref="OnReadFromStreamComplete"/>); a save writes the file through the
     /// storage manager (<see cref="WriteToStreamAsync"/>), and the kept data can be copied to a new stream
     /// (<see cref="SaveFileDataToStream"/>).
     /// </summary>
@@ -82,7 +82,15 @@ namespace NationalInstruments.SourceModel.Envoys
             try
             {
                 var data = await ReadFromStreamAsync(stream, options);
-                Data = data;
+                if (Envoy?.ReferenceDefinition is IReferencedFileOwner owner)
+                {
+                    // A definition that holds its file itself takes the data (and lets it go when its lock is released).
+                    owner.AttachReferencedFile(data);
+                }
+                else
+                {
+                    Data = data;
+                }
                 OnReadFromStreamComplete(data);
                 return new EnvoyLockedSourceFile(Envoy);
             }

@@ -95,6 +95,9 @@ namespace NationalInstruments.SourceModel.Envoys
             return string.IsNullOrEmpty(StoragePath) ? base.CalculateLinkReferenceName() : StoragePath;
         }
 
+        /// <summary>Gets the number of locks that keep the file in memory.</summary>
+        internal int FileLockCount => _fileLocks;
+
         /// <summary>Takes a lock that keeps the file in memory.</summary>
         internal void AddFileLock()
         {

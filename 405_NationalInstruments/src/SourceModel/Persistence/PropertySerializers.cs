@@ -22,6 +22,9 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Writes 32-bit integers.</summary>
         public static readonly IElementPropertySerializer IntegerSerializer = new ValueSerializer<int>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out int v) => int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
 
+        /// <summary>Writes 16-bit integers.</summary>
+        public static readonly IElementPropertySerializer ShortSerializer = new ValueSerializer<short>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out short v) => short.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
+
         /// <summary>Writes unsigned 32-bit integers.</summary>
         public static readonly IElementPropertySerializer UnsignedIntegerSerializer = new ValueSerializer<uint>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out uint v) => uint.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
 

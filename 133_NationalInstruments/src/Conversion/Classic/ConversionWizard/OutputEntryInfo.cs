@@ -117,25 +117,25 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
             // The abort icon takes precedence over every file-type icon.
             if (HasAbort)
             {
-               return RenderDataCollection.LoadFrom(typeof(ConversionResourceKey), @"Classic/ConversionWizard/Resources/ErrorRed_16x16.xml");
+               return RenderDataCollection.LoadFrom(new NationalInstruments.SourceModel.ResourceUri(typeof(ConversionResourceKey), @"Classic/ConversionWizard/Resources/ErrorRed_16x16.xml").Uri);
             }
             switch (FileType)
             {
                case FileType.Folder:
                   if (_isExpanded)
                   {
-                     return RenderDataCollection.LoadFrom(typeof(PlatformFrameworkResourceKey), @"ProjectExplorer/Images/FolderExpanded_16x16.png");
+                     return RenderDataCollection.LoadFrom(new NationalInstruments.SourceModel.ResourceUri(typeof(PlatformFrameworkResourceKey), @"ProjectExplorer/Images/FolderExpanded_16x16.png").Uri);
                   }
-                  return RenderDataCollection.LoadFrom(typeof(PlatformFrameworkResourceKey), @"ProjectExplorer/Images/Folder_16x16.png");
+                  return RenderDataCollection.LoadFrom(new NationalInstruments.SourceModel.ResourceUri(typeof(PlatformFrameworkResourceKey), @"ProjectExplorer/Images/Folder_16x16.png").Uri);
                case FileType.LabVIEWVI:
-                  return RenderDataCollection.LoadFrom(typeof(VIResourceKey), @"Design/Presentation/Resources/VI_16x16.xml");
+                  return RenderDataCollection.LoadFrom(new NationalInstruments.SourceModel.ResourceUri(typeof(VIResourceKey), @"Design/Presentation/Resources/VI_16x16.xml").Uri);
                case FileType.LabVIEWProject:
-                  return RenderDataCollection.LoadFrom(typeof(PlatformFrameworkResourceKey), @"ProjectExplorer/Images/ProjectRoot_16x16.png");
+                  return RenderDataCollection.LoadFrom(new NationalInstruments.SourceModel.ResourceUri(typeof(PlatformFrameworkResourceKey), @"ProjectExplorer/Images/ProjectRoot_16x16.png").Uri);
                // FileType.None shows no icon.
                case FileType.None:
                   return null;
                default:
-                  return RenderDataCollection.LoadFrom(typeof(PlatformFrameworkResourceKey), @"ProjectExplorer/Images/ExternalDocument_16x16.png");
+                  return RenderDataCollection.LoadFrom(new NationalInstruments.SourceModel.ResourceUri(typeof(PlatformFrameworkResourceKey), @"ProjectExplorer/Images/ExternalDocument_16x16.png").Uri);
             }
          }
       }

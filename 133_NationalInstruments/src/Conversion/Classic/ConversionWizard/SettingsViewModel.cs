@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
 using System.Windows.Input;
+using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Conversion;
 using NationalInstruments.Core;
 using NationalInstruments.PlatformFramework.Resources;

@@ -121,7 +121,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <remarks>
         /// The key of the Dictionary is the source id of the objects.
         /// </remarks>
-        public IReadOnlyDictionary<string, SMRect> OriginalDiagramBoundsMapping => DiagramAutoLayoutContext.NodeIdToTargetBoundsMap;
+        public IReadOnlyDictionary<string, SMRect> OriginalDiagramBoundsMapping => new System.Collections.ObjectModel.ReadOnlyDictionary<string, SMRect>(DiagramAutoLayoutContext.NodeIdToTargetBoundsMap);
 
         /// <summary>
         /// Provides access to the bounds and ClusterID mapping for BD.
@@ -348,7 +348,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                     new AutoLayoutTag(
                         restrictionEnabled: false,
                         correctTextSizeEnabled: false,
-                        operations: AutoLayoutOperations.BlockDiagram));
+                        operations: AutoLayoutOperations.FullAutoLayout));
                 // The layouter applies its changes inside the open transaction, so they are
                 // committed together with the tag above.
                 _host.GetSharedExportedValue<AutoLayoutManager>().DoLayout(this._nextGenDefinition.FrontPanel, PanelAutoLayoutContext);
@@ -412,7 +412,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                     new AutoLayoutTag(
                         restrictionEnabled: false,
                         correctTextSizeEnabled: false,
-                        operations: AutoLayoutOperations.BlockDiagram));
+                        operations: AutoLayoutOperations.FullAutoLayout));
                 // The non-transacted layout call relies on the surrounding transaction for its
                 // edits, so the commit below applies them.
                 _host.GetSharedExportedValue<AutoLayoutManager>().DoLayoutNonTransacted(this._nextGenDefinition.BlockDiagram, DiagramAutoLayoutContext);

@@ -399,7 +399,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         public static T CreateInnerTunnel<T>(this SourceModel.Structure parentStructure, Diagram previousDiagram, Diagram nextDiagram) where T : BorderNode
         {
             var tunnel = parentStructure.MakeDefaultBorderNode(previousDiagram, nextDiagram) as T;
-            tunnel.Docking = BorderNodeDocking.Inner;
+            tunnel.Docking = BorderNodeDocking.Inside;
 
             return tunnel;
         }
@@ -544,7 +544,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             return new CreateDataAccessorOptions
             {
                 NameSource = controller,
-                DefaultValue = controller.DefaultValue,
+                DefaultValue = controller.DefaultValue.GetValueOrDefault(),
                 OriginalDataType = controller.Type,
                 Indicator = controller.IndicatorOnly,
                 CallUsage = controller.CallUsage,
@@ -688,7 +688,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             BasicObjectConversionContext context,
             ValriTor literalType,
             Drawing.Rectangle bounds,
-            WireableTerminal terminal)
+            NationalInstruments.SourceModel.Terminal terminal)
         {
             return CreateAndWireOrDockConstantToTerminalAsync(context, literalType, bounds, terminal, true, null);
         }
@@ -706,7 +706,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
            BasicObjectConversionContext context,
            ValriTor literalType,
            Drawing.Rectangle bounds,
-           WireableTerminal terminal,
+           NationalInstruments.SourceModel.Terminal terminal,
            bool dock, object literalValue)
         {
             // With no value given, a default is made from the type. That may swap the type for the
@@ -724,7 +724,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 context.VirtualInstrument.WireTerminals(literal.OutputTerminal, terminal.ToReadOnlyList());
                 if (dock)
                 {
-                    literal.DockConstantTransacted();
+                    LiteralHelpers.DockConstantTransacted(literal);
                 }
             }
             else
@@ -833,7 +833,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 {
                     var cpath = itemPaths.ElementAt(i).Any() ? itemPaths.ElementAt(i) : new[] { classicParam.TerminalName };
                     var propertyPath = new NationalInstruments.Dfir.PropertyPath(cpath.Select(path =>
-                        new NationalInstruments.Dfir.PropertyPathElement(ValriTor.Unset, path, ValriTorKind.Undefined))
+                        new NationalInstruments.Dfir.PropertyPathElement(ValriTor.Unset, path, ValriTorKind.Unknown))
                         );
                     nextGenNodeTerm.Property = new PropertyItem(propertyPath);
                 }
@@ -1345,12 +1345,12 @@ namespace NationalInstruments.Conversion.Classic.Converters
             {
                 ValriTor newType = SolvaNia.Factory.MakeFixedPointSpecifyWordLength(isSigned, wordLength, integerWordLength);
 
-                outputTerm.TypeOverrideKind = TypeOverrideKind.Override;
+                outputTerm.TypeOverrideKind = TypeOverrideKind.ExplicitDataType;
                 outputTerm.SetDesiredDataType(newType);
             }
             else
             {
-                outputTerm.TypeOverrideKind = TypeOverrideKind.AdaptToSource;
+                outputTerm.TypeOverrideKind = TypeOverrideKind.None;
             }
         }
 
@@ -1982,8 +1982,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             if (originalString != null)
             {
                 // Change special chars ('<', '&', '\'', '\"', and '>') to corresponding string values
-                // The method below throws if there are null chars.
-                originalString = originalString.EscapeXmlChars();
+                originalString = System.Security.SecurityElement.Escape(originalString);
                 // Add support back for <B> and </B>
                 originalString = originalString.Replace("&lt;b&gt;", "<b>");
                 originalString = originalString.Replace("&lt;B&gt;", "<B>");

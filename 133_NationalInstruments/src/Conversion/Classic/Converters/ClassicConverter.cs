@@ -248,7 +248,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                         SideIndex newSideIndex = GetSideIndexForConnectionIndex((byte)paneIndex);
                         // The new side index is recorded only when new names are tracked and the
                         // connection index was registered through AddConnectionIndexToSideIndex.
-                        if (shouldTrackNewNames && newSideIndex != SideIndex.InvalidSideIndex)
+                        if (shouldTrackNewNames && newSideIndex != SideIndex.Invalid)
                         {
                             terminalMapping.NewIndex = newSideIndex;
                         }
@@ -266,7 +266,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// </summary>
         internal SideIndex GetSideIndexForConnectionIndex(byte index)
         {
-            return _connectionIndexToSideIndexMap.TryGetValue(index, out var sideIndex) ? sideIndex : SideIndex.InvalidSideIndex;
+            return _connectionIndexToSideIndexMap.TryGetValue(index, out var sideIndex) ? sideIndex : SideIndex.Invalid;
         }
 
         /// <summary>

@@ -349,10 +349,10 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // released.
             TransactionResultStatus completeStatus = _activeTransaction.Status;
             _activeTransaction.Dispose();
-            // The field is cleared before the FatalError check, so even a failed commit leaves no
+            // The field is cleared before the Failed check, so even a failed commit leaves no
             // active transaction.
             _activeTransaction = null;
-            if (completeStatus == TransactionResultStatus.FatalError)
+            if (completeStatus == TransactionResultStatus.Failed)
             {
                 // Nothing is reopened here. After this exception the caller has no transaction
                 // until BeginTransaction is called again.
@@ -618,14 +618,14 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 // Resize the label so it can fit the text. This needs to be done even when PreferNextGenLabel is true
                 // because we store the user-specified label bounds as offset from the node.
                 var labelSize = ClassicConversionHelpers.GetTextBoxSizeWithDefaults(classicLabel.Text.Value);
-                // Only the size changes here. The position comes from UpdateLabelBounds next.
+                // Only the size changes here. The position comes from SetLabelPosition next.
                 label.Bounds = new NationalInstruments.Core.SMRect(label.Bounds.X, label.Bounds.Y, labelSize.Width, labelSize.Height);
 
                 // Update label to its proper position. This will set the stored bounds to the default values based on node position.
                 // Note this needs to happen AFTER label has beed added to the node's hierarchy. That's because
-                // UpdateLabelBounds stores the bounds as the offset from node top left corner. So if the node is
+                // SetLabelPosition places the label from the node's bounds. So if the node is
                 // still not properly positioned then we will store incorrect offset and the label will be mispositioned.
-                LabelHelpers.UpdateLabelBounds(node, LabelHelpers.GetLabelPosition(node));
+                node.SetLabelPosition(LabelHelpers.GetLabelPosition(node));
 
                 // Classic label bounds are relative to the node. For example, a node at (100, 40)
                 // with a label at (0, -15) gives original bounds at (100, 25), using the node's
@@ -662,12 +662,12 @@ namespace NationalInstruments.Conversion.Classic.Converters
 
                 // Update label to its proper position. This will set the stored bounds to the default values based on node position.
                 // Note this needs to happen AFTER label has beed added to the node's hierarchy. That's because
-                // UpdateLabelBounds stores the bounds as the offset from node top left corner. So if the node is
+                // SetLabelPosition places the label from the node's bounds. So if the node is
                 // still not properly positioned then we will store incorrect offset and the label will be mispositioned.
                 LabelPosition labelPosition = LabelHelpers.GetLabelPosition(node);
-                LabelHelpers.UpdateLabelBounds(node, labelPosition);
+                node.SetLabelPosition(labelPosition);
 
-                // This runs after UpdateLabelBounds, so it sees the final default placement.
+                // This runs after SetLabelPosition, so it sees the final default placement.
                 AutoLayoutContext.AddOriginalBoundsForNewLabel(node, label);
             }
             return label;
@@ -685,10 +685,11 @@ namespace NationalInstruments.Conversion.Classic.Converters
         {
             // Unlike AddNode, decorations always get their size grid-coerced. They get no label
             // and no breakpoint.
-            newNode.Left = StockDiagramGeometries.CoerceToGrid(bounds.X);
-            newNode.Top = StockDiagramGeometries.CoerceToGrid(bounds.Y);
-            newNode.Width = StockDiagramGeometries.CoerceToGrid(bounds.Width);
-            newNode.Height = StockDiagramGeometries.CoerceToGrid(bounds.Height);
+            newNode.Bounds = new NationalInstruments.Core.SMRect(
+                StockDiagramGeometries.CoerceToGrid(bounds.X),
+                StockDiagramGeometries.CoerceToGrid(bounds.Y),
+                StockDiagramGeometries.CoerceToGrid(bounds.Width),
+                StockDiagramGeometries.CoerceToGrid(bounds.Height));
             // Decorations go in as content, not as nodes, and need a pushed diagram.
             CurrentDiagram.AddContent(newNode);
             // The uncoerced bounds are recorded for auto layout.
@@ -729,7 +730,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// </summary>
         /// <param name="terminalA">The source object for the created wires.</param>
         /// <param name="terminalBs">The sinks or targets being wired by the source.</param>
-        public virtual void WireTerminals(WireableTerminal terminalA, IEnumerable<WireableTerminal> terminalBs)
+        public virtual void WireTerminals(NationalInstruments.SourceModel.Terminal terminalA, IEnumerable<NationalInstruments.SourceModel.Terminal> terminalBs)
         {
             // A null source wires nothing. A null sinks collection with a non-null source throws
             // when enumerated.
@@ -740,7 +741,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             {
                 // Wires are created on the root diagram, so sources and sinks in nested diagrams
                 // can be joined. A diagram must be pushed for this to work.
-                CurrentDiagram.FindRootDiagram().WireBetween(terminalA, sink);
+                CurrentDiagram.FindRootDiagram().WireBetween((WireableTerminal)terminalA, (WireableTerminal)sink);
             }
         }
 

@@ -73,13 +73,13 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // The call is laid out once for its initial signature and again only if the template
             // actually changes.
             Context.VirtualInstrument.AddNode(methodCall, MethodCallBounds, MethodCallLabel);
-            methodCall.LayoutMethodCall(MethodCallSignatureChangeReason.Initial);
+            methodCall.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 
-            var newNodeTemplate = UseListView ? ViewElementTemplate.AlternateTemplate0 : ViewElementTemplate.DefaultTemplate;
+            var newNodeTemplate = UseListView ? ViewElementTemplate.ListView : ViewElementTemplate.Default;
             if (methodCall.Template != newNodeTemplate)
             {
                 methodCall.Template = newNodeTemplate;
-                methodCall.LayoutMethodCall(MethodCallSignatureChangeReason.TemplateChanged);
+                methodCall.LayoutMethodCall(MethodCallSignatureChangeReason.TemplateChange);
             }
 
             var instrumentUse = OldBasicObject as InstrumentUse;

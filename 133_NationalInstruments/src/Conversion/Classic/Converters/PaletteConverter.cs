@@ -153,7 +153,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             private void AddLeafToCategory(LeafMenuItem leafItem, PaletteContentCategory category)
             {
                 var target = QualifiedName.Empty;
-                var majorRevision = _file.Version.Major;
+                var majorRevision = (int)_file.Version.Major;
                 // Built-in equivalents are looked up in the mapping manager by path and the file's
                 // major version instead of the converted dependencies.
                 if (ClassicConversionHelpers.ShouldUseBuiltInEquivalent(leafItem.Path, QualifiedName.Empty, majorRevision, _file.Host))

@@ -117,7 +117,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitInt8Type(Int8Type type)
         {
-            return NumericType.Create(ParameterNumericType.Signed8Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.Int8, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitInt16Type(Int16Type type)
         {
-            return NumericType.Create(ParameterNumericType.Signed16Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.Int16, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitInt32Type(Int32Type type)
         {
-            return NumericType.Create(ParameterNumericType.Signed32Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.Int32, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -151,9 +151,9 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // instead of a fixed 64-bit one. Any other flags are ignored.
             if ((type.NumericFlags & NumericFlags.PointerSizedInteger) != 0)
             {
-                return NumericType.Create(ParameterNumericType.PtrSigned, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+                return NumericType.Create(ParameterNumericType.PointerSizedInt, ParameterNumericPassingMode.Value, _isConstant);
             }
-            return NumericType.Create(ParameterNumericType.Signed64Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.Int64, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitUInt8Type(UInt8Type type)
         {
-            return NumericType.Create(ParameterNumericType.Unsigned8Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.UInt8, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitUInt16Type(UInt16Type type)
         {
-            return NumericType.Create(ParameterNumericType.Unsigned16Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.UInt16, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitUInt32Type(UInt32Type type)
         {
-            return NumericType.Create(ParameterNumericType.Unsigned32Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.UInt32, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -197,9 +197,9 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // pointer-sized integer over a fixed 64-bit one.
             if ((type.NumericFlags & NumericFlags.PointerSizedInteger) != 0)
             {
-                return NumericType.Create(ParameterNumericType.PtrUnsigned, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+                return NumericType.Create(ParameterNumericType.UnsignedPointerSizedInt, ParameterNumericPassingMode.Value, _isConstant);
             }
-            return NumericType.Create(ParameterNumericType.Unsigned64Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.UInt64, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitSingleType(SingleType type)
         {
-            return NumericType.Create(ParameterNumericType.Float32Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.Single, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitDoubleType(DoubleType type)
         {
-            return NumericType.Create(ParameterNumericType.Float64Bit, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return NumericType.Create(ParameterNumericType.Double, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 return ArrayType.Create(
                     numericType.DataType,
                     _dimension,
-                    ParameterArrayFormat.Handle,
+                    ParameterArrayFormat.ArrayHandle,
                     _minimumSize,
                     _isConstant);
             }
@@ -286,7 +286,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 return ArrayType.Create(
                     numericType.DataType,
                     (uint)type.Dimensions.Count,
-                    ParameterArrayFormat.Pointer,
+                    ParameterArrayFormat.ArrayDataPtr,
                     _minimumSize,
                     _isConstant);
             }
@@ -300,9 +300,9 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitStringType(ClassicTypes.StringType type)
         {
-            // Native strings map to LVString. The C-string and Pascal-string visitors below map to
+            // Native strings map to a string handle. The C-string and Pascal-string visitors below map to
             // their own kinds, and all three share the minimum size and constant flag.
-            return StringType.Create(ParameterStringType.LVString, _minimumSize, _isConstant);
+            return StringType.Create(ParameterStringType.StringHandle, _minimumSize, _isConstant);
         }
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitCStringType(CStringType type)
         {
-            return StringType.Create(ParameterStringType.CString, _minimumSize, _isConstant);
+            return StringType.Create(ParameterStringType.CStringPtr, _minimumSize, _isConstant);
         }
 
         /// <summary>
@@ -322,7 +322,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>Return the converted result for the visited type</returns>
         public SharedLibraryParameterDataType VisitPascalString(PascalString type)
         {
-            return StringType.Create(ParameterStringType.PascalString, _minimumSize, _isConstant);
+            return StringType.Create(ParameterStringType.PStringPtr, _minimumSize, _isConstant);
         }
 
         /// <summary>
@@ -360,51 +360,51 @@ namespace NationalInstruments.Conversion.Classic.Converters
             {
                 // Every waveform case passes _dimension, which is 0 unless an enclosing array set
                 // it.
-                return WaveformType.Create(ParameterWaveformType.Signed8Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.Int8, _dimension, _isConstant);
             }
             if (typeof(Int16Type).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.Signed16Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.Int16, _dimension, _isConstant);
             }
             if (typeof(Int32Type).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.Signed32Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.Int32, _dimension, _isConstant);
             }
             if (typeof(Int64Type).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.Signed64Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.Int64, _dimension, _isConstant);
             }
             if (typeof(UInt8Type).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.Unsigned8Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.UInt8, _dimension, _isConstant);
             }
             if (typeof(UInt16Type).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.Unsigned16Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.UInt16, _dimension, _isConstant);
             }
             if (typeof(UInt32Type).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.Unsigned32Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.UInt32, _dimension, _isConstant);
             }
             if (typeof(UInt64Type).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.Unsigned64Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.UInt64, _dimension, _isConstant);
             }
             if (typeof(SingleType).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.Float32Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.Single, _dimension, _isConstant);
             }
             if (typeof(DoubleType).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.Float64Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.Double, _dimension, _isConstant);
             }
             if (typeof(ComplexSingleType).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.ComplexFloat32Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.ComplexSingle, _dimension, _isConstant);
             }
             if (typeof(ComplexDoubleType).IsAssignableFrom(typeof(T)))
             {
-                return WaveformType.Create(ParameterWaveformType.ComplexFloat64Bit, _dimension, _isConstant);
+                return WaveformType.Create(ParameterWaveformType.ComplexDouble, _dimension, _isConstant);
             }
             // Any number type not listed above, such as extended precision or fixed point, ends
             // here with a waveform warning.
@@ -444,12 +444,12 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 // If the element type is Path
                 if (elementType is ClassicTypes.PathType)
                 {
-                    return PathType.Create(ParameterPathType.ByPathArray, _minimumSize, _isConstant);
+                    return PathType.Create(ParameterPathType.PathPtr, _minimumSize, _isConstant);
                 }
 
                 // Any other string type reached through a pointer becomes a pointer-to-string
                 // parameter.
-                return StringType.Create(ParameterStringType.PointerToString, _minimumSize, _isConstant);
+                return StringType.Create(ParameterStringType.StringHandlePtr, _minimumSize, _isConstant);
             }
             if (elementType is NumberType)
             {
@@ -462,7 +462,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             {
                 // A pointer to a boolean becomes a 16-bit boolean passed by pointer. The by-value
                 // boolean below uses the same 16-bit form.
-                return BooleanType.Create(ParameterBooleanType.U16, ParameterNumericPassingMode.PointerToValue, _isConstant);
+                return BooleanType.Create(ParameterBooleanType.LVBooleanU16, ParameterNumericPassingMode.PointerToValue, _isConstant);
             }
             if (elementType is ClassicTypes.ArrayType)
             {
@@ -477,7 +477,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 return ArrayType.Create(
                     numericType.DataType,
                     _dimension,
-                    ParameterArrayFormat.PointerToArrayHandle,
+                    ParameterArrayFormat.ArrayHandlePtr,
                     _minimumSize,
                     _isConstant);
             }
@@ -549,7 +549,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // Complex numbers are always passed by pointer to the value, even when they are
             // visited directly. Real numbers visited directly use the between-C-and-LabVIEW mode
             // instead.
-            return NumericType.Create(ParameterNumericType.ComplexFloat64Bit, ParameterNumericPassingMode.PointerToValue, _isConstant);
+            return NumericType.Create(ParameterNumericType.ComplexDouble, ParameterNumericPassingMode.PointerToValue, _isConstant);
         }
 
         /// <summary>
@@ -561,7 +561,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         {
             // This follows the same rule as the double complex case. Complex single values always
             // use pointer-to-value passing.
-            return NumericType.Create(ParameterNumericType.ComplexFloat32Bit, ParameterNumericPassingMode.PointerToValue, _isConstant);
+            return NumericType.Create(ParameterNumericType.ComplexSingle, ParameterNumericPassingMode.PointerToValue, _isConstant);
         }
 
         /// <summary>
@@ -573,7 +573,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         {
             // Extended complex maps to a 128-bit complex numeric passed by pointer. Plain extended
             // real, by contrast, is unsupported in VisitExtendedType.
-            return NumericType.Create(ParameterNumericType.ComplexFloat128Bit, ParameterNumericPassingMode.PointerToValue, _isConstant);
+            return NumericType.Create(ParameterNumericType.ComplexExtended, ParameterNumericPassingMode.PointerToValue, _isConstant);
         }
 
         /// <summary>
@@ -584,8 +584,8 @@ namespace NationalInstruments.Conversion.Classic.Converters
         public SharedLibraryParameterDataType VisitPathType(ClassicTypes.PathType type)
         {
             // A path visited directly is passed by value. A path reached through a pointer becomes
-            // ByPathArray in VisitPointerToCodeType.
-            return PathType.Create(ParameterPathType.ByValue, _minimumSize, _isConstant);
+            // PathPtr in VisitPointerToCodeType.
+            return PathType.Create(ParameterPathType.Path, _minimumSize, _isConstant);
         }
 
         /// <summary>
@@ -597,7 +597,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         {
             // A boolean is converted to a 16-bit boolean passed by value, whatever its classic
             // storage size.
-            return BooleanType.Create(ParameterBooleanType.U16, ParameterNumericPassingMode.BetweenCAndLabVIEW, _isConstant);
+            return BooleanType.Create(ParameterBooleanType.LVBooleanU16, ParameterNumericPassingMode.Value, _isConstant);
         }
 
         /// <summary>

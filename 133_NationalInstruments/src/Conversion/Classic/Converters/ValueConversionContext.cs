@@ -252,7 +252,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         public async Task<Object> SanitizeDefaultValueAsync(FrontPanelController frontPanelController, ValriTor convertedType)
         {
             var record = this.GetDataDisplayRecord(frontPanelController.DataDisplay);
-            return await record.SanitizeDataAsync(this, frontPanelController.DefaultValue, convertedType);
+            return await record.SanitizeDataAsync(this, frontPanelController.DefaultValue.GetValueOrDefault(), convertedType);
         }
 
         /// <summary>

@@ -63,14 +63,14 @@ namespace NationalInstruments.Conversion.Classic.Heap
 			foreach (var propertyInfo in ReflectionHelpers.GetPropertiesForType(type))
 			{
 				// Only properties with a heap tag are scripted; others are left out of the output.
-				if (propertyInfo.GetAttributesForProperty<HeapTagNameAttribute>().Any())
+				if (ReflectionHelpers.GetAttributesForProperty<HeapTagNameAttribute>(propertyInfo).Any())
 				{
 					var val = propertyInfo.GetValue(obj);
 					var varType = val == null ? typeof(object) : val.GetType();
                     // Heap objects are assigned by name if already scripted; otherwise they are
                     // deferred until after the initializer closes, since they need their own
                     // declaration.
-                    if (varType.GetAttributesForType<ClassIDAttribute>().Any())
+                    if (ReflectionHelpers.GetAttributesForType<ClassIDAttribute>(varType).Any())
                     {
                         string name;
                         if (objectNames.TryGetValue(val, out name))
@@ -191,7 +191,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 			else if (value.GetType().IsEnum)
 			{
 				// Flags enums print as "A, B", which is rewritten as "Type.A | Type.B".
-				if (value.GetType().GetAttributesForType<FlagsAttribute>().Any())
+				if (ReflectionHelpers.GetAttributesForType<FlagsAttribute>(value.GetType()).Any())
 				{
 					scripted = string.Join(" | ", value.ToString().Split(new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries)
 						.Select(flag => value.GetType().Name + "." + flag));

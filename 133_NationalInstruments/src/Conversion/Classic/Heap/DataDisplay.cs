@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Drawing;
+using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -734,7 +735,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// for the constant converted by <paramref name="behavior"/>.</param>
         protected void ConfigureNumericLiteralBehavior(NumericBehavior behavior, PreserveFormatString formatInformation, BasicObjectConversionContext context, String nodeLabel)
         {
-            behavior.Interpretation = MocCommon.SourceModel.LiteralInterpretation.Number;
+            behavior.Interpretation = MocCommon.SourceModel.LiteralInterpretation.Numeric;
             formatInformation.ConfigureBehaviorAccordingToFormat(behavior, formatInformation, context, nodeLabel);
         }
 
@@ -999,8 +1000,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
         {
             // Each dimension grows to the control's minimum size but never shrinks, and the
             // position is kept. For example, 10x50 against a minimum of 20x20 becomes 20x50.
-            float width = Math.Max(currentGenBounds.Width, nextGenNode.MinimumMinimumSize.Width);
-            float height = Math.Max(currentGenBounds.Height, nextGenNode.MinimumMinimumSize.Height);
+            float width = Math.Max(currentGenBounds.Width, nextGenNode.MinimumSize.Width);
+            float height = Math.Max(currentGenBounds.Height, nextGenNode.MinimumSize.Height);
 
             return new SMRect(currentGenBounds.X, currentGenBounds.Y, width, height);
         }

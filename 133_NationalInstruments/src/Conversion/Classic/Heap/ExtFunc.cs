@@ -237,7 +237,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 					case ExternalFunctionErrorLevel.Maximum:
 						return NativeMethodErrorCheckingLevel.Maximum;
 					case ExternalFunctionErrorLevel.None:
-						return NativeMethodErrorCheckingLevel.None;
+						return NativeMethodErrorCheckingLevel.Disabled;
 					default:
 						return NativeMethodErrorCheckingLevel.Default;
 				}
@@ -936,7 +936,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 					errorCheckingLevel = NativeMethodErrorCheckingLevel.Maximum;
 					break;
 				case ExternalFunctionErrorLevel.None:
-					errorCheckingLevel = NativeMethodErrorCheckingLevel.None;
+					errorCheckingLevel = NativeMethodErrorCheckingLevel.Disabled;
 					break;
 				default:
 					context.ErrorLog.LogMessage(ConversionMessageFactory.CallLibraryNodeErrorCheckingLevelNotSupported());

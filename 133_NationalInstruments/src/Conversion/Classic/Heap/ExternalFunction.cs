@@ -183,9 +183,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     case ClassicThreadConfiguration.UIThread:
                         return NativeMethodThreadingRestriction.UIThread;
                     case ClassicThreadConfiguration.AnyThread:
-                        return NativeMethodThreadingRestriction.AnyThread;
+                        return NativeMethodThreadingRestriction.Any;
                     default:
-                        return NativeMethodThreadingRestriction.AnyThread;
+                        return NativeMethodThreadingRestriction.Any;
                 }
             }
         }
@@ -201,7 +201,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     case ExternalFunctionErrorLevel.Maximum:
                         return NativeMethodErrorCheckingLevel.Maximum;
                     case ExternalFunctionErrorLevel.None:
-                        return NativeMethodErrorCheckingLevel.None;
+                        return NativeMethodErrorCheckingLevel.Disabled;
                     default:
                         return NativeMethodErrorCheckingLevel.Default;
                 }
@@ -836,12 +836,12 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     threadingRestriction = NativeMethodThreadingRestriction.UIThread;
                     break;
                 case ClassicThreadConfiguration.AnyThread:
-                    threadingRestriction = NativeMethodThreadingRestriction.AnyThread;
+                    threadingRestriction = NativeMethodThreadingRestriction.Any;
                     break;
 
                 default:
                     context.ErrorLog.LogMessage(ConversionMessageFactory.CallLibraryNodeThreadingConventionNotSupported());
-                    threadingRestriction = NativeMethodThreadingRestriction.AnyThread;
+                    threadingRestriction = NativeMethodThreadingRestriction.Any;
                     break;
             }
 
@@ -855,7 +855,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     errorCheckingLevel = NativeMethodErrorCheckingLevel.Maximum;
                     break;
                 case ExternalFunctionErrorLevel.None:
-                    errorCheckingLevel = NativeMethodErrorCheckingLevel.None;
+                    errorCheckingLevel = NativeMethodErrorCheckingLevel.Disabled;
                     break;
                 default:
                     context.ErrorLog.LogMessage(ConversionMessageFactory.CallLibraryNodeErrorCheckingLevelNotSupported());
@@ -877,7 +877,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     UnreserveCallbackMethodName = UnreserveCB ?? string.Empty,
                     AbortCallbackMethodName = AbortCB ?? string.Empty,
                     ErrorCheckingLevel = errorCheckingLevel,
-                    StringEncoding = NativeMethodStringEncoding.ANSI,
+                    StringEncoding = NativeMethodStringEncoding.Ansi,
                 };
             return builder;
         }

@@ -95,7 +95,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 }
             }
 
-            SourceModel.LabelHelpers.UpdateLabelBounds(dataAccessor, position);
+            SourceModel.LabelHelpers.SetLabelPosition(dataAccessor, position);
 
             // Label.Bounds is relative to the terminal, so the original absolute label rectangle
             // is the terminal origin plus the label offset. For a terminal at (100,50) and a label

@@ -468,17 +468,17 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 }
 
                 // When a scroll bar or index part is absent, the model keeps its current
-                // visibility; a hidden part collapses, and a shown one becomes Auto or Visible.
+                // visibility; a hidden part is hidden, and a shown one becomes Auto or Visible.
                 var xScrollBar = FindPart(PartID.XScrollBar);
                 if (xScrollBar != null)
                 {
-                    arrayModel.HorizontalScrollBarVisibility = xScrollBar.Hidden ? SMScrollBarVisibility.Collapsed : SMScrollBarVisibility.Auto;
+                    arrayModel.HorizontalScrollBarVisibility = xScrollBar.Hidden ? SMScrollBarVisibility.Hidden : SMScrollBarVisibility.Auto;
                 }
 
                 var yScrollBar = FindPart(PartID.YScrollBar);
                 if (yScrollBar != null)
                 {
-                    arrayModel.VerticalScrollBarVisibility = yScrollBar.Hidden ? SMScrollBarVisibility.Collapsed : SMScrollBarVisibility.Auto;
+                    arrayModel.VerticalScrollBarVisibility = yScrollBar.Hidden ? SMScrollBarVisibility.Hidden : SMScrollBarVisibility.Auto;
                 }
 
                 // Set index visibility

@@ -149,7 +149,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
                         // The previous node is either a sibling tunnel or the first border tunnel,
                         // so the outgoing terminal is taken from whichever list it uses.
-                        var lastWire = lastNode.Relationship == BorderNodeRelationship.Sibling ? lastNode.SiblingTerminals.Last() : lastNode.InnerTerminals.Last();
+                        var lastWire = lastNode.Relationship == BorderNodeRelationship.PrimarySibling ? lastNode.SiblingTerminals.Last() : lastNode.InnerTerminals.Last();
                         lastWire.Diagram.WireWithin(lastWire, innerTun.SiblingTerminals.First());
                     }
 

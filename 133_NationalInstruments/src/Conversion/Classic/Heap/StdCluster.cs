@@ -115,24 +115,24 @@ namespace NationalInstruments.Conversion.Classic.Heap
             get
             {
                 // The flags are checked in order of priority: horizontal arrange, then vertical,
-                // then horizontal auto size. The first flag that is set wins, and no flag gives
-                // FixedSlots.
+                // then horizontal auto size. The first flag that is set wins, and no flag gives None
+                // (fixed slots).
                 if (GetFlag(BasicObjectFlag.ClusterAutoArrangeHorizontalMask))
                 {
-                    return ClusterAutoArrange.LeftToRight;
+                    return ClusterAutoArrange.Horizontal;
                 }
 
                 if (GetFlag(BasicObjectFlag.ClusterAutoArrangeVerticalMask))
                 {
-                    return ClusterAutoArrange.TopToBottom;
+                    return ClusterAutoArrange.Vertical;
                 }
 
                 if (GetFlag(BasicObjectFlag.ClusterAutoSizeHorizontalMask))
                 {
-                    return ClusterAutoArrange.Grid;
+                    return ClusterAutoArrange.HorizontalAndVertical;
                 }
 
-                return ClusterAutoArrange.FixedSlots;
+                return ClusterAutoArrange.None;
             }
         }
 
@@ -197,9 +197,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
             clusterLiteral.AddLiteralFacade(ClusterBehavior.Create(ElementCreateInfo.ForNew));
             clusterLiteral.Width = (float)Bounds.Width;
             clusterLiteral.Height = (float)Bounds.Height;
-            // FixedSlots is set here; ConfigureConstantAsync later applies the layout read from
+            // None (fixed slots) is set here; ConfigureConstantAsync later applies the layout read from
             // the flags.
-            clusterLiteral.AutoArrange = ClusterAutoArrange.FixedSlots;
+            clusterLiteral.AutoArrange = ClusterAutoArrange.None;
 
             var position = Bounds;
 
@@ -312,7 +312,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
             // Typedefs and error clusters keep fixed slots; other clusters follow the arrange
             // flags.
-            clusterModel.AutoArrange = Type.IsTypedef || Type.IsErrorClusterType() ? ClusterAutoArrange.FixedSlots : LayoutAutoSizing;
+            clusterModel.AutoArrange = Type.IsTypedef || Type.IsErrorClusterType() ? ClusterAutoArrange.None : LayoutAutoSizing;
         }
 
         /// <inheritdoc />

@@ -177,7 +177,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 // their default radix.
                 if ((visualModel as ArrayViewerModel)?.ArrayElement is Controls.SourceModel.NumericTextBoxModel basicEditControl)
                 {
-                    basicEditControl.Radix = Controls.RadixBase.Hex;
+                    basicEditControl.Radix = Controls.RadixBase.Hexadecimal;
                 }
             }
             // Array viewer and masked input models skip this block, so display, scroll and wrap
@@ -226,7 +226,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 var numericConstantBehavior = (constantDataType.IsArray() ? (Literal)((ArrayLiteral)constant).ArrayElement : constant).ModelBehavior as NumericBehavior;
                 if (numericConstantBehavior != null)
                 {
-                    PreserveFormatString format = new PreserveFormatString() { Radix = Controls.RadixBase.Hex };
+                    PreserveFormatString format = new PreserveFormatString() { Radix = Controls.RadixBase.Hexadecimal };
                     ConfigureNumericLiteralBehavior(numericConstantBehavior, format, context, GetConstantName(constant));
                 }
             }

@@ -16,6 +16,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.MocCommon.Components;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using LongPath = NationalInstruments.Core.IO.LongPath;
 
 namespace NationalInstruments.Conversion.Classic.Runner

@@ -18,6 +18,7 @@ using NationalInstruments.VI;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
+using LongPathDirectory = NationalInstruments.Core.IO.LongPathDirectory;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

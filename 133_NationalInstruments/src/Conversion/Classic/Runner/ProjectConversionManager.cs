@@ -15,6 +15,7 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Conversion.Classic.DiskLayout;
 using NationalInstruments.Restricted.Conversion.Classic.Runner;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values;
 namespace NationalInstruments.Conversion.Classic.Runner
 {
     /// <summary>

@@ -149,12 +149,12 @@ namespace NationalInstruments.Conversion.Classic.Runner
             if( ( externalFunctionLinkRef != null ) && LVPathHelper.FileExists( pathToLibrary, externalFunction.VI.Host, null ) )
             {
                 newPathToLibrary = pathToLibrary;
-                libraryType = SharedLibraryPathType.RelativePath;
+                libraryType = SharedLibraryPathType.Relative;
             }
             else
             {
                 newPathToLibrary = LVPathHelper.CreateLVPath( LVPathHelper.GetFileName( pathToLibrary ) );
-                libraryType = SharedLibraryPathType.AnyLibraryInSystemDirectory;
+                libraryType = SharedLibraryPathType.Name;
             }
 
             // The ".dll" check looks at the original path's extension, but the wildcard replaces

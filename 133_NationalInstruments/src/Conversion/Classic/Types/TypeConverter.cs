@@ -1640,7 +1640,7 @@ namespace NationalInstruments.Conversion.Classic.Types
         private void LogMappingTargetWarning(TypeNameStrategy typeNameStrategy)
         {
             // The warning is logged only when both mappings and converted files are enabled.
-            if (typeNameStrategy.Warning != ConversionWarning.None && _typedefResolutionOptions.UseMappings &&
+            if (typeNameStrategy.Warning != MappingTargetWarning.NoWarning && _typedefResolutionOptions.UseMappings &&
                 _typedefResolutionOptions.UseConvertedFiles)
             {
                 _errorLog.LogMessage(
@@ -2063,8 +2063,8 @@ namespace NationalInstruments.Conversion.Classic.Types
                 get
                 {
                     return IsInput
-                        ? ParameterCallDirection.CallerToSubVI
-                        : ParameterCallDirection.SubVIToCaller;
+                        ? ParameterCallDirection.Input
+                        : ParameterCallDirection.Output;
                 }
             }
 

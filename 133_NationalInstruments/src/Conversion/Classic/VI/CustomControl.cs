@@ -81,7 +81,7 @@ namespace NationalInstruments.Conversion.Classic.VI
         /// </summary>
         public override ConversionEntryConfiguration GetConversionEntryConfiguration(ConversionEntryBuilder conversionEntryBuilder)
         {
-            if (this._inMemory || ((base.SaveRecord != null) && ((base.SaveRecord.Flags & VirtualInstrumentFlag.VIIsTypedef) != VirtualInstrumentFlag.VIIsNormal)))
+            if (this._inMemory || ((base.SaveRecord != null) && ((base.SaveRecord.Flags & VirtualInstrumentFlag.VIIsTypedef) != VirtualInstrumentFlag.Empty)))
             {
                 return (this.CanConvertToTypedef() ? new CustomControlConversionEntryConfiguration() : new AbortingConversionEntryConfiguration(ConversionMessageFactory.TypedefOfControlTypeNotSupported(base.Path.LVPathToString())));
             }
@@ -188,7 +188,7 @@ namespace NationalInstruments.Conversion.Classic.VI
         /// only when saved as typedefs.
         /// </summary>
         public override bool CanBeAddedToProject =>
-            this._inMemory || (base.CanBeAddedToProject && ((base.SaveRecord != null) && ((base.SaveRecord.Flags & VirtualInstrumentFlag.VIIsTypedef) != VirtualInstrumentFlag.VIIsNormal)));
+            this._inMemory || (base.CanBeAddedToProject && ((base.SaveRecord != null) && ((base.SaveRecord.Flags & VirtualInstrumentFlag.VIIsTypedef) != VirtualInstrumentFlag.Empty)));
 
         internal VirtualInstrumentBase OriginatingVIForContent =>
             this._originalVI ?? this;

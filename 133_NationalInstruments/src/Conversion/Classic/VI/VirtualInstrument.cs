@@ -637,12 +637,12 @@ namespace NationalInstruments.Conversion.Classic.VI
             {
                 if ((vi1Flags & VirtualInstrumentFlag.VIPooledReentrantMask) == VirtualInstrumentFlag.Empty)
                 {
-                    return NationalInstruments.MocCommon.SourceModel.FunctionReentrancy.Reentrant;
+                    return NationalInstruments.MocCommon.SourceModel.FunctionReentrancy.Stateful;
                 }
 
-                return NationalInstruments.MocCommon.SourceModel.FunctionReentrancy.ReentrantRightClone;
+                return NationalInstruments.MocCommon.SourceModel.FunctionReentrancy.Stateless;
             }
-            return NationalInstruments.MocCommon.SourceModel.FunctionReentrancy.NonReentrant;
+            return NationalInstruments.MocCommon.SourceModel.FunctionReentrancy.None;
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace NationalInstruments.Restricted.Conversion.APIMigration
         public static SideIndex ConvertCGTerminalIDToNG(TerminalOrder terminalOrder, byte terminalId)
         {
             // The sides are searched in the order left, right, top, bottom, and the first side
-            // that holds the id wins. An id that is on no side gives InvalidSideIndex.
+            // that holds the id wins. An id that is on no side gives SideIndex.Invalid.
             if (terminalOrder.LeftIndexes.Contains(terminalId))
             {
                 return new SideIndex(TerminalSide.Left, terminalOrder.LeftIndexes.IndexOf(terminalId));
@@ -123,7 +123,7 @@ namespace NationalInstruments.Restricted.Conversion.APIMigration
                 return new SideIndex(TerminalSide.Bottom, terminalOrder.BottomIndexes.IndexOf(terminalId));
             }
 
-            return SideIndex.InvalidSideIndex;
+            return SideIndex.Invalid;
         }
 
         /// <summary>

@@ -252,7 +252,7 @@ namespace NationalInstruments.Restricted.Conversion.APIMigration
             // FileMode.Create replaces any existing mapping file of the same name.
             using (var stream = LongPathFile.Open(path, FileMode.Create, FileAccess.Write))
             {
-                file.Save(stream);
+                new NationalInstruments.SourceModel.Persistence.UniversalGenerator().WriteSourceFile(file, stream);
             }
         }
 

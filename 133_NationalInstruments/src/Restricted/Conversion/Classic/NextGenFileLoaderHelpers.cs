@@ -33,7 +33,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic
                 var scratchSourceFile = SourceFile.CreateScratchSourceFile(host);
                 using (var stream = LongPathFile.OpenRead(absolutePath.ToString()))
                 {
-                    scratchSourceFile.LoadSynchronously(stream, new ModelParserOptions {ParseReason = ParseReason.FileLoading, Name = LongPath.GetFileName(absolutePath.ToString())});
+                    scratchSourceFile.LoadSynchronously(stream, new ModelParserOptions {ParseReason = ParseReason.Load, Name = LongPath.GetFileName(absolutePath.ToString())});
                 }
                 // Only the first component is used; a file with no components, or whose first
                 // component is not a Definition, also yields null.

@@ -108,6 +108,18 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
         }
 
         /// <summary>
+        /// The options' help lines, as the option set writes them (the options message of the help text).
+        /// </summary>
+        internal static string DescribeOptions(this OptionSet options)
+        {
+            using (var writer = new System.IO.StringWriter(CultureInfo.CurrentCulture))
+            {
+                options.WriteOptionDescriptions(writer);
+                return writer.ToString();
+            }
+        }
+
+        /// <summary>
         /// Builds the help text in a fixed order: pre-message, options, sample usage, then
         /// post-message. The pre-message and sample usage receive the executing assembly name as
         /// {0}. Any null part is skipped.

@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.Conversion.SourceMapping
             using (var fileStream = LongPathFile.Open(LongPath.ChangeExtension(nextGenProjectPath.ToString(), ".gconversion"), FileMode.CreateNew,
                 FileAccess.Write))
             {
-                sourceFile.Save(fileStream);
+                new NationalInstruments.SourceModel.Persistence.UniversalGenerator().WriteSourceFile(sourceFile, fileStream);
             }
         }
 

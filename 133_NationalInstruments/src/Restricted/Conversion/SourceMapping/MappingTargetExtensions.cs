@@ -19,7 +19,7 @@ namespace NationalInstruments.Restricted.Conversion.SourceMapping
         {
             // A target with no warning logs nothing; any other value adds one message that names
             // the target by targetName.
-            if (mappingTarget.Warning != ConversionWarnings.None)
+            if (mappingTarget.Warning != MappingTargetWarning.NoWarning)
             {
                 var message = ConversionMessageFactory.ConversionWarningMessage(mappingTarget.Warning, targetName);
                 context.ErrorLog.LogMessage(message);

@@ -70,7 +70,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             {
                 if ((modelLoader?.Envoy?.ReferenceDefinition) != null)
                 {
-                    var specAndQName = new SpecAndQName(subDiagramNode.TargetBuildSpec, subDiagramNode.TargetName);
+                    var specAndQName = new CompileSpecification(ExtendedQualifiedNameHelper.CreateCompilableDefinitionName(subDiagramNode.TargetName), subDiagramNode.TargetBuildSpec);
                     subDiagramDfirRoot = GetSubDiagramDfir(modelLoader, specAndQName, cancellationToken); // this is an expensive operation
                 }
             }
@@ -168,7 +168,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             // Names are compared with ordinal, case-sensitive equality, and the first match wins.
             return vi.BlockDiagram.Nodes.OfType<DataAccessor>().First(da => DspDiagramDfirUtilities.GetDataAccessorAttributes(vi, da).Name.Equals(name));
         }
-        private DfirRoot GetSubDiagramDfir(ILockedSourceFile source, SpecAndQName specAndQName, CompileCancellationToken cancellationToken)
+        private DfirRoot GetSubDiagramDfir(ILockedSourceFile source, CompileSpecification specAndQName, CompileCancellationToken cancellationToken)
         {
             DfirRoot subDiagramDfirRoot = null;
             var dspDiagramModel = (DspDiagramModel)source.Envoy.ReferenceDefinition;

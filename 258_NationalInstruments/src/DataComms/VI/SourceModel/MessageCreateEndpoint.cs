@@ -152,14 +152,14 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 
             // Input slots 0, 1 and 3 are used and slot 2 stays empty, so error in sits at slot 3
             // like error out.
-            this._refInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 0);
-            this._roleTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 1);
-            this._errorInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 3);
+            this._refInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 0);
+            this._roleTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            this._errorInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 3);
 
             // 40F equals the node width set above and puts the outputs on the right edge; change
             // both together.
-            this._refOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Regular, 40F, 0);
-            this._errorOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Regular, 40F, 3);
+            this._refOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Small, 40F, 0);
+            this._errorOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Small, 40F, 3);
         }
 
         /// <summary>

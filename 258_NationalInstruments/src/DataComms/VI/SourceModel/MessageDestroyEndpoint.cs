@@ -119,7 +119,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             // If this hints that the whole element is changing, update the size and terminals accordingly.
-            if (hints.HasFlag(EnsureViewHints.TemplateChanged))
+            if (hints.HasFlag(EnsureViewHints.Template))
             {
                 // The default template gets the fixed icon layout; any other template gets the
                 // list layout.
@@ -147,14 +147,14 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             this.Bounds = new SMRect(Left, Top, 40F, 40F);
 
-            this._refInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 0);
+            this._refInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 0);
             // Error in uses slot 3 as on the other endpoint nodes, so error wires line up across a
             // chain of them.
-            this._errorInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 3);
+            this._errorInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 3);
 
             // 40F equals the node width set above and puts error out on the right edge; change
             // both together.
-            this._errorOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Regular, 40F, 3);
+            this._errorOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Small, 40F, 3);
         }
 
         /// <summary>

@@ -128,17 +128,17 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             this.Bounds = new SMRect(Left, Top, 40F, 40F);
 
-            this._refInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 0);
+            this._refInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 0);
             // Name takes input slot 1, the slot the create node gives to role.
-            this._nameTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 1);
-            this._errorInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 3);
+            this._nameTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            this._errorInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 3);
             // Scope sits on the bottom edge, so the left-side inputs keep slots 0, 1 and 3 as on
             // the other nodes. The 40F matches the node size set above.
-            this._scopeTerminal.Hotspot = TH.CreateBottomTerminalHotspot(TerminalSize.Regular, 1, 40F);
+            this._scopeTerminal.Hotspot = TH.CreateBottomTerminalHotspot(TerminalSize.Small, 1, 40F);
 
             // 40F equals the node width and puts the outputs on the right edge.
-            this._refOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Regular, 40F, 0);
-            this._errorOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Regular, 40F, 3);
+            this._refOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Small, 40F, 0);
+            this._errorOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Small, 40F, 3);
         }
 
         /// <summary>

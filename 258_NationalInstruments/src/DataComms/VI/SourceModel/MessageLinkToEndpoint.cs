@@ -140,19 +140,19 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             this.Bounds = new SMRect(Left, Top, 40F, 40F);
 
-            this._messageEndpointLinkerRefInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 0);
-            this._messageEndpointLinkeeRefInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 1);
+            this._messageEndpointLinkerRefInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 0);
+            this._messageEndpointLinkeeRefInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 1);
             // Timeout fills input slot 2, which the other endpoint nodes leave empty; timed out
             // uses output slot 2 beside it.
-            this._timeoutTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 2);
-            this._errorInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Regular, 3);
+            this._timeoutTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+            this._errorInTerminal.Hotspot = TH.CreateInputTerminalHotspot(TerminalSize.Small, 3);
             // Scope sits on the bottom edge, as on the export node, so the left-side slots stay
             // free.
-            this._scopeTerminal.Hotspot = TH.CreateBottomTerminalHotspot(TerminalSize.Regular, 1, 40F);
+            this._scopeTerminal.Hotspot = TH.CreateBottomTerminalHotspot(TerminalSize.Small, 1, 40F);
 
-            this._messageEndpointRefOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Regular, 40F, 0);
-            this._timedoutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Regular, 40F, 2);
-            this._errorOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Regular, 40F, 3);
+            this._messageEndpointRefOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Small, 40F, 0);
+            this._timedoutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Small, 40F, 2);
+            this._errorOutTerminal.Hotspot = TH.CreateOutputTerminalHotspot(TerminalSize.Small, 40F, 3);
         }
 
         /// <summary>

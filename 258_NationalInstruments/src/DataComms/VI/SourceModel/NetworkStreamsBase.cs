@@ -15,6 +15,9 @@ namespace NationalInstruments.DataComms.VI.SourceModel
     /// </summary>
     public abstract class NetworkStreamsBase : NodeWithDependencies
     {
+        // Written new (declared nowhere): the side of the square icon the network streams nodes' icon views read (their comments give 32).
+        protected const float LargeIconSize = 32;
+
         /// <summary>
         /// Initializes the specified node
         /// </summary>

@@ -59,15 +59,15 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         protected override void SetIconViewGeometry()
         {
             Bounds = new SMRect(Left, Top, LargeIconSize, LargeIconSize);
-            _errOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, LargeIconSize, 3);
-            _refOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, LargeIconSize, 0);
+            _errOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, LargeIconSize, 3);
+            _refOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, LargeIconSize, 0);
             _timeout.Hotspot = new SMPoint(LargeIconSize / 2 + 5, 0);
             _allocMode.Hotspot = new SMPoint(LargeIconSize / 2 - 5, LargeIconSize);
             _bufferSize.Hotspot = new SMPoint(LargeIconSize / 2 - 5, 0);
-            _errIn.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 3);
-            _dataType.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 2);
-            _readerUrl.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1);
-            _writerName.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0);
+            _errIn.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
+            _dataType.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+            _readerUrl.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _writerName.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
         }
 
         #endregion

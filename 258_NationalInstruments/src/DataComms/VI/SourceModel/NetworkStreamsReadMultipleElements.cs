@@ -77,15 +77,15 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         protected override void SetIconViewGeometry()
         {
             Bounds = new SMRect(Left, Top, LargeIconSize, LargeIconSize);
-            _errOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, LargeIconSize, 3);
-            _timedOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, LargeIconSize, 2);
-            _data.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, LargeIconSize, 1);
-            _refOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, LargeIconSize, 0);
+            _errOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, LargeIconSize, 3);
+            _timedOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, LargeIconSize, 2);
+            _data.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, LargeIconSize, 1);
+            _refOut.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, LargeIconSize, 0);
             _elementNumber.Hotspot = new SMPoint(LargeIconSize / 2 - 5, 0);
-            _errIn.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 3);
-            _timeout.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 2);
-            _dataType.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1);
-            _refIn.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0);
+            _errIn.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
+            _timeout.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+            _dataType.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _refIn.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
 
         }
 

@@ -130,17 +130,17 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // Size of terminal + size of name label
             Bounds = new SMRect(Left, Top, 40f, 40f);
 
-            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0);
-            _dataInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1);
+            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
+            _dataInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
             // Input row 2 is left empty so error in stays on row 3, the same row every node in
             // this file uses for its error terminals.
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 3);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
             // Output hotspots sit at x = 40f, the right edge of the 40-wide bounds set above. If
             // the width changes, this offset has to change with it.
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 0);
-            _dataTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 1);
-            _timestampTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 2);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 3);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 0);
+            _dataTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 1);
+            _timestampTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 2);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 3);
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // must have added it before layout runs. The name here must match the one used in
             // Init. The bottom hotspot at index 2 with 40f lines up with the 40-unit size of the
             // base bounds.
-            stateSourceModelTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Normal, 2, 40f);
+            stateSourceModelTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 2, 40f);
         }
     }
 
@@ -364,18 +364,18 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // Size of terminal + size of name label
             Bounds = new SMRect(Left, Top, 40f, 40f);
 
-            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0);
+            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
             // Inputs fill rows 0 to 3 in the same order they are added in Init, with error in last
             // on row 3.
-            _stateTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1);
-            _timeoutTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 2);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 3);
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 0);
+            _stateTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _timeoutTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 0);
             // Outputs mirror the inputs row by row, with error out on row 3 at the right edge of
             // the bounds.
-            _stateOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 1);
-            _timedOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 2);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 3);
+            _stateOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 1);
+            _timedOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 2);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 3);
         }
 
         /// <summary>
@@ -490,15 +490,15 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // Size of terminal + size of name label
             Bounds = new SMRect(Left, Top, 40f, 40f);
 
-            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 0);
+            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
             // Data and Timestamp take input rows 1 and 2, so error in stays on row 3.
-            _dataTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 1);
-            _timestampTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 2);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Normal, 3);
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 0);
+            _dataTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _timestampTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 0);
             // Output rows 1 and 2 are left empty so error out stays on row 3, matching the other
             // nodes.
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Normal, 40f, 3);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40f, 3);
         }
 
         /// <summary>
@@ -595,7 +595,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // name must match the one added in Init. State goes on the bottom edge because
             // TagWrite leaves only output rows 1 and 2 free and this places it elsewhere.
             stateSourceModelTerminal.Hotspot = 
-                TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Normal, 2, 40f);
+                TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 2, 40f);
         }
     }
 }

@@ -27,10 +27,10 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, ElementInfo.Namespace); }
+			get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
 		}
 
-		[XmlParserFactoryMethod(ElementName, ElementInfo.Namespace)]
+		[XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
 		public static SharedVariableDynamicClose Create(IElementCreateInfo elementCreateInfo)
 		{
 			var sharedVariableDynamicClose = new SharedVariableDynamicClose();

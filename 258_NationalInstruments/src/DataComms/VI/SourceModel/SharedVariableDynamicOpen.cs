@@ -1,3 +1,4 @@
+using NationalInstruments.Restricted.DataComms.DataTypes;
 using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
@@ -26,10 +27,10 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, ElementInfo.Namespace); }
+			get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
 		}
 
-		[XmlParserFactoryMethod(ElementName, ElementInfo.Namespace)]
+		[XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
 		public static SharedVariableDynamicOpen Create(IElementCreateInfo elementCreateInfo)
 		{
 			var sharedVariableDynamicOpen = new SharedVariableDynamicOpen();

@@ -1,3 +1,4 @@
+using NationalInstruments.Restricted.DataComms.DataTypes;
 using System;
 using System.Xml.Linq;
 using NationalInstruments.Compiler;
@@ -27,7 +28,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, ElementInfo.Namespace); }
+			get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		protected override void Init(IElementCreateInfo info)
@@ -45,7 +46,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 			WritableComponents.Add(_bufferSizeTerminal);
 		}
 
-		[XmlParserFactoryMethod(ElementName, ElementInfo.Namespace)]
+		[XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
 		public static SharedVariableDynamicOpenAndVerify Create(IElementCreateInfo elementCreateInfo)
 		{
 			var sharedVariableDynamicOpenAndVerify = new SharedVariableDynamicOpenAndVerify();

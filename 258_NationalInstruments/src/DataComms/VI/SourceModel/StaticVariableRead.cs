@@ -186,7 +186,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             // On view initialization, the template decides between icon and list layout. Later,
             // only structural changes trigger a new list arrangement.
-            if (hints.HasFlag(EnsureViewHints.ViewInitialization))
+            if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {
@@ -199,7 +199,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             }
             else
             {
-                if (hints.HasFlag(EnsureViewHints.StructuralChange))
+                if (hints.HasFlag(EnsureViewHints.Structure))
                 {
                     ArrangeListViewOutputs();
                 }

@@ -127,7 +127,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             // Same view rules as the read node: choose icon or list layout on initialization, and
             // re-arrange list outputs only on structural change.
-            if (hints.HasFlag(EnsureViewHints.ViewInitialization))
+            if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 if (Template == ViewElementTemplate.Icon)
                     SetIconViewGeometry();
@@ -136,7 +136,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             }
             else
             {
-                if (hints.HasFlag(EnsureViewHints.StructuralChange))
+                if (hints.HasFlag(EnsureViewHints.Structure))
                     ArrangeListViewOutputs();
             }
         }

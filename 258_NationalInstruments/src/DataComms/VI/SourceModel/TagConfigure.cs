@@ -126,14 +126,14 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             Bounds = new NationalInstruments.Core.SMRect(Left, Top, 40, 40);
             // Left slots 0 to 3 hold initial value, time stamps, deterministic access and error
             // in.
-            _initialValueTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 0);
-            _timestampsTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 1);
-            _deterministicAccessTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 2);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 3);
+            _initialValueTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 0);
+            _timestampsTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 1);
+            _deterministicAccessTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 2);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 3);
             // The plugin input sits on the top edge at slot 1.
-            _pluginTerminal.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.LargeTerminal, 1);
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.LargeTerminal, 40, 0);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.LargeTerminal, 40, 3);
+            _pluginTerminal.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Large, 1);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, 40, 0);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, 40, 3);
         }
                              
         /// <inheritdoc/>

@@ -134,14 +134,14 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // components. This means the geometry needs no readiness or toggle checks.
             Bounds = new NationalInstruments.Core.SMRect(Left, Top, 40, 40);
             // Left slots 0 to 3 hold data type, time stamps, deterministic access and error in.
-            _dataTypeInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 0);
-            _timestampsInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 1);
-            _deterministicAccessInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 2);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 3);
+            _dataTypeInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 0);
+            _timestampsInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 1);
+            _deterministicAccessInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 2);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 3);
             // The plugin input sits on the top edge at slot 1.
-            _pluginTerminal.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.LargeTerminal, 1);
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.LargeTerminal, 40, 0);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.LargeTerminal, 40, 3);
+            _pluginTerminal.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Large, 1);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, 40, 0);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, 40, 3);
         }
 
         /// <inheritdoc/>

@@ -132,12 +132,12 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // so change them together.
             Bounds = new NationalInstruments.Core.SMRect(Left, Top, 40, 40);
             // Left inputs use slots 0 and 3 only. Slots 1 and 2 stay empty.
-            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 0);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 3);
-            _requestWriteAccessInTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.LargeTerminal, 1, 40);
+            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 0);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 3);
+            _requestWriteAccessInTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Large, 1, 40);
             // Outputs mirror the inputs: the reference is in slot 0 and the error is in slot 3.
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.LargeTerminal, 40, 0);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.LargeTerminal, 40, 3);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, 40, 0);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, 40, 3);
         }
         
         /// <inheritdoc/>

@@ -124,13 +124,13 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // mirror rows 0 and 3 on the right edge. The scope hotspot is set whether or not the
             // terminal was added, so the layout does not depend on the readiness check.
             this.Bounds = new SMRect(this.Left, this.Top, 40, 40);
-            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0);
-            _nameTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 1);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 3);
-            _scopeTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Standard, 1, 40);
-            _allowRemoteWritesTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Standard, 2, 40);
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, 40, 0);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, 40, 3);
+            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
+            _nameTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
+            _scopeTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 1, 40);
+            _allowRemoteWritesTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 2, 40);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, 0);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, 3);
         }
         public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {

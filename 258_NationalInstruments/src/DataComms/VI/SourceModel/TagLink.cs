@@ -155,17 +155,17 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // with timed out at row 2. Scope sits at bottom position 1, and its hotspot is set
             // even when the terminal was not added.
             this.Bounds = new SMRect(this.Left, this.Top, 40, 40);
-            _proxyRefInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 0);
+            _proxyRefInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
 
-            _tagRefInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 1);
-            _timeoutTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 2);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Standard, 3);
-            _scopeTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Standard, 1, 40);
+            _tagRefInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _timeoutTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
+            _scopeTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Small, 1, 40);
 
-            _proxyRefOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, 40, 0);
-            _tagRefOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, 40, 1);
-            _timedoutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, 40, 2);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, 40, 3);
+            _proxyRefOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, 0);
+            _tagRefOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, 1);
+            _timedoutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, 2);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, 3);
         }
         public override object GetDefaultValueForTerminal(WireableTerminal terminal)
         {

@@ -137,14 +137,14 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             Bounds = new NationalInstruments.Core.SMRect(Left, Top, 40, 40);
             // Proxy takes slot 0 and the tag string takes slot 1 on both sides, so each in/out
             // pair lines up across the icon. Error uses slot 3.
-            _proxyRefInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 0);
-            _tagRefInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 1);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.LargeTerminal, 3);
+            _proxyRefInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 0);
+            _tagRefInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 1);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large, 3);
             // Bottom edge at slot 1; the 40 is the icon width set above.
-            _scopeTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.LargeTerminal, 1, 40);
-            _proxyRefOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.LargeTerminal, 40, 0);
-            _tagRefOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.LargeTerminal, 40, 1);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.LargeTerminal, 40, 3);
+            _scopeTerminal.Hotspot = TerminalHotspots.CreateBottomTerminalHotspot(TerminalSize.Large, 1, 40);
+            _proxyRefOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, 40, 0);
+            _tagRefOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, 40, 1);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, 40, 3);
 
         }
 

@@ -152,7 +152,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // InitHint is tested first, so when both hints are set only the init layout runs. The
             // Icon template gets the fixed 40 x 40 geometry, and any other template is laid out as
             // a list.
-            if (hints.HasFlag(EnsureViewHints.InitHint))
+            if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {
@@ -163,7 +163,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
                     this.ArrangeListView();
                 }
             }
-            else if (hints.HasFlag(EnsureViewHints.CreatingTerminalHint))
+            else if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 // This will get hit if we are creating a new terminal by wiring it. We are
                 // adding a new terminal in our constructor and want the view to update when we do so.
@@ -178,12 +178,12 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             Bounds = new SMRect(Left, Top, NodeWidth, NodeHeight);
 
             // Our icon layout is not fixed.
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Regular, NodeHeight, 3);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, NodeHeight, 3);
             // The inputs use left rows 0, 1 and 3, and row 2 stays empty. Error out sits on row 3,
             // level with error in.
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 3);
-            _abortTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 1);
-            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 0);            
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
+            _abortTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);            
         }
         #endregion EnsureView
 

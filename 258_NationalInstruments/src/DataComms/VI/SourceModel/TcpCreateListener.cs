@@ -108,7 +108,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <inheritdoc />
         public override void EnsureView(EnsureViewHints hints)
         {
-            if (hints.HasFlag(EnsureViewHints.InitHint))
+            if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {
@@ -119,7 +119,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
                     this.ArrangeListView();
                 }
             }
-            else if (hints.HasFlag(EnsureViewHints.CreatingTerminalHint))
+            else if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 // This will get hit if we are creating a new terminal by wiring it. We are
                 // adding a new terminal in our constructor and want the view to update when we do so.

@@ -170,7 +170,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             // InitHint takes precedence when both hints are set. CreatingTerminalHint on its own
             // only rearranges the outputs in the list view.
-            if (hints.HasFlag(EnsureViewHints.InitHint))
+            if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {
@@ -181,7 +181,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
                     this.ArrangeListView();
                 }
             }
-            else if (hints.HasFlag(EnsureViewHints.CreatingTerminalHint))
+            else if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 // This will get hit if we are creating a new terminal by wiring it. We are
                 // adding a new terminal in our constructor and want the view to update when we do so.
@@ -196,19 +196,19 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             Bounds = new NationalInstruments.Core.SMRect(Left, Top, NodeWidth, NodeHeight);
 
             // Our icon layout is not fixed.
-            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 0);
+            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
             // The inputs fill left rows 0 to 3 in the same order they appear in Components.
-            _bytesToReadTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 1);
-            _timeoutMsTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 2);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 3);
+            _bytesToReadTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _timeoutMsTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
 
             // Mode is the only terminal on the top edge, at slot 1.
-            _modeTerminal.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Regular, 1);
+            _modeTerminal.Hotspot = TerminalHotspots.CreateTopTerminalHotspot(TerminalSize.Small, 1);
             // The outputs use right rows 0, 1 and 3, leaving row 2 empty. This keeps connection ID
             // out and error out level with their inputs.
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Regular, NodeWidth, 0);
-            _dataOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Regular, NodeWidth, 1);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Regular, NodeWidth, 3);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, NodeWidth, 0);
+            _dataOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, NodeWidth, 1);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, NodeWidth, 3);
         }
         #endregion EnsureView
 

@@ -162,7 +162,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             // InitHint is tested first, so it wins over CreatingTerminalHint when both are set.
-            if (hints.HasFlag(EnsureViewHints.InitHint))
+            if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {
@@ -173,7 +173,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
                     this.ArrangeListView();
                 }
             }
-            else if (hints.HasFlag(EnsureViewHints.CreatingTerminalHint))
+            else if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 // This will get hit if we are creating a new terminal by wiring it. We are
                 // adding a new terminal in our constructor and want the view to update when we do so.
@@ -187,17 +187,17 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             Bounds = new NationalInstruments.Core.SMRect(Left, Top, NodeWidth, NodeHeight);
 
             // Our icon layout is not fixed.
-            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 0);
+            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0);
             // The left rows 0 to 3 follow the input order in Components.
-            _dataInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 1);
-            _timeoutMsTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 2);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Regular, 3);
+            _dataInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1);
+            _timeoutMsTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3);
 
             // The outputs use right rows 0, 1 and 3. Row 2 is empty, so error out stays level with
             // error in.
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Regular, NodeWidth, 0);
-            _bytesWrittenTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Regular, NodeWidth, 1);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Regular, NodeWidth, 3);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, NodeWidth, 0);
+            _bytesWrittenTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, NodeWidth, 1);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, NodeWidth, 3);
         }
         #endregion EnsureView
 

@@ -119,7 +119,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             // Always handle structural changes, such as changes to terminals or whether or not error terminals are showing.
-            if (hints.HasFlag(EnsureViewHints.Structural))
+            if (hints.HasFlag(EnsureViewHints.Structure))
             {
                 // The icon layout is fixed, so it returns here and never also arranges the list
                 // view.

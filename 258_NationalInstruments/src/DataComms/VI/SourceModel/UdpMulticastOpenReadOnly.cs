@@ -108,7 +108,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             // Always handle structural changes, such as changes to terminals or whether or not error terminals are showing.
-            if (hints.HasFlag(EnsureViewHints.Structural))
+            if (hints.HasFlag(EnsureViewHints.Structure))
             {
                 // The icon has a fixed layout and returns early, skipping the list-view
                 // arrangement.

@@ -115,7 +115,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             // Always handle structural changes, such as changes to terminals or whether or not error terminals are showing.
-            if (hints.HasFlag(EnsureViewHints.Structural))
+            if (hints.HasFlag(EnsureViewHints.Structure))
             {
                 // In icon view the layout is fixed, so it returns without arranging the list view.
                 if (Template == ViewElementTemplate.Icon)

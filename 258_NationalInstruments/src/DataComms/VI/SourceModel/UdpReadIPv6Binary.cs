@@ -104,7 +104,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 		{
 			// ElementInitialized is checked first, so when both flags are set the DataLoaded
 			// branch does not run.
-			if (hints.HasFlag(EnsureViewHints.ElementInitialized))
+			if (hints.HasFlag(EnsureViewHints.Initialize))
 			{
 				if (Template == ViewElementTemplate.Icon)
 				{

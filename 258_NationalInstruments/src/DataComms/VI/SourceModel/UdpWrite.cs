@@ -95,7 +95,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 		{
 			// ElementInitialized takes precedence, so when both flags are set only the first
 			// branch runs.
-			if (hints.HasFlag(EnsureViewHints.ElementInitialized))
+			if (hints.HasFlag(EnsureViewHints.Initialize))
 			{
 				if (Template == ViewElementTemplate.Icon)
 				{

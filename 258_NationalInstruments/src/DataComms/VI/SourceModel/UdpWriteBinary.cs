@@ -101,7 +101,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             // A freshly created element gets the layout for its current template. Icon view uses
             // the fixed hotspots below, and any other template is arranged as a list.
-            if (hints.HasFlag(EnsureViewHints.NewElementCreated))
+            if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 if (Template == ViewElementTemplate.IconView)
                 {

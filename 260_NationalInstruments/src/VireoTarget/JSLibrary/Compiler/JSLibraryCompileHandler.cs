@@ -6,6 +6,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Vireo.Compiler;
+using NationalInstruments.VireoTarget.Compiler;
 using System.Linq;
 
 namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
@@ -32,8 +33,8 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
         /// <param name="progressToken"></param>
         /// <param name="compileThreadState"></param>
         /// <returns></returns>
-        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> BackEndCompileAsyncCore(
-            SpecAndQName specAndQName,
+        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> CompileCoreAsync(
+            CompileSpecification specAndQName,
             DfirRoot targetDfir,
             CompileCancellationToken cancellationToken,
             ProgressToken progressToken,
@@ -46,11 +47,11 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
                 Enumerable.Empty<CompileSignatureParameter>(),  // Parameters
                 DeclaringTypeHelper.GetDeclaringType(targetDfir),    // DeclaringType
                 targetDfir.Reentrancy,                           // Reentrancy
-                true,                                           // RequireVIActive
-                true,                                           // IsPublic 
-                ThreadAffinity.Any,                             // ThreadAffinity
-                isEntryPoint: false,                            // IsEntry Point
-                assertNotAOT: true,
+                false,                                          // isYielding
+                false,                                          // isFunctional
+                ThreadAffinity.Standard,                        // ThreadAffinity
+                false,                                          // shouldAlwaysInline
+                false,                                          // mayWantToInline
                 ExecutionPriority.Normal,
                 CallingConvention.StdCall);
 
@@ -59,14 +60,14 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
                 ((JSLibraryDependenciesTextBoxNode) targetDfir.NonDiagramGraph).JSLibraryDependencies, 
                 specAndQName, 
                 Compiler.TargetName, 
-                Enumerable.Empty<SpecAndQName>());
+                Enumerable.Empty<CompileSpecification>());
 
             // The returned token is what ties the cache entry below to this built package.
             var packageToken = Compiler.AddToBuiltPackagesCache(builtPackage); 
 
             // create the compile cache entry
             CompileCacheEntry cacheEntry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(
-                CompileState.CodeGenerationCompleted,
+                CompileState.Complete,
                 targetDfir,
                 packageToken,
                 compileThreadState);

@@ -3,6 +3,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExternalCode.Compiler;
+using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.Linking;
 using NationalInstruments.VireoTarget.JSLibrary.SourceModel;
@@ -87,7 +88,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
         protected override ExternalLibraryMocReflector GetMocReflector(
                 DfirCreationArguments creationArguments)
         {
-            return new JSLibraryMocReflector((JSLibraryDefinition) creationArguments.SourceModel, creationArguments.ReflectionCancellationToken, ScheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.SpecAndQName);
+            return new JSLibraryMocReflector((JSLibraryDefinition) creationArguments.SourceModel, creationArguments.ReflectionCancellationToken, ScheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.CompileSpecification);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
     {
         internal JSLibraryMocReflector(JSLibraryDefinition source, ReflectionCancellationToken reflectionCancellationToken,
             IScheduledActivityManager scheduledActivityManager, IMessageDescriptorTranslator additionalErrorTexts, Envoy buildSpecSource,
-            SpecAndQName specAndQName)
+            CompileSpecification specAndQName)
             : base(source, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, specAndQName)
         {
         }
@@ -72,7 +72,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
                 dfirMessage.Descriptor,
                 BuildDescription(dfirMessage.Descriptor, Enumerable.Empty<IMessageAttribute>()),
                 dfirMessage.Attributes,
-                SpecAndQName,
+                CompileSpecification,
                 this,
                 new PositionRange(lineNumber, columnNumber, lineNumber, columnNumber));
         }

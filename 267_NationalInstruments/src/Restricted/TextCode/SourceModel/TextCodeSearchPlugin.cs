@@ -7,6 +7,7 @@ using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Implementation;
 using QuaneniaSoftware.Text.Searching;
 using System.ComponentModel.Composition;
+using TextPosition = NationalInstruments.Core.TextPosition;
 
 namespace NationalInstruments.Restricted.TextCode.SourceModel
 {

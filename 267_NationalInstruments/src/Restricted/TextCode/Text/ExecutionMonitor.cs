@@ -146,7 +146,7 @@ namespace NationalInstruments.Restricted.TextCode.Text
             // Replay for a late subscriber describes the current state as a no-op transition, with
             // old and new state equal. The cause becomes Polled, so the replay maps to
             // ExecutionRequest and not to a break.
-            return new TextCodeExecutionPausedOrResumedEventArgs(NewExecutionState, NewExecutionState, this.ExecutableFunction, this.Range, PositionEventType.Polled, this.Debugger);
+            return new TextCodeExecutionPausedOrResumedEventArgs(NewExecutionState, NewExecutionState, (ITopLevelExecutable)this.Executable, this.Range, PositionEventType.Polled, this.Debugger);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using Quanenia = QuaneniaSoftware.Text;
 using QuaneniaLexing = QuaneniaSoftware.Text.Lexing;
 using NationalInstruments.TextCode.Text;
-using QuaneniaLanguages = QuaneniaSoftware.Text.Languages;
 
 namespace NationalInstruments.Restricted.TextCode.Text
 {

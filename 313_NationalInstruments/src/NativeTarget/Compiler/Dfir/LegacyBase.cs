@@ -65,7 +65,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Dfir
         public string Name { get; private set; }
 
         /// <summary>
-        /// Attribute map for the node.  Attributes are not currently used however.
+        /// Attribute map for the node (the six-argument Create methods keep their two flags here).
         /// </summary>
         public IDictionary<string, object> Attributes { get; private set; }
 
@@ -157,6 +157,24 @@ namespace NationalInstruments.NativeTarget.Compiler.Dfir
         public static LegacyNode Create(Diagram diagram, string name, string resource, int terminalCount)
         {
             return new LegacyNode(diagram, name, resource, terminalCount);
+        }
+
+        /// <summary>
+        /// Static creation method in the form 258, 316 and 381 call: the two flags are kept in the node's attributes.
+        /// </summary>
+        /// <param name="diagram">Parent diagram.</param>
+        /// <param name="name">Name of the legacy node.</param>
+        /// <param name="resource">Name of the resource this node derives from.</param>
+        /// <param name="isFunctional">Whether the node is functional (its callers pass their runtime behavior's IsFunctional).</param>
+        /// <param name="sampleGranularityPreservedCommunication">The second flag its callers pass.</param>
+        /// <param name="terminalCount">Number of terminals to create.</param>
+        /// <returns>New LegacyNode.</returns>
+        public static LegacyNode Create(Diagram diagram, string name, string resource, bool isFunctional, bool sampleGranularityPreservedCommunication, int terminalCount)
+        {
+            var node = new LegacyNode(diagram, name, resource, terminalCount);
+            node.Attributes[nameof(isFunctional)] = isFunctional;
+            node.Attributes[nameof(sampleGranularityPreservedCommunication)] = sampleGranularityPreservedCommunication;
+            return node;
         }
 
         /// <summary>

@@ -41,6 +41,22 @@ namespace NationalInstruments.NativeTarget.Compiler.Dfir
 			return new LegacyPrimitive(diagram, name, resourceId, terminalCount);
 		}
 
+        /// <summary> Create an instance of LegacyPrimitive in the form 258, 223, 263, 316 and 381 call: the two flags are kept in the node's attributes. </summary>
+        /// <param name="diagram"> Diagram to which to add node. </param>
+        /// <param name="primitiveName"> Name of the node. </param>
+        /// <param name="primitiveId">The resource Id of the legacy primitive</param>
+        /// <param name="requiresVIContext">Whether the primitive needs the calling VI's context</param>
+        /// <param name="isVariableMultipleOutput">Whether the primitive's outputs vary in number</param>
+        /// <param name="terminalCount">The terminal count of the legacy primitive</param>
+        /// <returns> The new node. </returns>
+        public static LegacyPrimitive Create(Diagram diagram, string primitiveName, int primitiveId, bool requiresVIContext, bool isVariableMultipleOutput, int terminalCount)
+        {
+            var primitive = new LegacyPrimitive(diagram, primitiveName, primitiveId, terminalCount);
+            primitive.Attributes[nameof(requiresVIContext)] = requiresVIContext;
+            primitive.Attributes[nameof(isVariableMultipleOutput)] = isVariableMultipleOutput;
+            return primitive;
+        }
+
         /// <inheritdoc />
 		protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
         {

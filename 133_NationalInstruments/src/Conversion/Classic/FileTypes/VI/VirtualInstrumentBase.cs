@@ -389,7 +389,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.VI
                     if (obj is FrontPanelController controller)
                     {
                         var typeMapper = controller.DataDisplay.CreateTypeMapper(DataDisplayTypeManager,
-                            controller.DefaultValue);
+                            controller.DefaultValue.GetValueOrDefault());
                         DataDisplayTypeManager.RegisterTypeMapper(controller.DataDisplay, typeMapper);
                     }
                     if (obj is Part part)

@@ -240,11 +240,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 // Indicators become outputs and controls become inputs; items that are not
                 // parameters are left Unspecified.
-                dataItem.CallDirection = createOptions.Indicator ? ParameterCallDirection.Out : ParameterCallDirection.In;
+                dataItem.CallDirection = createOptions.Indicator ? ParameterCallDirection.Output : ParameterCallDirection.Input;
             }
             else
             {
-                dataItem.CallDirection = ParameterCallDirection.Unspecified;
+                dataItem.CallDirection = ParameterCallDirection.None;
             }
         }
 

@@ -91,7 +91,7 @@ internal class NextGenBlockDiagramBuilder : INextGenBlockDiagramBuilder
     public void SetLoopConditionStopIfTrue(LoopCondition condition, bool stopIfTrue)
     {
         // True maps to stop, false to continue.
-        condition.LoopConditionMode = stopIfTrue ? LoopConditionMode.Stop : LoopConditionMode.Continue;
+        condition.LoopConditionMode = stopIfTrue ? LoopConditionMode.StopIfTrue : LoopConditionMode.ContinueIfTrue;
     }
 
     public RightShiftRegister MakeLoopShiftRegisters(Loop loop)

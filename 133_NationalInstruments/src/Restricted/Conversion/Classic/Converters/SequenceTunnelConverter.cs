@@ -18,7 +18,7 @@ public class SequenceTunnelConverter : ITunnelConverter<SequenceTunnel, National
         NestedDiagram nestedDiagram;
 
         if (currentGenTunnel is FlatSequenceTunnel ||
-            (currentGenTunnel is SequenceTunnel && nextGenTunnel.Relationship == BorderNodeRelationship.OnOutsideBoundary))
+            (currentGenTunnel is SequenceTunnel && nextGenTunnel.Relationship == BorderNodeRelationship.PrimaryOuter))
         {
             // Input-side tunnels sit past every frame up to and including the frame the tunnel
             // belongs to. Each frame adds its width plus one divider; for example frames 100 and

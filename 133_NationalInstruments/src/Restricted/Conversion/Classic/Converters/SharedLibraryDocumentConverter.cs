@@ -69,7 +69,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 // Must run after all entry points are added, because the defaults are computed
                 // from them.
                 UpdateLibraryDefaults(lib);
-                lib.StringEncoding = StringEncoding.ANSI;
+                lib.StringEncoding = StringEncoding.CodePage;
                 transaction.Commit();
             }
 
@@ -146,19 +146,19 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             Dictionary<ErrorCheckingLevel, int> errorChecking = new Dictionary<ErrorCheckingLevel, int>()
             {
-                { ErrorCheckingLevel.Auto, 0},
-                { ErrorCheckingLevel.OnError, 0},
-                { ErrorCheckingLevel.Silent, 0}
+                { ErrorCheckingLevel.Default, 0},
+                { ErrorCheckingLevel.Maximum, 0},
+                { ErrorCheckingLevel.Disabled, 0}
             };
             Dictionary<CallingConvention, int> callingConvention = new Dictionary<CallingConvention, int>()
             {
                 { CallingConvention.Cdecl, 0},
-                { CallingConvention.Standard, 0},
+                { CallingConvention.StdCall, 0},
             };
             Dictionary<ThreadingRestriction, int> threadingRestriction = new Dictionary<ThreadingRestriction, int>()
             {
-                { ThreadingRestriction.NotThreadSafe, 0},
-                { ThreadingRestriction.ThreadSafe, 0},
+                { ThreadingRestriction.UserInterfaceThread, 0},
+                { ThreadingRestriction.AnyThread, 0},
             };
 
             foreach (NationalInstruments.ExternalCode.SourceModel.SharedLibraryEntryPoint entryPoint in lib.LoadedEntryPoints)
@@ -236,7 +236,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 case System.Runtime.InteropServices.CallingConvention.Cdecl:
                     return CallingConvention.Cdecl;
                 case System.Runtime.InteropServices.CallingConvention.StdCall:
-                    return CallingConvention.Standard;
+                    return CallingConvention.StdCall;
                 default:
                     // Only Cdecl and StdCall have an equivalent. Other conventions throw instead
                     // of being mapped silently.
@@ -249,9 +249,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             switch (threadingRestriction)
             {
                 case NativeMethodThreadingRestriction.NotThreadSafe:
-                    return ThreadingRestriction.NotThreadSafe;
+                    return ThreadingRestriction.UserInterfaceThread;
                 case NativeMethodThreadingRestriction.ThreadSafe:
-                    return ThreadingRestriction.ThreadSafe;
+                    return ThreadingRestriction.AnyThread;
                 default:
                     throw new InvalidEnumArgumentException("Unknown threading restriction.");
             }
@@ -261,12 +261,12 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             switch (errorCheckingLevel)
             {
-                case NativeMethodErrorCheckingLevel.Auto:
-                    return ErrorCheckingLevel.Auto;
-                case NativeMethodErrorCheckingLevel.Silent:
-                    return ErrorCheckingLevel.Silent;
-                case NativeMethodErrorCheckingLevel.OnError:
-                    return ErrorCheckingLevel.OnError;
+                case NativeMethodErrorCheckingLevel.Default:
+                    return ErrorCheckingLevel.Default;
+                case NativeMethodErrorCheckingLevel.Disabled:
+                    return ErrorCheckingLevel.Disabled;
+                case NativeMethodErrorCheckingLevel.Maximum:
+                    return ErrorCheckingLevel.Maximum;
                 default:
                     throw new InvalidEnumArgumentException("Unknown error checking level.");
             }

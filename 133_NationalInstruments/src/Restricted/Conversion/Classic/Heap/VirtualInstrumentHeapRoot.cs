@@ -163,7 +163,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
             // title.
             if (context.OldVirtualInstrument.WindowTitle != null)
             {
-                ((NativeFrontPanel)virtualInstrumentModel.FrontPanel).WindowTitleOption = WindowTitleOption.Custom;
+                ((NativeFrontPanel)virtualInstrumentModel.FrontPanel).WindowTitleOption = WindowTitleOption.Title;
                 virtualInstrumentModel.CustomTitle = context.OldVirtualInstrument.WindowTitle;
             }
 
@@ -247,11 +247,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
             var fp = (NativeFrontPanel)vi.FrontPanel;
             if (context.OldVirtualInstrument.WindowTitle == null)
             {
-                fp.WindowTitleOption = WindowTitleOption.VIName;
+                fp.WindowTitleOption = WindowTitleOption.Filename;
             }
             else
             {
-                fp.WindowTitleOption = WindowTitleOption.Custom;
+                fp.WindowTitleOption = WindowTitleOption.Title;
                 fp.Title = context.OldVirtualInstrument.WindowTitle;
             }
             // Each flag is a single bit in the classic style word. For example, a FPWinStyle of 40

@@ -59,7 +59,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Runner
         protected override Task CreateProjectTargetsAsync()
         {
             // Falls back to the active target when the project has no development system target.
-            ProjectTarget.Scope = Project.FindDevSystemTarget() ?? Project.ActiveTarget;
+            ProjectTarget.Scope = DevSystemUtilities.FindDevSystemTarget(Project) ?? Project.ActiveTarget;
 
             return AsyncHelpers.CompletedTask;
         }

@@ -297,6 +297,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.VI
     public enum VirtualInstrumentFlags2 : int
     {
         /// <summary>
+        /// No flag set (the value the flag tests compare a masked result with).
+        /// </summary>
+        Empty = 0,
+
+        /// <summary>
         ///  Do not back up this file.
         /// </summary>
         SuppressBackup = 0x00000001,

@@ -13,6 +13,7 @@ using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel;
 using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.Dfir.Terminal;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {

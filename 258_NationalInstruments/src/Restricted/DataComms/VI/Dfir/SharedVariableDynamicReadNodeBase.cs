@@ -234,7 +234,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             // The runtime node gets one terminal per current terminal. The count already reflects
             // the terminals added or removed during type propagation.
-            var legacyNodeId = LegacyNode.Create(diagram, this.NodeName, this.StaticResourceString, this.RuntimeBehavior.IsFunctional(), false, this.Terminals.Count);
+            var legacyNodeId = LegacyNode.Create(diagram, this.NodeName, this.StaticResourceString, RuntimeBehaviorFlagsHelper.IsFunctional(this.RuntimeBehavior), false, this.Terminals.Count);
 
             // Terminal i maps to runtime terminal i, so the node's terminal order is the order the
             // runtime sees.

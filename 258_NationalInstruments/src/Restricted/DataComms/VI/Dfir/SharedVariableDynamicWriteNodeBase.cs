@@ -141,7 +141,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <opendoc />
         public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
-            var legacyNodeId = LegacyNode.Create(diagram, this.NodeName, this.StaticResourceString, this.RuntimeBehavior.IsFunctional(), false, this.Terminals.Count);
+            var legacyNodeId = LegacyNode.Create(diagram, this.NodeName, this.StaticResourceString, RuntimeBehaviorFlagsHelper.IsFunctional(this.RuntimeBehavior), false, this.Terminals.Count);
 
             for (int i = 0; i < this.Terminals.Count; ++i)
             {

@@ -11,6 +11,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
 using Diagram = NationalInstruments.Dfir.Diagram;
 using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {
@@ -117,7 +118,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 sizeOfTermArray += VariableNodeConfiguration.ShowTimestamp ? 1 : 0; // timestamp
             }
 
-            var staticVar = LegacyNode.Create(diagram, Name, StaticResourceString, RuntimeBehavior.IsFunctional(), true, sizeOfTermArray);
+            var staticVar = LegacyNode.Create(diagram, Name, StaticResourceString, RuntimeBehaviorFlagsHelper.IsFunctional(RuntimeBehavior), true, sizeOfTermArray);
 
             //error in
             var errorInTerm = staticVar.Terminals.ElementAt(0);

@@ -130,7 +130,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         {
             // Choosing a template rebuilds the whole layout. A state change alone only re-arranges
             // the list-view outputs.
-            if (hints.HasFlag(EnsureViewHints.ChoseTemplate))
+            if (hints.HasFlag(EnsureViewHints.Template))
             {
                 if (Template == ViewElementTemplate.IconView)
                 {

@@ -178,7 +178,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         {
             // A template change takes precedence. When TemplateChange and TerminalAdd are both
             // set, only the template branch runs.
-            if (hints.HasFlag(EnsureViewHints.TemplateChange))
+            if (hints.HasFlag(EnsureViewHints.Template))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {

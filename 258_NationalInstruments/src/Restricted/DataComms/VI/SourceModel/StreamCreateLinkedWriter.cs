@@ -176,7 +176,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             // If TemplateChange and TerminalAdd arrive together, only the template branch runs.
-            if (hints.HasFlag(EnsureViewHints.TemplateChange))
+            if (hints.HasFlag(EnsureViewHints.Template))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {

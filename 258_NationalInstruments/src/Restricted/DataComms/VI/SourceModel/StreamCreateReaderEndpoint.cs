@@ -127,7 +127,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             // When TemplateChange and TerminalAdd are both set, only the template branch runs.
-            if (hints.HasFlag(EnsureViewHints.TemplateChange))
+            if (hints.HasFlag(EnsureViewHints.Template))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {

@@ -127,7 +127,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             // A template change wins over TerminalAdd when both flags are set.
-            if (hints.HasFlag(EnsureViewHints.TemplateChange))
+            if (hints.HasFlag(EnsureViewHints.Template))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {

@@ -128,7 +128,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         {
             // ChangeTemplate takes precedence. When both hints are set, only the template branch
             // runs and the outputs are not arranged on their own.
-            if (hints.HasFlag(EnsureViewHints.ChangeTemplate))
+            if (hints.HasFlag(EnsureViewHints.Template))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {

@@ -166,7 +166,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         {
             // ChangeTemplate takes precedence. When both hints are set, only the template branch
             // runs and ArrangeListViewOutputs is skipped.
-            if (hints.HasFlag(EnsureViewHints.ChangeTemplate))
+            if (hints.HasFlag(EnsureViewHints.Template))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {

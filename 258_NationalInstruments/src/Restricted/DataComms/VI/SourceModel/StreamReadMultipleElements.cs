@@ -144,7 +144,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         {
             // If both flags are set, only this branch runs. ArrangeListViewOutputs is reached only
             // when ConnectionChanged arrives without CreateFrontPanel.
-            if (hints.HasFlag(EnsureViewHints.CreateFrontPanel))
+            if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 if (this.Template == ViewElementTemplate.AsIcon)
                     SetIconViewGeometry();

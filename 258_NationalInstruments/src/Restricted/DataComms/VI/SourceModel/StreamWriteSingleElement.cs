@@ -134,7 +134,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         {
             // Create is checked before Edit. If both flags are set, only the Create branch runs,
             // and the outputs are not rearranged separately.
-            if (hints.HasFlag(EnsureViewHints.Create))
+            if (hints.HasFlag(EnsureViewHints.Initialize))
             {
                 if (Template == ViewElementTemplate.Icon)
                 {
@@ -166,14 +166,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
             // Inputs use rows 0 to 3. Outputs use rows 0, 2 and 3, leaving row 1 empty on the
             // right. This keeps each output level with its input: ref out with ref in, timed out
             // with timeout, and error out with error in.
-            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Default, 0u);
-            _dataInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Default, 1u);
-            _timeoutTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Default, 2u);
-            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Default, 3u);
+            _refInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0u);
+            _dataInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1u);
+            _timeoutTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 2u);
+            _errorInTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 3u);
 
-            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Default, 40.0f, 0u);
-            _timedOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Default, 40.0f, 2u);
-            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Default, 40.0f, 3u);
+            _refOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40.0f, 0u);
+            _timedOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40.0f, 2u);
+            _errorOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40.0f, 3u);
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ internal class JSLibraryHtmlErrorMessage : FrontOrBackEndCompilerMessage
         MessageDescriptor descriptor,
         string arguments,
         IEnumerable<IMessageAttribute> attributes,
-        SpecAndQName specAndQName,
+        CompileSpecification specAndQName,
         PositionRange range)
         : base(reportingElement, buildSpecSource, severity, transformCategory, compilePhase, descriptor, arguments, attributes, specAndQName)
     {
@@ -64,7 +64,7 @@ internal class JSLibraryHtmlMessageCreator : CompilerMessageCreator
         MessageDescriptor descriptor,
         string arguments,
         IEnumerable<IMessageAttribute> attributes,
-        SpecAndQName specAndQName,
+        CompileSpecification specAndQName,
         IRedirectMessages redirector,
         PositionRange range)
         : base(reportingNode, originatingSource, messageOriginContainer, severity, transformCategory, compilePhase, descriptor, arguments, attributes, specAndQName, redirector)
@@ -76,6 +76,6 @@ internal class JSLibraryHtmlMessageCreator : CompilerMessageCreator
     {
         // Only the first argument string is passed on. An empty Arguments sequence makes First
         // throw.
-        return new JSLibraryHtmlErrorMessage(elementOnWhichMessageWillBePlaced, null, this.Severity, this.Category, this.Phase, this.Descriptor, this.Arguments.First(), this.Attributes, this.SpecAndQName, Range);
+        return new JSLibraryHtmlErrorMessage(elementOnWhichMessageWillBePlaced, null, this.Severity, this.Category, this.Phase, this.Descriptor, this.Arguments.First(), this.Attributes, this.CompileSpecification, Range);
     }
 }

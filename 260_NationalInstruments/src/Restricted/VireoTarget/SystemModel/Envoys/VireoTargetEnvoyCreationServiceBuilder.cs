@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.VireoTarget.SystemModel.Envoys
             {
                 helper.RegisterEnvoyBindingKeywordService<VireoTargetKind>(
                     new EnvoyBindingKeywordService(
-                        new BindingKeyword(HtmlFrontPanel.PanelBindingKeywordString)
+                        new BindingKeyword(HtmlFrontPanelConstants.PanelBindingKeywordString)
                 ));
             }
         }

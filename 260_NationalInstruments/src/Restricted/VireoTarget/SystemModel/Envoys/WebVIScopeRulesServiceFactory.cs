@@ -3,6 +3,7 @@ using NationalInstruments.FeatureToggles;
 using NationalInstruments.SourceModel.Envoys;
 using System.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.Restricted.VireoTarget.SystemModel.Envoys
 {
@@ -43,6 +44,20 @@ namespace NationalInstruments.Restricted.VireoTarget.SystemModel.Envoys
                 // toggle to run WebVIs on native targets is enabled. WebVIs are allowed under 
                 // VIAEnvironment targets though.
                 return !IsSupportedUnderTarget();
+            }
+
+            /// <inheritdoc />
+            public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                // As for editing: a WebVI may be created only under a target that supports it.
+                return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
+            }
+
+            /// <inheritdoc />
+            public bool DisallowAddItemToScope(QualifiedName name, IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                // As for editing: a WebVI may be added only under a target that supports it.
+                return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
             }
 
             private bool IsSupportedUnderTarget()

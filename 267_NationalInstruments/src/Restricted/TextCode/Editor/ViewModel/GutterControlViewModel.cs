@@ -1,3 +1,6 @@
+using System;
+using System.ComponentModel;
+using System.Windows;
 using System.Windows.Media;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
 using NationalInstruments.Core;
@@ -8,7 +11,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
     /// View model of one control shown on the text-code indicator gutter (a bookmark, a breakpoint, the execution glyph):
     /// its colours, its size, and the place and visibility the gutter gives it beside its line of the editor view.
     /// </summary>
-    public abstract class GutterControlViewModel : NotifyPropertyChangedBase
+    public abstract class GutterControlViewModel : NotifyPropertyChangedBase, IWeakEventListener
     {
         private Brush _foreground;
         private Brush _background;
@@ -30,6 +33,9 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
 
         public Brush Background { get => _background; set => SetPropertyValue(ref _background, value); }
 
+        /// <summary>The name of <see cref="Background"/> (also the name of a highlight setting's background).</summary>
+        public const string BackgroundPropertyName = nameof(Background);
+
         public float Height { get => _height; set => SetPropertyValue(ref _height, value); }
 
         public float Width { get => _width; set => SetPropertyValue(ref _width, value); }
@@ -48,5 +54,22 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
 
         /// <summary>Creates (or returns) the control the gutter shows for this view model.</summary>
         public abstract PlatformVisual CreateVisualControl();
+
+        /// <summary>Hands a property change of an object the control listens to through
+        /// <see cref="PropertyChangedEventManager"/> (a bookmark's highlight setting) to <see cref="HandlePropertyChanged"/>.</summary>
+        public bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
+        {
+            if (managerType == typeof(PropertyChangedEventManager) && e is PropertyChangedEventArgs args)
+            {
+                HandlePropertyChanged(sender, args);
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>Called when a property of an object the control listens to changes; nothing by default.</summary>
+        protected virtual void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+        }
     }
 }

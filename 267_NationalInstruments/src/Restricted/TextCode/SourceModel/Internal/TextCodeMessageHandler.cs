@@ -114,7 +114,7 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
             Log.Assert(0xD7447C73, !string.IsNullOrEmpty(linePosition), "we should get a line position");
             var locationPart = TextCodeCompilerMessage.GetLocationString(lineNumber, linePosition);
             return new TextCodeMessageCreator(
-                                message.ReportingNode,
+                                message.ReportingElement,
                                 message.OriginatingSource,
                                 message.MessageOriginContainer,
                                 message.Severity,
@@ -124,7 +124,7 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
                                 description,
                                 locationPart,
                                 message.Attributes,
-                                message.SpecAndQName,
+                                message.CompileSpecification,
                                 message.Redirector);
         }
 
@@ -132,7 +132,7 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
 
         private void HandleActionMessage(CompilerMessageCreator message)
         {
-            var node = message.ReportingNode;
+            var node = message.ReportingElement;
             // When the parameter attribute is missing, FirstOrDefault returns a default element,
             // and the casts below then depend on what its Value is.
             var param = message.Attributes.FirstOrDefault(kvp => kvp.Name == TextNodeMessageKeys.ActionMessageParameter).Value;

@@ -44,7 +44,7 @@ namespace NationalInstruments.TextCode.Editor.SourceModel.Internal
         public TextCodeMessageCreator(Element reportingNode, Element originatingSource,
             MessageOriginContainer messageOriginContainer, MessageSeverity severity, string transformCategory,
             CompilePhase compilePhase, MessageDescriptor descriptor, string arguments, string location,
-            IEnumerable<IMessageAttribute> attributes, SpecAndQName specAndQName, IRedirectMessages redirector)
+            IEnumerable<IMessageAttribute> attributes, CompileSpecification specAndQName, IRedirectMessages redirector)
             : base(reportingNode, originatingSource, messageOriginContainer, severity, transformCategory, compilePhase,
                 descriptor, arguments, attributes, specAndQName, redirector)
         {
@@ -65,7 +65,7 @@ namespace NationalInstruments.TextCode.Editor.SourceModel.Internal
                 // reporting node. This lets one creator place messages on different elements.
                 message =
                     new TextCodeCompilerMessage(elementOnWhichMessageWillBePlaced, OriginatingSource, Severity, Category, Phase, Descriptor,
-                        Description, _location, Attributes, SpecAndQName);
+                        Description, _location, Attributes, CompileSpecification);
             }
             return message;
         }

@@ -68,6 +68,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         internal const string AccessoryWarningCategory = "DAQmxAccessoryWarningCategory";
         internal const string AccessoryDisconnectedCategory = "DAQmxAccessoryDisconnectedCategory";
         private const string LocalName = "ConnectorModel";
+        private const string Namespace = DAQmxModelConstants.XmlNamespace;
 
         /// <summary>
         /// The PropertySymbol representing the connector number. By default, returns 0.

@@ -18,6 +18,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
     internal class CounterInputChannelSubsystemModel : ChannelSubsystemModel
     {
         private const string LocalName = "CounterInputChannelSubsystemModel";
+        private const string Namespace = DAQmxModelConstants.XmlNamespace;
 
         public override XName XmlElementName { get; } = XName.Get(LocalName, Namespace);
 

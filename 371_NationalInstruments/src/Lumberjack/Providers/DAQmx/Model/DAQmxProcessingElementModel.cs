@@ -27,6 +27,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
     public sealed class DAQmxProcessingElementModel : ProcessingElementModel, IReconfigureCurator, IDAQmxCeipDataLogger
     {
         private const string LocalName = "DAQmxProcessingElement";
+        private const string XmlNamespace = DAQmxModelConstants.XmlNamespace;
+        internal const string Namespace = XmlNamespace;
         private readonly LockingSourceModelCollection<DAQmxChassisModelProxy> _chassisModelProxyCollection;
         private bool _updateInputsRequested;
         private bool _updateOutputsRequested;

@@ -18,6 +18,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
     internal class DigitalInputChannelSubsystemModel : DigitalChannelSubsystemModel
     {
         private const string LocalName = "DigitalInputChannelSubsystemModel";
+        private const string Namespace = DAQmxModelConstants.XmlNamespace;
 
         public override XName XmlElementName { get; } = XName.Get(LocalName, Namespace);
 

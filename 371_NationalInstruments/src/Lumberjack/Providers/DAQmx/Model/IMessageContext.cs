@@ -4,6 +4,8 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.SourceModel;
+using IMessage = NationalInstruments.SourceModel.IMessage;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
 {

@@ -161,7 +161,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
         /// <returns>A result of the merge</returns>
         private MergeResult MergeCodeFromInliningVI(BasicObjectConversionContext context, VirtualInstrument loadedVI, Diagram diagram, SMRect bounds)
         {
-            var hasWarning = _compatibilityVITarget.Warning != MappingWarning.NoWarning;
+            var hasWarning = _compatibilityVITarget.Warning != MappingTargetWarning.NoWarning;
             FlatSequence flatSequence = null;
             FlatSequenceDiagram flatSequenceDiagram = null;
             // A warning target wraps the inlined code in a single-frame flat sequence so the

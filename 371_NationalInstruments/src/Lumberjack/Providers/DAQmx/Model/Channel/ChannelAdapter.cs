@@ -34,7 +34,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
         /// actually processed are listed.
         /// </summary>
         internal IEnumerable<UnscaledOutputProcessingElementOutputInfo> UnscaledOutputs =>
-            Components.OfType<UnscaledOutputProcessingElementOutputInfo>().Where(output => output.ProcessingElementType != ProcessingElementType.None);
+            Components.OfType<UnscaledOutputProcessingElementOutputInfo>().Where(output => output.ProcessingElementType != DAQmxProcessingElementType.None);
 
         /// <summary>
         /// Gets the primary channel model for this channel adapter.

@@ -413,6 +413,7 @@ public abstract class InputChannelModel:
 
     bool IChannelModel.Available
     {
+        get => Available;
         set => Available = value;
     }
 

@@ -180,6 +180,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
 
         bool IChannelModel.Available
         {
+            get { return base.Available; }
             set { base.Available = value; }
         }
 

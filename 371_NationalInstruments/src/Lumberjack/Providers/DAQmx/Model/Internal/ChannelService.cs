@@ -12,10 +12,11 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds;
 using NationalInstruments.PefSupervisor;
 using NationalInstruments.SourceModel;
 using NiDaq = NationalInstruments.DAQmx.Api.Internal;
-using Datasheet = NationalInstruments.DAQmx.Datasheet.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {
+    using Datasheet = NationalInstruments.DAQmx.Datasheet.Internal;
+
     /// <summary>
     /// Base for the services of one channel type; subclasses supply the hardware-specific steps,
     /// while this class fixes their order and the guards around them.

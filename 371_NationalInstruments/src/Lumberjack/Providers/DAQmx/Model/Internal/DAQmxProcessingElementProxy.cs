@@ -7,6 +7,7 @@ using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Resources;
 using NationalInstruments.PefSupervisor;
+using IOPEFEngineMessages = NationalInstruments.PefSupervisor.IOPEFEngineMessages;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.Lumberjack.DAQmx.Internal;
 using NationalInstruments.SourceModel;

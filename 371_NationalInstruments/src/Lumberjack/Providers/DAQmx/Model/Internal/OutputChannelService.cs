@@ -7,11 +7,13 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Resources;
+using NationalInstruments.PefSupervisor;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Hmi.Core.Services;
+using Action = System.Action;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

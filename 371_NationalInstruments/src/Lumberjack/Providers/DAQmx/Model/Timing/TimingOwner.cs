@@ -3,7 +3,7 @@ using System.Linq;
 using NationalInstruments.CBSCommon;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.UIModel;
+using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing
 {

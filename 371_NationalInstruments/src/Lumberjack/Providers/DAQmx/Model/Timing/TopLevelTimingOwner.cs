@@ -3,7 +3,6 @@ using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.UIModel;
 
 // ReSharper disable VirtualMemberCallInConstructor
 

@@ -78,7 +78,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Heap.View
                 switch (Style)
                 {
                     case LabVIEWFontStyles.Strikeout:
-                        return SMFontStyles.Strikeout;
+                        return SMFontStyles.Strikethrough;
                     case LabVIEWFontStyles.Italic:
                         return Weight == LabVIEWFontWeight.Bold ? SMFontStyles.BoldItalic : SMFontStyles.Italic;
                     case LabVIEWFontStyles.Underline:

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// Written new: the tests run the data capture's element of a panel control (381's ControlDataElement), which is internal.
+[assembly: InternalsVisibleTo("351_NationalInstrumentsVI.Tests")]
