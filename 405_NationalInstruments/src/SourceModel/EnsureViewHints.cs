@@ -99,8 +99,11 @@ namespace NationalInstruments.SourceModel
         ResizeParentIfNeeded = 1L << 37,
         MoveTerminalIfNeeded = 1L << 38,
 
-        // A value for the creation-time names 258's nodes give (InitHint, CreatingTerminalHint, ViewInitialization, ...; D27: one plain value).
+        // A value for the creation-time names 258's nodes give (InitHint, ViewInitialization, ...; D27: one plain value).
         Initialize = 1L << 39,
+
+        // 258's TCP nodes test CreatingTerminalHint apart from InitHint (a terminal made by wiring): a plain value of its own.
+        CreatingTerminal = 1L << 40,
     }
 }
 

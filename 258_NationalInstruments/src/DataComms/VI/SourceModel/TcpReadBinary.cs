@@ -181,7 +181,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
                     this.ArrangeListView();
                 }
             }
-            else if (hints.HasFlag(EnsureViewHints.Initialize))
+            else if (hints.HasFlag(EnsureViewHints.CreatingTerminal))
             {
                 // This will get hit if we are creating a new terminal by wiring it. We are
                 // adding a new terminal in our constructor and want the view to update when we do so.
