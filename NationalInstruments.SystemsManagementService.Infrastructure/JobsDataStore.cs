@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Threading;
 using System.Threading.Tasks;
 using NationalInstruments.Skyline.DataStore.Core;
 using NationalInstruments.Skyline.DataStore.Providers.Mongo;
@@ -16,6 +17,10 @@ namespace NationalInstruments.SystemsManagementService.Infrastructure.Jobs
         private const string ResentKey = "resent";
 
         private readonly ISelectableDataProvider<JobEntry> _provider;
+
+        // Each change reads a job and writes it whole, so changes of one job run one at a time; otherwise a
+        // change read before another's write puts back what that write changed (a result, a state).
+        private readonly SemaphoreSlim _changes = new SemaphoreSlim(1, 1);
 
         public JobsDataStore(ISelectableDataProvider<JobEntry> provider)
         {
@@ -101,56 +106,55 @@ namespace NationalInstruments.SystemsManagementService.Infrastructure.Jobs
             var notCanceled = new List<SaltJobResourceId>();
             foreach (var resourceId in resourceIds)
             {
-                var job = await GetJob(resourceId).ConfigureAwait(false);
-                if (job == null || job.IsDispatched() || (job.State != JobState.Created && job.State != JobState.Queued))
+                var canceled = await Change(resourceId, job =>
+                {
+                    if (job.IsDispatched() || (job.State != JobState.Created && job.State != JobState.Queued))
+                    {
+                        return false;
+                    }
+
+                    job.State = JobState.Canceled;
+                    return true;
+                }).ConfigureAwait(false);
+                if (!canceled)
                 {
                     notCanceled.Add(resourceId);
-                    continue;
                 }
-
-                job.State = JobState.Canceled;
-                await Save(job).ConfigureAwait(false);
             }
 
             return notCanceled;
         }
 
-        public async Task UpdateJobProgress(string jid, string minionId, object progressInfo)
-        {
-            var job = await GetJob(new SaltJobResourceId(jid, minionId)).ConfigureAwait(false);
-            if (job != null)
+        public Task UpdateJobProgress(string jid, string minionId, object progressInfo)
+            => Change(new SaltJobResourceId(jid, minionId), job =>
             {
                 job.ProgressInfo = progressInfo;
-                await Save(job).ConfigureAwait(false);
-            }
-        }
+                return true;
+            });
 
         public async Task<long> UpdateJobState(JobEntry job, JobState state)
         {
-            var stored = await GetJob(new SaltJobResourceId(job.Jid, job.Id)).ConfigureAwait(false);
-            if (stored == null || stored.State == state)
+            var changed = await Change(new SaltJobResourceId(job.Jid, job.Id), stored =>
             {
-                return 0;
-            }
+                if (stored.State == state)
+                {
+                    return false;
+                }
 
-            stored.State = state;
-            job.State = state;
-            await Save(stored).ConfigureAwait(false);
-            return 1;
+                stored.State = state;
+                job.State = state;
+                return true;
+            }).ConfigureAwait(false);
+            return changed ? 1 : 0;
         }
 
-        public async Task MarkJobAsCompleted(JobResultData result, JobState state)
-        {
-            var job = await GetJob(new SaltJobResourceId(result.Jid, result.Id)).ConfigureAwait(false);
-            if (job == null)
+        public Task MarkJobAsCompleted(JobResultData result, JobState state)
+            => Change(new SaltJobResourceId(result.Jid, result.Id), job =>
             {
-                return;
-            }
-
-            job.State = state;
-            job.Result = new JobResultEntry { Retcode = result.RetCode, Return = result.Return, Success = result.Success };
-            await Save(job).ConfigureAwait(false);
-        }
+                job.State = state;
+                job.Result = new JobResultEntry { Retcode = result.RetCode, Return = result.Return, Success = result.Success };
+                return true;
+            });
 
         public async Task<IEnumerable<JobMinion>> GetMinionsWithQueuedJobsInState(JobState state)
             => (await InState(state).ConfigureAwait(false)).Where(j => j.IsQueuedJob()).Select(j => new JobMinion(j.GetOrgId(), j.Id)).Distinct().ToList();
@@ -177,44 +181,39 @@ namespace NationalInstruments.SystemsManagementService.Infrastructure.Jobs
         public async Task<IEnumerable<JobEntry>> GetNonDispatchedRefreshJobs(JobState state)
             => (await InState(state).ConfigureAwait(false)).Where(j => j.IsOnConnectJob() && !j.IsDispatched()).ToList();
 
-        public async Task<bool> SetJobScheduledToRunTimestamp(JobEntry job)
-        {
-            var stored = await GetJob(new SaltJobResourceId(job.Jid, job.Id)).ConfigureAwait(false);
-            if (stored == null || stored.ScheduledToRunTimestamp != null)
+        public Task<bool> SetJobScheduledToRunTimestamp(JobEntry job)
+            => Change(new SaltJobResourceId(job.Jid, job.Id), stored =>
             {
-                return false;
-            }
+                if (stored.ScheduledToRunTimestamp != null)
+                {
+                    return false;
+                }
 
-            stored.ScheduledToRunTimestamp = DateTime.UtcNow;
-            job.ScheduledToRunTimestamp = stored.ScheduledToRunTimestamp;
-            await Save(stored).ConfigureAwait(false);
-            return true;
-        }
+                stored.ScheduledToRunTimestamp = DateTime.UtcNow;
+                job.ScheduledToRunTimestamp = stored.ScheduledToRunTimestamp;
+                return true;
+            });
 
-        public async Task SetJobDispatchTimestamp(JobEntry job)
-        {
-            var stored = await GetJob(new SaltJobResourceId(job.Jid, job.Id)).ConfigureAwait(false);
-            if (stored != null)
+        public Task SetJobDispatchTimestamp(JobEntry job)
+            => Change(new SaltJobResourceId(job.Jid, job.Id), stored =>
             {
                 stored.DispatchedTimestamp = DateTime.UtcNow;
                 job.DispatchedTimestamp = stored.DispatchedTimestamp;
-                await Save(stored).ConfigureAwait(false);
-            }
-        }
+                return true;
+            });
 
-        public async Task<bool> SetCompletingJobTimestamp(JobEntry job)
-        {
-            var stored = await GetJob(new SaltJobResourceId(job.Jid, job.Id)).ConfigureAwait(false);
-            if (stored == null || (stored.CompletingTimestamp != null && stored.CompletingTimestamp > DateTime.UtcNow.AddMinutes(-10)))
+        public Task<bool> SetCompletingJobTimestamp(JobEntry job)
+            => Change(new SaltJobResourceId(job.Jid, job.Id), stored =>
             {
-                return false;
-            }
+                if (stored.CompletingTimestamp != null && stored.CompletingTimestamp > DateTime.UtcNow.AddMinutes(-10))
+                {
+                    return false;
+                }
 
-            stored.CompletingTimestamp = DateTime.UtcNow;
-            job.CompletingTimestamp = stored.CompletingTimestamp;
-            await Save(stored).ConfigureAwait(false);
-            return true;
-        }
+                stored.CompletingTimestamp = DateTime.UtcNow;
+                job.CompletingTimestamp = stored.CompletingTimestamp;
+                return true;
+            });
 
         public async Task<IEnumerable<JobEntry>> GetDispatchedJobs(JobState state)
             => (await InState(state).ConfigureAwait(false)).Where(j => j.IsDispatched()).ToList();
@@ -254,21 +253,41 @@ namespace NationalInstruments.SystemsManagementService.Infrastructure.Jobs
         private async Task<IEnumerable<JobEntry>> ForMinion(string orgId, string minionId)
             => (await _provider.Get(j => j.Id == minionId).ConfigureAwait(false)).Where(j => j.GetOrgId() == orgId).ToList();
 
-        private async Task SetState(SaltJobResourceId resourceId, string key, object value)
-        {
-            var job = await GetJob(resourceId).ConfigureAwait(false);
-            if (job != null)
+        private Task SetState(SaltJobResourceId resourceId, string key, object value)
+            => Change(resourceId, job =>
             {
                 job.StateData ??= new Dictionary<string, object>();
                 job.StateData[key] = value;
-                await Save(job).ConfigureAwait(false);
-            }
-        }
+                return true;
+            });
 
         private async Task<object> GetState(SaltJobResourceId resourceId, string key)
         {
             var job = await GetJob(resourceId).ConfigureAwait(false);
             return job?.StateData != null && job.StateData.TryGetValue(key, out var value) ? value : null;
+        }
+
+        /// <summary>
+        /// Reads the job and, when it is there and the change says so, writes it back; false otherwise.
+        /// </summary>
+        private async Task<bool> Change(SaltJobResourceId resourceId, Func<JobEntry, bool> change)
+        {
+            await _changes.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                var job = await GetJob(resourceId).ConfigureAwait(false);
+                if (job == null || !change(job))
+                {
+                    return false;
+                }
+
+                await Save(job).ConfigureAwait(false);
+                return true;
+            }
+            finally
+            {
+                _changes.Release();
+            }
         }
 
         private Task Save(JobEntry job)

@@ -258,7 +258,8 @@ namespace NationalInstruments.Composition
 
         private static IEnumerable<string> AsStrings(object value)
         {
-            return value as IEnumerable<string> ?? new[] { (string)value };
+            // A part may give its licences or toggles as strings, as an object array of strings, or as one string.
+            return value as IEnumerable<string> ?? (value as IEnumerable<object>)?.Cast<string>() ?? new[] { (string)value };
         }
 
         /// <summary>

@@ -27,6 +27,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments {
 	public interface IAdornmentLayer {
 		AdornmentLayerDefinition Definition { get; }
 		ITextView View { get; }
+		/// <summary>The adornments the layer holds.</summary>
+		IList<IAdornment> Adornments { get; }
 		IAdornment AddAdornment(UIElement element, Point location, object tag);
 		IAdornment AddAdornment(UIElement element, Point location, object tag, Action<IAdornment> removedCallback);
 		IAdornment AddAdornment(UIElement element, Point location, object tag, TextSnapshotRange snapshotRange, TextRangeTrackingModes trackingModes);
@@ -75,6 +77,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments {
 
 	internal sealed class AdornmentLayer : Canvas, IAdornmentLayer {
 		private readonly List<Adornment> adornments = new List<Adornment>();
+
+		public IList<IAdornment> Adornments { get { return this.adornments.Cast<IAdornment>().ToList().AsReadOnly(); } }
 
 		public AdornmentLayer(ITextView view, AdornmentLayerDefinition definition) {
 			this.View = view;

@@ -98,6 +98,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		int CharacterIndexToOffset(int characterIndex);
 		int GetCharacterColumn(int characterIndex);
 		TextBounds GetCharacterBounds(int offset);
+		TextBounds GetCharacterBounds(TextPosition position);
 		TextBounds GetIntraTextSpacerBounds(object tagKey);
 		IEnumerable<TagSnapshotRange<TTag>> GetIntraTextSpacerTags<TTag>() where TTag : IIntraTextSpacerTag;
 		IList<TextBounds> GetTextBounds(TextRange textRange);
@@ -169,6 +170,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 			return column;
 		}
 
+		/// <summary>The bounds of the character at a position's character index on this line.</summary>
+		public TextBounds GetCharacterBounds(TextPosition position) { return this.GetCharacterBounds(this.CharacterIndexToOffset(position.Character)); }
+
 		public TextBounds GetCharacterBounds(int offset) {
 			int index = this.OffsetToCharacterIndex(offset);
 			double left = this.GetCharacterColumn(index) * this.CharacterWidth;
@@ -226,7 +230,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		IEditorViewScroller Scroller { get; }
 		IEditorViewSearcher Searcher { get; }
 		bool IsActive { get; }
-		string SelectedText { get; }
+		string SelectedText { get; set; }
 		new IEditorViewLineCollection VisibleViewLines { get; }
 		event EventHandler HighlightedResultSearchOptionsChanged;
 		event EventHandler MarginsDestroyed;
@@ -234,10 +238,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		void Activate();
 		bool DeleteSelectedText(ITextChangeType type);
 		bool DeleteSelectedText(ITextChangeType type, IEditorViewTextChangeOptions options);
+		void ExecuteEditAction(IEditAction action);
 		int FindNextWordStart();
+		bool Focus();
 		int FindPreviousWordStart();
+		ITextSnapshotReader GetReader();
 		int GetCharacterColumn(int offset);
 		int GetCharacterColumn(TextPosition position);
+		TextBounds GetCharacterBounds(int offset);
 		TextBounds GetCharacterBounds(TextPosition position);
 		IEditorViewLine GetViewLine(int offset);
 		IEditorViewLine GetViewLine(TextPosition position);
@@ -256,12 +264,15 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 	/// <summary>Moves positions by lines as the view shows them.</summary>
 	public interface IEditorViewPositionFinder {
 		TextPosition GetPositionForCharacterDelta(TextPosition position, int characterDelta, bool canMoveToOtherLines, bool useVirtualSpace);
+		TextPosition GetPositionForLineDelta(TextPosition position, int lineDelta);
 		TextPosition GetPositionForLineDelta(TextPosition position, int lineDelta, bool keepWithinDocument, bool useVirtualSpace);
 		TextPosition GetPositionForLineEnd(TextPosition position);
 	}
 
 	/// <summary>Scrolls a view.</summary>
 	public interface IEditorViewScroller {
+		void ScrollLeft();
+		void ScrollLineToVisibleMiddle();
 		void ScrollToCaret();
 		void ScrollVerticallyByLine(int lineDelta);
 	}
@@ -294,7 +305,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		TextSnapshotRange SnapshotRange { get; }
 		int StartOffset { get; set; }
 		TextPosition StartPosition { get; set; }
-		TextRange TextRange { get; }
+		TextRange TextRange { get; set; }
 		IEditorViewSelectionState CaptureState();
 		IEditorViewSelectionState CaptureState(TextRangeTrackingModes trackingModes);
 		bool CodeBlockContract();
@@ -377,6 +388,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public IList<ITextViewLine> AddedOrUpdatedViewLines { get; }
 		public IList<ITextViewLine> RemovedViewLines { get; }
 		public IList<ITextViewLine> TranslatedViewLines { get; }
+		/// <summary>The view whose text area was laid out (the view that raises the event sets it).</summary>
+		public ITextView View { get; set; }
 	}
 
 	public class TextSnapshotRangeEventArgs : EventArgs {

@@ -1,7 +1,7 @@
 // Stand-in for the syntax editor's document (a third party's library that no registry serves), compiled into the editor
 // assembly with the tree's part 348: a code document with the tree's indicator manager, an outlining manager and the
-// whitespace trim modes, trimming trailing whitespace from replaced text where the modes ask for it; replacing matches of
-// a search and aggregating the tags of its language's document taggers without a view.
+// whitespace trim modes, trimming trailing whitespace from replaced text where the modes ask for it; aggregating the tags
+// of its language's document taggers without a view (replacing matches of a search is the text document's).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,60 +42,6 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		/// <summary>The document language's registered services of a type.</summary>
 		public IList<TService> GetServices<TService>() where TService : class {
 			return (this.Language == null) ? new List<TService>() : this.Language.GetServices<TService>().ToList();
-		}
-
-		public ISearchResultSet ReplaceAll(ISearchOptions options) { return this.ReplaceAll(options, this.CurrentSnapshot.TextRange); }
-
-		/// <summary>
-		/// Replaces every match within the ranges (the whole text when none is given) in one change.
-		/// </summary>
-		public ISearchResultSet ReplaceAll(ISearchOptions options, params TextRange[] searchTextRanges) {
-			var snapshot = this.CurrentSnapshot;
-			var ranges = ((searchTextRanges == null) || (searchTextRanges.Length == 0)) ? new[] { snapshot.TextRange } : searchTextRanges;
-			var found = ranges.SelectMany(r => snapshot.FindAll(options, new TextSnapshotRange(snapshot, r.NormalizedTextRange)).Results)
-				.OrderBy(r => r.FindSnapshotRange.StartOffset).ToList();
-			if (found.Count > 0) {
-				var regex = TextSnapshotSearchExtensions.CreateRegex(options);
-				var change = snapshot.CreateTextChange(TextChangeTypes.Replace, new Text.Implementation.TextChangeOptions { OffsetDelta = TextChangeOffsetDelta.SequentialOnly });
-				foreach (var result in found)
-					change.ReplaceText(result.FindSnapshotRange.TextRange, regex.Replace(result.FindSnapshotRange.Text, options.ReplaceText ?? string.Empty));
-				change.Apply();
-			}
-			return new ReplaceResultSet(options, SearchOperationType.ReplaceAll, found);
-		}
-
-		public ISearchResultSet ReplaceNext(ISearchOptions options, int startOffset, bool canWrap) {
-			return this.ReplaceNext(options, startOffset, canWrap, this.CurrentSnapshot.TextRange);
-		}
-
-		/// <summary>
-		/// Replaces the first match at or after the offset (before it when searching up) within the range, wrapping to the
-		/// range's other end when allowed.
-		/// </summary>
-		public ISearchResultSet ReplaceNext(ISearchOptions options, int startOffset, bool canWrap, TextRange searchTextRange) {
-			var snapshot = this.CurrentSnapshot;
-			var all = snapshot.FindAll(options, new TextSnapshotRange(snapshot, searchTextRange.NormalizedTextRange)).Results;
-			ISearchResult next = options.SearchUp
-				? all.LastOrDefault(r => r.FindSnapshotRange.EndOffset <= startOffset)
-				: all.FirstOrDefault(r => r.FindSnapshotRange.StartOffset >= startOffset);
-			if ((next == null) && canWrap)
-				next = options.SearchUp ? all.LastOrDefault() : all.FirstOrDefault();
-			if (next != null) {
-				var regex = TextSnapshotSearchExtensions.CreateRegex(options);
-				this.ReplaceText(TextChangeTypes.Replace, next.FindSnapshotRange.TextRange, regex.Replace(next.FindSnapshotRange.Text, options.ReplaceText ?? string.Empty));
-			}
-			return new ReplaceResultSet(options, SearchOperationType.ReplaceNext, (next != null) ? new[] { next } : new ISearchResult[0]);
-		}
-
-		private sealed class ReplaceResultSet : ISearchResultSet {
-			public ReplaceResultSet(ISearchOptions options, SearchOperationType operationType, IList<ISearchResult> results) {
-				this.Options = options;
-				this.OperationType = operationType;
-				this.Results = results;
-			}
-			public SearchOperationType OperationType { get; }
-			public ISearchOptions Options { get; }
-			public IList<ISearchResult> Results { get; }
 		}
 
 		/// <summary>

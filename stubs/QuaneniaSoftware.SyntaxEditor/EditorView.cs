@@ -58,7 +58,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		public PropertyDictionary Properties { get { return this.properties; } }
 		public IEditorViewScroller Scroller { get { return this; } }
 		public IEditorViewSearcher Searcher { get { return this; } }
-		public string SelectedText { get { return this.CurrentSnapshot.GetSubstring(this.selection.TextRange); } }
+		/// <summary>The selected text; setting it replaces the selection with the text.</summary>
+		public string SelectedText {
+			get { return this.CurrentSnapshot.GetSubstring(this.selection.TextRange); }
+			set { this.ReplaceSelectedText(TextChangeTypes.Replace, value); }
+		}
 		public IEditorViewSelection Selection { get { return this.selection; } }
 		public SyntaxEditor SyntaxEditor { get; }
 		public Rect TextAreaViewportBounds { get { return new Rect(0, 0, this.ActualWidth, this.ActualHeight); } }
@@ -120,6 +124,12 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			this.SyntaxEditor.MacroRecording.Add(action);
 		}
 
+		/// <summary>A reader of the view's text, at the caret.</summary>
+		public ITextSnapshotReader GetReader() {
+			TextSnapshotOffset caret = this.Selection.EndSnapshotOffset;
+			return caret.Snapshot.GetReader(caret.Offset);
+		}
+
 		public int FindNextWordStart() {
 			var finder = this.SyntaxEditor.Document?.Language?.GetWordBreakFinder() ?? new DefaultWordBreakFinder();
 			return finder.FindNextWordStart(this.selection.EndSnapshotOffset);
@@ -146,6 +156,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			int lineLength = viewLine.CharacterCount;
 			return viewLine.GetCharacterColumn(Math.Min(position.Character, lineLength)) + Math.Max(0, position.Character - lineLength);
 		}
+
+		/// <summary>The bounds of the character at an offset, on the view line that holds it.</summary>
+		public TextBounds GetCharacterBounds(int offset) { return this.GetViewLine(offset).GetCharacterBounds(offset); }
 
 		public TextBounds GetCharacterBounds(TextPosition position) {
 			var viewLine = this.GetViewLine(position);
@@ -283,6 +296,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			return new TextPosition(line, snapshot.Lines[line].Length);
 		}
 
+		/// <summary>A line delta kept within the document, without virtual space.</summary>
+		public TextPosition GetPositionForLineDelta(TextPosition position, int lineDelta) { return this.GetPositionForLineDelta(position, lineDelta, true, false); }
+
 		public TextPosition GetPositionForLineDelta(TextPosition position, int lineDelta, bool keepWithinDocument, bool useVirtualSpace) {
 			int lineCount = this.CurrentSnapshot.Lines.Count;
 			int line = position.Line + lineDelta;
@@ -295,6 +311,12 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		}
 
 		public void ScrollToCaret() { }
+
+		/// <summary>Scrolls one character width to the left, not past the lines' start.</summary>
+		public void ScrollLeft() { this.FirstVisibleX = Math.Max(0, this.FirstVisibleX - this.DefaultCharacterWidth); }
+
+		/// <summary>Scrolls the caret's line to the middle of the visible lines (348's edit action of the name).</summary>
+		public void ScrollLineToVisibleMiddle() { new EditActions.ScrollLineToVisibleMiddleAction().Execute(this); }
 
 		public void ScrollVerticallyByLine(int lineDelta) {
 			this.FirstVisiblePosition = this.GetPositionForLineDelta(this.FirstVisiblePosition, lineDelta, true, false);
@@ -321,15 +343,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		/// Selects the next match after the selection (or the previous one when searching up), wrapping around.
 		/// </summary>
 		public ISearchResultSet FindNext(ISearchOptions options) {
-			var all = this.CurrentSnapshot.FindAll(options, this.GetScope(options)).Results;
-			ISearchResult next;
-			if (options.SearchUp)
-				next = all.LastOrDefault(r => r.FindSnapshotRange.EndOffset <= this.selection.FirstOffset) ?? all.LastOrDefault();
-			else
-				next = all.FirstOrDefault(r => r.FindSnapshotRange.StartOffset >= this.selection.LastOffset) ?? all.FirstOrDefault();
+			var found = this.CurrentSnapshot.FindNext(options, options.SearchUp ? this.selection.FirstOffset : this.selection.LastOffset, true, this.GetScope(options));
+			ISearchResult next = found.Results.FirstOrDefault();
 			if (next != null)
 				this.selection.SelectRange(next.FindSnapshotRange.TextRange);
-			var resultSet = new SearchResultSetView(options, SearchOperationType.FindNext, (next != null) ? new[] { next } : new ISearchResult[0]);
+			var resultSet = new SearchResultSetView(options, SearchOperationType.FindNext, found.Results) { Wrapped = found.Wrapped };
 			this.SyntaxEditor.RaiseViewSearch(new EditorViewSearchEventArgs(this, resultSet));
 			return resultSet;
 		}
@@ -383,6 +401,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			public SearchOperationType OperationType { get; }
 			public ISearchOptions Options { get; }
 			public IList<ISearchResult> Results { get; }
+			public bool Wrapped { get; set; }
 		}
 
 		#endregion

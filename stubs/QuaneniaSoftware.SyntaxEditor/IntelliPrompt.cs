@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
 using System.Windows.Media;
 using QuaneniaSoftware.Text;
+using QuaneniaSoftware.Text.RegularExpressions;
 using QuaneniaSoftware.Text.Utility;
 using QuaneniaSoftware.Text.Tagging;
 
@@ -125,6 +126,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 	public interface IParameterInfoSession : IIntelliPromptSession {
 		IList<ISignatureItem> Items { get; }
 		ISignatureItem Selection { get; set; }
+		TextSnapshotRange SnapshotRange { get; }
+		void Refresh();
 		void SelectNext();
 		void SelectPrevious();
 	}
@@ -153,29 +156,41 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 	public interface ICodeSnippetLiteralDeclaration : ICodeSnippetDeclaration {
 	}
 
-	/// <summary>A code snippet: text with fields to fill in.</summary>
-	public interface ICodeSnippet {
+	/// <summary>A code snippet: text with fields to fill in; a loaded snippet is its own metadata (a folder lists it as an item).</summary>
+	public interface ICodeSnippet : ICodeSnippetMetadata {
 		string Author { get; set; }
 		string CodeDelimiter { get; set; }
-		string CodeKind { get; set; }
-		string CodeLanguage { get; set; }
+		new CodeSnippetKind CodeKind { get; set; }
+		new string CodeLanguage { get; set; }
 		string CodeText { get; set; }
 		IList<ICodeSnippetDeclaration> Declarations { get; }
-		string Description { get; set; }
+		new string Description { get; set; }
 		string HelpUrl { get; set; }
 		IList<string> ImportedNamespaces { get; }
 		IList<string> Keywords { get; }
 		IList<ICodeSnippetAssemblyReference> References { get; }
-		string Shortcut { get; set; }
-		CodeSnippetTypes SnippetTypes { get; set; }
-		string Title { get; set; }
+		new string Shortcut { get; set; }
+		new CodeSnippetTypes SnippetTypes { get; set; }
+		new string Title { get; set; }
+	}
+
+	/// <summary>The kind of code a snippet's text is (the serializer's "Kind" attribute); Any when it names no other.</summary>
+	public enum CodeSnippetKind {
+		Any,
+		MemberBody,
+		MemberDeclaration,
+		TypeDeclaration,
+		File,
 	}
 
 	/// <summary>What is known of a snippet before it is loaded.</summary>
 	public interface ICodeSnippetMetadata {
+		CodeSnippetKind CodeKind { get; }
 		string CodeLanguage { get; }
+		string Description { get; }
 		string Shortcut { get; }
 		CodeSnippetTypes SnippetTypes { get; }
+		string Title { get; }
 		ICodeSnippet GetCodeSnippet();
 	}
 
@@ -198,6 +213,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 	public interface ICodeSnippetSelectionSession : IIntelliPromptSession {
 		string Label { get; set; }
 		ICodeSnippetFolder RootFolder { get; set; }
+		void Open(IEditorView view);
 		void PopFolder();
 	}
 }
@@ -211,10 +227,112 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 
 	/// <summary>The base of a snippet's metadata.</summary>
 	public abstract class CodeSnippetMetadataBase : ICodeSnippetMetadata {
+		public CodeSnippetKind CodeKind { get; set; }
 		public string CodeLanguage { get; set; }
+		public string Description { get; set; }
 		public string Shortcut { get; set; }
 		public CodeSnippetTypes SnippetTypes { get; set; }
+		public string Title { get; set; }
 		public abstract ICodeSnippet GetCodeSnippet();
+	}
+
+	/// <summary>A loaded code snippet (what the serializer reads); as metadata it gives itself.</summary>
+	public class CodeSnippet : CodeSnippetMetadataBase, ICodeSnippet {
+		private readonly List<ICodeSnippetDeclaration> declarations = new List<ICodeSnippetDeclaration>();
+		private readonly List<string> importedNamespaces = new List<string>();
+		private readonly List<string> keywords = new List<string>();
+		private readonly List<ICodeSnippetAssemblyReference> references = new List<ICodeSnippetAssemblyReference>();
+		public string Author { get; set; }
+		public string CodeDelimiter { get; set; }
+		public string CodeText { get; set; }
+		public IList<ICodeSnippetDeclaration> Declarations { get { return this.declarations; } }
+		public string HelpUrl { get; set; }
+		public IList<string> ImportedNamespaces { get { return this.importedNamespaces; } }
+		public IList<string> Keywords { get { return this.keywords; } }
+		public IList<ICodeSnippetAssemblyReference> References { get { return this.references; } }
+		public override ICodeSnippet GetCodeSnippet() { return this; }
+	}
+
+	/// <summary>
+	/// Offers a language's code snippets: a selection session over its root folder (insert or surround-with), and the
+	/// range of a shortcut typed before an offset.
+	/// </summary>
+	public class CodeSnippetProvider : ICodeSnippetProvider {
+		public ICodeSnippetFolder RootFolder { get; set; }
+
+		/// <summary>Opens a selection session over the root folder in the view; false when there are no snippets.</summary>
+		public bool RequestSelectionSession(IEditorView view, CodeSnippetTypes types) {
+			if (view == null)
+				throw new ArgumentNullException("view");
+			if (this.RootFolder == null)
+				return false;
+			ICodeSnippetSelectionSession session = this.CreateSelectionSession(this.RootFolder, types);
+			if (session == null)
+				return false;
+			session.Open(view);
+			return true;
+		}
+
+		protected virtual ICodeSnippetSelectionSession CreateSelectionSession(ICodeSnippetFolder rootFolder, CodeSnippetTypes snippetType) {
+			return new CodeSnippetSelectionSession { RootFolder = rootFolder };
+		}
+
+		/// <summary>The word (letters, digits, underscores) that ends at the offset: where a typed shortcut stands.</summary>
+		protected virtual TextSnapshotRange GetPossibleShortcutSnapshotRange(TextSnapshotOffset snapshotOffset) {
+			ITextSnapshot snapshot = snapshotOffset.Snapshot;
+			int start = snapshotOffset.Offset;
+			while ((start > 0) && (char.IsLetterOrDigit(snapshot[start - 1]) || (snapshot[start - 1] == '_')))
+				start--;
+			return new TextSnapshotRange(snapshot, start, snapshotOffset.Offset);
+		}
+	}
+
+	/// <summary>
+	/// A code snippet selection session: the selector over the root folder (its popup content, made when the session
+	/// opens; no popup is drawn) and the folder levels the user has stepped into.
+	/// </summary>
+	public class CodeSnippetSelectionSession : ICodeSnippetSelectionSession {
+		public bool IsOpen { get; private set; }
+		public string Label { get; set; }
+		public Primitives.IntelliPromptCodeSnippetSelector PopupContent { get; private set; }
+		public ICodeSnippetFolder RootFolder { get; set; }
+		public IIntelliPromptSessionType SessionType { get { return IntelliPromptSessionTypes.CodeSnippetSelection; } }
+		public IEditorView View { get; private set; }
+
+		public void Close(bool cancelled) {
+			if (!this.IsOpen)
+				return;
+			this.IsOpen = false;
+			this.View.SyntaxEditor.IntelliPrompt.Sessions.Remove(this);
+		}
+
+		protected virtual Primitives.IntelliPromptCodeSnippetSelector CreatePopupContent() {
+			return new Primitives.IntelliPromptCodeSnippetSelector(this);
+		}
+
+		/// <summary>Opens the session in the view, replacing the selection session open there.</summary>
+		public void Open(IEditorView view) {
+			if (view == null)
+				throw new ArgumentNullException("view");
+			view.SyntaxEditor.IntelliPrompt.CloseSessions(this.SessionType);
+			this.View = view;
+			this.PopupContent = this.CreatePopupContent();
+			this.IsOpen = true;
+			view.SyntaxEditor.IntelliPrompt.Sessions.Add(this);
+		}
+
+		/// <summary>Steps back out of the folder last stepped into.</summary>
+		public void PopFolder() {
+			if (this.PopupContent != null)
+				this.PopupContent.PopLevel();
+		}
+
+		public void Reposition() { }
+	}
+
+	/// <summary>An object declaration of a snippet: a field whose value is of a type.</summary>
+	public class CodeSnippetObjectDeclaration : CodeSnippetDeclarationBase {
+		public string Type { get; set; }
 	}
 
 	/// <summary>An item of a completion list.</summary>
@@ -223,6 +341,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 		public CompletionItem(string text) { this.Text = text; }
 		public string AutoCompletePreText { get; set; }
 		public object Description { get; set; }
+		/// <summary>The description as a content provider (the same value as <see cref="Description"/>).</summary>
+		public IContentProvider DescriptionProvider { get { return this.Description as IContentProvider; } set { this.Description = value; } }
 		public IImageSourceProvider ImageSourceProvider { get; set; }
 		public string Text { get; set; }
 		public object Tag { get; set; }
@@ -237,16 +357,17 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 
 		public CompletionSession() {
 			this.Items = new List<ICompletionItem>();
-			this.CommitCharacters = new List<char>();
-			this.AllowedCharacters = new Regex("[\\w]");
+			this.CommitCharacters = new CharClass(string.Empty);
+			this.AllowedCharacters = CharClass.Word;
 		}
 
-		public Regex AllowedCharacters { get; set; }
+		public CharClass AllowedCharacters { get; set; }
 		public bool CanCommitWithoutPopup { get; set; }
 		public bool CanFilterUnmatchedItems { get; set; }
 		public bool CanHighlightMatchedText { get; set; }
-		public IList<char> CommitCharacters { get; }
+		public CharClass CommitCharacters { get; set; }
 		public object Context { get; set; }
+		public bool IsEnterKeyHandledOnCommit { get; set; }
 		public bool IsOpen { get; private set; }
 		public IList<ICompletionItem> Items { get; }
 		public ICompletionItemMatcherCollection ItemMatchers { get { return this.itemMatchers; } }
@@ -263,6 +384,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 			this.View.SyntaxEditor.IntelliPrompt.Sessions.Remove(this);
 		}
 
+		/// <summary>Closes the session without committing an item.</summary>
+		public void Cancel() { this.Close(true); }
+
 		public void Open(IEditorView view, TextRange textRange) {
 			if (view == null)
 				throw new ArgumentNullException("view");
@@ -272,7 +396,27 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 			view.SyntaxEditor.IntelliPrompt.Sessions.Add(this);
 		}
 
+		/// <summary>Opens the session over the allowed characters typed before the caret.</summary>
+		public void Open(IEditorView view) {
+			if (view == null)
+				throw new ArgumentNullException("view");
+			TextSnapshotOffset caret = view.Selection.EndSnapshotOffset;
+			int start = caret.Offset;
+			while ((start > 0) && this.AllowedCharacters.Contains(caret.Snapshot[start - 1]))
+				start--;
+			this.Open(view, new TextRange(start, caret.Offset));
+		}
+
 		public void Reposition() { }
+
+		/// <summary>Puts the items in the comparer's order.</summary>
+		public void SortItems(IComparer<ICompletionItem> comparer) {
+			var items = new List<ICompletionItem>(this.Items);
+			items.Sort(comparer);
+			this.Items.Clear();
+			foreach (ICompletionItem item in items)
+				this.Items.Add(item);
+		}
 	}
 
 	/// <summary>A signature shown by its content provider.</summary>
@@ -296,6 +440,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 		public double MaxWidth { get; set; }
 		public bool IsOpen { get; private set; }
 		public IIntelliPromptSessionType SessionType { get { return IntelliPromptSessionTypes.ParameterInfo; } }
+		public TextSnapshotRange SnapshotRange { get; private set; }
 		public TextRange SnapshotTextRange { get; private set; }
 		public IEditorView View { get; private set; }
 
@@ -313,9 +458,13 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 			view.SyntaxEditor.IntelliPrompt.CloseSessions(this.SessionType);
 			this.View = view;
 			this.SnapshotTextRange = textRange;
+			this.SnapshotRange = new TextSnapshotRange(view.CurrentSnapshot, textRange);
 			this.IsOpen = true;
 			view.SyntaxEditor.IntelliPrompt.Sessions.Add(this);
 		}
+
+		/// <summary>Redraws the signatures after their text changed (no popup is drawn).</summary>
+		public void Refresh() { }
 
 		public void Reposition() { }
 

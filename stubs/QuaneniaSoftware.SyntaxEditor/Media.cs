@@ -1,6 +1,8 @@
 // Stand-in for the editor suite's colour helper (a third party's library that no registry serves), compiled into the
-// editor assembly with the tree's part 348, whose HTML content provider reads web colours with it.
+// editor assembly with the tree's part 348, whose HTML content provider reads web colours with it, and its visual tree
+// helper (the snippet selector finds itself from an item with it).
 using System;
+using System.Windows;
 using System.Windows.Media;
 
 namespace QuaneniaSoftware.Windows.Media {
@@ -27,5 +29,26 @@ namespace QuaneniaSoftware.Windows.Media {
 		}
 
 		public Color ToColor() { return this.color; }
+	}
+
+	/// <summary>Walks a visual tree.</summary>
+	public static class VisualTreeHelperExtended {
+
+		/// <summary>The nearest ancestor of the element (the element itself not counted) of the type, or null.</summary>
+		public static DependencyObject GetAncestor(DependencyObject element, Type ancestorType) {
+			for (DependencyObject parent = GetParent(element); parent != null; parent = GetParent(parent)) {
+				if (ancestorType.IsInstanceOfType(parent))
+					return parent;
+			}
+			return null;
+		}
+
+		private static DependencyObject GetParent(DependencyObject element) {
+			if (element == null)
+				return null;
+			if ((element is Visual) || (element is System.Windows.Media.Media3D.Visual3D))
+				return VisualTreeHelper.GetParent(element) ?? LogicalTreeHelper.GetParent(element);
+			return LogicalTreeHelper.GetParent(element);
+		}
 	}
 }

@@ -57,11 +57,29 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining {
 		IOutliningSource GetOutliningSource(ITextSnapshot snapshot);
 	}
 
-	/// <summary>Manages the outline of a document.</summary>
-	public interface IOutliningManager {
+	/// <summary>What the outline holds over a range (flags): nodes starting or ending there, expanded or collapsed.</summary>
+	[Flags]
+	public enum OutliningState {
+		None = 0,
+		HasExpandedNodeStart = 1,
+		HasCollapsedNode = 2,
+		HasExpandedNodeEnd = 4,
+		/// <summary>A node of the range is a child of the root.</summary>
+		IsTopLevel = 8,
+		/// <summary>An expanded node holds the range without starting or ending in it.</summary>
+		IsOpen = 16,
+	}
+
+	/// <summary>Manages the outline of a document; its tags are the collapsed regions.</summary>
+	public interface IOutliningManager : ITagger<ICollapsedRegionTag> {
 		OutliningMode ActiveMode { get; set; }
 		IOutliningNode RootNode { get; }
 		IOutliningNode AddManualNode(TextSnapshotRange snapshotRange, IOutliningNodeDefinition definition);
+		/// <summary>Holds back the tag changes until the batch is disposed; then one change over the whole text is raised.</summary>
+		IDisposable CreateBatch();
+		/// <summary>Expands every collapsed node that holds the offset.</summary>
+		void EnsureExpanded(TextSnapshotOffset snapshotOffset);
+		OutliningState GetOutliningState(TextSnapshotRange snapshotRange);
 		void CollapseToDefinitions();
 		void RemoveAllManualNodes();
 		void ToggleAllOutliningExpansion();
@@ -120,7 +138,89 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 		}
 
 		/// <summary>Removes every node under the root.</summary>
-		public void RemoveAllManualNodes() { ((OutliningNode)this.RootNode).Children.Clear(); }
+		public void RemoveAllManualNodes() { ((OutliningNode)this.RootNode).Children.Clear(); this.OnTagsChanged(); }
+
+		public event EventHandler<TagsChangedEventArgs> TagsChanged;
+
+		private int batchDepth;
+		private bool changedInBatch;
+
+		/// <summary>Raises TagsChanged over the whole text, or once at the end of the open batch.</summary>
+		private void OnTagsChanged() {
+			if (this.batchDepth > 0) {
+				this.changedInBatch = true;
+				return;
+			}
+			this.TagsChanged?.Invoke(this, new TagsChangedEventArgs(this.document.CurrentSnapshot.SnapshotRange));
+		}
+
+		public void EnsureExpanded(TextSnapshotOffset snapshotOffset) {
+			int offset = new TextSnapshotRange(snapshotOffset.Snapshot, snapshotOffset.Offset, snapshotOffset.Offset).TranslateTo(this.document.CurrentSnapshot).StartOffset;
+			using (this.CreateBatch()) {
+				foreach (var node in ((OutliningNode)this.RootNode).Descendants().Where(n => n.IsCollapsed && n.SnapshotRange.TextRange.Contains(offset)))
+					node.IsCollapsed = false;
+			}
+		}
+
+		public IDisposable CreateBatch() {
+			this.batchDepth++;
+			return new Batch(this);
+		}
+
+		private sealed class Batch : IDisposable {
+			private OutliningManager manager;
+			public Batch(OutliningManager manager) { this.manager = manager; }
+			public void Dispose() {
+				var m = this.manager;
+				this.manager = null;
+				if ((m == null) || (--m.batchDepth > 0) || !m.changedInBatch)
+					return;
+				m.changedInBatch = false;
+				m.OnTagsChanged();
+			}
+		}
+
+		/// <summary>The collapsed nodes that meet the ranges (an outer collapsed node hides the ones inside it).</summary>
+		public IEnumerable<TagSnapshotRange<ICollapsedRegionTag>> GetTags(NormalizedTextSnapshotRangeCollection snapshotRanges, object parameter) {
+			var result = new List<TagSnapshotRange<ICollapsedRegionTag>>();
+			this.AddCollapsed((OutliningNode)this.RootNode, snapshotRanges, result);
+			return result;
+		}
+
+		private void AddCollapsed(OutliningNode parent, NormalizedTextSnapshotRangeCollection snapshotRanges, List<TagSnapshotRange<ICollapsedRegionTag>> result) {
+			foreach (var node in parent.Children) {
+				var range = node.SnapshotRange;
+				if (!snapshotRanges.Any(r => r.TranslateTo(range.Snapshot).TextRange.OverlapsWith(range.TextRange)))
+					continue;
+				if (node.IsCollapsed)
+					result.Add(new TagSnapshotRange<ICollapsedRegionTag>(range, new CollapsedRegionTag(node.Definition?.Key)));
+				else
+					this.AddCollapsed(node, snapshotRanges, result);
+			}
+		}
+
+		/// <summary>The flags of the nodes that start or end within the range, and whether an expanded node holds it.</summary>
+		public OutliningState GetOutliningState(TextSnapshotRange snapshotRange) {
+			var range = snapshotRange.TranslateTo(this.document.CurrentSnapshot).TextRange;
+			var root = (OutliningNode)this.RootNode;
+			var state = OutliningState.None;
+			foreach (var node in root.Descendants()) {
+				var nodeRange = node.SnapshotRange.TextRange;
+				bool starts = range.Contains(nodeRange.StartOffset);
+				bool ends = range.Contains(nodeRange.EndOffset);
+				if (node.IsCollapsed && (starts || ends || nodeRange.OverlapsWith(range)))
+					state |= OutliningState.HasCollapsedNode;
+				else if (!node.IsCollapsed && starts)
+					state |= OutliningState.HasExpandedNodeStart;
+				else if (!node.IsCollapsed && ends)
+					state |= OutliningState.HasExpandedNodeEnd;
+				else if (!node.IsCollapsed && nodeRange.Contains(range))
+					state |= OutliningState.IsOpen;
+				if ((starts || ends) && root.Children.Contains(node))
+					state |= OutliningState.IsTopLevel;
+			}
+			return state;
+		}
 
 		private OutliningNode root;
 
@@ -128,7 +228,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 		public IOutliningNode RootNode {
 			get {
 				if (this.root == null)
-					this.root = new OutliningNode(this.document, this.document.CurrentSnapshot.SnapshotRange, null);
+					this.root = new OutliningNode(this, this.document.CurrentSnapshot.SnapshotRange, null);
 				return this.root;
 			}
 		}
@@ -142,7 +242,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 			OutliningNode inner;
 			while ((inner = parent.Children.FirstOrDefault(c => c.SnapshotRange.TextRange.Contains(range))) != null)
 				parent = inner;
-			var node = new OutliningNode(this.document, snapshotRange, definition) {
+			var node = new OutliningNode(this, snapshotRange, definition) {
 				IsCollapsed = (definition as OutliningNodeDefinition)?.IsDefaultCollapsed ?? false
 			};
 			foreach (var child in parent.Children.Where(c => range.Contains(c.SnapshotRange.TextRange)).ToList()) {
@@ -178,17 +278,29 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 
 		/// <summary>A node of the outline; its range follows the document's edits.</summary>
 		private sealed class OutliningNode : IOutliningNode {
+			private readonly OutliningManager manager;
 			private readonly IEditorDocument document;
 			private readonly ITextVersionRange versionRange;
-			public OutliningNode(IEditorDocument document, TextSnapshotRange snapshotRange, IOutliningNodeDefinition definition) {
-				this.document = document;
+			private bool isCollapsed;
+			public OutliningNode(OutliningManager manager, TextSnapshotRange snapshotRange, IOutliningNodeDefinition definition) {
+				this.manager = manager;
+				this.document = manager.document;
 				this.versionRange = snapshotRange.ToVersionRange(TextRangeTrackingModes.Default);
 				this.Definition = definition;
 			}
 			public List<OutliningNode> Children { get; } = new List<OutliningNode>();
 			public int Count { get { return this.Children.Count; } }
 			public IOutliningNodeDefinition Definition { get; }
-			public bool IsCollapsed { get; set; }
+			/// <summary>Whether the node is collapsed; a change is a change of the manager's collapsed-region tags.</summary>
+			public bool IsCollapsed {
+				get { return this.isCollapsed; }
+				set {
+					if (this.isCollapsed == value)
+						return;
+					this.isCollapsed = value;
+					this.manager.OnTagsChanged();
+				}
+			}
 			public TextSnapshotRange SnapshotRange {
 				get { return (this.Definition == null) ? this.document.CurrentSnapshot.SnapshotRange : this.versionRange.Translate(this.document.CurrentSnapshot); }
 			}

@@ -80,7 +80,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			set { this.StartOffset = this.Snapshot.PositionToOffset(value); }
 		}
 
-		public TextRange TextRange { get { return new TextRange(this.startOffset, this.endOffset); } }
+		/// <summary>The selected range; setting it selects the range (its start the anchor, its end the caret).</summary>
+		public TextRange TextRange {
+			get { return new TextRange(this.startOffset, this.endOffset); }
+			set { this.SelectRange(value); }
+		}
 
 		public IEditorViewSelectionState CaptureState() { return this.CaptureState(TextRangeTrackingModes.Default); }
 

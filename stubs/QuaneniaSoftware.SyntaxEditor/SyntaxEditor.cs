@@ -124,6 +124,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 			var type = (position.Character < viewLine.CharacterCount) ? HitTestResultType.ViewTextAreaOverCharacter : HitTestResultType.ViewTextAreaOverLine;
 			return new HitTestResult(type, view, viewLine, position, viewLine.CharacterIndexToOffset(position.Character));
 		}
+		/// <summary>Whether the caret's line is highlighted (held: the stand-in draws nothing).</summary>
+		public bool IsCurrentLineHighlightingEnabled { get; set; }
+		/// <summary>The border brush of the selection in the active view (held; the system's selection colour by default).</summary>
+		public System.Windows.Media.Brush SelectionBorderActiveBrush { get; set; } = SystemColors.HighlightBrush;
+		/// <summary>Whether long lines wrap (held: the stand-in's view lines never wrap).</summary>
+		public bool IsWordWrapEnabled { get; set; }
+		/// <summary>When the vertical scroll bar shows (held: the stand-in draws none).</summary>
+		public ScrollBarVisibility VerticalScrollBarVisibility { get; set; } = ScrollBarVisibility.Auto;
 		public bool IsDelimiterHighlightingEnabled { get; set; }
 		public bool IsIncrementalSearchResultHighlightingEnabled { get; set; }
 		public bool IsLicensed { get { return this.licenseToken.IsValid; } }

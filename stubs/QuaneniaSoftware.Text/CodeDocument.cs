@@ -214,6 +214,18 @@ namespace QuaneniaSoftware.Text {
 		void UnregisterService<T>(T service) where T : class;
 	}
 
+	/// <summary>Words of a snapshot, as its document's language breaks them (else the default word breaks).</summary>
+	public static class TextSnapshotWordExtensions {
+		/// <summary>The text of the word at an offset (from the current word's start to its end).</summary>
+		public static string GetWordText(this ITextSnapshot snapshot, int offset) {
+			var finder = (snapshot.Document as ICodeDocument)?.Language?.GetWordBreakFinder() ?? new Implementation.DefaultWordBreakFinder();
+			// The word's end from the offset, then its start back from that end (so a word that begins at the offset is not joined to the one before).
+			int end = finder.FindCurrentWordEnd(new TextSnapshotOffset(snapshot, offset));
+			int start = finder.FindCurrentWordStart(new TextSnapshotOffset(snapshot, end));
+			return snapshot.GetSubstring(new TextRange(start, end));
+		}
+	}
+
 	/// <summary>
 	/// Typed reads of a language's services.
 	/// </summary>

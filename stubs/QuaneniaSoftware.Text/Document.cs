@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using QuaneniaSoftware.Text.Implementation;
+using QuaneniaSoftware.Text.Searching;
 using QuaneniaSoftware.Text.Undo;
 
 namespace QuaneniaSoftware.Text {
@@ -126,6 +127,7 @@ namespace QuaneniaSoftware.Text {
 	/// </summary>
 	public interface ITextDocument {
 		ITextSnapshot CurrentSnapshot { get; }
+		bool IsModified { get; set; }
 		bool IsReadOnly { get; set; }
 		PropertyDictionary Properties { get; }
 		int TabSize { get; set; }
@@ -135,6 +137,10 @@ namespace QuaneniaSoftware.Text {
 		event EventHandler<TextSnapshotChangedEventArgs> TextChanged;
 		ITextChange CreateTextChange(ITextChangeType type);
 		ITextChange CreateTextChange(ITextChangeType type, ITextChangeOptions options);
+		/// <summary>Replaces every match of a search within the ranges (the whole text when none is given) in one change.</summary>
+		ISearchResultSet ReplaceAll(ISearchOptions options, params TextRange[] searchTextRanges);
+		/// <summary>Replaces the next match of a search from an offset within a range (wrapping when allowed).</summary>
+		ISearchResultSet ReplaceNext(ISearchOptions options, int startOffset, bool canWrap, TextRange searchTextRange);
 		bool DeleteText(ITextChangeType type, TextRange textRange);
 		bool DeleteText(ITextChangeType type, TextRange textRange, ITextChangeOptions options);
 		bool DeleteText(ITextChangeType type, int offset, int length, ITextChangeOptions options);
@@ -297,6 +303,57 @@ namespace QuaneniaSoftware.Text {
 		public bool AppendText(ITextChangeType type, string text) { return this.AppendText(type, text, null); }
 		public bool AppendText(ITextChangeType type, string text, ITextChangeOptions options) { return this.InsertText(type, this.currentSnapshot.Length, text, options); }
 		public bool DeleteText(ITextChangeType type, int offset, int length) { return this.DeleteText(type, offset, length, null); }
+		public ISearchResultSet ReplaceAll(ISearchOptions options) { return this.ReplaceAll(options, this.CurrentSnapshot.TextRange); }
+
+		/// <summary>
+		/// Replaces every match within the ranges (the whole text when none is given) in one change.
+		/// </summary>
+		public ISearchResultSet ReplaceAll(ISearchOptions options, params TextRange[] searchTextRanges) {
+			var snapshot = this.CurrentSnapshot;
+			var ranges = ((searchTextRanges == null) || (searchTextRanges.Length == 0)) ? new[] { snapshot.TextRange } : searchTextRanges;
+			var found = ranges.SelectMany(r => snapshot.FindAll(options, new TextSnapshotRange(snapshot, r.NormalizedTextRange)).Results)
+				.OrderBy(r => r.FindSnapshotRange.StartOffset).ToList();
+			if (found.Count > 0) {
+				var regex = TextSnapshotSearchExtensions.CreateRegex(options);
+				var change = snapshot.CreateTextChange(TextChangeTypes.Replace, new Implementation.TextChangeOptions { OffsetDelta = TextChangeOffsetDelta.SequentialOnly });
+				foreach (var result in found)
+					change.ReplaceText(result.FindSnapshotRange.TextRange, regex.Replace(result.FindSnapshotRange.Text, options.ReplaceText ?? string.Empty));
+				change.Apply();
+			}
+			return new ReplaceResultSet(options, SearchOperationType.ReplaceAll, found);
+		}
+
+		public ISearchResultSet ReplaceNext(ISearchOptions options, int startOffset, bool canWrap) {
+			return this.ReplaceNext(options, startOffset, canWrap, this.CurrentSnapshot.TextRange);
+		}
+
+		/// <summary>
+		/// Replaces the first match at or after the offset (before it when searching up) within the range, wrapping to the
+		/// range's other end when allowed.
+		/// </summary>
+		public ISearchResultSet ReplaceNext(ISearchOptions options, int startOffset, bool canWrap, TextRange searchTextRange) {
+			var snapshot = this.CurrentSnapshot;
+			var found = snapshot.FindNext(options, startOffset, canWrap, searchTextRange);
+			ISearchResult next = found.Results.FirstOrDefault();
+			if (next != null) {
+				var regex = TextSnapshotSearchExtensions.CreateRegex(options);
+				this.ReplaceText(TextChangeTypes.Replace, next.FindSnapshotRange.TextRange, regex.Replace(next.FindSnapshotRange.Text, options.ReplaceText ?? string.Empty));
+			}
+			return new ReplaceResultSet(options, SearchOperationType.ReplaceNext, found.Results) { Wrapped = found.Wrapped };
+		}
+
+		private sealed class ReplaceResultSet : ISearchResultSet {
+			public ReplaceResultSet(ISearchOptions options, SearchOperationType operationType, IList<ISearchResult> results) {
+				this.Options = options;
+				this.OperationType = operationType;
+				this.Results = results;
+			}
+			public SearchOperationType OperationType { get; }
+			public ISearchOptions Options { get; }
+			public IList<ISearchResult> Results { get; }
+			public bool Wrapped { get; set; }
+		}
+
 		public bool ReplaceText(ITextChangeType type, int offset, int length, string text) { return this.ReplaceText(type, offset, length, text, null); }
 		public bool SetText(ITextChangeType type, string text, ITextChangeOptions options) { return this.ReplaceText(type, this.currentSnapshot.TextRange, text, options); }
 

@@ -260,10 +260,26 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation {
 namespace QuaneniaSoftware.Text.RegularExpressions {
 
 	/// <summary>
-	/// Character classes a completion session lets through.
+	/// Character classes a completion session lets through or commits on: all, the word characters, or those of a
+	/// string; a class may be emptied.
 	/// </summary>
-	public static class CharClass {
-		public static readonly Regex All = new Regex("[\\s\\S]");
+	public class CharClass {
+		public static readonly CharClass All = new CharClass(c => true);
+		public static readonly CharClass Word = new CharClass(c => char.IsLetterOrDigit(c) || (c == '_'));
+		private Func<char, bool> contains;
+
+		public CharClass(string characters) {
+			if (characters == null)
+				throw new ArgumentNullException("characters");
+			this.contains = c => characters.IndexOf(c) >= 0;
+		}
+
+		private CharClass(Func<char, bool> contains) { this.contains = contains; }
+
+		/// <summary>Empties the set.</summary>
+		public void Clear() { this.contains = c => false; }
+
+		public bool Contains(char c) { return this.contains(c); }
 	}
 
 	/// <summary>
@@ -329,12 +345,14 @@ namespace QuaneniaSoftware.Text.Searching {
 	public interface ISearchResult {
 		TextSnapshotRange FindSnapshotRange { get; }
 		TextSnapshotRange ReplaceSnapshotRange { get; }
+		TextRange TextRange { get; }
 	}
 
 	public interface ISearchResultSet {
 		ISearchOptions Options { get; }
 		SearchOperationType OperationType { get; }
 		IList<ISearchResult> Results { get; }
+		bool Wrapped { get; }
 	}
 
 	/// <summary>
@@ -368,6 +386,7 @@ namespace QuaneniaSoftware.Text.Searching {
 		public SearchResult(TextSnapshotRange findSnapshotRange) { this.FindSnapshotRange = findSnapshotRange; }
 		public TextSnapshotRange FindSnapshotRange { get; }
 		public TextSnapshotRange ReplaceSnapshotRange { get; set; }
+		public TextRange TextRange { get { return this.FindSnapshotRange.TextRange; } }
 	}
 
 	internal sealed class SearchResultSet : ISearchResultSet {
@@ -379,6 +398,7 @@ namespace QuaneniaSoftware.Text.Searching {
 		public ISearchOptions Options { get; }
 		public SearchOperationType OperationType { get; }
 		public IList<ISearchResult> Results { get; }
+		public bool Wrapped { get; set; }
 	}
 }
 
@@ -416,18 +436,65 @@ namespace QuaneniaSoftware.Text {
 		public static ISearchResultSet FindAll(this ITextSnapshot snapshot, ISearchOptions options, TextSnapshotRange snapshotRange) {
 			if (options == null)
 				throw new ArgumentNullException("options");
+			return new SearchResultSet(options, SearchOperationType.FindAll, new ReadOnlyCollection<ISearchResult>(Matches(snapshot, options, snapshotRange, options.MaximumResultCount)));
+		}
+
+		/// <summary>
+		/// The first match within the range after the offset (before it when the options search up); when there is none and
+		/// the search may wrap, the first match from the range's other end, and the set says it wrapped.
+		/// </summary>
+		public static ISearchResultSet FindNext(this ITextSnapshot snapshot, ISearchOptions options, int startOffset, bool canWrap, TextRange searchTextRange) {
+			if (options == null)
+				throw new ArgumentNullException("options");
+			var found = new List<ISearchResult>();
+			bool wrapped = false;
+			if (!string.IsNullOrEmpty(options.FindText)) {
+				var range = searchTextRange.NormalizedTextRange;
+				var regex = CreateRegex(options);
+				string text = snapshot.GetSubstring(range);
+				// Matches are looked for at each offset, so a match that overlaps the one before it is found too.
+				int at = Math.Max(0, Math.Min(text.Length, startOffset - range.StartOffset));
+				Match match = options.SearchUp ? LastMatchEndingBy(regex, text, at) : FirstMatchFrom(regex, text, at);
+				if ((match == null) && canWrap) {
+					match = options.SearchUp ? LastMatchEndingBy(regex, text, text.Length) : FirstMatchFrom(regex, text, 0);
+					wrapped = (match != null);
+				}
+				if (match != null)
+					found.Add(new SearchResult(new TextSnapshotRange(snapshot, range.StartOffset + match.Index, range.StartOffset + match.Index + match.Length)));
+			}
+			return new SearchResultSet(options, SearchOperationType.FindNext, new ReadOnlyCollection<ISearchResult>(found)) { Wrapped = wrapped };
+		}
+
+		private static Match FirstMatchFrom(Regex regex, string text, int at) {
+			for (var match = regex.Match(text, at); match.Success; match = match.NextMatch()) {
+				if (match.Length > 0)
+					return match;
+			}
+			return null;
+		}
+
+		private static Match LastMatchEndingBy(Regex regex, string text, int end) {
+			for (int i = end - 1; i >= 0; i--) {
+				var match = regex.Match(text, i);
+				if (match.Success && (match.Index == i) && (match.Length > 0) && (match.Index + match.Length <= end))
+					return match;
+			}
+			return null;
+		}
+
+		private static List<ISearchResult> Matches(ITextSnapshot snapshot, ISearchOptions options, TextSnapshotRange snapshotRange, int maximumCount) {
 			var results = new List<ISearchResult>();
 			if (!string.IsNullOrEmpty(options.FindText)) {
 				var range = snapshotRange.IsDeleted ? snapshot.TextRange : snapshotRange.TextRange.NormalizedTextRange;
 				var regex = CreateRegex(options);
 				string text = snapshot.GetSubstring(range);
 				foreach (Match match in regex.Matches(text)) {
-					if ((match.Length == 0) || ((options.MaximumResultCount > 0) && (results.Count >= options.MaximumResultCount)))
+					if ((match.Length == 0) || ((maximumCount > 0) && (results.Count >= maximumCount)))
 						continue;
 					results.Add(new SearchResult(new TextSnapshotRange(snapshot, range.StartOffset + match.Index, range.StartOffset + match.Index + match.Length)));
 				}
 			}
-			return new SearchResultSet(options, SearchOperationType.FindAll, new ReadOnlyCollection<ISearchResult>(results));
+			return results;
 		}
 	}
 }

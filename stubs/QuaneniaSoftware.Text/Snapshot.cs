@@ -113,6 +113,10 @@ namespace QuaneniaSoftware.Text {
 		TextRange TextRange { get; }
 		TextRange TextRangeIncludingLineTerminator { get; }
 		bool Contains(int offset);
+		/// <summary>Whether the offset is this line's start.</summary>
+		bool IsLineStart(int offset);
+		/// <summary>Whether the offset is this line's end (before its terminator).</summary>
+		bool IsLineEnd(int offset);
 	}
 
 	/// <summary>
@@ -260,6 +264,8 @@ namespace QuaneniaSoftware.Text {
 		public int StartOffset { get { return this.snapshot.GetLineStart(this.Index); } }
 		/// <summary>Whether the offset stands on the line, its end (before the terminator) included.</summary>
 		public bool Contains(int offset) { return (offset >= this.StartOffset) && (offset <= this.EndOffset); }
+		public bool IsLineStart(int offset) { return offset == this.StartOffset; }
+		public bool IsLineEnd(int offset) { return offset == this.EndOffset; }
 		public string Text { get { return this.snapshot.GetSubstring(this.TextRange); } }
 		public TextRange TextRange { get { return new TextRange(this.StartOffset, this.EndOffset); } }
 		public TextRange TextRangeIncludingLineTerminator { get { return new TextRange(this.StartOffset, this.EndOffsetIncludingLineTerminator); } }
@@ -383,6 +389,7 @@ namespace QuaneniaSoftware.Text {
 		public TextPosition EndPosition { get { return this.Snapshot.OffsetToPosition(this.EndOffset); } }
 		public string Text { get { return this.Snapshot.GetSubstring(this.TextRange); } }
 		public ITextSnapshotLine StartLine { get { return this.Snapshot.Lines[this.Snapshot.Lines.IndexOf(this.StartOffset)]; } }
+		public ITextSnapshotLine EndLine { get { return this.Snapshot.Lines[this.Snapshot.Lines.IndexOf(this.EndOffset)]; } }
 
 		public bool Contains(int offset) { return this.TextRange.Contains(offset); }
 		public bool Contains(TextRange textRange) { return this.TextRange.Contains(textRange); }
@@ -392,6 +399,12 @@ namespace QuaneniaSoftware.Text {
 		}
 
 		public static implicit operator TextRange(TextSnapshotRange snapshotRange) { return snapshotRange.TextRange; }
+
+		/// <summary>Whether the range meets a range of this snapshot.</summary>
+		public bool IntersectsWith(TextRange textRange) { return this.TextRange.IntersectsWith(textRange); }
+
+		/// <summary>Whether the range overlaps a range of this snapshot.</summary>
+		public bool OverlapsWith(TextRange textRange) { return this.TextRange.OverlapsWith(textRange); }
 
 		public bool IntersectsWith(TextSnapshotRange snapshotRange) {
 			return (this.Snapshot == snapshotRange.Snapshot) && this.TextRange.IntersectsWith(snapshotRange.TextRange);

@@ -214,6 +214,9 @@ namespace QuaneniaSoftware.Text.Utility {
 		private Action<TInstance, object, TEventArgs> onEvent;
 		private Action<WeakEventListener<TInstance, TEventArgs>> onDetach;
 
+		/// <summary>A listener whose actions are set afterwards (OnEventAction, OnDetachAction).</summary>
+		public WeakEventListener(TInstance instance) : this(instance, null, null) { }
+
 		public WeakEventListener(TInstance instance, Action<TInstance, object, TEventArgs> onEvent, Action<WeakEventListener<TInstance, TEventArgs>> onDetach) {
 			if (instance == null)
 				throw new ArgumentNullException("instance");
@@ -221,6 +224,12 @@ namespace QuaneniaSoftware.Text.Utility {
 			this.onEvent = onEvent;
 			this.onDetach = onDetach;
 		}
+
+		/// <summary>What an event does for the target while it lives.</summary>
+		public Action<TInstance, object, TEventArgs> OnEventAction { get { return this.onEvent; } set { this.onEvent = value; } }
+
+		/// <summary>What detaching does (the source's event unsubscribed).</summary>
+		public Action<WeakEventListener<TInstance, TEventArgs>> OnDetachAction { get { return this.onDetach; } set { this.onDetach = value; } }
 
 		/// <summary>The handler to add to the source's event; once the target is collected, it detaches.</summary>
 		public void OnEvent(object sender, TEventArgs e) {

@@ -104,6 +104,8 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
         public bool EnsureFileExists { get; set; }
 
+        public bool EnsureValidNames { get; set; }
+
         /// <summary>Gets or sets the label of the accept button (the Win32 dialog keeps its own).</summary>
         public string OkButtonLabel { get; set; }
 
@@ -113,6 +115,9 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 
         /// <summary>Gets the chosen file (or folder).</summary>
         public string FileName => _fileNames.FirstOrDefault();
+
+        /// <summary>Gets the chosen files (or folders).</summary>
+        public IEnumerable<string> FileNames => _fileNames;
 
         public CommonFileDialogResult ShowDialog()
         {
@@ -129,6 +134,7 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
             dialog.RestoreDirectory = RestoreDirectory;
             dialog.CheckPathExists = EnsurePathExists;
             dialog.CheckFileExists = EnsureFileExists;
+            dialog.ValidateNames = EnsureValidNames;
             dialog.Filter = string.Join("|", Filters.Select(f => f.ToWin32Filter()));
             dialog.FileOk += (s, e) =>
             {
@@ -184,9 +190,11 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
     {
         public bool IsFolderPicker { get; set; }
 
+        public bool Multiselect { get; set; }
+
         internal override Microsoft.Win32.FileDialog CreateWin32Dialog()
         {
-            return new Microsoft.Win32.OpenFileDialog();
+            return new Microsoft.Win32.OpenFileDialog { Multiselect = Multiselect };
         }
 
         internal override IEnumerable<string> ChosenNames(Microsoft.Win32.FileDialog dialog)

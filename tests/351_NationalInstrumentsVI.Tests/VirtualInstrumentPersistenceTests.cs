@@ -6,6 +6,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
 using NationalInstruments.Dfir.Transforms;
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -133,6 +134,59 @@ namespace NationalInstruments.VI.Tests
             var x = builder.Map.GetDfirTerminal(add.XTerminal);
             Assert.Same(sum, x.ParentNode);
             Assert.IsType<DfirLoopIteration>(WiringHelpers.GetImmediateSourceTerminal(x).ParentNode);
+        }
+
+        [Fact]
+        public void AThisVIReferenceNodeIsBuiltToDfirAsTheReferenceToItsVI()
+        {
+            var host = CreateHost();
+            var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
+            var file = SourceFile.Create(host, vi);
+            var thisVI = ThisVIReference.Create(ElementCreateInfo.ForNew);
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () => vi.BlockDiagram.AddNode(thisVI));
+
+            var builder = CreateBuilder();
+            builder.VisitVirtualInstrument(vi);
+
+            var node = Assert.IsType<NationalInstruments.VI.Dfir.ThisVIReferenceNode>(builder.Map.GetDfirNode(thisVI));
+            Assert.Same(builder.GraphRoot.BlockDiagram, node.ParentDiagram);
+            Assert.Same(node.ReferenceOutTerminal, builder.Map.GetDfirTerminal(thisVI.ReferenceOutTerminal));
+            Assert.Equal(NationalInstruments.Dfir.DfirTypes.VIReference, node.ReferenceOutTerminal.DataType);
+        }
+
+        [Fact]
+        public void APathTypeNodeIsBuiltToDfirWithThePathTypeEnumerationAbsoluteFirst()
+        {
+            var host = CreateHost();
+            var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
+            var file = SourceFile.Create(host, vi);
+            var pathType = PathType.Create(ElementCreateInfo.ForNew);
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () => vi.BlockDiagram.AddNode(pathType));
+
+            var builder = CreateBuilder();
+            builder.VisitVirtualInstrument(vi);
+
+            var node = Assert.IsType<NationalInstruments.VI.Dfir.PathTypePrimitive>(builder.Map.GetDfirNode(pathType));
+            Assert.Same(node.OutputTerminal, builder.Map.GetDfirTerminal(pathType.OutputTerminal));
+            Assert.Equal(new[] { "Absolute", "Relative" }, node.OutputTerminal.DataType.GetEnumerationNames());
+        }
+
+        [Fact]
+        public void AGetMatrixElementsNodeStartsWithOneChunkAndGrowsByRowColumnAndElement()
+        {
+            var host = CreateHost();
+            var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
+            var file = SourceFile.Create(host, vi);
+            var node = GetMatrixElements.Create(ElementCreateInfo.ForNew);
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () => vi.BlockDiagram.AddNode(node));
+            Assert.Equal(1, node.VerticalChunkCount);
+            Assert.Equal(2, node.GrowableInputTerminals.Count());
+
+            file.TransactionManager.TransactTopLevel("Grow", TransactionPurpose.User, () => node.SetVerticalChunkCount(2));
+
+            Assert.Equal(4, node.GrowableInputTerminals.Count());
+            Assert.Equal(2, node.GrowableOutputTerminals.Count());
+            Assert.Same(node.MatrixInTerminal, node.InputTerminals.First());
         }
     }
 }

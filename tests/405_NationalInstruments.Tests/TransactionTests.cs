@@ -195,6 +195,19 @@ namespace NationalInstruments.Tests.PlatformFramework
         }
 
         [Fact]
+        public void ARecursiveTransactionIsNotUndoableAndIsNoUserNonDirtyingEdit()
+        {
+            var (file, definition) = CreateFile();
+            var manager = file.TransactionManager;
+
+            manager.TransactTopLevel("Label", TransactionPurpose.Recursive, () => definition.Label = "nested work");
+
+            Assert.Equal("nested work", definition.Label);
+            Assert.Empty(manager.UndoList);
+            Assert.NotEqual(TransactionPurpose.UserNonDirtying, TransactionPurpose.Recursive);
+        }
+
+        [Fact]
         public void AnInteractiveTransactionBegunWhileAnotherIsOpenCommitsTheOther()
         {
             var definition = new TestDefinition();

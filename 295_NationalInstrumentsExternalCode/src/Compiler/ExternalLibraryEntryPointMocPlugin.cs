@@ -19,6 +19,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.MocCommon.SourceModel;
 using Terminal = NationalInstruments.Dfir.Terminal;
 using MethodCall = NationalInstruments.Dfir.MethodCall;
+using DataAccessor = NationalInstruments.Dfir.DataAccessor;
+using DataItem = NationalInstruments.Dfir.DataItem;
+using ExtendedQualifiedNameHelper = NationalInstruments.Compiler.ExtendedQualifiedNameHelper;
+using UdrTypeHelpers = NationalInstruments.VI.UdrTypeHelpers;
 
 namespace NationalInstruments.ExternalCode.Compiler
 {
@@ -113,7 +117,7 @@ namespace NationalInstruments.ExternalCode.Compiler
             // any messages they set are still reflected.
             transforms.AddRange(GetAdditionalAfterSemanticAnalysisTransforms());
             transforms.Add(new ComputeErrorsToReflectTransform());
-            transforms.Add(new ReflectErrorsTransform());
+            transforms.Add(new ReflectErrorsTransform(CompilePhase.SemanticAnalysis));
             transforms.Add(new StandardTypeReflectionTransform());
 
             return new StandardMocTransformManager(
@@ -253,7 +257,7 @@ namespace NationalInstruments.ExternalCode.Compiler
             CreateDfirDependenciesForEntryPoint(entryPointModel, dfir);
 
             // Reentrancy is copied straight from the model; there is no mixed setting.
-            dfir.Reentrancy = entryPointModel.IsReentrant ? Reentrancy.Reentrant : Reentrancy.NotReentrant;
+            dfir.Reentrancy = entryPointModel.IsReentrant ? Reentrancy.Stateful : Reentrancy.None;
             // Inlining is off unless a subclass overrides ShouldInlineIntoCaller.
             dfir.InlineIntoCaller = ShouldInlineIntoCaller(entryPointModel);
 
@@ -464,8 +468,8 @@ namespace NationalInstruments.ExternalCode.Compiler
                 // an out-of-range argument.
                 Verifier.Verify(diagramParameter, pane != null, ExceptionGenerator.ArgumentOutOfRange, "diagramParameter");
 
-                NIParameterPassingRule inputPassingRule = NIParameterPassingRule.PassByValue;
-                NIParameterPassingRule outputPassingRule = NIParameterPassingRule.PassByValue;
+                NIParameterPassingRule inputPassingRule = NIParameterPassingRule.ByVal;
+                NIParameterPassingRule outputPassingRule = NIParameterPassingRule.ByVal;
 
                 // Only the side matching the call direction takes the usage-based passing rule;
                 // the other side stays pass by value.
@@ -482,7 +486,7 @@ namespace NationalInstruments.ExternalCode.Compiler
 
                 if (paramOut.IsError)
                 {
-                    dependencies = terminal.DfirRoot.CreateDfirDependenciesForErrorType();
+                    dependencies = DfirDependencyForTypeHelper.CreateDfirDependenciesForErrorType(terminal.DfirRoot);
                 }
                 else if (paramOut.IsInstance)
                 {
@@ -504,7 +508,7 @@ namespace NationalInstruments.ExternalCode.Compiler
                     }
                 }
 
-                var sideIndexString = ConnectorPaneTerminalExtension.GetSideIndex(pane).ToString();
+                var sideIndexString = pane.GetSideIndex().ToString();
 
                 var dataItem = terminal.DfirRoot.CreateDataItem(
                     diagramParameter.Name,

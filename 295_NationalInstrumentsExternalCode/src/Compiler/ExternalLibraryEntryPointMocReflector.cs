@@ -56,10 +56,10 @@ namespace NationalInstruments.ExternalCode.Compiler
 
         private static IDictionary<string, IDictionary<string, string>> CreateMessageDescriptionDictionary()
         {
-            return new[]
+            return ResourceManagerHelpers.ToDictionaryDictionary(new[]
             {
                 new Tuple<string, ResourceManager>("ExternalLibrary", ExternalCodeCategoryDescriptions.ResourceManager),
-            }.ToDictionaryDictionary();
+            });
         }
 
         public override string ErrorToDescription(MessageDescriptor descriptor)

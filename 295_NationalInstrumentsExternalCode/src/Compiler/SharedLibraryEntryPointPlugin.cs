@@ -267,7 +267,7 @@ namespace NationalInstruments.ExternalCode.Compiler
                 {
                     // A C character array crosses the boundary as a string, so it is converted to
                     // or from a path depending on the direction.
-                    case ParameterPathType.CCharArray:
+                    case ParameterPathType.CStringPtr:
                         if (terminal.Direction == Direction.Input)
                         {
                             // String to path, simple wiring
@@ -288,8 +288,8 @@ namespace NationalInstruments.ExternalCode.Compiler
                         break;
                     // Both native path forms already match the data type, so the terminals are
                     // wired directly.
-                    case ParameterPathType.LVPath:
-                    case ParameterPathType.LVPathWithTrueMarker:
+                    case ParameterPathType.Path:
+                    case ParameterPathType.PathPtr:
 
                         // No conversion needed, just wire them up
                         WireTogetherWithNoConversion(dataAccessor, terminal);

@@ -7,6 +7,7 @@ using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.Linking;
 using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.Shell;
+using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using System;

@@ -35,7 +35,7 @@ namespace NationalInstruments.ExternalCode.Design
 
             // BeginTransactionIfNecessary may return null when a transaction is already open, so
             // the outer transaction owns the commit and at?.Commit is skipped.
-            using (IActiveTransaction at = library.TransactionManager.BeginTransactionIfNecessary("Delete entry points and child parameter rows", TransactionPurpose.UserActionUndoable))
+            using (IActiveTransaction at = library.TransactionManager.BeginTransactionIfNecessary("Delete entry points and child parameter rows", TransactionPurpose.User))
             {
                 // parameter rows need to be deleted first so that they are removed from the data source's
                 // item group first. Otherwise, when we remove the entry point row content its child parameter

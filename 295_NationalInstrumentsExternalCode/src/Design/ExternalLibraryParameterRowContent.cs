@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.ExternalCode.SourceModel;
+using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.ExternalCode.Design

@@ -31,7 +31,7 @@ namespace NationalInstruments.ExternalCode.Design
         {
             // The transaction is found through the owning entry point's library; a null result
             // means an enclosing transaction commits instead.
-            using (IActiveTransaction at = ParameterRowContent.EntryPointRowContent.EntryPoint.LibraryDefinition.TransactionManager.BeginTransactionIfNecessary("Delete parameter rows", TransactionPurpose.UserActionUndoable))
+            using (IActiveTransaction at = ParameterRowContent.EntryPointRowContent.EntryPoint.LibraryDefinition.TransactionManager.BeginTransactionIfNecessary("Delete parameter rows", TransactionPurpose.User))
             {
                 // The row is removed from its parent's children before the model parameter is
                 // removed, so the tree never holds a row for a parameter that no longer exists.

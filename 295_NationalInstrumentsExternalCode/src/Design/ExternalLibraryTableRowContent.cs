@@ -1,4 +1,5 @@
 using NationalInstruments.Controls.Tables.Model;
+using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using System;
 using System.Collections.Generic;

@@ -14,6 +14,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.ExternalCode.SharedLibrary.Resources;
 using NationalInstruments.Design;
 using System.Windows;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.ExternalCode.Design
 {
@@ -599,7 +600,7 @@ namespace NationalInstruments.ExternalCode.Design
             // matching the *.c pattern are offered.
             var options = new PromptForStorageNameOptions(null)
             {
-                OpenStream = PromptForStorageNameOptions.OpenStreamOption.Create,
+                OpenStream = PromptForStorageNameOptions.OpenStreamOption.Write,
                 MultiSelect = false,
                 Title = SharedLibraryCommandsDescriptions.CreateCFileFilePrompt,
                 PromptForOpen = false,

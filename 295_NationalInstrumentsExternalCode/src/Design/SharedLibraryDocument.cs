@@ -205,7 +205,7 @@ namespace NationalInstruments.ExternalCode.Design
     public override System.Collections.Generic.IEnumerable<ContextualHelp.View.DocumentOverlayHelpContent> GetOverlayHelpContent()
     {
       return new System.Collections.Generic.List<ContextualHelp.View.DocumentOverlayHelpContent>() {
-        new ContextualHelp.View.DocumentOverlayHelpContent(ContextualHelp.View.OverlayHelpProviderVisualId.ManifestOverlayHelpProvider, "NI.OverlayHelp:SLIDocument", SharedLibraryDocumentResources.SharedLibraryDocument_DisplayName)
+        new ContextualHelp.View.DocumentOverlayHelpContent(ContextualHelp.View.OverlayHelpProviderVisualId.Document, "NI.OverlayHelp:SLIDocument", SharedLibraryDocumentResources.SharedLibraryDocument_DisplayName)
       };
     }
   }

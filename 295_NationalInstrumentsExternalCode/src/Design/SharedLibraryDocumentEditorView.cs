@@ -182,7 +182,7 @@ namespace NationalInstruments.ExternalCode.Design
 
       // Parameter moves are offered only when the clicked visual is bound to a parameter, in
       // addition to the expand and collapse items.
-      SharedLibraryParameterViewModel parameter = (menuArgs.OriginalSource as PlatformVisual).DataContext as SharedLibraryParameterViewModel;
+      SharedLibraryParameterViewModel parameter = PlatformVisual.CastToVisual(menuArgs.OriginalSource).DataContext as SharedLibraryParameterViewModel;
       if (parameter != null)
       {
         menuArgs.AddCommands(new[]
@@ -297,7 +297,7 @@ namespace NationalInstruments.ExternalCode.Design
             if (viewModel.View.Visual is FrameworkElement)
               (viewModel.View.Visual as FrameworkElement).BringIntoView();
           }
-          this.Designer.CompleteFindFrameworkElementForModelElement(modelElement, options, findComplete);
+          this.Designer.ViewModel.FindViewModelForModelElement(modelElement, options, findComplete);
         }
       }
     }
@@ -359,19 +359,14 @@ namespace NationalInstruments.ExternalCode.Design
     }
 
     /// <summary>
-    /// Handle property changed
+    /// Handle the read-only state changed (the document was locked or unlocked)
     /// </summary>
-    /// <param name="sender">sender to handle</param>
-    /// <param name="args">args to handle</param>
-    protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs args)
+    protected override void OnReadOnlyChanged()
     {
-      base.HandlePropertyChanged(sender, args);
-      if (args.PropertyName == "IsLocked")
-      {
-        var sharedLibraryViewModel = this.SharedLibraryViewModel;
-        if (sharedLibraryViewModel != null)
-          sharedLibraryViewModel.IsReadOnly = IsReadOnly;
-      }
+      base.OnReadOnlyChanged();
+      var sharedLibraryViewModel = this.SharedLibraryViewModel;
+      if (sharedLibraryViewModel != null)
+        sharedLibraryViewModel.IsReadOnly = IsReadOnly;
     }
 
     private void TextBoxSelectTreeViewItem(object sender, MouseButtonEventArgs e)

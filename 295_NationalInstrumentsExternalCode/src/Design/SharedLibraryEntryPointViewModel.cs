@@ -25,6 +25,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Design;
+using NationalInstruments.Core.ValueConverters;
 
 namespace NationalInstruments.ExternalCode.Design
 {
@@ -804,7 +805,7 @@ namespace NationalInstruments.ExternalCode.Design
                     {
                         Source = sharedLibraryViewModel,
                         Mode = BindingMode.OneWay,
-                        Converter = new InverseBooleanConverter()
+                        Converter = new BooleanToNotBooleanConverter()
                     };
                     _addParameterButton.SetBinding(UIElement.IsEnabledProperty, newBinding);
 
@@ -995,7 +996,7 @@ namespace NationalInstruments.ExternalCode.Design
             }
 
             TextCommandParameter.SetText(parameter,
-                entryPointViewModels.GetCommonItem(entryPoint => entryPoint.UserFacingName));
+                EnumerableHelper.GetCommonItem(entryPointViewModels, entryPoint => entryPoint.UserFacingName));
 
             return true;
         }
@@ -1210,7 +1211,7 @@ namespace NationalInstruments.ExternalCode.Design
                             CancelButtonText = ExternalCode.Resources.SharedLibraryDocument.SharedLibraryEntryPointViewModel_AbortCallbackOnUIThread_CancelButton
                         };
                         notificationDialog.ShowModal();
-                        var result = notificationDialog.Result;
+                        var result = (NIMessageBoxResult)notificationDialog.Result;
                         if (result == NIMessageBoxResult.Cancel)
                         {
                             // Cancel leaves the callback unchanged and makes no transaction.
@@ -1417,7 +1418,7 @@ namespace NationalInstruments.ExternalCode.Design
             // With several entry points selected, GetCommonItem decides the shown text when their
             // prototypes differ.
             TextCommandParameter.SetText(parameter,
-                entryPoints.GetCommonItem(entryPoint => entryPoint.FunctionPrototype));
+                EnumerableHelper.GetCommonItem(entryPoints, entryPoint => entryPoint.FunctionPrototype));
 
             return true;
         }

@@ -1366,7 +1366,7 @@ namespace NationalInstruments.ExternalCode.Design
             {
                 // Moving also needs the library view model two levels up, so its read-only flag
                 // can be checked. Without it, CanMoveParameter reports false.
-                SharedLibraryViewModel libraryViewModel = ((ViewModelBase)entryPointViewModel).ParentViewModel as SharedLibraryViewModel;
+                SharedLibraryViewModel libraryViewModel = entryPointViewModel.ParentViewModel as SharedLibraryViewModel;
                 if (libraryViewModel == null)
                 {
                     return false;
@@ -1393,7 +1393,7 @@ namespace NationalInstruments.ExternalCode.Design
 
         private static ChoiceCommandParameterChoice CreateImageChoice(object value, string imagePath, string label)
         {
-            return new ChoiceCommandParameterChoice(value, ResourceHelpers.LoadImage(typeof(IconPanelViewModel), imagePath), label);
+            return new ChoiceCommandParameterChoice(value, ResourceHelpers.LoadImage(typeof(IconPanelModel), imagePath), label);
         }
 
         static SharedLibraryParameterViewModel()

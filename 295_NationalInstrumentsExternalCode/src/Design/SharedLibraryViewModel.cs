@@ -19,6 +19,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
+using NationalInstruments.Core.ValueConverters;
+using SharedLibraryDocumentResources = NationalInstruments.ExternalCode.Resources.SharedLibraryDocument;
 
 namespace NationalInstruments.ExternalCode.Design
 {
@@ -62,13 +64,13 @@ namespace NationalInstruments.ExternalCode.Design
                 Name = "AddEntryPointButton",
                 FontFamily = new System.Windows.Media.FontFamily(SMFont.WpfDefaultFontFamily),
                 FontStyle = System.Windows.FontStyles.Italic,
-                Content = SharedLibraryDocument.SharedLibraryEntryPointViewModel_AddEntryPointButtonLabel,
+                Content = SharedLibraryDocumentResources.SharedLibraryEntryPointViewModel_AddEntryPointButtonLabel,
                 Command = AddEntryPointCommand,
                 FontSize = 12,
                 VerticalAlignment = VerticalAlignment.Top,
                 HorizontalContentAlignment = System.Windows.HorizontalAlignment.Center,
                 BorderBrush = PlatformBrushes.NIBackdropGray,
-                Foreground = PlatformBrushes.NITrueBlack,
+                Foreground = PlatformBrushes.NITrueBlackBrush,
                 Background = PlatformBrushes.NICoolWhite,
                 CommandParameter = "funcName"
             };
@@ -156,7 +158,7 @@ namespace NationalInstruments.ExternalCode.Design
                 // Null or empty paths show a bracketed placeholder label, so this getter never
                 // returns an empty string.
                 if (string.IsNullOrEmpty(Library.PlatformSpecificPathToLibrary))
-                    return string.Format(CultureInfo.CurrentCulture, "<{0}>", SharedLibraryDocument.SharedLibraryDocumentEditorViewModel_DefaultPathToLibraryLabel);
+                    return string.Format(CultureInfo.CurrentCulture, "<{0}>", SharedLibraryDocumentResources.SharedLibraryDocumentEditorViewModel_DefaultPathToLibraryLabel);
                 return Library.PlatformSpecificPathToLibrary;
             }
             set
@@ -280,7 +282,7 @@ namespace NationalInstruments.ExternalCode.Design
             {
                 Source = this,
                 Mode = BindingMode.OneWay,
-                Converter = new InverseBooleanConverter()
+                Converter = new BooleanToNotBooleanConverter()
             };
             _addEntryPointButton.SetBinding(UIElement.IsEnabledProperty, controlAddVariableIsEnable);
 
@@ -305,17 +307,17 @@ namespace NationalInstruments.ExternalCode.Design
                 return;
             }
 
-            if ((e.TransactionInfo.Purpose == TransactionPurpose.Add) || (e.TransactionInfo.Purpose == TransactionPurpose.Change))
+            if (e.TransactionInfo.Purpose == TransactionPurpose.User)
             {
-                if ((e.Reason == TransactionChangeReason.HasChangedTransaction) || (e.Reason == TransactionChangeReason.HasEndedTransaction))
+                if (e.Reason == TransactionChangeReason.Completed)
                 {
                     var selectionTag = e.TransactionInfo.Tags.OfType<UserSelectionTag>().FirstOrDefault();
 
                     // Check that the selection happened on Entry Point
-                    if (selectionTag?.RootElement is IconPanelModel)
+                    if (selectionTag?.RootModel is IconPanelModel)
                     {
                         // Find the correct view model for edit
-                        var entryPointViewModel = EntryPointViewModels.FirstOrDefault(vm => ((SharedLibraryEntryPoint)vm.Model).Icon.Model == selectionTag.RootElement);
+                        var entryPointViewModel = EntryPointViewModels.FirstOrDefault(vm => ((SharedLibraryEntryPoint)vm.Model).Icon.Model == selectionTag.RootModel);
 
                         if (entryPointViewModel != null)
                         {
@@ -429,7 +431,7 @@ namespace NationalInstruments.ExternalCode.Design
         /// </summary>
         public void AddEntryPoint(string userFacingName)
         {
-            using (var transaction = Library.TransactionManager.BeginTransaction("Add entry point: " + userFacingName, TransactionPurpose.Add))
+            using (var transaction = Library.TransactionManager.BeginTransaction("Add entry point: " + userFacingName, TransactionPurpose.User))
             {
                 //This view should not be alive in the absence of a Shared Library envoy
                 var entry = Library.AddEntryPoint(userFacingName).GetEntryPointFromEnvoy();

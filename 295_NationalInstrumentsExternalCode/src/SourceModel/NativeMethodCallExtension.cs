@@ -34,9 +34,9 @@ namespace NationalInstruments.ExternalCode.SourceModel
             switch (threadingRestriction)
             {
                 case ExternalCode.SourceModel.ThreadingRestriction.UserInterfaceThread:
-                    return DataTypes.NativeMethodThreadingRestriction.UserInterfaceThread;
+                    return DataTypes.NativeMethodThreadingRestriction.UIThread;
                 case ExternalCode.SourceModel.ThreadingRestriction.AnyThread:
-                    return DataTypes.NativeMethodThreadingRestriction.AnyThread;
+                    return DataTypes.NativeMethodThreadingRestriction.Any;
                 default:
                     throw new InvalidEnumArgumentException("Unknown threading restriction");
             }
@@ -61,14 +61,14 @@ namespace NationalInstruments.ExternalCode.SourceModel
         }
 
         /// <summary>
-        /// Only Acp and CodePage are supported. Any other value throws.
+        /// Utf8 and CodePage each map to the native encoding of the same name. Any other value throws.
         /// </summary>
         public static NativeMethodStringEncoding NativeMethodStringEncoding(this ExternalCode.SourceModel.StringEncoding stringEncoding)
         {
             switch (stringEncoding)
             {
-                case ExternalCode.SourceModel.StringEncoding.Acp:
-                    return DataTypes.NativeMethodStringEncoding.Acp;
+                case ExternalCode.SourceModel.StringEncoding.Utf8:
+                    return DataTypes.NativeMethodStringEncoding.Utf8;
                 case ExternalCode.SourceModel.StringEncoding.CodePage:
                     return DataTypes.NativeMethodStringEncoding.CodePage;
                 default:

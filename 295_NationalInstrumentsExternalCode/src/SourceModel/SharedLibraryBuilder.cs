@@ -51,7 +51,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             // partial update.
             using (IActiveTransaction transaction = sharedLibraryDefinition.TransactionManager.BeginTransaction(
                 "Add shared library entry points",
-                TransactionPurpose.NotNoop))
+                TransactionPurpose.User))
             {
                 /* Clean Out Library */
                 sharedLibraryDefinition.ClearAllEntryPoints();

@@ -88,6 +88,8 @@ namespace NationalInstruments.SourceModel
 		Legacy,
 		Advanced,
 		NoCatalog,
-		NoContexts
+		NoContexts,
+		// Named by the shared-library and .NET interface catalog items (295).
+		Ingress
 	}
 }

@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.Design
                     {
                         // A segment shows the data type of its whole wire, while the segment stays
                         // the view model.
-                        dataType = wireSegment.Wire.DataType;
+                        dataType = wireSegment.Segment.Wire.DataType;
                         viewModel = wireSegment;
                     }
                 }

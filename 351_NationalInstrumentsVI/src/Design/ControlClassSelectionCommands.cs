@@ -663,7 +663,7 @@ namespace NationalInstruments.VI.Design
 		/// <returns>The display name for the class. Returns null if no display name is found for the specified runtime type.</returns>
 		internal static string? GetDisplayNameForRuntimeType(Type runtimeType)
 		{
-			if (LocalizationHelpers.GetValidatedLocalizedStringsResourcesName(runtimeType.Assembly) is { } resourcesName)
+			if (LocalizationHelpers.GetValidatedLocalizedStringsResourcesName(runtimeType.Assembly, null) is { } resourcesName)
 			{
 				var resourceIdRoot = @"ProxyName_";
 

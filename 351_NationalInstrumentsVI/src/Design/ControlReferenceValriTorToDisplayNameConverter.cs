@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Common;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using ViRuntime = NationalInstruments.PanelRuntime;
 using FPSource = NationalInstruments.PanelCommon.SourceModel;
 

@@ -45,18 +45,17 @@ namespace NationalInstruments.VI.Design
             get
             {
                 // When the data type has no member events, the menu gets no entries at all.
-                if (DataType.HasMemberEvent())
+                if (Terminal.DataType.HasMemberEvent())
                 {
-                    foreach (var eventEntryType in DataType.GetEvents())
+                    foreach (var eventEntryType in Terminal.DataType.GetEvents())
                     {
                         // Each menu entry carries its own event in its parameter, so the shared
                         // command knows which one was chosen.
-                        yield return new ShellCommandInstance
+                        yield return new ShellCommandInstance(_changeEventCommand)
                         {
                             LabelTitle = GetLabelTitleForEvent(eventEntryType),
                             Weight = 1,
                             PopupMenuParent = MenuPathCommands.RootMenu,
-                            Command = _changeEventCommand,
                             CommandParameter = GetCommandParameterForEvent(eventEntryType)
                         };
                     }
@@ -125,7 +124,7 @@ namespace NationalInstruments.VI.Design
         {
             // The label comes from the event service of the data type's assets, in natural
             // field-name format, not from the raw type name.
-            var eventAssetProvider = DataType.GetTypeAssets(Host);
+            var eventAssetProvider = Terminal.DataType.GetTypeAssets(Host);
             var eventService = eventAssetProvider.GetEventService();
             return eventService.GetEventName(eventType.GetName(), FieldNameFormat.Natural);
         }

@@ -62,7 +62,7 @@ namespace NationalInstruments.VI.Design
 				var data = ForegroundImageData;
 				data.HorizontalAlignment = HorizontalAlignment.Stretch;
 				data.VerticalAlignment = VerticalAlignment.Stretch;
-				data.SlicingStretchMode = SlicingStretchMode.Fill;
+				data.SlicingStretchMode = SlicingStretchMode.None;
 				yield return data;
 			}
 		}

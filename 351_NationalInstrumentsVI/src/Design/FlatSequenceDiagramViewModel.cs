@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.Design
                 holes.VerticalAlignment = VerticalAlignment.Stretch;
                 // Tiling repeats the hole pattern along the stretched edges rather than scaling
                 // it.
-                holes.SlicingStretchMode = SlicingStretchMode.XandYStretchTiled;
+                holes.SlicingStretchMode = SlicingStretchMode.TiledTile;
 
                 yield return holes;
             }

@@ -116,7 +116,7 @@ namespace NationalInstruments.VI.Design
             base.OnCreateContextMenu(args);
 
             // Only Primitive layers should have these functions
-            if (args.CurrentKeywords.Contains(BindingKeywords.Editing) && (args.ViewModelSource == this))
+            if (args.CurrentKeywords.Contains(BindingKeyword.Editing) && (args.ViewModelSource == this))
             {
                 args.Add(SetGetAllVariantAttributes);
             }

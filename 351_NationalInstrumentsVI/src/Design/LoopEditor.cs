@@ -239,7 +239,7 @@ namespace NationalInstruments.VI.Design
             {
                foreach (var editor in loopEditors)
                {
-                  var visual = ((ViewModelBase) editor).View;
+                  var visual = editor.View;
                   // When there is no context menu info, the command came from the ribbon or the
                   // configuration pane rather than a right-click. The top then stays 0, which the
                   // clamping in AddShiftRegister raises to the outer top border.

@@ -31,7 +31,7 @@ namespace NationalInstruments.VI.Design
         {
             // Each getter reads the model value through GetProperty and passes it to
             // ConvertToDefault before returning it.
-            get { return this.ConvertToDefault(GetProperty(model => model.AutoIndex)); }
+            get { return this.ConvertToDefault((bool?)GetProperty((LoopTunnel model) => model.AutoIndex)); }
             set
             {
                 // Every setter wraps its change in its own named transaction, so each user action
@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public bool LastValue
         {
-            get { return this.ConvertToDefault(GetProperty(model => model.LastValue)); }
+            get { return this.ConvertToDefault((bool?)GetProperty((LoopTunnel model) => model.LastValue)); }
             set
             {
                 using (var transaction = this.TransactionManager.BeginTransaction(VIDiagram.LoopTunnel_UpdateLastValue))
@@ -73,7 +73,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public bool Concatenating
         {
-            get { return this.ConvertToDefault(GetProperty(model => model.Concatenating)); }
+            get { return this.ConvertToDefault((bool?)GetProperty((LoopTunnel model) => model.Concatenating)); }
             set
             {
                 using (var transaction = this.TransactionManager.BeginTransaction(VIDiagram.LoopTunnel_UpdateConcatenating))
@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public virtual bool CanSetAutoIndex
         {
-            get { return ConvertToDefault(GetProperty(model => model.CanSetAutoIndex)); }
+            get { return ConvertToDefault((bool?)GetProperty((LoopTunnel model) => model.CanSetAutoIndex)); }
         }
         
         /// <summary>
@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public virtual bool CanSetConcatenating
         {
-            get { return ConvertToDefault(GetProperty(model => model.CanSetConcatenating)); }
+            get { return ConvertToDefault((bool?)GetProperty((LoopTunnel model) => model.CanSetConcatenating)); }
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public virtual bool CanSetLastValue
         {
-            get { return ConvertToDefault(GetProperty(model => model.CanSetLastValue)); }
+            get { return ConvertToDefault((bool?)GetProperty((LoopTunnel model) => model.CanSetLastValue)); }
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public virtual bool CanChangeToShiftRegister
         {
-            get { return ConvertToDefault(GetProperty(model => model.CanChangeToShiftRegister)); }
+            get { return ConvertToDefault((bool?)GetProperty((LoopTunnel model) => model.CanChangeToShiftRegister)); }
         }
 
         #endregion
@@ -363,7 +363,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public bool IsConditional
         {
-            get { return this.ConvertToDefault(GetProperty(model => model.IsConditional)); }
+            get { return this.ConvertToDefault((bool?)GetProperty((LoopTunnel model) => model.IsConditional)); }
             set
             {
                 using (var transaction = this.TransactionManager.BeginTransaction(VIDiagram.LoopTunnel_UpdateIsConditional))
@@ -379,7 +379,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public virtual bool CanToggleConditionalTunnel
         {
-            get { return this.ConvertToDefault(GetProperty(model => model.CanToggleConditionalTunnel)); }
+            get { return this.ConvertToDefault((bool?)GetProperty((LoopTunnel model) => model.CanToggleConditionalTunnel)); }
         }
         
         /// <inheritdoc />

@@ -63,7 +63,7 @@ namespace NationalInstruments.VI.Design
         /// <inheritdoc cref="OpenVIReference.EnableSimultaneousCalls"/>
         public bool EnableSimultaneousCallsOnReentrantVIs
         {
-            get => GetProperty<OpenVIReference>(e => e.EnableSimultaneousCalls);
+            get => (bool)GetProperty<OpenVIReference>(e => e.EnableSimultaneousCalls);
             set
             {
                 // Each set is its own user transaction, so one undo step reverts it; setting it on
@@ -79,7 +79,7 @@ namespace NationalInstruments.VI.Design
         /// <inheritdoc cref="OpenVIReference.CallOptions"/>
         public OpenVIReferenceCallOption ConfiguredCallOption
         {
-            get => GetProperty<OpenVIReference>(e => e.CallOptions);
+            get => (OpenVIReferenceCallOption)GetProperty<OpenVIReference>(e => e.CallOptions);
             set
             {
                 using (var transaction = TransactionManager.BeginTransaction("Set Call Options", TransactionPurpose.User))

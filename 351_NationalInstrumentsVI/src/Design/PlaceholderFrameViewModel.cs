@@ -73,7 +73,7 @@ namespace NationalInstruments.VI.Design
                     Slicing = GetSlicing(),
                     HorizontalAlignment = HorizontalAlignment.Stretch,
                     VerticalAlignment = VerticalAlignment.Stretch,
-                    SlicingStretchMode = SlicingStretchMode.BestFit
+                    SlicingStretchMode = SlicingStretchMode.None
                 };
 
                 // The border is yielded before the background.

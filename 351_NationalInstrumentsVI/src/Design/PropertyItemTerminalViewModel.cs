@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.Design
                 var action = Terminal.Action;
                 // Action is a flag set, so Reset is tested with a mask and may be combined with
                 // read or write.
-                bool isReset = (action & PropertyItemAction.Reset) == PropertyItemAction.Reset;
+                bool isReset = (action & global::NationalInstruments.DataTypes.NIFieldAccessPolicies.Reset) == global::NationalInstruments.DataTypes.NIFieldAccessPolicies.Reset;
 
                 // Order glyphs from left to right
                 if (isReset)

@@ -27,7 +27,7 @@ namespace NationalInstruments.VI.Design
 		{
 			get
 			{
-				return ConvertToDefault(GetProperty((SearchAndReplaceString model) => model.IsRegularExpression));
+				return ConvertToDefault((bool?)GetProperty((SearchAndReplaceString model) => model.IsRegularExpression));
 			}
 			set
 			{

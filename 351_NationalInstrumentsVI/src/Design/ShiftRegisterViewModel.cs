@@ -128,9 +128,9 @@ namespace NationalInstruments.VI.Design
 						SMThickness depth3SliceMargin = new SMThickness(13, 10, 0, 10);
 						const string baseName = "Resources/Diagram/StructureTerminals/";
 
-						yield return new ViewModelImageData(this) { Slicing = depth3SliceMargin, SlicingStretchMode = SlicingStretchMode.CornerAndEdge, ImageUri = new ResourceUri(typeof(MocCommonResource), baseName + "ShiftReg_Depth3_Background") };
-						yield return new ViewModelImageData(this) { Slicing = depth3SliceMargin, MaskBrush = MaskBrush, SlicingStretchMode = SlicingStretchMode.CornerAndEdge, ImageUri = new ResourceUri(typeof(MocCommonResource), baseName + "ShiftReg_Depth3") };
-						yield return new ViewModelImageData(this) { Slicing = depth3SliceMargin, MaskBrush = MaskBrush, HorizontalAlignment = HorizontalAlignment.Left, SlicingStretchMode = SlicingStretchMode.Center, ImageUri = new ResourceUri(typeof(MocCommonResource), baseName + "ShiftReg_Depth3_Bottom") };
+						yield return new ViewModelImageData(this) { Slicing = depth3SliceMargin, SlicingStretchMode = SlicingStretchMode.None, ImageUri = new ResourceUri(typeof(MocCommonResource), baseName + "ShiftReg_Depth3_Background") };
+						yield return new ViewModelImageData(this) { Slicing = depth3SliceMargin, MaskBrush = MaskBrush, SlicingStretchMode = SlicingStretchMode.None, ImageUri = new ResourceUri(typeof(MocCommonResource), baseName + "ShiftReg_Depth3") };
+						yield return new ViewModelImageData(this) { Slicing = depth3SliceMargin, MaskBrush = MaskBrush, HorizontalAlignment = HorizontalAlignment.Left, SlicingStretchMode = SlicingStretchMode.None, ImageUri = new ResourceUri(typeof(MocCommonResource), baseName + "ShiftReg_Depth3_Bottom") };
 						break;
 					}
 				}
@@ -332,8 +332,8 @@ namespace NationalInstruments.VI.Design
 					// It may not agree with the right shift returned by its the
 					// RightShiftRegister property if the right shift is not connected to anything.
 					return ((vm.LeftShiftRegister.HistoryDepth == 1)
-						&& ((vm.LeftShiftRegister.Connected)
-						   || ((vm.LeftShiftRegister.RightShiftRegister != null) && (vm.LeftShiftRegister.RightShiftRegister.Connected))));
+						&& ((vm.LeftShiftRegister.BorderNodeTerminals.Any(t => t.Connected))
+						   || ((vm.LeftShiftRegister.RightShiftRegister != null) && (vm.LeftShiftRegister.RightShiftRegister.BorderNodeTerminals.Any(t => t.Connected)))));
 				});
 			}
 			return false;

@@ -104,7 +104,7 @@ namespace NationalInstruments.VI.Design
 		{
 			get
 			{
-				return ConvertToDefault(GetProperty((StackedStructureTunnel model) => model.DefaultIfUnwired));
+				return ConvertToDefault((bool?)GetProperty((StackedStructureTunnel model) => model.DefaultIfUnwired));
 			}
 			set
 			{
@@ -317,25 +317,25 @@ namespace NationalInstruments.VI.Design
 		/// <summary>Whether the command can be set.</summary>
 		public bool CanSetDefaultIfUnwired
 		{
-			get { return ConvertToDefault(GetProperty((StackedStructureTunnel model) => model.CanSetDefaultIfUnwired)); }
+			get { return ConvertToDefault((bool?)GetProperty((StackedStructureTunnel model) => model.CanSetDefaultIfUnwired)); }
 		}
 
 		/// <summary>Whether the command can be set.</summary>
 		public bool CanSetLinkedTunnel
 		{
-			get { return ConvertToDefault(GetProperty((StackedStructureTunnel model) => model.CanSetLinkedTunnel)); }
+			get { return ConvertToDefault((bool?)GetProperty((StackedStructureTunnel model) => model.CanSetLinkedTunnel)); }
 		}
 
 		/// <summary>Whether the tunnel is output or unknown tunnel.</summary>
 		public bool IsOutputOrUnknownTunnel
 		{
-			get { return ConvertToDefault(GetProperty((StackedStructureTunnel model) => model.IsOutputOrUnknownTunnel)); }
+			get { return ConvertToDefault((bool?)GetProperty((StackedStructureTunnel model) => model.IsOutputOrUnknownTunnel)); }
 		}
 
 		/// <summary>Whether the has a linked tunnel.</summary>
 		public bool HasLinkedTunnel
 		{
-			get { return ConvertToDefault(GetProperty((StackedStructureTunnel model) => model.HasLinkedTunnel)); }
+			get { return ConvertToDefault((bool?)GetProperty((StackedStructureTunnel model) => model.HasLinkedTunnel)); }
 		}
 		#endregion Derived Properties
 

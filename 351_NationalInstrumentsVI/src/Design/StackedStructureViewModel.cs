@@ -105,7 +105,7 @@ namespace NationalInstruments.VI.Design
                 specialBorder.Opacity = BorderOpacity;
                 specialBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 specialBorder.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-                specialBorder.SlicingStretchMode = SlicingStretchMode.StretchBorders;
+                specialBorder.SlicingStretchMode = SlicingStretchMode.None;
                 yield return specialBorder;
             }
         }

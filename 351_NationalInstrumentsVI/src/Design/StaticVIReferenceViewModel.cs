@@ -238,7 +238,7 @@ namespace NationalInstruments.VI.Design
             }
 
             // If the target is already open, its existing editor is activated.
-            target.Edit(new EditDocumentInfo { ActivateExistingMode = ActivateExistingMode.Activate });
+            target.Edit(new EditDocumentInfo { ActivateExistingMode = ActivateExistingMode.ActivateAny });
         }
 
         #region Shell Command Methods
@@ -310,7 +310,7 @@ namespace NationalInstruments.VI.Design
         /// <returns>true if all of the selected items a valid</returns>
         private static bool OnCanSetReferencedVIRelayCommand(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
-            var staticVIReferences = selection.GetSelectedModels<StaticVIReference>();
+            var staticVIReferences = selection.GetSelectedModels<StaticVIReference>().ToList();
             if (parameter is TextCommandParameter viNameparameter)
             {
                 // This can-execute handler is used to refresh the read-only name display and
@@ -331,8 +331,8 @@ namespace NationalInstruments.VI.Design
             // A common value with no value means the selected references point to different
             // targets. An empty qualified name means none of them has a target. Both cases are
             // shown as italic placeholder text.
-            var commonTarget = staticVIReferences.GetCommonValue(s => s.TargetName);
-            if (!commonTarget.HasValue)
+            var hasCommonTarget = staticVIReferences.Select(s => s.TargetName).TryGetCommonValue(out var commonTarget);
+            if (!hasCommonTarget)
             {
                 viNameParameter.Text = LocalizedStrings.StaticVIReference_ReferencedVI_Multiple;
                 viNameParameter.Italicize = true;
@@ -344,7 +344,7 @@ namespace NationalInstruments.VI.Design
             }
             else
             {
-                viNameParameter.Text = commonTarget.Value.ToUserVisibleString();
+                viNameParameter.Text = commonTarget.ToUserVisibleString();
                 viNameParameter.Italicize = false;
             }
         }
@@ -384,7 +384,7 @@ namespace NationalInstruments.VI.Design
 
         internal static void ConfigureSelectedNodes(IEnumerable<IViewModel> selection, Envoy selectedVIEnvoy)
         {
-            var staticVIReferences = selection.GetSelectedModels<StaticVIReference>();
+            var staticVIReferences = selection.GetSelectedModels<StaticVIReference>().ToList();
             // An empty selection is only reported. Execution then goes on, and First() will throw
             // on the empty collection.
             if (staticVIReferences.Count == 0)
@@ -434,7 +434,7 @@ namespace NationalInstruments.VI.Design
             var accessScopeVerifyResults = GTypeAccessScopeVerifier.VerifyAccessScope(
                 potentialTargetDeclaringType, potentialTargetVIEnvoy.MakeAbsoluteQualifiedName(),
                 activeVIDeclaringType, activeVIEnvoy.MakeRelativeDependencyName());
-            return accessScopeVerifyResults == GTypeAccessScopeValidity.IsValid;
+            return accessScopeVerifyResults == GTypeAccessScopeValidity.Valid;
         }
 
         #endregion

@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.Design
       {
         // The primitive bullet is yielded first so that the conversion image is drawn on top of
         // it.
-        yield return this.GetPrimitiveBullet();
+        yield return StockAssets.GetPrimitiveBullet(this);
 
         yield return new ViewModelImageData(this)
         {

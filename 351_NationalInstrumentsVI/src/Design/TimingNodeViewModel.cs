@@ -150,7 +150,7 @@ namespace NationalInstruments.VI.Design
         ICompositionHost host,
         DocumentEditSite site)
     {
-      var counterSize = (TimingCounterSize)((ChoiceCommandParameter)parameter).SelectedChoice.Value;
+      var counterSize = (TimingCounterSize)((ChoiceCommandParameterChoice)((ChoiceCommandParameter)parameter).SelectedChoice).Value;
       var nodes = selection.OfType<TimingNodeViewModel>().ToList();
       // An empty selection returns before First() is called, so no exception is thrown.
       if (nodes.IsEmpty())

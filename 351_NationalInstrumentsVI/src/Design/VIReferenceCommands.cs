@@ -26,6 +26,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Resources;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.Design
 {
@@ -269,7 +271,7 @@ namespace NationalInstruments.VI.Design
     {
       // This builds a tree from the project explorer root, filtered relative to the active
       // document's envoy.
-      var accessibleVITree = await CreateAccessibleVIHierarchyAsync(ProjectExplorerViewModelUtilities.GetProjectExplorerViewModelFromEditSite(site).Root, site.ActiveDocument.Envoy, isAccessibleFromActiveVIAsync);
+      var accessibleVITree = await CreateAccessibleVIHierarchyAsync(ProjectExplorerViewModelUtilities.GetProjectExplorerViewModelFromEditSite(site).RootItem, site.ActiveDocument.Envoy, isAccessibleFromActiveVIAsync);
       // The root can be null if nothing accessible was found. ToEnumerable is given that result as
       // it is.
       return new FilteredTreeViewSelectionWindow(accessibleVITree.ToEnumerable())
@@ -284,9 +286,9 @@ namespace NationalInstruments.VI.Design
         WindowStartupLocation = WindowStartupLocation.CenterOwner,
         FilteredTreeView =
         {
-          SelectionMode = FilteredTreeViewSelectionMode.Single,
+          SelectionMode = FilteredTreeView.FilteredTreeViewSelectionMode.Single,
           OnlyLeavesSelectable = true,
-          SearchResultsDisplayMode = FilteredTreeViewSearchDisplayMode.MatchingItemsOnly
+          SearchResultsDisplayMode = FilteredTreeView.FilteredTreeViewSearchDisplayMode.MatchingItemsOnly
         }
       };
     }
@@ -294,7 +296,7 @@ namespace NationalInstruments.VI.Design
     private static async Task<FilteredTreeViewItem> CreateAccessibleVIHierarchyAsync(ProjectItemViewModel projectItem, Envoy activeVIEnvoy, IsAccessibleFromActiveVIAsync isAccessibleFromActiveVIAsync)
     {
       // Excluded items and their whole subtrees are dropped.
-      if (projectItem.IsExcludedItem)
+      if (projectItem.IsExcluded)
       {
         return null;
       }

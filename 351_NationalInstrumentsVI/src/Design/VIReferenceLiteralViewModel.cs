@@ -15,6 +15,8 @@ using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Composition;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel.Envoys;
+using MethodCall = NationalInstruments.SourceModel.MethodCall;
 
 namespace NationalInstruments.VI.Design
 {

@@ -109,10 +109,10 @@ namespace NationalInstruments.VI.Dfir
             // Decomposition happens before type propagation, so the stored DataType is used here
             // rather than a propagated one.
             var node = FeedbackInputNode.Create(diagram, EnableTerminalVisible, DelayCount,
-                InitializerType == InitializerType.OnFirstCall ? InitStyle.FirstCallInit : InitStyle.CompileLoadInit, null, DataType);
+                InitializerType == InitializerType.OnFirstCall ? InitializationStyle.InitializeOnFirstCall : InitializationStyle.InitializeOnCompileLoad, null, DataType);
             var outputNode = node.OutputNode;
 
-            terminalAssociator.AssociateTerminalByIdentifier("initial value", outputNode.InitTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier("initial value", outputNode.InitialValueInTerminal);
             terminalAssociator.AssociateTerminalByIdentifier("input", node.FeedbackTerminal);
             terminalAssociator.AssociateTerminalByIdentifier("output", outputNode.OutputTerminal);
             // The enable terminal exists only when it is visible, so it is associated only in that

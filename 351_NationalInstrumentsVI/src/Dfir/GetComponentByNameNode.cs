@@ -184,7 +184,7 @@ namespace NationalInstruments.VI.Dfir
             builder.AddParameter(NativeMethodParameterType.AdaptToTypePointerToHandle, ErrorParameterName, NIParameterPassingRule.Input, NIParameterPassingRule.InputOutputWithIndependentTypes); // Error
             var methodSignature = builder.CreateNativeMethodType();
             // Create the method call node
-            return MethodCall.CreateWithErrorTerminals(diagram, methodSignature);
+            return MethodCall.CreateWithErrorTerminals(diagram, methodSignature, global::NationalInstruments.ExecutionFramework.CompilableDefinitionName.Empty);
         }
         #region terminal handling
         private void HandleInputTerminals(MethodCall methodCall, DecompositionTerminalAssociator terminalAssociator)
@@ -198,7 +198,7 @@ namespace NationalInstruments.VI.Dfir
             // the call runs at all.
             var errConstant = Constant.Create(diagram, PFTypes.Error.CreateDefaultValue(), PFTypes.Error);
             WiringHelpers.WireTogether(errConstant.OutputTerminal, errParameter);
-            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, methodCall.ErrorInputTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, methodCall.ErrorInTerminal);
             
             // Reference
             var refParameter = methodCall.GetTerminalByName(ApplicationReferenceParameterName);
@@ -233,7 +233,7 @@ namespace NationalInstruments.VI.Dfir
             // but stacking the is more visually apealling in the diagram itself.
             var errorMerge = MergeErrorsNode.Create(diagram, 2);
 
-            WiringHelpers.WireTogether(methodCall.ErrorOutputTerminal, errorMerge.ErrorInTerminals.First());
+            WiringHelpers.WireTogether(methodCall.ErrorOutTerminal, errorMerge.ErrorInTerminals.First());
             WiringHelpers.WireTogether(methodCall.GetTerminalByName(ErrorParameterName + OutputParameterSuffix), errorMerge.ErrorInTerminals.ElementAt(1)); // from the native function
 
             terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminal.Name, errorMerge.ErrorOutTerminal);

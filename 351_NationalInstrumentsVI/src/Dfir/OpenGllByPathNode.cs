@@ -270,7 +270,7 @@ namespace NationalInstruments.VI.Dfir
             typeBuilder.AddParameter(NativeMethodParameterType.AdaptToTypePointerToHandle, ErrorParameterName, NIParameterPassingRule.MustPass, NIParameterPassingRule.MustReceiveInplace);
             ValriTor newType = typeBuilder.CreateNativeMethodType();
 
-            return MethodCall.CreateWithErrorTerminals(diagram, newType, ExtendedQualifiedName.Empty);
+            return MethodCall.CreateWithErrorTerminals(diagram, newType, global::NationalInstruments.ExecutionFramework.CompilableDefinitionName.Empty);
         }
 
         /// <summary>
@@ -290,7 +290,7 @@ namespace NationalInstruments.VI.Dfir
 
             WiringHelpers.WireTogether(errorInConstant.OutputTerminal, methodCall.GetTerminalByName(ErrorParameterName + InputParameterSuffix));
 
-            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, methodCall.ErrorInputTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, methodCall.ErrorInTerminal);
 
             var refnumInMethodCall = methodCall.GetTerminalByName(ApplicationReferenceParameterName);
             var refnumInConstant = Constant.Create(diagram, PFTypes.UInt32.CreateDefaultValue(), PFTypes.UInt32);
@@ -325,7 +325,7 @@ namespace NationalInstruments.VI.Dfir
             // error parameter's output, so the node reports both.
             MergeErrorsNode errorsNode = MergeErrorsNode.Create(diagram, 2);
 
-            WiringHelpers.WireTogether(methodCall.ErrorOutputTerminal, errorsNode.ErrorInTerminals.First());
+            WiringHelpers.WireTogether(methodCall.ErrorOutTerminal, errorsNode.ErrorInTerminals.First());
             WiringHelpers.WireTogether(methodCall.GetTerminalByName(ErrorParameterName + OutputParameterSuffix), errorsNode.ErrorInTerminals.ElementAt(1));
             terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminal.Name, errorsNode.ErrorOutTerminal);
             // When the GLL reference output is unwired, no typecast is built, so the native return

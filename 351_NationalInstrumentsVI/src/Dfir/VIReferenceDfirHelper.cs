@@ -135,7 +135,7 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="viReferenceTerminal">The output VI reference wire</param>
         /// <param name="errorInTerminal">The error wire going in</param>
         /// <param name="errorOutTerminal">The error wire coming out</param>
-        private static void GenerateGetThisReference(Diagram diagram, out Terminal viReferenceTerminal, out Terminal errorInTerminal, out Terminal errorOutTerminal)
+        internal static void GenerateGetThisReference(Diagram diagram, out Terminal viReferenceTerminal, out Terminal errorInTerminal, out Terminal errorOutTerminal)
         {
             // The native entry point is confined to the main station thread and returns the VI
             // reference as VIReferenceType.
@@ -145,7 +145,7 @@ namespace NationalInstruments.VI.Dfir
                 ThreadingRestriction = NativeMethodThreadingRestriction.ApplicationMainThread
             }.CreateNativeMethodType();
 
-            var getThisVIMethodCall = MethodCall.CreateWithErrorTerminals(diagram, getThisVINativeMethodSignature, ExtendedQualifiedName.Empty);
+            var getThisVIMethodCall = MethodCall.CreateWithErrorTerminals(diagram, getThisVINativeMethodSignature, CompilableDefinitionName.Empty);
             // "return", "#eo" and "#ei" are the terminal names CreateWithErrorTerminals gives the
             // return value and the error pair.
             viReferenceTerminal = getThisVIMethodCall.GetTerminalByName("return");

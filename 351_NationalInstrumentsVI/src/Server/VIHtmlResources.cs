@@ -129,7 +129,7 @@ namespace NationalInstruments.VI.Server
       {
          var resources = config.Minified ? _minifiedResources : _resources;
 
-         var resourceList = resources[FilesKey]
+         var resourceList = ((JsonArray) resources[FilesKey])
             .Where(rsrc =>
             {
                if (IsResourceForJSTestsOnly(rsrc))
@@ -147,7 +147,7 @@ namespace NationalInstruments.VI.Server
                // to them.
                if (rsrc.ContainsKey(LocationsKey))
                {
-                  resourceLocations = rsrc[LocationsKey].Select(loc => (string) loc).ToHashSet();
+                  resourceLocations = ((JsonArray) rsrc[LocationsKey]).Select(loc => (string) loc).ToHashSet();
                }
                if (!resourceLocations.Contains(config.Location.ToString()))
                {
@@ -194,7 +194,7 @@ namespace NationalInstruments.VI.Server
       /// </summary>
       private IEnumerable<HtmlVIResourceDirectory> ComputeDirectories(JsonObject resources)
       {
-         return from rsrc in resources[DirectoriesKey]
+         return from rsrc in (JsonArray) resources[DirectoriesKey]
                 let isForJSTestsOnly = IsResourceForJSTestsOnly(rsrc)
                 where !isForJSTestsOnly
                 let directoryPath = (string) rsrc[PathKey]

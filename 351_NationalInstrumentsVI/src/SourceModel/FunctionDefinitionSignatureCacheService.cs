@@ -23,7 +23,7 @@ namespace NationalInstruments.VI.SourceModel
       /// <summary>
       /// Property for target FunctionDefinition.
       /// </summary>
-      public FunctionDefinition FunctionDefinition { get => TargetModel as FunctionDefinition; }
+      public FunctionDefinition FunctionDefinition { get => AssociatedEnvoy?.ReferenceDefinition as FunctionDefinition; }
 
       /// <inheritdoc/>
       protected override BasicModelCache CreateBasicModelCache()
@@ -136,7 +136,7 @@ namespace NationalInstruments.VI.SourceModel
       /// </summary>
       private DataAccessor FindDataAccessorForTerminal(string terminalDescription)
       {
-         var dictionary = AssociatedEnvoy.GetLocalizedStringsDictionary();
+         var dictionary = AssociatedEnvoy.GetLocalizedStringsDictionaryAttachIfNecessary();
          // We need to find the parameter associated with this terminal.
          foreach (var dataItem in FunctionDefinition.DataItems)
          {
@@ -279,7 +279,7 @@ namespace NationalInstruments.VI.SourceModel
       {
          currentValue = null;
          // A null target model returns false before FunctionDefinition is dereferenced.
-         if (TargetModel == null)
+         if (AssociatedEnvoy?.ReferenceDefinition == null)
          {
             return false;
          }

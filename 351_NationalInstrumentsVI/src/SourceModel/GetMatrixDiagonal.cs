@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
 			Width = 40;
 			var matrixIn = new NodeTerminal(Direction.Input, SolvaNia.DoubleArray2D, MatrixInTerminalIdentifier, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0, 0, 5));
             AddComponent(matrixIn);
-			SetVerticalChunkCount(1, GrowNodeResizeDirection.Down);
+			this.SetVerticalChunkCount(1, GrowNodeResizeDirection.Down);
 			this.RecalculateNodeHeight();
 		}
 		

@@ -8,6 +8,7 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.CommonModel;
 
 // ReSharper disable StringLiteralTypo
 

@@ -189,7 +189,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 info.FixupRegistrar.RegisterPostParseFixup(this, (element, services) =>
                 {
-                    element.EnsureView(EnsureViewHints.IconViewAuthoritative | EnsureViewHints.ForParse);
+                    ((IViewElement)element).EnsureView(EnsureViewHints.IconViewAuthoritative | EnsureViewHints.ForParse);
                 });
             }
         }

@@ -184,7 +184,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The DFIR primitive is built without using terminalInfo, so the terminal order above
             // must already match the primitive's.
-            return ReadFromBinaryFilePrimitive.Create(null);
+            return Dfir.ReadFromBinaryFilePrimitive.Create(null);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.SourceModel
       {
          // Null when the target model is not a VirtualInstrument, including when no model is
          // loaded.
-         get { return TargetModel as VirtualInstrument; }
+         get { return AssociatedEnvoy?.ReferenceDefinition as VirtualInstrument; }
       }
    }
 }

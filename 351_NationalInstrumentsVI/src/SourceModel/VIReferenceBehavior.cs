@@ -26,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // The element lives in the common MOC namespace, not the VI namespace, so the
                 // parser looks it up under that namespace.
-                return XName.Get(VIReferenceBehavior.ElementName, MocCommonElement.XmlNamespace);
+                return XName.Get(VIReferenceBehavior.ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
             }
         }
 

@@ -596,7 +596,7 @@ namespace NationalInstruments.VI.WebServer
                 var embeddedRequestUri = new Uri(_serverUriWithPrefix, redirectUrlWithoutRedirectSegment);
                 // Goes through Uri.AbsoluteUri so the target is written in normalized form.
                 var embeddedRequestUriStringFixedCasing = embeddedRequestUri.AbsoluteUri;
-                if (FeatureToggles.VIFeatureToggles.IsJavaScriptVerboseLoggingEnabled)
+                if (FeatureToggles.PlatformFrameworkFeatureToggles.IsJavaScriptVerboseLoggingEnabled)
                 {
                     // The fragment is never sent to the server; only the browser page sees it.
                     embeddedRequestUriStringFixedCasing += "#webviverboselogging";
@@ -742,7 +742,7 @@ namespace NationalInstruments.VI.WebServer
             // The remaining path is still escaped; it is split into segments to form a qualified
             // name.
             string projectResourceUriPath = requestUri.AbsoluteUri.Substring(preambleUri.AbsoluteUri.Length);
-            var envoyQualifiedName = new QualifiedName(VIWebServerUrlHelpers.GetStringSegmentsFromUriPath(projectResourceUriPath));
+            var envoyQualifiedName = new QualifiedName(WebServerUrlUtilities.GetStringSegmentsFromUriPath(projectResourceUriPath));
             // Depends on a registered envoy; _project is null otherwise and this line would throw.
             Envoy envoy = _project.Resolve(envoyQualifiedName).FirstOrDefault();
             if (envoy != null
@@ -870,7 +870,7 @@ namespace NationalInstruments.VI.WebServer
         {
             // Unescaped segments are joined as a file path, so the request's folders become local
             // folders.
-            var subpath = LongPath.Combine(VIWebServerUrlHelpers.GetStringSegmentsFromUriPath(resourceUriPath).ToArray());
+            var subpath = LongPath.Combine(WebServerUrlUtilities.GetStringSegmentsFromUriPath(resourceUriPath).ToArray());
             var filePath = LongPath.Combine(directory, subpath);
             BinaryFileResponse(response, filePath);
         }
@@ -907,7 +907,7 @@ namespace NationalInstruments.VI.WebServer
                 case RequestPanelType.Run:
                     // When remote panels are turned off, run panels return null and the response
                     // gets no content.
-                    if (FeatureToggles.VIFeatureToggles.AreRemotePanelsEnabled)
+                    if (Restricted.FeatureToggles.VIFeatureToggles.AreRemotePanelsEnabled)
                     {
                         // The web socket server is only actually used in deployment scenarios and deployment-specific test scenarios,
                         // which run in separate process and want to open a web socket that the other can connect to.

@@ -25,6 +25,13 @@ namespace NationalInstruments.VI.WebServer
         private const string ComponentDefinitionExtensionWithDot = ".gcomp";
 
         /// <summary>
+        /// Gets the folder of the web panels' static resources (scripts, styles, images), beside this assembly, under the
+        /// name the deployed pages reach them by ("ni-webvi-resource-v0/..."). Written new (declared in no part) from its callers.
+        /// </summary>
+        public static string StaticResourceDirectory =>
+            LongPath.Combine(Path.GetDirectoryName(typeof(VIWebServerUrlHelpers).Assembly.Location) ?? string.Empty, "ni-webvi-resource-v0");
+
+        /// <summary>
         /// Returns the name relative to the nearest ancestor that is a build specification or the
         /// owning component's root namespace, or just the envoy's own name if neither is found.
         /// </summary>

@@ -57,6 +57,30 @@ namespace NationalInstruments.Compiler
         /// <param name="priority">The priority of the compile.</param>
         protected virtual void TriggerCompileOnLoad(ILockedSourceFile lockedSourceFile, AsyncTaskPriorityToken priority)
         {
+            TriggerCompileOnLoadCore(lockedSourceFile, priority);
+        }
+
+        /// <summary>
+        /// The load compile of a model whose compile needs its dependencies (a library whose compile reads the files it
+        /// depends on): waits until the dependencies of the envoy's definition are resolved and initialized, then starts the
+        /// compile as <see cref="TriggerCompileOnLoad"/> does, with the same handling of the lock handed in. Services that
+        /// override <see cref="TriggerCompileOnLoad"/> call it in its place.
+        /// </summary>
+        /// <param name="lockedSourceFile">A lock keeping the model's file in memory (may be null).</param>
+        /// <param name="priority">The priority of the compile.</param>
+        /// <returns>Completes when the compile has been started.</returns>
+        protected async Task TriggerCompileOnLoadPostDependenciesAsync(ILockedSourceFile lockedSourceFile, AsyncTaskPriorityToken priority)
+        {
+            var definition = AssociatedEnvoy?.ReferenceDefinition as Definition;
+            if (definition != null)
+            {
+                await definition.WaitForDependencyInitializationAsync();
+            }
+            TriggerCompileOnLoadCore(lockedSourceFile, priority);
+        }
+
+        private void TriggerCompileOnLoadCore(ILockedSourceFile lockedSourceFile, AsyncTaskPriorityToken priority)
+        {
             Task compile = null;
             if (IsCompilerServiceInValidState && !IsDeferring)
             {

@@ -28,5 +28,11 @@ namespace NationalInstruments.Dfir
         TakeFromSink = 19,
         TakeFromSource = 20,
         VisualModel = 21,
+        // Named by 295's external library entry point plug-in: the ids of the right-hand (other) terminal of the pair, a plain value
+        // (no declared value is known to mean it; WireTogether's ids switch gives it none, as the other plain values).
+        Right = 22,
+        // Named by 260's JS library entry point plug-in (the coercion node it inserts between a data accessor and the call's
+        // terminal): a plain value as Right (no declared value is known to mean it; WireTogether's ids switch gives it none).
+        NodeCopy = 23,
     }
 }

@@ -124,5 +124,14 @@ namespace NationalInstruments.Core
         // own (no declared level is known to mean them), past every other, so that no readiness level the tree sets admits them.
         RunOnce = InitializedFromDefaults + 10,
         Feature03 = InitializedFromDefaults + 11,
+
+        // Named by the web target's create-item rules (260: shared libraries are offered under the browser target at this
+        // readiness): a level of its own (no declared level is known to mean it), past every other, so that no readiness
+        // level the tree sets admits it.
+        ReadOnly = InitializedFromDefaults + 12,
+
+        // Named by the text-code definition (267: a feature it offers only at this readiness): a level of its own (no declared
+        // level is known to mean it), past every other, so that no readiness level the tree sets admits it.
+        PluginCapable = InitializedFromDefaults + 13,
     }
 }

@@ -13,9 +13,13 @@ namespace NationalInstruments.DataTypes
         private static readonly Lazy<ValriTor> _queue = new(() => GenerateTypedRefnumType("NationalInstruments.DataTypes.Queue"));
         private static readonly Lazy<ValriTor> _notifier = new(() => GenerateTypedRefnumType("NationalInstruments.DataTypes.Notifier"));
         private static readonly Lazy<ValriTor> _lexicalClass = new(() => SolvaNia.UInt8.MakeEnumeration("Extended", "Non-Displayable", "White Space", "Special", "Digit", "Letter"));
+        private static readonly Lazy<ValriTor> _pathTypeEnum = new(() => SolvaNia.UInt16.MakeEnumeration(Enum.GetNames(typeof(DataValues.NIPathType))));
 
         /// <summary>Gets the type of a character's lexical class: an enumeration of the classes.</summary>
         public static ValriTor LexicalClass => _lexicalClass.Value;
+
+        /// <summary>Gets the type of a path's type (the path type nodes' output): a 16-bit enumeration of <see cref="DataValues.NIPathType"/>'s members, absolute first.</summary>
+        public static ValriTor PathTypeEnum => _pathTypeEnum.Value;
 
         /// <summary>Makes the type of a data value reference to values of a type.</summary>
         public static ValriTor MakeDataValueReference(this ValriTor elementType) => _dataValueReference.Value.ReplaceGenericParameters(elementType);

@@ -8,7 +8,8 @@ using NationalInstruments.Core;
 using NationalInstruments.Shell;
 
 // Written new (declared in no part): the toggle, link, split-button and uniform-column factories that the component
-// editor (390), the controls' ribbons (362) and the system diagram (341) show their commands with.
+// editor (390), the controls' ribbons (362) and the system diagram (341) show their commands with; the browse button
+// and its row that the VI-reference screens (351, 381, 235) show.
 namespace NationalInstruments.Design
 {
     /// <summary>
@@ -238,6 +239,44 @@ namespace NationalInstruments.Design
             button.HorizontalAlignment = HorizontalAlign;
             return button;
         }
+    }
+
+    /// <summary>
+    /// Shows a command as the small browse button ("...") after a read-only value in a configuration pane row: no label of
+    /// its own, the command's label as its tool tip; a press executes the command.
+    /// </summary>
+    public class EllipsisButtonFactory : ButtonBaseFactory<EllipsisButtonFactory>
+    {
+        private static readonly Lazy<EllipsisButtonFactory> _forConfigurationPane = new Lazy<EllipsisButtonFactory>(() => new EllipsisButtonFactory { CreateLabel = false });
+
+        /// <summary>Gets the shared factory of the configuration pane's browse buttons (no label).</summary>
+        public static new ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
+
+        /// <inheritdoc />
+        protected override PlatformVisual CreateVisual()
+        {
+            var button = CreateButton<ShellButton>(false, RenderImageAsMask);
+            button.Content = "...";
+            button.MinWidth = 24;
+            button.HorizontalAlignment = HorizontalAlignment.Right;
+            return button;
+        }
+    }
+
+    /// <summary>
+    /// Lays out a group as its label, then its children in one row: a value that takes the width, then the browse button
+    /// (<see cref="EllipsisButtonFactory"/>) last.
+    /// </summary>
+    public class EllipsisButtonLayoutFactory : NColumnLayoutFactory
+    {
+        private static readonly Lazy<EllipsisButtonLayoutFactory> _forConfigurationPane = new Lazy<EllipsisButtonLayoutFactory>(() => new EllipsisButtonLayoutFactory
+        {
+            ColumnDefinitions = new[] { new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) }, new ColumnDefinition { Width = GridLength.Auto } },
+            CreateLabel = true,
+        });
+
+        /// <summary>Gets the shared layout of the configuration pane's rows with a browse button.</summary>
+        public static ICommandVisualLayoutFactory ForConfigurationPane => _forConfigurationPane.Value;
     }
 
     /// <summary>

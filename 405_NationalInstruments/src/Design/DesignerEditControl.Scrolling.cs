@@ -45,6 +45,25 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>
+        /// Scrolls the designer's content so that the view of a view model shows (267's text-code document brings a found
+        /// element into view so); nothing scrolls when the view model or its view is missing.
+        /// </summary>
+        /// <param name="viewModel">The view model.</param>
+        public void BringIntoView(IViewElementViewModel viewModel)
+        {
+            var element = viewModel?.Element;
+            if (element == null || ViewModel == null)
+            {
+                return;
+            }
+            var visual = ViewModel.TryGetVisualForModel(element);
+            if (!visual.IsEmpty)
+            {
+                BringIntoView(new UIRectangle(visual));
+            }
+        }
+
+        /// <summary>
         /// Moves the designer's panel (<see cref="EditPanel"/>) so that a point of an element, in the element's
         /// coordinates, lies at a position; nothing moves while the element or the panel has no view.
         /// </summary>

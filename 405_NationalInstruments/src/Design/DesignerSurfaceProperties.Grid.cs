@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Design
 {
@@ -43,6 +44,17 @@ namespace NationalInstruments.Design
             double y = point.Y;
             RoundToGridCore(reference, gridMultiple, ref x, ref y, false);
             return new Point(x, y);
+        }
+
+        /// <summary>Rounds a point to the grid of the surface a view stands on (267's text-code node sizes itself to its
+        /// text so): <see cref="RoundToGrid(DependencyObject, Point, int)"/> for a platform visual.</summary>
+        /// <param name="reference">The view whose surface's grid is used.</param>
+        /// <param name="point">The location to round.</param>
+        /// <param name="gridMultiple">The multiple of grid distance desired.</param>
+        /// <returns>The rounded point.</returns>
+        public static SMPoint RoundToGrid(this PlatformVisual reference, SMPoint point, int gridMultiple = 1)
+        {
+            return RoundToGrid((DependencyObject)reference, (Point)point, gridMultiple);
         }
 
         /// <summary>

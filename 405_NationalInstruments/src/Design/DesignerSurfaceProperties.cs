@@ -63,5 +63,15 @@ namespace NationalInstruments.Design
         {
             return new UIPosition(editPanel, position);
         }
+
+        /// <summary>Gets a point on a panel of the designer as a point of the coordinates of the element the panel shows
+        /// (the inverse of <see cref="TranslateToUIPosition"/>: the surface shows the root at its origin, with no offset).</summary>
+        /// <param name="panel">The panel the point is measured on.</param>
+        /// <param name="position">The point on the panel.</param>
+        /// <returns>The point in model coordinates.</returns>
+        public static SMPoint TranslateToModelPosition(PlatformVisual panel, SMPoint position)
+        {
+            return position;
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
 
@@ -13,6 +16,10 @@ namespace NationalInstruments.Design
         public virtual void CreateCommandContent(ICommandPresentationContext context)
         {
         }
+
+        /// <summary>Gets the command bindings the element's view handles: none by default (moved up from
+        /// ViewElementViewModel: 267's text-code document view model, an element view model, adds its own to the base's).</summary>
+        protected virtual IEnumerable<CommandBinding> CommandBindings => Enumerable.Empty<CommandBinding>();
 
         /// <summary>Adds the view model's command bindings to a view that shows it (309's array element views call it
         /// when they bind); none by default: a view model whose views bind commands of their own overrides it.</summary>

@@ -71,6 +71,22 @@ namespace NationalInstruments.Design
 
         /// <summary>362's radio button group.</summary>
         StandardInlineEditing,
+
+        /// <summary>To the next visual: the name 267's text-code variables use for <see cref="NextVisual"/>.</summary>
+        Next = NextVisual,
+
+        /// <summary>To the previous visual: the name 267's text-code variables use for <see cref="PreviousVisual"/>.</summary>
+        Previous = PreviousVisual,
+
+        // Plain values 267's text-code variables name beside Next and Previous (D7: no behaviour of their own here).
+        /// <summary>The other key for the next visual (267's text-code variables).</summary>
+        AlternateNext = 6,
+
+        /// <summary>The other key for the previous visual (267's text-code variables).</summary>
+        AlternatePrevious = 7,
+
+        /// <summary>The Enter key (267's text-code variables add a new one).</summary>
+        Enter = 8,
     }
 
     /// <summary>How a text edit ended.</summary>

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Windows.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
@@ -70,6 +72,49 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether the usage of the connector pane's terminals may be changed (the presentation menu is
         /// offered); true by default.</summary>
         public virtual bool CanChangeUsage => true;
+
+        /// <summary>
+        /// Opens the icon editor of the icon an element hosts (an entry point's) in the edit site of
+        /// <paramref name="editControl"/>: the document's editor of that icon, else an icon editor made for it; an open
+        /// edit control of the icon is activated again. Nothing when the element hosts no icon panel.
+        /// </summary>
+        /// <param name="editControl">The edit control the request comes from.</param>
+        /// <param name="element">The element whose icon is edited.</param>
+        public static void EditHostedIconWithConnectorPane(DocumentEditControl editControl, Element element)
+        {
+            var site = editControl?.EditSite;
+            var iconModel = element?.Components.OfType<Icon>().FirstOrDefault()?.Model;
+            if (site == null || iconModel == null || !(editControl.Document is SourceFileDocument document) || !(site.DocumentEditor is ContentControl editor))
+            {
+                return;
+            }
+            var editorInfo = document.EditControlInfos.FirstOrDefault(info => info.EditsModelElement(iconModel))
+                ?? IconTemplateDocumentEditViewModel.CreateDefaultInfo(document, iconModel);
+            editor.Content = document.OpenEditControl(site, editorInfo, null, control => control.EditorInfo?.RootElement == iconModel);
+        }
+    }
+
+    /// <summary>
+    /// The view model of the editor of an icon shown as a document of its own; the name the icon is shown under can be set
+    /// (295's entry points give theirs).
+    /// </summary>
+    public class IconDocumentEditViewModel : IconAndConnectorPaneDocumentEditViewModel
+    {
+        private string _iconName;
+
+        /// <summary>Gets or sets the name the icon is shown under.</summary>
+        public string IconName
+        {
+            get => _iconName;
+            set
+            {
+                if (_iconName != value)
+                {
+                    _iconName = value;
+                    NotifyPropertyChanged(nameof(IconName));
+                }
+            }
+        }
     }
 
     /// <summary>

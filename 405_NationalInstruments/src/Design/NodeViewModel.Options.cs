@@ -9,6 +9,21 @@ namespace NationalInstruments.Design
     // property, fixed-point and reference node view models, 309's literal view models) answer for their nodes.
     public partial class NodeViewModel
     {
+        /// <summary>Makes the content a node shows as text (258's stream and message nodes show their names so): a text block
+        /// of the text, each line break a new line, centred on the node.</summary>
+        /// <param name="text">The text.</param>
+        /// <returns>The text block.</returns>
+        protected System.Windows.Controls.TextBlock CreateTextBlockContent(string text)
+        {
+            return new System.Windows.Controls.TextBlock
+            {
+                Text = text,
+                TextAlignment = System.Windows.TextAlignment.Center,
+                HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
+                VerticalAlignment = System.Windows.VerticalAlignment.Center,
+            };
+        }
+
         /// <summary>Gets whether the user may change the node's template (its look on the diagram): yes by default.</summary>
         public virtual bool CanChangeTemplate => true;
 

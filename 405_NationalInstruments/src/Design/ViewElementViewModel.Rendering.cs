@@ -7,14 +7,11 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Design
 {
     // Written new: the view element members the view models of later parts (351's tunnels, structures, nodes) override:
-    // the background image, the command bindings of the view, terminal configuration and the refresh of the render data.
+    // the background image, terminal configuration and the refresh of the render data.
     public partial class ViewElementViewModel
     {
         /// <summary>Gets the background image the designer draws for the element: none by default.</summary>
         protected virtual ResourceUri BackgroundUri => null;
-
-        /// <summary>Gets the command bindings the element's view handles: none by default.</summary>
-        protected virtual IEnumerable<CommandBinding> CommandBindings => Enumerable.Empty<CommandBinding>();
 
         /// <summary>Gets whether the user can configure which of the element's terminals are shown: yes by default, as
         /// <see cref="TerminalOwnerViewModel.ConfigurableInputTerminals"/> offers every input terminal.</summary>

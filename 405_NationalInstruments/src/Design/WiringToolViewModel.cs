@@ -143,6 +143,52 @@ namespace NationalInstruments.Design
             return new NearestWire { Model = nearest, Point = local, Presentation = Designer.TryGetVisualForModel(wire) };
         }
 
+        /// <summary>The distance, in diagram units, within which <see cref="GetNearestWireable"/> finds an element.</summary>
+        private const float NearestWireableDistance = 20;
+
+        /// <summary>
+        /// Gets the view of the element a wire may end on nearest to a position (341's system diagram ends wires on its
+        /// hardware so): of the elements of the diagram under the position other than wires and terminals (terminals have
+        /// their own adorners), the nearest whose bounds lie within 20 units, preferring one that holds the point.
+        /// </summary>
+        /// <param name="position">The pointer's position.</param>
+        /// <returns>The element's view, or <see cref="PlatformVisual.NullVisual"/> when none is near.</returns>
+        protected PlatformVisual GetNearestWireable(UIPosition position)
+        {
+            if (Designer == null || RootDiagram == null)
+            {
+                return PlatformVisual.NullVisual;
+            }
+            var hit = Designer.GetCurrentHitTest(position);
+            var element = hit?.ClosestSelectable?.Element;
+            var diagram = element as Diagram ?? element?.GetFirstAncestorOfType<Diagram>() ?? RootDiagram;
+            var point = CreateDiagramPointInRootDiagram(position, false).TransformTo(diagram).Point;
+            var nearest = diagram.Components
+                .Where(component => !(component is Wire) && !(component is Terminal) && component is IViewElement && IsElementWireable(component))
+                .Select(component => new { Element = component, Distance = DistanceToBounds(((IViewElement)component).Bounds, point) })
+                .Where(candidate => candidate.Distance <= NearestWireableDistance)
+                .OrderBy(candidate => candidate.Distance)
+                .FirstOrDefault();
+            return nearest == null ? PlatformVisual.NullVisual : Designer.TryGetVisualForModel(nearest.Element);
+        }
+
+        private static float DistanceToBounds(SMRect bounds, SMPoint point)
+        {
+            var dx = System.Math.Max(System.Math.Max(bounds.Left - point.X, 0), point.X - bounds.Right);
+            var dy = System.Math.Max(System.Math.Max(bounds.Top - point.Y, 0), point.Y - bounds.Bottom);
+            return (float)System.Math.Sqrt((dx * dx) + (dy * dy));
+        }
+
+        /// <summary>Gets whether a wire may start or end at a terminal: the terminal is shown (as the terminal adorners
+        /// check it).</summary>
+        /// <param name="designer">The designer.</param>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>Whether it can.</returns>
+        protected virtual bool CanWireTo(DesignerEditControlViewModel designer, WireableTerminal terminal)
+        {
+            return terminal != null && terminal.Visible;
+        }
+
         /// <summary>Handles a left press: starts, tacks or ends a wire.</summary>
         /// <param name="position">The pointer's position.</param>
         /// <returns>Whether the press was handled.</returns>

@@ -66,6 +66,13 @@ namespace NationalInstruments.Shell
             LabelTitle = "Undo"
         };
 
+        /// <summary>Redoes the last edit undone in the document (the parameter's, else the active one).</summary>
+        public static readonly ICommandEx Redo = new ShellRelayCommand(ExecuteRedo, CanExecuteRedo)
+        {
+            UniqueId = "Document.Redo",
+            LabelTitle = "Redo"
+        };
+
         private static Document GetDocument(ICommandParameter parameter, DocumentEditSite site)
         {
             return parameter?.Parameter as Document ?? site?.ActiveDocument;
@@ -112,6 +119,16 @@ namespace NationalInstruments.Shell
         private static void ExecuteUndo(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             GetDocument(parameter, site)?.Undo();
+        }
+
+        private static bool CanExecuteRedo(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            return GetDocument(parameter, site)?.CanRedo() == true;
+        }
+
+        private static void ExecuteRedo(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            GetDocument(parameter, site)?.Redo();
         }
     }
 }

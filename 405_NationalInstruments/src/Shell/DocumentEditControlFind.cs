@@ -22,6 +22,24 @@ namespace NationalInstruments.Shell
         public static readonly RoutedEvent SearchStartedEvent =
             EventManager.RegisterRoutedEvent("SearchStarted", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DocumentEditControl));
 
+        /// <summary>Adds a handler of <see cref="SearchStartedEvent"/> to an element (267's text-code document listens so).</summary>
+        public static void AddSearchStartedHandler(DependencyObject element, RoutedEventHandler handler)
+        {
+            (element as UIElement)?.AddHandler(SearchStartedEvent, handler);
+        }
+
+        /// <summary>Adds a handler of <see cref="FindControlActivatedEvent"/> to an element.</summary>
+        public static void AddFindControlActivatedHandler(DependencyObject element, RoutedEventHandler handler)
+        {
+            (element as UIElement)?.AddHandler(FindControlActivatedEvent, handler);
+        }
+
+        /// <summary>Adds a handler of <see cref="FindControlDeactivatedEvent"/> to an element.</summary>
+        public static void AddFindControlDeactivatedHandler(DependencyObject element, RoutedEventHandler handler)
+        {
+            (element as UIElement)?.AddHandler(FindControlDeactivatedEvent, handler);
+        }
+
         /// <summary>Gets the edit control a visual is in (itself, or its nearest visual or logical ancestor that is one),
         /// or null when it is in none.</summary>
         public static DocumentEditControl GetDocumentEditControl(DependencyObject visual)

@@ -28,6 +28,11 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the root element the editor shows.</summary>
         Element RootElement { get; }
 
+        /// <summary>Gets whether the editor edits a model element.</summary>
+        /// <param name="element">The element.</param>
+        /// <returns>True when the editor edits the element.</returns>
+        bool EditsModelElement(Element element);
+
         /// <summary>Gets the type of the edit control.</summary>
         Type EditorType { get; }
 

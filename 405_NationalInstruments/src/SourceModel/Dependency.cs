@@ -71,6 +71,10 @@ namespace NationalInstruments.SourceModel
             set => TargetName = value;
         }
 
+        /// <summary>Gets the target name the dependency had when a target last resolved it, or null until one has (260's
+        /// script dependency takes it back when its target is deleted).</summary>
+        public QualifiedName LastResolvedTargetName { get; private set; }
+
         /// <summary>Gets the name the target had before it was renamed, or null.</summary>
         public QualifiedName OldTargetName { get; protected set; }
 
@@ -135,6 +139,8 @@ namespace NationalInstruments.SourceModel
             if (!_qualifiedTargets.Contains(addedTarget))
             {
                 _qualifiedTargets.Add(addedTarget);
+                LastResolvedTargetName = TargetName;
+                OnResolved(GetSpecificDependencyTargetExport(addedTarget));
                 NotifyObserver(addedTarget, new ExportsChangedData(ExportsChangeReason.Resolve));
             }
             return DependencyResolutionResult.TargetResolvesDependency;
@@ -145,8 +151,25 @@ namespace NationalInstruments.SourceModel
         {
             if (_qualifiedTargets.Remove(removedTarget))
             {
+                OnUnresolved(reason);
                 NotifyObserver(removedTarget, new ExportsChangedData(ExportsChangeReason.Unresolve));
             }
+        }
+
+        /// <summary>
+        /// Called when a new target resolves the dependency, after it is added (nothing by default).
+        /// </summary>
+        /// <param name="targetExport">The export of the target the dependency uses, or null.</param>
+        protected virtual void OnResolved(IDependencyTargetExport targetExport)
+        {
+        }
+
+        /// <summary>
+        /// Called when a target no longer resolves the dependency, after it is removed (nothing by default).
+        /// </summary>
+        /// <param name="reason">Why.</param>
+        protected virtual void OnUnresolved(DependencyUnresolveReason reason)
+        {
         }
 
         /// <inheritdoc />

@@ -105,6 +105,32 @@ namespace NationalInstruments.SourceModel
             return WiringResult.Empty;
         }
 
+        /// <summary>
+        /// Wires a start (a terminal, or a joint of a wire) to an end (a terminal, or a joint): to a terminal as
+        /// <see cref="WireBetween(IWiringStart, WireableTerminal)"/>; to another end, a wiring gesture started at the start
+        /// (at the terminal's hotspot, or where the joint stands) and ended on the end.
+        /// </summary>
+        /// <param name="start">Where the wire starts.</param>
+        /// <param name="end">Where it ends.</param>
+        /// <returns>What the wiring did (empty when the start is neither a terminal nor a joint of a wire).</returns>
+        public WiringResult WireBetween(IWiringStart start, IWiringEnd end)
+        {
+            if (end is WireableTerminal destination)
+            {
+                return WireBetween(start, destination);
+            }
+            WiringContext context = null;
+            if (start is WireableTerminal source)
+            {
+                context = source.StartWiring(WiringScope.IntraDiagram, WireDanglingEndHandling.None);
+            }
+            else if (start is WireJoint joint && joint.Wire != null)
+            {
+                context = joint.StartWiring(WiringScope.IntraDiagram, WireDanglingEndHandling.None);
+            }
+            return context == null || end == null ? WiringResult.Empty : end.EndWiring(context, WireRouteHint.AnyDirection);
+        }
+
         /// <summary>Removes the diagram's wires and nodes (with their terminals).</summary>
         public void Clear()
         {

@@ -104,6 +104,11 @@ namespace NationalInstruments.SourceModel
 
         // 258's TCP nodes test CreatingTerminalHint apart from InitHint (a terminal made by wiring): a plain value of its own.
         CreatingTerminal = 1L << 40,
+
+        // Values 258's stream nodes test before laying out their list-view outputs (D27: plain values; h313's trial: 14 files build).
+        AnonymousTerminals = 1L << 41,
+        ConnectionChanged = 1L << 42,
+        MustReflectNewObjectState = 1L << 43,
     }
 }
 

@@ -18,6 +18,10 @@ namespace NationalInstruments.SourceModel
         /// <returns>Whether it was held.</returns>
         bool ClearUserSetting(IUserSetting setting);
 
+        /// <summary>Sets a setting; one held under the same name is replaced (267's text-code document keeps its settings).</summary>
+        /// <param name="setting">The setting.</param>
+        void SetUserSetting(IUserSetting setting);
+
         /// <summary>Gets the settings of a name (341's system document keeps one a diagram under its element name).</summary>
         /// <param name="name">The name.</param>
         /// <returns>The settings.</returns>

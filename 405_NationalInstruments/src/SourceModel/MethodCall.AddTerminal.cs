@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.SourceModel
@@ -26,6 +27,31 @@ namespace NationalInstruments.SourceModel
             var terminal = new NodeTerminal(direction, dataType, direction == Direction.Output && isInOut ? name + InOutOutputTerminalSuffix : name);
             InsertTerminal(index, terminal);
             return terminal;
+        }
+
+        /// <summary>
+        /// Gets the call's terminal of a parameter: the one whose identifier is the name given (a parameter's input
+        /// terminal by the parameter's name, the output of an in/out parameter by the name and
+        /// <see cref="InOutOutputTerminalSuffix"/>).
+        /// </summary>
+        /// <param name="parameterName">The terminal's identifier.</param>
+        /// <param name="terminal">The terminal, or null.</param>
+        /// <returns>Whether the call has it.</returns>
+        public bool TryGetMethodParameterTerminal(string parameterName, out NodeTerminal terminal)
+        {
+            terminal = GetMethodParameterTerminal(parameterName);
+            return terminal != null;
+        }
+
+        /// <summary>
+        /// Gets the call's terminal of a parameter (see <see cref="TryGetMethodParameterTerminal"/>), or null when the
+        /// call has none.
+        /// </summary>
+        /// <param name="parameterName">The terminal's identifier.</param>
+        /// <returns>The terminal, or null.</returns>
+        public NodeTerminal GetMethodParameterTerminal(string parameterName)
+        {
+            return Components.OfType<NodeTerminal>().FirstOrDefault(t => t.TerminalIdentifier == parameterName);
         }
     }
 }

@@ -14,6 +14,30 @@ namespace NationalInstruments.SourceModel
         /// <summary>The XML name of the property a node's terminals are written through.</summary>
         public const string NodeTerminalsPropertyName = "NodeTerminals";
 
+        /// <summary>
+        /// Gets the node's shown wireable terminal whose hotspot area holds a point (341's system diagram wiring tool finds
+        /// the terminal under the pointer so): the area is a small terminal row's size (<see cref="TerminalHotspots.SmallTerminalSize"/>)
+        /// centred on the hotspot; of several, the one whose hotspot is nearest.
+        /// </summary>
+        /// <param name="point">The point.</param>
+        /// <returns>The terminal, or null when no hotspot area holds the point.</returns>
+        public WireableTerminal GetTerminalWithHotspotContainingDiagramPoint(DiagramPoint point)
+        {
+            const float halfSize = TerminalHotspots.SmallTerminalSize / 2;
+            return Terminals.OfType<WireableTerminal>()
+                .Where(terminal => terminal.Visible && terminal.Diagram != null && point.Diagram != null)
+                .Select(terminal => new { Terminal = terminal, Offset = Subtract(terminal.ActualHotspot, point.TransformTo(terminal.Diagram).Point) })
+                .Where(candidate => System.Math.Abs(candidate.Offset.X) <= halfSize && System.Math.Abs(candidate.Offset.Y) <= halfSize)
+                .OrderBy(candidate => (candidate.Offset.X * candidate.Offset.X) + (candidate.Offset.Y * candidate.Offset.Y))
+                .Select(candidate => candidate.Terminal)
+                .FirstOrDefault();
+        }
+
+        private static SMPoint Subtract(SMPoint first, SMPoint second)
+        {
+            return new SMPoint(first.X - second.X, first.Y - second.Y);
+        }
+
         /// <summary>The height of a row of a node drawn as the list of its terminals (two grid units).</summary>
         public const float ListViewRowHeight = 14f;
 

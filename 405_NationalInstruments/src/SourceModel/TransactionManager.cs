@@ -443,7 +443,7 @@ namespace NationalInstruments.SourceModel
             }
             if (commit)
             {
-                if (!discard && transaction.Purpose != TransactionPurpose.NonUser && transaction.Purpose != TransactionPurpose.DestructiveChange && transaction.Purpose != TransactionPurpose.BindingToFile && transaction.Purpose != TransactionPurpose.Persistent && transaction.Purpose != TransactionPurpose.Ephemeral && transaction.Status == TransactionResultStatus.Changed)
+                if (!discard && transaction.Purpose != TransactionPurpose.NonUser && transaction.Purpose != TransactionPurpose.DestructiveChange && transaction.Purpose != TransactionPurpose.BindingToFile && transaction.Purpose != TransactionPurpose.Persistent && transaction.Purpose != TransactionPurpose.Ephemeral && transaction.Purpose != TransactionPurpose.Recursive && transaction.Status == TransactionResultStatus.Changed)
                 {
                     _undoList.Add(transaction);
                     _redoList.Clear();

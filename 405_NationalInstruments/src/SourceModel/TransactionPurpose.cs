@@ -45,9 +45,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The name an undoable change of the model goes by (an editor's change during a drag): <see cref="User"/>.</summary>
         ModelWithUndo = User,
-        /// <summary>A transaction begun from within another's notifications (nested work): not a user's edit, and the
-        /// compiler does not react to it as one.</summary>
-        Recursive,
+        /// <summary>A transaction begun from within another's notifications (nested work): not a user's edit, not on
+        /// the undo stack, and the compiler does not react to it as one.</summary>
+        Recursive = 16,
         /// <summary>The name a change that brings an element up to date with a changed dependency goes by (the model's
         /// semantic update, tagged <see cref="DependencyTargetExportChangedHelpers.UpdateFromDependencyTagName"/>):
         /// <see cref="NonUser"/>.</summary>
@@ -179,5 +179,9 @@ namespace NationalInstruments.SourceModel
         LoadSave = Persistent,
         Discardable = Ephemeral,
         UserModified = User,
+
+        /// <summary>The name a change shown for the moment goes by (267's breakpoint kept on its line as the text
+        /// changes; 341's error detectors skip it): not saved, not the user's edit, <see cref="Ephemeral"/>.</summary>
+        Preview = Ephemeral,
     }
 }

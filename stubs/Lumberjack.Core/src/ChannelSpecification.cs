@@ -72,9 +72,12 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
     using System.Threading.Tasks;
     using NationalInstruments.Composition;
     using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
+    using NationalInstruments.Shell;
+    using NationalInstruments.SourceModel.Envoys;
 
     /// <summary>
-    /// The channel providers (processing-element models) of the active system, kept by its system manager.
+    /// The channel providers (processing-element models) of the active system, kept by its system manager, and the
+    /// channel-specification document of the active project that holds them.
     /// </summary>
     public static class ChannelSpecificationExtensions
     {
@@ -84,7 +87,23 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
         public static Task<IList<ProcessingElementModel>> GetChannelProvidersAsync(this ICompositionHost host) =>
             Task.FromResult(host.GetChannelProviders());
 
-        public static void AddChannelProvider(this ICompositionHost host, ProcessingElementModel provider) =>
+        /// <summary>
+        /// Adds <paramref name="provider"/> to the active system and, where the active channel specification has a subsystem
+        /// owner, to that document.
+        /// </summary>
+        public static void AddChannelProvider(this ICompositionHost host, ProcessingElementModel provider)
+        {
+            host.GetActiveChannelProcessingElementSubsystemOwner()?.AddProcessingElementModel(provider);
             host.ActivePefSystemManager().AddChannelProvider(provider);
+        }
+
+        /// <summary>The envoy of the active project's channel specification (a loaded envoy whose definition is one), or null.</summary>
+        public static Envoy GetChannelSpecificationEnvoy(this ICompositionHost host) =>
+            host.GetSharedExportedValueOrDefault<IDocumentManager>()?.ActiveProject?.GetDescendantsBreadthFirst().OfType<Envoy>()
+                .FirstOrDefault(envoy => envoy.ReferenceDefinition is ChannelSpecificationDefinition);
+
+        /// <summary>The subsystem owner in the active channel specification, or null when there is none.</summary>
+        public static SourceModelSubsystemOwner GetActiveChannelProcessingElementSubsystemOwner(this ICompositionHost host) =>
+            host.GetChannelSpecificationEnvoy()?.ReferenceDefinition.GetDescendantsBreadthFirst().OfType<SourceModelSubsystemOwner>().FirstOrDefault();
     }
 }

@@ -549,3 +549,32 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
                 .Select(d => d.ChassisModelOwner).FirstOrDefault(o => o != null);
     }
 }
+
+namespace NationalInstruments.Lumberjack.Core.HardwareDiscovery
+{
+    /// <summary>
+    /// A change of the host's device discovery status.
+    /// </summary>
+    public class DiscoveryStatusChangedEventArgs : EventArgs
+    {
+        public DiscoveryStatusChangedEventArgs(bool discoveryComplete)
+        {
+            DiscoveryComplete = discoveryComplete;
+        }
+
+        public bool DiscoveryComplete { get; }
+    }
+
+    /// <summary>
+    /// The host's device discovery, one per host. The driver that discovers devices is absent here, so no discovery runs
+    /// and the event is not raised.
+    /// </summary>
+    [System.ComponentModel.Composition.Export(typeof(HardwareDiscoveryManager))]
+    [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.Shared)]
+    public sealed class HardwareDiscoveryManager
+    {
+#pragma warning disable CS0067 // raised by a discovery, which the absent driver would run
+        public event EventHandler<DiscoveryStatusChangedEventArgs> DeviceDiscoveryStatusChangedEvent;
+#pragma warning restore CS0067
+    }
+}

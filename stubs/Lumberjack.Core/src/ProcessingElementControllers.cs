@@ -474,6 +474,11 @@ namespace NationalInstruments.Lumberjack.Core
         public int Code { get; }
 
         public object OriginatingSourceAsObject { get; }
+
+        /// <summary>
+        /// The id of the command whose control shows this message, where the reporter names one.
+        /// </summary>
+        public string CommandId { get; set; }
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the data-logging program's core (D21): the processing-element framework's model side (the base of a
-// provider's processing-element model, the locked view of a model's component subsets) and the synchronization models,
+// provider's processing-element model, the document element that holds those models, the locked view of a model's
+// component subsets) and the synchronization models,
 // written from the DAQmx provider's (371) calls only.
 using System;
 using System.Collections;
@@ -120,6 +121,40 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         /// <summary>Brings the model's derived state up to date after it was loaded; nothing at this level.</summary>
         public virtual void UpdateModel()
         {
+        }
+    }
+
+    /// <summary>
+    /// The element of the channel-specification document that holds the system's processing-element models (its
+    /// components); the providers' edits of the system run in its transactions.
+    /// </summary>
+    public class SourceModelSubsystemOwner : UIModel
+    {
+        private const string LocalName = "SourceModelSubsystemOwner";
+
+        protected SourceModelSubsystemOwner()
+        {
+        }
+
+        [XmlParserFactoryMethod(LocalName, Sync.SynchronizationModel.CoreNamespace)]
+        public static SourceModelSubsystemOwner Create(IElementCreateInfo info)
+        {
+            var owner = new SourceModelSubsystemOwner();
+            owner.Initialize(info);
+            return owner;
+        }
+
+        public override XName XmlElementName => XName.Get(LocalName, Sync.SynchronizationModel.CoreNamespace);
+
+        public override IEnumerable<Element> Components => ComponentsForModify;
+
+        /// <summary>Adds <paramref name="model"/> to the document, unless it is already in one.</summary>
+        public void AddProcessingElementModel(ProcessingElementModel model)
+        {
+            if (model.Owner == null)
+            {
+                AddComponent(model);
+            }
         }
     }
 }

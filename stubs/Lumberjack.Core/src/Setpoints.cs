@@ -1,10 +1,13 @@
 // Stand-in for the data-logging program's core (D21): the setpoints an operator's panel writes to an output channel
 // (the panel is the host's; it hands the written value to the channel's setpoint target), the source an output
-// channel's engine consumer reads, and the sync monitor the host's run-time services hand in (nothing here
-// implements it: the engine is absent). Written from the DAQmx (371) and calculated-channel (372) providers' calls only.
+// channel's engine consumer reads, and the run-time services the host hands in (the sync monitor, the tag service:
+// nothing here implements them, the engine is absent). Written from the DAQmx (371) and calculated-channel (372) providers' calls only.
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Composition;
+using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Hmi.Core.Services
@@ -45,6 +48,38 @@ namespace NationalInstruments.Hmi.Core.Services
 
         /// <summary>A new value was written to the setpoint.</summary>
         void SetpointUpdated(ITagValue value);
+    }
+
+    /// <summary>Writes values to the running system's tags (a tag goes by its channel's full name).</summary>
+    public interface ITagService
+    {
+        Task SetTagValueAsync(string fullName, ITagValue value);
+    }
+
+    /// <summary>
+    /// The services of the running system: what the host exports for it (the sync monitor, the tag service), or null where
+    /// nothing does (the logging engine is absent here, so nothing is exported for it).
+    /// </summary>
+    public sealed class RunTimeServiceProvider
+    {
+        private readonly ICompositionHost _host;
+
+        public RunTimeServiceProvider(ICompositionHost host)
+        {
+            _host = host;
+        }
+
+        public T GetService<T>() where T : class => _host.GetSharedExportedValueOrDefault<T>();
+    }
+
+    /// <summary>The running system's services and setpoints, reached through the host.</summary>
+    public static class RunTimeServiceHostExtensions
+    {
+        public static RunTimeServiceProvider ActiveRunTimeServiceProvider(this ICompositionHost host) => new RunTimeServiceProvider(host);
+
+        /// <summary>The setpoint target of the active system's channel named <paramref name="fullName"/>, or null.</summary>
+        public static ISetpointTarget GetSetpointTargetForFullName(this ICompositionHost host, string fullName) =>
+            host.ActivePefSystemManager().AllChannels.FirstOrDefault(c => c.FullName == fullName)?.QueryService<ISetpointTarget>().FirstOrDefault();
     }
 }
 

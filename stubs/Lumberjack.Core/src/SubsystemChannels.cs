@@ -149,7 +149,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         public const string ResetValueName = "ResetValue";
         public const string ResetValueEnabledName = "ResetValueEnabled";
 
-        private static readonly PropertySymbol MappingAliasSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(MappingAliasName, string.Empty);
+        public static readonly PropertySymbol MappingAliasSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(MappingAliasName, string.Empty);
         private static readonly PropertySymbol IsSetpointControlledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(IsSetpointControlledName, false);
         private static readonly PropertySymbol ResetValueSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueName, 0d);
         private static readonly PropertySymbol ResetValueEnabledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueEnabledName, false);

@@ -1,4 +1,4 @@
-using NationalInstruments.PanelCommon.WebServer;
+using NationalInstruments.VI.Server;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +11,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
 	/// This class is a singleton. There shall only be one instance of this class in ExecutionFramework.
 	/// Registration of resources is handled in this class internally.
 	/// </summary>
-	public class HtmlVIHtmlResources : HtmlPageResources
+	public class HtmlVIHtmlResources : VIHtmlResources
 	{
 		#region Constructor and instance methods
 		/// <summary>
@@ -27,7 +27,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
 		}
 
 		// Returns the instance of this class. All other classes should call HtmlVIHtmlResource.Instance to get instance of this class.
-		private static HtmlPageResources ResourcesInstance()
+		private static VIHtmlResources ResourcesInstance()
 		{
 			// This runs from the static Instance initializer, so Initialize runs on first use of
 			// the type. If it throws, the exception surfaces as TypeInitializationException, and
@@ -41,7 +41,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
 		/// <summary>
 		/// Gets the single Instance for this class. Use this property to access anything in this class.
 		/// </summary>
-		public static readonly HtmlPageResources Instance = ResourcesInstance();
+		public static readonly VIHtmlResources Instance = ResourcesInstance();
 
 		/// <summary>
 		/// Returns a string containing the qualified file name including the namespace

@@ -217,7 +217,7 @@ namespace NationalInstruments.DataComms.DataTypes
         /// <summary>
         /// Queries Resolve for the DataCommsScope typedef.
         /// </summary>
-        public static async Task<ValriTor> GetScopeDataTypeAsync(NationalInstruments.Dfir.Diagram diagram)
+        public static async Task<ValriTor> GetScopeDataTypeAsync(this NationalInstruments.Dfir.Diagram diagram)
         {
             // Same caching rule as the endpoint state: UInt16 means unresolved, so the query
             // repeats until the scope typedef resolves.

@@ -69,7 +69,7 @@ namespace NationalInstruments.Vireo.Compiler
             // in reality, this only finds js resources as we do not emit the extra cs, css, or svg resources which are needed for hybrid development
             foreach (string sourceRelativePath in HtmlVIHtmlResources.Instance.ForConfiguration(HtmlFrontPanelLocation.ExecutionEngine))
             {
-                string sourceFilePath = LongPath.Combine(WebServerUrlUtilities.StaticResourceDirectory, sourceRelativePath);
+                string sourceFilePath = LongPath.Combine(VIWebServerUrlHelpers.StaticResourceDirectory, sourceRelativePath);
                 // Every copied resource keeps its relative layout under the same fixed folder that
                 // the favicon also uses.
                 string outputRelativePath = LongPath.Combine("ni-webvi-resource-v0", sourceRelativePath);

@@ -1,6 +1,7 @@
 using NationalInstruments.Core;
 using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.FeatureToggles;
+using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.VireoTarget.SystemModel
@@ -40,6 +41,22 @@ namespace NationalInstruments.VireoTarget.SystemModel
         public bool DisallowEditDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
         {
             return !CanHandleType(modelDefinitionType, overridingModelDefinitionType);
+        }
+
+        /// <summary>
+        /// As for editing: only the types this target can handle may be created under it.
+        /// </summary>
+        public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+        {
+            return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
+        }
+
+        /// <summary>
+        /// As for editing: only the types this target can handle may be added under it.
+        /// </summary>
+        public bool DisallowAddItemToScope(QualifiedName name, IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+        {
+            return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
         }
     }
 }

@@ -244,7 +244,7 @@ namespace NationalInstruments.TextCode.Design
                 using (transaction)
                 {
                     // Wipe the slate clean before caching the current active collapsed regions.
-                    var userDefinedCollapsibleRegionManager = (settingsManager.GetUserSetting("UserDefinedCollapsibleRegionManager")) as UserSetting;
+                    var userDefinedCollapsibleRegionManager = (settingsManager.GetUserSettings("UserDefinedCollapsibleRegionManager").FirstOrDefault()) as UserSetting;
                     // Commit happens only when a manager setting already exists; when there is
                     // none, the empty transaction is disposed without a commit.
                     if (userDefinedCollapsibleRegionManager != null)
@@ -278,7 +278,7 @@ namespace NationalInstruments.TextCode.Design
                         // The same setting is read again for each region, so a manager created
                         // while handling the first region is reused by later regions instead of
                         // being created twice.
-                        var collapsibleRegionManager = (settingsManager.GetUserSetting("UserDefinedCollapsibleRegionManager")) as UserDefinedCollapsibleRegionManager;
+                        var collapsibleRegionManager = (settingsManager.GetUserSettings("UserDefinedCollapsibleRegionManager").FirstOrDefault()) as UserDefinedCollapsibleRegionManager;
                         if (collapsibleRegionManager == null)
                         {
                             collapsibleRegionManager = new UserDefinedCollapsibleRegionManager(Envoy);

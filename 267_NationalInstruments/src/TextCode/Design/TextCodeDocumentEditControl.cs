@@ -118,13 +118,13 @@ namespace NationalInstruments.TextCode.Design
         /// Identifies the <see cref="MinZoomLevel" /> dependency property.
         /// </summary>
         public static readonly DependencyProperty MinZoomLevelProperty =
-            DependencyProperty.Register(NotLocalized("MinZoomLevel"), typeof(double), typeof(TextCodeDocumentEditControl), new FrameworkPropertyMetadata(0.30));
+            DependencyProperty.Register(LocalizationHelpers.NotLocalized("MinZoomLevel"), typeof(double), typeof(TextCodeDocumentEditControl), new FrameworkPropertyMetadata(0.30));
 
         /// <summary>
         /// Identifies the <see cref="MaxZoomLevel" /> dependency property.
         /// </summary>
         public static readonly DependencyProperty MaxZoomLevelProperty =
-            DependencyProperty.Register(NotLocalized("MaxZoomLevel"), typeof(double), typeof(TextCodeDocumentEditControl), new FrameworkPropertyMetadata(4.0));
+            DependencyProperty.Register(LocalizationHelpers.NotLocalized("MaxZoomLevel"), typeof(double), typeof(TextCodeDocumentEditControl), new FrameworkPropertyMetadata(4.0));
 
         /// <summary>
         /// Identifies the <see cref="FindControlMargin" /> dependency property.
@@ -488,7 +488,7 @@ namespace NationalInstruments.TextCode.Design
             // Zoom changes made by the user are stored on the definition inside a user
             // transaction, so they mark the document changed and can be undone like any other
             // edit.
-            using (var transaction = TextCodeDefinition.TransactionManager.BeginTransaction(NotLocalized("Set ZoomLevel"), TransactionPurpose.User))
+            using (var transaction = TextCodeDefinition.TransactionManager.BeginTransaction(LocalizationHelpers.NotLocalized("Set ZoomLevel"), TransactionPurpose.User))
             {
                 TextCodeDefinition.ZoomLevel = WindowZoom;
                 transaction.Commit();
@@ -504,9 +504,9 @@ namespace NationalInstruments.TextCode.Design
             // The bindings are two-way against the active editor's SyntaxEditor, so they must be
             // set after an active editor view exists; the zoom value assigned below then flows
             // into the editor.
-            SetEditorBinding(NotLocalized("ZoomLevel"), WindowZoomProperty);
-            SetEditorBinding(NotLocalized("MinZoomLevel"), MinZoomLevelProperty);
-            SetEditorBinding(NotLocalized("MaxZoomLevel"), MaxZoomLevelProperty);
+            SetEditorBinding(LocalizationHelpers.NotLocalized("ZoomLevel"), WindowZoomProperty);
+            SetEditorBinding(LocalizationHelpers.NotLocalized("MinZoomLevel"), MinZoomLevelProperty);
+            SetEditorBinding(LocalizationHelpers.NotLocalized("MaxZoomLevel"), MaxZoomLevelProperty);
             // Loads the stored zoom after the binding exists so the editor picks it up; this
             // assignment also runs OnWindowZoomChanged, which writes the same value back in a
             // transaction unless one is already open.

@@ -171,8 +171,8 @@ namespace NationalInstruments.TextCode.Design
             if (ActiveEditorView.SyntaxEditor.VerticalScrollBarVisibility == ScrollBarVisibility.Auto ||
                 ActiveEditorView.SyntaxEditor.VerticalScrollBarVisibility == ScrollBarVisibility.Visible)
             {
-                newValue += SystemParameters.VerticalScrollBarWidth +
-                             (2 * SystemParameters.ThinVerticalBorderWidth);
+                newValue += System.Windows.SystemParameters.VerticalScrollBarWidth +
+                             (2 * System.Windows.SystemParameters.ThinVerticalBorderWidth);
             }
 
             // Only the first marker gutter is counted. With a 12 px gutter, the 19 above becomes

@@ -83,7 +83,7 @@ namespace NationalInstruments.TextCode.Design
 
             void IDataStore.SetData(string format, object data, bool autoConvert)
             {
-                PlatformClipboard.SetData(format, data, null);
+                PlatformClipboard.SetData(format, data);
             }
 
             System.Windows.IDataObject IDataStore.ToDataObject()
@@ -399,8 +399,8 @@ namespace NationalInstruments.TextCode.Design
                     new CommandBinding(DocumentCommands.Delete, this.OnExecuteQuaneniaAction, this.OnCanExecuteQuaneniaAction),
 
                     new CommandBinding(DebuggingCommands.ToggleBreakpoint, OnToggleBreakpoint, OnCanToggleBreakpoint),
-                    new CommandBinding(DebuggingCommands.SetBreakpoint, OnToggleBreakpoint, OnCanSetBreakpoint),
-                    new CommandBinding(DebuggingCommands.ClearBreakpoint, OnToggleBreakpoint, OnCanClearBreakpoint),
+                    new CommandBinding(DebuggingCommands.AddBreakpoint, OnToggleBreakpoint, OnCanSetBreakpoint),
+                    new CommandBinding(DebuggingCommands.RemoveBreakpoint, OnToggleBreakpoint, OnCanClearBreakpoint),
                     new CommandBinding(DebuggingCommands.EnableBreakpoint, OnEnableDisableBreakpoint, OnCanEnableDisableBreakpoint),
                 }).ToList());
             }
@@ -547,7 +547,7 @@ namespace NationalInstruments.TextCode.Design
                 return;
             }
 
-            var breakpointHitArgs = info as BreakpointHitEventArgs;
+            var breakpointHitArgs = info as ExecutionFramework.BreakpointHitEventArgs;
             // Breakpoint hits are handled only by the document-level parent; a node-level parent
             // ignores them.
             if (breakpointHitArgs != null && !(ParentViewModel is TextCodeDocumentViewModel))
@@ -740,8 +740,8 @@ namespace NationalInstruments.TextCode.Design
                 return;
 
             var range = TextCodeContentDocument.CurrentSnapshot.SnapshotRange;
-            // Anything other than fully expanded counts as containing collapsed regions.
-            ContainsCollapsedRegions = (TextCodeContentDocument.OutliningManager.GetOutliningState(range) != OutliningState.Expanded);
+            // A collapsed node anywhere in the text counts as containing collapsed regions.
+            ContainsCollapsedRegions = ((TextCodeContentDocument.OutliningManager.GetOutliningState(range) & OutliningState.HasCollapsedNode) == OutliningState.HasCollapsedNode);
         }
 
         private bool IsScrollingRequired(int lineNumber)
@@ -1372,7 +1372,7 @@ namespace NationalInstruments.TextCode.Design
                 // selection and the editor has focus or the event source was the editor.
                 if (IsReadOnly)
                 {
-                    PlatformVisual originalSource = e.GetOriginalSource();
+                    PlatformVisual originalSource = PlatformVisual.CastToVisual(e.GetOriginalSource());
                     bool sourceIsEditor = (originalSource.AsType<IEditorView>() == ActiveEditorView);
                     bool sourceIsGutter = false;
                     bool hasFocus = false;
@@ -1440,7 +1440,7 @@ namespace NationalInstruments.TextCode.Design
             int offset;
             FindBreakpointAndDetermineRangeAndOffset(e, out breakpoint, out range, out offset);
             // Lets the command parameter show whether toggling will add or remove a breakpoint.
-            e.Parameter.UpdateCanToggleBreakpointCommand(breakpoint != null);
+            DebuggingCommands.UpdateCanToggleBreakpointCommand(e.Parameter, breakpoint != null);
 
             e.CanExecute = true;
         }
@@ -1512,7 +1512,7 @@ namespace NationalInstruments.TextCode.Design
             FindBreakpointAndDetermineRangeAndOffset(e, out breakpoint, out range, out offset);
             // When there is no breakpoint, the parameter is told "enabled", so the menu text shows
             // the disable wording by default.
-            e.Parameter.UpdateEnableBreakpointParameter(breakpoint == null || breakpoint.Enabled);
+            DebuggingCommands.UpdateEnableBreakpointParameter(e.Parameter, breakpoint == null || breakpoint.Enabled);
 
             e.CanExecute = (breakpoint != null);
         }
@@ -1581,7 +1581,7 @@ namespace NationalInstruments.TextCode.Design
             if (contextMenuInfo != null)
             {
                 // We're only interested in clicks directly on the TextCodeNodeControl.
-                TextCodeNodeControl textCodeNodeControl = GetTextCodeNodeControlFromVisual(e.GetOriginalSource(), e.Source);
+                TextCodeNodeControl textCodeNodeControl = GetTextCodeNodeControlFromVisual(PlatformVisual.CastToVisual(e.GetOriginalSource()), e.Source);
                 // The hit position is taken relative to the node's own editor, so the viewport
                 // test and the line bounds below share one coordinate space.
                 if (textCodeNodeControl != null)
@@ -1677,7 +1677,7 @@ namespace NationalInstruments.TextCode.Design
 
         private bool AreLineBreakpointsAvailable(RoutedEventArgs e, object parameter)
         {
-            PlatformVisual originalSource = e.GetOriginalSource();
+            PlatformVisual originalSource = PlatformVisual.CastToVisual(e.GetOriginalSource());
             bool sourceIsEditor = (originalSource.AsType<IEditorView>() == ActiveEditorView);
             bool sourceIsGutter = (originalSource.AsType<IEditorViewMargin>() != null);
             bool hasFocus = false;
@@ -1715,9 +1715,9 @@ namespace NationalInstruments.TextCode.Design
                     leftClick = true;
                     // Only the outlining margin counts as the gutter here; the left-area margin
                     // counts as editor text.
-                    sourceIsGutter = hitResult.Type == HitTestResultType.OutliningMargin;
-                    sourceIsEditor = hitResult.Type == HitTestResultType.Editor
-                        || hitResult.Type == HitTestResultType.TextArea
+                    sourceIsGutter = hitResult.Type == HitTestResultType.ViewMargin;
+                    sourceIsEditor = hitResult.Type == HitTestResultType.ViewTextAreaOverCharacter
+                        || hitResult.Type == HitTestResultType.ViewTextArea
                         || hitResult.Type == HitTestResultType.LeftAreaMargin
                         || hitResult.Type == HitTestResultType.MiscellaneousTextBorder;
                 }
@@ -2197,7 +2197,7 @@ namespace NationalInstruments.TextCode.Design
             bool hasHighlighted = false;
             if (debugger != null && type != null)
             {
-                HighlightStatus highlightStatus =
+                HighlightStatuses highlightStatus =
                     ActiveEditorView.GetExecutionMonitor()
                         .ChangePosition(range.ToSnapshotRange(this.TextCodeContent), debugger, type);
                 // When the execution monitor already drew a highlight, the plain highlight below

@@ -163,7 +163,7 @@ namespace NationalInstruments.TextCode.Design
         /// </summary>
         /// <param name="host">The host from which to get services.</param>
         /// <returns>The FindViewModel for the current active selection.</returns>
-        internal static FindViewModel GetCurrentFindViewModel(ICompositionHost host)
+        internal static FindViewModel GetCurrentFindViewModel(this ICompositionHost host)
         {
             bool single = true;
             // Requests exactly one node, so a multi-node selection gives no find view model.
@@ -205,7 +205,7 @@ namespace NationalInstruments.TextCode.Design
         /// </summary>
         /// <param name="host">The host from which to get services.</param>
         /// <returns>The IEditorView for the active selection.</returns>
-        internal static IEditorView GetActiveEditorView(ICompositionHost host)
+        internal static IEditorView GetActiveEditorView(this ICompositionHost host)
         {
             bool single = true;
             // Requests exactly one node, so a multi-node selection gives no editor view.

@@ -332,7 +332,7 @@ namespace NationalInstruments.TextCode.SourceModel
 
             var us = envoy.GetUserSettingsManager();
             if (us != null &&
-                us.GetUserSetting(typeof(UserDefinedCollapsibleRegionManager).Name) is UserDefinedCollapsibleRegionManager regions)
+                us.GetUserSettings(typeof(UserDefinedCollapsibleRegionManager).Name).FirstOrDefault() is UserDefinedCollapsibleRegionManager regions)
             {
                 // Should only switch to marked regions if there are any regions
                 if (regions.UserDefinedCollapsibleRegions.Any())
@@ -537,7 +537,7 @@ namespace NationalInstruments.TextCode.SourceModel
                            parseRequest,
                            new TextCodeParseContext(
                                TCFStoragePath!,
-                               readOnlyMode: !IsDirty,
+                               inSync: !IsDirty,
                                GetType())).ConfigureAwait(false);
             var parseData = new TextCodeParseData(parseResult, textSnapshot, TextCodeParser);
             TextCodeContentDocument!.ParseData = parseData;
@@ -614,7 +614,7 @@ namespace NationalInstruments.TextCode.SourceModel
             // A new envoy gets its document immediately, with no file load. A duplicate copies the
             // storage path field directly, bypassing the setter, so no undo item or linked sync
             // occurs.
-            if (info.IsForNewEnvoy())
+            if (info.IsForNewReferencedFile())
             {
                 InitializeQuaneniaDocument();
 

@@ -87,7 +87,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
 
             // The node must be parented inside a transaction before its template is set, and both
             // happen in one commit.
-            using (var transaction = scratchBlockDiagram.TransactionManager.BeginTransaction("Create and customize method call node", TransactionPurpose.UserCommand))
+            using (var transaction = scratchBlockDiagram.TransactionManager.BeginTransaction("Create and customize method call node", TransactionPurpose.User))
             {
                 scratchBlockDiagram.AddChild(mocCommonDotNetMethodCall);
                 mocCommonDotNetMethodCall.Template = ViewElementTemplate.List;
@@ -103,7 +103,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
             // open.
             SourceFile tempFile = SourceFile.CreateScratchSourceFile(host);
             var virtualInstrument = VirtualInstrument.Create(new ElementCreateInfo(host));
-            using (var transaction = tempFile.TransactionManager.BeginTransaction("Add VI definition to SourceFile", TransactionPurpose.UserCommand))
+            using (var transaction = tempFile.TransactionManager.BeginTransaction("Add VI definition to SourceFile", TransactionPurpose.User))
             {
                 tempFile.AddDefinition(virtualInstrument);
                 transaction.Commit();

@@ -412,7 +412,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <param name="symbol">The symbol.</param>
         /// <param name="value">The value.</param>
         /// <param name="site">The edit site.</param>
-        public static Task SetValueOnContentAsync<T>(ISystemModelContent content, DynamicPropertySymbol<T> symbol, T value, DocumentEditSite site)
+        public static Task SetValueOnContentAsync<T>(this ISystemModelContent content, DynamicPropertySymbol<T> symbol, T value, DocumentEditSite site = null)
         {
             return SetValueOnContentAsync(content, symbol, value, null, site);
         }

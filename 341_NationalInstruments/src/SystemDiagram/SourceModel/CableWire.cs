@@ -15,7 +15,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// which stands for the system model's channel between the ports it joins (the content manager maps that channel to
     /// it, so it is the channel's document content).
     /// </summary>
-    public class CableWire : ManhattanWire, ISystemDocumentContent
+    public class CableWire : ManhattanWire, ISystemDiagramContent
     {
         private const string ElementName = "CableWire";
         private bool _isContentVisible = true;
@@ -60,6 +60,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 }
             }
         }
+
+        /// <summary>Gets or sets the layout manager of the cable's diagram content (the cable wire service hands cables on as
+        /// the channel's diagram contents); null until the content is attached to a document.</summary>
+        public ISystemDiagramLayoutManager LayoutManager { get; set; }
 
         /// <summary>A cable can still be wired while it has a dangling end.</summary>
         public bool CurrentlyWireable => Joints.Any(j => j.Dangling);

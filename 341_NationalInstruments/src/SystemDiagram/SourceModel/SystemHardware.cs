@@ -21,7 +21,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <summary>
     /// A SystemHardware in the Parts View.
     /// </summary>
-    internal class SystemHardware : SystemDiagramStructure, ISystemDocumentContentContainer, ILayoutableFactory, IViewElementParent
+    internal class SystemHardware : SystemDiagramStructure, ISystemDocumentContentContainer, ILayoutableFactory, IViewElementParent, IWiringEnd
     {
         /// <summary>
         /// Gets the name of a <see cref="SystemHardware"/> element in a System Source Model.
@@ -1018,6 +1018,25 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
         /// <inheritdoc />
         void IViewElementParent.InsertChild(int index, IViewElement child) => ComponentsForModify.InsertTyped(index, (MoveableTerminal)child);
+
+        // A wire ended on the hardware itself (the system diagram's wiring tool, on its icon) ends on the first of the
+        // hardware's free cable terminals the wire can join, its hotspot moved to the point; with none, the wire keeps a
+        // loose end at the point, as on the diagram.
+
+        /// <inheritdoc />
+        public WireJoint PreviewEndWiring(WiringContext wiringContext, WireRouteHint userHint, DiagramPoint p) =>
+            GetWiringEnd(wiringContext, p).PreviewEndWiring(wiringContext, userHint, p);
+
+        /// <inheritdoc />
+        public WiringResult EndWiring(WiringContext context, WireRouteHint userHint, DiagramPoint p) =>
+            GetWiringEnd(context, p).EndWiring(context, userHint, p);
+
+        /// <inheritdoc />
+        public WiringResult EndWiring(WiringContext context, WireRouteHint userHint) =>
+            (SystemDiagramWiringHelper.GetCompatibleTerminals(this, context).FirstOrDefault() as IWiringEnd)?.EndWiring(context, userHint) ?? WiringResult.Empty;
+
+        private IWiringEnd GetWiringEnd(WiringContext context, DiagramPoint p) =>
+            (IWiringEnd)SystemDiagramWiringHelper.GetCompatibleTerminals(this, context).FirstOrDefault() ?? p.Diagram;
 
         /// <summary>
         /// Gets the cable terminals for self.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
+using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
@@ -147,7 +148,7 @@ namespace NationalInstruments.VI.Dfir
 
     public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
     {
-      return DecomposeStrategy.OnCompile;
+      return DecomposeStrategy.AfterSemanticAnalysis;
     }
 
     /// <summary>

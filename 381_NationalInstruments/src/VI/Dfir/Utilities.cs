@@ -133,12 +133,12 @@ namespace NationalInstruments.VI.Dfir
 			refnum = primitive.Terminals[6];
 			// The refnum is set as a sink with the caller's type directly, not through the usual
 			// refnum helper, because for LVOOP this terminal acts as an inout.
-			refnum.Direction = Direction.Sink;
+			refnum.Direction = Direction.Input;
 			refnum.DataType = refnumDataType;
 
 			// refnum name
 			Terminal refnumNameInput = primitive.Terminals[5];
-			refnumNameInput.Direction = Direction.Sink;
+			refnumNameInput.Direction = Direction.Input;
 			refnumNameInput.DataType = PF.String;
 
 			// An empty string is wired when no name is given, so the name input is always
@@ -157,7 +157,7 @@ namespace NationalInstruments.VI.Dfir
 			// Register Session outputs an int32 with session reference.  We use a autoboxed
 			// conversion node between the int32 and uint64 to match reference counting API.
 			session = primitive.Terminals[4];
-			session.Direction = Direction.Sink;
+			session.Direction = Direction.Input;
 			// The primitive's own session terminal is typed UInt64 and fed from the converter, so
 			// the session reaches the primitive as 64 bits.
 			session.DataType = PF.UInt64;
@@ -179,12 +179,12 @@ namespace NationalInstruments.VI.Dfir
 
 			// Input error.
 			errorIn = primitive.Terminals[3];
-			errorIn.Direction = Direction.Sink;
+			errorIn.Direction = Direction.Input;
 			errorIn.DataType = PF.Error;
 
 			// Refcount control argument.
 			Terminal refCountMode = primitive.Terminals[2];
-			refCountMode.Direction = Direction.Sink;
+			refCountMode.Direction = Direction.Input;
 			refCountMode.DataType = PF.Int32;
 
 			// Mode 0 is always wired to the refcount input; callers cannot choose another mode
@@ -194,12 +194,12 @@ namespace NationalInstruments.VI.Dfir
 
 			// Duplicate refnum.
 			duplicateRefnum = primitive.Terminals[1];
-			duplicateRefnum.Direction = Direction.Source;
+			duplicateRefnum.Direction = Direction.Output;
 			duplicateRefnum.DataType = refnumDataType;
 
 			// Output error.
 			errorOut = primitive.Terminals[0];
-			errorOut.Direction = Direction.Source;
+			errorOut.Direction = Direction.Output;
 			errorOut.DataType = PF.Error;
 
 			// The list holds the primitive, the name constant, the converter and the mode
@@ -249,21 +249,21 @@ namespace NationalInstruments.VI.Dfir
 				4);
 
 			refnumIn = primitive.Terminals[3];
-			refnumIn.Direction = Direction.Sink;
+			refnumIn.Direction = Direction.Input;
 			refnumIn.DataType = refnumDataType;
 
 			sessionOut = primitive.Terminals[1];
-			sessionOut.Direction = Direction.Source;
+			sessionOut.Direction = Direction.Output;
 			// The session comes out as UInt64 directly, with no conversion node as in Register
 			// Session.
 			sessionOut.DataType = PF.UInt64;
 
 			errorIn = primitive.Terminals[2];
-			errorIn.Direction = Direction.Sink;
+			errorIn.Direction = Direction.Input;
 			errorIn.DataType = PF.Error;
 
 			errorOut = primitive.Terminals[0];
-			errorOut.Direction = Direction.Source;
+			errorOut.Direction = Direction.Output;
 			errorOut.DataType = PF.Error;
 		}
 
@@ -319,8 +319,8 @@ namespace NationalInstruments.VI.Dfir
 
 			// Both tunnels use the same type on both sides; the frame passes the refnum through
 			// while giving the caller a distinct source terminal.
-			Tunnel refnumIn2out = flatSequenceFrame.CreateTunnel(Direction.Sink, TunnelMode.LastValue, refnumDataType, refnumDataType);
-			Tunnel refnumOut2out = flatSequenceFrame.CreateTunnel(Direction.Source, TunnelMode.LastValue, refnumDataType, refnumDataType);
+			Tunnel refnumIn2out = flatSequenceFrame.CreateTunnel(Direction.Input, TunnelMode.LastValue, refnumDataType, refnumDataType);
+			Tunnel refnumOut2out = flatSequenceFrame.CreateTunnel(Direction.Output, TunnelMode.LastValue, refnumDataType, refnumDataType);
 
 			// Inside the frame the input tunnel feeds the output tunnel directly, so the refnum
 			// leaves unchanged.

@@ -27,8 +27,8 @@ namespace NationalInstruments.Shell.Launcher
         public double Weight { get; }
     }
 
-    /// <summary>A launcher setup service that changes nothing: no welcome cards of pages, no application-specific images.
-    /// A product's service overrides what it sets up.</summary>
+    /// <summary>A launcher setup service that changes nothing: no welcome cards of pages, no application-specific images or
+    /// texts. A product's service overrides what it sets up.</summary>
     public abstract class BaseLauncherSetupService : ILauncherSetupService
     {
         /// <inheritdoc />
@@ -36,5 +36,8 @@ namespace NationalInstruments.Shell.Launcher
 
         /// <inheritdoc />
         public virtual PlatformImage GetApplicationSpecificImage(LauncherApplicationSpecificImage kind) => PlatformImage.NullImage;
+
+        /// <inheritdoc />
+        public virtual string GetLauncherString(Guid welcomeCardIdentifier, LauncherStringType stringType) => null;
     }
 }

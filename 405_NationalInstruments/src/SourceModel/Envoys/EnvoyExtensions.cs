@@ -302,6 +302,50 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets whether every envoy linked to an envoy (the same file in other targets), itself included, is ready to let
+        /// its file go: no definition of theirs that holds its file itself (<see cref="IReferencedFileOwner"/>) has a user
+        /// of it left. 267's text-code definitions share one text document, torn down only then.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether all the linked envoys are ready to close.</returns>
+        public static bool AllLinkedReferencesReadyToClose(this Envoy envoy)
+        {
+            return new[] { envoy }.Concat(envoy.LinkedEnvoys).All(linked =>
+                !(linked.ReferenceDefinition is IReferencedFileOwner owner) || owner.ReferencedFileLock == null || owner.ReferencedFileLock.UsageCount == 0);
+        }
+
+        /// <summary>
+        /// Gets whether a path lies outside the folder of the file that holds an envoy's envoy manager (the project file,
+        /// or the file of the envoy that refers to the manager): 267's text-code definition saves a path in that folder or
+        /// below it relative to its storage, and one outside it as it stands. Where the manager has no file yet (a new,
+        /// unsaved project) every path is outside.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="path">The path.</param>
+        /// <returns>Whether the path is outside the envoy manager's folder.</returns>
+        public static bool IsOutsideEnvoyManagerDirectory(this Envoy envoy, string path)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return false;
+            }
+            var managerPath = envoy.EnvoyManager?.StoragePath;
+            if (string.IsNullOrEmpty(managerPath))
+            {
+                return true;
+            }
+            var storageManager = envoy.Project?.StorageManager;
+            var directory = Path.GetDirectoryName(Path.GetFullPath(storageManager?.MakeFullStoragePath(managerPath) ?? managerPath));
+            if (string.IsNullOrEmpty(directory))
+            {
+                return true;
+            }
+            var prefix = directory.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal) ? directory : directory + Path.DirectorySeparatorChar;
+            var fullPath = Path.GetFullPath(storageManager?.MakeFullStoragePath(path) ?? path);
+            return !fullPath.StartsWith(prefix, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
         /// Gets the storage manager an envoy's files are kept by: the one a service of the envoy (or of an owning envoy)
         /// puts in place of the default, else the default.
         /// </summary>

@@ -34,6 +34,18 @@ namespace NationalInstruments.SourceModel.Mutation
                 ?.Value;
         }
 
+        /// <summary>
+        /// Gets the factory method that makes elements of a type: the one declared on the type, else one returning it;
+        /// null when none of the host's factories makes the type.
+        /// </summary>
+        public Func<IElementCreateInfo, Element> GetFactoryMethod(Type elementType)
+        {
+            var factories = _host?.CompositionContainer?.GetExports<Func<IElementCreateInfo, Element>, IDictionary<string, object>>(XmlParserFactoryMethodAttribute.XmlParserFactoryMethodContract)
+                .Select(export => export.Value).ToList() ?? new List<Func<IElementCreateInfo, Element>>();
+            return factories.FirstOrDefault(factory => factory.Method.DeclaringType == elementType)
+                ?? factories.FirstOrDefault(factory => factory.Method.ReturnType == elementType);
+        }
+
         public Type GetElementType(XName name)
         {
             Type type;

@@ -38,6 +38,23 @@ namespace NationalInstruments.SourceModel.Persistence
         }
 
         /// <summary>
+        /// Makes a new element of a model type through the parser factory method that makes that type (133's converters
+        /// make the node of each converted primitive so).
+        /// </summary>
+        /// <param name="elementType">The model type.</param>
+        /// <returns>The new element.</returns>
+        /// <exception cref="InvalidOperationException">No parser factory makes the type.</exception>
+        public Element CreateNewElement(Type elementType)
+        {
+            var factory = _elementTypes.GetFactoryMethod(elementType);
+            if (factory == null)
+            {
+                throw new InvalidOperationException("No parser factory method makes elements of type " + elementType + ".");
+            }
+            return factory(ElementCreateInfo.ForNew);
+        }
+
+        /// <summary>
         /// Gets the model type that elements of the given name are parsed into.
         /// </summary>
         /// <param name="elementName">The element name.</param>

@@ -39,7 +39,9 @@ namespace NationalInstruments.Lumberjack.Core.Controls
         /// <summary>
         /// Shows the message (null clears it) in the nearest error visual around the command's control.
         /// </summary>
-        protected override void SetErrorMessage(IMessage message, ICommandParameter parameter)
+        protected override void SetErrorMessage(IMessage message, ICommandParameter parameter) => ShowErrorMessage(message, parameter);
+
+        internal static void ShowErrorMessage(IMessage message, ICommandParameter parameter)
         {
             var errorVisual = ErrorVisual.FindParentErrorVisual((parameter.AssociatedVisual as Control)?.Parent);
             if (errorVisual != null)
@@ -76,6 +78,89 @@ namespace NationalInstruments.Lumberjack.Core.Controls
                 choiceParameter.Choices = GetChoices(selection).ToList();
             }
             return base.CanExecute(parameter, selection, host, site);
+        }
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.Controls
+{
+    /// <summary>
+    /// The error behavior of a command on channels: the first message that one of the selected channels gives, shown with
+    /// error severity where <see cref="ShowMessagesAsErrors"/> says so.
+    /// </summary>
+    public abstract class CompositeErrorMessageBehavior : IShellSelectionCommandErrorBehavior
+    {
+        protected virtual bool ShowMessagesAsErrors => false;
+
+        protected abstract LumberjackMessage GetMessageFromChannel(ProcessingElementManagerFramework.SubsystemChannel channel, ShellSelectionCommand command);
+
+        public IMessage GetErrorMessage(IEnumerable<IViewModel> selection, ShellSelectionCommand command)
+        {
+            var message = selection.Select(viewModel => viewModel.Model).OfType<ProcessingElementManagerFramework.SubsystemChannel>()
+                .Select(channel => GetMessageFromChannel(channel, command)).FirstOrDefault(m => m != null);
+            if (message != null && ShowMessagesAsErrors && message.Severity != MessageSeverity.Error)
+            {
+                return new Message(message, MessageSeverity.Error);
+            }
+            return message;
+        }
+
+        /// <summary>
+        /// The messages placed on a channel in its file.
+        /// </summary>
+        protected static IEnumerable<LumberjackMessage> MessagesOf(ProcessingElementManagerFramework.SubsystemChannel channel) =>
+            channel.MessageScope?.AllMessages.GetMessages(channel).OfType<LumberjackMessage>() ?? Enumerable.Empty<LumberjackMessage>();
+    }
+
+    /// <summary>
+    /// Shows the message that a selected channel holds for this command (reported with the command's id).
+    /// </summary>
+    public class ErrorMessageByCommandIdBehavior : CompositeErrorMessageBehavior
+    {
+        protected override LumberjackMessage GetMessageFromChannel(ProcessingElementManagerFramework.SubsystemChannel channel, ShellSelectionCommand command) =>
+            MessagesOf(channel).FirstOrDefault(message => message.CommandId != null && message.CommandId == command.UniqueId);
+    }
+
+    /// <summary>
+    /// Shows the message of one category that a selected channel holds.
+    /// </summary>
+    public abstract class ErrorMessageByCategoryBehavior : CompositeErrorMessageBehavior
+    {
+        protected abstract string Category { get; }
+
+        protected override LumberjackMessage GetMessageFromChannel(ProcessingElementManagerFramework.SubsystemChannel channel, ShellSelectionCommand command) =>
+            MessagesOf(channel).FirstOrDefault(message => message.Category == Category);
+    }
+
+    /// <summary>
+    /// A relay command on the selection whose error behavior's message is shown next to its control.
+    /// </summary>
+    public class ShellSelectionRelayCommandWithErrors : ShellSelectionRelayCommand
+    {
+        public ShellSelectionRelayCommandWithErrors(ExecuteHandler execute, CanExecuteHandler canExecute, IShellSelectionCommandErrorBehavior errorBehavior)
+            : base(execute, canExecute)
+        {
+            AddBehavior(errorBehavior);
+        }
+
+        protected override void SetErrorMessage(IMessage message, ICommandParameter parameter) =>
+            PropertySymbolCommandWithErrors.ShowErrorMessage(message, parameter);
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.Commands
+{
+    /// <summary>
+    /// Sets the full name of the source that the selected consumer channels of type <typeparamref name="T"/> take their
+    /// values from (their saved mapping alias).
+    /// </summary>
+    public abstract class SetMappedSourceAliasCommandBase<T> : Controls.PropertySymbolCommandWithErrors
+        where T : ProcessingElementManagerFramework.ConsumerSubsystemChannel
+    {
+        protected SetMappedSourceAliasCommandBase(string uniqueId)
+            : base(ProcessingElementManagerFramework.ConsumerSubsystemChannel.MappingAliasSymbol, UIModelPropertySymbolDataModel.GetCreator())
+        {
+            UniqueId = uniqueId;
         }
     }
 }

@@ -442,7 +442,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <returns>The project that should be used for conversion</returns>
         public static async Task<Project> CreateProjectAsync(ICompositionHost host, string fileName)
         {
-            IStorageType storageType =  host.GetExports(typeof(IStorageType),
+            IStorageType storageType = (IStorageType)host.GetExports(typeof(IStorageType),
                 typeof(IStorageTypeInfo), string.Empty)
                 .First(t => ((IStorageTypeInfo)t.Metadata).UniqueId == "{D0DB184B-DE37-4616-8C10-8FCB5D0F5665}").Value;
 
@@ -505,7 +505,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             {
                 var persistenceManager = host.GetSharedExportedValue<SourceModel.Persistence.ParsedElementFactory>();
                 var nodeName = XName.Get(nodeFactoryId, nodeNamespace);
-                return persistenceManager.CreateNewElement(nodeName) as TNodeType;
+                return persistenceManager.GetFactoryMethod(nodeName)?.Invoke(ElementCreateInfo.ForNew) as TNodeType;
             }
             catch (InvalidOperationException)
             {
@@ -1108,7 +1108,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="context">The conversion context.</param>
         /// <param name="currentGenTerminal">The current gen input terminal, which may be docked.</param>
         /// <param name="nextGenTerminal">The output terminal to have a coerce to type inserted, if necessary.</param>
-        internal static async Task AddCastToTypeForInputTerminalAsync(Primitive primitive, Terminal currentGenTerminal, WireableTerminal nextGenTerminal, BasicObjectConversionContext context)
+        internal static async Task AddCastToTypeForInputTerminalAsync(NationalInstruments.Conversion.Classic.Heap.Primitive primitive, Terminal currentGenTerminal, WireableTerminal nextGenTerminal, BasicObjectConversionContext context)
         {
             // Only a wired input gets a cast. The cast output drives the converted terminal, input
             // 1 takes a constant of that terminal's type, and the classic wire lands on input 0.
@@ -1346,7 +1346,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 ValriTor newType = SolvaNia.Factory.MakeFixedPointSpecifyWordLength(isSigned, wordLength, integerWordLength);
 
                 outputTerm.TypeOverrideKind = TypeOverrideKind.ExplicitDataType;
-                outputTerm.SetDesiredDataType(newType);
+                outputTerm.DesiredType = newType;
             }
             else
             {
@@ -2959,7 +2959,8 @@ namespace NationalInstruments.Conversion.Classic.Converters
                     terminalIndex);
             }
 
-            var nextGenTerminal = nextgenPlaceholderNode.AddTerminal(name);
+            var nextGenTerminal = new NationalInstruments.SourceModel.NodeTerminal(direction, result.ConvertedType, name);
+            nextgenPlaceholderNode.AddTerminal(nextGenTerminal);
             nextGenTerminal.Hotspot = terminalHotspot;
             nextGenTerminal.Direction = direction;
             // The data type is set even when conversion failed. In that case it is whatever

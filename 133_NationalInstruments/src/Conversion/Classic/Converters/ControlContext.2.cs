@@ -215,7 +215,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 //----------------------
 
                 // Cast the context to DataItemControlContext so that we can access the DataItem
-                dataItemContext.DataItem.GetVirtualInstrument().BindingManager.SetBinding(bindable, bindable.DefaultBindableProperty, dataItemContext.DataItem);
+                dataItemContext.DataItem.GetFirstAncestorOfType<NationalInstruments.VI.SourceModel.VirtualInstrument>().BindingManager.SetBinding(bindable, bindable.DefaultBindableProperty, dataItemContext.DataItem);
             }
 
             // This checkpoint insures that the model is in a finalized state
@@ -563,7 +563,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 newNode.Width = StockDiagramGeometries.CoerceToGrid(originalBounds.Width);
                 newNode.Height = StockDiagramGeometries.CoerceToGrid(originalBounds.Height);
 
-                var offset = StockDiagramGeometries.GetSnapToGridOffset(newNode as NationalInstruments.SourceModel.Structure);
+                var offset = StockDiagramGeometries.GetSnapToGridOffset(newNode.TopLeft);
                 // Snap node to grid. NaveVIB is coercing to grid in this case, so we're offsetting by the difference.
                 // This should be corrected in VIA where StallDataPropViewAction and other actions that operate
                 // on nodes and directly manipulates size and location values.

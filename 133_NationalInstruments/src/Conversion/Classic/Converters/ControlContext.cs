@@ -313,11 +313,11 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 if (tempModel != null)
                 {
                     var visualElementModel = tempModel.ArrayElement as VisualModel;
-                    arrayViewerModel.AddChild(visualElementModel);
+                    arrayViewerModel.ArrayElement = visualElementModel;
                 }
                 else
                 {
-                    arrayViewerModel.AddChild(visualModel);
+                    arrayViewerModel.ArrayElement = visualModel;
                 }
 
                 if (rank != 0)

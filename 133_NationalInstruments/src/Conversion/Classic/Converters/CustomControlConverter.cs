@@ -211,7 +211,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                     _nextGenTypeDefinition.PopLayoutControl();
 
                     // Auto layout the control definition
-                    _nextGenTypeDefinition.AutoLayoutContext.DoFrontPanelAutoLayout();
+                    _nextGenTypeDefinition.AutoLayoutContext.DoFrontPanelAutoLayout(TransactionPurpose.PurposeDoesNotMatterNotMissable);
 
                     // When all changes have been made for the definition, configure the default value
                     await

@@ -92,13 +92,13 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // afterwards, so no transaction is held across the await. The Begin must stay after
             // the await.
             context.VirtualInstrument.CommitTransaction();
-            var scriptBuildResult = await _dataItem.CreateControlMergeScriptAsync(directionality:
+            var scriptBuildResult = await _dataItem.CreateControlMergeScriptAsync(controlCreator: null, directionality:
                 CreateIndicator
                     ? Directionality.Indicator
                     : Directionality.Control);
 
             context.VirtualInstrument.BeginTransaction();
-            return _dataItem.CreateUIModel(scriptBuildResult, null, createAsIndicator: CreateIndicator);
+            return _dataItem.CreateUIModel(scriptBuildResult, null, createIndicator: CreateIndicator);
         }
     }
 }

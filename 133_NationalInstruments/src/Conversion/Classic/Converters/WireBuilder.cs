@@ -35,7 +35,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// </summary>
         private bool TerminalIsUnderCorrectDiagram(WireableTerminal terminal)
         {
-            RootDiagram myContainingDiagram = null;
+            Diagram myContainingDiagram = null;
             if (terminal.Diagram != null)
             {
                 myContainingDiagram = terminal.Diagram.FindRootDiagram();

@@ -155,7 +155,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes
 
                 if (!LVPathHelper.IsNullOrInvalid(installPath))
                 {
-                    resolvedPath = LVPathHelper.GetFullPath(path, new BasicPathResolver(installPath));
+                    resolvedPath = LVPathHelper.GetFullPath(path, new BasicPathResolver(installPath, null));
                     return !LVPathHelper.IsNullOrEmpty(resolvedPath);
                 }
 

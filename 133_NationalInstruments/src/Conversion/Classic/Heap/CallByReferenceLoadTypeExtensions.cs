@@ -15,10 +15,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
         public static CallByReferenceLoadTypes ToDfirCallByReferenceLoadTypes(this CallByReferenceLoadType callByReferenceLoadType)
         {
             // Only ReloadForEachCall and LoadAndRetain have a mapping. Every other value becomes
-            // Unspecified.
+            // None.
             return callByReferenceLoadType == CallByReferenceLoadType.ReloadForEachCall ?
-                CallByReferenceLoadTypes.LoadAndRelease : callByReferenceLoadType == CallByReferenceLoadType.LoadAndRetain ?
-                CallByReferenceLoadTypes.LoadOnceAndRetain : CallByReferenceLoadTypes.Unspecified;
+                CallByReferenceLoadTypes.ReloadForEachCall : callByReferenceLoadType == CallByReferenceLoadType.LoadAndRetain ?
+                CallByReferenceLoadTypes.LoadAndRetain : CallByReferenceLoadTypes.None;
         }
     }
 }

@@ -1216,7 +1216,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 if (pathToLibrary is Pseudopath vilibPath)
                 {
                     return vilibPath.GetFullPath(new BasicPathResolver(_owningExternalFunctionNode.VI.Host,
-                        _owningExternalFunctionNode.VI.Version));
+                        _owningExternalFunctionNode.VI.Version, null));
                 }
 
                 if (pathToLibrary.IsRelative())

@@ -172,7 +172,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             else if (initializeTerminal != null && (initializeTerminal.OwnerSignal == null || hasLoopInitializer) && inputTypeConversionResult.ConvertedType.IsOrContainsFixedSizeArray())
             {
                 // Convert the type of the initializer and create a constant with the synthesized default value
-                object constantInitialValue = inputTypeConversionResult.ConvertedType.CreateAllocatedDefaultArrayValue();
+                object constantInitialValue = inputTypeConversionResult.ConvertedType.CreateAllocatedDefaultArrayValueForEditTime();
                 await ClassicConversionHelpers.CreateAndWireOrDockConstantToTerminalAsync(context, inputTypeConversionResult.ConvertedType, Bounds, nextGenNode.InitializerTerminal, true, constantInitialValue);
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic;
@@ -158,7 +159,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     {
                         // Inside a container the label becomes a child of it; otherwise it goes on
                         // the top-level panel.
-                        context.VirtualInstrument.CurrentContainerContext.ContainerVisualElement.AddChild(labelControl);
+                        var container = context.VirtualInstrument.CurrentContainerContext.ContainerVisualElement;
+                        container.InsertChild(container.Children.Count(), labelControl);
                     }
                     else
                     {

@@ -7,6 +7,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.VI.SourceModel;
 
 using NationalInstruments.Conversion.Classic.Reporting;
+using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
 
@@ -160,10 +161,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
             var node = context.CreateNodeFromCurrentGenPrimitive(PrimitiveId);
             if (node != null)
             {
-                if (node is VI.SourceModel.ComparisonNode)
+                if (node is NationalInstruments.VI.SourceModel.ComparisonNode)
                 {
                     // Carries the aggregate-comparison flag into the new comparison node's mode.
-                    context.DiagramBuilder.SetComparisonNodeCompareAggregates((VI.SourceModel.ComparisonNode)node, CompareAggregates ? ComparisonMode.CompareAggregates : ComparisonMode.DontCompareAggregates);
+                    context.DiagramBuilder.SetComparisonNodeCompareAggregates((NationalInstruments.VI.SourceModel.ComparisonNode)node, CompareAggregates ? ComparisonMode.CompareAggregates : ComparisonMode.CompareElements);
                 }
 
                 // Only ids listed as supported by the parameter converter get their overridable

@@ -4,6 +4,7 @@ using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.Restricted.Conversion;
@@ -486,7 +487,7 @@ namespace NationalInstruments.Conversion.Classic.Runner
 
             if (_entriesLocked)
             {
-                throw new Exceptions.InvalidStateException($"Tried to add a {nameof(ConversionEntry)} after locking this {nameof(ConversionPackage)}. This may mean that something else incorrectly depends on the {nameof(ConversionEntry)}.");
+                throw new InvalidStateException($"Tried to add a {nameof(ConversionEntry)} after locking this {nameof(ConversionPackage)}. This may mean that something else incorrectly depends on the {nameof(ConversionEntry)}.");
             }
 
             _allEntries.Add(entry);

@@ -1972,7 +1972,7 @@ namespace NationalInstruments.Conversion.Classic.Types
                     encounteredElements.Add(element);
                 }
 
-                enumDefinitionBuilder.DefineEnumerationMember(element, (long)memberIndex);
+                enumDefinitionBuilder.DefineEnumerationMember(element, memberIndex);
             }
 
             TypeNameChangedReasons reasons = TypeNameChangedReasons.None;

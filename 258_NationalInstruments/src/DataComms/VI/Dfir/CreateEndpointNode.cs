@@ -217,13 +217,13 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
             // The register primitive takes a default-valued reference of the output type as its
             // object input. The real session arrives separately from the create primitive.
-            Constant.CreateConstantWithDefaultValue(diagram, this.RefOutTerminal.DataType).OutputTerminal.WireTo(
+            Constant.CreateConstantWithDefaultValue(diagram, this.RefOutTerminal.DataType).OutputTerminal.WireTogether(
                 registerPrimitive.RefObjIn);
 
             // Session and error both flow from create to register, so registration runs after
             // creation and sees any error it raised.
-            createPrimitive.SessionOutTerm.WireTo(registerPrimitive.SessionIn);
-            createPrimitive.ErrorOutTerm.WireTo(registerPrimitive.ErrorIn);
+            createPrimitive.SessionOutTerm.WireTogether(registerPrimitive.SessionIn);
+            createPrimitive.ErrorOutTerm.WireTogether(registerPrimitive.ErrorIn);
 
             // Only a state other than Close adds a set-state step. That step is chained after
             // registration on both the reference and the error wire.
@@ -231,11 +231,11 @@ namespace NationalInstruments.DataComms.VI.Dfir
             {
                 var setStatePrimitive = SetEndpointStatePrimitiveWrapper.Create(diagram, this.RefOutTerminal.DataType);
 
-                registerPrimitive.RefObjOut.WireTo(setStatePrimitive.RefInTerm);
+                registerPrimitive.RefObjOut.WireTogether(setStatePrimitive.RefInTerm);
                 // The state is passed as the UInt16 value of the enum, so every endpoint state
                 // must fit in UInt16.
-                Constant.Create(diagram, (UInt16)InitialState, PFTypes.UInt16).OutputTerminal.WireTo(setStatePrimitive.StateTerm);
-                registerPrimitive.ErrorOut.WireTo(setStatePrimitive.ErrorInTerm);
+                Constant.Create(diagram, (UInt16)InitialState, PFTypes.UInt16).OutputTerminal.WireTogether(setStatePrimitive.StateTerm);
+                registerPrimitive.ErrorOut.WireTogether(setStatePrimitive.ErrorInTerm);
             }
 
             // Associate Terminals

@@ -97,25 +97,25 @@ namespace NationalInstruments.DataComms.VI.Dfir
             var register = RegisterSessionPrimitive.Create(diagram);
             terminalAssociator.AssociateOrWireConstantWithDefaultValue(GetTerminalByName(ErrorInTerminalName), define.ErrorInTerm, diagram);
 
-            define.ErrorOutTerm.WireTo(register.ErrorInTerminal);
+            define.ErrorOutTerm.WireTogether(register.ErrorInTerminal);
             // The register primitive's refnum terminals are typed explicitly from RefOut, and not
             // from the wire feeding them.
-            register.RefnumTerminal.DataType = dataType;
-            register.DuplicateRefnumTerminal.DataType = dataType;
-            define.RefOutTerm.WireTo(register.RefnumTerminal);
+            register.ReferenceInTerminal.DataType = dataType;
+            register.ReferenceOutTerminal.DataType = dataType;
+            define.RefOutTerm.WireTogether(register.ReferenceInTerminal);
             // The error, refnum and session wires all run from define to register, so registration
             // happens after the configuration is defined.
-            define.SessionOutTerm.WireTo(register.SessionTerminal);
+            define.SessionOutTerm.WireTogether(register.SessionInTerminal);
 
             // Set the resource name to an empty string
             // DataComms primitives only expose names for debugging purposes,
             // and configuration/tag refnums are not supported for debugging.
             var constant = Constant.Create(diagram, string.Empty);
-            constant.OutputTerminal.WireTo(register.ResourceNameTerminal);
+            constant.OutputTerminal.WireTogether(register.ResourceNameTerminal);
             
             // The node's reference out is bound to the duplicate refnum, while the refnum input
             // stays fed only by the define primitive.
-            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, register.DuplicateRefnumTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, register.ReferenceOutTerminal);
             terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, register.ErrorOutTerminal);
 
             return AsyncHelpers.CompletedTask;

@@ -194,18 +194,18 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // enumerates, not when the property is read.
             get
             {
-                ITargetCompiler targetCompiler = DfirRoot.TargetCompiler;
+                TargetCompiler targetCompiler = DfirRoot.BuildSpec?.TargetCompiler;
                 // Matches on the last name segment only; when several dependencies end with
                 // TagEndpoint, the first one wins.
-                DfirDependency tagEndpointDependency = Dependencies.FirstOrDefault(dependency => dependency.Name.Name.Last == "TagEndpoint");
+                DfirDependency tagEndpointDependency = Dependencies.FirstOrDefault(dependency => dependency.DependeeName.QualifiedName.Last == "TagEndpoint");
                 // With no target compiler or no matching dependency, the sequence is empty rather
                 // than an error.
                 if (targetCompiler != null && tagEndpointDependency != null)
                 {
                     // The child build spec is derived from the root's build spec for the matched
                     // dependency name.
-                    BuildSpec childBuildSpec = targetCompiler.CreateChildBuildSpec(DfirRoot.BuildSpec, tagEndpointDependency.Name);
-                    yield return new RunnableExistenceDependency(tagEndpointDependency.Name, childBuildSpec);
+                    BuildSpec childBuildSpec = targetCompiler.CreateChildBuildSpec(DfirRoot.BuildSpec, tagEndpointDependency.DependeeName.ConvertToCompilableDefinitionNameDuringMigration());
+                    yield return new RunnableExistenceDependency(tagEndpointDependency.DependeeName.CloneWithNewBuildSpec(childBuildSpec));
                 }
             }
         }

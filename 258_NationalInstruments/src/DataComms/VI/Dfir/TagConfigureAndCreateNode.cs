@@ -247,8 +247,8 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
             // Configure feeds create on both the reference and the error wire, so create runs
             // after configuration and sees its errors.
-            tagCreateNode.GetTerminalByName(ReferenceInTerminalName).WireTo(configureAndCreateNode.GetTerminalByName(ReferenceOutTerminalName));
-            tagCreateNode.GetTerminalByName(ErrorInTermName).WireTo(configureAndCreateNode.GetTerminalByName(ErrorOutTermName));
+            tagCreateNode.GetTerminalByName(ReferenceInTerminalName).WireTogether(configureAndCreateNode.GetTerminalByName(ReferenceOutTerminalName));
+            tagCreateNode.GetTerminalByName(ErrorInTermName).WireTogether(configureAndCreateNode.GetTerminalByName(ErrorOutTermName));
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, tagCreateNode.GetTerminalByName(ReferenceOutTerminalName));
 
             // We need to delete configuration if Create fails so we don't leave dangling configurations
@@ -256,8 +256,8 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // Delete takes the reference from configure but its error from create, which orders it
             // after create.
             deleteConfiguration.ReferenceInTerminal.DataType = configurationDataType;
-            deleteConfiguration.ReferenceInTerminal.WireTo(configureAndCreateNode.GetTerminalByName(ReferenceOutTerminalName));
-            deleteConfiguration.ErrorIn.WireTo(tagCreateNode.GetTerminalByName(ErrorOutTermName));
+            deleteConfiguration.ReferenceInTerminal.WireTogether(configureAndCreateNode.GetTerminalByName(ReferenceOutTerminalName));
+            deleteConfiguration.ErrorIn.WireTogether(tagCreateNode.GetTerminalByName(ErrorOutTermName));
 
             // The node's error in feeds the configure node and its error out comes from the delete
             // node, so the chain runs configure, then create, then delete.

@@ -33,7 +33,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
         /// Storage of the terminals of this node
         /// </summary>
-        private readonly ThreeItemEnumerable<Element> _terminals;
+        private readonly NationalInstruments.SourceModel.ThreeItemEnumerable<Element> _terminals;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="IpAddressToString"/> class.
@@ -47,7 +47,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             NodeTerminal dotNotationTerm = new NodeTerminal(Direction.Input, PFTypes.Boolean, "dot notation?");
             NodeTerminal netAddressTerm = new NodeTerminal(Direction.Input, PFTypes.UInt32, "net address");
 
-            _terminals = default(ThreeItemEnumerable<Element>);
+            _terminals = default(NationalInstruments.SourceModel.ThreeItemEnumerable<Element>);
             _terminals.Item0 = nameTerm;
             _terminals.Item1 = dotNotationTerm;
             _terminals.Item2 = netAddressTerm;

@@ -1,3 +1,4 @@
+using Direction = NationalInstruments.SourceModel.Direction;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ using NationalInstruments.Restricted.DataComms.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 // ReSharper disable once CheckNamespace
@@ -35,7 +37,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             // Uses the same ElementName and namespace as the parser attribute on Create, so the
             // element name written out is the one that parser is registered under.
-            get { return XName.Get(ElementName, SourceModelNamespaces.DataCommsNamespace); }
+            get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -48,7 +50,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// Parses this starting at XElement.
         /// </summary>
         /// <param name="elementCreateInfo">Element create info.</param>
-        [XmlParserFactoryMethod(ElementName, SourceModelNamespaces.DataCommsNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static NetworkStreamsReadSingleElement Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor only creates an empty component collection. The terminals are added
@@ -273,11 +275,11 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // The node is made without a parent. Both data types are looked up from Dependencies
             // every time this runs.
             return new NetworkStreamsReadSingleElementNode(
-                                nodeParent: null,
-                                terminalInfo: terminalInfo,
-                                elementAllocationModeType: Dependencies.FindNetworkStreamsElementAllocationModeDataType(),
-                                flushAndWaitType: Dependencies.FindNetworkStreamsFlushAndWaitDataType(),
-                                dependencies: CreateDependencies(helper.BuildSpec));
+                                null,
+                                terminalInfo,
+                                Dependencies.FindNetworkStreamsElementAllocationModeDataType(),
+                                Dependencies.FindNetworkStreamsFlushAndWaitDataType(),
+                                CreateDependencies(helper.BuildSpec));
         }
         /// <summary>
         /// Makes the data type terminal match the compiled node: it is removed when the node has

@@ -1,3 +1,4 @@
+using Direction = NationalInstruments.SourceModel.Direction;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -14,6 +15,7 @@ using NationalInstruments.Restricted.DataComms.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
@@ -36,7 +38,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             // Uses the same ElementName and namespace as the parser attribute on Create, so saved
             // elements are read back by this factory.
-            get { return XName.Get(ElementName, SourceModelNamespaces.DataCommsNamespace); }
+            get { return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -48,7 +50,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// Parses this starting at XElement.
         /// </summary>
         /// <param name="elementCreateInfo">Element create info.</param>
-        [XmlParserFactoryMethod(ElementName, SourceModelNamespaces.DataCommsNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static NetworkStreamsWriteMultipleElements Create(IElementCreateInfo elementCreateInfo)
         {
             // Init is not overridden here. The terminals are field initializers, and no component
@@ -232,11 +234,11 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // every time this runs. There is no ReflectDfirToSourceModel here, so the terminal set
             // never follows the compiled node.
             return new NetworkStreamsWriteMultipleElementsNode(
-                                nodeParent: null,
-                                terminalInfo: terminalInfo,
-                                elementAllocationModeType: Dependencies.FindNetworkStreamsElementAllocationModeDataType(),
-                                flushAndWaitType: Dependencies.FindNetworkStreamsFlushAndWaitDataType(),
-                                dependencies: CreateDependencies(helper.BuildSpec));
+                                null,
+                                terminalInfo,
+                                Dependencies.FindNetworkStreamsElementAllocationModeDataType(),
+                                Dependencies.FindNetworkStreamsFlushAndWaitDataType(),
+                                CreateDependencies(helper.BuildSpec));
         }
     }
 }

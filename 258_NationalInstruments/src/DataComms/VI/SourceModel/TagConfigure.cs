@@ -17,6 +17,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -33,7 +34,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
         /// NodeTerminals property symbol.
         /// </summary>
-        public static readonly PropertySymbol NodeTerminalsPropertySymbol = NationalInstruments.SourceModel.Node.ExposeFixedNodeTerminalsProperty<TagConfigure>(Persistence.PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
+        public static readonly PropertySymbol NodeTerminalsPropertySymbol = NationalInstruments.SourceModel.Node.ExposeFixedNodeTerminalsProperty<TagConfigure>(PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
 
         private NationalInstruments.SourceModel.OwnerComponentCollection _components;
         /// <summary>

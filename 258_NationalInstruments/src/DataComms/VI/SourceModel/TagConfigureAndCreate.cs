@@ -19,6 +19,7 @@ using NationalInstruments.FeatureToggles;
 using NationalInstruments.VI;
 using NationalInstruments.DataComms.VI.Dfir;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -35,7 +36,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         /// <summary>
         /// NodeTerminals property symbol.
         /// </summary>
-        public static readonly PropertySymbol NodeTerminalsPropertySymbol = NationalInstruments.SourceModel.Node.ExposeFixedNodeTerminalsProperty<TagConfigureAndCreate>(Persistence.PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
+        public static readonly PropertySymbol NodeTerminalsPropertySymbol = NationalInstruments.SourceModel.Node.ExposeFixedNodeTerminalsProperty<TagConfigureAndCreate>(PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
 
         private NationalInstruments.SourceModel.OwnerComponentCollection _components;
         /// <summary>

@@ -20,7 +20,7 @@ using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
-using Node = NationalInstruments.Dfir.Node;
+using Node = NationalInstruments.SourceModel.Node;
 
 
 namespace NationalInstruments.DataComms.VI.SourceModel

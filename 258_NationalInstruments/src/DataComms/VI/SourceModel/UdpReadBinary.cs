@@ -21,7 +21,7 @@ using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 using NationalInstruments.Dfir.Plugin;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
-using Node = NationalInstruments.Dfir.Node;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {

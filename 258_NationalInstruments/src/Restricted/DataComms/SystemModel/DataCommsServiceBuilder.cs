@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemModel
     /// Register services for the DataComms tag and tag proxy.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(DataCommsProcessServiceBuilderConstants.DataCommsNamespace)]
+    [ProcessServiceBuilder(DataCommsSystemModelNamespaceSchema.ParsableNamespaceName)]
     internal class DataCommsServiceBuilder : IProcessServiceBuilder
     {
         /// <summary>

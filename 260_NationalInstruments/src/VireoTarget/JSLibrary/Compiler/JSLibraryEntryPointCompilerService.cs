@@ -2,13 +2,9 @@ using System;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.MemoryTrace;
 using NationalInstruments.Core;
 using NationalInstruments.ExternalCode.Compiler;
-using NationalInstruments.ExternalCode.CallingConventions;
 using NationalInstruments.ExternalCode.SourceModel;
-using NationalInstruments.ExternalCode.SourceModel.EntryPoints;
-using NationalInstruments.Referencing;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Vireo.Compiler;
@@ -84,10 +80,10 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
                 if (parameter.IsReturnParameter)
                     continue;
 
-                // A direction a parameter lacks keeps _Invalid. For example, an input-only
-                // parameter gets a real input rule and an _Invalid output rule.
-                var inputParameterPassingRule = NIParameterPassingRule._Invalid;
-                var outputParameterPassingRule = NIParameterPassingRule._Invalid;
+                // A direction a parameter lacks keeps Unknown. For example, an input-only
+                // parameter gets a real input rule and an Unknown output rule.
+                var inputParameterPassingRule = NIParameterPassingRule.Unknown;
+                var outputParameterPassingRule = NIParameterPassingRule.Unknown;
 
                 if (parameter.Input != null)
                     inputParameterPassingRule = PFTypes.ParameterCallUsageToParameterPassingRule(parameter.Input.CallUsage);

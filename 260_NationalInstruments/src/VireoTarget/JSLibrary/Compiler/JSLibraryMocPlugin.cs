@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.ExternalCode.Compiler;
 using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.FeatureToggles;
@@ -50,24 +52,24 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
         {
             foreach (var dependency in dependencies)
             {
-                var targetEnvoy = dependency.SelectedTargetEnvoy;
+                var targetEnvoy = dependency.QualifiedTargets.FirstOrDefault();
 
                 // A resolved target envoy supplies the full name. Otherwise the name is built from
                 // the dependency's target name alone, with no component.
-                ExtendedQualifiedName extendedQualifiedName = targetEnvoy != null ?
-                    NationalInstruments.SourceModel.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(targetEnvoy) :
-                    ExtendedQualifiedName.CreateDefinitionName(dependency.TargetName, ExtendedQualifiedName.NoComponent);
+                CompilableDefinitionName compilableDefinitionName = targetEnvoy != null ?
+                    targetEnvoy.GetCompilableDefinitionName() :
+                    new CompilableDefinitionName(dependency.TargetName, CompilableDefinitionName.NoComponent);
 
                 // Remains null when the root has no build spec or target compiler, so the
                 // dependency is added without a child build spec.
                 var childBuildSpec = (BuildSpec)null;
                 if (dfirRoot.BuildSpec != null && dfirRoot.BuildSpec.TargetCompiler != null)
                 {
-                    childBuildSpec = dfirRoot.BuildSpec.TargetCompiler.CreateChildBuildSpec(dfirRoot.BuildSpec, extendedQualifiedName);
+                    childBuildSpec = dfirRoot.BuildSpec.TargetCompiler.CreateChildBuildSpec(dfirRoot.BuildSpec, compilableDefinitionName);
                 }
                 
                 // this dfir will need to have a child on it
-                dfirRoot.AddDependency(dfirRoot, new RunnableExistenceDependency(extendedQualifiedName, childBuildSpec));
+                dfirRoot.AddDependency(dfirRoot, new RunnableExistenceDependency(DfirDependencyName.CreateFromCompilableDefinitionName(compilableDefinitionName, childBuildSpec)));
             }
         }
 
@@ -79,7 +81,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
             var nonDiagramNode = new JSLibraryDependenciesTextBoxNode(dfirRoot, jsLibraryDefinition.ScriptAndLinkDependencies, jsLibraryDefinition.JSLibraryDependencies, null);
             // Linking the node to the textbox lets HTML errors set on it be reported against the
             // textbox.
-            DfirSourceModelUtilities.SetSourceModelId(nonDiagramNode, jsLibraryDefinition.DependenciesTextBox);
+            DfirSourceModelUtilities.SetSourceModelIds(nonDiagramNode, jsLibraryDefinition.DependenciesTextBox);
 
             dfirRoot.NonDiagramGraph = nonDiagramNode;
         }

@@ -12,6 +12,7 @@ using NationalInstruments.ExecutionFramework;
 using HtmlAgilityPack;
 using NationalInstruments.ExternalCode.Compiler;
 using NationalInstruments.Vireo.Compiler;
+using NationalInstruments.VireoTarget.Compiler;
 using NationalInstruments.VireoTarget.JSLibrary.SourceModel;
 
 namespace NationalInstruments.VireoTarget.JSLibrary.Compiler

@@ -10,7 +10,6 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VireoTarget.JSLibrary.SourceModel;
 using NationalInstruments.Vireo.Compiler;
 using System.ComponentModel.Composition;
-using NationalInstruments.ExternalCode.SourceModel.EntryPoints;
 
 namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
 {

@@ -4,7 +4,6 @@ using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.ExternalCode.Design;
 using NationalInstruments.SourceModel;
-using JSPropertyNames = NationalInstruments.VireoTarget.JSLibrary.SourceModel.JSLibraryPropertyNames;
 
 namespace NationalInstruments.VireoTarget.JSLibrary.Design
 {

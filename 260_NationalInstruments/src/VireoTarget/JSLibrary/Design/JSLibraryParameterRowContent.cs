@@ -1,5 +1,4 @@
 using System;
-using JSPropertyNames = NationalInstruments.VireoTarget.JSLibrary.SourceModel.JSLibraryPropertyNames;
 using NationalInstruments.Compiler;
 using NationalInstruments.ExternalCode.Design;
 using NationalInstruments.ExternalCode.SourceModel;

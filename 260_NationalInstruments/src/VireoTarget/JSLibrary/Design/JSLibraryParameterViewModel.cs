@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using JSPropertyNames = NationalInstruments.VireoTarget.JSLibrary.SourceModel.JSLibraryPropertyNames;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.ExternalCode.Design;

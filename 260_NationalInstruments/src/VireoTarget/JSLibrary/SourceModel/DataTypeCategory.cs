@@ -2,7 +2,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.LabVIEW.VireoTarget.Resources;
 using System;
 using System.Collections.Generic;
-using JSPropertyNames = NationalInstruments.VireoTarget.JSLibrary.SourceModel.JSLibraryPropertyNames;
 
 namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
 {

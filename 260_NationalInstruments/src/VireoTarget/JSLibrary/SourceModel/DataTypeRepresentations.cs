@@ -3,7 +3,6 @@ using NationalInstruments.LabVIEW.VireoTarget.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JSPropertyNames = NationalInstruments.VireoTarget.JSLibrary.SourceModel.JSLibraryPropertyNames;
 
 namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
 {

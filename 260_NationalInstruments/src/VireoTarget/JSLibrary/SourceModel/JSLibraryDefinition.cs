@@ -1,5 +1,5 @@
 using HtmlAgilityPack;
-using NationalInstruments.Builders;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
@@ -30,7 +30,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         /// The same keyword instance backs both ModelDefinitionTypeKeyword and ModelDefinitionType,
         /// so the two always compare equal.
         /// </summary>
-        private static readonly BindingKeyword _modelDefinitionType = new BindingKeyword("JavaScriptLibrary", NamespaceConstants.JSLIENamespace);
+        private static readonly BindingKeyword _modelDefinitionType = new BindingKeyword("JavaScriptLibrary", JSLibraryNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// The model definition type keyword of this JSLibrary.
@@ -126,7 +126,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         {
             get
             {
-                return System.Xml.Linq.XName.Get(ElementName, NamespaceConstants.JSLIENamespace);
+                return System.Xml.Linq.XName.Get(ElementName, JSLibraryNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -135,17 +135,17 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create info object.</param>
         /// <returns>The created element.</returns>
-        [XmlParserFactoryMethod(JSLibraryDefinition.ElementName, NamespaceConstants.JSLIENamespace)]
-        [ExportDefinitionFactory(JSLibraryDefinition.ElementName, NamespaceConstants.JSLIENamespace)]
-        [StaticBindingKeywords(JSLibraryDefinition.MocIdentifierLocalName, NamespaceConstants.JSLIENamespace)]
+        [XmlParserFactoryMethod(JSLibraryDefinition.ElementName, JSLibraryNamespaceSchema.ParsableNamespaceName)]
+        [ExportDefinitionFactory(JSLibraryDefinition.ElementName, JSLibraryNamespaceSchema.ParsableNamespaceName)]
+        [StaticBindingKeywords(JSLibraryDefinition.MocIdentifierLocalName, JSLibraryNamespaceSchema.ParsableNamespaceName)]
         [StaticBindingKeywords("ProjectItemInfoDefaultService")]
         [StaticBindingKeywords("ExternalLibraryPaletteSupport")]
         public static JSLibraryDefinition Create(IElementCreateInfo elementCreateInfo)
         {
             JSLibraryDefinition result = new JSLibraryDefinition();
-            // Init must run before the element is used, because it is what adds the dependencies
+            // Initialize must run before the element is used: through Init it adds the dependencies
             // text box to a new library.
-            result.Init(elementCreateInfo);
+            result.Initialize(elementCreateInfo);
             return result;
         }
 
@@ -227,7 +227,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
                 }
                 // This is appended after the base entries, so the JSLI namespace at version zero
                 // is accepted in addition to what the base class allows.
-                yield return new ParsableNamespaceVersionCompatibility(NamespaceConstants.JSLIENamespace, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(JSLibraryNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
 
@@ -287,7 +287,10 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
             var staleDependenciesToRemove = GetStaleDependenciesToRemove(finalDependencies);
 
             // removes any RelativeQualifiedDependencyItem that are in the staleDependenciesToRemove from dependencies.
-            this.Dependencies.RemoveWhere(this, dependency => staleDependenciesToRemove.Contains(dependency.TargetName));
+            foreach (var dependency in this.Dependencies.Where(dependency => staleDependenciesToRemove.Contains(dependency.TargetName)).ToList())
+            {
+                this.Dependencies.Remove(this, dependency);
+            }
 
             // This uses the snapshot taken before removal. The removed targets were absent from
             // finalDependencies, so the result is the same as it would be after removal.

@@ -18,8 +18,8 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         /// Property symbol for resource Description's static Property Symbol.
         /// </summary>
         public static readonly PropertySymbol DependenciesTextPropertySymbol = Element.ExposeStaticProperty<JSLibraryDependenciesTextBox>(nameof(ScriptAndLinkDependencies),
-            ownerTypedGetter: owner => HttpUtility.HtmlEncode(owner.ScriptAndLinkDependencies),
-            ownerTypedSetter: (owner, value) => owner.ScriptAndLinkDependencies = HttpUtility.HtmlDecode((string)value),
+            getter: owner => HttpUtility.HtmlEncode(owner.ScriptAndLinkDependencies),
+            setter: (owner, value) => owner.ScriptAndLinkDependencies = HttpUtility.HtmlDecode((string)value),
             PropertySerializers.StringSerializer,
             defaultValue: JSLibraryStrings.DefaultDependenciesTextBoxText);
 
@@ -35,7 +35,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, NamespaceConstants.JSLIENamespace);
+                return XName.Get(ElementName, JSLibraryNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -51,7 +51,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The information for creating this element.</param>
         /// <returns>The newly instantiated JSLibraryDependenciesTextBox.</returns>
-        [XmlParserFactoryMethod(JSLibraryDependenciesTextBox.ElementName, NamespaceConstants.JSLIENamespace)]
+        [XmlParserFactoryMethod(JSLibraryDependenciesTextBox.ElementName, JSLibraryNamespaceSchema.ParsableNamespaceName)]
         public static JSLibraryDependenciesTextBox Create(IElementCreateInfo elementCreateInfo)
         {
             // The parser path starts from the decoded default, the same text that

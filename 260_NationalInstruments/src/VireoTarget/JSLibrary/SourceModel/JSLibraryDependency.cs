@@ -3,6 +3,7 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.Linking;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 using System.Collections.Generic;
 
 namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
@@ -41,13 +42,13 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
             if (renamedTarget.MakeAbsoluteQualifiedName().Equals(TargetName))
             {
                 // The target still carries the name this dependency expects, so it stays bound.
-                return DependencyResolutionResult.TargetNameChanged;
+                return DependencyResolutionResult.TargetResolvesDependency;
             }
 
             // Any other name marks the dependency unresolved with the Renamed reason, and the
             // caller is told the moniker no longer resolves.
-            EvaluateUnresolve(renamedTarget, DependencyUnresolveReason.Renamed);
-            return DependencyResolutionResult.MonikerNotResolved;
+            EvaluateUnresolve(renamedTarget, DependencyUnresolveReason.TargetRenamed);
+            return DependencyResolutionResult.DependencyNotResolved;
         }
 
         /// <inheritdoc/>
@@ -71,7 +72,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         {
             // Only remote deletion is handled. The comparison avoids reassigning a target that
             // already holds the last resolved name, and other reasons leave the target alone.
-            if (reason == DependencyUnresolveReason.RemoteDeleted && Target != LastResolvedTargetName)
+            if (reason == DependencyUnresolveReason.TargetRemoved && Target != LastResolvedTargetName)
             {
                 // if remote target was deleted, do not unresolve
                 // but set the target name back to the last resolved one

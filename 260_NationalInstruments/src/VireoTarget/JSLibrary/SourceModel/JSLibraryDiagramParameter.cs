@@ -32,7 +32,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, NamespaceConstants.JSLIENamespace);
+                return XName.Get(ElementName, JSLibraryNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -45,9 +45,9 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         public static JSLibraryDiagramParameter Create(IElementCreateInfo elementCreateInfo, bool isError)
         {
             JSLibraryDiagramParameter result = new JSLibraryDiagramParameter();
-            // IsError is set before Init, so it already holds when initialization runs.
+            // IsError is set before Initialize, so it already holds when initialization runs.
             result.SetIsError(isError);
-            result.Init(elementCreateInfo);
+            result.Initialize(elementCreateInfo);
             return result;
         }
 
@@ -56,13 +56,13 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The information for creating this element.</param>
         /// <returns>The diagram parameter object.</returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.JSLIENamespace)]
+        [XmlParserFactoryMethod(ElementName, JSLibraryNamespaceSchema.ParsableNamespaceName)]
         public static JSLibraryDiagramParameter Create(IElementCreateInfo elementCreateInfo)
         {
             // On the parse path IsError starts false and takes its persisted value through
             // IsErrorSymbol.
             JSLibraryDiagramParameter result = new JSLibraryDiagramParameter();
-            result.Init(elementCreateInfo);
+            result.Initialize(elementCreateInfo);
             return result;
         }
 
@@ -100,7 +100,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
                 }
                 // This is appended after the base entries, so the JSLI namespace at version zero
                 // is also accepted.
-                yield return new ParsableNamespaceVersionCompatibility(NamespaceConstants.JSLIENamespace, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(JSLibraryNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
 

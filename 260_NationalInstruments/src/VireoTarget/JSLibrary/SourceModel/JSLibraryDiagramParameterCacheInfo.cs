@@ -21,7 +21,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, NamespaceConstants.JSLIENamespace);
+                return XName.Get(ElementName, JSLibraryNamespaceSchema.ParsableNamespaceName);
             }
         }
         /// <summary>
@@ -29,7 +29,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create info object.</param>
         /// <returns>The created element.</returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.JSLIENamespace)]
+        [XmlParserFactoryMethod(ElementName, JSLibraryNamespaceSchema.ParsableNamespaceName)]
         public static JSLibraryDiagramParameterCacheInfo CreateDataItemCacheInfo(IElementCreateInfo elementCreateInfo)
         {
             // The parser uses the parameterless constructor, so no parameter or terminal is passed

@@ -40,9 +40,9 @@ namespace NationalInstruments.VireoTarget.JSLibrary.SourceModel
         public static JSLibraryEntryPoint Create(IElementCreateInfo elementCreateInfo)
         {
             // The public constructor installs the auto layout helper, so entry points created by
-            // the parser have the helper before Init runs.
+            // the parser have the helper before Initialize runs.
             var entryPoint = new JSLibraryEntryPoint();
-            entryPoint.Init(elementCreateInfo);
+            entryPoint.Initialize(elementCreateInfo);
             return entryPoint;
         }
 

@@ -1,3 +1,4 @@
+using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using System.Linq;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.ExternalCode.SourceModel;
 

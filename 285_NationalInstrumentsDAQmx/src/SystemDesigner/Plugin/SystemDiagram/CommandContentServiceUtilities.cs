@@ -1,11 +1,9 @@
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 {
     using NationalInstruments.Composition;
-    using NationalInstruments.Controls.Graphs;
     using NationalInstruments.Core;
     using NationalInstruments.DAQmx.SystemDesigner.Controls;
     using NationalInstruments.DAQmx.SystemDesigner.SctWindow;
-    using NationalInstruments.DAQmx.SystemDesigner.SystemModel;
     using NationalInstruments.DataManagement;
     using NationalInstruments.DataManagement.Design;
     using NationalInstruments.MetaDiagram.SourceModel;
@@ -13,11 +11,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     using NationalInstruments.SourceModel;
     using NationalInstruments.SystemApi;
     using NationalInstruments.SystemApi.SystemManagement;
-    using NationalInstruments.SystemDesigner;
     using NationalInstruments.SystemDiagram.Design;
     using NationalInstruments.SystemManagement;
     using NationalInstruments.SystemModel;
-    using NationalInstruments.VisualStudio.SystemDesigner.SystemModel;
     using System;
     using System.Collections.Generic;
     using System.Linq;

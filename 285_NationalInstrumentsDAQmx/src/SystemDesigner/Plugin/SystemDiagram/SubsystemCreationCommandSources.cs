@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.MetaDiagram.SourceModel.Commands;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -122,7 +121,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
             {
                 // The write is asynchronous and not awaited, so the handler returns before the
                 // value is stored.
-                element.SetValueOnContentAsync(DAQmxSymbols.AccessoryCJCSensorEnabled, checkableParameter.IsChecked!.Value)
+                process.SetValueOnContentAsync(DAQmxSymbols.AccessoryCJCSensorEnabled, checkableParameter.IsChecked!.Value)
                     .IgnoreAwait();
             }
         }

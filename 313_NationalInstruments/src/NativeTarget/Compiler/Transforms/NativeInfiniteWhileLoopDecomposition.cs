@@ -43,7 +43,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
             // replace or conflict with the user's wiring.
             if (structure is WhileLoop whileLoop && whileLoop.LoopCondition == null)
             {
-                var condition = whileLoop.CreateLoopCondition(LoopConditionType.Normal);
+                var condition = whileLoop.CreateLoopCondition(LoopConditionType.StopIfTrue);
 
                 // A constant false wired to a Normal condition never stops the loop, so the loop
                 // keeps the infinite behaviour it had without a condition.

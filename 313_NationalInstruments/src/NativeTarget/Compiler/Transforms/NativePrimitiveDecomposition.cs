@@ -182,7 +182,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                 secondCastTypeTerminal.DataType = fxpType;
                 // Saturate and Round here decide how out-of-range or fractional intermediate
                 // values reach the target width.
-                secondCastOutTerminal.Override(fxpType, OverflowMode.Saturate, QuantizationMode.Round);
+                secondCastOutTerminal.Override(fxpType, OverflowMode.Saturate, QuantizationMode.RoundToNearest);
 
                 // wire the first and second casts together.
                 WiringHelpers.WireTogether(firstCastOutTerminal, secondCastInTerminal);
@@ -295,7 +295,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                 }
                 else
                 {
-                    secondCastOutTerminal.OverrideUnsafe(OverflowMode.Saturate, QuantizationMode.Round);
+                    secondCastOutTerminal.OverrideUnsafe(OverflowMode.Saturate, QuantizationMode.RoundToNearest);
                 }
 
                 association.UpdateConnections(node.ValueInTerminal, firstCastInTerminal);
@@ -347,7 +347,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                 }
                 else  // set to saturate and round
                 {
-                    firstCastOutTerminal.OverrideUnsafe(OverflowMode.Saturate, QuantizationMode.Round);
+                    firstCastOutTerminal.OverrideUnsafe(OverflowMode.Saturate, QuantizationMode.RoundToNearest);
                 }
 
                 LegacyPrimitive secondCast = LegacyPrimitive.Create(node.ParentDiagram, "Fixed-Point To Integer Cast", 5566, 2);
@@ -403,7 +403,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                 {
                     Constant _0fxp = Constant.Create(node.ParentDiagram, targetType.CreateDefaultValue(), targetType);
                     decompositionElements.Add(_0fxp);
-                    WiringHelpers.WireTogether(_0fxp.OutputTerminal, castToTargetType.TypeTerminal, SourceModelIdSource.Neither);
+                    WiringHelpers.WireTogether(_0fxp.OutputTerminal, castToTargetType.TypeTerminal, SourceModelIdSource.NoSourceModelId);
                 }
                 association.UpdateConnections(node.ValueOutTerminal, castToTargetType.ValueOutTerminal);
                 association.UpdateNodes(node, decompositionElements); // generated nodes are available for other transforms
@@ -460,7 +460,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
             association.UpdateConnections(toFixedPoint.OverflowTerminal, removeFixedPointOverflowPrims.OverflowTerminal);
             // The value from To Fixed-Point feeds the remove primitive's input, which its
             // interactor exposes under the name ValueOutTerminal.
-            WiringHelpers.WireTogether(toFixedPointPrims.ValueOutTerminal, removeFixedPointOverflowPrims.ValueOutTerminal, SourceModelIdSource.SurviveOnTerminal);
+            WiringHelpers.WireTogether(toFixedPointPrims.ValueOutTerminal, removeFixedPointOverflowPrims.ValueOutTerminal, SourceModelIdSource.SourceTerminal);
 
             // Update the association
             association.UpdateNodes(toFixedPoint, decompositionElements); // generated nodes are available for other transforms

@@ -54,8 +54,8 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
             // from the real output applies.
             var overflowMode = IsOverflow(magType, outType)
                 ? outTerm.GetOverflowMode()
-                : OverflowMode.SaturateToHardLimit;
-            var roundingMode = QuantizationMode.RoundTowardNearest;
+                : OverflowMode.Saturate;
+            var roundingMode = QuantizationMode.RoundToNearest;
 
             foreach (var mult in compositeMults)
             {

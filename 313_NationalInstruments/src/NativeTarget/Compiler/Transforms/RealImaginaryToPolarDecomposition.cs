@@ -110,8 +110,8 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 
             // Overrides for expanded fixed-point range
             OverflowMode thetaMode = prim.ThetaTerminal.DataType.GetSizeOfTypeInBits() > 3 ? OverflowMode.Wrap : prim.ThetaTerminal.GetOverflowMode();
-            cordicToFxpPhase.ValueOutTerminal.OverrideUnsafe(thetaMode, QuantizationMode.Round);
-            cordicToFxpMag.ValueOutTerminal.OverrideUnsafe(prim.RhoTerminal.GetOverflowMode(), QuantizationMode.Round);
+            cordicToFxpPhase.ValueOutTerminal.OverrideUnsafe(thetaMode, QuantizationMode.RoundToNearest);
+            cordicToFxpMag.ValueOutTerminal.OverrideUnsafe(prim.RhoTerminal.GetOverflowMode(), QuantizationMode.RoundToNearest);
 
             #endregion
 

@@ -196,7 +196,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
       // and only the wires the call actually creates are returned.
       for (int i = 1; i < wireableTerminals.Count; i++)
       {
-        foreach (var wire in rootDiagram.WireBetween(wireableTerminals[0], wireableTerminals[i]).SingleResults.Where(s => s.Action == SingleWireResultAction.Create).Select(s => s.Wire).Cast<CableWire>())
+        foreach (var wire in rootDiagram.WireBetween((IWiringStart)wireableTerminals[0], wireableTerminals[i]).SingleResults.Where(s => s.Action == SingleWireResultAction.Create).Select(s => s.Wire).Cast<CableWire>())
         {
           wire.Channel = channel;
           wires.Add(wire);

@@ -359,7 +359,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 args.Add(new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(CleanupWireCommand)));
 
                 // Only show the branch command if this is a valid branch
-                if (Wire.GetWiringBehavior().SupportsSegmentBranching && (Wire.CurrentlyWireable))
+                if (Wire.GetWiringBehavior().SupportsSegmentBranching && (WireInternal.CurrentlyWireable))
                 {
                     args.Add(new ShellCommandInstance(CreateBranchCommand));
                 }

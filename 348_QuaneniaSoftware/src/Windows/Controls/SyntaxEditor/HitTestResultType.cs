@@ -16,5 +16,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
       ViewScrollBarTray,
       // A plain value that 267's editor location names (nothing under the point); added last so the others keep their values.
       None,
+      // Plain values that 267's node document names among the editor's hits (the left margin area, the text border); nothing here lays them out, so no hit test returns them.
+      LeftAreaMargin,
+      MiscellaneousTextBorder,
    }
 }

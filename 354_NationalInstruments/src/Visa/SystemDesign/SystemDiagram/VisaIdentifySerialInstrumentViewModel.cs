@@ -281,7 +281,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
       var task = IdentifySerialAsync();
       var name = DiscoveryUtilities.GetPersistentSystemIdForContent(CurrentPortValue);
       await OperationProgressUtilities.ShowSpinningProgressAsync(
-        new OperationProgressInfo(new OperationTrackingInfo(persistentSystemId: name, task: task))
+        new OperationProgressInfo(new OperationTrackingInfo(null, task, null, name))
         {
           ProgressCaption = IdentifyLabel,
           ProgressMessage = LocalizedStrings.IdentifySerialScanning,

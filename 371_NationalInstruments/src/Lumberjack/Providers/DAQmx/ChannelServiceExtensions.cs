@@ -1,6 +1,6 @@
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.ChannelSpecification.Internal;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
 using NationalInstruments.SourceModel;
 

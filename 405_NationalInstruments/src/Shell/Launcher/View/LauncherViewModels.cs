@@ -291,9 +291,35 @@ namespace NationalInstruments.Shell.Launcher.View
         BrandingImage,
     }
 
+    /// <summary>Which of a welcome card's texts an application sets (341's discovered-system card asks for both).</summary>
+    public enum LauncherStringType
+    {
+        /// <summary>The card's (long) title.</summary>
+        Title,
+
+        /// <summary>The card's description.</summary>
+        Description,
+    }
+
+    /// <summary>The colours of the launcher's welcome cards that stand for no top-level page (a page's card takes the
+    /// page's own colour).</summary>
+    public static class LauncherColors
+    {
+        /// <summary>Gets the colour of the card that opens the systems a discovery scan found (341): the application's
+        /// blue (<see cref="PlatformBrushes.NIBlueBrush"/>).</summary>
+        public static PlatformBrush DiscoveredSystemBrush => PlatformBrushes.NIBlueBrush;
+    }
+
     /// <summary>The application's setup of its launcher.</summary>
     public interface ILauncherSetupService
     {
+        /// <summary>Gets the text an application puts in place of a welcome card's own (341's discovered-system card);
+        /// null or empty keeps the card's own text.</summary>
+        /// <param name="welcomeCardIdentifier">The card's identifier.</param>
+        /// <param name="stringType">Which text.</param>
+        /// <returns>The text, or null.</returns>
+        string GetLauncherString(Guid welcomeCardIdentifier, LauncherStringType stringType);
+
         /// <summary>Gets the identifiers of the top-level pages the welcome page shows cards for.</summary>
         IEnumerable<string> WelcomeMatPageIds { get; }
 

@@ -618,7 +618,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
         public void OnImportsSatisfied()
         {
-            Palette paletteForVersion = Host.GetSharedExportedValue<PaletteController>().
+            NationalInstruments.SourceModel.Palette paletteForVersion = Host.GetSharedExportedValue<PaletteController>().
                                    GetPalette(null, CurrentGenConnectorPanePatternsPaletteName, null);
 
             // A missing palette is asserted but tolerated. _patterns then stays empty, and every

@@ -216,7 +216,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 OverridableParameterConverter.Convert(primitive, toFixedPoint, context.Host, context.ErrorLog);
                 (toFixedPoint.OutputTerminals.ElementAt(0)
                      as ConfigurableTerminal)
-                    .SetDesiredDataType(outputResult.ConvertedType);
+                    .DesiredType = outputResult.ConvertedType;
                 (toFixedPoint.OutputTerminals.ElementAt(0) as
                         ConfigurableTerminal).TypeOverrideKind =
                     CommonModel.TypeOverrideKind.Full;

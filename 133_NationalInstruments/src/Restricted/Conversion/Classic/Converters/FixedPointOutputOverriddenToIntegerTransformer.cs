@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 // and quantization modes are then applied on top of it.
                 OverridableParameterConverter.Convert(obj, node, context.Host, context.ErrorLog);
 
-                configurableTerminal.SetDesiredDataType(fixedPointType);
+                configurableTerminal.DesiredType = fixedPointType;
 
                 OverridableParameterConverter.ConvertWordLengthReductionMode(
                     parameter.OverflowPolicy,

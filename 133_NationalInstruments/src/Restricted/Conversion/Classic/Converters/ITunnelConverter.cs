@@ -32,7 +32,7 @@ public abstract class ITunnelConverter<TCurrentGenTunnel, TNextGenTunnel>
         // runs.
         if (nextGenTunnel.TopLeft == new NationalInstruments.Core.SMPoint(0, 0))
         {
-            nextGenTunnel.TopLeft = new NationalInstruments.Core.SMPoint(0, 10);
+            nextGenTunnel.Top = 10;
         }
 
         ConvertTunnelInternal(currentGenTunnel, nextGenTunnel);

@@ -59,19 +59,19 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 // Signed and unsigned 32-bit both map to the signed session type, and every other
                 // number type maps to the unsigned session type.
                 var adaptToRefnumSessionType = elementType is Int32Type || elementType is UInt32Type
-                    ? ParameterNumericType.RefnumSessionSigned32Bit
-                    : ParameterNumericType.RefnumSessionUnsigned32Bit;
+                    ? ParameterNumericType.Int32
+                    : ParameterNumericType.UInt32;
                 parameterDataType = RefnumSessionType.Create(typedefId, adaptToRefnumSessionType, parameterInfo.IsConst);
                 return true;
             }
             else if (elementType is StringType)
             {
-                parameterDataType = RefnumNameType.Create(typedefId, ParameterStringType.STR, parameterInfo.IsConst);
+                parameterDataType = RefnumNameType.Create(typedefId, ParameterStringType.StringHandle, parameterInfo.IsConst);
                 return true;
             }
             else if (elementType is CStringType)
             {
-                parameterDataType = RefnumNameType.Create(typedefId, ParameterStringType.CStr, parameterInfo.IsConst);
+                parameterDataType = RefnumNameType.Create(typedefId, ParameterStringType.CStringPtr, parameterInfo.IsConst);
                 return true;
             }
 

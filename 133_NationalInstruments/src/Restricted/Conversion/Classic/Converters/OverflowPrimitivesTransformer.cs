@@ -1156,7 +1156,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     if (configurableTerminal != null)
                     {
                         configurableTerminal.TypeOverrideKind = TypeOverrideKind.Specific;
-                        configurableTerminal.SetDesiredDataType(integerType);
+                        configurableTerminal.DesiredType = integerType;
                         OverridableParameterConverter.ConvertWordLengthReductionMode(parameter.OverflowPolicy, parameter.QuantizationPolicy, integerType, configurableTerminal, context.ErrorLog);
 
                         //add IntToFP node to trick output to type that is not overridden (because we are using placeholder fxp(0,0))

@@ -126,7 +126,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             // When the terminal cannot take an exact desired type, nothing on it is changed;
             // errorIfNotPossible only decides whether that gets logged.
-            if (!term.ConfigurableTerminalCapabilities.SupportedTypeOverrideKinds.Contains(TypeOverrideKind.ExactDesiredType))
+            if (!term.ConfigurableTerminalCapabilities.SupportedTypeOverrideKinds.Contains(TypeOverrideKind.ExplicitDataType))
             {
                 if (errorIfNotPossible)
                 {
@@ -136,7 +136,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 return;
             }
 
-            term.TypeOverrideKind = TypeOverrideKind.ExactDesiredType;
+            term.TypeOverrideKind = TypeOverrideKind.ExplicitDataType;
             // The desired type is demoted to a real scalar, so a complex or array converted type
             // is not stored as it stands.
             term.DesiredType = FixedPointHelperFunctions.DemoteComplexArrayOrScalarToRealScalar(convertedType);
@@ -166,7 +166,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 }
                 else
                 {
-                    term.TypeOverrideKind = TypeOverrideKind.InheritedType;
+                    term.TypeOverrideKind = TypeOverrideKind.None;
                 }
             }
 
@@ -183,7 +183,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 }
                 else
                 {
-                    term.TypeOverrideKind = TypeOverrideKind.InheritedType;
+                    term.TypeOverrideKind = TypeOverrideKind.None;
                 }
             }
 
@@ -259,17 +259,17 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     mode.QuantizationMode = QuantizationMode.RoundToNearestWithTiesTowardPositiveInfinity;
                     break;
                 case QuantizationPolicy.ConvergentRounding:
-                    mode.QuantizationMode = QuantizationMode.RoundToNearestWithTiesToEven;
+                    mode.QuantizationMode = QuantizationMode.RoundToNearestTiesToEven;
                     break;
                 case QuantizationPolicy.RoundTowardNegativeInfinity:
                     mode.QuantizationMode = QuantizationMode.RoundTowardNegativeInfinity;
                     break;
                 case QuantizationPolicy.RoundTowardPositiveInfinity:
-                    mode.QuantizationMode = QuantizationMode.RoundTowardPositiveInfinity;
+                    mode.QuantizationMode = QuantizationMode.RoundToPlusInfinity;
                     break;
                 case QuantizationPolicy.RoundTowardZero:
-                    // RoundTowardZero maps to InheritedMode, not to a toward-zero mode.
-                    mode.QuantizationMode = QuantizationMode.InheritedMode;
+                    // RoundTowardZero maps to Inherit, not to a toward-zero mode.
+                    mode.QuantizationMode = QuantizationMode.Inherit;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("quantizationPolicy");
@@ -277,8 +277,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             }
             else
             {
-                mode.OverflowMode = OverflowMode.InheritedMode;
-                mode.QuantizationMode = QuantizationMode.InheritedMode;
+                mode.OverflowMode = OverflowMode.Inherit;
+                mode.QuantizationMode = QuantizationMode.Inherit;
             }
 
             term.WordLengthReductionMode = mode;

@@ -446,7 +446,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
     public static class WiringHelpers
     {
-        public static NationalInstruments.SourceModel.Wire WireBetween(IWiringStart source, IEnumerable<IWiringEnd> sinks)
+        public static NationalInstruments.SourceModel.Wire WireBetween(this IWiringStart source, IEnumerable<IWiringEnd> sinks)
         {
             // Wires are added on the root diagram, since the source's own diagram may be nested.
             var diagram = GetDiagram(source).FindRootDiagram();
@@ -459,7 +459,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             return GetConnectedWire(source);
         }
 
-        internal static NationalInstruments.SourceModel.Diagram GetDiagram(IWiringStart start)
+        internal static NationalInstruments.SourceModel.Diagram GetDiagram(this IWiringStart start)
         {
             var terminal = start as WireableTerminal;
             // Any start that is not a WireableTerminal is assumed to be a WireJoint, and the cast

@@ -125,7 +125,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Runner
                         // ResourceStore might fail to load a file depending on what's the file content. It's possible
                         // that ResourceStore has null FileType after Load completes. We should not overwrite the actual file type by
                         // ResourceFileType in this case. I.e. some files are not resource-based files.
-                        return resourceStore.FileType == ResourceFileType.Unknown ? fileTypeFromExtension : resourceStore.FileType.ToClassicFileType(Host);
+                        return resourceStore.FileType == ResourceFileType.Invalid ? fileTypeFromExtension : resourceStore.FileType.ToClassicFileType(Host);
                     }
                 }
                 catch (IOException)

@@ -21,7 +21,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.TypeMaps
             _overridingTargetType = overridingTargetType;
         }
 
-        internal override bool ConvertsToValidTypeDefinitionType(Composition.ICompositionHost host)
+        internal override bool ConvertsToValidTypeDefinitionType(NationalInstruments.Composition.ICompositionHost host)
         {
             return true;
         }

@@ -14,7 +14,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.Compiler
     /// targets. Support for a new target kind needs both kinds registered for it.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [DfirBuilderRegistrant(DataCommsProcessServiceBuilderConstants.DataCommsNamespace)]
+    [DfirBuilderRegistrant(NationalInstruments.Restricted.DataComms.SystemModel.DataCommsSystemModelNamespaceSchema.ParsableNamespaceName)]
     internal class DataCommsDFIRBuilderRegistrant : IDfirBuilderRegistrant
     {
         public void Register(IDfirBuilderRegistrantHelper helper)

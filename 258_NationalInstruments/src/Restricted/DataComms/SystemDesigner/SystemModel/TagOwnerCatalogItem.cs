@@ -25,7 +25,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemModel
         /// <summary>
         /// The fully-qualified element name for XML export of System Diagram element or for item with its own configuration UI.
         /// </summary>
-        public static readonly XName Name = XName.Get(LocalName, DataCommsProcessServiceBuilderConstants.DataCommsNamespace);
+        public static readonly XName Name = XName.Get(LocalName, DataCommsSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Defines the content of the catalog item.

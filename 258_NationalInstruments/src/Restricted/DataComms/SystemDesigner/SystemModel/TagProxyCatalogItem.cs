@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemModel
             IProcess process = builder.CreateRootProcess<TagProxyKind>(item, item.Name);
             builder.SetValue(process, NationalInstruments.SystemModel.Symbols.AliasName, LocalizedStrings.DataCommsCatalogConstants_TagProxyDisplayName);
             builder.SetValue(process, NationalInstruments.SystemModel.Symbols.DataType, TagBaseNode.ElementDataType);
-            builder.SetValue(process, SharedResourceCollections.SystemModel.SharedResourceSymbols.UseInitialValueDefault, true);
+            builder.SetValue(process, NationalInstruments.SharedResourceCollections.SystemModel.SharedResourceSymbols.UseInitialValueDefault, true);
             builder.SetValue(process, DataCommsResourceSymbols.HasTimestamps, false);
             builder.SetValue(process, DataCommsResourceSymbols.HasDeterministicAccess, false);
             builder.SetValue(process, DataCommsResourceSymbols.PluginName, LocalizedStrings.DataCommsCatalogConstants_NoPluginDisplayName);

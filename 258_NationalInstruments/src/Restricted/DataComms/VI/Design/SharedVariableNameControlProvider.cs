@@ -3,6 +3,7 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.VI.SourceModel;
 using System.Linq;
 using System.Threading.Tasks;
 

@@ -25,7 +25,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         terminal.PullInputType();
         // A rejected wired type is overwritten below rather than kept, so downstream code only
         // ever sees a supported type or the default.
-        if (isSupportedType.IsSupportedDataType(terminal.DataType))
+        if (DataTypesUtilities.IsSupportedDataType(isSupportedType, terminal.DataType))
         {
           return;
         }

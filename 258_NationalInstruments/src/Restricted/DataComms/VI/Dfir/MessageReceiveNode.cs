@@ -19,6 +19,7 @@ using ContextHelp = NationalInstruments.Restricted.DataComms.Resources.ContextHe
 using Diagram = NationalInstruments.Dfir.Diagram;
 using Node = NationalInstruments.Dfir.Node;
 using Direction = NationalInstruments.Dfir.Direction;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {

@@ -156,7 +156,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         {
             // The node is 40 wide and 50 high. Outputs sit at x 40, the right edge, on rows 0 and
             // 4, so reference out lines up with Data Type and error out lines up with error in.
-            Bounds = new Core.SMRect(Left, Top, 40f, NodeHeight);
+            Bounds = new NationalInstruments.Core.SMRect(Left, Top, 40f, NodeHeight);
             this._dataTypeTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Size24, 0);
             this._deterministicAccessTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Size24, 1);
             this._bufferSizeTerminal.Hotspot = TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Size24, 2);

@@ -189,7 +189,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
                     ArrangeListView();
                 }
             }
-            else if (hints.HasFlag(EnsureViewHints.TerminalAdd))
+            else if (hints.HasFlag(EnsureViewHints.CreatingTerminal))
             {
                 // This runs whatever the current template is, including Icon.
                 ArrangeListViewOutputs();

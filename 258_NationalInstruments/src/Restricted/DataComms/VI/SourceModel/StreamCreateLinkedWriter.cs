@@ -188,7 +188,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
                     ArrangeListView();
                 }
             }
-            else if (hints.HasFlag(EnsureViewHints.TerminalAdd))
+            else if (hints.HasFlag(EnsureViewHints.CreatingTerminal))
             {
                 // Only the outputs are rearranged, and this happens even when the template is
                 // Icon.

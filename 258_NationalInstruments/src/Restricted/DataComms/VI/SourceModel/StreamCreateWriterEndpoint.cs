@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
                     ArrangeListView();
                 }
             }
-            else if (hints.HasFlag(EnsureViewHints.TerminalAdd))
+            else if (hints.HasFlag(EnsureViewHints.CreatingTerminal))
             {
                 // Only the outputs are rearranged, even under the Icon template.
                 ArrangeListViewOutputs();

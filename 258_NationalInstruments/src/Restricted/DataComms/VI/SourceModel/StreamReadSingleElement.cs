@@ -144,7 +144,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
             // when ConnectionChanged arrives without CreateFrontPanel.
             if (hints.HasFlag(EnsureViewHints.Initialize))
             {
-                if (this.Template == ViewElementTemplate.AsIcon)
+                if (this.Template == ViewElementTemplate.Icon)
                     SetIconViewGeometry();
                 else
                     ArrangeListView();

@@ -1,6 +1,8 @@
+using Direction = NationalInstruments.SourceModel.Direction;
 using NationalInstruments;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
@@ -56,7 +58,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         }
 
         /// <summary>Creates a new Stream Write Single Element.</summary>
-        [XmlParserFactoryMethod(ElementName, Namespaces.DataComms)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static StreamWriteSingleElement Create(IElementCreateInfo elementCreateInfo)
         {
             StreamWriteSingleElement streamWriteSingleElement = new StreamWriteSingleElement();
@@ -75,7 +77,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, Namespaces.DataComms);
+                return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
             }
         }
         #endregion
@@ -147,7 +149,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
 
             // Edit only rearranges the output side of the list view. The input layout is left as
             // it is.
-            if (hints.HasFlag(EnsureViewHints.Edit))
+            if (hints.HasFlag(EnsureViewHints.ForUserEdit))
             {
                 ArrangeListViewOutputs();
                 return;
@@ -208,7 +210,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
         /// connected fixed references.
         /// </summary>
         public static readonly PropertySymbol NodeTerminalsPropertySymbol =
-            Node.ExposeFixedNodeTerminalsProperty<StreamWriteSingleElement>(PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
+            NationalInstruments.SourceModel.Node.ExposeFixedNodeTerminalsProperty<StreamWriteSingleElement>(PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
         #endregion
     }
 }

@@ -2,6 +2,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VireoTarget.JSLibrary.SourceModel;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.Core;
+using NationalInstruments.Linking;
 using System.Linq;
 
 
@@ -34,6 +35,20 @@ namespace NationalInstruments.Restricted.VireoTarget.SystemModel.Envoys
                 // lacks the VIAEnvironment keyword.
                 return !VireoTargetFeatureToggles.IsJSLibraryEnabled ||
                        !AssociatedEnvoy.BindingKeywords.Contains(new BindingKeyword("VIAEnvironment"));
+            }
+
+            /// <inheritdoc />
+            public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                // As for editing: a JavaScript library may be created only under a web target while its toggle is on.
+                return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
+            }
+
+            /// <inheritdoc />
+            public bool DisallowAddItemToScope(QualifiedName name, IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                // As for editing: a JavaScript library may be added only under a web target while its toggle is on.
+                return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
             }
         }
     }

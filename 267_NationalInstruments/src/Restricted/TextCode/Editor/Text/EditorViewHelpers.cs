@@ -307,7 +307,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text
             // The highlight is deferred until after scrolling has taken effect, and the condition
             // skips it when the text changed in between, because offsets from an older snapshot
             // would measure the wrong place.
-            view.VisualElement.CastToVisual().Dispatcher.BeginInvoke(AsyncTaskPriority.High, 
+            PlatformVisual.CastToVisual(view.VisualElement).Dispatcher.BeginInvoke(AsyncTaskPriority.High, 
                 () => range.Snapshot == view.CurrentSnapshot,
                 () =>
                 {
@@ -317,18 +317,18 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text
                     geometry.Intersect(view.TextAreaViewportBounds);
 
                     // Clip to the tabs panel (plus some space) if visible.
-                    var designerEdit = DesignerEditControl.GetDesigner(view.VisualElement.CastToVisual());
+                    var designerEdit = DesignerEditControl.GetDesigner(PlatformVisual.CastToVisual(view.VisualElement));
                     var editPanel = designerEdit != null ? designerEdit.EditPanel : null;
                     if(editPanel != null && !editPanel.IsEmpty)
                     {
                         var editPanelClientRect = new UIRectangle(editPanel, new Rect(0, 0, editPanel.Width, editPanel.Height));
-                        var editorViewRelativeToEditPanel = editPanelClientRect.GetRepositionedRect(view.VisualElement.CastToVisual()).ToRect();
+                        var editorViewRelativeToEditPanel = editPanelClientRect.GetRepositionedRect(PlatformVisual.CastToVisual(view.VisualElement)).ToRect();
                         geometry.Intersect(editorViewRelativeToEditPanel);
                     }
 
                     Log.Assert(4253634252, !geometry.IsEmpty, "How did EnsureRangeVisibility leave the entire range out of view?".NotLocalized());
 
-                    var parent = AdornerHelper.GetRootAdornerLayer(view.VisualElement.CastToVisual());
+                    var parent = AdornerHelper.GetRootAdornerLayer(PlatformVisual.CastToVisual(view.VisualElement));
                     // The assert fires on an empty geometry in debug runs, but the guard still
                     // skips the adorner so nothing is drawn from a zero-sized rect.
                     if (!geometry.IsEmpty && parent != null)
@@ -358,7 +358,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text
                 Margin = new Thickness(0),
             };
 
-            var adorner = new ContentAdorner(view.VisualElement.CastToVisual(), highlightControl)
+            var adorner = new ContentAdorner(PlatformVisual.CastToVisual(view.VisualElement), highlightControl)
             {
                 Position = rect.Location,
                 IsHitTestVisible = false,
@@ -399,7 +399,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text
 
                 // The rect is measured in the editor visual's coordinates, so the designer can
                 // bring that region into view within its own scrolling.
-                UIRectangle uiRect = new UIRectangle(view.VisualElement.CastToVisual(), geometry);
+                UIRectangle uiRect = new UIRectangle(PlatformVisual.CastToVisual(view.VisualElement), geometry);
 
                 designer.EditControl.BringIntoView(uiRect);
             }
@@ -878,7 +878,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text
                     // Don't trim off leading whitespace in the line
                     startOffset = line.StartOffset;
                 }
-                else if(line.FirstNonWhitespaceCharacterOffset == line.EndOffset)
+                else if(line.FirstNonWhitespaceOffset == line.EndOffset)
                 {
                     // Don't trim off all leading whitespace in the line
                     startOffset = line.StartOffset;
@@ -886,7 +886,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text
                 else
                 {
                     // Trim off all leading whitespace
-                    startOffset = line.FirstNonWhitespaceCharacterOffset;
+                    startOffset = line.FirstNonWhitespaceOffset;
                 }
                 
             }

@@ -17,7 +17,7 @@ namespace NationalInstruments.Restricted.TextCode.Text.AutoCompletion
         /// </summary>
         /// <param name="e">The snapshot changed event args.</param>
         /// <returns>Whether to start completion for the given event</returns>
-        internal static bool IsWordStart(EditorSnapshotChangedEventArgs e)
+        internal static bool IsWordStart(this EditorSnapshotChangedEventArgs e)
         {
             ITextSnapshot snapshot = e.NewSnapshot; 
             ITextChange change = e.TextChange;

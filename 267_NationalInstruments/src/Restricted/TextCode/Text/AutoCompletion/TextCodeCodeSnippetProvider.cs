@@ -40,8 +40,8 @@ namespace NationalInstruments.Restricted.TextCode.Text.AutoCompletion
             // The label shown in the popup depends on whether the snippet wraps a selection or is
             // inserted.
             session.Label = QuaneniaSoftware.Products.SyntaxEditor.SR.GetString(snippetType == CodeSnippetTypes.SurroundsWith
-                ? QuaneniaSoftware.Products.SyntaxEditor.SRName.SelectTextStyleForReplaceCharSequenceCodeSnippetLabel
-                : QuaneniaSoftware.Products.SyntaxEditor.SRName.SelectTextStyleForInsertCodeSnippetLabel);
+                ? QuaneniaSoftware.Products.SyntaxEditor.SRName.UIIntelliPromptCodeSnippetSelectorSurroundWithText
+                : QuaneniaSoftware.Products.SyntaxEditor.SRName.UIIntelliPromptCodeSnippetSelectorInsertSnippetText);
             session.RootFolder = rootFolder;
             // Only the most recently created session is tracked, so IsSessionOpen reports on that
             // one alone.

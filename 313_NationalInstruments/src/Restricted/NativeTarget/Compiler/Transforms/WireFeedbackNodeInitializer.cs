@@ -6,7 +6,7 @@ using NationalInstruments.Dfir;
 namespace NationalInstruments.Restricted.NativeTarget.Compiler.Transforms
 {
     /// <summary>
-    /// If a feedback node has its <see cref="FeedbackNode.InitializationStyle"/> set to <see cref="InitializationStyle.DefaultValue"/>,
+    /// If a feedback node has its <see cref="FeedbackNode.InitializationStyle"/> set to <see cref="InitializationStyle.ClusterOrDefault"/>,
     /// then wire a default value constant to the feedback node's initial value terminal.
     /// </summary>
     internal class WireFeedbackNodeInitializer : IDfirTransform
@@ -14,7 +14,7 @@ namespace NationalInstruments.Restricted.NativeTarget.Compiler.Transforms
         public void Execute(DfirRoot dfirRoot, CompileCancellationToken cancellationToken)
         {
             var feedbackNodesUsingDefaultInitialValue = dfirRoot.BlockDiagram.GetAllNodes().OfType<FeedbackInputNode>().Where(
-                n => n.InitializationStyle == InitializationStyle.DefaultValue && !n.OutputNode.InitialValueInTerminal.IsConnected).ToArray();
+                n => n.InitializationStyle == InitializationStyle.ClusterOrDefault && !n.OutputNode.InitialValueInTerminal.IsConnected).ToArray();
 
             foreach (var feedbackNode in feedbackNodesUsingDefaultInitialValue)
             {

@@ -57,8 +57,8 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                 var type = value is ValriTor ? (ValriTor)value : ValriTor.Unset;
                 if (!type.Equals(ValriTor.Unset))
                 {
-                    var visual = new Controls.Shell.ShellDataTypeViewer();
-                    var parameters = new Controls.Shell.DataTypeViewerCommandParameter
+                    var visual = new global::NationalInstruments.Controls.Shell.ShellDataTypeViewer();
+                    var parameters = new global::NationalInstruments.Controls.Shell.DataTypeViewerCommandParameter
                     {
                         DataType = type,
                         ViewModel = null,

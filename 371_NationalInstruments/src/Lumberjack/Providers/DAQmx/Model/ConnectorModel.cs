@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
 {

@@ -32,6 +32,16 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         public const string DAQmxNamespaceName = DAQmxModelConstants.XmlNamespace;
     }
 
+    internal static class NamespaceStrings
+    {
+        public const string DaqMxNamespace = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class NIConstants
+    {
+        public const string NIDAQmxNamespaceIdentifier = DAQmxModelConstants.XmlNamespace;
+    }
+
     internal static class FlexLoggerNamespace
     {
         public const string NamespaceName = DAQmxModelConstants.XmlNamespace;

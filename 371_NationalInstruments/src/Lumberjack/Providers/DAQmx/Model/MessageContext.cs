@@ -14,8 +14,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
     // Written new (the models and controllers create it over their processing-element model; declared in no file):
     // the IMessageContext they report through. Messages are placed on (and cleared from) the elements at once, as
     // LumberjackMessages with their code and originating source; an element not yet in a file reports in its
-    // processing-element model's file. The command id, error animation, group paths and caller name have no reader
-    // in the tree and are not held.
+    // processing-element model's file. A message reported for a command holds the command's id (the commands' error
+    // behaviors show it); the error animation, group paths and caller name have no reader in the tree and are not held.
     /// <summary>
     /// Reports and clears the DAQmx messages of one processing-element model and the elements under it.
     /// </summary>
@@ -37,13 +37,13 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         /// <inheritdoc />
         public void ReportMessage(Element element, string category, object originatingSource, int code, string errorMessage, MessageSeverity severity, string commandId, bool? animateError = true, [CallerMemberName] string callerMemberName = "")
         {
-            ReportMessage(element, category, originatingSource, code, errorMessage, severity, callerMemberName);
+            MessagesOf(element)?.Add(element, new LumberjackMessage(element, originatingSource, code, errorMessage, severity, category) { CommandId = commandId });
         }
 
         /// <inheritdoc />
         public void ReportGroupMessage(Element element, string category, object originatingSource, int code, string errorMessage, MessageSeverity severity, IList<GroupPathData> groupPaths, string commandId, [CallerMemberName] string callerMemberName = "")
         {
-            ReportMessage(element, category, originatingSource, code, errorMessage, severity, callerMemberName);
+            ReportMessage(element, category, originatingSource, code, errorMessage, severity, commandId, null, callerMemberName);
         }
 
         /// <inheritdoc />

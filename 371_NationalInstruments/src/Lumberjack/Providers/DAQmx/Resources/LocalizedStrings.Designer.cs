@@ -17,6 +17,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Resources
 
         internal static string AccessoryAdded => ResourceManager.GetString("AccessoryAdded", Culture);
 
+        internal static string AccessoryPosition => ResourceManager.GetString("AccessoryPosition", Culture);
+
         internal static string AccessoryDisconnectedMessage => ResourceManager.GetString("AccessoryDisconnectedMessage", Culture);
 
         internal static string AccessoryReplaced => ResourceManager.GetString("AccessoryReplaced", Culture);

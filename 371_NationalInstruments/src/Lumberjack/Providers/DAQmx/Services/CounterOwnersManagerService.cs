@@ -18,6 +18,7 @@ using NationalInstruments.TerminalTypes;
 using Definition = NationalInstruments.SourceModel.Definition;
 using Element = NationalInstruments.SourceModel.Element;
 using TransactionItem = NationalInstruments.SourceModel.TransactionItem;
+using Task = System.Threading.Tasks.Task;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 {

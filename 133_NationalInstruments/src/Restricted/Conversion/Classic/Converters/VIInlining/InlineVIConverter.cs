@@ -183,7 +183,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
             // Nodes are shifted inside the source VI before the merge script is serialized. With a
             // warning they land at the frame's origin, otherwise at the original node's origin.
             EnforceBoundsOnSelection(copiedElementSelection, hasWarning ? flatSequenceDiagram.Bounds : bounds, loadedVI.BlockDiagram);
-            var copyMergeScript = copiedElementSelection.CopyMergeScript(context.Host);
+            var copyMergeScript = copiedElementSelection.CopyMergeScript(context.Host, false);
             // The merge target is the sequence frame when there is a warning, otherwise the
             // caller's diagram.
             MergeResult mergeResult = new MergeScriptResolver(MergeScript.FromString(copyMergeScript, context.Host), context.Host).Merge(hasWarning ? (Element)flatSequenceDiagram : diagram);

@@ -1,5 +1,6 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.Conversion.Classic.Heap;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlining
 {

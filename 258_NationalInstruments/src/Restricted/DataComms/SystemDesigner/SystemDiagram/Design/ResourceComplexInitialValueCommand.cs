@@ -135,7 +135,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 			var facade = content.FindSystemModelFacade();
 			// All four writes share one user-visible transaction, giving a single undo step.
 			// Clearing both the source and its id is what lets Default show as checked afterwards.
-			using (var activeTransaction = facade.TransactionManager.BeginTransaction("Set resource initial value", TransactionPurpose.UserVisible))
+			using (var activeTransaction = facade.TransactionManager.BeginTransaction("Set resource initial value", TransactionPurpose.User))
 			{
 				var dataType = content.GetValue(Symbols.DataType);
 				facade.SetValue(content, SharedResourceSymbols.UseInitialValueDefault, true);
@@ -174,7 +174,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 		{
 			var systemContent = DataCommsResourceCommands.GetSelectionModelContent(selection);
 			var facade = systemContent.FindSystemModelFacade();
-			using (var activeTransaction = facade.TransactionManager.BeginTransaction("Set resource initial value type", TransactionPurpose.UserVisible))
+			using (var activeTransaction = facade.TransactionManager.BeginTransaction("Set resource initial value type", TransactionPurpose.User))
 			{
 				// Turning the flag off and resetting the value to its catalog value happen in one
 				// transaction. A linked source is left as it is, which also keeps Custom checked.

@@ -69,7 +69,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 					if (initValue == null)
 					{
 						initValue = type.CreateDefaultValue();
-						if (!sysContent.GetValue(SharedResourceCollections.SystemModel.SharedResourceSymbols.UseInitialValueDefault))
+						if (!sysContent.GetValue(NationalInstruments.SharedResourceCollections.SystemModel.SharedResourceSymbols.UseInitialValueDefault))
 						{
 							throw new InvalidOperationException("The initial value is not set and it is configured to not be the default one. Should get in this state for numeric ones.");
 						}

@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             {
                 LabelTitle = Resources.LocalizedStrings.DataCommsSystemDiagramConstants_ScopeDisplayName,
                 UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(ScopeCommand)),
-                UIType = CommandConstants.UITypes.ComboBox,
+                UIType = "comboBox",
                 SupportsMultipleSelection = false
             };
 
@@ -31,8 +31,8 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             {
                 Choices = new[]
                 {
-                    new ChoiceCommandParameterChoice(Restricted.DataComms.SystemModel.Scope.Local,  displayName: Resources.LocalizedStrings.DataCommsSystemDiagramConstants_ScopeLocalDisplayName),
-                    new ChoiceCommandParameterChoice(Restricted.DataComms.SystemModel.Scope.Network,  displayName: Resources.LocalizedStrings.DataCommsSystemDiagramConstants_ScopeNetworkDisplayName),
+                    new ChoiceCommandParameterChoice(Restricted.DataComms.SystemModel.Scope.Local,  label: Resources.LocalizedStrings.DataCommsSystemDiagramConstants_ScopeLocalDisplayName),
+                    new ChoiceCommandParameterChoice(Restricted.DataComms.SystemModel.Scope.Network,  label: Resources.LocalizedStrings.DataCommsSystemDiagramConstants_ScopeNetworkDisplayName),
                 }
             };
             // The two choices are fixed when the type is initialized, so both are offered for

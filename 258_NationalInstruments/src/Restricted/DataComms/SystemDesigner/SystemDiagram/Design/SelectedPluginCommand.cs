@@ -28,7 +28,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             {
                 LabelTitle = LocalizedStrings.DataCommsSystemDiagramConstants_SelectedPluginDisplayName,
                 UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(SelectedPluginCommand)),
-                UIType = CommandConstants.UITypes.ComboBox,
+                UIType = "comboBox",
                 SupportsMultipleSelection = false
             };
             // The plugin list is built only once, when the type is first initialized. Plugins that
@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
             ChoiceCommandParameter choiceParameter = new ChoiceCommandParameter()
             {
-                Choices = availablePlugins.Select(p => new ChoiceCommandParameterChoice(p, displayName: p)).ToArray()
+                Choices = availablePlugins.Select(p => new ChoiceCommandParameterChoice(p, label: p)).ToArray()
             };
 
             return choiceParameter;

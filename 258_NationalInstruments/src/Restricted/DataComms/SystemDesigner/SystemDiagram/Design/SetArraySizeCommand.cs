@@ -30,7 +30,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             {
                 LabelTitle = SystemDiagramConstants.ArraySizeLabel,
                 UniqueId = DataCommsCommandHelper.FormatUniqueId(nameof(SetArraySizeCommand), "Command"),
-                UIType = CommandConstants.UITypes.TextBox
+                UIType = "textBox"
             };
         }
 

@@ -34,20 +34,20 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             GroupCommand = new ShellSelectionRelayCommand(null, CanHandleShape)
             {
                 LabelTitle = LocalizedStrings.DimensionsCommandLabel,
-                UIType = CommandConstants.UITypes.RadioGroup,
+                UIType = "radioGroup",
                 UniqueId = "NI.ArrayCommands:SetShapeCommand"
             };
             ScalarShapeCommand = new ShellSelectionRelayCommand(OnSetScalarShape, CanSetScalarShape)
             {
                 LabelTitle = SystemDiagramConstants.ScalarLabel,
                 UniqueId = "NI.ArrayCommands:SetScalarShapeCommand",
-                UIType = CommandConstants.UITypes.RadioButton
+                UIType = "radioButton"
             };
             ArrayShapeCommand = new ShellSelectionRelayCommand(OnSetArrayShape, CanSetArrayShape)
             {
                 LabelTitle = SystemDiagramConstants.Array1DLabel,
                 UniqueId = "NI.ArrayCommands:Set1DArrayShapeCommand",
-                UIType = CommandConstants.UITypes.RadioButton
+                UIType = "radioButton"
             };
         }
 

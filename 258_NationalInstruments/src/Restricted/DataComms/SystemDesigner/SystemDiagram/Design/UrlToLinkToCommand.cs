@@ -45,7 +45,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 				// is stored as the URL.
 				var url = (string)((IValueCommandParameter)parameter).Value;
 				// One user-visible transaction makes the change a single undo step.
-				using (var activeTransaction = facade.TransactionManager.BeginTransaction("Update URL", TransactionPurpose.UserVisible))
+				using (var activeTransaction = facade.TransactionManager.BeginTransaction("Update URL", TransactionPurpose.User))
 				{
 					facade.SetValue(systemContent, DataCommsResourceSymbols.Url, url);
 					activeTransaction.Commit();

@@ -51,6 +51,11 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
         {
             get { return true; }
         }
+
+        public bool AllowComplexFixedPoint
+        {
+            get { return true; }
+        }
         #endregion
 
         /// <summary>
@@ -73,7 +78,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
                 return PropertyTypeCompatibility.Incompatible;
             }
 
-            return PropertyTypeCompatibility.ExactMatch;
+            return PropertyTypeCompatibility.Ok;
         }
 
         /// <summary>
@@ -101,7 +106,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
                 var dataType = (ValriTor)newValue;
                 // Only exact matches rewrite the initial value. An incompatible type leaves the
                 // existing value as it is.
-                if (IsCompatibleDataType(dataType) == PropertyTypeCompatibility.ExactMatch)
+                if (IsCompatibleDataType(dataType) == PropertyTypeCompatibility.Ok)
                 {
                     UpdateInitialValue(content, (DynamicPropertySymbol<object>)Symbols.InitialValue, dataType);
                 }

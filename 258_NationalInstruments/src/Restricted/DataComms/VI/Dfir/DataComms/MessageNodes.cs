@@ -16,6 +16,7 @@ using NationalInstruments.NativeTarget;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
+using NationalInstruments.Restricted.DataComms.VI.Dfir.DataComms;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 {

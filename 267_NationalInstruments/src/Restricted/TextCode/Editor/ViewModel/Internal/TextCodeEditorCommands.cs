@@ -855,7 +855,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
             // The Direction comes from the parameter bound by SetParameter. Undefined means there
             // is no target side, so nothing moves.
             Direction newDirection = (Direction)parameter.Parameter;
-            if (!selectedVariables.Any() || newDirection == Direction.Undefined)
+            if (!selectedVariables.Any() || newDirection == Direction.Unknown)
                 return;
 
             using (var transaction = selectedVariables.First().TransactionManager.BeginTransaction("Change direction"))
@@ -928,7 +928,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
             // command is reported as disabled.
             var checkableParameter = parameter.QueryService<ICheckableCommandParameter>().FirstOrDefault();
             Direction side = (Direction)parameter.Parameter;
-            if (!TextCodeEditorCommands.AllViewModelsAreEditableTerminals(selection) || side == Direction.Undefined || checkableParameter == null)
+            if (!TextCodeEditorCommands.AllViewModelsAreEditableTerminals(selection) || side == Direction.Unknown || checkableParameter == null)
                 return false;
 
             var allTerminals = selection.Select(vm => vm.Model).OfType<TerminalVariable>();

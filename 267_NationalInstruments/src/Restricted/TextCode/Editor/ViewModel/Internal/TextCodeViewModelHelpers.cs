@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
         /// </summary>
         /// <param name="color">The color string.</param>
         /// <returns>Returns a brush tied to a color.</returns>
-        public static Brush GetBrushFromColor(string color)
+        public static Brush GetBrushFromColor(this string color)
         {
             // Brushes are cached per colour string, so each distinct string builds one brush, and
             // later calls return the same instance.

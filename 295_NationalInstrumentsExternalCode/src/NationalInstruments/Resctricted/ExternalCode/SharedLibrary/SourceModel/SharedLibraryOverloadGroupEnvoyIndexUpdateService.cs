@@ -28,7 +28,7 @@ namespace NationalInstruments.Resctricted.ExternalCode.SharedLibrary.SourceModel
             // The list is created lazily, so a library with no grouped entry points allocates
             // nothing and returns an empty sequence.
             List<KindAndKey> updatedKeys = null;
-            foreach (NationalInstruments.ExternalCode.SourceModel.SharedLibraryEntryPoint sharedLibraryEntryPoint in sharedLibrary.EntryPoints)
+            foreach (NationalInstruments.ExternalCode.SourceModel.SharedLibraryEntryPoint sharedLibraryEntryPoint in sharedLibrary.LoadedEntryPoints)
             {
                 string overloadGroup = sharedLibraryEntryPoint.OverloadGroup;
                 // Entry points with a null or empty group are skipped. Duplicate group names are

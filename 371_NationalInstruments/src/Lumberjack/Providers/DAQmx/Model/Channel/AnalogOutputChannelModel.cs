@@ -1,6 +1,7 @@
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DAQmx.Datasheet.Internal;
+using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;

@@ -25,6 +25,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
     public class CounterInputChannelModel : InputChannelModel
     {
         private const string LocalName = "CounterInputChannel";
+        private const string XmlNamespace = DAQmxModelConstants.XmlNamespace;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="CounterInputChannelModel"/> class for serialization purposes only.

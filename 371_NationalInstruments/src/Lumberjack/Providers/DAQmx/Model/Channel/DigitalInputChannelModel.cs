@@ -26,6 +26,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
     public sealed class DigitalInputChannelModel : InputChannelModel
     {
         private const string LocalName = "DigitalInputChannel";
+        private const string XmlNamespace = DAQmxModelConstants.XmlNamespace;
         
         #region Properties
 

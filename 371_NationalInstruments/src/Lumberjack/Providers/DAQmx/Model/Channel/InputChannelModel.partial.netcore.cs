@@ -27,6 +27,7 @@ using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Shell.Services;
 using NationalInstruments.SourceModel;
 using DataModels = NationalInstruments.Lumberjack.Providers.DAQmx.Model;
+using LocalizedStrings = NationalInstruments.Lumberjack.Providers.DAQmx.Resources.LocalizedStrings;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 

@@ -1,4 +1,3 @@
-using NationalInstruments.DAQmx.Channel.Counter;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;

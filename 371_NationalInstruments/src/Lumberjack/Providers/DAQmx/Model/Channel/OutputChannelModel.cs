@@ -20,7 +20,7 @@ using System.Globalization;
 using System.Linq;
 
 using CoreStrings = NationalInstruments.Lumberjack.Core.Resources.LocalizedStrings;
-using MessageSeverity = NationalInstruments.CommonModel.MessageSeverity;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
 {

@@ -11,6 +11,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using MeasurementValueFormatter = NationalInstruments.CBSCommon.MeasurementValueFormatter;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
 {

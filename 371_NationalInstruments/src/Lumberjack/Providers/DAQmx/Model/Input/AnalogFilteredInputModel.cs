@@ -10,6 +10,7 @@ using NationalInstruments.Hmi.Core.Persistence;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input.DetailsProviders;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
@@ -205,7 +206,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 
         private IReadOnlyList<string> _propertiesCausingMetadataItemsChange;
 
-        internal sealed override void ConfigureChannel(IDaqTask task, string physicalChannel, string nameToAssignToChannel)
+        internal override void ConfigureChannel(IDaqTask task, string physicalChannel, string nameToAssignToChannel)
         {
             var filterModel = FilterModel;
             // With the null filter model this call relies on the null model's own handling; the

@@ -99,11 +99,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
                 // if no key or more than one key lies within that tolerance of the current
                 // excitation.
                 return UnflattenRanges(Datasheet.BridgeRangesForExcitationValue.Single(e => Math.Abs(e.Key - ExcitationModel.ExcitationValue) < .001).Value,
-                    Unit.Volt);
+                    Unit.Volts);
             }
             if (!Datasheet.BridgeConfigurationAffectsRange && Datasheet.BridgeRanges.Any())
             {
-                return UnflattenRanges(Datasheet.BridgeRanges, Unit.Volt);
+                return UnflattenRanges(Datasheet.BridgeRanges, Unit.Volts);
             }
 
             // Falls back to voltage ranges, expressed in mV/V.
@@ -169,14 +169,14 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
             var electricalUnits = ElectricalUnits.GetBaseUnits();
             // Conversion applies only when the range is in ohms and the channel reads in volts;
             // otherwise the range is returned unchanged.
-            if (rangeUnit != Unit.Ohm || electricalUnits != Unit.Volt)
+            if (rangeUnit != Unit.Ohm || electricalUnits != Unit.Volts)
             {
                 return range;
             }
 
             // The metric prefix of the ohm range is carried over to the volt unit, so the value
             // stays at the same scale.
-            var toUnit = Unit.Volt | range.Unit.GetPrefix();
+            var toUnit = Unit.Volts | range.Unit.GetPrefix();
             
             double x1 = OhmsToVoltsOverVolts(range.Value.Minimum);
             double x2 = OhmsToVoltsOverVolts(range.Value.Maximum);
@@ -190,7 +190,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         private ValueAndUnit<Range<double>> OffsetElectricalRange(ValueAndUnit<Range<double>> range)
         {
             // Ranges not in volt-based units get no offset or scaling.
-            if(ElectricalUnits.GetBaseUnits() != Unit.Volt) { return range; }
+            if(ElectricalUnits.GetBaseUnits() != Unit.Volts) { return range; }
 
             var initialBridgeOffset = PrefixUnitConverter.Instance.Convert(ConfigurationMediator.InitialBridgeOffset.Unit, 
                 range.Unit, ConfigurationMediator.InitialBridgeOffset.Value);
@@ -229,7 +229,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
             var bridgeResistance = ConfigurationMediator.BridgeResistance;
             // The initial ratio is handed to the driver in base volt units, whatever prefix it was
             // stored with.
-            var bridgeInitialRatio = PrefixUnitConverter.Instance.Convert(ConfigurationMediator.InitialBridgeOffset.Unit, Unit.Volt, ConfigurationMediator.InitialBridgeOffset.Value);
+            var bridgeInitialRatio = PrefixUnitConverter.Instance.Convert(ConfigurationMediator.InitialBridgeOffset.Unit, Unit.Volts, ConfigurationMediator.InitialBridgeOffset.Value);
             // The channel must exist before its initial ratio and shunt gain adjustment can be set
             // on it by name.
             task.CreateAIBridgeChan(physicalChannel,

@@ -24,8 +24,10 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input.DetailsProvider
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal.MappedInputTerminalCommands;
+using static NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal.MappedInputTerminalCommands;
+using LogicLvlBehavior = NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior;
 using NationalInstruments.SourceModel;
+using LocalizedStrings = NationalInstruments.Lumberjack.Providers.DAQmx.Resources.LocalizedStrings;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {

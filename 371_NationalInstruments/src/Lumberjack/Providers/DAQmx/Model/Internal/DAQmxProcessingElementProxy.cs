@@ -441,7 +441,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
                             ex.Code,
                             ex.ResolvedErrorMessage,
                             messageContext,
-                            NationalInstruments.CommonModel.MessageSeverity.Error);
+                            NationalInstruments.SourceModel.MessageSeverity.Error);
                     }
                 });
             }
@@ -490,7 +490,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
                             ex.Code,
                             ex.ResolvedErrorMessage,
                             messageContext,
-                            NationalInstruments.CommonModel.MessageSeverity.Error);
+                            NationalInstruments.SourceModel.MessageSeverity.Error);
                     }
                 });
             }

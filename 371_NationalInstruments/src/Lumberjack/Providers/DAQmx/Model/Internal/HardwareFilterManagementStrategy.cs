@@ -1,4 +1,5 @@
 using NationalInstruments.DAQmx.Datasheet.Internal;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using System.Collections.Generic;
 

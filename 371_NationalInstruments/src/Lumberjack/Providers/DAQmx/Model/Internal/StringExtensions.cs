@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal

@@ -26,7 +26,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output
         /// Configuring this model adds no channel to the task, so it can stand in where no real
         /// output exists.
         /// </summary>
-        internal override void ConfigureChannel(DAQmx.Api.Internal.IDaqTask task, string physicalChannel, string nameToAssignToChannel)
+        internal override void ConfigureChannel(NationalInstruments.DAQmx.Api.Internal.IDaqTask task, string physicalChannel, string nameToAssignToChannel)
         {
             //do nothing
         }

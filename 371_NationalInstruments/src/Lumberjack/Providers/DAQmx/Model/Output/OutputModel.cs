@@ -147,7 +147,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output
         private const string LocalName = "DAQmxVoltageOutput";
 
         /// <inheritdoc/>
-        public override Unit Units => Unit.Volt;
+        public override Unit Units => Unit.Volts;
 
         /// <summary>
         /// Registers Create as the XML parser factory for this element.
@@ -192,7 +192,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output
         public override XName XmlElementName => XName.Get(LocalName, DAQmxModelConstants.XmlNamespace);
 
         /// <inheritdoc/>
-        public override IReadOnlyCollection<ValueAndUnit<Range<double>>> Ranges => RangeInputModel.UnflattenRanges(Datasheet.VoltageRanges, Unit.Volt).ToReadOnlyCollection();
+        public override IReadOnlyCollection<ValueAndUnit<Range<double>>> Ranges => RangeInputModel.UnflattenRanges(Datasheet.VoltageRanges, Unit.Volts).ToReadOnlyCollection();
 
         /// <inheritdoc/>
         public override QueryResult<T> QueryService<T>()

@@ -1,4 +1,6 @@
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
+using NationalInstruments.Controls;
+using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.ObjectReflection;
@@ -6,7 +8,6 @@ using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Constants;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.Utilities;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
@@ -194,7 +195,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         {
             get
             {
-                return XName.Get(LocalName, Constants.Constants.XmlNamespace);
+                return XName.Get(LocalName, Constants.XmlNamespace);
             }
         }
 
@@ -675,7 +676,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         /// </summary>
         /// <param name="info">Information about the element which is being constructed from an xml file.</param>
         /// <returns>Newly created BridgeSensorModel object.</returns>
-        [XmlParserFactoryMethod(LocalName, Constants.Constants.XmlNamespace)]
+        [XmlParserFactoryMethod(LocalName, Constants.XmlNamespace)]
         public static BridgeSensorModel Create(IElementCreateInfo info)
         {
             // The constructor is protected, so models are built through this factory, which the

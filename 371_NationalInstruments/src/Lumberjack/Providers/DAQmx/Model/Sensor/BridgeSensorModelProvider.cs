@@ -1,4 +1,3 @@
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Constants;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Constants;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -28,7 +27,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(LocalName, Constants.Constants.XmlNamespace); }
+            get { return XName.Get(LocalName, Constants.XmlNamespace); }
         }
 
         /// <summary>
@@ -36,7 +35,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         /// </summary>
         /// <param name="info">Information about the element which is being constructed from an xml file.</param>
         /// <returns>Newly created CurrentSensorModel object.</returns>
-        [XmlParserFactoryMethod(LocalName, Constants.Constants.XmlNamespace)]
+        [XmlParserFactoryMethod(LocalName, Constants.XmlNamespace)]
         public static CurrentSensorModel Create(IElementCreateInfo info)
         {
             // This type adds no properties of its own; Initialize fills in everything held by the

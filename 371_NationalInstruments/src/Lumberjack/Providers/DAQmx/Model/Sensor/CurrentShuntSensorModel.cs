@@ -4,7 +4,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.ObjectReflection;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Constants;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -55,7 +54,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(LocalName, Constants.Constants.XmlNamespace); }
+            get { return XName.Get(LocalName, Constants.XmlNamespace); }
         }
 
         /// <summary>
@@ -63,7 +62,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         /// </summary>
         /// <param name="info">Information about the element which is being constructed from an xml file.</param>
         /// <returns>Newly created CurrentShuntSensorModel object.</returns>
-        [XmlParserFactoryMethod(LocalName, Constants.Constants.XmlNamespace)]
+        [XmlParserFactoryMethod(LocalName, Constants.XmlNamespace)]
         public static CurrentShuntSensorModel Create(IElementCreateInfo info)
         {
             var currentShuntSensorModel = new CurrentShuntSensorModel();

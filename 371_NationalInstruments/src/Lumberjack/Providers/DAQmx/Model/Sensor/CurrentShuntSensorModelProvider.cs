@@ -1,4 +1,3 @@
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Constants;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

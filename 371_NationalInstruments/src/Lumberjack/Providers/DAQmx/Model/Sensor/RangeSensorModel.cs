@@ -22,6 +22,8 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor.DetailsProviders;
 using NationalInstruments.SourceModel;
 using DAQmxResources = NationalInstruments.Lumberjack.Providers.DAQmx.Resources.LocalizedStrings;
+using NumericValueFormatter = NationalInstruments.CBSCommon.Controls.NumericValueFormatter;
+using ScaleType = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.ScaleType;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
 {

@@ -9,7 +9,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.UIModel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Restricted;
 
@@ -38,10 +37,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing
         /// <summary>
         /// Get the symbol for the "Units" property exposed from this <see cref="TimingModel" />
         /// </summary>
-        public static readonly PropertySymbol UnitsSymbol = ExposePropertySymbol<BaseSampleTimingModel>("Units", Unit.Hz);
+        public static readonly PropertySymbol UnitsSymbol = ExposePropertySymbol<BaseSampleTimingModel>("Units", Unit.Hertz);
 
         /// <summary>
-        /// Defaults are in hertz; InitializeDefaults always starts a model with Unit.Hz.
+        /// Defaults are in hertz; InitializeDefaults always starts a model with Unit.Hertz.
         /// </summary>
         internal const double DefaultDigitalRate = 10.0;
         internal const double DefaultSlowRate = 1.0;
@@ -73,7 +72,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing
         /// </summary>
         public static readonly IEnumerable<Unit> SupportedUnits = new List<Unit>
         {
-            Unit.Hz,
+            Unit.Hertz,
             Unit.UpdatesPerSecond,
             Unit.KiloUpdatesPerSecond,
             Unit.MegaUpdatesPerSecond,
@@ -190,7 +189,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing
                 throw new ArgumentException("unsupported units");
             }
 
-            return TimeUnitConverter.Instance.Convert(units, Unit.Hz, value);
+            return TimeUnitConverter.Instance.Convert(units, Unit.Hertz, value);
         }
 
         internal static double ConvertFromHertz(double rate, Unit destinationUnits)
@@ -200,7 +199,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing
                 throw new ArgumentException("unsupported destination units");
             }
 
-            return TimeUnitConverter.Instance.Convert(Unit.Hz, destinationUnits, rate);
+            return TimeUnitConverter.Instance.Convert(Unit.Hertz, destinationUnits, rate);
         }
 
         internal static Range<double> ConvertRangeFromHertz(Range<double> range, Unit destinationUnits)
@@ -213,7 +212,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing
             // For units whose base is not hertz the conversion is reciprocal, so a larger rate
             // becomes a smaller number. The converted maximum therefore becomes the new minimum.
             // For example, limits 5e-3 to 2e7 Hz map to 5e-8 to 200 in a reciprocal time unit.
-            if (destinationUnits.GetBaseUnits() != Unit.Hz)
+            if (destinationUnits.GetBaseUnits() != Unit.Hertz)
             {
                 // reciprocal units conversion flipped the ordering of the maximum and minimum
                 return new Range<double>(ConvertFromHertz(range.Maximum, destinationUnits), ConvertFromHertz(range.Minimum, destinationUnits));
@@ -238,7 +237,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing
         {
             base.InitializeDefaults(level);
 
-            Units = Unit.Hz;
+            Units = Unit.Hertz;
             Value = DefaultRate;
             Limits = DefaultLimits;
         }

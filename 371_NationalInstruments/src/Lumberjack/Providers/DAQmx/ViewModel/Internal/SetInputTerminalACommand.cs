@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.Controls;

@@ -130,7 +130,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.ErrorHan
 
             public struct PropertyInfo
             {
-                public PropertyInfo(ShellSelectionCommand command)
+                public PropertyInfo(ICommandEx command)
                 {
                     LocalizedName = command.LabelTitle;
                     CommandId = command.UniqueId;

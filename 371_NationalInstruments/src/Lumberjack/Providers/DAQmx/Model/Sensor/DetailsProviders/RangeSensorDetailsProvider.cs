@@ -8,6 +8,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
+using NumericValueFormatter = NationalInstruments.CBSCommon.Controls.NumericValueFormatter;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor.DetailsProviders
 {
