@@ -58,6 +58,12 @@ namespace NationalInstruments.MocCommon.Resources {
             }
         }
         
+        public static string Document_CannotCloseWithUnsavedChangesErrorFormat {
+            get {
+                return ResourceManager.GetString("Document_CannotCloseWithUnsavedChangesErrorFormat", resourceCulture);
+            }
+        }
+        
         public static string Document_ClosingViAbortsRunNote {
             get {
                 return ResourceManager.GetString("Document_ClosingViAbortsRunNote", resourceCulture);

@@ -129,6 +129,20 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Makes a primary terminal facing one of the structure's nested diagrams beside others (a placeholder tunnel between
+        /// sibling diagrams, 351's and 381's placeholder structures): a primary inside terminal of that diagram with the
+        /// <see cref="BorderNodeTerminalRole.Sibling"/> role.
+        /// </summary>
+        /// <param name="diagram">The nested diagram (the structure's first when null).</param>
+        /// <returns>The terminal.</returns>
+        public BorderNodeTerminal MakePrimarySiblingTerminal(NestedDiagram diagram)
+        {
+            var terminal = MakePrimaryInnerTerminal(diagram);
+            terminal.Role = BorderNodeTerminalRole.Sibling;
+            return terminal;
+        }
+
+        /// <summary>
         /// Gets the terminal that wiring should use when it reaches the border node from a diagram path (the terminal
         /// facing the nearest diagram of the path).
         /// </summary>

@@ -41,9 +41,9 @@ namespace NationalInstruments.Controls.Shell
         }
 
         /// <summary>Initializes a new instance of the <see cref="ShellSelectionRelayCommand"/> class.</summary>
-        /// <param name="execute">The execute handler.</param>
+        /// <param name="execute">The execute handler (406's Pxi commands name either handler alone).</param>
         /// <param name="canExecute">The can execute handler; none means the command can always execute.</param>
-        public ShellSelectionRelayCommand(ExecuteHandler execute, CanExecuteHandler canExecute)
+        public ShellSelectionRelayCommand(ExecuteHandler execute = null, CanExecuteHandler canExecute = null)
             : this(execute, canExecute, null)
         {
         }

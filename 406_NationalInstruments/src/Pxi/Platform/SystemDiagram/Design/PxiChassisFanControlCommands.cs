@@ -14,7 +14,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemModel.SourceModel;
 
 namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
 {
@@ -72,7 +71,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
             {
                 LabelTitle = LocalizedStrings.PxiChassisCommand_FanControlSubgroup,
                 UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", nameof(FanControlSubgroup)),
-                MultipleSelectionBehavior = MultipleSelectionSupport.RequireAllItemsAssignableToPredicate,
+                MultipleSelectionBehavior = MultipleSelectionSupport.AllEqual,
                 Weight = 0.050
             };
 
@@ -90,7 +89,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
             {
                 LabelTitle = LocalizedStrings.PxiChassisCommand_FanDesiredSpeed,
                 UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", nameof(FanManualRpm)),
-                MultipleSelectionBehavior = MultipleSelectionSupport.RequireAllItemsAssignableToPredicate,
+                MultipleSelectionBehavior = MultipleSelectionSupport.AllEqual,
                 Weight = 0.052,
                 UIType = "textBox"
             };
@@ -101,7 +100,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
             {
                 LabelTitle = string.Empty,
                 UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", nameof(FanManualRpmRange)),
-                MultipleSelectionBehavior = MultipleSelectionSupport.RequireAllItemsAssignableToPredicate,
+                MultipleSelectionBehavior = MultipleSelectionSupport.AllEqual,
                 Weight = 0.053,
                 UIType = "textBox"
             };

@@ -3,8 +3,6 @@ using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Help;
-using NationalInstruments.Modularity.SystemDiagram.CompositionTypes;
 using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.Shell;
@@ -34,7 +32,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         {
             LabelTitle = LocalizedStrings.PxiChassisCommand_SlotCount,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", nameof(SlotCountLive)),
-            MultipleSelectionBehavior = MultipleSelectionSupport.SingleItemOnly,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
             Weight = 0.7,
             ExcludedIfKeywords = EnumerableHelper.ToEnumerable(_systemDesignModelDefinitionTypeKeyword)
         };
@@ -47,7 +45,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
             UIType = "textBox",
             LabelTitle = LocalizedStrings.PxiChassisCommand_SlotCount,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", "SlotCount"),
-            MultipleSelectionBehavior = MultipleSelectionSupport.SingleItemOnly,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
             Weight = 0.7,
             RequiredKeywords = EnumerableHelper.ToEnumerable(_systemDesignModelDefinitionTypeKeyword)
         };
@@ -59,7 +57,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         {
             LabelTitle = LocalizedStrings.PxiChassisCommand_SlotCount,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", nameof(ReadOnlySlotCount)),
-            MultipleSelectionBehavior = MultipleSelectionSupport.SingleItemOnly,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
             Weight = 0.7
         };
 

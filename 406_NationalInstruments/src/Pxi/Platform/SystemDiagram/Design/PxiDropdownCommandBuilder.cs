@@ -6,7 +6,6 @@ using System.Windows.Media;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Help;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
@@ -42,7 +41,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
             {
                 LabelTitle = _labelTitle,
                 UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", _commandId),
-                MultipleSelectionBehavior = MultipleSelectionSupport.SingleItemOnly,
+                MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
                 SupportsEmptySelection = false,
                 Weight = _weight.Value,
             };

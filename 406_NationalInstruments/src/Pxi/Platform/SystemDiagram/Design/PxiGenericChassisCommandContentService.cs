@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MetaDiagram.Design;
-using NationalInstruments.Modularity.SystemDiagram.DesignExtensions;
 using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

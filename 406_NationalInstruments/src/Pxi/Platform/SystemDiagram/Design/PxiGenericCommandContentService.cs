@@ -2,7 +2,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
-using NationalInstruments.Modularity.SystemDiagram.DesignExtensions;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;

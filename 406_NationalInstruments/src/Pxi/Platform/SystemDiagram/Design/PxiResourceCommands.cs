@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Help;
 using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -27,7 +26,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         {
             LabelTitle = LocalizedStrings.SystemDiagramCommands_Model,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", "GenericModuleModel"),
-            MultipleSelectionBehavior = MultipleSelectionSupport.SingleItemOnly,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
             Weight = 0.3,
         };
 
@@ -38,7 +37,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         {
             LabelTitle = LocalizedStrings.SystemDiagramCommands_Vendor,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", "GenericModuleVendor"),
-            MultipleSelectionBehavior = MultipleSelectionSupport.SingleItemOnly,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
             Weight = 0.2,
         };
 
