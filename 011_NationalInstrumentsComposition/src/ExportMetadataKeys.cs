@@ -9,5 +9,11 @@ namespace NationalInstruments.Composition
         /// A part carrying this key lives in the composition set's root container and is shared by all its hosts.
         /// </summary>
         public const string RootContainer = "RootContainer";
+
+        /// <summary>
+        /// An export carrying this key is attached to the document editors whose kind its value names (309's terminal
+        /// owner listener on the diagram editor).
+        /// </summary>
+        public const string AttachToDocumentEditor = "AttachToDocumentEditor";
     }
 }

@@ -180,6 +180,11 @@ namespace NationalInstruments.ExecutionFramework
     {
         /// <summary>Gets the user-defined-refnum namespaces the provider serves.</summary>
         string[] UdrNamespace { get; }
+
+        /// <summary>Gets the identifier of the provider (the instance data's provider identifier names it); null when
+        /// its export gives none.</summary>
+        [System.ComponentModel.DefaultValue(null)]
+        string Identifier { get; }
     }
 
     /// <summary>

@@ -28,6 +28,9 @@ namespace NationalInstruments.ExecutionFramework
 
         /// <summary>Gets the user-defined-refnum namespaces the provider serves.</summary>
         public string[] UdrNamespace { get; }
+
+        /// <summary>Gets or sets the identifier of the provider (<see cref="INameControlProviderMetadata.Identifier"/>).</summary>
+        public string Identifier { get; set; }
     }
 
     /// <summary>

@@ -25,3 +25,7 @@ using System.Runtime.InteropServices;
 
 // The part's tests (tests/267_NationalInstruments.Tests) reach its internal lexer, token reader and service provider.
 [assembly: InternalsVisibleTo("267_NationalInstruments.Tests")]
+// Its text-code MEF cache (202) names the internal PlaintextNode (typeof) in two export lists.
+[assembly: InternalsVisibleTo("202_part")]
+// 223's tests lex C through the language service provider, syntax language and token reader, as a text node joins them.
+[assembly: InternalsVisibleTo("223_NationalInstrumentsRestrictedCCo.Tests")]

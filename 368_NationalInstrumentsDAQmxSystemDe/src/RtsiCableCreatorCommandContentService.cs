@@ -13,6 +13,7 @@ using NationalInstruments.SystemDiagram.Design;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 {
+    using Task = System.Threading.Tasks.Task;
     /// <summary>
     /// Adds the "add RTSI cable" command to a desktop host's configuration pane. The command is
     /// shown only when the selected content has RTSI-capable devices in the same desktop.

@@ -1,7 +1,5 @@
-using Microsoft.Practices.Prism.Commands;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.Design;
@@ -16,11 +14,11 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.DAQmx.SystemDesigner.Plugin.Properties;
 using NationalInstruments.Desktop.SystemModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 {
+	using Task = System.Threading.Tasks.Task;
 	/// <summary>
 	/// Helpers for adding sync cables to a desktop and for finding which boards and cables in that
 	/// desktop are linked by matching sync names.

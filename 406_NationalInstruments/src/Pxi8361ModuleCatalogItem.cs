@@ -1,4 +1,4 @@
-using NationalInstruments.Mxi.SystemDesign.SystemModel;
+using NationalInstruments.Mxi.SystemModel;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.Restricted.Pxi.Platform.SystemModel;

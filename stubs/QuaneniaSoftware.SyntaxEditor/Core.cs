@@ -233,6 +233,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		string SelectedText { get; set; }
 		new IEditorViewLineCollection VisibleViewLines { get; }
 		event EventHandler HighlightedResultSearchOptionsChanged;
+		Margins.IEditorViewMarginCollection Margins { get; }
 		event EventHandler MarginsDestroyed;
 		event EventHandler<EditorViewSelectionEventArgs> SelectionChanged;
 		void Activate();

@@ -1,7 +1,7 @@
 // Stand-in for the syntax editor's view (a third party's library that no registry serves), compiled into the editor
 // assembly with the tree's part 348: the members that 348 and 361 call. The selection, caret, line/offset/position
 // conversions, text replacement and searching work on the document for real; the view has one line per document line
-// on a grid of fixed character size and draws nothing (the renderer is not rebuilt).
+// on a grid of fixed character size and draws nothing (the renderer is not rebuilt): its content is an empty layout grid.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,13 +17,14 @@ using QuaneniaSoftware.Text.Utility;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 
 	/// <summary>
 	/// A view of a syntax editor.
 	/// </summary>
-	public class EditorView : Control, IEditorView, IEditorViewPositionFinder, IEditorViewScroller, IEditorViewSearcher {
+	public class EditorView : ContentControl, IEditorView, IEditorViewPositionFinder, IEditorViewScroller, IEditorViewSearcher {
 
 		private readonly PropertyDictionary properties = new PropertyDictionary();
 		private readonly Dictionary<string, AdornmentLayer> adornmentLayers = new Dictionary<string, AdornmentLayer>();
@@ -32,6 +33,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		private readonly EditorViewSelection selection;
 		private ISearchOptions highlightedResultSearchOptions;
 		private bool isIncrementalSearchActive;
+		private IEditorViewMarginCollection margins = new EditorViewMarginCollection();
 
 		internal EditorView(SyntaxEditor syntaxEditor, EditorViewPlacement placement) {
 			this.SyntaxEditor = syntaxEditor;
@@ -39,6 +41,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			this.Caret = new Caret(syntaxEditor);
 			this.selection = new EditorViewSelection(this);
 			this.visibleViewLines = new EditorViewLineCollection(this.visibleLines);
+			// The view's layout root, where the editor's scroll bars and their corner block stand (none are drawn here).
+			this.Content = new Grid();
 		}
 
 		internal ICaret Caret { get; }
@@ -94,6 +98,25 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		public event EventHandler MarginsDestroyed;
 		public event EventHandler<EditorViewSelectionEventArgs> SelectionChanged;
 		public event EventHandler<TextViewTextAreaLayoutEventArgs> TextAreaLayout;
+
+		/// <summary>The view's margins, made by the editor's margin factories.</summary>
+		public IEditorViewMarginCollection Margins { get { return this.margins; } }
+
+		/// <summary>
+		/// Makes the view's margins anew from the editor's margin factories (a factory may give none); the old margins
+		/// are destroyed first.
+		/// </summary>
+		internal void InitializeMargins() {
+			if (this.margins.Count > 0) {
+				this.margins = new EditorViewMarginCollection();
+				this.MarginsDestroyed?.Invoke(this, EventArgs.Empty);
+			}
+			var made = new EditorViewMarginCollection();
+			foreach (var factory in this.SyntaxEditor.ViewMarginFactories)
+				foreach (var margin in factory.CreateMargins(this) ?? new EditorViewMarginCollection())
+					made.Add(margin);
+			this.margins = made;
+		}
 
 		public void Activate() {
 			this.Focus();

@@ -141,6 +141,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 		public void RemoveAllManualNodes() { ((OutliningNode)this.RootNode).Children.Clear(); this.OnTagsChanged(); }
 
 		public event EventHandler<TagsChangedEventArgs> TagsChanged;
+		/// <summary>Never raised: the outline lives as long as its document.</summary>
+		public event EventHandler Closed { add { } remove { } }
 
 		private int batchDepth;
 		private bool changedInBatch;

@@ -17,6 +17,7 @@ using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
@@ -53,7 +54,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 			this.IntelliPrompt = new SyntaxEditorIntelliPrompt(this);
 			this.ActiveView = new EditorView(this, EditorViewPlacement.Default);
 			this.Document = new EditorDocument();
+			this.ViewMarginFactories.CollectionChanged += (sender, e) => this.ActiveView.InitializeMargins();
 		}
+
+		/// <summary>The factories of the views' margins; a change makes the margins anew.</summary>
+		public System.Collections.ObjectModel.ObservableCollection<IEditorViewMarginFactory> ViewMarginFactories { get; } = new System.Collections.ObjectModel.ObservableCollection<IEditorViewMarginFactory>();
 
 		public bool AcceptsTab { get; set; } = true;
 		public EditorView ActiveView { get; private set; }
@@ -124,6 +129,24 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 			var type = (position.Character < viewLine.CharacterCount) ? HitTestResultType.ViewTextAreaOverCharacter : HitTestResultType.ViewTextAreaOverLine;
 			return new HitTestResult(type, view, viewLine, position, viewLine.CharacterIndexToOffset(position.Character));
 		}
+		/// <summary>The margins and splits shown, and how the line numbers and caret look (held: the stand-in draws nothing).</summary>
+		public bool IsOutliningMarginVisible { get; set; }
+		public bool IsCollapsibleRegionHighlightingEnabled { get; set; }
+		public bool IsLineNumberMarginVisible { get; set; }
+		public bool IsIndicatorMarginVisible { get; set; }
+		public bool IsRulerMarginVisible { get; set; }
+		public bool IsSelectionMarginVisible { get; set; }
+		public bool CanSplitHorizontally { get; set; }
+		public bool CanSplitVertically { get; set; }
+		public System.Windows.Media.Brush LineNumberMarginBackground { get; set; }
+		public System.Windows.Media.Brush LineNumberMarginForeground { get; set; }
+		public System.Windows.Media.FontFamily LineNumberMarginFontFamily { get; set; }
+		public double LineNumberMarginFontSize { get; set; }
+		public System.Windows.Media.Brush CaretBrush { get; set; }
+
+		/// <summary>Raised when another view becomes the active one (never here: the stand-in has its one view only).</summary>
+		public event EventHandler<EditorViewChangedEventArgs> ActiveViewChanged { add { } remove { } }
+
 		/// <summary>Whether the caret's line is highlighted (held: the stand-in draws nothing).</summary>
 		public bool IsCurrentLineHighlightingEnabled { get; set; }
 		/// <summary>The border brush of the selection in the active view (held; the system's selection colour by default).</summary>

@@ -263,6 +263,8 @@ namespace QuaneniaSoftware.Text {
 			set {
 				if (this.isModified != value) {
 					this.isModified = value;
+					if (!value)
+						this.undoHistory.MarkSaved();
 					this.IsModifiedChanged?.Invoke(this, EventArgs.Empty);
 					this.OnPropertyChanged("IsModified");
 				}
@@ -409,6 +411,7 @@ namespace QuaneniaSoftware.Text {
 			var version = oldSnapshot.TextVersion.CreateNext(change);
 			this.currentSnapshot = new TextSnapshot(this, version, builder.ToString());
 			change.SetApplied(this.currentSnapshot);
+			this.undoHistory.MarkChangedLines(oldSnapshot.Text, change);
 
 			if ((recordUndo) && ((change.Options == null) || (!change.Options.DoNotChangeUndoStack)))
 				this.undoHistory.Record(change);

@@ -283,6 +283,21 @@ namespace QuaneniaSoftware.Text.RegularExpressions {
 	}
 
 	/// <summary>
+	/// Checks search patterns: a pattern that the regular expression engine refuses throws
+	/// <see cref="InvalidRegexPatternException"/> (267's find pane checks the text typed as a regular expression).
+	/// </summary>
+	public static class RegexHelper {
+		public static void Validate(string pattern, bool caseSensitive) {
+			try {
+				new System.Text.RegularExpressions.Regex(pattern, caseSensitive ? System.Text.RegularExpressions.RegexOptions.None : System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			}
+			catch (ArgumentException ex) {
+				throw new InvalidRegexPatternException(ex.Message, ex);
+			}
+		}
+	}
+
+	/// <summary>
 	/// A search pattern that is not a valid regular expression.
 	/// </summary>
 	[Serializable]

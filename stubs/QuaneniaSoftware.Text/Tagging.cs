@@ -119,6 +119,8 @@ namespace QuaneniaSoftware.Text.Tagging {
 	/// </summary>
 	public interface ITagger<T> where T : ITag {
 		event EventHandler<TagsChangedEventArgs> TagsChanged;
+		/// <summary>Raised once, when the tagger closes (267's tagger providers drop their cached tagger then).</summary>
+		event EventHandler Closed;
 		IEnumerable<TagSnapshotRange<T>> GetTags(NormalizedTextSnapshotRangeCollection snapshotRanges, object parameter);
 	}
 

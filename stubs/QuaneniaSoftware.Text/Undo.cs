@@ -1,9 +1,11 @@
 // Stand-in for the syntax editor's text core (a third party's library that no registry serves): a document's undo/redo
-// history of applied text changes: its undo and redo stacks with their change events, and typing merged into one step.
+// history of applied text changes: its undo and redo stacks with their change events, and typing merged into one step;
+// the lines changed since the document was made or loaded, before or after its last save.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using QuaneniaSoftware.Text.Implementation;
+using QuaneniaSoftware.Text.Utility;
 
 namespace QuaneniaSoftware.Text.Undo {
 
@@ -55,6 +57,11 @@ namespace QuaneniaSoftware.Text.Undo {
 		int RedoCount { get; }
 		int UndoCount { get; }
 		IUndoableTextChangeStack UndoStack { get; }
+		IUndoableTextChangeStack RedoStack { get; }
+		/// <summary>The lines changed before the last save, as ranges of line indices (Max exclusive).</summary>
+		IEnumerable<Range> SavedChangesLayer { get; }
+		/// <summary>The lines changed since the last save, as ranges of line indices (Max exclusive).</summary>
+		IEnumerable<Range> UnsavedChangesLayer { get; }
 		void Clear();
 		bool Redo();
 		bool Undo();
@@ -147,10 +154,63 @@ namespace QuaneniaSoftware.Text.Undo {
 		public int RedoCount { get { return this.redoStack.Count; } }
 		public int UndoCount { get { return this.undoStack.Count; } }
 		public IUndoableTextChangeStack UndoStack { get { return this.undoStack; } }
+		public IUndoableTextChangeStack RedoStack { get { return this.redoStack; } }
+		public IEnumerable<Range> SavedChangesLayer { get { return ToRanges(this.savedLines); } }
+		public IEnumerable<Range> UnsavedChangesLayer { get { return ToRanges(this.unsavedLines); } }
 
+		private readonly SortedSet<int> savedLines = new SortedSet<int>();
+		private readonly SortedSet<int> unsavedLines = new SortedSet<int>();
+
+		/// <summary>Empties both stacks and forgets the changed lines (the document was loaded anew).</summary>
 		public void Clear() {
 			this.undoStack.Clear();
 			this.redoStack.Clear();
+			this.savedLines.Clear();
+			this.unsavedLines.Clear();
+		}
+
+		/// <summary>
+		/// Marks the lines an applied change wrote as changed since the last save. Each operation applies to the text as the
+		/// ones before it left it: the lines after its start move by the lines it added less those it removed, and the
+		/// lines it removed go with it.
+		/// </summary>
+		internal void MarkChangedLines(string oldText, ITextChange change) {
+			var text = oldText;
+			foreach (var operation in change.Operations) {
+				int line = text.Take(operation.Offset).Count(c => c == '\n');
+				int removed = operation.DeletedText.Count(c => c == '\n');
+				int added = operation.InsertedText.Count(c => c == '\n');
+				Shift(this.savedLines, line, removed, added);
+				Shift(this.unsavedLines, line, removed, added);
+				for (int i = line; i <= line + added; i++) {
+					this.savedLines.Remove(i);
+					this.unsavedLines.Add(i);
+				}
+				text = text.Remove(operation.Offset, operation.DeletedText.Length).Insert(operation.Offset, operation.InsertedText);
+			}
+		}
+
+		/// <summary>The changed lines become saved ones (the document's modified flag was cleared).</summary>
+		internal void MarkSaved() {
+			this.savedLines.UnionWith(this.unsavedLines);
+			this.unsavedLines.Clear();
+		}
+
+		private static void Shift(SortedSet<int> lines, int line, int removed, int added) {
+			var after = lines.Where(l => l > line).ToList();
+			lines.ExceptWith(after);
+			lines.UnionWith(after.Where(l => l > line + removed).Select(l => l - removed + added));
+		}
+
+		private static IEnumerable<Range> ToRanges(SortedSet<int> lines) {
+			var ranges = new List<Range>();
+			foreach (int line in lines) {
+				if ((ranges.Count > 0) && (ranges[ranges.Count - 1].Max == line))
+					ranges[ranges.Count - 1] = new Range(ranges[ranges.Count - 1].Min, line + 1);
+				else
+					ranges.Add(new Range(line, line + 1));
+			}
+			return ranges;
 		}
 
 		internal void Record(ITextChange change) {

@@ -102,6 +102,8 @@ namespace NationalInstruments.Controls.LabVIEW.Tests
             }
 
             public string[] UdrNamespace { get; }
+
+            public string Identifier => null;
         }
 
         private static InstanceDataDictionary Data(string udrNamespace) => new InstanceDataDictionary { UdrNamespace = udrNamespace, UdrClass = "Session" };

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using NationalInstruments.Restricted.TextCode.SourceModel;
 using NationalInstruments.Restricted.TextCode.SourceModel.Internal;
 using NationalInstruments.Restricted.TextCode.Text;
 using NationalInstruments.TextCode.SourceModel;
@@ -17,22 +18,11 @@ namespace NationalInstruments.TextCode.Tests
     /// </summary>
     public class TextCodeLexingTests
     {
-        /// <summary>The plain text language's lexing services (its language class waits on its node, see the README).</summary>
-        private sealed class PlaintextLexingLanguage : TextCodeLanguage
-        {
-            public override string LanguageIdentifier => "NationalInstruments.PlainText";
-            public override string LanguageName => "Plain text";
-            public override IEnumerable<Type> ServiceTypes => new[] { typeof(PlaintextLexer), typeof(PlaintextTokenIdProvider) };
-            public override void DeclareHighlightingStyles(IStyleRegistry registry) { }
-        }
-
         private static CodeDocument MakeDocument(string text, out LanguageServiceProvider provider)
         {
-            provider = new LanguageServiceProvider(new PlaintextLexingLanguage(), null, null);
-            // As TextCodeSyntaxLanguage's constructor registers it.
-            var language = new SyntaxLanguage(provider.LanguageIdentifier);
-            language.RegisterService<ILexer>(new TextCodeLexer(provider));
-            return new CodeDocument(text) { Language = language };
+            // The plain text node's language, its services provided and its syntax language made as the node joins them.
+            provider = new LanguageServiceProvider(new PlaintextLanguage(), null, null);
+            return new CodeDocument(text) { Language = new TextCodeSyntaxLanguage(provider) };
         }
 
         [Fact]
@@ -60,10 +50,12 @@ namespace NationalInstruments.TextCode.Tests
         [Fact]
         public async System.Threading.Tasks.Task APlainTextSourceIsParsedIntoItsDistinctTokensThroughTheParsersRequest()
         {
-            var document = MakeDocument("b a\nb c", out _);
+            var document = MakeDocument("b a\nb c", out var provider);
             var reader = new TextCodeTokenReader(document.CurrentSnapshot.GetReader(0));
             reader.Offset = 5;
-            var parser = new PlaintextParser { ShouldParse = true };
+            // The node's parser, as the node makes it (CreateParser).
+            var parser = Assert.IsType<PlaintextParser>(provider.CreateLanguageService<TextCodeParser>());
+            parser.ShouldParse = true;
 
             // The request the parser makes reads the reader's snapshot: its text and its line/column conversions.
             var request = parser.CreateParseRequest(reader, null, null);
@@ -192,7 +184,7 @@ namespace NationalInstruments.TextCode.Tests
         [Fact]
         public void TheLanguageServiceProviderCachesBuildsAnewAndSkipsAnotherLanguagesServices()
         {
-            var provider = new LanguageServiceProvider(new PlaintextLexingLanguage(), null, null);
+            var provider = new LanguageServiceProvider(new PlaintextLanguage(), null, null);
 
             var lexer = provider.GetLanguageService<ITextCodeLexer>();
             Assert.IsType<PlaintextLexer>(lexer);

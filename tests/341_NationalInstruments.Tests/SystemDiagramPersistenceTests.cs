@@ -108,7 +108,7 @@ namespace NationalInstruments.SystemDiagram.Tests
             {
                 type.GetFields(all);
                 type.GetProperties(all);
-                type.GetMethods(all);
+                type.GetMethods(all).Any(method => method.IsDefined(typeof(Attribute), false));
                 type.GetCustomAttributes(true);
                 return true;
             }

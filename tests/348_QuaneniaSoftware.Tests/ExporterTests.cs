@@ -26,6 +26,7 @@ namespace QuaneniaSoftware.Text.Exporters.Tests
         private sealed class KeywordTagger : ITagger<ITokenTag>, ITagger<IClassificationTag>
         {
             public event System.EventHandler<TagsChangedEventArgs> TagsChanged { add { } remove { } }
+            public event System.EventHandler Closed { add { } remove { } }
 
             IEnumerable<TagSnapshotRange<ITokenTag>> ITagger<ITokenTag>.GetTags(NormalizedTextSnapshotRangeCollection snapshotRanges, object parameter)
             {

@@ -21,14 +21,14 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         private readonly string _location;
         private readonly CCodeDebugger _debugger;
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         private void OnPropertyChanged(string name)
         {
-            PropertyChangedEventHandler handler = PropertyChanged;
+            System.ComponentModel.PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
             {
-                handler(this, new PropertyChangedEventArgs(name));
+                handler(this, new System.ComponentModel.PropertyChangedEventArgs(name));
             }
         }
 

@@ -11,7 +11,7 @@ namespace NationalInstruments.Restricted.CCode.Design
 {
     /// <summary>Provides view models for C nodes.</summary>
     [ExportProvideViewModels(typeof(DocumentEditControl))]
-    [Core.BindsToKeyword("UserSettings")]
+    [NationalInstruments.Core.BindsToKeyword("UserSettings")]
     public class CNodeViewModelProvider : ViewModelProvider
     {
         /// <summary>

@@ -592,8 +592,8 @@ namespace NationalInstruments.Restricted.CCode.Modeling
             {
                 // In and Out are checked independently. An in/out parameter is required in both
                 // directions, and a parameter with neither flag is allowed in neither.
-                NIParameterPassingRule inRule = terminal.ParameterDirection.HasFlag(ParameterDirections.In) ? NIParameterPassingRule.Required : NIParameterPassingRule.NotAllowed;
-                NIParameterPassingRule outRule = terminal.ParameterDirection.HasFlag(ParameterDirections.Out) ? NIParameterPassingRule.Required : NIParameterPassingRule.NotAllowed;
+                NIParameterPassingRule inRule = terminal.ParameterDirection.HasFlag(ParameterDirections.Input) ? NIParameterPassingRule.Required : NIParameterPassingRule.NotAllowed;
+                NIParameterPassingRule outRule = terminal.ParameterDirection.HasFlag(ParameterDirections.Output) ? NIParameterPassingRule.Required : NIParameterPassingRule.NotAllowed;
 
                 nmtb.AddParameter(GetParameterType(terminal), terminal.ParameterName, inRule, outRule);
             }
@@ -671,7 +671,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
 
             // Any direction other than pure In, meaning Out and in/out, is passed by pointer so
             // the callee can write back.
-            if (!hasSpecialType && variable.ParameterDirection != ParameterDirections.In)
+            if (!hasSpecialType && variable.ParameterDirection != ParameterDirections.Input)
             {
                 instanceDataType = instanceDataType.MakePointer();
             }

@@ -146,7 +146,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
 
                 // Code and status locals are written back into the cluster for every direction
                 // except In.
-                if (this.ParameterDirection != ParameterDirections.In)
+                if (this.ParameterDirection != ParameterDirections.Input)
                 {
                     targetDataInitialization += String.Format(CultureInfo.InvariantCulture,
                     @"

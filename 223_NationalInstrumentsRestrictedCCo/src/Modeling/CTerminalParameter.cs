@@ -5,7 +5,6 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.CCode.Text;
-using NationalInstruments.Restricted.TextCode.CLanguageParsing;
 using NationalInstruments.TextCode.CLanguageParsing;
 using NationalInstruments.TextCode.Dfir;
 
@@ -88,7 +87,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
             {
                 // Only In is passed by value. Out and InOut both read through the pointer, so for
                 // an In int "x" this produces "int x = __cnode_func_param_x;".
-                string dereference = ParameterDirection == ParameterDirections.In ? string.Empty : "*";
+                string dereference = ParameterDirection == ParameterDirections.Input ? string.Empty : "*";
                 return string.Format(
                     CultureInfo.InvariantCulture,
                     "\r\n    // Initialize {1}\r\n    {0} {1} = {2}{3};\r\n",
@@ -108,7 +107,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
             {
                 // Out and InOut both write the local back through the pointer; In needs no
                 // write-back.
-                if (ParameterDirection != ParameterDirections.In)
+                if (ParameterDirection != ParameterDirections.Input)
                 {
                     return string.Format(
                         CultureInfo.InvariantCulture,
@@ -202,13 +201,13 @@ namespace NationalInstruments.Restricted.CCode.Modeling
             switch (direction)
             {
                 case NationalInstruments.Dfir.Direction.Input:
-                    return ParameterDirections.In;
+                    return ParameterDirections.Input;
                 case NationalInstruments.Dfir.Direction.Output:
-                    return ParameterDirections.Out;
+                    return ParameterDirections.Output;
                 default:
                     // Any other direction asserts and then falls back to In.
                     Log.Assert(1462822125u, false, "Unsupported direction");
-                    return ParameterDirections.In;
+                    return ParameterDirections.Input;
             }
         }
 
@@ -291,11 +290,11 @@ namespace NationalInstruments.Restricted.CCode.Modeling
             {
                 if (x.ParameterDirection != y.ParameterDirection)
                 {
-                    if (x.ParameterDirection == ParameterDirections.In)
+                    if (x.ParameterDirection == ParameterDirections.Input)
                     {
                         return -1;
                     }
-                    else if (y.ParameterDirection == ParameterDirections.In)
+                    else if (y.ParameterDirection == ParameterDirections.Input)
                     {
                         return 1;
                     }
@@ -337,14 +336,14 @@ namespace NationalInstruments.Restricted.CCode.Modeling
                 {
                     // If the stored entry is Out, the newer instance replaces it. This keeps the
                     // input's instance when an input and an output share a name.
-                    if (ret[parameter.VariableName].ParameterDirection == ParameterDirections.Out)
+                    if (ret[parameter.VariableName].ParameterDirection == ParameterDirections.Output)
                     {
                         ret[parameter.VariableName] = parameter;
                     }
 
                     // Any second occurrence of a name marks the kept entry InOut, whatever
                     // direction the new one has.
-                    ret[parameter.VariableName].ParameterDirection = ParameterDirections.InOut;
+                    ret[parameter.VariableName].ParameterDirection = ParameterDirections.InputOutput;
                 }
             }
 

@@ -8,7 +8,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
     /// <summary>
     /// Unit for a variable in the CCode document model.
     /// </summary>
-    public class CVariable : TextCode.SourceModel.TerminalVariable
+    public class CVariable : NationalInstruments.TextCode.SourceModel.TerminalVariable
     {
         internal const string CXmlVariableName = "CVariable";
         /// <summary>

@@ -582,7 +582,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
     {0} {1} = 0;", VariableTypeString, VariableName);
                 // Out arrays start at 0 and are not fetched. Other directions are read from the
                 // caller's handle, and a failed read records CouldNotAllocateMemory in the error.
-                if (ParameterDirection != ParameterDirections.Out)
+                if (ParameterDirection != ParameterDirections.Output)
                 {
                     sb.AppendFormat(CultureInfo.InvariantCulture,
                         @"
@@ -751,7 +751,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
     char * const * const {0} = 0;", VariableName);
                 // Only non-Out string arrays are converted from the incoming handle. A failed
                 // conversion records CouldNotAllocateMemory.
-                if (ParameterDirection != ParameterDirections.Out)
+                if (ParameterDirection != ParameterDirections.Output)
                 {
                     sb.AppendFormat(CultureInfo.InvariantCulture,
                         @"
@@ -866,7 +866,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
                     @"
     // Initialize {0}
     char * const {0} = ", VariableName);
-                if (ParameterDirection == ParameterDirections.Out)
+                if (ParameterDirection == ParameterDirections.Output)
                 {
                     sb.Append("0;\n");
                 }

@@ -16,7 +16,7 @@ namespace NationalInstruments.ExternalCode.Compiler
         /// must use the same descriptor, or the information is written under one key and read back
         /// under another.
         /// </summary>
-        private static readonly AttributeDescriptor _tokenName = new AttributeDescriptor("NationalInstruments.ExternalCode.Compiler.DotNetEntryPointSemanticAnalysisInformation");
+        private static readonly AttributeDescriptor _tokenName = new AttributeDescriptor("NationalInstruments.ExternalCode.Compiler.DotNetEntryPointSemanticAnalysisInformation", false);
 
         /// <summary>
         /// Creates a DotNetEntryPointSemanticAnalysisInformation with Default values.

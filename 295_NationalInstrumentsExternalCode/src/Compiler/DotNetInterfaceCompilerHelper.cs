@@ -51,7 +51,7 @@ namespace NationalInstruments.ExternalCode.Compiler
         /// </summary>
         private static readonly AttributeDescriptor _tokenName =
             new AttributeDescriptor(
-                "NationalInstruments.ExternalCode.DotNetInterface.Compiler.DotNetInterfaceInformation");
+                "NationalInstruments.ExternalCode.DotNetInterface.Compiler.DotNetInterfaceInformation", false);
 
         /// <summary>
         /// Gets the attribute.

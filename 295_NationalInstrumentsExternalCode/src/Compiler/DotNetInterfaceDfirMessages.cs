@@ -1,6 +1,7 @@
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
+using NationalInstruments.SourceModel;
 using NationalInstruments.ExternalCode.DotNetInterface.Resources;
 
 namespace NationalInstruments.ExternalCode.Compiler

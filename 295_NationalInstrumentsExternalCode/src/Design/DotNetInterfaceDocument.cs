@@ -37,7 +37,7 @@ namespace NationalInstruments.ExternalCode.Design
         {
             // Adds this document's own keyword after the inherited ones rather than replacing
             // them.
-            get { return base.BindingKeywords.Concat(DotNetInterfaceDocumentBindingKeyword.Repeat()); }
+            get { return base.BindingKeywords.Concat(DotNetInterfaceDocumentBindingKeyword.Repeat(1)); }
         }
         #endregion
 
@@ -52,7 +52,7 @@ namespace NationalInstruments.ExternalCode.Design
             return new List<DocumentOverlayHelpContent>
                        {
                            new DocumentOverlayHelpContent(
-                               OverlayHelpCommandIds.DefaultContentCommand.VisualId,
+                               OverlayHelpProviderVisualId.Document,
                                "NI.OverlayHelp:DNIDocument",
                                Resources.DotNetInterfaceDocument.DotNetInterfaceDocument_DisplayName)
                        };

@@ -111,7 +111,7 @@ namespace NationalInstruments.ExternalCode.Design
         {
             // With the feature enabled a modal dialog allows assemblies outside the global cache;
             // otherwise only the global cache popup is offered.
-            if (FeatureToggles.ExternalCodeFeatureToggles.IsCallDotNetAssembliesOutsideGacEnabled)
+            if (Restricted.FeatureToggles.ExternalCodeFeatureToggles.IsCallDotNetAssembliesOutsideGacEnabled)
             {
                 ShowAssemblySelectionDialog();
             }

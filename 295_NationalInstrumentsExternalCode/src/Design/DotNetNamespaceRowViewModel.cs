@@ -29,7 +29,7 @@ namespace NationalInstruments.ExternalCode.Design
         {
             // Namespaces start collapsed so the table first lists only namespaces.
             AreChildrenCollapsed = true;
-            Icon = ResourceHelpers.LoadImage(this, @"DotNetInterface\Resources\DotNetNamespaceRowIcon_16x16.png") as ImageSource;
+            Icon = (ImageSource)ResourceHelpers.LoadImage(this, @"DotNetInterface\Resources\DotNetNamespaceRowIcon_16x16.png");
         }
 
         /// <inheritdoc />

@@ -74,13 +74,13 @@ namespace NationalInstruments.ExternalCode.Design
             {
                 case DotNetTypeKind.DotNetClass:
                 case DotNetTypeKind.DotNetStaticClass:
-                    Icon = ResourceHelpers.LoadImage(this, @"DotNetInterface\Resources\DotNetTypeRowClassIcon_16x16.png") as ImageSource;
+                    Icon = (ImageSource)ResourceHelpers.LoadImage(this, @"DotNetInterface\Resources\DotNetTypeRowClassIcon_16x16.png");
                     break;
                 case DotNetTypeKind.DotNetInterface:
-                    Icon = ResourceHelpers.LoadImage(this, @"DotNetInterface\Resources\DotNetTypeRowInterfaceIcon_16x16.png") as ImageSource;
+                    Icon = (ImageSource)ResourceHelpers.LoadImage(this, @"DotNetInterface\Resources\DotNetTypeRowInterfaceIcon_16x16.png");
                     break;
                 case DotNetTypeKind.DotNetStruct:
-                    Icon = ResourceHelpers.LoadImage(this, @"DotNetInterface\Resources\DotNetTypeRowStructIcon_16x16.png") as ImageSource;
+                    Icon = (ImageSource)ResourceHelpers.LoadImage(this, @"DotNetInterface\Resources\DotNetTypeRowStructIcon_16x16.png");
                     break;
             }
         }

@@ -96,7 +96,7 @@ namespace NationalInstruments.ExternalCode.Design
 		/// <param name="transactionItem">The associated transaction item.</param>
 		public void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
 		{
-			if (propertyName.Equals(DisplayOwnerDefinition.DisplayNamePropertySymbol.Name))
+			if (propertyName.Equals(Envoy.NamePropertySymbol.Name))
 			{
 				// Renames of other elements are ignored, as is any rename after the envoy has been
 				// collected.

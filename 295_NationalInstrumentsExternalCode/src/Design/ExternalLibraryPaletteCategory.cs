@@ -181,7 +181,7 @@ namespace NationalInstruments.ExternalCode.Design
 
                     // Runs at least at normal worker priority, or higher if the envoy's own
                     // priority is higher.
-                    var priorityToken = envoy.AssociatedWorkerPriority.MaxPriority(AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority);
+                    var priorityToken = AsyncTaskPriorityHelpers.MaxPriority(AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority, envoy.AssociatedWorkerPriority);
                     return envoy.Project.ScheduledActivityManager.RunUIActivityAsync(priorityToken, "Load envoy and populate palette", LoadEnvoyAndPopulatePaletteUIActivityAsync);
                 }
             }

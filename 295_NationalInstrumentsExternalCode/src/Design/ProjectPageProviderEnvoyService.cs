@@ -13,6 +13,7 @@ using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.ComponentEditor.SourceModel;
 
 namespace NationalInstruments.ExternalCode.Design
 {

@@ -475,7 +475,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             foreach (var dataPath in nineGrid.VectorSource.Paths)
             {
                 var path = PathModel.Create(new ElementCreateInfo(Host));
-                path.Data = dataPath.Path;
+                path.Data = dataPath.ParsedPath;
                 // Each path's color is resolved through the nine-grid's brush table instead of
                 // being stored on the path.
                 path.Fill = SMBrush.FromBrush(nineGrid.ResolveBrush(dataPath.Color).Brush);

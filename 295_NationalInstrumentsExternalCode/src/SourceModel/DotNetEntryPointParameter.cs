@@ -50,10 +50,10 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// <param name="isReturn">Whether the ValriTor is that for the return element.</param>
         public DotNetEntryPointParameter(ValriTor parameter, bool isReturn)
         {
-            // A return value is always treated as output by value regardless of the ValriTor's own
-            // rules.
-            _inputPassingRule = isReturn ? NIParameterPassingRule.InputByValue : parameter.GetInputParameterPassingRule();
-            _outputPassingRule = isReturn ? NIParameterPassingRule.OutputByValue : parameter.GetOutputParameterPassingRule();
+            // A return value is always an output only (no input, an output as a by-ref output gets)
+            // regardless of the ValriTor's own rules.
+            _inputPassingRule = isReturn ? NIParameterPassingRule.NotAllowed : parameter.GetInputParameterPassingRule();
+            _outputPassingRule = isReturn ? NIParameterPassingRule.Recommended : parameter.GetOutputParameterPassingRule();
 
             IsReturnParameter = isReturn;
         }
@@ -178,18 +178,16 @@ namespace NationalInstruments.ExternalCode.SourceModel
 
         private bool IsInputOnlyParameter()
         {
-            // The output rule is compared with InputByValue, as the code stands, to mean "no
-            // output passing".
-            return InputPassingRule != NIParameterPassingRule.InputByValue 
-                && OutputPassingRule == NIParameterPassingRule.InputByValue;
+            // An output rule of NotAllowed means no output passing.
+            return InputPassingRule != NIParameterPassingRule.NotAllowed 
+                && OutputPassingRule == NIParameterPassingRule.NotAllowed;
         }
 
         private bool IsOutputOnlyParameter()
         {
-            // An input rule of InputByValue here stands for having no special input passing, so
-            // only an output terminal is made.
-            return InputPassingRule == NIParameterPassingRule.InputByValue
-                && OutputPassingRule != NIParameterPassingRule.InputByValue;
+            // An input rule of NotAllowed means no input passing, so only an output terminal is made.
+            return InputPassingRule == NIParameterPassingRule.NotAllowed
+                && OutputPassingRule != NIParameterPassingRule.NotAllowed;
         }
         
         private void CreateInputDiagramParameter()

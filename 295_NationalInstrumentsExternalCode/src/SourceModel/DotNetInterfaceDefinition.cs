@@ -619,7 +619,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             // Returns true only when the dependency count exceeds the number of referenced
             // assemblies and every project assembly dependency has a selected envoy. For example,
             // two referenced assemblies plus the target give 2 < 3 and pass this check.
-            if (ReferencedAssemblies.Count() < Dependencies.Count)
+            if (ReferencedAssemblies.Count() < Dependencies.Count())
             {
                 return Dependencies.OfType<ProjectAssemblyDependency>(this).All(dependency => dependency.SelectedTargetEnvoy != null);
             }

@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Core;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.ExternalCode.DotNetInterface;
 

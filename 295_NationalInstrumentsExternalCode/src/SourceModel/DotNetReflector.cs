@@ -7,6 +7,7 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.ComponentEditor.SourceModel;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {
@@ -368,7 +369,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 // the file and throws if it is missing or is not an assembly.
                 var referencedEnvoy = currentDependency.QualifiedTargets.First();
                 var assemblyName = AssemblyName.GetAssemblyName(referencedEnvoy.GetFilePath());
-                var projectRelativeUri = ReferencedFileServiceHelpers.MakeProjectRelativeUri(referencedEnvoy.GetReferencedFileService());
+                var projectRelativeUri = referencedEnvoy.GetReferencedFileService().TryMakeProjectRelativeUri();
                 assemblyNamesToUris[assemblyName.FullName] = projectRelativeUri;
             }
             return assemblyNamesToUris;
@@ -574,7 +575,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                     return new AssemblyLoadResult(false);
                 }
 
-                if (assemblySearchOptions.ResolveOptionForMainAssembly == AssemblySearchPathOption.SearchPaths)
+                if (assemblySearchOptions.ResolveOptionForMainAssembly == AssemblyResolveOption.ResolveByComparingWithSearchPaths)
                 {
                     AssemblySearchPaths = assemblySearchOptions.SearchPathsForMainAssembly;
 
@@ -596,7 +597,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 }
                 finally
                 {
-                    if (assemblySearchOptions.ResolveOptionForMainAssembly == AssemblySearchPathOption.SearchPaths)
+                    if (assemblySearchOptions.ResolveOptionForMainAssembly == AssemblyResolveOption.ResolveByComparingWithSearchPaths)
                     {
                         // Clean up the state
                         AssemblySearchPaths = null;

@@ -253,7 +253,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                     // The first method with a given name claims a unique user name; later
                     // overloads with the same name reuse it, so overloads share one entry under
                     // the type scope.
-                    AddEntryPoint(methodInfo.Name, methodInfo, allUniqueClickNodeNamesInThisType.Contains(methodName) ? NameUniqueness.Reuse : NameUniqueness.Unique);
+                    AddEntryPoint(methodInfo.Name, methodInfo, allUniqueClickNodeNamesInThisType.Contains(methodName) ? NameUniqueness.None : NameUniqueness.Unique);
                     allUniqueClickNodeNamesInThisType.Add(methodName);
                 }
                 bool hasOverloadedEntryPoint = false;
@@ -273,7 +273,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 {
                     // DeclaringType is null-conditional; a null name is passed through to entry
                     // point creation unchanged.
-                    AddEntryPoint(constructorInfo.DeclaringType?.Name, constructorInfo, hasOverloadedEntryPoint ? NameUniqueness.Reuse : NameUniqueness.Unique);
+                    AddEntryPoint(constructorInfo.DeclaringType?.Name, constructorInfo, hasOverloadedEntryPoint ? NameUniqueness.None : NameUniqueness.Unique);
                     hasOverloadedEntryPoint = true;
                 }
             }
@@ -374,7 +374,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
 
         void IDotNetEntryPointModelInitialization.Initialize()
         {
-            if (FeatureToggles.ExternalCodeFeatureToggles.IsCallDotNetAssembliesOutsideGacEnabled)
+            if (Restricted.FeatureToggles.ExternalCodeFeatureToggles.IsCallDotNetAssembliesOutsideGacEnabled)
             {
                 var dependenciesDictionary = DotNetReflector.ConstructDictionaryFromDotNetAssemblyNameToProjectRelativeUri(DotNetInterfaceDefinition.Dependencies);
                 // Writes the backing field directly so the setter does not overwrite DotNetType;

@@ -10,6 +10,8 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon;
 using System.ComponentModel;
+using NationalInstruments.ComponentEditor;
+using NationalInstruments.ComponentEditor.SourceModel;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {
@@ -28,7 +30,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             var library = AssociatedEnvoy.ReferenceDefinition as TLibraryDefinition;
             // A null library (the reference definition is missing or of another type) passes a
             // null scope through, so the shared helper decides what an empty library produces.
-            return Task.FromResult(CreatePaletteContentFromChildEnvoysUnderParentScope(library?.Scope, paletteBaseName));
+            return Task.FromResult<PaletteContent>(CreatePaletteContentFromChildEnvoysUnderParentScope(library?.Scope, paletteBaseName));
         }
 
         /// <inheritdoc/>

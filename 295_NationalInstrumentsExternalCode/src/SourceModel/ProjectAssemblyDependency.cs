@@ -20,7 +20,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             // assemblies can satisfy this dependency.
             if (!addedTarget.GetFilePath().IsValidAssembly())
             {
-                return DependencyResolutionResult.Unchanged;
+                return DependencyResolutionResult.NoAction;
             }
 
             return base.EvaluateResolve(addedTarget);
@@ -45,8 +45,8 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             // A renamed target is unresolved as updated rather than kept, so resolution runs again
             // through EvaluateResolve and its assembly check.
-            EvaluateUnresolve(renamedTarget, DependencyUnresolveReason.TargetUpdated);
-            return DependencyResolutionResult.Unchanged;
+            EvaluateUnresolve(renamedTarget, DependencyUnresolveReason.TargetRenamed);
+            return DependencyResolutionResult.NoAction;
         }
 
         public override bool CanResolveTo(Envoy target)

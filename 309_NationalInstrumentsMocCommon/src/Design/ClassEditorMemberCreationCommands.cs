@@ -178,7 +178,7 @@ namespace NationalInstruments.MocCommon.Design
                 IsSingleRowOrNoRowSelected(viewModel);
         }
 
-        private static bool HasBaseMethods(TypeDefinition typeDefinition)
+        internal static bool HasBaseMethods(TypeDefinition typeDefinition)
         {
             var valritor = TypeDefinitionHelpers.GetDataTypeFromCacheOrCreate(typeDefinition);
             // True if any ancestor class or interface declares at least one function; a

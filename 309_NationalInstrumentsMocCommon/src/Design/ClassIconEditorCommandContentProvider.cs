@@ -5,6 +5,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.Design;
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.MocCommon.Design
 {

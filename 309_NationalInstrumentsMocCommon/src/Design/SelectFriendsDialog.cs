@@ -1,6 +1,6 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Controls.Shell.FilteredTreeView;
+using static NationalInstruments.Controls.Shell.FilteredTreeView;
 using NationalInstruments.Core;
 using System;
 using System.Collections.Generic;
@@ -85,7 +85,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <param name="type">The type name of the definition to get friends for.</param>
         internal static async Task<IEnumerable<FriendFilteredTreeViewItem>> FindPossibleFriendsAsync(GTypeDefinition type)
         {
-            return CreateFriendItemHierarchy(await type.GetPossibleFriendNamesAsync());
+            return CreateFriendItemHierarchy(await TypeDefinitionHelpers.GetPossibleFriendNamesAsync(type));
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace NationalInstruments.MocCommon.Design
             AdornedViewModel = adornedViewModel;
             Probe = probe;
 
-            this.SetIsRoutedContextMenuSupportEnabled(true);
+            ContextMenuSupport.SetIsRoutedContextMenuSupportEnabled(this, true);
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 RebuildDropDown();
             }
-            else if (wireViewModel != null && args.PropertyName == nameof(IDynamicDebuggingSupport.DataType))
+            else if (wireViewModel != null && args.PropertyName == nameof(WireViewModel.DataType))
             {
                 RebuildDropDown();
             }

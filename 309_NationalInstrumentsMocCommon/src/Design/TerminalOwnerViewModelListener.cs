@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 
@@ -87,9 +88,9 @@ namespace NationalInstruments.MocCommon.Design
             Timer.Stop();
             if (documentEditSite != null)
             {
-                // AlwaysRecreate rebuilds the command content, so terminal-dependent commands pick
+                // The refresh rebuilds the command content, so terminal-dependent commands pick
                 // up the new terminals.
-                documentEditSite.RefreshCommandContent(RefreshCommandOption.AlwaysRecreate);
+                documentEditSite.RefreshCommandContent(RefreshCommandOption.Default);
             }
         }
 

@@ -97,6 +97,24 @@ namespace NationalInstruments.MocCommon.Design
         };
 
         /// <summary>
+        /// The files pane's group of the commands that add members to a class (the class item's context menu): the
+        /// member creators' commands, as the class editor's add-member button holds them, act on the class's envoy.
+        /// </summary>
+        /// <param name="host">The composition host whose member creators make the commands.</param>
+        /// <param name="classEnvoy">The class's envoy.</param>
+        /// <param name="weight">The group's place in the context menu.</param>
+        /// <returns>The group, its commands the items of its parameter.</returns>
+        public static ICommandEx CreateFilesPaneMemberCreationCommandGroup(ICompositionHost host, Envoy classEnvoy, double weight)
+        {
+            var group = new ShellCommandInstance(AddMemberGroupCommand) { Weight = weight };
+            group.CommandParameter = new ItemsEnumerableCommandParameter(group)
+            {
+                Items = FilesPaneMemberCreationCommands.GetMemberCreationCommands(host.GetSharedExportedValues<ITypeDefinitionMemberCreator>(), classEnvoy)
+            };
+            return group;
+        }
+
+        /// <summary>
         /// The context menu commands of an element for its type definition: open (and disconnect, unless it is an
         /// instance of a class) when it is connected to one, else create one when it can be.
         /// </summary>

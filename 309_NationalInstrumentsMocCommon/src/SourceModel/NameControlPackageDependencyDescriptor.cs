@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Resources;

@@ -74,7 +74,7 @@ namespace NationalInstruments.NativeTarget
          RegisterDebugCallbacks();
          if (AssociatedEnvoy != null)
          {
-            host.Dispatcher.Invoke(PlatformDispatcher.AsyncOperationAlwaysValid, delegate
+            host.Dispatcher.Invoke(PlatformDispatcher.AsyncOperationAlwaysValid, (Action)delegate
             {
                this.TargetName = (AssociatedEnvoy).MakeAbsoluteQualifiedName();
             });
@@ -160,7 +160,7 @@ namespace NationalInstruments.NativeTarget
          }
          catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
          {
-            NativeExecutionLibrary.Instance.Log.ReportErrorInternal(2768928366U, ex);
+            NativeExecutionLibrary.Instance.Log.ReportErrorInternal(2768928366U, ex, ex.Message);
          }
       }
 
@@ -194,7 +194,7 @@ namespace NationalInstruments.NativeTarget
          }
          catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
          {
-            NativeExecutionLibrary.Instance.Log.ReportErrorInternal(4033298413U, ex);
+            NativeExecutionLibrary.Instance.Log.ReportErrorInternal(4033298413U, ex, ex.Message);
          }
       }
 
@@ -220,7 +220,7 @@ namespace NationalInstruments.NativeTarget
          }
          catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
          {
-            NativeExecutionLibrary.Instance.Log.ReportErrorInternal(3404007189U, ex);
+            NativeExecutionLibrary.Instance.Log.ReportErrorInternal(3404007189U, ex, ex.Message);
          }
       }
 

@@ -64,7 +64,7 @@ namespace NationalInstruments.NativeTarget
             // flattener for many strings avoids repeating this setup.
             _defaultContextWrapper = new LocalNativeExecutionTarget(
                 QualifiedName.Empty, 
-                (TdInfoFile)null, 
+                (Composition.ICompositionHost)null, 
                 string.Empty /*tdInfoPath*/, 
                 null, 
                 () => string.Empty, 

@@ -399,6 +399,17 @@ namespace NationalInstruments.SystemManagement
         /// All = 1 + 2 + 4 = 7; if a new host bit is added, All must be updated with it.
         /// </summary>
         All = 7,
+        /// <summary>
+        /// The names the PXI controllers' and modules' catalog items give their platform support: single values of
+        /// their own, each on an unused bit, so that no host test (HasFlag) takes one for a host it does not name.
+        /// </summary>
+        Native = 8,
+        NetAndNativeDriverBacked = 16,
+        PlatformSupport = 32,
+        TargetSupport = 64,
+        RtTargetSupport = 128,
+        WindowsEmbedded = 256,
+        RtOnly = 512,
     }
     
     public enum ProgrammingEnvironmentType : int
@@ -509,6 +520,23 @@ namespace NationalInstruments.SystemManagement
         Modify = 2,
         Export = 3,
         Remove = 4,
+        // Named by the plug-ins' resource change services (406, 285, 299 read them) and 368's commands (set them): values of their own (nothing persists them).
+        Deploy,
+        Reset,
+        Realtime,
+        InitializationAndRealtime,
+        Read,
+        Update,
+        Deployment,
+        FactoryDefaultDeployment,
+        Augment,
+        Masked,
+        NoOpOrModify,
+        SystemView,
+        /// <summary>The name 368's RTSI commands give <see cref="Modify"/> (a device whose sync connections a cable's removal changes).</summary>
+        ModifyExisting = Modify,
+        /// <summary>The name 368's RTSI commands give <see cref="Remove"/> (the cable's own removal).</summary>
+        DeleteExisting = Remove,
     }
     
     public enum ResourceConnectionStatus
@@ -584,6 +612,12 @@ namespace NationalInstruments.SystemModel
         /// </summary>
         Out = Downstream,
         InOut = None,
+        /// <summary>
+        /// The names the PXI controllers' catalog items give the same two: <see cref="ToDevice"/> for the ports devices plug
+        /// into (USB, GPIB, Thunderbolt), <see cref="Bidirectional"/> for the Ethernet connector.
+        /// </summary>
+        ToDevice = Downstream,
+        Bidirectional = None,
         /// <summary>
         /// The names the DAQ devices' catalog items give the connector by which the device plugs into its host (its USB
         /// port or network interface; each item's comment says so): the device side, <see cref="Upstream"/>, as the

@@ -48,6 +48,9 @@ namespace NationalInstruments.SystemManagement
         Fixed,
         Full,
         FullyQualifiedFamilyProduct,
+
+        // Named by the PXI controllers' catalog items (their detection metadata): a plain value of its own too.
+        Gosstdiscover,
         HiddenDevice,
         Immediate,
         Indirect,

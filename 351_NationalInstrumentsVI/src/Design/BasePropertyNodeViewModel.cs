@@ -186,6 +186,11 @@ namespace NationalInstruments.VI.Design
             }
         }
 
+        /// <summary>
+        /// Gets the height of the list view's header (the model's; raised when the instance data type changes).
+        /// </summary>
+        public float ListViewHeaderHeight => Model.ListViewHeaderHeight;
+
         /// <inheritdoc />
         public override bool CanReorderListViewChunks
         {

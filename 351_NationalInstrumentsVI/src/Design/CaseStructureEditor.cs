@@ -336,7 +336,7 @@ namespace NationalInstruments.VI.Design
 			base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
 			// Changes on elements that are not resident are ignored, so bindings are not refreshed
 			// for elements being loaded or removed.
-			if (modelElement.State != ElementState.Resident)
+			if (modelElement.State != ElementState.Attached)
 				return;
 
 			if (propertyName == "Pattern")

@@ -113,7 +113,7 @@ namespace NationalInstruments.VI.Design
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
             // Notifications from elements that are not public are ignored, so no redraw is
             // triggered for them.
-            if (modelElement.State != ElementState.Public)
+            if (modelElement.State != ElementState.Attached)
             {
                 return;
             }

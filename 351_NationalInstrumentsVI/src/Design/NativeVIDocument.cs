@@ -99,10 +99,10 @@ namespace NationalInstruments.VI.Design
         /// here and for vertical.
         /// </summary>
         bool ISupportWindowedExecution.CanResizeHorizontal => 
-            NativeFrontPanel != null && (NativeFrontPanel.PanelSizeDirections & PanelSizeDirection.Horizontal) == PanelSizeDirection.Horizontal;
+            NativeFrontPanel != null && (NativeFrontPanel.PanelSizeDirections & SizingDirections.Horizontal) == SizingDirections.Horizontal;
 
         bool ISupportWindowedExecution.CanResizeVertical => 
-            NativeFrontPanel != null && (NativeFrontPanel.PanelSizeDirections & PanelSizeDirection.Vertical) == PanelSizeDirection.Vertical;
+            NativeFrontPanel != null && (NativeFrontPanel.PanelSizeDirections & SizingDirections.Vertical) == SizingDirections.Vertical;
 
         /// <summary>
         /// A missing panel, a NaN minimum or a disabled minimum leaves the width unbounded at 0.
@@ -150,9 +150,9 @@ namespace NationalInstruments.VI.Design
                 // empty title rather than throwing.
                 switch (NativeFrontPanel?.WindowTitleOption)
                 {
-                    case WindowTitleOption.CustomTitle:
+                    case WindowTitleOption.Title:
                         return NativeFrontPanel.Title;
-                    case WindowTitleOption.VIFileName:
+                    case WindowTitleOption.Filename:
                         return DocumentName;
                     default:
                         return string.Empty;
@@ -168,13 +168,13 @@ namespace NationalInstruments.VI.Design
         /// Gets the horizontal scroll bar visibility.
         /// </summary>
         public Windows.Controls.ScrollBarVisibility HorizontalScrollBarVisibility =>
-            (NativeFrontPanel?.HorizontalScrollBarVisibility ?? SMScrollBarVisibility.Auto).GetScrollBarVisibility();
+            ScrollBarVisibilityHelper.GetScrollBarVisibility(NativeFrontPanel?.HorizontalScrollBarVisibility ?? SMScrollBarVisibility.Auto);
 
         /// <summary>
         /// Gets the vertical scroll bar visibility.
         /// </summary>
         public Windows.Controls.ScrollBarVisibility VerticalScrollBarVisibility =>
-            (NativeFrontPanel?.VerticalScrollBarVisibility ?? SMScrollBarVisibility.Auto).GetScrollBarVisibility();
+            ScrollBarVisibilityHelper.GetScrollBarVisibility(NativeFrontPanel?.VerticalScrollBarVisibility ?? SMScrollBarVisibility.Auto);
 
         /// <summary>
         /// Gets the window startup location.

@@ -72,7 +72,7 @@ namespace NationalInstruments.VI.Design
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
             // Changes made while the element is not Ready are ignored, so no notification or
             // redraw is sent then.
-            if (modelElement.State != ElementState.Ready)
+            if (modelElement.State != ElementState.Attached)
             {
                 return;
             }

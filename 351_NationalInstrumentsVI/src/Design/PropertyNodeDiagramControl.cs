@@ -206,7 +206,7 @@ namespace NationalInstruments.VI.Design
                     {
                         // The data type arrow is tinted with the sub-item data type brush through
                         // MaskBrush.
-                        var dataTypeGlyph = new NineGridData { VectorSource = NineGridParsing.LoadVectorImage(typeof(NationalInstruments.Design.PlatformFrameworkResourceKey), "Resources/Diagram/Property_Node_Spec 2_LargeDataArrow_9Grid.xml") };
+                        var dataTypeGlyph = new NineGridData { VectorSource = NineGridParsing.LoadVectorImage(typeof(NationalInstruments.Core.PlatformFrameworkResourceKey), "Resources/Diagram/Property_Node_Spec 2_LargeDataArrow_9Grid.xml") };
                         dataTypeGlyph.HorizontalAlignment = HorizontalAlignment.Left;
                         dataTypeGlyph.VerticalAlignment = VerticalAlignment.Center;
                         dataTypeGlyph.Margin = new Thickness(2, 0, 0, 0);

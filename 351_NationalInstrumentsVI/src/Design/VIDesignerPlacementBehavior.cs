@@ -202,7 +202,7 @@ namespace NationalInstruments.VI.Design
             var gridPoint = new SMPoint(left, top);
             // Rounding can move the point away from the requested left and top, so columns sit on
             // the designer grid rather than at exact padded offsets.
-            gridPoint = (SMPoint)DesignerSurfaceProperties.RoundToGrid(editPanel, (Point)gridPoint, 1);
+            gridPoint = (SMPoint)DesignerSurfaceProperties.RoundToGrid((DependencyObject)editPanel, (Point)gridPoint, 1);
             // Only the position changes; the item keeps its own width and height.
             viewElement.Bounds = new SMRect(gridPoint.X, gridPoint.Y, viewElement.Width, viewElement.Height);
         }

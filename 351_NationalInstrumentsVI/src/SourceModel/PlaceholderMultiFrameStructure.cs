@@ -186,7 +186,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns></returns>
         public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
-            return Dfir.PlaceholderStructure.Create(null, 1u, OriginalNodeName, AdditionalMessage);
+            return NationalInstruments.Dfir.PlaceholderStructure.Create(null, 1u, OriginalNodeName, AdditionalMessage);
         }
 
         public static readonly PropertySymbol OriginalNodePropertySymbol = ExposeStaticProperty<PlaceholderMultiFrameStructure>(

@@ -142,6 +142,7 @@ namespace NationalInstruments.DataTypes
             LibraryPath = libraryPath ?? string.Empty;
             NativeCallingConvention = CallingConvention.Cdecl;
             _function = SolvaNia.Factory.DefineFunction(FunctionName);
+            _function.IsStatic = true;
         }
 
         /// <summary>Gets or sets the path (or name) of the library.</summary>

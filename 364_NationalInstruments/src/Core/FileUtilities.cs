@@ -27,5 +27,29 @@ namespace NationalInstruments.Core
             var index = path.LastIndexOfAny(new[] { '\\', '/' });
             return index < 0 ? path : path.Substring(index + 1);
         }
+
+        /// <summary>
+        /// Whether the file at a path is a .NET assembly (its assembly name can be read).
+        /// </summary>
+        public static bool IsValidAssembly(this string path)
+        {
+            if (string.IsNullOrEmpty(path) || !File.Exists(path))
+            {
+                return false;
+            }
+            try
+            {
+                System.Reflection.AssemblyName.GetAssemblyName(path);
+                return true;
+            }
+            catch (System.BadImageFormatException)
+            {
+                return false;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+        }
     }
 }

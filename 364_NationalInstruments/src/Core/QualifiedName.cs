@@ -249,6 +249,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// A name that resolves upward through its enclosing scopes: a name has no resolve-up markers (the scopes that
+        /// a name resolves upward through say so themselves), so this is the name itself.
+        /// </summary>
+        public static QualifiedName CreateAutomaticallyResolveUpQualifiedName(QualifiedName name)
+        {
+            return name;
+        }
+
+        /// <summary>
         /// A name has no resolve-up markers, so this is <see cref="Equals(QualifiedName)"/>.
         /// </summary>
         public bool EqualsIgnoreResolveUp(QualifiedName other)
@@ -267,6 +276,14 @@ namespace NationalInstruments.Core
         public override string ToString()
         {
             return ToUserVisibleString();
+        }
+
+        /// <summary>
+        /// The identifiers joined by the given separator (295's .NET palette ids and 351's class asset ids join them by ':').
+        /// </summary>
+        public string ToString(string separator)
+        {
+            return string.Join(separator, _identifiers);
         }
 
         /// <summary>

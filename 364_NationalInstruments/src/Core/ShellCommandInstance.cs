@@ -24,6 +24,13 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Creates an instance whose command is set after (267's and 351's object initializers).
+        /// </summary>
+        public ShellCommandInstance()
+        {
+        }
+
+        /// <summary>
         /// Creates an instance of a command with the parameter it runs with (264's context menus).
         /// </summary>
         public ShellCommandInstance(ICommandEx command, object commandParameter)
@@ -45,7 +52,7 @@ namespace NationalInstruments.Core
         /// <summary>
         /// The command this instance presents.
         /// </summary>
-        public ICommandEx Command { get; }
+        public ICommandEx Command { get; set; }
 
         /// <summary>
         /// The parameter the command runs with when it is invoked from this instance.

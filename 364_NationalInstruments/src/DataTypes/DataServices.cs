@@ -138,7 +138,7 @@ namespace NationalInstruments.DataTypes
             {
                 return false;
             }
-            if (type.IsModifier())
+            if (type.IsModifier() && !type.HasRefnumAttribute())
             {
                 return IsValueForValriTorForEditTime(value, type.GetModifiedType());
             }

@@ -454,6 +454,30 @@ namespace NationalInstruments.DataTypes
             }
         }
 
+        /// <summary>
+        /// Gets how a call may wire a parameter from its passing rule (the other way of
+        /// <see cref="ParameterCallUsageToParameterPassingRule"/>): a required, recommended, optional or dynamic-dispatch
+        /// parameter keeps that usage; any other rule gives none. The .NET entry point's parameters ask it.
+        /// </summary>
+        /// <param name="passingRule">The parameter's passing rule.</param>
+        /// <returns>The call usage.</returns>
+        public static NationalInstruments.Compiler.ParameterCallUsage ParameterPassingRuleToParameterCallUsage(this NIParameterPassingRule passingRule)
+        {
+            switch (passingRule)
+            {
+                case NIParameterPassingRule.Required:
+                    return NationalInstruments.Compiler.ParameterCallUsage.Required;
+                case NIParameterPassingRule.Recommended:
+                    return NationalInstruments.Compiler.ParameterCallUsage.Recommended;
+                case NIParameterPassingRule.Optional:
+                    return NationalInstruments.Compiler.ParameterCallUsage.Optional;
+                case NIParameterPassingRule.DynamicDispatch:
+                    return NationalInstruments.Compiler.ParameterCallUsage.DynamicDispatch;
+                default:
+                    return NationalInstruments.Compiler.ParameterCallUsage.None;
+            }
+        }
+
         /// <summary>Gets the name of a type's user-defined class (<see cref="RefnumAttributes.GetRefnumUdrClass"/>).</summary>
         public static string GetRefnumUdrClass(this ValriTor type) => RefnumAttributes.GetRefnumUdrClass(type);
 

@@ -9,7 +9,6 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.Design;
-using NationalInstruments.Linq;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

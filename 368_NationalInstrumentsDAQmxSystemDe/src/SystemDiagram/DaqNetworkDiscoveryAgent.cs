@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.DAQmx.SysAPI.Internal;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi;
@@ -19,6 +18,7 @@ using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram {
+    using Task = System.Threading.Tasks.Task;
     /// <summary>Provides discovery for network hardware.</summary> 
     [Export(typeof(INetworkHardwareDiscovery))]
     [PartCreationPolicy(CreationPolicy.Shared)]

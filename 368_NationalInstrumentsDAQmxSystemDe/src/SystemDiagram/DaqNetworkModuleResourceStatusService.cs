@@ -2,7 +2,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 {
     using System.Collections.Generic;
     using System.Linq;
-    using NationalInstruments.MonikerServices;
     using NationalInstruments.Core;
     using NationalInstruments.SystemApi;
     using NationalInstruments.SystemApi.SystemManagement;

@@ -1,4 +1,3 @@
-using NationalInstruments.DAQmx.SysAPI.Internal;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
 using System.Linq;

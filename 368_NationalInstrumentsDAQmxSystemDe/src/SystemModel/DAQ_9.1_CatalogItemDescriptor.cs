@@ -53,8 +53,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// This flag marks the two power-up arrays above as meaningful for this device.
 			builder.SetValue(myDevice, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 			// The enum is stored as an int, so the catalog keeps only its numeric value.
-			builder.SetValue(myDevice, DiscoverySymbols.SupportedResetModes, (int)SupportedResetModes.Device);
-			builder.SetValue(myDevice, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.Device);
+			builder.SetValue(myDevice, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(myDevice, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
 			builder.SetValue(myDevice, DiscoverySymbols.SupportsSelfCalibration, true);
 			var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 			// The connector is created separately from the device and only joins it through

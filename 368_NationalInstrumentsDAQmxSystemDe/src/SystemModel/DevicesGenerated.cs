@@ -8,7 +8,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
     using NationalInstruments.SystemManagement;
     using NationalInstruments.SystemModel;
     using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
-    using NationalInstruments.IntegrationPath.Plugin;
 
 
     /// <summary>
@@ -64,7 +63,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
             // one list without the other breaks that pairing.
             builder.SetValue(root, DAQmxSymbols.DigitalPowerUpStates, new DigitalPowerUpStatesEnum[] {DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate});
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-            builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(ResetMode.NXMDeviceDefault));
+            builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ClearSoftwareSettings));
             builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestMode.NXMDeviceDefault));
             builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration, true);
 
@@ -101,7 +100,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
 			IProcess root = highLevelHelper.CreateRoot(DAQAccessoryKind.Name, LocalizedStrings.DAQAccessory, model: "NIBNC2090A_730D");
 
 			// Properties specific to the device
-			builder.SetValue(root, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(ResetMode.NXMDoNotReset));
+			builder.SetValue(root, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None));
 			// The cable reports that it can be neither reset nor self-tested. This differs from
 			// the modules, which use the device defaults.
 			builder.SetValue(root, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestMode.NXMDoNotSelfTest));
@@ -149,7 +148,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
 			// orders identical when editing either list.
 			builder.SetValue(root, DAQmxSymbols.DigitalPowerUpStates, new DigitalPowerUpStatesEnum[] {DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate});
 			builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-			builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(ResetMode.NXMDeviceDefault));
+			builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ClearSoftwareSettings));
 			builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestMode.NXMDeviceDefault));
 			builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration, true);
             
@@ -191,7 +190,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
 			// written for this item.
 			builder.SetValue(root, DAQmxSymbols.DILines, new string[] {"port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7", "port1/line0", "port1/line1", "port1/line2", "port1/line3", "port1/line4", "port1/line5", "port1/line6", "port1/line7", "port2/line0", "port2/line1", "port2/line2", "port2/line3", "port2/line4", "port2/line5", "port2/line6", "port2/line7", "port3/line0", "port3/line1", "port3/line2", "port3/line3", "port3/line4", "port3/line5", "port3/line6", "port3/line7", "port4/line0", "port4/line1", "port4/line2", "port4/line3", "port4/line4", "port4/line5", "port4/line6", "port4/line7", "port5/line0", "port5/line1", "port5/line2", "port5/line3", "port5/line4", "port5/line5", "port5/line6", "port5/line7"});
 			builder.SetValue(root, DAQmxSymbols.DIPorts, new string[] {"port0", "port1", "port2", "port3", "port4", "port5"});
-			builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(ResetMode.NXMDeviceDefault));
+			builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ClearSoftwareSettings));
 			builder.SetValue(root, global::NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestMode.NXMDeviceDefault));
 			// This is the only module in this file that reports no self-calibration. Its reset and
 			// self-test modes still use the device defaults.

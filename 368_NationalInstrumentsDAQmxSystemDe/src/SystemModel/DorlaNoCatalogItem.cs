@@ -18,8 +18,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		new[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 	[ExportItemToCatalog(typeof(DorlaNoCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithHardwareIdentifierMetadata(
-		SearchPriority.Normal, 0x1093, 0x7711C4C4)]
-	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), SearchPriority.Normal, 0)]
+		HardwareIdentifier.PciPxiBusType, 0x1093, 0x7711C4C4)]
+	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     [WithHardwareDetectionMetadata(HardwareDetection.Disabled)]
 	public class DorlaNoCatalogItem : ICatalogItemExport<DSAPXIeModuleKind>
 	{
@@ -39,8 +39,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// Four analog input channels, ai0 to ai3, which the AnalogInput front panel listed
 			// above works with.
 			builder.SetValue(root, DAQmxSymbols.AIChannels, new[] { "ai0", "ai1", "ai2", "ai3" });
-			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.SelfReset);
-			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Full);
+			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Full);
 			// Unlike the other modules in this catalog, this one declares self-calibration as
 			// supported.
 			builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);

@@ -16,8 +16,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	[PartMetadata("LicenseIdentifier", new[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 	[ExportItemToCatalog(typeof(FenneNixCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithHardwareIdentifierMetadata(
-		SearchPriority.Normal, 0x1093, 0x76DCC4C4)]
-	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), SearchPriority.Normal, 0)]
+		HardwareIdentifier.PciPxiBusType, 0x1093, 0x76DCC4C4)]
+	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
 	[WithHardwareDetectionMetadata(HardwareDetection.Disabled)]
 	public class FenneNixCatalogItem : ICatalogItemExport<DSAPXIeModuleKind>
 	{
@@ -36,8 +36,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The two outputs are named ch0 and ch1 rather than ao-prefixed, and no soft front
             // panel or power-up state is declared for them.
             builder.SetValue(root, DAQmxSymbols.AOChannels, new[] { "ch0", "ch1" });
-			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.SelfReset);
-			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Full);
+			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Full);
 			builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
 
 			// Only the chassis connector is added; this item declares no accessory slot, so the

@@ -297,7 +297,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var usbConnector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
             // The direction is In because the host cable plugs into the device. The cast requires
             // that the connector instance also implements IProcess.
-            connectorHighLevelHelper.SetConnectorDirection((IProcess)usbConnector, NationalInstruments.SystemModel.ConnectorDirection.In);
+            connectorHighLevelHelper.SetConnectorDirection((IProcess)usbConnector, NationalInstruments.SystemModel.ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(root, usbConnector);
         }
         public static readonly XName Name = XName.Get("GALTAVO6212OEM_7361", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");

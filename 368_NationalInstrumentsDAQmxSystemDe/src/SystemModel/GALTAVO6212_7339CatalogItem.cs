@@ -1,17 +1,12 @@
 using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.DAQmx.SystemDesigner.Plugin.Channels;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
-using NationalInstruments.Hardware;
-using NationalInstruments.InstrumentFramework.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.SystemModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.PlatformFramework;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
     /// <summary>A catalog item for the NI USB 6212 (7339) Multifunction I/O device.</summary>
@@ -21,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
     /// </remarks>
     [ExportItemToCatalog(typeof(GALTAVO6212_7339CatalogItem))]
     [PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
-    [WithHardwareIdentifierMetadata((int)IdentifierType.Usb, 0x3923, 0x7339)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.UsbBusType, 0x3923, 0x7339)]
     [WithHardwareDetectionMetadata(HardwareDetection.Enabled)]
     public class GALTAVO6212_7339CatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind> {
         
@@ -92,8 +87,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
                 new DigitalPowerUpStatesEnum[] { DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate });
             // This marks the device as supporting the power-up state lists set above.
             builder.SetValue(deviceSd, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-            builder.SetValue(deviceSd, DiscoverySymbols.SupportedResetModes, (int)AccessorResetMode.Default);
-            builder.SetValue(deviceSd, DiscoverySymbols.SupportedSelfTestModes, (int)AccessorSelfTestMode.Default);
+            builder.SetValue(deviceSd, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(deviceSd, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is turned on here, but it is off on the 9375 module.
             builder.SetValue(deviceSd, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();

@@ -1,17 +1,12 @@
 using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.DAQmx.SystemDesigner.Plugin.Channels;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
-using NationalInstruments.Hardware;
-using NationalInstruments.InstrumentFramework.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.SystemModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.PlatformFramework;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
     /// <summary>A catalog item for the NI USB 6216 (733B) Multifunction I/O device.</summary>
@@ -21,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
     /// </remarks>
     [ExportItemToCatalog(typeof(GALTAVO6216_733BCatalogItem))]
     [PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
-    [WithHardwareIdentifierMetadata((int)IdentifierType.Usb, 0x3923, 0x733B)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.UsbBusType, 0x3923, 0x733B)]
     [WithHardwareDetectionMetadata(HardwareDetection.Enabled)]
     public class GALTAVO6216_733BCatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind> {
         
@@ -86,8 +81,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
                 new DigitalPowerUpStatesEnum[] { DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate });
             // This marks the device as supporting the power-up state lists set above.
             builder.SetValue(deviceSd, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-            builder.SetValue(deviceSd, DiscoverySymbols.SupportedResetModes, (int)AccessorResetMode.Default);
-            builder.SetValue(deviceSd, DiscoverySymbols.SupportedSelfTestModes, (int)AccessorSelfTestMode.Default);
+            builder.SetValue(deviceSd, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(deviceSd, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(deviceSd, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The USB connector is built from the qualified UsbConnector name and labelled "USB".

@@ -47,15 +47,15 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // other must get one too.
             builder.SetValue(instance, DAQmxSymbols.DigitalPowerUpStates, new[] { DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low });
             builder.SetValue(instance, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-            builder.SetValue(instance, DiscoverySymbols.SupportedResetModes, (int)SupportedOperationModes.All);
-            builder.SetValue(instance, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedOperationModes.All);
+            builder.SetValue(instance, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(instance, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(instance, DiscoverySymbols.SupportsSelfCalibration, true);
 
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The connector type is named by its full XML name, namespace and local name together,
             // so a typo here yields a different type rather than the USB connector.
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Outward);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
 
             // The connector is created and given its direction before it is attached to the device
             // root.

@@ -3,14 +3,9 @@ using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
-using NationalInstruments.DAQmx.SystemDesigner.SctWindow.Plugin;
-using NationalInstruments.Diagnostics;
-using NationalInstruments.Pxi.Design.Plugin;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemApi.Core;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemDesign;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -20,7 +15,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// CatalogItem for an GALTAVO6221OEM_72E0.
 	/// </summary>
 	[ExportItemToCatalog(typeof(GALTAVO6221OEM_72E0CatalogItem), AccessModifier = CatalogAccessModifier.Global)]
-	[WithHardwareIdentifierMetadata(HardwareIdentifierSource.USB, 14627, 29408)]
+	[WithHardwareIdentifierMetadata(HardwareIdentifier.UsbBusType, 14627, 29408)]
 	[WithHardwareDetectionMetadata(HardwareDetection.Supported)]
 	[PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
 	public class GALTAVO6221OEM_72E0CatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
@@ -257,8 +252,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(process, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The symbol holds an int, so the flags enum is cast. Unknown is the value given for
             // both reset and self-test.
-            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)(ResetModes.Unknown));
-            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestModes.Unknown));
+            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None));
+            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.None));
             builder.SetValue(process, DiscoverySymbols.SupportsSelfCalibration, true);
             // The connector must be fully configured before AddConnector attaches it to the root.
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
@@ -268,7 +263,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				UsbConnectorCatalogItem.DisplayName,
 				"USB");
             // The USB connector is marked as Output on this device.
-            connectorHighLevelHelper.SetConnectorDirection(newUsbConnectorProcess, ConnectorDirection.Output);
+            connectorHighLevelHelper.SetConnectorDirection(newUsbConnectorProcess, ConnectorDirection.Out);
             // This attaches the configured connector to the device root created at the top of
             // Build.
             deviceHighLevelHelper.AddConnector(process, newUsbConnectorProcess);

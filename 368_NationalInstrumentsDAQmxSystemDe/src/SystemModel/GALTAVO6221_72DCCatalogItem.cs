@@ -15,7 +15,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(GALTAVO6221_72DCCatalogItem), AccessModifier = CatalogAccessModifier.ReadOnly)]
     [WithHardwareIdentifierMetadata(2, 0x3923, 0x72dc)]
     [PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     public class GALTAVO6221_72DCCatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
     {
         /// <summary>
@@ -62,16 +62,16 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(device, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The enum values are stored as int, so this property holds the numeric value of
             // ResetModes.Shallow.
-            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)ResetModes.Shallow);
+            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
             // The self-test mode is stored as an int, the same way as the reset mode.
-            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Full);
+            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Full);
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // A single USB connector is created by its qualified type name and added to the device
             // as an input.
             var connector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // Set the direction before AddConnector so the connector is added already configured.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.In);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(device, connector);
         }
     }

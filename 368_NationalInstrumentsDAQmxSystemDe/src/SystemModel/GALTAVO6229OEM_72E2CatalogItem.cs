@@ -3,14 +3,9 @@ using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
-using NationalInstruments.DAQmx.SystemDesigner.SctWindow.Plugin;
-using NationalInstruments.Diagnostics;
-using NationalInstruments.Pxi.Design.Plugin;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemApi.Core;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemDesign;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -20,7 +15,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// CatalogItem for an GALTAVO6229OEM_72E2.
 	/// </summary>
 	[ExportItemToCatalog(typeof(GALTAVO6229OEM_72E2CatalogItem), AccessModifier = CatalogAccessModifier.Global)]
-	[WithHardwareIdentifierMetadata(HardwareIdentifierSource.USB, 14627, 29410)]
+	[WithHardwareIdentifierMetadata(HardwareIdentifier.UsbBusType, 14627, 29410)]
 	[WithHardwareDetectionMetadata(HardwareDetection.Supported)]
 	[PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
 	public class GALTAVO6229OEM_72E2CatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
@@ -373,8 +368,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(process, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The symbol takes an int, so the flags enum is cast. Unknown is given for both reset
             // and self-test, as on the 6221.
-            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)(ResetModes.Unknown));
-            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestModes.Unknown));
+            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None));
+            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.None));
             builder.SetValue(process, DiscoverySymbols.SupportsSelfCalibration, true);
             // The connector must be configured before AddConnector attaches it to the root.
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
@@ -383,7 +378,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				UsbConnectorCatalogItem.DisplayName,
 				"USB");
             // The USB connector is marked as Output on this device.
-            connectorHighLevelHelper.SetConnectorDirection(newUsbConnectorProcess, ConnectorDirection.Output);
+            connectorHighLevelHelper.SetConnectorDirection(newUsbConnectorProcess, ConnectorDirection.Out);
             // This attaches the configured connector to the root created at the top of Build.
             deviceHighLevelHelper.AddConnector(process, newUsbConnectorProcess);
 

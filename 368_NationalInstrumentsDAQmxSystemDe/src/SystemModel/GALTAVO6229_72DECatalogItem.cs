@@ -15,7 +15,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(GALTAVO6229_72DECatalogItem), AccessModifier = CatalogAccessModifier.ReadOnly)]
     [WithHardwareIdentifierMetadata(2, 14627, 29406)]
     [PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     public class GALTAVO6229_72DECatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
     {
         /// <summary>
@@ -65,14 +65,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The support flag is set alongside the lines and states it applies to.
             builder.SetValue(device, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The enum values are stored as int, as in the 6221 entry.
-            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)ResetModes.Shallow);
-            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Full);
+            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Full);
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // A single USB input connector is created, the same as in the 6221 entry.
             var connector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // Set the direction before attaching the connector to the device.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.In);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(device, connector);
         }
     }

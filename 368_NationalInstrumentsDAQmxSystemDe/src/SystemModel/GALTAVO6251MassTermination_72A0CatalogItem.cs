@@ -237,8 +237,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             });
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // Both modes are stored as integer casts, in the same way as on the other device.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModes.NoReset);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.NoSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.None);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
             // Add the USB connector
             var connectorCreator = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
@@ -248,7 +248,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 "USB");
 
             // Configure the new physical connector
-            connectorCreator.SetConnectorDirection(connector, ConnectorDirection.Host);
+            connectorCreator.SetConnectorDirection(connector, ConnectorDirection.Upstream);
 
             // Add it to the device
             deviceBuilder.AddConnector(root, connector);

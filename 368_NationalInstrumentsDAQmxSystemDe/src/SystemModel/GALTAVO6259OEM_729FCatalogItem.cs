@@ -366,8 +366,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The reset and self-test values are cast to int, so they are stored as plain integers
             // and not as enum values.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModes.NoReset);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.NoSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.None);
             // Self-calibration is marked as supported even though reset and self-test are not. The
             // internal cal channels above support this.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
@@ -381,7 +381,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 "USB");
 
             // Configure the new physical connector
-            connectorCreator.SetConnectorDirection(connector, ConnectorDirection.Host);
+            connectorCreator.SetConnectorDirection(connector, ConnectorDirection.Upstream);
 
             // Add it to the device
             deviceBuilder.AddConnector(root, connector);

@@ -247,7 +247,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The namespace must match the one under which the UsbConnector type is registered.
             var usbConnector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection((IProcess)usbConnector, NationalInstruments.SystemModel.ConnectorDirection.In);
+            connectorHighLevelHelper.SetConnectorDirection((IProcess)usbConnector, NationalInstruments.SystemModel.ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(root, usbConnector);
 
             // The accessory slot is added through the device helper cast to the accessory

@@ -9,9 +9,7 @@ using System.Collections.Generic;
 
 using NationalInstruments.DAQmx.SystemDesigner.Plugin;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.SystemModel.Common;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Desktop.SystemDesign;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -68,7 +66,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			var connector = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
             // Downline marks this USB port as the device's host-facing side; the connector is
             // configured before it is attached.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Downline);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
 			deviceHelper.AddConnector(device, connector);
 		}
 		

@@ -9,9 +9,7 @@ using System.Collections.Generic;
 
 using NationalInstruments.DAQmx.SystemDesigner.Plugin;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.SystemModel.Common;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Desktop.SystemDesign;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -65,7 +63,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			var connector = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
             // The direction is set before AddConnector so the connector is attached already
             // configured as Downline.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Downline);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
 			deviceHelper.AddConnector(device, connector);
 		}
 		

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NI=NationalInstruments;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemManagement.Internal.Core;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
 #region Auto-Generated members
 
@@ -22,7 +20,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// devices apart.
 	/// </summary>
 	[ExportItemToCatalog(typeof(GALTAVO6361OEM_759BCatalogItem),AccessModifier=CatalogAccessModifier.Internal)]
-	[WithHardwareIdentifierMetadata(VendorIdType.NationalInstruments,14627,0x759B)]
+	[WithHardwareIdentifierMetadata(HardwareIdentifier.UsbBusType,14627,0x759B)]
 	[WithHardwareDetectionMetadata(HardwareDetection.SupportedAndDetected)]
 	[PartMetadata("LicenseIdentifier", new string[] {"{CD798038-1278-4673-8EB9-C9AF2BC8807B}","{D040593E-F184-4AE5-9FEF-C98560B096D8}"})]
 	public class GALTAVO6361OEM_759BCatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind> 

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NI=NationalInstruments;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemManagement.Internal.Core;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
 #region Auto-Generated members
 
@@ -21,7 +19,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// identifiers are shared with that entry.
 	/// </summary>
 	[ExportItemToCatalog(typeof(GALTAVO6363OEM_759CCatalogItem),AccessModifier=CatalogAccessModifier.Internal)]
-	[WithHardwareIdentifierMetadata(VendorIdType.NationalInstruments,14627,0x759C)]
+	[WithHardwareIdentifierMetadata(HardwareIdentifier.UsbBusType,14627,0x759C)]
 	[WithHardwareDetectionMetadata(HardwareDetection.SupportedAndDetected)]
 	[PartMetadata("LicenseIdentifier", new string[] {"{CD798038-1278-4673-8EB9-C9AF2BC8807B}","{D040593E-F184-4AE5-9FEF-C98560B096D8}"})]
 	public class GALTAVO6363OEM_759CCatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind> 

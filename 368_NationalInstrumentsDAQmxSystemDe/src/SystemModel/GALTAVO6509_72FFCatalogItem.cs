@@ -491,7 +491,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var usbConnector = connectorBuilder.CreateInstance(UsbConnectorCatalogItem.Name, UsbConnectorCatalogItem.DisplayName, "USB");
             // The direction is Input, meaning this device is attached as the receiving end of the
             // USB link. "USB" is the instance name given to the connector.
-            connectorBuilder.SetConnectorDirection(usbConnector, ConnectorDirection.Input);
+            connectorBuilder.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             // The connector is attached only after its direction is set, so the device receives a
             // connector that is already fully configured.
             catalogBuilder.AddConnector(moduleInstance, usbConnector);

@@ -18,8 +18,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		new[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 	[ExportItemToCatalog(typeof(IxnoDorCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithHardwareIdentifierMetadata(
-		SearchPriority.Normal, 0x1093, 0x76C8C4C4)]
-	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), SearchPriority.Normal, 0)]
+		HardwareIdentifier.PciPxiBusType, 0x1093, 0x76C8C4C4)]
+	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     [WithHardwareDetectionMetadata(HardwareDetection.Disabled)]
 	public class IxnoDorCatalogItem : ICatalogItemExport<TIOSeriesPXIeModuleKind>
 	{
@@ -52,8 +52,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 			// Reset and self-test modes are stored as plain ints cast from their enums, so the
 			// stored value follows the enum's numeric value.
-			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.SelfReset);
-			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Full);
+			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Full);
 			builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
 
 			helper.AddModuleConnector(root, new SlotConnectorInfo("PXIe", "{http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel}PxiePeripheralConnector"));

@@ -6,7 +6,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
     using NationalInstruments.Core;
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.Providers;
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.SystemManagement;
     using NationalInstruments.SystemModel;
@@ -87,8 +86,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(rootProcess, DAQmxSymbols.IsDigitalPullUpPullDownSupported, true);
 
             // Reset and self-test are both limited to the named-device mode.
-            builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)ResetModes.NamedDevice);
-            builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)ResetModes.NamedDevice);
+            builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, false);
             highLevelHelper.AddModuleConnector(rootProcess, new SlotConnectorInfo("PXIe", PxiePeripheralConnectorKind.Name));
         }

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.DataManagement;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.SystemApi.Core;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
@@ -187,7 +186,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				"USB");
 
 			// The direction is set before the connector is attached to the device.
-			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
 
 			// The connector is attached only after it is fully configured.
 			hardwareSoHelper.AddConnector(deviceInstance, connector);
@@ -362,7 +361,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				"USB");
 
 			// The direction is set before the connector is attached to the device.
-			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Output);
+			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
 
 			// The connector is attached only after it is fully configured.
 			hardwareSoHelper.AddConnector(deviceInstance, connector);

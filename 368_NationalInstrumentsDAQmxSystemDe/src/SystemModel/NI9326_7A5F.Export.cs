@@ -2,7 +2,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
     using System.ComponentModel.Composition;
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.Providers;
     using NationalInstruments.SystemModel;
     using NationalInstruments.SystemManagement;
     using NationalInstruments.SoftFrontPanel.SystemModel;
@@ -52,8 +51,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // channel type.
             builder.SetValue(rootProcess, DAQmxSymbols.CIChannels, new[] { "ctr0", "ctr1", "ctr2", "ctr3", "ctr4", "ctr5", });
 
-            builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)ResetModes.NamedDevice);
-            builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)ResetModes.NamedDevice);
+            builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, false);
 
             // The connector kind has to match the CompactDAQ definition named in the module

@@ -2,14 +2,11 @@ using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
-using NationalInstruments.InstrumentFramework.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.SystemModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.PlatformFramework;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
     /// <summary>A catalog item representing the NI 9375 C Series Digital module.</summary>
@@ -20,7 +17,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
     [ExportItemToCatalog(typeof(NI9375_7338CatalogItem))]
     [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
-    [WithHardwareIdentifierMetadata((int)IdentifierType.Pxi, 4243, 0x7338)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 4243, 0x7338)]
     [WithHardwareDetectionMetadata(HardwareDetection.Enabled)]
     public class NI9375_7338CatalogItem : ICatalogItemExport<CompactDAQModuleKind> {
         
@@ -56,8 +53,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
                 new string[] { "port1" });
             // The reset and self-test modes are stored as int casts of the enums, not as the enum
             // values themselves.
-            builder.SetValue(moduleSd, DiscoverySymbols.SupportedResetModes, (int)AccessorResetMode.Default);
-            builder.SetValue(moduleSd, DiscoverySymbols.SupportedSelfTestModes, (int)AccessorSelfTestMode.Default);
+            builder.SetValue(moduleSd, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(moduleSd, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is switched off for this module, unlike the two USB devices.
             builder.SetValue(moduleSd, DiscoverySymbols.SupportsSelfCalibration, false);
 

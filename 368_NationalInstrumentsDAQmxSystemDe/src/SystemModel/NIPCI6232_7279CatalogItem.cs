@@ -1,7 +1,6 @@
 using System.Xml.Linq;
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Versioning;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;

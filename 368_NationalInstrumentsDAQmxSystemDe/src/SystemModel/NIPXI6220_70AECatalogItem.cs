@@ -20,9 +20,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		"{CD798038-1278-4673-8EB9-C9AF2BC8807B}"
 	})]
 	[ExportItemToCatalog(typeof(NIPXI6220_70AECatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-	[WithModule(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
-	[WithHardwareIdentifier(1, 4243, 28846)]
-	[WithHardwareDetection(HardwareDetection.Automatic)]
+	[WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
+	[WithHardwareIdentifierMetadata(1, 4243, 28846)]
+	[WithHardwareDetectionMetadata(HardwareDetection.Automatic)]
 	public class NIPXI6220_70AECatalogItem : ICatalogItemExport<MSeriesPXIModuleKind>, ICatalogItemExport
 	{
 		// The local name matches the identifier passed to CreateRoot in Build. Keep the two

@@ -21,9 +21,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		"{CD798038-1278-4673-8EB9-C9AF2BC8807B}"
 	})]
 	[ExportItemToCatalog(typeof(NIPXI6251_70ADCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-	[WithHardwareIdentifier(1, 4243, 28845)]
-	[WithModule(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
-	[WithHardwareDetection(HardwareDetection.Automatic)]
+	[WithHardwareIdentifierMetadata(1, 4243, 28845)]
+	[WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
+	[WithHardwareDetectionMetadata(HardwareDetection.Automatic)]
 	public class NIPXI6251_70ADCatalogItem : ICatalogItemExport<MSeriesPXIModuleKind>, ICatalogItemExport
 	{
 		// The local name matches the identifier passed to CreateRoot in Build. Keep the two

@@ -1,7 +1,6 @@
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.Providers;
     using NationalInstruments.SystemModel;
     using NationalInstruments.SystemManagement;
     using System.ComponentModel.Composition;

@@ -21,8 +21,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	})]
 	[ExportItemToCatalog(typeof(TordaDexCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
 	[WithHardwareIdentifierMetadata(
-		SearchPriority.Normal, 0x1093, 0x76ABC4C4)]
-	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), SearchPriority.Normal, 0)]
+		HardwareIdentifier.PciPxiBusType, 0x1093, 0x76ABC4C4)]
+	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     [WithHardwareDetectionMetadata(HardwareDetection.Disabled)]
 	public class TordaDexCatalogItem : ICatalogItemExport<SCExpressPXIeModuleKind>
 	{
@@ -62,8 +62,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// removing a channel means resizing all of them together.
 			builder.SetValue(root, DAQmxSymbols.StaticAOPowerUpStates, new double[] { 0, 0, 0, 0, 0, 0, 0, 0 });
 			builder.SetValue(root, DAQmxSymbols.StaticAOPowerUpSupportedTypes, new[] { 7, 7, 7, 7, 7, 7, 7, 7 });
-			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.SelfReset);
-			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Full);
+			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Full);
 			builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
 
 			helper.AddModuleConnector(root, new SlotConnectorInfo("PXIe", "{http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel}PxiePeripheralConnector"));

@@ -188,8 +188,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The reset and self-test modes are stored as their int values rather than as enum
             // values.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, ((int)ResetModes.MaxAccuracy));
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, ((int)SelfTestModes.Immediate));
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, ((int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware));
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, ((int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic));
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The connector type is identified by a namespace-qualified name in {namespace}local

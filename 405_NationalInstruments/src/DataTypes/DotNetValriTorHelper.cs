@@ -112,9 +112,35 @@ namespace NationalInstruments.DataTypes
         /// Gets the name of the assembly of a class made from a .NET type (the name recorded with it,
         /// <see cref="GetDotNetAssemblyPersistedName"/>); null for any other type.
         /// </summary>
-        public static string GetDotNetAssemblyName(ValriTor type)
+        public static string GetDotNetAssemblyName(this ValriTor type)
         {
             return type.GetDotNetAssemblyPersistedName();
+        }
+
+        /// <summary>
+        /// Makes the data type of a .NET type (295's .NET interface, 313's and 316's .NET nodes).
+        /// </summary>
+        public static ValriTor CreateValriTorForDotNetType(this Type type)
+        {
+            return type.ConvertDotNetTypeToValriTorDeprecated();
+        }
+
+        /// <summary>
+        /// Makes the data type of a .NET type that recorded the project relative locations of the project assemblies it
+        /// depends on, by assembly full name.
+        /// </summary>
+        public static ValriTor CreateValriTorForDotNetType(this Type type, IReadOnlyDictionary<string, Uri> assemblyNameToProjectRelativeUri)
+        {
+            return type.ConvertDotNetTypeToValriTorDeprecated(assemblyNameToProjectRelativeUri);
+        }
+
+        /// <summary>
+        /// Makes the data type of a method of a .NET type, declared by the given type, with the locations of the project
+        /// assemblies it depends on.
+        /// </summary>
+        public static ValriTor CreateValriTorForDotNetMethodInfo(System.Reflection.MethodBase method, ValriTor declaringType, IReadOnlyDictionary<string, Uri> assemblyNameToProjectRelativeUri)
+        {
+            return method.ConvertDotNetMethodInfoToValriTorDeprecated(declaringType, assemblyNameToProjectRelativeUri);
         }
 
         /// <summary>

@@ -33,6 +33,15 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public override ValriTor DataType => ValriTor.Unset;
 
+        /// <summary>Configures an editor's type through this option (381's fixed-point conversion tool, for the terminal
+        /// it is shown for): the editor sets its type from the option; nothing happens without an editor.</summary>
+        /// <param name="editor">The editor, or null.</param>
+        /// <param name="parameter">Not read here (the callers pass null).</param>
+        public void ConfigureType(IDataTypeGalleryEditor editor, object parameter)
+        {
+            editor?.SetDataType(this);
+        }
+
         /// <inheritdoc />
         public override bool IsCompatibleType(ValriTor dataType) => Configurator?.IsCompatibleType(dataType) == true;
     }

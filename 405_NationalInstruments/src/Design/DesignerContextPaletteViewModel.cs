@@ -148,6 +148,12 @@ namespace NationalInstruments.Design
         #region Construction / Initialization
 
         /// <summary>
+        /// Gets the visuals of the commands the edited document adds to the context palette's top shelf
+        /// (<see cref="PaletteFooterContentBuilderHelpers.AddContextPaletteTopShelfPaletteCommandContent"/>).
+        /// </summary>
+        public System.Collections.IList TopShelfCommandVisuals { get; } = new List<object>();
+
+        /// <summary>
         /// Context Palette / Right Click (escape mode) view model constructor
         /// </summary>
         /// <param name="target">UI element that we will be working with in this design</param>
@@ -227,6 +233,16 @@ namespace NationalInstruments.Design
                 ContextViewModel.Root.Children.AddRange(childEditorPalettes.Concat(paletteChildren));
 
                 ContextViewModel.Current = ContextViewModel.Root;
+            }
+
+            // The commands the edited document adds to the top shelf (none without an edit site).
+            var editContext = dec.EditSite?.RootEditSite.CommandContentManager.ActiveEditControlContext;
+            if (editContext != null)
+            {
+                new VisualRecycler { InitialCreateLabel = false }.PopulateVisuals(
+                    new CollectionOrderVisualCollectionProvider(TopShelfCommandVisuals),
+                    PaletteFooterContentBuilderHelpers.GetContextPaletteTopShelfPaletteCommandContent(editContext).ToList(),
+                    editContext);
             }
 
             // First height computation, once all four collections and view models are assigned.

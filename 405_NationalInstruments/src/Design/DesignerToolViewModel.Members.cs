@@ -8,11 +8,15 @@ namespace NationalInstruments.Design
 {
     // Written new: the members of a tool's view model that 309's debugging tool and 381's fixed-point conversion tool use:
     // property change notification, the tool's command bindings on the edit control, the tool of a kind among a
-    // replacing (aggregate) tool, and the element (a wire near the pointer first) under the pointer.
+    // replacing (aggregate) tool, the element (a wire near the pointer first) under the pointer, and its designer's host.
     public abstract partial class DesignerToolViewModel : INotifyPropertyChanged
     {
         /// <inheritdoc />
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Gets the composition host of the designer the tool is active in, or null (381's fixed-point conversion
+        /// tool imports the data type configurators from it).</summary>
+        public NationalInstruments.Composition.ICompositionHost Host => Designer?.Host;
 
         /// <summary>Raises <see cref="PropertyChanged"/> for a property.</summary>
         /// <param name="propertyName">The property's name.</param>

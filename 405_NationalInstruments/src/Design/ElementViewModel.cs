@@ -227,6 +227,16 @@ namespace NationalInstruments.Design
         {
         }
 
+        /// <summary>Gets the full help id of a view model's element, made of its XML name (as the element's context help
+        /// gives it); null without an element.</summary>
+        /// <param name="viewModel">The view model.</param>
+        /// <returns>The help id.</returns>
+        public static string CreateFullHelpIdForElement(IElementViewModel viewModel)
+        {
+            var name = viewModel?.Element?.XmlElementName;
+            return name == null ? null : ContextualHelp.HelpCommonHelpers.CreateFullHelpId(name.NamespaceName, name.LocalName);
+        }
+
         /// <summary>Called when a property of an observed element changed; nothing by default.</summary>
         public virtual void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
         {

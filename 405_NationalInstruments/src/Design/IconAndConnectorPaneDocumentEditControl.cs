@@ -6,7 +6,8 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 
 // Written new (declared in no part; 351's and 381's VI icon editor, 238's icon editor and 212's compare views name it):
-// the editor of a document's icon and connector pane — its edit control, its view model and its editor description.
+// the editor of a document's icon and connector pane — its edit control, its view model and its editor description —
+// and the edit control of an icon shown as a document of its own.
 namespace NationalInstruments.PlatformFramework.Resources
 {
     /// <summary>The icon editor's name.</summary>
@@ -40,6 +41,15 @@ namespace NationalInstruments.Design
         protected virtual void AddDocumentAlert()
         {
         }
+    }
+
+    /// <summary>
+    /// The edit control of an icon shown as a document of its own (its view model: <see cref="IconDocumentEditViewModel"/>;
+    /// 206's composition cache names it as the diagram type of the icon editor's view models, 309's class icon commands
+    /// show only in it).
+    /// </summary>
+    public class IconDocumentEditControl : IconAndConnectorPaneDocumentEditControl
+    {
     }
 
     /// <summary>
@@ -100,6 +110,9 @@ namespace NationalInstruments.Design
     /// </summary>
     public class IconDocumentEditViewModel : IconAndConnectorPaneDocumentEditViewModel
     {
+        /// <summary>The prefix of the ids of the icon editor's commands (309's class icon commands).</summary>
+        public const string IconEditorCommandsUniqueIdPrefix = "NI.IconEditor:";
+
         private string _iconName;
 
         /// <summary>Gets or sets the name the icon is shown under.</summary>

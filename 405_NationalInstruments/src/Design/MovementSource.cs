@@ -34,6 +34,9 @@ namespace NationalInstruments.Design
         ExistingFromPaste,
 
         /// <summary>The elements were just created.</summary>
-        Create
+        Create,
+
+        /// <summary>The elements came in by a transaction, not by a drag (the name 341's usage log gives).</summary>
+        TransactionManager,
     }
 }

@@ -366,6 +366,7 @@ namespace NationalInstruments.Design
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AnnounceSelection()
         {
+            Designer.EditControl.AttachSelectionObservers(_announcedSelection);
             Designer.EditControl.RaiseEvent(new Shell.SelectionGroupChangedEventArgs(Designer.EditControl, _announcedSelection));
         }
 

@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.Design;
 
 namespace NationalInstruments.Shell
@@ -14,6 +15,16 @@ namespace NationalInstruments.Shell
         public void BringIntoView(IViewElementViewModel viewModel)
         {
             (viewModel?.EditControl?.DesignerControl ?? Designer)?.BringIntoView(viewModel);
+        }
+
+        /// <summary>
+        /// Scrolls the edit control's <see cref="Designer"/> so that a rectangle shows (267's text node brings a found
+        /// text range into view so); nothing scrolls without a designer.
+        /// </summary>
+        /// <param name="rectangle">The rectangle, with the visual its coordinates are relative to.</param>
+        public void BringIntoView(UIRectangle rectangle)
+        {
+            Designer?.BringIntoView(rectangle);
         }
     }
 }

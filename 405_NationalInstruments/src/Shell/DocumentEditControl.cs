@@ -134,6 +134,7 @@ namespace NationalInstruments.Shell
                 return;
             }
             _cleanedUp = true;
+            DetachSelectionObservers();
             SaveScrollAndZoom();
             OnCleanup();
         }

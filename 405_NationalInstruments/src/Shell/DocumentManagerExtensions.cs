@@ -36,6 +36,29 @@ namespace NationalInstruments.Shell
             createComplete?.Invoke(host != null, host);
         }
 
+        /// <summary>Closes the active project (<see cref="IDocumentManager.CloseProjectAsync"/>) and tells its end: whether it
+        /// closed (351's test panel host deletes its temporary copy then).</summary>
+        /// <param name="manager">The document manager.</param>
+        /// <param name="forceCloseNonDirtyProject">Whether the close goes on without asking the user.</param>
+        /// <param name="closeComplete">Told whether the project closed.</param>
+        public static async void CloseProject(this IDocumentManager manager, bool forceCloseNonDirtyProject, System.Action<bool> closeComplete)
+        {
+            await manager.CloseProjectAsync(forceCloseNonDirtyProject).ConfigureAwait(true);
+            closeComplete?.Invoke(true);
+        }
+
+        /// <summary>Opens a project file by its path (<see cref="IDocumentManager.OpenProjectAsync"/>), the file joining the recent
+        /// projects.</summary>
+        /// <param name="manager">The document manager.</param>
+        /// <param name="openInMemory">Whether the project counts as unsaved though it has a file.</param>
+        /// <param name="storageType">Where the file is stored, or null for the file system.</param>
+        /// <param name="filePath">The path of the project file.</param>
+        /// <returns>The project opened.</returns>
+        public static System.Threading.Tasks.Task<Project> OpenProjectAsync(this IDocumentManager manager, bool openInMemory = false, IStorageType storageType = null, string filePath = null)
+        {
+            return manager.OpenProjectAsync(openInMemory, storageType, new OpenProjectOptions { ProjectStorageName = filePath });
+        }
+
         /// <summary>Removes an envoy's file from the project: its open document is closed first, then the envoy leaves its
         /// owner (<see cref="Envoy.RemoveFromProject"/>).</summary>
         /// <param name="manager">The document manager.</param>

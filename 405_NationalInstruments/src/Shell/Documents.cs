@@ -81,6 +81,16 @@ namespace NationalInstruments.Shell
         /// gives the composition host it is open in.</summary>
         System.Threading.Tasks.Task<ICompositionHost> NewProjectAsync(ProjectCreateInfo projectCreateInfo);
 
+        /// <summary>Opens a project file as the active project: the file is read with the source file parser, the project that
+        /// was active closes, and the new project stands in the file beside the file's definitions (its information among
+        /// them); the file joins the recent projects when the options ask for it.</summary>
+        /// <param name="openInMemory">Whether the project counts as unsaved though it has a file (a copy the user is asked
+        /// where to keep: <see cref="Project.MarkAsConsiderUnsaved"/>).</param>
+        /// <param name="storageType">Where the file is stored, or null for the file system.</param>
+        /// <param name="options">The file, and whether it joins the recent projects.</param>
+        /// <returns>The project opened.</returns>
+        System.Threading.Tasks.Task<Project> OpenProjectAsync(bool openInMemory, IStorageType storageType, OpenProjectOptions options);
+
         /// <summary>Gets the file-type manager of the documents' file types.</summary>
         IFileTypeManager FileTypeManager { get; }
 
@@ -102,6 +112,16 @@ namespace NationalInstruments.Shell
         /// manager never asks, so it closes either way.</param>
         /// <returns>The task of the close.</returns>
         System.Threading.Tasks.Task CloseProjectAsync(bool forceCloseNonDirtyProject = false);
+    }
+
+    /// <summary>How a project file is opened (<see cref="IDocumentManager.OpenProjectAsync"/>).</summary>
+    public class OpenProjectOptions
+    {
+        /// <summary>Gets or sets the path of the project file in its storage.</summary>
+        public string ProjectStorageName { get; set; }
+
+        /// <summary>Gets or sets whether the file joins the recent projects (a temporary copy is kept out of them).</summary>
+        public bool AddToRecentProjects { get; set; } = true;
     }
 
     /// <summary>What a document file dialog's filter holds besides one entry per document type.</summary>
@@ -404,6 +424,30 @@ namespace NationalInstruments.Shell
             }
             ActiveProject = project;
             return Host;
+        }
+
+        /// <inheritdoc />
+        public async System.Threading.Tasks.Task<Project> OpenProjectAsync(bool openInMemory, IStorageType storageType, OpenProjectOptions options)
+        {
+            var storageManager = storageType?.CreateStorageManager() ?? new FileStorageManager { Host = Host };
+            var projectFile = new SourceModel.SourceFile(Host, null);
+            using (var stream = await storageManager.OpenReadStreamAsync(options.ProjectStorageName, AsyncTaskPriority.Normal, System.Threading.CancellationToken.None).ConfigureAwait(true))
+            {
+                projectFile.LoadSynchronously(stream, new SourceModel.Persistence.ModelParserOptions { Name = options.ProjectStorageName });
+            }
+            await CloseProjectAsync(true).ConfigureAwait(true);
+            var project = new Project(Host, storageManager, options.ProjectStorageName);
+            project.JoinProjectFile(projectFile);
+            if (openInMemory)
+            {
+                project.MarkAsConsiderUnsaved();
+            }
+            if (options.AddToRecentProjects)
+            {
+                Host.GetSharedExportedValueOrDefault<SourceModel.IRecentProjectsManager>()?.Add(options.ProjectStorageName, Host);
+            }
+            ActiveProject = project;
+            return project;
         }
 
         /// <inheritdoc />

@@ -34,6 +34,10 @@ namespace NationalInstruments.Shell
 
         /// <summary>The command acts on all the selected items when each of them alone allows it.</summary>
         AllEqual,
+
+        /// <summary>The command shows what it reads of the first selected item and takes no selection of several items
+        /// (406's chassis detail rows).</summary>
+        NoSelection,
     }
 
     /// <summary>The document commands of the application, found by their unique ids.</summary>

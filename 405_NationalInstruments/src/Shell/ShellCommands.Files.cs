@@ -6,7 +6,7 @@ using NationalInstruments.PlatformFramework.Resources;
 namespace NationalInstruments.Shell
 {
     // Written new (declared in no part of this generation): the shell's file, project and help commands that the feature
-    // sets place, compare and hide (212's compare feature set, 246's product feature sets, 322's project group, 329, 267).
+    // sets place, compare and hide (212's compare feature set, 246's product feature sets, 322's project group, 329, 267, 361).
     // Those over an operation the document manager holds (save, close, print) run it; the others are routed to the window
     // or feature set that binds them, as the document commands are.
     public static partial class ShellCommands
@@ -92,6 +92,10 @@ namespace NationalInstruments.Shell
 
         /// <summary>Shows the lessons (a Help menu item); routed to the window that binds it.</summary>
         public static readonly ICommandEx ShowLessonsCommand = new ShellRoutedCommand { UniqueId = "NI.Shell:ShowLessons", LabelTitle = LocalizedStrings.ShellCommands_ShowLessons, MenuParent = MenuPathCommands.HelpMenu };
+
+        /// <summary>Shows the user preferences, at the page whose type is the parameter (267's editor preferences, 361's
+        /// data export page); routed to the window that binds it.</summary>
+        public static readonly ICommandEx Options = new ShellRoutedCommand { UniqueId = "NI.Shell:Options", LabelTitle = LocalizedStrings.ShellCommands_Options };
 
         private static IDocumentManager GetDocumentManager(ICompositionHost host)
         {

@@ -48,4 +48,21 @@ namespace NationalInstruments.SourceModel
                 (export as NationalInstruments.SourceModel.Envoys.EnvoyService)?.AssociatedEnvoy ?? (export as IMethodCallTarget)?.QualifiedTarget;
         }
     }
+
+    /// <summary>
+    /// Starts the initialization of a dependency target export. Written new: 309's files pane starts a type definition's
+    /// cache so.
+    /// </summary>
+    public static class DependencyTargetExportHelpers
+    {
+        /// <summary>Starts initializing an export without waiting for it; nothing for no export or one initialized.</summary>
+        /// <param name="export">The export, or null.</param>
+        public static void Initialize(IDependencyTargetExport export)
+        {
+            if (export != null && !export.Initialized)
+            {
+                AsyncHelpers.IgnoreAwait(export.InitializeAsync());
+            }
+        }
+    }
 }

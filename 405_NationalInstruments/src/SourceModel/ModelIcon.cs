@@ -62,6 +62,13 @@ namespace NationalInstruments.SourceModel
         Free = 9,
         Standard = 10,
         ArrayList = 11,
+
+        // A plain value 295's external library entry point names for its palette image (D5).
+        TighterClipped = 12,
+
+        // Plain values 351's property node terminals name (D5).
+        Operate = 13,
+        Growable = 14,
     }
 
     /// <summary>

@@ -94,7 +94,7 @@ namespace NationalInstruments.SourceModel
         public string ShortName { get; set; }
 
         /// <summary>Gets or sets its info tip.</summary>
-        public string InfoTip { get; set; }
+        public virtual string InfoTip { get; set; }
 
         /// <summary>Gets or sets the link to its help.</summary>
         public string HelpLink { get; set; }

@@ -32,7 +32,7 @@ namespace NationalInstruments.SourceModel
         public virtual bool Collapsible { get; set; } = true;
 
         /// <summary>Gets or sets whether the category is shown when it holds no elements.</summary>
-        public bool ShowWhenEmpty { get; set; }
+        public virtual bool ShowWhenEmpty { get; set; }
 
         /// <summary>Gets or sets whether the user may add the category to the palette's favorites: yes by default.</summary>
         public bool AddToFavorites { get; set; } = true;

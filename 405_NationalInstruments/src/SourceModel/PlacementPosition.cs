@@ -19,5 +19,8 @@ namespace NationalInstruments.SourceModel
         // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
         ToTheLeft = 3,
         Expose = 4,
+
+        // A plain value 267's text node names for its placement (D5).
+        ScaleX = 5,
     }
 }

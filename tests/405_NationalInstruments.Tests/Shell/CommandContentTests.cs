@@ -231,6 +231,33 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
         }
 
         [Fact]
+        public void APaletteItemsFooterKeepsItsOwnCommandsAndTheContextPalettesTopShelfKeepsItsOwn()
+        {
+            var builder = new CommandContentBuilder(null, null);
+            var launcher = new ShellRelayCommand { UniqueId = "Launcher" };
+            var other = new ShellRelayCommand { UniqueId = "Other" };
+            var shelf = new ShellRelayCommand { UniqueId = "Shelf" };
+
+            using (PaletteFooterContentBuilderHelpers.AddPaletteFooterContent(builder, "Hardware"))
+            {
+                builder.Add(launcher);
+            }
+            using (PaletteFooterContentBuilderHelpers.AddPaletteFooterContent(builder, "Software"))
+            {
+                builder.Add(other);
+            }
+            using (builder.AddContextPaletteTopShelfPaletteCommandContent())
+            {
+                builder.Add(shelf);
+            }
+
+            var footers = builder.CommandContents.OfType<PaletteFooterContent>().ToDictionary(footer => footer.PaletteUniqueId);
+            Assert.Equal(new ICommandEx[] { launcher }, footers["Hardware"].Content.Select(content => content.Command));
+            Assert.Equal(new ICommandEx[] { other }, footers["Software"].Content.Select(content => content.Command));
+            Assert.Equal(new ICommandEx[] { shelf }, PaletteFooterContentBuilderHelpers.GetContextPaletteTopShelfPaletteCommandContent(builder).Select(content => content.Command));
+        }
+
+        [Fact]
         public void ACommandWhoseRemovalTheContextRecordsIsLeftOutWhenAddedLaterUnlessTheRequestIsWithdrawn()
         {
             var builder = new CommandContentBuilder(null, null);

@@ -2,7 +2,6 @@
 
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.VI.SemanticAnalysis;
 
 #endregion
 

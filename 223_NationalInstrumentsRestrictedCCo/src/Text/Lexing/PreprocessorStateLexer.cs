@@ -31,7 +31,9 @@ namespace NationalInstruments.Restricted.CCode.Text.Lexing
             "#FF8370B1",
             "#00000000",
             CSyntaxGroupName,
-            CNodeStrings.SyntaxColor_Preprocessor);
+            CNodeStrings.SyntaxColor_Preprocessor,
+            false,
+            false);
 
         #region StateLexer implementation
 

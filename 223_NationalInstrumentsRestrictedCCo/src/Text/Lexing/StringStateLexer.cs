@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.Restricted.CCode.Resources;
-using NationalInstruments.Restricted.CCode.Utilities;
 using NationalInstruments.TextCode.Text;
 
 namespace NationalInstruments.Restricted.CCode.Text.Lexing
@@ -34,7 +33,9 @@ namespace NationalInstruments.Restricted.CCode.Text.Lexing
             "#FF0E674D",
             "#00000000",
             CSyntaxGroupName,
-            CNodeStrings.SyntaxColor_EscapeSequence);
+            CNodeStrings.SyntaxColor_EscapeSequence,
+            false,
+            false);
 
         private static readonly TextHighlightingStyle _formatSpecifierStyle = new TextHighlightingStyle(
             "NationalInstruments.C.Implementation",
@@ -42,7 +43,9 @@ namespace NationalInstruments.Restricted.CCode.Text.Lexing
             "#FF128F88",
             "#00000000",
             CSyntaxGroupName,
-            CNodeStrings.SyntaxColor_FormatSpecifier);
+            CNodeStrings.SyntaxColor_FormatSpecifier,
+            false,
+            false);
 
         private Type[] _parentTypes;
 

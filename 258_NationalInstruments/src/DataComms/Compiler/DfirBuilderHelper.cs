@@ -183,13 +183,13 @@ namespace NationalInstruments.DataComms.Compiler
         private static Node ScriptDataCommsInitializeCall(Diagram diagram)
         {
             ValriTor nativeCallSignature;
-            return diagram.Init(out nativeCallSignature);
+            return DataCommsMethodCallHelper.Init(diagram, out nativeCallSignature);
         }
 
         private static Node ScriptDefineConfigurationCall(Diagram diagram, Node previousNode, out Terminal configurationSession)
         {
             ValriTor nativeMethod;
-            MethodCall callDefineConfiguration = diagram.DefineConfigurationMethodCallForInitDispose(out nativeMethod);
+            MethodCall callDefineConfiguration = DataCommsMethodCallHelper.DefineConfigurationMethodCallForInitDispose(diagram, out nativeMethod);
             Node.CreateOrderConnection(previousNode, callDefineConfiguration);
             // Parameter 0 is fed a default UInt64 constant on its input side. The Second terminal
             // of the same parameter carries the session to every later call.
@@ -201,7 +201,7 @@ namespace NationalInstruments.DataComms.Compiler
         private static Node ScriptDeleteConfigurationCall(Diagram diagram, Node previousNode, Terminal configurationSession)
         {
             ValriTor nativeMethod;
-            MethodCall callDeleteConfiguration = diagram.DeleteConfigurationMethodCallForInitDispose(out nativeMethod);
+            MethodCall callDeleteConfiguration = DataCommsMethodCallHelper.DeleteConfigurationMethodCallForInitDispose(diagram, out nativeMethod);
             Node.CreateOrderConnection(previousNode, callDeleteConfiguration);
             WiringHelpers.WireTogether(configurationSession, callDeleteConfiguration.GetTerminalAtIndex(nativeMethod, 0));
             return callDeleteConfiguration;
@@ -210,7 +210,7 @@ namespace NationalInstruments.DataComms.Compiler
         private static Node ScriptRequestPropertyCall(Diagram diagram, Node previousNode, Terminal configurationSession, string propertyName, ValriTor type, object value, PropertyUsage usage)
         {
             ValriTor nativeMethod;
-            MethodCall callRequestProperty = diagram.RequestPropertyMethodCallForInitDispose(out nativeMethod);
+            MethodCall callRequestProperty = DataCommsMethodCallHelper.RequestPropertyMethodCallForInitDispose(diagram, out nativeMethod);
             Node.CreateOrderConnection(previousNode, callRequestProperty);
             WiringHelpers.WireTogether(configurationSession, callRequestProperty.GetTerminalAtIndex(nativeMethod, 0));
             CreateConstantAndWireToTerminal(callRequestProperty.GetTerminalAtIndex(nativeMethod, 1), propertyName, PFTypes.String);
@@ -288,7 +288,7 @@ namespace NationalInstruments.DataComms.Compiler
         private static Node ScriptCreateStaticTagEndpointCall(Diagram diagram, Node previousNode, Terminal configurationSession, string nameOnDiagram, PluginAccess access, out Terminal endpointSession)
         {
             ValriTor nativeMethod;
-            MethodCall callCreateStaticTagEndpoint = diagram.CreateStaticTagEndpointForInitDispose(out nativeMethod);
+            MethodCall callCreateStaticTagEndpoint = DataCommsMethodCallHelper.CreateStaticTagEndpointForInitDispose(diagram, out nativeMethod);
             Node.CreateOrderConnection(previousNode, callCreateStaticTagEndpoint);
             WiringHelpers.WireTogether(configurationSession, callCreateStaticTagEndpoint.GetTerminalAtIndex(nativeMethod, 0));
             CreateConstantAndWireToTerminal(callCreateStaticTagEndpoint.GetTerminalAtIndex(nativeMethod, 1), nameOnDiagram, PFTypes.String);
@@ -306,7 +306,7 @@ namespace NationalInstruments.DataComms.Compiler
             ValriTor nativeMethod;
             // Deletion is keyed by the endpoint name alone. This call is not order-connected to
             // any other node here.
-            MethodCall callDeleteStaticTagEndpoint = diagram.DeleteStaticTagEndpointForInitDispose(out nativeMethod);
+            MethodCall callDeleteStaticTagEndpoint = DataCommsMethodCallHelper.DeleteStaticTagEndpointForInitDispose(diagram, out nativeMethod);
             CreateConstantAndWireToTerminal(callDeleteStaticTagEndpoint.GetTerminalAtIndex(nativeMethod, 0), name, PFTypes.String);
         }
 
@@ -330,13 +330,12 @@ namespace NationalInstruments.DataComms.Compiler
             {
                 return null;
             }
-            if (process.Dependencies.IsEmpty())
+            if (!process.AllDependencies.Any())
             {
                 return resourceDataType.CreateDefaultValue();
             }
             // will return null if a typedef value cannot be found
-            var typedefDependency = process.Dependencies
-                                                .SelectMany(d => d.Dependencies.OfType<TypeDefinitionDependency>(d))
+            var typedefDependency = process.AllDependencies.OfType<TypeDefinitionDependency>()
                                                 .FirstOrDefault(d => IsOfResourceDataType(d, resourceDataType));
             if (typedefDependency == null)
             {
@@ -351,7 +350,7 @@ namespace NationalInstruments.DataComms.Compiler
                 return resourceDataType.CreateDefaultValue();
             }
 
-            return typeEnvoy.GetTypeDefinitionDefaultValue();
+            return TypeDefinitionDependencies.GetTypeDefinitionDefaultValue(typeEnvoy);
         }
 
         private static bool IsOfResourceDataType(Dependency dependency, ValriTor resourceDataType)

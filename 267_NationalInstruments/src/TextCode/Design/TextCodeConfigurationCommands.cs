@@ -15,7 +15,7 @@ namespace NationalInstruments.TextCode.Design
     /// <summary>
     /// Gets the <see cref="ICommandEx"/> that represents the code commands group 
     /// </summary>
-    public static readonly ICommandEx CodeCommandsGroup = new ShellRelayCommand(ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
+    public static readonly ICommandEx CodeCommandsGroup = new ShellRelayCommand(new ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
     {
       LabelTitle = TextCodeStrings.CodeCommandsGroup,
       UniqueId = "NI.TextCodeConfigurationCommands.CodeCommandsGroup"
@@ -24,7 +24,7 @@ namespace NationalInstruments.TextCode.Design
     /// <summary>
     /// Gets the <see cref="ICommandEx"/> that represents the edit commands group
     /// </summary>
-    public static readonly ICommandEx EditorCommandGroup = new ShellRelayCommand(ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
+    public static readonly ICommandEx EditorCommandGroup = new ShellRelayCommand(new ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
     {
       LabelTitle = TextCodeStrings.EditorOperations,
       Weight = TextCodeEditorCommands.TerminalCommandGroup.Weight + 0.1,
@@ -52,7 +52,7 @@ namespace NationalInstruments.TextCode.Design
     /// <summary>
     /// Gets the <see cref="ICommandEx"/> that represents the cursor commands group 
     /// </summary>
-    public static readonly ICommandEx InfoCommandGroup = new ShellRelayCommand(ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
+    public static readonly ICommandEx InfoCommandGroup = new ShellRelayCommand(new ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
     {
       LabelTitle = TextCodeStrings.InfoCommandGroup,
       UniqueId = "NI.TextCodeConfigurationCommands.InfoCommandGroup",
@@ -63,7 +63,7 @@ namespace NationalInstruments.TextCode.Design
     /// <summary>
     /// Gets the <see cref="ICommandEx"/> that represents the Change To command group
     /// </summary>
-    public static readonly ICommandEx ChangeToCommandGroup = new ShellRelayCommand(ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
+    public static readonly ICommandEx ChangeToCommandGroup = new ShellRelayCommand(new ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
     {
       LabelTitle = TextCodeStrings.ChangeToInputOutput,
       UniqueId = "NI.TextCodeConfigurationCommands.ChangeToCommandGroup"
@@ -72,7 +72,7 @@ namespace NationalInstruments.TextCode.Design
     /// <summary>
     /// Gets the <see cref="ICommandEx"/> that represents the terminal operations command group
     /// </summary>
-    public static readonly ICommandEx TerminalOperationCommandGroup = new ShellRelayCommand(ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
+    public static readonly ICommandEx TerminalOperationCommandGroup = new ShellRelayCommand(new ShellRelayCommand.ExecuteHandler(ShellDocumentCommandHelpers.HandleNoop))
     {
       LabelTitle = TextCodeStrings.TerminalOperations,
       UniqueId = "NI.TextCodeConfigurationCommands.TerminalOperationsCommandGroup"

@@ -261,7 +261,7 @@ namespace NationalInstruments.TextCode.Design
             // template does not bind again or register the search listener a second time.
             if (TextCodeDefinition != TextCodeDocumentViewModel.TextCodeDefinition)
             {
-                TextCodeDocumentViewModel.BindToModel(TextCodeDefinition);
+                TextCodeDocumentViewModel.Model = TextCodeDefinition;
                 TextCodeDocumentViewModel.TextCodeNodeDocumentViewModel.SetNISeachListener(this);
             }
         }
@@ -385,7 +385,7 @@ namespace NationalInstruments.TextCode.Design
             // The control observes the definition from here on; ModelDetached removes the observer
             // again.
             TextCodeDefinition.GetModelNotificationManager().AddObserver(TextCodeDefinition, this);
-            this.SetViewModel(TextCodeDocumentViewModel);
+            NationalInstruments.Design.UIViewModelHelpers.SetViewModel(this, TextCodeDocumentViewModel);
         }
 
 
@@ -415,16 +415,16 @@ namespace NationalInstruments.TextCode.Design
             context.Add(cutCommand);
             context.Add(copyCommand);
             context.Add(pasteCommand);
-            context.Add(cutCommand.CreateAdjacentSeparator(insertBefore: false));
+            context.Add(cutCommand.CreateAdjacentSeparator(addAfter: true));
 
             // Breakpoint commands
             var toggleBreakpointCommand = new ShellCommandInstance(DebuggingCommands.ToggleBreakpoint) { Weight = 0.5 };
             // The enable command is placed next to the toggle command so the two appear together.
-            ICommandEx enableCommand = DebuggingCommands.EnableBreakpoint.CreateAdjacentCommand(toggleBreakpointCommand, true);
+            ICommandEx enableCommand = CommandHelpers.CreateAdjacentCommand(DebuggingCommands.EnableBreakpoint, toggleBreakpointCommand, true);
 
             context.Add(toggleBreakpointCommand);
             context.Add(enableCommand);
-            context.Add(toggleBreakpointCommand.CreateAdjacentSeparator(insertBefore: false));
+            context.Add(toggleBreakpointCommand.CreateAdjacentSeparator(addAfter: true));
 
             // Comment Commands
             var commentMenuCommand = new ShellCommandInstance(TextCodeEditorCommands.CommentsCommandGroup) { Weight = 0.6 };
@@ -441,11 +441,11 @@ namespace NationalInstruments.TextCode.Design
             {
                 // The formatting group is placed next to the comments group, and the separator
                 // after comments is added only in this branch.
-                var formatMenuCommand = TextCodeConfigurationCommands.FormatCommandGroup.CreateAdjacentCommand(commentMenuCommand, true);
+                var formatMenuCommand = CommandHelpers.CreateAdjacentCommand(TextCodeConfigurationCommands.FormatCommandGroup, commentMenuCommand, true);
                 context.Add(formatMenuCommand);
                 context.Add(new ShellCommandInstance(TextCodeEditorCommands.FormatDocumentCommand) { PopupMenuParent = formatMenuCommand });
                 context.Add(new ShellCommandInstance(TextCodeEditorCommands.FormatSelectionCommand) { PopupMenuParent = formatMenuCommand });
-                context.Add(new ShellCommandInstance(commentMenuCommand.CreateAdjacentSeparator(insertBefore: false)));
+                context.Add(new ShellCommandInstance(commentMenuCommand.CreateAdjacentSeparator(addAfter: true)));
             }
         }
 

@@ -54,6 +54,16 @@ namespace NationalInstruments.TextCode.Design
         private bool _hardSelected = false;
 
         /// <summary>
+        /// Creates the view model of a text code node (declared in no file: 267's view model provider and 223's C node view
+        /// model construct it from the node).
+        /// </summary>
+        /// <param name="model">The node.</param>
+        public TextNodeViewModel(Node model)
+            : base(model)
+        {
+        }
+
+        /// <summary>
         /// Represents the current text code model.
         /// </summary>
         public ITextCodeNode TextCodeNode
@@ -487,7 +497,7 @@ namespace NationalInstruments.TextCode.Design
             private readonly NationalInstruments.TextCode.SourceModel.Variable _variable;
 
             public BeginEditActivity(TextNodeViewModel viewModel, NationalInstruments.TextCode.SourceModel.Variable variable)
-                : base(ActivityResourceAffinities.GenericMainThreadOnly, AsyncTaskPriority.GenericMainThreadTask, "Edit Default Variable Name")
+                : base(ActivityResourceAffinities.UIThread, AsyncTaskPriority.UI, "Edit Default Variable Name")
             {
                 _variable = variable;
                 _viewModel = viewModel;
@@ -1104,9 +1114,9 @@ namespace NationalInstruments.TextCode.Design
                     // A transaction is started only when the manager reports Begin, so layout
                     // events raised during another transaction do not nest one. In that case the
                     // resize is skipped.
-                    if (TransactionManager.ShouldBeginTransaction() == BeginTransactionState.Begin)
+                    if (TransactionManager.ShouldBeginTransaction() == BeginTransactionState.Allowed)
                     {
-                        TransactionManager.Transact("Size To Fit", TransactionPurpose.UndoKeepSelection, () =>
+                        TransactionManager.Transact("Size To Fit", TransactionPurpose.User, () =>
                         {
                             ViewElement.Width = (float)newSize.X;
                         });
@@ -1241,7 +1251,7 @@ namespace NationalInstruments.TextCode.Design
             // If the base class already added Create Constants, it is relabelled and moved under
             // the terminals menu. Otherwise it is built here, but only when the menu comes from a
             // text node.
-            var createConstantsCommand = args.CurrentCommands.FirstOrDefault(command => command.AreEqual(CreateConstantsCommands.CreateConstantsRibbonCommand));
+            var createConstantsCommand = args.CurrentCommands.FirstOrDefault(command => command.AreEqual(CreateConstantsCommands.CreateConstantsMenuParent));
 
             if (createConstantsCommand != null)
             {
@@ -1252,7 +1262,7 @@ namespace NationalInstruments.TextCode.Design
             }
             else if (args.ViewModelSource is TextNodeViewModel)
             {
-                createConstantsCommand = new ShellCommandInstance(CreateConstantsCommands.CreateConstantsRibbonCommand)
+                createConstantsCommand = new ShellCommandInstance(CreateConstantsCommands.CreateConstantsMenuParent)
                 {
                     PopupMenuParent = TextCodeEditorCommands.CreateTerminalsMenu,
                     LabelTitle = TextCodeStrings.CreateConstantsContextMenu
@@ -1698,7 +1708,7 @@ namespace NationalInstruments.TextCode.Design
                 {
                     // Giving the editor a new empty document detaches it from the text code
                     // document before the handlers are removed.
-                    oldView.Editor.Document = new QuaneniaSoftware.Text.Implementation.EditorDocument();
+                    oldView.Editor.Document = new QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditorDocument();
                 }
                 catch (InvalidOperationException)
                 {

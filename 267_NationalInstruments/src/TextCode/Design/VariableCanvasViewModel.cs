@@ -17,7 +17,7 @@ namespace NationalInstruments.TextCode.Design
         /// Constructor
         /// </summary>
         /// <param name="parent">the parent for the canvas</param>
-        public VariableCanvasViewModel(IViewElementParent parent) : base(parent)
+        public VariableCanvasViewModel(IViewElementParent parent) : base(parent as Element)
         {
         }
 
@@ -45,7 +45,7 @@ namespace NationalInstruments.TextCode.Design
             get
             {
                 // Children cannot be reparented into or out of this canvas.
-                return ReparentingStyle.None;
+                return ReparentingStyle.Disabled;
             }
         }
 

@@ -352,14 +352,14 @@ namespace NationalInstruments.TextCode.Design
                 // consistently to both axes.
                 var allowedMovementDirection = AllowedMovementDirection;
 
-                if ((allowedMovementDirection & MovementDirection.UpDown) != MovementDirection.UpDown)
+                if (allowedMovementDirection != MovementDirection.UpDown)
                 {
                     // Axes that are not allowed keep their current coordinate. By default only
                     // vertical moves are allowed, so X stays fixed.
                     value.Y = Bounds.Y;
                 }
 
-                if ((allowedMovementDirection & MovementDirection.Horizontal) != MovementDirection.Horizontal)
+                if (allowedMovementDirection != MovementDirection.LeftRight)
                 {
                     value.X = Bounds.X;
                 }
@@ -386,7 +386,7 @@ namespace NationalInstruments.TextCode.Design
                         if (imageData != null)
                         {
                             // If ImageUri is specified, show the image as the icon
-                            if (!imageData.ImageUri.IsEmpty)
+                            if (imageData.ImageUri != ResourceUri.Empty)
                             {
                                 // An image with a URI becomes a separate icon, and the original
                                 // render data is not yielded.

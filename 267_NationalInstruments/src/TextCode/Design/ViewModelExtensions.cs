@@ -71,7 +71,7 @@ namespace NationalInstruments.TextCode.Design
         /// </summary>
         /// <param name="host">The host node of the composition.</param>
         /// <returns>The selection in the text code editor</returns>
-        internal static IEnumerable<IViewModel> GetActiveSelection(ICompositionHost host)
+        internal static IEnumerable<IViewModel> GetActiveSelection(this ICompositionHost host)
         {
             DocumentEditSite documentEditSite = DocumentEditSite.GuessEditSite(host);
             if (documentEditSite != null)
@@ -88,7 +88,7 @@ namespace NationalInstruments.TextCode.Design
         /// <param name="host">The host from which to get services.</param>
         /// <param name="single">If true, return null if there is more than one selected node document command view model.</param>
         /// <returns>An IEnumerable of INodeDocumentCommandsViewModel for all the selected view models that are TextNodeViewModels</returns>
-        internal static INodeDocumentCommandsViewModel GetNodeDocumentCommandsViewModel(IEnumerable<IViewModel> selection, ICompositionHost host, bool single)
+        internal static INodeDocumentCommandsViewModel GetNodeDocumentCommandsViewModel(this IEnumerable<IViewModel> selection, ICompositionHost host, bool single)
         {
             // A null selection means the caller wants the edit site's active selection; an
             // explicit empty selection is kept as it is.
@@ -133,7 +133,7 @@ namespace NationalInstruments.TextCode.Design
         /// </summary>
         /// <param name="host">The host from which to get services.</param>
         /// <returns>An IEnumerable of all the selected TextNodeViewModels and the TextCodeDocumentViewModel, with the latter being used when the active selection contains no TextNodeViewModels</returns>
-        internal static IEnumerable<INodeDocumentCommandsViewModel> GetNodeDocumentCommandsViewModels(ICompositionHost host)
+        internal static IEnumerable<INodeDocumentCommandsViewModel> GetNodeDocumentCommandsViewModels(this ICompositionHost host)
         {
             var currentSelection = GetActiveSelection(host);
             // Unlike the single-result lookup, this yields nothing at all when the selection is

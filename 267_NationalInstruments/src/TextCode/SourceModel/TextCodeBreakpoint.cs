@@ -310,12 +310,17 @@ namespace NationalInstruments.TextCode.SourceModel
             UpdateIdentifier();
         }
 
+        private string _location;
+
+        /// <inheritdoc />
+        public override string Location => _location ?? base.Location;
+
         private void UpdateLocation()
         {
             // A range breakpoint shows line and character; a line breakpoint shows only the line.
             if (HasSourceRange)
             {
-                Location = String.Format(
+                _location = String.Format(
                     CultureInfo.CurrentCulture, 
                     TextCodeStrings.BreakpointRangeLocationFormat,
                     SnapshotRange.StartPosition.DisplayLine,
@@ -323,7 +328,7 @@ namespace NationalInstruments.TextCode.SourceModel
             }
             else
             {
-                Location = String.Format(
+                _location = String.Format(
                     CultureInfo.CurrentCulture, 
                     TextCodeStrings.BreakpointLineLocationFormat, 
                     SnapshotRange.StartPosition.DisplayLine);
@@ -375,7 +380,7 @@ namespace NationalInstruments.TextCode.SourceModel
         /// <inheritdoc/>
         protected override void UpdateIdentifier()
         {
-            Identifiers = EnumerableHelper.ToEnumerable(GetBreakpointIdPath());
+            Identifier = GetBreakpointIdPath();
         }
 
         /// <summary>
@@ -385,7 +390,7 @@ namespace NationalInstruments.TextCode.SourceModel
         {
             // Without content the connectable id stands in, so the path can still be built.
             ContentId contentId = Content == null ? ConnectableId : Content.Identifier;
-            return SourceModelIdCollectionWrapper.ConvertToFlattenedString(new SourceModelIdCollection(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(Envoy).CreateContentName(contentId)));
+            return SourceModelIdCollectionWrapper.ConvertToFlattenedString(new SourceModelIdCollection(NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(Envoy).CreateContentName(contentId)));
         }
 
         /// <inheritdoc/>

@@ -231,7 +231,7 @@ namespace NationalInstruments.TextCode.SourceModel
         {
             // This requests clone executables so the service fills DebuggableFunctions.
             // Unregistering issues the matching release.
-            executionService.RegisterRequestForAllCloneExecutablesToBeCreated();
+            NationalInstruments.Core.AsyncHelpers.IgnoreAwait(executionService.RegisterRequestForAllCloneExecutablesToBeCreatedAsync(), nameof(RegisterWithExecutionService));
             executionService.DebuggableFunctionsCollectionChanged += OnDebuggableFunctionsCollectionChanged;
 
             // Create the ID path since we need these so we can find the right probes

@@ -10,6 +10,9 @@ namespace NationalInstruments.TextCode.SourceModel
     /// </summary>
     public abstract class TextCodeProjectItemInfo : ProjectItemInfoSourceFileReferenceDefaultService
     {
+        // Written new (declared nowhere): the referenced file service of the item's envoy, whose location names the item.
+        private ReferencedFileService ReferencedFileService => AssociatedEnvoy?.GetReferencedFileService() as ReferencedFileService;
+
         /// <inheritdoc/>
         protected override void OnAttached(Envoy associatedEnvoy)
         {

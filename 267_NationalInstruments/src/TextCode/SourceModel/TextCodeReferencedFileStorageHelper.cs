@@ -23,7 +23,7 @@ namespace NationalInstruments.TextCode.SourceModel
 
         protected override void OnWriteToStorageComplete()
         {
-            ((IDirtyStateNotificationService)FileService).IsDirty = false;
+            FileService.IsDirty = false;
             // Both the service dirty flag and the document's modified flag are cleared, so neither
             // still reports the save as pending.
             TextCodeDefinition.TextCodeContentDocument.IsModified = false;

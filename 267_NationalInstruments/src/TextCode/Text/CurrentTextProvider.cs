@@ -2,7 +2,7 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.TextCode.Design;
-using NationalInstruments.TextCode.Editor.Text;
+using NationalInstruments.Restricted.TextCode.Editor.Text;
 using NationalInstruments.TextCode.SourceModel;
 using NationalInstruments.Restricted.TextCode.SourceModel.Internal;
 using NationalInstruments.Restricted.TextCode.Text;

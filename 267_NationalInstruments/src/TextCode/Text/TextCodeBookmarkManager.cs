@@ -5,7 +5,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.TextCode.Editor.Text;
+using NationalInstruments.Restricted.TextCode.Editor.Text;
 using NationalInstruments.TextCode.SourceModel;
 using System.Xml.Linq;
 using QuaneniaSoftware.Text;
@@ -220,7 +220,7 @@ namespace NationalInstruments.TextCode.Text
             // while it would be enumerated. The non-short-circuit | makes every deletion run even
             // after one has returned true, whereas || would stop at the first success.
             return Bookmarks
-                .Where(b => b.Connectable == content)
+                .Where(b => b.Content == content)
                 .ToList()
                 .Aggregate(false, (current, bookmark) => current | DeleteBookmark(content, bookmark));
         }

@@ -29,7 +29,7 @@ namespace NationalInstruments.TextCode.ViewModel
                 Variable variable = GetVariableFromViewModel();
                 // View models that are neither variable type get an empty palette.
                 return variable != null ?
-                    ContextPaletteContentProviderHelper.GetContextPaletteElements(ViewModel as ElementViewModel, variable.DataType) :
+                    ContextPaletteContentProviderHelper.GetContextPaletteElementsIfAlreadyLoaded(ViewModel as ElementViewModel, variable.DataType, out _) :
                     Enumerable.Empty<IPaletteItemViewModel>();
             }
         }
@@ -38,7 +38,7 @@ namespace NationalInstruments.TextCode.ViewModel
 
         public virtual async Task<bool> DropElementAsync(IPaletteItemViewModel paletteViewModel, UIPosition position)
         {
-            await ContextPaletteContentProviderHelper.CreateElementFromContextPaletteAsync(paletteViewModel, ViewModel, PlacementViewModel.GetPlacementTool(ViewModel.EditControl), TypeDistanceBasedTerminalSelector.SelectTerminal, position);
+            await ContextPaletteContentProviderHelper.CreateElementFromContextPaletteAsync(paletteViewModel, ViewModel, PlacementViewModel.GetPlacementTool(ViewModel.EditControl), position);
             // Reports success once creation has completed.
             return true;
         }

@@ -39,7 +39,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
             get { return new[] { "daqmx" }; }
         }
 
-        public void CreateContentForResource(ISystemApiBackEnd backEnd, IDiscoveryResource resource, IDiscoveryCreationHelper helper)
+        public void CreateContentForResource(ISystemApiBackEnd backEnd, IDiscoveryResource resource, IDiscoveryCreationContext helper)
         {
             var bag = backEnd.GetBagForResource(resource);
             // Resources without a model number cannot be looked up, so they are skipped.

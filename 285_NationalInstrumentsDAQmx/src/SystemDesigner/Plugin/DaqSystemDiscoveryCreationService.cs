@@ -25,7 +25,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
         // bag, it must be the nisyscfg driver, and it needs a nonzero model number that is in the
         // long-PID catalog.
         public void CreateContentForResource(ISystemApiBackEnd backEnd, IDiscoveryResource resource,
-            IDiscoveryCreationHelper helper)
+            IDiscoveryCreationContext helper)
         {
             // Ignore if there's no prop bag for this resource, since we have nothing to work with here.
             var propertyBag = backEnd.GetBagForResource(resource);

@@ -161,7 +161,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
 
             private bool IsPassByRefOrOutParameter(DotNetEntryPointParameter parameter)
             {
-                return parameter.OutputPassingRule != OutputPassingRule.NotUsed;
+                return parameter.OutputPassingRule != NIParameterPassingRule.NotAllowed;
             }
         }
     }

@@ -15,6 +15,7 @@ using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
 
 namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
 {

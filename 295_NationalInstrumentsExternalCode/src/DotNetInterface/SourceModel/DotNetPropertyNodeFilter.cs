@@ -38,7 +38,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                 if (!IsDataTypeSupported(dataType))
                 {
                     // Hide the property whose data type is not supported.
-                    properties[i].Options |= PropertyItemOptions.HiddenInNode;
+                    properties[i].Options |= PropertyItemOptions.Hidden;
                 }
             }
         }

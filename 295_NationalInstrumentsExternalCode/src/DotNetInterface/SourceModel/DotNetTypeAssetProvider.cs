@@ -1,5 +1,6 @@
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Design;
 using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;

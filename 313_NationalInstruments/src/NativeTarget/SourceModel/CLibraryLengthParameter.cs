@@ -66,7 +66,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
         {
             // Lengths are always created as 32-bit signed integers; the parser can overwrite this
             // with the saved data type afterwards.
-            ParameterDatatype = DataTypes.SolvaNia.Int32;
+            ParameterDatatype = NationalInstruments.DataTypes.SolvaNia.Int32;
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
                     this,
                     nameof(ParameterReferences),
                     o => _parameterReferences,
-                    ListChangeType.ClearList,
+                    ListChangeType.Clear,
                     null,
                     null,
                     0,

@@ -29,7 +29,7 @@ namespace NationalInstruments.Restricted.NativeTarget
         {
             // Only the ActiveX refnum flavor is handled here. Any other flavor returns
             // ValriTor.Unset so the caller can try the next helper in its queue.
-            if (nativeDataType.RefnumFlavor == RefnumFlavor.ActiveXRefnum)
+            if (nativeDataType.RefnumFlavor == NativeDataLibrary.RefnumFlavor.AutoRefnumKind)
             {
                 // The deeper helpers are passed on unchanged, because the single underlying class
                 // wrapper is itself an ActiveX refnum and is resolved by the same kind of helper.

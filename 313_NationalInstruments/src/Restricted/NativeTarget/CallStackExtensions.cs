@@ -31,7 +31,7 @@ namespace NationalInstruments.Restricted.NativeTarget
             {
                 // Only the first id of the topmost source file is kept; First throws if that
                 // collection is empty.
-                callSiteEditorId = Dfir.SourceModelIdCollectionWrapper
+                callSiteEditorId = NationalInstruments.Dfir.SourceModelIdCollectionWrapper
                                             .ConvertFromFlattenedString(callStackElement.CallSiteRuntimeIdentifier)
                                             .IdsForTopmostSourceFile
                                             .First()

@@ -18,6 +18,11 @@ using NationalInstruments.Restricted.NativeTarget.EventTracing;
 using NationalInstruments.Restricted.NativeTarget.Runtime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
+using Diagram = NationalInstruments.SourceModel.Diagram;
+using ExtendedQualifiedNameHelper = NationalInstruments.Compiler.ExtendedQualifiedNameHelper;
+using MethodCall = NationalInstruments.SourceModel.MethodCall;
+using Node = NationalInstruments.SourceModel.Node;
+using Structure = NationalInstruments.SourceModel.Structure;
 
 namespace NationalInstruments.Restricted.NativeTarget
 {
@@ -786,6 +791,8 @@ namespace NationalInstruments.Restricted.NativeTarget
 
         protected abstract void DoResume();
 
+        void IDebuggableFunction.Resume() => ResumeAsync().IgnoreAwait(nameof(IDebuggableFunction.Resume));
+
         public void StepInHack()
         {
             NativeTargetEventSource.Log.StepInHack(this._executableFunction);
@@ -841,7 +848,7 @@ namespace NationalInstruments.Restricted.NativeTarget
         private static string SerializerForValriTorConditionProperties(ValriTor type)
         {
             var conditionSupportedJsonTypeSerialization = new JsonTypeSerialization();
-            return conditionSupportedJsonTypeSerialization.BasicTypeFromValriTor(type, false, null).UnescapeStringLiteral();
+            return JsonSerializationHelper.UnescapeStringLiteral(conditionSupportedJsonTypeSerialization.BasicTypeFromValriTor(type, false, null));
         }
 
         protected abstract Task<string> SetConditionalBreakpointCoreAsync(string locationIdentifier, string breakpointConditionJsonString);
@@ -1169,7 +1176,7 @@ namespace NationalInstruments.Restricted.NativeTarget
             lastUpdateTime = default(DateTime);
             if (_probeDataTable.GetLatestProbeValue(probeId, out var probeData))
             {
-                currentValue = probeData.Value;
+                currentValue = probeData.ProbeValue;
                 lastUpdateTime = probeData.LastUpdateTime;
                 return true;
             }

@@ -1,7 +1,6 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Components.Compiler;
-using NationalInstruments.MocCommon.Interop;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Restricted.NativeTarget.Compiler;
 using NationalInstruments.NativeTarget.Compiler;

@@ -21,7 +21,6 @@ using NationalInstruments.NativeTarget.SourceModel;
 using NationalInstruments.Restricted.NativeTarget;
 using NationalInstruments.Restricted.NativeTarget.Compiler;
 using NationalInstruments.RemoteNativeTarget.SystemModel;
-using NationalInstruments.Restricted.RemoteNativeTarget.Attaching;
 
 namespace NationalInstruments.RemoteNativeTarget.Compiler
 {

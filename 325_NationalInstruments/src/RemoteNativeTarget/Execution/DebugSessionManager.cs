@@ -1,7 +1,6 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Components.Execution;
-using NationalInstruments.Restricted.NativeTarget.SystemModel;
 using NationalInstruments.Restricted.RemoteNativeTarget.Execution;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

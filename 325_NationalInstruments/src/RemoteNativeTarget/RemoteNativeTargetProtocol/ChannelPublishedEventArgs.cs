@@ -1,8 +1,6 @@
-using NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager.ObjectChannel;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Execution;
-using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Publishing;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol

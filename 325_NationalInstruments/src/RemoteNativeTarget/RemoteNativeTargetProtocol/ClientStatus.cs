@@ -14,7 +14,8 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
         NegotiatingConnection,
         ConnectedAndTransmittingNormally,
         ConnectedButUnresponsive,
-        ShuttingDownConnection
+        ShuttingDownConnection,
+        PeerConnectionClosed
     }
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.Shell;
-using NationalInstruments.Core.Threading;
 using NationalInstruments.Compiler;
 
 namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol

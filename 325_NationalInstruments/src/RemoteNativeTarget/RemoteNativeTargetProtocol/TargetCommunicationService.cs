@@ -4,9 +4,6 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.Design;
 using NationalInstruments.Linking;
 using NationalInstruments.RemoteNativeTarget.Compiler;
-using NationalInstruments.RemoteNativeTarget.Management.ProcessCommunication;
-using NationalInstruments.RemoteNativeTarget.Management.SystemConfiguration;
-using NationalInstruments.RemoteNativeTarget.SystemDesign;
 using NationalInstruments.RemoteNativeTarget.SystemModel;
 using NationalInstruments.Restricted.RemoteNativeTarget.EventTracing;
 using NationalInstruments.Restricted.RemoteNativeTarget.Resources;
@@ -14,7 +11,6 @@ using NationalInstruments.Restricted.RemoteNativeTarget.SystemModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SystemDesign;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -277,10 +273,10 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
                     case ClientStatus.Disconnected:
                         HandleDisconnect(newStatus);
                         break;
-                    case ClientStatus.Unresponsive:
+                    case ClientStatus.ConnectedButUnresponsive:
                         ShowUnresponsiveMessagesAndUpdateSessionState();
                         break;
-                    case ClientStatus.Connected:
+                    case ClientStatus.ConnectedAndTransmittingNormally:
                         // A reconnect after an Unstable period resumes the existing session, so
                         // pull sync is not waited for again.
                         if (CurrentInteractiveSessionState == InteractiveSessionState.Unstable)
@@ -500,7 +496,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
                alertId: DialogWaitingForUserInputAlertId,
                ceipId: DialogWaitingForUserInputAlertCeipId,
                category: AlertCategory.Warning,
-               closeBehavior: AlertCloseBehavior.Pinned,
+               closeBehavior: AlertCloseBehavior.IgnoreClosable,
                dialogOnly: false,
                commands: new[] { StopWaitingCommand });
         }
@@ -520,7 +516,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
                alertId: TargetUnresponsiveAlertId,
                ceipId: TargetUnresponsiveAlertCeipId,
                category: AlertCategory.Warning,
-               closeBehavior: AlertCloseBehavior.Pinned,
+               closeBehavior: AlertCloseBehavior.IgnoreClosable,
                dialogOnly: false,
                commands: new[] { StopWaitingCommand });
         }
@@ -651,7 +647,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
             {
                 // Both strategies attach only to items that are not idle; they differ only in
                 // conflict reporting.
-                return item.ExecutionState != NationalInstruments.NativeTarget.Runtime.ExecutionState.ItemIdle;
+                return item.ExecutionState != NationalInstruments.NativeTarget.Runtime.ExecutionState.viIdle;
             }
         }
 
@@ -666,7 +662,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
 
             public bool ShouldAttachToItem(Restricted.RemoteNativeTarget.Compiler.RemoteItemInfo item)
             {
-                return item.ExecutionState != NationalInstruments.NativeTarget.Runtime.ExecutionState.ItemIdle;
+                return item.ExecutionState != NationalInstruments.NativeTarget.Runtime.ExecutionState.viIdle;
             }
         }
     }

@@ -4,7 +4,6 @@ using NationalInstruments.SourceModel.Envoys;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Net;
-using NationalInstruments.SourceModel.Build;
 
 namespace NationalInstruments.RemoteNativeTarget.SourceModel
 {

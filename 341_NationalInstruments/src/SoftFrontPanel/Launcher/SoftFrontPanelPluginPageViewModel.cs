@@ -140,7 +140,7 @@ namespace NationalInstruments.SoftFrontPanel.Launcher
             // project does not carry them.
             using (var transaction = project.TransactionManager.BeginTransaction("Update created project.", TransactionPurpose.User))
             {
-                var projectInformation = project.GetProjectInformation();
+                var projectInformation = project.GetProjectInfo();
                 projectInformation.CustomTitle = null;
                 projectInformation.Description = string.Empty;
                 projectInformation.Author = string.Empty;

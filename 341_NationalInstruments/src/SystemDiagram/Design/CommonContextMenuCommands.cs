@@ -28,8 +28,8 @@ namespace NationalInstruments.SystemDiagram.Design
     /// highlighted in the project's files, its document opened in a chosen editor; finding items in the table switches
     /// the document to its table and selects their rows; hiding a port clears its show-in-diagram flag (the flexible ports' visibility change), managing the
     /// ports' visibility opens the ports' popup; showing a project item in the system diagram opens the diagram and highlights
-    /// the item's content there (as the table's find-in-diagram command does for a row). Its other member (placing unplaced live hardware) is not
-    /// written: the tree holds neither them nor the operations they would run.
+    /// the item's content there (as the table's find-in-diagram command does for a row); placing all unplaced live hardware places
+    /// the palette category's all-hardware item, as clicking that item does.
     /// </summary>
     public static class CommonContextMenuCommands
     {
@@ -87,6 +87,24 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 editControl.PlaceTextAsComment(string.Empty, position, true);
             }
+        }
+
+        /// <summary>
+        /// Places all the unplaced live hardware of the palette category the command's instance carries (its parameter): the
+        /// placement of the category's all-hardware item (the leaf whose merge script holds every item of the category) starts,
+        /// as a click on that item starts it.
+        /// </summary>
+        public static readonly ICommandEx PlaceAllUnplacedLiveHardwareItems = new ShellRelayCommand(OnPlaceAllUnplacedLiveHardwareItems)
+        {
+            LabelTitle = LocalizedStrings.CommonContextMenuCommands_PlaceAllUnplacedLiveHardwareItems,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(CommonContextMenuCommands), nameof(PlaceAllUnplacedLiveHardwareItems)),
+        };
+
+        private static void OnPlaceAllUnplacedLiveHardwareItems(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            var allHardwareItem = (parameter?.Parameter as NationalInstruments.Design.PaletteItemViewModelBase)?.Children.OfType<NationalInstruments.Design.PaletteItemViewModelBase>()
+                .FirstOrDefault(item => item.ElementModel is AllDiscoveredHardwarePaletteLeaf);
+            allHardwareItem?.StartDraggingAsync(true);
         }
 
         /// <summary>Shows the file of the one selected software item (the envoy it stands for) highlighted in the project's files.</summary>

@@ -115,7 +115,8 @@ namespace NationalInstruments.SystemDiagram.Design
             return member;
         }
 
-        protected override bool ShowRemoveErrorsCommandInHeader => true;
+        protected override bool ShouldAddRemoveErrorsCommandToHeader => true;
+        protected override bool ShouldShowRemoveErrorsCommand => true;
 
         protected override string RemoveErrorsLabel =>
             string.Format(CultureInfo.CurrentCulture, LocalizedStrings.HardwareDistributionGroup_RemoveErrorsLabel, ErrorCount);

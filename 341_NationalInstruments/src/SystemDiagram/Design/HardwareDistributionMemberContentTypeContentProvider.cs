@@ -7,7 +7,7 @@ namespace NationalInstruments.SystemDiagram.Design
     /// <summary>
     /// Makes hardware distribution members appear under their own group in the distribution editor.
     /// </summary>
-    [ExportDistributionMemberContentTypeContentProvider("HardwareDistributionGroup", displayNameResource: nameof(Restricted.SystemDesigner.Resources.LocalizedStrings.HardwareDistributionGroup_DisplayName))]
+    [ExportDistributionMemberContentTypeContentProvider(SourceModel.HardwareDistributionMemberContentType.Namespace, SourceModel.HardwareDistributionMemberContentType.LocalName, "HardwareDistributionGroup", typeof(Restricted.SystemDesigner.Resources.LocalizedStrings), nameof(Restricted.SystemDesigner.Resources.LocalizedStrings.HardwareDistributionGroup_DisplayName), null, null, null)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal class HardwareDistributionMemberContentTypeContentProvider : DistributionMemberContentTypeContentProvider
     {

@@ -140,7 +140,7 @@ namespace NationalInstruments.SystemDiagram.Design
             new NationalInstruments.ContextualHelp.View.DocumentOverlayHelpContent[]
             {
                 new NationalInstruments.ContextualHelp.View.DocumentOverlayHelpContent(
-                    (NationalInstruments.ContextualHelp.View.OverlayHelpProviderVisualId)NationalInstruments.Design.Wizards.OverlayHelpVisualId.PaneTitle,
+                    NationalInstruments.Design.Wizards.OverlayHelpVisualId.PaneTitle,
                     SystemDiagramDocument.OverlayHelpSystemDiagramDomain + "Live.SystemDiagram",
                     NationalInstruments.Restricted.SystemDesigner.Resources.LocalizedStrings.OverlayHelpSD_SystemPaneTitle),
             };

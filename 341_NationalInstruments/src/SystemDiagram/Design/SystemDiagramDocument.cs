@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using NationalInstruments.ContextualHelp.View;
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
+using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
@@ -15,6 +20,8 @@ namespace NationalInstruments.SystemDiagram.Design
     /// view, the operation progress banners): the document of a system diagram definition. Its editor is a split view
     /// whose first half is the diagram's edit control; banners of a system's operations are alerts of that control.
     /// While open it hears its definition's hardware matchmaker tell of changed matches (HandleMatchesChanged).
+    /// Its toolbar's export drop-down (CreateExportDropDownCommandContent) joins the export helpers of this folder: the
+    /// table's hardware report (HardwareReportFilePromptHelper) and a controller's configuration file (HardwareExporter).
     /// </summary>
     public abstract class SystemDiagramDocument : DefinitionDocument, IProvideOverlayHelp
     {
@@ -91,6 +98,69 @@ namespace NationalInstruments.SystemDiagram.Design
             };
             var tableInfo = new DocumentEditControlInfo<NationalInstruments.Restricted.SystemDiagram.Design.SystemDocumentSctEditControl>(uniqueId + ".Table", this, Definition, null, null, null, null);
             return new SplitEditControlInfo(uniqueId + ".Split", this, Definition, null, diagramInfo, tableInfo);
+        }
+
+        private static readonly ICommandEx ExportGroupCommand = new ShellRelayCommand
+        {
+            LabelTitle = LocalizedStrings.ToolbarCommands_ExportGroup,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(ToolbarCommands), "ExportGroup")
+        };
+
+        /// <summary>Adds the toolbar's export drop-down: the hardware report of the document's table and, for each system
+        /// controller of the diagram that <paramref name="canExportConfiguration"/> accepts, its hardware configuration file.</summary>
+        protected void CreateExportDropDownCommandContent(ICommandPresentationContext context, SystemDesignerViewSelection viewSelection, Func<ISystemModelContent, bool> canExportConfiguration)
+        {
+            using (context.AddGroup(ExportGroupCommand, NationalInstruments.Design.DropDownButtonLayoutFactory.ForToolBarWithoutImageMask))
+            {
+                context.Add(new ShellRelayCommand((parameter, host, site) => ExportHardwareReport(viewSelection))
+                {
+                    LabelTitle = LocalizedStrings.ToolbarCommands_ExportHardwareReport,
+                    UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(ToolbarCommands), "ExportHardwareReport")
+                });
+                foreach (var controller in Model.SystemModelFacade.RootTree.Roots.Where(canExportConfiguration))
+                {
+                    context.Add(new ShellRelayCommand((parameter, host, site) => ExportHardwareConfigurationAsync(controller, site).IgnoreAwait())
+                    {
+                        LabelTitle = string.Format(System.Globalization.CultureInfo.CurrentCulture, LocalizedStrings.ToolbarCommands_ExportHardwareConfigurationFormat, controller.AliasName),
+                        SmallImageSource = SystemDiagramCommandImages.ExportConfigurationSmall.Value,
+                        UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(ToolbarCommands), "ExportHardwareConfiguration")
+                    });
+                }
+            }
+        }
+
+        private void ExportHardwareReport(SystemDesignerViewSelection viewSelection)
+        {
+            var table = SplitEditControl?.FindSctEditControl()?.SctTableViewModel;
+            if (table == null)
+            {
+                return;
+            }
+            using (var prompt = new HardwareReportFilePromptHelper(Envoy.Project, viewSelection))
+            {
+                if (prompt.PromptForFilePath())
+                {
+                    table.CreateHardwareReport(prompt.SelectedFileStream, viewSelection);
+                }
+            }
+        }
+
+        private async Task ExportHardwareConfigurationAsync(ISystemModelContent controller, DocumentEditSite site)
+        {
+            var exporter = new HardwareExporter(Host, site, controller);
+            var items = (await exporter.PromptForHardwareToExportAsync()).ToList();
+            using (var prompt = new HardwareConfigurationFilePromptHelper(Envoy.Project, controller))
+            {
+                if (items.Count == 0 || !prompt.PromptForFilePath())
+                {
+                    return;
+                }
+                var error = await exporter.CreateConfigurationFileAsync(items, prompt.SelectedFilePath, true);
+                if (!string.IsNullOrEmpty(error))
+                {
+                    NIMessageBox.Show(error);
+                }
+            }
         }
 
         /// <summary>Shows a banner of an operation running on a system; returns its id, or an empty id when no diagram is shown.</summary>

@@ -41,12 +41,12 @@ namespace NationalInstruments.SystemDiagram.Design
 
             // A request must carry both the palette-item keyword and the category keyword; the
             // docked and context variants differ only in which palette keyword is present.
-            if (bindingKeywords.Contains(PaletteSymbols.PaletteItemBindingKeyword)
+            if (bindingKeywords.Contains(Restricted.Design.DockedPaletteViewModel.DockedPaletteItemKeyword)
                 && bindingKeywords.Contains("RootDiscoveredHardwarePaletteCategory"))
             {
                  return new UnplacedHardwareDockedPaletteCategoryViewModel();
             }
-            else if (bindingKeywords.Contains(PaletteSymbols.ContextPaletteItemBindingKeyword)
+            else if (bindingKeywords.Contains(ContextPaletteItemViewModel.ContextPaletteItemKeyword)
                 && bindingKeywords.Contains("RootDiscoveredHardwarePaletteCategory"))
             {   
                 return new UnplacedHardwareContextPaletteCategoryViewModel();

@@ -11,7 +11,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <summary>
     /// Shared class between HardwareDistrubtion model containers and generic HardwareDistribution file containers.
     /// </summary>
-    internal abstract class HardwareDistributionMember : Content
+    internal abstract class HardwareDistributionMember : Content, MocCommon.Distributions.SourceModel.IDistributionMemberContent
     {
         /// <summary>
         /// Name of the hardware configuration importer installer package.
@@ -168,6 +168,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// Gets the node's location relative to where its components are stored.
         /// </summary>
         public string RelativeLocation => string.Empty;
+        public string MemberContentTypeId => HardwareDistributionMemberContentType.Identifier.ToString();
+        public MocCommon.Distributions.SourceModel.VelleviaRootLocation RootLocation => MocCommon.Distributions.SourceModel.VelleviaRootLocation.Empty;
 
         /// <summary>
         /// Occurs when an attempt is made to change the build target. Allows this entity to determine if the build target is valid to set.

@@ -1,3 +1,4 @@
+using NationalInstruments.ComponentEditor.PackageBuilder;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
@@ -23,7 +24,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <summary>
     /// Hardware Distribution files contain hardware configuration definitions.
     /// </summary>
-    [ExportDistributionMemberContentType(Namespace, LocalName, requiredPackageDependenciesConstrainable: false)]
+    [ExportDistributionMemberContentType(Namespace, LocalName, true, null, false, null, null, 0.5)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal class HardwareDistributionMemberContentType : DistributionMemberContentType
     {

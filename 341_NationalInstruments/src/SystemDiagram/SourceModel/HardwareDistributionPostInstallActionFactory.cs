@@ -49,8 +49,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                         RootLocation = VelleviaRootLocation.DistributionItemsDirectory,
                         ExecutablePath = PostInstallConfigurationToolRelativePath,
                         Arguments = BuildVelleviaArgumentString(instructions, behavior, configurationFilePath),
-                        Step = VelleviaCustomExecuteStep.PostInstall,
-                        Schedule = VelleviaCustomExecuteSchedule.Immediately,
+                        Step = VelleviaCustomExecuteStep.Install,
+                        Schedule = VelleviaCustomExecuteSchedule.Post,
                         WaitForCompletion = true,
                         IgnoreErrors = false,
                         HideConsoleWindow = true

@@ -11,6 +11,7 @@ using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDesigner.Plugin
 {
+    using Task = System.Threading.Tasks.Task;
     /// <summary>
     /// Module labels can show a user-set label name through the live-label token, alongside the
     /// alias-based defaults.

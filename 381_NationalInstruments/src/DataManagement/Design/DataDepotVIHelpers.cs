@@ -391,7 +391,7 @@ namespace NationalInstruments.DataManagement.Design
 			// The theme is applied only when a control was created, inside its own transaction on
 			// the control's transaction manager.
 			model?.TransactionManager.Transact("Set theme", TransactionPurpose.User,
-				() => ((IControlDesignable)model).ControlDesignInfo = ControlColorTable.DefaultControlDesign);
+				() => ((IControlDesignable)model).ControlDesignInfo = null);
 
 			return model;
 		}
@@ -407,7 +407,7 @@ namespace NationalInstruments.DataManagement.Design
 		{
 			VisualModel model = await AddDefaultControlAsync(vi, info.DataType, true, info);
 			model?.TransactionManager.Transact("Set theme", TransactionPurpose.User,
-				() => ((IControlDesignable)model).ControlDesignInfo = ControlColorTable.DefaultControlDesign);
+				() => ((IControlDesignable)model).ControlDesignInfo = null);
 			return model;
 		}
 
@@ -425,7 +425,7 @@ namespace NationalInstruments.DataManagement.Design
 
 			using (var transaction = src.TransactionManager.BeginTransaction("Setup VI for save", TransactionPurpose.User))
 			{
-				((DefinitionBoundary)src).AddDefinition(tempVI);
+				src.AddDefinition(tempVI);
 				transaction.Commit();
 			}
 
@@ -474,7 +474,7 @@ namespace NationalInstruments.DataManagement.Design
 		{
 			var root = new TypelessXamlElement(new NameWithNamespace("Grid", WpfNamespace));
 
-			var controlContentElement = control.GenerateXamlForRootModel(context);
+			var controlContentElement = XamlGenerationHelper.GenerateXamlForRootModel(control, context);
 
 			var resourcesElementName = controlContentElement.ParsedType.Name + ".Resources";
 			var panelXamlHelper = control?.XamlGenerationHelper;

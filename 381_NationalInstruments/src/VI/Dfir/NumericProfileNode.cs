@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
+using Foundation;
+using CommonPluginNodeTerminalInfo = NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo;
 
 namespace NationalInstruments.VI.Dfir
 {
@@ -117,7 +119,7 @@ namespace NationalInstruments.VI.Dfir
         public override RuntimeBehaviorFlags RuntimeBehavior
         {
             // The node is flagged as a profiling node for the runtime.
-            get { return RuntimeBehaviorFlags.Profile; }
+            get { return RuntimeBehaviorFlags.CausesRuntimeSideEffects; }
         }
 
         /// <summary>
@@ -292,7 +294,7 @@ namespace NationalInstruments.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // Decomposition into a frame and native call happens during semantic analysis.
-            return DecomposeStrategy.SemanticAnalysis;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <summary>
@@ -352,21 +354,21 @@ namespace NationalInstruments.VI.Dfir
             outerHierarchyTun.GetOuterTerminal().DataType = callHierarchyType;
             outerHierarchyTun.GetInnerTerminal().DataType = callHierarchyType;
 
-            frame.SetSourceModelId(SourceModelIds);
-            outerValueTun.SetSourceModelId(SourceModelIds);
+            frame.SetSourceModelIds(SourceModelIds);
+            outerValueTun.SetSourceModelIds(SourceModelIds);
             // Each parameter becomes a terminal on the method call, starting at Terminals[2], so
             // DataSetId lands at index 2 and TerminalId at 3. Complex inputs then take ValueReal
             // 4, ValueImag 5, OverflowReal 6, OverflowImag 7 and hierarchy 8. Real inputs take
             // Value 4, Overflow 5 and hierarchy 6. Any change to the order or count here must be
             // matched by the indices in WireMethodCall.
-            outerOverflowTun.SetSourceModelId(SourceModelIds);
-            outerOverflowImagTun.SetSourceModelId(SourceModelIds);
-            outerHierarchyTun.SetSourceModelId(SourceModelIds);
+            outerOverflowTun.SetSourceModelIds(SourceModelIds);
+            outerOverflowImagTun.SetSourceModelIds(SourceModelIds);
+            outerHierarchyTun.SetSourceModelIds(SourceModelIds);
 
             // The native method name is chosen from complexity, rank and profiling mode. These
             // must agree with the parameter list built from the same isComplex and dimension.
             var methodCall = CreateNativeMethodCall(frame.Diagram, NumericProfilingDLL.FilePath, NumericProfilingDLL.ProfilingMethodName(isComplex, dimension, ProfilingMode), PFTypes.Void, paramInfo);
-            methodCall.CopySourceModelIdsIfNotAlreadySet(this);
+            methodCall.SetSourceModelIdsIfUnset(this);
 
             WireMethodCall(frame.Diagram, outerValueTun.GetInnerTerminal(), outerOverflowTun.GetInnerTerminal(), outerOverflowImagTun.GetInnerTerminal(), outerHierarchyTun.GetInnerTerminal(), methodCall, isComplex, baseTypeKind);
 
@@ -427,27 +429,27 @@ namespace NationalInstruments.VI.Dfir
             // The data set and terminal ids are fixed at compile time and passed as Int32
             // constants.
             var dataSetNum = Constant.Create(diagram, DataSetId, PFTypes.Int32);
-            dataSetNum.SetSourceModelId(SourceModelIds);
+            dataSetNum.SetSourceModelIds(SourceModelIds);
             // Index 2 is the first parameter terminal, DataSetId, as laid out by
             // ConstructMethodCallParameters.
             WiringHelpers.WireTogether(dataSetNum.OutputTerminal, methodCall.Terminals[2], SourceModelIds);
 
             var terminalIdNum = Constant.Create(diagram, TerminalId, PFTypes.Int32);
-            terminalIdNum.SetSourceModelId(SourceModelIds);
+            terminalIdNum.SetSourceModelIds(SourceModelIds);
             WiringHelpers.WireTogether(terminalIdNum.OutputTerminal, methodCall.Terminals[3], SourceModelIds);
 
             if (isComplex)
             {
                 var toReOrImPrim = ComplexToReOrImPrimitive.Create(diagram);
-                toReOrImPrim.CopySourceModelIdsIfNotAlreadySet(this);
+                toReOrImPrim.SetSourceModelIdsIfUnset(this);
 
                 // The native routine takes double data only. Complex inputs of any other precision
                 // get a coercion inserted on each part, so the split real and imaginary values
                 // arrive as double.
-                var valueRealTerm = coreTypeKind == ValriTorKind.DoubleComplex
+                var valueRealTerm = coreTypeKind == ValriTorKind.ComplexDouble
                     ? methodCall.Terminals[4]
                     : InsertDoubleCoercion(methodCall.Terminals[4]);
-                var valueImagTerm = coreTypeKind == ValriTorKind.DoubleComplex
+                var valueImagTerm = coreTypeKind == ValriTorKind.ComplexDouble
                     ? methodCall.Terminals[5]
                     : InsertDoubleCoercion(methodCall.Terminals[5]);
 
@@ -489,13 +491,13 @@ namespace NationalInstruments.VI.Dfir
         {
             var diagram = terminal.ParentDiagram;
             var toDoublePrim = ToDoublePrecisionFloatPrimitive.Create(diagram);
-            toDoublePrim.CopySourceModelIdsIfNotAlreadySet(diagram);
+            toDoublePrim.SetSourceModelIdsIfUnset(diagram);
             // An output terminal is a source, so the coercion must sit after it. Otherwise the
             // coercion sits before it.
             var isSrcTerm = terminal.Direction == Direction.Output;
             var tempSrcTerm = isSrcTerm ? toDoublePrim.DoublePrecisionFloatTerminal : toDoublePrim.NumberTerminal;
             var tempDstTerm = isSrcTerm ? toDoublePrim.NumberTerminal : toDoublePrim.DoublePrecisionFloatTerminal;
-            WiringHelpers.WireTogether(tempSrcTerm, terminal, SourceModelIdSource.OriginalRegionConstrainedWithUnityVectorization);
+            WiringHelpers.WireTogether(tempSrcTerm, terminal, toDoublePrim.SourceModelIds);
 
             return tempDstTerm;
         }
@@ -523,28 +525,18 @@ namespace NationalInstruments.VI.Dfir
             var builder = new NativeMethodTypeBuilder(dllLibraryPath, methodName, System.Runtime.InteropServices.CallingConvention.Cdecl)
             {
                 ReturnType = returnType,
-                ThreadingRestriction = NativeMethodThreadingRestriction.Reentrant
+                ThreadingRestriction = NativeMethodThreadingRestriction.Any
             };
 
             foreach (var param in parameters)
             {
                 var paramType = param.Item1;
                 var paramName = param.Item2;
-                builder.AddParameter(paramType, paramName, NIParameterPassingRule.In);
+                builder.AddParameter(paramType, paramName, NIParameterPassingRule.In, NIParameterPassingRule.NotAllowed);
             }
             var methodType = builder.CreateNativeMethodType();
 
-            // The terminal count is one more than the parameter count: 8 for the seven complex
-            // parameters and 6 for the five real ones.
-            var methodCall = MethodCall.CreateNativeCallWithErrorTerminals(
-                diagram,
-                new[] {methodType},
-                1 + parameters.Count
-            );
-
-            // Only one overload is supplied, so index 0 is the only valid choice. Terminals are
-            // refreshed only after the overload is set.
-            methodCall.ResolvedOverload = 0;
+            var methodCall = MethodCall.CreateNativeCallWithErrorTerminals(diagram, methodType);
             methodCall.UpdateTerminals();
             return methodCall;
         }

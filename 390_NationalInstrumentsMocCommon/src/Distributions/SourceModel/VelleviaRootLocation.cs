@@ -71,8 +71,12 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
       // The three locations the distribution code names that carry no pseudo path in the tree: the application's own
       // directory (where application components are installed), the distribution's own directory (files beside the
       // add-on) and the 32-bit application data directory. Their pseudo path is not known, so none is given.
+      // So too the distribution items directory (where a post-install action's tool is run from) and Empty (a member
+      // that installs no file), which 341's hardware distribution names.
       Application,
       SameDirectory,
-      ApplicationDataDirectory32
+      ApplicationDataDirectory32,
+      DistributionItemsDirectory,
+      Empty
    }
 }

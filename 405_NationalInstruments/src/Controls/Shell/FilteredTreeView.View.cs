@@ -14,8 +14,8 @@ namespace NationalInstruments.Controls.Shell
     // Written new: the view of the filtered tree and the settings 309's class selection window gives it (the selection
     // and search modes, the search box, the double click on an item). The control shows a search box over the tree; while
     // a search text is typed it shows the matching items as a list instead. Clicking an item selects it (a leaf only, when
-    // leaves only are selectable; toggled in and out of the selection in the toggle mode); a double click raises
-    // ItemDoubleClicked.
+    // leaves only are selectable; toggled in and out of the selection in the toggle mode), raising SelectionChanged; a
+    // double click raises ItemDoubleClicked.
 
     /// <summary>An item the filtered tree shows (in its tree or in its list of search results).</summary>
     public class FilteredTreeViewDisplayItem
@@ -51,6 +51,8 @@ namespace NationalInstruments.Controls.Shell
         // static Filter is used without a view) does not load the types of the view.
         private ViewParts _parts;
         private object _filterMenuItems;
+        // The handlers of SelectionChanged, kept as an object for the same reason.
+        private object _selectionChanged;
 
         /// <summary>Which items a click selects.</summary>
         public enum FilteredTreeViewItemSelectionMode
@@ -59,7 +61,15 @@ namespace NationalInstruments.Controls.Shell
             Independent,
 
             /// <summary>Items without children only.</summary>
-            LeavesOnly
+            LeavesOnly,
+
+            /// <summary>Any item, chosen for its data (295's assembly list); a click selects it as
+            /// <see cref="Independent"/>.</summary>
+            DataOnly,
+
+            /// <summary>Any item, each click raising <see cref="SelectionChanged"/> (295's assembly selection dialog); a
+            /// click selects it as <see cref="Independent"/>.</summary>
+            OnClickEvent
         }
 
         /// <summary>How many items may be selected.</summary>
@@ -75,7 +85,10 @@ namespace NationalInstruments.Controls.Shell
             SelectSingle = ZeroOrOne,
 
             /// <summary>Any number of items.</summary>
-            ZeroOrMore
+            ZeroOrMore,
+
+            /// <summary>Any number of items (the name 295's assembly selection uses).</summary>
+            Extended = ZeroOrMore
         }
 
         /// <summary>What a click does to a selection of several items.</summary>
@@ -99,6 +112,10 @@ namespace NationalInstruments.Controls.Shell
 
             /// <summary>Only the matching items (the name 351's selections use).</summary>
             MatchingItemsOnly = SimpleFilter,
+
+            /// <summary>A plain list of the matching items (the names 295's assembly lists use).</summary>
+            Flattened = SimpleFilter,
+            Flat = SimpleFilter,
         }
 
         /// <summary>How the control lays itself out.</summary>
@@ -123,6 +140,18 @@ namespace NationalInstruments.Controls.Shell
 
         /// <summary>Raised when an item is double clicked.</summary>
         public event EventHandler<FilteredTreeViewDoubleClickEventArgs> ItemDoubleClicked;
+
+        /// <summary>Raised when a click changes the selection (<see cref="SelectedItems"/>), with the items taken out of
+        /// it and the items added.</summary>
+        public event SelectionChangedEventHandler SelectionChanged
+        {
+            add { _selectionChanged = Delegate.Combine((Delegate)_selectionChanged, value); }
+            remove { _selectionChanged = Delegate.Remove((Delegate)_selectionChanged, value); }
+        }
+
+        /// <summary>Gets or sets whether the tree offers controls that expand or collapse all its items; this view shows
+        /// none (295 turns them off).</summary>
+        public bool ExpandCollapseControlEnabled { get; set; } = true;
 
         /// <summary>Gets or sets which items a click selects.</summary>
         public FilteredTreeViewItemSelectionMode ItemSelectionMode { get; set; }
@@ -230,7 +259,14 @@ namespace NationalInstruments.Controls.Shell
                 selection = new List<object> { item };
             }
             var typed = SelectedItems is List<IFilteredTreeViewDataItem> ? (IList)selection.OfType<IFilteredTreeViewDataItem>().ToList() : selection;
+            var previous = SelectedItems?.Cast<object>().ToList() ?? new List<object>();
             SelectedItems = typed;
+            var removed = previous.Except(typed.Cast<object>()).ToList();
+            var added = typed.Cast<object>().Except(previous).ToList();
+            if (removed.Count > 0 || added.Count > 0)
+            {
+                (_selectionChanged as SelectionChangedEventHandler)?.Invoke(this, new SelectionChangedEventArgs(System.Windows.Controls.Primitives.Selector.SelectionChangedEvent, removed, added));
+            }
         }
 
         /// <summary>Expands the items above each selected item, so that the selected items are shown.</summary>

@@ -18,6 +18,7 @@ namespace NationalInstruments.PlatformFramework.Resources {
         public static string ShellCommands_AddFileToProject { get { return ResourceManager.GetString("ShellCommands_AddFileToProject", resourceCulture); } }
         public static string ShellCommands_ShowExamples { get { return ResourceManager.GetString("ShellCommands_ShowExamples", resourceCulture); } }
         public static string ShellCommands_ShowLessons { get { return ResourceManager.GetString("ShellCommands_ShowLessons", resourceCulture); } }
+        public static string ShellCommands_Options { get { return ResourceManager.GetString("ShellCommands_Options", resourceCulture); } }
         public static string ShellCommands_Save { get { return ResourceManager.GetString("ShellCommands_Save", resourceCulture); } }
         public static string ProjectExplorerCommands_ProjectInformation { get { return ResourceManager.GetString("ProjectExplorerCommands_ProjectInformation", resourceCulture); } }
     }

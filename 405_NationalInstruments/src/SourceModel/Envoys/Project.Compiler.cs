@@ -58,6 +58,13 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         public bool ConsiderUnsaved => IsNewAndUnsaved || ConsiderUnsavedState == ConsiderUnsavedState.PersistInMemoryFiles;
 
+        /// <summary>Makes the project count as unsaved though it has a file (<see cref="ConsiderUnsaved"/>): its compiler keeps
+        /// its unsaved files as if saved, and the user is asked where to keep it.</summary>
+        public void MarkAsConsiderUnsaved()
+        {
+            ConsiderUnsavedState = ConsiderUnsavedState.PersistInMemoryFiles;
+        }
+
         /// <summary>Gets whether a batch operation (many changes made as one) is in progress.</summary>
         public bool BatchOperationInProgress => _batchOperationDepth > 0;
 

@@ -66,6 +66,37 @@ namespace NationalInstruments.SourceModel.Envoys
             return fileTypeManager != null && !fileTypeManager.GetModelDefinitionTypeForFile(path).IsEmpty();
         }
 
+        /// <summary>
+        /// Gets a project file name of a name and an extension that no project open in the application's hosts has: the name
+        /// itself, else the name with the first free number (<see cref="UniqueNameHelpers.FindUniqueName"/>).
+        /// </summary>
+        /// <param name="host">The composition host of the caller.</param>
+        /// <param name="name">The name of the project.</param>
+        /// <param name="extension">The extension of the project file, with its dot.</param>
+        /// <returns>The file name.</returns>
+        public static string IncrementProjectNameIfNeeded(ICompositionHost host, string name, string extension)
+        {
+            var openNames = (host?.GetSharedExportedValueOrDefault<ICompositionHostManager>()?.Hosts ?? (IEnumerable<ICompositionHost>)new[] { host })
+                .Select(openHost => openHost?.GetSharedExportedValueOrDefault<Shell.IDocumentManager>()?.ActiveProject?.ProjectFileName)
+                .Where(fileName => !string.IsNullOrEmpty(fileName))
+                .ToList();
+            return UniqueNameHelpers.FindUniqueName(name, candidate => !openNames.Contains(candidate + extension, StringComparer.OrdinalIgnoreCase)) + extension;
+        }
+
+        /// <summary>
+        /// Puts the project into the file it was opened from, beside the file's definitions (its information among them), and
+        /// takes the file's transactions as its own, so that a change of the project and of its file is one transaction.
+        /// </summary>
+        /// <param name="projectFile">The project file, parsed.</param>
+        internal void JoinProjectFile(SourceFileBase projectFile)
+        {
+            using (projectFile.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
+            {
+                projectFile.AddComponent(this);
+            }
+            SetTransactionManager(projectFile.TransactionManager);
+        }
+
         /// <summary>Gets or sets the path of the project file.</summary>
         public string StoragePath { get; set; }
 

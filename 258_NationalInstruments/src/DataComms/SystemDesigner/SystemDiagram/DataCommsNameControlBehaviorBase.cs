@@ -170,7 +170,7 @@ namespace NationalInstruments.DataComms.SystemDesigner.SystemDiagram
             // An element is descended into only when its owning true-target scope is not a
             // subtarget and edit envoy managers allow recursion. An element with no scope content
             // counts as not a subtarget.
-            return !(contentForScope?.IsKind(subtargetKind) ?? false) && element.RecurseIntoForEditEnvoyManagers();
+            return !(contentForScope?.IsKind(subtargetKind) ?? false) && element.RecurseIntoEnvoyManagers(EnvoySearchFlags.None);
         }
     }
 }

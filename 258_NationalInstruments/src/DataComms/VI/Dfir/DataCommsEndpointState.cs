@@ -34,5 +34,9 @@ namespace NationalInstruments.DataComms.VI.Dfir
         /// The communication channel was not responsive within the timeout indicated at endpoint create/associate or read/write API.
         /// </summary>
         Error = 4,
+        /// <summary>
+        /// No state is set: a create node made in this state adds no set-state step, so the value is never sent.
+        /// </summary>
+        Close,
     }
 }

@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
-using NationalInstruments.PlatformFramework.PackageManagement.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.MetaDiagram.SourceModel;

@@ -1,14 +1,8 @@
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Together;
 using NationalInstruments.SystemDiagram.SourceModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
-using NationalInstruments.SystemDesign.SourceModel;
-using NationalInstruments.SystemDiagram.SourceModel.Together;
-using NationalInstruments.SystemModel.DiagramDependencies;
-using NationalInstruments.SystemModel.SourceModel;
-using NationalInstruments.SystemModel.SourceModel.Together;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 {

@@ -23,7 +23,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     using NationalInstruments.SystemManagement;
     using DAQmxSymbols = SystemModel.DAQmxSymbols;
     using NationalInstruments.DAQmx.SystemDesigner.Controls;
-    using NationalInstruments.DAQmx.SysAPI.Internal;
     using SystemModel;
 
     #endregion

@@ -3,8 +3,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.ComponentModel;
-using NationalInstruments.ComponentModel.SourceModel;
 using System.Xml.Linq;
 using NationalInstruments.Design;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;

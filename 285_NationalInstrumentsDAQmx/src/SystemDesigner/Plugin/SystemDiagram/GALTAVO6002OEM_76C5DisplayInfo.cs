@@ -4,8 +4,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Shapes;
-using NationalInstruments.Controls.Presenters;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram

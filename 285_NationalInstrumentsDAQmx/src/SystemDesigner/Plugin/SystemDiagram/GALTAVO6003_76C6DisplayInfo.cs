@@ -24,7 +24,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_USBDevices_40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/IconView_USBDevices2SidedBlue_160x160.xml")]
     [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
-    [WithContextHelpMetadata(targetViewId: "USB-6003", targetHelpPage: "Model")]
+    [WithContextHelpMetadata("USB-6003", "Model")]
     public class GALTAVO6003_76C6DisplayInfo : ICatalogMetadataAddendum<GALTAVO6003_76C6CatalogItem>
     {
     }

@@ -24,7 +24,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_USBDevices_40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/IconView_USBDevices2SidedWhite_160x160.xml")]
     [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
-	[WithContextHelpMetadata(targetViewId: "USB-6212", targetHelpPage: "Model", targetHelpPageSuffix: "", helpfileNameSuffix: "ScrewTerm")]
+	[WithContextHelpMetadata("USB-6212", "Model", "", "ScrewTerm")]
     public class GALTAVO6212_7339DisplayInfo : ICatalogMetadataAddendum<GALTAVO6212_7339CatalogItem>
     {
     }

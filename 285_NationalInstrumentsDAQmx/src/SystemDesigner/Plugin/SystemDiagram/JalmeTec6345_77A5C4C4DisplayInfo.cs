@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.ModelExplorer.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;

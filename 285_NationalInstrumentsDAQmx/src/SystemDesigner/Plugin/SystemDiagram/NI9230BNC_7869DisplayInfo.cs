@@ -32,7 +32,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 	    PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_SoundAndVibration_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_SoundAndVibration_40x40.xml"
 	)]
-	[WithContextHelpMetadata("9230", "Model", "", connectorType: "BNC")]
+	[WithContextHelpMetadata("9230", "Model", "", "BNC")]
     [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
 	public class NI9230BNC_7869DisplayInfo : ICatalogMetadataAddendum<NI9230BNC_7869CatalogItem>
 	{

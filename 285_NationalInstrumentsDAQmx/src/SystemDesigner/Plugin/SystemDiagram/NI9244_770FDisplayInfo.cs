@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Composition;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;

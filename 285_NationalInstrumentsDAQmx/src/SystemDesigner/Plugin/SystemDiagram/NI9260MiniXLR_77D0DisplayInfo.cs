@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Composition;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
@@ -23,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_SignalGeneration_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_SignalGeneration_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_SignalGeneration_40x40.xml")]
-    [WithContextHelpMetadata("9260", "Model", string.Empty, "MiniXLR")]
+    [WithContextHelpMetadata("9260", "Model", "", "MiniXLR")]
     [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
     public class NI9260MiniXLR_77D0DisplayInfo : ICatalogMetadataAddendum<NI9260MiniXLR_77D0CatalogItem>
     {

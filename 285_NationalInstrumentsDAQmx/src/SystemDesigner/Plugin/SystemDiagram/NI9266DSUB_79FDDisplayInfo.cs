@@ -31,7 +31,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 	    PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_SignalGeneration_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_SignalGeneration_40x40.xml"
 	)]
-	[WithContextHelpMetadata("9266", "Model", "", connectorType: "DSUB")]
+	[WithContextHelpMetadata("9266", "Model", "", "DSUB")]
     [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
 	public class NI9266DSUB_79FDDisplayInfo : ICatalogMetadataAddendum<NI9266DSUB_79FDCatalogItem>
 	{

@@ -3,7 +3,6 @@ using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.MetaAnalysisDesign.Undo;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SystemDiagram.Design;

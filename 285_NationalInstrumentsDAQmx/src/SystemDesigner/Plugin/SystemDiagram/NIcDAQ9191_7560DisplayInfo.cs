@@ -1,13 +1,11 @@
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 
-using NationalInstruments.Desktop.SystemDesign;
 
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemDesigner.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 

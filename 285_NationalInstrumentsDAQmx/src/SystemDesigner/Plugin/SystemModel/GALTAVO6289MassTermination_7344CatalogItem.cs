@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.SCT;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 

@@ -4,7 +4,6 @@ using System.Xml.XPath;
 
 using NationalInstruments;
 using NationalInstruments.DAQmx;
-using NationalInstruments.Hardware;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;

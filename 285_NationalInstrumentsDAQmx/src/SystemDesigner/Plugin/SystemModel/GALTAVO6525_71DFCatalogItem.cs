@@ -5,7 +5,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -117,7 +116,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The USB connector is an input into the device, meaning the host side connects to it;
             // the device is reached through this connector rather than through a chassis slot.
             var interfaceConnector = connectorHighLevelHelper.CreateInstance(UsbConnectorCatalogItem.Name, UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(interfaceConnector, ConnectorDirection.Input);
+            connectorHighLevelHelper.SetConnectorDirection(interfaceConnector, ConnectorDirection.Upstream);
             // Add the interface connector to module
             deviceHighLevelHelper.AddConnector(hardwareItem, interfaceConnector);
         }

@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPCI6731_2430CatalogItem), AccessModifier= CatalogAccessModifier.HideFromSystemSpecificationEditor)]
     [PartMetadata("LicenseIdentifier", new string[]{ "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     [WithHardwareIdentifierMetadata(1, 4243, 9264)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     public class NIPCI6731_2430CatalogItem : ICatalogItemExport<AOSeriesPCIModuleKind>
     {
         ///<summary>Export catalog item definition for NIPCI6731_2430 to catalog.</summary>
@@ -58,7 +58,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPCI4474_2470CatalogItem), AccessModifier= CatalogAccessModifier.PublicIVINames)]
     [PartMetadata("LicenseIdentifier", new string[]{ "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     [WithHardwareIdentifierMetadata(1, 4243, 9328)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     public class NIPCI4474_2470CatalogItem : ICatalogItemExport<DSAPCIModuleKind>
     {
         ///<summary>Export catalog item definition for NIPCI4474_2470 to catalog.</summary>
@@ -84,7 +84,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPCI4474_2520CatalogItem), AccessModifier= CatalogAccessModifier.HideFromSystemSpecificationEditor)]
     [PartMetadata("LicenseIdentifier", new string[]{ "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     [WithHardwareIdentifierMetadata(1, 4243, 9504)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     public class NIPCI4474_2520CatalogItem : ICatalogItemExport<DSAPCIModuleKind>
     {
         ///<summary>Export catalog item definition for NIPCI4474_2520 to catalog.</summary>
@@ -109,7 +109,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPCI6123_27A0CatalogItem), AccessModifier= CatalogAccessModifier.HideFromSystemSpecificationEditor)]
     [PartMetadata("LicenseIdentifier", new string[]{ "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     [WithHardwareIdentifierMetadata(1, 4243, 10144)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     public class NIPCI6123_27A0CatalogItem : ICatalogItemExport<SSeriesPCIModuleKind>
     {
         ///<summary>Export catalog item definition for NIPCI6123_27A0 to catalog.</summary>
@@ -143,7 +143,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPXI6123_27B0CatalogItem), AccessModifier= CatalogAccessModifier.HideFromSystemSpecificationEditor)]
     [PartMetadata("LicenseIdentifier", new string[]{"{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     [WithHardwareIdentifierMetadata(1, 4243, 10160)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
     public class NIPXI6123_27B0CatalogItem : ICatalogItemExport<SSeriesPXIModuleKind>
     {
@@ -186,7 +186,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPXI4461_28A0CatalogItem), AccessModifier= CatalogAccessModifier.PublicIVINames)]
     [PartMetadata("LicenseIdentifier", new string[]{ "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     [WithHardwareIdentifierMetadata(1, 4243, 10400)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
     public class NIPXI4461_28A0CatalogItem : ICatalogItemExport<DSAPXIModuleKind>
     {

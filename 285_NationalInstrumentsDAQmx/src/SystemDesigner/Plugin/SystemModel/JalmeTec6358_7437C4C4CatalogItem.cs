@@ -6,7 +6,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	using NationalInstruments.SourceModel.Persistence;
 	using NationalInstruments.SoftFrontPanel.SystemModel;
 	using NationalInstruments.SourceModel.Envoys;
-	using NationalInstruments.Sds.SystemModel;
 	using NationalInstruments.SystemModel;
 	using NationalInstruments.SystemManagement;
 	using NationalInstruments.Pxi.SystemModel;
@@ -17,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// </summary>
 	[PartMetadata("LicenseIdentifier", new string[] {"{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
 	[ExportItemToCatalog(typeof(JalmeTec6358_7437C4C4CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-	[WithHardwareIdentifierMetadata((ushort)1, (ushort)4243, (uint)1949811908)]
+	[WithHardwareIdentifierMetadata((ushort)1, (ushort)4243, 1949811908)]
 	[WithHardwareDetectionMetadata(HardwareDetection.Auto)]
 	[WithModuleMetadata(typeof (PxiePeripheralConnectorCatalogItem), 1, 0)]
 	public class JalmeTec6358_7437C4C4CatalogItem : ICatalogItemExport<XSeriesPXIeModuleKind>
@@ -60,8 +59,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// DigitalPowerUpStateLines, and entry n gives the state of line n in that list.
 			builder.SetValue(root, DAQmxSymbols.DigitalPowerUpStates, new[] { DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate });
 			builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
-			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int) ResetMode.ExternalPin);
-			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int) SelfTestModes.EepromChecksum);
+			builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
 			builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
 			moduleHelper.AddModuleConnector(root, new SlotConnectorInfo("PXIe", XName.Get("PxiePeripheralConnector", "http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel")));
 			// Two accessory slots, Connector0 at index 0 and Connector1 at index 1, each with its

@@ -12,7 +12,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	using NationalInstruments.SourceModel.Persistence;
 	using NationalInstruments.SystemModel;
 	using NationalInstruments.SystemManagement;
-	using NationalInstruments.Configuration;
 	using NationalInstruments.Pxi.SystemModel;
 	using System.Collections.Generic;
 	using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
@@ -23,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// </summary>
 	[PartMetadata("LicenseIdentifier", new[] {"{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
 	[ExportItemToCatalog(typeof(JalmeTec6361_7432C4C4CatalogItem), AccessModifier = CatalogAccessModifier.None)]
-	[WithHardwareIdentifierMetadata(SourceType.Pci, 0x1093, 0x7432C4C4)]
+	[WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 0x1093, 0x7432C4C4)]
 	[WithHardwareDetectionMetadata(HardwareDetection.None)]
 	[WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
 	public class JalmeTec6361_7432C4C4CatalogItem : ICatalogItemExport<XSeriesPXIeModuleKind>

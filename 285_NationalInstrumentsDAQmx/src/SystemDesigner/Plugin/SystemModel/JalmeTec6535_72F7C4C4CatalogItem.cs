@@ -21,7 +21,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Defines the public qualified name for this item.
         /// </summary>
-        public static readonly XName Name = XName.Get("JalmeTec6535_72F7C4C4", XmlConstants.Namespace);
+        public static readonly XName Name = XName.Get("JalmeTec6535_72F7C4C4", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Implements the CatalogItem.Build method to model this item.

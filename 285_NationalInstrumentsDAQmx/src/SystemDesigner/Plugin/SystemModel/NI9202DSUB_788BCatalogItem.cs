@@ -6,13 +6,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Validation;
 using NationalInstruments.DataManagement;
 using NI9202DSUB_788B = NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.CatalogItemModel.NI9202DSUB_788B;
 
-using DigitalPowerUpStatesEnum = NationalInstruments.DAQmx.SoftFrontPanel.TaskModel.DigitalPowerUpStates;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using DAQmxSymbols = NationalInstruments.DAQmx.SystemModel.DAQmxSymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -41,7 +38,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // after ai1), not numeric order; consumers showing this list keep that order.
             builder.SetValue(root, DAQmxSymbols.AIChannels, new string[] { "ai0", "ai1", "ai10", "ai11", "ai12", "ai13", "ai14", "ai15", "ai2", "ai3", "ai4", "ai5", "ai6", "ai7", "ai8", "ai9"});
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.SelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 
             builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.DisableAndRestoreSensors);
 

@@ -6,7 +6,6 @@ using NationalInstruments.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.Desktop.SystemDesign;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -19,7 +18,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(NI9216DSUB_77F9CatalogItem), AccessModifier = CatalogAccessModifier.FeatureToggle)]
-    [WithHardwareIdentifierMetadata(DeviceBusLogicalClass.CompactDAQ, 4243, 30713)]
+    [WithHardwareIdentifierMetadata(9, 4243, 30713)]
     [WithHardwareDetectionMetadata(HardwareDetection.Specific)]
     [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
 
@@ -45,10 +44,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue< IReadOnlyList<string>>(accessory, DAQmxSymbols.AIChannels, new string[] { @"ai0", @"ai1", @"ai2", @"ai3", @"ai4", @"ai5", @"ai6", @"ai7" });
 
             //DAQmx -- resource reset is supported for chassis attached cDAQ modules
-            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupport.All);
+            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 
             // DAQmx self-test & self-cal
-            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.SelfTest);
+            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             // Self-test is advertised but self-calibration is not, so only the self-test action
             // should be offered for this module.
             builder.SetValue<bool>(accessory, DiscoverySymbols.SupportsSelfCalibration, false);

@@ -6,7 +6,6 @@ using NationalInstruments.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.Desktop.SystemDesign;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -17,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(NI9224_780FCatalogItem), AccessModifier = CatalogAccessModifier.FeatureToggle)]
-    [WithHardwareIdentifierMetadata(DeviceBusLogicalClass.CompactDAQ, 4243, 30735)]
+    [WithHardwareIdentifierMetadata(9, 4243, 30735)]
     [WithHardwareDetectionMetadata(HardwareDetection.Specific)]
     [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
 
@@ -41,10 +40,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue< IReadOnlyList<string>>(accessory, DAQmxSymbols.AIChannels, new string[] { @"ai0", @"ai1", @"ai2", @"ai3", @"ai4", @"ai5", @"ai6", @"ai7" });
 
             //DAQmx -- resource reset is supported for chassis attached cDAQ modules
-            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupport.All);
+            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 
             // DAQmx self-test & self-cal
-            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.SelfTest);
+            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             // Self-test is on and self-calibration is off.
             builder.SetValue<bool>(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
 
@@ -61,7 +60,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(NI9228_7810CatalogItem), AccessModifier = CatalogAccessModifier.FeatureToggle)]
-    [WithHardwareIdentifierMetadata(DeviceBusLogicalClass.CompactDAQ, 4243, 30736)]
+    [WithHardwareIdentifierMetadata(9, 4243, 30736)]
     [WithHardwareDetectionMetadata(HardwareDetection.Specific)]
     [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
 
@@ -84,10 +83,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue< IReadOnlyList<string>>(accessory, DAQmxSymbols.AIChannels, new string[] { @"ai0", @"ai1", @"ai2", @"ai3", @"ai4", @"ai5", @"ai6", @"ai7" });
 
             //DAQmx -- resource reset is supported for chassis attached cDAQ modules
-            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupport.All);
+            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 
             // DAQmx self-test & self-cal
-            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.SelfTest);
+            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is off while self-test stays enabled.
             builder.SetValue<bool>(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.SystemModel;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
@@ -18,7 +17,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                                                "{D040593E-F184-4AE5-9FEF-C98560B096D8}",
                                                "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 	[ExportItemToCatalog(typeof(NI9226DSUB_77FACatalogItem), AccessModifier = CatalogAccessModifier.FeatureToggle)]
-	[WithHardwareIdentifierMetadata(DeviceBusLogicalClass.CompactDAQ, 4243, 30714)]
+	[WithHardwareIdentifierMetadata(9, 4243, 30714)]
 	[WithHardwareDetectionMetadata(HardwareDetection.Specific)]
 	[WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
 	
@@ -44,10 +43,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue< IReadOnlyList<string>>(accessory, DAQmxSymbols.AIChannels, new string[] {@"ai0",@"ai1",@"ai2",@"ai3",@"ai4",@"ai5",@"ai6",@"ai7"});
 			
 			//DAQmx -- resource reset is supported for chassis attached cDAQ modules
-			builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupport.All);
+			builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 			
 			// DAQmx self-test & self-cal
-			builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.SelfTest);
+			builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
 			// Self-calibration is reported as unsupported even though self-test is enabled.
 			builder.SetValue<bool>(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
 			

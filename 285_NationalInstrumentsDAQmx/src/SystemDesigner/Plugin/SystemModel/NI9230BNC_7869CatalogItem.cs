@@ -6,13 +6,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Validation;
 using NationalInstruments.DataManagement;
 using NI9230BNC_7869 = NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.CatalogItemModel.NI9230BNC_7869;
 
-using DigitalPowerUpStatesEnum = NationalInstruments.DAQmx.SoftFrontPanel.TaskModel.DigitalPowerUpStates;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using DAQmxSymbols = NationalInstruments.DAQmx.SystemModel.DAQmxSymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -45,7 +42,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // The enum is stored as a plain int, so the symbol holds the numeric value rather than
             // the enum type.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.SelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 
             builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.DisableAndRestoreSensors);
 

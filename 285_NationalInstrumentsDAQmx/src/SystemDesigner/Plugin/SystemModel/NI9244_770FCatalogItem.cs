@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		typeof(NI9244_770FCatalogItem),
 		AccessModifier = CatalogAccessModifier.Public )]
 	[WithHardwareIdentifierMetadata(9, 4243, 0x770F )]
-	[PartMetadata(NationalInstruments.SourceModel.WellKnownPartMetadata.LicenseIdentifier,
+	[PartMetadata("LicenseIdentifier",
 		new[]
 		{
 		    "{9C23D3B6-4526-4651-9815-13ED5BB616EB}",

@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design.Plugin;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
@@ -20,7 +19,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         })]
     [ExportItemToCatalog(typeof(NI9264DSUB_7494CatalogItem))]
     [WithHardwareIdentifierMetadata(9, 4243, 29844)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
     public class NI9264DSUB_7494CatalogItem : ICatalogItemExport<CompactDAQModuleKind>
     {

@@ -11,9 +11,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Describes how to create a NI9266DSUB_79FD module catalog item
     /// </summary>
     [NationalInstruments.SourceModel.ExportItemToCatalog(typeof(NI9266DSUB_79FDCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [NationalInstruments.SystemModel.WithHardwareIdentifier(9, 4243, 31229)]
+    [NationalInstruments.SystemModel.WithHardwareIdentifierMetadata(9, 4243, 31229)]
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
-    [NationalInstruments.SystemManagement.WithHardwareDetection(HardwareDetection.NotSupported)]
+    [NationalInstruments.SystemManagement.WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
     public class NI9266DSUB_79FDCatalogItem : ICatalogItemExport<CompactDAQModuleKind>
     {

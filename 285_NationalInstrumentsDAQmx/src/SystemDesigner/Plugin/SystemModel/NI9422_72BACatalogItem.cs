@@ -20,7 +20,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Xml data that corresponds with this catalog item
         /// </summary>
-        public static readonly XName Name = Schema.XNameForPlugin("NI9422_72BA");
+        public static readonly XName Name = XName.Get("NI9422_72BA", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         // Builds the catalog entry. It creates the root first, because every later value and the
         // slot connector are attached to that root.
@@ -32,7 +32,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The third argument must stay equal to the text passed to XNameForPlugin for Name, so
             // that the built entry matches this item's XML name.
             var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule,
-                "NI9422_72BA", null, nationalInstrumentsVisa: 1);
+                "NI9422_72BA", null, numberOfSlotsTaken: 1);
 
             // sets the supported soft front panels for this navigator product
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.DigitalInput" });
@@ -45,15 +45,15 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Reset and self-test modes are stored as int values cast from their enums, so readers
             // must cast them back to the same enum types.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Simple);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)TestMode.Simple);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             // Self-calibration is declared unsupported, so discovery should not offer it for this
             // module.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
             // The connector type "cSeries" and the target name must match what the chassis
             // definition offers, or this module cannot be placed in a slot. Every item in this
             // file uses the same pair.
-            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", Schema.XNameForPlugin("CompactDAQDefinition")));
+            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)));
         }
     }
 
@@ -70,7 +70,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Xml data that corresponds with this catalog item
         /// </summary>
-        public static readonly XName Name = Schema.XNameForPlugin("NI9423_72BB");
+        public static readonly XName Name = XName.Get("NI9423_72BB", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         // Builds the same structure as the 72BA item, with its own module name and hardware
         // identifier.
@@ -78,7 +78,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         {
             var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             // The module name must stay equal to the one used for Name above.
-            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule, "NI9423_72BB", null, nationalInstrumentsVisa: 1);
+            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule, "NI9423_72BB", null, numberOfSlotsTaken: 1);
 
             // sets the supported soft front panels for this navigator product
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.DigitalInput" });
@@ -87,10 +87,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.DILines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7" });
             builder.SetValue(root, DAQmxSymbols.DIPorts, new[] { "port0" });
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Simple);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)TestMode.Simple);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
-            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", Schema.XNameForPlugin("CompactDAQDefinition")));
+            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)));
         }
     }
 
@@ -107,14 +107,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Xml data that corresponds with this catalog item
         /// </summary>
-        public static readonly XName Name = Schema.XNameForPlugin("NI9435_72BC");
+        public static readonly XName Name = XName.Get("NI9435_72BC", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         // Builds the same structure as the other input items, but with four input lines instead of
         // eight.
         public void Build(ICatalogItemBuilder builder)
         {
             var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
-            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule, "NI9435_72BC", null, nationalInstrumentsVisa: 1);
+            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule, "NI9435_72BC", null, numberOfSlotsTaken: 1);
 
             // sets the supported soft front panels for this navigator product
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.DigitalInput" });
@@ -125,10 +125,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.DILines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3" });
             builder.SetValue(root, DAQmxSymbols.DIPorts, new[] { "port0" });
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Simple);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)TestMode.Simple);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
-            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", Schema.XNameForPlugin("CompactDAQDefinition")));
+            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)));
         }
     }
 
@@ -145,14 +145,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Xml data that corresponds with this catalog item
         /// </summary>
-        public static readonly XName Name = Schema.XNameForPlugin("NI9474_72BD");
+        public static readonly XName Name = XName.Get("NI9474_72BD", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         // Builds an output-only entry: it sets counter output channels and output lines/ports, and
         // no input symbols.
         public void Build(ICatalogItemBuilder builder)
         {
             var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
-            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule, "NI9474_72BD", null, nationalInstrumentsVisa: 1);
+            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule, "NI9474_72BD", null, numberOfSlotsTaken: 1);
 
             // sets the supported soft front panels for this navigator product
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalOutput" });
@@ -164,10 +164,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.DOLines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7" });
             builder.SetValue(root, DAQmxSymbols.DOPorts, new[] { "port0" });
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Simple);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)TestMode.Simple);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
-            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", Schema.XNameForPlugin("CompactDAQDefinition")));
+            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)));
         }
     }
 
@@ -184,7 +184,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Xml data that corresponds with this catalog item
         /// </summary>
-        public static readonly XName Name = Schema.XNameForPlugin("NI9485_72BE");
+        public static readonly XName Name = XName.Get("NI9485_72BE", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         // Builds an output-only entry with the relay output description instead of the digital
         // module description.
@@ -192,7 +192,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         {
             var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             // This is the only item in this file that uses the relay output module string.
-            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesRelayOutputModule, "NI9485_72BE", null, nationalInstrumentsVisa: 1);
+            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesRelayOutputModule, "NI9485_72BE", null, numberOfSlotsTaken: 1);
 
             // sets the supported soft front panels for this navigator product
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalOutput" });
@@ -203,10 +203,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DAQmxSymbols.DOLines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7" });
             builder.SetValue(root, DAQmxSymbols.DOPorts, new[] { "port0" });
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Simple);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)TestMode.Simple);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
-            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", Schema.XNameForPlugin("CompactDAQDefinition")));
+            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)));
         }
     }
 
@@ -223,14 +223,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Xml data that corresponds with this catalog item
         /// </summary>
-        public static readonly XName Name = Schema.XNameForPlugin("NI9403_72BF");
+        public static readonly XName Name = XName.Get("NI9403_72BF", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         // Builds the only entry here that sets both input and output lines on the same port, and
         // it registers no counter channels.
         public void Build(ICatalogItemBuilder builder)
         {
             var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
-            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule, "NI9403_72BF", null, nationalInstrumentsVisa: 1);
+            var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule, "NI9403_72BF", null, numberOfSlotsTaken: 1);
 
             // sets the supported soft front panels for this navigator product
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput" });
@@ -248,10 +248,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Reset, self-test and calibration values are the same across every item in this file.
             // Change them together unless a module needs to differ.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Simple);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)TestMode.Simple);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
-            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", Schema.XNameForPlugin("CompactDAQDefinition")));
+            helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)));
         }
     }
 }

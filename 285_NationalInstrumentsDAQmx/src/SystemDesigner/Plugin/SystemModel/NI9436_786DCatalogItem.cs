@@ -6,13 +6,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Validation;
 using NationalInstruments.DataManagement;
 using NI9436_786D = NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.CatalogItemModel.NI9436_786D;
 
-using DigitalPowerUpStatesEnum = NationalInstruments.DAQmx.SoftFrontPanel.TaskModel.DigitalPowerUpStates;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using DAQmxSymbols = NationalInstruments.DAQmx.SystemModel.DAQmxSymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -49,7 +46,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Only port0 is listed, matching the single port used by every line above.
             builder.SetValue(root, DAQmxSymbols.DIPorts, new string[] { "port0"});
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.SelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 
             builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.DisableAndRestoreSensors);
 

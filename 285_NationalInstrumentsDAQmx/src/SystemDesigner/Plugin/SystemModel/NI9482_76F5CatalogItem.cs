@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		typeof(NI9482_76F5CatalogItem),
 		AccessModifier = CatalogAccessModifier.Public )]
 	[WithHardwareIdentifierMetadata(9, 4243, 0x76F5 )]
-	[PartMetadata(NationalInstruments.SourceModel.WellKnownPartMetadata.LicenseIdentifier,
+	[PartMetadata("LicenseIdentifier",
 		new[]
 		{
 		    "{9C23D3B6-4526-4651-9815-13ED5BB616EB}",

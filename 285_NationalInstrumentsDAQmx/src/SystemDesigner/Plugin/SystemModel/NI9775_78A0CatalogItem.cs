@@ -6,13 +6,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Validation;
 using NationalInstruments.DataManagement;
 using NI9775_78A0 = NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.CatalogItemModel.NI9775_78A0;
 
-using DigitalPowerUpStatesEnum = NationalInstruments.DAQmx.SoftFrontPanel.TaskModel.DigitalPowerUpStates;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using DAQmxSymbols = NationalInstruments.DAQmx.SystemModel.DAQmxSymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -40,7 +37,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Four analog input channels, ai0 to ai3.
             builder.SetValue(root, DAQmxSymbols.AIChannels, new string[] { "ai0", "ai1", "ai2", "ai3"});
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.SelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 
             builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.DisableAndRestoreSensors);
 

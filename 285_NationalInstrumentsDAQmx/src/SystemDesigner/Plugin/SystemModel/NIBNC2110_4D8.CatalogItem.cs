@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -31,29 +30,29 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Unlike that entry, it sets no CJC symbols. The identifier is null, and the class
             // attribute carries (13, 4243, 1240).
             var modelRoot = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(
-                kind: DAQAccessoryKind.Name,
-                label: LocalizedStrings.DAQAccessory,
-                hardwareName: "NIBNC2110_4D8",
-                hardwareIdentifier: null);
+                DAQAccessoryKind.Name,
+                LocalizedStrings.DAQAccessory,
+                "NIBNC2110_4D8",
+                identifier: null);
 
 
             // The reset mode value is 0, which matches the other accessories.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedResetModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedResetModes,
+			    0);
 
             // The self-test mode value is 0, the same as the reset mode value.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedSelfTestModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedSelfTestModes,
+			    0);
 
             // Self-calibration is false, the same as in every entry.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportsSelfCalibration,
-			    value: false);
+			    modelRoot,
+			    DiscoverySymbols.SupportsSelfCalibration,
+			    false);
         }
     }
 }

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -31,29 +30,29 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // 1255 use "Base 68-Pin BNC". The identifier is null, and the class attribute supplies
             // (13, 4243, 1239).
             var modelRoot = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(
-                kind: DAQAccessoryKind.Name,
-                label: LocalizedStrings.DAQAccessory,
-                hardwareName: "NIBNC2111_4D7",
-                hardwareIdentifier: null);
+                DAQAccessoryKind.Name,
+                LocalizedStrings.DAQAccessory,
+                "NIBNC2111_4D7",
+                identifier: null);
 
 
             // The reset mode value is 0, the same as in the other accessory entries.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedResetModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedResetModes,
+			    0);
 
             // The self-test mode value is 0, the same as the reset mode value above.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedSelfTestModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedSelfTestModes,
+			    0);
 
             // Self-calibration is stored as false, as it is for every entry.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportsSelfCalibration,
-			    value: false);
+			    modelRoot,
+			    DiscoverySymbols.SupportsSelfCalibration,
+			    false);
         }
     }
 }

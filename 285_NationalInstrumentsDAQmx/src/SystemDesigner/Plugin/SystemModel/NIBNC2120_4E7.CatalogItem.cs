@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -31,44 +30,44 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // creating the root and setting the capability values. The identifier is null, and the
             // class attribute carries (13, 4243, 1255).
             var modelRoot = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(
-                kind: DAQAccessoryKind.Name,
-                label: LocalizedStrings.DAQAccessory,
-                hardwareName: "NIBNC2120_4E7",
-                hardwareIdentifier: null);
+                DAQAccessoryKind.Name,
+                LocalizedStrings.DAQAccessory,
+                "NIBNC2120_4E7",
+                identifier: null);
 
             // The CJC sensor starts out disabled even though the next value records that one is
             // present. The two symbols are kept separate so that a sensor can be present without
             // being in use.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DAQmxSymbols.AccessoryCJCSensorEnabled,
-			    value: false);
+			    modelRoot,
+			    DAQmxSymbols.AccessoryCJCSensorEnabled,
+			    false);
 
             // Presence of the CJC sensor is stored as true. Another entry shares this accessory
             // string without setting this symbol, so presence is set per entry and does not follow
             // from the accessory type.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DAQmxSymbols.AccessoryHasCJCSensor,
-			    value: true);
+			    modelRoot,
+			    DAQmxSymbols.AccessoryHasCJCSensor,
+			    true);
 
             // The reset mode value is 0, the same as on the other accessories.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedResetModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedResetModes,
+			    0);
 
             // The self-test mode value is 0, the same as the reset mode value.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedSelfTestModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedSelfTestModes,
+			    0);
 
             // Self-calibration is false, the same as in every entry.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportsSelfCalibration,
-			    value: false);
+			    modelRoot,
+			    DiscoverySymbols.SupportsSelfCalibration,
+			    false);
         }
     }
 }

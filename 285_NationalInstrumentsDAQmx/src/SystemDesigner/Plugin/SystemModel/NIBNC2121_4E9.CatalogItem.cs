@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -31,29 +30,29 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // BNC entry. The identifier is null, and the class attribute supplies (13, 4243,
             // 1257).
             var modelRoot = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(
-                kind: DAQAccessoryKind.Name,
-                label: LocalizedStrings.DAQAccessory,
-                hardwareName: "NIBNC2121_4E9",
-                hardwareIdentifier: null);
+                DAQAccessoryKind.Name,
+                LocalizedStrings.DAQAccessory,
+                "NIBNC2121_4E9",
+                identifier: null);
 
 
             // The reset mode value is 0, the same as for the other accessories.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedResetModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedResetModes,
+			    0);
 
             // The self-test mode value is 0, the same as the reset mode value.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedSelfTestModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedSelfTestModes,
+			    0);
 
             // Self-calibration is false, as in every entry.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportsSelfCalibration,
-			    value: false);
+			    modelRoot,
+			    DiscoverySymbols.SupportsSelfCalibration,
+			    false);
         }
     }
 }

@@ -11,9 +11,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Describes how to create a NIFD11601_7A06 module catalog item
     /// </summary>
     [NationalInstruments.SourceModel.ExportItemToCatalog(typeof(NIFD11601_7A06CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
-    [NationalInstruments.SystemModel.WithHardwareIdentifier(9, 4243, 31238)]
+    [NationalInstruments.SystemModel.WithHardwareIdentifierMetadata(9, 4243, 31238)]
     [PartMetadata("LicenseIdentifier", new[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
-    [NationalInstruments.SystemManagement.WithHardwareDetection(HardwareDetection.NotSupported)]
+    [NationalInstruments.SystemManagement.WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]
     [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
     public class NIFD11601_7A06CatalogItem : ICatalogItemExport<FieldDAQBankKind>
     {

@@ -14,9 +14,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Describes how to create a NIFD11601_7A07 device catalog item
     /// </summary>
     [NationalInstruments.SourceModel.ExportItemToCatalog(typeof(NIFD11601_7A07CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [NationalInstruments.SystemModel.WithHardwareIdentifier(6, 14627, 31239)]
+    [NationalInstruments.SystemModel.WithHardwareIdentifierMetadata(6, 14627, 31239)]
     [PartMetadata("LicenseIdentifier", new[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
-    [NationalInstruments.SystemManagement.WithHardwareDetection(HardwareDetection.NotSupported)]    
+    [NationalInstruments.SystemManagement.WithHardwareDetectionMetadata(HardwareDetection.NotSupported)]    
     public class NIFD11601_7A07CatalogItem : ICatalogItemExport<FieldDAQDeviceKind>
     {
         /// <summary>

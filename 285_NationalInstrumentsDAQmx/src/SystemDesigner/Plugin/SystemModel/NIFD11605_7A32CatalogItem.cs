@@ -20,7 +20,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		/// <summary>
 		/// Defines the public qualified name for this item.
 		/// </summary>
-		public static readonly XName Name = XName.Get("NIFD11605_7A32", XmlConstants.Namespace);
+		public static readonly XName Name = XName.Get("NIFD11605_7A32", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
 		/// <summary>
 		/// Implements the CatalogItem.Build method to model this item.
@@ -46,7 +46,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 			//Configure network interface
 			var networkInterface = builder.GetHighLevelHelper<INetworkInterfaceHighLevelHelper>()
-				.AddNetworkInterface(deviceRoot, null, ConnectorDirection.Output);
+				.AddNetworkInterface(deviceRoot, null, ConnectorDirection.Out);
 			// The network interface is modelled as output-only and its settings cannot be edited
 			// from the designer.
 			builder.SetValue(networkInterface, NetworkConfigurationSymbols.SupportsConfiguration, false);
@@ -55,13 +55,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			List<SlotConnectorInfo> outConnectorList = new List<SlotConnectorInfo>();
 			// This connector type must match the one the bank item declares with
 			// AddModuleConnector, or the bank cannot fit this slot.
-			outConnectorList.Add(new SlotConnectorInfo("Slot1Connector", "{" + XmlConstants.Namespace + "}CompactDAQDefinition"));
+			outConnectorList.Add(new SlotConnectorInfo("Slot1Connector", "{" + DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName + "}CompactDAQDefinition"));
 			// The name "Slot1" is looked up again by First below; renaming it here alone makes
 			// First throw InvalidOperationException.
 			highLevelHelper.AddSlot(deviceRoot, "Slot1", 1, outConnectorList);
 
 			//This creates the bank to be inserted into the slot.
-			var module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11605_7A33", XmlConstants.Namespace), null);
+			var module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11605_7A33", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName), null);
 
 			//This inserts the backing model into this empty slot.
 			var slot1 = deviceRoot.Subprocesses.First(p => p.Name == "Slot1");
@@ -78,12 +78,12 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			List<SlotConnectorInfo> outConnectorList2 = new List<SlotConnectorInfo>();
 			// This needs the same connector type as the first slot so the same bank item can fill
 			// it.
-			outConnectorList2.Add(new SlotConnectorInfo("Slot2Connector", "{" + XmlConstants.Namespace + "}CompactDAQDefinition"));
+			outConnectorList2.Add(new SlotConnectorInfo("Slot2Connector", "{" + DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName + "}CompactDAQDefinition"));
 			// "Slot2" must match the lookup below, and its index 2 follows Slot1's index 1.
 			highLevelHelper.AddSlot(deviceRoot, "Slot2", 2, outConnectorList2);
 
 			//This creates the bank to be inserted into the slot.
-			var module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11605_7A33", XmlConstants.Namespace), null);
+			var module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11605_7A33", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName), null);
 
 			//This inserts the backing model into this empty slot.
 			var slot2 = deviceRoot.Subprocesses.First(p => p.Name == "Slot2");

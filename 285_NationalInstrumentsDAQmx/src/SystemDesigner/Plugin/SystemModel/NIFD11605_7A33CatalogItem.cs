@@ -21,7 +21,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		/// <summary>
 		/// Defines the public qualified name for this item.
 		/// </summary>
-		public static readonly XName Name = XName.Get("NIFD11605_7A33", XmlConstants.Namespace);
+		public static readonly XName Name = XName.Get("NIFD11605_7A33", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
 		/// <summary>
 		/// Implements the CatalogItem.Build method to model this item.
@@ -54,7 +54,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue(bankProcess, DiscoverySymbols.SupportsSelfCalibration, false);
 
             //Add the module connector
-			highLevelHelper.AddModuleConnector(bankProcess, new SlotConnectorInfo("cSeries", "{" + XmlConstants.Namespace + "}CompactDAQDefinition"));
+			highLevelHelper.AddModuleConnector(bankProcess, new SlotConnectorInfo("cSeries", "{" + DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName + "}CompactDAQDefinition"));
 		}
 	}
 }

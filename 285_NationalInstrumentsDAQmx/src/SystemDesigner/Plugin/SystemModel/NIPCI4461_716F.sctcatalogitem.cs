@@ -5,8 +5,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 
-using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.SourceModel;
-using NationalInstruments.SoftFrontPanel.SystemModel.SourceModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -16,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         "{9C23D3B6-4526-4651-9815-13ED5BB616EB}",
         "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"
     })]
-    [WithHardwareIdentifierMetadata(HardwareIdentifierType.Pci, 4243, 29039)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 4243, 29039)]
     [WithHardwareDetectionMetadata(HardwareDetection.ByDefault)]
     public class NIPCI4461_716FCatalogItem : ICatalogItemExport<DSAPCIModuleKind>
     {
@@ -52,7 +50,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             });
             // Reset, self-test and self-calibration settings match the multifunction cards, with
             // the modes stored as ints.
-            builder.SetValue(daqCardRoot, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Reset);
+            builder.SetValue(daqCardRoot, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
             builder.SetValue(daqCardRoot, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.SelfTest);
             builder.SetValue(daqCardRoot, DiscoverySymbols.SupportsSelfCalibration, true);
         }

@@ -8,16 +8,12 @@ using NationalInstruments.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Design;
-using NationalInstruments.SystemModel.Design;
-using NationalInstruments.SystemModel.Design.DefaultSlotConfigurations;
 using NationalInstruments.SystemManagement;
 
 
 using NationalInstruments.SoftFrontPanel.SystemModel;
 
 
-using NationalInstruments.SystemDesigner;
 
 
 
@@ -98,7 +94,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             ((IPropertyValueSetter)builder).SetValue(rootModule, DAQmxSymbols.DIPorts, new[] { "port0" });
             ((IPropertyValueSetter)builder).SetValue(rootModule, DAQmxSymbols.DOLines, new[] { "port0/line0","port0/line1","port0/line2","port0/line3","port0/line4","port0/line5","port0/line6","port0/line7" });
             ((IPropertyValueSetter)builder).SetValue(rootModule, DAQmxSymbols.DOPorts, new[] { "port0" });
-            ((IPropertyValueSetter)builder).SetValue(rootModule, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Defaults);
+            ((IPropertyValueSetter)builder).SetValue(rootModule, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ClearSoftwareSettings);
             ((IPropertyValueSetter)builder).SetValue(rootModule, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.Default);
             ((IPropertyValueSetter)builder).SetValue(rootModule, DiscoverySymbols.SupportsSelfCalibration, true);
             

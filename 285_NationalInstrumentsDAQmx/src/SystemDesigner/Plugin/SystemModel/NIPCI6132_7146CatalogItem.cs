@@ -5,9 +5,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemModel.Persistence;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Editors;
 using System.Xml.Linq;
 using ModuleReplacementInfo = NationalInstruments.SystemModel.ModuleReplacementInfo;
 
@@ -80,7 +78,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(item, DAQmxSymbols.DOLines, new string[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7" });
             builder.SetValue(item, DAQmxSymbols.DOPorts, new string[] { "port0" });
             // Soft reset only, and self-test as the raw value 1.
-            builder.SetValue(item, DiscoverySymbols.SupportedResetModes, (int)ResetModes.Soft);
+            builder.SetValue(item, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
             builder.SetValue(item, DiscoverySymbols.SupportedSelfTestModes, 1);
             // Unlike the digital I/O boards, this device offers self-calibration.
             builder.SetValue(item, DiscoverySymbols.SupportsSelfCalibration, true);

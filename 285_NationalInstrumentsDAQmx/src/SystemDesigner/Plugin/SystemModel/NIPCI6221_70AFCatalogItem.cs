@@ -73,8 +73,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue(module, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 			// The whole ANDValues value is stored as an int, so every mode it contains is marked
 			// as supported.
-			builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)ResetMode.ANDValues);
-			builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.ANDValues);
+			builder.SetValue(module, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+			builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
 			builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, true);
 			
 			// An 'as' cast gives null if the helper does not implement this interface. The next

@@ -2,7 +2,6 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.Utility;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 
@@ -14,8 +13,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPCI6250_70B4CatalogItem), AccessModifier = CatalogAccessModifier.Catalog)]
     [WithLicense("{9C23D3B6-4526-4651-9815-13ED5BB616EB}")] // DAQmx Base
     [WithLicense("{CD798038-1278-4673-8EB9-C9AF2BC8807B}")] // DAQmx Module
-    [WithHardwareDetection(HardwareDetection.Detected)]
-    [WithHardwareIdentifier(NationalInstruments.HardwareIdentification.DeviceFamily.MSeries, 0x1093, 0x70B4)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Detected)]
+    [WithHardwareIdentifierMetadata(NationalInstruments.HardwareIdentification.DeviceFamily.MSeries, 0x1093, 0x70B4)]
     public class NIPCI6250_70B4CatalogItem : ICatalogItemExport<MSeriesPCIModuleKind>
     {
         /// <summary>
@@ -247,7 +246,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(catalogProcess, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The enum is stored as an int. Only ShutDown reset and Internal self-test are
             // offered.
-            builder.SetValue(catalogProcess, DiscoverySymbols.SupportedResetModes, (int)(ResetModes.ShutDown));
+            builder.SetValue(catalogProcess, DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware));
             builder.SetValue(catalogProcess, DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestMode.Internal));
             builder.SetValue(catalogProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 

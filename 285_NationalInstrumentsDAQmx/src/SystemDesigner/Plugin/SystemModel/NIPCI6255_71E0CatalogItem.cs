@@ -5,7 +5,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 

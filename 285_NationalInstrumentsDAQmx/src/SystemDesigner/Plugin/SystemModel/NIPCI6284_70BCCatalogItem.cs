@@ -7,7 +7,6 @@ using System.ComponentModel.Design;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.SoftFrontPanel.ProductSupport;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {

@@ -7,7 +7,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Editors;
 using ModuleReplacementInfo = NationalInstruments.SystemModel.ModuleReplacementInfo;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -136,7 +135,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Marks the power-up line and state lists above as usable for this device.
             builder.SetValue(item, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // Only a soft reset is offered.
-            builder.SetValue(item, DiscoverySymbols.SupportedResetModes, (int)ResetModes.Soft);
+            builder.SetValue(item, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
             // The self-test mode is given as a raw 1, not as a named enum value like the reset
             // mode above.
             builder.SetValue(item, DiscoverySymbols.SupportedSelfTestModes, 1);

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Plugin;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 
@@ -31,7 +30,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 			// The PCI variant has no WithModuleMetadata attribute and no module connector, unlike
 			// the PXI counter/timer entry with the same channels.
-			var process = moduleHelper.CreateRoot(TIOSeriesPCIModuleKind.Name, LocalizedStrings.CounterTimerDevice, physicalName: "NIPCI6624_1E30", identifier: null, userRemovability: 1);
+			var process = moduleHelper.CreateRoot(TIOSeriesPCIModuleKind.Name, LocalizedStrings.CounterTimerDevice, "NIPCI6624_1E30", identifier: null, numberOfSlotsTaken: 1);
 
 			// CounterInput is listed twice and CounterOutput once, the same pattern as the other
 			// boards in this catalog.
@@ -75,7 +74,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			moduleHelper.AddAccessorySlot(process, "Connector0", 0, new[]
 			{
 				"100-Pin TIO"
-			}, userFriendlyNameFormat: LocalizedStrings.Connector0);
+			}, LocalizedStrings.Connector0);
 		}
 	}
 }

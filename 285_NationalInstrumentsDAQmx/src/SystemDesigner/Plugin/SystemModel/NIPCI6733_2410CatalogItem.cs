@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Plugin;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 
@@ -31,7 +30,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 			// Created under the analog output PCI kind; no module connector is added afterwards
 			// because the PCI variant has no chassis slot.
-			var process = moduleHelper.CreateRoot(AOSeriesPCIModuleKind.Name, LocalizedStrings.AnalogOutputDevice, physicalName: "NIPCI6733_2410", identifier: null, userRemovability: 1);
+			var process = moduleHelper.CreateRoot(AOSeriesPCIModuleKind.Name, LocalizedStrings.AnalogOutputDevice, "NIPCI6733_2410", identifier: null, numberOfSlotsTaken: 1);
 
 			// AnalogOutput replaces AnalogInput from the multifunction board; the counter and
 			// digital panels are the same.
@@ -110,7 +109,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			{
 				"68-Pin TB",
 				"Base 68-Pin BNC"
-			}, userFriendlyNameFormat: LocalizedStrings.Connector0);
+			}, LocalizedStrings.Connector0);
 		}
 	}
 }

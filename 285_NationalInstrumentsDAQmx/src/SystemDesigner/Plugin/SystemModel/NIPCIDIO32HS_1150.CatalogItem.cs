@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -30,26 +29,26 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // attribute uses DetectionModule rather than DetectionModel. Its identifier attribute
             // starts with 1, not 13 as on the accessories, and it carries no accessory metadata.
             var modelRoot = builder.GetHighLevelHelper<IModuleHighLevelHelper>().CreateRoot(
-                kind: DigitalIOPCIModuleKind.Name,
-                label: LocalizedStrings.DigitalIODevice,
-                hardwareName: "NIPCIDIO32HS_1150",
-                hardwareIdentifier: null,
-                moduleSlot: 1);
+                DigitalIOPCIModuleKind.Name,
+                LocalizedStrings.DigitalIODevice,
+                "NIPCIDIO32HS_1150",
+                identifier: null,
+                numberOfSlotsTaken: 1);
 
             // Two soft front panels are declared, digital input and digital output. Both match the
             // DI and DO line and port lists set below.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels,
-			    value: new[] { @"NationalInstruments.InstrumentFramework.DigitalInput", @"NationalInstruments.InstrumentFramework.DigitalOutput" });
+			    modelRoot,
+			    NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels,
+			    new[] { @"NationalInstruments.InstrumentFramework.DigitalInput", @"NationalInstruments.InstrumentFramework.DigitalOutput" });
 
             // There are 36 input lines: ports 0 to 3 have eight lines each (32), and port4 has
             // lines 0 to 3 (4). Every entry must use the "portN/lineM" form so that it falls
             // within a port named in DIPorts.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DAQmxSymbols.DILines,
-			    value: new [] {
+			    modelRoot,
+			    DAQmxSymbols.DILines,
+			    new [] {
 			@"port0/line0",
 			@"port0/line1",
 			@"port0/line2",
@@ -91,9 +90,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Besides the single ports 0 to 5, this list includes the wider names port0_16,
             // port0_32 and port2_16. The order of names here is the same as in DOPorts.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DAQmxSymbols.DIPorts,
-			    value: new [] {
+			    modelRoot,
+			    DAQmxSymbols.DIPorts,
+			    new [] {
 			@"port0",
 			@"port0_16",
 			@"port0_32",
@@ -110,9 +109,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // lines, and the remaining four are port5/line0-3 rather than port4, so the DI and DO
             // line lists differ only in those four entries.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DAQmxSymbols.DOLines,
-			    value: new [] {
+			    modelRoot,
+			    DAQmxSymbols.DOLines,
+			    new [] {
 			@"port0/line0",
 			@"port0/line1",
 			@"port0/line2",
@@ -154,9 +153,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // This list is identical to DIPorts, including port4 and port5, even though the output
             // lines use only port5 of the two.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DAQmxSymbols.DOPorts,
-			    value: new [] {
+			    modelRoot,
+			    DAQmxSymbols.DOPorts,
+			    new [] {
 			@"port0",
 			@"port0_16",
 			@"port0_32",
@@ -171,23 +170,23 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // This is the only entry here that stores a reset mode value of 1. Every accessory
             // stores 0.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedResetModes,
-			    value: 1);
+			    modelRoot,
+			    DiscoverySymbols.SupportedResetModes,
+			    1);
 
             // The self-test mode value is 1, which matches the reset mode value. Every accessory
             // stores 0.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedSelfTestModes,
-			    value: 1);
+			    modelRoot,
+			    DiscoverySymbols.SupportedSelfTestModes,
+			    1);
 
             // Self-calibration is false here as well, even though this board has non-zero reset
             // and self-test values.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportsSelfCalibration,
-			    value: false);
+			    modelRoot,
+			    DiscoverySymbols.SupportsSelfCalibration,
+			    false);
         }
     }
 }

@@ -12,7 +12,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	using NationalInstruments.SourceModel.Persistence;
 	using NationalInstruments.SystemModel;
 	using NationalInstruments.SystemManagement;
-	using NationalInstruments.Configuration;
 	using NationalInstruments.Pxi.SystemModel;
 	using System.Collections.Generic;
 	using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
@@ -23,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// </summary>
 	[PartMetadata("LicenseIdentifier", new[] {"{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
 	[ExportItemToCatalog(typeof(NIPCIe6361_7433C4C4CatalogItem), AccessModifier = CatalogAccessModifier.None)]
-	[WithHardwareIdentifierMetadata(SourceType.Pci, 0x1093, 0x7433C4C4)]
+	[WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 0x1093, 0x7433C4C4)]
 	[WithHardwareDetectionMetadata(HardwareDetection.None)]
 	public class NIPCIe6361_7433C4C4CatalogItem : ICatalogItemExport<XSeriesPCIeModuleKind>
 	{

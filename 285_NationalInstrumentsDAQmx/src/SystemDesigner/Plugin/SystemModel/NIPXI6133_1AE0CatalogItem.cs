@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Plugin;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
@@ -37,7 +36,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// The physical name matches the XML name declared above, and the module kind ties this
 			// entry to the S Series PXI catalog, which is the type argument of the export
 			// interface.
-			var process = moduleHelper.CreateRoot(SSeriesPXIModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, physicalName: "NIPXI6133_1AE0", identifier: null, userRemovability: 1);
+			var process = moduleHelper.CreateRoot(SSeriesPXIModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, "NIPXI6133_1AE0", identifier: null, numberOfSlotsTaken: 1);
 
 			// CounterInput appears twice, once for each counter input channel; removing one
 			// duplicate would change the panel list the tool offers.
@@ -116,7 +115,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 			// Only the accessories in this list can be attached to Connector0; slot index 0 is the
 			// first and only accessory slot on this board.
-			moduleHelper.AddAccessorySlot(process, "Connector0", 0, new List<string>() {"68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16", "TB Requires PXI HD68", "TB Requires SSeries PXI HD68 8AI" }, userFriendlyNameFormat: LocalizedStrings.Connector0);
+			moduleHelper.AddAccessorySlot(process, "Connector0", 0, new List<string>() {"68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16", "TB Requires PXI HD68", "TB Requires SSeries PXI HD68 8AI" }, LocalizedStrings.Connector0);
 		}
 	}
 }

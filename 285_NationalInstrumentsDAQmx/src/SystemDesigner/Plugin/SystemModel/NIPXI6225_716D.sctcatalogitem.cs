@@ -3,12 +3,9 @@ using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Pxi.SystemModel;
-using NationalInstruments.Pxi.SystemModel.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 
-using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.SourceModel;
-using NationalInstruments.SoftFrontPanel.SystemModel.SourceModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -19,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [NationalInstruments.SourceModel.ExportItemToCatalog(typeof(NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.NIPXI6225_716DCatalogItem))]
     [PartMetadata("LicenseIdentifier", new string[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
-    [WithHardwareIdentifierMetadata(HardwareIdentifierType.Pci, 4243, 29037)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 4243, 29037)]
     [WithHardwareDetectionMetadata(HardwareDetection.ByDefault)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
     public class NIPXI6225_716DCatalogItem : ICatalogItemExport<MSeriesPXIModuleKind>
@@ -110,7 +107,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(daqCardRoot, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // Reset, self-test and self-calibration values match the PCI 6225 entry; the modes are
             // stored as ints.
-            builder.SetValue(daqCardRoot, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Reset);
+            builder.SetValue(daqCardRoot, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
             builder.SetValue(daqCardRoot, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.SelfTest);
             builder.SetValue(daqCardRoot, DiscoverySymbols.SupportsSelfCalibration, true);
             // External

@@ -7,7 +7,6 @@ using System.ComponentModel.Design;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.SoftFrontPanel.ProductSupport;
 using NationalInstruments.Pxi.SystemModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel

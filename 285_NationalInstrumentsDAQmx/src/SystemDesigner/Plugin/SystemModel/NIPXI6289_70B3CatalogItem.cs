@@ -3,7 +3,6 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.Utility;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 
@@ -13,10 +12,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Catalog item for the NIPXI-6289 device.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPXI6289_70B3CatalogItem), AccessModifier = CatalogAccessModifier.Catalog)]
-    [WithModule(typeof(PxiHybridConnectorCatalogItem))]
-    [WithHardwareDetection(HardwareDetection.Detected)]
+    [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem))]
+    [WithHardwareDetectionMetadata(HardwareDetection.Detected)]
     [WithLicense("{CD798038-1278-4673-8EB9-C9AF2BC8807B}")] // DAQmx Module
-    [WithHardwareIdentifier(NationalInstruments.HardwareIdentification.DeviceFamily.MSeries, 0x1093, 0x70B3)]
+    [WithHardwareIdentifierMetadata(NationalInstruments.HardwareIdentification.DeviceFamily.MSeries, 0x1093, 0x70B3)]
     public class NIPXI6289_70B3CatalogItem : ICatalogItemExport<MSeriesPXIModuleKind>
     {
         /// <summary>
@@ -386,7 +385,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(catalogProcess, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             // The enum is stored as an int. Only ShutDown is offered for reset, and only Internal
             // for self-test.
-            builder.SetValue(catalogProcess, DiscoverySymbols.SupportedResetModes, (int)(ResetModes.ShutDown));
+            builder.SetValue(catalogProcess, DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware));
             builder.SetValue(catalogProcess, DiscoverySymbols.SupportedSelfTestModes, (int)(SelfTestMode.Internal));
             builder.SetValue(catalogProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 

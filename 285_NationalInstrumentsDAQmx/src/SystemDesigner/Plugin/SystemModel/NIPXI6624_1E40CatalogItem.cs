@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Plugin;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.Pxi.SystemModel;
@@ -33,7 +32,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 			// Apart from the kind, description and physical name, this entry mirrors the PCI-6624
 			// entry, adding the PXI module connector.
-			var process = moduleHelper.CreateRoot(TIOSeriesPXIModuleKind.Name, LocalizedStrings.PXICounterTimerModule, physicalName: "NIPXI6624_1E40", identifier: null, userRemovability: 1);
+			var process = moduleHelper.CreateRoot(TIOSeriesPXIModuleKind.Name, LocalizedStrings.PXICounterTimerModule, "NIPXI6624_1E40", identifier: null, numberOfSlotsTaken: 1);
 
 			// CounterInput is listed twice, matching the other boards' panel lists.
 			builder.SetValue(process, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[]
@@ -76,7 +75,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			moduleHelper.AddAccessorySlot(process, "Connector0", 0, new[]
 			{
 				"100-Pin TIO"
-			}, userFriendlyNameFormat: LocalizedStrings.Connector0);
+			}, LocalizedStrings.Connector0);
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;

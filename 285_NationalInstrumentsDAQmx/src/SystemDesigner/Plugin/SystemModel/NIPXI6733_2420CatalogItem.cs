@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Plugin;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
@@ -33,7 +32,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 			// The kind and description differ from the PCI-6733 entry; the channel sets below are
 			// identical.
-			var process = moduleHelper.CreateRoot(AOSeriesPXIModuleKind.Name, LocalizedStrings.PXIAnalogOutputModule, physicalName: "NIPXI6733_2420", identifier: null, userRemovability: 1);
+			var process = moduleHelper.CreateRoot(AOSeriesPXIModuleKind.Name, LocalizedStrings.PXIAnalogOutputModule, "NIPXI6733_2420", identifier: null, numberOfSlotsTaken: 1);
 
 			// The panel list keeps the duplicate CounterInput, matching the PCI variant.
 			builder.SetValue(process, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[]
@@ -115,7 +114,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				"68-Pin TB",
 				"Base 68-Pin BNC",
 				"TB Requires PXI HD68"
-			}, userFriendlyNameFormat: LocalizedStrings.Connector0);
+			}, LocalizedStrings.Connector0);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 using NationalInstruments.SystemModel;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SoftFrontPanel.SystemModel;
@@ -15,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [PartMetadata("LicenseIdentifier", new[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}",
                                                "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 	[ExportItemToCatalog(typeof(NIRM4302_7809CatalogItem), AccessModifier = CatalogAccessModifier.FeatureToggle)]
-    [WithHardwareIdentifierMetadata(DeviceBusLogicalClass.PXIe, 4243, 30729)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 4243, 30729)]
 	
 	[WithHardwareDetectionMetadata(HardwareDetection.Specific)]
 	
@@ -34,10 +33,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var accessory = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(DAQAccessoryKind.Name, LocalizedStrings.DAQAccessory, "NIRM4302_7809", null);
 
             //DAQmx -- we don't allow resource reset for any accessories
-            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupport.None);
+            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None);
 
             // DAQmx self-test & self-cal
-            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.None);
+            builder.SetValue<int>(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.None);
             // Self-calibration is off, matching the accessory self-test mode of None.
             builder.SetValue<bool>(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
 		}

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
@@ -31,32 +30,32 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // WithHardwareIdentifierMetadata attribute (13, 4243, 1134) on the class. The hardware
             // name string matches the XName local name "NISC2062_46E".
             var modelRoot = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(
-                kind: DAQAccessoryKind.Name,
-                label: LocalizedStrings.DAQAccessory,
-                hardwareName: "NISC2062_46E",
-                hardwareIdentifier: null);
+                DAQAccessoryKind.Name,
+                LocalizedStrings.DAQAccessory,
+                "NISC2062_46E",
+                identifier: null);
 
 
             // A reset mode value of 0 is stored, the same as on every other accessory here. Only
             // the digital I/O board stores 1.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedResetModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedResetModes,
+			    0);
 
             // The self-test mode value is 0 for this accessory, matching the reset mode value
             // above.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportedSelfTestModes,
-			    value: 0);
+			    modelRoot,
+			    DiscoverySymbols.SupportedSelfTestModes,
+			    0);
 
             // Self-calibration is set to false explicitly rather than left unset, the same as in
             // every entry here.
             builder.SetValue(
-			    owner: modelRoot,
-			    symbol: DiscoverySymbols.SupportsSelfCalibration,
-			    value: false);
+			    modelRoot,
+			    DiscoverySymbols.SupportsSelfCalibration,
+			    false);
         }
     }
 }

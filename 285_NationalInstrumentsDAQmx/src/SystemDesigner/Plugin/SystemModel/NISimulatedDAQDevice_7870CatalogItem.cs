@@ -6,13 +6,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Validation;
 using NationalInstruments.DataManagement;
 using NISimulatedDAQDevice_7870 = NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.CatalogItemModel.NISimulatedDAQDevice_7870;
 
-using DigitalPowerUpStatesEnum = NationalInstruments.DAQmx.SoftFrontPanel.TaskModel.DigitalPowerUpStates;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using DAQmxSymbols = NationalInstruments.DAQmx.SystemModel.DAQmxSymbols;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {
@@ -63,7 +60,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Marks the power-up state lists above as in effect for this device.
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
 
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetMode.SelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
 
             builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.DisableAndRestoreSensors);
 

@@ -35,8 +35,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 hardwareId: null);
             // The accessory cannot be reset, self-tested or self-calibrated, so all three are
             // reported as unavailable.
-            builder.SetValue(item, DiscoverySymbols.SupportedResetModes, (int) ResetModes.Unavailable);
-            builder.SetValue(item, DiscoverySymbols.SupportedSelfTestModes, (int) SelfTestModes.Unavailable);
+            builder.SetValue(item, DiscoverySymbols.SupportedResetModes, (int) NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None);
+            builder.SetValue(item, DiscoverySymbols.SupportedSelfTestModes, (int) NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.None);
             builder.SetValue(item, DiscoverySymbols.SupportsSelfCalibration, false);
         }
     }

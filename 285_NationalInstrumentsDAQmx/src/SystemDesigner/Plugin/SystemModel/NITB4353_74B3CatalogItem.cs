@@ -16,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         })]
     [ExportItemToCatalog(typeof(NITB4353_74B3CatalogItem))]
     [WithHardwareIdentifierMetadata(13, 4243, 29875)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     [WithAccessoryMetadata("PXIe SC 32-chan thermocouple")]
     public class NITB4353_74B3CatalogItem : ICatalogItemExport<DAQAccessoryKind>
     {

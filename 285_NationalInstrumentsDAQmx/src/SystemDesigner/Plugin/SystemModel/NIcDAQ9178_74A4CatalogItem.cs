@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
@@ -18,7 +17,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         })]
     [ExportItemToCatalog(typeof(NIcDAQ9178_74A4CatalogItem))]
     [WithHardwareIdentifierMetadata(2, 14627, 29860)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     public class NIcDAQ9178_74A4CatalogItem : ICatalogItemExport<CompactDAQUSBChassisKind>
     {
         // Local part of the name matches the model string passed to CreateRoot.
@@ -44,7 +43,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var usbInterface = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
                 UsbConnectorCatalogItem.DisplayName, "USB");
             // Direction must be set before the connector is added to the chassis.
-            connectorHelper.SetConnectorDirection(usbInterface, ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(usbInterface, ConnectorDirection.Out);
             chassisHelper.AddConnector(chassis, usbInterface);
             // Each slot gets a fresh one-element connector array accepting CompactDAQDefinition
             // modules.

@@ -3,11 +3,8 @@ using System.ComponentModel.Composition;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemDesigner.Platform.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Discovery;
-using NationalInstruments.SystemModel.Images;
 using System.ComponentModel.Design; 
 using System.Xml.Linq; 
 
@@ -37,10 +34,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	    IProcess chassis = helper.CreateRoot(CompactDAQNetworkChassisKind.Name, LocalizedStrings.CompactDAQChassis, "NIcDAQ9189_78B9");
 
 	    // Set the supported reset mode. Refer to DiscoverySymbols.SupportedResetModes for more information.
-	    builder.SetValue(chassis, DiscoverySymbols.SupportedResetModes, (int)ResetModes.RevertOutputSignalRoutingToDefault );
+	    builder.SetValue(chassis, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ClearSoftwareSettings );
 
 	    // Set the supported self-test modes. Refer to DiscoverySymbols.SupportedSelfTestModes for more information.
-	    builder.SetValue(chassis, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.ImplementedByHardware );
+	    builder.SetValue(chassis, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic );
 	    
 	    // Set the self-calibration support modes. Refer to DiscoverySymbols.SupportsSelfCalibration for more information.
 	    builder.SetValue(chassis, DiscoverySymbols.SupportsSelfCalibration, false);
@@ -52,7 +49,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	    // The interface is attached to the chassis with an input connector direction. It is then
 	    // stored so the configuration flag below can be set on the interface rather than on the
 	    // chassis.
-	    var networkInterface = networkInterfaceHelper.AddNetworkInterface(chassis, connectorDirection : ConnectorDirection.Input);
+	    var networkInterface = networkInterfaceHelper.AddNetworkInterface(chassis, null, ConnectorDirection.Upstream);
 
 	    // Specify whether the device supports IP address configuration. By default, devices support IP address configuration.
 	    builder.SetValue(networkInterface, NetworkConfigurationSymbols.SupportsConfiguration, false);

@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemManagement;
@@ -15,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		/// </summary>
 		[PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 			[ExportItemToCatalog(typeof(JalmeTec4463_7712C4C4CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
-		[WithHardwareIdentifierMetadata((uint)0x0001, (uint)0x1093, 0x7712c4c4)]
+		[WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x7712c4c4)]
 		[WithHardwareDetectionMetadata(HardwareDetection.Detectable)]
 		[WithModuleMetadata(typeof(NationalInstruments.Pxi.SystemModel.PxiePeripheralConnectorCatalogItem), 1, 0)]
 		public class JalmeTec4463_7712C4C4CatalogItem : ICatalogItemExport<DSAPXIeModuleKind>
@@ -55,7 +54,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 		[PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 			[ExportItemToCatalog(typeof(NIPCIe6612_7716C4C4CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
-		[WithHardwareIdentifierMetadata((uint)0x0001, (uint)0x1093, 0x7716c4c4)]
+		[WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x7716c4c4)]
 		[WithHardwareDetectionMetadata(HardwareDetection.Detectable)]
 		public class NIPCIe6612_7716C4C4CatalogItem : ICatalogItemExport<TIOSeriesPCIeModuleKind>
 		{
@@ -96,7 +95,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 		[PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 			[ExportItemToCatalog(typeof(JalmeTec4339_771EC4C4CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
-		[WithHardwareIdentifierMetadata((uint)0x0001, (uint)0x1093, 0x771ec4c4)]
+		[WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x771ec4c4)]
 		[WithHardwareDetectionMetadata(HardwareDetection.Detectable)]
 		[WithModuleMetadata(typeof(NationalInstruments.Pxi.SystemModel.PxiePeripheralConnectorCatalogItem), 1, 0)]
 		public class JalmeTec4339_771EC4C4CatalogItem : ICatalogItemExport<SCExpressPXIeModuleKind>
@@ -126,7 +125,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 		[PartMetadata("LicenseIdentifier", new string[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 			[ExportItemToCatalog(typeof(JalmeTec6345_77A5C4C4CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
-		[WithHardwareIdentifierMetadata((uint)0x0001, (uint)0x1093, 0x77a5c4c4)]
+		[WithHardwareIdentifierMetadata(0x0001, 0x1093, 0x77a5c4c4)]
 		[WithHardwareDetectionMetadata(HardwareDetection.Detectable)]
 		[WithModuleMetadata(typeof(NationalInstruments.Pxi.SystemModel.PxiePeripheralConnectorCatalogItem), 1, 0)]
 		public class JalmeTec6345_77A5C4C4CatalogItem : ICatalogItemExport<XSeriesPXIeModuleKind>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.Internal;
-using NationalInstruments.ME;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

@@ -40,7 +40,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 
         public override DfirRoot UpdateImplementation(AddArrayElementsPrimitive prim, DfirRoot implementation)
         {
-            prim.UpdateAddElementsImplementation(implementation);
+            ArrayElementsOperationDecompositionHelper.UpdateAddElementsImplementation(prim, implementation);
             return implementation;
         }
     }

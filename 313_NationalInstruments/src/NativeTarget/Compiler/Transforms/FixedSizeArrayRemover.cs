@@ -57,7 +57,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                     // Only terminals whose type is or contains a fixed size array are reassigned,
                     // so other terminal types are left as they are.
                     if (terminal.DataType.IsOrContainsFixedSizeArray())
-                        terminal.DataType = terminal.DataType.ChangeFixedSizeArrayToVariable();
+                        terminal.DataType = SemanticAnalysisExtensions.ChangeFixedSizeArrayToVariable(terminal.DataType);
                 }
             }
         }
@@ -77,7 +77,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                 var eventElementType = eventDataType.GetElementType();
                 if (eventElementType.IsOrContainsFixedSizeArray())
                 {
-                    eventElementType = eventElementType.ChangeFixedSizeArrayToVariable();
+                    eventElementType = SemanticAnalysisExtensions.ChangeFixedSizeArrayToVariable(eventElementType);
                     // The event type is rebuilt around the converted element type under its
                     // original name, because only the element type is variable-sized.
                     spec.EventDataType = EventDataTypes.MakeEvent(eventElementType, spec.EventDataType.GetName());

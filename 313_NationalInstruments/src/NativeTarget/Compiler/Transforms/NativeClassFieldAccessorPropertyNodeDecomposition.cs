@@ -122,7 +122,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
         {
             // The message shows the dependee name relative to the target scope rather than the
             // full qualified name.
-            var relativePath = QualifiedNameHelpers.MakeRelativeQualifiedName(node.DfirRoot.GetTargetScopeName(), dependency.DependeeName.QualifiedName);
+            var relativePath = Core.QualifiedName.MakeRelativeQualifiedName(node.DfirRoot.GetTargetScopeName(), dependency.DependeeName.QualifiedName);
             var errorMessage = CommonNodeUserMessages.CreateFailedToResolveTypeDependencyMessage(TransformCategory, relativePath);
             node.SetDfirMessage(errorMessage);
         }

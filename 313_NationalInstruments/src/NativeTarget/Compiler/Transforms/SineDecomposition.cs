@@ -2,6 +2,7 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Compiler;
+using NationalInstruments.DataTypes;
 
 
 using NationalInstruments.NativeTarget.Compiler;

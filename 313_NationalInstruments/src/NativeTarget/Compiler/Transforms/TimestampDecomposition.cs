@@ -91,7 +91,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 			// the integer bits and the 0 integer-bit type leaves 64 fractional bits.
 			ToFixedPointPrimitive fractionalPartFxp = ToFixedPointPrimitive.Create(parentDiagram);
 			fractionalPartFxp.ValueOutTerminal.Override(TimestampDecompositionHelper.FixedPoint64UnsignedFractionalType,
-				OverflowMode.Wrap, QuantizationMode.RoundToPositive);
+				OverflowMode.Wrap, QuantizationMode.RoundToPlusInfinity);
 
 			// update connections outside
 			associator.UpdateConnections(toTimestampPrimitiveNode.InputTerminal, integerPartFxp.ValueInTerminal);
@@ -100,16 +100,16 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 			associator.UpdateConnections(toTimestampPrimitiveNode.InputTerminal, fractionalPartFxp.ValueInTerminal);
 			BuildClusterNode buildNewClusterNode = BuildClusterNode.Create(parentDiagram, 2);
 
-			buildNewClusterNode.InputTerminals[0].WireTo(integerPartFxp.ValueOutTerminal, sourceModelIds);
-			buildNewClusterNode.InputTerminals[1].WireTo(fractionalPartFxp.ValueOutTerminal, sourceModelIds);
+			buildNewClusterNode.InputTerminals[0].WireTogether(integerPartFxp.ValueOutTerminal, sourceModelIds);
+			buildNewClusterNode.InputTerminals[1].WireTogether(fractionalPartFxp.ValueOutTerminal, sourceModelIds);
 			// The cluster of whole and fractional seconds is reinterpreted as a timestamp by a
 			// type cast, so the field order of the built cluster must match the timestamp layout.
 			TypeCastPrimitive typeCast = TypeCastPrimitive.Create(parentDiagram);
 
 			// get the timestamp cluster type
 			Constant timestampTypeConstant = Constant.Create(parentDiagram, SolvaNia.Timestamp.CreateDefaultValue(), SolvaNia.Timestamp);
-			timestampTypeConstant.OutputTerminal.WireTo(typeCast.TypeTerminal, sourceModelIds);
-			buildNewClusterNode.ClusterOutTerminal.WireTo(typeCast.ValueInTerminal, sourceModelIds);
+			timestampTypeConstant.OutputTerminal.WireTogether(typeCast.TypeTerminal, sourceModelIds);
+			buildNewClusterNode.ClusterOutTerminal.WireTogether(typeCast.ValueInTerminal, sourceModelIds);
 
 			// update connections inside
 			associator.UpdateConnections(toTimestampPrimitiveNode.OutputTerminal, typeCast.ValueOutTerminal);
@@ -161,7 +161,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 			// The 64/64 cluster constant tells the type cast which cluster to produce, so the
 			// property node below can read its two fields by name.
 			Constant cluster6464Constant = CreateCluster6464(parentDiagram);
-			cluster6464Constant.OutputTerminal.WireTo(timestampClusterTypeCast.TypeTerminal, sourceModelIds);
+			cluster6464Constant.OutputTerminal.WireTogether(timestampClusterTypeCast.TypeTerminal, sourceModelIds);
 
 			associator.UpdateConnections(toFixedPointPrimitiveNode.ValueInTerminal, timestampClusterTypeCast.ValueInTerminal);
 
@@ -171,7 +171,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 			// reordering them swaps the wiring.
 			cluster6464PropertyNode.AddPropertyItem(NIFieldAccessPolicies.Read, TimestampDecompositionHelper.FixedPoint64IntegerType, TimestampDecompositionHelper.WholeSeconds);
 			cluster6464PropertyNode.AddPropertyItem(NIFieldAccessPolicies.Read, TimestampDecompositionHelper.FixedPoint64UnsignedFractionalType, TimestampDecompositionHelper.FractionalSeconds);
-			timestampClusterTypeCast.ValueOutTerminal.WireTo(cluster6464PropertyNode.InstanceInTerminal, sourceModelIds);
+			timestampClusterTypeCast.ValueOutTerminal.WireTogether(cluster6464PropertyNode.InstanceInTerminal, sourceModelIds);
 
 			// Reinterpret the 64 bit for whole seconds (filled in to 64 integer terminal);
 			ReinterpretNumber wholeSecondsReinterpretNumber = ReinterpretNumber.Create(parentDiagram);
@@ -185,15 +185,15 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 			fractionalSecondsReinterpretNumber.ValueOutTerminal.OverrideUnsafe(SolvaNia.Factory.MakeFixedPointSpecifyWordLength(false, 64, 64));
 
 			// wire the property node items to "Reinterpret Number" nodes.
-			cluster6464PropertyNode.PropertyItems.ElementAt(0).Terminal.WireTo(wholeSecondsReinterpretNumber.ValueInTerminal, sourceModelIds);
-			cluster6464PropertyNode.PropertyItems.ElementAt(1).Terminal.WireTo(fractionalSecondsReinterpretNumber.ValueInTerminal, sourceModelIds);
+			cluster6464PropertyNode.PropertyItems.ElementAt(0).Terminal.WireTogether(wholeSecondsReinterpretNumber.ValueInTerminal, sourceModelIds);
+			cluster6464PropertyNode.PropertyItems.ElementAt(1).Terminal.WireTogether(fractionalSecondsReinterpretNumber.ValueInTerminal, sourceModelIds);
 
 			// build a FXP64 cluster with constant FALSE
 			BuildClusterNode fixedPointInCluster = BuildClusterNode.Create(parentDiagram, 3);
 			Constant falseBooleanConstant = Constant.Create(parentDiagram, false, SolvaNia.Boolean);
-			wholeSecondsReinterpretNumber.ValueOutTerminal.WireTo(fixedPointInCluster.InputTerminals[0], sourceModelIds);
-			fractionalSecondsReinterpretNumber.ValueOutTerminal.WireTo(fixedPointInCluster.InputTerminals[1], sourceModelIds);
-			falseBooleanConstant.OutputTerminal.WireTo(fixedPointInCluster.InputTerminals[2], sourceModelIds);
+			wholeSecondsReinterpretNumber.ValueOutTerminal.WireTogether(fixedPointInCluster.InputTerminals[0], sourceModelIds);
+			fractionalSecondsReinterpretNumber.ValueOutTerminal.WireTogether(fixedPointInCluster.InputTerminals[1], sourceModelIds);
+			falseBooleanConstant.OutputTerminal.WireTogether(fixedPointInCluster.InputTerminals[2], sourceModelIds);
 
 			// build a cluster with "Output representation", "Overflow" and "Rounding"
 			Constant outputConfigurationCluster = CreatorClusterOutputConfiguration(
@@ -215,9 +215,9 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 				_targetCompiler);
 
 			var methodCall = MethodCall.Create(parentDiagram, targetDfir);
-			fixedPointInCluster.ClusterOutTerminal.WireTo(methodCall.GetMethodParameterTerminal("Dfxp128 in", targetDfir), sourceModelIds);
-			outputConfigurationCluster.OutputTerminal.WireTo(methodCall.GetMethodParameterTerminal("output config", targetDfir), sourceModelIds);
-			inputRepresentationCluster.OutputTerminal.WireTo(methodCall.GetMethodParameterTerminal("input representation", targetDfir), sourceModelIds);
+			fixedPointInCluster.ClusterOutTerminal.WireTogether(methodCall.GetMethodParameterTerminal("Dfxp128 in", targetDfir), sourceModelIds);
+			outputConfigurationCluster.OutputTerminal.WireTogether(methodCall.GetMethodParameterTerminal("output config", targetDfir), sourceModelIds);
+			inputRepresentationCluster.OutputTerminal.WireTogether(methodCall.GetMethodParameterTerminal("input representation", targetDfir), sourceModelIds);
 
 			// The template always returns 64 bits; a narrower target widens the integer width by
 			// the dropped bits so the binary point lines up. For example, a 32-bit output with 16
@@ -230,7 +230,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 
 			ReinterpretNumber filledInInt64ToFxpReinterpretNumber = ReinterpretNumber.Create(parentDiagram);
 			filledInInt64ToFxpReinterpretNumber.ValueOutTerminal.OverrideUnsafe(SolvaNia.Factory.MakeFixedPointSpecifyWordLength(isSigned, 64, otherSize));
-			methodCall.GetMethodParameterTerminal("int64 out", targetDfir).WireTo(filledInInt64ToFxpReinterpretNumber.ValueInTerminal, sourceModelIds);
+			methodCall.GetMethodParameterTerminal("int64 out", targetDfir).WireTogether(filledInInt64ToFxpReinterpretNumber.ValueInTerminal, sourceModelIds);
 
 			// A 64-bit target already matches the template output, so no extra conversion node is
 			// added.
@@ -243,7 +243,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 				// need "To Fixed Point" primitive again to change fxp data type
 				ToFixedPointPrimitive shiftRegisterToFixedPoint = ToFixedPointPrimitive.Create(parentDiagram);
 				shiftRegisterToFixedPoint.ValueOutTerminal.Override(SolvaNia.Factory.MakeFixedPointSpecifyWordLength(isSigned, (uint)wordLength, integerWordLength), fixedPointTerminal.GetOverflowMode(), fixedPointTerminal.GetQuantizationMode());
-				filledInInt64ToFxpReinterpretNumber.ValueOutTerminal.WireTo(shiftRegisterToFixedPoint.ValueInTerminal, sourceModelIds);
+				filledInInt64ToFxpReinterpretNumber.ValueOutTerminal.WireTogether(shiftRegisterToFixedPoint.ValueInTerminal, sourceModelIds);
 
 				associator.UpdateConnections(toFixedPointPrimitiveNode.ValueOutTerminal, shiftRegisterToFixedPoint.ValueOutTerminal);
 				newNodes.Add(shiftRegisterToFixedPoint);
@@ -313,11 +313,11 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 			{
 				quantization = 0;
 			}
-			else if (quantizationMode == QuantizationMode.Round)
+			else if (quantizationMode == QuantizationMode.RoundToNearest)
 			{
 				quantization = 1;
 			}
-			else if (quantizationMode == QuantizationMode.RoundToPositive)
+			else if (quantizationMode == QuantizationMode.RoundToPlusInfinity)
 			{
 				quantization = 2;
 			}

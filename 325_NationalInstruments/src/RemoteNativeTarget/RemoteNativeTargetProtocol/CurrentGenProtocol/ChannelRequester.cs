@@ -59,9 +59,9 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol.Curr
 
             // The read order is fixed by the wire format: identity, then service name, then a
             // signed 32-bit server ref.
-            var identity = publishChannelMessageTail.ReadLabVIEWEncodedString();
-            var serviceName = new RemoteObjectServiceId(publishChannelMessageTail.ReadLabVIEWEncodedString());
-            var serverRef = new ServerRef(publishChannelMessageTail.ReadSigned32(), ServerRef.ServerRefType.OtherInterfaceServerRef);
+            var identity = publishChannelMessageTail.ReadLabVIEWEncodedString(ByteOrder.BigEndian);
+            var serviceName = new RemoteObjectServiceId(publishChannelMessageTail.ReadLabVIEWEncodedString(ByteOrder.BigEndian));
+            var serverRef = new ServerRef(publishChannelMessageTail.ReadSigned32(ByteOrder.BigEndian), ServerRef.ServerRefType.OtherInterfaceServerRef);
 
             // Fields are decoded now, but the event is raised only when the dispatcher runs the
             // returned action.

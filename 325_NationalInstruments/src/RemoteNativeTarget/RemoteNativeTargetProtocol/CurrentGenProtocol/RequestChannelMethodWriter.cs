@@ -42,8 +42,8 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol.Curr
             // CalculateTailLength exactly.
             var tailSerializer = headerWriter.AllocateTail(CalculateTailLength());
 
-            tailSerializer.WriteLabVIEWEncodedString(_identity);
-            tailSerializer.WriteLabVIEWEncodedString(_serviceName);
+            tailSerializer.WriteLabVIEWEncodedString(_identity, ByteOrder.BigEndian);
+            tailSerializer.WriteLabVIEWEncodedString(_serviceName, ByteOrder.BigEndian);
         }
 
         private uint CalculateTailLength()

@@ -19,9 +19,6 @@ using NationalInstruments.RemoteNativeTarget.SystemModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.SourceModel.DataValueReferences;
-using NationalInstruments.VI.SourceModel.Envoys;
-using NationalInstruments.VI.SourceModel.Operations;
 using Envoy = NationalInstruments.SourceModel.Envoys.Envoy;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler

@@ -6,6 +6,7 @@ using System.Linq;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 {
+    using NativeTarget = NationalInstruments.NativeTarget;
     /// <summary>
     /// When the execution is suspended, we are trying to get the source node and its adjacent 
     /// probe node precedent.

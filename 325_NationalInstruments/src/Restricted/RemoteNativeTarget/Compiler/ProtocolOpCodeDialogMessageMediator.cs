@@ -1,4 +1,5 @@
 using NationalInstruments.ExecutionFramework;
+using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol;
 using System;

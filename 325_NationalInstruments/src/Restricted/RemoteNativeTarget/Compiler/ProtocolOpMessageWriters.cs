@@ -1,7 +1,6 @@
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol;
-using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Common;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 {

@@ -2,7 +2,6 @@ using System;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Execution;
-using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.Execution;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 {

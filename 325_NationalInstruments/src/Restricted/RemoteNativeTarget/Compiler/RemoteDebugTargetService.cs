@@ -5,7 +5,6 @@ using System.Linq;
 
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.Diagnostics.BreakpointManagement;
 using NationalInstruments.NativeTarget;
 using NationalInstruments.NativeTarget.Runtime;
 
@@ -13,7 +12,6 @@ using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtoc
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Execution;
 using System.Collections.Concurrent;
-using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Debugging;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 {

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 {
+    using Core = NationalInstruments.Core;
 	/// <summary>
 	/// The Debug Info extension methods on the MessageDeserializer for a more LabVIEW node specific API, based in the logic from DebugMapSerializer.
 	/// </summary>

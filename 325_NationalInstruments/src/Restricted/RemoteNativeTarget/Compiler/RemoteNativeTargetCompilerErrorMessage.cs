@@ -1,4 +1,5 @@
 using NationalInstruments.CommonModel;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 {

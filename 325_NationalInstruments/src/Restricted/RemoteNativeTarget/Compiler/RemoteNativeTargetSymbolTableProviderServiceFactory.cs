@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Services;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
 using System.ComponentModel.Composition;

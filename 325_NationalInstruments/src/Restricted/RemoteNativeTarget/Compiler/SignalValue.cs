@@ -1,10 +1,10 @@
 using NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager;
 
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol;
-using NationalInstruments.Restricted.RemoteNativeTarget.CommonProtocol;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 {
+    using NativeTarget = NationalInstruments.NativeTarget;
     /// <summary>
     /// Class that represents a raw value of an indicator or control or wire terminal. It holds the
     /// actual type data and a byte buffer that contains the signal data.

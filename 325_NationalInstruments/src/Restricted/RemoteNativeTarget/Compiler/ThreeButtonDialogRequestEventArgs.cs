@@ -1,5 +1,6 @@
 using NationalInstruments;
 using NationalInstruments.ExecutionFramework;
+using NationalInstruments.NativeTarget.Runtime;
 using System;
 using System.Linq;
 

@@ -150,11 +150,11 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 
                     // An array signal reports its element type and a string signal reports a plain
                     // string type; other types pass through unchanged.
-                    if (dataspaceType.NativeTypeCode == NativeTypeCode.Array)
+                    if (dataspaceType.NativeTypeCode == NativeTypeCode.arrayCode)
                     {
                         return dataspaceType.InternalArrayType;
                     }
-                    else if (dataspaceType.NativeTypeCode == NativeTypeCode.String)
+                    else if (dataspaceType.NativeTypeCode == NativeTypeCode.stringCode)
                     {
                         return NativeDataTypeFactory.FromValriTorForExecution(NationalInstruments.DataTypes.SolvaNia.String, JsonTypeSerialization.Default);
                     }

@@ -5,6 +5,7 @@ using System;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
 {
+    using Compiler = NationalInstruments.Compiler;
     /// <summary>
     ///  Extension methods for CompilableDefinitionName.
     /// </summary>

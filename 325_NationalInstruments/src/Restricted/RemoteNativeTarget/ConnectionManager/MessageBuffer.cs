@@ -9,6 +9,7 @@ using System.Linq;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
 {
+    using Compiler = NationalInstruments.Compiler;
     /// <summary>
     ///  Implements IMessage, IMessageSerializer and IMessageDeserializer for Realtime target, reference the MessageBuffer in SimpleReflectedTarget
     /// </summary>
@@ -151,10 +152,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
         /// <returns>True if serialized data will have the opposite byte order than the native byte order.</returns>
         private bool NeedToSwapBytes(ByteOrder byteOrder)
         {
-            // NativeEndian never swaps. Otherwise a swap happens only when the host order and the
+            // Raw never swaps. Otherwise a swap happens only when the host order and the
             // requested order differ, for example BigEndian on a little-endian host.
             return
-                byteOrder != ByteOrder.NativeEndian &&
+                byteOrder != ByteOrder.Raw &&
                 // BitConverter is for native endian, so we need to swap iff the two flags are different
                 BitConverter.IsLittleEndian != (byteOrder == ByteOrder.LittleEndian);
         }

@@ -270,10 +270,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.EventTracing
         [NonEvent]
         public void SetError(IEnumerable<string> potentialAddressesForHost, ProtocolError error)
         {
-            // ProtocolError.None and ProtocolError.NotConnected are filtered out here, so event 11
+            // ProtocolError.Success and ProtocolError.NotConnected are filtered out here, so event 11
             // is written only for real failures at Error level; clearing an error or a plain
             // not-connected state never shows up as an error record.
-            if (IsEnabled(EventLevel.Error, Keywords.TargetConnection) && error != ProtocolError.None && error != ProtocolError.NotConnected)
+            if (IsEnabled(EventLevel.Error, Keywords.TargetConnection) && error != ProtocolError.Success && error != ProtocolError.NotConnected)
             {
                 SetError(FormatAddressList(potentialAddressesForHost), error.ToString());
             }
@@ -451,7 +451,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.EventTracing
         }
 
         [NonEvent]
-        public void DeploySinglePackage(ExecutionFramework.IBuiltPackage package, bool isTopLevel)
+        public void DeploySinglePackage(IBuiltPackage package, bool isTopLevel)
         {
             if (IsEnabled(EventLevel.Informational, Keywords.Deployment))
             {

@@ -487,7 +487,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
             {
                 // Incoming messages are decoded with this channel's builder and run synchronously
                 // on the receiving thread.
-                IMethodDescription method = _builder.Unflatten(message);
+                Action method = _builder.Unflatten(message);
                 method.Invoke();
             }
 
@@ -518,7 +518,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                         {
 							// The request's own result is ignored; completion comes through the
 							// Attached, Detached or failed-publish handlers.
-							var _ = _channelRequester.RequestChannel(Key.Identity, Key.ServiceId);
+							_channelRequester.RequestChannel(Key.Identity, Key.ServiceId);
                             // ConfigureAwait(true) resumes on the captured context, where the
                             // registry is used without locks.
                             await tcs.Task.ConfigureAwait(true);

@@ -248,6 +248,7 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string FindInSystemDiagram => ResourceManager.GetString("FindInSystemDiagram", Culture);
         public static string FirmwareCommands_EraseFirmwareTitle => ResourceManager.GetString("FirmwareCommands_EraseFirmwareTitle", Culture);
         public static string CommonContextMenuCommands_HidePort => ResourceManager.GetString("CommonContextMenuCommands_HidePort", Culture);
+        public static string CommonContextMenuCommands_PlaceAllUnplacedLiveHardwareItems => ResourceManager.GetString("CommonContextMenuCommands_PlaceAllUnplacedLiveHardwareItems", Culture);
         public static string CommonContextMenuCommands_AddComment => ResourceManager.GetString("CommonContextMenuCommands_AddComment", Culture);
         public static string CommonContextMenuCommands_FindInTable => ResourceManager.GetString("CommonContextMenuCommands_FindInTable", Culture);
         public static string CommonContextMenuCommands_HighlightInFiles => ResourceManager.GetString("CommonContextMenuCommands_HighlightInFiles", Culture);
@@ -650,6 +651,9 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string TooSoonToCalibrateDialog_WaitButton => ResourceManager.GetString("TooSoonToCalibrateDialog_WaitButton", Culture);
         public static string ToolbarCommands_DisableHardwareMatching => ResourceManager.GetString("ToolbarCommands_DisableHardwareMatching", Culture);
         public static string ToolbarCommands_EnableHardwareMatching => ResourceManager.GetString("ToolbarCommands_EnableHardwareMatching", Culture);
+        public static string ToolbarCommands_ExportGroup => ResourceManager.GetString("ToolbarCommands_ExportGroup", Culture);
+        public static string ToolbarCommands_ExportHardwareConfigurationFormat => ResourceManager.GetString("ToolbarCommands_ExportHardwareConfigurationFormat", Culture);
+        public static string ToolbarCommands_ExportHardwareReport => ResourceManager.GetString("ToolbarCommands_ExportHardwareReport", Culture);
         public static string ToolbarCommands_HardwareMatchingGroup => ResourceManager.GetString("ToolbarCommands_HardwareMatchingGroup", Culture);
         public static string ToolbarCommands_ShowSystemDiagram => ResourceManager.GetString("ToolbarCommands_ShowSystemDiagram", Culture);
         public static string ToolbarCommands_SystemFilterComboBox => ResourceManager.GetString("ToolbarCommands_SystemFilterComboBox", Culture);

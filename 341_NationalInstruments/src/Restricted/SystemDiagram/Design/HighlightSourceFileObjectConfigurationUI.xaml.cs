@@ -190,7 +190,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         {
             // A project can hold several definitions with the same name. Only the first one found
             // is kept, so every name appears once in the list and in the tree.
-            Host.GetSharedExportedValue<IDocumentManager>().ActiveProject.ForEachDescendantOfType<FunctionDefinition>(null, x =>
+            Host.GetSharedExportedValue<IDocumentManager>().ActiveProject.ForEachDescendantOfType<FunctionDefinition>(x =>
             {
                 if (!FileAlphaList.Contains(x.Name.ToString()))
                 {

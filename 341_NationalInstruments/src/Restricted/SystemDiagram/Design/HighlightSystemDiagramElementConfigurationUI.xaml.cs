@@ -166,7 +166,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             _sdelements.Add(new HighlightSystemDiagramElement("_SDRoot", "_SDRoot", null, null, null));
 
             EnvoyManagementUtilities.FindSystemDiagramDefinition(Host.GetSharedExportedValue<IDocumentManager>().
-                ActiveProject).RootDiagram.ForEachDescendantOfType<Content>(null, x =>
+                ActiveProject).RootDiagram.ForEachDescendantOfType<Content>(x =>
             {
                 var node = x as Node;
                 var systemDiagramElement = x as ISystemDiagramContent;

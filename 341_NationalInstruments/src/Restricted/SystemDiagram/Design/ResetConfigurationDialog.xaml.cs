@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         /// <returns>The newly created launch command.</returns>
         private ICommandEx CreateLaunchCommand()
         {
-            var launchCommand = new Controls.Shell.ShellRelayCommand(OnLaunchResetConfigurationData)
+            var launchCommand = new NationalInstruments.Controls.Shell.ShellRelayCommand(OnLaunchResetConfigurationData)
             {
                 LabelTitle = "OK",
                 UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(ResetConfigurationDialog), nameof(LaunchResetConfigurationUtility))

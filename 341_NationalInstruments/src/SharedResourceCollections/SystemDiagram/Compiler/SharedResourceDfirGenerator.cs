@@ -72,7 +72,7 @@ namespace NationalInstruments.SharedResourceCollections.SystemDiagram.Compiler
 
             // The typedef dependencies must be added before Build, and the parent dependency after
             // it, as the last step.
-            if (builder.IsOwningTargetValid && !isRenameInProgress && TargetDefinitionTypeSupportPolicyExtensions.IsSupportedUnderScope(content.Definition.ReferencingEnvoy))
+            if (builder.IsOwningTargetValid && !isRenameInProgress && content.Definition.ReferencingEnvoy.IsSupportedUnderScope())
             {
                 AddTypedefDependencyForResource(process, dfirRoot, cancellationToken);
 
@@ -134,8 +134,8 @@ namespace NationalInstruments.SharedResourceCollections.SystemDiagram.Compiler
                 // between dependencies.
                 cancellationToken.ThrowIfCanceled();
                 var matchingTypeDef = allTypeDefinitions.FirstOrDefault(x => x.GetTypeDefinitionQualifiedName() == dependency.Target);
-                var dependencySignature = dependency.GetSignatureFromQualifiedDependency(matchingTypeDef);
-                var dfirDependency = dependency.CreateDfirDependencyFromQualifiedDependency(dependencySignature, resourceDfirRoot.BuildSpec);
+                var dependencySignature = DfirSourceModelUtilities.GetSignatureFromQualifiedDependency(dependency, matchingTypeDef);
+                var dfirDependency = DfirSourceModelUtilities.CreateDfirDependencyFromQualifiedDependency(dependency, dependencySignature, resourceDfirRoot.BuildSpec);
 
                 codeDependencies.Add(dfirDependency);
 

@@ -114,7 +114,7 @@ namespace NationalInstruments.SoftFrontPanel.SystemDiagram.Design
             {
                 // Commands come back in panel order. Items with a null command are left out, so
                 // the result may be shorter than the panel list.
-                var command = provider.GetOpenSoftFrontPanelCommand(panel, curator);
+                var command = provider.GetOpenSoftFrontPanelCommand(panel, curator) as ShellCommandInstance;
 
                 // If the command is null, no user defined Panel could be found for the system model content => no command for this kind of content
                 if (command != null)

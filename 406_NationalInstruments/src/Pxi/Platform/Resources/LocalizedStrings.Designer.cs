@@ -968,5 +968,191 @@ namespace NationalInstruments.Pxi.Platform.Resources {
                 return ResourceManager.GetString("UpstreamThunderboltDisplayName", resourceCulture);
             }
         }
+        
+        internal static string NIPxi1052 {
+            get {
+                return ResourceManager.GetString("NIPxi1052", resourceCulture);
+            }
+        }
+        
+        internal static string JalmeTec1091DC {
+            get {
+                return ResourceManager.GetString("JalmeTec1091DC", resourceCulture);
+            }
+        }
+        
+        internal static string Automatic {
+            get {
+                return ResourceManager.GetString("Automatic", resourceCulture);
+            }
+        }
+        
+        internal static string BlinkBlinkBlink {
+            get {
+                return ResourceManager.GetString("BlinkBlinkBlink", resourceCulture);
+            }
+        }
+        
+        internal static string BlinkBlinkSteady {
+            get {
+                return ResourceManager.GetString("BlinkBlinkSteady", resourceCulture);
+            }
+        }
+        
+        internal static string BlinkSteadyBlink {
+            get {
+                return ResourceManager.GetString("BlinkSteadyBlink", resourceCulture);
+            }
+        }
+        
+        internal static string BlinkSteadySteady {
+            get {
+                return ResourceManager.GetString("BlinkSteadySteady", resourceCulture);
+            }
+        }
+        
+        internal static string ChassisControlled {
+            get {
+                return ResourceManager.GetString("ChassisControlled", resourceCulture);
+            }
+        }
+        
+        internal static string CpuOperationalStateDegraded {
+            get {
+                return ResourceManager.GetString("CpuOperationalStateDegraded", resourceCulture);
+            }
+        }
+        
+        internal static string CpuOperationalStateNormal {
+            get {
+                return ResourceManager.GetString("CpuOperationalStateNormal", resourceCulture);
+            }
+        }
+        
+        internal static string CpuOperationalStateUnknown {
+            get {
+                return ResourceManager.GetString("CpuOperationalStateUnknown", resourceCulture);
+            }
+        }
+        
+        internal static string JalmeTec8839 {
+            get {
+                return ResourceManager.GetString("JalmeTec8839", resourceCulture);
+            }
+        }
+        
+        internal static string OneBlink {
+            get {
+                return ResourceManager.GetString("OneBlink", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_ModuleCooling {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_ModuleCooling", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_ModuleCoolingState {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_ModuleCoolingState", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_NegotiatedModuleCooling {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_NegotiatedModuleCooling", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_NonFunctionalUserOverride {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_NonFunctionalUserOverride", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_NonFunctionalWithChassis {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_NonFunctionalWithChassis", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_NormalOperation {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_NormalOperation", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_Profile38W {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_Profile38W", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_Profile58W {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_Profile58W", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_Profile82W {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_Profile82W", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_ProfileCustom {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_ProfileCustom", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_ReducedFunctionalityUserOverride {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_ReducedFunctionalityUserOverride", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_ReducedFunctionalityWithChassis {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_ReducedFunctionalityWithChassis", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_RequestedModuleCooling {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_RequestedModuleCooling", resourceCulture);
+            }
+        }
+        
+        internal static string PxiModuleCommand_UnsupportedChassis {
+            get {
+                return ResourceManager.GetString("PxiModuleCommand_UnsupportedChassis", resourceCulture);
+            }
+        }
+        
+        internal static string SteadyBlinkBlink {
+            get {
+                return ResourceManager.GetString("SteadyBlinkBlink", resourceCulture);
+            }
+        }
+        
+        internal static string SteadyBlinkSteady {
+            get {
+                return ResourceManager.GetString("SteadyBlinkSteady", resourceCulture);
+            }
+        }
+        
+        internal static string SteadySteadyBlink {
+            get {
+                return ResourceManager.GetString("SteadySteadyBlink", resourceCulture);
+            }
+        }
+        
+        internal static string UserSelected {
+            get {
+                return ResourceManager.GetString("UserSelected", resourceCulture);
+            }
+        }
     }
 }

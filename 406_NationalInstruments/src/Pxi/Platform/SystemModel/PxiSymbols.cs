@@ -206,5 +206,29 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
             .AsNonPersistent()
             .WithEqualityComparer(ListEqualityComparer<string>.Default)
             .ToSymbol();
+
+        /// <summary>
+        /// The minimum cooling a module requests of its chassis, read from the hardware.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<Restricted.Pxi.Platform.SystemModel.CoolingProfile> PxiRequestedModuleMinimumCooling =
+            CreateBuilder<Restricted.Pxi.Platform.SystemModel.CoolingProfile>(nameof(PxiRequestedModuleMinimumCooling), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
+
+        /// <summary>
+        /// The minimum cooling the chassis negotiated for a module, read from the hardware.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<Restricted.Pxi.Platform.SystemModel.CoolingProfile> PxiNegotiatedModuleMinimumCooling =
+            CreateBuilder<Restricted.Pxi.Platform.SystemModel.CoolingProfile>(nameof(PxiNegotiatedModuleMinimumCooling), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
+
+        /// <summary>
+        /// The cooling state of a module in its chassis, read from the hardware.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<Restricted.Pxi.Platform.SystemModel.ModuleCoolingState> PxiModuleCoolingState =
+            CreateBuilder<Restricted.Pxi.Platform.SystemModel.ModuleCoolingState>(nameof(PxiModuleCoolingState), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
     }
 }

@@ -15,7 +15,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     [ExportItemToCatalog(typeof(Pxie1083ChassisCatalogItem))]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices", "20.0")]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices-runtime", "20.0")]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1083", HardwareType.Chassis, 4243, 31329)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1083", HardwareIdentifier.PciPxiBusType, 4243, 31329)]
     [WithContextHelpMetadata("PXIe-1083", "Model")]
     public class Pxie1083ChassisCatalogItem : PxiChassisCatalogItemExport<PxieChassisKind>
     {

@@ -13,7 +13,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     /// Please note the Chassis can be declared only with controllers, not with a specific controller.
     /// </summary>
     [ExportItemToCatalog(typeof(Pxie1084ChassisCatalogItem))]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1084", HardwareType.Chassis, 4243, 30868)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1084", HardwareIdentifier.PciPxiBusType, 4243, 30868)]
     [WithContextHelpMetadata("PXIe-1084", "Model")]
     public class Pxie1084ChassisCatalogItem : PxiChassisCatalogItemExport<PxieChassisKind>
     {

@@ -15,7 +15,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     [ExportItemToCatalog(typeof(Pxie1088ChassisCatalogItem))]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices", "18.1")]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices-runtime", "18.1")]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1088", HardwareType.Chassis, 4243, 30962)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1088", HardwareIdentifier.PciPxiBusType, 4243, 30962)]
     [WithContextHelpMetadata("PXIe-1088", "Model")]
     public class Pxie1088ChassisCatalogItem : PxiChassisCatalogItemExport<PxieChassisKind>
     {

@@ -21,7 +21,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     public class Pxie1091DCChassisCatalogItem : PxiChassisCatalogItemExport<PxieChassisKind>
     {
         /// <inheritdoc/>
-        private protected override IReadOnlyList<PxiChassisCatalogItemExport<PxieChassisKind>.IPxiChassisSlotBuilder> Slots => new IPxiChassisSlotBuilder[]
+        private protected override IReadOnlyList<IPxiChassisSlotBuilder> Slots => new IPxiChassisSlotBuilder[]
         {
             PxiChassisSlotTypes.PxieController,
             PxiChassisSlotTypes.Pxie,

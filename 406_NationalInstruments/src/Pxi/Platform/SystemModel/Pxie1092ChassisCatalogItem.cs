@@ -15,7 +15,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     [ExportItemToCatalog(typeof(Pxie1092ChassisCatalogItem))]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices", "18.1")]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices-runtime", "18.1")]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1092", HardwareType.Chassis, 4243, 31256)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1092", HardwareIdentifier.PciPxiBusType, 4243, 31256)]
     [WithContextHelpMetadata("PXIe-1092", "Model")]
     public class Pxie1092ChassisCatalogItem : PxiChassisCatalogItemExport<PxieChassisKind>
     {

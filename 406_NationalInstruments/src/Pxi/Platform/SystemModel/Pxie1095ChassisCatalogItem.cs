@@ -15,7 +15,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
     [ExportItemToCatalog(typeof(Pxie1095ChassisCatalogItem))]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices", "18.1")]
     [WithAssociatedPackageVersionMetadata("ni-pxiplatformservices-runtime", "18.1")]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1095", HardwareType.Chassis, 4243, 30844)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-1095", HardwareIdentifier.PciPxiBusType, 4243, 30844)]
     [WithContextHelpMetadata("PXIe-1095", "Model")]
     public class Pxie1095ChassisCatalogItem : PxiChassisCatalogItemExport<PxieChassisKind>
     {

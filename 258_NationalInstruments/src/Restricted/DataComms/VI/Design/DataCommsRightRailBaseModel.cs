@@ -320,7 +320,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
       {
          if (this.PropertyChanged != null)
          {
-            PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
          }
       }
       /// <summary>
@@ -350,7 +350,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
       /// element's state is Ok. A DataType change raises both SelectedDataType and
       /// SelectedDataOption, because both are derived from it.
       /// </summary>
-      private void ViewModelOnPropertyChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)
+      private void ViewModelOnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs propertyChangedEventArgs)
       {
          var propertyName = propertyChangedEventArgs.PropertyName;
          var senderViewModel = sender as ViewElementViewModel;

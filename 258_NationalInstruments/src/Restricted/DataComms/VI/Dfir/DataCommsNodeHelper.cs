@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
     public static void UpdateMessageDataTypeBasedOnRole(Terminal roleTerminal, DataCommsTypeBuilderBase outputTypeBuilder)
     {
       ushort roleConstValue = (ushort)DataCommsEndpointRole.ReadWrite;
-      roleTerminal.TryGetValueOnSourceConstant(out roleConstValue);
+      DataCommsCoreBaseNode.TryGetValueOnSourceConstant(roleTerminal, out roleConstValue);
       // Read and Write each grant one access. Any other value, ReadWrite included, falls to the
       // else branch and grants both.
       if (roleConstValue == (ushort)DataCommsEndpointRole.Read)
@@ -140,7 +140,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
       {
         bool boolValue;
         // If the terminal is connected and source value is not available, return null
-        if (!terminal.TryGetValueOnSourceConstant<bool>(out boolValue))
+        if (!DataCommsCoreBaseNode.TryGetValueOnSourceConstant<bool>(terminal, out boolValue))
         {
           // Null means the terminal is wired but no bool constant value could be read from its
           // source.

@@ -163,9 +163,9 @@ namespace NationalInstruments.Restricted.TextCode.Design.Internal
                 var pair = _findSettingsNamesAndCommands[i];
                 // Each settings check box must exist in the template with a command parameter of
                 // type ICommandParameter. No check guards either, unlike the parts asserted above.
-                var checkBox = (Controls.Shell.ShellCheckBox) GetTemplateChild(pair.Key);
+                var checkBox = (NationalInstruments.Controls.Shell.ShellCheckBox) GetTemplateChild(pair.Key);
                 var commandParameter = checkBox.CommandParameter as ICommandParameter;
-                var selectionCommandParameter = new Controls.Shell.SelectionCommandParameter(checkBox);
+                var selectionCommandParameter = new NationalInstruments.Shell.SelectionCommandParameter { VisualItem = checkBox };
                 commandParameter.AttachService(selectionCommandParameter);
                 // The selection parameter is attached to the host and edit site before the command
                 // is set, so the command finds its service when first checked.

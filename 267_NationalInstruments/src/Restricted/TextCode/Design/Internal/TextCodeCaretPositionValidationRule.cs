@@ -115,7 +115,7 @@ namespace NationalInstruments.Restricted.TextCode.Design.Internal
             {
                 return;
             }
-            var bindingExpression = fe.GetBindingExpression(Controls.Shell.ShellNumericTextBox.ValueProperty);
+            var bindingExpression = fe.GetBindingExpression(NationalInstruments.Controls.Shell.ShellNumericTextBox.ValueProperty);
 
             if (bindingExpression == null || bindingExpression.ParentBinding == null)
             {

@@ -225,7 +225,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text
             }
             // With no document edit site, no edit session is found, so the lookup falls back to
             // the envoy's master executable.
-            var documentSite = Shell.DocumentEditSite.GuessEditSite(compositionHost);
+            var documentSite = NationalInstruments.Shell.DocumentEditSite.GuessEditSite(compositionHost);
             if (documentSite == null)
             {
                 // No CDES, but maybe we're under test

@@ -250,7 +250,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
         /// Identifies the <see cref="ToggleCaseSensitiveEnabledCommand"/> command. This field is read-only.
         /// </summary>
         public readonly static ICommandEx ToggleCaseSensitiveEnabledCommand = new ShellRelayCommand((p,h,s) => { },
-            attachToVisual: (v,p,h,s) => OnSearchOptionCommandAttached(h, v, "IsCaseSensitiveSearchEnabled"))
+            canExecute: null, attach: (v,p,h,s) => OnSearchOptionCommandAttached(h, v, "IsCaseSensitiveSearchEnabled"))
         {
             // The execute delegate is empty; the checked state is changed only through the TwoWay
             // binding set up when the command attaches to its visual.
@@ -277,7 +277,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
         /// Identifies the <see cref="ToggleHighlightAllEnabledCommand"/> command. This field is read-only.
         /// </summary>
         public readonly static ICommandEx ToggleHighlightAllEnabledCommand = new ShellRelayCommand((p, h, s) => { },
-            attachToVisual: (v, p, h, s) => OnSearchOptionCommandAttached(h, v, "IsHighlightAllEnabled"))
+            canExecute: null, attach: (v, p, h, s) => OnSearchOptionCommandAttached(h, v, "IsHighlightAllEnabled"))
         {
             UniqueId = "NI.FindCommands:ToggleHighlightAllEnabledCommand",
             LabelTitle = TextCodeStrings.SearchHighlightAll,
@@ -288,7 +288,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
         /// Identifies the <see cref="ToggleIsRegexSearchEnabledCommand"/> command. This field is read-only.
         /// </summary>
         public readonly static ICommandEx ToggleIsRegexSearchEnabledCommand = new ShellRelayCommand((p,h,s) => { },
-            attachToVisual: (v,p,h,s) => OnSearchOptionCommandAttached(h, v, "IsRegexSearchEnabled"))
+            canExecute: null, attach: (v,p,h,s) => OnSearchOptionCommandAttached(h, v, "IsRegexSearchEnabled"))
         {
             UniqueId = "NI.FindCommands:ToggleIsRegexSearchEnabledCommand",
             LabelTitle = TextCodeStrings.SearchRegex,
@@ -299,7 +299,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
         /// Identifies the <see cref="ToggleIsWrapSearchEnabledCommand"/> command. This field is read-only.
         /// </summary>
         public readonly static ICommandEx ToggleIsWrapSearchEnabledCommand = new ShellRelayCommand((p,h,s) => { },
-            attachToVisual: (v,p,h,s) => OnSearchOptionCommandAttached(h, v, "IsWrapSearchEnabled"))
+            canExecute: null, attach: (v,p,h,s) => OnSearchOptionCommandAttached(h, v, "IsWrapSearchEnabled"))
         {
             UniqueId = "NI.FindCommands:ToggleIsWrapSearchEnabledCommand",
             LabelTitle = TextCodeStrings.SearchWrapSearch,
@@ -310,7 +310,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
         /// Identifies the <see cref="ToggleIsWholeWordSearchEnabledCommand"/> command. This field is read-only.
         /// </summary>
         public readonly static ICommandEx ToggleIsWholeWordSearchEnabledCommand = new ShellRelayCommand((p,h,s) => { },
-            attachToVisual: (v,p,h,s) => OnSearchOptionCommandAttached(h, v, "IsWholeWordSearchEnabled"))
+            canExecute: null, attach: (v,p,h,s) => OnSearchOptionCommandAttached(h, v, "IsWholeWordSearchEnabled"))
         {
             // The option name passed above must match a property on ISearchInfoProvider exactly,
             // or the toggle stays unbound.

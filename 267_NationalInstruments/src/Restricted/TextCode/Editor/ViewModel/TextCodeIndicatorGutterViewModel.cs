@@ -15,7 +15,7 @@ using NationalInstruments.Restricted.TextCode.Editor.UserSettings;
 using NationalInstruments.Restricted.TextCode.Text;
 using NationalInstruments.SourceModel;
 using NationalInstruments.TextCode.Design;
-using NationalInstruments.TextCode.Editor.Text;
+using NationalInstruments.Restricted.TextCode.Editor.Text;
 using NationalInstruments.TextCode.SourceModel;
 using NationalInstruments.TextCode.Text;
 
@@ -486,7 +486,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
             viewModel.Left = (float)Math.Floor((Gutter.Width - viewModel.Width) / 2);
             // Controls on collapsed lines are hidden rather than removed, so they come back when
             // the line is shown again.
-            viewModel.Visible = viewLine.Visibility != ViewLineVisibility.Collapsed;
+            viewModel.Visible = viewLine.Visibility != TextViewLineVisibility.Hidden;
         }
 
         private void MouseLeftButtonDownOnGutter(object sender, MouseButtonEventArgs e)

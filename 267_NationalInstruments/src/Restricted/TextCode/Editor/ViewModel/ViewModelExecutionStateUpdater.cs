@@ -92,7 +92,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
 
         private void OnExecutionStateChanged()
         {
-            var envoy = Envoy.GetEnvoy(_viewModel.Model);
+            var envoy = Envoy.GetEnvoy(_viewModel.Model as Element);
             if(envoy == null)
                 return;
 
@@ -106,7 +106,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
             // being shown.
             var topLevelExecutable = _viewModel.DocumentEditor == null
                 ? executionService.MasterExecutable
-                : _viewModel.DocumentEditor.ClonePath.GetExecutableFromClonePath(executionService.MasterExecutable, out _);
+                : ((ICloneDocumentEditControl)_viewModel.DocumentEditor).ClonePath.GetExecutableFromClonePath(executionService.MasterExecutable, out _);
             var defaultExecutionState = (topLevelExecutable?.CurrentSimpleExecutionState) as DefaultExecutionState;
             // With no default execution state, the bindings are left as they are.
             if (defaultExecutionState == null)

@@ -68,17 +68,17 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
                 return;
             }
 
-            CompileInvalidationMode invalidationMode;
+            NationalInstruments.Compiler.CompileInvalidationMode invalidationMode;
             var referencedFileService = envoy.GetReferencedFileService();
             // While referenced files are still loading, only load-related results are invalidated
             // rather than everything.
             if (referencedFileService.Loading)
             {
-                invalidationMode = CompileInvalidationMode.InvalidateLoadRelated;
+                invalidationMode = NationalInstruments.Compiler.CompileInvalidationMode.DefinitionLoad;
             }
             else
             {
-                invalidationMode = CompileInvalidationMode.Invalidate;
+                invalidationMode = NationalInstruments.Compiler.CompileInvalidationMode.InvalidateCompile;
             }
             compilerService.TriggerSemanticAnalysis(invalidationMode);
         }
@@ -227,14 +227,14 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
                     // Top level transaction occurs here.  All transactions used to change this object
                     // will be treated as nested to this.  All we need to do is fire the event with a new transaction key
                     transactionManager.TransactTopLevel(TypePropTransactionKey,
-                        TransactionPurpose.Reentrant, () =>
+                        TransactionPurpose.Recursive, () =>
                         {
                             transactionRecruiter.EnlistToTriggerSemanticAnalysis(
                                 forWho as Element,
                                 TextPropertyTransactionKey);
                         });
                 }
-                catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
+                catch (Exception ex) when (NationalInstruments.Core.ExceptionHelper.ShouldExceptionBeCaught(ex))
                 {
                     // Eat the exceptions since they might be triggered while the model is being shutdown
                     // and we can't really do anything about it anyway

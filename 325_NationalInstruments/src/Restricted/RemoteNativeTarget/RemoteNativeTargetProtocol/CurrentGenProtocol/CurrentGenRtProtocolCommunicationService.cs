@@ -11,7 +11,6 @@ using NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.RemoteNativeTarget.SystemModel;
 using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.SourceModel;
-using NationalInstruments.ExecutionFramework.Editor;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol
 {

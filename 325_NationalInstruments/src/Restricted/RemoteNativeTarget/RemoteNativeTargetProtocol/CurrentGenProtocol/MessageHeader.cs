@@ -2,6 +2,7 @@ using NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol
 {
+    using Core = NationalInstruments.Core;
     /// <summary>
     /// Fixed-size header followed by an optional tail whose length is carried in the header. The
     /// union area and the tail buffer belong to this instance and are reused between messages.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Restricted.RemoteNativeTarget.FoundationalServices;
 using NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager;
 using NationalInstruments.Restricted.RemoteNativeTarget.Protocol;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Execution;
@@ -9,6 +8,7 @@ using NationalInstruments.Restricted.RemoteNativeTarget.EventTracing;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol
 {
+    using Core = NationalInstruments.Core;
     internal class MethodOpsDispatcher : IOpCodeBasedMethodBuilder, IServerRefDispatcher, IChannelTable
     {
         private ILogicalSendChannel _clientBoundChannel;

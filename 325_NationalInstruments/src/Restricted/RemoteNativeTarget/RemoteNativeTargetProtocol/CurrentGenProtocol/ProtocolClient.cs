@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         /// keeps breakpoints from marking the target as unresponsive. Without a debugger it is 1000
         /// ms.
         /// </summary>
-        public static uint DefaultPingTimeoutMilliseconds => PlatformDebuggerAttached.IsAttached ? int.MaxValue : 1000;
+        public static uint DefaultPingTimeoutMilliseconds => PlatformDebuggerAttached.IsAttached ? (uint)int.MaxValue : 1000;
         #region Creation
         // This would preferably be coded as a private ctor and a static Create method, but we can't create a factory,
         //  and we don't want to make the ctor public.  So, the Create method will wrap the ctor with a function that

@@ -14,7 +14,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         /// The empty name under the root marks the unscoped global channels. Equality with it
         /// decides global handling in the dispatcher.
         /// </summary>
-        public static readonly CompilableDefinitionName GlobalScopeIdentity = new CompilableDefinitionName(QualifiedName.Root, string.Empty);
+        public static readonly CompilableDefinitionName GlobalScopeIdentity = new CompilableDefinitionName(QualifiedName.Empty, string.Empty);
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
 
         /// <summary>
         /// The answer follows process bitness, not OS bitness. A 32-bit process on 64-bit Windows
-        /// reports X86_32.
+        /// reports X86.
         /// </summary>
         private static TargetProcessor GetCurrentProcessCpuArchitecture()
         {
@@ -76,10 +76,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
 
             if (Environment.Is64BitProcess)
             {
-                return TargetProcessor.X86_64;
+                return TargetProcessor.X64;
             }
 
-            return TargetProcessor.X86_32;
+            return TargetProcessor.X86;
         }
 
         private static void AssertCpuIsIntel()
@@ -157,9 +157,9 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         public static ByteOrder CalculateByteOrderForDevice(TargetProcessor cpu, TargetOperatingSystem os)
         {
             ByteOrder byteOrder = ByteOrder.LittleEndian;
-            // Only Ppc32 together with VxWorks is big-endian; any other combination, including
-            // Ppc32 on another OS, is little-endian.
-            if (cpu == TargetProcessor.Ppc32 && os == TargetOperatingSystem.VxWorks)
+            // Only PowerPc together with VxWorks is big-endian; any other combination, including
+            // PowerPc on another OS, is little-endian.
+            if (cpu == TargetProcessor.PowerPc && os == TargetOperatingSystem.VxWorks)
             {
                 byteOrder = ByteOrder.BigEndian;
             }

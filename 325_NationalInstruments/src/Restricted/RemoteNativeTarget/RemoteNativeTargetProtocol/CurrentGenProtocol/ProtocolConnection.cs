@@ -129,8 +129,8 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         private void ResetPeerProperties()
         {
             _sequenceNumber = 0;
-            PeerProcessor = TargetProcessor.Invalid;
-            PeerOperatingSystem = TargetOperatingSystem.Invalid;
+            PeerProcessor = TargetProcessor.Unknown;
+            PeerOperatingSystem = TargetOperatingSystem.Unknown;
         }
 
         public void SendOpenMessage(OpenHeader openHeader)

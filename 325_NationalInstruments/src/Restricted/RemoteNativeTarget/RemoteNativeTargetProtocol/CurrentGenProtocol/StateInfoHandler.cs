@@ -1,7 +1,6 @@
 using System;
 
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.Restricted.RemoteNativeTarget.Common;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Execution;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol

@@ -124,12 +124,12 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 			{
                 if ((node as ToFixedPointPrimitive) != null)
                 {
-                    if ((node as ToFixedPointPrimitive).FixedPointTypeTerminal.IsConnected)
+                    if ((node as ToFixedPointPrimitive).TypeTerminal.IsConnected)
                         return null;
                 }
                 else
                 {                    
-                    if ((node as ToComplexFixedPointPrimitive).ComplexFixedPointTypeTerminal.IsConnected)
+                    if ((node as ToComplexFixedPointPrimitive).TypeTerminal.IsConnected)
                         return null;
                 }				
 				return node;
@@ -142,6 +142,42 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 		{
 			var terminalInformation = TerminalInformationHelpers.ConstructTerminalInformation(output);
 			return RunOn(output, terminalInformation, dataSet, valuesForConstant, onSourceTerminalReplacedHandler);
+		}
+
+		/// <summary>
+		/// Registers one output in the data set and scripts its recording: a constant's values are
+		/// added as they stand (nothing is scripted); any other output is wired to a profile node
+		/// with its overflow count. Returns the nodes added to the diagram.
+		/// </summary>
+		public static ICollection<Node> RunOn(Terminal output, TerminalInformation terminalInformation, INumericProfileDataSet dataSet,
+			ValuesForConstant valuesForConstant, OnSourceTerminalReplacedHandler onSourceTerminalReplacedHandler)
+		{
+			var profileNodes = new List<Node>();
+			var dataType = output.DataType;
+			var isComplex = (dataType.IsArray() ? dataType.GetElementType() : dataType).IsComplex();
+			if (output.ParentNode is Constant constant && valuesForConstant != null)
+			{
+				dataSet.AddConstantTerminal(terminalInformation, isComplex, valuesForConstant(constant), dataType);
+				return profileNodes;
+			}
+			var terminalId = dataSet.AddTerminal(terminalInformation, isComplex, dataType);
+			List<Node> overflowNodes;
+			var overflowTerminals = !IncludeOverflow(output) ? ScriptOverflowTerminalOfZeros(output, out overflowNodes)
+				: isComplex ? ScriptOverflowTerminalForComplexFXP(output, onSourceTerminalReplacedHandler, out overflowNodes)
+				: ScriptOverflowTerminalForRealFXP(output, onSourceTerminalReplacedHandler, out overflowNodes);
+			profileNodes.AddRange(overflowNodes);
+			var sourceModelIds = output.ParentNode.SourceModelIds;
+			var profileNode = new NationalInstruments.VI.Dfir.NumericProfileNode(output.ParentDiagram, dataSet.Mode, dataSet.Id, terminalId);
+			profileNode.SetSourceModelIds(sourceModelIds);
+			profileNodes.Add(profileNode);
+			WiringHelpers.WireTogether(output, profileNode.ValueTerminal, sourceModelIds);
+			WiringHelpers.WireTogether(overflowTerminals[0], profileNode.OverflowTerminal, sourceModelIds);
+			WiringHelpers.WireTogether(overflowTerminals[overflowTerminals.Length - 1], profileNode.OverflowImagTerminal, sourceModelIds);
+			var callHierarchy = Constant.Create(output.ParentDiagram, 0, PFTypes.Int32);
+			callHierarchy.SetSourceModelIds(sourceModelIds);
+			profileNodes.Add(callHierarchy);
+			WiringHelpers.WireTogether(callHierarchy.OutputTerminal, profileNode.CallHierarchyTerminal, sourceModelIds);
+			return profileNodes;
 		}
 
 		static void UpdateMirrorPair(Node node, INumericProfileDataSet dataSet)
@@ -196,15 +232,15 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 			var elementDataType = (outputDataType.IsArray() ? outputDataType.GetElementType() : outputDataType);
 			var to32BitIntegerNode = ToSigned32BitIntegerPrimitive.Create(parentDiagram);
 			var subtractNode = SubtractPrimitive.Create(parentDiagram);
-			to32BitIntegerNode.SetSourceModelId(sourceModelIds);
-			subtractNode.SetSourceModelId(sourceModelIds);
+			to32BitIntegerNode.SetSourceModelIds(sourceModelIds);
+			subtractNode.SetSourceModelIds(sourceModelIds);
 
 			newNodes.Add(to32BitIntegerNode);
 			newNodes.Add(subtractNode);
 			if (elementDataType.IsComplex())
 			{
 				var complexToReIm = ComplexToReOrImPrimitive.Create(parentDiagram);
-				complexToReIm.SetSourceModelId(sourceModelIds);
+				complexToReIm.SetSourceModelIds(sourceModelIds);
 				WiringHelpers.WireTogether(output, complexToReIm.XPlusIyTerminal, sourceModelIds);
 				WiringHelpers.WireTogether(complexToReIm.XTerminal, to32BitIntegerNode.NumberTerminal, sourceModelIds);
 				newNodes.Add(complexToReIm);
@@ -247,10 +283,10 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 			var defaultConstant = Constant.Create(parentDiagram, elementDataType.CreateDefaultValue(), elementDataType);
 			var booleanTo0Or1Node = BooleanTo0Or1Primitive.Create(parentDiagram);
 			var to32BitIntegerNode = ToSigned32BitIntegerPrimitive.Create(parentDiagram);
-			toFixedPointNode.SetSourceModelId(sourceModelIds);
-			defaultConstant.SetSourceModelId(sourceModelIds);
-			booleanTo0Or1Node.SetSourceModelId(sourceModelIds);
-			to32BitIntegerNode.SetSourceModelId(sourceModelIds);
+			toFixedPointNode.SetSourceModelIds(sourceModelIds);
+			defaultConstant.SetSourceModelIds(sourceModelIds);
+			booleanTo0Or1Node.SetSourceModelIds(sourceModelIds);
+			to32BitIntegerNode.SetSourceModelIds(sourceModelIds);
 
 			newNodes.Add(toFixedPointNode);
 			newNodes.Add(defaultConstant);
@@ -259,12 +295,12 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 			// The default constant of the original element type fixes the to-fixed-point node's
 			// output type. The value is therefore converted back to the original type, without
 			// overflow, for downstream sinks.
-			WiringHelpers.WireTogether(defaultConstant.OutputTerminal, toFixedPointNode.FixedPointTypeTerminal, sourceModelIds);
+			WiringHelpers.WireTogether(defaultConstant.OutputTerminal, toFixedPointNode.TypeTerminal, sourceModelIds);
 			WiringHelpers.WireTogether(toFixedPointNode.OverflowTerminal, booleanTo0Or1Node.BooleanTerminal, sourceModelIds);
 			WiringHelpers.WireTogether(booleanTo0Or1Node.ZeroOrOneTerminal, to32BitIntegerNode.NumberTerminal, sourceModelIds);
 			// The original consumers are moved to the new node's output, and the original output
 			// then feeds the new node. The overflow boolean becomes 0 or 1 as an I32 count.
-			ReplaceSourceTerminal(output, toFixedPointNode.FixedPointTerminal, toFixedPointNode.NumberTerminal, sourceModelIds, onSourceTerminalReplacedHandler);
+			ReplaceSourceTerminal(output, toFixedPointNode.ValueOutTerminal, toFixedPointNode.ValueInTerminal, sourceModelIds, onSourceTerminalReplacedHandler);
 			return new[] { to32BitIntegerNode.ThirtyTwoBitIntegerTerminal };
 		}
 
@@ -304,15 +340,15 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 			var booleanTo0Or1Node2 = BooleanTo0Or1Primitive.Create(parentDiagram);
 			var to32BitIntegerNode2 = ToSigned32BitIntegerPrimitive.Create(parentDiagram);
 
-			complexToReIm.SetSourceModelId(sourceModelIds);
-			toFixedPointNode1.SetSourceModelId(sourceModelIds);
-			toFixedPointNode2.SetSourceModelId(sourceModelIds);
-			defaultConstant.SetSourceModelId(sourceModelIds);
-			reImToComplex.SetSourceModelId(sourceModelIds);
-			booleanTo0Or1Node1.SetSourceModelId(sourceModelIds);
-			to32BitIntegerNode1.SetSourceModelId(sourceModelIds);
-			booleanTo0Or1Node2.SetSourceModelId(sourceModelIds);
-			to32BitIntegerNode2.SetSourceModelId(sourceModelIds);
+			complexToReIm.SetSourceModelIds(sourceModelIds);
+			toFixedPointNode1.SetSourceModelIds(sourceModelIds);
+			toFixedPointNode2.SetSourceModelIds(sourceModelIds);
+			defaultConstant.SetSourceModelIds(sourceModelIds);
+			reImToComplex.SetSourceModelIds(sourceModelIds);
+			booleanTo0Or1Node1.SetSourceModelIds(sourceModelIds);
+			to32BitIntegerNode1.SetSourceModelIds(sourceModelIds);
+			booleanTo0Or1Node2.SetSourceModelIds(sourceModelIds);
+			to32BitIntegerNode2.SetSourceModelIds(sourceModelIds);
 
 			newNodes.Add(complexToReIm);
 			newNodes.Add(toFixedPointNode1);
@@ -323,12 +359,12 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 			newNodes.Add(to32BitIntegerNode1);
 			newNodes.Add(booleanTo0Or1Node2);
 			newNodes.Add(to32BitIntegerNode2);
-			WiringHelpers.WireTogether(complexToReIm.XTerminal, toFixedPointNode1.NumberTerminal, sourceModelIds);
-			WiringHelpers.WireTogether(complexToReIm.YTerminal, toFixedPointNode2.NumberTerminal, sourceModelIds);
-			WiringHelpers.WireTogether(defaultConstant.OutputTerminal, toFixedPointNode1.FixedPointTypeTerminal, sourceModelIds);
-			WiringHelpers.WireTogether(defaultConstant.OutputTerminal, toFixedPointNode2.FixedPointTypeTerminal, sourceModelIds);
-			WiringHelpers.WireTogether(toFixedPointNode1.FixedPointTerminal, reImToComplex.XTerminal, sourceModelIds);
-			WiringHelpers.WireTogether(toFixedPointNode2.FixedPointTerminal, reImToComplex.YTerminal, sourceModelIds);
+			WiringHelpers.WireTogether(complexToReIm.XTerminal, toFixedPointNode1.ValueInTerminal, sourceModelIds);
+			WiringHelpers.WireTogether(complexToReIm.YTerminal, toFixedPointNode2.ValueInTerminal, sourceModelIds);
+			WiringHelpers.WireTogether(defaultConstant.OutputTerminal, toFixedPointNode1.TypeTerminal, sourceModelIds);
+			WiringHelpers.WireTogether(defaultConstant.OutputTerminal, toFixedPointNode2.TypeTerminal, sourceModelIds);
+			WiringHelpers.WireTogether(toFixedPointNode1.ValueOutTerminal, reImToComplex.XTerminal, sourceModelIds);
+			WiringHelpers.WireTogether(toFixedPointNode2.ValueOutTerminal, reImToComplex.YTerminal, sourceModelIds);
 			WiringHelpers.WireTogether(toFixedPointNode1.OverflowTerminal, booleanTo0Or1Node1.BooleanTerminal, sourceModelIds);
 			WiringHelpers.WireTogether(booleanTo0Or1Node1.ZeroOrOneTerminal, to32BitIntegerNode1.NumberTerminal, sourceModelIds);
 			WiringHelpers.WireTogether(toFixedPointNode2.OverflowTerminal, booleanTo0Or1Node2.BooleanTerminal, sourceModelIds);
@@ -430,7 +466,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 					return (float)sourceData;
 				case ValriTorKind.Double:
 					return (double)sourceData;
-				case ValriTorKind.Fixed:
+				case ValriTorKind.FixedPoint:
 					return (double)(DataValues.Number)sourceData;
 				case ValriTorKind.ComplexSingle:
 					return ((ComplexSingle)sourceData).Real;

@@ -11,8 +11,9 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
     using Pxi.Platform.Resources;
     using Restricted.Pxi.Platform.SystemManagement;
     using Shell;
-    using SourceModel;
+    using NationalInstruments.SourceModel;
     using SystemManagement;
+    using NationalInstruments.SystemManagement;
     using static Pxi.Platform.SystemModel.PxiSymbols;
     using static System.FormattableString;
     using CommonStrings = NationalInstruments.Core.Resources.LocalizedStrings;
@@ -64,7 +65,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         /// </summary>
         public static readonly ICommandEx Redundant = new ShellSelectionRelayCommand(
             null,
-            updateFunction: UpdateRedundant)
+            canExecute: UpdateRedundant)
         {
             LabelTitle = LocalizedStrings.PxiChassisCommand_PowerSupplyRedundant,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", nameof(Redundant)),
@@ -182,11 +183,11 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
                 // When there is no discovery or no redundancy value, Unknown is shown and false is
                 // returned. For the other power supply entries the same missing-data case is
                 // handled the same way.
-                parameter.SetText(LocalizedStrings.PxiCommand_Unknown);
+                TextCommandParameter.SetText(parameter, LocalizedStrings.PxiCommand_Unknown);
                 return false;
             }
 
-            parameter.SetText(value ? CommonStrings.CommonStrings_Yes : CommonStrings.CommonStrings_No);
+            TextCommandParameter.SetText(parameter, value ? CommonStrings.CommonStrings_Yes : CommonStrings.CommonStrings_No);
             return true;
         }
 
@@ -195,7 +196,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         /// handles values that are not defined.
         /// </summary>
         private static void SetStateText(ICommandParameter parameter, uint value) =>
-            parameter.SetText(GetStateText((PowerSupplyState)value));
+            TextCommandParameter.SetText(parameter, GetStateText((PowerSupplyState)value));
 
         private static string GetStateText(PowerSupplyState value)
         {
@@ -270,7 +271,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         /// The label format gets the value as its single argument {0}. Formatting uses the current
         /// UI culture, so decimal separators follow the user's locale.
         /// </summary>
-        private static Action<ICommandParameter, T> SetTextWithFormat<T>(string format) => (p, v) => p.SetText(Format(format, v));
+        private static Action<ICommandParameter, T> SetTextWithFormat<T>(string format) => (p, v) => TextCommandParameter.SetText(p, Format(format, v));
 
         private static string Format(string format, params object[] args) =>
             string.Format(CultureInfo.CurrentCulture, format, args);
@@ -298,7 +299,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
 
             public ICommandEx Build(int index) => new ShellSelectionRelayCommand(
                 null,
-                updateFunction: UpdateBuilder?.Build(index))
+                canExecute: UpdateBuilder?.Build(index))
             {
                 LabelTitle = Format(LabelTitle, index + 1),
                 UniqueId = GetUniqueId(UniqueId, index),
@@ -345,7 +346,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
                     {
                         // A missing device, missing property, short list or invalid value all show
                         // Unknown and return false.
-                        parameter.SetText(LocalizedStrings.PxiCommand_Unknown);
+                        TextCommandParameter.SetText(parameter, LocalizedStrings.PxiCommand_Unknown);
                         return false;
                     }
 

@@ -6,13 +6,15 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
     using Composition;
     using Controls.Shell;
     using Core;
-    using DeviceInfoModel;
+    using ChassisClockSource = NationalInstruments.Restricted.Pxi.Platform.SystemModel.ClockSource;
+    using ChassisInternalOscillator = NationalInstruments.Restricted.Pxi.Platform.SystemModel.InternalOscillator;
     using NationalInstruments.SystemDiagram.Design;
     using Pxi.Platform.Resources;
     using Restricted.Pxi.Platform.SystemManagement;
     using Shell;
-    using SourceModel;
+    using NationalInstruments.SourceModel;
     using SystemManagement;
+    using NationalInstruments.SystemManagement;
 
     /// <summary>
     /// This class provides commands for browser categories under Chassis PXI.<br/>
@@ -99,7 +101,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         /// </summary>
         public static readonly ICommandEx PxiClock10Source = new ShellSelectionRelayCommand(
             null,
-            updateFunction: CanUpdatePxiClock10Source)
+            canExecute: CanUpdatePxiClock10Source)
         {
             LabelTitle = LocalizedStrings.PxiChassisCommand_PxiClock10Source,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", nameof(PxiClock10Source)),
@@ -117,7 +119,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         /// </summary>
         public static readonly ICommandEx InternalOscillatorCommand = new ShellSelectionRelayCommand(
             null,
-            updateFunction: CanUpdateInternalOscillator)
+            canExecute: CanUpdateInternalOscillator)
         {
             LabelTitle = LocalizedStrings.PxiChassisCommand_InternalOscillator,
             UniqueId = ContextHelpHelper.CreateCommandHelpId("PXI.SD", "InternallOscillator"),
@@ -167,7 +169,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
                 text = _defaultStringMapping[typeof(T)];
             }
 
-            parameter.SetText(text);
+            TextCommandParameter.SetText(parameter, text);
             return true;
         }
     }

@@ -7,7 +7,6 @@ using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.SystemDiagram.Resources;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
@@ -16,6 +15,8 @@ using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
 using NationalInstruments.Restricted.Pxi.Platform.SystemManagement;
 using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.Shell;
+using CoolingProfile = NationalInstruments.Restricted.Pxi.Platform.SystemModel.CoolingProfile;
+using ModuleCoolingState = NationalInstruments.Restricted.Pxi.Platform.SystemModel.ModuleCoolingState;
 
 namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
 {

@@ -5,6 +5,7 @@ using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemApi;
 using NationalInstruments.SystemModel;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,8 +62,8 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
       // A controller in a PXI-1 controller connector reports no self-test; any other connector
       // reports Basic.
       return GetModuleConnectorNameFromMetadata(builder) == Pxi1ControllerConnectorCatalogItem.Name
-      ? (int)SelfTestMode.None
-      : (int)SelfTestMode.Basic;
+      ? (int)SelfTestModes.None
+      : (int)SelfTestModes.Basic;
     }
 
     /// <summary>
@@ -159,7 +160,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
         for (var i = 0; i < _interfaceCount; i++)
         {
           var networkInterfaceProcess = builder.GetHighLevelHelper<INetworkInterfaceHighLevelHelper>()
-                               .AddNetworkInterface(root);
+                               .AddNetworkInterface(root, null, ConnectorDirection.InOut);
 
           // Network configuration is turned off only on Windows controllers; real-time interfaces
           // keep the default.
@@ -184,7 +185,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
         // The USB connector is instantiated and configured first, and only then attached to root
         // with the module helper, so it is already optional, not a communications link, and
         // ToDevice when it is added.
-        var connector = builder.InstantiateCatalogItem(
+        var connector = (IProcess)builder.InstantiateCatalogItem(
                                    UsbConnectorCatalogItem.Name,
                                    UsbConnectorCatalogItem.DisplayName);
         connectorHighLevelHelper.SetRequired(connector, false);
@@ -204,7 +205,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
       public IProcess Build(ICatalogItemBuilder builder, IModuleHighLevelHelper highLevelHelper, IProcess root, bool isRealTime)
       {
         var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
-        var connector = builder.InstantiateCatalogItem(
+        var connector = (IProcess)builder.InstantiateCatalogItem(
                                    GpibConnectorCatalogItem.Name,
                                    GpibConnectorCatalogItem.DisplayName);
         connectorHighLevelHelper.SetRequired(connector, false);
@@ -220,7 +221,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
         // The reset modes are a bit mask, so both PreserveData and PreserveState are offered
         // together.
         builder.SetValue(connector, DiscoverySymbols.SupportedResetModes, (int)ResetMode.PreserveData | (int)ResetMode.PreserveState);
-        builder.SetValue(connector, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.Basic);
+        builder.SetValue(connector, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Basic);
         highLevelHelper.AddConnector(root, connector);
         return connector;
       }
@@ -236,7 +237,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemModel
         // The helper decides whether a serial connector is made at all, so this builder may return
         // whatever the helper gives when none is needed.
         return builder.GetHighLevelHelper<ISerialInterfaceHighLevelHelper>()
-                      .CreateSerialConnectorIfNeeded(root);
+                      .CreateSerialConnectorIfNeeded(root, null, ConnectorDirection.InOut);
       }
     }
 

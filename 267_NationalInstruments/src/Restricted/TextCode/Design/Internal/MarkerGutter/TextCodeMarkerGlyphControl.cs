@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.VI.Design;
 using System;
 using System.Collections.Generic;
 using System.Windows;

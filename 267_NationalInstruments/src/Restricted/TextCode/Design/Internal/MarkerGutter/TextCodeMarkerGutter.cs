@@ -19,7 +19,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.TextCode.Resources;
 using NationalInstruments.TextCode.SourceModel;
 using NationalInstruments.TextCode.Design;
-using NationalInstruments.TextCode.Editor.Text;
+using NationalInstruments.Restricted.TextCode.Editor.Text;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -703,7 +703,7 @@ namespace NationalInstruments.Restricted.TextCode.Design.Internal.MarkerGutter
 		/// </summary>
 		private double GetRelevarenreVoAreaHeight()
 		{
-            return Math.Max(MarkersArea.ActualHeight - SystemParameters.VerticalScrollBarButtonHeight, 0);
+            return Math.Max(MarkersArea.ActualHeight - System.Windows.SystemParameters.VerticalScrollBarButtonHeight, 0);
         }
 
 		/// <summary>

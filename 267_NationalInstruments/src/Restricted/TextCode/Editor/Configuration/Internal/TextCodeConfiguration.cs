@@ -257,6 +257,6 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Configuration.Internal
         /// <summary>
         /// Used to show valid Character and Line range of Text Code Editor.
         /// </summary>
-        private static readonly IRange _validCaretRange = Controls.Range.Create(1, int.MaxValue);
+        private static readonly IRange _validCaretRange = NationalInstruments.Controls.Range.Create(1, int.MaxValue);
     }
 }

@@ -104,7 +104,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text.Tagging
             var control = new ExecutionPositionControl();
             // Outline points come from the view and are moved into text-area coordinates, so the
             // control can be placed inside the text area.
-            var points = EditorViewHelpers.GetOutliningPoints(view, range).Select(p => view.TransformToTextArea(p));
+            var points = EditorViewHelpers.GetOutliningPoints(view, range, false).Select(p => view.TransformToTextArea(p));
             var rect = EditorViewHelpers.GetBoundingRect(points);
 
             // Points stay in text-area coordinates while the control sits at the bounding

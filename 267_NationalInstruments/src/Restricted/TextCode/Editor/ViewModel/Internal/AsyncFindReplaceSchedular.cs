@@ -168,7 +168,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
             /// </summary>
             public ReplaceAllActivity(Func<IFindInfo, IEnumerable<IFindResult>> replacer, IFindInfo findInfo, ICancelToken token, 
                                         Action startReplacing) 
-                : base(ActivityResourceAffinities.MultiThreaded, AsyncTaskPriority.Immediate, "ReplaceAll operation")
+                : base(ActivityResourceAffinities.ThreadConsumingBackground, AsyncTaskPriority.WorkerHighest, "ReplaceAll operation")
             {
                 // Runs before the fields are assigned, so IsReplacing is already true when the
                 // constructor returns.

@@ -822,7 +822,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
             {
                 foreach (VariableViewModel vm in selectedVariables)
                 {
-                    vm.Delete();
+                    vm.Delete(new DeleteContext(selectedVariables));
                 }
                 transaction.Commit();
             }
@@ -1281,7 +1281,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
 
         private static ICommandEx GetRemoveTerminalCommand()
         {
-            ShellRoutedCommand ret = DocumentCommands.Delete;
+            ICommandEx ret = DocumentCommands.Delete;
             ret.LabelTitle = TextCodeStrings.RemoveTerminal;
             return ret;
         }

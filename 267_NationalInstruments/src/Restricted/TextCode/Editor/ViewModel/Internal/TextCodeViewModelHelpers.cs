@@ -57,7 +57,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
         /// </summary>
         /// <param name="brush">The brush to base the bookmark brush on.</param>
         /// <returns>Returns a brush.</returns>
-        public static Brush ConvertToTransparentBrush(Brush brush)
+        public static Brush ConvertToTransparentBrush(this Brush brush)
         {
             // Only solid brushes can be rebuilt with a new alpha; gradients and other brushes are
             // returned unchanged.

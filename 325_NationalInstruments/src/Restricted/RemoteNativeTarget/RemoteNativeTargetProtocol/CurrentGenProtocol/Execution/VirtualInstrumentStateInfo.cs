@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using ExecutionFramework = NationalInstruments.ExecutionFramework;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.RemoteNativeTarget.Compiler;
 using NationalInstruments.Restricted.RemoteNativeTarget.Compiler;
@@ -10,6 +9,8 @@ using NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Execution
 {
+    using Core = NationalInstruments.Core;
+    using ExecutionFramework = NationalInstruments.ExecutionFramework;
     /// <summary>
     /// Execution and debug state of one VI as reported by the server. The only way to build it from
     /// the network is CreateFromBuffer, which reads the fields in the fixed order of Unflatten.
