@@ -1,4 +1,5 @@
 using NationalInstruments.ContextualHelp;
+using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.TextCode.Design;
 using NationalInstruments.TextCode.SourceModel;
@@ -32,7 +33,7 @@ namespace NationalInstruments.Restricted.CCode.Design
             // The help ID is passed empty because the nested service overrides GetHelpId and
             // derives it from the variable's direction. Passing true for providesHelp makes help
             // show even when the data is empty.
-            SetService<IContextHelpInfoService>(new CErrorVariableContextHelpInfoService(this, string.Empty, ParentViewModel.Element.Documentation.Name, true));
+            SetService<IContextHelpInfoService>(new CErrorVariableContextHelpInfoService(this, string.Empty, ((ElementViewModel)ParentViewModel).Element.Documentation.Name, true));
         }
 
         /// <summary>

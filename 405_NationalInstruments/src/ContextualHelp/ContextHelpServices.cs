@@ -176,6 +176,9 @@ namespace NationalInstruments.ContextualHelp
         /// <inheritdoc />
         public IElementViewModel ViewModelForContextHelpVisual => ViewModel;
 
+        /// <summary>Gets the path of the static image the context help shows for the element's domain: <see cref="ImagePath"/> here.</summary>
+        public virtual string ContextHelpStaticImageForDomain => ImagePath;
+
         /// <summary>Gets the visual the context help shows for the view model: the view last updated, or null.</summary>
         public PlatformVisual ContextHelpVisual { get; private set; }
 

@@ -127,6 +127,12 @@ namespace NationalInstruments.Shell
 
             public ImageSource LargeImage => Get<ImageSource>(nameof(LargeImage), null);
 
+            public string PaletteImageResourcePath => Get<string>(nameof(PaletteImageResourcePath), null);
+
+            public string CreateNewLargeImageResourcePath => Get<string>(nameof(CreateNewLargeImageResourcePath), null);
+
+            public string CreateNewSmallImageResourcePath => Get<string>(nameof(CreateNewSmallImageResourcePath), null);
+
             public QueryResult<T> QueryService<T>() where T : class
             {
                 // The file type's information is the service a document type gives.

@@ -35,5 +35,17 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the large image of the type's new-document command.</summary>
         ImageSource LargeImage { get; }
+
+        /// <summary>Gets the resource path of the type's palette image; null when its export gives none.</summary>
+        [DefaultValue(null)]
+        string PaletteImageResourcePath { get; }
+
+        /// <summary>Gets the resource path of the large image of the type's new-document command; null when its export gives none.</summary>
+        [DefaultValue(null)]
+        string CreateNewLargeImageResourcePath { get; }
+
+        /// <summary>Gets the resource path of the small image of the type's new-document command; null when its export gives none.</summary>
+        [DefaultValue(null)]
+        string CreateNewSmallImageResourcePath { get; }
     }
 }

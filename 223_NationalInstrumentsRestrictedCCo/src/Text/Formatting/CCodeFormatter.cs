@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Formatting
             {
                 Format_CharacterTypedTrigger(textChange, reader, data, parseResult);
             }
-            else if (data.TriggerType == FormatterTriggerType.ExplicitSelection)
+            else if (data.TriggerType == FormatterTriggerType.Selection)
             {
                 Format_SelectionTrigger(textChange, reader, data, parseResult);
             }

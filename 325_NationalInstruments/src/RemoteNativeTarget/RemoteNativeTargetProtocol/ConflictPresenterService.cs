@@ -225,9 +225,9 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
         /// <inheritdoc />
         public IDisposable TemporarilyDisableInteractivity(ConflictResolutionOption resolutionOption)
         {
-            // Invalid is rejected because it would give callers no usable answer while prompts are
+            // Unknown is rejected because it would give callers no usable answer while prompts are
             // suppressed.
-            if (resolutionOption == ConflictResolutionOption.Invalid)
+            if (resolutionOption == ConflictResolutionOption.Unknown)
                 throw new ArgumentException("Must provide a valid resolution option", nameof(resolutionOption));
 
             var disabledState = new InteractionDisabledState(resolutionOption);

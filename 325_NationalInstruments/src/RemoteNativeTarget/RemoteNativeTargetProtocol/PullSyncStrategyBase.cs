@@ -62,7 +62,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
                 await ResolveConflictAsync(resolutionOption, cancellationToken);
                 cancellationToken.ThrowIfCanceled();
 
-                // CleanUpTarget gives PullSyncCanceled. Every other option, including Invalid,
+                // CleanUpTarget gives PullSyncCanceled. Every other option, including Unknown,
                 // gives PullSyncCanceledCantSyncBecauseConflictUnresolved.
                 if (resolutionOption == ConflictResolutionOption.CleanUpTarget)
                     return PullSyncState.PullSyncCanceled;
@@ -90,7 +90,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
                     cancellationToken.ThrowIfCanceled();
                     break;
                 case ConflictResolutionOption.DisconnectFromTarget:
-                case ConflictResolutionOption.Invalid:
+                case ConflictResolutionOption.Unknown:
                     break;
             }
         }

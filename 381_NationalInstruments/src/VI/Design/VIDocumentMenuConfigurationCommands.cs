@@ -1,5 +1,5 @@
 using Hst=System.Threading.Tasks;
-using Localized=NationalInstruments.LabVIEW.VI.Resources.LocalizedStrings;
+using Localized=NationalInstruments.VI.Resources.LocalizedStrings;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.ComponentEditor.SourceModel;

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace NationalInstruments.SourceModel.Envoys
 {
     // Written new (no part of this generation declares it): the scope of the messages reported about the envoy's file,
@@ -13,6 +15,15 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the loaded linked envoys whose files are kept in step with this envoy's (the linked references
         /// of one file: <see cref="Project.SynchronizeEditsAcrossLinkedContextsAsync"/>).</summary>
         public System.Collections.Generic.IEnumerable<Envoy> LoadedSynchronizedLinkedEnvoys => System.Linq.Enumerable.Where(LoadedLinkedEnvoys, envoy => envoy is SourceFileReference);
+
+        /// <summary>Gets the messages about the envoy's file and the files of its loaded synchronized linked envoys (the one
+        /// file's references kept in step), each scope once (341's shared resource collection's error and warning counts).</summary>
+        /// <returns>The messages.</returns>
+        public System.Collections.Generic.IEnumerable<MessageInfo> CalculateAllMirroringGroupMessages()
+        {
+            var scopes = LoadedSynchronizedLinkedEnvoys.Prepend(this).Select(envoy => envoy.MessageScope).Where(scope => scope != null).Distinct();
+            return scopes.SelectMany(scope => scope.AllMessages).ToList();
+        }
 
         /// <summary>
         /// Reports an error about the envoy's file, placed on the envoy (259/390's run, deploy and distribution builds).

@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager;
 using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
@@ -10,6 +11,11 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 		public AttachHandlerMethodBuilder(AttachHandlerMediator mediator)
 		{
 			_mediator = mediator;
+		}
+
+		public Action Unflatten(IMessageDeserializer message)
+		{
+			throw new NotImplementedException("Does not support non-OpCode messages");
 		}
 
 		/// <summary>

@@ -196,7 +196,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                     break;
                 // NotStarted leaves the task pending; a started sync already completes Ok, so
                 // preparation does not wait for the sync to finish.
-                case PullSyncState.PullSyncNotStarted:
+                case PullSyncState.Invalid:
                     break;
                 case PullSyncState.PullSyncComplete:
                 case PullSyncState.PullSyncStarted:

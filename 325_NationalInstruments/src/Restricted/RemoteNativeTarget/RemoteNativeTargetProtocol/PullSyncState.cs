@@ -12,6 +12,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         PullSyncStarted,
         PullSyncComplete,
         PullSyncCanceled,
-        PullSyncFailed
+        PullSyncFailed,
+        PullSyncCanceledCantSyncBecauseConflictUnresolved
     }
 }

@@ -431,7 +431,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
 
             // Listeners see NotStarted first. Every path then ends in Canceled or Complete, or an
             // uncaught exception leaves it earlier.
-            this.PullSyncStatus = PullSyncState.PullSyncNotStarted;
+            this.PullSyncStatus = PullSyncState.Invalid;
             try
             {
                 IEnumerable<RemoteItemInfo> remoteItems = await _attachHandler.GetTargetHierarchyAsync();

@@ -6,6 +6,7 @@ using System.ComponentModel.Design;
 using NationalInstruments;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.RemoteNativeTarget.SystemModel;
@@ -75,7 +76,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                 }
             }
 
-            public void Unresolve(string identity)
+            public void Unresolve(CompilableDefinitionName identity)
             {
                 foreach (var unresolver in _unresolvers)
                 {
