@@ -1,12 +1,15 @@
 using System.ComponentModel.Composition.Hosting;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.Comparison.CompareEngine;
 using NationalInstruments.Restricted.Comparison.CompareEngine.WrapperFactories;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using Xunit;
 
@@ -57,6 +60,32 @@ namespace NationalInstruments.Tests.Comparison
             Assert.Null(DefinitionPropertyCompareEngine.CompareDefinition(
                 DefinitionPropertyCompareEngine.BuildDefinitionWrapper(source),
                 DefinitionPropertyCompareEngine.BuildDefinitionWrapper(same)));
+        }
+
+        [Fact]
+        public void TwoProjectFilesLoadedForCompareListTheirInformationsDifferences()
+        {
+            var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(ElementWrapperFactory), typeof(ContentWrapperFactory), typeof(ProjectInformation)));
+            ProjectInformation Load(string author)
+            {
+                var xml = new XElement(XName.Get("SourceFile", Constants.Namespace),
+                    new XElement(XName.Get("ProjectInformation", Constants.Namespace), new XAttribute("Author", author))).ToString();
+                using (var stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml)))
+                {
+                    var file = ProjectSourceFile.LoadProjectAndUserSettingsAsync(new ProjectLoadOptions(host, null, stream, author + ".lvproject") { AllowProjectMutations = false }).Result;
+                    Assert.Same(file, file.Project.ProjectSourceFile);
+                    return file.Project.GetProjectInfo();
+                }
+            }
+
+            var result = DefinitionPropertyCompareEngine.CompareDefinition(
+                DefinitionPropertyCompareEngine.BuildDefinitionWrapper(Load("Ada")),
+                DefinitionPropertyCompareEngine.BuildDefinitionWrapper(Load("Bob")));
+
+            var difference = Assert.Single(result.DifferenceDescriptions);
+            Assert.Equal("Author", difference.PropertyName);
+            Assert.Equal("Ada", difference.SourceValue);
+            Assert.Equal("Bob", difference.TargetValue);
         }
     }
 }

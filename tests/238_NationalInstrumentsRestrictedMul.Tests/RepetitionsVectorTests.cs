@@ -1,4 +1,5 @@
 using NationalInstruments.Restricted.MultirateDiagram.Analysis.Core;
+using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 using Xunit;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Tests
@@ -37,6 +38,28 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Tests
 
             Assert.False(result.IsConsistent);
             Assert.NotEmpty(result.InconsistentExample);
+        }
+
+        [Fact]
+        public void CycleWithoutInitialTokens_Deadlocks_AndOneTokenFreesIt()
+        {
+            Assert.False(CheckCycle(initialTokens: 0).Item1);
+            Assert.True(CheckCycle(initialTokens: 1).Item1);
+        }
+
+        private static System.Tuple<bool, System.Collections.Generic.ICollection<IAnalysisEdge>> CheckCycle(int initialTokens)
+        {
+            var graph = new AnalysisGraph();
+            IAnalysisVertex first = VertexFactory.SDFVertex(1, 1, "first");
+            IAnalysisVertex second = VertexFactory.SDFVertex(1, 1, "second");
+            graph.AddVertex(first);
+            graph.AddVertex(second);
+            graph.AddEdge(EdgeFactory.SDFEdge(first, second, 1, 1));
+            graph.AddEdge(EdgeFactory.SDFEdge(second, first, 1, 1, initialTokens: initialTokens));
+            var repetitions = ComputeRepetitionsVector.Concrete(graph, 0).RepetitionsVector;
+
+            return DeadlockDetector.CheckTopLevel(graph, 0, false, repetitions,
+                new System.Collections.Generic.Dictionary<IAnalysisEdge, int>(), ImplementationOptions.SelfTimedUnpipelinedNoLatencies);
         }
     }
 }

@@ -99,6 +99,9 @@ namespace NationalInstruments.Compiler.Tests
             Assert.Equal(cluster, cluster.ExtractClusterFields().ToClusterValriTorFromExisting(cluster));
             Assert.True(PropertyNodeSemanticAnalysis.IsInstanceTypeTraversable(cluster));
             Assert.False(PropertyNodeSemanticAnalysis.IsInstanceTypeTraversable(SolvaNia.Int32));
+            // A property path may go below a cluster's fields (the path menu's submenus), not below a number.
+            Assert.True(PropertyNodeSemanticAnalysis.DoesCompilerSupportDottedPropertiesForType(cluster));
+            Assert.False(PropertyNodeSemanticAnalysis.DoesCompilerSupportDottedPropertiesForType(SolvaNia.Int32));
         }
 
         [Fact]

@@ -41,5 +41,23 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Tests
             Assert.Equal(new[] { 6482L }, channels["Dev1/ai0"].Select(a => (long)a["attribute"]));
             Assert.Equal(5.0, (double)channels["Dev1/ai1"][0]["value"]);
         }
+
+        [Fact]
+        public void TaskAndChannelAttributesStageInOneConfiguration()
+        {
+            var configuration = new JsonTaskConfigurationBuilder();
+            var attributes = new LumberjackAttributes(configuration, new JsonTaskQueryManager(null));
+
+            attributes.Timing.SetSampQuantSampPerChan(1000.0);
+            attributes.Channel.SetCICountEdgesGateTerm("Dev1/ctr0", "/Dev1/PFI0");
+
+            var task = JObject.Parse(configuration.CompileCreateTaskString());
+            Assert.Equal(0x1310L, (long)task["task"][0]["attribute"]);
+            Assert.Equal(0x30EEL, (long)task["channel"]["Dev1/ctr0"][0]["attribute"]);
+            Assert.Equal("/Dev1/PFI0", (string)task["channel"]["Dev1/ctr0"][0]["value"]);
+
+            attributes.Timing.ResetSampQuantSampPerChan();
+            Assert.Empty(JObject.Parse(configuration.CompileCreateTaskString())["task"]);
+        }
     }
 }

@@ -14,9 +14,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 using NationalInstruments.MocCommon.SourceModel;
 
     using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
+using Constants = NationalInstruments.Restricted.MultirateDiagram.Constants;
 using IElement = NationalInstruments.SourceModel.Element;
 using DataType = NationalInstruments.DataTypes.PFTypes;
-using CR = NationalInstruments.Restricted.MultirateDiagram.Constants.ComponentResources;
     /// <summary>
     /// Reverses the order of elements in a fixed-length signal stream.
     /// </summary>

@@ -14,9 +14,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
     using Dfir = NationalInstruments.Dfir;
     
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
+using Constants = NationalInstruments.Restricted.MultirateDiagram.Constants;
 using IElement = NationalInstruments.SourceModel.Element;
 using DataType = NationalInstruments.DataTypes.PFTypes;
-using CR = NationalInstruments.Restricted.MultirateDiagram.Constants.ComponentResources;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
     /// <summary>
     /// Selects a subset of elements from a fixed-length signal stream.

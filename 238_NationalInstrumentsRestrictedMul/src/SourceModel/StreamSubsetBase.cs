@@ -11,7 +11,6 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using IElement = NationalInstruments.SourceModel.Element;
 using DataType = NationalInstruments.DataTypes.PFTypes;
-using CR = NationalInstruments.Restricted.MultirateDiagram.Constants.ComponentResources;
     /// <summary>
     /// Selects a subset of elements from the middle of a fixed-length signal stream.
     /// </summary>

@@ -13,10 +13,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
     using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
+using Constants = NationalInstruments.Restricted.MultirateDiagram.Constants;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using IElement = NationalInstruments.SourceModel.Element;
 using DataType = NationalInstruments.DataTypes.PFTypes;
-using CR = NationalInstruments.Restricted.MultirateDiagram.Constants.ComponentResources;
 using NationalInstruments.SourceModel.SourceEditing;
     /// <summary>
     /// Converts a scalar stream to a fixed-length 1-D array.

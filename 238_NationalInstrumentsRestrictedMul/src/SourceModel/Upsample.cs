@@ -10,8 +10,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
     using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
+using Constants = NationalInstruments.Restricted.MultirateDiagram.Constants;
 using IElement = NationalInstruments.SourceModel.Element;
-using CR = NationalInstruments.Restricted.MultirateDiagram.Constants.ComponentResources;
     /// <summary>
     /// Upsamples and left-justifies the input signal by the given sampling factor.
     /// </summary>

@@ -115,5 +115,7 @@ namespace NationalInstruments.SystemManagement
         DeviceEnumeration,
         RequiredIfPackaged,
         Dynamic,
+        // Named by the accessory slot's model choice (an accessory registered as another product has no manual model choice).
+        OtherProduct,
     }
 }

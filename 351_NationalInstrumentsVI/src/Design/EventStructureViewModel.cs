@@ -319,7 +319,7 @@ namespace NationalInstruments.VI.Design
 		{
 			// A structure that is selected through several property nodes is duplicated only once.
 			FilterSelectionWithPropertyNodeReplacement<EventStructureViewModel>(selection)
-				.ForEach(vm =>
+				.SafeForEach(vm =>
 					{
 						vm.ProcessDuplicateCase();
 					});
@@ -910,7 +910,7 @@ namespace NationalInstruments.VI.Design
 		private static void HandleAddCase(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
 		{
 			FilterSelectionWithPropertyNodeReplacement<EventStructureViewModel>(selection)
-				.ForEach(vm =>
+				.SafeForEach(vm =>
 				{
 					vm.AddDiagram();
 				});
@@ -927,7 +927,7 @@ namespace NationalInstruments.VI.Design
 		private static void HandleDeleteCase(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
 		{
 			FilterSelectionWithPropertyNodeReplacement<EventStructureViewModel>(selection)
-				.ForEach(vm =>
+				.SafeForEach(vm =>
 				{
 					vm.DeleteSelectedCase();
 				});

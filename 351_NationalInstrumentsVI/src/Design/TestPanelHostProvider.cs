@@ -8,6 +8,7 @@ using System.Linq;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Compiler;
+using NationalInstruments.VI.Visual;
 
 
 namespace NationalInstruments.VI.Design
@@ -110,7 +111,7 @@ namespace NationalInstruments.VI.Design
         {
             // The new host is built from the same component directories as the main host. The
             // filter decides which parts it receives.
-            _testPanelHost = await CompositionHost.InitializeNewHostAsync(new TestPanelCompositionFilter(), Host.ComponentDirectories);
+            _testPanelHost = CompositionHost.InitializeNewHost(new TestPanelCompositionFilter(), Host.ComponentDirectories);
 
             // The feature set is cloned so that setting up the preview host works on its own copy
             // rather than the main host's shared instance.
@@ -138,12 +139,12 @@ namespace NationalInstruments.VI.Design
             // calculate the _projectFile location for storing the TestPanelSupport.lvproject
             _projectFile = LongPath.Combine(_newTempDirectory, LongPath.GetFileName(testPanelPreviewLvProjectPath));
 
-            // With the Fail policy, any file that cannot be copied fails the whole copy, and
+            // With the CleanupOnError policy, any file that cannot be copied fails the whole copy, and
             // therefore the awaiting create call. Removing read-only lets the later recursive
             // delete succeed on files installed as read-only.
             var copyDirectoryOptions = new CopyDirectoryOptions()
             {
-                ErrorPolicy = CopyDirectoryErrorPolicy.Fail,
+                ErrorPolicy = CopyDirectoryErrorPolicy.CleanupOnError,
                 RemoveReadOnly = true,
             };
             // The whole folder holding the project file is copied, not only the project file, so

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using NationalInstruments.Core.IO;
 
 namespace NationalInstruments.Core
 {
@@ -26,6 +29,65 @@ namespace NationalInstruments.Core
             }
             var index = path.LastIndexOfAny(new[] { '\\', '/' });
             return index < 0 ? path : path.Substring(index + 1);
+        }
+
+        /// <summary>
+        /// Copies a directory's files (and, by the options' search option, its subdirectories' files) into another
+        /// directory. A file that can't be copied is skipped under <see cref="CopyDirectoryErrorPolicy.IgnoreErrors"/>;
+        /// under <see cref="CopyDirectoryErrorPolicy.CleanupOnError"/> the files copied so far are deleted (best effort)
+        /// and the error is thrown.
+        /// </summary>
+        /// <param name="sourceDirectory">The directory to copy.</param>
+        /// <param name="destinationDirectory">The directory to copy into (made when missing).</param>
+        /// <param name="options">The options, or null for the defaults.</param>
+        /// <returns>The files copied and those that failed.</returns>
+        public static CopyDirectoryResults CopyDirectory(string sourceDirectory, string destinationDirectory, CopyDirectoryOptions options)
+        {
+            options = options ?? new CopyDirectoryOptions();
+            if (!Directory.Exists(sourceDirectory))
+            {
+                throw new DirectoryNotFoundException(sourceDirectory);
+            }
+            if (Directory.Exists(destinationDirectory) && !options.OverwriteDirectory)
+            {
+                throw new IOException(destinationDirectory);
+            }
+            var copied = new List<string>();
+            var failed = new Dictionary<string, Exception>();
+            var source = Path.GetFullPath(sourceDirectory);
+            foreach (var file in Directory.GetFiles(source, "*", options.SearchOption))
+            {
+                var target = Path.Combine(destinationDirectory, file.Substring(source.Length).TrimStart('\\', '/'));
+                try
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    File.Copy(file, target, options.OverwriteFiles);
+                    if (options.RemoveReadOnly)
+                    {
+                        File.SetAttributes(target, File.GetAttributes(target) & ~FileAttributes.ReadOnly);
+                    }
+                    copied.Add(target);
+                }
+                catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+                {
+                    if (options.ErrorPolicy == CopyDirectoryErrorPolicy.CleanupOnError)
+                    {
+                        foreach (var done in copied)
+                        {
+                            try
+                            {
+                                File.Delete(done);
+                            }
+                            catch (Exception cleanupError) when (cleanupError is IOException || cleanupError is UnauthorizedAccessException)
+                            {
+                            }
+                        }
+                        throw;
+                    }
+                    failed[file] = e;
+                }
+            }
+            return new CopyDirectoryResults(copied, failed);
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace NationalInstruments.Core
     /// One use of a command: it presents and runs the wrapped command, with its own parameter and
     /// with the labels, weight, identity and menu place it overrides.
     /// </summary>
-    public class ShellCommandInstance : ICommandEx
+    public class ShellCommandInstance : ICommandEx, IMenuItemCommandParameter
     {
         private string _labelTitle;
         private double? _weight;
@@ -123,6 +123,12 @@ namespace NationalInstruments.Core
             get { return _weight ?? Command.Weight; }
             set { _weight = value; }
         }
+
+        /// <summary>
+        /// Whether this instance's menu label recognizes access keys (underscored letters); a command parameter made
+        /// from it copies the value.
+        /// </summary>
+        public bool RecognizesAccessKeys { get; set; } = true;
 
         public IEnumerable<BindingKeyword> RequiredKeywords => Command.RequiredKeywords;
 

@@ -11,6 +11,15 @@ namespace NationalInstruments.Core
     public static class ApplicationFeatureSetExtensions
     {
         /// <summary>
+        /// Gets a copy of a feature set (351's test panel host gets its own): the feature set's own clone
+        /// (<see cref="NationalInstruments.Composition.ICompositionFilter.Clone"/>), or the feature set itself when it makes none.
+        /// </summary>
+        public static IApplicationFeatureSet Clone(this IApplicationFeatureSet featureSet)
+        {
+            return (featureSet as NationalInstruments.Composition.ICompositionFilter)?.Clone() as IApplicationFeatureSet ?? featureSet;
+        }
+
+        /// <summary>
         /// Gets the application's folder of temporary files: the folder named after the application in the user's
         /// temporary folder.
         /// </summary>

@@ -430,14 +430,12 @@ namespace NationalInstruments.Shell
         public async System.Threading.Tasks.Task<Project> OpenProjectAsync(bool openInMemory, IStorageType storageType, OpenProjectOptions options)
         {
             var storageManager = storageType?.CreateStorageManager() ?? new FileStorageManager { Host = Host };
-            var projectFile = new SourceModel.SourceFile(Host, null);
+            Project project;
             using (var stream = await storageManager.OpenReadStreamAsync(options.ProjectStorageName, AsyncTaskPriority.Normal, System.Threading.CancellationToken.None).ConfigureAwait(true))
             {
-                projectFile.LoadSynchronously(stream, new SourceModel.Persistence.ModelParserOptions { Name = options.ProjectStorageName });
+                project = (await ProjectSourceFile.LoadProjectAndUserSettingsAsync(new ProjectLoadOptions(Host, storageManager, stream, options.ProjectStorageName)).ConfigureAwait(true)).Project;
             }
             await CloseProjectAsync(true).ConfigureAwait(true);
-            var project = new Project(Host, storageManager, options.ProjectStorageName);
-            project.JoinProjectFile(projectFile);
             if (openInMemory)
             {
                 project.MarkAsConsiderUnsaved();

@@ -62,6 +62,10 @@ namespace NationalInstruments.SourceModel
         /// <param name="zoomLevel">The diagram's zoom.</param>
         Core.NineGridData GetDiagramGlyph(int dimensionality, double zoomLevel);
 
+        /// <summary>Gets the glyph a dialog (a property node's path menu) shows a type with.</summary>
+        /// <param name="type">The data type.</param>
+        Core.NineGridData GetDialogGlyph(ValriTor type);
+
         /// <summary>Gets the image a properties view (a property node) shows the type with, at a zoom.</summary>
         /// <param name="zoomLevel">The zoom.</param>
         /// <returns>The image, or null.</returns>

@@ -99,7 +99,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets the other names the item is found by in a search.</summary>
-        public IEnumerable<string> SynonymsList => (_synonyms ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim());
+        public IEnumerable<string> SynonymsList => (_synonyms ?? string.Empty).Split(new[] { PaletteParser.SynonymDelimiter }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim());
 
         /// <summary>Gets or sets the weight: the order of the item among its siblings in the palette.</summary>
         public double Weight

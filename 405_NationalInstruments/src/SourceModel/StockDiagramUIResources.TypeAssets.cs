@@ -126,6 +126,11 @@ namespace NationalInstruments.SourceModel
             {
                 return GetDiagramGlyph(0, zoomLevel);
             }
+
+            public NineGridData GetDialogGlyph(ValriTor type)
+            {
+                return GetDiagramGlyph(!type.IsUnset() && type.IsArray() ? 1 : 0, 1.0);
+            }
         }
     }
 }

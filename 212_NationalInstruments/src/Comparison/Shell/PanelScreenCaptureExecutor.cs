@@ -42,7 +42,7 @@ namespace NationalInstruments.Comparison.Shell
         {
             // Only panel editors that the subclass accepts are captured. Others complete without
             // capturing anything, and Panel is left unchanged.
-            if (subEditor.IsPanel() && IsSupportedEditorType(subEditor))
+            if (CompareViewDecorationUtilities.IsPanel(subEditor) && IsSupportedEditorType(subEditor))
             {
                 // This must be assigned before the base runs the tasks, because every capture
                 // reads it.

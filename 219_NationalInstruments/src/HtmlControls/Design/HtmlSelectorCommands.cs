@@ -47,7 +47,7 @@ namespace NationalInstruments.HtmlControls.Design
 
             foreach (var item in model.SelectorInfos)
             {
-                var choice = new ChoiceCommandParameterChoice(item.DisplayValue, null, item.DisplayValue);
+                var choice = new ChoiceCommandParameterChoice(item.DisplayValue, null, item.DisplayValue?.ToString());
                 choices.Add(choice);
 
                 if (item.Value.Equals(model.Value))

@@ -4,7 +4,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.Internal;
 using NationalInstruments.VI.SourceModel;
 using System;
 using System.Collections.Generic;
@@ -20,16 +19,9 @@ using HtmlFlexibleLayoutComponentModel = NationalInstruments.VI.SourceModel.Html
 using HtmlFlexibleLayoutContainerModel = NationalInstruments.VI.SourceModel.HtmlFlexibleLayoutContainerModel;
 using HtmlFlexibleLayoutGroupModel = NationalInstruments.VI.SourceModel.HtmlFlexibleLayoutGroupModel;
 using HtmlFlexibleLayoutWrapperModel = NationalInstruments.VI.SourceModel.HtmlFlexibleLayoutWrapperModel;
-using NationalInstruments.DataTypes.TypeVisitor;
-using NationalInstruments.DataTypes.DataMarshaller;
-using ExecutionContext = NationalInstruments.ExecutionContext;
 using NationalInstruments.UI;
-using static NationalInstruments.HtmlControls.SourceModel.GraphConverterHelpers;
-using static NationalInstruments.HtmlControls.SourceModel.SelectorModelHelpers;
 using NationalInstruments.Common;
 using NationalInstruments.Internal;
-using NationalInstruments.VI.SourceModel.Editing;
-using ValueUtils = NationalInstruments.VI.SourceModel.Editing.ValueUtils;
 
 namespace NationalInstruments.HtmlControls.SourceModel
 {

@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML element name for a <see cref="HtmlBooleanButtonModel"/>.
         /// </summary>
         /// <returns>The XML element name for a <see cref="HtmlBooleanButtonModel"/>.</returns>
-        public override XName XmlElementName => XName.Get(ModelName, SourceModellingConstants.DefaultNS);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// This method is used by the <see cref="HtmlBooleanButtonModel"/>'s XML deserializer
@@ -50,7 +50,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="info">Information relevant to the object being deserialized, typically the
         /// XElement to be parsed.</param>
         /// <returns>A new <see cref="HtmlBooleanButtonModel"/>.</returns>
-        [XmlParserFactoryMethod(ModelName, SourceModellingConstants.DefaultNS)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlBooleanButtonModel Create(IElementCreateInfo info)
         {
             HtmlBooleanButtonModel result = new HtmlBooleanButtonModel();

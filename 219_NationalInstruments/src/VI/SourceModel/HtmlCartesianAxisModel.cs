@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML element name for a <see cref="HtmlCartesianAxisModel"/>.
         /// </summary>
         /// <returns>The XML element name for a <see cref="HtmlCartesianAxisModel"/>.</returns>
-        public override XName XmlElementName => XName.Get(ModelName, SourceModellingConstants.DefaultNS);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// This method is used by the <see cref="HtmlCartesianAxisModel"/>'s XML deserializer
@@ -55,7 +55,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="info">Information relevant to the object being deserialized, typically the
         /// XElement to be parsed.</param>
         /// <returns>A new <see cref="HtmlCartesianAxisModel"/>.</returns>
-        [XmlParserFactoryMethod(ModelName, SourceModellingConstants.DefaultNS)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlCartesianAxisModel Create(IElementCreateInfo info)
         {
             // Init applies the creation info to the new instance. When loading, that info carries

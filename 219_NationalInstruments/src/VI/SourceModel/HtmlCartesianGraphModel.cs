@@ -36,7 +36,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML element name for a <see cref="HtmlCartesianGraphModel"/>.
         /// </summary>
         /// <returns>The XML element name for a <see cref="HtmlCartesianGraphModel"/>.</returns>
-        public override XName XmlElementName => XName.Get(ModelName, SourceModellingConstants.DefaultNS);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// This method is used by the <see cref="HtmlCartesianGraphModel"/>'s XML deserializer
@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="info">Information relevant to the object being deserialized, typically the
         /// XElement to be parsed.</param>
         /// <returns>A new <see cref="HtmlCartesianGraphModel"/>.</returns>
-        [XmlParserFactoryMethod(ModelName, SourceModellingConstants.DefaultNS)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlCartesianGraphModel Create(IElementCreateInfo info)
         {
             // Init applies the creation info to the new instance. When loading, that info carries

@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML element name for an <see cref="HtmlCartesianPlotModel"/>.
         /// </summary>
         /// <returns>The XML element name for an <see cref="HtmlCartesianPlotModel"/>.</returns>
-        public override XName XmlElementName => XName.Get(ModelName, SourceModellingConstants.DefaultNS);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// This method is used by the <see cref="HtmlCartesianPlotModel"/>'s XML deserializer
@@ -63,7 +63,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="info">Information relevant to the object being deserialized, typically the
         /// XElement to be parsed.</param>
         /// <returns>A new <see cref="HtmlCartesianPlotModel"/>.</returns>
-        [XmlParserFactoryMethod(ModelName, SourceModellingConstants.DefaultNS)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlCartesianPlotModel Create(IElementCreateInfo info)
         {
             // Init applies the creation info to the new instance. When loading, that info carries

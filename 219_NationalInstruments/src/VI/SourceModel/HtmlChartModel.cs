@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML element name for a <see cref="HtmlChartModel"/>.
         /// </summary>
         /// <returns>The XML element name for a <see cref="HtmlChartModel"/>.</returns>
-        public override XName XmlElementName => XName.Get(ModelName, SourceModellingConstants.DefaultNS);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// This method is used by the <see cref="HtmlChartModel"/>'s XML deserializer
@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="info">Information relevant to the object being deserialized, typically the
         /// XElement to be parsed.</param>
         /// <returns>A new <see cref="HtmlChartModel"/>.</returns>
-        [XmlParserFactoryMethod(ModelName, SourceModellingConstants.DefaultNS)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlChartModel Create(IElementCreateInfo info)
         {
             // Init applies the creation info to the new instance. When loading, that info carries

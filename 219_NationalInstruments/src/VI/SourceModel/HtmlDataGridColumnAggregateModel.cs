@@ -119,7 +119,7 @@ namespace NationalInstruments.VI.SourceModel
         #region DataGridColumnAggregate
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ModelName, VICommon.BaseLabVIEWDesignNamespace);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets or sets the Aggregate type.
@@ -145,7 +145,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>Create function needed for type that derives from ModelObject.</summary>
         /// <param name="info"><see cref="IElementCreateInfo"/>.</param>
         /// <returns>The created HtmlDataGridColumnAggregateModel object.</returns>
-        [XmlParserFactoryMethod(ModelName, VICommon.BaseLabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlDataGridColumnAggregateModel Create(IElementCreateInfo info)
         {
             // The constructor has already stored DefaultValueFormatter before Init runs.

@@ -124,7 +124,7 @@ namespace NationalInstruments.VI.SourceModel
         #region  DataGridColumnAggregates
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ModelName, VICommon.BaseLabVIEWDesignNamespace);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Aggregates in the grid column
@@ -149,7 +149,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>Create function needed for type that derives from ModelObject.</summary>
         /// <param name="info"><see cref="IElementCreateInfo"/>.</param>
         /// <returns>The created HtmlDataGridColumnAggregatesModel object.</returns>
-        [XmlParserFactoryMethod(ModelName, VICommon.BaseLabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlDataGridColumnAggregatesModel Create(IElementCreateInfo info)
         {
             // The parser creates the model through this factory, and Init must run before the

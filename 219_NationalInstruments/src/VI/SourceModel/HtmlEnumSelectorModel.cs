@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // This element name must match the factory registration below for saved selectors
                 // to load.
-                return XName.Get(ModelName, Xmlns);
+                return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="info"></param>
         /// <returns></returns>
-        [XmlParserFactoryMethodAttribute(ModelName, Xmlns)]
+        [XmlParserFactoryMethodAttribute(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlEnumSelectorModel Create(IElementCreateInfo info)
         {
             // Construction runs before Init, so the 24 minimum width is already in place before

@@ -32,7 +32,7 @@ namespace NationalInstruments.VI.SourceModel
         public static readonly PropertySymbol ExtrasSymbol = ExposePropertySymbol<HtmlGraphToolsModel>(ExtrasName, null);
 
         /// <summary>XmlElementName.</summary>
-        public override XName XmlElementName => XName.Get(ModelName, VICommon.BaseLabVIEWDesignNamespace);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Used both as the XML element name written on save and as the factory key read on load,
@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>Create function needed for type that derives from ModelObject.</summary>
         /// <param name="info"><see cref="IElementCreateInfo"/>.</param>
         /// <returns>The created HtmlGraphToolsModel object.</returns>
-        [XmlParserFactoryMethod(ModelName, VICommon.BaseLabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlGraphToolsModel Create(IElementCreateInfo info)
         {
             // The parser creates the model through this factory, and Init must run before the

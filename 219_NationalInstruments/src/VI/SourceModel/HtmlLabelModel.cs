@@ -47,7 +47,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="info">Element creation info.</param>
         /// <returns>HtmlLabelModel.</returns>
-        [XmlParserFactoryMethod(ModelName, LVDesignXmlNamespace)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public new static HtmlLabelModel Create(IElementCreateInfo info)
         {
             var element = new HtmlLabelModel();

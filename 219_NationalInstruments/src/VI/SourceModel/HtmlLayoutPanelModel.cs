@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ModelName, Xmlns);
+                return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Registered under the same name and namespace that XmlElementName writes, so saved panels
         /// are rebuilt here. Init runs only after the default constructor has finished.
         /// </summary>
-        [XmlParserFactoryMethod(ModelName, Xmlns)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlLayoutPanelModel Create(IElementCreateInfo info)
         {
             HtmlLayoutPanelModel htmlLayoutPanel = new HtmlLayoutPanelModel();

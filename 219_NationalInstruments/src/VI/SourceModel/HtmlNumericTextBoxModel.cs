@@ -32,7 +32,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ModelName, Xmlns);
+                return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The registration key matches XmlElementName, so saved numeric text boxes come back
         /// through this method.
         /// </summary>
-        [XmlParserFactoryMethod(ModelName, Xmlns)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlNumericTextBoxModel Create(IElementCreateInfo info)
         {
             HtmlNumericTextBoxModel htmlNumericTextBox = new HtmlNumericTextBoxModel();

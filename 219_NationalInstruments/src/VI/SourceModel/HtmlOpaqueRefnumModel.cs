@@ -43,7 +43,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="info">Element creation info.</param>
         /// <returns>HtmlOpaqueRefnumModel.</returns>
-        [XmlParserFactoryMethod(ModelName, LVDesignXmlNamespace)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public new static HtmlOpaqueRefnumModel Create(IElementCreateInfo info)
         {
             var element = new HtmlOpaqueRefnumModel();

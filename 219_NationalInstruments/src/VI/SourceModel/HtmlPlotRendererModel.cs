@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML element name for a <see cref="HtmlPlotRendererModel"/>.
         /// </summary>
         /// <returns>The XML element name for a <see cref="HtmlPlotRendererModel"/>.</returns>
-        public override XName XmlElementName => XName.Get(ModelName, SourceModellingConstants.DefaultNS);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// This method is used by the <see cref="HtmlPlotRendererModel"/>'s XML deserializer
@@ -50,7 +50,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="info">Information relevant to the object being deserialized, typically the
         /// XElement to be parsed.</param>
         /// <returns>A new <see cref="HtmlPlotRendererModel"/>.</returns>
-        [XmlParserFactoryMethod(ModelName, SourceModellingConstants.DefaultNS)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlPlotRendererModel Create(IElementCreateInfo info)
         {
             // Init applies the creation info to the new instance. When loading, that info carries

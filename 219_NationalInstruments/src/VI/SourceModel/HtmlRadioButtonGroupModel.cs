@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ModelName, Xmlns);
+                return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -47,7 +47,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="info"></param>
         /// <returns></returns>
-        [XmlParserFactoryMethodAttribute(ModelName, Xmlns)]
+        [XmlParserFactoryMethodAttribute(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlRadioButtonGroupModel Create(IElementCreateInfo info)
         {
             // The registration key matches XmlElementName, so saved radio groups are rebuilt here

@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ModelName, Xmlns);
+                return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -39,7 +39,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="info"></param>
         /// <returns></returns>
-        [XmlParserFactoryMethodAttribute(ModelName, Xmlns)]
+        [XmlParserFactoryMethodAttribute(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlStringControlModel Create(IElementCreateInfo info)
         {
             // The registration key matches XmlElementName, so saved string controls come back

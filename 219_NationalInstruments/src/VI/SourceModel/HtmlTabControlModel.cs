@@ -61,7 +61,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="info">Element creation info.</param>
         /// <returns>HtmlTabControlModel.</returns>
-        [XmlParserFactoryMethod(ModelName, LVDesignXmlNamespace)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public new static HtmlTabControlModel Create(IElementCreateInfo info)
         {
             // Init applies the creation info to the new instance before it is handed back to the

@@ -43,7 +43,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="info">Element creation info.</param>
         /// <returns>HtmlTabItemModel.</returns>
-        [XmlParserFactoryMethod(ModelName, LVDesignXmlNamespace)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public new static HtmlTabItemModel Create(IElementCreateInfo info)
         {
             var element = new HtmlTabItemModel();

@@ -27,7 +27,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                return XName.Get(ModelName, Xmlns);
+                return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -36,7 +36,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="info"></param>
         /// <returns></returns>
-        [XmlParserFactoryMethodAttribute(ModelName, Xmlns)]
+        [XmlParserFactoryMethodAttribute(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlTankModel Create(IElementCreateInfo info)
         {
             // The registration key matches XmlElementName, so saved tanks are rebuilt here before

@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="info">Element creation info.</param>
         /// <returns>HtmlTimeStampTextBoxModel.</returns>
-        [XmlParserFactoryMethod(ModelName, LVDesignXmlNamespace)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public new static HtmlTimeStampTextBoxModel Create(IElementCreateInfo info)
         {
             var element = new HtmlTimeStampTextBoxModel();

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Media;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
+using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel.ViewModelBase;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
 {

@@ -11,6 +11,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Shell;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
+using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel.ViewModelBase;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
 {

@@ -11,6 +11,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
+using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel.ViewModelBase;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Controls;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Dialogs;

@@ -7,6 +7,7 @@ using NationalInstruments.Design;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
+using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel.ViewModelBase;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Controls;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel;

@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
+using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel.ViewModelBase;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
 {

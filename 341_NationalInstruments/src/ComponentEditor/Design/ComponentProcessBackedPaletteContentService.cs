@@ -1,4 +1,5 @@
 using NationalInstruments.Restricted.MocCommon.Components.Design;
+using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.Compiler;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Composition;

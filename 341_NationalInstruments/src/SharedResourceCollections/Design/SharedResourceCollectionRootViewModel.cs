@@ -36,7 +36,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
             base.OnInitialized();
             // Observes the system model root tree so that ComponentAdded and ComponentRemoved see
             // cards added to or removed from the collection.
-            NotificationManager.AddObserver(this.SharedResourceCollection.SystemModelFacade.RootTree, this);
+            NotificationManager.AddObserver((Element)this.SharedResourceCollection.SystemModelFacade.RootTree, this);
             // Computes the status once at startup, because the message handler below fires only on
             // later changes.
             NotifyOfMessageChange();
@@ -87,7 +87,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
         /// </summary>
         public CardViewModel AddChild(ISystemModelContent child)
         {
-            return FindOrCreateChildViewModel(child) as CardViewModel;
+            return FindOrCreateChildViewModel((Element)child) as CardViewModel;
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
+using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.Restricted.SoftFrontPanel.Launcher;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;

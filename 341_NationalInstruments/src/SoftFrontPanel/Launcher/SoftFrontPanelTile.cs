@@ -18,6 +18,9 @@ namespace NationalInstruments.SoftFrontPanel.Launcher
     /// </summary>
     public sealed class SoftFrontPanelTile
     {
+        /// <summary>The parameter the page's new-project button passes to <see cref="Open"/> (the page control's NewProjectParameter).</summary>
+        internal const string NewProjectParameter = "NewProject";
+
         private readonly List<ISystemModelContent> _compatibleDevices = new List<ISystemModelContent>();
         private SoftFrontPanelPluginPageViewModel _page;
 
@@ -26,7 +29,7 @@ namespace NationalInstruments.SoftFrontPanel.Launcher
         /// </summary>
         public SoftFrontPanelTile()
         {
-            Open = new RelayCommand(parameter => OpenSoftFrontPanel(!SoftFrontPanelPageControl.NewProjectParameter.Equals(parameter)));
+            Open = new RelayCommand(parameter => OpenSoftFrontPanel(!NewProjectParameter.Equals(parameter)));
         }
 
         /// <summary>Raised when the tile has opened its panel.</summary>
@@ -41,7 +44,7 @@ namespace NationalInstruments.SoftFrontPanel.Launcher
         /// <summary>Gets whether a project (other than the default one) is open.</summary>
         public bool IsProjectActive => _page?.IsProjectActive ?? false;
 
-        /// <summary>Gets the command that opens the panel: in a new project for the page control's NewProjectParameter, else in the active one.</summary>
+        /// <summary>Gets the command that opens the panel: in a new project for NewProjectParameter, else in the active one.</summary>
         public ICommand Open { get; }
 
         /// <summary>Sets the tile's panel and the page it is shown on.</summary>

@@ -66,7 +66,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 return true;
             }
             // Accessories registered as OtherProduct cannot have their model chosen by hand.
-            return accessory.GetHardwareDetectionOrDefaultForKind() != AutomatedHardwareRegistration.OtherProduct;
+            return accessory.GetHardwareDetectionOrDefaultForKind() != HardwareDetection.OtherProduct;
         }
 
         /// <inheritdoc/>

@@ -118,6 +118,22 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         }
 
         /// <summary>
+        /// Gets whether the compiler resolves dotted properties (members of a member) on <paramref name="type"/>: on a
+        /// class or interface only while the class dotted properties feature is enabled, else on any type whose members
+        /// can be listed.
+        /// </summary>
+        /// <param name="type">The instance type.</param>
+        /// <returns>Whether a property path may go below the type's own members.</returns>
+        public static bool DoesCompilerSupportDottedPropertiesForType(ValriTor type)
+        {
+            if (!type.IsUnset() && type.IsClassOrInterface())
+            {
+                return NationalInstruments.FeatureToggles.CompilerFeatureToggles.IsClassDottedPropertiesEnabled;
+            }
+            return IsInstanceTypeTraversable(type);
+        }
+
+        /// <summary>
         /// Gets the member a property path element names, as seen from <paramref name="callingScopeType"/>: the member it
         /// holds, else the member of its declaring type (or of an ancestor) with its name (and kind, when known) that the
         /// calling scope may use.

@@ -4,6 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using NationalInstruments.Core;
+using DataObject = System.Windows.DataObject;
+using DragEventArgs = System.Windows.DragEventArgs;
 
 namespace NationalInstruments.Conversion.Classic.ConversionWizard
 {

@@ -1,6 +1,7 @@
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
+using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel.ViewModelBase;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel.Dialogs;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;

@@ -10,6 +10,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.MultirateDiagram.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
+using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel.ViewModelBase;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 using NationalInstruments.Restricted.MultirateDiagram.Scheduling;

@@ -56,6 +56,14 @@ namespace NationalInstruments.Restricted.Analysis.SourceModel
         protected BaseAnalysisNode()
         {
         }
+
+        /// <summary>
+        /// Lays the node out after its Init added its terminals (the nodes call this form).
+        /// </summary>
+        protected void LayoutMethodCall()
+        {
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
+        }
     }
     
     public sealed class AnalysisNodeDocumentation : IDocumentation

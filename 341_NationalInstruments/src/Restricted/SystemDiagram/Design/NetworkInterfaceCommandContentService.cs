@@ -174,24 +174,19 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             return GetMatchedDiscoveryNetworkInterfaces(connectorProcess).Any(x => x.GetValueOrProvidedSymbolDefault(NetworkConfigurationSymbols.SupportsConfiguration));
         }
 
-        internal static IReadOnlyCollection<NetworkInterfaceViewModel> GetMatchedDiagramNetworkInterfaceViewModels(IProcess selectedConnector, ICompositionHost host, out string hostname)
+        internal static IReadOnlyCollection<NetworkInterfaceViewModel> GetMatchedDiagramNetworkInterfaceViewModels(IProcess selectedConnector, ICompositionHost host)
         {
-            hostname = string.Empty;
             List<ISystemModelContent> matchedNetworkInterfaces = GetMatchedDiscoveryNetworkInterfaces(selectedConnector).ToList();
             ISystemModelContent rootContent = selectedConnector.GetRootAncestorOrSelf();
             Log.AssertIsNotNull(2249022464u, rootContent, "Connector must be part of a catalog item.");
 
-            // If the root content is locked, the method returns an empty collection and hostname
-            // stays empty. The caller's assert then fires, because the dialog would have no
-            // interfaces.
+            // If the root content is locked, the method returns an empty collection. The caller's
+            // assert then fires, because the dialog would have no interfaces.
             if (LockStatus.Query(InternalsHelper.GetInternalsIfDefinedOrDesktopHost(rootContent)).IsLocked)
             {
                 return new NetworkInterfaceViewModel[0];
             }
 
-            // The hostname is resolved only when the content is unlocked. It is derived from the
-            // matched discovery interfaces, not from the diagram connector.
-            hostname = GetHostnameForInterfaces(host, matchedNetworkInterfaces);
             return matchedNetworkInterfaces
                 .Select(nic => new NetworkInterfaceViewModel(nic))
                 .ToArray();
@@ -201,91 +196,19 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         {
             // First() throws on an empty selection. This relies on CanConfigureInterfaces having
             // enabled the command only for a single selected matched connector.
-            var networkInterfaceViewModels = GetMatchedDiagramNetworkInterfaceViewModels(selection.GetSelectedSystemModelContents().First() as IProcess, host, out var hostname).ToArray();
+            var networkInterfaceViewModels = GetMatchedDiagramNetworkInterfaceViewModels(selection.GetSelectedSystemModelContents().First() as IProcess, host).ToArray();
             Log.Assert(1733700980u, !networkInterfaceViewModels.IsEmpty(), "The 'Configure' button should not be enabled if there are not any network interfaces.");
-            var dialog = new NetworkConfigurationDialog(hostname, networkInterfaceViewModels);
-            bool? dialogResult = dialog.ShowDialog();
-            // The dialog result is a nullable bool, so only an explicit true applies the changes.
-            // A null DirtyViewModels is treated the same as cancel.
-            if (dialogResult == true && dialog.DirtyViewModels != null)
+            // The dialog takes its view model: one page per matched interface, the title's host name, and the
+            // commit that deploys the dirty pages' changes as one descriptor.
+            var viewModel = new NetworkConfigurationViewModel(networkInterfaceViewModels.Select(page => page.DiscoveredContent));
+            var dialog = new NetworkConfigurationDialog(viewModel);
+            dialog.ShowDialog();
+            // Only OK sets the view model's dialog result.
+            if (viewModel.DialogResult)
             {
                 // intentionally not awaiting task because it would deadlock WPF internals. AsyncHelpers.RunSync doesn't work here, AsyncHelpers.RunSync2 couldn't get it to work either
-                AsyncHelpers.IgnoreAwait(ConfigureInterfacesAsync(dialog.DirtyViewModels, hostname, host, site));
+                AsyncHelpers.IgnoreAwait(viewModel.CommitChangesAsync(site));
             }
-        }
-
-        private static Task ConfigureInterfacesAsync(IEnumerable<NetworkInterfaceViewModel> viewModels, string hostname, ICompositionHost host, DocumentEditSite site)
-        {
-            // A null descriptor means no interface produced changes. In that case
-            // persistentSystemId is also null and must not be passed on to deployment.
-            var changeDescriptor = GetChanges(viewModels, out var persistentSystemId);
-            if (changeDescriptor == null)
-            {
-                // no changes to deploy
-                return AsyncHelpers.CompletedTask;
-            }
-
-            return DeployNetworkResourceChangesAsync(hostname, persistentSystemId, changeDescriptor, host, site);
-        }
-
-        private static ResourceChangeDescriptor GetChanges(IEnumerable<NetworkInterfaceViewModel> viewModels, out string persistentSystemId)
-        {
-            // all interfaces are assumed to be part of the same subsystem
-            persistentSystemId = null;
-            // The root descriptor uses ResourceChangeMode.None and only carries one child per
-            // changed interface. Interfaces whose view model returns no builder add nothing.
-            var changeDescriptorBuilder = ResourceChangeDescriptor.CreateBuilder().WithMode(ResourceChangeMode.None);
-            foreach (var viewModel in viewModels)
-            {
-                ISystemModelContent networkInterface = viewModel.DiscoveredContent;
-                var nicChangesBuilder = viewModel.GetChanges(networkInterface);
-                // A null builder means this interface has no pending changes, so it neither sets
-                // the system id nor adds a child.
-                if (nicChangesBuilder != null)
-                {
-                    // This is overwritten for every interface that has changes, so the id of the
-                    // last changed interface wins. That is only correct while all interfaces
-                    // belong to one subsystem, as the comment above states.
-                    persistentSystemId = networkInterface.GetPersistentSystemIdForContent();
-                    changeDescriptorBuilder.WithChild(nicChangesBuilder);
-                }
-            }
-
-            // persistentSystemId needs to be provided even if no settings changed, in order to initiate a reinitialize operation
-            return persistentSystemId != null ? changeDescriptorBuilder.Build() : null;
-        }
-
-        private static async Task DeployNetworkResourceChangesAsync(string hostname, string persistentSystemId, ResourceChangeDescriptor batchChangeDescriptor, ICompositionHost host, DocumentEditSite site)
-        {
-            var deploymentManager = host.GetSharedExportedValue<IDeploymentManager>();
-            var changeTask = deploymentManager.DeployResourceChangesAsync(persistentSystemId, batchChangeDescriptor, ResourceDependencyMode.IncludeDependencies);
-
-            // show progress dialog
-            var progressInfo = new OperationProgressInfo(changeTask)
-            {
-                ProgressCaption = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.NetworkInterfaceCommands_ApplyNetworkSettingsProgressDialogTitle, hostname),
-                ProgressMessage = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.OperationInProgressMessage, LocalizedStrings.NetworkInterfaceCommands_ApplyNetworkSettingsInProgressMessage),
-
-                SuccessCaption = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.NetworkInterfaceCommands_ApplyNetworkSettingsSuccessDialogTitle, hostname),
-                SuccessMessage = LocalizedStrings.SystemDiagramCommands_UpdatingPropertiesSuccessMessage,
-
-                FailureCaption = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.NetworkInterfaceCommands_ApplyNetworkSettingsFailureDialogTitle, hostname),
-                FailureMessage = LocalizedStrings.SystemDiagramCommands_UpdatePropertiesFailureMessage,
-
-                EditSite = site
-            };
-
-            // track operation status programatically because shell waits until after handler returns to set treeview item statuses
-            // Status tracker is held here instead of only tracking inside deployment manager to avoid disambiguation issues. This operation is explicitly configure network settings
-            using (DeploymentOperationStatusTracker.Instance.BeginSystemOperation(persistentSystemId))
-            {
-                // The status tracker scope covers only the time the progress dialog is shown. The
-                // result dialog below is shown after the scope is disposed.
-                await progressInfo.ShowSpinningProgressAsync();
-            }
-
-            // show warning dialog if there are reboot requests or error dialog if operation failed
-            OperationProgressUtilities.ShowOperationResultIfNeeded(changeTask.Result, progressInfo, false);
         }
 
         private static IEnumerable<ISystemModelContent> GetMatchedDiscoveryNetworkInterfaces(IProcess connectorProcess)

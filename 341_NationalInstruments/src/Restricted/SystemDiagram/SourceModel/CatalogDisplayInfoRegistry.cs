@@ -244,7 +244,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 
             private ICatalogItemDisplayInfo CreateCatalogItemDisplayInfoWithDocumentTypeInfo(IPaletteItemExportMetadataView metadataView)
             {
-                var docManager = Host.GetSharedExportedValue<IDocumentTypeManager>();
+                var docManager = Host.GetSharedExportedValue<IDocumentManager>();
                 // When no document type is registered for the keyword, docType is null and the
                 // export metadata is used unchanged.
                 var docType = docManager.GetDocumentTypeInfo(new BindingKeyword(metadataView.ModelDefinitionTypeLocalName, metadataView.ModelDefinitionTypeNamespace));

@@ -14,7 +14,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddWriteRelativeToRequest()
             {
                 // Queues the query for the write position reference.
-                jsonTaskQueryManager.AddQueryAttribute((uint)NiDAQmxAttributes.WriteRelativeTo, "");
+                jsonTaskQueryManager.AddQueryAttribute((uint)NiDAQmxAttributes.RelativeTo, "");
             }
 
             /// <summary>
@@ -24,7 +24,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // This value works together with WriteOffset; the two together fix where the next
                 // sample is generated.
-                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.WriteRelativeTo>((uint)NiDAQmxAttributes.WriteRelativeTo, "");
+                data = jsonTaskQueryManager.GetAttributeValue<NationalInstruments.DAQmx.Api.Internal.WriteRelativeTo>((uint)NiDAQmxAttributes.RelativeTo, "");
             }
             
             /// <summary>
@@ -34,7 +34,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 /// This attribute doesn't have a native defined dependency on any other attribute.
                 
-                jsonTaskConfigurationBuilder.AddTaskAttribute<NationalInstruments.DAQmx.Api.Internal.WriteRelativeTo>((uint)NiDAQmxAttributes.WriteRelativeTo, value, isAppToDll: true);
+                jsonTaskConfigurationBuilder.AddTaskAttribute<NationalInstruments.DAQmx.Api.Internal.WriteRelativeTo>((uint)NiDAQmxAttributes.RelativeTo, value, isAppToDll: true);
                 // Stage before read-back. Change the offset in the same exchange if the reference
                 // changes.
                 AddWriteRelativeToRequest();
@@ -47,7 +47,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 
                 // Removes the staged reference but not the offset.
-                jsonTaskConfigurationBuilder.RemoveTaskAttribute((uint)NiDAQmxAttributes.WriteRelativeTo);
+                jsonTaskConfigurationBuilder.RemoveTaskAttribute((uint)NiDAQmxAttributes.RelativeTo);
                 
                 
             }

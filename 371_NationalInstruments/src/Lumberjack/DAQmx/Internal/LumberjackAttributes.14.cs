@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.DAQmx.Api.Internal;
+using Attributes = NationalInstruments.DAQmx.Internal.Id;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {
@@ -24,7 +25,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // Removes only the stored value for this channel. No query request is added or
                 // withdrawn here.
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrMinPulseWidth,
+                    Attributes.CICountEdgesCountResetDigFltrMinPulseWidth,
                     activeChannel);
 
             }
@@ -38,7 +39,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // The channel string is passed through unchanged. When no argument is given, the
                 // default from the signature is forwarded as is, with no check or substitution
                 // here.
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseSrc, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesCountResetDigFltrTimebaseSrc, activeChannel);
             }
             /// <summary>
             /// Specifies the input terminal of the signal to use as the timebase
@@ -50,7 +51,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // The value comes back typed as string. This must stay the same type as the value
                 // passed to Set, or the typed lookup reads the attribute as a different type than
                 // it was stored.
-                data = jsonTaskQueryManager.GetAttributeValue<string>(Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseSrc, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<string>(Attributes.CICountEdgesCountResetDigFltrTimebaseSrc, activeChannel);
             }
 
             /// <summary>
@@ -74,7 +75,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Returns every value the query manager holds for this attribute, keyed by string,
                 // with values typed as string to match the Get overload.
-                return jsonTaskQueryManager.GetAttributeValues<string>(Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseSrc);
+                return jsonTaskQueryManager.GetAttributeValues<string>(Attributes.CICountEdgesCountResetDigFltrTimebaseSrc);
             }
             /// <summary>
             /// Specifies the input terminal of the signal to use as the timebase
@@ -84,7 +85,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // The value is stored in the task configuration before the read-back request is
                 // queued. A later Get or GetAll call can then return this channel's value without
                 // the caller registering the query separately.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseSrc, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesCountResetDigFltrTimebaseSrc, value, true, activeChannel);
                 // The single-channel request overload runs after the store, so the queued query
                 // names the same channel string the value was written under.
                 AddCICountEdgesCountResetDigFltrTimebaseSrcRequest(activeChannel);
@@ -98,7 +99,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // in place. After this call, a Get goes through the query manager for an attribute
                 // the configuration no longer holds.
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseSrc,
+                    Attributes.CICountEdgesCountResetDigFltrTimebaseSrc,
                     activeChannel);
 
             }
@@ -109,7 +110,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesCountResetDigFltrTimebaseRateRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseRate, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesCountResetDigFltrTimebaseRate, activeChannel);
             }
             /// <summary>
             /// Specifies the rate of the signal the device uses for pulse width measurements
@@ -120,7 +121,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Read as double, the same type Set stores. Changing one side without the other
                 // breaks the typed lookup.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseRate, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CICountEdgesCountResetDigFltrTimebaseRate, activeChannel);
             }
 
             /// <summary>
@@ -141,7 +142,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, double> GetAllCICountEdgesCountResetDigFltrTimebaseRate()
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>(Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseRate);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CICountEdgesCountResetDigFltrTimebaseRate);
             }
             /// <summary>
             /// Specifies the rate of the signal the device uses for pulse width measurements
@@ -150,7 +151,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The rate is stored as a double with no range check here, so zero or negative
                 // values reach the configuration unchanged.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseRate, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesCountResetDigFltrTimebaseRate, value, true, activeChannel);
                 AddCICountEdgesCountResetDigFltrTimebaseRateRequest(activeChannel);
             }
             /// <summary>
@@ -161,7 +162,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // Removes only the stored rate. Any query request queued by an earlier Set stays
                 // registered.
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesCountResetDigFltrTimebaseRate,
+                    Attributes.CICountEdgesCountResetDigFltrTimebaseRate,
                     activeChannel);
 
             }
@@ -172,7 +173,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesCountResetDigSyncEnableRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesCountResetDigSyncEnable, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesCountResetDigSyncEnable, activeChannel);
             }
             /// <summary>
             /// Specifies whether to synchronize recognition of transitions in the signal with the internal timebase
@@ -183,7 +184,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Read back as int to match the stored type. Callers testing for "enabled" must
                 // compare integers themselves.
-                data = jsonTaskQueryManager.GetAttributeValue<int>(Native.SavedTaskAttributes.CiCountEdgesCountResetDigSyncEnable, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>(Attributes.CICountEdgesCountResetDigSyncEnable, activeChannel);
             }
 
             /// <summary>
@@ -204,7 +205,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Values in the result are ints, not bools, matching the type Set writes for this
                 // flag.
-                return jsonTaskQueryManager.GetAttributeValues<int>(Native.SavedTaskAttributes.CiCountEdgesCountResetDigSyncEnable);
+                return jsonTaskQueryManager.GetAttributeValues<int>(Attributes.CICountEdgesCountResetDigSyncEnable);
             }
             /// <summary>
             /// Specifies whether to synchronize recognition of transitions in the signal with the internal timebase
@@ -213,7 +214,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The enable flag is an int, not a bool. Whatever integer the caller passes is
                 // stored as given, and nothing here limits it to zero or one.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesCountResetDigSyncEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesCountResetDigSyncEnable, value, true, activeChannel);
                 AddCICountEdgesCountResetDigSyncEnableRequest(activeChannel);
             }
             /// <summary>
@@ -222,7 +223,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesCountResetDigSyncEnable(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesCountResetDigSyncEnable,
+                    Attributes.CICountEdgesCountResetDigSyncEnable,
                     activeChannel);
 
             }
@@ -233,7 +234,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesCountResetActiveEdgeRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesCountResetActiveEdge, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesCountResetActiveEdge, activeChannel);
             }
             /// <summary>
             /// Specifies on which edge of the signal to begin measurement. Use DAQmx_Val_Rising for the rising edge and DAQmx_Val_Falling for the falling edge
@@ -243,7 +244,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesCountResetActiveEdge(string activeChannel, out Edge1 data)
             {
                 // Typed as Edge1, so the read uses the same enum type the setter writes.
-                data = jsonTaskQueryManager.GetAttributeValue<Edge1>(Native.SavedTaskAttributes.CiCountEdgesCountResetActiveEdge, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<Edge1>(Attributes.CICountEdgesCountResetActiveEdge, activeChannel);
             }
 
             /// <summary>
@@ -262,7 +263,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, Edge1> GetAllCICountEdgesCountResetActiveEdge()
             {
-                return jsonTaskQueryManager.GetAttributeValues<Edge1>(Native.SavedTaskAttributes.CiCountEdgesCountResetActiveEdge);
+                return jsonTaskQueryManager.GetAttributeValues<Edge1>(Attributes.CICountEdgesCountResetActiveEdge);
             }
             /// <summary>
             /// Specifies on which edge of the signal to begin measurement. Use DAQmx_Val_Rising for the rising edge and DAQmx_Val_Falling for the falling edge
@@ -271,7 +272,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Edge1 is stored as the enum value passed in. An undefined numeric cast of Edge1
                 // is not rejected here.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesCountResetActiveEdge, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesCountResetActiveEdge, value, true, activeChannel);
                 AddCICountEdgesCountResetActiveEdgeRequest(activeChannel);
             }
             /// <summary>
@@ -282,7 +283,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // Clears the stored edge for this channel only. Other channels' values for the
                 // same attribute are untouched.
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesCountResetActiveEdge,
+                    Attributes.CICountEdgesCountResetActiveEdge,
                     activeChannel);
 
             }
@@ -296,7 +297,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateEnableRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateEnable, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateEnable, activeChannel);
             }
             /// <summary>
             /// Specifies whether to enable the gate pin for the measurement
@@ -306,7 +307,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateEnable(string activeChannel, out int data)
             {
                 // Read as int to match SetCICountEdgesGateEnable.
-                data = jsonTaskQueryManager.GetAttributeValue<int>(Native.SavedTaskAttributes.CiCountEdgesGateEnable, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>(Attributes.CICountEdgesGateEnable, activeChannel);
             }
 
             /// <summary>
@@ -325,7 +326,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, int> GetAllCICountEdgesGateEnable()
             {
-                return jsonTaskQueryManager.GetAttributeValues<int>(Native.SavedTaskAttributes.CiCountEdgesGateEnable);
+                return jsonTaskQueryManager.GetAttributeValues<int>(Attributes.CICountEdgesGateEnable);
             }
             /// <summary>
             /// Specifies whether to enable the gate pin for the measurement
@@ -334,7 +335,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Gate enable is an int flag like the other enables in this class. It is stored as
                 // given, then queued for read-back.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateEnable, value, true, activeChannel);
                 AddCICountEdgesGateEnableRequest(activeChannel);
             }
             /// <summary>
@@ -343,7 +344,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateEnable(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateEnable,
+                    Attributes.CICountEdgesGateEnable,
                     activeChannel);
 
             }
@@ -354,7 +355,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateTermRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateTerm, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateTerminal, activeChannel);
             }
             /// <summary>
             /// Specifies the input terminal for the gate pin for the measurement. A different option is chosen using the DAQmx_CI_CountEdges_Gate_LogicLvlBehavior property.
@@ -364,7 +365,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateTerm(string activeChannel, out string data)
             {
                 // The string type must match the type SetCICountEdgesGateTerm stores.
-                data = jsonTaskQueryManager.GetAttributeValue<string>(Native.SavedTaskAttributes.CiCountEdgesGateTerm, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<string>(Attributes.CICountEdgesGateTerminal, activeChannel);
             }
 
             /// <summary>
@@ -383,7 +384,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, string> GetAllCICountEdgesGateTerm()
             {
-                return jsonTaskQueryManager.GetAttributeValues<string>(Native.SavedTaskAttributes.CiCountEdgesGateTerm);
+                return jsonTaskQueryManager.GetAttributeValues<string>(Attributes.CICountEdgesGateTerminal);
             }
             /// <summary>
             /// Specifies the input terminal for the gate pin for the measurement. A different option is chosen using the DAQmx_CI_CountEdges_Gate_LogicLvlBehavior property.
@@ -392,7 +393,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The terminal name is stored as an unvalidated string. A null or empty value is
                 // handed to the configuration builder as is.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateTerm, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateTerminal, value, true, activeChannel);
                 AddCICountEdgesGateTermRequest(activeChannel);
             }
             /// <summary>
@@ -401,7 +402,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateTerm(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateTerm,
+                    Attributes.CICountEdgesGateTerminal,
                     activeChannel);
 
             }
@@ -412,7 +413,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateTermCfgRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateTermCfg, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateTermCfg, activeChannel);
             }
             /// <summary>
             /// Specifies logic level behavior of the gate pin for the measurement
@@ -422,7 +423,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateTermCfg(string activeChannel, out InputTermCfg2 data)
             {
                 // Read as InputTermCfg2, the type the setter stores.
-                data = jsonTaskQueryManager.GetAttributeValue<InputTermCfg2>(Native.SavedTaskAttributes.CiCountEdgesGateTermCfg, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<InputTermCfg2>(Attributes.CICountEdgesGateTermCfg, activeChannel);
             }
 
             /// <summary>
@@ -441,7 +442,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, InputTermCfg2> GetAllCICountEdgesGateTermCfg()
             {
-                return jsonTaskQueryManager.GetAttributeValues<InputTermCfg2>(Native.SavedTaskAttributes.CiCountEdgesGateTermCfg);
+                return jsonTaskQueryManager.GetAttributeValues<InputTermCfg2>(Attributes.CICountEdgesGateTermCfg);
             }
             /// <summary>
             /// Specifies logic level behavior of the gate pin for the measurement
@@ -450,7 +451,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // InputTermCfg2 is stored as passed. The same enum type is used for the duty-cycle
                 // terminal configuration, so a change to that type affects both attributes.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateTermCfg, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateTermCfg, value, true, activeChannel);
                 AddCICountEdgesGateTermCfgRequest(activeChannel);
             }
             /// <summary>
@@ -459,7 +460,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateTermCfg(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateTermCfg,
+                    Attributes.CICountEdgesGateTermCfg,
                     activeChannel);
 
             }
@@ -470,7 +471,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateLogicLvlBehaviorRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateLogicLvlBehavior, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateLogicLvlBehavior, activeChannel);
             }
             /// <summary>
             /// Specifies the logic level behavior of the gate pin for the measurement
@@ -480,7 +481,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateLogicLvlBehavior(string activeChannel, out LogicLvlBehavior data)
             {
                 // Typed read that must match the LogicLvlBehavior written by the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<LogicLvlBehavior>(Native.SavedTaskAttributes.CiCountEdgesGateLogicLvlBehavior, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<LogicLvlBehavior>(Attributes.CICountEdgesGateLogicLvlBehavior, activeChannel);
             }
 
             /// <summary>
@@ -499,7 +500,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, LogicLvlBehavior> GetAllCICountEdgesGateLogicLvlBehavior()
             {
-                return jsonTaskQueryManager.GetAttributeValues<LogicLvlBehavior>(Native.SavedTaskAttributes.CiCountEdgesGateLogicLvlBehavior);
+                return jsonTaskQueryManager.GetAttributeValues<LogicLvlBehavior>(Attributes.CICountEdgesGateLogicLvlBehavior);
             }
             /// <summary>
             /// Specifies the logic level behavior of the gate pin for the measurement
@@ -508,7 +509,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // LogicLvlBehavior is also the type for the duty-cycle logic level, so both
                 // attributes depend on this one enum.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateLogicLvlBehavior, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateLogicLvlBehavior, value, true, activeChannel);
                 AddCICountEdgesGateLogicLvlBehaviorRequest(activeChannel);
             }
             /// <summary>
@@ -517,7 +518,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateLogicLvlBehavior(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateLogicLvlBehavior,
+                    Attributes.CICountEdgesGateLogicLvlBehavior,
                     activeChannel);
 
             }
@@ -528,7 +529,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateThreshVoltageRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateThreshVoltage, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateThreshVoltage, activeChannel);
             }
             /// <summary>
             /// Specifies the threshold voltage at which the device recognizes a high logic level on the source terminal when the gate pin is enabled
@@ -538,7 +539,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateThreshVoltage(string activeChannel, out double data)
             {
                 // Read as double to match the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Native.SavedTaskAttributes.CiCountEdgesGateThreshVoltage, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CICountEdgesGateThreshVoltage, activeChannel);
             }
 
             /// <summary>
@@ -557,7 +558,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, double> GetAllCICountEdgesGateThreshVoltage()
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>(Native.SavedTaskAttributes.CiCountEdgesGateThreshVoltage);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CICountEdgesGateThreshVoltage);
             }
             /// <summary>
             /// Specifies the threshold voltage at which the device recognizes a high logic level on the source terminal when the gate pin is enabled
@@ -566,7 +567,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The threshold is stored as a double in whatever unit the caller uses. No range
                 // or sign check is made here.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateThreshVoltage, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateThreshVoltage, value, true, activeChannel);
                 AddCICountEdgesGateThreshVoltageRequest(activeChannel);
             }
             /// <summary>
@@ -575,7 +576,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateThreshVoltage(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateThreshVoltage,
+                    Attributes.CICountEdgesGateThreshVoltage,
                     activeChannel);
 
             }
@@ -586,7 +587,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateHystRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateHyst, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateHyst, activeChannel);
             }
             /// <summary>
             /// Specifies the amount the device requires the input signal on the gate pin to change before recognizing a high or low logic level.
@@ -596,7 +597,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateHyst(string activeChannel, out double data)
             {
                 // Read as double, matching SetCICountEdgesGateHyst.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Native.SavedTaskAttributes.CiCountEdgesGateHyst, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CICountEdgesGateHyst, activeChannel);
             }
 
             /// <summary>
@@ -615,7 +616,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, double> GetAllCICountEdgesGateHyst()
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>(Native.SavedTaskAttributes.CiCountEdgesGateHyst);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CICountEdgesGateHyst);
             }
             /// <summary>
             /// Specifies the amount the device requires the input signal on the gate pin to change before recognizing a high or low logic level.
@@ -623,7 +624,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCICountEdgesGateHyst(string activeChannel, double value)
             {
                 // The hysteresis is stored as a double with no check that it is non-negative.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateHyst, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateHyst, value, true, activeChannel);
                 AddCICountEdgesGateHystRequest(activeChannel);
             }
             /// <summary>
@@ -632,7 +633,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateHyst(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateHyst,
+                    Attributes.CICountEdgesGateHyst,
                     activeChannel);
 
             }
@@ -643,7 +644,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateDigFltrEnableRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrEnable, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateDigFltrEnable, activeChannel);
             }
             /// <summary>
             /// Specifies whether to apply a digital filter to the source terminal when the gate pin is enabled
@@ -653,7 +654,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateDigFltrEnable(string activeChannel, out int data)
             {
                 // Read as int, matching the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<int>(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrEnable, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>(Attributes.CICountEdgesGateDigFltrEnable, activeChannel);
             }
 
             /// <summary>
@@ -672,7 +673,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, int> GetAllCICountEdgesGateDigFltrEnable()
             {
-                return jsonTaskQueryManager.GetAttributeValues<int>(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrEnable);
+                return jsonTaskQueryManager.GetAttributeValues<int>(Attributes.CICountEdgesGateDigFltrEnable);
             }
             /// <summary>
             /// Specifies whether to apply a digital filter to the source terminal when the gate pin is enabled
@@ -682,7 +683,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // An int flag stored unchanged. The pulse-width, timebase source and timebase rate
                 // attributes below are stored independently of this flag; setting them does not
                 // enable the filter.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateDigFltrEnable, value, true, activeChannel);
                 AddCICountEdgesGateDigFltrEnableRequest(activeChannel);
             }
             /// <summary>
@@ -691,7 +692,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateDigFltrEnable(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateDigFltrEnable,
+                    Attributes.CICountEdgesGateDigFltrEnable,
                     activeChannel);
 
             }
@@ -702,7 +703,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateDigFltrMinPulseWidthRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrMinPulseWidth, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateDigFltrMinPulseWidth, activeChannel);
             }
             /// <summary>
             /// Specifies the minimum pulse width the filter accepts. This property is valid when the digital filter is enabled
@@ -712,7 +713,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateDigFltrMinPulseWidth(string activeChannel, out double data)
             {
                 // Read as double to match the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrMinPulseWidth, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CICountEdgesGateDigFltrMinPulseWidth, activeChannel);
             }
 
             /// <summary>
@@ -731,7 +732,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, double> GetAllCICountEdgesGateDigFltrMinPulseWidth()
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrMinPulseWidth);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CICountEdgesGateDigFltrMinPulseWidth);
             }
             /// <summary>
             /// Specifies the minimum pulse width the filter accepts. This property is valid when the digital filter is enabled
@@ -740,7 +741,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Stored even when the gate filter enable flag is not set. This method does not
                 // check that flag.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrMinPulseWidth, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateDigFltrMinPulseWidth, value, true, activeChannel);
                 AddCICountEdgesGateDigFltrMinPulseWidthRequest(activeChannel);
             }
             /// <summary>
@@ -749,7 +750,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateDigFltrMinPulseWidth(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateDigFltrMinPulseWidth,
+                    Attributes.CICountEdgesGateDigFltrMinPulseWidth,
                     activeChannel);
 
             }
@@ -760,7 +761,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateDigFltrTimebaseSrcRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseSrc, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateDigFltrTimebaseSrc, activeChannel);
             }
             /// <summary>
             /// Specifies the input terminal of the signal to use as the timebase. This property is valid when the digital filter is enabled
@@ -770,7 +771,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateDigFltrTimebaseSrc(string activeChannel, out string data)
             {
                 // Read as string, matching the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<string>(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseSrc, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<string>(Attributes.CICountEdgesGateDigFltrTimebaseSrc, activeChannel);
             }
 
             /// <summary>
@@ -789,7 +790,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, string> GetAllCICountEdgesGateDigFltrTimebaseSrc()
             {
-                return jsonTaskQueryManager.GetAttributeValues<string>(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseSrc);
+                return jsonTaskQueryManager.GetAttributeValues<string>(Attributes.CICountEdgesGateDigFltrTimebaseSrc);
             }
             /// <summary>
             /// Specifies the input terminal of the signal to use as the timebase. This property is valid when the digital filter is enabled
@@ -798,7 +799,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The timebase source is a free-form string and is not checked against the filter
                 // enable flag.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseSrc, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateDigFltrTimebaseSrc, value, true, activeChannel);
                 AddCICountEdgesGateDigFltrTimebaseSrcRequest(activeChannel);
             }
             /// <summary>
@@ -807,7 +808,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateDigFltrTimebaseSrc(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseSrc,
+                    Attributes.CICountEdgesGateDigFltrTimebaseSrc,
                     activeChannel);
 
             }
@@ -818,7 +819,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateDigFltrTimebaseRateRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseRate, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateDigFltrTimebaseRate, activeChannel);
             }
             /// <summary>
             /// Specifies the rate of the signal the device uses for digital filtering. This property is valid when the digital filter is enabled
@@ -828,7 +829,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateDigFltrTimebaseRate(string activeChannel, out double data)
             {
                 // Read as double, matching SetCICountEdgesGateDigFltrTimebaseRate.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseRate, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CICountEdgesGateDigFltrTimebaseRate, activeChannel);
             }
 
             /// <summary>
@@ -847,7 +848,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, double> GetAllCICountEdgesGateDigFltrTimebaseRate()
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseRate);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CICountEdgesGateDigFltrTimebaseRate);
             }
             /// <summary>
             /// Specifies the rate of the signal the device uses for digital filtering. This property is valid when the digital filter is enabled
@@ -856,7 +857,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The rate is stored as a double with no range check, whatever the filter enable
                 // flag holds.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseRate, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateDigFltrTimebaseRate, value, true, activeChannel);
                 AddCICountEdgesGateDigFltrTimebaseRateRequest(activeChannel);
             }
             /// <summary>
@@ -865,7 +866,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesGateDigFltrTimebaseRate(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateDigFltrTimebaseRate,
+                    Attributes.CICountEdgesGateDigFltrTimebaseRate,
                     activeChannel);
 
             }
@@ -876,7 +877,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCICountEdgesGateWhenRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiCountEdgesGateWhen, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICountEdgesGateWhen, activeChannel);
             }
             /// <summary>
             /// Specifies what signal the measurement uses as gate when counting edges
@@ -886,7 +887,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesGateWhen(string activeChannel, out Level1 data)
             {
                 // Read as Level1 to match the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<Level1>(Native.SavedTaskAttributes.CiCountEdgesGateWhen, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<Level1>(Attributes.CICountEdgesGateWhen, activeChannel);
             }
 
             /// <summary>
@@ -905,7 +906,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, Level1> GetAllCICountEdgesGateWhen()
             {
-                return jsonTaskQueryManager.GetAttributeValues<Level1>(Native.SavedTaskAttributes.CiCountEdgesGateWhen);
+                return jsonTaskQueryManager.GetAttributeValues<Level1>(Attributes.CICountEdgesGateWhen);
             }
             /// <summary>
             /// Specifies what signal the measurement uses as gate when counting edges
@@ -913,7 +914,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCICountEdgesGateWhen(string activeChannel, Level1 value)
             {
                 // Level1 is stored as the enum value given. Undefined casts are not rejected here.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiCountEdgesGateWhen, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICountEdgesGateWhen, value, true, activeChannel);
                 AddCICountEdgesGateWhenRequest(activeChannel);
             }
             /// <summary>
@@ -923,7 +924,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Removes only the stored Level1 value. Query registrations are left as they are.
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiCountEdgesGateWhen,
+                    Attributes.CICountEdgesGateWhen,
                     activeChannel);
 
             }
@@ -937,7 +938,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCIDutyCycleTermRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiDutyCycleTerm, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDutyCycleTerm, activeChannel);
             }
             /// <summary>
             /// Specifies the input terminal of the signal to measure
@@ -947,7 +948,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDutyCycleTerm(string activeChannel, out string data)
             {
                 // Read as string, matching the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<string>(Native.SavedTaskAttributes.CiDutyCycleTerm, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<string>(Attributes.CIDutyCycleTerm, activeChannel);
             }
 
             /// <summary>
@@ -966,7 +967,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, string> GetAllCIDutyCycleTerm()
             {
-                return jsonTaskQueryManager.GetAttributeValues<string>(Native.SavedTaskAttributes.CiDutyCycleTerm);
+                return jsonTaskQueryManager.GetAttributeValues<string>(Attributes.CIDutyCycleTerm);
             }
             /// <summary>
             /// Specifies the input terminal of the signal to measure
@@ -975,7 +976,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The duty-cycle input terminal is stored as an unvalidated string, then queued
                 // for read-back.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiDutyCycleTerm, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDutyCycleTerm, value, true, activeChannel);
                 AddCIDutyCycleTermRequest(activeChannel);
             }
             /// <summary>
@@ -984,7 +985,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDutyCycleTerm(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiDutyCycleTerm,
+                    Attributes.CIDutyCycleTerm,
                     activeChannel);
 
             }
@@ -995,7 +996,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCIDutyCycleTermCfgRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiDutyCycleTermCfg, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDutyCycleTermCfg, activeChannel);
             }
             /// <summary>
             /// Specifies logic level behavior of the input terminal
@@ -1005,7 +1006,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDutyCycleTermCfg(string activeChannel, out InputTermCfg2 data)
             {
                 // Read as InputTermCfg2 to match the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<InputTermCfg2>(Native.SavedTaskAttributes.CiDutyCycleTermCfg, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<InputTermCfg2>(Attributes.CIDutyCycleTermCfg, activeChannel);
             }
 
             /// <summary>
@@ -1024,7 +1025,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, InputTermCfg2> GetAllCIDutyCycleTermCfg()
             {
-                return jsonTaskQueryManager.GetAttributeValues<InputTermCfg2>(Native.SavedTaskAttributes.CiDutyCycleTermCfg);
+                return jsonTaskQueryManager.GetAttributeValues<InputTermCfg2>(Attributes.CIDutyCycleTermCfg);
             }
             /// <summary>
             /// Specifies logic level behavior of the input terminal
@@ -1032,7 +1033,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIDutyCycleTermCfg(string activeChannel, InputTermCfg2 value)
             {
                 // Uses the same InputTermCfg2 type as the count-edges gate terminal configuration.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiDutyCycleTermCfg, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDutyCycleTermCfg, value, true, activeChannel);
                 AddCIDutyCycleTermCfgRequest(activeChannel);
             }
             /// <summary>
@@ -1041,7 +1042,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDutyCycleTermCfg(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiDutyCycleTermCfg,
+                    Attributes.CIDutyCycleTermCfg,
                     activeChannel);
 
             }
@@ -1052,7 +1053,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCIDutyCycleLogicLvlBehaviorRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiDutyCycleLogicLvlBehavior, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDutyCycleLogicLvlBehavior, activeChannel);
             }
             /// <summary>
             /// Specifies the logic level behavior of the input terminal.
@@ -1062,7 +1063,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDutyCycleLogicLvlBehavior(string activeChannel, out LogicLvlBehavior data)
             {
                 // Read as LogicLvlBehavior to match the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<LogicLvlBehavior>(Native.SavedTaskAttributes.CiDutyCycleLogicLvlBehavior, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<LogicLvlBehavior>(Attributes.CIDutyCycleLogicLvlBehavior, activeChannel);
             }
 
             /// <summary>
@@ -1081,7 +1082,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, LogicLvlBehavior> GetAllCIDutyCycleLogicLvlBehavior()
             {
-                return jsonTaskQueryManager.GetAttributeValues<LogicLvlBehavior>(Native.SavedTaskAttributes.CiDutyCycleLogicLvlBehavior);
+                return jsonTaskQueryManager.GetAttributeValues<LogicLvlBehavior>(Attributes.CIDutyCycleLogicLvlBehavior);
             }
             /// <summary>
             /// Specifies the logic level behavior of the input terminal.
@@ -1089,7 +1090,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIDutyCycleLogicLvlBehavior(string activeChannel, LogicLvlBehavior value)
             {
                 // Uses the same LogicLvlBehavior type as the count-edges gate.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiDutyCycleLogicLvlBehavior, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDutyCycleLogicLvlBehavior, value, true, activeChannel);
                 AddCIDutyCycleLogicLvlBehaviorRequest(activeChannel);
             }
             /// <summary>
@@ -1098,7 +1099,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDutyCycleLogicLvlBehavior(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiDutyCycleLogicLvlBehavior,
+                    Attributes.CIDutyCycleLogicLvlBehavior,
                     activeChannel);
 
             }
@@ -1109,7 +1110,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCIDutyCycleDigFltrEnableRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiDutyCycleDigFltrEnable, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDutyCycleDigFltrEnable, activeChannel);
             }
             /// <summary>
             /// Specifies whether to apply a digital filter to the measurement.
@@ -1119,7 +1120,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDutyCycleDigFltrEnable(string activeChannel, out int data)
             {
                 // Read as int, matching the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<int>(Native.SavedTaskAttributes.CiDutyCycleDigFltrEnable, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>(Attributes.CIDutyCycleDigFltrEnable, activeChannel);
             }
 
             /// <summary>
@@ -1138,7 +1139,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, int> GetAllCIDutyCycleDigFltrEnable()
             {
-                return jsonTaskQueryManager.GetAttributeValues<int>(Native.SavedTaskAttributes.CiDutyCycleDigFltrEnable);
+                return jsonTaskQueryManager.GetAttributeValues<int>(Attributes.CIDutyCycleDigFltrEnable);
             }
             /// <summary>
             /// Specifies whether to apply a digital filter to the measurement.
@@ -1147,7 +1148,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The filter enable is an int flag. The filter settings below are stored whatever
                 // value it holds.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiDutyCycleDigFltrEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDutyCycleDigFltrEnable, value, true, activeChannel);
                 AddCIDutyCycleDigFltrEnableRequest(activeChannel);
             }
             /// <summary>
@@ -1156,7 +1157,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDutyCycleDigFltrEnable(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiDutyCycleDigFltrEnable,
+                    Attributes.CIDutyCycleDigFltrEnable,
                     activeChannel);
 
             }
@@ -1167,7 +1168,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCIDutyCycleDigFltrMinPulseWidthRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiDutyCycleDigFltrMinPulseWidth, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDutyCycleDigFltrMinPulseWidth, activeChannel);
             }
             /// <summary>
             /// Specifies the minimum pulse width the filter accepts. This property is valid when the digital filter is enabled.
@@ -1177,7 +1178,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDutyCycleDigFltrMinPulseWidth(string activeChannel, out double data)
             {
                 // Read as double to match the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Native.SavedTaskAttributes.CiDutyCycleDigFltrMinPulseWidth, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CIDutyCycleDigFltrMinPulseWidth, activeChannel);
             }
 
             /// <summary>
@@ -1196,7 +1197,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, double> GetAllCIDutyCycleDigFltrMinPulseWidth()
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>(Native.SavedTaskAttributes.CiDutyCycleDigFltrMinPulseWidth);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CIDutyCycleDigFltrMinPulseWidth);
             }
             /// <summary>
             /// Specifies the minimum pulse width the filter accepts. This property is valid when the digital filter is enabled.
@@ -1204,7 +1205,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIDutyCycleDigFltrMinPulseWidth(string activeChannel, double value)
             {
                 // Stored as a double with no check against the duty-cycle filter enable flag.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiDutyCycleDigFltrMinPulseWidth, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDutyCycleDigFltrMinPulseWidth, value, true, activeChannel);
                 AddCIDutyCycleDigFltrMinPulseWidthRequest(activeChannel);
             }
             /// <summary>
@@ -1213,7 +1214,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDutyCycleDigFltrMinPulseWidth(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiDutyCycleDigFltrMinPulseWidth,
+                    Attributes.CIDutyCycleDigFltrMinPulseWidth,
                     activeChannel);
 
             }
@@ -1224,7 +1225,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCIDutyCycleDigFltrTimebaseSrcRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseSrc, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDutyCycleDigFltrTimebaseSrc, activeChannel);
             }
             /// <summary>
             /// Specifies the input terminal of the signal to use as the timebase for the measurement when the digital filter is enabled.
@@ -1234,7 +1235,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDutyCycleDigFltrTimebaseSrc(string activeChannel, out string data)
             {
                 // Read as string, matching the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<string>(Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseSrc, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<string>(Attributes.CIDutyCycleDigFltrTimebaseSrc, activeChannel);
             }
 
             /// <summary>
@@ -1253,7 +1254,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, string> GetAllCIDutyCycleDigFltrTimebaseSrc()
             {
-                return jsonTaskQueryManager.GetAttributeValues<string>(Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseSrc);
+                return jsonTaskQueryManager.GetAttributeValues<string>(Attributes.CIDutyCycleDigFltrTimebaseSrc);
             }
             /// <summary>
             /// Specifies the input terminal of the signal to use as the timebase for the measurement when the digital filter is enabled.
@@ -1262,7 +1263,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The timebase source string is stored as given, with no check against the filter
                 // flag.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseSrc, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDutyCycleDigFltrTimebaseSrc, value, true, activeChannel);
                 AddCIDutyCycleDigFltrTimebaseSrcRequest(activeChannel);
             }
             /// <summary>
@@ -1271,7 +1272,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDutyCycleDigFltrTimebaseSrc(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseSrc,
+                    Attributes.CIDutyCycleDigFltrTimebaseSrc,
                     activeChannel);
 
             }
@@ -1282,7 +1283,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCIDutyCycleDigFltrTimebaseRateRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseRate, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDutyCycleDigFltrTimebaseRate, activeChannel);
             }
             /// <summary>
             /// Specifies the rate of the signal the device uses for digital filtering. This property is valid when the digital filter is enabled.
@@ -1292,7 +1293,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDutyCycleDigFltrTimebaseRate(string activeChannel, out double data)
             {
                 // Read as double, matching SetCIDutyCycleDigFltrTimebaseRate.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseRate, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CIDutyCycleDigFltrTimebaseRate, activeChannel);
             }
 
             /// <summary>
@@ -1311,7 +1312,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, double> GetAllCIDutyCycleDigFltrTimebaseRate()
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>(Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseRate);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CIDutyCycleDigFltrTimebaseRate);
             }
             /// <summary>
             /// Specifies the rate of the signal the device uses for digital filtering. This property is valid when the digital filter is enabled.
@@ -1319,7 +1320,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIDutyCycleDigFltrTimebaseRate(string activeChannel, double value)
             {
                 // The rate double is stored without a range check.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseRate, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDutyCycleDigFltrTimebaseRate, value, true, activeChannel);
                 AddCIDutyCycleDigFltrTimebaseRateRequest(activeChannel);
             }
             /// <summary>
@@ -1328,7 +1329,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDutyCycleDigFltrTimebaseRate(string activeChannel)
             {
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiDutyCycleDigFltrTimebaseRate,
+                    Attributes.CIDutyCycleDigFltrTimebaseRate,
                     activeChannel);
 
             }
@@ -1339,7 +1340,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// <param name="activeChannel">activeChannel</param>
             public void AddCIDutyCycleStartingEdgeRequest(string activeChannel = "")
             {
-                jsonTaskQueryManager.AddQueryAttribute(Native.SavedTaskAttributes.CiDutyCycleStartingEdge, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDutyCycleStartingEdge, activeChannel);
             }
             /// <summary>
             /// Specifies on which edge of the measurement signal to begin the measurement.
@@ -1349,7 +1350,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDutyCycleStartingEdge(string activeChannel, out Edge1 data)
             {
                 // Read as Edge1 to match the setter.
-                data = jsonTaskQueryManager.GetAttributeValue<Edge1>(Native.SavedTaskAttributes.CiDutyCycleStartingEdge, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<Edge1>(Attributes.CIDutyCycleStartingEdge, activeChannel);
             }
 
             /// <summary>
@@ -1368,7 +1369,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>  
             public Dictionary<string, Edge1> GetAllCIDutyCycleStartingEdge()
             {
-                return jsonTaskQueryManager.GetAttributeValues<Edge1>(Native.SavedTaskAttributes.CiDutyCycleStartingEdge);
+                return jsonTaskQueryManager.GetAttributeValues<Edge1>(Attributes.CIDutyCycleStartingEdge);
             }
             /// <summary>
             /// Specifies on which edge of the measurement signal to begin the measurement.
@@ -1377,7 +1378,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Uses Edge1, the same enum as the count-reset active edge, so a change to Edge1
                 // affects both attributes.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Native.SavedTaskAttributes.CiDutyCycleStartingEdge, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDutyCycleStartingEdge, value, true, activeChannel);
                 AddCIDutyCycleStartingEdgeRequest(activeChannel);
             }
             /// <summary>
@@ -1388,7 +1389,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // Clears only this channel's stored starting edge. Any query request queued
                 // earlier is still registered.
                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(
-                    Native.SavedTaskAttributes.CiDutyCycleStartingEdge,
+                    Attributes.CIDutyCycleStartingEdge,
                     activeChannel);
 
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NationalInstruments.DAQmx.Api.Internal;
+using Attributes = NationalInstruments.DAQmx.Internal.Id;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {
@@ -19,7 +20,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // Boolean attributes are carried as int here, so callers pass 0 or 1. The value
                 // goes into the task configuration first, and then the same channel is queued for
                 // read-back.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIFilterEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIFilterEnable, value, true, activeChannel);
                 // Queuing the query straight after the set means a later GetCIFilterEnable-style
                 // read for this channel has a request to answer. Keep the two calls in this order
                 // so the request refers to the attribute that was just stored.
@@ -34,7 +35,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // Reset only removes the entry from the task configuration. Any query queued
                 // earlier by the setter stays queued, so a later read still asks for this
                 // attribute.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIFilterEnable, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIFilterEnable, activeChannel);
             }
             /// <summary>
             /// Specifies the lower cutoff frequency of the filter in Hertz.
@@ -44,7 +45,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // An empty channel name, the default, addresses the base task rather than a named
                 // channel. The same rule holds for every request method below.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIFilterFreq, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIFilterFreq, activeChannel);
             }
             /// <summary>
             /// Specifies the lower cutoff frequency of the filter in Hertz.
@@ -56,7 +57,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // The value is taken from the query manager, not from the configuration builder. A
                 // value set but not yet queried back is therefore not what this returns unless the
                 // query manager already holds it.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Internal.Attributes.CIFilterFreq, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CIFilterFreq, activeChannel);
             }
             /// <summary>
             /// This overload queues one request per channel name, in enumeration order. An empty
@@ -78,7 +79,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public Dictionary<string, double> GetAllCIFilterFreq()
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>(Internal.Attributes.CIFilterFreq);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CIFilterFreq);
             }
             /// <summary>
             /// Get the value of and set the value of the CIFilterFreq [Double] attribute: specifies the lower cutoff frequency of the filter in Hertz.
@@ -89,7 +90,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // This setter passes true as the third argument to AddChannelAttribute, as most
                 // setters in this class do. CIFilterDelay, CICount, CIOutputState, CITCReached,
                 // CINumPossiblyInvalidSamps and COOutputType pass false.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIFilterFreq, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIFilterFreq, value, true, activeChannel);
                 // This queues the read-back for the same channel string that was just configured,
                 // including the empty base-task string.
                 AddCIFilterFreqRequest(activeChannel);
@@ -101,7 +102,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIFilterFreq(string activeChannel)
             {
                 // This removes only the configuration entry and leaves any queued query in place.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIFilterFreq, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIFilterFreq, activeChannel);
             }
             /// <summary>
             /// Specifies whether low-frequency and high-frequency signals are delayed equally before they reach the counter.
@@ -114,7 +115,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The value is read back as FilterResponse1, so the stored value must map onto
                 // that enum for the later get to succeed.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIFilterResponse, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIFilterResponse, activeChannel);
             }
             /// <summary>
             /// Specifies whether low-frequency and high-frequency signals are delayed equally before they reach the counter.
@@ -128,7 +129,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The generic type here must match the type used in GetAllCIFilterResponse. Both
                 // use FilterResponse1.
-                data = jsonTaskQueryManager.GetAttributeValue<FilterResponse1>(Internal.Attributes.CIFilterResponse, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<FilterResponse1>(Attributes.CIFilterResponse, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel. An empty sequence queues nothing, and a null
@@ -143,7 +144,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             }
             public Dictionary<string, FilterResponse1> GetAllCIFilterResponse()
             {
-                return jsonTaskQueryManager.GetAttributeValues<FilterResponse1>(Internal.Attributes.CIFilterResponse);
+                return jsonTaskQueryManager.GetAttributeValues<FilterResponse1>(Attributes.CIFilterResponse);
             }
             /// <summary>
             /// Get the value of and set the value of the CIFilterResponse [FilterResponse1] attribute: specifies whether low-frequency and high-frequency signals are delayed equally before they reach the counter.
@@ -152,7 +153,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIFilterResponse(string activeChannel, FilterResponse1 value)
             {
                 // The enum value is stored as given, and this code does not range-check it.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIFilterResponse, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIFilterResponse, value, true, activeChannel);
                 AddCIFilterResponseRequest(activeChannel);
             }
             /// <summary>
@@ -162,7 +163,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIFilterResponse(string activeChannel)
             {
                 // Resetting does not clear the queued query for this attribute.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIFilterResponse, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIFilterResponse, activeChannel);
             }
             /// <summary>
             /// Specifies the order of the filter when filtering is enabled with CICtrFilterEnable. Increasing the order can improve the filter response.
@@ -176,7 +177,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // This attribute is queried as uint. The summary states a valid range of 1 to 8,
                 // but nothing here enforces it, so 0 or 9 is passed on unchanged.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIFilterOrder, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIFilterOrder, activeChannel);
             }
             /// <summary>
             /// Specifies the order of the filter when filtering is enabled with CICtrFilterEnable. Increasing the order can improve the filter response.
@@ -190,7 +191,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIFilterOrder(string activeChannel, out uint data)
             {
                 // This reads back as uint, which matches the setter's parameter type.
-                data = jsonTaskQueryManager.GetAttributeValue<uint>(Internal.Attributes.CIFilterOrder, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>(Attributes.CIFilterOrder, activeChannel);
             }
             /// <summary>
             /// This fans out to the single-channel overload. A null sequence throws
@@ -207,7 +208,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // This gives the values for every channel queried for CIFilterOrder, keyed by
                 // channel string.
-                return jsonTaskQueryManager.GetAttributeValues<uint>(Internal.Attributes.CIFilterOrder);
+                return jsonTaskQueryManager.GetAttributeValues<uint>(Attributes.CIFilterOrder);
             }
             /// <summary>
             /// Get the value of and set the value of the CIFilterOrder [UInt32] attribute: specifies the order of the filter when filtering is enabled with CICtrFilterEnable. Increasing the order can improve the filter response.
@@ -217,7 +218,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // There is no range check before storing, so any uint, including 0, reaches the
                 // configuration.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIFilterOrder, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIFilterOrder, value, true, activeChannel);
                 // This queues read-back of the stored order for the same channel.
                 AddCIFilterOrderRequest(activeChannel);
             }
@@ -228,7 +229,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIFilterOrder(string activeChannel)
             {
                 // This removes the configuration entry only.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIFilterOrder, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIFilterOrder, activeChannel);
             }
             /// <summary>
             /// Specifies the reference side filter delay.
@@ -245,7 +246,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The delay is queried as double, in whatever units CIFilterDelayUnits selects.
                 // Set and read the units attribute as well, or the number has no fixed meaning.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIFilterDelay, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIFilterDelay, activeChannel);
             }
             /// <summary>
             /// Specifies the reference side filter delay.
@@ -263,7 +264,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // This reads the delay as double. Its units come from CIFilterDelayUnits, not from
                 // this call.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Internal.Attributes.CIFilterDelay, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CIFilterDelay, activeChannel);
             }
             /// <summary>
             /// This queues one delay request per channel. An empty sequence queues nothing.
@@ -281,7 +282,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             /// </summary>
             public Dictionary<string, double> GetAllCIFilterDelay()
             {
-                return jsonTaskQueryManager.GetAttributeValues<double>(Internal.Attributes.CIFilterDelay);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CIFilterDelay);
             }
             /// <summary>
             /// Get the value of and set the value of the CIFilterDelay [Double] attribute: specifies the reference side filter delay.
@@ -291,7 +292,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Unlike most setters, this passes false as the third argument to
                 // AddChannelAttribute.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIFilterDelay, value, false, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIFilterDelay, value, false, activeChannel);
                 // Read-back is still queued even though the third argument above differs.
                 AddCIFilterDelayRequest(activeChannel);
             }
@@ -302,7 +303,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIFilterDelay(string activeChannel)
             {
                 // This removes only the configured delay. The queued query stays.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIFilterDelay, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIFilterDelay, activeChannel);
             }
             /// <summary>
             /// Specifies the units of CIFilterDelay.
@@ -311,7 +312,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIFilterDelayUnitsRequest(string activeChannel = "")
             {
                 // The units are queried as DigitalWidthUnits4.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIFilterDelayUnits, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIFilterDelayUnits, activeChannel);
             }
             /// <summary>
             /// Specifies the units of CIFilterDelay.
@@ -322,7 +323,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // This reads the units enum. Pair it with GetCIFilterDelay to interpret the delay
                 // number.
-                data = jsonTaskQueryManager.GetAttributeValue<DigitalWidthUnits4>(Internal.Attributes.CIFilterDelayUnits, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<DigitalWidthUnits4>(Attributes.CIFilterDelayUnits, activeChannel);
             }
             /// <summary>
             /// This queues one units request per channel. A null sequence throws.
@@ -337,7 +338,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, DigitalWidthUnits4> GetAllCIFilterDelayUnits()
             {
                 // This returns the units for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<DigitalWidthUnits4>(Internal.Attributes.CIFilterDelayUnits);
+                return jsonTaskQueryManager.GetAttributeValues<DigitalWidthUnits4>(Attributes.CIFilterDelayUnits);
             }
             /// <summary>
             /// Get the value of and set the value of the CIFilterDelayUnits [DigitalWidthUnits4] attribute: specifies the units of CIFilterDelay.
@@ -347,7 +348,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Changing the units does not rewrite a CIFilterDelay value already stored in the
                 // configuration.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIFilterDelayUnits, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIFilterDelayUnits, value, true, activeChannel);
                 // This queues read-back of the units for the same channel.
                 AddCIFilterDelayUnitsRequest(activeChannel);
             }
@@ -358,7 +359,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIFilterDelayUnits(string activeChannel)
             {
                 // This removes only the units entry.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIFilterDelayUnits, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIFilterDelayUnits, activeChannel);
             }
             /// <summary>
             /// Indicates the current value of the count register.
@@ -367,7 +368,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCICountRequest(string activeChannel = "")
             {
                 // The count register is queried as uint.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CICount, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICount, activeChannel);
             }
             /// <summary>
             /// Indicates the current value of the count register.
@@ -377,7 +378,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICount(string activeChannel, out uint data)
             {
                 // This reads the count as uint, the same type the setter takes.
-                data = jsonTaskQueryManager.GetAttributeValue<uint>(Internal.Attributes.CICount, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>(Attributes.CICount, activeChannel);
             }
             /// <summary>
             /// This queues one count request per channel.
@@ -392,7 +393,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, uint> GetAllCICount()
             {
                 // This returns the counts for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<uint>(Internal.Attributes.CICount);
+                return jsonTaskQueryManager.GetAttributeValues<uint>(Attributes.CICount);
             }
             /// <summary>
             /// Get the value of and set the value of the CICount [UInt32] attribute: indicates the current value of the count register.
@@ -403,7 +404,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // This passes false as the third argument, like the other setters of
                 // CIFilterDelay, CIOutputState, CITCReached, CINumPossiblyInvalidSamps and
                 // COOutputType.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CICount, value, false, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICount, value, false, activeChannel);
                 // This queues read-back of the count for the same channel.
                 AddCICountRequest(activeChannel);
             }
@@ -414,7 +415,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICount(string activeChannel)
             {
                 // This removes only the configured count.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CICount, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CICount, activeChannel);
             }
             /// <summary>
             /// Indicates the current state of the external terminal of the counter.
@@ -423,7 +424,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIOutputStateRequest(string activeChannel = "")
             {
                 // The output state is queried as Level1.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIOutputState, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIOutputState, activeChannel);
             }
             /// <summary>
             /// Indicates the current state of the external terminal of the counter.
@@ -433,7 +434,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIOutputState(string activeChannel, out Level1 data)
             {
                 // This reads the state as Level1.
-                data = jsonTaskQueryManager.GetAttributeValue<Level1>(Internal.Attributes.CIOutputState, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<Level1>(Attributes.CIOutputState, activeChannel);
             }
             /// <summary>
             /// This queues one state request per channel. An empty sequence queues nothing.
@@ -448,7 +449,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, Level1> GetAllCIOutputState()
             {
                 // This returns the state for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<Level1>(Internal.Attributes.CIOutputState);
+                return jsonTaskQueryManager.GetAttributeValues<Level1>(Attributes.CIOutputState);
             }
             /// <summary>
             /// Get the value of and set the value of the CIOutputState [Level1] attribute: indicates the current state of the external terminal of the counter.
@@ -457,7 +458,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIOutputState(string activeChannel, Level1 value)
             {
                 // This passes false as the third argument to AddChannelAttribute.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIOutputState, value, false, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIOutputState, value, false, activeChannel);
                 // This queues read-back of the state for the same channel.
                 AddCIOutputStateRequest(activeChannel);
             }
@@ -468,7 +469,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIOutputState(string activeChannel)
             {
                 // This removes only the configured state.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIOutputState, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIOutputState, activeChannel);
             }
             /// <summary>
             /// Indicates whether the counter has reached terminal count.
@@ -477,7 +478,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCITCReachedRequest(string activeChannel = "")
             {
                 // The attribute is Boolean but is queried as int.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CITCReached, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CITCReached, activeChannel);
             }
             /// <summary>
             /// Indicates whether the counter has reached terminal count.
@@ -487,7 +488,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCITCReached(string activeChannel, out int data)
             {
                 // This reads the value as int, so 0 and 1 stand for false and true.
-                data = jsonTaskQueryManager.GetAttributeValue<int>(Internal.Attributes.CITCReached, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>(Attributes.CITCReached, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel. A null sequence throws.
@@ -502,7 +503,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, int> GetAllCITCReached()
             {
                 // This returns int values for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<int>(Internal.Attributes.CITCReached);
+                return jsonTaskQueryManager.GetAttributeValues<int>(Attributes.CITCReached);
             }
             /// <summary>
             /// Get the value of and set the value of the CITCReached [Boolean] attribute: indicates whether the counter has reached terminal count.
@@ -512,7 +513,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // This passes false as the third argument, and the value is an int standing for a
                 // Boolean.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CITCReached, value, false, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CITCReached, value, false, activeChannel);
                 // This queues read-back for the same channel.
                 AddCITCReachedRequest(activeChannel);
             }
@@ -523,7 +524,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCITCReached(string activeChannel)
             {
                 // This removes only the configuration entry.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CITCReached, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CITCReached, activeChannel);
             }
             /// <summary>
             /// Specifies the master timebase divisor when the counter uses a timebase other than its own internal timebase. Input signals are divided down in software by this value, so sample clocks must be available at the frequency of the master timebase divided by the master timebase divisor.
@@ -542,7 +543,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The divisor is queried as uint. The summary lists hardware limits above 15, and
                 // none of them are checked here.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CICtrTimebaseMasterTimebaseDiv, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CICtrTimebaseMasterTimebaseDiv, activeChannel);
             }
             /// <summary>
             /// Specifies the master timebase divisor when the counter uses a timebase other than its own internal timebase. Input signals are divided down in software by this value, so sample clocks must be available at the frequency of the master timebase divided by the master timebase divisor.
@@ -561,7 +562,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICtrTimebaseMasterTimebaseDiv(string activeChannel, out uint data)
             {
                 // This reads the divisor as uint.
-                data = jsonTaskQueryManager.GetAttributeValue<uint>(Internal.Attributes.CICtrTimebaseMasterTimebaseDiv, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>(Attributes.CICtrTimebaseMasterTimebaseDiv, activeChannel);
             }
             /// <summary>
             /// This queues one divisor request per channel.
@@ -576,7 +577,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, uint> GetAllCICtrTimebaseMasterTimebaseDiv()
             {
                 // This returns the divisor for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<uint>(Internal.Attributes.CICtrTimebaseMasterTimebaseDiv);
+                return jsonTaskQueryManager.GetAttributeValues<uint>(Attributes.CICtrTimebaseMasterTimebaseDiv);
             }
             /// <summary>
             /// Get the value of and set the value of the CICtrTimebaseMasterTimebaseDiv [UInt32] attribute: specifies the master timebase divisor when the counter uses a timebase other than its own internal timebase. Input signals are divided down in software by this value, so sample clocks must be available at the frequency of the master timebase divided by the master timebase divisor.
@@ -586,7 +587,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Any uint is stored as given, including values above 15 that the summary
                 // restricts by hardware.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CICtrTimebaseMasterTimebaseDiv, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CICtrTimebaseMasterTimebaseDiv, value, true, activeChannel);
                 // This queues read-back of the divisor for the same channel.
                 AddCICtrTimebaseMasterTimebaseDivRequest(activeChannel);
             }
@@ -597,7 +598,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICtrTimebaseMasterTimebaseDiv(string activeChannel)
             {
                 // This removes only the configured divisor.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CICtrTimebaseMasterTimebaseDiv, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CICtrTimebaseMasterTimebaseDiv, activeChannel);
             }
             /// <summary>
             /// Specifies how the counter task behaves on a sample clock overrun. The counter can ignore the overrun, stop updating the measurement buffer, or postpone the sample clock until resources are available.
@@ -606,7 +607,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCISampClkOverrunBehaviorRequest(string activeChannel = "")
             {
                 // The overrun behavior is queried as the SampClkOverrunBehavior enum.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CISampClkOverrunBehavior, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CISampClkOverrunBehavior, activeChannel);
             }
             /// <summary>
             /// Specifies how the counter task behaves on a sample clock overrun. The counter can ignore the overrun, stop updating the measurement buffer, or postpone the sample clock until resources are available.
@@ -616,7 +617,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCISampClkOverrunBehavior(string activeChannel, out SampClkOverrunBehavior data)
             {
                 // This reads the behavior enum.
-                data = jsonTaskQueryManager.GetAttributeValue<SampClkOverrunBehavior>(Internal.Attributes.CISampClkOverrunBehavior, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<SampClkOverrunBehavior>(Attributes.CISampClkOverrunBehavior, activeChannel);
             }
             /// <summary>
             /// This queues one behavior request per channel.
@@ -631,7 +632,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, SampClkOverrunBehavior> GetAllCISampClkOverrunBehavior()
             {
                 // This returns the behavior for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<SampClkOverrunBehavior>(Internal.Attributes.CISampClkOverrunBehavior);
+                return jsonTaskQueryManager.GetAttributeValues<SampClkOverrunBehavior>(Attributes.CISampClkOverrunBehavior);
             }
             /// <summary>
             /// Get the value of and set the value of the CISampClkOverrunBehavior [SampClkOverrunBehavior] attribute: specifies how the counter task behaves on a sample clock overrun. The counter can ignore the overrun, stop updating the measurement buffer, or postpone the sample clock until resources are available.
@@ -640,7 +641,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCISampClkOverrunBehavior(string activeChannel, SampClkOverrunBehavior value)
             {
                 // The enum is stored as given, without validation.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CISampClkOverrunBehavior, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CISampClkOverrunBehavior, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCISampClkOverrunBehaviorRequest(activeChannel);
             }
@@ -651,7 +652,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCISampClkOverrunBehavior(string activeChannel)
             {
                 // This removes only the configured behavior.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CISampClkOverrunBehavior, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CISampClkOverrunBehavior, activeChannel);
             }
             /// <summary>
             /// Specifies the value that the task returns when it detects and ends a sample clock overrun.
@@ -660,7 +661,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCISampClkOverrunSentinelValRequest(string activeChannel = "")
             {
                 // The sentinel is queried as a signed int.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CISampClkOverrunSentinelVal, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CISampClkOverrunSentinelVal, activeChannel);
             }
             /// <summary>
             /// Specifies the value that the task returns when it detects and ends a sample clock overrun.
@@ -670,7 +671,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCISampClkOverrunSentinelVal(string activeChannel, out int data)
             {
                 // This reads the sentinel as int.
-                data = jsonTaskQueryManager.GetAttributeValue<int>(Internal.Attributes.CISampClkOverrunSentinelVal, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>(Attributes.CISampClkOverrunSentinelVal, activeChannel);
             }
             /// <summary>
             /// This queues one sentinel request per channel.
@@ -685,7 +686,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, int> GetAllCISampClkOverrunSentinelVal()
             {
                 // This returns the sentinel for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<int>(Internal.Attributes.CISampClkOverrunSentinelVal);
+                return jsonTaskQueryManager.GetAttributeValues<int>(Attributes.CISampClkOverrunSentinelVal);
             }
             /// <summary>
             /// Get the value of and set the value of the CISampClkOverrunSentinelVal [Int32] attribute: specifies the value that the task returns when it detects and ends a sample clock overrun.
@@ -694,7 +695,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCISampClkOverrunSentinelVal(string activeChannel, int value)
             {
                 // Any int, including negative values, is stored as given.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CISampClkOverrunSentinelVal, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CISampClkOverrunSentinelVal, value, true, activeChannel);
                 // This queues read-back of the sentinel for the same channel.
                 AddCISampClkOverrunSentinelValRequest(activeChannel);
             }
@@ -705,7 +706,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCISampClkOverrunSentinelVal(string activeChannel)
             {
                 // This removes only the configured sentinel.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CISampClkOverrunSentinelVal, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CISampClkOverrunSentinelVal, activeChannel);
             }
             /// <summary>
             /// Specifies whether to use a hardware mirror buffer, which enables more accurate period and semi-period measurements. Disable the mirror buffer to allow the counter to measure additional counter signal attributes, such as CIOutputState or CITCReached.
@@ -714,7 +715,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIMirrorBufferEnableRequest(string activeChannel = "")
             {
                 // The attribute is Boolean but is queried as int.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIMirrorBufferEnable, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIMirrorBufferEnable, activeChannel);
             }
             /// <summary>
             /// Specifies whether to use a hardware mirror buffer, which enables more accurate period and semi-period measurements. Disable the mirror buffer to allow the counter to measure additional counter signal attributes, such as CIOutputState or CITCReached.
@@ -724,7 +725,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIMirrorBufferEnable(string activeChannel, out int data)
             {
                 // This reads the value as int, 0 or 1.
-                data = jsonTaskQueryManager.GetAttributeValue<int>(Internal.Attributes.CIMirrorBufferEnable, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>(Attributes.CIMirrorBufferEnable, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -739,7 +740,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, int> GetAllCIMirrorBufferEnable()
             {
                 // This returns the int values for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<int>(Internal.Attributes.CIMirrorBufferEnable);
+                return jsonTaskQueryManager.GetAttributeValues<int>(Attributes.CIMirrorBufferEnable);
             }
             /// <summary>
             /// Get the value of and set the value of the CIMirrorBufferEnable [Boolean] attribute: specifies whether to use a hardware mirror buffer, which enables more accurate period and semi-period measurements. Disable the mirror buffer to allow the counter to measure additional counter signal attributes, such as CIOutputState or CITCReached.
@@ -750,7 +751,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 // Unlike the other setters, this one only stores the value. It queues no read-back
                 // request, so call AddCIMirrorBufferEnableRequest before relying on
                 // GetCIMirrorBufferEnable.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIMirrorBufferEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIMirrorBufferEnable, value, true, activeChannel);
             }
             /// <summary>
             /// Set attribute value back to driver default
@@ -759,7 +760,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIMirrorBufferEnable(string activeChannel)
             {
                 // This removes only the configured value.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIMirrorBufferEnable, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIMirrorBufferEnable, activeChannel);
             }
             /// <summary>
             /// Specifies the mirror buffer maximum allowable size.
@@ -768,7 +769,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIMirrorBufferMaxSizeRequest(string activeChannel = "")
             {
                 // The maximum size is queried as uint.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIMirrorBufferMaxSize, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIMirrorBufferMaxSize, activeChannel);
             }
             /// <summary>
             /// Specifies the mirror buffer maximum allowable size.
@@ -778,7 +779,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIMirrorBufferMaxSize(string activeChannel, out uint data)
             {
                 // This reads the size as uint.
-                data = jsonTaskQueryManager.GetAttributeValue<uint>(Internal.Attributes.CIMirrorBufferMaxSize, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>(Attributes.CIMirrorBufferMaxSize, activeChannel);
             }
             /// <summary>
             /// This queues one size request per channel.
@@ -793,7 +794,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, uint> GetAllCIMirrorBufferMaxSize()
             {
                 // This returns the size for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<uint>(Internal.Attributes.CIMirrorBufferMaxSize);
+                return jsonTaskQueryManager.GetAttributeValues<uint>(Attributes.CIMirrorBufferMaxSize);
             }
             /// <summary>
             /// Get the value of and set the value of the CIMirrorBufferMaxSize [UInt32] attribute: specifies the mirror buffer maximum allowable size.
@@ -803,7 +804,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // This stores the value only and queues no read-back request. Add the request
                 // explicitly if the size is to be read back.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIMirrorBufferMaxSize, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIMirrorBufferMaxSize, value, true, activeChannel);
             }
             /// <summary>
             /// Set attribute value back to driver default
@@ -812,7 +813,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIMirrorBufferMaxSize(string activeChannel)
             {
                 // This removes only the configured size.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIMirrorBufferMaxSize, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIMirrorBufferMaxSize, activeChannel);
             }
             /// <summary>
             /// Specifies the data transfer mechanism for the channels you create in this task. For buffered counter measurement tasks, you can also configure this attribute on a per-line basis to override the task setting.
@@ -829,7 +830,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIDataXferMechRequest(string activeChannel = "")
             {
                 // The transfer mechanism is queried as the DataTransferMechanism enum.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIDataXferMech, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDataXferMech, activeChannel);
             }
             /// <summary>
             /// Specifies the data transfer mechanism for the channels you create in this task. For buffered counter measurement tasks, you can also configure this attribute on a per-line basis to override the task setting.
@@ -847,7 +848,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDataXferMech(string activeChannel, out DataTransferMechanism data)
             {
                 // This reads the mechanism enum.
-                data = jsonTaskQueryManager.GetAttributeValue<DataTransferMechanism>(Internal.Attributes.CIDataXferMech, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<DataTransferMechanism>(Attributes.CIDataXferMech, activeChannel);
             }
             /// <summary>
             /// This queues one mechanism request per channel.
@@ -862,7 +863,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, DataTransferMechanism> GetAllCIDataXferMech()
             {
                 // This returns the mechanism for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<DataTransferMechanism>(Internal.Attributes.CIDataXferMech);
+                return jsonTaskQueryManager.GetAttributeValues<DataTransferMechanism>(Attributes.CIDataXferMech);
             }
             /// <summary>
             /// Get the value of and set the value of the CIDataXferMech [DataTransferMechanism] attribute: specifies the data transfer mechanism for the channels you create in this task. For buffered counter measurement tasks, you can also configure this attribute on a per-line basis to override the task setting.
@@ -880,7 +881,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // This stores the mechanism for the given channel, or for the base task when the
                 // channel string is empty.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIDataXferMech, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDataXferMech, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCIDataXferMechRequest(activeChannel);
             }
@@ -891,7 +892,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDataXferMech(string activeChannel)
             {
                 // This removes only the configured mechanism.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIDataXferMech, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIDataXferMech, activeChannel);
             }
             /// <summary>
             /// Specifies under what condition the Data Transfer Request Signal on the device will be asserted, which will signal the DMA Controller on the device to move one sample of data.
@@ -900,7 +901,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIDataXferReqCondRequest(string activeChannel = "")
             {
                 // The request condition is queried as InputDataTransferCondition.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIDataXferReqCond, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDataXferReqCond, activeChannel);
             }
             /// <summary>
             /// Specifies under what condition the Data Transfer Request Signal on the device will be asserted, which will signal the DMA Controller on the device to move one sample of data.
@@ -910,7 +911,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDataXferReqCond(string activeChannel, out InputDataTransferCondition data)
             {
                 // This reads the condition enum.
-                data = jsonTaskQueryManager.GetAttributeValue<InputDataTransferCondition>(Internal.Attributes.CIDataXferReqCond, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<InputDataTransferCondition>(Attributes.CIDataXferReqCond, activeChannel);
             }
             /// <summary>
             /// This queues one condition request per channel.
@@ -925,7 +926,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, InputDataTransferCondition> GetAllCIDataXferReqCond()
             {
                 // This returns the condition for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<InputDataTransferCondition>(Internal.Attributes.CIDataXferReqCond);
+                return jsonTaskQueryManager.GetAttributeValues<InputDataTransferCondition>(Attributes.CIDataXferReqCond);
             }
             /// <summary>
             /// Get the value of and set the value of the CIDataXferReqCond [InputDataTransferCondition] attribute: specifies under what condition the Data Transfer Request Signal on the device will be asserted, which will signal the DMA Controller on the device to move one sample of data.
@@ -934,7 +935,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIDataXferReqCond(string activeChannel, InputDataTransferCondition value)
             {
                 // The enum is stored as given.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIDataXferReqCond, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDataXferReqCond, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCIDataXferReqCondRequest(activeChannel);
             }
@@ -945,7 +946,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDataXferReqCond(string activeChannel)
             {
                 // This removes only the configured condition.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIDataXferReqCond, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIDataXferReqCond, activeChannel);
             }
             /// <summary>
             /// Specifies the maximum size of individual USB transfers.
@@ -954,7 +955,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIUsbXferReqSizeRequest(string activeChannel = "")
             {
                 // The USB request size is queried as uint.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIUsbXferReqSize, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIUsbXferReqSize, activeChannel);
             }
             /// <summary>
             /// Specifies the maximum size of individual USB transfers.
@@ -964,7 +965,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIUsbXferReqSize(string activeChannel, out uint data)
             {
                 // This reads the size as uint.
-                data = jsonTaskQueryManager.GetAttributeValue<uint>(Internal.Attributes.CIUsbXferReqSize, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>(Attributes.CIUsbXferReqSize, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -979,7 +980,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, uint> GetAllCIUsbXferReqSize()
             {
                 // This returns the size for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<uint>(Internal.Attributes.CIUsbXferReqSize);
+                return jsonTaskQueryManager.GetAttributeValues<uint>(Attributes.CIUsbXferReqSize);
             }
             /// <summary>
             /// Get the value of and set the value of the CIUsbXferReqSize [UInt32] attribute: specifies the maximum size of individual USB transfers.
@@ -988,7 +989,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIUsbXferReqSize(string activeChannel, uint value)
             {
                 // Any uint, including 0, is stored as given.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIUsbXferReqSize, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIUsbXferReqSize, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCIUsbXferReqSizeRequest(activeChannel);
             }
@@ -999,7 +1000,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIUsbXferReqSize(string activeChannel)
             {
                 // This removes only the configured size.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIUsbXferReqSize, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIUsbXferReqSize, activeChannel);
             }
             /// <summary>
             /// Specifies the number of outstanding requests.
@@ -1008,7 +1009,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIUsbXferReqCountRequest(string activeChannel = "")
             {
                 // The request count is queried as uint.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIUsbXferReqCount, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIUsbXferReqCount, activeChannel);
             }
             /// <summary>
             /// Specifies the number of outstanding requests.
@@ -1018,7 +1019,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIUsbXferReqCount(string activeChannel, out uint data)
             {
                 // This reads the count as uint.
-                data = jsonTaskQueryManager.GetAttributeValue<uint>(Internal.Attributes.CIUsbXferReqCount, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>(Attributes.CIUsbXferReqCount, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -1033,7 +1034,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, uint> GetAllCIUsbXferReqCount()
             {
                 // This returns the count for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<uint>(Internal.Attributes.CIUsbXferReqCount);
+                return jsonTaskQueryManager.GetAttributeValues<uint>(Attributes.CIUsbXferReqCount);
             }
             /// <summary>
             /// Get the value of and set the value of the CIUsbXferReqCount [UInt32] attribute: specifies the number of outstanding requests.
@@ -1042,7 +1043,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIUsbXferReqCount(string activeChannel, uint value)
             {
                 // Any uint is stored as given.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIUsbXferReqCount, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIUsbXferReqCount, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCIUsbXferReqCountRequest(activeChannel);
             }
@@ -1053,7 +1054,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIUsbXferReqCount(string activeChannel)
             {
                 // This removes only the configured count.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIUsbXferReqCount, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIUsbXferReqCount, activeChannel);
             }
             /// <summary>
             /// Specifies whether to interpret reads and writes as direct accesses (1) or through the PCIe DMA device FIFOs (0).
@@ -1062,7 +1063,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIMemMapEnableRequest(string activeChannel = "")
             {
                 // The attribute is Boolean but is queried as int, 1 or 0 as the summary describes.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIMemMapEnable, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIMemMapEnable, activeChannel);
             }
             /// <summary>
             /// Specifies whether to interpret reads and writes as direct accesses (1) or through the PCIe DMA device FIFOs (0).
@@ -1072,7 +1073,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIMemMapEnable(string activeChannel, out int data)
             {
                 // This reads the value as int.
-                data = jsonTaskQueryManager.GetAttributeValue<int>(Internal.Attributes.CIMemMapEnable, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>(Attributes.CIMemMapEnable, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -1087,7 +1088,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, int> GetAllCIMemMapEnable()
             {
                 // This returns the int values for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<int>(Internal.Attributes.CIMemMapEnable);
+                return jsonTaskQueryManager.GetAttributeValues<int>(Attributes.CIMemMapEnable);
             }
             /// <summary>
             /// Get the value of and set the value of the CIMemMapEnable [Boolean] attribute: specifies whether to interpret reads and writes as direct accesses (1) or through the PCIe DMA device FIFOs (0).
@@ -1096,7 +1097,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIMemMapEnable(string activeChannel, int value)
             {
                 // The int is stored as given, without limiting it to 0 or 1.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIMemMapEnable, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIMemMapEnable, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCIMemMapEnableRequest(activeChannel);
             }
@@ -1107,7 +1108,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIMemMapEnable(string activeChannel)
             {
                 // This removes only the configured value.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIMemMapEnable, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIMemMapEnable, activeChannel);
             }
             /// <summary>
             /// Indicates the number of samples that the counter cannot read correctly due to excessively high update rate. This condition generates the DAQmxWarningCounterOverflow warning. This attribute does not apply if you take a single (non-continuous) counter measurement.
@@ -1116,7 +1117,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCINumPossiblyInvalidSampsRequest(string activeChannel = "")
             {
                 // The count is queried as uint.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CINumPossiblyInvalidSamps, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CINumPossiblyInvalidSamps, activeChannel);
             }
             /// <summary>
             /// Indicates the number of samples that the counter cannot read correctly due to excessively high update rate. This condition generates the DAQmxWarningCounterOverflow warning. This attribute does not apply if you take a single (non-continuous) counter measurement.
@@ -1126,7 +1127,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCINumPossiblyInvalidSamps(string activeChannel, out uint data)
             {
                 // This reads the count as uint.
-                data = jsonTaskQueryManager.GetAttributeValue<uint>(Internal.Attributes.CINumPossiblyInvalidSamps, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>(Attributes.CINumPossiblyInvalidSamps, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -1141,7 +1142,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, uint> GetAllCINumPossiblyInvalidSamps()
             {
                 // This returns the count for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<uint>(Internal.Attributes.CINumPossiblyInvalidSamps);
+                return jsonTaskQueryManager.GetAttributeValues<uint>(Attributes.CINumPossiblyInvalidSamps);
             }
             /// <summary>
             /// Get the value of and set the value of the CINumPossiblyInvalidSamps [UInt32] attribute: indicates the number of samples that the counter cannot read correctly due to excessively high update rate. This condition generates the DAQmxWarningCounterOverflow warning. This attribute does not apply if you take a single (non-continuous) counter measurement.
@@ -1150,7 +1151,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCINumPossiblyInvalidSamps(string activeChannel, uint value)
             {
                 // This passes false as the third argument to AddChannelAttribute.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CINumPossiblyInvalidSamps, value, false, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CINumPossiblyInvalidSamps, value, false, activeChannel);
                 // This queues read-back for the same channel.
                 AddCINumPossiblyInvalidSampsRequest(activeChannel);
             }
@@ -1161,7 +1162,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCINumPossiblyInvalidSamps(string activeChannel)
             {
                 // This removes only the configured value.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CINumPossiblyInvalidSamps, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CINumPossiblyInvalidSamps, activeChannel);
             }
             /// <summary>
             /// This attribute indicates what to do to prevent counting the same edge twice when counting multiple signals in a task. Pausing the counter task can cause it to skip edges. Enable the duplicate count prevention feature to prevent this condition.
@@ -1174,7 +1175,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIDupCountPreventRequest(string activeChannel = "")
             {
                 // The attribute is Boolean but is queried as int.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIDupCountPrevent, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIDupCountPrevention, activeChannel);
             }
             /// <summary>
             /// This attribute indicates what to do to prevent counting the same edge twice when counting multiple signals in a task. Pausing the counter task can cause it to skip edges. Enable the duplicate count prevention feature to prevent this condition.
@@ -1188,7 +1189,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIDupCountPrevent(string activeChannel, out int data)
             {
                 // This reads the value as int, 0 or 1.
-                data = jsonTaskQueryManager.GetAttributeValue<int>(Internal.Attributes.CIDupCountPrevent, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<int>(Attributes.CIDupCountPrevention, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -1203,7 +1204,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, int> GetAllCIDupCountPrevent()
             {
                 // This returns the int values for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<int>(Internal.Attributes.CIDupCountPrevent);
+                return jsonTaskQueryManager.GetAttributeValues<int>(Attributes.CIDupCountPrevention);
             }
             /// <summary>
             /// Get the value of and set the value of the CIDupCountPrevent [Boolean] attribute: This attribute indicates what to do to prevent counting the same edge twice when counting multiple signals in a task. Pausing the counter task can cause it to skip edges. Enable the duplicate count prevention feature to prevent this condition.
@@ -1216,7 +1217,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIDupCountPrevent(string activeChannel, int value)
             {
                 // The int is stored as given.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIDupCountPrevent, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIDupCountPrevention, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCIDupCountPreventRequest(activeChannel);
             }
@@ -1227,7 +1228,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIDupCountPrevent(string activeChannel)
             {
                 // This removes only the configured value.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIDupCountPrevent, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIDupCountPrevention, activeChannel);
             }
             /// <summary>
             /// Specifies a divisor for the counter's source terminal. The counter counts pulses of the source divided by the prescaler. To take a period, semi-period, frequency, or pulse width measurement with a 2-signal edge-counting method using prescaling, you must employ a prescaler divisor that is a multiple of the ratio between the two input signals.
@@ -1241,7 +1242,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The prescaler is queried as uint. The summary allows only 1, 2, 4 and 8, and
                 // nothing here checks that.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIPrescaler, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIPrescaler, activeChannel);
             }
             /// <summary>
             /// Specifies a divisor for the counter's source terminal. The counter counts pulses of the source divided by the prescaler. To take a period, semi-period, frequency, or pulse width measurement with a 2-signal edge-counting method using prescaling, you must employ a prescaler divisor that is a multiple of the ratio between the two input signals.
@@ -1255,7 +1256,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIPrescaler(string activeChannel, out uint data)
             {
                 // This reads the prescaler as uint.
-                data = jsonTaskQueryManager.GetAttributeValue<uint>(Internal.Attributes.CIPrescaler, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<uint>(Attributes.CIPrescaler, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -1270,7 +1271,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, uint> GetAllCIPrescaler()
             {
                 // This returns the prescaler for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<uint>(Internal.Attributes.CIPrescaler);
+                return jsonTaskQueryManager.GetAttributeValues<uint>(Attributes.CIPrescaler);
             }
             /// <summary>
             /// Get the value of and set the value of the CIPrescaler [UInt32] attribute: specifies a divisor for the counter's source terminal. The counter counts pulses of the source divided by the prescaler. To take a period, semi-period, frequency, or pulse width measurement with a 2-signal edge-counting method using prescaling, you must employ a prescaler divisor that is a multiple of the ratio between the two input signals.
@@ -1284,7 +1285,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // Any uint is stored as given. Per the summary, a value such as 3 is accepted here
                 // and only fails when the task starts.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIPrescaler, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIPrescaler, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCIPrescalerRequest(activeChannel);
             }
@@ -1295,7 +1296,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIPrescaler(string activeChannel)
             {
                 // This removes only the configured prescaler.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIPrescaler, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIPrescaler, activeChannel);
             }
             /// <summary>
             /// Specifies the longest measurement period, in seconds, you expect to measure with the task. A low value can improve measurement accuracy and decrease measurement time, while a high value can improve lower-frequency measurement accuracy and increase measurement time.
@@ -1304,7 +1305,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCIMaxMeasPeriodRequest(string activeChannel = "")
             {
                 // The period in seconds is queried as double.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.CIMaxMeasPeriod, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.CIMaxMeasPeriod, activeChannel);
             }
             /// <summary>
             /// Specifies the longest measurement period, in seconds, you expect to measure with the task. A low value can improve measurement accuracy and decrease measurement time, while a high value can improve lower-frequency measurement accuracy and increase measurement time.
@@ -1314,7 +1315,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCIMaxMeasPeriod(string activeChannel, out double data)
             {
                 // This reads the period as double.
-                data = jsonTaskQueryManager.GetAttributeValue<double>(Internal.Attributes.CIMaxMeasPeriod, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<double>(Attributes.CIMaxMeasPeriod, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -1329,7 +1330,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, double> GetAllCIMaxMeasPeriod()
             {
                 // This returns the period for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<double>(Internal.Attributes.CIMaxMeasPeriod);
+                return jsonTaskQueryManager.GetAttributeValues<double>(Attributes.CIMaxMeasPeriod);
             }
             /// <summary>
             /// Get the value of and set the value of the CIMaxMeasPeriod [Double] attribute: specifies the longest measurement period, in seconds, you expect to measure with the task. A low value can improve measurement accuracy and decrease measurement time, while a high value can improve lower-frequency measurement accuracy and increase measurement time.
@@ -1338,7 +1339,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCIMaxMeasPeriod(string activeChannel, double value)
             {
                 // Any double is stored as given, without checking the sign or for NaN.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.CIMaxMeasPeriod, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.CIMaxMeasPeriod, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCIMaxMeasPeriodRequest(activeChannel);
             }
@@ -1349,7 +1350,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCIMaxMeasPeriod(string activeChannel)
             {
                 // This removes only the configured period.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.CIMaxMeasPeriod, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.CIMaxMeasPeriod, activeChannel);
             }
             /// <summary>
             /// Specifies how the counter generates the pulses.
@@ -1364,7 +1365,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCOOutputTypeRequest(string activeChannel = "")
             {
                 // The output type is queried as the COOutputType enum.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.COOutputType, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.COOutputType, activeChannel);
             }
             /// <summary>
             /// Specifies how the counter generates the pulses.
@@ -1380,7 +1381,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCOOutputType(string activeChannel, out COOutputType data)
             {
                 // This reads the output type enum.
-                data = jsonTaskQueryManager.GetAttributeValue<COOutputType>(Internal.Attributes.COOutputType, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<COOutputType>(Attributes.COOutputType, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -1395,7 +1396,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, COOutputType> GetAllCOOutputType()
             {
                 // This returns the output type for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<COOutputType>(Internal.Attributes.COOutputType);
+                return jsonTaskQueryManager.GetAttributeValues<COOutputType>(Attributes.COOutputType);
             }
             /// <summary>
             /// Get the value of and set the value of the COOutputType [COOutputType] attribute: specifies how the counter generates the pulses.
@@ -1410,7 +1411,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCOOutputType(string activeChannel, COOutputType value)
             {
                 // This passes false as the third argument to AddChannelAttribute.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.COOutputType, value, false, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.COOutputType, value, false, activeChannel);
                 // This queues read-back for the same channel.
                 AddCOOutputTypeRequest(activeChannel);
             }
@@ -1421,7 +1422,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCOOutputType(string activeChannel)
             {
                 // This removes only the configured output type.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.COOutputType, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.COOutputType, activeChannel);
             }
             /// <summary>
             /// Specifies the idle state of the counter output terminal. If you use the task timing mode Finite or Continuous, the counter returns the terminal to the idle state when the counter finishes generating pulses. If you use the task timing mode Implicit, the counter returns the terminal to the idle state when you stop the task.
@@ -1430,7 +1431,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCOPulseIdleStateRequest(string activeChannel = "")
             {
                 // The idle state is queried as Level1.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.COPulseIdleState, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.COPulseIdleState, activeChannel);
             }
             /// <summary>
             /// Specifies the idle state of the counter output terminal. If you use the task timing mode Finite or Continuous, the counter returns the terminal to the idle state when the counter finishes generating pulses. If you use the task timing mode Implicit, the counter returns the terminal to the idle state when you stop the task.
@@ -1440,7 +1441,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCOPulseIdleState(string activeChannel, out Level1 data)
             {
                 // This reads the idle state as Level1.
-                data = jsonTaskQueryManager.GetAttributeValue<Level1>(Internal.Attributes.COPulseIdleState, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<Level1>(Attributes.COPulseIdleState, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -1455,7 +1456,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, Level1> GetAllCOPulseIdleState()
             {
                 // This returns the idle state for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<Level1>(Internal.Attributes.COPulseIdleState);
+                return jsonTaskQueryManager.GetAttributeValues<Level1>(Attributes.COPulseIdleState);
             }
             /// <summary>
             /// Get the value of and set the value of the COPulseIdleState [Level1] attribute: specifies the idle state of the counter output terminal. If you use the task timing mode Finite or Continuous, the counter returns the terminal to the idle state when the counter finishes generating pulses. If you use the task timing mode Implicit, the counter returns the terminal to the idle state when you stop the task.
@@ -1464,7 +1465,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCOPulseIdleState(string activeChannel, Level1 value)
             {
                 // The enum is stored as given.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.COPulseIdleState, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.COPulseIdleState, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCOPulseIdleStateRequest(activeChannel);
             }
@@ -1475,7 +1476,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCOPulseIdleState(string activeChannel)
             {
                 // This removes only the configured idle state.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.COPulseIdleState, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.COPulseIdleState, activeChannel);
             }
             /// <summary>
             /// Specifies where to generate the pulses on the device. Specify the name of a terminal where there is a pulse to generate an internal output signal. By default, NI-DAQmx uses the standard pulse terminal as the terminal where NI-DAQmx generates the pulses.  [Name of a terminal residing on the chassis where the module is installed] By default, NI-DAQmx uses the backplane pulse as the terminal where NI-DAQmx generates the pulses.
@@ -1484,7 +1485,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCOPulseTermRequest(string activeChannel = "")
             {
                 // The terminal name is queried as a string.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.COPulseTerm, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.COPulseTerm, activeChannel);
             }
             /// <summary>
             /// Specifies where to generate the pulses on the device. Specify the name of a terminal where there is a pulse to generate an internal output signal. By default, NI-DAQmx uses the standard pulse terminal as the terminal where NI-DAQmx generates the pulses.  [Name of a terminal residing on the chassis where the module is installed] By default, NI-DAQmx uses the backplane pulse as the terminal where NI-DAQmx generates the pulses.
@@ -1494,7 +1495,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCOPulseTerm(string activeChannel, out string data)
             {
                 // This reads the terminal name as a string.
-                data = jsonTaskQueryManager.GetAttributeValue<string>(Internal.Attributes.COPulseTerm, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<string>(Attributes.COPulseTerm, activeChannel);
             }
             /// <summary>
             /// This queues one request per channel.
@@ -1509,7 +1510,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, string> GetAllCOPulseTerm()
             {
                 // This returns the terminal name for every queried channel.
-                return jsonTaskQueryManager.GetAttributeValues<string>(Internal.Attributes.COPulseTerm);
+                return jsonTaskQueryManager.GetAttributeValues<string>(Attributes.COPulseTerm);
             }
             /// <summary>
             /// Get the value of and set the value of the COPulseTerm [String] attribute: specifies where to generate the pulses on the device. Specify the name of a terminal where there is a pulse to generate an internal output signal. By default, NI-DAQmx uses the standard pulse terminal as the terminal where NI-DAQmx generates the pulses.  [Name of a terminal residing on the chassis where the module is installed] By default, NI-DAQmx uses the backplane pulse as the terminal where NI-DAQmx generates the pulses.
@@ -1518,7 +1519,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void SetCOPulseTerm(string activeChannel, string value)
             {
                 // The terminal string is stored as given, without validating the name.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(Internal.Attributes.COPulseTerm, value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(Attributes.COPulseTerm, value, true, activeChannel);
                 // This queues read-back for the same channel.
                 AddCOPulseTermRequest(activeChannel);
             }
@@ -1529,7 +1530,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCOPulseTerm(string activeChannel)
             {
                 // This removes only the configured terminal.
-                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Internal.Attributes.COPulseTerm, activeChannel);
+                jsonTaskConfigurationBuilder.RemoveChannelAttribute(Attributes.COPulseTerm, activeChannel);
             }
             /// <summary>
             /// Specifies the units in which to define output pulses when you set the COPulseWidthUnits attribute to Seconds.
@@ -1538,7 +1539,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCOPulseTimeUnitsRequest(string activeChannel = "")
             {
                 // The units are queried as TimeUnits2.
-                jsonTaskQueryManager.AddQueryAttribute(Internal.Attributes.COPulseTimeUnits, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(Attributes.COPulseTimeUnits, activeChannel);
             }
             /// <summary>
             /// Specifies the units in which to define output pulses when you set the COPulseWidthUnits attribute to Seconds.
@@ -1548,7 +1549,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCOPulseTimeUnits(string activeChannel, out TimeUnits2 data)
             {
                 // This reads the units enum as TimeUnits2.
-                data = jsonTaskQueryManager.GetAttributeValue<TimeUnits2>(Internal.Attributes.COPulseTimeUnits, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<TimeUnits2>(Attributes.COPulseTimeUnits, activeChannel);
             }
         }
         #endregion

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmx.Internal;
 using NationalInstruments.DAQmx.Api.Internal;
+using LogicLvlBehavior = NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior;
+using TaskAttributeId = NationalInstruments.DAQmx.Internal.Id;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {
@@ -1068,7 +1070,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void AddCICountEdgesCountResetResetCountRequest(String activeChannel = "")
             {
                 // The reset count request is queued per channel.
-                jsonTaskQueryManager.AddQueryAttribute(TaskAttributeId.CICountEdgesCountResetResetCount, activeChannel);
+                jsonTaskQueryManager.AddQueryAttribute(TaskAttributeId.CICountEdgesCountResetResetCnt, activeChannel);
             }
 
             /// <summary>
@@ -1077,7 +1079,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void GetCICountEdgesCountResetResetCount(String activeChannel, out UInt32 data)
             {
                 // The reset count is read back as UInt32.
-                data = jsonTaskQueryManager.GetAttributeValue<UInt32>(TaskAttributeId.CICountEdgesCountResetResetCount, activeChannel);
+                data = jsonTaskQueryManager.GetAttributeValue<UInt32>(TaskAttributeId.CICountEdgesCountResetResetCnt, activeChannel);
             }
 
             /// <summary>
@@ -1098,7 +1100,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public Dictionary<string, UInt32> GetAllCICountEdgesCountResetResetCount()
             {
                 // This returns UInt32 values keyed by channel.
-                return jsonTaskQueryManager.GetAttributeValues<UInt32>(TaskAttributeId.CICountEdgesCountResetResetCount);
+                return jsonTaskQueryManager.GetAttributeValues<UInt32>(TaskAttributeId.CICountEdgesCountResetResetCnt);
             }
             /// <summary>
             /// Sets the value for a channel on the CI Count Edges Count Reset Reset Count attribute.
@@ -1107,7 +1109,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             {
                 // The UInt32 type keeps the reset count non-negative by type, and the value is
                 // stored unchecked.
-                jsonTaskConfigurationBuilder.AddChannelAttribute(TaskAttributeId.CICountEdgesCountResetResetCount,value, true, activeChannel);
+                jsonTaskConfigurationBuilder.AddChannelAttribute(TaskAttributeId.CICountEdgesCountResetResetCnt,value, true, activeChannel);
                 // The read-back is queued right after the write.
                 AddCICountEdgesCountResetResetCountRequest(activeChannel);
             }
@@ -1118,7 +1120,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
             public void ResetCICountEdgesCountResetResetCount(String activeChannel)
             {
                  // This removes the reset count entry only.
-                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(TaskAttributeId.CICountEdgesCountResetResetCount, activeChannel);
+                 jsonTaskConfigurationBuilder.RemoveChannelAttribute(TaskAttributeId.CICountEdgesCountResetResetCnt, activeChannel);
             }
             /// <summary>
             /// Queue retrieval of the value for a channel on the CI Count Edges Count Reset Term attribute.

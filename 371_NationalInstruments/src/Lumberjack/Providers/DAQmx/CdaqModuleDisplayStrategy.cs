@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx
 {

@@ -37,18 +37,18 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// compilation.
         /// </summary>
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo) =>
-            DecomposeStrategy.DuringCompilation;
+            DecomposeStrategy.AfterSemanticAnalysis;
 
         public override async Task DoTypePropagationAsync(Node node,
             ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // The same name is resolved again in DecomposeAsync, so both steps must see one result
             // for the dependency and the emitted call to agree.
-            var resolveResult = await ResolveUtilities.ResolveDependencyAsync(node.ParentDiagram, CallName);
-            var nType = resolveResult.Item1;
-            var methodName = resolveResult.Item2;
-            var methodCallDependency = new SignatureDependency(methodName, nType,
-                MethodCall.GetTargetBuildSpec(methodName, DfirRoot));
+            var resolveResult = (await ResolveUtilities.ResolveDependencyAsync(node.ParentDiagram, CallName)).First();
+            var nType = resolveResult.Signature;
+            var methodName = resolveResult.Name.AsCompilableDefinitionName;
+            var methodCallDependency = new SignatureDependency(DfirDependencyName.CreateFromCompilableDefinitionName(methodName,
+                MethodCall.GetTargetBuildSpec(methodName, DfirRoot)), nType);
             // Registering the dependency links the target's signature into this compilation before
             // the base propagation runs.
             DfirRoot.AddDependency(this, methodCallDependency);
@@ -60,11 +60,11 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
             DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo,
             CompileCancellationToken cancellationToken)
         {
-            var resolveResult = await ResolveUtilities.ResolveDependencyAsync(diagram, CallName);
-            var methodCall = MethodCall.Create(diagram, resolveResult.Item1, resolveResult.Item2);
+            var resolveResult = (await ResolveUtilities.ResolveDependencyAsync(diagram, CallName)).First();
+            var methodCall = MethodCall.Create(diagram, resolveResult.Signature, resolveResult.Name.AsCompilableDefinitionName);
             // Terminals are matched by name, so the block's terminal names must equal the resolved
             // function's terminal names.
-            methodCall.Terminals.ForEach(t => terminalAssociator.AssociateTerminalByName(t.Name, t));
+            methodCall.Terminals.SafeForEach(t => terminalAssociator.AssociateTerminalByIdentifier(t.Name, t));
         }
 
         public SideIndex GetSideIndexFromTerminal(Terminal terminal)

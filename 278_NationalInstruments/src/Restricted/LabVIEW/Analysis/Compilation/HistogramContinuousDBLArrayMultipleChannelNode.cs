@@ -2,6 +2,7 @@ using System;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
+using Node = NationalInstruments.Dfir.Node;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;

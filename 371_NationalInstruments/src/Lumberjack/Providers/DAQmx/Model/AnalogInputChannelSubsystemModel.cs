@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.Features;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using System.Xml.Linq;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;

@@ -1,12 +1,8 @@
 using NationalInstruments.Core;
-using NationalInstruments.DAQmx.ConfigurationLogic;
 using NationalInstruments.DAQmx.Datasheet;
-using NationalInstruments.Features;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Signal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.TimingEngine;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;

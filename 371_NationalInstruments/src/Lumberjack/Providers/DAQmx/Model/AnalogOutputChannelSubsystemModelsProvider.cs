@@ -2,7 +2,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.TimingEngine;
 using NationalInstruments.SourceModel;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

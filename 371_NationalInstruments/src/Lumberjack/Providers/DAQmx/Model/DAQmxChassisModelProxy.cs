@@ -9,14 +9,12 @@ using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Custom.CdaqChassis.StaticData;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Services;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Util.Persistence;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
 {

@@ -1,3 +1,4 @@
+using System.Xml.Linq;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Mutations;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
@@ -45,5 +46,47 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
     internal static class FlexLoggerNamespace
     {
         public const string NamespaceName = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class Namespaces
+    {
+        public const string ModelNamespace = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class ProviderSpecification
+    {
+        public const string XmlNamespace = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class ProviderConstants
+    {
+        public const string XmlNamespace = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class XmlConstants
+    {
+        public const string NS = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class DAQmxSourceModel
+    {
+        public const string SourceNamespace = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class XmlNamespace
+    {
+        public const string Main = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class XNamespaces
+    {
+        public static readonly XNamespace MainNamespace = DAQmxModelConstants.XmlNamespace;
+    }
+
+    // The input models' element names, as the file mutations name them.
+    internal static class ModelElementNames
+    {
+        public const string VoltageInput = "DAQmxVoltageInput";
+        public const string ThermocoupleInput = "DAQmxThermocoupleInput";
     }
 }

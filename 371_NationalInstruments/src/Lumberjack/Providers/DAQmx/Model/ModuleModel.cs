@@ -4,7 +4,6 @@ using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.SourceModel.UI;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

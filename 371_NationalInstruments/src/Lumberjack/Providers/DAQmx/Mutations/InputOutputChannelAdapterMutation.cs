@@ -1,4 +1,3 @@
-using NationalInstruments.Lumberjack.Core.Mutation;
 using NationalInstruments.SourceModel.Mutation;
 using System;
 using System.Collections.Generic;

@@ -14,7 +14,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.TerminalTypes;
 using Definition = NationalInstruments.SourceModel.Definition;
 using Element = NationalInstruments.SourceModel.Element;
 using TransactionItem = NationalInstruments.SourceModel.TransactionItem;

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.EnvoyManagement;
 using NationalInstruments.Lumberjack.Core.Logging;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing;

@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.Linq;
-using NationalInstruments.Lumberjack.Model.PhysicalChannel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Core;
@@ -9,11 +8,8 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Implementation.MergeScript.Model;
-using NationalInstruments.Lumberjack.Model.PhysicalChannel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.LumberjackResources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -1,11 +1,9 @@
-using NationalInstruments.Lumberjack.Model.PhysicalChannel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Lumberjack.Model.PhysicalChannel;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using System;
 using System.Collections.Generic;
@@ -15,14 +13,9 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Lumberjack.Core;
-using NationalInstruments.ConfigurationUI.Awaitable;
 using NationalInstruments.Shell;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.Lumberjack.Core.Notifications.DynamicProperties;
-using NationalInstruments.Lumberjack.Core.Notifications;
-using NationalInstruments.LumberjackResources.DynamicProperties;
 using NationalInstruments.Controls;
-using NationalInstruments.Lumberjack.Core.Notifications.Internal;
 using Action = System.Action;
 using Task = System.Threading.Tasks.Task;
 

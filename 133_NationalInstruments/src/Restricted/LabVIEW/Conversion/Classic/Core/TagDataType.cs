@@ -226,5 +226,23 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core
         /// A 32-bit unsigned int.
         /// </summary>
         UInt32,
+
+        // The data types the heap classes' tags name beyond those above (the parser has no case
+        // for them, so their tags are logged as not parsed); the numbers are the parser's own.
+        ArrayH,
+        CStrArrayH,
+        CIDArrayH,
+        ArrayOfString,
+        StringArray,
+        OverrideString,
+        Int32Array,
+        Int32Array1,
+        Int32Array2,
+        Int32Seq,
+        ErrList,
+        U16Str,
+        Object,
+        TupleOfGStrings,
+        SearchOperator,
     }
 }

@@ -1,6 +1,5 @@
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Device;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing;
 using NationalInstruments.SourceModel;

@@ -6,7 +6,6 @@ using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using NationalInstruments.Controls.Tables.Api;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Core;
-using NationalInstruments.Hmi.Core.Controls;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;

@@ -5,16 +5,12 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.DataManagement;
-using NationalInstruments.DataManagement.Streaming;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.HmiScripting;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
-using NationalInstruments.Lumberjack.Core.ComponentManagement;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.PropertyBag;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 

@@ -1,7 +1,5 @@
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Core.Tables;
-using NationalInstruments.Lumberjack.Core.Tables.Detached;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.SourceModel;

@@ -10,6 +10,7 @@ using NationalInstruments.SourceModel.Persistence;
 using ICloneContext = NationalInstruments.SourceModel.ICloneContext;
 using IElementCreateInfo = NationalInstruments.SourceModel.IElementCreateInfo;
 using ResistanceInputModel = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input.ResistanceInputModel;
+using MeasurementValueFormatter = NationalInstruments.CBSCommon.MeasurementValueFormatter;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
 {
@@ -78,7 +79,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
         /// <summary>
         /// Gets the unit for this excitation
         /// </summary>
-        public override MeasurementValueFormatter.Unit ExcitationUnits => MeasurementValueFormatter.Unit.Ampere;
+        public override MeasurementValueFormatter.Unit ExcitationUnits => MeasurementValueFormatter.Unit.Amps;
 
         /// <summary>
         /// Factory method used to create current excitation models

@@ -11,6 +11,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using MeasurementValueFormatter = NationalInstruments.CBSCommon.MeasurementValueFormatter;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
 {
@@ -104,7 +105,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
         /// <summary>
         /// Gets the unit for this excitation
         /// </summary>
-        public override MeasurementValueFormatter.Unit ExcitationUnits => MeasurementValueFormatter.Unit.Volt;
+        public override MeasurementValueFormatter.Unit ExcitationUnits => MeasurementValueFormatter.Unit.Volts;
 
         /// <summary>
         /// Factory method used to create voltage excitation models

@@ -10,6 +10,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using MeasurementValueFormatter = NationalInstruments.CBSCommon.MeasurementValueFormatter;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
 {
@@ -86,7 +87,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
         /// <summary>
         /// Gets the unit for this excitation
         /// </summary>
-        public override MeasurementValueFormatter.Unit ExcitationUnits => MeasurementValueFormatter.Unit.Ampere;
+        public override MeasurementValueFormatter.Unit ExcitationUnits => MeasurementValueFormatter.Unit.Amps;
 
         /// <summary>
         /// Factory method used to create IEPE excitation models

@@ -7,7 +7,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core;
-using NationalInstruments.Lumberjack.Core.ChannelSpecification.Internal;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;

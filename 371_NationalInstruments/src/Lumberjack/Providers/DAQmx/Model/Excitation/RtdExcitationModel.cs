@@ -1,6 +1,5 @@
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Hmi.Core;
-using NationalInstruments.Hmi.Core.SubPanels;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -8,7 +7,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DynamicProperties;
 using System.Linq;
-using NationalInstruments.ReferenceModel;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Core;
 using NationalInstruments.DAQmx.Api.Internal;
@@ -16,7 +14,6 @@ using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.Resources;
-using NationalInstruments.CBSCommon.MeasurementValueFormatter.UiConversion.Internal;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation

@@ -1,12 +1,10 @@
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core;
-using NationalInstruments.Hmi.Core.SubPanels;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.ReferenceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;

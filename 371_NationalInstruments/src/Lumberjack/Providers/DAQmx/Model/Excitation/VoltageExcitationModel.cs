@@ -1,15 +1,12 @@
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Hmi.Core;
-using NationalInstruments.Hmi.Core.SubPanels;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ReferenceModel;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
-using NationalInstruments.CBSCommon.MeasurementValueFormatter.UiConversion.Internal;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.Lumberjack.Core;
 

@@ -8,7 +8,6 @@ using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Restricted;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Composition;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Hmi.Core.SystemReflection;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Controls;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Builders;
-using NationalInstruments.SystemDesigner.DeviceSupport;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using NationalInstruments.CBSCommon.Diagnostics;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Controls;
 using NationalInstruments.DAQmx.Datasheet.Internal;

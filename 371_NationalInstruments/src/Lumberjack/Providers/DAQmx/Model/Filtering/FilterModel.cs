@@ -3,7 +3,6 @@ using NationalInstruments.CBSCommon;
 using NationalInstruments.Composition;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
-using NationalInstruments.Linq;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

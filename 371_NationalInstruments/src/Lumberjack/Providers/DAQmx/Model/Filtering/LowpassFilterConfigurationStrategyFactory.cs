@@ -1,4 +1,3 @@
-using NationalInstruments.CBSCommon.Diagnostics;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using NationalInstruments.CBSCommon.Diagnostics;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;

@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Hmi.Core.Persistence;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;

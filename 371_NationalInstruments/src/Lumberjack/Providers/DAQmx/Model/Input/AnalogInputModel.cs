@@ -5,7 +5,6 @@ using NationalInstruments;
 using NationalInstruments.Composition;
 using NationalInstruments.CBSCommon;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
-using NationalInstruments.Common.Collections.Generic;
 using NationalInstruments.Controls;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;

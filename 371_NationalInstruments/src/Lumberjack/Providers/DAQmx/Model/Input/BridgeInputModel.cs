@@ -6,7 +6,6 @@ using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Expressions.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System;

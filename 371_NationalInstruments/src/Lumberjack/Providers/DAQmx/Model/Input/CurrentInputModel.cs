@@ -9,7 +9,6 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.SystemReflection;
-using NationalInstruments.Immutable;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;

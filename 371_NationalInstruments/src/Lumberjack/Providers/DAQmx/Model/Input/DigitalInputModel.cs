@@ -13,7 +13,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
-using NationalInstruments.Sct.ProcessingElementFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SourceModel.Serialization;

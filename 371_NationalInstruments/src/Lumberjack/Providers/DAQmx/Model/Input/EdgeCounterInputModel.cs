@@ -7,7 +7,6 @@ using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Messages;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;

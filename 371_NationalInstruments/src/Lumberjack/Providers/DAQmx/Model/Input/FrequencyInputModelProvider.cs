@@ -6,7 +6,6 @@ using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VirtualDevices.Internal.SensorUseCases;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {

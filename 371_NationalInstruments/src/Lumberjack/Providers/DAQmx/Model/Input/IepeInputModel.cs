@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
-using NationalInstruments.ComponentModel.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input.Validation.Conflicts;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.ComponentModel.Composition;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;

@@ -4,7 +4,6 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VirtualDevices.Internal.SensorUseCases;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VirtualDevices.Internal.SensorUseCases;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {

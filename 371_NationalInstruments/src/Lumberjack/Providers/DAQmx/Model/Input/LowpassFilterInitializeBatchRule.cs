@@ -1,11 +1,9 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Internal;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Code;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.FlexLogger.ProfileCreation;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;
 

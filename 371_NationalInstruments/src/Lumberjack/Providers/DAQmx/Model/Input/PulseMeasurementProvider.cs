@@ -1,6 +1,7 @@
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {

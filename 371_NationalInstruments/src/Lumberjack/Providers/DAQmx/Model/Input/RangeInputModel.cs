@@ -1,25 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.CBSCommon.Common.Log;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Controls;
-using NationalInstruments.DAQmx.Api.DistributedModel;
-using NationalInstruments.DAQmx.Api.Fluent;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.SystemReflection;
-using NationalInstruments.Hmi.Types;
-using NationalInstruments.Lumberjack.Core.Log;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Core.SCTReference;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.PrivateResources;
-using NationalInstruments.Platform.UICommon.Validation;
-using NationalInstruments.PlatformFramework.View.Validation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Validation;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {

@@ -4,6 +4,7 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {

@@ -1,9 +1,5 @@
-using NationalInstruments.Lumberjack.Core.Scanning;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Task;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.MaximumSampleRateStrategies;
-using NationalInstruments.Lumberjack.Services;
-using NationalInstruments.Lumberjack.Services.Extensions;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

@@ -4,6 +4,7 @@ using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

@@ -6,7 +6,6 @@ using NationalInstruments.CBSCommon;
 using NationalInstruments.Core;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core;
-using NationalInstruments.Lumberjack.Core.Alarms;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds;
 using NationalInstruments.PefSupervisor;

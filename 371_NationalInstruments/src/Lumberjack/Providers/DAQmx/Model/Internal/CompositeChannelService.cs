@@ -7,7 +7,6 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.DAQmx.Internal;
 using NationalInstruments.PefSupervisor;
-using NationalInstruments.Lumberjack.Core.ErrorOverlay;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

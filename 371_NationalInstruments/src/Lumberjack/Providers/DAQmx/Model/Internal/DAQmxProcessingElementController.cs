@@ -14,7 +14,6 @@ using NationalInstruments.Lumberjack.Core.HardwareTopology;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Services;
 using NationalInstruments.Lumberjack.Core.Sync;
-using NationalInstruments.Lumberjack.Core.Tools;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.ErrorHandling;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds;

@@ -5,7 +5,6 @@ using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.Logging;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
-using NationalInstruments.Lumberjack.Resources;
 using NationalInstruments.PefSupervisor;
 using IOPEFEngineMessages = NationalInstruments.PefSupervisor.IOPEFEngineMessages;
 using NationalInstruments.DAQmx.Api.Internal;

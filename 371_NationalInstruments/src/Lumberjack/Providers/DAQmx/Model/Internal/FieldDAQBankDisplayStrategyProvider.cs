@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Globalization;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.NonLoggableObjects;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal

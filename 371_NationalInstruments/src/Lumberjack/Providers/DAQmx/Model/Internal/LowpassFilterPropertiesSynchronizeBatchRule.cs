@@ -2,17 +2,14 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
-using NationalInstruments.Lumberjack.DataModel.DataTypes.Scaling;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Code;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.FlexLogger.ProfileCreation;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Services;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Design.HardwareTopology;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using System.Collections.Generic;
 using System.Linq;

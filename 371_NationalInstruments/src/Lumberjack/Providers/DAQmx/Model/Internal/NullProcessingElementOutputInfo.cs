@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.DataModel.DataTypes;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

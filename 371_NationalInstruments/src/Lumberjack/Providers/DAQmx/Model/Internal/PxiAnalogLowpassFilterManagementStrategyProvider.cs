@@ -2,6 +2,7 @@ using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.SourceModel;
 using System.ComponentModel.Composition;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

@@ -4,6 +4,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.SourceModel;
 using System.ComponentModel.Composition;
 using System.Linq;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

@@ -1,6 +1,5 @@
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Core.Resampler;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.PefSupervisor;
 using NationalInstruments.PefSupervisor.IOPEFEngineMessages;

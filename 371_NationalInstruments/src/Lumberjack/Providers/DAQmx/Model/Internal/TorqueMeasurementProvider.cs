@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
-using NationalInstruments.DAQmx.SystemDesigner.Resources;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {

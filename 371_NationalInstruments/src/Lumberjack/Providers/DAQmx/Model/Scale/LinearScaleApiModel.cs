@@ -8,7 +8,6 @@ using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Services;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

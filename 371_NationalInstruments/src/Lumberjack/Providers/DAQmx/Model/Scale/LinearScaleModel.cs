@@ -8,7 +8,6 @@ using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Services;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.DetailsProviders;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.PropertyLanguage;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Hmi.Core.Resources;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;

@@ -7,27 +7,20 @@ using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.DataModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Datasheet;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Options;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Resolver;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor.EdgeCounter;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.SensorDatasheet;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.SensorMetadata;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
-using NationalInstruments.MeasurementType;
-using NationalInstruments.Pxi.Design.Plugin.UnitTableWrapper;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using DaqTask = NationalInstruments.Restricted.DaqTask;
+using ScaleType = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.ScaleType;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
 {

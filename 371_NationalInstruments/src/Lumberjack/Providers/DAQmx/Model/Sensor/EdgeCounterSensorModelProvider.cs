@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.SensorDatasheet;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.SensorMetadata;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;

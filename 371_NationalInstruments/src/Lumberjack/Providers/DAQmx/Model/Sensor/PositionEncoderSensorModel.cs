@@ -15,6 +15,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using ScaleType = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.ScaleType;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
 {

@@ -10,8 +10,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Options;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.SensorDatasheet;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

@@ -18,10 +18,10 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Core;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.Properties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using MessageSeverity = NationalInstruments.CommonModel.MessageSeverity;
+using ScaleType = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.ScaleType;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
 {

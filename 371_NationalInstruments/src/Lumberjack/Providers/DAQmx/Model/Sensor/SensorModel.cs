@@ -7,12 +7,8 @@ using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.ProcessingElementManagers;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.ProcessingElementViewModels;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Validation;
-using Validation = NationalInstruments.SourceModel.Validation.Validation;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
 {

@@ -5,14 +5,11 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Hmi.Core.SystemReflection;
-using NationalInstruments.Hmi.Core.UIComponent;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor.DetailsProviders;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ProcessingElement;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.Properties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 

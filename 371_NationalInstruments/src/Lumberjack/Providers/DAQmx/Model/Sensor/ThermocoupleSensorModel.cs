@@ -11,13 +11,10 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Validation;
-using Validation = NationalInstruments.SourceModel.Validation.Validation;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor.DetailsProviders;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.ProcessingElementManagers;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.ProcessingElementViewModels;
+using ScaleType = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.ScaleType;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
 {

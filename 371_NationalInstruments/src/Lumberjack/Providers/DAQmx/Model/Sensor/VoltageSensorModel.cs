@@ -4,17 +4,12 @@ using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Hmi.Core.Croft.SystemModel;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.ProcessingElementManagers;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.ProcessingElementViewModels;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Validation;
-using Validation = NationalInstruments.SourceModel.Validation.Validation;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
 {

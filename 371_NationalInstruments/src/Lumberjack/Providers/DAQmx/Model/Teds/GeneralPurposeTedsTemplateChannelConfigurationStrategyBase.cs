@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Persistence;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds

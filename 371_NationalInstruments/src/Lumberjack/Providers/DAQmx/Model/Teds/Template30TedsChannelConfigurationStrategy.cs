@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Persistence;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
 {

@@ -4,7 +4,6 @@ using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Persistence;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds

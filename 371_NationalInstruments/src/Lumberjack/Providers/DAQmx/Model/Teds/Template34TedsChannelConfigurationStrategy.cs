@@ -7,7 +7,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Persistence;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds

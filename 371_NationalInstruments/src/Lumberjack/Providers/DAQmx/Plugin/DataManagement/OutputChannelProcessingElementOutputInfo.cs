@@ -1,4 +1,3 @@
-using NationalInstruments.Lumberjack.DataModel.DataTypes;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;

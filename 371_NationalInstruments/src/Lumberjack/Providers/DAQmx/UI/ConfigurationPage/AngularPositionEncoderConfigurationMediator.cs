@@ -1,4 +1,5 @@
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.UI.ConfigurationPage
 {

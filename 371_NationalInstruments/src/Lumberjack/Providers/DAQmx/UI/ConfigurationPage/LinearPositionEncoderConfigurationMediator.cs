@@ -1,11 +1,9 @@
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.Core.Formatters;
-using NationalInstruments.Lumberjack.Core.Core.ValueConversions;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Configuration.Tables;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using static NationalInstruments.Lumberjack.Providers.DAQmx.Resources.PositionNotchStrings;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.UI.ConfigurationPage
 {

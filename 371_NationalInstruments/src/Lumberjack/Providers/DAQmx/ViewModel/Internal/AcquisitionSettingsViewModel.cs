@@ -6,7 +6,6 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing;
 using NationalInstruments.Shell;

@@ -1,9 +1,7 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.IOTable.Design;
 using NationalInstruments.Lumberjack.Core;
-using NationalInstruments.Lumberjack.Core.CalibrationToolbar.Commands;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;

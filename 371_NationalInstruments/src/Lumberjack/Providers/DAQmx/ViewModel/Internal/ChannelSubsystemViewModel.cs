@@ -6,11 +6,9 @@ using System.Threading.Tasks;
 using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.CBSCommon;
-using NationalInstruments.CBSCommon.Design;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Navigation;
 using NationalInstruments.Hmi.Core.Services;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
@@ -22,10 +20,8 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Controls.Tables.Model;
-using NationalInstruments.IOTable;
-using NationalInstruments.IOTable.Design;
-using NationalInstruments.IOTable.Design.ViewModel;
 using ConfigurationViewModel = NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.ConfigurationViewModel;
+using IMessage = NationalInstruments.SourceModel.IMessage;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

@@ -1,7 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.IOTable;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Controls;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Media;

@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Navigation;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;

@@ -1,4 +1,3 @@
-using NationalInstruments.DeviceSupport;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 

@@ -1,6 +1,5 @@
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Controls;
-using NationalInstruments.Lumberjack.Core.Controls.Factories;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using System.Collections.Generic;
 using System.Windows.Controls;

@@ -7,7 +7,6 @@ using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataValues;
 using NationalInstruments.Hmi.Core.Services;
 using NationalInstruments.Lumberjack.Core;
-using NationalInstruments.Lumberjack.Core.Controls.Factories;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Core.Services;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.SourceModel;
-using NationalInstruments.IOTable;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using System.Globalization;

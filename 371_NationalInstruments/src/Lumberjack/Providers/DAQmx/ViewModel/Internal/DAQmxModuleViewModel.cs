@@ -3,17 +3,13 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Controls.Tables.Model;
-using NationalInstruments.IOTable;
-using NationalInstruments.IOTable.Design;
-using NationalInstruments.Reports;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.CreateTask;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal;
-using NationalInstruments.Shell.Commands;
 using NationalInstruments.CommonModel;
+using IMessage = NationalInstruments.SourceModel.IMessage;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

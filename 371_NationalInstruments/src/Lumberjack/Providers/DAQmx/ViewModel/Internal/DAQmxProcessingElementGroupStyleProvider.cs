@@ -1,6 +1,5 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Tables.Model;
-using NationalInstruments.IOTable;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.SourceModel;
 using System.Collections.Generic;

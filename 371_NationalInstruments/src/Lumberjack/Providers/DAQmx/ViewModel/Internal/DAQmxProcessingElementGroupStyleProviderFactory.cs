@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
-using NationalInstruments.IOTable;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal

@@ -6,8 +6,6 @@ using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.IOTable;
-using NationalInstruments.Lumberjack.Core.Alarms;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.Logging;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
@@ -17,6 +15,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
+using IMessage = NationalInstruments.SourceModel.IMessage;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

@@ -1,6 +1,5 @@
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.IOTable.Design;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.Services;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;

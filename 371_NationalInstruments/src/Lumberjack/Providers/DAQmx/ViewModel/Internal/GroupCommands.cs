@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.View;
-using NationalInstruments.Lumberjack.Providers.DAQmx.View.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Scale.Internal;
 using NationalInstruments.Shell;
 using Orientation = System.Windows.Controls.Orientation;

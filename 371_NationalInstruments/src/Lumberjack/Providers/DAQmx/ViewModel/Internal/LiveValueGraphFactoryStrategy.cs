@@ -1,7 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Lumberjack.Core.Commands;
-using NationalInstruments.Lumberjack.Core.Controls.Factories;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Input.Internal;

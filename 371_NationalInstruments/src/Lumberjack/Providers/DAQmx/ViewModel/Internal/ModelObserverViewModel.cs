@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
-using NationalInstruments.IOTable;
 using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
 using System.Collections.Generic;

@@ -5,6 +5,7 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
+using NationalInstruments.Design;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {
     /// <summary>

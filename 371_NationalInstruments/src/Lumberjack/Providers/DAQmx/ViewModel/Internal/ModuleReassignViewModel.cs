@@ -1,7 +1,6 @@
 using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;

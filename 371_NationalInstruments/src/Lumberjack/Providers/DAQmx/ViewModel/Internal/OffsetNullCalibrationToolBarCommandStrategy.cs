@@ -2,14 +2,11 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.CalibrationToolbar;
-using NationalInstruments.Lumberjack.Core.CalibrationToolbar.Commands;
 using NationalInstruments.CBSCommon.Controls.Factories;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.Controls;
-using NationalInstruments.Lumberjack.Core.Controls.Factories;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Shell;
-using NationalInstruments.Utilities;
 using System;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.CompositionServices;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal;
 using NationalInstruments.Shell;

@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;
-using NationalInstruments.IOTable.Design;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal;

@@ -1,11 +1,10 @@
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Calculated;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Lightweight;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using NationalInstruments.Design;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

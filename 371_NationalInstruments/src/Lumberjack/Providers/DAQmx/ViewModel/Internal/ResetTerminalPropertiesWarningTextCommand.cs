@@ -2,6 +2,8 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using System;
 using System.Windows;
+using JetBrains.Annotations;
+using NationalInstruments.Shell;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {
     /// <summary>

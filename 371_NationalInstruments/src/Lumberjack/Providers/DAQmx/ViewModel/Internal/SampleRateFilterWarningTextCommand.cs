@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Filtering.Internal;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal

@@ -4,6 +4,7 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
+using NationalInstruments.Shell;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

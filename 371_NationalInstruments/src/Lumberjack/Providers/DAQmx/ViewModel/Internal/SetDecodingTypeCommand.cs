@@ -8,6 +8,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Shell;
 using System;
 using System.Collections.Generic;
+using JetBrains.Annotations;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {
     /// <summary>

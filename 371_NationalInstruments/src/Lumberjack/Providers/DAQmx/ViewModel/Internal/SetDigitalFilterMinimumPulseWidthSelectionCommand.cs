@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.Controls;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Controls;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Shell;

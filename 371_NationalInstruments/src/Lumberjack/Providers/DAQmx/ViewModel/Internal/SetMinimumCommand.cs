@@ -8,7 +8,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Utilities;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Controls.Shell.Shell_Core_Infrastructure;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.Commands;

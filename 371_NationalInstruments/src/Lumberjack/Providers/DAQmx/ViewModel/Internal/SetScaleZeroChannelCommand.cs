@@ -4,6 +4,7 @@ using NationalInstruments.Lumberjack.Core.Controls;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal;
+using NationalInstruments.Shell;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

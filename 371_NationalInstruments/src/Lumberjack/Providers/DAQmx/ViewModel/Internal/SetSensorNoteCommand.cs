@@ -6,6 +6,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Shell;
 using System;
+using JetBrains.Annotations;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {
     /// <summary>

@@ -1,13 +1,10 @@
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core;
-using NationalInstruments.Lumberjack.Core.Composition;
-using NationalInstruments.Lumberjack.Core.Composition.Core;
 using NationalInstruments.Lumberjack.Core.Controls;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal.DAQmxElement;
 using NationalInstruments.Restricted;
 using System;
 using System.Collections.Generic;

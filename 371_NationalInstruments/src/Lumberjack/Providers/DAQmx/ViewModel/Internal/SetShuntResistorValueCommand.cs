@@ -4,7 +4,6 @@ using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Controls;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
-using NationalInstruments.Lumberjack.ViewModels.Core.Validation;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

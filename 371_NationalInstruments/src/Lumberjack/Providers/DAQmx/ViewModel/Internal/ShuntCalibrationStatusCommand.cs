@@ -1,6 +1,5 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.CalibrationToolbar.Commands;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;

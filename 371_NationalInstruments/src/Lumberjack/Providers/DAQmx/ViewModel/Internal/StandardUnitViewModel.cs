@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal

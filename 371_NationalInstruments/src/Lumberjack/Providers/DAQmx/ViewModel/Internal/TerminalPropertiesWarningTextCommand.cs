@@ -4,13 +4,13 @@ using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.Controls;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Task;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Shell;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using JetBrains.Annotations;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {
     /// <summary>

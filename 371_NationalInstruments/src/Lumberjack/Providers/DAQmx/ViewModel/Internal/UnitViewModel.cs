@@ -1,4 +1,3 @@
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using System.Collections.Generic;
 using System.Linq;

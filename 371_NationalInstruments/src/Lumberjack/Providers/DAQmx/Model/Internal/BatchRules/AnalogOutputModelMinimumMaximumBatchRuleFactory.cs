@@ -2,7 +2,6 @@ using System;
 
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Controls;
-using NationalInstruments.Lumberjack.Core.Models.Channels;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output;
 using NationalInstruments.SourceModel;

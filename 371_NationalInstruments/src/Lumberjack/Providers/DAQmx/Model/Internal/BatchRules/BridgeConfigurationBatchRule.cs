@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using NationalInstruments.Lumberjack.Core.Models.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;

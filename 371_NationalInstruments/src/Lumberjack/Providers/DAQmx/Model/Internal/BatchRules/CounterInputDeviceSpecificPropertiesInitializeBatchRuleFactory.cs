@@ -1,6 +1,5 @@
 using System.Linq;
 
-using NationalInstruments.IOTable;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.ApplicationModel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.SourceModel;
 

@@ -1,4 +1,3 @@
-using NationalInstruments.Lumberjack.Core.Models.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;

@@ -1,6 +1,5 @@
 using System.Linq;
 
-using NationalInstruments.Lumberjack.Core.Models.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;

@@ -1,12 +1,9 @@
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
-using NationalInstruments.Lumberjack.Core.Models.Measurement;
-using NationalInstruments.Lumberjack.Core.Models.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Utility;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRules

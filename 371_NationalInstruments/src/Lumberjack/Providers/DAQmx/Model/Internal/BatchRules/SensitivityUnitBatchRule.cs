@@ -3,7 +3,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.CodeGeneratorFramework;
 using System.Linq;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRules

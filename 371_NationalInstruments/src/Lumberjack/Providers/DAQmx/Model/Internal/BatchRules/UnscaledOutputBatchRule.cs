@@ -5,7 +5,6 @@ using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.CodeGeneratorFramework;
 using System.Linq;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRules

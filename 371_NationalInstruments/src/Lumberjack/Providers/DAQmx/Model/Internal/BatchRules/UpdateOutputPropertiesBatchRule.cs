@@ -1,7 +1,6 @@
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.CodeGeneratorFramework;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRules
 {

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input.DetailsProviders;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor.EncoderSensorModels;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRules

@@ -11,12 +11,9 @@ using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.DAQmx;
-using NationalInstruments.Lumberjack.Human.Core;
-using NationalInstruments.Lumberjack.Human.ViewModel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Controllers;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 

@@ -2,7 +2,6 @@ using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
-using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.ModelProxies;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.SourceModel;
 

@@ -4,8 +4,6 @@ using NationalInstruments.CBSCommon.Controls.Factories;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
-using NationalInstruments.IOTable;
-using NationalInstruments.IOTable.Resources;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;

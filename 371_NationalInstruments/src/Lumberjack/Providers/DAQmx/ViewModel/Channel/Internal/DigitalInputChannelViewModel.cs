@@ -1,5 +1,4 @@
 using NationalInstruments.Hmi.Core.Services;
-using NationalInstruments.IOTable;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;

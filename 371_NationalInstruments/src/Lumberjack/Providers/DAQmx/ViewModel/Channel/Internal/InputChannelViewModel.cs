@@ -11,7 +11,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.CalibrationToolbar;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Services;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;

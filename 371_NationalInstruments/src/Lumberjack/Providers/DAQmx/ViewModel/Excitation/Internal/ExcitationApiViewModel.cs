@@ -4,7 +4,6 @@ using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation;

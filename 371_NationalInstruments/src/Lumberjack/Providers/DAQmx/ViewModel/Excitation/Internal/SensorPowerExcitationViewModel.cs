@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation;

@@ -5,11 +5,9 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.ViewModel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
-using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Filtering.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.SourceModel;
 

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.CBSCommon.Controls.Factories;
 using NationalInstruments.Core;
-using NationalInstruments.Hmi.Core.Controls.Mapping;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.SourceModel;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;

@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 

@@ -3,7 +3,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.CBSCommon.Controls;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using System.Collections.Generic;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Input.Internal

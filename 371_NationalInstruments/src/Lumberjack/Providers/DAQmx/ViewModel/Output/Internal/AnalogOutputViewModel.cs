@@ -4,7 +4,6 @@ using NationalInstruments.CBSCommon.Controls.Factories;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using System.Collections.Generic;

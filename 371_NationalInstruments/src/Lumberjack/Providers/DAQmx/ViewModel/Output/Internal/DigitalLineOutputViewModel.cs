@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 

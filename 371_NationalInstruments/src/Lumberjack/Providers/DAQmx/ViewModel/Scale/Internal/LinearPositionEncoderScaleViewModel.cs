@@ -1,8 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
-using NationalInstruments.Lumberjack.Core.Core;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.UI;

@@ -1,7 +1,6 @@
 using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;

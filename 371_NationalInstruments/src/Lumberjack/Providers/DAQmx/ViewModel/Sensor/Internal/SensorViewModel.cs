@@ -1,11 +1,9 @@
 using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
-using NationalInstruments.CBSCommon.Shell;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.Controls;
-using NationalInstruments.Lumberjack.Core.Controls.Factories;
 using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;

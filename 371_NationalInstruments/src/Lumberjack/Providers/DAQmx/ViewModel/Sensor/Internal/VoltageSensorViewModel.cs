@@ -1,6 +1,5 @@
 using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 
