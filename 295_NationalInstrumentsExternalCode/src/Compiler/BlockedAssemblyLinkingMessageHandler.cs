@@ -88,9 +88,9 @@ namespace NationalInstruments.ExternalCode.Compiler
             // The identity is read from the file itself, not from the envoy's name. This throws if
             // the file is not a valid assembly.
             var assemblyNameFromFile = AssemblyName.GetAssemblyName(assemblyPath).ToString();
-            // The load is reflection-only and resolves only against this one file path. That way
-            // another copy of the same name, such as one in the GAC, cannot stand in for it.
-            var assemblyLoadResult = DotNetReflector.TryLoadAssemblyAndGetDependencyInformation(new AssemblySearchOptions(new AssemblyName(assemblyNameFromFile), AssemblyResolveOption.ResolveByComparingWithSearchPaths, new List<string> {assemblyPath}, reflectOnly:true), false);
+            // The load resolves only against this one file path. That way another copy of the
+            // same name, such as one in the GAC, cannot stand in for it.
+            var assemblyLoadResult = DotNetReflector.TryLoadAssemblyAndGetDependencyInformation(new AssemblySearchOptions(new AssemblyName(assemblyNameFromFile), AssemblyResolveOption.ResolveByComparingWithSearchPaths, new List<string> {assemblyPath}), false);
 
             // The file is reported as blocked only when both hold: the load failed, and at least
             // one assembly was found to come from a remote source. A successful load is never

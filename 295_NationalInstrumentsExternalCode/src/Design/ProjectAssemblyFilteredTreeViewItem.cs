@@ -12,7 +12,7 @@ namespace NationalInstruments.ExternalCode.Design
             FilePath = filePath;
             // The info tip shows the encoded qualified name of the project file, not the display
             // text.
-            _infoTipProvider = new InfoTipProvider(qualifiedName.ToEncodedString(), null, InfoTipBehavior.Enabled);
+            _infoTipProvider = new InfoTipProvider(qualifiedName.ToEncodedString(), null, InfoTipBehavior.AlwaysShow);
         }
 
         public QualifiedName QualifiedName { get; }

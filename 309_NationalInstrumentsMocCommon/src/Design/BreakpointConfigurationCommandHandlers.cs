@@ -94,7 +94,7 @@ namespace NationalInstruments.MocCommon.Design
         private static async Task MakeBreakpointVisibleAsync(Breakpoint breakpoint, DocumentEditSite editSite)
         {
             // Opens and activates the debugging tool window, then scrolls it to the breakpoint.
-            var debuggingWindowHostAppView = await editSite.ShowToolWindowAsync(DebuggingCommands.DebuggingWindowId, true);
+            PlatformVisual debuggingWindowHostAppView = await editSite.ShowToolWindowAsync(DebuggingCommands.DebuggingWindowId, true);
             var debuggingWindow = debuggingWindowHostAppView.AsType<DebuggingWindowControl>();
             var probesAndBreakpointsControl = debuggingWindow.ProbesAndBreakpointsControl;
 
@@ -105,7 +105,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // Uses the single selected model, or the parameter if there is one; with no single
             // selection the result is null.
-            return GetBreakpoint(SelectionToolViewModel.GetSingleSelectedModel(parameter, PlatformVisual.CastToVisual(sender)));
+            return GetBreakpoint(SelectionToolViewModel.GetSingleSelectedModel(parameter, PlatformVisual.CastToVisual(sender).AsType<DesignerEditControl>()));
         }
 
         private static Breakpoint GetBreakpoint(Connectable connectable)

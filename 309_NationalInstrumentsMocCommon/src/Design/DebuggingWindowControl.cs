@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments;
@@ -19,13 +20,14 @@ namespace NationalInstruments.MocCommon.Design
    /// <summary>
    /// MOC specific Debugging window content control.
    /// </summary>
-   [ExportToolWindowType("{EF8E9C49-58C8-42F3-B808-8B7AE53B5293}", typeof(DebuggingWindowControl),
-      SmallImagePath = @"Resources/DebuggingWindow.xml", 
-      Weight = 0.45,
-      ForceOpenPinned = false,
-      DefaultLocation = ToolWindowLocation.Left,
-      DefaultCreationMode = ToolWindowCreationMode.Manual,
-      DefaultCreationTime = ToolWindowCreationTime.WhenPropertiesChanged)]
+   [Export(typeof(IToolWindowType))]
+   [ExportMetadata("UniqueID", "{EF8E9C49-58C8-42F3-B808-8B7AE53B5293}")]
+   [ExportMetadata("SmallImagePath", @"Resources/DebuggingWindow.xml")]
+   [ExportMetadata("Weight", 0.45)]
+   [ExportMetadata("ForceOpenPinned", false)]
+   [ExportMetadata("DefaultLocation", ToolWindowLocation.Left)]
+   [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Manual)]
+   [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.WhenPropertiesChanged)]
    [PartMetadata("ExportIdentifier", DebuggingWindowControlType.ExportIdentifierKey)]
    public class DebuggingWindowControlType : ToolWindowType
    {

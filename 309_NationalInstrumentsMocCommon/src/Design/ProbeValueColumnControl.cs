@@ -161,7 +161,7 @@ namespace NationalInstruments.MocCommon.Design
 		{
 			// The adorner layer is looked up once, on the first load, and kept for later toggles.
 			if (_adornerLayer == null)
-				_adornerLayer = this.GetRootAdornerLayer();
+				_adornerLayer = AdornerHelper.GetRootAdornerLayer(this);
 
 			//Hook for the conditional breakpoint created event
 			if (DebuggingItem != null)

@@ -61,9 +61,10 @@ namespace NationalInstruments.NativeTarget
 
         /// <summary>
         /// Gets the level at which the symbols defined in this symbol table provider will be available.
-        /// This can be VI, Project, or SourceFile.  This code will always provide symbols on the Project level. 
+        /// This code always provides symbols on the target level (the level the component build and the target
+        /// symbols pane read).
         /// </summary>
-        public SymbolTableProviderLevel Level => SymbolTableProviderLevel.Project;
+        public SymbolTableProviderLevel Level => SymbolTableProviderLevel.Target;
 
         /// <summary>
         /// Gets the symbol table for children.
@@ -108,12 +109,12 @@ namespace NationalInstruments.NativeTarget
                 symbolTarget = "Windows";
             }
 
-            // All four are build constants. Build code refers to them by these names, for example
+            // All four are reserved symbols of the target. Build code refers to them by these names, for example
             // TARGET_BITNESS is "64" in a 64-bit process.
-            symbolTable.Add(new Symbol("CPU", symbolCpu, SymbolType.BuildConstant));
-            symbolTable.Add(new Symbol("OS", symbolOS, SymbolType.BuildConstant));
-            symbolTable.Add(new Symbol("TARGET_BITNESS", symbolBitness, SymbolType.BuildConstant));
-            symbolTable.Add(new Symbol("TARGET_TYPE", symbolTarget, SymbolType.BuildConstant));
+            symbolTable.Add(new Symbol("CPU", symbolCpu, SymbolType.ReservedConditionalDisableSymbol));
+            symbolTable.Add(new Symbol("OS", symbolOS, SymbolType.ReservedConditionalDisableSymbol));
+            symbolTable.Add(new Symbol("TARGET_BITNESS", symbolBitness, SymbolType.ReservedConditionalDisableSymbol));
+            symbolTable.Add(new Symbol("TARGET_TYPE", symbolTarget, SymbolType.ReservedConditionalDisableSymbol));
             _symbolTable = symbolTable;
         }
 

@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.Design
         }
 
         /// <inheritdoc/>
-        public void RegisterForBoundsUpdates(IHtmlComponentViewModel viewModel)
+        public void RegisterForBoundsUpdates(NationalInstruments.PanelCommon.Design.IHtmlComponentViewModel viewModel)
         {
             _boundsUpdateListeners.PruneDeadReferences();
             // Registering the same view model twice throws instead of being ignored.
@@ -56,7 +56,7 @@ namespace NationalInstruments.VI.Design
                 // Only live view models that have a parent are matched; if several share an
                 // HtmlId, the first one wins.
                 var visualModel = _boundsUpdateListeners
-                    .GetAlive<IHtmlComponentViewModel>()
+                    .GetAlive<NationalInstruments.PanelCommon.Design.IHtmlComponentViewModel>()
                     .FirstOrDefault(vm => vm.ConnectionHelper.HtmlId == controlId && vm.ParentViewModel != null)?.Model as VisualModel;
 
                 // set newBounds of viewmodel

@@ -940,6 +940,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the edit site the tool window belongs to.</summary>
         public DocumentEditSite EditSite { get; }
 
+        /// <summary>Gets the root edit site of the tool window's window (the edit site it belongs to).</summary>
+        public DocumentEditSite RootEditSite => EditSite;
+
         /// <summary>Gets the tool window's id.</summary>
         public string Id { get; }
 

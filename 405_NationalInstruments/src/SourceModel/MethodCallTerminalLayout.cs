@@ -96,6 +96,7 @@ namespace NationalInstruments.SourceModel
                 }
             }
             PostLayoutMethodCall();
+            (SelectedMethodCallTarget as IPatchMethodCallTerminalLayout)?.PatchMethodCallTerminalLayout(Node);
         }
 
         /// <summary>Gets the node's width: its present width, at least <see cref="MinimumWidth"/>.</summary>

@@ -1,5 +1,4 @@
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Core;
@@ -7,7 +6,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Controls;
-using NationalInstruments.PropertyPages;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -6,14 +6,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.DataEntryServices;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.SourceModel.Internal;
-using NationalInstruments.Utilities;
 using System.Linq;
 using NationalInstruments.Controls.SourceModel.Internal;
-using NationalInstruments.Wiring.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using System.Json;
 using NationalInstruments.HtmlVI.SourceModel;
@@ -65,14 +61,14 @@ namespace NationalInstruments.VI.SourceModel
             // ModelName and the namespace must match the XmlParserFactoryMethod attribute on
             // Create. Renaming either one stops saved columns from being matched to this factory
             // on load.
-            get { return XName.Get(ModelName, Controls.LabVIEW.Design.SourceModel.NamespaceInfo.NamespaceString); }
+            get { return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// Factory method to create the object describing
         /// this source model.
         /// </summary>
-        [XmlParserFactoryMethod(ModelName, Controls.LabVIEW.Design.SourceModel.NamespaceInfo.NamespaceString)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlDataGridColumnModel Create(IElementCreateInfo info)
         {
             HtmlDataGridColumnModel item = new HtmlDataGridColumnModel();

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Linq;
 using NationalInstruments.Controls.SourceModel;
 using LVControl = NationalInstruments.Controls.SourceModel.LVDataGridModel;
 using System.Collections.Generic;
@@ -10,19 +11,11 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.Controls.Industry;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Controls.Graphs;
-using NationalInstruments.Controls.WPF;
-using LVColor = NationalInstruments.Controls.SourceModel.LVColorModel;
-using NationalInstruments.Controls.Numerics;
-using NationalInstruments.Controls.Industry.SourceModel;
-using NationalInstruments.PlatformFramework.SourceModel;
 using HtmlPropertyGenerator = NationalInstruments.SourceModel.HtmlPropertyGenerator;
 using VisualModel = NationalInstruments.SourceModel.VisualModel;
 using NationalInstruments.HtmlControls.Resources;
-using NationalInstruments.Utilities;
 using NationalInstruments.HtmlControls.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel

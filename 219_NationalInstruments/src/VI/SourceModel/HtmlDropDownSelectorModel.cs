@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SourceModel.Internal;
 using Microsoft.CSharp;
 using System;
 using System.Collections.Generic;
@@ -10,18 +9,13 @@ using System.Json;
 using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Internal;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Validation;
 using System.Web;
-using NationalInstruments.Controls.SourceModel.Interfaces;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.HtmlControls.SourceModel;
-using NationalInstruments.HtmlVI.Html;
 using System.Windows.Markup;
-using NationalInstruments.SourceModel.Internal.JSON;
 
 
 namespace NationalInstruments.VI.SourceModel
@@ -69,14 +63,14 @@ namespace NationalInstruments.VI.SourceModel
         {
             // ModelName and the namespace must match the XmlParserFactoryMethod attribute on
             // Create. Otherwise saved drop-downs are not recognised on load.
-            get { return XName.Get(ModelName, Controls.LabVIEW.Design.SourceModel.NamespaceInfo.NamespaceString); }
+            get { return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// Factory method to create the object describing
         /// this source model.
         /// </summary>
-        [XmlParserFactoryMethod(ModelName, Controls.LabVIEW.Design.SourceModel.NamespaceInfo.NamespaceString)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlDropDownSelectorModel Create(IElementCreateInfo info)
         {
             HtmlDropDownSelectorModel item = new HtmlDropDownSelectorModel();

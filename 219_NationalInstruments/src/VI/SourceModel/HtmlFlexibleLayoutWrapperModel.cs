@@ -7,7 +7,6 @@ using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
-using Contracts = NationalInstruments.SourceModel.Contracts;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -7,7 +7,6 @@ using NationalInstruments.HtmlControls.SourceModel;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using Contracts = NationalInstruments.SourceModel.Contracts;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Persistence;
 

@@ -8,7 +8,6 @@ using NationalInstruments.HtmlControls.SourceModel;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using Contracts = NationalInstruments.SourceModel.Contracts;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;

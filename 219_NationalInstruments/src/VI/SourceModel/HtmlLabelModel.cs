@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using RightToLeft = NationalInstruments.PanelCommon.SourceModel.RightToLeft;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.HtmlControls.SourceModel;

@@ -1,32 +1,18 @@
-using NationalInstruments.Controls.LabVIEW.Attributes;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Internal;
-using NationalInstruments.Core.Subsets;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DocumentModel;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.FrontPanel.SourceModel.Controls.Internal;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Internal;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Validation;
-using NationalInstruments.Wiring.SourceModel;
-using NationalInstruments.Wiring.SourceModel.Internal.Compilation;
-using NationalInstruments.Windows.Design;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Utilities;
 using Microsoft.CSharp;
 using NationalInstruments.PanelCommon.SourceModel;
 using System.Json;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.HtmlControls.SourceModel;
-using NationalInstruments.HtmlVI.Html;
 using System.Windows.Markup;
-using NationalInstruments.Html.Engine.SourceModel;
-using NationalInstruments.Controls.LabVIEW.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -73,14 +59,14 @@ namespace NationalInstruments.VI.SourceModel
         {
             // ModelName and the namespace must match the XmlParserFactoryMethod attribute on
             // Create. Changing either one breaks loading of saved list boxes.
-            get { return XName.Get(ModelName, Controls.LabVIEW.Design.SourceModel.NamespaceInfo.NamespaceString); }
+            get { return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// Factory method to create the object describing
         /// this source model.
         /// </summary>
-        [XmlParserFactoryMethod(ModelName, Controls.LabVIEW.Design.SourceModel.NamespaceInfo.NamespaceString)]
+        [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static HtmlListBoxSelectorModel Create(IElementCreateInfo info)
         {
             HtmlListBoxSelectorModel item = new HtmlListBoxSelectorModel();

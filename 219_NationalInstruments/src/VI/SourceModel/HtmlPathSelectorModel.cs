@@ -5,7 +5,6 @@ using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.HtmlControls.SourceModel;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Contracts;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using System.Collections.Generic;

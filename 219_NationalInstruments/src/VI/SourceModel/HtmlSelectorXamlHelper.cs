@@ -1,4 +1,3 @@
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Controls;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Controls.SourceModel;

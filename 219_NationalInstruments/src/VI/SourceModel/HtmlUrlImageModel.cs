@@ -9,7 +9,6 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
-using Contracts = NationalInstruments.SourceModel.Contracts;
 
 namespace NationalInstruments.VI.SourceModel
 {

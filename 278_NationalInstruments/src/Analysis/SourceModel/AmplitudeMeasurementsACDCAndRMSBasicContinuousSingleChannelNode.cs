@@ -13,7 +13,11 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 
-using NationalInstruments.Analysis.SourceModel.TerminalGroups;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -82,57 +86,57 @@ namespace NationalInstruments.Analysis.SourceModel
             var terminal_L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0",
             	new SMPoint(0F, 5F));
             // Single waveform in, so AC, DC and RMS below are scalar doubles rather than arrays.
-            terminal_L0.Usage = TerminalUsage.RegularInput;
+            terminal_L0.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_L0);
 		
             // Averaging type and window type use shared analysis typedefs, so their allowed values
             // come from those definitions, not from this class.
             var terminal_L1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.AveragingType, "L1",
             	new SMPoint(0F, 15F));
-            terminal_L1.Usage = TerminalUsage.RegularOutput;
+            terminal_L1.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_L1);
 		
             var terminal_L2 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.AveragingWindowType, "L2",
             	new SMPoint(0F, 25F));
-            terminal_L2.Usage = TerminalUsage.RegularOutput;
+            terminal_L2.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_L2);
 		
             // T0 sits on the top edge at x 15, apart from the left-edge inputs; its alias is the
             // reset terminal.
             var terminal_T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0",
             	new SMPoint(15F, 0F));
-            terminal_T0.Usage = TerminalUsage.RegularOutput;
+            terminal_T0.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_T0);
 		
             var terminal_R0 = new NodeTerminal(Direction.Output, PFTypes.Double, "R0",
             	new SMPoint(50F, 5F));
-            terminal_R0.Usage = TerminalUsage.RegularOutput;
+            terminal_R0.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_R0);
 		
             var terminal_R1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1",
             	new SMPoint(50F, 15F));
-            terminal_R1.Usage = TerminalUsage.RegularOutput;
+            terminal_R1.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_R1);
 		
             var terminal_R2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2",
             	new SMPoint(50F, 25F));
-            terminal_R2.Usage = TerminalUsage.RegularOutput;
+            terminal_R2.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_R2);
 		
             // Error terminals sit at y 45, leaving the y 35 row empty on both sides.
             var terminal_L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4",
             	new SMPoint(0F, 45F));
-            terminal_L4.Usage = TerminalUsage.RegularOutput;
+            terminal_L4.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_L4);
 		
             var terminal_R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4",
             	new SMPoint(50F, 45F));
-            terminal_R4.Usage = TerminalUsage.RegularOutput;
+            terminal_R4.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_R4);
 		
 			// Layout runs only after all nine terminals are added, so the signature sees the full
 			// set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.AddedNode);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
         /// <summary>
         /// Add a parsed logical component to this connectable.

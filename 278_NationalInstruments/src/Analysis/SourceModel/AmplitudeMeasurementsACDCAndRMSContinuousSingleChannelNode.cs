@@ -11,6 +11,10 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Compiler;
 using System.Collections.Generic;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -74,56 +78,56 @@ namespace NationalInstruments.Analysis.SourceModel
             // Both input and outputs are analog waveforms of doubles, unlike the scalar node,
             // whose terminals are plain doubles.
             var signal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5));
-    				signal.Usage = TerminalUsage.LayoutMethodCallRequired;
+    				signal.Usage = TerminalUsage.Required;
     				AddComponent(signal);
 
             var averagingType = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.AveragingType, "L1", new SMPoint(0, 15));
-    				averagingType.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				averagingType.Usage = TerminalUsage.Optional;
     				AddComponent(averagingType);
 
             var averagingTime = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-    				averagingTime.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				averagingTime.Usage = TerminalUsage.Optional;
     				AddComponent(averagingTime);
 
             // Uses all four left rows from y 5 to 35 before error in at y 45, so "L3" is taken
             // here, unlike in the other two nodes.
             var averagingControl = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.AveragingControl, "L3", new SMPoint(0, 35));
-    				averagingControl.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				averagingControl.Usage = TerminalUsage.Optional;
     				AddComponent(averagingControl);
 
             // Reset sits at "T0" on the top edge and data ready at "T2"; the identifiers follow
             // edge and position.
             var reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-    				reset.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				reset.Usage = TerminalUsage.Optional;
     				AddComponent(reset);
 
             var aCValue = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-    				aCValue.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				aCValue.Usage = TerminalUsage.Optional;
     				AddComponent(aCValue);
 
             var dCValue = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R1", new SMPoint(50, 15));
-    				dCValue.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				dCValue.Usage = TerminalUsage.Optional;
     				AddComponent(dCValue);
 
             var rMSValue = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R2", new SMPoint(50, 25));
-    				rMSValue.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				rMSValue.Usage = TerminalUsage.Optional;
     				AddComponent(rMSValue);
 
             var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-    				errorIn.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				errorIn.Usage = TerminalUsage.Optional;
     				AddComponent(errorIn);
 
             // A Boolean output on the top edge, at x 35.
             var dataReady = new NodeTerminal(Direction.Output, PFTypes.Boolean, "T2", new SMPoint(35, 0));
-    				dataReady.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				dataReady.Usage = TerminalUsage.Optional;
     				AddComponent(dataReady);
 
             var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-    				errorOut.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				errorOut.Usage = TerminalUsage.Optional;
     				AddComponent(errorOut);
 
     				// Runs after all eleven terminals are added.
-    				LayoutMethodCall(MethodCallSignatureChangeReason.DynamicVI);
+    				LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
     				/// <summary>

@@ -11,6 +11,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using DfirNode = NationalInstruments.Dfir.Node;
 using XmlParserFactoryMethodAttribute = NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethodAttribute;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -77,32 +79,32 @@ namespace NationalInstruments.Analysis.SourceModel
 			// The input is a plain 1D double array. The outputs are scalar doubles: AC, DC and RMS
 			// on rows 0 to 2.
 			var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5));
-			signalTerminal.Usage = TerminalUsage.RequiredOutput;
+			signalTerminal.Usage = TerminalUsage.Required;
 			AddComponent(signalTerminal);
 			
 			var aCValueTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5));
-			aCValueTerminal.Usage = TerminalUsage.RequiredOutput;
+			aCValueTerminal.Usage = TerminalUsage.Required;
 			AddComponent(aCValueTerminal);
 			
 			var dCValueTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15));
-			dCValueTerminal.Usage = TerminalUsage.RequiredOutput;
+			dCValueTerminal.Usage = TerminalUsage.Required;
 			AddComponent(dCValueTerminal);
 			
 			var rMSValueTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-			rMSValueTerminal.Usage = TerminalUsage.RequiredOutput;
+			rMSValueTerminal.Usage = TerminalUsage.Required;
 			AddComponent(rMSValueTerminal);
 			
 			// The error pair uses row 4 (y = 5 + 10 * 4 = 45), leaving row 3 empty.
 			var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-			errorInTerminal.Usage = TerminalUsage.RequiredOutput;
+			errorInTerminal.Usage = TerminalUsage.Required;
 			AddComponent(errorInTerminal);
 			
 			var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-			errorOutTerminal.Usage = TerminalUsage.RequiredOutput;
+			errorOutTerminal.Usage = TerminalUsage.Required;
 			AddComponent(errorOutTerminal);
 			
 			// Layout runs after all terminals are added.
-			LayoutMethodCall(MethodCallSignatureChangeReason.InitialLayoutOrParsingDone);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <summary>

@@ -13,7 +13,11 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 
-using NationalInstruments.Analysis.SourceModel.TerminalGroups;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -84,39 +88,39 @@ namespace NationalInstruments.Analysis.SourceModel
             	new SMPoint(0F, 5F));
             // Input is an array of waveforms, one per channel, and each output below is an array
             // holding one value per channel.
-            terminal_L0.Usage = TerminalUsage.RegularInput;
+            terminal_L0.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_L0);
 		
             var terminal_R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0",
             	new SMPoint(50F, 5F));
-            terminal_R0.Usage = TerminalUsage.RegularOutput;
+            terminal_R0.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_R0);
 		
             var terminal_R1 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1",
             	new SMPoint(50F, 15F));
-            terminal_R1.Usage = TerminalUsage.RegularOutput;
+            terminal_R1.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_R1);
 		
             var terminal_R2 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R2",
             	new SMPoint(50F, 25F));
-            terminal_R2.Usage = TerminalUsage.RegularOutput;
+            terminal_R2.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_R2);
 		
             // Marked as an output usage though its direction is input; the identifiers and
             // positions, not the usage, are what the aliases and saved terminals key on.
             var terminal_L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4",
             	new SMPoint(0F, 45F));
-            terminal_L4.Usage = TerminalUsage.RegularOutput;
+            terminal_L4.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_L4);
 		
             var terminal_R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4",
             	new SMPoint(50F, 45F));
-            terminal_R4.Usage = TerminalUsage.RegularOutput;
+            terminal_R4.Usage = TerminalUsage.Optional;
 		    base.AddComponent(terminal_R4);
 		
 			// Layout runs once, after every terminal exists, so the method-call signature covers
 			// the complete set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.AddedNode);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
         /// <summary>
         /// Add a parsed logical component to this connectable.

@@ -11,6 +11,10 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Compiler;
 using System.Collections.Generic;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -64,44 +68,44 @@ namespace NationalInstruments.Analysis.SourceModel
             // A scalar double is the only required input; sample length, reset and error in are
             // optional.
             var signal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-    				signal.Usage = TerminalUsage.LayoutMethodCallRequired;
+    				signal.Usage = TerminalUsage.Required;
     				AddComponent(signal);
 
             // "L1" must stay aligned with the "sample length" alias; the alias keys are the link
             // between terminal identifiers and parameter names.
             var sampleLength = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0, 15));
-    				sampleLength.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				sampleLength.Usage = TerminalUsage.Optional;
     				AddComponent(sampleLength);
 
             // Top-edge input at x 15, with "T0" matching its position.
             var reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-    				reset.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				reset.Usage = TerminalUsage.Optional;
     				AddComponent(reset);
 
             var aCValue = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5));
-    				aCValue.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				aCValue.Usage = TerminalUsage.Optional;
     				AddComponent(aCValue);
 
             var dCValue = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15));
-    				dCValue.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				dCValue.Usage = TerminalUsage.Optional;
     				AddComponent(dCValue);
 
             var rMSValue = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-    				rMSValue.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				rMSValue.Usage = TerminalUsage.Optional;
     				AddComponent(rMSValue);
 
             // Error terminals use "L4" and "R4" at y 45, which leaves the y 35 row free, as in the
             // other nodes.
             var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-    				errorIn.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				errorIn.Usage = TerminalUsage.Optional;
     				AddComponent(errorIn);
 
             var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-    				errorOut.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				errorOut.Usage = TerminalUsage.Optional;
     				AddComponent(errorOut);
 
     				// Laid out once, after all eight terminals exist.
-    				LayoutMethodCall(MethodCallSignatureChangeReason.DynamicVI);
+    				LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
     				/// <summary>

@@ -12,6 +12,8 @@ using NationalInstruments.SourceModel.Persistence;
 
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -114,7 +116,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage = TerminalUsage.Optional });
 
             // Runs after all terminals are added so that the layout includes every one.
-            LayoutMethodCall(MethodCallSignatureChangeReason.CreateDefault);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

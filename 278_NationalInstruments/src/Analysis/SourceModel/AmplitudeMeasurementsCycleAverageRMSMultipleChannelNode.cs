@@ -14,6 +14,11 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -81,46 +86,46 @@ namespace NationalInstruments.Analysis.SourceModel
             
             // Same codes and positions as the single channel node, but each data terminal carries
             // an array, one entry per waveform.
-            NationalInstruments.SourceModel.NodeTerminal signalLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.DoubleAnalogWaveformArray1D, "L0", new NationalInstruments.Core.SMPoint(0, 5));
+            NationalInstruments.SourceModel.NodeTerminal signalLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new NationalInstruments.Core.SMPoint(0, 5));
             signalLeftTerminal.Usage = TerminalUsage.Required;
             AddComponent(signalLeftTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal cycleNumberLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.Int32, "L2", new NationalInstruments.Core.SMPoint(0, 25));
+            NationalInstruments.SourceModel.NodeTerminal cycleNumberLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Int32, "L2", new NationalInstruments.Core.SMPoint(0, 25));
             // Attributed rather than Optional, unlike the same terminal on the single channel
             // node.
-            cycleNumberLeftTerminal.Usage = TerminalUsage.Attributed;
+            cycleNumberLeftTerminal.Usage = TerminalUsage.Optional;
             AddComponent(cycleNumberLeftTerminal);
              
-            NationalInstruments.SourceModel.NodeTerminal referenceLevelsSettingsLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ReferenceLevelsSettings, "L3", new NationalInstruments.Core.SMPoint(0, 35));
+            NationalInstruments.SourceModel.NodeTerminal referenceLevelsSettingsLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ReferenceLevelsSettings, "L3", new NationalInstruments.Core.SMPoint(0, 35));
             referenceLevelsSettingsLeftTerminal.Usage = TerminalUsage.Optional;
             AddComponent(referenceLevelsSettingsLeftTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal cycleAverageRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, PFTypes.DoubleArray1D, "R0", new NationalInstruments.Core.SMPoint(50, 5));
+            NationalInstruments.SourceModel.NodeTerminal cycleAverageRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new NationalInstruments.Core.SMPoint(50, 5));
             cycleAverageRightTerminal.Usage = TerminalUsage.Optional;
             AddComponent(cycleAverageRightTerminal);
              
-            NationalInstruments.SourceModel.NodeTerminal cycleRMSRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, PFTypes.DoubleArray1D, "R1", new NationalInstruments.Core.SMPoint(50, 15));
+            NationalInstruments.SourceModel.NodeTerminal cycleRMSRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new NationalInstruments.Core.SMPoint(50, 15));
             cycleRMSRightTerminal.Usage = TerminalUsage.Optional;
             AddComponent(cycleRMSRightTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal stateLevelsSettingsBottomTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, TypedefsForAnalysisNodes.StateLevelsSettings, "B1", new NationalInstruments.Core.SMPoint(25, 50));
+            NationalInstruments.SourceModel.NodeTerminal stateLevelsSettingsBottomTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.StateLevelsSettings, "B1", new NationalInstruments.Core.SMPoint(25, 50));
             stateLevelsSettingsBottomTerminal.Usage = TerminalUsage.Optional;
             AddComponent(stateLevelsSettingsBottomTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal errorInLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45));
+            NationalInstruments.SourceModel.NodeTerminal errorInLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45));
             errorInLeftTerminal.Usage = TerminalUsage.Optional;
             AddComponent(errorInLeftTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal errorOutRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45));
+            NationalInstruments.SourceModel.NodeTerminal errorOutRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45));
             errorOutRightTerminal.Usage = TerminalUsage.Optional;
             AddComponent(errorOutRightTerminal);
              
-            NationalInstruments.SourceModel.NodeTerminal measurementInfoBottomTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, TypedefsForAnalysisNodes.ArrayOfAmplitudeMeasurementInfo, "B2", new NationalInstruments.Core.SMPoint(35, 50));
+            NationalInstruments.SourceModel.NodeTerminal measurementInfoBottomTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfAmplitudeMeasurementInfo, "B2", new NationalInstruments.Core.SMPoint(35, 50));
             measurementInfoBottomTerminal.Usage = TerminalUsage.Optional;
             AddComponent(measurementInfoBottomTerminal);
              
             // Runs only after every terminal is added, so the layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Arbitrary);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

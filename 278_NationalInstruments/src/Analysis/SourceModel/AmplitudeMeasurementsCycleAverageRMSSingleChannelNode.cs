@@ -14,6 +14,11 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -102,44 +107,44 @@ namespace NationalInstruments.Analysis.SourceModel
             // stored in files and in the alias table, so renaming one breaks loading and alias
             // lookup. Points are offsets on a block about 50 units square: x 0 is the left edge,
             // 50 the right, y 50 the bottom.
-            NationalInstruments.SourceModel.NodeTerminal signalLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.DoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0, 5));
+            NationalInstruments.SourceModel.NodeTerminal signalLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0, 5));
             signalLeftTerminal.Usage = TerminalUsage.Required;
             AddComponent(signalLeftTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal cycleNumberLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.Int32, "L2", new NationalInstruments.Core.SMPoint(0, 25));
+            NationalInstruments.SourceModel.NodeTerminal cycleNumberLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Int32, "L2", new NationalInstruments.Core.SMPoint(0, 25));
             cycleNumberLeftTerminal.Usage = TerminalUsage.Optional;
             AddComponent(cycleNumberLeftTerminal);
              
-            NationalInstruments.SourceModel.NodeTerminal referenceLevelsSettingsLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ReferenceLevelsSettings, "L3", new NationalInstruments.Core.SMPoint(0, 35));
+            NationalInstruments.SourceModel.NodeTerminal referenceLevelsSettingsLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ReferenceLevelsSettings, "L3", new NationalInstruments.Core.SMPoint(0, 35));
             referenceLevelsSettingsLeftTerminal.Usage = TerminalUsage.Optional;
             AddComponent(referenceLevelsSettingsLeftTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal cycleAverageRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, PFTypes.Double, "R0", new NationalInstruments.Core.SMPoint(50, 5));
+            NationalInstruments.SourceModel.NodeTerminal cycleAverageRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.Double, "R0", new NationalInstruments.Core.SMPoint(50, 5));
             cycleAverageRightTerminal.Usage = TerminalUsage.Optional;
             AddComponent(cycleAverageRightTerminal);
              
-            NationalInstruments.SourceModel.NodeTerminal cycleRMSRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, PFTypes.Double, "R1", new NationalInstruments.Core.SMPoint(50, 15));
+            NationalInstruments.SourceModel.NodeTerminal cycleRMSRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.Double, "R1", new NationalInstruments.Core.SMPoint(50, 15));
             cycleRMSRightTerminal.Usage = TerminalUsage.Optional;
             AddComponent(cycleRMSRightTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal stateLevelsSettingsBottomTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, TypedefsForAnalysisNodes.StateLevelsSettings, "B1", new NationalInstruments.Core.SMPoint(25, 50));
+            NationalInstruments.SourceModel.NodeTerminal stateLevelsSettingsBottomTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.StateLevelsSettings, "B1", new NationalInstruments.Core.SMPoint(25, 50));
             stateLevelsSettingsBottomTerminal.Usage = TerminalUsage.Optional;
             AddComponent(stateLevelsSettingsBottomTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal errorInLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45));
+            NationalInstruments.SourceModel.NodeTerminal errorInLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45));
             errorInLeftTerminal.Usage = TerminalUsage.Optional;
             AddComponent(errorInLeftTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal errorOutRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45));
+            NationalInstruments.SourceModel.NodeTerminal errorOutRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45));
             errorOutRightTerminal.Usage = TerminalUsage.Optional;
             AddComponent(errorOutRightTerminal);
              
-            NationalInstruments.SourceModel.NodeTerminal measurementInfoBottomTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, TypedefsForAnalysisNodes.AmplitudeMeasurementInfo, "B2", new NationalInstruments.Core.SMPoint(35, 50));
+            NationalInstruments.SourceModel.NodeTerminal measurementInfoBottomTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.AmplitudeMeasurementInfo, "B2", new NationalInstruments.Core.SMPoint(35, 50));
             measurementInfoBottomTerminal.Usage = TerminalUsage.Optional;
             AddComponent(measurementInfoBottomTerminal);
              
             // Runs only after every terminal is added, so the layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Arbitrary);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

@@ -10,6 +10,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using DfirNode = NationalInstruments.Dfir.Node;
 using XmlParserFactoryMethodAttribute = NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethodAttribute;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -81,28 +83,28 @@ namespace NationalInstruments.Analysis.SourceModel
 			AddComponent(signalTerminal);
 			
 			var maximumPeakTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-			maximumPeakTerminal.Usage = TerminalUsage.RequiredOutput;
+			maximumPeakTerminal.Usage = TerminalUsage.Required;
 			AddComponent(maximumPeakTerminal);
 			
 			var minimumPeakTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50, 15));
-			minimumPeakTerminal.Usage = TerminalUsage.RequiredOutput;
+			minimumPeakTerminal.Usage = TerminalUsage.Required;
 			AddComponent(minimumPeakTerminal);
 			
 			var peakToPeakTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R2", new SMPoint(50, 25));
-			peakToPeakTerminal.Usage = TerminalUsage.RequiredOutput;
+			peakToPeakTerminal.Usage = TerminalUsage.Required;
 			AddComponent(peakToPeakTerminal);
 			
 			// The error pair uses row 4 (y = 5 + 10 * 4 = 45), leaving row 3 empty.
 			var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-			errorInTerminal.Usage = TerminalUsage.RequiredOutput;
+			errorInTerminal.Usage = TerminalUsage.Required;
 			AddComponent(errorInTerminal);
 			
 			var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-			errorOutTerminal.Usage = TerminalUsage.RequiredOutput;
+			errorOutTerminal.Usage = TerminalUsage.Required;
 			AddComponent(errorOutTerminal);
 			
 			// Layout runs after all terminals are added.
-			LayoutMethodCall(MethodCallSignatureChangeReason.InitialLayoutOrParsingDone);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <summary>

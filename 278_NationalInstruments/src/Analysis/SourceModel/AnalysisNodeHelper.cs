@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.PropertyPages;
 
 namespace NationalInstruments.Analysis.SourceModel
 {

@@ -14,6 +14,10 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using System.ComponentModel.Composition;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -35,7 +39,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.SourceModel.Namespaces.LVVIXmlNamespace);
+                return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -53,7 +57,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Load path: the parser calls this for saved elements; Init builds the default terminals
         /// before the parsed ones arrive.
         /// </summary>
-        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.SourceModel.Namespaces.LVVIXmlNamespace)]
+        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BesselBandpassFilterCDBArrayNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
         {
             var node = new BesselBandpassFilterCDBArrayNode();
@@ -71,7 +75,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // Only the signal input is Common; its complex type has to stay the same as the R0
             // output type.
             var __sl0_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, LocalizationHelpers.NotLocalized("L0"), new NationalInstruments.Core.SMPoint((float)0.0, (float)5));
-            __sl0_terminal.Usage = TerminalUsage.Common;
+            __sl0_terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(__sl0_terminal);
             var __sl1_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L1"), new NationalInstruments.Core.SMPoint((float)0.0, (float)15));
             __sl1_terminal.Usage = TerminalUsage.Optional;
@@ -101,7 +105,7 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(__sl4_terminal1);
 
             // Layout runs after all terminals exist, so it sees the full set.
-            this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.RootLoopCreated);
+            this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ namespace NationalInstruments.Analysis.SourceModel
    using Microsoft.Win32;
    using NationalInstruments;
    using NationalInstruments.Analysis;
-   using NationalInstruments.Analysis.Compilation;
    using NationalInstruments.Compiler;
    using NationalInstruments.Core;
    using NationalInstruments.DataTypes;
@@ -17,12 +16,15 @@ namespace NationalInstruments.Analysis.SourceModel
    using NationalInstruments.Restricted;
    using NationalInstruments.Restricted.Analysis;
    using NationalInstruments.Restricted.Analysis.SourceModel;
-   using NationalInstruments.Restricted.Analysis.SourceModel.Helpers;
    using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
    using NationalInstruments.SourceModel;
    using NationalInstruments.SourceModel.Envoys;
    using NationalInstruments.SourceModel.Persistence;
    using NationalInstruments.VI.SourceModel;
+   using Direction = NationalInstruments.SourceModel.Direction;
+   using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+   using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+   using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
    /// <summary>
    /// Represents an instance of the Bessel Bandpass Filter (Scalar CDB).gvi method in the block diagram.
@@ -86,25 +88,25 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(inTerminal0);
             var inTerminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L1"))
             {
-               Usage = TerminalUsage.Default,
+               Usage = TerminalUsage.Optional,
                Location = new SMPoint(0, 15),
             };
             this.AddComponent(inTerminal1);
             var inTerminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L2"))
             {
-               Usage = TerminalUsage.Default,
+               Usage = TerminalUsage.Optional,
                Location = new SMPoint(0, 25),
             };
             this.AddComponent(inTerminal2);
             var inTerminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, LocalizationHelpers.NotLocalized("L3"))
             {
-               Usage = TerminalUsage.Default,
+               Usage = TerminalUsage.Optional,
                Location = new SMPoint(0, 35),
             };
             this.AddComponent(inTerminal3);
             var inTerminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("L4"))
             {
-               Usage = TerminalUsage.Default,
+               Usage = TerminalUsage.Optional,
                Location = new SMPoint(0, 45),
             };
             this.AddComponent(inTerminal4);
@@ -112,7 +114,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // to 45 for the other inputs.
             var inTerminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, LocalizationHelpers.NotLocalized("T0"))
             {
-               Usage = TerminalUsage.Default,
+               Usage = TerminalUsage.Optional,
                Location = new SMPoint(15, 0),
             };
             this.AddComponent(inTerminal5);
@@ -125,13 +127,13 @@ namespace NationalInstruments.Analysis.SourceModel
             // value it is given.
             var outTerminal0 = new NodeTerminal(Direction.Output, PFTypes.ComplexDouble, LocalizationHelpers.NotLocalized("R0"))
             {
-               Usage = TerminalUsage.Default,
+               Usage = TerminalUsage.Optional,
                Location = new SMPoint(50, 5),
             };
             this.AddComponent(outTerminal0);
             var outTerminal1 = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("R4"))
             {
-               Usage = TerminalUsage.Default,
+               Usage = TerminalUsage.Optional,
                Location = new SMPoint(50, 45),
             };
             this.AddComponent(outTerminal1);
@@ -144,7 +146,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // the visible input column.
             var hiddenTerminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B0"))
             {
-               Usage = TerminalUsage.Default,
+               Usage = TerminalUsage.Optional,
                Location = new SMPoint(15, 50),
             };
             this.AddComponent(hiddenTerminal0);

@@ -13,6 +13,9 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 
 using NI = NationalInstruments;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -78,31 +81,31 @@ namespace NationalInstruments.Analysis.SourceModel
 			// order, reset, sampling frequency and error terminals are the same as in the other
 			// variants.
 			var l0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble, "L0", new SMPoint(0, 5));
-			l0.Usage = TerminalUsage.UpdateRequired;
+			l0.Usage = TerminalUsage.Required;
 			this.AddComponent(l0);
 			var l1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-			l1.Usage = TerminalUsage.Default;
+			l1.Usage = TerminalUsage.Optional;
 			this.AddComponent(l1);
 			var l2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-			l2.Usage = TerminalUsage.Default;
+			l2.Usage = TerminalUsage.Optional;
 			this.AddComponent(l2);
 			var l3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-			l3.Usage = TerminalUsage.Default;
+			l3.Usage = TerminalUsage.Optional;
 			this.AddComponent(l3);
 			var l4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-			l4.Usage = TerminalUsage.Default;
+			l4.Usage = TerminalUsage.Optional;
 			this.AddComponent(l4);
 			var t0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-			t0.Usage = TerminalUsage.Default;
+			t0.Usage = TerminalUsage.Optional;
 			this.AddComponent(t0);
 			var r0 = new NodeTerminal(Direction.Output, PFTypes.ComplexDouble, "R0", new SMPoint(50, 5));
-			r0.Usage = TerminalUsage.Default;
+			r0.Usage = TerminalUsage.Optional;
 			this.AddComponent(r0);
 			var r4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-			r4.Usage = TerminalUsage.Default;
+			r4.Usage = TerminalUsage.Optional;
 			this.AddComponent(r4);
 			var b0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-			b0.Usage = TerminalUsage.Default;
+			b0.Usage = TerminalUsage.Optional;
 			this.AddComponent(b0);
 		
 		

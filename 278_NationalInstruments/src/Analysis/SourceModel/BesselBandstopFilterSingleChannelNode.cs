@@ -12,6 +12,9 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -105,7 +108,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // The element name and namespace here must stay equal to those given to the
             // XmlParserFactoryMethod attribute on Create, or saved files will not reload into this
             // class.
-            get { return XName.Get(ElementName, NationalInstruments.SourceModel.Persistence.XmlNamespace.LabVIEW); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -113,7 +116,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"> Element initialization data. </param>
         /// <returns>This element represented as XML.</returns>
-        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(BesselBandstopFilterSingleChannelNode.ElementName, NationalInstruments.SourceModel.Persistence.XmlNamespace.LabVIEW)]
+        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(BesselBandstopFilterSingleChannelNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BesselBandstopFilterSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The public constructor only sets Target; the terminals exist only after Init runs,
@@ -173,7 +176,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(R4);
 
             // Runs after every terminal is added, so the layout sees the full set of eight.
-            LayoutMethodCall(MethodCallSignatureChangeReason.CallTargetChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ namespace NationalInstruments.Analysis.SourceModel
     using global::System.ComponentModel.Composition;
     using global::System.Linq;
     using global::System.Xml.Linq;
-    using NationalInstruments.Analysis.SourceModel.Properties;
     using NationalInstruments.Compiler;
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
@@ -13,6 +12,9 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Restricted.Analysis.SourceModel;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
     /// <summary>
     /// Provides an element that represents Bessel Highpass Filter.Provide an element that represents Bessel Highpass Filter.
@@ -50,7 +52,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // Must match the name in the XmlParserFactoryMethod attribute, or saved elements of
             // this kind will not load into this class.
-            get { return XName.Get(BesselHighpassFilter2DDBLArrayNode.ElementName, NIVIXml.XmlNamespace); }
+            get { return XName.Get(BesselHighpassFilter2DDBLArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -58,7 +60,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create information.</param>
         /// <returns>Instruction element.</returns>
-        [XmlParserFactoryMethod(BesselHighpassFilter2DDBLArrayNode.ElementName, NIVIXml.XmlNamespace)]
+        [XmlParserFactoryMethod(BesselHighpassFilter2DDBLArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BesselHighpassFilter2DDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             // This is the parser's entry point. Init runs immediately so the default terminals
@@ -82,31 +84,31 @@ namespace NationalInstruments.Analysis.SourceModel
             L0.Usage = TerminalUsage.Optional;
             AddComponent(L0);
             NodeTerminal L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-            L1.Usage = TerminalUsage.Regular;
+            L1.Usage = TerminalUsage.Optional;
             AddComponent(L1);
             NodeTerminal L3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-            L3.Usage = TerminalUsage.Regular;
+            L3.Usage = TerminalUsage.Optional;
             AddComponent(L3);
             NodeTerminal T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            T0.Usage = TerminalUsage.Regular;
+            T0.Usage = TerminalUsage.Optional;
             AddComponent(T0);
             NodeTerminal R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50, 5));
-            R0.Usage = TerminalUsage.Regular;
+            R0.Usage = TerminalUsage.Optional;
             AddComponent(R0);
             NodeTerminal B0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-            B0.Usage = TerminalUsage.Regular;
+            B0.Usage = TerminalUsage.Optional;
             AddComponent(B0);
             // The error terminals are added after the others here, unlike the complex-value node.
             // Matching is by identifier, not by the order they are added.
             NodeTerminal L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            L4.Usage = TerminalUsage.Regular;
+            L4.Usage = TerminalUsage.Optional;
             AddComponent(L4);
             NodeTerminal R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            R4.Usage = TerminalUsage.Regular;
+            R4.Usage = TerminalUsage.Optional;
             AddComponent(R4);
             // Called only after all terminals have been added, so the layout covers every
             // terminal.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Unknown);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.Restricted.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -16,6 +15,9 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using Direction = NationalInstruments.SourceModel.Direction;
 using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.SourceModel.Terminal;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -88,48 +90,48 @@ namespace NationalInstruments.Analysis.SourceModel
 			// from the real-array and scalar ones.
 			NodeTerminal component = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0f, 5f))
 			{
-				Usage = TerminalUsage.PolymorphicSelector
+				Usage = TerminalUsage.Required
 			};
 			AddComponent(component);
 			NodeTerminal component2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f))
 			{
-				Usage = TerminalUsage.PolymorphicInput
+				Usage = TerminalUsage.Optional
 			};
 			AddComponent(component2);
 			NodeTerminal component3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f))
 			{
-				Usage = TerminalUsage.PolymorphicInput
+				Usage = TerminalUsage.Optional
 			};
 			AddComponent(component3);
 			NodeTerminal component4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f))
 			{
-				Usage = TerminalUsage.PolymorphicInput
+				Usage = TerminalUsage.Optional
 			};
 			AddComponent(component4);
 			// The output type mirrors the complex selector type so the filtered signal stays
 			// complex.
 			NodeTerminal component5 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint(50f, 5f))
 			{
-				Usage = TerminalUsage.PolymorphicInput
+				Usage = TerminalUsage.Optional
 			};
 			AddComponent(component5);
 			NodeTerminal component6 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f))
 			{
-				Usage = TerminalUsage.PolymorphicInput
+				Usage = TerminalUsage.Optional
 			};
 			AddComponent(component6);
 			NodeTerminal component7 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f))
 			{
-				Usage = TerminalUsage.PolymorphicInput
+				Usage = TerminalUsage.Optional
 			};
 			AddComponent(component7);
 			NodeTerminal component8 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f))
 			{
-				Usage = TerminalUsage.PolymorphicInput
+				Usage = TerminalUsage.Optional
 			};
 			AddComponent(component8);
 			// The layout is computed once every terminal has been added.
-			LayoutMethodCall(MethodCallSignatureChangeReason.MethodCallCreation);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

@@ -4,7 +4,6 @@ namespace NationalInstruments.Analysis.SourceModel
     using global::System.ComponentModel.Composition;
     using global::System.Linq;
     using global::System.Xml.Linq;
-    using NationalInstruments.Analysis.SourceModel.Properties;
     using NationalInstruments.Compiler;
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
@@ -13,6 +12,9 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Restricted.Analysis.SourceModel;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
     /// <summary>
     /// Provides an element that represents Bessel Highpass Filter.Provide an element that represents Bessel Highpass Filter.
@@ -51,7 +53,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // Must match the name in the XmlParserFactoryMethod attribute on Create. Otherwise
             // saved elements of this kind will not be routed back to this class when loading.
-            get { return XName.Get(BesselHighpassFilterCDBNode.ElementName, NIVIXml.XmlNamespace); }
+            get { return XName.Get(BesselHighpassFilterCDBNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -59,7 +61,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create information.</param>
         /// <returns>Instruction element.</returns>
-        [XmlParserFactoryMethod(BesselHighpassFilterCDBNode.ElementName, NIVIXml.XmlNamespace)]
+        [XmlParserFactoryMethod(BesselHighpassFilterCDBNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BesselHighpassFilterCDBNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The parser enters through this factory, not the constructor. Init must run right
@@ -84,33 +86,33 @@ namespace NationalInstruments.Analysis.SourceModel
             L0.Usage = TerminalUsage.Optional;
             AddComponent(L0);
             NodeTerminal L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-            L1.Usage = TerminalUsage.Regular;
+            L1.Usage = TerminalUsage.Optional;
             AddComponent(L1);
             NodeTerminal L3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-            L3.Usage = TerminalUsage.Regular;
+            L3.Usage = TerminalUsage.Optional;
             AddComponent(L3);
             // The error terminals sit at the same height on both sides (y 45), so error in and
             // error out line up across the node.
             NodeTerminal L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            L4.Usage = TerminalUsage.Regular;
+            L4.Usage = TerminalUsage.Optional;
             AddComponent(L4);
             NodeTerminal T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            T0.Usage = TerminalUsage.Regular;
+            T0.Usage = TerminalUsage.Optional;
             AddComponent(T0);
             NodeTerminal R0 = new NodeTerminal(Direction.Output, PFTypes.ComplexDouble, "R0", new SMPoint(50, 5));
-            R0.Usage = TerminalUsage.Regular;
+            R0.Usage = TerminalUsage.Optional;
             AddComponent(R0);
             NodeTerminal R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            R4.Usage = TerminalUsage.Regular;
+            R4.Usage = TerminalUsage.Optional;
             AddComponent(R4);
             // The sampling frequency input sits on the bottom edge (y 50), and reset sits on the
             // top edge (y 0).
             NodeTerminal B0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-            B0.Usage = TerminalUsage.Regular;
+            B0.Usage = TerminalUsage.Optional;
             AddComponent(B0);
             // Called last, after every terminal has been added, so the layout sees the full
             // terminal set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Unknown);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -8,12 +8,15 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.PopupDescription;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using VariantValue = NationalInstruments.VariantValue;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -45,7 +48,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// The parser finds this factory by element name and namespace, so this literal must stay
         /// equal to ElementName.
         /// </summary>
-        [XmlParserFactoryMethod("BesselLowpassFilter2DDBLArray", XmlSchemaDefinitions.VILabViewNamespace)]
+        [XmlParserFactoryMethod("BesselLowpassFilter2DDBLArray", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BesselLowpassFilter2DDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new BesselLowpassFilter2DDBLArrayNode();
@@ -61,9 +64,9 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             base.Init(elementCreateInfo);
 
-            // Only the signal terminal is marked Input; every other terminal, both outputs
+            // Only the signal terminal is marked Optional; every other terminal, both outputs
             // included, is Optional.
-            var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Input };
+            var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
             this.AddComponent(L0);
             // Terminal identifiers are short position codes (L = left, T = top, R = right, B =
             // bottom); readable names come from GetTerminalAliases, which must use the same keys.

@@ -13,6 +13,10 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -77,36 +81,36 @@ namespace NationalInstruments.Analysis.SourceModel
             // alias lookup.
             var terminal0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, @"L0", new SMPoint(0, 5));
             // Only the signal input uses HorizontalWire; every other terminal here is Adapted.
-            terminal0.Usage = TerminalUsage.HorizontalWire;
+            terminal0.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal0);
             var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15));
-            terminal1.Usage = TerminalUsage.Adapted;
+            terminal1.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal1);
             var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0, 35));
-            terminal2.Usage = TerminalUsage.Adapted;
+            terminal2.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal2);
             // The reset input sits on the top edge at x = 15, and the sampling frequency input on
             // the bottom edge at x = 15, y = 50; the remaining inputs are on the left edge at x =
             // 0.
             var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15, 0));
-            terminal5.Usage = TerminalUsage.Adapted;
+            terminal5.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal5);
             // The output sits on the right edge at x = 50, at the same height (y = 5) as the
             // signal input it is derived from.
             var terminal3 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, @"R0", new SMPoint(50, 5));
-            terminal3.Usage = TerminalUsage.Adapted;
+            terminal3.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal3);
             var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint(15, 50));
-            terminal4.Usage = TerminalUsage.Adapted;
+            terminal4.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal4);
             var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45));
-            terminal6.Usage = TerminalUsage.Adapted;
+            terminal6.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal6);
             var terminal7 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45));
-            terminal7.Usage = TerminalUsage.Adapted;
+            terminal7.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal7);
             // Runs after every terminal is added, so the layout sees the complete set of eight.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.ConfigurationData);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Init has already added default terminals when loading begins, so a saved terminal would

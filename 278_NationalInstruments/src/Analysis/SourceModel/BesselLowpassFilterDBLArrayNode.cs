@@ -10,6 +10,8 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -66,7 +68,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.AddComponent(element);
 			NodeTerminal element2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element2);
 			// The identifier is L3 and not L2 because this filter has a single cutoff input.
@@ -74,38 +76,38 @@ namespace NationalInstruments.Analysis.SourceModel
 			// than renumbered.
 			NodeTerminal element3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element3);
 			NodeTerminal element4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element4);
 			NodeTerminal element5 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50f, 5f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element5);
 			// Sampling frequency sits on the bottom edge at x = 15, as B0, directly below the
 			// reset terminal at the top (T0, x = 15).
 			NodeTerminal element6 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element6);
 			NodeTerminal element7 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element7);
 			NodeTerminal element8 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element8);
 			// Called last, so that all eight terminals are included in the layout.
-			base.LayoutMethodCall(MethodCallSignatureChangeReason.MethodTemplateChange);
+			base.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		protected override void AddParsedComponent(Element component)

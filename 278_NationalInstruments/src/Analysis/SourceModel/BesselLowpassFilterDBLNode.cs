@@ -13,6 +13,10 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -74,37 +78,37 @@ namespace NationalInstruments.Analysis.SourceModel
             // The terminal identifiers are the keys used both for the load merge and for
             // GetTerminalAliases, so they must stay the same in all three places.
             var terminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L0", new SMPoint(0, 5));
-            // The scalar signal input is the only terminal marked HorizontalWire.
-            terminal0.Usage = TerminalUsage.HorizontalWire;
+            // The scalar signal input is the only terminal marked Optional.
+            terminal0.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal0);
             var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15));
-            terminal1.Usage = TerminalUsage.Adapted;
+            terminal1.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal1);
             var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0, 35));
-            terminal2.Usage = TerminalUsage.Adapted;
+            terminal2.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal2);
             var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45));
-            terminal4.Usage = TerminalUsage.Adapted;
+            terminal4.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal4);
             // The reset input sits on the top edge at x = 15; sampling frequency is on the bottom
             // edge at x = 15, y = 50.
             var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15, 0));
-            terminal5.Usage = TerminalUsage.Adapted;
+            terminal5.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal5);
             var terminal3 = new NodeTerminal(Direction.Output, PFTypes.Double, @"R0", new SMPoint(50, 5));
-            terminal3.Usage = TerminalUsage.Adapted;
+            terminal3.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal3);
             var terminal7 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45));
-            terminal7.Usage = TerminalUsage.Adapted;
+            terminal7.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal7);
             // This terminal is added last here but third-to-last in the array variant. Neither the
             // parse merge nor the alias lookup depends on that order, because both match terminals
             // by identifier.
             var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint(15, 50));
-            terminal6.Usage = TerminalUsage.Adapted;
+            terminal6.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal6);
             // Lays out the method call only after all eight terminals exist.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.ConfigurationData);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Replaces the default terminal that Init created with the saved terminal of the same

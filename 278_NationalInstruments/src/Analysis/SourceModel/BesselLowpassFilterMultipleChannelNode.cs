@@ -8,12 +8,15 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.PopupDescription;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using VariantValue = NationalInstruments.VariantValue;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -45,7 +48,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// The parser finds this factory by element name and namespace, so this literal must stay
         /// equal to ElementName.
         /// </summary>
-        [XmlParserFactoryMethod("BesselLowpassFilterMultipleChannel", XmlSchemaDefinitions.VILabViewNamespace)]
+        [XmlParserFactoryMethod("BesselLowpassFilterMultipleChannel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BesselLowpassFilterMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new BesselLowpassFilterMultipleChannelNode();
@@ -61,7 +64,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // The input and output are both one-dimensional waveform arrays, one waveform per
             // channel; timing comes from each waveform, so there is no B0 terminal.
-            var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Input };
+            var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
             this.AddComponent(L0);
             var L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Optional };
             this.AddComponent(L1);

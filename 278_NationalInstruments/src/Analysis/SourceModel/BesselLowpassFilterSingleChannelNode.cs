@@ -8,12 +8,15 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.PopupDescription;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using VariantValue = NationalInstruments.VariantValue;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -57,7 +60,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// The parser finds this factory by element name and namespace, so this literal must stay
         /// equal to ElementName.
         /// </summary>
-        [XmlParserFactoryMethod("BesselLowpassFilterSingleChannel", XmlSchemaDefinitions.VILabViewNamespace)]
+        [XmlParserFactoryMethod("BesselLowpassFilterSingleChannel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BesselLowpassFilterSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new BesselLowpassFilterSingleChannelNode();
@@ -72,8 +75,8 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // The waveform type carries its own timing, so this variant has no sampling frequency
-            // terminal (B0); only the signal terminal is marked Input.
-            var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Input };
+            // terminal (B0); only the signal terminal is marked Optional.
+            var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
             this.AddComponent(L0);
             // The gap between L1 and L3 at y 15 and 35 leaves no L2 terminal; identifiers must
             // stay as they are, because saved diagrams match terminals by them.

@@ -9,13 +9,16 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW;
-using NationalInstruments.Restricted.LabVIEW.MocCommon.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dfir.Optimizer;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Operations;
 using PFTypes = NationalInstruments.DataTypes.PFTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 #pragma warning disable 1591
 #pragma warning disable 0108
@@ -90,7 +93,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             base.Init(elementCreateInfo);
             NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0.0000F, 5.0000F));
-            terminal.Usage = TerminalUsage.Default;
+            terminal.Usage = TerminalUsage.Optional;
             base.AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0000F, 15.0000F));
             terminal.Usage = TerminalUsage.Optional;
@@ -120,7 +123,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.AddComponent(terminal);
             // Layout runs once after the last terminal, so the node's shape reflects the full
             // terminal list.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AddedTerminal);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         // MethodName: AddParsedComponent

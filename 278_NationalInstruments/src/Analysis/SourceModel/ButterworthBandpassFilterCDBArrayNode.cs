@@ -10,6 +10,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -70,7 +74,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			// AddParsedComponent matches saved terminals by; renaming one breaks both. L1 and L2
 			// carry the low and high cutoff.
 			var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0.0f, 5.0f));
-			terminalL0.Usage = TerminalUsage.ExpectedVisible;
+			terminalL0.Usage = TerminalUsage.Required;
 			AddComponent(terminalL0);
 			var terminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
 			terminalL1.Usage = TerminalUsage.Required;

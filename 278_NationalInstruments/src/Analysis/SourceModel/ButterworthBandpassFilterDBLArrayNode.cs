@@ -9,13 +9,16 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW;
-using NationalInstruments.Restricted.LabVIEW.MocCommon.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dfir.Optimizer;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Operations;
 using PFTypes = NationalInstruments.DataTypes.PFTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 #pragma warning disable 1591
 #pragma warning disable 0108
@@ -99,7 +102,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // step by 10 from 5 to 45, so L0 through L4 sit on one column and R0 and R4 line up
             // with L0 and L4.
             NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0.0000F, 5.0000F));
-            terminal.Usage = TerminalUsage.Default;
+            terminal.Usage = TerminalUsage.Optional;
             base.AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0000F, 15.0000F));
             terminal.Usage = TerminalUsage.Optional;
@@ -130,7 +133,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.AddComponent(terminal);
             // Call this after all terminals are added, so the layout sees the whole signature at
             // once.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AddedTerminal);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         // MethodName: AddParsedComponent

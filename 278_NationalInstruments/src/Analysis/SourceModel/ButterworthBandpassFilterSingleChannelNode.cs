@@ -9,13 +9,16 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW;
-using NationalInstruments.Restricted.LabVIEW.MocCommon.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dfir.Optimizer;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Operations;
 using PFTypes = NationalInstruments.DataTypes.PFTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 #pragma warning disable 1591
 #pragma warning disable 0108
@@ -102,7 +105,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             base.Init(elementCreateInfo);
             NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0.0000F, 5.0000F));
-            terminal.Usage = TerminalUsage.Default;
+            terminal.Usage = TerminalUsage.Optional;
             base.AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0000F, 15.0000F));
             terminal.Usage = TerminalUsage.Optional;
@@ -126,7 +129,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminal.Usage = TerminalUsage.Optional;
             base.AddComponent(terminal);
             // Run layout only after every terminal is added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AddedTerminal);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         // MethodName: AddParsedComponent

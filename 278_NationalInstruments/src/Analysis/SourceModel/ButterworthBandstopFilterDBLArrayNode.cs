@@ -3,18 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.Analysis.Compilation;
-using NationalInstruments.Compiler.BuilderOracle;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Analysis.DataFlow.Plugin;
-using NationalInstruments.Compiler.Analysis.Dependency.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {    
@@ -46,14 +47,14 @@ namespace NationalInstruments.Analysis.SourceModel
         ///<inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Namespaces.LabVIEWXmlNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
         
         /// <summary>
         /// Registers Create as the factory the XML parser calls for elements with this name and
         /// namespace.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, Namespaces.LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         /// <summary>
         /// Create a new instance of the <see cref="ButterworthBandstopFilterDBLArrayNode"/> class from xml.
         /// </summary>

@@ -22,6 +22,11 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using Node = NationalInstruments.Dfir.Node;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
     // Replace future simple, back-compat instantiations with strongly typed code.
 #pragma warning disable 612, 618
@@ -41,10 +46,10 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // It must pair with the VI namespace used on the XmlParserFactoryMethod attribute, or
             // saved elements will not map back to this type.
-            get { return XName.Get(ElementName, LabVIEWNamespaces.VINamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
         
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ButterworthBandstopFilterDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The parameterless constructor only sets Target; Init is what adds the terminals, so
@@ -72,52 +77,52 @@ namespace NationalInstruments.Analysis.SourceModel
                 // when parsing, so each must stay unique and unchanged. Left inputs sit at x 0 and
                 // y 5 to 45 in steps of 10; right outputs at x 50; T0 on top and B0 at the bottom.
                 var io = new NodeTerminal(Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0F, 5F));
-                io.Usage = TerminalUsage.MajorInputParameter;
+                io.Usage = TerminalUsage.Required;
                 AddComponent(io);
             }
             {
                 var io = new NodeTerminal(Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0F, 15F));
-                io.Usage = TerminalUsage.MinorInputParameter;
+                io.Usage = TerminalUsage.Optional;
                 AddComponent(io);
             }
             {
                 var io = new NodeTerminal(Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0F, 25F));
-                io.Usage = TerminalUsage.MinorInputParameter;
+                io.Usage = TerminalUsage.Optional;
                 AddComponent(io);
             }
             {
                 var io = new NodeTerminal(Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Int32, "L3", new SMPoint(0F, 35F));
-                io.Usage = TerminalUsage.MinorInputParameter;
+                io.Usage = TerminalUsage.Optional;
                 AddComponent(io);
             }
             {
                 // The error input is at y 45, level with the error output R4.
                 var io = new NodeTerminal(Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0F, 45F));
-                io.Usage = TerminalUsage.MinorInputParameter;
+                io.Usage = TerminalUsage.Optional;
                 AddComponent(io);
             }
             {
                 var io = new NodeTerminal(Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new SMPoint(15F, 0F));
-                io.Usage = TerminalUsage.MinorInputParameter;
+                io.Usage = TerminalUsage.Optional;
                 AddComponent(io);
             }
             {
                 var io = new NodeTerminal(Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Double, "R0", new SMPoint(50F, 5F));
-                io.Usage = TerminalUsage.MinorInputParameter;
+                io.Usage = TerminalUsage.Optional;
                 AddComponent(io);
             }
             {
                 var io = new NodeTerminal(Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50F, 45F));
-                io.Usage = TerminalUsage.MinorInputParameter;
+                io.Usage = TerminalUsage.Optional;
                 AddComponent(io);
             }
             {
                 var io = new NodeTerminal(Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15F, 50F));
-                io.Usage = TerminalUsage.MinorInputParameter;
+                io.Usage = TerminalUsage.Optional;
                 AddComponent(io);
             }
             // Layout runs only after every terminal is added, so it works from the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.InitialLoad);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <remarks>

@@ -9,6 +9,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -100,7 +101,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminal6);
             // Layout runs after every terminal is added, so a terminal added after this call is
             // not placed by it.
-            LayoutMethodCall(MethodCallSignatureChangeReason.LoadingMCTableChange);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

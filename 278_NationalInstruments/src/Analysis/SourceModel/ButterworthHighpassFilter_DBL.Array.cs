@@ -5,9 +5,7 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Core;
     using NationalInstruments.Dfir;
     using NationalInstruments.Dfir.Plugin;
-    using NationalInstruments.DataTypes.PrimTypes;
     using NationalInstruments.DataTypes;
-    using NationalInstruments.DataTypes.CustomTypes;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.VI.SourceModel;
@@ -18,6 +16,10 @@ namespace NationalInstruments.Analysis.SourceModel
     using System.ComponentModel.Composition;
     using System.Linq;
     using System.Xml.Linq;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using Terminal = NationalInstruments.SourceModel.Terminal;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
     /// <summary>
     /// Represents the Butterworth Highpass Filter (DBL) VI.</summary>
@@ -49,7 +51,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, VINodeConstants.VIXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -57,7 +59,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Called by Element's FromXml(XElement element) to construct an element from an XmlElement.</summary>
         /// <param name="elementCreateInfo">Struct that encapsulates arguments used for instantiating and initializing elements. </param>
         /// <returns>the new instance</returns>
-        [XmlParserFactoryMethod(ElementName, VINodeConstants.VIXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ButterworthHighpassFilterDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction and Init are split, so terminals come from Init with the create info.
@@ -109,7 +111,7 @@ namespace NationalInstruments.Analysis.SourceModel
             NodeTerminal samplingFrequency = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
             samplingFrequency.Usage = TerminalUsage.Normal;
             this.AddComponent(samplingFrequency);
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.AutoLayout);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

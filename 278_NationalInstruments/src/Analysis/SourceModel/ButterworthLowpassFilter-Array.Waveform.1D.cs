@@ -9,9 +9,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.DataTypes.PrimTypes;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.CustomTypes;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -19,6 +17,11 @@ using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -54,7 +57,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, VINodeConstants.VIXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -63,7 +66,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Struct that encapsulates arguments used for instantiating and initializing elements. </param>
         /// <returns>the new instance</returns>
-        [XmlParserFactoryMethod(ElementName, VINodeConstants.VIXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ButterworthLowpassFilterMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Terminals are made in Init, not in the constructor.
@@ -114,7 +117,7 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(errorOut);
 
             // Laid out after the full terminal set exists.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AutoLayout);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

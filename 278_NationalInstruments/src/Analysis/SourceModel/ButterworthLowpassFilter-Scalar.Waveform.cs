@@ -9,9 +9,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.DataTypes.PrimTypes;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.CustomTypes;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -19,6 +17,11 @@ using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -66,7 +69,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, VINodeConstants.VIXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -75,7 +78,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Struct that encapsulates arguments used for instantiating and initializing elements. </param>
         /// <returns>the new instance</returns>
-        [XmlParserFactoryMethod(ElementName, VINodeConstants.VIXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ButterworthLowpassFilterSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Create and Init are split so that terminals are made during Init from the create
@@ -127,7 +130,7 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(errorOut);
 
             // Laid out once every terminal has been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AutoLayout);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

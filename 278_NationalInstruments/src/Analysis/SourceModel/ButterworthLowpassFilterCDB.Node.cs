@@ -6,6 +6,9 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -64,27 +67,27 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // The signal input alone is CompileTime, so its type is fixed when compiling; the
             // others are Runtime values.
-            var t0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDouble, "L0", new NationalInstruments.Core.SMPoint(0, 5)) { Usage = TerminalUsage.CompileTime };
+            var t0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDouble, "L0", new NationalInstruments.Core.SMPoint(0, 5)) { Usage = TerminalUsage.Required };
             AddComponent(t0);
-            var t1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0, 15)) { Usage = TerminalUsage.Runtime };
+            var t1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0, 15)) { Usage = TerminalUsage.Optional };
             AddComponent(t1);
             // Identifiers skip L2, which only the bandpass node uses for its second cutoff; the
             // gap keeps the shared identifiers identical across the three filters.
-            var t2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0, 35)) { Usage = TerminalUsage.Runtime };
+            var t2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0, 35)) { Usage = TerminalUsage.Optional };
             AddComponent(t2);
-            var t3 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45)) { Usage = TerminalUsage.Runtime };
+            var t3 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45)) { Usage = TerminalUsage.Optional };
             AddComponent(t3);
-            var t4 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15, 0)) { Usage = TerminalUsage.Runtime };
+            var t4 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15, 0)) { Usage = TerminalUsage.Optional };
             AddComponent(t4);
-            var t5 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.ComplexDouble, "R0", new NationalInstruments.Core.SMPoint(50, 5)) { Usage = TerminalUsage.Runtime };
+            var t5 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.ComplexDouble, "R0", new NationalInstruments.Core.SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
             AddComponent(t5);
-            var t6 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45)) { Usage = TerminalUsage.Runtime };
+            var t6 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45)) { Usage = TerminalUsage.Optional };
             AddComponent(t6);
-            var t7 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new NationalInstruments.Core.SMPoint(15, 50)) { Usage = TerminalUsage.Runtime };
+            var t7 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new NationalInstruments.Core.SMPoint(15, 50)) { Usage = TerminalUsage.Optional };
             AddComponent(t7);
             // Layout runs once after every terminal exists; adding a terminal after this call
             // would leave it outside the initial layout.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.InitialLayout);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

@@ -10,6 +10,10 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -76,32 +80,32 @@ namespace NationalInstruments.Analysis.SourceModel
             // rely on its state.
             base.Init (elementCreateInfo);
 
-            // The signal input is the terminal marked ErrorRaised. Inputs sit on the left edge at
+            // The signal input is the terminal marked Optional. Inputs sit on the left edge at
             // x 0 and step down by 10; y 25 is left unused.
-            var L0 = new NodeTerminal (Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint (0.00F,  5.00F)) { Usage = TerminalUsage.ErrorRaised };
+            var L0 = new NodeTerminal (Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint (0.00F,  5.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (L0);
-            var L1 = new NodeTerminal (Direction.Input, PFTypes.Double, "L1", new SMPoint (0.00F, 15.00F)) { Usage = TerminalUsage.Parameter };
+            var L1 = new NodeTerminal (Direction.Input, PFTypes.Double, "L1", new SMPoint (0.00F, 15.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (L1);
-            var L3 = new NodeTerminal (Direction.Input, PFTypes.Int32, "L3", new SMPoint (0.00F, 35.00F)) { Usage = TerminalUsage.Parameter };
+            var L3 = new NodeTerminal (Direction.Input, PFTypes.Int32, "L3", new SMPoint (0.00F, 35.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (L3);
-            var L4 = new NodeTerminal (Direction.Input, PFTypes.Error, "L4", new SMPoint (0.00F, 45.00F)) { Usage = TerminalUsage.Parameter };
+            var L4 = new NodeTerminal (Direction.Input, PFTypes.Error, "L4", new SMPoint (0.00F, 45.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (L4);
             // Top-edge input at y 0. Its alias is "reset".
-            var T0 = new NodeTerminal (Direction.Input, PFTypes.Boolean, "T0", new SMPoint (15.00F,  0.00F)) { Usage = TerminalUsage.Parameter };
+            var T0 = new NodeTerminal (Direction.Input, PFTypes.Boolean, "T0", new SMPoint (15.00F,  0.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (T0);
             // Outputs sit on the right edge at x 50, with y values matching the inputs they pair
             // with.
-            var R0 = new NodeTerminal (Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint (50.00F,  5.00F)) { Usage = TerminalUsage.Parameter };
+            var R0 = new NodeTerminal (Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint (50.00F,  5.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (R0);
-            var R4 = new NodeTerminal (Direction.Output, PFTypes.Error, "R4", new SMPoint (50.00F, 45.00F)) { Usage = TerminalUsage.Parameter };
+            var R4 = new NodeTerminal (Direction.Output, PFTypes.Error, "R4", new SMPoint (50.00F, 45.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (R4);
             // Bottom-edge input at y 50, used for the sampling frequency.
-            var B0 = new NodeTerminal (Direction.Input, PFTypes.Double, "B0", new SMPoint (15.00F, 50.00F)) { Usage = TerminalUsage.Parameter };
+            var B0 = new NodeTerminal (Direction.Input, PFTypes.Double, "B0", new SMPoint (15.00F, 50.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (B0);
 
             // Lays out the terminals only after all of them exist, so the layout sees the full
             // set.
-            LayoutMethodCall (MethodCallSignatureChangeReason.NameChanged);
+            LayoutMethodCall (MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

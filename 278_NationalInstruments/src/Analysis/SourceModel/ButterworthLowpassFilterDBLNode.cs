@@ -1,6 +1,5 @@
 namespace NationalInstruments.Analysis.SourceModel
 {
-    using NationalInstruments.Analysis.Compilation;
     using NationalInstruments.Compiler;
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
@@ -10,13 +9,15 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Restricted.Analysis.SourceModel;
     using NationalInstruments.Restricted.Compiler;
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.Frontend;
     using NationalInstruments.SourceModel.Persistence;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
     using System.Linq;
     using System.Xml.Linq;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using Node = NationalInstruments.Dfir.Node;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
     /// <summary>
     /// Butterworth Lowpass Filter (Scalar DBL).gvi
@@ -79,17 +80,17 @@ namespace NationalInstruments.Analysis.SourceModel
             // Identifiers must match the alias keys and saved documents. There is no L2 here,
             // which leaves y 25 empty, while L3 and L4 stay at y 35 and y 45, the same rows as on
             // the bandstop node.
-            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.RequiredInput });
-            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Default });
-            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35)) { Usage = TerminalUsage.Default });
-            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) { Usage = TerminalUsage.Default });
-            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0)) { Usage = TerminalUsage.Default });
-            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Default });
-            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage = TerminalUsage.Default });
-            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50)) { Usage = TerminalUsage.Default });
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required });
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50)) { Usage = TerminalUsage.Optional });
             // Layout runs once, after every terminal has been added, so it sees the full
             // signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Create);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
 

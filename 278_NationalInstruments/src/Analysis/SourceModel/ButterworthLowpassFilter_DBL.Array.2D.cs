@@ -9,9 +9,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.DataTypes.PrimTypes;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.CustomTypes;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -19,6 +17,11 @@ using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -55,7 +58,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, VINodeConstants.VIXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -64,7 +67,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Struct that encapsulates arguments used for instantiating and initializing elements. </param>
         /// <returns>the new instance</returns>
-        [XmlParserFactoryMethod(ElementName, VINodeConstants.VIXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ButterworthLowpassFilter2DDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction and Init are split so that the parser can build terminals from the
@@ -121,7 +124,7 @@ namespace NationalInstruments.Analysis.SourceModel
             samplingFrequency.Usage = TerminalUsage.Normal;
             this.AddComponent(samplingFrequency);
             // Runs after all terminals exist so that layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AutoLayout);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -6,9 +6,7 @@ using System.Collections.Generic;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 using NationalInstruments.Controls;
 using NationalInstruments.Shell;
 using NationalInstruments.Core;
@@ -19,6 +17,9 @@ using NationalInstruments.VI;
 using System.Windows;
 using System.Xml.Linq;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {

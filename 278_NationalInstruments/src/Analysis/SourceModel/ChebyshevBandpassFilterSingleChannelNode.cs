@@ -11,6 +11,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -62,34 +66,34 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Signal input. The terminal identifiers L0, L1 and so on are the keys in
             // GetTerminalAliases and in saved files, so renaming one breaks both lookups.
-            var nodeTerminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, @"L0", new SMPoint(0, 5)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Configuration};
+            var nodeTerminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, @"L0", new SMPoint(0, 5)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Configuration};
             AddComponent(nodeTerminalL0);
-            var nodeTerminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalL1);
-            var nodeTerminalL2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L2", new SMPoint(0, 25)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalL2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L2", new SMPoint(0, 25)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalL2);
-            var nodeTerminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0, 35)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0, 35)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalL3);
             // The reset input sits on the top edge, at x = 15.
-            var nodeTerminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15, 0)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15, 0)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalT0);
             // The filtered signal output has the same waveform type as the input and sits at the
             // same height on the right edge.
-            var nodeTerminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, @"R0", new SMPoint(50, 5)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, @"R0", new SMPoint(50, 5)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalR0);
             // The passband ripple input sits on the bottom edge, at x = 25.
-            var nodeTerminalB1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B1", new SMPoint(25, 50)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalB1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B1", new SMPoint(25, 50)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalB1);
             // The error in and error out terminals share the same height, 45, at the left and
             // right edges.
-            var nodeTerminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalL4);
-            var newNode = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var newNode = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(newNode);
 
             // Layout runs only after every terminal has been added, so it sees the full connector
             // set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Instantiate);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary> Performs type specific work when adding a component that was found when parsing. </summary>

@@ -10,6 +10,9 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -111,37 +114,37 @@ namespace NationalInstruments.Analysis.SourceModel
             // from y = 5 (L0 5, L1 15, L2 25, L3 35, L4 45). T0 sits on the top edge at x = 15, B0
             // and B1 on the bottom edge at y = 50, and the outputs on the right edge at x = 50.
             NodeTerminal terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5));
-            // Only the signal terminal is marked Input; every other terminal, including both
-            // outputs, is marked Param.
-            terminal0.Usage = TerminalUsage.Input;
+            // Only the signal terminal is marked Optional; every other terminal, including both
+            // outputs, is marked Optional.
+            terminal0.Usage = TerminalUsage.Optional;
             AddComponent(terminal0);
             NodeTerminal terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-            terminal1.Usage = TerminalUsage.Param;
+            terminal1.Usage = TerminalUsage.Optional;
             AddComponent(terminal1);
             NodeTerminal terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-            terminal2.Usage = TerminalUsage.Param;
+            terminal2.Usage = TerminalUsage.Optional;
             AddComponent(terminal2);
             NodeTerminal terminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-            terminal3.Usage = TerminalUsage.Param;
+            terminal3.Usage = TerminalUsage.Optional;
             AddComponent(terminal3);
             NodeTerminal terminal4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            terminal4.Usage = TerminalUsage.Param;
+            terminal4.Usage = TerminalUsage.Optional;
             AddComponent(terminal4);
             // The output has the same 2D double array type as the L0 input.
             NodeTerminal terminal5 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50, 5));
-            terminal5.Usage = TerminalUsage.Param;
+            terminal5.Usage = TerminalUsage.Optional;
             AddComponent(terminal5);
             NodeTerminal terminalB0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-            terminalB0.Usage = TerminalUsage.Param;
+            terminalB0.Usage = TerminalUsage.Optional;
             AddComponent(terminalB0);
             NodeTerminal terminalB1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50));
-            terminalB1.Usage = TerminalUsage.Param;
+            terminalB1.Usage = TerminalUsage.Optional;
             AddComponent(terminalB1);
             NodeTerminal terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            terminalL4.Usage = TerminalUsage.Param;
+            terminalL4.Usage = TerminalUsage.Optional;
             AddComponent(terminalL4);
             NodeTerminal terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            terminalR4.Usage = TerminalUsage.Param;
+            terminalR4.Usage = TerminalUsage.Optional;
             AddComponent(terminalR4);
 
             // Layout runs after every terminal has been added, so it sees the full set.

@@ -8,6 +8,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -70,49 +71,49 @@ namespace NationalInstruments.Analysis.SourceModel
             // Add input terminals
             var signalInTerminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0, 5));
             // Only the signal input is marked necessary; every other terminal may be left unwired.
-            signalInTerminal.Usage = TerminalUsage.NecessaryPlaceholderForPipWhenNecessaryPipHasDefaultValue;
+            signalInTerminal.Usage = TerminalUsage.Required;
             AddComponent(signalInTerminal);
 
             // Terminal identifiers encode the side: L is left, R is right, T is top, B is bottom.
             // Left inputs sit 10 units apart (y = 5, 15, 25, 35, 45).
             var lowCutoffFrequencyInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-            lowCutoffFrequencyInTerminal.Usage = TerminalUsage.OptionalPlaceholderForPip;
+            lowCutoffFrequencyInTerminal.Usage = TerminalUsage.Optional;
             AddComponent(lowCutoffFrequencyInTerminal);
 
             var highCutoffFrequencyInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-            highCutoffFrequencyInTerminal.Usage = TerminalUsage.OptionalPlaceholderForPip;
+            highCutoffFrequencyInTerminal.Usage = TerminalUsage.Optional;
             AddComponent(highCutoffFrequencyInTerminal);
 
             var orderInTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-            orderInTerminal.Usage = TerminalUsage.OptionalPlaceholderForPip;
+            orderInTerminal.Usage = TerminalUsage.Optional;
             AddComponent(orderInTerminal);
 
             // The reset input sits on the top edge, at x = 15.
             var resetInTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            resetInTerminal.Usage = TerminalUsage.OptionalPlaceholderForPip;
+            resetInTerminal.Usage = TerminalUsage.Optional;
             AddComponent(resetInTerminal);
 
             // Add output terminals
             var filteredSignalOutTerminal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint(50, 5));
-            filteredSignalOutTerminal.Usage = TerminalUsage.OptionalPlaceholderForPip;
+            filteredSignalOutTerminal.Usage = TerminalUsage.Optional;
             AddComponent(filteredSignalOutTerminal);
 
 
             // Add hidden terminals
             var samplingFrequencyInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-            samplingFrequencyInTerminal.Usage = TerminalUsage.OptionalPlaceholderForPip;
+            samplingFrequencyInTerminal.Usage = TerminalUsage.Optional;
             AddComponent(samplingFrequencyInTerminal);
 
             var passbandRippleInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50));
-            passbandRippleInTerminal.Usage = TerminalUsage.OptionalPlaceholderForPip;
+            passbandRippleInTerminal.Usage = TerminalUsage.Optional;
             AddComponent(passbandRippleInTerminal);
             // Add common terminals
             var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            errorInTerminal.Usage = TerminalUsage.OptionalPlaceholderForPip;
+            errorInTerminal.Usage = TerminalUsage.Optional;
             AddComponent(errorInTerminal);
 
             var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            errorOutTerminal.Usage = TerminalUsage.OptionalPlaceholderForPip;
+            errorOutTerminal.Usage = TerminalUsage.Optional;
             AddComponent(errorOutTerminal);
 
             // Do an initial layout.

@@ -11,6 +11,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -60,32 +64,32 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // Takes a plain array of doubles instead of a waveform.
-            var nodeTerminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, @"L0", new SMPoint(0, 5)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Configuration};
+            var nodeTerminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, @"L0", new SMPoint(0, 5)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Configuration};
             AddComponent(nodeTerminalL0);
-            var nodeTerminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalL1);
-            var nodeTerminalL2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L2", new SMPoint(0, 25)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalL2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L2", new SMPoint(0, 25)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalL2);
-            var nodeTerminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0, 35)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0, 35)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalL3);
-            var nodeTerminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15, 0)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15, 0)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalT0);
             // The output has the same array-of-doubles type as the input.
-            var nodeTerminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, @"R0", new SMPoint(50, 5)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, @"R0", new SMPoint(50, 5)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalR0);
             // B0 appears only on this node and adds a sampling frequency input at x = 15 on the
             // bottom edge, next to B1 at x = 25.
-            var nodeTerminalB0 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint(15, 50)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalB0 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint(15, 50)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalB0);
-            var nodeTerminalB1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B1", new SMPoint(25, 50)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalB1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B1", new SMPoint(25, 50)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalB1);
-            var nodeTerminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var nodeTerminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(nodeTerminalL4);
-            var newNode = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45)) {Usage = NationalInstruments.SourceModel.TerminalUsage.Control};
+            var newNode = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45)) {Usage = NationalInstruments.CommonModel.TerminalUsage.Control};
             AddComponent(newNode);
 
             // Layout runs after all terminals, including B0, have been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Instantiate);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary> Performs type specific work when adding a component that was found when parsing. </summary>

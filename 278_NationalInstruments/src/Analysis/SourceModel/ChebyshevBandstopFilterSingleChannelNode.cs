@@ -10,6 +10,9 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using System.Collections.Generic;
 using System.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -136,33 +139,33 @@ namespace NationalInstruments.Analysis.SourceModel
             // on top at x = 15, B1 on the bottom at (25, 50), and outputs on the right at x = 50.
             // Position (15, 50) is left free because this variant has no B0.
             NodeTerminal terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5));
-            // Only the signal is marked Input; the rest, outputs included, are marked Param.
-            terminal0.Usage = TerminalUsage.Input;
+            // Only the signal is marked Optional; the rest, outputs included, are marked Param.
+            terminal0.Usage = TerminalUsage.Optional;
             AddComponent(terminal0);
             NodeTerminal terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-            terminal1.Usage = TerminalUsage.Param;
+            terminal1.Usage = TerminalUsage.Optional;
             AddComponent(terminal1);
             NodeTerminal terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-            terminal2.Usage = TerminalUsage.Param;
+            terminal2.Usage = TerminalUsage.Optional;
             AddComponent(terminal2);
             NodeTerminal terminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-            terminal3.Usage = TerminalUsage.Param;
+            terminal3.Usage = TerminalUsage.Optional;
             AddComponent(terminal3);
             NodeTerminal terminal4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            terminal4.Usage = TerminalUsage.Param;
+            terminal4.Usage = TerminalUsage.Optional;
             AddComponent(terminal4);
             // The output uses the same single-waveform type as the L0 input.
             NodeTerminal terminal5 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-            terminal5.Usage = TerminalUsage.Param;
+            terminal5.Usage = TerminalUsage.Optional;
             AddComponent(terminal5);
             NodeTerminal terminalB1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50));
-            terminalB1.Usage = TerminalUsage.Param;
+            terminalB1.Usage = TerminalUsage.Optional;
             AddComponent(terminalB1);
             NodeTerminal terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            terminalL4.Usage = TerminalUsage.Param;
+            terminalL4.Usage = TerminalUsage.Optional;
             AddComponent(terminalL4);
             NodeTerminal terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            terminalR4.Usage = TerminalUsage.Param;
+            terminalR4.Usage = TerminalUsage.Optional;
             AddComponent(terminalR4);
 
             // Layout runs after every terminal has been added, so it sees the full set.

@@ -10,6 +10,8 @@ using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -62,7 +64,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // Input and output are both 2D double arrays, and the scalar parameters stay the same
             // as in the other variants.
             var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5));
-            terminalL0.Usage = TerminalUsage.Auto;
+            terminalL0.Usage = TerminalUsage.Required;
             this.AddComponent(terminalL0);
             var terminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
             terminalL1.Usage = TerminalUsage.Normal;
@@ -90,7 +92,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminalR4.Usage = TerminalUsage.Normal;
             this.AddComponent(terminalR4);
             // Layout runs after every terminal is added, so it sees the full set of nine.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Paste);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 		
 		/// <inheritdoc/>

@@ -14,6 +14,12 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Core;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -43,12 +49,12 @@ namespace NationalInstruments.Analysis.SourceModel
         /// <summary>
         /// The XML element name for this node
         /// </summary>
-        public override XName XmlElementName { get { return XName.Get(ElementName, VirtualInstrument.XmlNamespace); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
         
         /// <summary>
         /// Factory method for parsing an XML element into a new instance of this node.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VirtualInstrument.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ChebyshevHighpassFilterCDBArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Parsing builds the node and then runs Init, so the default terminals exist before
@@ -108,7 +114,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Lays out the call once all terminals are added, so every terminal created above is
             // placed.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.AdaptiveTolerance);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -10,6 +10,8 @@ using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -75,7 +77,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // The terminal identifiers follow the other variants ("L0", "L1", "R0") even though
             // the local variable names differ.
             var terminalx = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5));
-            terminalx.Usage = TerminalUsage.Auto;
+            terminalx.Usage = TerminalUsage.Required;
             this.AddComponent(terminalx);
             var terminalfc = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
             terminalfc.Usage = TerminalUsage.Normal;
@@ -101,7 +103,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminalR4.Usage = TerminalUsage.Normal;
             this.AddComponent(terminalR4);
             // Layout runs after all eight terminals are added.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Paste);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 		
 		/// <inheritdoc/>

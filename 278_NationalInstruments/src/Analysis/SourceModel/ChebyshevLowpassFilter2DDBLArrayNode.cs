@@ -11,6 +11,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -49,7 +54,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// <inheritdoc />
 		public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LabVIEWNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
 		/// <summary>
@@ -57,7 +62,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">The element create info containing the info to create the element from xml.</param>
 		/// <returns>An instance of ChebyshevLowpassFilter2DDBLArray created from xml.</returns>
-		[XmlParserFactoryMethod(ElementName, LabVIEWNamespace)]
+		[XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ChebyshevLowpassFilter2DDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
 			var result = new ChebyshevLowpassFilter2DDBLArrayNode();
@@ -76,57 +81,57 @@ namespace NationalInstruments.Analysis.SourceModel
 			// not describe the terminals.
 			var terminalControlBoolean = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.RequiredClient
+                Usage = TerminalUsage.Required
 			};
             AddComponent(terminalControlBoolean);
 			var terminalDescription = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalDescription);
 			// "L2" is skipped, so the identifiers are not contiguous; the order input sits lower
 			// at y = 35.
 			var terminalIsErrorBoolean = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalIsErrorBoolean);
 			var terminalDefType = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalDefType);
 			var terminalOut = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalOut);
 			// Only this 2D array variant has a "B0" sampling frequency input; the waveform
 			// variants have none.
 			var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminal4);
 			var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminal5);
 			var terminalError = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalError);
 			var terminalError2 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalError2);
 
             // Layout runs after every terminal is added, so that the node's shape reflects the
             // full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ByModel);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

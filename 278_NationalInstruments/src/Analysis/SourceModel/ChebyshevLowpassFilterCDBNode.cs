@@ -14,6 +14,9 @@ using LVBD = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -118,7 +121,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminal9);
 
             // Runs after every terminal exists so the layout covers all nine.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ParametersChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary> 

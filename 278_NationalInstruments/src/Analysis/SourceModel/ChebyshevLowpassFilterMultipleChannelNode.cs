@@ -11,6 +11,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -56,7 +60,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">The element create info containing the info to create the element from xml.</param>
 		/// <returns>An instance of ChebyshevLowpassFilterMultipleChannel created from xml.</returns>
-		[XmlParserFactoryMethod(ElementName, LabVIEWNamespace)]
+		[XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ChebyshevLowpassFilterMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
 			var result = new ChebyshevLowpassFilterMultipleChannelNode();
@@ -74,47 +78,47 @@ namespace NationalInstruments.Analysis.SourceModel
 			// is no sampling frequency terminal.
 			var terminalControlBoolean = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.RequiredClient
+                Usage = TerminalUsage.Required
 			};
             AddComponent(terminalControlBoolean);
 			var terminalDescription = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalDescription);
 			var terminalIsErrorBoolean = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalIsErrorBoolean);
 			var terminalDefType = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalDefType);
 			var terminalOut = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalOut);
 			var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminal5);
 			var terminalError = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalError);
 			var terminalError2 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalError2);
 
             // Layout is computed only after all terminals have been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ByModel);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

@@ -11,6 +11,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -96,7 +100,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">The element create info containing the info to create the element from xml.</param>
 		/// <returns>An instance of ChebyshevLowpassFilterSingleChannel created from xml.</returns>
-		[XmlParserFactoryMethod(ElementName, LabVIEWNamespace)]
+		[XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ChebyshevLowpassFilterSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
 			var result = new ChebyshevLowpassFilterSingleChannelNode();
@@ -114,52 +118,52 @@ namespace NationalInstruments.Analysis.SourceModel
 			// to hold its own timing, since there is no sampling frequency terminal.
 			var terminalControlBoolean = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.RequiredClient
+                Usage = TerminalUsage.Required
 			};
             AddComponent(terminalControlBoolean);
 			var terminalDescription = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalDescription);
 			// Identifiers skip "L2" and "B0"; existing saved terminals and the alias table depend
 			// on these exact strings.
 			var terminalIsErrorBoolean = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalIsErrorBoolean);
 			var terminalDefType = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalDefType);
 			var terminalOut = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalOut);
 			// Only "B1" is present on the bottom edge, at x = 25, which matches its position in
 			// the 2D array variant.
 			var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminal5);
 			var terminalError = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalError);
 			var terminalError2 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.RecommendedClient
+                Usage = TerminalUsage.Recommended
 			};
             AddComponent(terminalError2);
 
             // This call is made once every terminal exists, so the computed layout includes all of
             // them.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ByModel);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

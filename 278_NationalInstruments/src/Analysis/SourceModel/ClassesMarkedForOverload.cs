@@ -11,6 +11,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
 using Restrict = NationalInstruments.Restricted.Analysis;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -68,53 +70,53 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // amplitude
             NodeTerminal leftDataTerminal0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5));
-            leftDataTerminal0.Usage = TerminalUsage.InputParameter;
+            leftDataTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(leftDataTerminal0);
 
             // delay
             NodeTerminal leftDataTerminal1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
-            leftDataTerminal1.Usage = TerminalUsage.InputParameter;
+            leftDataTerminal1.Usage = TerminalUsage.Optional;
             AddComponent(leftDataTerminal1);
 
             // center frequency
             NodeTerminal leftDataTerminal2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0, 25));
-            leftDataTerminal2.Usage = TerminalUsage.InputParameter;
+            leftDataTerminal2.Usage = TerminalUsage.Optional;
             AddComponent(leftDataTerminal2);
 
             // error in
             NodeTerminal leftErrorTerminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0, 45));
-            leftErrorTerminal.Usage = TerminalUsage.InputParameter;
+            leftErrorTerminal.Usage = TerminalUsage.Optional;
             AddComponent(leftErrorTerminal);
 
             // Gaussian monopulse
             NodeTerminal rightDataTerminal0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-            rightDataTerminal0.Usage = TerminalUsage.OutputParameter;
+            rightDataTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(rightDataTerminal0);
 
             // error out
             NodeTerminal rightErrorTerminal = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50, 45));
-            rightErrorTerminal.Usage = TerminalUsage.OutputParameter;
+            rightErrorTerminal.Usage = TerminalUsage.Optional;
             AddComponent(rightErrorTerminal);
 
             // dt
             NodeTerminal bottomDataTerminal0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-            bottomDataTerminal0.Usage = TerminalUsage.InputParameter;
+            bottomDataTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(bottomDataTerminal0);
 
             // samples
             NodeTerminal bottomDataTerminal1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "B1", new SMPoint(25, 50));
-            bottomDataTerminal1.Usage = TerminalUsage.InputParameter;
+            bottomDataTerminal1.Usage = TerminalUsage.Optional;
             AddComponent(bottomDataTerminal1);
 
             // t0
             NodeTerminal bottomDataTerminal2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Timestamp, "B2", new SMPoint(35, 50));
-            bottomDataTerminal2.Usage = TerminalUsage.InputParameter;
+            bottomDataTerminal2.Usage = TerminalUsage.Optional;
             AddComponent(bottomDataTerminal2);
 
             // Layout runs after all terminals are added, so it sees the full set;
             // ClearPortCustomizations discards port placement left over from the base layout,
             // which had a different terminal count.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ClearPortCustomizations);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         protected override void AddParsedComponent(Element component)
@@ -239,40 +241,40 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // amplitude
             NodeTerminal leftDataTerminal0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5));
-            leftDataTerminal0.Usage = TerminalUsage.InputParameter;
+            leftDataTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(leftDataTerminal0);
 
             // delay
             NodeTerminal leftDataTerminal1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
-            leftDataTerminal1.Usage = TerminalUsage.InputParameter;
+            leftDataTerminal1.Usage = TerminalUsage.Optional;
             AddComponent(leftDataTerminal1);
 
             // error in
             NodeTerminal leftErrorTerminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0, 45));
-            leftErrorTerminal.Usage = TerminalUsage.InputParameter;
+            leftErrorTerminal.Usage = TerminalUsage.Optional;
             AddComponent(leftErrorTerminal);
 
             // Sinc pattern
             NodeTerminal rightDataTerminal0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-            rightDataTerminal0.Usage = TerminalUsage.OutputParameter;
+            rightDataTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(rightDataTerminal0);
 
             // error out
             NodeTerminal rightErrorTerminal = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50, 45));
-            rightErrorTerminal.Usage = TerminalUsage.OutputParameter;
+            rightErrorTerminal.Usage = TerminalUsage.Optional;
             AddComponent(rightErrorTerminal);
 
             // dt
             NodeTerminal bottomDataTerminal0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-            bottomDataTerminal0.Usage = TerminalUsage.InputParameter;
+            bottomDataTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(bottomDataTerminal0);
 
             // samples
             NodeTerminal bottomDataTerminal1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "B1", new SMPoint(25, 50));
-            bottomDataTerminal1.Usage = TerminalUsage.InputParameter;
+            bottomDataTerminal1.Usage = TerminalUsage.Optional;
             AddComponent(bottomDataTerminal1);
 
-            LayoutMethodCall(MethodCallSignatureChangeReason.ClearPortCustomizations);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         protected override void AddParsedComponent(Element component)
@@ -373,45 +375,45 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // amplitude
             NodeTerminal leftDataTerminal0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5));
-            leftDataTerminal0.Usage = TerminalUsage.InputParameter;
+            leftDataTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(leftDataTerminal0);
 
             // delay
             NodeTerminal leftDataTerminal1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
-            leftDataTerminal1.Usage = TerminalUsage.InputParameter;
+            leftDataTerminal1.Usage = TerminalUsage.Optional;
             AddComponent(leftDataTerminal1);
 
             // error in
             NodeTerminal leftErrorTerminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0, 45));
-            leftErrorTerminal.Usage = TerminalUsage.InputParameter;
+            leftErrorTerminal.Usage = TerminalUsage.Optional;
             AddComponent(leftErrorTerminal);
 
             // Sinc pattern
             NodeTerminal rightDataTerminal0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-            rightDataTerminal0.Usage = TerminalUsage.OutputParameter;
+            rightDataTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(rightDataTerminal0);
 
             // error out
             NodeTerminal rightErrorTerminal = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50, 45));
-            rightErrorTerminal.Usage = TerminalUsage.OutputParameter;
+            rightErrorTerminal.Usage = TerminalUsage.Optional;
             AddComponent(rightErrorTerminal);
 
             // dt
             NodeTerminal bottomDataTerminal0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-            bottomDataTerminal0.Usage = TerminalUsage.InputParameter;
+            bottomDataTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(bottomDataTerminal0);
 
             // samples
             NodeTerminal bottomDataTerminal1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "B1", new SMPoint(25, 50));
-            bottomDataTerminal1.Usage = TerminalUsage.InputParameter;
+            bottomDataTerminal1.Usage = TerminalUsage.Optional;
             AddComponent(bottomDataTerminal1);
 
             // t0
             NodeTerminal bottomDataTerminal2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Timestamp, "B2", new SMPoint(35, 50));
-            bottomDataTerminal2.Usage = TerminalUsage.InputParameter;
+            bottomDataTerminal2.Usage = TerminalUsage.Optional;
             AddComponent(bottomDataTerminal2);
 
-            LayoutMethodCall(MethodCallSignatureChangeReason.ClearPortCustomizations);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         protected override void AddParsedComponent(Element component)

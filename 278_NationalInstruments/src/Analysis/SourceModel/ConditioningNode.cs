@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using NationalInstruments.Analysis.Compilation;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
@@ -12,6 +11,12 @@ using System.Xml.Linq;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -105,24 +110,24 @@ namespace NationalInstruments.Analysis.SourceModel
             // will not find the default terminal to replace. The "L" identifiers sit at x = 0 and
             // the "R" identifiers at x = 50, and both keep the same row.
             NodeTerminal l0Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5));
-            l0Terminal.Usage = TerminalUsage.DataIn;
+            l0Terminal.Usage = TerminalUsage.Required;
             AddComponent(l0Terminal);
 
             NodeTerminal l1Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L1", new SMPoint(0, 15));
-            l1Terminal.Usage = TerminalUsage.ConfigurationIn;
+            l1Terminal.Usage = TerminalUsage.Optional;
             AddComponent(l1Terminal);
 
             NodeTerminal r0Terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-            r0Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r0Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r0Terminal);
 
             // The error pair sits at y = 45, apart from the data rows at y = 5 and y = 15.
             NodeTerminal l4Terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            l4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            l4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(l4Terminal);
 
             NodeTerminal r4Terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            r4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r4Terminal);
 
             // Layout runs only after all five terminals exist, so it sees the complete set of
@@ -270,23 +275,23 @@ namespace NationalInstruments.Analysis.SourceModel
             // The terminal identifiers and positions match the single-channel variant, so the same
             // alias table shape applies. Only the waveform type differs.
             NodeTerminal l0Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5));
-            l0Terminal.Usage = TerminalUsage.DataIn;
+            l0Terminal.Usage = TerminalUsage.Required;
             AddComponent(l0Terminal);
 
             NodeTerminal l1Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L1", new SMPoint(0, 15));
-            l1Terminal.Usage = TerminalUsage.DataIn;
+            l1Terminal.Usage = TerminalUsage.Required;
             AddComponent(l1Terminal);
 
             NodeTerminal r0Terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50, 5));
-            r0Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r0Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r0Terminal);
 
             NodeTerminal l4Terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            l4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            l4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(l4Terminal);
 
             NodeTerminal r4Terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            r4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r4Terminal);
 
             this.LayoutMethodCall();
@@ -425,23 +430,23 @@ namespace NationalInstruments.Analysis.SourceModel
             // The scalar input and output are both double, while the table on L1 is still a 2D
             // double array.
             NodeTerminal l0Terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-            l0Terminal.Usage = TerminalUsage.DataIn;
+            l0Terminal.Usage = TerminalUsage.Required;
             AddComponent(l0Terminal);
 
             NodeTerminal l1Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L1", new SMPoint(0, 15));
-            l1Terminal.Usage = TerminalUsage.DataIn;
+            l1Terminal.Usage = TerminalUsage.Required;
             AddComponent(l1Terminal);
 
             NodeTerminal r0Terminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5));
-            r0Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r0Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r0Terminal);
 
             NodeTerminal l4Terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            l4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            l4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(l4Terminal);
 
             NodeTerminal r4Terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            r4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r4Terminal);
 
             this.LayoutMethodCall();
@@ -575,23 +580,23 @@ namespace NationalInstruments.Analysis.SourceModel
             // L0 and R0 are both 1D double arrays. The identifiers and positions follow the shared
             // layout.
             NodeTerminal l0Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5));
-            l0Terminal.Usage = TerminalUsage.DataIn;
+            l0Terminal.Usage = TerminalUsage.Required;
             AddComponent(l0Terminal);
 
             NodeTerminal l1Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L1", new SMPoint(0, 15));
-            l1Terminal.Usage = TerminalUsage.DataIn;
+            l1Terminal.Usage = TerminalUsage.Required;
             AddComponent(l1Terminal);
 
             NodeTerminal r0Terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-            r0Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r0Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r0Terminal);
 
             NodeTerminal l4Terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            l4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            l4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(l4Terminal);
 
             NodeTerminal r4Terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            r4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r4Terminal);
 
             this.LayoutMethodCall();
@@ -726,23 +731,23 @@ namespace NationalInstruments.Analysis.SourceModel
             // separate signal from table map. Swapping them would silently exchange the two
             // inputs.
             NodeTerminal l0Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5));
-            l0Terminal.Usage = TerminalUsage.DataIn;
+            l0Terminal.Usage = TerminalUsage.Required;
             AddComponent(l0Terminal);
 
             NodeTerminal l1Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L1", new SMPoint(0, 15));
-            l1Terminal.Usage = TerminalUsage.DataIn;
+            l1Terminal.Usage = TerminalUsage.Required;
             AddComponent(l1Terminal);
 
             NodeTerminal r0Terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50, 5));
-            r0Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r0Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r0Terminal);
 
             NodeTerminal l4Terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            l4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            l4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(l4Terminal);
 
             NodeTerminal r4Terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            r4Terminal.Usage = TerminalUsage.ConfigurationIn;
+            r4Terminal.Usage = TerminalUsage.Optional;
             AddComponent(r4Terminal);
 
             this.LayoutMethodCall();

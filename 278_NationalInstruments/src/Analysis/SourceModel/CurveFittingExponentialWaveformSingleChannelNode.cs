@@ -13,6 +13,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir.Plugin;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -142,7 +147,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			NodeTerminal tmpNodeTerminal8 ;
 			
 			tmpNodeTerminal8=new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.FitMethod, "B1",new SMPoint( 25,50));
-			tmpNodeTerminal8.Usage = TerminalUsage.Default;
+			tmpNodeTerminal8.Usage = TerminalUsage.Optional;
 			base.AddComponent(tmpNodeTerminal8);
 			
 			NodeTerminal tmpNodeTerminal9 ;
@@ -150,13 +155,13 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Error in and error out share row 45 on opposite sides, so the error wire passes
 			// straight across the node.
 			tmpNodeTerminal9=new NodeTerminal(Direction.Input, PFTypes.Error, "L4",new SMPoint( 0,45));
-			tmpNodeTerminal9.Usage = TerminalUsage.Default;
+			tmpNodeTerminal9.Usage = TerminalUsage.Optional;
 			base.AddComponent(tmpNodeTerminal9);
 			
 			NodeTerminal tmpNodeTerminal10 ;
 			
 			tmpNodeTerminal10=new NodeTerminal(Direction.Output, PFTypes.Error, "R4",new SMPoint( 50,45));
-			tmpNodeTerminal10.Usage = TerminalUsage.Default;
+			tmpNodeTerminal10.Usage = TerminalUsage.Optional;
 			base.AddComponent(tmpNodeTerminal10);
 			
 			NodeTerminal tmpNodeTerminal11 ;
@@ -164,7 +169,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Residue is an output placed on the bottom edge at x 35, not on the right side like
 			// the other outputs.
 			tmpNodeTerminal11=new NodeTerminal(Direction.Output, PFTypes.Double, "B2",new SMPoint( 35,50));
-			tmpNodeTerminal11.Usage = TerminalUsage.Default;
+			tmpNodeTerminal11.Usage = TerminalUsage.Optional;
 			base.AddComponent(tmpNodeTerminal11);
 			
 			// Layout runs once, after all twelve terminals have been added.

@@ -6,7 +6,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Shared.Analysis.Compilation;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -14,6 +13,9 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.Restricted;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
  
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -57,7 +59,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			{
 				// Has to stay equal to the name and namespace on the parser factory attribute of
 				// Create, or saved nodes will not load back as this class.
-				return XName.Get(ElementName, NationalInstruments.DataTypes.Namespaces.LabVIEWDiagramXmlNamespace);
+				return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		#region Create
@@ -67,7 +69,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">The element create information.</param>
 		/// <returns>The new CurveFittingGaussianPeakDBLArrayNode element.</returns>
-		[XmlParserFactoryMethod(ElementName, NationalInstruments.DataTypes.Namespaces.LabVIEWDiagramXmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static CurveFittingGaussianPeakDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
 		{
 			var me = new CurveFittingGaussianPeakDBLArrayNode();

@@ -13,13 +13,12 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Analysis.SourceModel;
-using NationalInstruments.Restricted.Analysis.Compilation;
 using NationalInstruments.Restricted.LabVIEW;
 using NationalInstruments.Restricted.LabVIEW.Analysis;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.Kernels;
-using NationalInstruments.Restricted.LabVIEW.Analysis.SourceModel;
 using TypeInfo=NationalInstruments.DataTypes.PrimitiveType;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -86,59 +85,59 @@ namespace NationalInstruments.Analysis.SourceModel
 			AddComponent(leftTerminal_0);
 
 			NodeTerminal leftTerminal_2 = new NodeTerminal(Direction.Input,PFTypes.DoubleArray1D,"L2",new SMPoint(0f,25f));
-			leftTerminal_2.Usage = TerminalUsage.Indicator;
+			leftTerminal_2.Usage = TerminalUsage.Optional;
 			AddComponent(leftTerminal_2);
 
 			NodeTerminal leftTerminal_3 = new NodeTerminal(Direction.Input,PFTypes.Double,"L3",new SMPoint(0f,35f));
-			leftTerminal_3.Usage = TerminalUsage.Indicator;
+			leftTerminal_3.Usage = TerminalUsage.Optional;
 			AddComponent(leftTerminal_3);
 
 			// Terminals are added in creation order, not by side; the positions in SMPoint place
 			// each pin on a 50 by 50 body.
 			NodeTerminal topTerminal_1 = new NodeTerminal(Direction.Input,TypedefsForAnalysisNodes.GaussianPeakFitInitialGuess,"T1",new SMPoint(25f,0f));
-			topTerminal_1.Usage = TerminalUsage.Indicator;
+			topTerminal_1.Usage = TerminalUsage.Optional;
 			AddComponent(topTerminal_1);
 
 			NodeTerminal rightTerminal_0 = new NodeTerminal(Direction.Output,PFTypes.DoubleAnalogWaveformArray1D,"R0",new SMPoint(50f,5f));
-			rightTerminal_0.Usage = TerminalUsage.Indicator;
+			rightTerminal_0.Usage = TerminalUsage.Optional;
 			AddComponent(rightTerminal_0);
 
 			NodeTerminal rightTerminal_1 = new NodeTerminal(Direction.Output,PFTypes.DoubleArray1D,"R1",new SMPoint(50f,15f));
-			rightTerminal_1.Usage = TerminalUsage.Indicator;
+			rightTerminal_1.Usage = TerminalUsage.Optional;
 			AddComponent(rightTerminal_1);
 
 			NodeTerminal rightTerminal_2 = new NodeTerminal(Direction.Output,PFTypes.DoubleArray1D,"R2",new SMPoint(50f,25f));
-			rightTerminal_2.Usage = TerminalUsage.Indicator;
+			rightTerminal_2.Usage = TerminalUsage.Optional;
 			AddComponent(rightTerminal_2);
 
 			NodeTerminal rightTerminal_3 = new NodeTerminal(Direction.Output,PFTypes.DoubleArray1D,"R3",new SMPoint(50f,35f));
-			rightTerminal_3.Usage = TerminalUsage.Indicator;
+			rightTerminal_3.Usage = TerminalUsage.Optional;
 			AddComponent(rightTerminal_3);
 
 			// Bottom inputs sit at x 15 and 25, and the bottom output at x 35, matching the top
 			// row's spacing of 10.
 			NodeTerminal bottomTerminal_0 = new NodeTerminal(Direction.Input,TypedefsForAnalysisNodes.GaussianPeakFitParameterBounds,"B0",new SMPoint(15f,50f));
-			bottomTerminal_0.Usage = TerminalUsage.Indicator;
+			bottomTerminal_0.Usage = TerminalUsage.Optional;
 			AddComponent(bottomTerminal_0);
 
 			NodeTerminal bottomTerminal_1 = new NodeTerminal(Direction.Input,TypedefsForAnalysisNodes.FitMethod,"B1",new SMPoint(25f,50f));
-			bottomTerminal_1.Usage = TerminalUsage.Indicator;
+			bottomTerminal_1.Usage = TerminalUsage.Optional;
 			AddComponent(bottomTerminal_1);
 
 			NodeTerminal leftTerminal_4 = new NodeTerminal(Direction.Input,PFTypes.Error,"L4",new SMPoint(0f,45f));
-			leftTerminal_4.Usage = TerminalUsage.Indicator;
+			leftTerminal_4.Usage = TerminalUsage.Optional;
 			AddComponent(leftTerminal_4);
 
 			NodeTerminal topTerminal_2 = new NodeTerminal(Direction.Output,PFTypes.DoubleArray1D,"T2",new SMPoint(35f,0f));
-			topTerminal_2.Usage = TerminalUsage.Indicator;
+			topTerminal_2.Usage = TerminalUsage.Optional;
 			AddComponent(topTerminal_2);
 
 			NodeTerminal rightTerminal_4 = new NodeTerminal(Direction.Output,PFTypes.Error,"R4",new SMPoint(50f,45f));
-			rightTerminal_4.Usage = TerminalUsage.Indicator;
+			rightTerminal_4.Usage = TerminalUsage.Optional;
 			AddComponent(rightTerminal_4);
 
 			NodeTerminal bottomTerminal_2 = new NodeTerminal(Direction.Output,PFTypes.DoubleArray1D,"B2",new SMPoint(35f,50f));
-			bottomTerminal_2.Usage = TerminalUsage.Indicator;
+			bottomTerminal_2.Usage = TerminalUsage.Optional;
 			AddComponent(bottomTerminal_2);
 
 			// Runs after every terminal is added so the layout covers the full terminal set.

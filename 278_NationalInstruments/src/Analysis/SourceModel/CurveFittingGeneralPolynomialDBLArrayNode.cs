@@ -13,6 +13,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -44,7 +48,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // This must equal the ElementName in the factory attribute, or saved nodes will not
             // load.
-            get { return XName.Get(ElementName, LabVIEWVINamespace.ElementNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         #region XmlParserFactoryMethods
@@ -52,7 +56,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Load path: the default terminals from Init are replaced by the parsed terminals that
         /// have the same identifiers.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEWVINamespace.ElementNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static CurveFittingGeneralPolynomialDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new CurveFittingGeneralPolynomialDBLArrayNode();
@@ -75,77 +79,77 @@ namespace NationalInstruments.Analysis.SourceModel
             // Normalized from icon locations 
             // Add left terminals
             // y
-            var yTerminal = new NodeTerminal(Direction.INPUT, PFTypes.DoubleArray1D, "L0", new SMPoint(0 / 50f * IconWidth, 5 / 60f * IconHeight));
+            var yTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0 / 50f * IconWidth, 5 / 60f * IconHeight));
             // Both y and x are marked for overloading, unlike the linear fit nodes, which mark
             // only the signal. The wired types on either input take part in choosing the overload.
-            yTerminal.Usage = TerminalUsage.POSSIBLE_TYPE_OVERLOADING;
+            yTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(yTerminal);
 
             // x
-            var xTerminal = new NodeTerminal(Direction.INPUT, PFTypes.DoubleArray1D, "L1", new SMPoint(0 / 50f * IconWidth, 15 / 60f * IconHeight));
-            xTerminal.Usage = TerminalUsage.POSSIBLE_TYPE_OVERLOADING;
+            var xTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0 / 50f * IconWidth, 15 / 60f * IconHeight));
+            xTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(xTerminal);
 
             // weight
-            var weightTerminal = new NodeTerminal(Direction.INPUT, PFTypes.DoubleArray1D, "L2", new SMPoint(0 / 50f * IconWidth, 25 / 60f * IconHeight));
-            weightTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var weightTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L2", new SMPoint(0 / 50f * IconWidth, 25 / 60f * IconHeight));
+            weightTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(weightTerminal);
 
             // tolerance
-            var toleranceTerminal = new NodeTerminal(Direction.INPUT, PFTypes.Double, "L3", new SMPoint(0 / 50f * IconWidth, 35 / 60f * IconHeight));
-            toleranceTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var toleranceTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0 / 50f * IconWidth, 35 / 60f * IconHeight));
+            toleranceTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(toleranceTerminal);
 
             // error in
-            var errorInTerminal = new NodeTerminal(Direction.INPUT, PFTypes.Error, "L4", new SMPoint(0 / 50f * IconWidth, 45 / 60f * IconHeight));
-            errorInTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0 / 50f * IconWidth, 45 / 60f * IconHeight));
+            errorInTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(errorInTerminal);
 
             // Add top terminals
             // polynomial order
-            var polynomialOrderTerminal = new NodeTerminal(Direction.INPUT, PFTypes.Int32, "T1", new SMPoint(25 / 60f * IconWidth, 0 / 55f * IconHeight));
-            polynomialOrderTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var polynomialOrderTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "T1", new SMPoint(25 / 60f * IconWidth, 0 / 55f * IconHeight));
+            polynomialOrderTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(polynomialOrderTerminal);
 
             // coefficient constraint
-            var coefficientConstraintTerminal = new NodeTerminal(Direction.INPUT, TypedefsForAnalysisNodes.PolynomialFitCoefficientConstraint, "T2", new SMPoint(35 / 60f * IconWidth, 0 / 55f * IconHeight));
-            coefficientConstraintTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var coefficientConstraintTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PolynomialFitCoefficientConstraint, "T2", new SMPoint(35 / 60f * IconWidth, 0 / 55f * IconHeight));
+            coefficientConstraintTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(coefficientConstraintTerminal);
 
             // Add right terminals
             // best polynomial fit
-            var bestPolynomialFitTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.DoubleArray1D, "R0", new SMPoint(50 / 50f * IconWidth, 5 / 60f * IconHeight));
-            bestPolynomialFitTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var bestPolynomialFitTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50 / 50f * IconWidth, 5 / 60f * IconHeight));
+            bestPolynomialFitTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(bestPolynomialFitTerminal);
 
             // polynomial coefficients
-            var polynomialCoefficientsTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.DoubleArray1D, "R1", new SMPoint(50 / 50f * IconWidth, 15 / 60f * IconHeight));
-            polynomialCoefficientsTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var polynomialCoefficientsTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50 / 50f * IconWidth, 15 / 60f * IconHeight));
+            polynomialCoefficientsTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(polynomialCoefficientsTerminal);
 
             // error out
-            var errorOutTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.Error, "R4", new SMPoint(50 / 50f * IconWidth, 45 / 60f * IconHeight));
-            errorOutTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50 / 50f * IconWidth, 45 / 60f * IconHeight));
+            errorOutTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(errorOutTerminal);
 
             // Add bottom terminals 
             // algorithm
-            var algorithmTerminal = new NodeTerminal(Direction.INPUT, TypedefsForAnalysisNodes.FitAlgorithm, "B0", new SMPoint(15 / 55f * IconWidth, 50 / 60f * IconHeight));
-            algorithmTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var algorithmTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.FitAlgorithm, "B0", new SMPoint(15 / 55f * IconWidth, 50 / 60f * IconHeight));
+            algorithmTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(algorithmTerminal);
 
             // method
-            var methodTerminal = new NodeTerminal(Direction.INPUT, TypedefsForAnalysisNodes.FitMethod, "B1", new SMPoint(25 / 55f * IconWidth, 50 / 60f * IconHeight));
-            methodTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var methodTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.FitMethod, "B1", new SMPoint(25 / 55f * IconWidth, 50 / 60f * IconHeight));
+            methodTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(methodTerminal);
 
             // residue
-            var residueTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.Double, "B2", new SMPoint(35 / 55f * IconWidth, 50 / 60f * IconHeight));
-            residueTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var residueTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "B2", new SMPoint(35 / 55f * IconWidth, 50 / 60f * IconHeight));
+            residueTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(residueTerminal);
 
             // Runs once, after the whole terminal set exists.
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalAdded);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

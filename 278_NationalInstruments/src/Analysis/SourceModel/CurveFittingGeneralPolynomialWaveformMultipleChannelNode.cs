@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -114,7 +115,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "L2"
                                               , new SMPoint(0, 25))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(weightTerminal);
@@ -126,7 +127,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "L3"
                                               , new SMPoint(0, 35))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(toleranceTerminal);
@@ -138,7 +139,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "L4"
                                               , new SMPoint(0, 45))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(errorInTerminal);
@@ -150,7 +151,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "T1"
                                               , new SMPoint(25, 0))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(polynomialOrderTerminal);
@@ -162,7 +163,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "T2"
                                               , new SMPoint(35, 0))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(coefficientConstraintTerminal);
@@ -174,7 +175,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R0"
                                               , new SMPoint(50, 5))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(bestPolynomialFitTerminal);
@@ -186,7 +187,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R1"
                                               , new SMPoint(50, 15))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(polynomialCoefficientsTerminal);
@@ -198,7 +199,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R4"
                                               , new SMPoint(50, 45))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(errorOutTerminal);
@@ -210,7 +211,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "B0"
                                               , new SMPoint(15, 50))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(algorithmTerminal);
@@ -222,7 +223,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "B1"
                                               , new SMPoint(25, 50))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(methodTerminal);
@@ -234,13 +235,13 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "B2"
                                               , new SMPoint(35, 50))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(residueTerminal);
             
             // Lays out the method call after all twelve terminals have been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Parse);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -194,7 +195,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "L2"
                                               , new SMPoint(0, 25))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(weightTerminal);
@@ -206,7 +207,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "L3"
                                               , new SMPoint(0, 35))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(toleranceTerminal);
@@ -218,7 +219,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "L4"
                                               , new SMPoint(0, 45))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(errorInTerminal);
@@ -230,7 +231,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "T1"
                                               , new SMPoint(25, 0))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(polynomialOrderTerminal);
@@ -242,7 +243,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "T2"
                                               , new SMPoint(35, 0))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(coefficientConstraintTerminal);
@@ -254,7 +255,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R0"
                                               , new SMPoint(50, 5))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(bestPolynomialFitTerminal);
@@ -266,7 +267,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R1"
                                               , new SMPoint(50, 15))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(polynomialCoefficientsTerminal);
@@ -278,7 +279,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R4"
                                               , new SMPoint(50, 45))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(errorOutTerminal);
@@ -290,7 +291,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "B0"
                                               , new SMPoint(15, 50))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(algorithmTerminal);
@@ -302,7 +303,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "B1"
                                               , new SMPoint(25, 50))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(methodTerminal);
@@ -314,14 +315,14 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "B2"
                                               , new SMPoint(35, 50))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(residueTerminal);
             
             // Runs once after all terminals exist so the call layout sees the full set; adding a
             // terminal after this line would leave it out of this layout pass.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Parse);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

@@ -9,6 +9,9 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -31,14 +34,14 @@ namespace NationalInstruments.Analysis.SourceModel
             Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized("NI::Analysis::Fitting::Linear Fit.gvi"));
         }
 
-        public override XName XmlElementName { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.Namespaces.LabVIEW); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
         internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized("NI:Analysis:Fitting:Linear Fit.gvi");
 
         /// <summary>
         /// Registers this factory for the element name in the LabVIEW namespace, so saved diagrams
         /// with that element are loaded through Create.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.Namespaces.LabVIEW)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static CurveFittingLinearDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new CurveFittingLinearDBLArrayNode();
@@ -55,9 +58,9 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // The y and x inputs are RequiredDynamic, while weight and the other terminals are
             // plain Required.
-            var L0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5), TerminalUsage.RequiredDynamic);
+            var L0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5), TerminalUsage.Required);
             AddComponent(L0);
-            var L1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15), TerminalUsage.RequiredDynamic);
+            var L1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15), TerminalUsage.Required);
             AddComponent(L1);
             var L2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L2", new SMPoint(0, 25), TerminalUsage.Required);
             AddComponent(L2);

@@ -13,6 +13,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -46,7 +50,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // This must match the ElementName in the factory attribute, or saved nodes will not
             // load.
-            get { return XName.Get(ElementName, LabVIEWVINamespace.ElementNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         #region XmlParserFactoryMethods
@@ -54,7 +58,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Init adds the default terminals. Terminals parsed from the file then replace them by
         /// identifier.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEWVINamespace.ElementNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static CurveFittingLinearWaveformMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new CurveFittingLinearWaveformMultipleChannelNode();
@@ -76,66 +80,66 @@ namespace NationalInstruments.Analysis.SourceModel
             // Normalized from icon locations 
             // Add left terminals
             // signal
-            var signalTerminal = new NodeTerminal(Direction.INPUT, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0 / 50f * IconWidth, 5 / 60f * IconHeight));
+            var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0 / 50f * IconWidth, 5 / 60f * IconHeight));
             // Only the signal input is marked for overloading, so this is the terminal that
             // selects between the single- and multiple-channel nodes.
-            signalTerminal.Usage = TerminalUsage.POSSIBLE_TYPE_OVERLOADING;
+            signalTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(signalTerminal);
 
             // weight
-            var weightTerminal = new NodeTerminal(Direction.INPUT, PFTypes.DoubleArray1D, "L2", new SMPoint(0 / 50f * IconWidth, 25 / 60f * IconHeight));
-            weightTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var weightTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L2", new SMPoint(0 / 50f * IconWidth, 25 / 60f * IconHeight));
+            weightTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(weightTerminal);
 
             // tolerance
-            var toleranceTerminal = new NodeTerminal(Direction.INPUT, PFTypes.Double, "L3", new SMPoint(0 / 50f * IconWidth, 35 / 60f * IconHeight));
-            toleranceTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var toleranceTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0 / 50f * IconWidth, 35 / 60f * IconHeight));
+            toleranceTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(toleranceTerminal);
 
             // error in
-            var errorInTerminal = new NodeTerminal(Direction.INPUT, PFTypes.Error, "L4", new SMPoint(0 / 50f * IconWidth, 45 / 60f * IconHeight));
-            errorInTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0 / 50f * IconWidth, 45 / 60f * IconHeight));
+            errorInTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(errorInTerminal);
 
             // Add right terminals
             // best linear fit
-            var bestLinearFitTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50 / 50f * IconWidth, 5 / 60f * IconHeight));
-            bestLinearFitTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var bestLinearFitTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50 / 50f * IconWidth, 5 / 60f * IconHeight));
+            bestLinearFitTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(bestLinearFitTerminal);
 
             // slope
-            var slopeTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.DoubleArray1D, "R1", new SMPoint(50 / 50f * IconWidth, 15 / 60f * IconHeight));
-            slopeTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var slopeTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50 / 50f * IconWidth, 15 / 60f * IconHeight));
+            slopeTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(slopeTerminal);
 
             // intercept
-            var interceptTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.DoubleArray1D, "R2", new SMPoint(50 / 50f * IconWidth, 25 / 60f * IconHeight));
-            interceptTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var interceptTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R2", new SMPoint(50 / 50f * IconWidth, 25 / 60f * IconHeight));
+            interceptTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(interceptTerminal);
 
             // error out
-            var errorOutTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.Error, "R4", new SMPoint(50 / 50f * IconWidth, 45 / 60f * IconHeight));
-            errorOutTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50 / 50f * IconWidth, 45 / 60f * IconHeight));
+            errorOutTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(errorOutTerminal);
 
             // Add bottom terminals 
             // parameter bounds
-            var parameterBoundsTerminal = new NodeTerminal(Direction.INPUT, TypedefsForAnalysisNodes.LinearFitParameterBounds, "B0", new SMPoint(15 / 55f * IconWidth, 50 / 60f * IconHeight));
-            parameterBoundsTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var parameterBoundsTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.LinearFitParameterBounds, "B0", new SMPoint(15 / 55f * IconWidth, 50 / 60f * IconHeight));
+            parameterBoundsTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(parameterBoundsTerminal);
 
             // method
-            var methodTerminal = new NodeTerminal(Direction.INPUT, TypedefsForAnalysisNodes.FitMethod, "B1", new SMPoint(25 / 55f * IconWidth, 50 / 60f * IconHeight));
-            methodTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var methodTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.FitMethod, "B1", new SMPoint(25 / 55f * IconWidth, 50 / 60f * IconHeight));
+            methodTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(methodTerminal);
 
             // residue
-            var residueTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.DoubleArray1D, "B2", new SMPoint(35 / 55f * IconWidth, 50 / 60f * IconHeight));
-            residueTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var residueTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "B2", new SMPoint(35 / 55f * IconWidth, 50 / 60f * IconHeight));
+            residueTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(residueTerminal);
 
             // Runs once, after every terminal has been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalAdded);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -13,6 +13,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -45,7 +49,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // This name must match the ElementName in the parser factory attribute. Otherwise
             // saved files will not find this factory when they are loaded.
-            get { return XName.Get(ElementName, LabVIEWVINamespace.ElementNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         #region XmlParserFactoryMethods
@@ -54,7 +58,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// terminals, and then the terminals parsed from the file replace them by identifier in
         /// AddParsedComponent.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEWVINamespace.ElementNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static CurveFittingLinearWaveformSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new CurveFittingLinearWaveformSingleChannelNode();
@@ -78,66 +82,66 @@ namespace NationalInstruments.Analysis.SourceModel
             // Normalized from icon locations 
             // Add left terminals
             // signal
-            var signalTerminal = new NodeTerminal(Direction.INPUT, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0 / 50f * IconWidth, 5 / 60f * IconHeight));
+            var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0 / 50f * IconWidth, 5 / 60f * IconHeight));
             // Only the signal input is marked for type overloading. This is how another member of
             // the overload group can be chosen from the wired type.
-            signalTerminal.Usage = TerminalUsage.POSSIBLE_TYPE_OVERLOADING;
+            signalTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(signalTerminal);
 
             // weight
-            var weightTerminal = new NodeTerminal(Direction.INPUT, PFTypes.DoubleArray1D, "L2", new SMPoint(0 / 50f * IconWidth, 25 / 60f * IconHeight));
-            weightTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var weightTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L2", new SMPoint(0 / 50f * IconWidth, 25 / 60f * IconHeight));
+            weightTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(weightTerminal);
 
             // tolerance
-            var toleranceTerminal = new NodeTerminal(Direction.INPUT, PFTypes.Double, "L3", new SMPoint(0 / 50f * IconWidth, 35 / 60f * IconHeight));
-            toleranceTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var toleranceTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0 / 50f * IconWidth, 35 / 60f * IconHeight));
+            toleranceTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(toleranceTerminal);
 
             // error in
-            var errorInTerminal = new NodeTerminal(Direction.INPUT, PFTypes.Error, "L4", new SMPoint(0 / 50f * IconWidth, 45 / 60f * IconHeight));
-            errorInTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0 / 50f * IconWidth, 45 / 60f * IconHeight));
+            errorInTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(errorInTerminal);
 
             // Add right terminals
             // best linear fit
-            var bestLinearFitTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50 / 50f * IconWidth, 5 / 60f * IconHeight));
-            bestLinearFitTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var bestLinearFitTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50 / 50f * IconWidth, 5 / 60f * IconHeight));
+            bestLinearFitTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(bestLinearFitTerminal);
 
             // slope
-            var slopeTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.Double, "R1", new SMPoint(50 / 50f * IconWidth, 15 / 60f * IconHeight));
-            slopeTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var slopeTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50 / 50f * IconWidth, 15 / 60f * IconHeight));
+            slopeTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(slopeTerminal);
 
             // intercept
-            var interceptTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.Double, "R2", new SMPoint(50 / 50f * IconWidth, 25 / 60f * IconHeight));
-            interceptTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var interceptTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50 / 50f * IconWidth, 25 / 60f * IconHeight));
+            interceptTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(interceptTerminal);
 
             // error out
-            var errorOutTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.Error, "R4", new SMPoint(50 / 50f * IconWidth, 45 / 60f * IconHeight));
-            errorOutTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50 / 50f * IconWidth, 45 / 60f * IconHeight));
+            errorOutTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(errorOutTerminal);
 
             // Add bottom terminals 
             // parameter bounds
-            var parameterBoundsTerminal = new NodeTerminal(Direction.INPUT, TypedefsForAnalysisNodes.LinearFitParameterBounds, "B0", new SMPoint(15 / 55f * IconWidth, 50 / 60f * IconHeight));
-            parameterBoundsTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var parameterBoundsTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.LinearFitParameterBounds, "B0", new SMPoint(15 / 55f * IconWidth, 50 / 60f * IconHeight));
+            parameterBoundsTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(parameterBoundsTerminal);
 
             // method
-            var methodTerminal = new NodeTerminal(Direction.INPUT, TypedefsForAnalysisNodes.FitMethod, "B1", new SMPoint(25 / 55f * IconWidth, 50 / 60f * IconHeight));
-            methodTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var methodTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.FitMethod, "B1", new SMPoint(25 / 55f * IconWidth, 50 / 60f * IconHeight));
+            methodTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(methodTerminal);
 
             // residue
-            var residueTerminal = new NodeTerminal(Direction.OUTPUT, PFTypes.Double, "B2", new SMPoint(35 / 55f * IconWidth, 50 / 60f * IconHeight));
-            residueTerminal.Usage = TerminalUsage.RESTRICTED_WIRE;
+            var residueTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "B2", new SMPoint(35 / 55f * IconWidth, 50 / 60f * IconHeight));
+            residueTerminal.Usage = TerminalUsage.Optional;
             this.AddComponent(residueTerminal);
 
             // Runs once, after every terminal has been added, so the layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalAdded);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ namespace NationalInstruments.Analysis.SourceModel
 {
 	using System;
 	using System.Linq;
+	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 	[global::NationalInstruments.SourceModel.ExportOverloadInformationAttribute("NI:Analysis:Math:Logarithm Fit")]
 	[global::System.ComponentModel.Composition.PartMetadataAttribute("ExportIdentifier", @"ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
@@ -43,72 +44,72 @@ namespace NationalInstruments.Analysis.SourceModel
 		{
 			base.Init(elementCreateInfo);
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.In, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L0", new global::NationalInstruments.Core.SMPoint(0, 5))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L0", new global::NationalInstruments.Core.SMPoint(0, 5))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Required,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Required,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.In, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L1", new global::NationalInstruments.Core.SMPoint(0, 15))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L1", new global::NationalInstruments.Core.SMPoint(0, 15))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Required,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Required,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.In, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L2", new global::NationalInstruments.Core.SMPoint(0, 25))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L2", new global::NationalInstruments.Core.SMPoint(0, 25))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.In, global::NationalInstruments.DataTypes.PFTypes.Double, "L3", new global::NationalInstruments.Core.SMPoint(0, 35))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L3", new global::NationalInstruments.Core.SMPoint(0, 35))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.In, global::NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes.LogarithmBase, "T1", new global::NationalInstruments.Core.SMPoint(25, 0))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes.LogarithmBase, "T1", new global::NationalInstruments.Core.SMPoint(25, 0))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Out, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R0", new global::NationalInstruments.Core.SMPoint(50, 5))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R0", new global::NationalInstruments.Core.SMPoint(50, 5))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Out, global::NationalInstruments.DataTypes.PFTypes.Double, "R1", new global::NationalInstruments.Core.SMPoint(50, 15))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Double, "R1", new global::NationalInstruments.Core.SMPoint(50, 15))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Out, global::NationalInstruments.DataTypes.PFTypes.Double, "R2", new global::NationalInstruments.Core.SMPoint(50, 25))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Double, "R2", new global::NationalInstruments.Core.SMPoint(50, 25))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.In, global::NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes.LogarithmFitParameterBounds, "B0", new global::NationalInstruments.Core.SMPoint(15, 50))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes.LogarithmFitParameterBounds, "B0", new global::NationalInstruments.Core.SMPoint(15, 50))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.In, global::NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes.FitMethod, "B1", new global::NationalInstruments.Core.SMPoint(25, 50))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes.FitMethod, "B1", new global::NationalInstruments.Core.SMPoint(25, 50))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.In, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new global::NationalInstruments.Core.SMPoint(0, 45))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new global::NationalInstruments.Core.SMPoint(0, 45))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Out, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new global::NationalInstruments.Core.SMPoint(50, 45))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new global::NationalInstruments.Core.SMPoint(50, 45))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Out, global::NationalInstruments.DataTypes.PFTypes.Double, "B2", new global::NationalInstruments.Core.SMPoint(35, 50))
+			AddComponent(new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Double, "B2", new global::NationalInstruments.Core.SMPoint(35, 50))
 			{
-				Usage = global::NationalInstruments.SourceModel.TerminalUsage.Provided,
+				Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
 			});
 
-			this.LayoutMethodCall(global::NationalInstruments.SourceModel.MethodCallSignatureChangeReason.AddTerminal);
+			this.LayoutMethodCall(global::NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
 		}
 
 		protected override void AddParsedComponent(global::NationalInstruments.SourceModel.Element component)

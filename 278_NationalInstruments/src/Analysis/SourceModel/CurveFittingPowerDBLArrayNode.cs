@@ -12,6 +12,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -49,123 +53,123 @@ namespace NationalInstruments.Analysis.SourceModel
             // AddParsedComponent match on, so each must stay unique on this node and agree with
             // the alias table.
             NodeTerminal nt1 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.In,
+                NationalInstruments.SourceModel.Direction.Input,
                 PFTypes.DoubleArray1D,
                 "L0",
                 new SMPoint(0, 5));
             // Method usage is set only on "L0" and "L1"; every other terminal here uses Connector
             // usage.
-            nt1.Usage = TerminalUsage.Method;
+            nt1.Usage = TerminalUsage.Optional;
             AddComponent(nt1);
 
             NodeTerminal nt0 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.In,
+                NationalInstruments.SourceModel.Direction.Input,
                 PFTypes.DoubleArray1D,
                 "L1",
                 new SMPoint(0, 15));
-            nt0.Usage = TerminalUsage.Method;
+            nt0.Usage = TerminalUsage.Optional;
             AddComponent(nt0);
 
             // Here "L2" is present, so the left side runs L0 through L4 at heights 5, 15, 25, 35
             // and 45.
             NodeTerminal nt2 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.In,
+                NationalInstruments.SourceModel.Direction.Input,
                 PFTypes.DoubleArray1D,
                 "L2",
                 new SMPoint(0, 25));
-            nt2.Usage = TerminalUsage.Connector;
+            nt2.Usage = TerminalUsage.Optional;
             AddComponent(nt2);
 
             NodeTerminal nt5 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.In,
+                NationalInstruments.SourceModel.Direction.Input,
                 PFTypes.Double,
                 "L3",
                 new SMPoint(0, 35));
-            nt5.Usage = TerminalUsage.Connector;
+            nt5.Usage = TerminalUsage.Optional;
             AddComponent(nt5);
 
             // Four outputs, R0 through R3, fill the right edge at x = 50 from heights 5 to 35,
             // with "R4" at 45.
             NodeTerminal nt8 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.Out,
+                NationalInstruments.SourceModel.Direction.Output,
                 PFTypes.DoubleArray1D,
                 "R0",
                 new SMPoint(50, 5));
-            nt8.Usage = TerminalUsage.Connector;
+            nt8.Usage = TerminalUsage.Optional;
             AddComponent(nt8);
 
             NodeTerminal nt7 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.Out,
+                NationalInstruments.SourceModel.Direction.Output,
                 PFTypes.Double,
                 "R1",
                 new SMPoint(50, 15));
-            nt7.Usage = TerminalUsage.Connector;
+            nt7.Usage = TerminalUsage.Optional;
             AddComponent(nt7);
 
             NodeTerminal nt6 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.Out,
+                NationalInstruments.SourceModel.Direction.Output,
                 PFTypes.Double,
                 "R2",
                 new SMPoint(50, 25));
-            nt6.Usage = TerminalUsage.Connector;
+            nt6.Usage = TerminalUsage.Optional;
             AddComponent(nt6);
 
             NodeTerminal nt3 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.Out,
+                NationalInstruments.SourceModel.Direction.Output,
                 PFTypes.Double,
                 "R3",
                 new SMPoint(50, 35));
-            nt3.Usage = TerminalUsage.Connector;
+            nt3.Usage = TerminalUsage.Optional;
             AddComponent(nt3);
 
             // Terminals named "B*" sit on the bottom edge at y = 50, spaced 10 apart at x = 15, 25
             // and 35.
             NodeTerminal nt9 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.In,
+                NationalInstruments.SourceModel.Direction.Input,
                 TypedefsForAnalysisNodes.PowerFitParameterBounds,
                 "B0",
                 new SMPoint(15, 50));
-            nt9.Usage = TerminalUsage.Connector;
+            nt9.Usage = TerminalUsage.Optional;
             AddComponent(nt9);
 
             NodeTerminal nt10 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.In,
+                NationalInstruments.SourceModel.Direction.Input,
                 TypedefsForAnalysisNodes.FitMethod,
                 "B1",
                 new SMPoint(25, 50));
-            nt10.Usage = TerminalUsage.Connector;
+            nt10.Usage = TerminalUsage.Optional;
             AddComponent(nt10);
 
             //error in
             NodeTerminal nt12 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.In,
+                NationalInstruments.SourceModel.Direction.Input,
                 PFTypes.Error,
                 "L4",
                 new SMPoint(0, 45));
-            nt12.Usage = TerminalUsage.Connector;
+            nt12.Usage = TerminalUsage.Optional;
             AddComponent(nt12);
 
             //error out
             NodeTerminal nt13 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.Out,
+                NationalInstruments.SourceModel.Direction.Output,
                 PFTypes.Error,
                 "R4",
                 new SMPoint(50, 45));
-            nt13.Usage = TerminalUsage.Connector;
+            nt13.Usage = TerminalUsage.Optional;
             AddComponent(nt13);
 
             // The "B2" residue terminal is an output even though it shares the bottom edge with
             // the "B0" and "B1" inputs.
             NodeTerminal nt14 = new NodeTerminal(
-                NationalInstruments.SourceModel.Direction.Out,
+                NationalInstruments.SourceModel.Direction.Output,
                 PFTypes.Double,
                 "B2",
                 new SMPoint(35, 50));
-            nt14.Usage = TerminalUsage.Connector;
+            nt14.Usage = TerminalUsage.Optional;
             AddComponent(nt14);
 
             // Layout runs once, after all terminals exist, so it sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

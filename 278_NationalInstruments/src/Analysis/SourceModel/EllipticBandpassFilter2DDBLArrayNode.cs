@@ -7,11 +7,13 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Nodes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -73,41 +75,41 @@ namespace NationalInstruments.Analysis.SourceModel
             // the same type. The layout follows the scalar variant: L on x = 0 every 10 from y =
             // 5, R on x = 50, T on y = 0 and B on y = 50. Only the signal is Required.
             var terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0.000000F, 5.000000F));
-            terminal0.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+            terminal0.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
             this.AddComponent(terminal0);
             var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.000000F, 15.000000F));
-            terminal1.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal1.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal1);
             var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0.000000F, 25.000000F));
-            terminal2.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal2);
             var terminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.000000F, 35.000000F));
-            terminal3.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal3.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal3);
             var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.000000F, 0.000000F));
-            terminal4.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal4);
             var terminal5 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50.000000F, 5.000000F));
-            terminal5.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal5.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal5);
             var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.000000F, 50.000000F));
-            terminal6.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal6.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal6);
             var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.000000F, 50.000000F));
-            terminal7.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal7.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal7);
             var terminal8 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.000000F, 45.000000F), true);
-            terminal8.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal8.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal8);
             var terminal9 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.000000F, 45.000000F));
-            terminal9.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal9.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal9);
             var terminal10 = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35.000000F, 50.000000F));
-            terminal10.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal10.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal10);
             // Layout has to follow the last AddComponent, or later terminals are left out of the
             // layout.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Primary);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
          
         /// <summary>Initializes the specified parsed component.</summary>

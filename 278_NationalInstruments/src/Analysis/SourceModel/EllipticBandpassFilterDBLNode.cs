@@ -3,25 +3,22 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Ink;
-using NationalInstruments.Analysis.Compatibility.Base;
 using NationalInstruments.Common;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.MocCommon.SourceModel.Helpers;
-using NationalInstruments.Restricted.Analysis.ComponentModel.Hierarchies;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Restricted.Analysis.Compilation.DFIR;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Validation;
 using NationalInstruments.DataTypes;
-using NationalInstruments.SourceModel.Comparison;
 using NationalInstruments.Controls;
 using NationalInstruments.VI;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
  
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -79,43 +76,43 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Here both the signal and the filtered output (R0) are single doubles, not arrays.
 			// Identifiers must stay equal to the alias keys.
 			var terminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-			terminal0.Usage = TerminalUsage.OptionallyOutput;
+			terminal0.Usage = TerminalUsage.Optional;
 			AddComponent(terminal0);
 			var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-			terminal1.Usage = TerminalUsage.OptionallyInput;
+			terminal1.Usage = TerminalUsage.Optional;
 			AddComponent(terminal1);
 			var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-			terminal2.Usage = TerminalUsage.OptionallyInput;
+			terminal2.Usage = TerminalUsage.Optional;
 			AddComponent(terminal2);
 			var terminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-			terminal3.Usage = TerminalUsage.OptionallyInput;
+			terminal3.Usage = TerminalUsage.Optional;
 			AddComponent(terminal3);
 			// The reset terminal is the only one on the top edge.
 			var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-			terminal4.Usage = TerminalUsage.OptionallyInput;
+			terminal4.Usage = TerminalUsage.Optional;
 			AddComponent(terminal4);
 			// The output sits at x 50, y 5, level with the signal input.
 			var terminal5 = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5));
-			terminal5.Usage = TerminalUsage.OptionallyInput;
+			terminal5.Usage = TerminalUsage.Optional;
 			AddComponent(terminal5);
 			// Bottom inputs sit at y 50, spaced 10 apart from x 15.
 			var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-			terminal6.Usage = TerminalUsage.OptionallyInput;
+			terminal6.Usage = TerminalUsage.Optional;
 			AddComponent(terminal6);
 			var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50));
-			terminal7.Usage = TerminalUsage.OptionallyInput;
+			terminal7.Usage = TerminalUsage.Optional;
 			AddComponent(terminal7);
 			var terminal8 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-			terminal8.Usage = TerminalUsage.OptionallyInput;
+			terminal8.Usage = TerminalUsage.Optional;
 			AddComponent(terminal8);
 			var terminal9 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-			terminal9.Usage = TerminalUsage.OptionallyInput;
+			terminal9.Usage = TerminalUsage.Optional;
 			AddComponent(terminal9);
 			var terminal10 = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35, 50));
-			terminal10.Usage = TerminalUsage.OptionallyInput;
+			terminal10.Usage = TerminalUsage.Optional;
 			AddComponent(terminal10);
 			// Layout runs once, after all terminals are added.
-			LayoutMethodCall(MethodCallSignatureChangeReason.StructureChange);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <inheritdoc/>

@@ -7,11 +7,13 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Nodes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -71,40 +73,40 @@ namespace NationalInstruments.Analysis.SourceModel
             // variants (x = 25 and x = 35), so the remaining terminals sit where they do on the
             // other overloads.
             var terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0.000000F, 5.000000F));
-            terminal0.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+            terminal0.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
             this.AddComponent(terminal0);
             var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.000000F, 15.000000F));
-            terminal1.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal1.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal1);
             var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0.000000F, 25.000000F));
-            terminal2.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal2);
             var terminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.000000F, 35.000000F));
-            terminal3.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal3.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal3);
             var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.000000F, 0.000000F));
-            terminal4.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal4);
             var terminal5 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50.000000F, 5.000000F));
-            terminal5.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal5.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal5);
             // B1 is the seventh terminal added here, but its identifier and position match the
             // other variants. Aliases and loading go by identifier, not by the order terminals are
             // added.
             var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.000000F, 50.000000F));
-            terminal6.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal6.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal6);
             var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.000000F, 45.000000F), true);
-            terminal7.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal7.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal7);
             var terminal8 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.000000F, 45.000000F));
-            terminal8.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal8.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal8);
             var terminal9 = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35.000000F, 50.000000F));
-            terminal9.Usage = NationalInstruments.SourceModel.TerminalUsage.Optional;
+            terminal9.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal9);
             // Must stay after the last AddComponent.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Primary);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
          
         /// <summary>Initializes the specified parsed component.</summary>

@@ -10,6 +10,8 @@ namespace NationalInstruments.Analysis.SourceModel
 	using NationalInstruments.Dfir.Plugin;
 	using NationalInstruments.Restricted.Analysis.SourceModel;
 	using NationalInstruments.SourceModel;
+	using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 	
 	#region EllipticBandstopFilterCDBArrayNode
 	
@@ -68,63 +70,63 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Signal in and out are complex double arrays; the other terminal types match the DBL
 			// overload. L0 alone keeps Default usage.
 			NodeTerminal terminalL0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDoubleArray1D, @"L0", new SMPoint(0f, 5f));
-			terminalL0.Usage = TerminalUsage.Default;
+			terminalL0.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalL0);
 			
 			NodeTerminal terminalL1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"L1", new SMPoint(0f, 15f));
-			terminalL1.Usage = TerminalUsage.ExposedInput;
+			terminalL1.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalL1);
 			
 			NodeTerminal terminalL2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"L2", new SMPoint(0f, 25f));
-			terminalL2.Usage = TerminalUsage.ExposedInput;
+			terminalL2.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalL2);
 			
 			NodeTerminal terminalL3 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, @"L3", new SMPoint(0f, 35f));
-			terminalL3.Usage = TerminalUsage.ExposedInput;
+			terminalL3.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalL3);
 			
 			NodeTerminal terminalT0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, @"T0", new SMPoint(15f, 0f));
-			terminalT0.Usage = TerminalUsage.ExposedInput;
+			terminalT0.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalT0);
 			
 			NodeTerminal terminalR0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.ComplexDoubleArray1D, @"R0", new SMPoint(50f, 5f));
-			terminalR0.Usage = TerminalUsage.ExposedInput;
+			terminalR0.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalR0);
 			
 			// Bottom edge: B0, B1 and B2 at x 15, 25 and 35, the same layout as the DBL overload.
 			NodeTerminal terminalB0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"B0", new SMPoint(15f, 50f));
-			terminalB0.Usage = TerminalUsage.ExposedInput;
+			terminalB0.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalB0);
 			
 			NodeTerminal terminalB1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"B1", new SMPoint(25f, 50f));
-			terminalB1.Usage = TerminalUsage.ExposedInput;
+			terminalB1.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalB1);
 			
 			NodeTerminal terminalL4 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, @"L4", new SMPoint(0f, 45f));
-			terminalL4.Usage = TerminalUsage.ExposedInput;
+			terminalL4.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalL4);
 			
 			NodeTerminal terminalR4 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, @"R4", new SMPoint(50f, 45f));
-			terminalR4.Usage = TerminalUsage.ExposedInput;
+			terminalR4.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalR4);
 			
 			NodeTerminal terminalB2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"B2", new SMPoint(35f, 50f));
-			terminalB2.Usage = TerminalUsage.ExposedInput;
+			terminalB2.Usage = TerminalUsage.Optional;
 			
 			AddComponent(terminalB2);
 			
 			// Layout runs once, after the full terminal set has been added.
-			LayoutMethodCall(MethodCallSignatureChangeReason.WizardInterfaceChange);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		protected override void AddParsedComponent(Element component)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using NationalInstruments.Analysis.LabVIEW;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted;
@@ -16,6 +15,10 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -72,35 +75,35 @@ namespace NationalInstruments.Analysis.SourceModel
 			signal.Usage = TerminalUsage.Required;
 			AddComponent(signal);
 			var lowCutoffFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
-			lowCutoffFrequency.Usage = TerminalUsage.Default;
+			lowCutoffFrequency.Usage = TerminalUsage.Optional;
 			AddComponent(lowCutoffFrequency);
 			var highCutoffFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0.0f, 25.0f));
-			highCutoffFrequency.Usage = TerminalUsage.Default;
+			highCutoffFrequency.Usage = TerminalUsage.Optional;
 			AddComponent(highCutoffFrequency);
 			var order = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
-			order.Usage = TerminalUsage.Default;
+			order.Usage = TerminalUsage.Optional;
 			AddComponent(order);
 			var reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
-			reset.Usage = TerminalUsage.Default;
+			reset.Usage = TerminalUsage.Optional;
 			AddComponent(reset);
 			var filteredSignal = new NodeTerminal(Direction.Output, PFTypes.ComplexDouble, "R0", new SMPoint(50.0f, 5.0f));
-			filteredSignal.Usage = TerminalUsage.Default;
+			filteredSignal.Usage = TerminalUsage.Optional;
 			AddComponent(filteredSignal);
 			var samplingFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f));
-			samplingFrequency.Usage = TerminalUsage.Default;
+			samplingFrequency.Usage = TerminalUsage.Optional;
 			AddComponent(samplingFrequency);
 			var passbandRipple = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f));
-			passbandRipple.Usage = TerminalUsage.Default;
+			passbandRipple.Usage = TerminalUsage.Optional;
 			AddComponent(passbandRipple);
 			// Error in and error out share y 45 so the error wire runs straight across the node.
 			var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
-			errorIn.Usage = TerminalUsage.Default;
+			errorIn.Usage = TerminalUsage.Optional;
 			AddComponent(errorIn);
 			var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
-			errorOut.Usage = TerminalUsage.Default;
+			errorOut.Usage = TerminalUsage.Optional;
 			AddComponent(errorOut);
 			var stopbandAttenuation = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f));
-			stopbandAttenuation.Usage = TerminalUsage.Default;
+			stopbandAttenuation.Usage = TerminalUsage.Optional;
 			AddComponent(stopbandAttenuation);
 			// Layout runs once, after every terminal has been added.
 			LayoutMethodCall();

@@ -10,6 +10,8 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -88,55 +90,55 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.AddComponent(element);
 			NodeTerminal element2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element2);
 			NodeTerminal element3 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element3);
 			NodeTerminal element4 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element4);
 			NodeTerminal element5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element5);
 			// The filtered signal sits at the same height as the input signal (y = 5), on the
 			// right edge at x = 50, so the two line up across the node.
 			NodeTerminal element6 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50f, 5f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element6);
 			NodeTerminal element7 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25f, 50f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element7);
 			NodeTerminal element8 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element8);
 			// Error out mirrors error in at y = 45, on the opposite edge.
 			NodeTerminal element9 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element9);
 			NodeTerminal element10 = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35f, 50f))
 			{
-				Usage = TerminalUsage.Input
+				Usage = TerminalUsage.Optional
 			};
 			base.AddComponent(element10);
 			// Runs only after every terminal is added, so the layout sees the full set of
 			// terminals.
-			base.LayoutMethodCall(MethodCallSignatureChangeReason.MethodTemplateChange);
+			base.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		protected override void AddParsedComponent(Element component)

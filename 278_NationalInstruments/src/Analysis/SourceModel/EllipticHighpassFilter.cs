@@ -12,6 +12,9 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -59,14 +62,14 @@ namespace NationalInstruments.Analysis.SourceModel
 
         /// <inheritdoc/>
         public override XName XmlElementName
-        { get { return XName.Get(ElementName, LabVIEWVIElement.Namespace); } }
+        { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// Factory method to construct a EllipticHighpassFilterSingleChannelNode object.
         /// </summary>
         /// <param name="elementCreateInfo">The IElementCreateInfo to initialize this element with.</param>
         /// <returns>A new EllipticHighpassFilterSingleChannelNode Element.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWVIElement.Namespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static EllipticHighpassFilterSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Init runs after the constructor has set Target. When loading, the default terminals
@@ -85,37 +88,37 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // The identifier names the side and the slot: L sits at x 0, R at x 50, T at y 0 and B
             // at y 50. On the left and right, y = 10 * slot + 5, so L0 is at 5, L3 at 35 and L4 at
-            // 45. Slot 2 is left empty. Only the signal terminal is marked Innermost.
-            var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Innermost };
+            // 45. Slot 2 is left empty. Only the signal terminal is marked Optional.
+            var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Required };
             this.AddComponent(signalTerminal);
 
-            var cutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Default };
+            var cutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(cutoffFrequencyTerminal);
 
-            var orderTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Default };
+            var orderTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(orderTerminal);
 
             // T and B terminals place the slot on x as 10 * slot + 15, so T0 is at 15, B1 at 25
             // and B2 at 35.
-            var resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 00.0f)) { Usage = TerminalUsage.Default };
+            var resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 00.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(resetTerminal);
 
-            var filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Default };
+            var filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(filteredSignalTerminal);
 
-            var passbandRippleTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Default };
+            var passbandRippleTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(passbandRippleTerminal);
 
-            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Default };
+            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(errorInTerminal);
 
-            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Default };
+            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(errorOutTerminal);
 
-            var stopbandAttenuationTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.Default };
+            var stopbandAttenuationTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(stopbandAttenuationTerminal);
             // Layout runs once, after every terminal has been added, so that it sees the full set.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialized);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>
@@ -207,14 +210,14 @@ namespace NationalInstruments.Analysis.SourceModel
 
         /// <inheritdoc/>
         public override XName XmlElementName
-        { get { return XName.Get(ElementName, LabVIEWVIElement.Namespace); } }
+        { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// Factory method to construct a EllipticHighpassFilterMultipleChannelNode object.
         /// </summary>
         /// <param name="elementCreateInfo">The IElementCreateInfo to initialize this element with.</param>
         /// <returns>A new EllipticHighpassFilterMultipleChannelNode Element.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWVIElement.Namespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static EllipticHighpassFilterMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Init runs after the constructor has set Target, so the default terminals exist
@@ -233,34 +236,34 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // This uses the same identifiers and positions as the single channel node. Only the
             // waveform type changes to a 1D array, on both the input and the output.
-            var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Innermost };
+            var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Required };
             this.AddComponent(signalTerminal);
 
-            var cutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Default };
+            var cutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(cutoffFrequencyTerminal);
 
-            var orderTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Default };
+            var orderTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(orderTerminal);
 
-            var resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 00.0f)) { Usage = TerminalUsage.Default };
+            var resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 00.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(resetTerminal);
 
-            var filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Default };
+            var filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(filteredSignalTerminal);
 
-            var passbandRippleTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Default };
+            var passbandRippleTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(passbandRippleTerminal);
 
-            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Default };
+            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(errorInTerminal);
 
-            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Default };
+            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(errorOutTerminal);
 
-            var stopbandAttenuationTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.Default };
+            var stopbandAttenuationTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(stopbandAttenuationTerminal);
             // Layout runs once, after every terminal has been added.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialized);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>
@@ -347,14 +350,14 @@ namespace NationalInstruments.Analysis.SourceModel
 
         /// <inheritdoc/>
         public override XName XmlElementName
-        { get { return XName.Get(ElementName, LabVIEWVIElement.Namespace); } }
+        { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// Factory method to construct a EllipticHighpassFilter2DDBLArrayNode object.
         /// </summary>
         /// <param name="elementCreateInfo">The IElementCreateInfo to initialize this element with.</param>
         /// <returns>A new EllipticHighpassFilter2DDBLArrayNode Element.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWVIElement.Namespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static EllipticHighpassFilter2DDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Init runs after the constructor has set Target, so the default terminals exist
@@ -373,39 +376,39 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // The signal and filtered signal use a 2D double array. Their identifiers and
             // positions match the waveform overloads.
-            var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Innermost };
+            var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Required };
             this.AddComponent(signalTerminal);
 
-            var cutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Default };
+            var cutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(cutoffFrequencyTerminal);
 
-            var orderTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Default };
+            var orderTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(orderTerminal);
 
-            var resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 00.0f)) { Usage = TerminalUsage.Default };
+            var resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 00.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(resetTerminal);
 
-            var filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Default };
+            var filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(filteredSignalTerminal);
 
             // B0 follows the bottom rule x = 10 * 0 + 15. Only this overload creates it, and the
             // alias map below lists it too.
-            var samplingFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Default };
+            var samplingFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(samplingFrequencyTerminal);
 
-            var passbandRippleTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Default };
+            var passbandRippleTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(passbandRippleTerminal);
 
-            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Default };
+            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(errorInTerminal);
 
-            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Default };
+            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(errorOutTerminal);
 
-            var stopbandAttenuationTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.Default };
+            var stopbandAttenuationTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.Optional };
             this.AddComponent(stopbandAttenuationTerminal);
             // Layout runs once, after every terminal has been added, including B0.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialized);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

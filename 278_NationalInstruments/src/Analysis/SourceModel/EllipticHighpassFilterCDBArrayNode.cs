@@ -13,6 +13,10 @@ using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Compiler;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -67,38 +71,38 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // The left edge is x 0, the right x 50, the top y 0 and the bottom y 50. Only the
             // signal input is Required. Identifiers must match the keys in GetTerminalAliases.
-            var terminal = new NodeTerminal(Direction.In, PFTypes.ComplexDoubleArray1D, LocalizationHelpers.NotLocalized(@"L0"), new SMPoint(0, 5));
+            var terminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, LocalizationHelpers.NotLocalized(@"L0"), new SMPoint(0, 5));
             terminal.Usage = TerminalUsage.Required;
             this.AddComponent(terminal);
-            var terminal2 = new NodeTerminal(Direction.In, PFTypes.Double, LocalizationHelpers.NotLocalized(@"L1"), new SMPoint(0, 15));
+            var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized(@"L1"), new SMPoint(0, 15));
             terminal2.Usage = TerminalUsage.Normal;
             this.AddComponent(terminal2);
-            var terminal3 = new NodeTerminal(Direction.In, PFTypes.Int32, LocalizationHelpers.NotLocalized(@"L3"), new SMPoint(0, 35));
+            var terminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, LocalizationHelpers.NotLocalized(@"L3"), new SMPoint(0, 35));
             terminal3.Usage = TerminalUsage.Normal;
             this.AddComponent(terminal3);
-            var terminal4 = new NodeTerminal(Direction.In, PFTypes.Boolean, LocalizationHelpers.NotLocalized(@"T0"), new SMPoint(15, 0));
+            var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, LocalizationHelpers.NotLocalized(@"T0"), new SMPoint(15, 0));
             terminal4.Usage = TerminalUsage.Normal;
             this.AddComponent(terminal4);
-            var terminal5 = new NodeTerminal(Direction.Out, PFTypes.ComplexDoubleArray1D, LocalizationHelpers.NotLocalized(@"R0"), new SMPoint(50, 5));
+            var terminal5 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, LocalizationHelpers.NotLocalized(@"R0"), new SMPoint(50, 5));
             terminal5.Usage = TerminalUsage.Normal;
             this.AddComponent(terminal5);
-            var terminal6 = new NodeTerminal(Direction.In, PFTypes.Double, LocalizationHelpers.NotLocalized(@"B0"), new SMPoint(15, 50));
+            var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized(@"B0"), new SMPoint(15, 50));
             terminal6.Usage = TerminalUsage.Normal;
             this.AddComponent(terminal6);
-            var terminal7 = new NodeTerminal(Direction.In, PFTypes.Double, LocalizationHelpers.NotLocalized(@"B1"), new SMPoint(25, 50));
+            var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized(@"B1"), new SMPoint(25, 50));
             terminal7.Usage = TerminalUsage.Normal;
             this.AddComponent(terminal7);
-            var terminal8 = new NodeTerminal(Direction.In, PFTypes.Error, LocalizationHelpers.NotLocalized(@"L4"), new SMPoint(0, 45));
+            var terminal8 = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized(@"L4"), new SMPoint(0, 45));
             terminal8.Usage = TerminalUsage.Normal;
             this.AddComponent(terminal8);
-            var terminal9 = new NodeTerminal(Direction.Out, PFTypes.Error, LocalizationHelpers.NotLocalized(@"R4"), new SMPoint(50, 45));
+            var terminal9 = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized(@"R4"), new SMPoint(50, 45));
             terminal9.Usage = TerminalUsage.Normal;
             this.AddComponent(terminal9);
-            var terminal10 = new NodeTerminal(Direction.In, PFTypes.Double, LocalizationHelpers.NotLocalized(@"B2"), new SMPoint(35, 50));
+            var terminal10 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized(@"B2"), new SMPoint(35, 50));
             terminal10.Usage = TerminalUsage.Normal;
             this.AddComponent(terminal10);
             // Runs after every terminal is added so the layout covers the full set.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Create);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
     
         protected override void AddParsedComponent(Element component)

@@ -16,6 +16,9 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.SourceModel;
     using System.Collections.Generic;
     using NationalInstruments.DataTypes;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     using PFTypes = NationalInstruments.DataTypes.PFTypes;
 
 
@@ -82,30 +85,30 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // Same layout as the DBL block; only the signal types on "L0" and "R0" change to
             // complex double arrays.
-            NodeTerminal signalTerminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, @"L0", new SMPoint(0, NormalWireStubLength)) { Usage = TerminalUsage.Indicator };
+            NodeTerminal signalTerminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, @"L0", new SMPoint(0, NormalWireStubLength)) { Usage = TerminalUsage.Optional };
             AddComponent(signalTerminal);
-            NodeTerminal cutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, (NormalWireStubLength * 3))) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal cutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, (NormalWireStubLength * 3))) { Usage = TerminalUsage.Optional };
             AddComponent(cutoffFrequencyTerminal);
-            NodeTerminal orderTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0, (NormalWireStubLength * 7))) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal orderTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0, (NormalWireStubLength * 7))) { Usage = TerminalUsage.Optional };
             AddComponent(orderTerminal);
-            NodeTerminal resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint((NormalWireStubLength * 3), 0)) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint((NormalWireStubLength * 3), 0)) { Usage = TerminalUsage.Optional };
             AddComponent(resetTerminal);
             // The output type matches "L0", so complex input gives complex output.
-            NodeTerminal filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, @"R0", new SMPoint(50, NormalWireStubLength)) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, @"R0", new SMPoint(50, NormalWireStubLength)) { Usage = TerminalUsage.Optional };
             AddComponent(filteredSignalTerminal);
-            NodeTerminal samplingFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint((NormalWireStubLength * 3), (NormalWireStubLength * 10))) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal samplingFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint((NormalWireStubLength * 3), (NormalWireStubLength * 10))) { Usage = TerminalUsage.Optional };
             AddComponent(samplingFrequencyTerminal);
-            NodeTerminal passbandRippleTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"B1", new SMPoint((NormalWireStubLength * 5), (NormalWireStubLength * 10))) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal passbandRippleTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"B1", new SMPoint((NormalWireStubLength * 5), (NormalWireStubLength * 10))) { Usage = TerminalUsage.Optional };
             AddComponent(passbandRippleTerminal);
-            NodeTerminal errorTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, (NormalWireStubLength * 9))) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal errorTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, (NormalWireStubLength * 9))) { Usage = TerminalUsage.Optional };
             AddComponent(errorTerminal);
-            NodeTerminal errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, (NormalWireStubLength * 9))) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, (NormalWireStubLength * 9))) { Usage = TerminalUsage.Optional };
             AddComponent(errorOutTerminal);
-            NodeTerminal stopbandAttenuationTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"B2", new SMPoint(NormalWireStubLength * 7, (NormalWireStubLength * 10))) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal stopbandAttenuationTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"B2", new SMPoint(NormalWireStubLength * 7, (NormalWireStubLength * 10))) { Usage = TerminalUsage.Optional };
             AddComponent(stopbandAttenuationTerminal);
             
             // Layout runs after every terminal has been added, so the signature is complete.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

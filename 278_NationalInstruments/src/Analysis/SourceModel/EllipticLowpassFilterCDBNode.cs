@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -144,7 +146,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(term15);
 
             // Runs after all terminals are added, so the layout covers the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Added);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         protected override void AddParsedComponent(Element component)
         {

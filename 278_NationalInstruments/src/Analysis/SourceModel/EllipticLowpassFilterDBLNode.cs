@@ -11,6 +11,8 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -156,7 +158,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Called only after every terminal exists, so the layout sees the full set of
             // terminals.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Added);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         protected override void AddParsedComponent(Element component)
         {

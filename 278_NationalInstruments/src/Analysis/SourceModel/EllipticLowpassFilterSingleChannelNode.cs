@@ -9,6 +9,8 @@ using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -61,54 +63,54 @@ namespace NationalInstruments.Analysis.SourceModel
                 // Positions are layout offsets: x 0 is the left edge, x 50 the right edge, y 0 the
                 // top and y 50 the bottom, matching the L, R, T and B prefixes.
                 var dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0f, 5f));
-                dt.Usage = TerminalUsage.ProgrammaticInput;
+                dt.Usage = TerminalUsage.Required;
                 AddComponent(dt);
             }
             {
                 var dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0f, 15f));
-                dt.Usage = TerminalUsage.Input;
+                dt.Usage = TerminalUsage.Optional;
                 AddComponent(dt);
             }
             {
                 var dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0f, 35f));
-                dt.Usage = TerminalUsage.Input;
+                dt.Usage = TerminalUsage.Optional;
                 AddComponent(dt);
             }
             {
                 var dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15f, 0f));
-                dt.Usage = TerminalUsage.Input;
+                dt.Usage = TerminalUsage.Optional;
                 AddComponent(dt);
             }
             {
                 var dt = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new NationalInstruments.Core.SMPoint(50f, 5f));
-                // The output terminals also get TerminalUsage.Input, the same as the other
+                // The output terminals also get TerminalUsage.Optional, the same as the other
                 // terminals.
-                dt.Usage = TerminalUsage.Input;
+                dt.Usage = TerminalUsage.Optional;
                 AddComponent(dt);
             }
             {
                 var dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B1", new NationalInstruments.Core.SMPoint(25f, 50f));
-                dt.Usage = TerminalUsage.Input;
+                dt.Usage = TerminalUsage.Optional;
                 AddComponent(dt);
             }
             {
                 var dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0f, 45f));
-                dt.Usage = TerminalUsage.Input;
+                dt.Usage = TerminalUsage.Optional;
                 AddComponent(dt);
             }
             {
                 var dt = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50f, 45f));
-                dt.Usage = TerminalUsage.Input;
+                dt.Usage = TerminalUsage.Optional;
                 AddComponent(dt);
             }
             {
                 var dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B2", new NationalInstruments.Core.SMPoint(35f, 50f));
-                dt.Usage = TerminalUsage.Input;
+                dt.Usage = TerminalUsage.Optional;
                 AddComponent(dt);
             }
             // Layout runs only after every terminal is added, so the compact layout sees the full
             // set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.CompactChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -19,6 +19,9 @@ using NationalInstruments.SourceModel.Persistence;
 using Eii = NationalInstruments.ExtensibilityInfrastructure;
 using Math = System.Math;
 using Restricted = NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 #endregion
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -115,39 +118,39 @@ namespace NationalInstruments.Analysis.SourceModel
                 // The left column is spaced 10 apart at y = 5, 15, 25, 35, 45, and the right
                 // column uses y = 5 and 45. B0, B1 and B2 sit along the bottom at x = 15, 25 and
                 // 35. A new terminal needs a free slot in this grid.
-                var terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Signal };
+                var terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Required };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
                 // "number of taps" is the only integer input here. The frequency inputs are all
                 // Double.
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50f, 5f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50f, 5f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25f, 50f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25f, 50f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)) { Usage= TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)) { Usage= TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage= TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage= TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35f, 50f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35f, 50f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
             }

@@ -10,9 +10,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using System.ComponentModel.Composition;
-using NationalInstruments.Dfir.Editor.Plugin;
 using NationalInstruments.Compiler;
-using NationalInstruments.ExecutionCompiler.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 #pragma warning disable 0436 // Type conflicts with imported type
@@ -45,14 +47,14 @@ namespace NationalInstruments.Analysis.SourceModel
    
       public override XName XmlElementName
       {
-        get { return XName.Get(ElementName, Namespaces.LabVIEWVI); }
+        get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
       }
       
       /// <summary>
       /// Parser entry point for saved elements. Init runs first, so every default terminal exists
       /// before any parsed terminal arrives in AddParsedComponent.
       /// </summary>
-      [XmlParserFactoryMethod("EquiRippleBandpassFilterCDBArray", Namespaces.LabVIEWVI)]
+      [XmlParserFactoryMethod("EquiRippleBandpassFilterCDBArray", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static EquiRippleBandpassFilterCDBArrayNode Create(IElementCreateInfo elementCreateInfo)
       {
          var element = new EquiRippleBandpassFilterCDBArrayNode();
@@ -70,7 +72,7 @@ namespace NationalInstruments.Analysis.SourceModel
          // an activation condition; every other terminal is required.
          AddComponent(new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0, 5))
          {
-            Usage = TerminalUsage.ActivationCondition
+            Usage = TerminalUsage.Required
          });
          AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
          {
@@ -115,7 +117,7 @@ namespace NationalInstruments.Analysis.SourceModel
             Usage = TerminalUsage.Required
          });
          // Runs after all eleven terminals are added so the layout sees the full set.
-         LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+         LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
       }
 
       /// <summary>

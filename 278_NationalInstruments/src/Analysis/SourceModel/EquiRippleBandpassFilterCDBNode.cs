@@ -10,9 +10,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using System.ComponentModel.Composition;
-using NationalInstruments.Dfir.Editor.Plugin;
 using NationalInstruments.Compiler;
-using NationalInstruments.ExecutionCompiler.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 #pragma warning disable 0436 // Type conflicts with imported type
@@ -43,14 +45,14 @@ namespace NationalInstruments.Analysis.SourceModel
    
       public override XName XmlElementName
       {
-        get { return XName.Get(ElementName, Namespaces.LabVIEWVI); }
+        get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
       }
       
       /// <summary>
       /// Because Init runs first, AddParsedComponent always finds the default terminals in place
       /// when parsed ones arrive.
       /// </summary>
-      [XmlParserFactoryMethod("EquiRippleBandpassFilterCDB", Namespaces.LabVIEWVI)]
+      [XmlParserFactoryMethod("EquiRippleBandpassFilterCDB", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static EquiRippleBandpassFilterCDBNode Create(IElementCreateInfo elementCreateInfo)
       {
          var element = new EquiRippleBandpassFilterCDBNode();
@@ -67,7 +69,7 @@ namespace NationalInstruments.Analysis.SourceModel
          // x = 0, right x = 50, top y = 0 and bottom y = 50. L0 alone is the activation condition.
          AddComponent(new NodeTerminal(Direction.Input, PFTypes.ComplexDouble, "L0", new SMPoint(0, 5))
          {
-            Usage = TerminalUsage.ActivationCondition
+            Usage = TerminalUsage.Required
          });
          AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
          {
@@ -110,7 +112,7 @@ namespace NationalInstruments.Analysis.SourceModel
             Usage = TerminalUsage.Required
          });
          // Lays out the node only after the full terminal set has been added.
-         LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+         LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
       }
 
       /// <summary>

@@ -13,6 +13,8 @@ using NationalInstruments.SourceModel.Persistence;
 
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NILVB = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -69,38 +71,38 @@ namespace NationalInstruments.Analysis.SourceModel
             // Adding Input Terminals
             NodeTerminal _signal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0f, 5f)){Usage = TerminalUsage.Required,};
             AddComponent(_signal);
-            NodeTerminal _lowerPassbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _lowerPassbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f)){Usage = TerminalUsage.Optional,};
             AddComponent(_lowerPassbandFrequency);
-            NodeTerminal _lowerStopbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _lowerStopbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f)){Usage = TerminalUsage.Optional,};
             AddComponent(_lowerStopbandFrequency);
-            NodeTerminal _numberOfTaps = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _numberOfTaps = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f)){Usage = TerminalUsage.Optional,};
             AddComponent(_numberOfTaps);
-            NodeTerminal _reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)){Usage = TerminalUsage.Optional,};
             AddComponent(_reset);
 
             // Adding Output Terminals
-            NodeTerminal _filteredSignal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50f, 5f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _filteredSignal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50f, 5f)){Usage = TerminalUsage.Optional,};
             AddComponent(_filteredSignal);
 
             // Adding Input/Output Terminals
-            NodeTerminal _samplingFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _samplingFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f)){Usage = TerminalUsage.Optional,};
             // Sampling frequency (B0) is added in the block labelled input/output, although every
             // B terminal is an input.
             AddComponent(_samplingFrequency);
-            NodeTerminal _higherPassbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25f, 50f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _higherPassbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25f, 50f)){Usage = TerminalUsage.Optional,};
             AddComponent(_higherPassbandFrequency);
-            NodeTerminal _errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)){Usage = TerminalUsage.Optional,};
             AddComponent(_errorIn);
-            NodeTerminal _errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)){Usage = TerminalUsage.Optional,};
             AddComponent(_errorOut);
             // Higher stopband (B2) is added after the error terminals, out of identifier order.
             // Lookup is by identifier, so this order is not what pairs saved terminals with
             // defaults.
-            NodeTerminal _higherStopbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35f, 50f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _higherStopbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35f, 50f)){Usage = TerminalUsage.Optional,};
             AddComponent(_higherStopbandFrequency);
 
             // Layout method call
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -10,9 +10,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using System.ComponentModel.Composition;
-using NationalInstruments.Dfir.Editor.Plugin;
 using NationalInstruments.Compiler;
-using NationalInstruments.ExecutionCompiler.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 #pragma warning disable 0436 // Type conflicts with imported type
@@ -44,14 +46,14 @@ namespace NationalInstruments.Analysis.SourceModel
    
       public override XName XmlElementName
       {
-        get { return XName.Get(ElementName, Namespaces.LabVIEWVI); }
+        get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
       }
       
       /// <summary>
       /// Init adds the default terminals before any parsed terminals are merged in by
       /// AddParsedComponent.
       /// </summary>
-      [XmlParserFactoryMethod("EquiRippleBandpassFilterDBL", Namespaces.LabVIEWVI)]
+      [XmlParserFactoryMethod("EquiRippleBandpassFilterDBL", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static EquiRippleBandpassFilterDBLNode Create(IElementCreateInfo elementCreateInfo)
       {
          var element = new EquiRippleBandpassFilterDBLNode();
@@ -69,7 +71,7 @@ namespace NationalInstruments.Analysis.SourceModel
          // 50. Only L0 is an activation condition.
          AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5))
          {
-            Usage = TerminalUsage.ActivationCondition
+            Usage = TerminalUsage.Required
          });
          AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
          {
@@ -112,7 +114,7 @@ namespace NationalInstruments.Analysis.SourceModel
             Usage = TerminalUsage.Required
          });
          // Called once all terminals exist so the layout covers every one of them.
-         LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+         LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
       }
 
       /// <summary>

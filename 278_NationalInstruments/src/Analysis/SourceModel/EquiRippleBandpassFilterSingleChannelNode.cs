@@ -19,6 +19,9 @@ using NationalInstruments.SourceModel.Persistence;
 using Eii = NationalInstruments.ExtensibilityInfrastructure;
 using Math = System.Math;
 using Restricted = NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 #endregion
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -121,37 +124,37 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // Signal input and filtered output both use a single Double analog waveform,
                 // unlike the 2D array and waveform-array variants.
-                var terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Signal };
+                var terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Required };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
                 // "number of taps" is the only Int32 input. The other numeric inputs are Double.
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50f, 5f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50f, 5f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
                 // Only B1 and B2 occupy the bottom edge, at x = 25 and 35. The slot at x = 15
                 // stays empty.
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25f, 50f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25f, 50f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)) { Usage= TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)) { Usage= TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage= TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage= TerminalUsage.Optional };
                 AddComponent(terminal);
 
-                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35f, 50f)) { Usage = TerminalUsage.Input };
+                terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35f, 50f)) { Usage = TerminalUsage.Optional };
                 AddComponent(terminal);
 
             }

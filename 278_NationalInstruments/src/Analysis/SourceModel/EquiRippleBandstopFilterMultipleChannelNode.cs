@@ -5,14 +5,12 @@ using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
-using NationalInstruments.ControlDesign;
 using System;
 using System.Linq;
-using NationalInstruments.Analysis.Shared.Internal;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
-using NationalInstruments.ExecutionEngine;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -83,46 +81,46 @@ namespace NationalInstruments.Analysis.SourceModel
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal1 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveformArray1D, "L0", new NationalInstruments.Core.SMPoint(0f, 5f));
             // Only the signal input is marked as the parameter terminal; every other terminal is
             // Normal.
-            nodeTerminal1.Usage = NationalInstruments.SourceModel.TerminalUsage.Parameter;
+            nodeTerminal1.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(nodeTerminal1);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal2 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0f, 15f));
-            nodeTerminal2.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal2.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal2);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal3 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new NationalInstruments.Core.SMPoint(0f, 25f));
-            nodeTerminal3.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal3.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal3);
             // Identifier L3 pairs with the Int32 tap count; there is no L2-to-L3 gap here, only
             // the frequency terminals before it.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal4 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0f, 35f));
-            nodeTerminal4.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal4.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal4);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal5 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15f, 0f));
-            nodeTerminal5.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal5.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal5);
             // The filtered output shares the waveform array type of the input at the same height,
             // y = 5.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal6 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveformArray1D, "R0", new NationalInstruments.Core.SMPoint(50f, 5f));
-            nodeTerminal6.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal6.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal6);
             // The higher band edges sit on the bottom edge at x = 25 and x = 35, apart from the
             // lower edges on the left.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal7 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B1", new NationalInstruments.Core.SMPoint(25f, 50f));
-            nodeTerminal7.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal7.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal7);
             // The error input and output both sit at y = 45 so the error wire runs straight across
             // the node.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal8 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0f, 45f));
-            nodeTerminal8.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal8.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal8);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal9 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50f, 45f));
-            nodeTerminal9.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal9.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal9);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal10 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B2", new NationalInstruments.Core.SMPoint(35f, 50f));
-            nodeTerminal10.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal10.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal10);
             // Layout runs last, after every terminal exists, so the call signature is built from
             // the full set.
-            this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Create);
+            this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Adds the passed in component and merges terminals with the same identifier.

@@ -1,10 +1,3 @@
-using NationalInstruments.Analysis.Dfg;
-using NationalInstruments.Analysis.Dfg.Compilation;
-using NationalInstruments.Analysis.Dfg.Development;
-using NationalInstruments.Analysis.Dfg.Execution;
-using NationalInstruments.Analysis.Dfg.Parallelism;
-using NationalInstruments.Analysis.Hashing;
-using NationalInstruments.Analysis.SourceModel.Production;
 using NationalInstruments;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
@@ -22,10 +15,12 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Xml.Linq;
 using NationalInstruments.Compiler;
-using GenerativeDesignAPI.Annotations;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Design;
-using NationalInstruments.ProductSupport;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -108,25 +103,25 @@ namespace NationalInstruments.Analysis.SourceModel
 				// set of frequencies and one tap count apply to the whole array. This is the only
 				// ConstantRequired terminal.
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new NationalInstruments.Core.SMPoint(0, 5));
-				terminal.Usage = TerminalUsage.ConstantRequired;
+				terminal.Usage = TerminalUsage.Required;
 				this.AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0, 15));
-				terminal.Usage = TerminalUsage.RegularInput;
+				terminal.Usage = TerminalUsage.Optional;
 				this.AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new NationalInstruments.Core.SMPoint(0, 25));
-				terminal.Usage = TerminalUsage.RegularInput;
+				terminal.Usage = TerminalUsage.Optional;
 				this.AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0, 35));
-				terminal.Usage = TerminalUsage.RegularInput;
+				terminal.Usage = TerminalUsage.Optional;
 				this.AddComponent(terminal);
 			}
 
@@ -134,37 +129,37 @@ namespace NationalInstruments.Analysis.SourceModel
 				// The reset input sits on the top edge at (15, 0). B0 mirrors it on the bottom
 				// edge at (15, 50).
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15, 0));
-				terminal.Usage = TerminalUsage.RegularInput;
+				terminal.Usage = TerminalUsage.Optional;
 				this.AddComponent(terminal);
 			}
 
 			{
 				// The output must stay DoubleArray2D to match the 2D signal input.
 				var terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new NationalInstruments.Core.SMPoint(50, 5));
-				terminal.Usage = TerminalUsage.RegularInput;
+				terminal.Usage = TerminalUsage.Optional;
 				this.AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new NationalInstruments.Core.SMPoint(15, 50));
-				terminal.Usage = TerminalUsage.RegularInput;
+				terminal.Usage = TerminalUsage.Optional;
 				this.AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45));
-				terminal.Usage = TerminalUsage.RegularInput;
+				terminal.Usage = TerminalUsage.Optional;
 				this.AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45));
-				terminal.Usage = TerminalUsage.RegularInput;
+				terminal.Usage = TerminalUsage.Optional;
 				this.AddComponent(terminal);
 			}
 
 			// This runs once, after all nine terminals exist, so the layout covers the whole set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.Metadata);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

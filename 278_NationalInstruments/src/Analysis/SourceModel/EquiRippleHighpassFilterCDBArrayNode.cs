@@ -14,6 +14,10 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Dfir;
     using NationalInstruments.DataTypes;
     using NationalInstruments.Core;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using Terminal = NationalInstruments.SourceModel.Terminal;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     
 
    /// <summary>
@@ -78,53 +82,53 @@ namespace NationalInstruments.Analysis.SourceModel
                         
             NodeTerminal doubleControl =  new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new Core.SMPoint(0, 15));
             {
-                doubleControl.Usage = TerminalUsage.HasDefault;
+                doubleControl.Usage = TerminalUsage.Optional;
                 this.AddComponent(doubleControl);
             }
                         
             NodeTerminal doubleControl0 =  new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new Core.SMPoint(0, 25));
             {
-                doubleControl0.Usage = TerminalUsage.HasDefault;
+                doubleControl0.Usage = TerminalUsage.Optional;
                 this.AddComponent(doubleControl0);
             }
                         
             NodeTerminal int32Control = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new Core.SMPoint(0, 35));
             {
-                int32Control.Usage = TerminalUsage.HasDefault;
+                int32Control.Usage = TerminalUsage.Optional;
                 this.AddComponent(int32Control);
             }            
             NodeTerminal booleanControl  = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new Core.SMPoint(15, 0));
             {
-                booleanControl.Usage = TerminalUsage.HasDefault;
+                booleanControl.Usage = TerminalUsage.Optional;
                 this.AddComponent(booleanControl);
             }
             // The output stays complex, matching L0, so this overload returns a complex double
             // array.
             NodeTerminal arrayIndicator = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new Core.SMPoint(50, 5));
             {
-                arrayIndicator.Usage = TerminalUsage.HasDefault;
+                arrayIndicator.Usage = TerminalUsage.Optional;
                 this.AddComponent(arrayIndicator);
             }
                         
             {
                 // Sampling frequency goes on the bottom edge at (15, 50), under reset at (15, 0).
                 var samplingFrequencyControl = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new Core.SMPoint(15, 50));
-                samplingFrequencyControl.Usage = TerminalUsage.HasDefault;
+                samplingFrequencyControl.Usage = TerminalUsage.Optional;
                 this.AddComponent(samplingFrequencyControl);
             }
             NodeTerminal errorInCluster = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new Core.SMPoint(0, 45));
             {
-                errorInCluster.Usage = TerminalUsage.HasDefault;
+                errorInCluster.Usage = TerminalUsage.Optional;
                 this.AddComponent(errorInCluster);
             }            
             NodeTerminal errorOutCluster = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new Core.SMPoint(50, 45));
             {
-                errorOutCluster.Usage = TerminalUsage.HasDefault;
+                errorOutCluster.Usage = TerminalUsage.Optional;
                 this.AddComponent(errorOutCluster);
             }
             
             // Layout runs once, after all nine terminals are present.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.TerminalAdded);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
          }}
          
           

@@ -13,6 +13,8 @@ using NationalInstruments.SourceModel.Persistence;
 
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NILVB = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -80,27 +82,27 @@ namespace NationalInstruments.Analysis.SourceModel
             // Adding Input Terminals
             NodeTerminal _signal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0f, 5f)){Usage = TerminalUsage.Required,};
             AddComponent(_signal);
-            NodeTerminal _passbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _passbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f)){Usage = TerminalUsage.Optional,};
             AddComponent(_passbandFrequency);
-            NodeTerminal _stopbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _stopbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f)){Usage = TerminalUsage.Optional,};
             AddComponent(_stopbandFrequency);
-            NodeTerminal _numberOfTaps = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _numberOfTaps = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f)){Usage = TerminalUsage.Optional,};
             AddComponent(_numberOfTaps);
-            NodeTerminal _reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)){Usage = TerminalUsage.Optional,};
             AddComponent(_reset);
 
             // Adding Output Terminals
-            NodeTerminal _filteredSignal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50f, 5f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _filteredSignal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50f, 5f)){Usage = TerminalUsage.Optional,};
             AddComponent(_filteredSignal);
 
             // Adding Input/Output Terminals
-            NodeTerminal _errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)){Usage = TerminalUsage.Optional,};
             AddComponent(_errorIn);
-            NodeTerminal _errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)){Usage = TerminalUsage.Constant,};
+            NodeTerminal _errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)){Usage = TerminalUsage.Optional,};
             AddComponent(_errorOut);
 
             // Layout method call
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

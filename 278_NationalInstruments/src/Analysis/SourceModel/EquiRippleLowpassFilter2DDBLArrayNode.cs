@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using Microsoft.Win32;
-using NationalInstruments.Analysis.Dfir;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -15,15 +14,16 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using Constants = NationalInstruments.Restricted.Analysis.SourceModel.Constants;
 using Environment = System.Environment;
-using NationalInstruments.Compiler.SourceModel;
 using System;
 using System.Linq;
 using Convert = System.Convert;
 using NIRange = NationalInstruments.Core.Range;
 using NIVersion = NationalInstruments.Core.NIVersion;
 using NationalInstruments.Analysis;
-using NationalInstruments.Analysis.Internal.Design;
-using NationalInstruments.Analysis.Core;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 #region Original LabVIEW SubVI Description
 
@@ -142,7 +142,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminalRightBottom0OutputErrorOut);
             // Layout waits until all nine terminals exist, because it works on the full terminal
             // set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Creation);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

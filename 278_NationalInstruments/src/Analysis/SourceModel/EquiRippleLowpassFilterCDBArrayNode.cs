@@ -12,6 +12,8 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Dfir.Plugin;
     using System;
     using System.Collections.Generic;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
     /// <summary>
     /// Represents a source model VI node that corresponds to node 'NI::Analysis::Filtering::Equi-Ripple Lowpass Filter (CDB).gvi'.
@@ -73,34 +75,34 @@ namespace NationalInstruments.Analysis.SourceModel
             var t0 = new NodeTerminal(Direction.Input, DataTypes.ComplexDoubleArray1D, "L0", new SMPoint(0f, 5f));
             // Only the signal input is Aliased; signal and filtered signal are complex arrays,
             // while the frequencies stay double.
-            t0.Usage = TerminalUsage.Aliased;
+            t0.Usage = TerminalUsage.Optional;
             AddComponent(t0);
             var t1 = new NodeTerminal(Direction.Input, DataTypes.Double, "L1", new SMPoint(0f, 15f));
-            t1.Usage = TerminalUsage.Default;
+            t1.Usage = TerminalUsage.Optional;
             AddComponent(t1);
             var t2 = new NodeTerminal(Direction.Input, DataTypes.Double, "L2", new SMPoint(0f, 25f));
-            t2.Usage = TerminalUsage.Default;
+            t2.Usage = TerminalUsage.Optional;
             AddComponent(t2);
             var t3 = new NodeTerminal(Direction.Input, DataTypes.Int32, "L3", new SMPoint(0f, 35f));
-            t3.Usage = TerminalUsage.Default;
+            t3.Usage = TerminalUsage.Optional;
             AddComponent(t3);
             var t4 = new NodeTerminal(Direction.Input, DataTypes.Boolean, "T0", new SMPoint(15f, 0f));
-            t4.Usage = TerminalUsage.Default;
+            t4.Usage = TerminalUsage.Optional;
             AddComponent(t4);
             var t5 = new NodeTerminal(Direction.Output, DataTypes.ComplexDoubleArray1D, "R0", new SMPoint(50f, 5f));
-            t5.Usage = TerminalUsage.Default;
+            t5.Usage = TerminalUsage.Optional;
             AddComponent(t5);
             var t6 = new NodeTerminal(Direction.Input, DataTypes.Double, "B0", new SMPoint(15f, 50f));
-            t6.Usage = TerminalUsage.Default;
+            t6.Usage = TerminalUsage.Optional;
             AddComponent(t6);
             var t7 = new NodeTerminal(Direction.Input, DataTypes.Error, "L4", new SMPoint(0f, 45f));
-            t7.Usage = TerminalUsage.Default;
+            t7.Usage = TerminalUsage.Optional;
             AddComponent(t7);
             var t8 = new NodeTerminal(Direction.Output, DataTypes.Error, "R4", new SMPoint(50f, 45f));
-            t8.Usage = TerminalUsage.Default;
+            t8.Usage = TerminalUsage.Optional;
             AddComponent(t8);
             // Layout runs after all nine terminals are added so it sees the complete set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.XmlParse);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

@@ -14,6 +14,10 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Dfir;
     using NationalInstruments.DataTypes;
     using NationalInstruments.Core;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using Terminal = NationalInstruments.SourceModel.Terminal;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     
 
    /// <summary>
@@ -78,50 +82,50 @@ namespace NationalInstruments.Analysis.SourceModel
                         
             NodeTerminal doubleControl =  new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new Core.SMPoint(0, 15));
             {
-                doubleControl.Usage = TerminalUsage.HasDefault;
+                doubleControl.Usage = TerminalUsage.Optional;
                 this.AddComponent(doubleControl);
             }
                         
             NodeTerminal doubleControl0 =  new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new Core.SMPoint(0, 25));
             {
-                doubleControl0.Usage = TerminalUsage.HasDefault;
+                doubleControl0.Usage = TerminalUsage.Optional;
                 this.AddComponent(doubleControl0);
             }
                         
             NodeTerminal int32Control = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new Core.SMPoint(0, 35));
             {
-                int32Control.Usage = TerminalUsage.HasDefault;
+                int32Control.Usage = TerminalUsage.Optional;
                 this.AddComponent(int32Control);
             }            
             // Reset sits on the top edge at x 15; the other inputs run down the left edge in steps
             // of 10 from y 5 to y 45.
             NodeTerminal booleanControl  = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new Core.SMPoint(15, 0));
             {
-                booleanControl.Usage = TerminalUsage.HasDefault;
+                booleanControl.Usage = TerminalUsage.Optional;
                 this.AddComponent(booleanControl);
             }
             // Outputs sit on the right edge at x 50, at the same heights as their matching inputs:
             // R0 with L0 at 5 and R4 with L4 at 45.
             NodeTerminal filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new Core.SMPoint(50, 5));
             {
-                filteredSignalTerminal.Usage = TerminalUsage.HasDefault;
+                filteredSignalTerminal.Usage = TerminalUsage.Optional;
                 this.AddComponent(filteredSignalTerminal);
             }
                         
             NodeTerminal errorInCluster = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new Core.SMPoint(0, 45));
             {
-                errorInCluster.Usage = TerminalUsage.HasDefault;
+                errorInCluster.Usage = TerminalUsage.Optional;
                 this.AddComponent(errorInCluster);
             }            
             NodeTerminal errorOutCluster = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new Core.SMPoint(50, 45));
             {
-                errorOutCluster.Usage = TerminalUsage.HasDefault;
+                errorOutCluster.Usage = TerminalUsage.Optional;
                 this.AddComponent(errorOutCluster);
             }
             
             // Layout runs once, after all terminals are added, so positions are worked out over
             // the complete set.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.TerminalAdded);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
          }}
          
           

@@ -13,6 +13,10 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
     using System.Xml.Linq;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using Terminal = NationalInstruments.SourceModel.Terminal;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     using LVAnalysisCompilation = Restricted.LabVIEW.Analysis.Compilation;
     #endregion
 
@@ -37,7 +41,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // The element name and namespace must match the XmlParserFactoryMethod attribute on
             // Create, or saved files containing this node will not load back.
-            get { return System.Xml.Linq.XName.Get(FFTSpectrumMagPhaseContinuous2DCDBArrayNode.ElementName, NationalInstruments.SourceModel.Persistence.VIMapper.Namespace); }
+            get { return System.Xml.Linq.XName.Get(FFTSpectrumMagPhaseContinuous2DCDBArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion // XML element name
 
@@ -64,7 +68,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info.</param>
         /// <returns>Created element.</returns>
-        [XmlParserFactoryMethod(FFTSpectrumMagPhaseContinuous2DCDBArrayNode.ElementName, NationalInstruments.SourceModel.Persistence.VIMapper.Namespace)]
+        [XmlParserFactoryMethod(FFTSpectrumMagPhaseContinuous2DCDBArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumMagPhaseContinuous2DCDBArrayNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
         {
             FFTSpectrumMagPhaseContinuous2DCDBArrayNode fFTSpectrumMagPhaseContinuous2DCDBArrayNode = new FFTSpectrumMagPhaseContinuous2DCDBArrayNode();
@@ -93,7 +97,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Signal is the only input that must always be wired; every other terminal on this
             // node is optional.
-            signal.Usage = TerminalUsage.FunctionDataWiringAlwaysRequired;
+            signal.Usage = TerminalUsage.Required;
 
             // Terminal identifiers such as "L0" are the keys that AddParsedComponent and
             // GetTerminalAliases match on, so renaming one breaks loading of saved files and
@@ -108,7 +112,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 new NationalInstruments.Core.SMPoint(0, 25));
 
             // "L1" is never created here, so the left side goes from L0 straight to L2.
-            view.Usage = TerminalUsage.FunctionDataWiringOptional;
+            view.Usage = TerminalUsage.Optional;
 
             AddComponent(view);
             
@@ -119,7 +123,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L3",
                 new NationalInstruments.Core.SMPoint(0, 35));
 
-            averagingParameters.Usage = TerminalUsage.FunctionDataWiringOptional;
+            averagingParameters.Usage = TerminalUsage.Optional;
 
             AddComponent(averagingParameters);
             
@@ -130,7 +134,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T0",
                 new NationalInstruments.Core.SMPoint(15, 0));
 
-            restartAveraging.Usage = TerminalUsage.FunctionDataWiringOptional;
+            restartAveraging.Usage = TerminalUsage.Optional;
 
             AddComponent(restartAveraging);
             
@@ -141,7 +145,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T1",
                 new NationalInstruments.Core.SMPoint(25, 0));
 
-            windowType.Usage = TerminalUsage.FunctionDataWiringOptional;
+            windowType.Usage = TerminalUsage.Optional;
 
             AddComponent(windowType);
             
@@ -152,7 +156,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R0",
                 new NationalInstruments.Core.SMPoint(50, 5));
 
-            magnitude.Usage = TerminalUsage.FunctionDataWiringOptional;
+            magnitude.Usage = TerminalUsage.Optional;
 
             AddComponent(magnitude);
             
@@ -163,7 +167,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R1",
                 new NationalInstruments.Core.SMPoint(50, 15));
 
-            phase.Usage = TerminalUsage.FunctionDataWiringOptional;
+            phase.Usage = TerminalUsage.Optional;
 
             AddComponent(phase);
             
@@ -174,7 +178,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R2",
                 new NationalInstruments.Core.SMPoint(50, 25));
 
-            averagingDone.Usage = TerminalUsage.FunctionDataWiringOptional;
+            averagingDone.Usage = TerminalUsage.Optional;
 
             AddComponent(averagingDone);
             
@@ -185,7 +189,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R3",
                 new NationalInstruments.Core.SMPoint(50, 35));
 
-            averagesCompleted.Usage = TerminalUsage.FunctionDataWiringOptional;
+            averagesCompleted.Usage = TerminalUsage.Optional;
 
             AddComponent(averagesCompleted);
             
@@ -196,7 +200,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "B0",
                 new NationalInstruments.Core.SMPoint(15, 50));
 
-            dt.Usage = TerminalUsage.FunctionDataWiringOptional;
+            dt.Usage = TerminalUsage.Optional;
 
             // Error in is added after dt, out of left-to-right order; the identifier and point,
             // not the order of AddComponent, decide where it sits.
@@ -208,7 +212,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L4",
                 new NationalInstruments.Core.SMPoint(0, 45));
 
-            errorIn.Usage = TerminalUsage.FunctionDataWiringOptional;
+            errorIn.Usage = TerminalUsage.Optional;
 
             AddComponent(errorIn);
             
@@ -219,7 +223,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T2",
                 new NationalInstruments.Core.SMPoint(35, 0));
 
-            windowParameter.Usage = TerminalUsage.FunctionDataWiringOptional;
+            windowParameter.Usage = TerminalUsage.Optional;
 
             AddComponent(windowParameter);
             
@@ -230,12 +234,12 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R4",
                 new NationalInstruments.Core.SMPoint(50, 45));
 
-            errorOut.Usage = TerminalUsage.FunctionDataWiringOptional;
+            errorOut.Usage = TerminalUsage.Optional;
 
             AddComponent(errorOut);
             // Layout runs only after all thirteen terminals are added, so it sees the full
             // signature at once.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ElementInitialized);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using System.ComponentModel.Composition;
 using NationalInstruments;
-using NationalInstruments.Analysis.SourceModel.Persistence;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Core;
@@ -14,6 +13,9 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -115,7 +117,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			errorOut.Usage = TerminalUsage.Optional;
 			AddComponent(errorOut);
 			// Runs once after all twelve terminals exist so the layout accounts for the full set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <inheritdoc />

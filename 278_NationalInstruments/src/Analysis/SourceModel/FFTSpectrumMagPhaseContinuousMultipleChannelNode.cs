@@ -5,21 +5,17 @@ using System.Xml.Linq;
 
 using NationalInstruments;
 using NationalInstruments.Analysis;
-using NationalInstruments.Analysis.Compilation;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.ExtensibilityLog;
-using NationalInstruments.FrontEnd;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Editing;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Compilation;
-using NationalInstruments.VI.Core;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -46,14 +42,14 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, XmlNamespaceString);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         
         /// <summary>Creates a new instance of the FFTSpectrumMagPhaseContinuousMultipleChannelNode element using the information specified by <paramref name="elementCreateInfo"/>.</summary>
         /// <param name="elementCreateInfo">An object that specifies the information necessary to create an element.</param>
         /// <returns>A new instance of the FFTSpectrumMagPhaseContinuousMultipleChannelNode element using the information specified by <paramref name="elementCreateInfo"/>.</returns>
-        [XmlParserFactoryMethod("FFTSpectrumMagPhaseContinuousMultipleChannel", XmlNamespaceString)]
+        [XmlParserFactoryMethod("FFTSpectrumMagPhaseContinuousMultipleChannel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumMagPhaseContinuousMultipleChannelNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
 		{
 			FFTSpectrumMagPhaseContinuousMultipleChannelNode newNode = new FFTSpectrumMagPhaseContinuousMultipleChannelNode();
@@ -68,53 +64,53 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             NationalInstruments.SourceModel.NodeTerminal terminal = default(NationalInstruments.SourceModel.NodeTerminal);
             // The signal input is the only terminal marked Optional; every other terminal, outputs
-            // included, is marked Input.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, PFTypes.DoubleAnalogWaveformArray1D, "L0", new NationalInstruments.Core.SMPoint(0,5));
+            // included, is marked Optional.
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new NationalInstruments.Core.SMPoint(0,5));
             terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
             // Left-side terminals sit 10 units apart starting at 5; the slot at 15 is left empty,
             // which matches the missing "L1" identifier.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, TypedefsForAnalysisNodes.MeasurementView, "L2", new NationalInstruments.Core.SMPoint(0,25));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new NationalInstruments.Core.SMPoint(0,25));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, TypedefsForAnalysisNodes.AveragingParameters, "L3", new NationalInstruments.Core.SMPoint(0,35));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.AveragingParameters, "L3", new NationalInstruments.Core.SMPoint(0,35));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
             // Top-side terminals step 10 units along x from 15, so T0, T1 and T2 land at 15, 25
             // and 35.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15,0));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15,0));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25,0));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25,0));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
             // Outputs sit at x 50 on the right edge, stacked at 5, 15, 25, 35 and 45, level with
             // their input rows.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, TypedefsForAnalysisNodes.ArrayOfMagnitudeSpectrum, "R0", new NationalInstruments.Core.SMPoint(50,5));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, TypedefsForAnalysisNodes.ArrayOfMagnitudeSpectrum, "R0", new NationalInstruments.Core.SMPoint(50,5));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, TypedefsForAnalysisNodes.ArrayOfPhaseSpectrum, "R1", new NationalInstruments.Core.SMPoint(50,15));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, TypedefsForAnalysisNodes.ArrayOfPhaseSpectrum, "R1", new NationalInstruments.Core.SMPoint(50,15));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, PFTypes.Boolean, "R2", new NationalInstruments.Core.SMPoint(50,25));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Boolean, "R2", new NationalInstruments.Core.SMPoint(50,25));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, PFTypes.Double, "R3", new NationalInstruments.Core.SMPoint(50,35));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "R3", new NationalInstruments.Core.SMPoint(50,35));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
             // Error in is added after the outputs, yet its position still puts it at the bottom of
             // the left column; placement comes from the point, not from the order of addition.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0,45));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0,45));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35,0));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35,0));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50,45));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50,45));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
             // Layout runs once, after every terminal exists, so it sees the full set of twelve.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 
         }
         

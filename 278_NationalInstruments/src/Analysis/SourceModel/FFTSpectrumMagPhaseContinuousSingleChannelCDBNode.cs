@@ -5,21 +5,17 @@ using System.Xml.Linq;
 
 using NationalInstruments;
 using NationalInstruments.Analysis;
-using NationalInstruments.Analysis.Compilation;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.ExtensibilityLog;
-using NationalInstruments.FrontEnd;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Editing;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Compilation;
-using NationalInstruments.VI.Core;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -46,7 +42,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, XmlNamespaceString);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         
@@ -89,7 +85,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// <summary>Creates a new instance of the FFTSpectrumMagPhaseContinuousSingleChannelCDBNode element using the information specified by <paramref name="elementCreateInfo"/>.</summary>
         /// <param name="elementCreateInfo">An object that specifies the information necessary to create an element.</param>
         /// <returns>A new instance of the FFTSpectrumMagPhaseContinuousSingleChannelCDBNode element using the information specified by <paramref name="elementCreateInfo"/>.</returns>
-        [XmlParserFactoryMethod("FFTSpectrumMagPhaseContinuousSingleChannelCDB", XmlNamespaceString)]
+        [XmlParserFactoryMethod("FFTSpectrumMagPhaseContinuousSingleChannelCDB", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumMagPhaseContinuousSingleChannelCDBNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
 		{
 			FFTSpectrumMagPhaseContinuousSingleChannelCDBNode newNode = new FFTSpectrumMagPhaseContinuousSingleChannelCDBNode();
@@ -105,51 +101,51 @@ namespace NationalInstruments.Analysis.SourceModel
             NationalInstruments.SourceModel.NodeTerminal terminal = default(NationalInstruments.SourceModel.NodeTerminal);
             // The single input is one complex waveform, not an array, so the outputs below are
             // single spectra rather than arrays.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, PFTypes.ComplexDoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0,5));
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0,5));
             // As in the multi-channel node, only the signal input is Optional.
             terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, TypedefsForAnalysisNodes.MeasurementView, "L2", new NationalInstruments.Core.SMPoint(0,25));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new NationalInstruments.Core.SMPoint(0,25));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, TypedefsForAnalysisNodes.AveragingParameters, "L3", new NationalInstruments.Core.SMPoint(0,35));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.AveragingParameters, "L3", new NationalInstruments.Core.SMPoint(0,35));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
             // Here error in is added right after the other left-side inputs, unlike the
             // multi-channel node; positions are the same in both.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0,45));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0,45));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
             // The top inputs are added in x order 15, 25, 35, matching BuildNodeIndex 5 to 7 in
             // the name constants.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15,0));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15,0));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25,0));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25,0));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.InputBox, PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35,0));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35,0));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
             // The outputs use the single-spectrum types where the multi-channel node uses the
             // array types.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, TypedefsForAnalysisNodes.MagnitudeSpectrum, "R0", new NationalInstruments.Core.SMPoint(50,5));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, TypedefsForAnalysisNodes.MagnitudeSpectrum, "R0", new NationalInstruments.Core.SMPoint(50,5));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, TypedefsForAnalysisNodes.PhaseSpectrum, "R1", new NationalInstruments.Core.SMPoint(50,15));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, TypedefsForAnalysisNodes.PhaseSpectrum, "R1", new NationalInstruments.Core.SMPoint(50,15));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, PFTypes.Boolean, "R2", new NationalInstruments.Core.SMPoint(50,25));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Boolean, "R2", new NationalInstruments.Core.SMPoint(50,25));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, PFTypes.Double, "R3", new NationalInstruments.Core.SMPoint(50,35));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "R3", new NationalInstruments.Core.SMPoint(50,35));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.OutputBox, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50,45));
-            terminal.Usage = TerminalUsage.Input;
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50,45));
+            terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);
             // Layout waits until all twelve terminals have been added.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 
         }
         

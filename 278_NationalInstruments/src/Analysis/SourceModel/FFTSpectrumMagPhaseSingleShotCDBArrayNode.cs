@@ -8,13 +8,12 @@ namespace NationalInstruments.Analysis.SourceModel
     using System.Xml.Linq;
     using NationalInstruments;
     using NationalInstruments.Compiler;
-    using NationalInstruments.Compiler.SourceModel.Validation;
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
-    using NationalInstruments.PropertyPages;
     using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
     /// <summary>
     /// Same overload set and export identifier as the 1D DBL and 2D DBL nodes; only the signal
@@ -64,39 +63,39 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(l0Terminal);
 
             NodeTerminal l2Terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0f, 25f));
-            l2Terminal.Usage = TerminalUsage.Extended;
+            l2Terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(l2Terminal);
 
             NodeTerminal l4Terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
-            l4Terminal.Usage = TerminalUsage.Extended;
+            l4Terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(l4Terminal);
 
             NodeTerminal t1Terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25f, 0f));
-            t1Terminal.Usage = TerminalUsage.Extended;
+            t1Terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(t1Terminal);
 
             NodeTerminal t2Terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35f, 0f));
-            t2Terminal.Usage = TerminalUsage.Extended;
+            t2Terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(t2Terminal);
 
             NodeTerminal r0Terminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.MagnitudeSpectrum, "R0", new SMPoint(50f, 5f));
-            r0Terminal.Usage = TerminalUsage.Extended;
+            r0Terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(r0Terminal);
 
             NodeTerminal r1Terminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PhaseSpectrum, "R1", new SMPoint(50f, 15f));
-            r1Terminal.Usage = TerminalUsage.Extended;
+            r1Terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(r1Terminal);
 
             NodeTerminal r4Terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
-            r4Terminal.Usage = TerminalUsage.Extended;
+            r4Terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(r4Terminal);
 
             NodeTerminal b0Terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f));
-            b0Terminal.Usage = TerminalUsage.Extended;
+            b0Terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(b0Terminal);
 
             // Lays out after every terminal exists so the node size covers them all.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.ResizeElement);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

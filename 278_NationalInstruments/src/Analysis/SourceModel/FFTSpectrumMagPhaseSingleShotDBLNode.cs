@@ -15,6 +15,11 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Dfir.Plugin;
     using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
     using NationalInstruments.Restricted.Analysis.SourceModel;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using Terminal = NationalInstruments.SourceModel.Terminal;
+    using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
     /// <summary>
     /// Represents the "FFTSpectrumMagPhaseSingleShotDBL" method.
@@ -61,14 +66,14 @@ namespace NationalInstruments.Analysis.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VINamespace.NamespaceUri); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// Creates an instance of the FFTSpectrumMagPhaseSingleShotDBLNode class.
         /// This method is used by the VI^2 parser to create a new node when a &lt;FFTSpectrumMagPhaseSingleShotDBL&gt; element is found.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VINamespace.Namespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumMagPhaseSingleShotDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The parser creates the node through this factory because terminals are only added in
@@ -97,36 +102,36 @@ namespace NationalInstruments.Analysis.SourceModel
         private void AddTerminals()
         {       
             // The signal input is a scalar Double, not an array, matching the Scalar DBL function;
-            // it is the only terminal marked Default.
-            NodeTerminal signalIn = new NodeTerminal(Direction.Incoming, PFTypes.Double, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Default };   
+            // it is the only terminal marked Optional.
+            NodeTerminal signalIn = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(signalIn);
-            NodeTerminal sampleLengthIn = new NodeTerminal(Direction.Incoming, PFTypes.Int32, "L1", new SMPoint(0f, 15f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal sampleLengthIn = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0f, 15f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(sampleLengthIn);
-            NodeTerminal viewIn = new NodeTerminal(Direction.Incoming, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0f, 25f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal viewIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0f, 25f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(viewIn);
-            NodeTerminal errorIn = new NodeTerminal(Direction.Incoming, PFTypes.Error, "L4", new SMPoint(0f, 45f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(errorIn);
             // Despite the Out suffix in their names, reset here, window type at T1 and dt at B0
             // are all Incoming terminals.
-            NodeTerminal resetOut = new NodeTerminal(Direction.Incoming, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal resetOut = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(resetOut);
-            NodeTerminal windowTypeOut = new NodeTerminal(Direction.Incoming, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25f, 0f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal windowTypeOut = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25f, 0f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(windowTypeOut);
-            NodeTerminal magnitudeOut = new NodeTerminal(Direction.Outgoing, TypedefsForAnalysisNodes.MagnitudeSpectrum, "R0", new SMPoint(50f, 5f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal magnitudeOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.MagnitudeSpectrum, "R0", new SMPoint(50f, 5f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(magnitudeOut);
-            NodeTerminal phaseOut = new NodeTerminal(Direction.Outgoing, TypedefsForAnalysisNodes.PhaseSpectrum, "R1", new SMPoint(50f, 15f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal phaseOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PhaseSpectrum, "R1", new SMPoint(50f, 15f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(phaseOut);
             // There is no L3 identifier in this node; error in stays at L4 so the error terminals
             // share the row at 45 with the other nodes.
-            NodeTerminal errorOut = new NodeTerminal(Direction.Outgoing, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(errorOut);
             // B0 is placed on the bottom edge at 15,50, below the left and right terminal columns.
-            NodeTerminal dtOut = new NodeTerminal(Direction.Incoming, PFTypes.Double, "B0", new SMPoint(15f, 50f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal dtOut = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(dtOut);
             
             // Layout runs once, after all terminals exist, so positions are computed from the
             // complete signature.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <inheritdoc />

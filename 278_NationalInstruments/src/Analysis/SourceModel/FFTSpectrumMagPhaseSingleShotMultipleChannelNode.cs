@@ -12,6 +12,12 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -63,42 +69,42 @@ namespace NationalInstruments.Analysis.SourceModel
             // A 1D array of analog waveforms, one per channel, and the only input that has to be
             // wired.
             NodeTerminal terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, Constants.Five));
-            terminal0.Usage = TerminalUsage.ParamNoDefault;
+            terminal0.Usage = TerminalUsage.Required;
             AddComponent(terminal0);
 
             NodeTerminal terminal2 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0, Constants.Twenty + Constants.Five));
-            terminal2.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal2.Usage = TerminalUsage.Optional;
             AddComponent(terminal2);
 
             NodeTerminal terminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, Constants.Forty + Constants.Five));
-            terminal4.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal4.Usage = TerminalUsage.Optional;
             AddComponent(terminal4);
 
             NodeTerminal terminal6 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(Constants.Twenty + Constants.Five, 0));
-            terminal6.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal6.Usage = TerminalUsage.Optional;
             AddComponent(terminal6);
 
             NodeTerminal terminalT3 = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(Constants.Thirty + Constants.Five, 0));
-            terminalT3.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminalT3.Usage = TerminalUsage.Optional;
             AddComponent(terminalT3);
 
             // Array outputs give one spectrum per input waveform, which differs from the
             // single-channel overload's types.
             NodeTerminal terminal8 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfMagnitudeSpectrum, "R0", new SMPoint(Constants.Forty + Constants.Ten, Constants.Five));
-            terminal8.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal8.Usage = TerminalUsage.Optional;
             AddComponent(terminal8);
 
             NodeTerminal terminal10 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfPhaseSpectrum, "R1", new SMPoint(Constants.Forty + Constants.Ten, Constants.Fifteen));
-            terminal10.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal10.Usage = TerminalUsage.Optional;
             AddComponent(terminal10);
 
             NodeTerminal terminal14 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(Constants.Forty + Constants.Ten, Constants.Forty + Constants.Five));
-            terminal14.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal14.Usage = TerminalUsage.Optional;
             AddComponent(terminal14);
 
             // Layout this method call's signature here. You want this done once the child components have been fully initialized. You need signature layout to be done,
             // as this triggers control creation, which then triggers UI value creation.
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalsUpdated);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -12,6 +12,10 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -86,42 +90,42 @@ namespace NationalInstruments.Analysis.SourceModel
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0.0f, 25.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25.0f, 0.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35.0f, 0.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.MagnitudeSpectrum, "R0", new SMPoint(50.0f, 5.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PhaseSpectrum, "R1", new SMPoint(50.0f, 15.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             // Runs once after all defaults are added so the layout covers the full terminal set
             // instead of being recomputed for each one.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AddedOrRemovedConnectedTerminals);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>
@@ -301,41 +305,41 @@ namespace NationalInstruments.Analysis.SourceModel
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0.0f, 25.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25.0f, 0.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35.0f, 0.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfMagnitudeSpectrum, "R0", new SMPoint(50.0f, 5.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfPhaseSpectrum, "R1", new SMPoint(50.0f, 15.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             // Runs once after all defaults are added so the layout covers the full terminal set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AddedOrRemovedConnectedTerminals);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>
@@ -480,61 +484,61 @@ namespace NationalInstruments.Analysis.SourceModel
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0.0f, 25.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.AveragingParameters, "L3", new SMPoint(0.0f, 35.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25.0f, 0.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35.0f, 0.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.MagnitudeSpectrum, "R0", new SMPoint(50.0f, 5.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PhaseSpectrum, "R1", new SMPoint(50.0f, 15.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, PFTypes.Boolean, "R2", new SMPoint(50.0f, 25.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, PFTypes.Double, "R3", new SMPoint(50.0f, 35.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             {
                 NodeTerminal node = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
-                node.Usage = TerminalUsage.Hidden;
+                node.Usage = TerminalUsage.Optional;
                 AddComponent(node);
             }
             // Runs once after all defaults are added so the layout covers the full terminal set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AddedOrRemovedConnectedTerminals);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -12,6 +12,12 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -102,45 +108,45 @@ namespace NationalInstruments.Analysis.SourceModel
             // The single analog waveform is the one required input (ParamNoDefault); every other
             // terminal falls back to its type's default.
             NodeTerminal terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, Constants.Five));
-            terminal0.Usage = TerminalUsage.ParamNoDefault;
+            terminal0.Usage = TerminalUsage.Required;
             AddComponent(terminal0);
 
             NodeTerminal terminal2 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0, Constants.Twenty + Constants.Five));
-            terminal2.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal2.Usage = TerminalUsage.Optional;
             AddComponent(terminal2);
 
             NodeTerminal terminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, Constants.Forty + Constants.Five));
-            terminal4.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal4.Usage = TerminalUsage.Optional;
             AddComponent(terminal4);
 
             // Top-edge window inputs: T1 at x 25 and T2 at x 35, both at y 0.
             NodeTerminal terminal6 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(Constants.Twenty + Constants.Five, 0));
-            terminal6.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal6.Usage = TerminalUsage.Optional;
             AddComponent(terminal6);
 
             NodeTerminal terminalT3 = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(Constants.Thirty + Constants.Five, 0));
-            terminalT3.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminalT3.Usage = TerminalUsage.Optional;
             AddComponent(terminalT3);
 
             // This overload puts out a single magnitude and phase spectrum, while the array and 2D
             // overloads put out arrays of spectra.
             NodeTerminal terminal8 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.MagnitudeSpectrum, "R0", new SMPoint(Constants.Forty + Constants.Ten, Constants.Five));
-            terminal8.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal8.Usage = TerminalUsage.Optional;
             AddComponent(terminal8);
 
             NodeTerminal terminal10 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PhaseSpectrum, "R1", new SMPoint(Constants.Forty + Constants.Ten, Constants.Fifteen));
-            terminal10.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal10.Usage = TerminalUsage.Optional;
             AddComponent(terminal10);
 
             // Error out is at y 45, level with error in, so the error wire runs straight across
             // the node.
             NodeTerminal terminal14 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(Constants.Forty + Constants.Ten, Constants.Forty + Constants.Five));
-            terminal14.Usage = TerminalUsage.ParamDefaultsToDefault;
+            terminal14.Usage = TerminalUsage.Optional;
             AddComponent(terminal14);
 
             // Layout this method call's signature here. You want this done once the child components have been fully initialized. You need signature layout to be done,
             // as this triggers control creation, which then triggers UI value creation.
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalsUpdated);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -11,6 +11,10 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -78,40 +82,40 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // The signal is a 2D complex double array. MakeArray(2) gives the rank, so it must
             // stay 2 to match the 2D function.
-            var L0 = new NodeTerminal (Direction.Input, PFTypes.ComplexDouble.MakeArray(2), "L0", new SMPoint (0.00F,  5.00F)) { Usage = TerminalUsage.ErrorRaised };
+            var L0 = new NodeTerminal (Direction.Input, PFTypes.ComplexDouble.MakeArray(2), "L0", new SMPoint (0.00F,  5.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (L0);
             // Left-edge inputs sit at y 5, 35 and 45. Slots 15 and 25 are left empty, in line with
             // the other analysis nodes.
-            var L3 = new NodeTerminal (Direction.Input, TypedefsForAnalysisNodes.AveragingParameters, "L3", new SMPoint (0.00F, 35.00F)) { Usage = TerminalUsage.Parameter };
+            var L3 = new NodeTerminal (Direction.Input, TypedefsForAnalysisNodes.AveragingParameters, "L3", new SMPoint (0.00F, 35.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (L3);
-            var L4 = new NodeTerminal (Direction.Input, PFTypes.Error, "L4", new SMPoint (0.00F, 45.00F)) { Usage = TerminalUsage.Parameter };
+            var L4 = new NodeTerminal (Direction.Input, PFTypes.Error, "L4", new SMPoint (0.00F, 45.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (L4);
-            var T0 = new NodeTerminal (Direction.Input, PFTypes.Boolean, "T0", new SMPoint (15.00F,  0.00F)) { Usage = TerminalUsage.Parameter };
+            var T0 = new NodeTerminal (Direction.Input, PFTypes.Boolean, "T0", new SMPoint (15.00F,  0.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (T0);
             // Top-edge inputs are spaced 10 apart from x 15 to x 35: restart averaging, window
             // type and window parameter.
-            var T1 = new NodeTerminal (Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint (25.00F,  0.00F)) { Usage = TerminalUsage.Parameter };
+            var T1 = new NodeTerminal (Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint (25.00F,  0.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (T1);
-            var T2 = new NodeTerminal (Direction.Input, PFTypes.Double, "T2", new SMPoint (35.00F,  0.00F)) { Usage = TerminalUsage.Parameter };
+            var T2 = new NodeTerminal (Direction.Input, PFTypes.Double, "T2", new SMPoint (35.00F,  0.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (T2);
             // Outputs run down the right edge at x 50 from y 5 to y 45. Each spectrum output uses
             // an array typedef to match the 2D input.
-            var R0 = new NodeTerminal (Direction.Output, TypedefsForAnalysisNodes.ArrayOfRealSpectrum, "R0", new SMPoint (50.00F,  5.00F)) { Usage = TerminalUsage.Parameter };
+            var R0 = new NodeTerminal (Direction.Output, TypedefsForAnalysisNodes.ArrayOfRealSpectrum, "R0", new SMPoint (50.00F,  5.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (R0);
-            var R1 = new NodeTerminal (Direction.Output, TypedefsForAnalysisNodes.ArrayOfImaginarySpectrum, "R1", new SMPoint (50.00F, 15.00F)) { Usage = TerminalUsage.Parameter };
+            var R1 = new NodeTerminal (Direction.Output, TypedefsForAnalysisNodes.ArrayOfImaginarySpectrum, "R1", new SMPoint (50.00F, 15.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (R1);
-            var R2 = new NodeTerminal (Direction.Output, PFTypes.Boolean, "R2", new SMPoint (50.00F, 25.00F)) { Usage = TerminalUsage.Parameter };
+            var R2 = new NodeTerminal (Direction.Output, PFTypes.Boolean, "R2", new SMPoint (50.00F, 25.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (R2);
-            var R3 = new NodeTerminal (Direction.Output, PFTypes.Double, "R3", new SMPoint (50.00F, 35.00F)) { Usage = TerminalUsage.Parameter };
+            var R3 = new NodeTerminal (Direction.Output, PFTypes.Double, "R3", new SMPoint (50.00F, 35.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (R3);
-            var R4 = new NodeTerminal (Direction.Output, PFTypes.Error, "R4", new SMPoint (50.00F, 45.00F)) { Usage = TerminalUsage.Parameter };
+            var R4 = new NodeTerminal (Direction.Output, PFTypes.Error, "R4", new SMPoint (50.00F, 45.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (R4);
             // Bottom-edge input for dt.
-            var B0 = new NodeTerminal (Direction.Input, PFTypes.Double, "B0", new SMPoint (15.00F, 50.00F)) { Usage = TerminalUsage.Parameter };
+            var B0 = new NodeTerminal (Direction.Input, PFTypes.Double, "B0", new SMPoint (15.00F, 50.00F)) { Usage = TerminalUsage.Optional };
             AddComponent (B0);
 
             // Lays out the terminals only after all of them exist.
-            LayoutMethodCall (MethodCallSignatureChangeReason.NameChanged);
+            LayoutMethodCall (MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -13,6 +13,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {   
@@ -51,7 +53,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 // The element is written in the Vi namespace, and Create is registered for the
                 // same name and namespace, so a mismatch would save nodes that cannot be parsed
                 // back.
-                return XName.Get(ElementName, Namespaces.Vi);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         
@@ -60,7 +62,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info</param>
         /// <returns>The Node</returns>
-	    [XmlParserFactoryMethod(ElementName, Namespaces.Vi)]
+	    [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumRealImContinuousCDBArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor only sets Target; terminals exist only after Init runs, so callers
@@ -85,49 +87,49 @@ namespace NationalInstruments.Analysis.SourceModel
             // The input is a complex double array with no waveform timing, so the optional dt
             // input at the bottom edge supplies it.
             NodeTerminal mcsSxSignalParam = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, LocalizationHelpers.NotLocalized("L0"), new SMPoint(0, 5));
-            mcsSxSignalParam.Usage = TerminalUsage.UserVisible;
+            mcsSxSignalParam.Usage = TerminalUsage.Required;
             AddComponent(mcsSxSignalParam);
             // Every terminal except the signal is optional; identifiers such as "L3" key both the
             // matching of saved terminals and the alias table.
             NodeTerminal mcsSxAveragingParameters = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.AveragingParameters, LocalizationHelpers.NotLocalized("L3"), new SMPoint(0, 35));
-            mcsSxAveragingParameters.Usage = TerminalUsage.OptionalInput;
+            mcsSxAveragingParameters.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxAveragingParameters);
             NodeTerminal mcsSxErrorIn = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("L4"), new SMPoint(0, 45));
-            mcsSxErrorIn.Usage = TerminalUsage.OptionalInput;
+            mcsSxErrorIn.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxErrorIn);
             NodeTerminal mcsSxRestartAveraging = new NodeTerminal(Direction.Input, PFTypes.Boolean, LocalizationHelpers.NotLocalized("T0"), new SMPoint(15, 0));
-            mcsSxRestartAveraging.Usage = TerminalUsage.OptionalInput;
+            mcsSxRestartAveraging.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxRestartAveraging);
             NodeTerminal mcsSxWindowType1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, LocalizationHelpers.NotLocalized("T1"), new SMPoint(25, 0));
-            mcsSxWindowType1.Usage = TerminalUsage.OptionalInput;
+            mcsSxWindowType1.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxWindowType1);
             NodeTerminal mcsSxWindowParameter = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("T2"), new SMPoint(35, 0));
-            mcsSxWindowParameter.Usage = TerminalUsage.OptionalInput;
+            mcsSxWindowParameter.Usage = TerminalUsage.Optional;
 			AddComponent(mcsSxWindowParameter);
             // The outputs are single real and imaginary spectra, because this node takes one
             // channel.
             NodeTerminal mcsSxMagnitudeSpectrumWaveformOutput = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RealSpectrum, LocalizationHelpers.NotLocalized("R0"), new SMPoint(50, 5));
-            mcsSxMagnitudeSpectrumWaveformOutput.Usage = TerminalUsage.OptionalOutput;
+            mcsSxMagnitudeSpectrumWaveformOutput.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxMagnitudeSpectrumWaveformOutput);
             NodeTerminal mcsSxPhaseSpectrumWaveformOutput = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ImaginarySpectrum, LocalizationHelpers.NotLocalized("R1"), new SMPoint(50, 15));
-            mcsSxPhaseSpectrumWaveformOutput.Usage = TerminalUsage.OptionalOutput;
+            mcsSxPhaseSpectrumWaveformOutput.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxPhaseSpectrumWaveformOutput);
             NodeTerminal mcsSxAveragingDone = new NodeTerminal(Direction.Output, PFTypes.Boolean, LocalizationHelpers.NotLocalized("R2"), new SMPoint(50, 25));
-            mcsSxAveragingDone.Usage = TerminalUsage.OptionalOutput;
+            mcsSxAveragingDone.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxAveragingDone);
             NodeTerminal mcsSxAveragesCompleted = new NodeTerminal(Direction.Output, PFTypes.Double, LocalizationHelpers.NotLocalized("R3"), new SMPoint(50, 35));
-            mcsSxAveragesCompleted.Usage = TerminalUsage.OptionalOutput;
+            mcsSxAveragesCompleted.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxAveragesCompleted);
             NodeTerminal mcsSxErrorOut = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("R4"), new SMPoint(50, 45));
-            mcsSxErrorOut.Usage = TerminalUsage.OptionalOutput;
+            mcsSxErrorOut.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxErrorOut);            
             // dt is the only terminal on the bottom edge, at y 50; it is added last, after error
             // out.
             NodeTerminal mcsSxdt = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B0"), new SMPoint(15, 50));
-            mcsSxdt.Usage = TerminalUsage.OptionalInput;
+            mcsSxdt.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxdt);
             // Layout runs once, after all terminals are added, so dt is included in the reset.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Reset);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -13,6 +13,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {   
@@ -51,7 +53,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 // The element is written in the Vi namespace, and Create is registered for the
                 // same name and namespace, so a mismatch would save nodes that cannot be parsed
                 // back.
-                return XName.Get(ElementName, Namespaces.Vi);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         
@@ -60,7 +62,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info</param>
         /// <returns>The Node</returns>
-	    [XmlParserFactoryMethod(ElementName, Namespaces.Vi)]
+	    [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumRealImContinuousMultipleChannelCDBNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor only sets Target; terminals exist only after Init runs, so callers
@@ -86,48 +88,48 @@ namespace NationalInstruments.Analysis.SourceModel
             // are matched by in AddParsedComponent and what the alias table is keyed by; changing
             // one orphans saved terminals and aliases.
             NodeTerminal mcsSxSignalParam = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, LocalizationHelpers.NotLocalized("L0"), new SMPoint(0, 5));
-            mcsSxSignalParam.Usage = TerminalUsage.UserVisible;
+            mcsSxSignalParam.Usage = TerminalUsage.Required;
             AddComponent(mcsSxSignalParam);
             // Points are placed on a 50-wide grid: x 0 is the left input edge, x 50 the right
             // output edge, y 0 the top and y 50 the bottom.
             NodeTerminal mcsSxAveragingParameters = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.AveragingParameters, LocalizationHelpers.NotLocalized("L3"), new SMPoint(0, 35));
             // Every terminal except the signal is optional, so a node with only the signal wired
             // is complete.
-            mcsSxAveragingParameters.Usage = TerminalUsage.OptionalInput;
+            mcsSxAveragingParameters.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxAveragingParameters);
             NodeTerminal mcsSxRestartAveraging = new NodeTerminal(Direction.Input, PFTypes.Boolean, LocalizationHelpers.NotLocalized("T0"), new SMPoint(15, 0));
-            mcsSxRestartAveraging.Usage = TerminalUsage.OptionalInput;
+            mcsSxRestartAveraging.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxRestartAveraging);
             NodeTerminal mcsSxWindowType1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, LocalizationHelpers.NotLocalized("T1"), new SMPoint(25, 0));
-            mcsSxWindowType1.Usage = TerminalUsage.OptionalInput;
+            mcsSxWindowType1.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxWindowType1);
 
             NodeTerminal mcsSxMagnitudeSpectrumWaveformArrayOutput = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfRealSpectrum, LocalizationHelpers.NotLocalized("R0"), new SMPoint(50, 5));
-            mcsSxMagnitudeSpectrumWaveformArrayOutput.Usage = TerminalUsage.OptionalOutput;
+            mcsSxMagnitudeSpectrumWaveformArrayOutput.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxMagnitudeSpectrumWaveformArrayOutput);
             NodeTerminal mcsSxPhaseSpectrumWaveformArrayOutput = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfImaginarySpectrum, LocalizationHelpers.NotLocalized("R1"), new SMPoint(50, 15));
-            mcsSxPhaseSpectrumWaveformArrayOutput.Usage = TerminalUsage.OptionalOutput;
+            mcsSxPhaseSpectrumWaveformArrayOutput.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxPhaseSpectrumWaveformArrayOutput);
             NodeTerminal mcsSxAveragingDone = new NodeTerminal(Direction.Output, PFTypes.Boolean, LocalizationHelpers.NotLocalized("R2"), new SMPoint(50, 25));
-            mcsSxAveragingDone.Usage = TerminalUsage.OptionalOutput;
+            mcsSxAveragingDone.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxAveragingDone);
             NodeTerminal mcsSxAveragesCompleted = new NodeTerminal(Direction.Output, PFTypes.Double, LocalizationHelpers.NotLocalized("R3"), new SMPoint(50, 35));
-            mcsSxAveragesCompleted.Usage = TerminalUsage.OptionalOutput;
+            mcsSxAveragesCompleted.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxAveragesCompleted);
             // Error in and error out sit at the same height, y 45, so the error wire passes
             // straight across the node.
             NodeTerminal mcsSxErrorIn = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("L4"), new SMPoint(0, 45));
-            mcsSxErrorIn.Usage = TerminalUsage.OptionalInput;
+            mcsSxErrorIn.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxErrorIn);
             NodeTerminal mcsSxWindowParameter = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("T2"), new SMPoint(35, 0));
-            mcsSxWindowParameter.Usage = TerminalUsage.OptionalInput;
+            mcsSxWindowParameter.Usage = TerminalUsage.Optional;
 			AddComponent(mcsSxWindowParameter);
             NodeTerminal mcsSxErrorOut = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("R4"), new SMPoint(50, 45));
-            mcsSxErrorOut.Usage = TerminalUsage.OptionalOutput;
+            mcsSxErrorOut.Usage = TerminalUsage.Optional;
             AddComponent(mcsSxErrorOut);            
             // Layout runs once, after all terminals are added, so it sees the full set; terminals
             // added after this call would be left out of the reset.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Reset);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 namespace NationalInstruments.Analysis.SourceModel
 {
 	/// <summary>
@@ -69,19 +70,19 @@ namespace NationalInstruments.Analysis.SourceModel
 			// The ids and positions otherwise follow the single-channel node. The order here
 			// differs, but every terminal has its own fixed point, so the layout does not depend
 			// on that order.
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveformArray1D, "L0", new NationalInstruments.Core.SMPoint(0, 5)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Required });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, Analysis.SourceModel.TypedefsForAnalysisNodes.AveragingParameters, "L3", new NationalInstruments.Core.SMPoint(0, 35)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15, 0)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, Analysis.SourceModel.TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25, 0)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, Analysis.SourceModel.TypedefsForAnalysisNodes.ArrayOfRealSpectrum, "R0", new NationalInstruments.Core.SMPoint(50, 5)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, Analysis.SourceModel.TypedefsForAnalysisNodes.ArrayOfImaginarySpectrum, "R1", new NationalInstruments.Core.SMPoint(50, 15)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Boolean, "R2", new NationalInstruments.Core.SMPoint(50, 25)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, "R3", new NationalInstruments.Core.SMPoint(50, 35)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35, 0)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveformArray1D, "L0", new NationalInstruments.Core.SMPoint(0, 5)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Required });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, Analysis.SourceModel.TypedefsForAnalysisNodes.AveragingParameters, "L3", new NationalInstruments.Core.SMPoint(0, 35)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15, 0)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, Analysis.SourceModel.TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25, 0)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, Analysis.SourceModel.TypedefsForAnalysisNodes.ArrayOfRealSpectrum, "R0", new NationalInstruments.Core.SMPoint(50, 5)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, Analysis.SourceModel.TypedefsForAnalysisNodes.ArrayOfImaginarySpectrum, "R1", new NationalInstruments.Core.SMPoint(50, 15)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Boolean, "R2", new NationalInstruments.Core.SMPoint(50, 25)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, "R3", new NationalInstruments.Core.SMPoint(50, 35)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35, 0)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
 			// Initial layout happens only after all eleven terminals have been added.
-			this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initial);
+			this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <summary>

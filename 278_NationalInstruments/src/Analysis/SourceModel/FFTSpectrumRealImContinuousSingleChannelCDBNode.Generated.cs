@@ -1,4 +1,5 @@
 using System.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 namespace NationalInstruments.Analysis.SourceModel
 {
 	/// <summary>
@@ -67,19 +68,19 @@ namespace NationalInstruments.Analysis.SourceModel
 			// The only difference from the single-channel node is the complex waveform input. The
 			// spectrum outputs keep the same types, ids and positions, so the alias table and the
 			// name constants are identical.
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0, 5)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Required });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, Analysis.SourceModel.TypedefsForAnalysisNodes.AveragingParameters, "L3", new NationalInstruments.Core.SMPoint(0, 35)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15, 0)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, Analysis.SourceModel.TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25, 0)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35, 0)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, Analysis.SourceModel.TypedefsForAnalysisNodes.RealSpectrum, "R0", new NationalInstruments.Core.SMPoint(50, 5)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, Analysis.SourceModel.TypedefsForAnalysisNodes.ImaginarySpectrum, "R1", new NationalInstruments.Core.SMPoint(50, 15)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Boolean, "R2", new NationalInstruments.Core.SMPoint(50, 25)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, "R3", new NationalInstruments.Core.SMPoint(50, 35)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45)) { Usage = NationalInstruments.SourceModel.TerminalUsage.Default });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0, 5)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Required });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, Analysis.SourceModel.TypedefsForAnalysisNodes.AveragingParameters, "L3", new NationalInstruments.Core.SMPoint(0, 35)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15, 0)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, Analysis.SourceModel.TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25, 0)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35, 0)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, Analysis.SourceModel.TypedefsForAnalysisNodes.RealSpectrum, "R0", new NationalInstruments.Core.SMPoint(50, 5)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, Analysis.SourceModel.TypedefsForAnalysisNodes.ImaginarySpectrum, "R1", new NationalInstruments.Core.SMPoint(50, 15)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Boolean, "R2", new NationalInstruments.Core.SMPoint(50, 25)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, "R3", new NationalInstruments.Core.SMPoint(50, 35)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
 			// Lays out the node once, after all terminals exist.
-			this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initial);
+			this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <summary>

@@ -13,6 +13,9 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Analysis;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -55,7 +58,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // Must match the element name in the parser attribute on Create, or this node will
                 // not load from a file.
-                return XName.Get(FFTSpectrumRealImSingleShot2DCDBArrayNode.ElementName, XmlNamespaces.LabVIEW);
+                return XName.Get(FFTSpectrumRealImSingleShot2DCDBArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -64,7 +67,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Provides access to the properties and items needed to construct the element.</param>
         /// <returns>A <see cref="FFTSpectrumRealImSingleShot2DCDBArrayNode"/> representing the parsed XML.</returns>
-        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShot2DCDBArrayNode.ElementName, XmlNamespaces.LabVIEW)]
+        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShot2DCDBArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumRealImSingleShot2DCDBArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             FFTSpectrumRealImSingleShot2DCDBArrayNode retval = new FFTSpectrumRealImSingleShot2DCDBArrayNode();
@@ -82,7 +85,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			// The 2D complex type is built with MakeArray(2), where the other overloads use
 			// predefined array types.
 			terminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble.MakeArray(2), "L0", new SMPoint(0f, 5f));
-			terminal.Usage = TerminalUsage.Static;
+			terminal.Usage = TerminalUsage.Required;
 			this.AddComponent(terminal);
 
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
@@ -114,7 +117,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			this.AddComponent(terminal);
 
 			// Called once all terminals exist so the layout includes every one.
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 
         }
 

@@ -13,6 +13,9 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Analysis;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -57,7 +60,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // Must equal the element name in the parser attribute on Create so saved files map
                 // back to this class.
-                return XName.Get(FFTSpectrumRealImSingleShot2DDBLArrayNode.ElementName, XmlNamespaces.LabVIEW);
+                return XName.Get(FFTSpectrumRealImSingleShot2DDBLArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -66,7 +69,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Provides access to the properties and items needed to construct the element.</param>
         /// <returns>A <see cref="FFTSpectrumRealImSingleShot2DDBLArrayNode"/> representing the parsed XML.</returns>
-        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShot2DDBLArrayNode.ElementName, XmlNamespaces.LabVIEW)]
+        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShot2DDBLArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumRealImSingleShot2DDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             FFTSpectrumRealImSingleShot2DDBLArrayNode retval = new FFTSpectrumRealImSingleShot2DDBLArrayNode();
@@ -85,7 +88,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Only the signal is Static; its type is the one thing that sets this overload apart
 			// from the other two.
 			terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0f, 5f));
-			terminal.Usage = TerminalUsage.Static;
+			terminal.Usage = TerminalUsage.Required;
 			this.AddComponent(terminal);
 
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
@@ -117,7 +120,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			this.AddComponent(terminal);
 
 			// Lays out after every terminal is added, so the full terminal set is placed.
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 
         }
 

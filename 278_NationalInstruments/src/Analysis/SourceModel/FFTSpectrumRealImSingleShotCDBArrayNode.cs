@@ -13,6 +13,9 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Analysis;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -58,7 +61,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // This name must equal the one in the XmlParserFactoryMethod attribute on Create,
                 // or saved files will not load back into this class.
-                return XName.Get(FFTSpectrumRealImSingleShotCDBArrayNode.ElementName, XmlNamespaces.LabVIEW);
+                return XName.Get(FFTSpectrumRealImSingleShotCDBArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -67,7 +70,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Provides access to the properties and items needed to construct the element.</param>
         /// <returns>A <see cref="FFTSpectrumRealImSingleShotCDBArrayNode"/> representing the parsed XML.</returns>
-        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShotCDBArrayNode.ElementName, XmlNamespaces.LabVIEW)]
+        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShotCDBArrayNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumRealImSingleShotCDBArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             FFTSpectrumRealImSingleShotCDBArrayNode retval = new FFTSpectrumRealImSingleShotCDBArrayNode();
@@ -86,7 +89,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			// The signal is the only Static terminal; all the others are Optional and may be left
 			// unwired.
 			terminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0f, 5f));
-			terminal.Usage = TerminalUsage.Static;
+			terminal.Usage = TerminalUsage.Required;
 			this.AddComponent(terminal);
 
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
@@ -120,7 +123,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			this.AddComponent(terminal);
 
 			// Runs after all eight terminals exist so the layout covers the whole set.
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 
         }
 

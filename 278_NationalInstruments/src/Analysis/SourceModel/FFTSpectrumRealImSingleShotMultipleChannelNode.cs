@@ -13,6 +13,10 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
     using System.Xml.Linq;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using Terminal = NationalInstruments.SourceModel.Terminal;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     using LVAnalysisCompilation = Restricted.LabVIEW.Analysis.Compilation;
     #endregion
 
@@ -37,7 +41,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // The element name and namespace must match the XmlParserFactoryMethod attribute on
             // Create, or saved files containing this node will not load back.
-            get { return System.Xml.Linq.XName.Get(FFTSpectrumRealImSingleShotMultipleChannelNode.ElementName, NationalInstruments.SourceModel.Persistence.VIMapper.Namespace); }
+            get { return System.Xml.Linq.XName.Get(FFTSpectrumRealImSingleShotMultipleChannelNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion // XML element name
 
@@ -64,7 +68,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info.</param>
         /// <returns>Created element.</returns>
-        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShotMultipleChannelNode.ElementName, NationalInstruments.SourceModel.Persistence.VIMapper.Namespace)]
+        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShotMultipleChannelNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumRealImSingleShotMultipleChannelNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
         {
             FFTSpectrumRealImSingleShotMultipleChannelNode fFTSpectrumRealImSingleShotMultipleChannelNode = new FFTSpectrumRealImSingleShotMultipleChannelNode();
@@ -93,7 +97,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // A one-dimensional array of waveforms, one per channel, is the only input that is
             // always required.
-            signal.Usage = TerminalUsage.FunctionDataWiringAlwaysRequired;
+            signal.Usage = TerminalUsage.Required;
 
             AddComponent(signal);
             // Left side terminal error in
@@ -103,7 +107,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L4",
                 new NationalInstruments.Core.SMPoint(0, 45));
 
-            errorIn.Usage = TerminalUsage.FunctionDataWiringOptional;
+            errorIn.Usage = TerminalUsage.Optional;
 
             AddComponent(errorIn);
             
@@ -114,7 +118,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T1",
                 new NationalInstruments.Core.SMPoint(25, 0));
 
-            windowType.Usage = TerminalUsage.FunctionDataWiringOptional;
+            windowType.Usage = TerminalUsage.Optional;
 
             AddComponent(windowType);
             
@@ -125,7 +129,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T2",
                 new NationalInstruments.Core.SMPoint(35, 0));
 
-            windowParameter.Usage = TerminalUsage.FunctionDataWiringOptional;
+            windowParameter.Usage = TerminalUsage.Optional;
 
             AddComponent(windowParameter);
             
@@ -137,7 +141,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 new NationalInstruments.Core.SMPoint(50, 5));
 
             // The outputs are arrays of spectra, matching the array of input waveforms.
-            real.Usage = TerminalUsage.FunctionDataWiringOptional;
+            real.Usage = TerminalUsage.Optional;
 
             AddComponent(real);
             
@@ -148,7 +152,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R1",
                 new NationalInstruments.Core.SMPoint(50, 15));
 
-            imaginary.Usage = TerminalUsage.FunctionDataWiringOptional;
+            imaginary.Usage = TerminalUsage.Optional;
 
             AddComponent(imaginary);
             
@@ -159,11 +163,11 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R4",
                 new NationalInstruments.Core.SMPoint(50, 45));
 
-            errorOut.Usage = TerminalUsage.FunctionDataWiringOptional;
+            errorOut.Usage = TerminalUsage.Optional;
 
             AddComponent(errorOut);
             // Layout runs only after all seven terminals are added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ElementInitialized);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

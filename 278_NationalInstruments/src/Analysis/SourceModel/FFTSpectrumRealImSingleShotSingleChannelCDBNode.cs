@@ -12,6 +12,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
   /// <summary>
@@ -144,28 +148,28 @@ namespace NationalInstruments.Analysis.SourceModel
       nodeTerminal1.Usage = TerminalUsage.Optional;
       this.AddComponent(nodeTerminal1);
       NodeTerminal nodeTerminal2 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45f));
-      nodeTerminal2.Usage = TerminalUsage.Hidden;
+      nodeTerminal2.Usage = TerminalUsage.Optional;
       this.AddComponent(nodeTerminal2);
       // Top-edge inputs sit at x 25 and 35, left inputs at x 0, and right outputs at x 50; errors
       // share row y 45 on both sides.
       NodeTerminal nodeTerminal3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25f, 0.0f));
-      nodeTerminal3.Usage = TerminalUsage.Hidden;
+      nodeTerminal3.Usage = TerminalUsage.Optional;
       this.AddComponent(nodeTerminal3);
       NodeTerminal nodeTerminal4 = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35f, 0.0f));
-      nodeTerminal4.Usage = TerminalUsage.Hidden;
+      nodeTerminal4.Usage = TerminalUsage.Optional;
       this.AddComponent(nodeTerminal4);
       NodeTerminal nodeTerminal5 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RealSpectrum, "R0", new SMPoint(50f, 5f));
-      nodeTerminal5.Usage = TerminalUsage.Hidden;
+      nodeTerminal5.Usage = TerminalUsage.Optional;
       this.AddComponent(nodeTerminal5);
       NodeTerminal nodeTerminal6 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ImaginarySpectrum, "R1", new SMPoint(50f, 15f));
-      nodeTerminal6.Usage = TerminalUsage.Hidden;
+      nodeTerminal6.Usage = TerminalUsage.Optional;
       this.AddComponent(nodeTerminal6);
       NodeTerminal nodeTerminal7 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
-      nodeTerminal7.Usage = TerminalUsage.Hidden;
+      nodeTerminal7.Usage = TerminalUsage.Optional;
       this.AddComponent(nodeTerminal7);
       // Runs after all seven terminals exist, so the method-call layout sees the complete terminal
       // set.
-      this.LayoutMethodCall(MethodCallSignatureChangeReason.Unknown);
+      this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
     }
 
     /// <summary>

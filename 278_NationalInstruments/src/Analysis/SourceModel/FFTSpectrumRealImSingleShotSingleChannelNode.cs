@@ -13,6 +13,10 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
     using System.Xml.Linq;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using Terminal = NationalInstruments.SourceModel.Terminal;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     using LVAnalysisCompilation = Restricted.LabVIEW.Analysis.Compilation;
     #endregion
 
@@ -37,7 +41,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // The element name and namespace must match the XmlParserFactoryMethod attribute on
             // Create, or saved files containing this node will not load back.
-            get { return System.Xml.Linq.XName.Get(FFTSpectrumRealImSingleShotSingleChannelNode.ElementName, NationalInstruments.SourceModel.Persistence.VIMapper.Namespace); }
+            get { return System.Xml.Linq.XName.Get(FFTSpectrumRealImSingleShotSingleChannelNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion // XML element name
 
@@ -64,7 +68,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info.</param>
         /// <returns>Created element.</returns>
-        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShotSingleChannelNode.ElementName, NationalInstruments.SourceModel.Persistence.VIMapper.Namespace)]
+        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShotSingleChannelNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FFTSpectrumRealImSingleShotSingleChannelNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
         {
             FFTSpectrumRealImSingleShotSingleChannelNode fFTSpectrumRealImSingleShotSingleChannelNode = new FFTSpectrumRealImSingleShotSingleChannelNode();
@@ -93,7 +97,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // A single waveform is the only input that is always required; this type is what
             // separates this overload from the multiple-channel one.
-            signal.Usage = TerminalUsage.FunctionDataWiringAlwaysRequired;
+            signal.Usage = TerminalUsage.Required;
 
             // Identifiers L4, T1, T2, R0, R1 and R4 keep the same numbering as the other FFT
             // spectrum nodes, leaving gaps such as L1 to L3 and R2 to R3 unused.
@@ -105,7 +109,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L4",
                 new NationalInstruments.Core.SMPoint(0, 45));
 
-            errorIn.Usage = TerminalUsage.FunctionDataWiringOptional;
+            errorIn.Usage = TerminalUsage.Optional;
 
             AddComponent(errorIn);
             
@@ -116,7 +120,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T1",
                 new NationalInstruments.Core.SMPoint(25, 0));
 
-            windowType.Usage = TerminalUsage.FunctionDataWiringOptional;
+            windowType.Usage = TerminalUsage.Optional;
 
             AddComponent(windowType);
             
@@ -127,7 +131,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T2",
                 new NationalInstruments.Core.SMPoint(35, 0));
 
-            windowParameter.Usage = TerminalUsage.FunctionDataWiringOptional;
+            windowParameter.Usage = TerminalUsage.Optional;
 
             AddComponent(windowParameter);
             
@@ -140,7 +144,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // The output is a single real spectrum, where the multiple-channel overload returns an
             // array of them.
-            real.Usage = TerminalUsage.FunctionDataWiringOptional;
+            real.Usage = TerminalUsage.Optional;
 
             AddComponent(real);
             
@@ -151,7 +155,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R1",
                 new NationalInstruments.Core.SMPoint(50, 15));
 
-            imaginary.Usage = TerminalUsage.FunctionDataWiringOptional;
+            imaginary.Usage = TerminalUsage.Optional;
 
             AddComponent(imaginary);
             
@@ -162,11 +166,11 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R4",
                 new NationalInstruments.Core.SMPoint(50, 45));
 
-            errorOut.Usage = TerminalUsage.FunctionDataWiringOptional;
+            errorOut.Usage = TerminalUsage.Optional;
 
             AddComponent(errorOut);
             // Layout runs only after all seven terminals are added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ElementInitialized);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -9,6 +9,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -126,7 +128,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminalSamplingFrequency);
 
             // Runs after every terminal is added, so the layout covers all eleven.
-            LayoutMethodCall(MethodCallSignatureChangeReason.LayoutMethodCall);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

@@ -10,6 +10,8 @@ using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 
 using PFTypes = NationalInstruments.DataTypes.PFTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -64,42 +66,42 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			
 			//Left side inputs
-			NodeTerminal signalComplexTerminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0, 0 + 5f)) { Usage = TerminalUsage.BuiltInBlockDiagram };
+			NodeTerminal signalComplexTerminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0, 0 + 5f)) { Usage = TerminalUsage.Required };
     		AddComponent(signalComplexTerminal);
     		
 			// The terminals are 10 units apart with a 5-unit offset: L1 is at y 15 and L4 at y 45.
-			NodeTerminal lowCutoffFreqTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 10 + 5f)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal lowCutoffFreqTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 10 + 5f)) { Usage = TerminalUsage.Optional };
     		AddComponent(lowCutoffFreqTerminal);
     		
-			NodeTerminal highCutoffFreqTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 20 + 5f)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal highCutoffFreqTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 20 + 5f)) { Usage = TerminalUsage.Optional };
     		AddComponent(highCutoffFreqTerminal);
     		
-			NodeTerminal numTapsTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 30 + 5f)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal numTapsTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 30 + 5f)) { Usage = TerminalUsage.Optional };
     		AddComponent(numTapsTerminal);
     		
-			NodeTerminal errInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 40 + 5f)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal errInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 40 + 5f)) { Usage = TerminalUsage.Optional };
     		AddComponent(errInTerminal);
     		
     		//Top side inputs
-			NodeTerminal resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(10 + 5f, 0)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(10 + 5f, 0)) { Usage = TerminalUsage.Optional };
     		AddComponent(resetTerminal);
     		
-			NodeTerminal windowTypeTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(20 + 5f, 0)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal windowTypeTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(20 + 5f, 0)) { Usage = TerminalUsage.Optional };
     		AddComponent(windowTypeTerminal);
     		
-			NodeTerminal windowParameterTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(30 + 5f, 0)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal windowParameterTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(30 + 5f, 0)) { Usage = TerminalUsage.Optional };
     		AddComponent(windowParameterTerminal);
     		
     		//Right side outputs
-			NodeTerminal filteredArrayTerminal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint(50, 0 + 5f)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal filteredArrayTerminal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint(50, 0 + 5f)) { Usage = TerminalUsage.Optional };
     		AddComponent(filteredArrayTerminal);
     		
 			// R4 sits at y 45, level with L4, so the R1 to R3 rows stay empty.
-			NodeTerminal errOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 40 + 5f)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal errOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 40 + 5f)) { Usage = TerminalUsage.Optional };
     		AddComponent(errOutTerminal);
     		
     		//Bottom side inputs
-			NodeTerminal samplingFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(10 + 5f, 50)) { Usage = TerminalUsage.BuiltInInput };
+			NodeTerminal samplingFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(10 + 5f, 50)) { Usage = TerminalUsage.Optional };
     		AddComponent(samplingFrequencyTerminal);
 			
 			// This runs once the whole signature has been added, so the layout covers every

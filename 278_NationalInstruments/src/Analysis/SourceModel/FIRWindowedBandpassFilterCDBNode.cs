@@ -9,6 +9,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -125,7 +127,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminalSamplingFrequency);
 
             // Runs once all eleven terminals exist, so the layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.LayoutMethodCall);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

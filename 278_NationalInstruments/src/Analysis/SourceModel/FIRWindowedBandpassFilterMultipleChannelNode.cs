@@ -10,14 +10,16 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExpressionTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 using NationalInstruments.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -88,7 +90,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L0",
                 new SMPoint(0f, 5f))
             {
-                Usage = TerminalUsage.ControlOnly,
+                Usage = TerminalUsage.Required,
             };
             AddComponent(leftDataNode0);
 
@@ -98,7 +100,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L1",
                 new SMPoint(0f, 15f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(leftDataNode1);
 
@@ -108,7 +110,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L2",
                 new SMPoint(0f, 25f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(leftDataNode2);
 
@@ -118,7 +120,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L3",
                 new SMPoint(0f, 35f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(leftDataNode3);
 
@@ -128,7 +130,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L4",
                 new SMPoint(0f, 45f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(leftDataNode4);
 
@@ -138,7 +140,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T0",
                 new SMPoint(15f, 0f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(topDataNode0);
 
@@ -148,7 +150,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T1",
                 new SMPoint(25f, 0f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(topDataNode1);
 
@@ -158,7 +160,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T2",
                 new SMPoint(35f, 0f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(topDataNode2);
 
@@ -168,7 +170,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R0",
                 new SMPoint(50f, 5f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(rightDataNode0);
 
@@ -180,13 +182,13 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R4",
                 new SMPoint(50f, 45f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(rightDataNode4);
 
             // This runs only after every terminal is added, so the layout sees the full terminal
             // set. Any terminal added after this call is left out of the layout.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Create);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -9,6 +9,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -139,7 +141,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminalErrorOut);
 
             // Runs after all ten terminals are added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.LayoutMethodCall);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

@@ -10,11 +10,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Analysis.Design;
-using NationalInstruments.Analysis.Shims;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Analysis.SourceModel;
-using NationalInstruments.Restricted.Analysis.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 #pragma warning disable 1591
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -39,13 +39,13 @@ namespace NationalInstruments.Analysis.SourceModel
         { 
             get
             {
-                return XName.Get(ElementName, LabVIEWXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         /// <summary>
         /// This is the factory the parser looks up by element name and namespace.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FIRWindowedBandstopFilter2DDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             var expandableBaseOctagonalNode = new FIRWindowedBandstopFilter2DDBLArrayNode();
@@ -63,41 +63,41 @@ namespace NationalInstruments.Analysis.SourceModel
             // Both input L0 and output R0 use DoubleArray2D. Every other terminal has the same
             // type as in the scalar versions.
             var node1 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, @"L0", new SMPoint(0.000000f, 5.000000f));
-            node1.Usage = TerminalUsage.LabVIEWInitialized;
+            node1.Usage = TerminalUsage.Required;
             AddComponent(node1);
             var node2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0.000000f, 15.000000f));
-            node2.Usage = TerminalUsage.EditTime;
+            node2.Usage = TerminalUsage.Optional;
             AddComponent(node2);
             var node3 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L2", new SMPoint(0.000000f, 25.000000f));
-            node3.Usage = TerminalUsage.EditTime;
+            node3.Usage = TerminalUsage.Optional;
             AddComponent(node3);
             var node4 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0.000000f, 35.000000f));
-            node4.Usage = TerminalUsage.EditTime;
+            node4.Usage = TerminalUsage.Optional;
             AddComponent(node4);
             var node5 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.000000f, 45.000000f));
-            node5.Usage = TerminalUsage.EditTime;
+            node5.Usage = TerminalUsage.Optional;
             AddComponent(node5);
             var node6 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15.000000f, 0.000000f));
-            node6.Usage = TerminalUsage.EditTime;
+            node6.Usage = TerminalUsage.Optional;
             AddComponent(node6);
             var node7 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, @"T1", new SMPoint(25.000000f, 0.000000f));
-            node7.Usage = TerminalUsage.EditTime;
+            node7.Usage = TerminalUsage.Optional;
             AddComponent(node7);
             var node8 = new NodeTerminal(Direction.Input, PFTypes.Double, @"T2", new SMPoint(35.000000f, 0.000000f));
-            node8.Usage = TerminalUsage.EditTime;
+            node8.Usage = TerminalUsage.Optional;
             AddComponent(node8);
             var node9 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, @"R0", new SMPoint(50.000000f, 5.000000f));
-            node9.Usage = TerminalUsage.EditTime;
+            node9.Usage = TerminalUsage.Optional;
             AddComponent(node9);
             // This is kept on the y=45 row level with "L4", which leaves R1..R3 unused.
             var node10 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.000000f, 45.000000f));
-            node10.Usage = TerminalUsage.EditTime;
+            node10.Usage = TerminalUsage.Optional;
             AddComponent(node10);
             var node11 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint(15.000000f, 50.000000f));
-            node11.Usage = TerminalUsage.EditTime;
+            node11.Usage = TerminalUsage.Optional;
             AddComponent(node11);
             // This is called only after all eleven terminals exist.
-            LayoutMethodCall(MethodCallSignatureChangeReason.FromTarget);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// This replaces the default terminal that has a matching identifier, to avoid duplicates.

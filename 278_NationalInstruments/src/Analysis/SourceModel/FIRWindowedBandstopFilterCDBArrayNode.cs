@@ -10,14 +10,16 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExpressionTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 using NationalInstruments.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -87,7 +89,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L0",
                 new SMPoint(0f, 5f))
             {
-                Usage = TerminalUsage.ControlOnly,
+                Usage = TerminalUsage.Required,
             };
             AddComponent(leftDataNode0);
 
@@ -97,7 +99,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L1",
                 new SMPoint(0f, 15f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(leftDataNode1);
 
@@ -107,7 +109,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L2",
                 new SMPoint(0f, 25f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(leftDataNode2);
 
@@ -117,7 +119,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L3",
                 new SMPoint(0f, 35f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(leftDataNode3);
 
@@ -127,7 +129,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "L4",
                 new SMPoint(0f, 45f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(leftDataNode4);
 
@@ -137,7 +139,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T0",
                 new SMPoint(15f, 0f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(topDataNode0);
 
@@ -147,7 +149,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T1",
                 new SMPoint(25f, 0f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(topDataNode1);
 
@@ -157,7 +159,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "T2",
                 new SMPoint(35f, 0f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(topDataNode2);
 
@@ -167,7 +169,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R0",
                 new SMPoint(50f, 5f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(rightDataNode0);
 
@@ -178,7 +180,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 "R4",
                 new SMPoint(50f, 45f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(rightDataNode4);
 
@@ -189,13 +191,13 @@ namespace NationalInstruments.Analysis.SourceModel
                 "B0",
                 new SMPoint(15f, 50f))
             {
-                Usage = TerminalUsage.IndicatorOnly,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(bottomDataNode0);
 
             // This runs only after every terminal, including B0, is added, so the layout sees the
             // full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Create);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

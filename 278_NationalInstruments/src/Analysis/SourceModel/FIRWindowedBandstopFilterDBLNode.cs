@@ -10,11 +10,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Analysis.Design;
-using NationalInstruments.Analysis.Shims;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Analysis.SourceModel;
-using NationalInstruments.Restricted.Analysis.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 #pragma warning disable 1591
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -41,14 +41,14 @@ namespace NationalInstruments.Analysis.SourceModel
         { 
             get
             {
-                return XName.Get(ElementName, LabVIEWXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         /// <summary>
         /// The parser finds this factory by element name and namespace, so both must match
         /// XmlElementName.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FIRWindowedBandstopFilterDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             var expandableBaseOctagonalNode = new FIRWindowedBandstopFilterDBLNode();
@@ -64,46 +64,46 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             
             // Left column at x=0, one row every 10 units: y=5, 15, 25, 35, 45 for L0..L4. Only the
-            // signal input is marked LabVIEWInitialized; every other terminal is EditTime.
+            // signal input is marked Optional; every other terminal is EditTime.
             var node1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L0", new SMPoint(0.000000f, 5.000000f));
-            node1.Usage = TerminalUsage.LabVIEWInitialized;
+            node1.Usage = TerminalUsage.Required;
             AddComponent(node1);
             var node2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0.000000f, 15.000000f));
-            node2.Usage = TerminalUsage.EditTime;
+            node2.Usage = TerminalUsage.Optional;
             AddComponent(node2);
             var node3 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L2", new SMPoint(0.000000f, 25.000000f));
-            node3.Usage = TerminalUsage.EditTime;
+            node3.Usage = TerminalUsage.Optional;
             AddComponent(node3);
             var node4 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0.000000f, 35.000000f));
-            node4.Usage = TerminalUsage.EditTime;
+            node4.Usage = TerminalUsage.Optional;
             AddComponent(node4);
             var node5 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.000000f, 45.000000f));
-            node5.Usage = TerminalUsage.EditTime;
+            node5.Usage = TerminalUsage.Optional;
             AddComponent(node5);
             // Top row at y=0 with x=15, 25, 35. With the right column at x=50 and the bottom at
             // y=50, the node outline is 50 by 50.
             var node6 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15.000000f, 0.000000f));
-            node6.Usage = TerminalUsage.EditTime;
+            node6.Usage = TerminalUsage.Optional;
             AddComponent(node6);
             var node7 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, @"T1", new SMPoint(25.000000f, 0.000000f));
-            node7.Usage = TerminalUsage.EditTime;
+            node7.Usage = TerminalUsage.Optional;
             AddComponent(node7);
             var node8 = new NodeTerminal(Direction.Input, PFTypes.Double, @"T2", new SMPoint(35.000000f, 0.000000f));
-            node8.Usage = TerminalUsage.EditTime;
+            node8.Usage = TerminalUsage.Optional;
             AddComponent(node8);
             var node9 = new NodeTerminal(Direction.Output, PFTypes.Double, @"R0", new SMPoint(50.000000f, 5.000000f));
-            node9.Usage = TerminalUsage.EditTime;
+            node9.Usage = TerminalUsage.Optional;
             AddComponent(node9);
             // "R4" sits at y=45, level with "L4", so error in and error out share a row. R1..R3
             // are unused on purpose to keep that alignment.
             var node10 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.000000f, 45.000000f));
-            node10.Usage = TerminalUsage.EditTime;
+            node10.Usage = TerminalUsage.Optional;
             AddComponent(node10);
             var node11 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint(15.000000f, 50.000000f));
-            node11.Usage = TerminalUsage.EditTime;
+            node11.Usage = TerminalUsage.Optional;
             AddComponent(node11);
             // This runs after every terminal is added, so the layout sees the full terminal set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.FromTarget);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// A saved terminal replaces the default one with the same identifier. Without the removal,

@@ -13,6 +13,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;
 using System;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
 	/// <summary>
@@ -77,34 +82,34 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			// Terminal identifiers such as L0 are matched against parsed terminals and alias keys,
 			// so they must stay unique on the node and match GetTerminalAliases.
-			var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, @"L0", new SMPoint(0f, 5f)) {Usage = TerminalUsage.Primary};
+			var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, @"L0", new SMPoint(0f, 5f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL0);
 			// Positions place left-side inputs at x 0 and outputs at x 50, with y stepping by 10;
 			// y 25 on the left is left unused.
-			var terminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0f, 15f)) {Usage = TerminalUsage.LessImportant};
+			var terminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0f, 15f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL1);
-			var terminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0f, 35f)) {Usage = TerminalUsage.LessImportant};
+			var terminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0f, 35f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL3);
-			var terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0f, 45f)) {Usage = TerminalUsage.LessImportant};
+			var terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0f, 45f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL4);
 			// T terminals sit along the top edge at y 0, spaced 10 apart from x 15.
-			var terminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15f, 0f)) {Usage = TerminalUsage.LessImportant};
+			var terminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15f, 0f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalT0);
-			var terminalT1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, @"T1", new SMPoint(25f, 0f)) {Usage = TerminalUsage.LessImportant};
+			var terminalT1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, @"T1", new SMPoint(25f, 0f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalT1);
-			var terminalT2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"T2", new SMPoint(35f, 0f)) {Usage = TerminalUsage.LessImportant};
+			var terminalT2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"T2", new SMPoint(35f, 0f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalT2);
-			var terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, @"R0", new SMPoint(50f, 5f)) {Usage = TerminalUsage.LessImportant};
+			var terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, @"R0", new SMPoint(50f, 5f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalR0);
-			var terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50f, 45f)) {Usage = TerminalUsage.LessImportant};
+			var terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50f, 45f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalR4);
 			// This is the only variant with a bottom terminal at y 50, the sampling frequency,
 			// because a plain array carries no timing of its own.
-			var terminalB0 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint(15f, 50f)) {Usage = TerminalUsage.LessImportant};
+			var terminalB0 = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint(15f, 50f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalB0);
 			// Layout is recomputed only after every terminal has been added, so it sees the full
 			// set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.LayoutInformationChanged);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

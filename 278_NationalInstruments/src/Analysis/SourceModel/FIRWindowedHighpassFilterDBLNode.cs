@@ -1,13 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using NationalInstruments.Analysis.SourceModel.Structures;
 using NationalInstruments.Compiler;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.FunctionTree.SourceModel;
-using NationalInstruments.ITAExpress.UIStrings.SourceModel;
-using NationalInstruments.LabVIEW.UIStrings.SourceModel;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -19,6 +14,8 @@ using System.Linq;
 using System.Xml.Linq;
 using static NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes;
 using DataTypes = NationalInstruments.DataTypes.PFTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 namespace NationalInstruments.Analysis.SourceModel
 {
 	/// <summary>
@@ -55,7 +52,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, VI.SchemaNamespace);
+				return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 
@@ -97,7 +94,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized(@"NI::Analysis::Filtering::FIR Windowed Highpass Filter (Scalar DBL).gvi"));
 		}
 
-		[XmlParserFactoryMethod(ElementName, VI.SchemaNamespace)]
+		[XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static FIRWindowedHighpassFilterDBLNode Create(IElementCreateInfo elementCreateInfo)
 		{
 			// Init is called here because the constructor adds no terminals.
@@ -116,20 +113,20 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Input and output signal are both Double in this variant. Only the signal is
 			// required, and inputs left unwired are allowed.
 			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Double, @"L0", new Core.SMPoint(0, 5)) { Usage = TerminalUsage.Required });
-			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Double, @"L1", new Core.SMPoint(0, 15)) { Usage = TerminalUsage.AcceptsError });
-			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Int32, @"L3", new Core.SMPoint(0, 35)) { Usage = TerminalUsage.AcceptsError });
-			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Error, @"L4", new Core.SMPoint(0, 45)) { Usage = TerminalUsage.AcceptsError });
-			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Boolean, @"T0", new Core.SMPoint(15, 0)) { Usage = TerminalUsage.AcceptsError });
+			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Double, @"L1", new Core.SMPoint(0, 15)) { Usage = TerminalUsage.Optional });
+			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Int32, @"L3", new Core.SMPoint(0, 35)) { Usage = TerminalUsage.Optional });
+			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Error, @"L4", new Core.SMPoint(0, 45)) { Usage = TerminalUsage.Optional });
+			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Boolean, @"T0", new Core.SMPoint(15, 0)) { Usage = TerminalUsage.Optional });
 			// Window type uses the shared WindowType typedef so all three variants offer the same
 			// choices.
-			AddComponent(new NodeTerminal(Direction.Input, WindowType, @"T1", new Core.SMPoint(25, 0)) { Usage = TerminalUsage.AcceptsError });
-			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Double, @"T2", new Core.SMPoint(35, 0)) { Usage = TerminalUsage.AcceptsError });
-			AddComponent(new NodeTerminal(Direction.Output, DataTypes.Double, @"R0", new Core.SMPoint(50, 5)) { Usage = TerminalUsage.AcceptsError });
-			AddComponent(new NodeTerminal(Direction.Output, DataTypes.Error, @"R4", new Core.SMPoint(50, 45)) { Usage = TerminalUsage.AcceptsError });
+			AddComponent(new NodeTerminal(Direction.Input, WindowType, @"T1", new Core.SMPoint(25, 0)) { Usage = TerminalUsage.Optional });
+			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Double, @"T2", new Core.SMPoint(35, 0)) { Usage = TerminalUsage.Optional });
+			AddComponent(new NodeTerminal(Direction.Output, DataTypes.Double, @"R0", new Core.SMPoint(50, 5)) { Usage = TerminalUsage.Optional });
+			AddComponent(new NodeTerminal(Direction.Output, DataTypes.Error, @"R4", new Core.SMPoint(50, 45)) { Usage = TerminalUsage.Optional });
 			// Sampling frequency is on the bottom edge and added last, after the outputs.
-			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Double, @"B0", new Core.SMPoint(15, 50)) { Usage = TerminalUsage.AcceptsError });
+			AddComponent(new NodeTerminal(Direction.Input, DataTypes.Double, @"B0", new Core.SMPoint(15, 50)) { Usage = TerminalUsage.Optional });
 			// Layout needs every terminal in place, so it comes last.
-			LayoutMethodCall(MethodCallSignatureChangeReason.LayoutMethodCall);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <inheritdoc />

@@ -13,6 +13,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;
 using System;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
 	/// <summary>
@@ -77,30 +82,30 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			// Input and output use the one-dimensional waveform array type, so each waveform
 			// supplies its own timing and there is no sampling frequency terminal.
-			var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, @"L0", new SMPoint(0f, 5f)) {Usage = TerminalUsage.Primary};
+			var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, @"L0", new SMPoint(0f, 5f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL0);
-			var terminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0f, 15f)) {Usage = TerminalUsage.LessImportant};
+			var terminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0f, 15f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL1);
 			// Identifiers skip L2 and must match the alias map keys; y steps by 10 from 5 to 45,
 			// leaving y 25 empty.
-			var terminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0f, 35f)) {Usage = TerminalUsage.LessImportant};
+			var terminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0f, 35f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL3);
-			var terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0f, 45f)) {Usage = TerminalUsage.LessImportant};
+			var terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0f, 45f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL4);
 			// T terminals sit along the top edge at y 0, spaced 10 apart from x 15.
-			var terminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15f, 0f)) {Usage = TerminalUsage.LessImportant};
+			var terminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15f, 0f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalT0);
-			var terminalT1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, @"T1", new SMPoint(25f, 0f)) {Usage = TerminalUsage.LessImportant};
+			var terminalT1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, @"T1", new SMPoint(25f, 0f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalT1);
-			var terminalT2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"T2", new SMPoint(35f, 0f)) {Usage = TerminalUsage.LessImportant};
+			var terminalT2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"T2", new SMPoint(35f, 0f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalT2);
-			var terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, @"R0", new SMPoint(50f, 5f)) {Usage = TerminalUsage.LessImportant};
+			var terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, @"R0", new SMPoint(50f, 5f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalR0);
-			var terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50f, 45f)) {Usage = TerminalUsage.LessImportant};
+			var terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50f, 45f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalR4);
 			// Layout is recomputed only after every terminal has been added, so it sees the full
 			// set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.LayoutInformationChanged);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

@@ -13,6 +13,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;
 using System;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
 	/// <summary>
@@ -91,32 +96,32 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			// The waveform input carries its own timing, so unlike the array variant there is no
 			// sampling frequency terminal at the bottom.
-			var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, @"L0", new SMPoint(0f, 5f)) {Usage = TerminalUsage.Primary};
+			var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, @"L0", new SMPoint(0f, 5f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL0);
 			// Identifiers skip L2 and stay matched to the alias map keys; y steps by 10 from 5 to
 			// 45, leaving y 25 empty.
-			var terminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0f, 15f)) {Usage = TerminalUsage.LessImportant};
+			var terminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0f, 15f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL1);
-			var terminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0f, 35f)) {Usage = TerminalUsage.LessImportant};
+			var terminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0f, 35f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL3);
-			var terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0f, 45f)) {Usage = TerminalUsage.LessImportant};
+			var terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0f, 45f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalL4);
 			// T terminals sit along the top edge at y 0, spaced 10 apart from x 15.
-			var terminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15f, 0f)) {Usage = TerminalUsage.LessImportant};
+			var terminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15f, 0f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalT0);
-			var terminalT1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, @"T1", new SMPoint(25f, 0f)) {Usage = TerminalUsage.LessImportant};
+			var terminalT1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, @"T1", new SMPoint(25f, 0f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalT1);
-			var terminalT2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"T2", new SMPoint(35f, 0f)) {Usage = TerminalUsage.LessImportant};
+			var terminalT2 = new NodeTerminal(Direction.Input, PFTypes.Double, @"T2", new SMPoint(35f, 0f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalT2);
 			// Outputs sit at x 50, with rows that line up with the matching inputs at y 5 and y
 			// 45.
-			var terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, @"R0", new SMPoint(50f, 5f)) {Usage = TerminalUsage.LessImportant};
+			var terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, @"R0", new SMPoint(50f, 5f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalR0);
-			var terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50f, 45f)) {Usage = TerminalUsage.LessImportant};
+			var terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50f, 45f)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminalR4);
 			// Layout is recomputed only after every terminal has been added, so it sees the full
 			// set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.LayoutInformationChanged);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

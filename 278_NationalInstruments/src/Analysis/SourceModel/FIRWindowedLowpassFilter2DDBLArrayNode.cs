@@ -12,6 +12,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -72,7 +77,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // The 2D array signal is the only Parameter terminal, so it marks this as the
             // multichannel overload; the filter settings stay scalar.
             NodeTerminal p0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5));
-            p0.Usage = TerminalUsage.Parameter;
+            p0.Usage = TerminalUsage.Optional;
             AddComponent(p0);
 
             NodeTerminal p1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
@@ -114,7 +119,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(p9);
 
             // Layout must follow the full set of terminals.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Loaded);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
 

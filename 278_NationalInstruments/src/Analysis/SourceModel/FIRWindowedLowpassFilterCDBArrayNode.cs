@@ -5,14 +5,12 @@ using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
-using NationalInstruments.ControlDesign;
 using System;
 using System.Linq;
-using NationalInstruments.Analysis.Shared.Internal;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
-using NationalInstruments.ExecutionEngine;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -79,42 +77,42 @@ namespace NationalInstruments.Analysis.SourceModel
             // filtered signal are complex double arrays; identifiers and points must stay the same
             // for both.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal24 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDoubleArray1D, "L0", new NationalInstruments.Core.SMPoint(0f, 5f));
-            nodeTerminal24.Usage = NationalInstruments.SourceModel.TerminalUsage.Parameter;
+            nodeTerminal24.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(nodeTerminal24);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal25 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0f, 15f));
-            nodeTerminal25.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal25.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal25);
             // The tap count keeps identifier L3 and height y = 35 although no L2 exists here.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal26 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0f, 35f));
-            nodeTerminal26.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal26.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal26);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal27 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0f, 45f));
-            nodeTerminal27.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal27.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal27);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal28 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15f, 0f));
-            nodeTerminal28.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal28.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal28);
             // The window type uses a shared typedef from TypedefsForAnalysisNodes rather than a
             // PFTypes value.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal29 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25f, 0f));
-            nodeTerminal29.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal29.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal29);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal30 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35f, 0f));
-            nodeTerminal30.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal30.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal30);
             // Output type matches the complex input so the filtered signal keeps the input's
             // element type.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal31 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.ComplexDoubleArray1D, "R0", new NationalInstruments.Core.SMPoint(50f, 5f));
-            nodeTerminal31.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal31.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal31);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal32 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50f, 45f));
-            nodeTerminal32.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal32.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal32);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal33 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new NationalInstruments.Core.SMPoint(15f, 50f));
-            nodeTerminal33.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal33.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal33);
             // Layout runs last, after every terminal exists.
-            this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Create);
+            this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Adds the passed in component and merges terminals with the same identifier.

@@ -12,6 +12,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -72,7 +77,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // The complex signal terminal is the only Parameter terminal, and its type separates
             // this overload from the real and multichannel variants.
             NodeTerminal p0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble, "L0", new SMPoint(0, 5));
-            p0.Usage = TerminalUsage.Parameter;
+            p0.Usage = TerminalUsage.Optional;
             AddComponent(p0);
 
             NodeTerminal p1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
@@ -114,7 +119,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(p9);
 
             // Layout runs once every terminal has been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Loaded);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
 

@@ -5,14 +5,12 @@ using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
-using NationalInstruments.ControlDesign;
 using System;
 using System.Linq;
-using NationalInstruments.Analysis.Shared.Internal;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
-using NationalInstruments.ExecutionEngine;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -78,44 +76,44 @@ namespace NationalInstruments.Analysis.SourceModel
             // Identifiers are the keys for wiring, aliases and load-time merging; the letter gives
             // the side (L, R, T, B) and the point lies on that side of a 50 by 50 box.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal11 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L0", new NationalInstruments.Core.SMPoint(0f, 5f));
-            nodeTerminal11.Usage = NationalInstruments.SourceModel.TerminalUsage.Parameter;
+            nodeTerminal11.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(nodeTerminal11);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal12 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0f, 15f));
-            nodeTerminal12.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal12.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal12);
             // L2 is not used on this node; the tap count keeps identifier L3 and height y = 35,
             // the same as on the bandstop node.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal13 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0f, 35f));
-            nodeTerminal13.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal13.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal13);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal14 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0f, 45f));
-            nodeTerminal14.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal14.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal14);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal15 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15f, 0f));
-            nodeTerminal15.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal15.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal15);
             // The window type uses a shared typedef from TypedefsForAnalysisNodes rather than a
             // PFTypes value.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal16 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new NationalInstruments.Core.SMPoint(25f, 0f));
-            nodeTerminal16.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal16.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal16);
             // This variable is numbered out of sequence but only the identifier T2 and its point
             // matter.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal23 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "T2", new NationalInstruments.Core.SMPoint(35f, 0f));
-            nodeTerminal23.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal23.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal23);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal17 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R0", new NationalInstruments.Core.SMPoint(50f, 5f));
-            nodeTerminal17.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal17.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal17);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal18 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50f, 45f));
-            nodeTerminal18.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal18.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal18);
             // Sampling frequency is the only bottom terminal, at x = 15.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal19 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new NationalInstruments.Core.SMPoint(15f, 50f));
-            nodeTerminal19.Usage = NationalInstruments.SourceModel.TerminalUsage.Normal;
+            nodeTerminal19.Usage = NationalInstruments.CommonModel.TerminalUsage.Normal;
             AddComponent(nodeTerminal19);
             // Layout runs last, after every terminal exists.
-            this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Create);
+            this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Adds the passed in component and merges terminals with the same identifier.

@@ -13,6 +13,11 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -73,7 +78,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // Only the signal terminal has Parameter usage, so it is the one whose type
             // distinguishes this real scalar overload from the complex and multichannel ones.
             NodeTerminal p0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-            p0.Usage = TerminalUsage.Parameter;
+            p0.Usage = TerminalUsage.Optional;
             AddComponent(p0);
 
             NodeTerminal p1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
@@ -117,7 +122,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Lay out the signature only after all ten terminals exist, so positions are computed
             // against the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Loaded);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
 

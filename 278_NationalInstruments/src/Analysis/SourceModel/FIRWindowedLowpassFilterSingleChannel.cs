@@ -1,13 +1,11 @@
 #region
 
 
-using NationalInstruments.Collections;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.ModelFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
@@ -16,12 +14,15 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.ReflectionProxy;
 using NationalInstruments.Restricted.Analysis;
 using NationalInstruments.Restricted.Analysis.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.SourceModel.Parsing;
 using NationalInstruments.VI.Design;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 #endregion
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -120,41 +121,41 @@ namespace NationalInstruments.Analysis.SourceModel
             var sourceAnalogWaveform = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f));
             // Only the signal terminal is marked as the polymorphic source; every other terminal
             // on this node is marked as a polymorphic input.
-            sourceAnalogWaveform.Usage = TerminalUsage.PolymorphicSource;
+            sourceAnalogWaveform.Usage = TerminalUsage.Required;
             AddComponent(sourceAnalogWaveform);
             var inputI32 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
-            inputI32.Usage = TerminalUsage.PolymorphicInput;
+            inputI32.Usage = TerminalUsage.Optional;
             AddComponent(inputI32);
             // Number of taps sits at y 35, leaving a gap after the cutoff frequency at y 15, and
             // the identifiers skip from L1 to L3 to match.
             var inputI32L = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
-            inputI32L.Usage = TerminalUsage.PolymorphicInput;
+            inputI32L.Usage = TerminalUsage.Optional;
             AddComponent(inputI32L);
             // Error in and error out share the row at y 45 on opposite edges, so the error path
             // runs straight across the node.
             var inputErrorCluster = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
-            inputErrorCluster.Usage = TerminalUsage.PolymorphicInput;
+            inputErrorCluster.Usage = TerminalUsage.Optional;
             AddComponent(inputErrorCluster);
             var inputBoolean = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
-            inputBoolean.Usage = TerminalUsage.PolymorphicInput;
+            inputBoolean.Usage = TerminalUsage.Optional;
             AddComponent(inputBoolean);
             var windowType = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25.0f, 0.0f));
-            windowType.Usage = TerminalUsage.PolymorphicInput;
+            windowType.Usage = TerminalUsage.Optional;
             AddComponent(windowType);
             var inputDbl = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35.0f, 0.0f));
-            inputDbl.Usage = TerminalUsage.PolymorphicInput;
+            inputDbl.Usage = TerminalUsage.Optional;
             AddComponent(inputDbl);
             // The filtered output shares the row at y 5 with the signal input and has the same
             // waveform type.
             var sink = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50.0f, 5.0f));
-            sink.Usage = TerminalUsage.PolymorphicInput;
+            sink.Usage = TerminalUsage.Optional;
             AddComponent(sink);
             var outputErrorCluster = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
-            outputErrorCluster.Usage = TerminalUsage.PolymorphicInput;
+            outputErrorCluster.Usage = TerminalUsage.Optional;
             AddComponent(outputErrorCluster);
             // Layout runs only after every terminal has been added, so it sees the complete
             // signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ItemInDefinition);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         ///<inheritdoc/>
@@ -265,33 +266,33 @@ namespace NationalInstruments.Analysis.SourceModel
             // one-dimensional arrays of waveforms, and all other terminals match the
             // single-channel node.
             var sourceAnalogWaveformArray = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0.0f, 5.0f));
-            sourceAnalogWaveformArray.Usage = TerminalUsage.PolymorphicSource;
+            sourceAnalogWaveformArray.Usage = TerminalUsage.Required;
             AddComponent(sourceAnalogWaveformArray);
             var inputI32 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
-            inputI32.Usage = TerminalUsage.PolymorphicInput;
+            inputI32.Usage = TerminalUsage.Optional;
             AddComponent(inputI32);
             var inputI32L = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
-            inputI32L.Usage = TerminalUsage.PolymorphicInput;
+            inputI32L.Usage = TerminalUsage.Optional;
             AddComponent(inputI32L);
             var inputErrorCluster = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
-            inputErrorCluster.Usage = TerminalUsage.PolymorphicInput;
+            inputErrorCluster.Usage = TerminalUsage.Optional;
             AddComponent(inputErrorCluster);
             var inputBoolean = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
-            inputBoolean.Usage = TerminalUsage.PolymorphicInput;
+            inputBoolean.Usage = TerminalUsage.Optional;
             AddComponent(inputBoolean);
             var windowType = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25.0f, 0.0f));
-            windowType.Usage = TerminalUsage.PolymorphicInput;
+            windowType.Usage = TerminalUsage.Optional;
             AddComponent(windowType);
             var inputDbl = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35.0f, 0.0f));
-            inputDbl.Usage = TerminalUsage.PolymorphicInput;
+            inputDbl.Usage = TerminalUsage.Optional;
             AddComponent(inputDbl);
             var sink = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50.0f, 5.0f));
-            sink.Usage = TerminalUsage.PolymorphicInput;
+            sink.Usage = TerminalUsage.Optional;
             AddComponent(sink);
             var outputErrorCluster = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
-            outputErrorCluster.Usage = TerminalUsage.PolymorphicInput;
+            outputErrorCluster.Usage = TerminalUsage.Optional;
             AddComponent(outputErrorCluster);
-            LayoutMethodCall(MethodCallSignatureChangeReason.ItemInDefinition);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         ///<inheritdoc/>
@@ -396,40 +397,40 @@ namespace NationalInstruments.Analysis.SourceModel
             // This version works on plain double arrays instead of waveforms, so it has no timing
             // information of its own.
             var sourceArrayOfDbl = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0.0f, 5.0f));
-            sourceArrayOfDbl.Usage = TerminalUsage.PolymorphicSource;
+            sourceArrayOfDbl.Usage = TerminalUsage.Required;
             AddComponent(sourceArrayOfDbl);
             var inputI32 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
-            inputI32.Usage = TerminalUsage.PolymorphicInput;
+            inputI32.Usage = TerminalUsage.Optional;
             AddComponent(inputI32);
             var inputI32L = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
-            inputI32L.Usage = TerminalUsage.PolymorphicInput;
+            inputI32L.Usage = TerminalUsage.Optional;
             AddComponent(inputI32L);
             var inputErrorCluster = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
-            inputErrorCluster.Usage = TerminalUsage.PolymorphicInput;
+            inputErrorCluster.Usage = TerminalUsage.Optional;
             AddComponent(inputErrorCluster);
             var inputBoolean = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
-            inputBoolean.Usage = TerminalUsage.PolymorphicInput;
+            inputBoolean.Usage = TerminalUsage.Optional;
             AddComponent(inputBoolean);
             var windowType = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25.0f, 0.0f));
-            windowType.Usage = TerminalUsage.PolymorphicInput;
+            windowType.Usage = TerminalUsage.Optional;
             AddComponent(windowType);
             var inputDbl = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35.0f, 0.0f));
-            inputDbl.Usage = TerminalUsage.PolymorphicInput;
+            inputDbl.Usage = TerminalUsage.Optional;
             AddComponent(inputDbl);
             var filteredSignalArrayOfDbl = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50.0f, 5.0f));
-            filteredSignalArrayOfDbl.Usage = TerminalUsage.PolymorphicInput;
+            filteredSignalArrayOfDbl.Usage = TerminalUsage.Optional;
             AddComponent(filteredSignalArrayOfDbl);
             var outputErrorCluster = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
-            outputErrorCluster.Usage = TerminalUsage.PolymorphicInput;
+            outputErrorCluster.Usage = TerminalUsage.Optional;
             AddComponent(outputErrorCluster);
             // Unlike the lowpass nodes, this node has a bottom terminal, B0, at y 50. Its alias
             // names it the sampling frequency. It is added after the outputs, but its place on the
             // node comes from its position, not from the order it was added.
             var inputDbl2 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f));
-            inputDbl2.Usage = TerminalUsage.PolymorphicInput;
+            inputDbl2.Usage = TerminalUsage.Optional;
             AddComponent(inputDbl2);
             // Layout runs after B0 is added, so the bottom terminal is part of the signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ItemInDefinition);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         ///<inheritdoc/>

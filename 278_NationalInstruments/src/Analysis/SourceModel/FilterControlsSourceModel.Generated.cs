@@ -9,6 +9,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
@@ -56,42 +58,42 @@ namespace NationalInstruments.Analysis.SourceModel
             // is x = 50, T is y = 0, B is y = 50. Left and right terminals step down by 10 from y
             // = 5, so L0 sits at 5, L1 at 15 and L4 at 45. Bottom terminals step right by 10 from
             // x = 15.
-            NodeTerminal terminalL0 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.ComplexDouble, "L0", new SMPoint(0.0f, 5.0f));
+            NodeTerminal terminalL0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDouble, "L0", new SMPoint(0.0f, 5.0f));
             // Only the signal input is Required. Every other terminal is Optional, so the filter
             // settings may be left unwired.
             terminalL0.Usage = TerminalUsage.Required;
             AddComponent(terminalL0);
-            NodeTerminal terminalL1 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
+            NodeTerminal terminalL1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
             terminalL1.Usage = TerminalUsage.Optional;
             AddComponent(terminalL1);
-            NodeTerminal terminalL2 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0.0f, 25.0f));
+            NodeTerminal terminalL2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0.0f, 25.0f));
             terminalL2.Usage = TerminalUsage.Optional;
             AddComponent(terminalL2);
-            NodeTerminal terminalL3 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
+            NodeTerminal terminalL3 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
             terminalL3.Usage = TerminalUsage.Optional;
             AddComponent(terminalL3);
-            NodeTerminal terminalT0 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
+            NodeTerminal terminalT0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
             terminalT0.Usage = TerminalUsage.Optional;
             AddComponent(terminalT0);
             // The output shares the signal's data type and sits at y = 5, level with L0.
-            NodeTerminal terminalR0 = new NodeTerminal(Direction.Out, NationalInstruments.DataTypes.PFTypes.ComplexDouble, "R0", new SMPoint(50.0f, 5.0f));
+            NodeTerminal terminalR0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.ComplexDouble, "R0", new SMPoint(50.0f, 5.0f));
             terminalR0.Usage = TerminalUsage.Optional;
             AddComponent(terminalR0);
-            NodeTerminal terminalB0 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f));
+            NodeTerminal terminalB0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f));
             terminalB0.Usage = TerminalUsage.Optional;
             AddComponent(terminalB0);
-            NodeTerminal terminalB1 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f));
+            NodeTerminal terminalB1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f));
             terminalB1.Usage = TerminalUsage.Optional;
             AddComponent(terminalB1);
             // The error input and output share the row at y = 45, so error wiring runs straight
             // across the node.
-            NodeTerminal terminalL4 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
+            NodeTerminal terminalL4 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
             terminalL4.Usage = TerminalUsage.Optional;
             AddComponent(terminalL4);
-            NodeTerminal terminalR4 = new NodeTerminal(Direction.Out, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
+            NodeTerminal terminalR4 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
             terminalR4.Usage = TerminalUsage.Optional;
             AddComponent(terminalR4);
-            NodeTerminal terminalB2 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f));
+            NodeTerminal terminalB2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f));
             terminalB2.Usage = TerminalUsage.Optional;
             AddComponent(terminalB2);
             // This runs after every default terminal is added, so the layout covers the full
@@ -194,37 +196,37 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // Both the input and the output carry a 2D double array. Other than that, the terminal
             // set is the same as the complex scalar variant.
-            NodeTerminal terminalL0 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "L0", new SMPoint(0.0f, 5.0f));
+            NodeTerminal terminalL0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "L0", new SMPoint(0.0f, 5.0f));
             terminalL0.Usage = TerminalUsage.Required;
             AddComponent(terminalL0);
-            NodeTerminal terminalL1 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
+            NodeTerminal terminalL1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
             terminalL1.Usage = TerminalUsage.Optional;
             AddComponent(terminalL1);
-            NodeTerminal terminalL2 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0.0f, 25.0f));
+            NodeTerminal terminalL2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0.0f, 25.0f));
             terminalL2.Usage = TerminalUsage.Optional;
             AddComponent(terminalL2);
-            NodeTerminal terminalL3 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
+            NodeTerminal terminalL3 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
             terminalL3.Usage = TerminalUsage.Optional;
             AddComponent(terminalL3);
-            NodeTerminal terminalT0 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
+            NodeTerminal terminalT0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
             terminalT0.Usage = TerminalUsage.Optional;
             AddComponent(terminalT0);
-            NodeTerminal terminalR0 = new NodeTerminal(Direction.Out, NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "R0", new SMPoint(50.0f, 5.0f));
+            NodeTerminal terminalR0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "R0", new SMPoint(50.0f, 5.0f));
             terminalR0.Usage = TerminalUsage.Optional;
             AddComponent(terminalR0);
-            NodeTerminal terminalB0 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f));
+            NodeTerminal terminalB0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f));
             terminalB0.Usage = TerminalUsage.Optional;
             AddComponent(terminalB0);
-            NodeTerminal terminalB1 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f));
+            NodeTerminal terminalB1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f));
             terminalB1.Usage = TerminalUsage.Optional;
             AddComponent(terminalB1);
-            NodeTerminal terminalL4 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
+            NodeTerminal terminalL4 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
             terminalL4.Usage = TerminalUsage.Optional;
             AddComponent(terminalL4);
-            NodeTerminal terminalR4 = new NodeTerminal(Direction.Out, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
+            NodeTerminal terminalR4 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
             terminalR4.Usage = TerminalUsage.Optional;
             AddComponent(terminalR4);
-            NodeTerminal terminalB2 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f));
+            NodeTerminal terminalB2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f));
             terminalB2.Usage = TerminalUsage.Optional;
             AddComponent(terminalB2);
             // This runs after all terminals are added, for the same reason as in the other
@@ -314,36 +316,36 @@ namespace NationalInstruments.Analysis.SourceModel
             // The waveform variant takes and returns a DoubleAnalogWaveform. Unlike the other two
             // variants, Init declares no B0 sampling-frequency terminal here, so the bottom edge
             // holds only B1 and B2.
-            NodeTerminal terminalL0 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f));
+            NodeTerminal terminalL0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f));
             terminalL0.Usage = TerminalUsage.Required;
             AddComponent(terminalL0);
-            NodeTerminal terminalL1 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
+            NodeTerminal terminalL1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
             terminalL1.Usage = TerminalUsage.Optional;
             AddComponent(terminalL1);
-            NodeTerminal terminalL2 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0.0f, 25.0f));
+            NodeTerminal terminalL2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0.0f, 25.0f));
             terminalL2.Usage = TerminalUsage.Optional;
             AddComponent(terminalL2);
-            NodeTerminal terminalL3 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
+            NodeTerminal terminalL3 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
             terminalL3.Usage = TerminalUsage.Optional;
             AddComponent(terminalL3);
-            NodeTerminal terminalT0 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
+            NodeTerminal terminalT0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
             terminalT0.Usage = TerminalUsage.Optional;
             AddComponent(terminalT0);
-            NodeTerminal terminalR0 = new NodeTerminal(Direction.Out, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50.0f, 5.0f));
+            NodeTerminal terminalR0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50.0f, 5.0f));
             terminalR0.Usage = TerminalUsage.Optional;
             AddComponent(terminalR0);
             // B1 keeps x = 25 even though no B0 terminal sits at x = 15, so shared bottom
             // terminals line up across the variants.
-            NodeTerminal terminalB1 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f));
+            NodeTerminal terminalB1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f));
             terminalB1.Usage = TerminalUsage.Optional;
             AddComponent(terminalB1);
-            NodeTerminal terminalL4 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
+            NodeTerminal terminalL4 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
             terminalL4.Usage = TerminalUsage.Optional;
             AddComponent(terminalL4);
-            NodeTerminal terminalR4 = new NodeTerminal(Direction.Out, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
+            NodeTerminal terminalR4 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
             terminalR4.Usage = TerminalUsage.Optional;
             AddComponent(terminalR4);
-            NodeTerminal terminalB2 = new NodeTerminal(Direction.In, NationalInstruments.DataTypes.PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f));
+            NodeTerminal terminalB2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B2", new SMPoint(35.0f, 50.0f));
             terminalB2.Usage = TerminalUsage.Optional;
             AddComponent(terminalB2);
             LayoutMethodCall();

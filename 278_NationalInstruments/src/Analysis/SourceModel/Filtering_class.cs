@@ -11,6 +11,9 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Compiler;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 #pragma warning disable
 namespace NationalInstruments.Analysis.SourceModel
@@ -111,7 +114,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			this.AddComponent(R4);
 
 			// Layout as a method call.
-			base.LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+			base.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>
@@ -297,7 +300,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			this.AddComponent(R4);
 
 			// Layout as a method call.
-			base.LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+			base.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

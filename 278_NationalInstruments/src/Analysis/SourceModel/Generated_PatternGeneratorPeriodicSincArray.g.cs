@@ -1,4 +1,5 @@
 using System.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -99,30 +100,30 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             base.Init(elementCreateInfo);
             NationalInstruments.SourceModel.NodeTerminal @node = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L0", new NationalInstruments.Core.SMPoint(0, 5));
-            @node.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node);
             NationalInstruments.SourceModel.NodeTerminal @node1 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0, 15));
-            @node1.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node1.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node1);
             NationalInstruments.SourceModel.NodeTerminal @node2 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Int32, "L2", new NationalInstruments.Core.SMPoint(0, 25));
-            @node2.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node2.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node2);
             NationalInstruments.SourceModel.NodeTerminal @node3 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R0", new NationalInstruments.Core.SMPoint(50, 5));
-            @node3.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node3.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node3);
             NationalInstruments.SourceModel.NodeTerminal @node4 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B0", new NationalInstruments.Core.SMPoint(15, 50));
-            @node4.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node4.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node4);
             NationalInstruments.SourceModel.NodeTerminal @node5 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Int32, "B1", new NationalInstruments.Core.SMPoint(25, 50));
-            @node5.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node5.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node5);
             NationalInstruments.SourceModel.NodeTerminal @node6 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45));
-            @node6.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node6.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node6);
             NationalInstruments.SourceModel.NodeTerminal @node7 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45));
-            @node7.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node7.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node7);
-            this.LayoutMethodCall(global::NationalInstruments.SourceModel.MethodCallSignatureChangeReason.LayoutNeeded);
+            this.LayoutMethodCall(global::NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary> 
@@ -280,33 +281,33 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             base.Init(elementCreateInfo);
             NationalInstruments.SourceModel.NodeTerminal @node = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L0", new NationalInstruments.Core.SMPoint(0, 5));
-            @node.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node);
             NationalInstruments.SourceModel.NodeTerminal @node1 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0, 15));
-            @node1.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node1.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node1);
             NationalInstruments.SourceModel.NodeTerminal @node2 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Int32, "L2", new NationalInstruments.Core.SMPoint(0, 25));
-            @node2.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node2.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node2);
             NationalInstruments.SourceModel.NodeTerminal @node3 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new NationalInstruments.Core.SMPoint(50, 5));
-            @node3.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node3.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node3);
             NationalInstruments.SourceModel.NodeTerminal @node4 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B0", new NationalInstruments.Core.SMPoint(15, 50));
-            @node4.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node4.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node4);
             NationalInstruments.SourceModel.NodeTerminal @node5 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Int32, "B1", new NationalInstruments.Core.SMPoint(25, 50));
-            @node5.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node5.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node5);
             NationalInstruments.SourceModel.NodeTerminal @node6 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45));
-            @node6.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node6.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node6);
             NationalInstruments.SourceModel.NodeTerminal @node7 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45));
-            @node7.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node7.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node7);
             NationalInstruments.SourceModel.NodeTerminal @node8 = new NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Timestamp, "B2", new NationalInstruments.Core.SMPoint(35, 50));
-            @node8.Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended;
+            @node8.Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended;
             AddComponent(@node8);
-            this.LayoutMethodCall(global::NationalInstruments.SourceModel.MethodCallSignatureChangeReason.LayoutNeeded);
+            this.LayoutMethodCall(global::NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary> 

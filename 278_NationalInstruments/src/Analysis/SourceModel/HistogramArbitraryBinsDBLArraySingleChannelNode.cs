@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.Compilation.DSProxy;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
@@ -16,8 +15,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-using NationalInstruments.Restricted.VI.MethodCallEditing;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -135,41 +137,41 @@ namespace NationalInstruments.Analysis.SourceModel
          // Left-side inputs sit at y 5, 15, 25 and 35 in steps of 10, so index n lands at 5 + 10n;
          // error in takes 45 to line up with error out.
          var Term1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.HistogramBins, TerminalIdL1, new SMPoint(0, 15));
-         Term1.Usage = TerminalUsage.RecommendedWithDefault;
+         Term1.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term1);
          var Term2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, TerminalIdL2, new SMPoint(0, 25));
-         Term2.Usage = TerminalUsage.RecommendedWithDefault;
+         Term2.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term2);
          var Term3 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, TerminalIdL3, new SMPoint(0, 35));
-         Term3.Usage = TerminalUsage.RecommendedWithDefault;
+         Term3.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term3);
          var Term4 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.HistogramGraph, TerminalIdR0, new SMPoint(50, 5));
-         Term4.Usage = TerminalUsage.RecommendedWithDefault;
+         Term4.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term4);
          var Term5 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Int32Array1D, TerminalIdR1, new SMPoint(50, 15));
-         Term5.Usage = TerminalUsage.RecommendedWithDefault;
+         Term5.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term5);
          var Term6 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, TerminalIdR2, new SMPoint(50, 25));
-         Term6.Usage = TerminalUsage.RecommendedWithDefault;
+         Term6.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term6);
          var Term7 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.SamplesOutside, TerminalIdR3, new SMPoint(50, 35));
-         Term7.Usage = TerminalUsage.RecommendedWithDefault;
+         Term7.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term7);
          // Number of bins and inclusion sit on the bottom edge at x 15 and 25 on the 50-unit node
          // box, which is why their identifiers start with B.
          var Term8 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, TerminalIdB0, new SMPoint(15, 50));
-         Term8.Usage = TerminalUsage.RecommendedWithDefault;
+         Term8.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term8);
          var Term9 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.Inclusion, TerminalIdB1, new SMPoint(25, 50));
-         Term9.Usage = TerminalUsage.RecommendedWithDefault;
+         Term9.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term9);
          // Error out is added before error in here, so the order of components does not follow the
          // identifier order.
          var Term10 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, TerminalIdR4, new SMPoint(50, 45));
-         Term10.Usage = TerminalUsage.RecommendedWithDefault;
+         Term10.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term10);
          var Term11 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, TerminalIdL4, new SMPoint(0, 45));
-         Term11.Usage = TerminalUsage.RecommendedWithDefault;
+         Term11.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term11);
          // Layout runs only after all twelve terminals exist, so it sees the full terminal set.
          LayoutMethodCall();
@@ -241,7 +243,7 @@ namespace NationalInstruments.Analysis.SourceModel
       {
          get
          {
-                return XName.Get(ElementName, NationalInstruments.SourceModel.Persistence.SLVINamespace.Namespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
          }
       }
 
@@ -249,7 +251,7 @@ namespace NationalInstruments.Analysis.SourceModel
       /// Registers Create as the parser for this element name in the SLVI namespace, tying loading
       /// to the ElementName constant.
       /// </summary>
-      [XmlParserFactoryMethod(ElementName, NationalInstruments.SourceModel.Persistence.SLVINamespace.Namespace)]
+      [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static HistogramArbitraryBinsDBLArraySingleChannelNode Create(IElementCreateInfo elementCreateInfo)
       {
          var instance = new HistogramArbitraryBinsDBLArraySingleChannelNode();

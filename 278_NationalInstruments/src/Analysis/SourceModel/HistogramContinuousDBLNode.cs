@@ -13,12 +13,12 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Analysis.SourceModel;
-using NationalInstruments.Restricted.Analysis.Compilation;
 using NationalInstruments.Restricted.LabVIEW;
 using NationalInstruments.Restricted.LabVIEW.Analysis;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.Kernels;
 using TypeInfo=NationalInstruments.DataTypes.PrimitiveType;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -83,7 +83,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			AddComponent(leftTerminal_0);
 
 			NodeTerminal leftTerminal_1 = new NodeTerminal(Direction.Input,PFTypes.Int32,"L1",new SMPoint(0f,15f));
-			leftTerminal_1.Usage = TerminalUsage.Indicator;
+			leftTerminal_1.Usage = TerminalUsage.Optional;
 			AddComponent(leftTerminal_1);
 
 			NodeTerminal leftTerminal_2 = new NodeTerminal(Direction.Input,PFTypes.Double,"L2",new SMPoint(0f,25f));
@@ -97,33 +97,33 @@ namespace NationalInstruments.Analysis.SourceModel
 			// The reset flag is a Boolean on the top edge, at x 15, beside output representation
 			// at x 25.
 			NodeTerminal topTerminal_0 = new NodeTerminal(Direction.Input,PFTypes.Boolean,"T0",new SMPoint(15f,0f));
-			topTerminal_0.Usage = TerminalUsage.Indicator;
+			topTerminal_0.Usage = TerminalUsage.Optional;
 			AddComponent(topTerminal_0);
 
 			NodeTerminal topTerminal_1 = new NodeTerminal(Direction.Input,TypedefsForAnalysisNodes.OutputRepresentation,"T1",new SMPoint(25f,0f));
-			topTerminal_1.Usage = TerminalUsage.Indicator;
+			topTerminal_1.Usage = TerminalUsage.Optional;
 			AddComponent(topTerminal_1);
 
 			NodeTerminal rightTerminal_0 = new NodeTerminal(Direction.Output,TypedefsForAnalysisNodes.Histogram,"R0",new SMPoint(50f,5f));
-			rightTerminal_0.Usage = TerminalUsage.Indicator;
+			rightTerminal_0.Usage = TerminalUsage.Optional;
 			AddComponent(rightTerminal_0);
 
 			NodeTerminal bottomTerminal_0 = new NodeTerminal(Direction.Input,TypedefsForAnalysisNodes.Inclusion,"B0",new SMPoint(15f,50f));
-			bottomTerminal_0.Usage = TerminalUsage.Indicator;
+			bottomTerminal_0.Usage = TerminalUsage.Optional;
 			AddComponent(bottomTerminal_0);
 
 			NodeTerminal leftTerminal_4 = new NodeTerminal(Direction.Input,PFTypes.Error,"L4",new SMPoint(0f,45f));
-			leftTerminal_4.Usage = TerminalUsage.Indicator;
+			leftTerminal_4.Usage = TerminalUsage.Optional;
 			AddComponent(leftTerminal_4);
 
 			NodeTerminal rightTerminal_4 = new NodeTerminal(Direction.Output,PFTypes.Error,"R4",new SMPoint(50f,45f));
-			rightTerminal_4.Usage = TerminalUsage.Indicator;
+			rightTerminal_4.Usage = TerminalUsage.Optional;
 			AddComponent(rightTerminal_4);
 
 			// Identifiers skip some indices, such as R1 to R3 and B1; keep these names fixed,
 			// because saved files and the alias table both match terminals by identifier.
 			NodeTerminal bottomTerminal_2 = new NodeTerminal(Direction.Output,TypedefsForAnalysisNodes.SamplesOutside,"B2",new SMPoint(35f,50f));
-			bottomTerminal_2.Usage = TerminalUsage.Indicator;
+			bottomTerminal_2.Usage = TerminalUsage.Optional;
 			AddComponent(bottomTerminal_2);
 
 			// Runs after all eleven terminals exist so the layout accounts for each of them.

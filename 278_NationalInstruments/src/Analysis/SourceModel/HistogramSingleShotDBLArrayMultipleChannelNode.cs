@@ -11,6 +11,11 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -115,7 +120,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // Same terminal identifiers and positions as the single-channel node; only the types
             // change to carry one result per channel.
             NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0F, 5F));
-            terminal.Usage = TerminalUsage.Requested;
+            terminal.Usage = TerminalUsage.Required;
             AddComponent(terminal);
             
             terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0F, 15F));
@@ -172,7 +177,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminal);
             
             // Runs only after every terminal is in place, so layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.LoadedFromDisk);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

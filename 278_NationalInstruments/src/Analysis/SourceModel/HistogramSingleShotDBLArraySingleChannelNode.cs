@@ -11,6 +11,11 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -191,7 +196,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // Only the signal input is Requested; every other terminal is Optional, so a diagram
             // can leave all but the signal unwired.
             NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0F, 5F));
-            terminal.Usage = TerminalUsage.Requested;
+            terminal.Usage = TerminalUsage.Required;
             AddComponent(terminal);
             
             terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0F, 15F));
@@ -248,7 +253,7 @@ namespace NationalInstruments.Analysis.SourceModel
             
             // Terminals must all be added before layout runs, since layout arranges the call
             // around whatever terminals the node holds at that moment.
-            LayoutMethodCall(MethodCallSignatureChangeReason.LoadedFromDisk);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

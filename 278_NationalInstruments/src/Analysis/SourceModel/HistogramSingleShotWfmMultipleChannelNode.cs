@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Analysis.SourceModel.Persistence;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -11,6 +10,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -93,85 +96,85 @@ namespace NationalInstruments.Analysis.SourceModel
             // signal
             var signal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.InputMethodCall
+                Usage = TerminalUsage.Required
             };
             // The signal is the only InputMethodCall terminal; every other terminal here, outputs
-            // included, is marked InputRequired.
+            // included, is marked Required.
             AddComponent(signal);
             // number of bins
             var numberOfBins = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(numberOfBins);
             // maximum
             var maximum = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(maximum);
             // minimum
             var minimum = new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0, 35))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(minimum);
             // output representation
             var outputRepresentation = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.OutputRepresentation, "T1", new SMPoint(25, 0))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(outputRepresentation);
             // histogram
             var histogram = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfHistogram, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(histogram);
             // actual number of bins
             var actualNumberOfBins = new NodeTerminal(Direction.Output, PFTypes.Int32Array1D, "R1", new SMPoint(50, 15))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(actualNumberOfBins);
             // actual maximum
             var actualMaximum = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R2", new SMPoint(50, 25))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(actualMaximum);
             // actual minimum
             var actualMinimum = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R3", new SMPoint(50, 35))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(actualMinimum);
             // inclusion
             var inclusion = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.Inclusion, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(inclusion);
             // error in
             var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(errorIn);
             // error out
             var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(errorOut);
             // samples outside
             var samplesOutside = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfSamplesOutside, "B2", new SMPoint(35, 50))
             {
-                Usage = TerminalUsage.InputRequired
+                Usage = TerminalUsage.Required
             };
             AddComponent(samplesOutside);
             // Runs after all terminals are added so the layout covers the complete set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Terminal);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         #endregion Create Element
         #region Unparsed Node Methods

@@ -19,6 +19,8 @@ namespace NationalInstruments.Analysis.SourceModel
   using NationalInstruments.Dfir;
   using NationalInstruments.Dfir.Plugin;
   using NationalInstruments.Restricted.Analysis.SourceModel;
+  using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+  using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
   using DataValueReference = NationalInstruments.DataTypes.DataValueReference;
   
   
@@ -83,47 +85,47 @@ namespace NationalInstruments.Analysis.SourceModel
       AddComponent(signalInTerminal);
       
       NodeTerminal lowCutoffFrequencyInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-      lowCutoffFrequencyInTerminal.Usage = TerminalUsage.Passthrough;
+      lowCutoffFrequencyInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(lowCutoffFrequencyInTerminal);
       
       NodeTerminal highCutoffFrequencyInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-      highCutoffFrequencyInTerminal.Usage = TerminalUsage.Passthrough;
+      highCutoffFrequencyInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(highCutoffFrequencyInTerminal);
       
       NodeTerminal orderInTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-      orderInTerminal.Usage = TerminalUsage.Passthrough;
+      orderInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(orderInTerminal);
       
       NodeTerminal resetInTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-      resetInTerminal.Usage = TerminalUsage.Passthrough;
+      resetInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(resetInTerminal);
       
       NodeTerminal signalOutTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50, 5));
-      signalOutTerminal.Usage = TerminalUsage.Passthrough;
+      signalOutTerminal.Usage = TerminalUsage.Optional;
       AddComponent(signalOutTerminal);
       
       // This variant alone adds a sampling frequency terminal, B0, because a bare 2-D array has no
       // timing of its own. The alias table below includes it, but the waveform variants' tables do
       // not.
       NodeTerminal sampleClockInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-      sampleClockInTerminal.Usage = TerminalUsage.Passthrough;
+      sampleClockInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(sampleClockInTerminal);
       
       NodeTerminal errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-      errorInTerminal.Usage = TerminalUsage.Passthrough;
+      errorInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(errorInTerminal);
       
       NodeTerminal errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-      errorOutTerminal.Usage = TerminalUsage.Passthrough;
+      errorOutTerminal.Usage = TerminalUsage.Optional;
       AddComponent(errorOutTerminal);
       
       NodeTerminal stopbandAttenuationInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35, 50));
-      stopbandAttenuationInTerminal.Usage = TerminalUsage.Passthrough;
+      stopbandAttenuationInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(stopbandAttenuationInTerminal);
       #endregion
       #region LayoutCommandStart
         // This runs after all terminals exist, so the layout sees the complete set.
-        LayoutMethodCall(MethodCallSignatureChangeReason.InitFinished);
+        LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
       #endregion
     }
     

@@ -12,6 +12,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using AnalysisCompilation = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using SM = NationalInstruments.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -47,7 +51,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override System.Xml.Linq.XName XmlElementName
         {
-            get { return System.Xml.Linq.XName.Get(ElementName, Document.LVNamespace); }
+            get { return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -55,7 +59,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information for creating the node.</param>
         /// <returns>The created instance of <see cref="InverseChebyshevBandpassFilterDBLArrayNode"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, Document.LVNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseChebyshevBandpassFilterDBLArrayNode Create(SM.IElementCreateInfo elementCreateInfo)
         {
             var newNode = new InverseChebyshevBandpassFilterDBLArrayNode();
@@ -127,7 +131,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Runs only after every terminal has been added, so the layout covers the complete
             // set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Other);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

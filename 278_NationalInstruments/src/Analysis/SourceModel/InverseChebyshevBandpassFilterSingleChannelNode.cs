@@ -19,6 +19,8 @@ namespace NationalInstruments.Analysis.SourceModel
   using NationalInstruments.Dfir;
   using NationalInstruments.Dfir.Plugin;
   using NationalInstruments.Restricted.Analysis.SourceModel;
+  using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+  using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
   using DataValueReference = NationalInstruments.DataTypes.DataValueReference;
 
   /// <summary>
@@ -96,42 +98,42 @@ namespace NationalInstruments.Analysis.SourceModel
       AddComponent(signalInTerminal);
       
       NodeTerminal lowCutoffFrequencyInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-      lowCutoffFrequencyInTerminal.Usage = TerminalUsage.Passthrough;
+      lowCutoffFrequencyInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(lowCutoffFrequencyInTerminal);
       
       NodeTerminal highCutoffFrequencyInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-      highCutoffFrequencyInTerminal.Usage = TerminalUsage.Passthrough;
+      highCutoffFrequencyInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(highCutoffFrequencyInTerminal);
       
       NodeTerminal orderInTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-      orderInTerminal.Usage = TerminalUsage.Passthrough;
+      orderInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(orderInTerminal);
       
       NodeTerminal resetInTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-      resetInTerminal.Usage = TerminalUsage.Passthrough;
+      resetInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(resetInTerminal);
       
       // The output keeps the same waveform type as input L0, so the filtered result has the shape
       // of the input.
       NodeTerminal signalOutTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-      signalOutTerminal.Usage = TerminalUsage.Passthrough;
+      signalOutTerminal.Usage = TerminalUsage.Optional;
       AddComponent(signalOutTerminal);
       
       NodeTerminal errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-      errorInTerminal.Usage = TerminalUsage.Passthrough;
+      errorInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(errorInTerminal);
       
       NodeTerminal errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-      errorOutTerminal.Usage = TerminalUsage.Passthrough;
+      errorOutTerminal.Usage = TerminalUsage.Optional;
       AddComponent(errorOutTerminal);
       
       NodeTerminal stopbandAttenuationInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35, 50));
-      stopbandAttenuationInTerminal.Usage = TerminalUsage.Passthrough;
+      stopbandAttenuationInTerminal.Usage = TerminalUsage.Optional;
       AddComponent(stopbandAttenuationInTerminal);
       #endregion
       #region LayoutCommandStart
         // Layout is requested only after every terminal is added, so it sees all nine.
-        LayoutMethodCall(MethodCallSignatureChangeReason.InitFinished);
+        LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
       #endregion
     }
 

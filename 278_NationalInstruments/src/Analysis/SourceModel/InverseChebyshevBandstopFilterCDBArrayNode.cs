@@ -13,6 +13,9 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using SMPoint = NationalInstruments.Core.SMPoint;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {   
@@ -119,7 +122,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			#endregion
 
 			// Layout is requested once, after every terminal has been added.
-			LayoutMethodCall(MethodCallSignatureChangeReason.Add);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		#endregion
 

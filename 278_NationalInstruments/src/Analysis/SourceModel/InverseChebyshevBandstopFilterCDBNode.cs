@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.Analysis.Compilation;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -14,6 +13,9 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using DfirNode = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.InverseChebyshevBandstopFilterCDBNode;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -51,14 +53,14 @@ namespace NationalInstruments.Analysis.SourceModel
 
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, XmlNamespaces.CurrentProductNamespaceXmlNamespace); }
+			get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
 		}
 			
         /// <summary>
         /// Parser entry point for saved documents: the element name and namespace must match
         /// XmlElementName or the node is never read back.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlNamespaces.CurrentProductNamespaceXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseChebyshevBandstopFilterCDBNode Create(IElementCreateInfo elementCreateInfo)
         {
             var component = new InverseChebyshevBandstopFilterCDBNode();
@@ -84,19 +86,19 @@ namespace NationalInstruments.Analysis.SourceModel
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
@@ -104,42 +106,42 @@ namespace NationalInstruments.Analysis.SourceModel
 				// Reset sits on the top edge, and sampling frequency and stopband attenuation on
 				// the bottom edge at y 50.
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Output, PFTypes.ComplexDouble, "R0", new SMPoint(50, 5)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35, 50)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 			
 			// Runs after all terminals are added so the layout sees the full set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.InitialLayout);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

@@ -13,6 +13,9 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using SMPoint = NationalInstruments.Core.SMPoint;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {   
@@ -120,7 +123,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
 			// Layout runs after all ten terminals are added, so it sees the complete connector
 			// pane.
-			LayoutMethodCall(MethodCallSignatureChangeReason.Add);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		#endregion
 

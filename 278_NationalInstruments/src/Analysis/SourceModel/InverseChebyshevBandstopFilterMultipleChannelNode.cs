@@ -16,6 +16,9 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.SourceModel;
     using System.Collections.Generic;
     using NationalInstruments.DataTypes;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     using PFTypes = NationalInstruments.DataTypes.PFTypes;
 
 
@@ -84,33 +87,33 @@ namespace NationalInstruments.Analysis.SourceModel
             // Terminal identifiers such as "L0" are the keys matched in AddParsedComponent and in
             // GetTerminalAliases, so renaming one here breaks loading of saved files and the alias
             // lookup.
-            NodeTerminal signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, @"L0", new SMPoint(0, NormalWireStubLength)) { Usage = TerminalUsage.Indicator };
+            NodeTerminal signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, @"L0", new SMPoint(0, NormalWireStubLength)) { Usage = TerminalUsage.Optional };
             AddComponent(signalTerminal);
             // Left-side inputs are stacked at odd multiples of NormalWireStubLength (1, 3, 5, 7,
             // 9), so each one gets its own row; a new terminal needs an unused multiple.
-            NodeTerminal lowCutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, (NormalWireStubLength * 3))) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal lowCutoffFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, (NormalWireStubLength * 3))) { Usage = TerminalUsage.Optional };
             AddComponent(lowCutoffFrequencyTerminal);
             NodeTerminal highCutoffFrequencyTerminal = 
                 new NodeTerminal(
                     Direction.Input, PFTypes.Double, 
                     @"L2", new SMPoint(
                         0, (NormalWireStubLength * 5))) 
-                        { Usage = TerminalUsage.ControlSimple };
+                        { Usage = TerminalUsage.Optional };
             AddComponent(highCutoffFrequencyTerminal);
             NodeTerminal orderTerminal =
                 new NodeTerminal(Direction.Input,
                 PFTypes.Int32,
                 @"L3",
                 new SMPoint(0, (NormalWireStubLength * 7)))
-                { Usage = TerminalUsage.ControlSimple };
+                { Usage = TerminalUsage.Optional };
             AddComponent(orderTerminal);
             // "T0" sits on the top edge (y = 0), offset by three stub lengths from the left
             // corner.
-            NodeTerminal resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint((NormalWireStubLength * 3), 0)) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal resetTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint((NormalWireStubLength * 3), 0)) { Usage = TerminalUsage.Optional };
             AddComponent(resetTerminal);
             // Outputs sit at x = 50, the right edge, lined up with their matching inputs: "R0"
             // with "L0" and "R4" with "L4".
-            NodeTerminal filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, @"R0", new SMPoint(50, NormalWireStubLength)) { Usage = TerminalUsage.ControlSimple };
+            NodeTerminal filteredSignalTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, @"R0", new SMPoint(50, NormalWireStubLength)) { Usage = TerminalUsage.Optional };
             AddComponent(filteredSignalTerminal);
             NodeTerminal errorTerminal =
                 new NodeTerminal(
@@ -118,7 +121,7 @@ namespace NationalInstruments.Analysis.SourceModel
                     PFTypes.Error,
                     @"L4",
                     new SMPoint(0, (NormalWireStubLength * 9))) 
-                    { Usage = TerminalUsage.ControlSimple };
+                    { Usage = TerminalUsage.Optional };
             AddComponent(errorTerminal);
             NodeTerminal errorOutTerminal = 
                 new 
@@ -127,7 +130,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         PFTypes.Error, 
                         @"R4", 
                         new SMPoint(50, (NormalWireStubLength * 9))) 
-                        { Usage = TerminalUsage.ControlSimple };
+                        { Usage = TerminalUsage.Optional };
             AddComponent(errorOutTerminal);
             // "B2" is on the bottom edge at y = 10 stub lengths, one row below the error terminals
             // at 9, so it never overlaps the left column.
@@ -137,12 +140,12 @@ namespace NationalInstruments.Analysis.SourceModel
                     PFTypes.Double, 
                     @"B2", 
                     new SMPoint(NormalWireStubLength * 7, (NormalWireStubLength * 10))) 
-                    { Usage = TerminalUsage.ControlSimple };
+                    { Usage = TerminalUsage.Optional };
             AddComponent(stopbandAttenuationTerminal);
  
             // Layout runs only after every terminal has been added, so the method-call signature
             // is computed from the complete set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

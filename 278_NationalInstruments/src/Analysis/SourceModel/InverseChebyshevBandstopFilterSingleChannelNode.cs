@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.Analysis.Compilation;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -14,6 +13,9 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using DfirNode = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.InverseChebyshevBandstopFilterSingleChannelNode;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -63,14 +65,14 @@ namespace NationalInstruments.Analysis.SourceModel
 
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, XmlNamespaces.CurrentProductNamespaceXmlNamespace); }
+			get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
 		}
 			
         /// <summary>
         /// Registered under the same name and namespace as XmlElementName so saved waveform nodes
         /// read back as this type.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlNamespaces.CurrentProductNamespaceXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseChebyshevBandstopFilterSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var component = new InverseChebyshevBandstopFilterSingleChannelNode();
@@ -97,54 +99,54 @@ namespace NationalInstruments.Analysis.SourceModel
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 
 			{
 				var terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35, 50)); //$NON-NLS-1$
-				terminal.Usage = TerminalUsage.Terminal;
+				terminal.Usage = TerminalUsage.Optional;
 				AddComponent(terminal);
 			}
 			
 			// Lays out the node after the full terminal set is in place.
-			LayoutMethodCall(MethodCallSignatureChangeReason.InitialLayout);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

@@ -76,32 +76,32 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
         
             // Create the Node Terminals
-            var L0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "L0", new global::NationalInstruments.Core.SMPoint(0F, 5F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Required};
+            var L0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "L0", new global::NationalInstruments.Core.SMPoint(0F, 5F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Required};
             // The signal terminal L0 is a 2D double array, one row or column per channel, while
             // the filter settings on the other inputs stay scalar, so every channel shares one
             // cutoff, order and attenuation.
             this.AddComponent(L0);
-            var L1 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L1", new global::NationalInstruments.Core.SMPoint(0F, 15F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var L1 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L1", new global::NationalInstruments.Core.SMPoint(0F, 15F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(L1);
             // There is no L2 terminal; the left edge skips the slot at y = 25 and goes from L1 at
             // 15 to L3 at 35.
-            var L3 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Int32, "L3", new global::NationalInstruments.Core.SMPoint(0F, 35F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var L3 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Int32, "L3", new global::NationalInstruments.Core.SMPoint(0F, 35F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(L3);
-            var L4 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new global::NationalInstruments.Core.SMPoint(0F, 45F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var L4 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new global::NationalInstruments.Core.SMPoint(0F, 45F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(L4);
-            var T0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new global::NationalInstruments.Core.SMPoint(15F, 0F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var T0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new global::NationalInstruments.Core.SMPoint(15F, 0F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(T0);
             // R0 carries the same 2D array type as L0, so the output has the same shape as the
             // input signal.
-            var R0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "R0", new global::NationalInstruments.Core.SMPoint(50F, 5F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var R0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "R0", new global::NationalInstruments.Core.SMPoint(50F, 5F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(R0);
-            var R4 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new global::NationalInstruments.Core.SMPoint(50F, 45F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var R4 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new global::NationalInstruments.Core.SMPoint(50F, 45F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(R4);
             // B0 and B2 sit on the bottom edge at y = 50, at x = 15 and x = 35, so the slot at x =
             // 25 is left empty.
-            var B0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B0", new global::NationalInstruments.Core.SMPoint(15F, 50F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var B0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B0", new global::NationalInstruments.Core.SMPoint(15F, 50F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(B0);
-            var B2 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B2", new global::NationalInstruments.Core.SMPoint(35F, 50F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var B2 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B2", new global::NationalInstruments.Core.SMPoint(35F, 50F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(B2);
 
             // Layout runs only after all terminals exist, so every terminal is placed.

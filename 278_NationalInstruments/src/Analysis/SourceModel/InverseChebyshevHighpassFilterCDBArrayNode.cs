@@ -12,6 +12,8 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
@@ -105,7 +107,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(nodeTerminal8);
 
             // Called after all terminals exist so layout covers the complete signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.SignatureParsed);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -12,6 +12,8 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
@@ -108,7 +110,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(nodeTerminal8);
 
             // Runs after every terminal is added so the layout reflects the full signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.SignatureParsed);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -76,31 +76,31 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
         
             // Create the Node Terminals
-            var L0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L0", new global::NationalInstruments.Core.SMPoint(0F, 5F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Required};
+            var L0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L0", new global::NationalInstruments.Core.SMPoint(0F, 5F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Required};
             // L0 is the only terminal marked Required; every other terminal is Recommended.
             this.AddComponent(L0);
-            var L1 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L1", new global::NationalInstruments.Core.SMPoint(0F, 15F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var L1 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "L1", new global::NationalInstruments.Core.SMPoint(0F, 15F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(L1);
             // There is no L2 terminal; the left edge skips the slot at y = 25 and goes from L1 at
             // 15 to L3 at 35.
-            var L3 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Int32, "L3", new global::NationalInstruments.Core.SMPoint(0F, 35F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var L3 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Int32, "L3", new global::NationalInstruments.Core.SMPoint(0F, 35F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(L3);
-            var L4 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new global::NationalInstruments.Core.SMPoint(0F, 45F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var L4 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new global::NationalInstruments.Core.SMPoint(0F, 45F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(L4);
             // T0 sits on the top edge at x = 15, apart from the left-edge inputs at x = 0.
-            var T0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new global::NationalInstruments.Core.SMPoint(15F, 0F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var T0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new global::NationalInstruments.Core.SMPoint(15F, 0F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(T0);
             // Outputs sit on the right edge at x = 50, and their y values (5 and 45) line up with
             // the inputs L0 and L4.
-            var R0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Double, "R0", new global::NationalInstruments.Core.SMPoint(50F, 5F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var R0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Double, "R0", new global::NationalInstruments.Core.SMPoint(50F, 5F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(R0);
-            var R4 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new global::NationalInstruments.Core.SMPoint(50F, 45F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var R4 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new global::NationalInstruments.Core.SMPoint(50F, 45F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(R4);
             // B0 and B2 sit on the bottom edge at y = 50, at x = 15 and x = 35, so the slot at x =
             // 25 is left empty.
-            var B0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B0", new global::NationalInstruments.Core.SMPoint(15F, 50F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var B0 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B0", new global::NationalInstruments.Core.SMPoint(15F, 50F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(B0);
-            var B2 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B2", new global::NationalInstruments.Core.SMPoint(35F, 50F)) { Usage = global::NationalInstruments.SourceModel.TerminalUsage.Recommended};
+            var B2 = new global::NationalInstruments.SourceModel.NodeTerminal (global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Double, "B2", new global::NationalInstruments.Core.SMPoint(35F, 50F)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Recommended};
             this.AddComponent(B2);
 
             // Layout runs only after all terminals exist, so every terminal is placed.

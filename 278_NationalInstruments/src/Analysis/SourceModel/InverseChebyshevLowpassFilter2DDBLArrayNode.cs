@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 #endregion
 
@@ -70,26 +71,26 @@ namespace NationalInstruments.Analysis.SourceModel
             // scalar complex variant in identifier, type and position, such as L1 at (0,15) and B2
             // at (35,50) on the bottom edge. Identifiers must match the keys in
             // GetTerminalAliases.
-            var signal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new Core.SMPoint(0, 5)) { Usage = TerminalUsage.RequiredInput };
+            var signal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new Core.SMPoint(0, 5)) { Usage = TerminalUsage.Required };
             AddComponent(signal);
-            var cutoffFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new Core.SMPoint(0, 15)) { Usage = TerminalUsage.DefaultedInput };
+            var cutoffFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new Core.SMPoint(0, 15)) { Usage = TerminalUsage.Optional };
             AddComponent(cutoffFrequency);
-            var order = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new Core.SMPoint(0, 35)) { Usage = TerminalUsage.DefaultedInput };
+            var order = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new Core.SMPoint(0, 35)) { Usage = TerminalUsage.Optional };
             AddComponent(order);
-            var reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new Core.SMPoint(15, 0)) { Usage = TerminalUsage.DefaultedInput };
+            var reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new Core.SMPoint(15, 0)) { Usage = TerminalUsage.Optional };
             AddComponent(reset);
-            var filteredSignal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new Core.SMPoint(50, 5)) { Usage = TerminalUsage.DefaultedInput };
+            var filteredSignal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new Core.SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
             AddComponent(filteredSignal);
-            var samplingFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new Core.SMPoint(15, 50)) { Usage = TerminalUsage.DefaultedInput };
+            var samplingFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new Core.SMPoint(15, 50)) { Usage = TerminalUsage.Optional };
             AddComponent(samplingFrequency);
-            var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new Core.SMPoint(0, 45)) { Usage = TerminalUsage.DefaultedInput };
+            var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new Core.SMPoint(0, 45)) { Usage = TerminalUsage.Optional };
             AddComponent(errorIn);
-            var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new Core.SMPoint(50, 45)) { Usage = TerminalUsage.DefaultedInput };
+            var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new Core.SMPoint(50, 45)) { Usage = TerminalUsage.Optional };
             AddComponent(errorOut);
-            var stopbandAttenuation = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new Core.SMPoint(35, 50)) { Usage = TerminalUsage.DefaultedInput };
+            var stopbandAttenuation = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new Core.SMPoint(35, 50)) { Usage = TerminalUsage.Optional };
             AddComponent(stopbandAttenuation);
             // Called only after all nine terminals are added, so layout covers the whole set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initial);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -13,6 +13,10 @@ using NationalInstruments.Dfir.Plugin;
 using RestrictedAnalysisSMElements = NationalInstruments.Restricted.Analysis.SourceModel;
 using RestrictedAnalysisCompilation = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using PublicElements = NationalInstruments.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -50,13 +54,13 @@ namespace NationalInstruments.Analysis.SourceModel
         /// <summary>
         /// Gets the XName for this element.
         /// </summary>
-        public override XName XmlElementName { get; } = XName.Get(ElementName, Namespaces.LabVIEW_VI);
+        public override XName XmlElementName { get; } = XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// The parser calls this factory for elements matching ElementName in the VI namespace; it
         /// returns the node after Init has added its terminals.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, Namespaces.LabVIEW_VI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseChebyshevLowpassFilterCDBArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new InverseChebyshevLowpassFilterCDBArrayNode();
@@ -73,44 +77,44 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             NodeTerminal temp_L0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0, 5));
-            temp_L0.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+            temp_L0.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
             AddComponent(temp_L0);
 
             NodeTerminal temp_L1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
-            temp_L1.Usage = NationalInstruments.SourceModel.TerminalUsage.Default;
+            temp_L1.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(temp_L1);
 
             NodeTerminal temp_L3 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.PFTypes.Int32, "L3", new SMPoint(0, 35));
-            temp_L3.Usage = NationalInstruments.SourceModel.TerminalUsage.Default;
+            temp_L3.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(temp_L3);
 
             NodeTerminal temp_T0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            temp_T0.Usage = NationalInstruments.SourceModel.TerminalUsage.Default;
+            temp_T0.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(temp_T0);
 
             NodeTerminal temp_R0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, DataTypes.PFTypes.ComplexDoubleArray1D, "R0", new SMPoint(50, 5));
-            temp_R0.Usage = NationalInstruments.SourceModel.TerminalUsage.Default;
+            temp_R0.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(temp_R0);
 
             NodeTerminal temp_B0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-            temp_B0.Usage = NationalInstruments.SourceModel.TerminalUsage.Default;
+            temp_B0.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(temp_B0);
 
             NodeTerminal temp_L4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.PFTypes.Error, "L4", new SMPoint(0, 45));
-            temp_L4.Usage = NationalInstruments.SourceModel.TerminalUsage.Default;
+            temp_L4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(temp_L4);
 
             NodeTerminal temp_R4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, DataTypes.PFTypes.Error, "R4", new SMPoint(50, 45));
-            temp_R4.Usage = NationalInstruments.SourceModel.TerminalUsage.Default;
+            temp_R4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(temp_R4);
 
             NodeTerminal temp_B2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.PFTypes.Double, "B2", new SMPoint(35, 50));
-            temp_B2.Usage = NationalInstruments.SourceModel.TerminalUsage.Default;
+            temp_B2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(temp_B2);
 
             // Layout runs after all terminals exist, so a terminal added after this call is
             // missing from the initial layout.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initial);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -12,6 +12,8 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
@@ -106,7 +108,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(nodeTerminal7);
 
             // Runs after all terminals are added so the layout sees the complete signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.SignatureParsed);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

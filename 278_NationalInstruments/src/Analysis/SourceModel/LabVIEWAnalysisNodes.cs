@@ -9,9 +9,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Diagnostics;
-using NationalInstruments.FunctionalTypes;
-using NationalInstruments.ManagedCompiler;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -20,6 +17,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -116,46 +117,46 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // All the inputs and outputs of a new-created unknown VI need to be added manually.
             // Left side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
-            var signal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, @"L0", new SMPoint(0, 5)) {Usage = TerminalUsage.CriticalRequired};
+            var signal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, @"L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Required};
             AddComponent(signal);
-            var threshold = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = TerminalUsage.CriticalOptional};
+            var threshold = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = TerminalUsage.Optional};
             AddComponent(threshold);
-            var maxNumberOfTones = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L2", new SMPoint(0, 25)) {Usage = TerminalUsage.CriticalOptional};
+            var maxNumberOfTones = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L2", new SMPoint(0, 25)) {Usage = TerminalUsage.Optional};
             AddComponent(maxNumberOfTones);
-            var sorting = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ToneSorting, @"L3", new SMPoint(0, 35)) {Usage = TerminalUsage.CriticalOptional};
+            var sorting = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ToneSorting, @"L3", new SMPoint(0, 35)) {Usage = TerminalUsage.Optional};
             AddComponent(sorting);
 
             // Top side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
-            var exportMode = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ExportMode, @"T0", new SMPoint(15, 0)) {Usage = TerminalUsage.CriticalOptional};
+            var exportMode = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ExportMode, @"T0", new SMPoint(15, 0)) {Usage = TerminalUsage.Optional};
             AddComponent(exportMode);
 
             // Top of lower right side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
-            var exportedSpectrum = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.Spectrum, @"T1", new SMPoint(25, 0)) {Usage = TerminalUsage.CriticalOptional};
+            var exportedSpectrum = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.Spectrum, @"T1", new SMPoint(25, 0)) {Usage = TerminalUsage.Optional};
             AddComponent(exportedSpectrum);
 
             // Right side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
-            var amplitude = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, @"R0", new SMPoint(50, 5)) {Usage = TerminalUsage.CriticalOptional};
+            var amplitude = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, @"R0", new SMPoint(50, 5)) {Usage = TerminalUsage.Optional};
             AddComponent(amplitude);
-            var frequency = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, @"R1", new SMPoint(50, 15)) {Usage = TerminalUsage.CriticalOptional};
+            var frequency = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, @"R1", new SMPoint(50, 15)) {Usage = TerminalUsage.Optional};
             AddComponent(frequency);
-            var phase = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, @"R2", new SMPoint(50, 25)) {Usage = TerminalUsage.CriticalOptional};
+            var phase = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, @"R2", new SMPoint(50, 25)) {Usage = TerminalUsage.Optional};
             AddComponent(phase);
 
             // Left/right side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
-            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45)) {Usage = TerminalUsage.CriticalOptional};
+            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45)) {Usage = TerminalUsage.Optional};
             AddComponent(errorInTerminal);
 
             // Bottom of lower right side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
-            var exportedSignal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveform, @"T2", new SMPoint(35, 0)) {Usage = TerminalUsage.CriticalOptional};
+            var exportedSignal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveform, @"T2", new SMPoint(35, 0)) {Usage = TerminalUsage.Optional};
             AddComponent(exportedSignal);
 
             // Right side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
-            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45)) {Usage = TerminalUsage.CriticalOptional};
+            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45)) {Usage = TerminalUsage.Optional};
             AddComponent(errorOutTerminal);
 
             // Lays out the method call only after all twelve terminals exist, so the layout sees
             // the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Default);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>
@@ -299,35 +300,35 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // All the inputs and outputs of a new-created unknown VI need to be added manually.
-            var signal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"L0", new SMPoint(0, 5)) {Usage = TerminalUsage.CriticalRequired};
+            var signal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Required};
             AddComponent(signal);
-            var threshold = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = TerminalUsage.CriticalOptional};
+            var threshold = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = TerminalUsage.Optional};
             AddComponent(threshold);
-            var maxNumberOfTones = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L2", new SMPoint(0, 25)) {Usage = TerminalUsage.CriticalOptional};
+            var maxNumberOfTones = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L2", new SMPoint(0, 25)) {Usage = TerminalUsage.Optional};
             AddComponent(maxNumberOfTones);
-            var sorting = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ToneSorting, @"L3", new SMPoint(0, 35)) {Usage = TerminalUsage.CriticalOptional};
+            var sorting = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ToneSorting, @"L3", new SMPoint(0, 35)) {Usage = TerminalUsage.Optional};
             AddComponent(sorting);
-            var exportMode = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ExportMode, @"T0", new SMPoint(15, 0)) {Usage = TerminalUsage.CriticalOptional};
+            var exportMode = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ExportMode, @"T0", new SMPoint(15, 0)) {Usage = TerminalUsage.Optional};
             AddComponent(exportMode);
-            var exportedSpectrum = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfSpectrum, @"T1", new SMPoint(25, 0)) {Usage = TerminalUsage.CriticalOptional};
+            var exportedSpectrum = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfSpectrum, @"T1", new SMPoint(25, 0)) {Usage = TerminalUsage.Optional};
             AddComponent(exportedSpectrum);
-            var amplitude = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfAmplitude, @"R0", new SMPoint(50, 5)) {Usage = TerminalUsage.CriticalOptional};
+            var amplitude = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfAmplitude, @"R0", new SMPoint(50, 5)) {Usage = TerminalUsage.Optional};
             AddComponent(amplitude);
-            var frequency = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfFrequency, @"R1", new SMPoint(50, 15)) {Usage = TerminalUsage.CriticalOptional};
+            var frequency = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfFrequency, @"R1", new SMPoint(50, 15)) {Usage = TerminalUsage.Optional};
             AddComponent(frequency);
-            var phase = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfPhase, @"R2", new SMPoint(50, 25)) {Usage = TerminalUsage.CriticalOptional};
+            var phase = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfPhase, @"R2", new SMPoint(50, 25)) {Usage = TerminalUsage.Optional};
             AddComponent(phase);
-            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45)) {Usage = TerminalUsage.CriticalOptional};
+            var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45)) {Usage = TerminalUsage.Optional};
             AddComponent(errorInTerminal);
             // The exported signal is an array, one entry per input channel type, matching the
             // signal input type.
-            var exportedSignal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"T2", new SMPoint(35, 0)) {Usage = TerminalUsage.CriticalOptional};
+            var exportedSignal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"T2", new SMPoint(35, 0)) {Usage = TerminalUsage.Optional};
             AddComponent(exportedSignal);
-            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45)) {Usage = TerminalUsage.CriticalOptional};
+            var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45)) {Usage = TerminalUsage.Optional};
             AddComponent(errorOutTerminal);
 
             // Runs after every terminal has been added, as in the single-channel node.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Default);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

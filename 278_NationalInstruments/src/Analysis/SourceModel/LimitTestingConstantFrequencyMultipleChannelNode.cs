@@ -13,6 +13,9 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -65,7 +68,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // Must match the XmlParserFactoryMethod attribute on Create so the element can be
             // parsed back.
-            get { return XName.Get(ElementName, StringConstants.VIXmlNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         #endregion
@@ -77,7 +80,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The information used to create this element.</param>
         /// <returns>An instance of <see cref="LimitTestingConstantFrequencyMultipleChannelNode"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, StringConstants.VIXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static LimitTestingConstantFrequencyMultipleChannelNode Create(
             IElementCreateInfo elementCreateInfo)
         {
@@ -102,25 +105,25 @@ namespace NationalInstruments.Analysis.SourceModel
             // An array of spectra, one per channel. It is the ExecutionControl terminal.
             var signal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfSpectrum , "L0", new SMPoint(0, 5))
             {
-                Usage               = TerminalUsage.ExecutionControl,
+                Usage               = TerminalUsage.Required,
             };  
             AddComponent(signal);
 
             var upperLimit = new NodeTerminal(Direction.Input , PFTypes.Double , "L1", new SMPoint(0 , 15))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(upperLimit);
 
             var lowerLimit = new NodeTerminal(Direction.Input , PFTypes.Double , "L2", new SMPoint(0 , 25))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(lowerLimit);
 
             var testPassed = new NodeTerminal(Direction.Output , PFTypes.Boolean , "R0" , new SMPoint(50 , 5))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(testPassed);            
 
@@ -128,51 +131,51 @@ namespace NationalInstruments.Analysis.SourceModel
             // than a flat 2D Boolean array.
             var testResults = new NodeTerminal(Direction.Output , TypedefsForAnalysisNodes.ArrayOfClusterOfBooleanArray , "R1" , new SMPoint(50 , 15))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(testResults);
 
             var measurements = new NodeTerminal(Direction.Output , TypedefsForAnalysisNodes.ArrayOfLimitTestingOutputValues , "R2" , new SMPoint(50 , 25))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(measurements);
 
             var failures = new NodeTerminal(Direction.Output , TypedefsForAnalysisNodes.ArrayOfLimitTestingFailures , "T2" , new SMPoint(35 , 0))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(failures);
 
             // One configuration cluster applies to all channels.
             var config = new NodeTerminal(Direction.Input , TypedefsForAnalysisNodes.LimitTestingConfiguration , "B0" , new SMPoint(15 , 50))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(config);
 
             var clearance = new NodeTerminal(Direction.Output , TypedefsForAnalysisNodes.ArrayOfLimitTestingClearance , "B2" , new SMPoint(35 , 50))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(clearance);
 
             var errorOut = new NodeTerminal(Direction.Output , PFTypes.Error , "R4" , new SMPoint(50 , 45))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(errorOut);
 
             var errorIn = new NodeTerminal(Direction.Input , PFTypes.Error , "L4" , new SMPoint(0 , 45))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(errorIn);
 
             // Layout comes after all terminals are added. Terminals are added in a different order
             // than in the single-channel node, but positions are fixed, so the order does not
             // change the layout.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Default);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

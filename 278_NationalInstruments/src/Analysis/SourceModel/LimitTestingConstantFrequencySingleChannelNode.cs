@@ -13,6 +13,9 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -120,7 +123,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // Element name and namespace must match the XmlParserFactoryMethod attribute on
             // Create, or saved nodes cannot be loaded again.
-            get { return XName.Get(ElementName, StringConstants.VIXmlNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         #endregion
@@ -132,7 +135,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The information used to create this element.</param>
         /// <returns>An instance of <see cref="LimitTestingConstantFrequencySingleChannelNode"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, StringConstants.VIXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static LimitTestingConstantFrequencySingleChannelNode Create(
             IElementCreateInfo elementCreateInfo)
         {
@@ -157,24 +160,24 @@ namespace NationalInstruments.Analysis.SourceModel
             // to it.
             base.Init(elementCreateInfo);        
 
-            // The spectrum input is the only terminal marked ExecutionControl. All other terminals
+            // The spectrum input is the only terminal marked Optional. All other terminals
             // use Default usage.
             var signal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.Spectrum , "L0", new SMPoint(0 , 5))
             {
-                Usage               = TerminalUsage.ExecutionControl,
+                Usage               = TerminalUsage.Required,
             };  
             AddComponent(signal);
 
             // Both limits are plain doubles here, so each limit is one constant value.
             var upperLimit = new NodeTerminal(Direction.Input , PFTypes.Double , "L1", new SMPoint(0 , 15))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(upperLimit);
 
             var lowerLimit = new NodeTerminal(Direction.Input , PFTypes.Double , "L2", new SMPoint(0 , 25))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(lowerLimit);
 
@@ -182,19 +185,19 @@ namespace NationalInstruments.Analysis.SourceModel
             // 45.
             var testPassed = new NodeTerminal(Direction.Output , PFTypes.Boolean , "R0" , new SMPoint(50 , 5))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(testPassed);            
 
             var testResults = new NodeTerminal(Direction.Output , PFTypes.BooleanArray1D , "R1" , new SMPoint(50 , 15))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(testResults);
 
             var measurements = new NodeTerminal(Direction.Output , TypedefsForAnalysisNodes.LimitTestingOutputValues , "R2" , new SMPoint(50 , 25))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(measurements);
 
@@ -202,7 +205,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // on the bottom edge, at x 35.
             var config = new NodeTerminal(Direction.Input , TypedefsForAnalysisNodes.LimitTestingConfiguration , "B0" , new SMPoint(15 , 50))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(config);
 
@@ -210,32 +213,32 @@ namespace NationalInstruments.Analysis.SourceModel
             // R4.
             var errorIn = new NodeTerminal(Direction.Input , PFTypes.Error , "L4" , new SMPoint(0 , 45))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(errorIn);
 
             // Failures is the only terminal on the top edge, at x 35.
             var failures = new NodeTerminal(Direction.Output , TypedefsForAnalysisNodes.LimitTestingFailures , "T2" , new SMPoint(35 , 0))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(failures);
 
             var errorOut = new NodeTerminal(Direction.Output , PFTypes.Error , "R4" , new SMPoint(50 , 45))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(errorOut);
 
             var clearance = new NodeTerminal(Direction.Output , TypedefsForAnalysisNodes.LimitTestingClearance , "B2" , new SMPoint(35 , 50))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(clearance);
 
             // Layout runs only after every terminal has been added, so it sees the full terminal
             // set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Default);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

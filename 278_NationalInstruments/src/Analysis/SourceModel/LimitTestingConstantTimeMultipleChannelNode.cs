@@ -10,6 +10,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -44,14 +49,14 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LabViewXmlConstants.Namespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// Instantiates a <see cref="LimitTestingConstantTimeMultipleChannelNode"/>.
         /// </summary>
         /// <param name="elementCreateInfo">The well-formed XML Element for deserialization</param>
-        [XmlParserFactoryMethod(ElementName, LabViewXmlConstants.Namespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static LimitTestingConstantTimeMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var limitTestingConstantTimeMultipleChannelNode = new LimitTestingConstantTimeMultipleChannelNode();
@@ -69,38 +74,38 @@ namespace NationalInstruments.Analysis.SourceModel
             // changing all three places.
             var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.DataWire,
+                Usage = TerminalUsage.Required,
             };
             AddComponent(signalTerminal);
 
             var upperLimitTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(upperLimitTerminal);
 
             var lowerLimitTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(lowerLimitTerminal);
 
             var resultOutputTerminal = new NodeTerminal(Direction.Output, PFTypes.Boolean, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(resultOutputTerminal);
 
             var resultsOutputTerminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfBooleanArray, "R1", new SMPoint(50, 15))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(resultsOutputTerminal);
 
             // A two-dimensional array of waveforms, while the signal input is one-dimensional.
             var valuesOutputTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform.MakeArray(2), "R2", new SMPoint(50, 25))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(valuesOutputTerminal);
 
@@ -108,36 +113,36 @@ namespace NationalInstruments.Analysis.SourceModel
             // at x 50.
             var failuresOutputTerminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfLimitTestingFailures, "T2", new SMPoint(35, 0))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(failuresOutputTerminal);
 
             var configInputTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.LimitTestingConfiguration, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(configInputTerminal);
 
             var clearanceOutputTerminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfLimitTestingClearance, "B2", new SMPoint(35, 50))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(clearanceOutputTerminal);
 
             var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(errorOutTerminal);
 
             var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(errorInTerminal);
 
             // Runs after every terminal is added so the layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Parse);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

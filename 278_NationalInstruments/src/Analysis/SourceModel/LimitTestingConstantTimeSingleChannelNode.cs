@@ -3,20 +3,21 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Analysis.NodeIntegration;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.Analysis.NodeIntegration;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-using NationalInstruments.SL.Interfaces;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -73,39 +74,39 @@ namespace NationalInstruments.Analysis.SourceModel
             signal_Terminal.Usage = TerminalUsage.Required;
             AddComponent(signal_Terminal);
             NodeTerminal upperLimit_Terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint { X = 0, Y = 15 });
-            upperLimit_Terminal.Usage = TerminalUsage.Default;
+            upperLimit_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(upperLimit_Terminal);
             NodeTerminal lowerLimit_Terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint { X = 0, Y = 25 });
-            lowerLimit_Terminal.Usage = TerminalUsage.Default;
+            lowerLimit_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(lowerLimit_Terminal);
             NodeTerminal testPassed_Terminal = new NodeTerminal(Direction.Output, PFTypes.Boolean, "R0", new SMPoint { X = 50, Y = 5 });
-            testPassed_Terminal.Usage = TerminalUsage.Default;
+            testPassed_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(testPassed_Terminal);
             NodeTerminal testResults_Terminal = new NodeTerminal(Direction.Output, PFTypes.BooleanArray1D, "R1", new SMPoint { X = 50, Y = 15 });
-            testResults_Terminal.Usage = TerminalUsage.Default;
+            testResults_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(testResults_Terminal);
 
             NodeTerminal outputValues_Terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R2", new SMPoint { X = 50, Y = 25 });
-            outputValues_Terminal.Usage = TerminalUsage.Default;
+            outputValues_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(outputValues_Terminal);
 
             NodeTerminal limitTestingFailures_Terminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.LimitTestingFailures, "T2", new SMPoint { X = 35, Y = 0 });
-            limitTestingFailures_Terminal.Usage = TerminalUsage.Default;
+            limitTestingFailures_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(limitTestingFailures_Terminal);
             NodeTerminal limitTestingConfiguration_Terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.LimitTestingConfiguration, "B0", new SMPoint { X = 15, Y = 50 });
-            limitTestingConfiguration_Terminal.Usage = TerminalUsage.Default;
+            limitTestingConfiguration_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(limitTestingConfiguration_Terminal);
             NodeTerminal limitTestingClearance_Terminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.LimitTestingClearance, "B2", new SMPoint { X = 35, Y = 50 });
-            limitTestingClearance_Terminal.Usage = TerminalUsage.Default;
+            limitTestingClearance_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(limitTestingClearance_Terminal);
             NodeTerminal error_out_Terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint { X = 50, Y = 45 });
-            error_out_Terminal.Usage = TerminalUsage.Default;
+            error_out_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(error_out_Terminal);
             NodeTerminal error_in_Terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint { X = 0, Y = 45 });
-            error_in_Terminal.Usage = TerminalUsage.Default;
+            error_in_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(error_in_Terminal);
 
-            LayoutMethodCall(MethodCallSignatureChangeReason.OverloadSelected);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

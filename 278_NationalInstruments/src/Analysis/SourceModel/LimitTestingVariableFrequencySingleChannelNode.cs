@@ -11,6 +11,10 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Compiler;
 using System.Collections.Generic;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -91,55 +95,55 @@ namespace NationalInstruments.Analysis.SourceModel
             var spectrum = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.Spectrum, "L0", new SMPoint(0, 5));
     				// Spectrum is the only required input; every other terminal is optional for
     				// the method call layout.
-    				spectrum.Usage = TerminalUsage.LayoutMethodCallRequired;
+    				spectrum.Usage = TerminalUsage.Required;
     				AddComponent(spectrum);
 
             var upperLimit = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.LimitTestingLimit, "L1", new SMPoint(0, 15));
-    				upperLimit.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				upperLimit.Usage = TerminalUsage.Optional;
     				AddComponent(upperLimit);
 
             var lowerLimit = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.LimitTestingLimit, "L2", new SMPoint(0, 25));
-    				lowerLimit.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				lowerLimit.Usage = TerminalUsage.Optional;
     				AddComponent(lowerLimit);
 
             var testPassed = new NodeTerminal(Direction.Output, PFTypes.Boolean, "R0", new SMPoint(50, 5));
-    				testPassed.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				testPassed.Usage = TerminalUsage.Optional;
     				AddComponent(testPassed);
 
             var testResults = new NodeTerminal(Direction.Output, PFTypes.BooleanArray1D, "R1", new SMPoint(50, 15));
-    				testResults.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				testResults.Usage = TerminalUsage.Optional;
     				AddComponent(testResults);
 
             var outputValues = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.LimitTestingOutputValues, "R2", new SMPoint(50, 25));
-    				outputValues.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				outputValues.Usage = TerminalUsage.Optional;
     				AddComponent(outputValues);
 
             var limitTestConfiguration = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.LimitTestingConfiguration, "B0", new SMPoint(15, 50));
-    				limitTestConfiguration.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				limitTestConfiguration.Usage = TerminalUsage.Optional;
     				AddComponent(limitTestConfiguration);
 
             // "L4" skips "L3", so the error terminals sit at the bottom row, y 45, apart from the
             // data terminals at y 5 to 25.
             var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-    				errorIn.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				errorIn.Usage = TerminalUsage.Optional;
     				AddComponent(errorIn);
 
             // Top-edge output at x 35; B0 and B2 use x 15 and 35 on the bottom edge.
             var failures = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.LimitTestingFailures, "T2", new SMPoint(35, 0));
-    				failures.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				failures.Usage = TerminalUsage.Optional;
     				AddComponent(failures);
 
             var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-    				errorOut.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				errorOut.Usage = TerminalUsage.Optional;
     				AddComponent(errorOut);
 
             var clearance = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.LimitTestingClearance, "B2", new SMPoint(35, 50));
-    				clearance.Usage = TerminalUsage.LayoutMethodCallOptional;
+    				clearance.Usage = TerminalUsage.Optional;
     				AddComponent(clearance);
 
     				// Runs only after every terminal is added, so the layout sees the full
     				// terminal set.
-    				LayoutMethodCall(MethodCallSignatureChangeReason.DynamicVI);
+    				LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
     				/// <summary>

@@ -13,6 +13,9 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -123,7 +126,7 @@ namespace NationalInstruments.Analysis.SourceModel
         public override XName XmlElementName
         {
             // Must match the XmlParserFactoryMethod attribute on Create.
-            get { return XName.Get(ElementName, StringConstants.VIXmlNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         #endregion
@@ -135,7 +138,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The information used to create this element.</param>
         /// <returns>An instance of <see cref="LimitTestingVariableTimeSingleChannelNode"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, StringConstants.VIXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static LimitTestingVariableTimeSingleChannelNode Create(
             IElementCreateInfo elementCreateInfo)
         {
@@ -159,32 +162,32 @@ namespace NationalInstruments.Analysis.SourceModel
             // Analog waveform input. It is the ExecutionControl terminal.
             var signal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform , "L0", new SMPoint(0, 5))
             {
-                Usage               = TerminalUsage.ExecutionControl,
+                Usage               = TerminalUsage.Required,
             };  
             AddComponent(signal);
 
             // Upper and lower limits share the LimitTestingLimit type.
             var upperLimit = new NodeTerminal(Direction.Input , TypedefsForAnalysisNodes.LimitTestingLimit , "L1", new SMPoint(0 , 15))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(upperLimit);
 
             var lowerLimit = new NodeTerminal(Direction.Input , TypedefsForAnalysisNodes.LimitTestingLimit , "L2", new SMPoint(0 , 25))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(lowerLimit);
 
             var testPassed = new NodeTerminal(Direction.Output , PFTypes.Boolean , "R0" , new SMPoint(50 , 5))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(testPassed);            
 
             var testResults = new NodeTerminal(Direction.Output , PFTypes.BooleanArray1D , "R1" , new SMPoint(50 , 15))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(testResults);
 
@@ -192,7 +195,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // used by the frequency nodes.
             var measurements = new NodeTerminal(Direction.Output , PFTypes.DoubleAnalogWaveformArray1D , "R2" , new SMPoint(50 , 25))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(measurements);
 
@@ -200,42 +203,42 @@ namespace NationalInstruments.Analysis.SourceModel
             // Its alias in GetTerminalAliases is "output t0".
             var dt0 = new NodeTerminal(Direction.Input , PFTypes.UInt32 , "T0" , new SMPoint(15 , 0))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(dt0);
 
             var failures = new NodeTerminal(Direction.Output , TypedefsForAnalysisNodes.LimitTestingFailures , "T2" , new SMPoint(35 , 0))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(failures);
 
             var config = new NodeTerminal(Direction.Input , TypedefsForAnalysisNodes.LimitTestingConfiguration , "B0" , new SMPoint(15 , 50))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(config);
 
             var clearance = new NodeTerminal(Direction.Output , TypedefsForAnalysisNodes.LimitTestingClearance , "B2" , new SMPoint(35 , 50))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(clearance);            
 
             var errorOut = new NodeTerminal(Direction.Output , PFTypes.Error , "R4" , new SMPoint(50 , 45))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(errorOut);
 
             var errorIn = new NodeTerminal(Direction.Input , PFTypes.Error , "L4" , new SMPoint(0 , 45))
             {
-                Usage               = TerminalUsage.Default,
+                Usage               = TerminalUsage.Optional,
             };  
             AddComponent(errorIn);
 
             // Layout runs after all twelve terminals exist.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Default);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -15,6 +15,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
@@ -74,29 +78,29 @@ namespace NationalInstruments.Analysis.SourceModel
             // ControlOrUnwiredIndicator, and each SMPoint places the terminal on the node's left
             // (x 0) or right (x 50) edge.
             var L0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0, 5)); // 0x00000004
-            L0.Usage = TerminalUsage.ControlOrUnwiredIndicator;
+            L0.Usage = TerminalUsage.Optional;
             AddComponent(L0);
             var L1 = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble, "L1", new SMPoint(0, 15)); // 0x00000005
-            L1.Usage = TerminalUsage.InputUIHint;
+            L1.Usage = TerminalUsage.Optional;
             AddComponent(L1);
             var L2 = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble, "L2", new SMPoint(0, 25)); // 0x00000005
-            L2.Usage = TerminalUsage.InputUIHint;
+            L2.Usage = TerminalUsage.Optional;
             AddComponent(L2);
             var R0 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint(50, 5)); // 0x00000005
-            R0.Usage = TerminalUsage.InputUIHint;
+            R0.Usage = TerminalUsage.Optional;
             AddComponent(R0);
 
             // The error pair sits at y 45, apart from the data terminals, and passes errors
             // through the node.
             var L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)); // 0x00000005
-            L4.Usage = TerminalUsage.InputUIHint;
+            L4.Usage = TerminalUsage.Optional;
             AddComponent(L4);
             var R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)); // 0x00000005
-            R4.Usage = TerminalUsage.InputUIHint;
+            R4.Usage = TerminalUsage.Optional;
             AddComponent(R4);
             // Layout runs only after every terminal has been added, so it sees the full terminal
             // set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

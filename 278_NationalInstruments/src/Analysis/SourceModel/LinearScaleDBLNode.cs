@@ -14,6 +14,11 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -81,34 +86,34 @@ namespace NationalInstruments.Analysis.SourceModel
             
             // Only the signal input is Required; scale, offset and error in are Optional and may
             // be left unwired.
-            NationalInstruments.SourceModel.NodeTerminal signalLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.Double, "L0", new NationalInstruments.Core.SMPoint(0, 5));
+            NationalInstruments.SourceModel.NodeTerminal signalLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Double, "L0", new NationalInstruments.Core.SMPoint(0, 5));
             signalLeftTerminal.Usage = TerminalUsage.Required;
             AddComponent(signalLeftTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal scaleLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0, 15));
+            NationalInstruments.SourceModel.NodeTerminal scaleLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0, 15));
             scaleLeftTerminal.Usage = TerminalUsage.Optional;
             AddComponent(scaleLeftTerminal);
              
-            NationalInstruments.SourceModel.NodeTerminal offsetLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.Double, "L2", new NationalInstruments.Core.SMPoint(0, 25));
+            NationalInstruments.SourceModel.NodeTerminal offsetLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Double, "L2", new NationalInstruments.Core.SMPoint(0, 25));
             offsetLeftTerminal.Usage = TerminalUsage.Optional;
             AddComponent(offsetLeftTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal scaledSignalRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, PFTypes.Double, "R0", new NationalInstruments.Core.SMPoint(50, 5));
+            NationalInstruments.SourceModel.NodeTerminal scaledSignalRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.Double, "R0", new NationalInstruments.Core.SMPoint(50, 5));
             scaledSignalRightTerminal.Usage = TerminalUsage.Optional;
             AddComponent(scaledSignalRightTerminal);
             
             // Error terminals keep the codes "L4" and "R4" and the same y offset 45 as the
             // measurement nodes, so "L3" is left empty here.
-            NationalInstruments.SourceModel.NodeTerminal errorInLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.In, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45));
+            NationalInstruments.SourceModel.NodeTerminal errorInLeftTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45));
             errorInLeftTerminal.Usage = TerminalUsage.Optional;
             AddComponent(errorInLeftTerminal);
             
-            NationalInstruments.SourceModel.NodeTerminal errorOutRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Out, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45));
+            NationalInstruments.SourceModel.NodeTerminal errorOutRightTerminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50, 45));
             errorOutRightTerminal.Usage = TerminalUsage.Optional;
             AddComponent(errorOutRightTerminal);
              
             // Runs only after every terminal is added, so the layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Arbitrary);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

@@ -10,6 +10,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Compiler;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
@@ -70,7 +74,7 @@ namespace NationalInstruments.Analysis.SourceModel
             var terminal_errorout = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage = TerminalUsage.Optional };
             AddComponent(terminal_errorout);
             // Runs after every terminal is added so the layout sees the full set of anchors.
-            LayoutMethodCall(MethodCallSignatureChangeReason.AnchorChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         protected override void AddParsedComponent(Element component)

@@ -11,6 +11,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 #pragma warning disable 0419
 
@@ -78,70 +82,70 @@ namespace NationalInstruments.Analysis.SourceModel
             //L0
             var l0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, (float)(10 / 2.0)))
             {
-                Usage = TerminalUsage.Indicator
+                Usage = TerminalUsage.Optional
             };
             AddComponent(l0);
 
             //L1
             var l1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, (float)(10 / 2.0) + 1 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(l1); 
 
             //L2
             var l2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, (float)(10 / 2.0) + 2 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(l2); 
 
             //R0
             var r0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50, (float)(10 / 2.0)))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(r0); 
 
             //R1
             var r1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, (float)(10 / 2.0) + 1 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(r1); 
 
             //R2
             var r2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, (float)(10 / 2.0) + 2 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(r2); 
 
             //B0
-            var b0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50)){ Usage = TerminalUsage.Constant};
+            var b0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50)){ Usage = TerminalUsage.Optional};
             // Bottom-edge terminals are placed by x at 15 and 25 on the lower edge at y 50.
             AddComponent(b0);
 
             //B1
-            var b1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50)){ Usage = TerminalUsage.Constant};
+            var b1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50)){ Usage = TerminalUsage.Optional};
             AddComponent(b1);
 
             //L4
             var l4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, (float)(10 / 2.0) + 4 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(l4); 
 
             //R4
             var r4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, (float)(10 / 2.0) + 4 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(r4); 
 
             //Layout terminals
-            LayoutMethodCall(MethodCallSignatureChangeReason.SetTarget);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

@@ -15,6 +15,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
@@ -68,35 +72,35 @@ namespace NationalInstruments.Analysis.SourceModel
             // Every terminal is a scalar double, so one input value gives one scaled output value
             // along with the scale and offset.
             var L0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)); // 0x00000004
-            L0.Usage = TerminalUsage.ControlOrUnwiredIndicator;
+            L0.Usage = TerminalUsage.Optional;
             AddComponent(L0);
             // L1 and L2 are aliased as the low and high ends of the pre-scaled range.
             var L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15)); // 0x00000005
-            L1.Usage = TerminalUsage.InputUIHint;
+            L1.Usage = TerminalUsage.Optional;
             AddComponent(L1);
             var L2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25)); // 0x00000005
-            L2.Usage = TerminalUsage.InputUIHint;
+            L2.Usage = TerminalUsage.Optional;
             AddComponent(L2);
             var R0 = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5)); // 0x00000005
-            R0.Usage = TerminalUsage.InputUIHint;
+            R0.Usage = TerminalUsage.Optional;
             AddComponent(R0);
             var R1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15)); // 0x00000005
-            R1.Usage = TerminalUsage.InputUIHint;
+            R1.Usage = TerminalUsage.Optional;
             AddComponent(R1);
             var R2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25)); // 0x00000005
-            R2.Usage = TerminalUsage.InputUIHint;
+            R2.Usage = TerminalUsage.Optional;
             AddComponent(R2);
             // B0 and B1 sit on the bottom edge and are aliased as the low and high ends of the
             // scaled range.
             var B0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50)); // 0x00000005
-            B0.Usage = TerminalUsage.InputUIHint;
+            B0.Usage = TerminalUsage.Optional;
             AddComponent(B0);
             var B1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50)); // 0x00000005
-            B1.Usage = TerminalUsage.InputUIHint;
+            B1.Usage = TerminalUsage.Optional;
             AddComponent(B1);
             // Unlike the other three nodes, this one adds no error in or error out pair before
             // layout.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

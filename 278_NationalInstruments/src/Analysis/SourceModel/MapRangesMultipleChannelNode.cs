@@ -5,8 +5,6 @@ using System.Xml.Linq;
 using System.Linq;
 using NationalInstruments;
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionEngine;
-using NationalInstruments.ExecutionEngine.Compiler;
 using NationalInstruments.LabVIEW;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted;
@@ -14,13 +12,16 @@ using NationalInstruments.Restricted.Analysis;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Sockets;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Execution;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
 	/// <summary>
@@ -131,7 +132,7 @@ namespace NationalInstruments.Analysis.SourceModel
 				AddComponent(terminal);
 			}
 			// Layout runs once, after all terminals exist.
-			LayoutMethodCall(MethodCallSignatureChangeReason.VIProtoChange);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		/// <inheritdoc/>
 		protected override void AddParsedComponent(Element component)

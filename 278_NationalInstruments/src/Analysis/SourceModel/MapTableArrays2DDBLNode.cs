@@ -13,6 +13,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
 using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -54,7 +57,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Namespaces.VI); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -63,7 +66,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element creation info.</param>
         /// <returns>A new instance of the MapTableArrays2DDBLNode class.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MapTableArrays2DDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new MapTableArrays2DDBLNode();
@@ -105,27 +108,27 @@ namespace NationalInstruments.Analysis.SourceModel
             //Right-center data terminal.
             terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, @"R0", new SMPoint(50.0f, 5.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             //Left error terminal.
             terminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             //Right error terminal.
             terminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             // Called after all terminals are added so the layout sees the full set; adding a
             // terminal later would need another layout pass.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -9,12 +9,14 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.Core;
     using NationalInstruments.VI.SourceModel;
-    using NationalInstruments.VI.SourceModel.Persistence;
     using NationalInstruments.Dfir;
     using NationalInstruments.Dfir.Plugin;
     using NationalInstruments.Restricted.Analysis.SourceModel;
     using NationalInstruments.Compiler;
     using System.ComponentModel.Composition;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     /// <summary>
     /// Represents the MapTableArraysDBLNode in the FunctionalAPI
     /// </summary>
@@ -44,14 +46,14 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, VIElement.VINamespaceURI);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
         /// <summary>
         /// Loads a MapTableArraysDBLNode from XML
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VIElement.VINamespaceURI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MapTableArraysDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new MapTableArraysDBLNode();
@@ -107,7 +109,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.AddComponent(nodeTerminalR4);
 
             // Layout runs only after all six terminals have been added.
-            base.LayoutMethodCall(MethodCallSignatureChangeReason.FromXml);
+            base.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

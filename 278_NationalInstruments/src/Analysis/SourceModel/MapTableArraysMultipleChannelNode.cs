@@ -8,12 +8,14 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.Core;
     using NationalInstruments.VI.SourceModel;
-    using NationalInstruments.VI.SourceModel.Persistence;
     using NationalInstruments.Dfir;
     using NationalInstruments.Dfir.Plugin;
     using NationalInstruments.Restricted.Analysis.SourceModel;
     using NationalInstruments.Compiler;
     using System.ComponentModel.Composition;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     /// <summary>
     /// Represents the MapTableArraysMultipleChannelNode in the FunctionalAPI
     /// </summary>
@@ -43,14 +45,14 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, VIElement.VINamespaceURI);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
         /// <summary>
         /// Loads a MapTableArraysMultipleChannelNode from XML
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VIElement.VINamespaceURI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MapTableArraysMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new MapTableArraysMultipleChannelNode();
@@ -108,7 +110,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.AddComponent(nodeTerminalR4);
 
             // Layout is deferred until every terminal has been added.
-            base.LayoutMethodCall(MethodCallSignatureChangeReason.FromXml);
+            base.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

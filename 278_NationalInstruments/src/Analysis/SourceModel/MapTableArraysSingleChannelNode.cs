@@ -8,12 +8,14 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.Core;
     using NationalInstruments.VI.SourceModel;
-    using NationalInstruments.VI.SourceModel.Persistence;
     using NationalInstruments.Dfir;
     using NationalInstruments.Dfir.Plugin;
     using NationalInstruments.Restricted.Analysis.SourceModel;
     using NationalInstruments.Compiler;
     using System.ComponentModel.Composition;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
     /// <summary>
     /// Represents the MapTableArraysSingleChannelNode in the FunctionalAPI
     /// </summary>
@@ -46,14 +48,14 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // The element is qualified by the VI namespace, which must match the namespace
                 // given in the XmlParserFactoryMethod attribute on Create.
-                return XName.Get(ElementName, VIElement.VINamespaceURI);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
         /// <summary>
         /// Loads a MapTableArraysSingleChannelNode from XML
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VIElement.VINamespaceURI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MapTableArraysSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction sets the target first, and Init then adds the default terminals before
@@ -114,7 +116,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Layout runs only after all six terminals exist, so the signature is built from the
             // full set.
-            base.LayoutMethodCall(MethodCallSignatureChangeReason.FromXml);
+            base.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

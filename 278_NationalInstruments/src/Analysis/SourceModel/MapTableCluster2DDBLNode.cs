@@ -18,6 +18,11 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -81,31 +86,31 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // Add terminal L0
-            var terminalL0 = new NodeTerminal(Direction.In, PFTypes.DoubleArray2D, "L0", new SMPoint(0f, 5f));
+            var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0f, 5f));
             // The signal is a 2D double array here, and the output matches it, while the table of
             // points keeps the same type as in the 1D node.
-            terminalL0.Usage = TerminalUsage.Sizing;
+            terminalL0.Usage = TerminalUsage.Optional;
             AddComponent(terminalL0);
             // Add terminal L1
-            var terminalL1 = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ArrayOfPoints, "L1", new SMPoint(0f, 15f));
-            terminalL1.Usage = TerminalUsage.Sizing;
+            var terminalL1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPoints, "L1", new SMPoint(0f, 15f));
+            terminalL1.Usage = TerminalUsage.Optional;
             AddComponent(terminalL1);
             // Add terminal R0
-            var terminalR0 = new NodeTerminal(Direction.Out, PFTypes.DoubleArray2D, "R0", new SMPoint(50f, 5f));
+            var terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50f, 5f));
             terminalR0.Usage = TerminalUsage.Data;
             AddComponent(terminalR0);
             // Add terminal L4
-            var terminalL4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint(0f, 45f));
+            var terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
             terminalL4.Usage = TerminalUsage.Data;
             AddComponent(terminalL4);
             // Add terminal R4
-            var terminalR4 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint(50f, 45f));
+            var terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
             terminalR4.Usage = TerminalUsage.Data;
             AddComponent(terminalR4);
 
             // Runs after all five terminals exist, so the layout sees the full terminal set at the
             // positions given above.
-            LayoutMethodCall(MethodCallSignatureChangeReason.NewMethodForAPI);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

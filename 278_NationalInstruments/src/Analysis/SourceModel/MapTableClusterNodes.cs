@@ -13,6 +13,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
 using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -78,7 +81,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Namespaces.VI); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -87,7 +90,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element creation info.</param>
         /// <returns>A new instance of the MapTableClusterSingleChannelNode class.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MapTableClusterSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new MapTableClusterSingleChannelNode();
@@ -124,26 +127,26 @@ namespace NationalInstruments.Analysis.SourceModel
             //Right-center data terminal.
             terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, @"R0", new SMPoint(50.0f, 5.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             //Left error terminal.
             terminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             //Right error terminal.
             terminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             // Runs after every terminal is added so the layout includes all five.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>
@@ -252,7 +255,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Namespaces.VI); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -261,7 +264,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element creation info.</param>
         /// <returns>A new instance of the MapTableClusterMultipleChannelNode class.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MapTableClusterMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new MapTableClusterMultipleChannelNode();
@@ -296,26 +299,26 @@ namespace NationalInstruments.Analysis.SourceModel
             //Right-center data terminal.
             terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, @"R0", new SMPoint(50.0f, 5.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             //Left error terminal.
             terminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             //Right error terminal.
             terminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             // Runs after every terminal is added so the layout includes all five.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>
@@ -420,7 +423,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Namespaces.VI); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -429,7 +432,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element creation info.</param>
         /// <returns>A new instance of the MapTableClusterDBLNode class.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MapTableClusterDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new MapTableClusterDBLNode();
@@ -464,26 +467,26 @@ namespace NationalInstruments.Analysis.SourceModel
             //Right-center data terminal.
             terminal = new NodeTerminal(Direction.Output, PFTypes.Double, @"R0", new SMPoint(50.0f, 5.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             //Left error terminal.
             terminal = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             //Right error terminal.
             terminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f))
             {
-                Usage = TerminalUsage.Output
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminal);
 
             // Runs after every terminal is added so the layout includes all five.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -10,6 +10,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -45,7 +47,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // The name is qualified with the VI namespace, matching the namespace given to the
                 // parser factory attribute.
-                return XName.Get(ElementName, XmlConstants.VINamespaceName);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -55,7 +57,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Parameters for creating a new instance.</param>
         /// <returns>New instance of <see cref="TransitionMeasurementsSingleChannelNode"/></returns>
-        [XmlParserFactoryMethod(ElementName, XmlConstants.VINamespaceName)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static TransitionMeasurementsSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             TransitionMeasurementsSingleChannelNode transitionMeasurementsSingleChannelNode = new TransitionMeasurementsSingleChannelNode();
@@ -80,64 +82,64 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(signal);
 
             var polarity = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.TransitionPolarity, "L1", new SMPoint(0, 15));
-            polarity.Usage = TerminalUsage.Default;
+            polarity.Usage = TerminalUsage.Optional;
             AddComponent(polarity);
 
             var edgeNumber = new NodeTerminal(Direction.Input, PFTypes.Int32, "L2", new SMPoint(0, 25));
-            edgeNumber.Usage = TerminalUsage.Default;
+            edgeNumber.Usage = TerminalUsage.Optional;
             AddComponent(edgeNumber);
 
             var referenceLevelsSettings = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ReferenceLevelsSettings, "L3", new SMPoint(0, 35));
-            referenceLevelsSettings.Usage = TerminalUsage.Default;
+            referenceLevelsSettings.Usage = TerminalUsage.Optional;
             AddComponent(referenceLevelsSettings);
 
             // output terminals
             var slope = new NodeTerminal(Direction.Output, PFTypes.Double, "T1", new SMPoint(25, 0));
-            slope.Usage = TerminalUsage.Default;
+            slope.Usage = TerminalUsage.Optional;
             AddComponent(slope);
 
             var preTransitionUndershoot = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5));
-            preTransitionUndershoot.Usage = TerminalUsage.Default;
+            preTransitionUndershoot.Usage = TerminalUsage.Optional;
             AddComponent(preTransitionUndershoot);
 
             var preTransitionOvershoot = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15));
-            preTransitionOvershoot.Usage = TerminalUsage.Default;
+            preTransitionOvershoot.Usage = TerminalUsage.Optional;
             AddComponent(preTransitionOvershoot);
 
             var postTransitionUndershoot = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-            postTransitionUndershoot.Usage = TerminalUsage.Default;
+            postTransitionUndershoot.Usage = TerminalUsage.Optional;
             AddComponent(postTransitionUndershoot);
 
             var postTransitionOvershoot = new NodeTerminal(Direction.Output, PFTypes.Double, "R3", new SMPoint(50, 35));
-            postTransitionOvershoot.Usage = TerminalUsage.Default;
+            postTransitionOvershoot.Usage = TerminalUsage.Optional;
             AddComponent(postTransitionOvershoot);
 
             // B1 is added between the output terminals but is still an input. Its place in the add
             // order does not change its direction.
             var stateLevelsSettings = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.StateLevelsSettings, "B1", new SMPoint(25, 50));
-            stateLevelsSettings.Usage = TerminalUsage.Default;
+            stateLevelsSettings.Usage = TerminalUsage.Optional;
             AddComponent(stateLevelsSettings);
 
             // error terminals
             var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            errorIn.Usage = TerminalUsage.Default;
+            errorIn.Usage = TerminalUsage.Optional;
             AddComponent(errorIn);
 
             var transitionDuration = new NodeTerminal(Direction.Output, PFTypes.Double, "T2", new SMPoint(35, 0));
-            transitionDuration.Usage = TerminalUsage.Default;
+            transitionDuration.Usage = TerminalUsage.Optional;
             AddComponent(transitionDuration);
 
             var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            errorOut.Usage = TerminalUsage.Default;
+            errorOut.Usage = TerminalUsage.Optional;
             AddComponent(errorOut);
 
             var measurementInfo = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.AmplitudeMeasurementInfo, "B2", new SMPoint(35, 50));
-            measurementInfo.Usage = TerminalUsage.Default;
+            measurementInfo.Usage = TerminalUsage.Optional;
             AddComponent(measurementInfo);
 
             // Layout runs once, after every terminal exists, so the call signature reflects the
             // full terminal set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.SignatureChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Overrides the base implementation so that a parsed terminal replaces the existing terminal with the same identifier.
@@ -265,7 +267,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // The name is qualified with the VI namespace, matching the namespace given to the
                 // parser factory attribute.
-                return XName.Get(ElementName, XmlConstants.VINamespaceName);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -275,7 +277,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Parameters for creating a new instance.</param>
         /// <returns>New instance of <see cref="TransitionMeasurementsMultipleChannelNode"/></returns>
-        [XmlParserFactoryMethod(ElementName, XmlConstants.VINamespaceName)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static TransitionMeasurementsMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor sets Target, and Init then adds the default terminals.
@@ -299,63 +301,63 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(signal);
 
             var polarity = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.TransitionPolarity, "L1", new SMPoint(0, 15));
-            polarity.Usage = TerminalUsage.Default;
+            polarity.Usage = TerminalUsage.Optional;
             AddComponent(polarity);
 
             var edgeNumber = new NodeTerminal(Direction.Input, PFTypes.Int32, "L2", new SMPoint(0, 25));
-            edgeNumber.Usage = TerminalUsage.Default;
+            edgeNumber.Usage = TerminalUsage.Optional;
             AddComponent(edgeNumber);
 
             var referenceLevelsSettings = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ReferenceLevelsSettings, "L3", new SMPoint(0, 35));
-            referenceLevelsSettings.Usage = TerminalUsage.Default;
+            referenceLevelsSettings.Usage = TerminalUsage.Optional;
             AddComponent(referenceLevelsSettings);
 
             // output terminals
             var slope = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "T1", new SMPoint(25, 0));
-            slope.Usage = TerminalUsage.Default;
+            slope.Usage = TerminalUsage.Optional;
             AddComponent(slope);
 
             var preTransitionUndershoot = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-            preTransitionUndershoot.Usage = TerminalUsage.Default;
+            preTransitionUndershoot.Usage = TerminalUsage.Optional;
             AddComponent(preTransitionUndershoot);
 
             var preTransitionOvershoot = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50, 15));
-            preTransitionOvershoot.Usage = TerminalUsage.Default;
+            preTransitionOvershoot.Usage = TerminalUsage.Optional;
             AddComponent(preTransitionOvershoot);
 
             var postTransitionUndershoot = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R2", new SMPoint(50, 25));
-            postTransitionUndershoot.Usage = TerminalUsage.Default;
+            postTransitionUndershoot.Usage = TerminalUsage.Optional;
             AddComponent(postTransitionUndershoot);
 
             var postTransitionOvershoot = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R3", new SMPoint(50, 35));
-            postTransitionOvershoot.Usage = TerminalUsage.Default;
+            postTransitionOvershoot.Usage = TerminalUsage.Optional;
             AddComponent(postTransitionOvershoot);
 
             var stateLevelsSettings = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.StateLevelsSettings, "B1", new SMPoint(25, 50));
-            stateLevelsSettings.Usage = TerminalUsage.Default;
+            stateLevelsSettings.Usage = TerminalUsage.Optional;
             AddComponent(stateLevelsSettings);
 
             // error terminals
             var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            errorIn.Usage = TerminalUsage.Default;
+            errorIn.Usage = TerminalUsage.Optional;
             AddComponent(errorIn);
 
             var transitionDuration = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "T2", new SMPoint(35, 0));
-            transitionDuration.Usage = TerminalUsage.Default;
+            transitionDuration.Usage = TerminalUsage.Optional;
             AddComponent(transitionDuration);
 
             var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            errorOut.Usage = TerminalUsage.Default;
+            errorOut.Usage = TerminalUsage.Optional;
             AddComponent(errorOut);
 
             // Uses the array form of the measurement info typedef, to match the array signal
             // input.
             var measurementInfo = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfAmplitudeMeasurementInfo, "B2", new SMPoint(35, 50));
-            measurementInfo.Usage = TerminalUsage.Default;
+            measurementInfo.Usage = TerminalUsage.Optional;
             AddComponent(measurementInfo);
 
             // Layout runs only after all terminals are added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.SignatureChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Overrides the base implementation so that a parsed terminal replaces the existing terminal with the same identifier.
@@ -452,7 +454,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // The name is qualified with the VI namespace, matching the namespace given to the
                 // parser factory attribute.
-                return XName.Get(ElementName, XmlConstants.VINamespaceName);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -462,7 +464,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Parameters for creating a new instance.</param>
         /// <returns>New instance of <see cref="AmplitudeMeasurementsPeakAmplitudeDBLNode"/></returns>
-        [XmlParserFactoryMethod(ElementName, XmlConstants.VINamespaceName)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static AmplitudeMeasurementsPeakAmplitudeDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor sets Target, and Init then adds the default terminals.
@@ -487,28 +489,28 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // output terminals
             var maximumPeak = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5));
-            maximumPeak.Usage = TerminalUsage.Default;
+            maximumPeak.Usage = TerminalUsage.Optional;
             AddComponent(maximumPeak);
 
             var minimumPeak = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15));
-            minimumPeak.Usage = TerminalUsage.Default;
+            minimumPeak.Usage = TerminalUsage.Optional;
             AddComponent(minimumPeak);
 
             var peakToPeak = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-            peakToPeak.Usage = TerminalUsage.Default;
+            peakToPeak.Usage = TerminalUsage.Optional;
             AddComponent(peakToPeak);
 
             // error terminals
             var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            errorIn.Usage = TerminalUsage.Default;
+            errorIn.Usage = TerminalUsage.Optional;
             AddComponent(errorIn);
 
             var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            errorOut.Usage = TerminalUsage.Default;
+            errorOut.Usage = TerminalUsage.Optional;
             AddComponent(errorOut);
 
             // Layout runs once, after all six terminals are added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.SignatureChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Overrides the base implementation so that a parsed terminal replaces the existing terminal with the same identifier.

@@ -19,7 +19,7 @@ namespace NationalInstruments.Analysis.SourceModel
 	using NationalInstruments.VI.SourceModel;
 	using NationalInstruments.Restricted.Analysis.SourceModel;
 	using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-	using NationalInstruments.Shared;
+	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 	
 	/// <summary>
 	/// Shares its overload name with the single-channel node; here the signal terminals take and
@@ -65,32 +65,32 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Same terminal layout as the single-channel node; only the signal input and the
 			// filtered signal output change type to a waveform array.
 			NationalInstruments.SourceModel.NodeTerminal  nt_0 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new NationalInstruments.Core.SMPoint(0.00F, 5.00F));
-			nt_0.Usage = NationalInstruments.SourceModel.TerminalUsage.Control;
+			nt_0.Usage = NationalInstruments.CommonModel.TerminalUsage.Control;
 			this.AddComponent(nt_0);
 			NationalInstruments.SourceModel.NodeTerminal  nt_1 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0.00F, 15.00F));
-			nt_1.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_1.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_1);
 			NationalInstruments.SourceModel.NodeTerminal  nt_2 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L2", new NationalInstruments.Core.SMPoint(0.00F, 25.00F));
-			nt_2.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_2);
 			NationalInstruments.SourceModel.NodeTerminal  nt_3 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0.00F, 35.00F));
-			nt_3.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_3.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_3);
 			NationalInstruments.SourceModel.NodeTerminal  nt_4 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15.00F, 0.00F));
-			nt_4.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_4);
 			// The output array type matches the input, one filtered waveform for each channel.
 			NationalInstruments.SourceModel.NodeTerminal  nt_5 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new NationalInstruments.Core.SMPoint(50.00F, 5.00F));
-			nt_5.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_5.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_5);
 			NationalInstruments.SourceModel.NodeTerminal  nt_6 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0.00F, 45.00F));
-			nt_6.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_6.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_6);
 			NationalInstruments.SourceModel.NodeTerminal  nt_7 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50.00F, 45.00F));
-			nt_7.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_7.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_7);
 			// Lays the node out once all eight terminals exist.
-			LayoutMethodCall(MethodCallSignatureChangeReason.ParameterChanged);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <summary>

@@ -19,7 +19,7 @@ namespace NationalInstruments.Analysis.SourceModel
 	using NationalInstruments.VI.SourceModel;
 	using NationalInstruments.Restricted.Analysis.SourceModel;
 	using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-	using NationalInstruments.Shared;
+	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 	
 	/// <summary>
 	/// Both bandpass nodes carry the same overload name, so they are offered as overloads of one
@@ -80,34 +80,34 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			// Only the signal input uses Control usage; all other terminals are HotControl.
 			NationalInstruments.SourceModel.NodeTerminal  nt_0 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0.00F, 5.00F));
-			nt_0.Usage = NationalInstruments.SourceModel.TerminalUsage.Control;
+			nt_0.Usage = NationalInstruments.CommonModel.TerminalUsage.Control;
 			this.AddComponent(nt_0);
 			NationalInstruments.SourceModel.NodeTerminal  nt_1 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0.00F, 15.00F));
-			nt_1.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_1.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_1);
 			NationalInstruments.SourceModel.NodeTerminal  nt_2 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L2", new NationalInstruments.Core.SMPoint(0.00F, 25.00F));
-			nt_2.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_2);
 			NationalInstruments.SourceModel.NodeTerminal  nt_3 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0.00F, 35.00F));
-			nt_3.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_3.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_3);
 			NationalInstruments.SourceModel.NodeTerminal  nt_4 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15.00F, 0.00F));
-			nt_4.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_4);
 			// The output shares the y coordinate of the signal input (5), so the filtered signal
 			// sits across from the signal it came from.
 			NationalInstruments.SourceModel.NodeTerminal  nt_5 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new NationalInstruments.Core.SMPoint(50.00F, 5.00F));
-			nt_5.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_5.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_5);
 			// Error in and error out both sit at y = 45, the bottom row of the 50-wide node.
 			NationalInstruments.SourceModel.NodeTerminal  nt_6 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0.00F, 45.00F));
-			nt_6.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_6.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_6);
 			NationalInstruments.SourceModel.NodeTerminal  nt_7 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50.00F, 45.00F));
-			nt_7.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_7.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_7);
 			// Runs after all terminals are added so the layout sees the full terminal set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.ParameterChanged);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <summary>

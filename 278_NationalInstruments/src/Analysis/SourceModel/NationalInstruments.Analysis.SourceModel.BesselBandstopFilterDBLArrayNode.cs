@@ -19,7 +19,7 @@ namespace NationalInstruments.Analysis.SourceModel
 	using NationalInstruments.VI.SourceModel;
 	using NationalInstruments.Restricted.Analysis.SourceModel;
 	using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-	using NationalInstruments.Shared;
+	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 	
 	/// <summary>
 	/// Bandstop overload group; this class takes a plain 1D array of doubles, not a waveform.
@@ -62,39 +62,39 @@ namespace NationalInstruments.Analysis.SourceModel
 			// A plain double array carries no timing, unlike a waveform, which is why this node
 			// has a separate sampling frequency input (B0).
 			NationalInstruments.SourceModel.NodeTerminal  nt_0 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L0", new NationalInstruments.Core.SMPoint(0.00F, 5.00F));
-			nt_0.Usage = NationalInstruments.SourceModel.TerminalUsage.Control;
+			nt_0.Usage = NationalInstruments.CommonModel.TerminalUsage.Control;
 			this.AddComponent(nt_0);
 			NationalInstruments.SourceModel.NodeTerminal  nt_1 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L1", new NationalInstruments.Core.SMPoint(0.00F, 15.00F));
-			nt_1.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_1.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_1);
 			NationalInstruments.SourceModel.NodeTerminal  nt_2 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L2", new NationalInstruments.Core.SMPoint(0.00F, 25.00F));
-			nt_2.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_2);
 			NationalInstruments.SourceModel.NodeTerminal  nt_3 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Int32, "L3", new NationalInstruments.Core.SMPoint(0.00F, 35.00F));
-			nt_3.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_3.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_3);
 			NationalInstruments.SourceModel.NodeTerminal  nt_4 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15.00F, 0.00F));
-			nt_4.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_4);
 			// The output array has the same element type as the input array.
 			NationalInstruments.SourceModel.NodeTerminal  nt_5 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.DoubleArray1D, "R0", new NationalInstruments.Core.SMPoint(50.00F, 5.00F));
-			nt_5.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_5.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_5);
 			// B0 sits on the bottom edge at x = 15, under the top-edge reset terminal; it is the
 			// only input that is not on the left or top.
 			NationalInstruments.SourceModel.NodeTerminal  nt_6 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "B0", new NationalInstruments.Core.SMPoint(15.00F, 50.00F));
-			nt_6.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_6.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_6);
 			// Because B0 is added before the error terminals, this node has nine terminals and
 			// error in and error out are nt_7 and nt_8.
 			NationalInstruments.SourceModel.NodeTerminal  nt_7 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0.00F, 45.00F));
-			nt_7.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_7.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_7);
 			NationalInstruments.SourceModel.NodeTerminal  nt_8 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new NationalInstruments.Core.SMPoint(50.00F, 45.00F));
-			nt_8.Usage = NationalInstruments.SourceModel.TerminalUsage.HotControl;
+			nt_8.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
 			this.AddComponent(nt_8);
 			// Lays the node out only after all nine terminals, B0 included, are present.
-			LayoutMethodCall(MethodCallSignatureChangeReason.ParameterChanged);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <summary>

@@ -19,12 +19,17 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler;
 using NationalInstruments.Analysis.SourceModel;
-using NationalInstruments.NodeEditor;
 using NationalInstruments.VI;
 using NationalInstruments.VI.Design;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -88,7 +93,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // L0 terminal in the node
             NodeTerminal nodeTerminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.Ordinary
+                Usage = TerminalUsage.Required
             };
             // The signal is an array of waveforms, and the outputs below are arrays to match, one
             // element per channel: histograms, bin counts, maxima, minima and samples outside.
@@ -190,7 +195,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent (nodeTerminal13);
 
             // Runs only after every terminal is added, so the layout sees the whole set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.DuringFork);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
             
         }
 

@@ -19,12 +19,17 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler;
 using NationalInstruments.Analysis.SourceModel;
-using NationalInstruments.NodeEditor;
 using NationalInstruments.VI;
 using NationalInstruments.VI.Design;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -95,9 +100,9 @@ namespace NationalInstruments.Analysis.SourceModel
             // L0 terminal in the node
             NodeTerminal nodeTerminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.Ordinary
+                Usage = TerminalUsage.Required
             };
-            // The signal input is the only terminal marked Ordinary; every other terminal here is
+            // The signal input is the only terminal marked Optional; every other terminal here is
             // Required.
             AddComponent (nodeTerminal0);
 
@@ -200,7 +205,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Runs only after all fourteen terminals are added, so the layout is computed with the
             // complete terminal set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.DuringFork);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
             
         }
 

@@ -11,6 +11,11 @@ using NationalInstruments.SourceModel.Persistence;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -46,14 +51,14 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, LabVIEWDiagramNode.XmlXNameSpace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
         /// <summary>
         /// Xml node factory method creates an instance of NoiseGeneratorGammaWaveformNode
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEWDiagramNode.XmlXNameSpace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static NoiseGeneratorGammaWaveformNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new NoiseGeneratorGammaWaveformNode();
@@ -69,60 +74,60 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             var nodeTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.ParameterRequired,
+                Usage = TerminalUsage.Required,
             };
             AddComponent(nodeTerminal);
             nodeTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.RandomStateType, "L2", new SMPoint(0, 25))
             {
-                Usage = TerminalUsage.ParameterAndIndicator,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(nodeTerminal);
             nodeTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35))
             {
-                Usage = TerminalUsage.ParameterRequired,
+                Usage = TerminalUsage.Required,
             };
             AddComponent(nodeTerminal);
             var nodeRightTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.ParameterRequired,
+                Usage = TerminalUsage.Required,
             };
             AddComponent(nodeRightTerminal);
             var nodeLeftTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.ParameterRequired,
+                Usage = TerminalUsage.Required,
             };
             AddComponent(nodeLeftTerminal);
             nodeLeftTerminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25))
             {
-                Usage = TerminalUsage.ParameterAndIndicator,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(nodeLeftTerminal);
             var nodeBottomTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.ParameterRequired,
+                Usage = TerminalUsage.Required,
             };
             AddComponent(nodeBottomTerminal);
             nodeBottomTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50))
             {
-                Usage = TerminalUsage.ParameterRequired,
+                Usage = TerminalUsage.Required,
             };
             AddComponent(nodeBottomTerminal);
             nodeTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.IndicatorOptional,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(nodeTerminal);
             nodeLeftTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.IndicatorOptional,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(nodeLeftTerminal);
             nodeBottomTerminal = new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35, 50))
             {
-                Usage = TerminalUsage.ParameterOptional,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(nodeBottomTerminal);
-            LayoutMethodCall(MethodCallSignatureChangeReason.Create);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

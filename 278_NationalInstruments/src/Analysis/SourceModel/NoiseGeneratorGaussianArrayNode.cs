@@ -11,6 +11,9 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -120,7 +123,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 0. standard deviation (double)
             var terminalStandardDeviation = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0.0f, 5.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // L0 carries standard deviation here, where the uniform nodes use amplitude. Left-edge
             // y is 5 plus 10 times the index.
@@ -129,7 +132,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 2. state in (GaussianRandomStateType)
             var terminalStateIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.GaussianRandomStateType, "L2", new SMPoint(0.0f, 25.0f))
             {
-                Usage = TerminalUsage.InputOutput
+                Usage = TerminalUsage.Optional
             };
             // The state terminals use the Gaussian state type rather than the uniform one, so
             // state wires from the uniform nodes have a different type.
@@ -138,21 +141,21 @@ namespace NationalInstruments.Analysis.SourceModel
             // 3. seed (I32)
             var terminalSeed = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalSeed);
 
             // 4. error in (error)
             var terminalErrorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalErrorIn);
 
             // 5. reset (Boolean)
             var terminalReset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // Top-edge x is 15 plus 10 times the index, so T0 is at 15 and T1 at 25.
             AddComponent(terminalReset);
@@ -160,7 +163,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 6. offset. (double)
             var terminalOffset = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25.0f, 0.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalOffset);
 
@@ -169,7 +172,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 0. Gaussian white noise (double array)
             var terminalGaussianWhiteNoise = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50.0f, 5.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // This output sits on the right edge at y 5, level with standard deviation.
             AddComponent(terminalGaussianWhiteNoise);
@@ -177,7 +180,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 2. state out (GaussianRandomStateType)
             var terminalStateOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.GaussianRandomStateType, "R2", new SMPoint(50.0f, 25.0f))
             {
-                Usage = TerminalUsage.InputOutput
+                Usage = TerminalUsage.Optional
             };
             // Has the same Gaussian state type and InputOutput usage as state in, level with it at
             // y 25.
@@ -186,20 +189,20 @@ namespace NationalInstruments.Analysis.SourceModel
             // 4. error out (error)
             var terminalErrorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalErrorOut);
 
             // 6. samples (I32)
             var terminalSamples = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25.0f, 50.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // The samples input is on the bottom edge at x 25, y 50.
             AddComponent(terminalSamples);
 
             // Layout runs once, after every terminal exists.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initialized);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

@@ -16,6 +16,12 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using L9 = global::NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -66,60 +72,60 @@ protected override void Init(IElementCreateInfo elementCreateInfo)
     
     // Initialize terminals
     NodeTerminal terminalL0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-    terminalL0.Usage = TerminalUsage.Reparsable;
+    terminalL0.Usage = TerminalUsage.Optional;
     AddComponent(terminalL0);
 
     // The state terminals are the only RequiredReparsable ones here, so the random state must be
     // wired in and out for the node to be complete.
     NodeTerminal terminalL2 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.GaussianRandomStateType, "L2", new SMPoint(0, 25));
-    terminalL2.Usage = TerminalUsage.RequiredReparsable;
+    terminalL2.Usage = TerminalUsage.Required;
     AddComponent(terminalL2);
 
     NodeTerminal terminalL3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-    terminalL3.Usage = TerminalUsage.Reparsable;
+    terminalL3.Usage = TerminalUsage.Optional;
     AddComponent(terminalL3);
 
     NodeTerminal terminalT0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-    terminalT0.Usage = TerminalUsage.Reparsable;
+    terminalT0.Usage = TerminalUsage.Optional;
     AddComponent(terminalT0);
 
     NodeTerminal terminalT1 = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0));
-    terminalT1.Usage = TerminalUsage.Reparsable;
+    terminalT1.Usage = TerminalUsage.Optional;
     AddComponent(terminalT1);
 
     // Outputs sit at x = 50 and inputs at x = 0, with top terminals at y = 0 and bottom ones at y
     // = 50; the row offsets (5, 25, 35, 45) must stay distinct per side.
     NodeTerminal terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-    terminalR0.Usage = TerminalUsage.Reparsable;
+    terminalR0.Usage = TerminalUsage.Optional;
     AddComponent(terminalR0);
 
     NodeTerminal terminalR2 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.GaussianRandomStateType, "R2", new SMPoint(50, 25));
-    terminalR2.Usage = TerminalUsage.RequiredReparsable;
+    terminalR2.Usage = TerminalUsage.Required;
     AddComponent(terminalR2);
 
     // The bottom row holds sample rate, samples and t0 at x = 15, 25 and 35.
     NodeTerminal terminalB0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-    terminalB0.Usage = TerminalUsage.Reparsable;
+    terminalB0.Usage = TerminalUsage.Optional;
     AddComponent(terminalB0);
 
     NodeTerminal terminalB1 = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-    terminalB1.Usage = TerminalUsage.Reparsable;
+    terminalB1.Usage = TerminalUsage.Optional;
     AddComponent(terminalB1);
 
     NodeTerminal terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-    terminalL4.Usage = TerminalUsage.Reparsable;
+    terminalL4.Usage = TerminalUsage.Optional;
     AddComponent(terminalL4);
 
     NodeTerminal terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-    terminalR4.Usage = TerminalUsage.Reparsable;
+    terminalR4.Usage = TerminalUsage.Optional;
     AddComponent(terminalR4);
 
     NodeTerminal terminalB2 = new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35, 50));
-    terminalB2.Usage = TerminalUsage.Reparsable;
+    terminalB2.Usage = TerminalUsage.Optional;
     AddComponent(terminalB2);
 
     // Initialize Method Call specific state
-    LayoutMethodCall(MethodCallSignatureChangeReason.Instantiation);   
+    LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);   
 }
 
 /// <summary>

@@ -13,6 +13,8 @@ using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -131,7 +133,7 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(r4);
 
             // Layout runs only after all terminals have been added, so it sees the complete set.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.InitialTerminalUsage);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

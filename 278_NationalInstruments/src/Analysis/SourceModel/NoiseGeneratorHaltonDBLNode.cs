@@ -13,6 +13,8 @@ using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -118,7 +120,7 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(r4);
 
             // Runs once every terminal has been added.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.InitialTerminalUsage);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -13,6 +13,8 @@ using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -148,7 +150,7 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(b2);
 
             // Runs after all eight terminals have been added.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.InitialTerminalUsage);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -6,13 +6,10 @@ namespace NationalInstruments.Analysis.SourceModel
 	using System.Xml.Linq;
 	using System.Collections.Generic;
 	
-	using Ports;
 	
-	using NationalInstruments.Analysis.Linking;
 	using NationalInstruments.Core;
 	using NationalInstruments.Linking;
 
-	using NationalInstruments.ComponentModel;
 	using NationalInstruments.Compiler;
 	using NationalInstruments.DataTypes;
 	using NationalInstruments.Dfir;
@@ -21,6 +18,8 @@ namespace NationalInstruments.Analysis.SourceModel
 	using NationalInstruments.SourceModel;
 	using NationalInstruments.SourceModel.Persistence;
 	using NationalInstruments.Restricted.Analysis.SourceModel;
+	using Direction = NationalInstruments.SourceModel.Direction;
+	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 	
 	
@@ -151,52 +150,52 @@ namespace NationalInstruments.Analysis.SourceModel
 			// files.
 			base.Init(elementCreateInfo);
 			NodeTerminal generatedNoiseDensity = new NodeTerminal(Direction.Input, PFTypes.Double, @"L0", new SMPoint(0, 5));
-			generatedNoiseDensity.Usage = TerminalUsage.Emitter;
+			generatedNoiseDensity.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedNoiseDensity);
 			// L1 is the exponent input, even though the local is named after noise density.
 			NodeTerminal generatedNoiseDensity1 = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15));
-			generatedNoiseDensity1.Usage = TerminalUsage.Emitter;
+			generatedNoiseDensity1.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedNoiseDensity1);
 			NodeTerminal generatedFilterSpecifications = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.InverseFFilterSpecifications, @"L2", new SMPoint(0, 25));
-			generatedFilterSpecifications.Usage = TerminalUsage.Emitter;
+			generatedFilterSpecifications.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedFilterSpecifications);
 			NodeTerminal generatedSeed = new NodeTerminal(Direction.Input, PFTypes.Int32, @"L3", new SMPoint(0, 35));
-			generatedSeed.Usage = TerminalUsage.Emitter;
+			generatedSeed.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedSeed);
 			NodeTerminal generatedReset = new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15, 0));
-			generatedReset.Usage = TerminalUsage.Emitter;
+			generatedReset.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedReset);
 			NodeTerminal generatedReferenceFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, @"T1", new SMPoint(25, 0));
-			generatedReferenceFrequency.Usage = TerminalUsage.Collector;
+			generatedReferenceFrequency.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedReferenceFrequency);
 			// The output is a single double here. The array block uses a 1D double array on the
 			// same R0 identifier.
 			NodeTerminal generatedInverseFNoise = new NodeTerminal(Direction.Output, PFTypes.Double, @"R0", new SMPoint(50, 5));
-			generatedInverseFNoise.Usage = TerminalUsage.Emitter;
+			generatedInverseFNoise.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedInverseFNoise);
 			NodeTerminal generatedMagnitudeError = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.InverseFMagnitudeError, @"R1", new SMPoint(50, 15));
-			generatedMagnitudeError.Usage = TerminalUsage.Collector;
+			generatedMagnitudeError.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedMagnitudeError);
 			NodeTerminal generatedExpectedRms = new NodeTerminal(Direction.Output, PFTypes.Double, @"R2", new SMPoint(50, 25));
-			generatedExpectedRms.Usage = TerminalUsage.Collector;
+			generatedExpectedRms.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedExpectedRms);
 			NodeTerminal generatedFilterInformation = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.InverseFFilterInformation, @"R3", new SMPoint(50, 35));
-			generatedFilterInformation.Usage = TerminalUsage.Collector;
+			generatedFilterInformation.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedFilterInformation);
 			NodeTerminal generatedSampleRate = new NodeTerminal(Direction.Input, PFTypes.Double, @"B0", new SMPoint(15, 50));
-			generatedSampleRate.Usage = TerminalUsage.Emitter;
+			generatedSampleRate.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedSampleRate);
 			NodeTerminal generatedErrorIn = new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0, 45));
-			generatedErrorIn.Usage = TerminalUsage.Emitter;
+			generatedErrorIn.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedErrorIn);
 			NodeTerminal generatedErrorOut = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45));
-			generatedErrorOut.Usage = TerminalUsage.Emitter;
+			generatedErrorOut.Usage = TerminalUsage.Optional;
 			this.AddComponent(generatedErrorOut);
 
 			
 			// Layout runs once, after every terminal has been added, so it sees the complete pin
 			// set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.UpdatedToLatestSavedVersion);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		

@@ -12,6 +12,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -89,27 +94,27 @@ namespace NationalInstruments.Analysis.SourceModel
             // 5, 15, 25, 35 and 45.
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0f, 5f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""noise density"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""exponent"" // AUTO-GENERATED -- DO NOT MODIFY
             // This input uses an analysis-specific type from TypedefsForAnalysisNodes rather than
             // a PFTypes primitive.
             this.AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.InverseFFilterSpecifications, "L2", new SMPoint(0f, 25f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""filter specifications"" // AUTO-GENERATED -- DO NOT MODIFY
             // Seed is Int32 on this node, while the Richtmeyer nodes use Double for the same L3
             // slot and name. Code that handles seed across these nodes cannot assume one type.
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""seed"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""reset"" // AUTO-GENERATED -- DO NOT MODIFY
             // This is the first terminal marked Optional instead of Overload. Reference frequency
             // and the three outputs R1 to R3 carry that usage.
@@ -121,7 +126,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // lines up with L4 (error in) at y=45.
             this.AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50f, 5f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""inverse f noise"" // AUTO-GENERATED -- DO NOT MODIFY
             // Magnitude error and filter information are outputs with analysis-specific types from
             // TypedefsForAnalysisNodes.
@@ -141,29 +146,29 @@ namespace NationalInstruments.Analysis.SourceModel
             // x=25.
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""sample rate"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25f, 50f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""samples"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""error in"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""error out"" // AUTO-GENERATED -- DO NOT MODIFY
             // t0 is added last, but its position comes from the B2 identifier, at x=35. The order
             // of the adds does not decide where a terminal appears.
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35f, 50f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""t0"" // AUTO-GENERATED -- DO NOT MODIFY
             // Layout runs only after all fifteen terminals exist, so it sees the complete
             // signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.OnCreate);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         // Remove the dynamically added unnamed terminal if there is a terminal in the file that matches it's index

@@ -12,8 +12,12 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.NodeHelpers;
 using NationalInstruments.VI.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -125,7 +129,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(R4NodalTerminal);
 
 			// Runs after every terminal has been added, so the layout covers the full set.
-			LayoutMethodCall (MethodCallSignatureChangeReason.ParameterFactoryCreate);
+			LayoutMethodCall (MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -4,17 +4,17 @@ using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Analysis.SourceModel.Generated;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dataflow;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using Color = System.Windows.Media.Color;
 using Node = NationalInstruments.Dfir.Node;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -91,7 +91,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>		
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, LabVIEWNamespace.VINamespace); }
+			get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
 		}
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Factory method must accept IElementCreateInfo, which is used to initialize the model element.</param>
         /// <returns>Returns the newly created element.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespace.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 
         public static NoiseGeneratorPoissonArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
@@ -123,7 +123,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // terminal after load or a terminal with no alias. Inputs sit at x 0 and outputs at x
             // 50, and the y value sets the row.
             NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // The generator state terminals are the only Required ones. The state has to be wired
@@ -133,17 +133,17 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // The output is a one-dimensional double array, with its length given by the samples
             // terminal "B1".
             terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25));
@@ -152,19 +152,19 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Sample count, placed on the bottom edge at y 50.
             terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // Runs once, after all terminals are added, so the layout covers the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.InitialActivation);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -4,17 +4,17 @@ using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Analysis.SourceModel.Generated;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dataflow;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using Color = System.Windows.Media.Color;
 using Node = NationalInstruments.Dfir.Node;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -87,7 +87,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>		
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, LabVIEWNamespace.VINamespace); }
+			get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
 		}
 
         /// <summary>
@@ -95,7 +95,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Factory method must accept IElementCreateInfo, which is used to initialize the model element.</param>
         /// <returns>Returns the newly created element.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespace.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 
         public static NoiseGeneratorPoissonDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
@@ -118,7 +118,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // GetTerminalAliases, so they must stay in step with both. Inputs sit at x 0 and
             // outputs at x 50.
             NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // Generator state in and out are Required, while every other terminal may take a
@@ -128,17 +128,17 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // This scalar variant outputs a single double, so unlike the array and waveform nodes
             // it has no samples terminal.
             terminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25));
@@ -146,15 +146,15 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // Runs once, after all terminals are added, so the layout covers the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.InitialActivation);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

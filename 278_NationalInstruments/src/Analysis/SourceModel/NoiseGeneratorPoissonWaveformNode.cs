@@ -4,17 +4,17 @@ using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Analysis.SourceModel.Generated;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dataflow;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using Color = System.Windows.Media.Color;
 using Node = NationalInstruments.Dfir.Node;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -99,7 +99,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>		
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, LabVIEWNamespace.VINamespace); }
+			get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
 		}
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Factory method must accept IElementCreateInfo, which is used to initialize the model element.</param>
         /// <returns>Returns the newly created element.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespace.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 
         public static NoiseGeneratorPoissonWaveformNode Create(IElementCreateInfo elementCreateInfo)
         {
@@ -130,7 +130,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // GetTerminalAliases, so they must stay in step with both. Inputs sit at x 0, outputs
             // at x 50 and bottom terminals at y 50.
             NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // Generator state in and out are Required, while every other terminal may take a
@@ -140,17 +140,17 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // The output is an analog waveform of doubles rather than a bare array, so it also
             // carries the timing given by "B0" and "B2".
             terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25));
@@ -159,31 +159,31 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Sample rate, a double, on the bottom edge at x 15.
             terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // Sample count on the bottom edge at x 25, between sample rate and t0.
             terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // The t0 timestamp is added after the error terminals, but its position at x 35 places
             // it on the bottom row next to samples. The order of adding does not set where a
             // terminal is drawn.
             terminal = new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35, 50));
-            terminal.Usage = TerminalUsage.ConstantAllowed;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
 
             // Runs once, after all terminals are added, so the layout covers all eleven.
-            LayoutMethodCall(MethodCallSignatureChangeReason.InitialActivation);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -12,6 +12,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -91,28 +96,28 @@ namespace NationalInstruments.Analysis.SourceModel
             // AddParsedComponent.
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0f, 35f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""seed"" // AUTO-GENERATED -- DO NOT MODIFY
             // T terminals sit on the top edge at y=0, with x = 15 + 10 × index, so T0 is at x=15.
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""reset"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50f, 5f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""Richtmeyer pattern"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""error in"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""error out"" // AUTO-GENERATED -- DO NOT MODIFY
             // Layout runs only after every terminal has been added, so it sees the complete
             // signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.OnCreate);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         // Remove the dynamically added unnamed terminal if there is a terminal in the file that matches it's index

@@ -12,6 +12,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -89,45 +94,45 @@ namespace NationalInstruments.Analysis.SourceModel
             // index, so L3 is at y=35. Seed is typed Double here, as in the scalar node.
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0f, 35f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""seed"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""reset"" // AUTO-GENERATED -- DO NOT MODIFY
             // The output keeps the R0 identifier and position of the scalar node, but it carries a
             // double analog waveform instead of a single Double.
             this.AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50f, 5f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""Richtmeyer pattern"" // AUTO-GENERATED -- DO NOT MODIFY
             // B terminals sit on the bottom edge at y=50, with x = 15 + 10 × index. That puts B0
             // at x=15, B1 at x=25 and B2 at x=35.
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""sample rate"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25f, 50f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""samples"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""error in"" // AUTO-GENERATED -- DO NOT MODIFY
             this.AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""error out"" // AUTO-GENERATED -- DO NOT MODIFY
             // t0 is added after error out, yet its position comes from its B2 identifier. The
             // order of the adds does not decide where a terminal appears.
             this.AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35f, 50f))
             {
-                Usage = TerminalUsage.Overload
+                Usage = TerminalUsage.Optional
             }); // terminal ""t0"" // AUTO-GENERATED -- DO NOT MODIFY
             // Layout runs only after every terminal has been added, so it sees the complete
             // signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.OnCreate);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         // Remove the dynamically added unnamed terminal if there is a terminal in the file that matches it's index

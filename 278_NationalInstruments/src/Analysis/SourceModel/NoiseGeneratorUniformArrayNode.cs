@@ -11,6 +11,9 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -125,7 +128,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 0. amplitude (double)
             var terminalAmplitude = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0.0f, 5.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // The identifier's letter names the edge (L, R, T or B). On the left edge, y is 5 plus
             // 10 times the index, so L0 is at 5 and L4 is at 45.
@@ -134,7 +137,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 2. state in (RandomStateType)
             var terminalStateIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.RandomStateType, "L2", new SMPoint(0.0f, 25.0f))
             {
-                Usage = TerminalUsage.InputOutput
+                Usage = TerminalUsage.Optional
             };
             // State in and state out (R2) both use InputOutput usage and share the same y of 25,
             // which keeps them level on opposite edges.
@@ -143,21 +146,21 @@ namespace NationalInstruments.Analysis.SourceModel
             // 3. seed (I32)
             var terminalSeed = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalSeed);
 
             // 4. error in (error)
             var terminalErrorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalErrorIn);
 
             // 5. reset (Boolean)
             var terminalReset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // Top-edge x is 15 plus 10 times the index, so T0 is at 15 and T1 is at 25.
             AddComponent(terminalReset);
@@ -165,7 +168,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 7. offset. (double)
             var terminalOffset = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25.0f, 0.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalOffset);
 
@@ -173,7 +176,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 0. uniform white noise (double array)
             var terminalUniformWhiteNoise = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50.0f, 5.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // This output sits on the right edge at x 50, level with amplitude at y 5.
             AddComponent(terminalUniformWhiteNoise);
@@ -181,28 +184,28 @@ namespace NationalInstruments.Analysis.SourceModel
             // 2. state out (RandomStateType)
             var terminalStateOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50.0f, 25.0f))
             {
-                Usage = TerminalUsage.InputOutput
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalStateOut);
 
             // 4. error out (error)
             var terminalErrorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalErrorOut);
 
             // 6. samples (I32)
             var terminalSamples = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25.0f, 50.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // This input sits on the bottom edge at y 50. B1 is at x 25, following the same
             // 15-plus-10n spacing as the top edge.
             AddComponent(terminalSamples);
 
             // Layout runs only after every terminal has been added, so it sees the complete set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initialized);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

@@ -11,6 +11,9 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -125,7 +128,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 0. amplitude (double)
             var terminalAmplitude = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0.0f, 5.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // Left-edge y is 5 plus 10 times the index, so L0 is at 5, L2 at 25, L3 at 35 and L4
             // at 45.
@@ -134,7 +137,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 2. state in (RandomStateType)
             var terminalStateIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.RandomStateType, "L2", new SMPoint(0.0f, 25.0f))
             {
-                Usage = TerminalUsage.InputOutput
+                Usage = TerminalUsage.Optional
             };
             // State in and state out (R2) both use InputOutput usage at y 25 on opposite edges.
             AddComponent(terminalStateIn);
@@ -142,14 +145,14 @@ namespace NationalInstruments.Analysis.SourceModel
             // 3. seed (I32)
             var terminalSeed = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalSeed);
 
             // 4. reset (Boolean)
             var terminalReset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // Top-edge x is 15 plus 10 times the index, so T0 is at 15 and T1 at 25.
             AddComponent(terminalReset);
@@ -157,7 +160,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 5. offset. (double)
             var terminalOffset = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25.0f, 0.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalOffset);
 
@@ -165,7 +168,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 0. uniform white noise (waveform)
             var terminalUniformWhiteNoise = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50.0f, 5.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // Unlike the array node, this output is a waveform, so the bottom edge carries the
             // timing inputs, sample rate and t0.
@@ -174,14 +177,14 @@ namespace NationalInstruments.Analysis.SourceModel
             // 1. state out (RandomStateType)
             var terminalStateOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50.0f, 25.0f))
             {
-                Usage = TerminalUsage.InputOutput
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalStateOut);
 
             // 2. sample rate (Double)
             var terminalSampleRate = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // Bottom-edge x is 15 plus 10 times the index, so B0 is at 15, B1 at 25 and B2 at 35.
             AddComponent(terminalSampleRate);
@@ -189,14 +192,14 @@ namespace NationalInstruments.Analysis.SourceModel
             // 3. samples (I32)
             var terminalSamples = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25.0f, 50.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalSamples);
 
             // 4. error in (error)
             var terminalErrorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // Added after the bottom inputs, but placed by its coordinates on the left edge at y
             // 45. Order of addition does not set position.
@@ -205,20 +208,20 @@ namespace NationalInstruments.Analysis.SourceModel
             // 5. error out (error)
             var terminalErrorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             AddComponent(terminalErrorOut);
 
             // 6. t0 (Timestamp)
             var terminalT0 = new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35.0f, 50.0f))
             {
-                Usage = TerminalUsage.Input
+                Usage = TerminalUsage.Optional
             };
             // t0 takes the B2 slot, at x 35 on the bottom edge.
             AddComponent(terminalT0);
 
             // Layout runs once, after all twelve terminals exist.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initialized);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

@@ -10,6 +10,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -84,10 +86,10 @@ namespace NationalInstruments.Analysis.SourceModel
             newTerminal0.Usage = TerminalUsage.Optional;
             AddComponent(newTerminal0);
 
-            // The random state pair, L2 in and R2 out, is marked Local, not Optional, unlike every
+            // The random state pair, L2 in and R2 out, is marked Optional, not Optional, unlike every
             // other terminal on the node.
             var newTerminal2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.RandomStateType, "L2", new SMPoint(0, 25));
-            newTerminal2.Usage = TerminalUsage.Local;
+            newTerminal2.Usage = TerminalUsage.Optional;
             AddComponent(newTerminal2);
 
             var newTerminal3 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
@@ -110,7 +112,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(newTerminalR0);
 
             var newTerminalR2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25));
-            newTerminalR2.Usage = TerminalUsage.Local;
+            newTerminalR2.Usage = TerminalUsage.Optional;
             AddComponent(newTerminalR2);
 
             var newTerminalR4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
@@ -267,7 +269,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(newTerminal0);
 
             var newTerminal2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.RandomStateType, "L2", new SMPoint(0, 25));
-            newTerminal2.Usage = TerminalUsage.Local;
+            newTerminal2.Usage = TerminalUsage.Optional;
             AddComponent(newTerminal2);
 
             var newTerminal3 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
@@ -289,7 +291,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(newTerminalR0);
 
             var newTerminalR2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25));
-            newTerminalR2.Usage = TerminalUsage.Local;
+            newTerminalR2.Usage = TerminalUsage.Optional;
             AddComponent(newTerminalR2);
 
             var newTerminalR4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
@@ -426,7 +428,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(newTerminal0);
 
             var newTerminal2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.RandomStateType, "L2", new SMPoint(0, 25));
-            newTerminal2.Usage = TerminalUsage.Local;
+            newTerminal2.Usage = TerminalUsage.Optional;
             AddComponent(newTerminal2);
 
             var newTerminal3 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35));
@@ -445,7 +447,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(newTerminalR0);
 
             var newTerminalR2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25));
-            newTerminalR2.Usage = TerminalUsage.Local;
+            newTerminalR2.Usage = TerminalUsage.Optional;
             AddComponent(newTerminalR2);
 
             var newTerminalB0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));

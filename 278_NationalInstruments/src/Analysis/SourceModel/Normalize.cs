@@ -13,6 +13,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -52,7 +57,7 @@ public sealed class Normalize1DDBLNode : BaseAnalysisNode, IDfirBuilderNodeProvi
     public override System.Xml.Linq.XName XmlElementName
     {
         // Element name and namespace together form the XName written on save and matched on load.
-        get { return System.Xml.Linq.XName.Get(ElementName, LabVIEWNamespace); }
+        get { return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
     }
 
     #region components
@@ -60,7 +65,7 @@ public sealed class Normalize1DDBLNode : BaseAnalysisNode, IDfirBuilderNodeProvi
     /// Registered as the parser factory for this element name, so loading calls Create rather than
     /// the constructor alone; Init runs before any parsed terminals are added.
     /// </summary>
-    [XmlParserFactoryMethod(ElementName, LabVIEWNamespace)]
+    [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     public static Normalize1DDBLNode Create( IElementCreateInfo elementCreateInfo )
     {
         var node = new Normalize1DDBLNode();
@@ -78,48 +83,48 @@ public sealed class Normalize1DDBLNode : BaseAnalysisNode, IDfirBuilderNodeProvi
 
         // Terminal identifiers such as L0, R0 and L4 are matched against parsed terminals and
         // alias keys, so they must stay in step with AddParsedComponent and GetTerminalAliases.
-        var L0 = new NodeTerminal(Direction.In, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5)) // No I18N
+        var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5)) // No I18N
         {
-            Usage = TerminalUsage.Default,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(L0);
 
         // Output terminals sit at x 50 and inputs at x 0; the y offset orders them down the node
         // edge, with the error pair at 45.
-        var R0 = new NodeTerminal(Direction.Out, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) // No I18N
+        var R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R0);
 
-        var R1 = new NodeTerminal(Direction.Out, PFTypes.Double, "R1", new SMPoint(50, 15)) // No I18N
+        var R1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R1);
 
-        var R2 = new NodeTerminal(Direction.Out, PFTypes.Double, "R2", new SMPoint(50, 25)) // No I18N
+        var R2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R2);
 
         // The error-in terminal is an input but carries the OutputIndicator usage like the rest;
         // only L0 uses Default.
-        var L4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint(0, 45)) // No I18N
+        var L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(L4);
 
-        var R4 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint(50, 45)) // No I18N
+        var R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R4);
 
         // Layout runs after every terminal is added, so it sees the full terminal set.
-        LayoutMethodCall(MethodCallSignatureChangeReason.Load);
+        LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
     }
 
     /// <summary>
@@ -227,11 +232,11 @@ public sealed class Normalize2DDBLNode : BaseAnalysisNode, IDfirBuilderNodeProvi
     /// </summary>
     public override System.Xml.Linq.XName XmlElementName
     {
-        get { return System.Xml.Linq.XName.Get(ElementName, LabVIEWNamespace); }
+        get { return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
     }
 
     #region components
-    [XmlParserFactoryMethod(ElementName, LabVIEWNamespace)]
+    [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     public static Normalize2DDBLNode Create( IElementCreateInfo elementCreateInfo )
     {
         var node = new Normalize2DDBLNode();
@@ -249,44 +254,44 @@ public sealed class Normalize2DDBLNode : BaseAnalysisNode, IDfirBuilderNodeProvi
 
         // Same layout as the vector form, but signal in and standardized signal out are
         // two-dimensional double arrays; mean and deviation stay scalar doubles.
-        var L0 = new NodeTerminal(Direction.In, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5)) // No I18N
+        var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5)) // No I18N
         {
-            Usage = TerminalUsage.Default,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(L0);
 
         // Output type follows the input shape, so L0 and R0 must change together.
-        var R0 = new NodeTerminal(Direction.Out, PFTypes.DoubleArray2D, "R0", new SMPoint(50, 5)) // No I18N
+        var R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50, 5)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R0);
 
-        var R1 = new NodeTerminal(Direction.Out, PFTypes.Double, "R1", new SMPoint(50, 15)) // No I18N
+        var R1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R1);
 
-        var R2 = new NodeTerminal(Direction.Out, PFTypes.Double, "R2", new SMPoint(50, 25)) // No I18N
+        var R2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R2);
 
-        var L4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint(0, 45)) // No I18N
+        var L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(L4);
 
-        var R4 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint(50, 45)) // No I18N
+        var R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R4);
 
-        LayoutMethodCall(MethodCallSignatureChangeReason.Load);
+        LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
     }
 
     /// <summary>
@@ -385,11 +390,11 @@ public sealed class NormalizeDBLNode : BaseAnalysisNode, IDfirBuilderNodeProvide
     /// </summary>
     public override System.Xml.Linq.XName XmlElementName
     {
-        get { return System.Xml.Linq.XName.Get(ElementName, LabVIEWNamespace); }
+        get { return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
     }
 
     #region components
-    [XmlParserFactoryMethod(ElementName, LabVIEWNamespace)]
+    [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     public static NormalizeDBLNode Create( IElementCreateInfo elementCreateInfo )
     {
         var node = new NormalizeDBLNode();
@@ -407,58 +412,58 @@ public sealed class NormalizeDBLNode : BaseAnalysisNode, IDfirBuilderNodeProvide
 
         // Takes one double sample per call rather than an array; R0 still returns a
         // one-dimensional array.
-        var L0 = new NodeTerminal(Direction.In, PFTypes.Double, "L0", new SMPoint(0, 5)) // No I18N
+        var L0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)) // No I18N
         {
-            Usage = TerminalUsage.Default,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(L0);
 
         // Sample length sits at y 15, between signal and error in, and is keyed L1 in the aliases.
-        var L1 = new NodeTerminal(Direction.In, PFTypes.Int32, "L1", new SMPoint(0, 15)) // No I18N
+        var L1 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0, 15)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(L1);
 
         // The reset input is placed on the top edge at y 0 instead of the left side, hence its T
         // prefix.
-        var T0 = new NodeTerminal(Direction.In, PFTypes.Boolean, "T0", new SMPoint(15, 0)) // No I18N
+        var T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(T0);
 
-        var R0 = new NodeTerminal(Direction.Out, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) // No I18N
+        var R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R0);
 
-        var R1 = new NodeTerminal(Direction.Out, PFTypes.Double, "R1", new SMPoint(50, 15)) // No I18N
+        var R1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R1);
 
-        var R2 = new NodeTerminal(Direction.Out, PFTypes.Double, "R2", new SMPoint(50, 25)) // No I18N
+        var R2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R2);
 
-        var L4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint(0, 45)) // No I18N
+        var L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(L4);
 
-        var R4 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint(50, 45)) // No I18N
+        var R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R4);
 
-        LayoutMethodCall(MethodCallSignatureChangeReason.Load);
+        LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
     }
 
     /// <summary>

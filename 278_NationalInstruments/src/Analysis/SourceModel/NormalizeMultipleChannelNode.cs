@@ -19,6 +19,11 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -82,35 +87,35 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // Add terminal L0
-            var terminalL0 = new NodeTerminal(Direction.In, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0f, 5f));
+            var terminalL0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0f, 5f));
             // Input and standardized output are 1D arrays of waveforms, yet the standard deviation
             // and mean outputs are single doubles, not one per channel.
-            terminalL0.Usage = TerminalUsage.Sizing;
+            terminalL0.Usage = TerminalUsage.Optional;
             AddComponent(terminalL0);
             // Add terminal R0
-            var terminalR0 = new NodeTerminal(Direction.Out, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50f, 5f));
+            var terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint(50f, 5f));
             terminalR0.Usage = TerminalUsage.Data;
             AddComponent(terminalR0);
             // Add terminal R1
-            var terminalR1 = new NodeTerminal(Direction.Out, PFTypes.Double, "R1", new SMPoint(50f, 15f));
+            var terminalR1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50f, 15f));
             terminalR1.Usage = TerminalUsage.Data;
             AddComponent(terminalR1);
             // Add terminal R2
-            var terminalR2 = new NodeTerminal(Direction.Out, PFTypes.Double, "R2", new SMPoint(50f, 25f));
+            var terminalR2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50f, 25f));
             terminalR2.Usage = TerminalUsage.Data;
             AddComponent(terminalR2);
             // Add terminal L4
-            var terminalL4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint(0f, 45f));
+            var terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
             terminalL4.Usage = TerminalUsage.Data;
             AddComponent(terminalL4);
             // Add terminal R4
-            var terminalR4 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint(50f, 45f));
+            var terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
             terminalR4.Usage = TerminalUsage.Data;
             AddComponent(terminalR4);
 
             // Runs after all six terminals exist, so the layout sees the full terminal set at the
             // positions given above.
-            LayoutMethodCall(MethodCallSignatureChangeReason.NewMethodForAPI);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -12,6 +12,11 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -45,7 +50,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 // This name must equal the string in the XmlParserFactoryMethod attribute on
                 // Create, or a saved node is written under one name and looked up under another on
                 // load.
-                return XName.Get(ElementName, VIElement.LabVIEWXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -54,7 +59,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"> The information about the element.</param>
         /// <returns> A new instance of the <see cref="NormalizeRangeSingleChannelNode"/> class.</returns>
-        [XmlParserFactoryMethod("NormalizeRangeSingleChannel", VIElement.LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod("NormalizeRangeSingleChannel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static NormalizeRangeSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Init is called separately so that base setup runs before the terminals are added.
@@ -74,48 +79,48 @@ namespace NationalInstruments.Analysis.SourceModel
             NodeTerminal leftTunnel = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, LocalizationHelpers.NotLocalized("L0"), new SMPoint(0, 5));
             // Only the signal input is a plain tunnel; every other terminal on this node is a
             // tunnel owner.
-            leftTunnel.Usage = TerminalUsage.Tunnel;
+            leftTunnel.Usage = TerminalUsage.Required;
             this.AddComponent(leftTunnel);
 
             // Outputs sit on the right edge at x = 50, inputs on the left edge at x = 0, and the
             // range inputs on the bottom edge at y = 50.
             NodeTerminal rightTunnel = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, LocalizationHelpers.NotLocalized("R0"), new SMPoint(50, 5));
-            rightTunnel.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel);
 
             // Scale is a single double because one waveform gets one scale and one offset.
             NodeTerminal rightTunnel1 = new NodeTerminal(Direction.Output, PFTypes.Double, LocalizationHelpers.NotLocalized("R1"), new SMPoint(50, 15));
-            rightTunnel1.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel1.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel1);
 
             NodeTerminal rightTunnel2 = new NodeTerminal(Direction.Output, PFTypes.Double, LocalizationHelpers.NotLocalized("R2"), new SMPoint(50, 25));
-            rightTunnel2.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel2.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel2);
 
             // The scaled low and scaled high inputs are plain doubles that give the target range
             // for the output.
             NodeTerminal bottomTunnel = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B0"), new SMPoint(15, 50));
-            bottomTunnel.Usage = TerminalUsage.TunnelOwner;
+            bottomTunnel.Usage = TerminalUsage.Optional;
             this.AddComponent(bottomTunnel);
 
             NodeTerminal bottomTunnel1 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B1"), new SMPoint(25, 50));
-            bottomTunnel1.Usage = TerminalUsage.TunnelOwner;
+            bottomTunnel1.Usage = TerminalUsage.Optional;
             this.AddComponent(bottomTunnel1);
 
             // Add the tunnels for the error terms
             NodeTerminal leftTunnel1 = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("L4"), new SMPoint(0, 45));
             // The error pair sits at y = 45, below the data terminals on both edges, so it stays
             // clear of them.
-            leftTunnel1.Usage = TerminalUsage.TunnelOwner;
+            leftTunnel1.Usage = TerminalUsage.Optional;
             this.AddComponent(leftTunnel1);
 
             NodeTerminal rightTunnel4 = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("R4"), new SMPoint(50, 45));
-            rightTunnel4.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel4.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel4);
 
             // Layout runs only after every terminal has been added, so it places the full set of
             // eight.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.UserRequested);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>
@@ -256,7 +261,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // This name must equal the string in the XmlParserFactoryMethod attribute on
                 // Create for save and load to match.
-                return XName.Get(ElementName, VIElement.LabVIEWXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -265,7 +270,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"> The information about the element.</param>
         /// <returns> A new instance of the <see cref="NormalizeRangeMultipleChannelNode"/> class.</returns>
-        [XmlParserFactoryMethod("NormalizeRangeMultipleChannel", VIElement.LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod("NormalizeRangeMultipleChannel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static NormalizeRangeMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new NormalizeRangeMultipleChannelNode();
@@ -282,43 +287,43 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Add the terminals in the correct order
             NodeTerminal leftTunnel = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, LocalizationHelpers.NotLocalized("L0"), new SMPoint(0, 5));
-            leftTunnel.Usage = TerminalUsage.Tunnel;
+            leftTunnel.Usage = TerminalUsage.Required;
             this.AddComponent(leftTunnel);
 
             NodeTerminal rightTunnel = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, LocalizationHelpers.NotLocalized("R0"), new SMPoint(50, 5));
-            rightTunnel.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel);
 
             // Scale and offset are arrays of doubles here, while scaled low and scaled high stay
             // single doubles. One range is therefore given for every waveform in the input array.
             NodeTerminal rightTunnel1 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, LocalizationHelpers.NotLocalized("R1"), new SMPoint(50, 15));
-            rightTunnel1.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel1.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel1);
 
             NodeTerminal rightTunnel2 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, LocalizationHelpers.NotLocalized("R2"), new SMPoint(50, 25));
-            rightTunnel2.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel2.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel2);
 
             NodeTerminal bottomTunnel = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B0"), new SMPoint(15, 50));
-            bottomTunnel.Usage = TerminalUsage.TunnelOwner;
+            bottomTunnel.Usage = TerminalUsage.Optional;
             this.AddComponent(bottomTunnel);
 
             NodeTerminal bottomTunnel1 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B1"), new SMPoint(25, 50));
-            bottomTunnel1.Usage = TerminalUsage.TunnelOwner;
+            bottomTunnel1.Usage = TerminalUsage.Optional;
             this.AddComponent(bottomTunnel1);
 
             // Add the tunnels for the error terms
             NodeTerminal leftTunnel1 = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("L4"), new SMPoint(0, 45));
             // The error pair sits at y = 45, below the data terminals on both edges.
-            leftTunnel1.Usage = TerminalUsage.TunnelOwner;
+            leftTunnel1.Usage = TerminalUsage.Optional;
             this.AddComponent(leftTunnel1);
 
             NodeTerminal rightTunnel4 = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("R4"), new SMPoint(50, 45));
-            rightTunnel4.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel4.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel4);
 
             // Layout runs only after all eight terminals exist.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.UserRequested);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>
@@ -417,7 +422,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // This name must equal the string in the XmlParserFactoryMethod attribute on
                 // Create for save and load to match.
-                return XName.Get(ElementName, VIElement.LabVIEWXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -426,7 +431,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"> The information about the element.</param>
         /// <returns> A new instance of the <see cref="NormalizeRange1DDBLNode"/> class.</returns>
-        [XmlParserFactoryMethod("NormalizeRange1DDBL", VIElement.LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod("NormalizeRange1DDBL", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static NormalizeRange1DDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new NormalizeRange1DDBLNode();
@@ -443,43 +448,43 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Add the terminals in the correct order
             NodeTerminal leftTunnel = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, LocalizationHelpers.NotLocalized("L0"), new SMPoint(0, 5));
-            leftTunnel.Usage = TerminalUsage.Tunnel;
+            leftTunnel.Usage = TerminalUsage.Required;
             this.AddComponent(leftTunnel);
 
             NodeTerminal rightTunnel = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, LocalizationHelpers.NotLocalized("R0"), new SMPoint(50, 5));
-            rightTunnel.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel);
 
             // Scale and offset are single doubles because the whole array is rescaled with one
             // pair of values.
             NodeTerminal rightTunnel1 = new NodeTerminal(Direction.Output, PFTypes.Double, LocalizationHelpers.NotLocalized("R1"), new SMPoint(50, 15));
-            rightTunnel1.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel1.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel1);
 
             NodeTerminal rightTunnel2 = new NodeTerminal(Direction.Output, PFTypes.Double, LocalizationHelpers.NotLocalized("R2"), new SMPoint(50, 25));
-            rightTunnel2.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel2.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel2);
 
             NodeTerminal bottomTunnel = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B0"), new SMPoint(15, 50));
-            bottomTunnel.Usage = TerminalUsage.TunnelOwner;
+            bottomTunnel.Usage = TerminalUsage.Optional;
             this.AddComponent(bottomTunnel);
 
             NodeTerminal bottomTunnel1 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B1"), new SMPoint(25, 50));
-            bottomTunnel1.Usage = TerminalUsage.TunnelOwner;
+            bottomTunnel1.Usage = TerminalUsage.Optional;
             this.AddComponent(bottomTunnel1);
 
             // Add the tunnels for the error terms
             NodeTerminal leftTunnel1 = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("L4"), new SMPoint(0, 45));
             // The error pair sits at y = 45, below the data terminals on both edges.
-            leftTunnel1.Usage = TerminalUsage.TunnelOwner;
+            leftTunnel1.Usage = TerminalUsage.Optional;
             this.AddComponent(leftTunnel1);
 
             NodeTerminal rightTunnel4 = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("R4"), new SMPoint(50, 45));
-            rightTunnel4.Usage = TerminalUsage.TunnelOwner;
+            rightTunnel4.Usage = TerminalUsage.Optional;
             this.AddComponent(rightTunnel4);
 
             // Layout runs only after all eight terminals exist.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.UserRequested);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

@@ -15,6 +15,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
@@ -68,44 +72,44 @@ namespace NationalInstruments.Analysis.SourceModel
             // The input is a single double, while the output R0 is a 1D double array, so the node
             // collects values rather than mapping them one to one.
             var L0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)); // 0x00000004
-            L0.Usage = TerminalUsage.ControlOrUnwiredIndicator;
+            L0.Usage = TerminalUsage.Optional;
             AddComponent(L0);
             // The Int32 input is aliased "sample length" below.
             var L1 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0, 15)); // 0x00000005
-            L1.Usage = TerminalUsage.InputUIHint;
+            L1.Usage = TerminalUsage.Optional;
             AddComponent(L1);
             // The Boolean input is aliased "reset" and sits on the top edge (y 0) rather than on
             // the left.
             var T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0)); // 0x00000005
-            T0.Usage = TerminalUsage.InputUIHint;
+            T0.Usage = TerminalUsage.Optional;
             AddComponent(T0);
             var R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)); // 0x00000005
-            R0.Usage = TerminalUsage.InputUIHint;
+            R0.Usage = TerminalUsage.Optional;
             AddComponent(R0);
             // R1 and R2 give back the scale and offset, as doubles, next to the scaled array.
             var R1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15)); // 0x00000005
-            R1.Usage = TerminalUsage.InputUIHint;
+            R1.Usage = TerminalUsage.Optional;
             AddComponent(R1);
             var R2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25)); // 0x00000005
-            R2.Usage = TerminalUsage.InputUIHint;
+            R2.Usage = TerminalUsage.Optional;
             AddComponent(R2);
             // B0 and B1 are inputs on the bottom edge (y 50), aliased as the low and high ends of
             // the target range.
             var B0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50)); // 0x00000005
-            B0.Usage = TerminalUsage.InputUIHint;
+            B0.Usage = TerminalUsage.Optional;
             AddComponent(B0);
             var B1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25, 50)); // 0x00000005
-            B1.Usage = TerminalUsage.InputUIHint;
+            B1.Usage = TerminalUsage.Optional;
             AddComponent(B1);
 
             var L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)); // 0x00000005
-            L4.Usage = TerminalUsage.InputUIHint;
+            L4.Usage = TerminalUsage.Optional;
             AddComponent(L4);
             var R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)); // 0x00000005
-            R4.Usage = TerminalUsage.InputUIHint;
+            R4.Usage = TerminalUsage.Optional;
             AddComponent(R4);
             // Layout runs only after all ten terminals have been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

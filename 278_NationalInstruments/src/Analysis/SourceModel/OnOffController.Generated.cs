@@ -1,7 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.XmlParsing;
 using NationalInstruments.Compiler;
 
 using NationalInstruments.SourceModel.Persistence;
@@ -16,6 +15,7 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using System.Windows;
 using NationalInstruments.SourceModel.Envoys;
 using MocComMethodCall = NationalInstruments.MocCommon.SourceModel.MocCommonMethodCall;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -39,7 +39,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// The parser calls this factory for saved elements, so Init runs here and default
         /// terminals exist before any parsed terminal replaces them.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XNamespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static OnOffControllerMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var inst = new OnOffControllerMultipleChannelNode();
@@ -59,7 +59,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
         public override XName XmlElementName
         {
-            get { return System.Xml.Linq.XName.Get(ElementName, XNamespaces.VI); }
+            get { return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -72,41 +72,41 @@ namespace NationalInstruments.Analysis.SourceModel
             // Positions are layout offsets: inputs sit on the left edge (x 0), top (y 0) or bottom
             // (y 50), and outputs sit on the right edge (x 50).
             var terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0f, 5f));
-            terminal0.Usage = TerminalUsage.AlwaysRequired;
+            terminal0.Usage = TerminalUsage.Required;
             AddComponent(terminal0);
             var terminal1 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0f, 15f));
-            terminal1.Usage = TerminalUsage.AlwaysRequired;
+            terminal1.Usage = TerminalUsage.Required;
             AddComponent(terminal1);
             // Identifier L3 is used although no L2 exists; the alias table and help keys look it
             // up by this exact string.
             var terminal2 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L3", new SMPoint(0f, 35f));
-            terminal2.Usage = TerminalUsage.AlwaysRequired;
+            terminal2.Usage = TerminalUsage.Required;
             AddComponent(terminal2);
             var terminal3 = new NodeTerminal(Direction.Input, PFTypes.BooleanArray1D, "T0", new SMPoint(15f, 0f));
-            terminal3.Usage = TerminalUsage.AlwaysOptional;
+            terminal3.Usage = TerminalUsage.Optional;
             AddComponent(terminal3);
             // Unlike the SP variant, action takes an array here, one entry per channel.
             var terminal4 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfOnOffAction, "T1", new SMPoint(25f, 0f));
-            terminal4.Usage = TerminalUsage.AlwaysOptional;
+            terminal4.Usage = TerminalUsage.Optional;
             AddComponent(terminal4);
             var terminal5 = new NodeTerminal(Direction.Output, PFTypes.BooleanArray1D, "R0", new SMPoint(50f, 5f));
-            terminal5.Usage = TerminalUsage.AlwaysOptional;
+            terminal5.Usage = TerminalUsage.Optional;
             AddComponent(terminal5);
             var terminal6 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50f, 15f));
-            terminal6.Usage = TerminalUsage.AlwaysOptional;
+            terminal6.Usage = TerminalUsage.Optional;
             AddComponent(terminal6);
             var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f));
-            terminal7.Usage = TerminalUsage.AlwaysOptional;
+            terminal7.Usage = TerminalUsage.Optional;
             AddComponent(terminal7);
             var terminal8 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "B1", new SMPoint(25f, 50f));
-            terminal8.Usage = TerminalUsage.AlwaysOptional;
+            terminal8.Usage = TerminalUsage.Optional;
             AddComponent(terminal8);
             var terminal9 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "B2", new SMPoint(35f, 50f));
-            terminal9.Usage = TerminalUsage.AlwaysOptional;
+            terminal9.Usage = TerminalUsage.Optional;
             AddComponent(terminal9);
             // Layout runs only after every terminal is added, so the signature reflects the
             // complete set.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>
@@ -177,7 +177,7 @@ namespace NationalInstruments.Analysis.SourceModel
         internal static readonly string FunctionIdentifier = "NI:Analysis:Control:Controller:On-Off Controller (1D DBL SP).gvi".NotLocalized();
         static private IDictionary<string, string> _terminalAliases;
 
-        [XmlParserFactoryMethod(ElementName, XNamespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static OnOffControllerSPMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var inst = new OnOffControllerSPMultipleChannelNode();
@@ -195,7 +195,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
         public override XName XmlElementName
         {
-            get { return System.Xml.Linq.XName.Get(ElementName, XNamespaces.VI); }
+            get { return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -206,33 +206,33 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             base.Init(elementCreateInfo);
             var terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0f, 5f));
-            terminal0.Usage = TerminalUsage.AlwaysRequired;
+            terminal0.Usage = TerminalUsage.Required;
             AddComponent(terminal0);
             var terminal1 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0f, 15f));
-            terminal1.Usage = TerminalUsage.AlwaysRequired;
+            terminal1.Usage = TerminalUsage.Required;
             AddComponent(terminal1);
             var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0f, 35f));
-            terminal2.Usage = TerminalUsage.AlwaysOptional;
+            terminal2.Usage = TerminalUsage.Optional;
             AddComponent(terminal2);
             var terminal3 = new NodeTerminal(Direction.Input, PFTypes.BooleanArray1D, "T0", new SMPoint(15f, 0f));
-            terminal3.Usage = TerminalUsage.AlwaysOptional;
+            terminal3.Usage = TerminalUsage.Optional;
             AddComponent(terminal3);
             var terminal4 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.OnOffAction, "T1", new SMPoint(25f, 0f));
-            terminal4.Usage = TerminalUsage.AlwaysOptional;
+            terminal4.Usage = TerminalUsage.Optional;
             AddComponent(terminal4);
             var terminal5 = new NodeTerminal(Direction.Output, PFTypes.BooleanArray1D, "R0", new SMPoint(50f, 5f));
-            terminal5.Usage = TerminalUsage.AlwaysOptional;
+            terminal5.Usage = TerminalUsage.Optional;
             AddComponent(terminal5);
             var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f));
-            terminal6.Usage = TerminalUsage.AlwaysOptional;
+            terminal6.Usage = TerminalUsage.Optional;
             AddComponent(terminal6);
             var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25f, 50f));
-            terminal7.Usage = TerminalUsage.AlwaysOptional;
+            terminal7.Usage = TerminalUsage.Optional;
             AddComponent(terminal7);
             var terminal8 = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35f, 50f));
-            terminal8.Usage = TerminalUsage.AlwaysOptional;
+            terminal8.Usage = TerminalUsage.Optional;
             AddComponent(terminal8);
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         protected override void AddParsedComponent(Element component)

@@ -12,6 +12,11 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -52,14 +57,14 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, SourceModelConstants.LabVIEWXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
         /// <summary>
         /// The loader finds this method by element name and namespace.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SourceModelConstants.LabVIEWXmlNamespace)]  // Has to match the XML element name
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]  // Has to match the XML element name
         public static OnOffControllerSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             OnOffControllerSingleChannelNode node = new OnOffControllerSingleChannelNode();
@@ -68,7 +73,7 @@ namespace NationalInstruments.Analysis.SourceModel
         }
         
         /// <summary>
-        /// All terminals are scalar, for one channel. Only L1 is marked Connector; all others are
+        /// All terminals are scalar, for one channel. Only L1 is marked Optional; all others are
         /// Optional.
         /// </summary>
         protected override void Init(IElementCreateInfo elementCreateInfo)
@@ -79,7 +84,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
-            terminal.Usage = TerminalUsage.Connector;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             // L3 is used with no L2, keeping the hysteresis input at the same y=35 slot as the PID
             // output-range input. The alias table has no L2 key.
@@ -110,7 +115,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             // Layout runs only after every terminal has been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.LibraryChange);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

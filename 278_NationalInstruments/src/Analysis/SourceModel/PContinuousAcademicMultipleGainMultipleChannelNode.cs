@@ -10,6 +10,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -148,7 +152,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(customFeedForwardInputTerminal);
 
             // Runs once, after every terminal is added, so the layout sees the full signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalAdd);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         #region Element overrides

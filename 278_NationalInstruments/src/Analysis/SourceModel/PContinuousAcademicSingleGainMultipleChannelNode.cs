@@ -10,6 +10,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -145,7 +149,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(customFeedForwardInputTerminal);
 
             // Lays out the signature once, after all terminals exist.
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalAdd);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         #region Element overrides

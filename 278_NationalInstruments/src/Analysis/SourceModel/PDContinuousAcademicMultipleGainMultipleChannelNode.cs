@@ -10,6 +10,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -39,14 +44,14 @@ namespace NationalInstruments.Analysis.SourceModel
         /// <summary>
         /// XML namespace qualified tag.
         /// </summary>
-        public override XName XmlElementName { get { return XName.Get(ElementName, Constants.NIVINamespace); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// Persistence factory method for PDContinuousAcademicMultipleGainMultipleChannelNode.
         /// </summary>
         /// <param name="elementCreateInfo">The <see cref="IElementCreateInfo"/>.</param>
         /// <returns>The <see cref="PDContinuousAcademicMultipleGainMultipleChannelNode"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, Constants.NIVINamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PDContinuousAcademicMultipleGainMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Init runs here rather than in the constructor, so a bare constructor call yields a

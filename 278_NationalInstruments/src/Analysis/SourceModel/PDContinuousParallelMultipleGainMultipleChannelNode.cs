@@ -8,9 +8,12 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.Compiler;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -39,7 +42,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, NamespaceRegistry.LabVIEWVINamespaceName);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -47,7 +50,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Saved documents are matched to this factory by ElementName in the VI namespace, so
         /// renaming ElementName makes older files unreadable as this node.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, NamespaceRegistry.LabVIEWVINamespaceName)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PDContinuousParallelMultipleGainMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new PDContinuousParallelMultipleGainMultipleChannelNode();
@@ -66,24 +69,24 @@ namespace NationalInstruments.Analysis.SourceModel
             // Terminal identifiers encode side and order: L on the left, R on the right, T on top,
             // B on the bottom; positions step by 10 units from 5 on the left and right and from 15
             // along the top and bottom.
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Primary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Primary });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional });
             // This variant takes an array of gains, one entry per channel, where the single gain
             // variant takes one gains cluster for all channels.
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPDGains, "L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Primary });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.BooleanArray1D, "T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25.0f, 0.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50.0f, 25.0f)) { Usage = TerminalUsage.Secondary });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPDGains, "L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.BooleanArray1D, "T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25.0f, 0.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50.0f, 25.0f)) { Usage = TerminalUsage.Optional });
             // dt stays a scalar even here, so every channel shares one sample interval.
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Primary });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "T2", new SMPoint(35.0f, 0.0f)) { Usage = TerminalUsage.Secondary });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "T2", new SMPoint(35.0f, 0.0f)) { Usage = TerminalUsage.Optional });
             // Layout runs only after every terminal exists; adding a terminal after this call
             // would leave it unplaced.
-            LayoutMethodCall(MethodCallSignatureChangeReason.XmlApply);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

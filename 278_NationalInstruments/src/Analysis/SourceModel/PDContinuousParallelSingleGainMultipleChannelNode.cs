@@ -8,9 +8,12 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.Compiler;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -39,7 +42,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, NamespaceRegistry.LabVIEWVINamespaceName);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -47,7 +50,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Documents are matched to this factory by ElementName in the VI namespace; renaming it
         /// stops older files loading as this node.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, NamespaceRegistry.LabVIEWVINamespaceName)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PDContinuousParallelSingleGainMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new PDContinuousParallelSingleGainMultipleChannelNode();
@@ -63,24 +66,24 @@ namespace NationalInstruments.Analysis.SourceModel
         protected override void Init(IElementCreateInfo elementCreateInfo)
         {
             base.Init(elementCreateInfo);
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Primary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Primary });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional });
             // Unlike the multiple gain variant, this terminal takes one gains cluster that applies
             // to every channel, while the other per channel inputs stay arrays.
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PDGains, "L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Primary });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.BooleanArray1D, "T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25.0f, 0.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50.0f, 25.0f)) { Usage = TerminalUsage.Secondary });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PDGains, "L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.BooleanArray1D, "T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25.0f, 0.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50.0f, 25.0f)) { Usage = TerminalUsage.Optional });
             // dt is a scalar, so all channels share one sample interval.
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Primary });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "T2", new SMPoint(35.0f, 0.0f)) { Usage = TerminalUsage.Secondary });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "T2", new SMPoint(35.0f, 0.0f)) { Usage = TerminalUsage.Optional });
             // Layout runs after every terminal is added; terminals added later would not be
             // placed.
-            LayoutMethodCall(MethodCallSignatureChangeReason.XmlApply);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

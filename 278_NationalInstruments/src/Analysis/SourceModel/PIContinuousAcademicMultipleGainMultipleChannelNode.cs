@@ -10,6 +10,10 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -80,56 +84,56 @@ namespace NationalInstruments.Analysis.SourceModel
             // The id prefix matches the edge set by the position: L at x=0, T at y=0, R at x=50, B
             // at y=50. Terminals on an edge are 10 units apart, starting at 5 (5, 15, 25, 35). The
             // ids must match the alias keys and the ids held in saved files.
-            NodeTerminal _0 = new NodeTerminal(Direction.InputTerminal, PFTypes.DoubleArray1D, "L0", new SMPoint(0f, 5f));
+            NodeTerminal _0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0f, 5f));
             _0.Usage = TerminalUsage.Required;
             AddComponent(_0);
-            NodeTerminal _1 = new NodeTerminal(Direction.InputTerminal, PFTypes.DoubleArray1D, "L1", new SMPoint(0f, 15f));
+            NodeTerminal _1 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0f, 15f));
             _1.Usage = TerminalUsage.Required;
             AddComponent(_1);
             // This overload takes an array of gains, one set per channel. That is the only
             // terminal that differs from the single-gain node.
-            NodeTerminal _2 = new NodeTerminal(Direction.InputTerminal, TypedefsForAnalysisNodes.ArrayOfPIGains, "L2", new SMPoint(0f, 25f));
+            NodeTerminal _2 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIGains, "L2", new SMPoint(0f, 25f));
             _2.Usage = TerminalUsage.Required;
             AddComponent(_2);
             
-            NodeTerminal _3 = new NodeTerminal(Direction.InputTerminal, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0f, 35f));
+            NodeTerminal _3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0f, 35f));
             _3.Usage = TerminalUsage.Optional;
             AddComponent(_3);
             
-            NodeTerminal _4 = new NodeTerminal(Direction.InputTerminal, PFTypes.BooleanArray1D, "T0", new SMPoint(15f, 0f));
+            NodeTerminal _4 = new NodeTerminal(Direction.Input, PFTypes.BooleanArray1D, "T0", new SMPoint(15f, 0f));
             _4.Usage = TerminalUsage.Optional;
             AddComponent(_4);
-            NodeTerminal _5 = new NodeTerminal(Direction.InputTerminal, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25f, 0f));
+            NodeTerminal _5 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25f, 0f));
             _5.Usage = TerminalUsage.Optional;
             AddComponent(_5);
             
-            NodeTerminal _6 = new NodeTerminal(Direction.OutputTerminal, PFTypes.DoubleArray1D, "R0", new SMPoint(50f, 5f));
+            NodeTerminal _6 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50f, 5f));
             _6.Usage = TerminalUsage.Optional;
             AddComponent(_6);
-            NodeTerminal _7 = new NodeTerminal(Direction.OutputTerminal, PFTypes.DoubleArray1D, "R1", new SMPoint(50f, 15f));
+            NodeTerminal _7 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50f, 15f));
             _7.Usage = TerminalUsage.Optional;
             AddComponent(_7);
-            NodeTerminal _8 = new NodeTerminal(Direction.OutputTerminal, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50f, 25f));
+            NodeTerminal _8 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50f, 25f));
             _8.Usage = TerminalUsage.Optional;
             AddComponent(_8);
             
             // dt is a scalar shared by all channels. With setpoint, process variable and gains, it
             // is one of the four required inputs. Every other terminal is optional.
-            NodeTerminal _9 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "B0", new SMPoint(15f, 50f));
+            NodeTerminal _9 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f));
             _9.Usage = TerminalUsage.Required;
             AddComponent(_9);
-            NodeTerminal _10 = new NodeTerminal(Direction.InputTerminal, PFTypes.DoubleArray1D, "B1", new SMPoint(25f, 50f));
+            NodeTerminal _10 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "B1", new SMPoint(25f, 50f));
             _10.Usage = TerminalUsage.Optional;
             AddComponent(_10);
             
             // T2 is added last even though it sits on the top edge at x=35, to the right of T0 and
             // T1.
-            NodeTerminal _11 = new NodeTerminal(Direction.InputTerminal, PFTypes.DoubleArray1D, "T2", new SMPoint(35f, 0f));
+            NodeTerminal _11 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "T2", new SMPoint(35f, 0f));
             _11.Usage = TerminalUsage.Optional;
             AddComponent(_11);
             
             // Layout runs only once every terminal has been added, so it sees the complete set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

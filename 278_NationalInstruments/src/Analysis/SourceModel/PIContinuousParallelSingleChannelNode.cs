@@ -10,6 +10,10 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -142,54 +146,54 @@ namespace NationalInstruments.Analysis.SourceModel
             // typedef instead of the array forms used by the academic nodes. The ids and positions
             // follow the same edge scheme: L at x=0, T at y=0, R at x=50, B at y=50, spaced 10
             // apart from 5.
-            NodeTerminal _0 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "L0", new SMPoint(0f, 5f));
+            NodeTerminal _0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0f, 5f));
             _0.Usage = TerminalUsage.Required;
             AddComponent(_0);
-            NodeTerminal _1 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "L1", new SMPoint(0f, 15f));
+            NodeTerminal _1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f));
             _1.Usage = TerminalUsage.Required;
             AddComponent(_1);
-            NodeTerminal _2 = new NodeTerminal(Direction.InputTerminal, TypedefsForAnalysisNodes.PIGains, "L2", new SMPoint(0f, 25f));
+            NodeTerminal _2 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIGains, "L2", new SMPoint(0f, 25f));
             _2.Usage = TerminalUsage.Required;
             AddComponent(_2);
             
-            NodeTerminal _3 = new NodeTerminal(Direction.InputTerminal, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0f, 35f));
+            NodeTerminal _3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0f, 35f));
             _3.Usage = TerminalUsage.Optional;
             AddComponent(_3);
             
-            NodeTerminal _4 = new NodeTerminal(Direction.InputTerminal, PFTypes.Boolean, "T0", new SMPoint(15f, 0f));
+            NodeTerminal _4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f));
             _4.Usage = TerminalUsage.Optional;
             AddComponent(_4);
-            NodeTerminal _5 = new NodeTerminal(Direction.InputTerminal, TypedefsForAnalysisNodes.PIDManualControl, "T1", new SMPoint(25f, 0f));
+            NodeTerminal _5 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDManualControl, "T1", new SMPoint(25f, 0f));
             _5.Usage = TerminalUsage.Optional;
             AddComponent(_5);
             
-            NodeTerminal _6 = new NodeTerminal(Direction.OutputTerminal, PFTypes.Double, "R0", new SMPoint(50f, 5f));
+            NodeTerminal _6 = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50f, 5f));
             _6.Usage = TerminalUsage.Optional;
             AddComponent(_6);
-            NodeTerminal _7 = new NodeTerminal(Direction.OutputTerminal, PFTypes.Double, "R1", new SMPoint(50f, 15f));
+            NodeTerminal _7 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50f, 15f));
             _7.Usage = TerminalUsage.Optional;
             AddComponent(_7);
-            NodeTerminal _8 = new NodeTerminal(Direction.OutputTerminal, TypedefsForAnalysisNodes.PIDActions, "R2", new SMPoint(50f, 25f));
+            NodeTerminal _8 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PIDActions, "R2", new SMPoint(50f, 25f));
             _8.Usage = TerminalUsage.Optional;
             AddComponent(_8);
             
             // dt is required, alongside setpoint, process variable and gains. Every other terminal
             // is optional.
-            NodeTerminal _9 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "B0", new SMPoint(15f, 50f));
+            NodeTerminal _9 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f));
             _9.Usage = TerminalUsage.Required;
             AddComponent(_9);
-            NodeTerminal _10 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "B1", new SMPoint(25f, 50f));
+            NodeTerminal _10 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25f, 50f));
             _10.Usage = TerminalUsage.Optional;
             AddComponent(_10);
             
             // T2 is added last even though it sits on the top edge at x=35, after T0 at 15 and T1
             // at 25.
-            NodeTerminal _11 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "T2", new SMPoint(35f, 0f));
+            NodeTerminal _11 = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35f, 0f));
             _11.Usage = TerminalUsage.Optional;
             AddComponent(_11);
             
             // Layout runs only once every terminal has been added, so it sees the complete set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -8,9 +8,12 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.Compiler;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -39,7 +42,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, NamespaceRegistry.LabVIEWVINamespaceName);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -47,7 +50,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Documents find this factory by ElementName in the VI namespace; changing the name breaks
         /// loading of saved nodes.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, NamespaceRegistry.LabVIEWVINamespaceName)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PIDContinuousAcademicSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new PIDContinuousAcademicSingleChannelNode();
@@ -64,23 +67,23 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // Every terminal here is a scalar or a single cluster, since this variant drives
             // exactly one channel.
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Primary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Primary });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional });
             // The gains cluster here is the PID type, which adds the integral term missing from
             // the PD variants.
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Primary });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDManualControl, "T1", new SMPoint(25.0f, 0.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PIDActions, "R2", new SMPoint(50.0f, 25.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Primary });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDSetpointWeighting, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Secondary });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35.0f, 0.0f)) { Usage = TerminalUsage.Secondary });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDManualControl, "T1", new SMPoint(25.0f, 0.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PIDActions, "R2", new SMPoint(50.0f, 25.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDSetpointWeighting, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35.0f, 0.0f)) { Usage = TerminalUsage.Optional });
             // Layout runs once all terminals exist; terminals added after this would not be
             // placed.
-            LayoutMethodCall(MethodCallSignatureChangeReason.XmlApply);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

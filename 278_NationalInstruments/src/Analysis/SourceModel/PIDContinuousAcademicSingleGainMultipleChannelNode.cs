@@ -9,6 +9,8 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -96,27 +98,27 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(arg_PID_gains);
 
             NodeTerminal arg_output_range = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0, 35));
-            arg_output_range.Usage = TerminalUsage.Default;
+            arg_output_range.Usage = TerminalUsage.Optional;
             AddComponent(arg_output_range);
 
             NodeTerminal arg_reset = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.BooleanArray1D, "T0", new SMPoint(15, 0));
-            arg_reset.Usage = TerminalUsage.Default;
+            arg_reset.Usage = TerminalUsage.Optional;
             AddComponent(arg_reset);
 
             NodeTerminal arg_manual_control = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25, 0));
-            arg_manual_control.Usage = TerminalUsage.Default;
+            arg_manual_control.Usage = TerminalUsage.Optional;
             AddComponent(arg_manual_control);
 
             NodeTerminal arg_output = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-            arg_output.Usage = TerminalUsage.Default;
+            arg_output.Usage = TerminalUsage.Optional;
             AddComponent(arg_output);
 
             NodeTerminal arg_error = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R1", new SMPoint(50, 15));
-            arg_error.Usage = TerminalUsage.Default;
+            arg_error.Usage = TerminalUsage.Optional;
             AddComponent(arg_error);
 
             NodeTerminal arg_actions = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50, 25));
-            arg_actions.Usage = TerminalUsage.Default;
+            arg_actions.Usage = TerminalUsage.Optional;
             AddComponent(arg_actions);
 
             // dt is a scalar shared by all channels.
@@ -125,15 +127,15 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(arg_dt);
 
             NodeTerminal arg_setpoint_weighting = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25, 50));
-            arg_setpoint_weighting.Usage = TerminalUsage.Default;
+            arg_setpoint_weighting.Usage = TerminalUsage.Optional;
             AddComponent(arg_setpoint_weighting);
 
             NodeTerminal arg_feedforward_input = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "T2", new SMPoint(35, 0));
-            arg_feedforward_input.Usage = TerminalUsage.Default;
+            arg_feedforward_input.Usage = TerminalUsage.Optional;
             AddComponent(arg_feedforward_input);
 
             //Layout the method call
-            LayoutMethodCall(MethodCallSignatureChangeReason.SignatureNotChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

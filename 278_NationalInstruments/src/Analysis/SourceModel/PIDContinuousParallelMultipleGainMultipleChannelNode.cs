@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -45,7 +46,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			{
 				// Must match ElementName and the XmlParserFactoryMethod name on Create, or saved
 				// files will not load back into this node type.
-				return XName.Get(ElementName, PFCore.Namespaces.LabVIEW_VI);
+				return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -56,7 +57,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// <param name="elementCreateInfo">The <see cref="IElementCreateInfo"/> to 
 		/// use to create the new <see cref="PIDContinuousParallelMultipleGainMultipleChannelNode"/> instance.</param>
 		/// <returns>A new instance of the <see cref="PIDContinuousParallelMultipleGainMultipleChannelNode"/> class.</returns>
-		[XmlParserFactoryMethod("PIDContinuousParallelMultipleGainMultipleChannel", PFCore.Namespaces.LabVIEW_VI)]
+		[XmlParserFactoryMethod("PIDContinuousParallelMultipleGainMultipleChannel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static PIDContinuousParallelMultipleGainMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
 		{
 			// Init is separate from the constructor so the factory can supply the create info
@@ -77,24 +78,24 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			
 			// create default terminals
-			var setpointIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required };
+			var setpointIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required };
 			// Terminal identifiers (L0, L1, ...) are what AddParsedComponent and
 			// GetTerminalAliases match on, so they must stay stable across saved files.
-			var processVariableIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Required };
+			var processVariableIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Required };
 			// Takes an array of gains, one entry per channel; this is what sets it apart from the
 			// single-gain node, which takes one PIDGains value.
-			var pIDGainsIn = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ArrayOfPIDGains, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Required };
-			var outputRangeIn = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0, 35)) { Usage = TerminalUsage.Optional };
-			var resetIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.BooleanArray1D, "T0", new SMPoint(15, 0)) { Usage = TerminalUsage.Optional };
-			var manualControlIn = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25, 0)) { Usage = TerminalUsage.Optional };
-			var outputOut = new NodeTerminal(Direction.Out, DataTypes.PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
-			var errorOut = new NodeTerminal(Direction.Out, DataTypes.PFTypes.DoubleArray1D, "R1", new SMPoint(50, 15)) { Usage = TerminalUsage.Optional };
-			var actionsOut = new NodeTerminal(Direction.Out, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50, 25)) { Usage = TerminalUsage.Optional };
+			var pIDGainsIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDGains, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Required };
+			var outputRangeIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0, 35)) { Usage = TerminalUsage.Optional };
+			var resetIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.BooleanArray1D, "T0", new SMPoint(15, 0)) { Usage = TerminalUsage.Optional };
+			var manualControlIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25, 0)) { Usage = TerminalUsage.Optional };
+			var outputOut = new NodeTerminal(Direction.Output, DataTypes.PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
+			var errorOut = new NodeTerminal(Direction.Output, DataTypes.PFTypes.DoubleArray1D, "R1", new SMPoint(50, 15)) { Usage = TerminalUsage.Optional };
+			var actionsOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50, 25)) { Usage = TerminalUsage.Optional };
 			// dt is a scalar shared by every channel and, like setpoint, process variable and
 			// gains, must be wired.
-			var dtIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50)) { Usage = TerminalUsage.Required };
-			var setpointWeightingIn = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25, 50)) { Usage = TerminalUsage.Optional };
-			var feedforwardInputIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.DoubleArray1D, "T2", new SMPoint(35, 0)) { Usage = TerminalUsage.Optional };
+			var dtIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50)) { Usage = TerminalUsage.Required };
+			var setpointWeightingIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25, 50)) { Usage = TerminalUsage.Optional };
+			var feedforwardInputIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.DoubleArray1D, "T2", new SMPoint(35, 0)) { Usage = TerminalUsage.Optional };
 	
 			// The add order sets the default terminal order; a parsed terminal that replaces one
 			// of these goes through AddParsedComponent.
@@ -112,7 +113,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			AddComponent(feedforwardInputIn);
 			// Relays out the connector once, after all twelve terminals are added, rather than
 			// after each one.
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.TerminalCollectionChanged);
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <inheritdoc/>

@@ -12,6 +12,11 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -42,7 +47,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, SourceModelConstants.LabVIEWXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -50,7 +55,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// The loader finds this method by element name and namespace, so renaming ElementName
         /// changes which saved XML resolves here.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SourceModelConstants.LabVIEWXmlNamespace)]  // Has to match the XML element name
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]  // Has to match the XML element name
         public static PIDContinuousSeriesMultipleGainMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             PIDContinuousSeriesMultipleGainMultipleChannelNode node = new PIDContinuousSeriesMultipleGainMultipleChannelNode();
@@ -67,15 +72,15 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             NodeTerminal terminal;
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5));
-            terminal.Usage = TerminalUsage.Connector;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15));
-            terminal.Usage = TerminalUsage.Connector;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             // The gains input is an array of gain sets, one per channel, unlike the single-gain
             // overload.
             terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDGains, "L2", new SMPoint(0, 25));
-            terminal.Usage = TerminalUsage.Connector;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0, 35));
             terminal.Usage = TerminalUsage.Optional;
@@ -96,7 +101,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-            terminal.Usage = TerminalUsage.Connector;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25, 50));
             terminal.Usage = TerminalUsage.Optional;
@@ -107,7 +112,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             // Layout runs only after every terminal exists, so it sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.LibraryChange);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -105,7 +106,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			{
 				// Must match ElementName and the XmlParserFactoryMethod name on Create, or saved
 				// files will not load back into this node type.
-				return XName.Get(ElementName, PFCore.Namespaces.LabVIEW_VI);
+				return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -116,7 +117,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// <param name="elementCreateInfo">The <see cref="IElementCreateInfo"/> to 
 		/// use to create the new <see cref="PIDContinuousSeriesSingleChannelNode"/> instance.</param>
 		/// <returns>A new instance of the <see cref="PIDContinuousSeriesSingleChannelNode"/> class.</returns>
-		[XmlParserFactoryMethod("PIDContinuousSeriesSingleChannel", PFCore.Namespaces.LabVIEW_VI)]
+		[XmlParserFactoryMethod("PIDContinuousSeriesSingleChannel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static PIDContinuousSeriesSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
 		{
 			// Init is separate from the constructor so the factory can supply the create info
@@ -137,21 +138,21 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			
 			// create default terminals
-			var setpointIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required };
+			var setpointIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required };
 			// Single channel, so every terminal is a scalar or a single typedef value; the
 			// identifiers and positions match the parallel nodes, so saved layouts line up.
-			var processVariableIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Required };
-			var pIDGainsIn = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Required };
-			var outputRangeIn = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0, 35)) { Usage = TerminalUsage.Optional };
-			var resetIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.Boolean, "T0", new SMPoint(15, 0)) { Usage = TerminalUsage.Optional };
-			var manualControlIn = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.PIDManualControl, "T1", new SMPoint(25, 0)) { Usage = TerminalUsage.Optional };
-			var outputOut = new NodeTerminal(Direction.Out, DataTypes.PFTypes.Double, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
-			var errorOut = new NodeTerminal(Direction.Out, DataTypes.PFTypes.Double, "R1", new SMPoint(50, 15)) { Usage = TerminalUsage.Optional };
-			var actionsOut = new NodeTerminal(Direction.Out, TypedefsForAnalysisNodes.PIDActions, "R2", new SMPoint(50, 25)) { Usage = TerminalUsage.Optional };
+			var processVariableIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Required };
+			var pIDGainsIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Required };
+			var outputRangeIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0, 35)) { Usage = TerminalUsage.Optional };
+			var resetIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.Boolean, "T0", new SMPoint(15, 0)) { Usage = TerminalUsage.Optional };
+			var manualControlIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDManualControl, "T1", new SMPoint(25, 0)) { Usage = TerminalUsage.Optional };
+			var outputOut = new NodeTerminal(Direction.Output, DataTypes.PFTypes.Double, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
+			var errorOut = new NodeTerminal(Direction.Output, DataTypes.PFTypes.Double, "R1", new SMPoint(50, 15)) { Usage = TerminalUsage.Optional };
+			var actionsOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PIDActions, "R2", new SMPoint(50, 25)) { Usage = TerminalUsage.Optional };
 			// dt is required here as on the parallel nodes.
-			var dtIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50)) { Usage = TerminalUsage.Required };
-			var setpointWeightingIn = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.PIDSetpointWeighting, "B1", new SMPoint(25, 50)) { Usage = TerminalUsage.Optional };
-			var feedforwardInputIn = new NodeTerminal(Direction.In, DataTypes.PFTypes.Double, "T2", new SMPoint(35, 0)) { Usage = TerminalUsage.Optional };
+			var dtIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50)) { Usage = TerminalUsage.Required };
+			var setpointWeightingIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDSetpointWeighting, "B1", new SMPoint(25, 50)) { Usage = TerminalUsage.Optional };
+			var feedforwardInputIn = new NodeTerminal(Direction.Input, DataTypes.PFTypes.Double, "T2", new SMPoint(35, 0)) { Usage = TerminalUsage.Optional };
 	
 			// The add order sets the default terminal order; a parsed terminal that replaces one
 			// of these goes through AddParsedComponent.
@@ -168,7 +169,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			AddComponent(setpointWeightingIn);
 			AddComponent(feedforwardInputIn);
 			// Relays out the connector once, after all twelve terminals are added.
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.TerminalCollectionChanged);
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <inheritdoc/>

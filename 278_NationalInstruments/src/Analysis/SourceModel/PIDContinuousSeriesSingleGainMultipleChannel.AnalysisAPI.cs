@@ -12,6 +12,11 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -42,14 +47,14 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, SourceModelConstants.LabVIEWXmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
         /// <summary>
         /// The loader finds this method by element name and namespace.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SourceModelConstants.LabVIEWXmlNamespace)]  // Has to match the XML element name
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]  // Has to match the XML element name
         public static PIDContinuousSeriesSingleGainMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             PIDContinuousSeriesSingleGainMultipleChannelNode node = new PIDContinuousSeriesSingleGainMultipleChannelNode();
@@ -66,15 +71,15 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             NodeTerminal terminal;
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5));
-            terminal.Usage = TerminalUsage.Connector;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15));
-            terminal.Usage = TerminalUsage.Connector;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             // One scalar gain set is applied to every channel, while output range, manual control
             // and setpoint weighting stay per-channel arrays.
             terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0, 25));
-            terminal.Usage = TerminalUsage.Connector;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0, 35));
             terminal.Usage = TerminalUsage.Optional;
@@ -95,7 +100,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-            terminal.Usage = TerminalUsage.Connector;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25, 50));
             terminal.Usage = TerminalUsage.Optional;
@@ -106,7 +111,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             // Layout runs only after every terminal has been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.LibraryChange);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

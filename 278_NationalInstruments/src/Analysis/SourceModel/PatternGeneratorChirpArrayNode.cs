@@ -18,6 +18,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -113,7 +117,7 @@ namespace NationalInstruments.Analysis.SourceModel
             samplesTerminal.Usage = TerminalUsage.Recommended;
             this.AddComponent(samplesTerminal);
             
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalsAdded);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <inheritdoc />

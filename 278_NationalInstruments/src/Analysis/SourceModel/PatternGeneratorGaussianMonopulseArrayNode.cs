@@ -14,6 +14,9 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
     
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -88,7 +91,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 // The name is qualified with the loader namespace; the same name and namespace
                 // pair is on the Create factory attribute, and the two must stay equal for save
                 // and load to round-trip.
-                return XName.Get(ElementName, VILoader.XmlNS);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         
@@ -97,7 +100,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="IElementCreateInfo"/> describing the node to create.</param>
         /// <returns>An instance of <see cref="PatternGeneratorGaussianMonopulseArrayNode"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, VILoader.XmlNS)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PatternGeneratorGaussianMonopulseArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction only sets Target; the terminals come from Init, so a node made without
@@ -118,35 +121,35 @@ namespace NationalInstruments.Analysis.SourceModel
             // the remaining identifiers keep the same names and positions as in the modulated sine
             // nodes.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal1 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, @"L0", new SMPoint(0f, 5f));
-            nodeTerminal1.Usage = TerminalUsage.Compiler;
+            nodeTerminal1.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal1);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal2 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, @"L1", new SMPoint(0f, 15f));
-            nodeTerminal2.Usage = TerminalUsage.Compiler;
+            nodeTerminal2.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal2);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal3 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, @"L2", new SMPoint(0f, 25f));
-            nodeTerminal3.Usage = TerminalUsage.Compiler;
+            nodeTerminal3.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal3);
             // The output is a one-dimensional double array at R0, the same place and type as the
             // modulated sine array node.
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal4 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.DoubleArray1D, @"R0", new SMPoint(50f, 5f));
-            nodeTerminal4.Usage = TerminalUsage.Compiler;
+            nodeTerminal4.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal4);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal5 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, @"B0", new SMPoint(15f, 50f));
-            nodeTerminal5.Usage = TerminalUsage.Compiler;
+            nodeTerminal5.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal5);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal6 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Int32, @"B1", new SMPoint(25f, 50f));
-            nodeTerminal6.Usage = TerminalUsage.Compiler;
+            nodeTerminal6.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal6);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal7 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, @"L4", new SMPoint(0f, 45f));
-            nodeTerminal7.Usage = TerminalUsage.Compiler;
+            nodeTerminal7.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal7);
             NationalInstruments.SourceModel.NodeTerminal nodeTerminal8 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, @"R4", new SMPoint(50f, 45f));
-            nodeTerminal8.Usage = TerminalUsage.Compiler;
+            nodeTerminal8.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal8);
             // Layout runs after all terminals are added so it sees the full signature; when
             // loading, parsed terminals with the same identifiers then replace these through
             // AddParsedComponent.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Load);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

@@ -3,24 +3,23 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Collections;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Library;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Analysis.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.Analysis.ArrayNodes.Compilation;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Schema;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.Nodes;
 using ResourceStrings = NationalInstruments.Analysis.SourceModel.SR;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -68,7 +67,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// <summary>Factory method used by deserialization code.</summary>
 		/// <param name="elementCreateInfo">The element create information used to create the instance.</param>
 		/// <returns>Instance.</returns>
-		[XmlParserFactoryMethod("PatternGeneratorImpulseArray", Constants.SchemaNamespace)]
+		[XmlParserFactoryMethod("PatternGeneratorImpulseArray", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static PatternGeneratorImpulseArrayNode Create(IElementCreateInfo elementCreateInfo)
 		{
 			var newInstance = new PatternGeneratorImpulseArrayNode();
@@ -84,30 +83,30 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			// Initialize the children of this element.
 			//Left Dataside
-			var terminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Parameter};
+			var terminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminal0);
 			
 			// The delay is an Int32, so it counts in samples rather than time.
-			var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0, 15)) {Usage = TerminalUsage.Parameter};
+			var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0, 15)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminal1);
 			
 			// The identifier L4 matches the error-in position used by the waveform variants.
-			var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) {Usage = TerminalUsage.Parameter};
+			var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminal2);
 			
 			//Right Dataside
-			var terminal3 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) {Usage = TerminalUsage.Parameter};
+			var terminal3 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminal3);
 			
-			var terminal4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) {Usage = TerminalUsage.Parameter};
+			var terminal4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminal4);
 			
 			//Bottom Dataside
-			var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50)) {Usage = TerminalUsage.Parameter};
+			var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50)) {Usage = TerminalUsage.Optional};
 			AddComponent(terminal5);
 			
 			// Runs once every terminal is present so the layout sees the full parameter list.
-			LayoutMethodCall(MethodCallSignatureChangeReason.ParameterTypesChanged);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <inheritdoc/>

@@ -18,6 +18,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -118,7 +122,7 @@ namespace NationalInstruments.Analysis.SourceModel
             t0Terminal.Usage = TerminalUsage.Recommended;
             this.AddComponent(t0Terminal);
             
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalsAdded);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <inheritdoc />

@@ -8,6 +8,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -52,7 +55,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Registers this factory for the element name in the LabVIEW namespace, so saved diagrams
         /// with that element are loaded through Create.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.Namespaces.LabVIEW)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PatternGeneratorRampByIncrementArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new PatternGeneratorRampByIncrementArrayNode();

@@ -16,6 +16,12 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using L9 = global::NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -60,42 +66,42 @@ protected override void Init(IElementCreateInfo elementCreateInfo)
     
     // Initialize terminals
     NodeTerminal terminalL0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-    terminalL0.Usage = TerminalUsage.Reparsable;
+    terminalL0.Usage = TerminalUsage.Optional;
     AddComponent(terminalL0);
 
     NodeTerminal terminalL1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-    terminalL1.Usage = TerminalUsage.Reparsable;
+    terminalL1.Usage = TerminalUsage.Optional;
     AddComponent(terminalL1);
 
     // L2 is a Boolean that the aliases name "exclude end".
     NodeTerminal terminalL2 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "L2", new SMPoint(0, 25));
-    terminalL2.Usage = TerminalUsage.Reparsable;
+    terminalL2.Usage = TerminalUsage.Optional;
     AddComponent(terminalL2);
 
     NodeTerminal terminalL4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-    terminalL4.Usage = TerminalUsage.Reparsable;
+    terminalL4.Usage = TerminalUsage.Optional;
     AddComponent(terminalL4);
 
     // The ramp type input sits on the top edge at x = 25; there is no T0 terminal on this node.
     NodeTerminal terminalT1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.RampType, "T1", new SMPoint(25, 0));
-    terminalT1.Usage = TerminalUsage.Reparsable;
+    terminalT1.Usage = TerminalUsage.Optional;
     AddComponent(terminalT1);
 
     // The output is a plain 1D double array, so there is no dt or t0 input here.
     NodeTerminal terminalR0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-    terminalR0.Usage = TerminalUsage.Reparsable;
+    terminalR0.Usage = TerminalUsage.Optional;
     AddComponent(terminalR0);
 
     NodeTerminal terminalR4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-    terminalR4.Usage = TerminalUsage.Reparsable;
+    terminalR4.Usage = TerminalUsage.Optional;
     AddComponent(terminalR4);
 
     NodeTerminal terminalB1 = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-    terminalB1.Usage = TerminalUsage.Reparsable;
+    terminalB1.Usage = TerminalUsage.Optional;
     AddComponent(terminalB1);
 
     // Initialize Method Call specific state
-    LayoutMethodCall(MethodCallSignatureChangeReason.Instantiation);   
+    LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);   
 }
 
 /// <summary>

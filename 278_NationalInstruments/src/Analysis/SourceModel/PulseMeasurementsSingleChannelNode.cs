@@ -10,6 +10,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -65,14 +70,14 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LabViewXmlConstants.Namespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// Instantiates a <see cref="PulseMeasurementsSingleChannelNode"/>.
         /// </summary>
         /// <param name="elementCreateInfo">The well-formed XML Element for deserialization</param>
-        [XmlParserFactoryMethod(ElementName, LabViewXmlConstants.Namespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PulseMeasurementsSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var pulseMeasurementsSingleChannelNode = new PulseMeasurementsSingleChannelNode();
@@ -89,26 +94,26 @@ namespace NationalInstruments.Analysis.SourceModel
             // of waveforms.
             var signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5))
             {
-                Usage  = TerminalUsage.DataWire,
+                Usage  = TerminalUsage.Required,
             };
             AddComponent(signalTerminal);
 
             var polarityTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PulsePolarity, "L1", new SMPoint(0, 15))
             {
-                Usage  = TerminalUsage.Limit,
+                Usage  = TerminalUsage.Optional,
             };
             AddComponent(polarityTerminal);
 
             var pulseNumberTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L2", new SMPoint(0, 25))
             {
-                Usage  = TerminalUsage.Limit,
+                Usage  = TerminalUsage.Optional,
             };
             AddComponent(pulseNumberTerminal);
 
             // "L3" sits at y 35 between pulse number at 25 and error in at 45.
             var refLevelsSettingsTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ReferenceLevelsSettings, "L3", new SMPoint(0, 35))
             {
-                Usage  = TerminalUsage.Limit,
+                Usage  = TerminalUsage.Optional,
             };
             AddComponent(refLevelsSettingsTerminal);
 
@@ -116,19 +121,19 @@ namespace NationalInstruments.Analysis.SourceModel
             // node returns one value per channel.
             var periodTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5))
             {
-                Usage  = TerminalUsage.Limit,
+                Usage  = TerminalUsage.Optional,
             };
             AddComponent(periodTerminal);
 
             var pulseDurationTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15))
             {
-                Usage  = TerminalUsage.Limit,
+                Usage  = TerminalUsage.Optional,
             };
             AddComponent(pulseDurationTerminal);
 
             var dutyCycleTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25))
             {
-                Usage  = TerminalUsage.Limit,
+                Usage  = TerminalUsage.Optional,
             };
             AddComponent(dutyCycleTerminal);
 
@@ -136,30 +141,30 @@ namespace NationalInstruments.Analysis.SourceModel
             // 35.
             var stateLevelsSettingsTerminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.StateLevelsSettings, "B1", new SMPoint(25, 50))
             {
-                Usage  = TerminalUsage.Limit,
+                Usage  = TerminalUsage.Optional,
             };
             AddComponent(stateLevelsSettingsTerminal);
 
             var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage  = TerminalUsage.Limit,
+                Usage  = TerminalUsage.Optional,
             };
             AddComponent(errorInTerminal);
 
             var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage  = TerminalUsage.Limit,
+                Usage  = TerminalUsage.Optional,
             };
             AddComponent(errorOutTerminal);
 
             var measInfoTerminal = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PulseMeasurementInfo, "B2", new SMPoint(35,50))
             {
-                Usage = TerminalUsage.Limit,
+                Usage = TerminalUsage.Optional,
             };
             AddComponent(measInfoTerminal);
 
             // Runs after every terminal is added so the layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Parse);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

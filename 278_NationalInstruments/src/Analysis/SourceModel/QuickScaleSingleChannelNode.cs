@@ -11,6 +11,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using System.ComponentModel.Composition;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -90,27 +95,27 @@ namespace NationalInstruments.Analysis.SourceModel
             var termInput_signal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5));
             // This node takes a single waveform, not an array. It has only two data outputs, so
             // there is no "R2" here.
-            termInput_signal.Usage = TerminalUsage.OptionalCompileTime;
+            termInput_signal.Usage = TerminalUsage.Optional;
             AddComponent(termInput_signal);
             // R0 carries the signal divided by its largest absolute value. For samples 2, -4 and 1
             // it gives 0.5, -1 and 0.25, and R1 gives 4.
             var termOutput_signalMAXsignal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-            termOutput_signalMAXsignal.Usage = TerminalUsage.RequiredRunTime;
+            termOutput_signalMAXsignal.Usage = TerminalUsage.Required;
             AddComponent(termOutput_signalMAXsignal);
             var termOutput_MAXsignal = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15));
-            termOutput_MAXsignal.Usage = TerminalUsage.RequiredRunTime;
+            termOutput_MAXsignal.Usage = TerminalUsage.Required;
             AddComponent(termOutput_MAXsignal);
             // Error terminals keep identifiers "L4" and "R4" at y = 45, the same as the other
             // scale nodes, even though identifiers 2 and 3 are unused.
             var termInput_errorin = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            termInput_errorin.Usage = TerminalUsage.RequiredRunTime;
+            termInput_errorin.Usage = TerminalUsage.Required;
             AddComponent(termInput_errorin);
             var termOutput_errorout = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            termOutput_errorout.Usage = TerminalUsage.RequiredRunTime;
+            termOutput_errorout.Usage = TerminalUsage.Required;
             AddComponent(termOutput_errorout);
 
             // Lay out terminals
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalsChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

@@ -8,12 +8,14 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.LabVIEW.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -48,7 +50,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, ViLoader.XmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -57,7 +59,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info</param>
         /// <returns>ResampleConstantToConstantContinuous node</returns>
-        [XmlParserFactoryMethod(ResampleConstantToConstantContinuous2DCDBNode.ElementName, ViLoader.XmlNamespace)]
+        [XmlParserFactoryMethod(ResampleConstantToConstantContinuous2DCDBNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ResampleConstantToConstantContinuous2DCDBNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Init creates the default terminals first. Terminals parsed from XML then replace
@@ -74,45 +76,45 @@ namespace NationalInstruments.Analysis.SourceModel
             // The signal is a two-dimensional complex double array; this is the only type
             // difference from the single-array node. The output R0 uses the same type so that
             // input and output stay alike.
-            var terminal = new NodeTerminal(Direction.In, PFTypes.ComplexDouble.MakeArray(2), "L0", new SMPoint((float)0.0, (float)5.0));
-            terminal.Usage = TerminalUsage.ControlIndicator;
+            var terminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble.MakeArray(2), "L0", new SMPoint((float)0.0, (float)5.0));
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             // Identifiers L0 to L4 run down the left edge at y 5 to 45 in steps of 10. They must
             // match the alias keys and the identifiers found in saved files.
-            var terminal1 = new NodeTerminal(Direction.In, PFTypes.Double, "L1", new SMPoint((float)0.0, (float)15.0));
-            terminal1.Usage = TerminalUsage.Constant;
+            var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint((float)0.0, (float)15.0));
+            terminal1.Usage = TerminalUsage.Optional;
             AddComponent(terminal1);
-            var terminal2 = new NodeTerminal(Direction.In, PFTypes.Double, "L2", new SMPoint((float)0.0, (float)25.0));
-            terminal2.Usage = TerminalUsage.Constant;
+            var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint((float)0.0, (float)25.0));
+            terminal2.Usage = TerminalUsage.Optional;
             AddComponent(terminal2);
-            var terminal3 = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ResampleInterpolationMode, "L3", new SMPoint((float)0.0, (float)35.0));
-            terminal3.Usage = TerminalUsage.Constant;
+            var terminal3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, "L3", new SMPoint((float)0.0, (float)35.0));
+            terminal3.Usage = TerminalUsage.Optional;
             AddComponent(terminal3);
-            var terminal4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint((float)0.0, (float)45.0));
-            terminal4.Usage = TerminalUsage.Constant;
+            var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint((float)0.0, (float)45.0));
+            terminal4.Usage = TerminalUsage.Optional;
             AddComponent(terminal4);
-            var terminal5 = new NodeTerminal(Direction.In, PFTypes.Boolean, "T0", new SMPoint((float)15.0, (float)0.0));
-            terminal5.Usage = TerminalUsage.Constant;
+            var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint((float)15.0, (float)0.0));
+            terminal5.Usage = TerminalUsage.Optional;
             AddComponent(terminal5);
-            var terminal6 = new NodeTerminal(Direction.Out, PFTypes.ComplexDouble.MakeArray(2), "R0", new SMPoint((float)50.0, (float)5.0));
-            terminal6.Usage = TerminalUsage.Constant;
+            var terminal6 = new NodeTerminal(Direction.Output, PFTypes.ComplexDouble.MakeArray(2), "R0", new SMPoint((float)50.0, (float)5.0));
+            terminal6.Usage = TerminalUsage.Optional;
             AddComponent(terminal6);
-            var terminal7 = new NodeTerminal(Direction.Out, PFTypes.Double, "R1", new SMPoint((float)50.0, (float)15.0));
-            terminal7.Usage = TerminalUsage.Constant;
+            var terminal7 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint((float)50.0, (float)15.0));
+            terminal7.Usage = TerminalUsage.Optional;
             AddComponent(terminal7);
             // The error output is R4 at y 45, level with L4. There are no R2 or R3 terminals.
-            var terminal8 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint((float)50.0, (float)45.0));
-            terminal8.Usage = TerminalUsage.Constant;
+            var terminal8 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint((float)50.0, (float)45.0));
+            terminal8.Usage = TerminalUsage.Optional;
             AddComponent(terminal8);
-            var terminal9 = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ResampleFilterSpecifications, "B0", new SMPoint((float)15.0, (float)50.0));
-            terminal9.Usage = TerminalUsage.Constant;
+            var terminal9 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, "B0", new SMPoint((float)15.0, (float)50.0));
+            terminal9.Usage = TerminalUsage.Optional;
             AddComponent(terminal9);
-            var terminal10 = new NodeTerminal(Direction.In, PFTypes.Boolean, "B1", new SMPoint((float)25.0, (float)50.0));
-            terminal10.Usage = TerminalUsage.Constant;
+            var terminal10 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "B1", new SMPoint((float)25.0, (float)50.0));
+            terminal10.Usage = TerminalUsage.Optional;
             AddComponent(terminal10);
             // Layout is called only after all terminals exist, so the full set is placed in one
             // pass.
-            LayoutMethodCall(MethodCallSignatureChangeReason.BlockDiagramChange);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

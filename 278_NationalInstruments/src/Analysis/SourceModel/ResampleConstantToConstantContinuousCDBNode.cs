@@ -8,12 +8,14 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.LabVIEW.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -49,7 +51,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, ViLoader.XmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -58,7 +60,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info</param>
         /// <returns>ResampleConstantToConstantContinuous node</returns>
-        [XmlParserFactoryMethod(ResampleConstantToConstantContinuousCDBNode.ElementName, ViLoader.XmlNamespace)]
+        [XmlParserFactoryMethod(ResampleConstantToConstantContinuousCDBNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ResampleConstantToConstantContinuousCDBNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The factory builds the node through Init so that a parsed node starts with the full
@@ -76,46 +78,46 @@ namespace NationalInstruments.Analysis.SourceModel
             // the identifiers in saved files. L terminals sit on the left edge at x 0, spaced 10
             // apart (y 5, 15, 25, 35, 45). T terminals are on the top at y 0, B terminals on the
             // bottom at y 50, and R terminals on the right at x 50.
-            var terminal = new NodeTerminal(Direction.In, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint((float)0.0, (float)5.0));
-            // Only the signal input is marked ControlIndicator; every other terminal is marked
+            var terminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint((float)0.0, (float)5.0));
+            // Only the signal input is marked Optional; every other terminal is marked
             // Constant.
-            terminal.Usage = TerminalUsage.ControlIndicator;
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
-            var terminal1 = new NodeTerminal(Direction.In, PFTypes.Double, "L1", new SMPoint((float)0.0, (float)15.0));
-            terminal1.Usage = TerminalUsage.Constant;
+            var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint((float)0.0, (float)15.0));
+            terminal1.Usage = TerminalUsage.Optional;
             AddComponent(terminal1);
-            var terminal2 = new NodeTerminal(Direction.In, PFTypes.Double, "L2", new SMPoint((float)0.0, (float)25.0));
-            terminal2.Usage = TerminalUsage.Constant;
+            var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint((float)0.0, (float)25.0));
+            terminal2.Usage = TerminalUsage.Optional;
             AddComponent(terminal2);
-            var terminal3 = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ResampleInterpolationMode, "L3", new SMPoint((float)0.0, (float)35.0));
-            terminal3.Usage = TerminalUsage.Constant;
+            var terminal3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, "L3", new SMPoint((float)0.0, (float)35.0));
+            terminal3.Usage = TerminalUsage.Optional;
             AddComponent(terminal3);
-            var terminal4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint((float)0.0, (float)45.0));
-            terminal4.Usage = TerminalUsage.Constant;
+            var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint((float)0.0, (float)45.0));
+            terminal4.Usage = TerminalUsage.Optional;
             AddComponent(terminal4);
-            var terminal5 = new NodeTerminal(Direction.In, PFTypes.Boolean, "T0", new SMPoint((float)15.0, (float)0.0));
-            terminal5.Usage = TerminalUsage.Constant;
+            var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint((float)15.0, (float)0.0));
+            terminal5.Usage = TerminalUsage.Optional;
             AddComponent(terminal5);
-            var terminal6 = new NodeTerminal(Direction.Out, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint((float)50.0, (float)5.0));
-            terminal6.Usage = TerminalUsage.Constant;
+            var terminal6 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint((float)50.0, (float)5.0));
+            terminal6.Usage = TerminalUsage.Optional;
             AddComponent(terminal6);
-            var terminal7 = new NodeTerminal(Direction.Out, PFTypes.Double, "R1", new SMPoint((float)50.0, (float)15.0));
-            terminal7.Usage = TerminalUsage.Constant;
+            var terminal7 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint((float)50.0, (float)15.0));
+            terminal7.Usage = TerminalUsage.Optional;
             AddComponent(terminal7);
             // The error output is named R4 and placed at y 45 so it lines up with L4. There are no
             // R2 or R3 terminals.
-            var terminal8 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint((float)50.0, (float)45.0));
-            terminal8.Usage = TerminalUsage.Constant;
+            var terminal8 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint((float)50.0, (float)45.0));
+            terminal8.Usage = TerminalUsage.Optional;
             AddComponent(terminal8);
-            var terminal9 = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ResampleFilterSpecifications, "B0", new SMPoint((float)15.0, (float)50.0));
-            terminal9.Usage = TerminalUsage.Constant;
+            var terminal9 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, "B0", new SMPoint((float)15.0, (float)50.0));
+            terminal9.Usage = TerminalUsage.Optional;
             AddComponent(terminal9);
-            var terminal10 = new NodeTerminal(Direction.In, PFTypes.Boolean, "B1", new SMPoint((float)25.0, (float)50.0));
-            terminal10.Usage = TerminalUsage.Constant;
+            var terminal10 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "B1", new SMPoint((float)25.0, (float)50.0));
+            terminal10.Usage = TerminalUsage.Optional;
             AddComponent(terminal10);
             // Layout runs only after every terminal has been added, so that all of them are placed
             // together.
-            LayoutMethodCall(MethodCallSignatureChangeReason.BlockDiagramChange);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -11,6 +11,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 #pragma warning disable 0419
 
@@ -78,49 +82,49 @@ namespace NationalInstruments.Analysis.SourceModel
             //L0
             var l0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, (float)(10 / 2.0)))
             {
-                Usage = TerminalUsage.Indicator
+                Usage = TerminalUsage.Optional
             };
             AddComponent(l0);
 
             //L1
             var l1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, (float)(10 / 2.0) + 1 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(l1); 
 
             //L2
             var l2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, (float)(10 / 2.0) + 2 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(l2); 
 
             //L3
             var l3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, "L3", new SMPoint(0, (float)(10 / 2.0) + 3 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(l3); 
 
             //L4
             var l4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, (float)(10 / 2.0) + 4 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(l4); 
 
             //T0
             var t0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             };
             AddComponent(t0);
 
             //R0
             var r0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, (float)(10 / 2.0)))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             // The output side uses slots 0, 1 and 4 only; slots 2 and 3 stay empty on the right.
             AddComponent(r0); 
@@ -128,33 +132,33 @@ namespace NationalInstruments.Analysis.SourceModel
             //R1
             var r1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, (float)(10 / 2.0) + 1 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(r1); 
 
             //R4
             var r4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, (float)(10 / 2.0) + 4 * 10))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(r4); 
 
             //B0
             var B0 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, "B0", new SMPoint(15, 50))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(B0); 
 
             //B1
             var B1 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "B1", new SMPoint(25, 50))
             { 
-                Usage = TerminalUsage.Constant
+                Usage = TerminalUsage.Optional
             }; 
             AddComponent(B1); 
 
             //Layout terminals
-            LayoutMethodCall(MethodCallSignatureChangeReason.SetTarget);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

@@ -11,6 +11,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -73,20 +77,20 @@ namespace NationalInstruments.Analysis.SourceModel
             // Only the waveform input is marked as data; every other terminal is a control or
             // indicator.
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Data });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, @"L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, @"L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, @"L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, @"L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Optional });
             // T0 is the reset flag on this continuous node, drawn on the top edge.
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional });
             // The bottom-edge terminals B0 and B1 carry the filter specifications and the
             // anti-aliasing flag.
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, @"B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, @"B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, @"B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, @"B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional });
             // Layout the method call.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initial);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Adds a parsed component to the current component.

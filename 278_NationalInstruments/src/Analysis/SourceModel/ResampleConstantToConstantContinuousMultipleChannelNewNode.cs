@@ -12,10 +12,12 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Compiler;
-using NationalInstruments.ControlDesign;
-using NationalInstruments.IO;
-using NationalInstruments.Restricted.LabVIEW.Analysis.ExpressVIImplementation;
 using NationalInstruments.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -119,7 +121,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			AddComponent(antiAliasingTerminal);
 			
             // One layout pass after all ten terminals exist.
-            LayoutMethodCall(MethodCallSignatureChangeReason.TypicalTerminalSignaturesChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
          /// <summary>

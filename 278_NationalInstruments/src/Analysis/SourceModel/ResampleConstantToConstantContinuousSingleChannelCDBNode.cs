@@ -8,12 +8,14 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.LabVIEW.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -78,7 +80,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, ViLoader.XmlNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -87,7 +89,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info</param>
         /// <returns>ResampleConstantToConstantContinuous node</returns>
-        [XmlParserFactoryMethod(ResampleConstantToConstantContinuousSingleChannelCDBNode.ElementName, ViLoader.XmlNamespace)]
+        [XmlParserFactoryMethod(ResampleConstantToConstantContinuousSingleChannelCDBNode.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ResampleConstantToConstantContinuousSingleChannelCDBNode Create(IElementCreateInfo elementCreateInfo)
         {
             // Init supplies the default terminals. Saved terminals that are parsed afterwards
@@ -103,44 +105,44 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // Input and output are complex double analog waveforms, so the signal carries its own
             // timing. Identifiers must match the alias keys and the saved files.
-            var terminal = new NodeTerminal(Direction.In, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint((float)0.0, (float)5.0));
-            terminal.Usage = TerminalUsage.ControlIndicator;
+            var terminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint((float)0.0, (float)5.0));
+            terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
-            var terminal1 = new NodeTerminal(Direction.In, PFTypes.Double, "L1", new SMPoint((float)0.0, (float)15.0));
-            terminal1.Usage = TerminalUsage.Constant;
+            var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint((float)0.0, (float)15.0));
+            terminal1.Usage = TerminalUsage.Optional;
             AddComponent(terminal1);
             // L2 is a Timestamp here, not the Double used by the array nodes.
-            var terminal2 = new NodeTerminal(Direction.In, PFTypes.Timestamp, "L2", new SMPoint((float)0.0, (float)25.0));
-            terminal2.Usage = TerminalUsage.Constant;
+            var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Timestamp, "L2", new SMPoint((float)0.0, (float)25.0));
+            terminal2.Usage = TerminalUsage.Optional;
             AddComponent(terminal2);
-            var terminal3 = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ResampleInterpolationMode, "L3", new SMPoint((float)0.0, (float)35.0));
-            terminal3.Usage = TerminalUsage.Constant;
+            var terminal3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, "L3", new SMPoint((float)0.0, (float)35.0));
+            terminal3.Usage = TerminalUsage.Optional;
             AddComponent(terminal3);
-            var terminal4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint((float)0.0, (float)45.0));
-            terminal4.Usage = TerminalUsage.Constant;
+            var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint((float)0.0, (float)45.0));
+            terminal4.Usage = TerminalUsage.Optional;
             AddComponent(terminal4);
-            var terminal5 = new NodeTerminal(Direction.In, PFTypes.Boolean, "T0", new SMPoint((float)15.0, (float)0.0));
-            terminal5.Usage = TerminalUsage.Constant;
+            var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint((float)15.0, (float)0.0));
+            terminal5.Usage = TerminalUsage.Optional;
             AddComponent(terminal5);
             // There is no R1 output; the waveform node leaves it out. terminal7 is therefore the
             // error output R4, so the variable suffixes no longer line up with those in the array
             // nodes.
-            var terminal6 = new NodeTerminal(Direction.Out, PFTypes.ComplexDoubleAnalogWaveform, "R0", new SMPoint((float)50.0, (float)5.0));
-            terminal6.Usage = TerminalUsage.Constant;
+            var terminal6 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveform, "R0", new SMPoint((float)50.0, (float)5.0));
+            terminal6.Usage = TerminalUsage.Optional;
             AddComponent(terminal6);
             // R4 stays at y 45, level with L4, as in the array nodes.
-            var terminal7 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint((float)50.0, (float)45.0));
-            terminal7.Usage = TerminalUsage.Constant;
+            var terminal7 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint((float)50.0, (float)45.0));
+            terminal7.Usage = TerminalUsage.Optional;
             AddComponent(terminal7);
             // Bottom terminals B0 and B1 sit at y 50, at x 15 and 25.
-            var terminal8 = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ResampleFilterSpecifications, "B0", new SMPoint((float)15.0, (float)50.0));
-            terminal8.Usage = TerminalUsage.Constant;
+            var terminal8 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, "B0", new SMPoint((float)15.0, (float)50.0));
+            terminal8.Usage = TerminalUsage.Optional;
             AddComponent(terminal8);
-            var terminal9 = new NodeTerminal(Direction.In, PFTypes.Boolean, "B1", new SMPoint((float)25.0, (float)50.0));
-            terminal9.Usage = TerminalUsage.Constant;
+            var terminal9 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "B1", new SMPoint((float)25.0, (float)50.0));
+            terminal9.Usage = TerminalUsage.Optional;
             AddComponent(terminal9);
             // Layout runs after the last terminal is added, so every terminal is placed together.
-            LayoutMethodCall(MethodCallSignatureChangeReason.BlockDiagramChange);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

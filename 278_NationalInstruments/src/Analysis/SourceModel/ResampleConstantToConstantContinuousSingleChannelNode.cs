@@ -11,6 +11,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -36,12 +40,12 @@ namespace NationalInstruments.Analysis.SourceModel
         }
 
         /// <suppdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, LabVIEWNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 
         internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized("NI:Analysis:Resampling:Resample Waveform (continuous).gvi");
 
         /// <suppdoc/>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ResampleConstantToConstantContinuousSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var instance = new ResampleConstantToConstantContinuousSingleChannelNode();

@@ -11,6 +11,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -71,21 +75,21 @@ namespace NationalInstruments.Analysis.SourceModel
             // single-shot node, with array types for the channels.
             base.Init(elementCreateInfo);
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, @"L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Data });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, @"L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, @"L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, @"R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, @"L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, @"L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, @"R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional });
             // Each channel reports its own used start time, so R1 is a one-dimensional array of
             // timestamps.
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Timestamp.MakeArray(1), @"R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, @"B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Timestamp.MakeArray(1), @"R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, @"B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional });
             // The t0 adjusted warning is likewise one flag per channel.
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.BooleanArray1D, @"B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.BooleanArray1D, @"B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.Optional });
             // Layout the method call.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initial);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Adds a parsed component to the current component.

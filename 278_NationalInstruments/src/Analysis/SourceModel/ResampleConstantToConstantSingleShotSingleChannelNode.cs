@@ -11,6 +11,10 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -117,26 +121,26 @@ namespace NationalInstruments.Analysis.SourceModel
             // This single-channel node takes one double waveform, where the multiple-channel node
             // takes an array of waveforms.
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, @"L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Data });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, @"L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, @"L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, @"L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, @"L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional });
             // On this single-shot node T0 is the open interval flag, not a reset as on the
             // continuous node.
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, @"R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, @"R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional });
             // R1 reports the start time actually used, which can differ from the requested t0; B2
             // flags when that happens.
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Timestamp, @"R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, @"B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Timestamp, @"R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, @"B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional });
             // The error terminals are added after the others here, but their positions still match
             // the other nodes, so the order of creation does not move them on the outline.
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.ControlIndicator });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional });
             // B2 is an output on the bottom edge, unlike the bottom-edge inputs B0 and B1 of the
             // continuous node.
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Boolean, @"B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.ControlIndicator });
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Boolean, @"B2", new SMPoint(35.0f, 50.0f)) { Usage = TerminalUsage.Optional });
             // Layout the method call.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initial);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>
         /// Adds a parsed component to the current component.

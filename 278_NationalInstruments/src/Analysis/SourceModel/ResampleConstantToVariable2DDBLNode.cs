@@ -11,6 +11,10 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -67,7 +71,7 @@ namespace NationalInstruments.Analysis.SourceModel
 				// remain 1D, so one time axis serves all channels.
 				NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint((float)0, (float)5));
 				// Only L0 is FixedRequired, because its 2D type marks this variant.
-				terminal.Usage = TerminalUsage.FixedRequired;
+				terminal.Usage = TerminalUsage.Required;
 				
 				base.AddComponent(terminal);
 			}
@@ -123,7 +127,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			}
 
 			// Re-layout using the layout method
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialize); // Layout based on assumed future input values
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization); // Layout based on assumed future input values
 		}
 		
 

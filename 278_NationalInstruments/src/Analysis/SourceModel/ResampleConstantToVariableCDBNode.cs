@@ -11,6 +11,10 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -69,7 +73,7 @@ namespace NationalInstruments.Analysis.SourceModel
 				NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint((float)0, (float)5));
 				// FixedRequired keeps L0's type fixed, since that type separates this variant from
 				// the other two.
-				terminal.Usage = TerminalUsage.FixedRequired;
+				terminal.Usage = TerminalUsage.Required;
 				
 				base.AddComponent(terminal);
 			}
@@ -124,7 +128,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			}
 
 			// Re-layout using the layout method
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialize); // Layout based on assumed future input values
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization); // Layout based on assumed future input values
 		}
 		
 

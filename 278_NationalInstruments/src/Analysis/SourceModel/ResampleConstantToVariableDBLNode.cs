@@ -11,6 +11,10 @@ using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -67,7 +71,7 @@ namespace NationalInstruments.Analysis.SourceModel
 				// Only L0 is FixedRequired. Its data type is what sets this variant apart from the
 				// complex and multi-channel ones.
 				NodeTerminal terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint((float)0, (float)5));
-				terminal.Usage = TerminalUsage.FixedRequired;
+				terminal.Usage = TerminalUsage.Required;
 				
 				base.AddComponent(terminal);
 			}
@@ -125,7 +129,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			}
 
 			// Re-layout using the layout method
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialize); // Layout based on assumed future input values
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization); // Layout based on assumed future input values
 		}
 		
 

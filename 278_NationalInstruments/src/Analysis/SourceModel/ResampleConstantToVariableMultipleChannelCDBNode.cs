@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -39,7 +40,7 @@ namespace NationalInstruments.Analysis.SourceModel
         // Must equal the XmlParserFactoryMethod name
         // "ResampleConstantToVariableMultipleChannelCDB" for saved diagrams to load into this
         // class.
-        return XName.Get(ElementName, Element.LabViewVINamespace);
+        return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
       }
     }
 
@@ -48,7 +49,7 @@ namespace NationalInstruments.Analysis.SourceModel
     /// </summary>
     /// <param name="elementCreateInfo">the information needed to initialize the loaded node.</param>
     /// <returns>the new element</returns>
-    [XmlParserFactoryMethod("ResampleConstantToVariableMultipleChannelCDB", Element.LabViewVINamespace)]
+    [XmlParserFactoryMethod("ResampleConstantToVariableMultipleChannelCDB", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     public static ResampleConstantToVariableMultipleChannelCDBNode Create(IElementCreateInfo elementCreateInfo)
     {
       var newNode = new ResampleConstantToVariableMultipleChannelCDBNode();
@@ -76,21 +77,21 @@ namespace NationalInstruments.Analysis.SourceModel
         Direction.Input,
         PFTypes.DoubleArray1D,
         "L1",
-        new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputTimeStamps);
 
       var inputErrorIn = new NodeTerminal(
         Direction.Input,
         PFTypes.Error,
         "L4",
-        new SMPoint(0.0f, 45f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(0.0f, 45f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputErrorIn);
 
       var inputReset = new NodeTerminal(
         Direction.Input,
         PFTypes.Boolean,
         "T0",
-        new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputReset);
 
       // A 2D array of complex doubles, built with MakeArray(2) since no predefined PFTypes field
@@ -99,38 +100,38 @@ namespace NationalInstruments.Analysis.SourceModel
         Direction.Output,
         PFTypes.ComplexDouble.MakeArray(2),
         "R0",
-        new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(outputResampledSignal);
 
       var outputTimeStamps = new NodeTerminal(
         Direction.Output,
         PFTypes.DoubleArray1D,
         "R1",
-        new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(outputTimeStamps);
 
       var outputErrorOut = new NodeTerminal(
         Direction.Output,
         PFTypes.Error,
         "R4",
-        new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(outputErrorOut);
 
       var inputFirFilterSpecifications = new NodeTerminal(
         Direction.Input,
         TypedefsForAnalysisNodes.ResampleFilterSpecifications,
         "B0",
-        new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputFirFilterSpecifications);
 
       var inputAntiAliasing = new NodeTerminal(
         Direction.Input,
         PFTypes.Boolean,
         "B1",
-        new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputAntiAliasing);
       // Called last so layout accounts for every terminal added above.
-      this.LayoutMethodCall(MethodCallSignatureChangeReason.LoadingOldStockAPIwithUnknownChanges);
+      this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
     }
 
     /// <inheritdoc />

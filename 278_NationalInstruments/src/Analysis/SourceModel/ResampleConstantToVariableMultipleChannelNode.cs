@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -38,7 +39,7 @@ namespace NationalInstruments.Analysis.SourceModel
       {
         // Must match the name in the XmlParserFactoryMethod attribute, or a saved diagram would
         // not round-trip back to this class.
-        return XName.Get(ElementName, Element.LabViewVINamespace);
+        return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
       }
     }
 
@@ -47,7 +48,7 @@ namespace NationalInstruments.Analysis.SourceModel
     /// </summary>
     /// <param name="elementCreateInfo">the information needed to initialize the loaded node.</param>
     /// <returns>the new element</returns>
-    [XmlParserFactoryMethod("ResampleConstantToVariableMultipleChannel", Element.LabViewVINamespace)]
+    [XmlParserFactoryMethod("ResampleConstantToVariableMultipleChannel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     public static ResampleConstantToVariableMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
     {
       var newNode = new ResampleConstantToVariableMultipleChannelNode();
@@ -75,21 +76,21 @@ namespace NationalInstruments.Analysis.SourceModel
         Direction.Input,
         PFTypes.DoubleArray1D,
         "L1",
-        new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputTimeStamps);
 
       var inputErrorIn = new NodeTerminal(
         Direction.Input,
         PFTypes.Error,
         "L4",
-        new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputErrorIn);
 
       var inputReset = new NodeTerminal(
         Direction.Input,
         PFTypes.Boolean,
         "T0",
-        new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputReset);
 
       // The output is a 2D double array, one row per waveform channel, not a waveform array like
@@ -98,38 +99,38 @@ namespace NationalInstruments.Analysis.SourceModel
         Direction.Output,
         PFTypes.DoubleArray2D,
         "R0",
-        new SMPoint(50f, 5.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(50f, 5.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(outputResampledSignal);
 
       var outputTimeStamps = new NodeTerminal(
         Direction.Output,
         PFTypes.DoubleArray1D,
         "R1",
-        new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(outputTimeStamps);
 
       var outputErrorOut = new NodeTerminal(
         Direction.Output,
         PFTypes.Error,
         "R4",
-        new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(outputErrorOut);
 
       var inputFirFilterSpecifications = new NodeTerminal(
         Direction.Input,
         TypedefsForAnalysisNodes.ResampleFilterSpecifications,
         "B0",
-        new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputFirFilterSpecifications);
 
       var inputAntiAliasing = new NodeTerminal(
         Direction.Input,
         PFTypes.Boolean,
         "B1",
-        new SMPoint(25f, 50.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(25f, 50.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputAntiAliasing);
       // Runs after all terminals are added so the layout sees the full set.
-      this.LayoutMethodCall(MethodCallSignatureChangeReason.LoadingOldStockAPIwithUnknownChanges);
+      this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
     }
 
     /// <inheritdoc />

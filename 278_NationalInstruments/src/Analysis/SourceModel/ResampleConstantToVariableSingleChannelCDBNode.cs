@@ -5,7 +5,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Compiler;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
@@ -19,7 +18,10 @@ using NationalInstruments.TestPanel;
 using NationalInstruments.VI;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.Conversion;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>Resample (constant to variable) (Wfm CDB)</summary>
@@ -86,37 +88,37 @@ namespace NationalInstruments.Analysis.SourceModel
             // Terminal identifiers such as "L0" are the persistence and alias keys; changing one
             // breaks saved wiring and the GetTerminalAliases lookup. A complex waveform comes in
             // and a plain complex 1D array goes out on R0, with the sample times on R1.
-            var nodeTerminal0 = new NodeTerminal(Direction.In, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f));
+            var nodeTerminal0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f));
             // Only the signal input is required; every other terminal may be left unwired.
             nodeTerminal0.Usage = TerminalUsage.Required;
             AddComponent(nodeTerminal0);
-            var nodeTerminal1 = new NodeTerminal(Direction.In, PFTypes.DoubleArray1D, "L1", new SMPoint(0.0f, 15.0f));
+            var nodeTerminal1 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0.0f, 15.0f));
             nodeTerminal1.Usage = TerminalUsage.Optional;
             AddComponent(nodeTerminal1);
-            var nodeTerminal4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
+            var nodeTerminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
             nodeTerminal4.Usage = TerminalUsage.Optional;
             AddComponent(nodeTerminal4);
-            var nodeTerminal5 = new NodeTerminal(Direction.In, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
+            var nodeTerminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
             nodeTerminal5.Usage = TerminalUsage.Optional;
             AddComponent(nodeTerminal5);
-            var nodeTerminal6 = new NodeTerminal(Direction.Out, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint(50.0f, 5.0f));
+            var nodeTerminal6 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint(50.0f, 5.0f));
             nodeTerminal6.Usage = TerminalUsage.Optional;
             AddComponent(nodeTerminal6);
-            var nodeTerminal7 = new NodeTerminal(Direction.Out, PFTypes.DoubleArray1D, "R1", new SMPoint(50.0f, 15.0f));
+            var nodeTerminal7 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50.0f, 15.0f));
             nodeTerminal7.Usage = TerminalUsage.Optional;
             AddComponent(nodeTerminal7);
-            var nodeTerminal8 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
+            var nodeTerminal8 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
             nodeTerminal8.Usage = TerminalUsage.Optional;
             AddComponent(nodeTerminal8);
-            var nodeTerminal9 = new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.ResampleFilterSpecifications, "B0", new SMPoint(15.0f, 50.0f));
+            var nodeTerminal9 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleFilterSpecifications, "B0", new SMPoint(15.0f, 50.0f));
             nodeTerminal9.Usage = TerminalUsage.Optional;
             AddComponent(nodeTerminal9);
-            var nodeTerminal10 = new NodeTerminal(Direction.In, PFTypes.Boolean, "B1", new SMPoint(25.0f, 50.0f));
+            var nodeTerminal10 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "B1", new SMPoint(25.0f, 50.0f));
             nodeTerminal10.Usage = TerminalUsage.Optional;
             AddComponent(nodeTerminal10);
             // Layout runs once, after all terminals are added, so positions reflect the complete
             // set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ParameterLayoutUpdate);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         /// <summary>Adds a parsed component to this node, replacing any terminal with the same identifier.</summary>
         protected override void AddParsedComponent(Element component)

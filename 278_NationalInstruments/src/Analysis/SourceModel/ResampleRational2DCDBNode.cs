@@ -14,6 +14,11 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -67,7 +72,7 @@ namespace NationalInstruments.Analysis.SourceModel
             NodeTerminal nodeTerminal0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble.MakeArray(2), "L0", new SMPoint(0, 5));
             // A two-dimensional complex array built with MakeArray(2); only this input is
             // required.
-            nodeTerminal0.Usage = TerminalUsage.RequiredInput;
+            nodeTerminal0.Usage = TerminalUsage.Required;
             AddComponent(nodeTerminal0);
 
             // The gap at L3 is kept: identifiers, not positions in the list, tie each terminal to
@@ -112,7 +117,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(nodeTerminal30);
 
             // Runs after all terminals are added so the layout sees the complete set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inherit />

@@ -14,6 +14,11 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -66,7 +71,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // Left side 
             NodeTerminal nodeTerminal0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new SMPoint(0, 5));
             // Only the signal input is required; every other terminal may stay unwired.
-            nodeTerminal0.Usage = TerminalUsage.RequiredInput;
+            nodeTerminal0.Usage = TerminalUsage.Required;
             AddComponent(nodeTerminal0);
 
             // The gap at L3 is kept: identifiers, not positions in the list, tie each terminal to
@@ -111,7 +116,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(nodeTerminal30);
 
             // Runs after all terminals are added so the layout sees the complete set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inherit />

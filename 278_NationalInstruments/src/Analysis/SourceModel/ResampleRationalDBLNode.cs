@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -36,7 +37,7 @@ namespace NationalInstruments.Analysis.SourceModel
       {
         // Has to match "ResampleRationalDBL" in the factory attribute so saved diagrams resolve
         // here.
-        return XName.Get(ElementName, Element.LabViewVINamespace);
+        return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
       }
     }
 
@@ -45,7 +46,7 @@ namespace NationalInstruments.Analysis.SourceModel
     /// </summary>
     /// <param name="elementCreateInfo">the information needed to initialize the loaded node.</param>
     /// <returns>the new element</returns>
-    [XmlParserFactoryMethod("ResampleRationalDBL", Element.LabViewVINamespace)]
+    [XmlParserFactoryMethod("ResampleRationalDBL", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     public static ResampleRationalDBLNode Create(IElementCreateInfo elementCreateInfo)
     {
       var newNode = new ResampleRationalDBLNode();
@@ -72,7 +73,7 @@ namespace NationalInstruments.Analysis.SourceModel
         Direction.Input,
         TypedefsForAnalysisNodes.ResamplingFactor,
         "L1",
-        new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputResamplingFactor);
 
       // "L3" is not used; error in stays at "L4" and y 45 to match the other resample nodes.
@@ -80,28 +81,28 @@ namespace NationalInstruments.Analysis.SourceModel
         Direction.Input,
         PFTypes.Int32,
         "L2",
-        new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputStartIndex);
 
       var inputErrorIn = new NodeTerminal(
         Direction.Input,
         PFTypes.Error,
         "L4",
-        new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputErrorIn);
 
       var inputReset = new NodeTerminal(
         Direction.Input,
         PFTypes.Boolean,
         "T0",
-        new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputReset);
 
       var outputResampledSignal = new NodeTerminal(
         Direction.Output,
         PFTypes.DoubleArray1D,
         "R0",
-        new SMPoint(50.0f, 5f)) { Usage = TerminalUsage.Conditional };
+        new SMPoint(50.0f, 5f)) { Usage = TerminalUsage.Optional };
       this.AddComponent(outputResampledSignal); 
 
       // A scalar double output, aliased "t0" below, replaces the timestamp array used by the
@@ -110,31 +111,31 @@ namespace NationalInstruments.Analysis.SourceModel
         Direction.Output,
         PFTypes.Double,
         "R1",
-        new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(outputT0);
 
       var outputErrorOut = new NodeTerminal(
         Direction.Output,
         PFTypes.Error,
         "R4",
-        new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(outputErrorOut);
 
       var inputFirFilterSpecifications = new NodeTerminal(
         Direction.Input,
         TypedefsForAnalysisNodes.ResampleFilterSpecifications,
         "B0",
-        new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputFirFilterSpecifications);
 
       var inputAntiAliasing = new NodeTerminal(
         Direction.Input,
         PFTypes.Boolean,
         "B1",
-        new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Conditional};
+        new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputAntiAliasing);
       // Must follow all AddComponent calls so the layout includes every terminal.
-      this.LayoutMethodCall(MethodCallSignatureChangeReason.LoadingOldStockAPIwithUnknownChanges);
+      this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
     }
 
     /// <inheritdoc />

@@ -4,16 +4,18 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Compiler;
-using NationalInstruments.Conversion;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.Analysis.ExpressNodes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Types;
 using NationalInstruments.DataTypes;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -109,7 +111,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			};
 			base.AddComponent(component9);
 			// Placed after all terminals are added, so layout sees the full terminal set.
-			LayoutMethodCall(MethodCallSignatureChangeReason.Move);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		protected override void AddParsedComponent(Element component)

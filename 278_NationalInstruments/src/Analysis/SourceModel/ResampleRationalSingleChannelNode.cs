@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -92,7 +93,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LVXmlNamespaces.LabVIEWNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -100,7 +101,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Provides information regarding the element being created.</param>
         /// <returns>The new node.</returns>
-        [XmlParserFactoryMethod(ElementName, LVXmlNamespaces.LabVIEWNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ResampleRationalSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new ResampleRationalSingleChannelNode();
@@ -152,7 +153,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(final8); // input6
             // Called once after every default terminal is in place, so the layout sees the whole
             // signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Update);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />
@@ -297,7 +298,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LVXmlNamespaces.LabVIEWNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -305,7 +306,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Provides information regarding the element being created.</param>
         /// <returns>The new node.</returns>
-        [XmlParserFactoryMethod(ElementName, LVXmlNamespaces.LabVIEWNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ResampleRationalSingleChannelCDBNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new ResampleRationalSingleChannelCDBNode();
@@ -344,7 +345,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(final7); // input5
             var final8 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "B1", new SMPoint(25, 50)) { Usage = TerminalUsage.Recommended };
             AddComponent(final8); // input6
-            LayoutMethodCall(MethodCallSignatureChangeReason.Update);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />
@@ -435,7 +436,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LVXmlNamespaces.LabVIEWNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -443,7 +444,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Provides information regarding the element being created.</param>
         /// <returns>The new node.</returns>
-        [XmlParserFactoryMethod(ElementName, LVXmlNamespaces.LabVIEWNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ResampleRationalMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new ResampleRationalMultipleChannelNode();
@@ -481,7 +482,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(final7); // input5
             var final8 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "B1", new SMPoint(25, 50)) { Usage = TerminalUsage.Recommended };
             AddComponent(final8); // input6
-            LayoutMethodCall(MethodCallSignatureChangeReason.Update);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

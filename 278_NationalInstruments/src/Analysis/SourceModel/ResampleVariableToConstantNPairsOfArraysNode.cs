@@ -10,6 +10,9 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -49,7 +52,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, XmlConstants.VINamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -57,7 +60,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create information</param>
         /// <returns>An instance of <see cref="ResampleVariableToConstantNPairsOfArraysNode"/> class</returns>
-        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, XmlConstants.VINamespace)]
+        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ResampleVariableToConstantNPairsOfArraysNode Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new ResampleVariableToConstantNPairsOfArraysNode();

@@ -11,6 +11,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using System.ComponentModel.Composition;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -79,28 +84,28 @@ namespace NationalInstruments.Analysis.SourceModel
             //  Add Terminals
             var termInput_signal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5));
             // The 2D array input is OptionalCompileTime; R0 returns the same 2D array type.
-            termInput_signal.Usage = TerminalUsage.OptionalCompileTime;
+            termInput_signal.Usage = TerminalUsage.Optional;
             AddComponent(termInput_signal);
             var termOutput_signalscaled = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50, 5));
-            termOutput_signalscaled.Usage = TerminalUsage.RequiredRunTime;
+            termOutput_signalscaled.Usage = TerminalUsage.Required;
             AddComponent(termOutput_signalscaled);
             var termOutput_scale = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15));
-            termOutput_scale.Usage = TerminalUsage.RequiredRunTime;
+            termOutput_scale.Usage = TerminalUsage.Required;
             AddComponent(termOutput_scale);
             var termOutput_offset = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-            termOutput_offset.Usage = TerminalUsage.RequiredRunTime;
+            termOutput_offset.Usage = TerminalUsage.Required;
             AddComponent(termOutput_offset);
             // Error terminals sit at y = 45 under identifiers "L4" and "R4", skipping the slot at
             // y = 35.
             var termInput_errorin = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            termInput_errorin.Usage = TerminalUsage.RequiredRunTime;
+            termInput_errorin.Usage = TerminalUsage.Required;
             AddComponent(termInput_errorin);
             var termOutput_errorout = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            termOutput_errorout.Usage = TerminalUsage.RequiredRunTime;
+            termOutput_errorout.Usage = TerminalUsage.Required;
             AddComponent(termOutput_errorout);
 
             // Lay out terminals
-            LayoutMethodCall(MethodCallSignatureChangeReason.TerminalsChanged);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

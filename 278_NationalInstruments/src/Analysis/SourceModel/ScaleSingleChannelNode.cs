@@ -13,6 +13,11 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -48,11 +53,11 @@ public sealed class ScaleSingleChannelNode : BaseAnalysisNode, IDfirBuilderNodeP
     /// </summary>
     public override System.Xml.Linq.XName XmlElementName
     {
-        get { return System.Xml.Linq.XName.Get(ElementName, LabVIEWNamespace); }
+        get { return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
     }
 
     #region components
-    [XmlParserFactoryMethod(ElementName, LabVIEWNamespace)]
+    [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     public static ScaleSingleChannelNode Create( IElementCreateInfo elementCreateInfo )
     {
         var node = new ScaleSingleChannelNode();
@@ -70,43 +75,43 @@ public sealed class ScaleSingleChannelNode : BaseAnalysisNode, IDfirBuilderNodeP
 
         // Waveform in and out use the analog waveform type; R1 and R2 return the scale and offset
         // as doubles. Unlike the normalize forms, the input also uses OutputIndicator usage.
-        var L0 = new NodeTerminal(Direction.In, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5)) // No I18N
+        var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(L0);
 
-        var R0 = new NodeTerminal(Direction.Out, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5)) // No I18N
+        var R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R0);
 
-        var R1 = new NodeTerminal(Direction.Out, PFTypes.Double, "R1", new SMPoint(50, 15)) // No I18N
+        var R1 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R1);
 
-        var R2 = new NodeTerminal(Direction.Out, PFTypes.Double, "R2", new SMPoint(50, 25)) // No I18N
+        var R2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R2);
 
-        var L4 = new NodeTerminal(Direction.In, PFTypes.Error, "L4", new SMPoint(0, 45)) // No I18N
+        var L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(L4);
 
-        var R4 = new NodeTerminal(Direction.Out, PFTypes.Error, "R4", new SMPoint(50, 45)) // No I18N
+        var R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) // No I18N
         {
-            Usage = TerminalUsage.OutputIndicator,
+            Usage = TerminalUsage.Optional,
         };
         AddComponent(R4);
 
-        LayoutMethodCall(MethodCallSignatureChangeReason.Load);
+        LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
     }
 
     /// <summary>

@@ -13,6 +13,8 @@ namespace NationalInstruments.Analysis.SourceModel
 	using NationalInstruments.SourceModel.Persistence;
 	using NationalInstruments.Restricted;
 	using NationalInstruments.Restricted.Analysis.SourceModel;
+	using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 	
 	/// <summary>
 	/// Represents a method call to the function at NI:Analysis:Operations:2D Auto Correlation (DBL).gvi
@@ -68,7 +70,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Only the input matrix is mandatory; the identifiers keep the L0, L4, R0, R4 scheme
 			// of the other correlation nodes.
 			var terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5));
-			terminal0.Usage = TerminalUsage.Mandatory;
+			terminal0.Usage = TerminalUsage.Required;
 			this.AddComponent(terminal0);
 			var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
 			terminal1.Usage = TerminalUsage.Optional;
@@ -81,7 +83,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			this.AddComponent(terminal3);
 			// Lays out the node after every terminal exists, so it must stay after the last
 			// AddComponent.
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.Undefined);
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		protected override void AddParsedComponent(Element component)

@@ -13,12 +13,14 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.FunctionTree.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.SourceModel;
-using NationalInstruments.Linting;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 namespace NationalInstruments.Analysis.SourceModel
 {
 	/// <summary>
@@ -67,19 +69,19 @@ namespace NationalInstruments.Analysis.SourceModel
 			newNodeTerminal2.Usage = TerminalUsage.Normal;
 			AddComponent(newNodeTerminal2);
 			var newNodeTerminal3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationAlgorithm, "L2", new SMPoint(0f, 25f));
-			newNodeTerminal3.Usage = TerminalUsage.Option;
+			newNodeTerminal3.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal3);
 			var newNodeTerminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
-			newNodeTerminal4.Usage = TerminalUsage.Option;
+			newNodeTerminal4.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal4);
 			var newNodeTerminal5 = new NodeTerminal(Direction.Output, PFTypes.ComplexDouble.MakeArray(2), "R0", new SMPoint(50f, 5f));
-			newNodeTerminal5.Usage = TerminalUsage.Option;
+			newNodeTerminal5.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal5);
 			var newNodeTerminal6 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
-			newNodeTerminal6.Usage = TerminalUsage.Option;
+			newNodeTerminal6.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal6);
 			// Layout only after every terminal is added.
-			LayoutMethodCall(MethodCallSignatureChangeReason.TerminalCreation);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		/// <summary>
 		/// A saved terminal replaces the default one with the same identifier, avoiding duplicates

@@ -5,7 +5,6 @@ using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Values;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Compiler;
@@ -14,6 +13,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataManagement;
 using Diagnostics = System.Diagnostics;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {

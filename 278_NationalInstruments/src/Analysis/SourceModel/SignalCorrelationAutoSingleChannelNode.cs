@@ -7,15 +7,14 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Universal;
-using NationalInstruments.CompilerCommon.Plugins.ScriptingEnvironment.DfirBuilders;
-using NationalInstruments.CompilerCommon.Plugins.ScriptingEnvironment.Structures;
-using NationalInstruments.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SubVI;
 using NationalInstruments.Restricted;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -105,18 +104,18 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // The identifiers "L0" to "R4" tie these terminals to saved files and to the alias
             // keys below; renaming one breaks both lookups.
-            AddComponent(new NodeTerminal(Direction.In, PFTypes.DoubleAnalogWaveform, "L0"
-                    ,new SMPoint(0, 5)){Usage = TerminalUsage.RequiredSource});
-            AddComponent(new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.CorrelationNormalization, "L1"
-                    ,new SMPoint(0, 15)){Usage = TerminalUsage.SourceWithDefault});
-            AddComponent(new NodeTerminal(Direction.Out, PFTypes.DoubleAnalogWaveform, "R0"
-                    ,new SMPoint(50, 5)){Usage = TerminalUsage.SourceWithDefault});
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0"
+                    ,new SMPoint(0, 5)){Usage = TerminalUsage.Required});
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationNormalization, "L1"
+                    ,new SMPoint(0, 15)){Usage = TerminalUsage.Optional});
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0"
+                    ,new SMPoint(50, 5)){Usage = TerminalUsage.Optional});
             // R4 and L4 share the y offset 45 on opposite sides, keeping the error pair level with
             // each other.
-            AddComponent(new NodeTerminal(Direction.Out, PFTypes.Error, "R4"
-                    ,new SMPoint(50, 45)){Usage = TerminalUsage.SourceWithDefault});
-            AddComponent(new NodeTerminal(Direction.In, PFTypes.Error, "L4"
-                    ,new SMPoint(0, 45)){Usage = TerminalUsage.SourceWithDefault});
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, "R4"
+                    ,new SMPoint(50, 45)){Usage = TerminalUsage.Optional});
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, "L4"
+                    ,new SMPoint(0, 45)){Usage = TerminalUsage.Optional});
             // Layout runs after every terminal is added so it sees the full set.
             LayoutMethodCall();
         }

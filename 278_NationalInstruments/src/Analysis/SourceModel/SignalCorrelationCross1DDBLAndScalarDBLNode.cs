@@ -14,6 +14,8 @@ namespace NationalInstruments.Analysis.SourceModel
 	using NationalInstruments.SourceModel.Persistence;
 	using NationalInstruments.Restricted;
 	using NationalInstruments.Restricted.Analysis.SourceModel;
+	using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 	
 	/// <summary>
 	/// Represents a method call to the function at NI:Analysis:Operations:1D CrossCorrelation (1D DBL and Scalar DBL).gvi
@@ -70,10 +72,10 @@ namespace NationalInstruments.Analysis.SourceModel
 			// GetTerminalAliases; changing one breaks both.
 			var terminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5));
 			// Only the array and the scalar are mandatory; the rest may stay unwired.
-			terminal0.Usage = TerminalUsage.Mandatory;
+			terminal0.Usage = TerminalUsage.Required;
 			this.AddComponent(terminal0);
 			var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-			terminal1.Usage = TerminalUsage.Mandatory;
+			terminal1.Usage = TerminalUsage.Required;
 			this.AddComponent(terminal1);
 			var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L2", new SMPoint(0, 25));
 			terminal2.Usage = TerminalUsage.Optional;
@@ -95,7 +97,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			this.AddComponent(terminal7);
 			// Lays out the node after every terminal exists, so it must stay after the last
 			// AddComponent.
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.Undefined);
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		protected override void AddParsedComponent(Element component)

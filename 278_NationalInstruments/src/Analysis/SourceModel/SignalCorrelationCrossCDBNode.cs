@@ -13,6 +13,9 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -91,22 +94,22 @@ namespace NationalInstruments.Analysis.SourceModel
 			nodeTerminal2.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal2);
 			NodeTerminal nodeTerminal3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationAlgorithm, "L2", new SMPoint(0f, 25f));
-			nodeTerminal3.Usage = TerminalUsage.Regular;
+			nodeTerminal3.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal3);
 			NodeTerminal nodeTerminal4 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationNormalization, "L3", new SMPoint(0f, 35f));
-			nodeTerminal4.Usage = TerminalUsage.Regular;
+			nodeTerminal4.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal4);
 			NodeTerminal nodeTerminal5 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
-			nodeTerminal5.Usage = TerminalUsage.Regular;
+			nodeTerminal5.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal5);
 			NodeTerminal nodeTerminal6 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new SMPoint(50f, 5f));
-			nodeTerminal6.Usage = TerminalUsage.Regular;
+			nodeTerminal6.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal6);
 			NodeTerminal nodeTerminal7 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
-			nodeTerminal7.Usage = TerminalUsage.Regular;
+			nodeTerminal7.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal7);
 			// Layout runs once, after all seven terminals exist.
-			LayoutMethodCall(MethodCallSignatureChangeReason.Resized);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

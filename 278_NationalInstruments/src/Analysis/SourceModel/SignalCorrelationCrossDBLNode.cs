@@ -7,15 +7,14 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Universal;
-using NationalInstruments.CompilerCommon.Plugins.ScriptingEnvironment.DfirBuilders;
-using NationalInstruments.CompilerCommon.Plugins.ScriptingEnvironment.Structures;
-using NationalInstruments.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SubVI;
 using NationalInstruments.Restricted;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -83,21 +82,21 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // Both x and y are required; algorithm, normalization and error in fall back to
             // defaults when unwired.
-            AddComponent(new NodeTerminal(Direction.In, PFTypes.DoubleArray1D, "L0"
-                    ,new SMPoint(0, 5)){Usage = TerminalUsage.RequiredSource});
-            AddComponent(new NodeTerminal(Direction.In, PFTypes.DoubleArray1D, "L1"
-                    ,new SMPoint(0, 15)){Usage = TerminalUsage.RequiredSource});
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0"
+                    ,new SMPoint(0, 5)){Usage = TerminalUsage.Required});
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1"
+                    ,new SMPoint(0, 15)){Usage = TerminalUsage.Required});
             // Terminals on the left are spaced 10 apart in y, from 5 at L0 to 45 at L4.
-            AddComponent(new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.CorrelationAlgorithm, "L2"
-                    ,new SMPoint(0, 25)){Usage = TerminalUsage.SourceWithDefault});
-            AddComponent(new NodeTerminal(Direction.In, TypedefsForAnalysisNodes.CorrelationNormalization, "L3"
-                    ,new SMPoint(0, 35)){Usage = TerminalUsage.SourceWithDefault});
-            AddComponent(new NodeTerminal(Direction.In, PFTypes.Error, "L4"
-                    ,new SMPoint(0, 45)){Usage = TerminalUsage.SourceWithDefault});
-            AddComponent(new NodeTerminal(Direction.Out, PFTypes.DoubleArray1D, "R0"
-                    ,new SMPoint(50, 5)){Usage = TerminalUsage.SourceWithDefault});
-            AddComponent(new NodeTerminal(Direction.Out, PFTypes.Error, "R4"
-                    ,new SMPoint(50, 45)){Usage = TerminalUsage.SourceWithDefault});
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationAlgorithm, "L2"
+                    ,new SMPoint(0, 25)){Usage = TerminalUsage.Optional});
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationNormalization, "L3"
+                    ,new SMPoint(0, 35)){Usage = TerminalUsage.Optional});
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, "L4"
+                    ,new SMPoint(0, 45)){Usage = TerminalUsage.Optional});
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0"
+                    ,new SMPoint(50, 5)){Usage = TerminalUsage.Optional});
+            AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, "R4"
+                    ,new SMPoint(50, 45)){Usage = TerminalUsage.Optional});
             // Layout runs after every terminal is added so it sees the full set.
             LayoutMethodCall();
         }

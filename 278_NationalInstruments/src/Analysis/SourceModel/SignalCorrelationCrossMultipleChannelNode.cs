@@ -2,20 +2,21 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Analysis.NodeIntegration;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.Analysis.NodeIntegration;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-using NationalInstruments.SL.Interfaces;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -75,22 +76,22 @@ namespace NationalInstruments.Analysis.SourceModel
             y_Terminal.Usage = TerminalUsage.Required;
             AddComponent(y_Terminal);
             NodeTerminal algorithm_Terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationAlgorithm, "L2", new SMPoint { X = 0, Y = 25 });
-            algorithm_Terminal.Usage = TerminalUsage.Default;
+            algorithm_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(algorithm_Terminal);
             NodeTerminal normalization_Terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationNormalization, "L3", new SMPoint { X = 0, Y = 35 });
-            normalization_Terminal.Usage = TerminalUsage.Default;
+            normalization_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(normalization_Terminal);
             NodeTerminal Rxy_Terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint { X = 50, Y = 5 });
-            Rxy_Terminal.Usage = TerminalUsage.Default;
+            Rxy_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(Rxy_Terminal);
             NodeTerminal error_out_Terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint { X = 50, Y = 45 });
-            error_out_Terminal.Usage = TerminalUsage.Default;
+            error_out_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(error_out_Terminal);
             NodeTerminal error_in_Terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint { X = 0, Y = 45 });
-            error_in_Terminal.Usage = TerminalUsage.Default;
+            error_in_Terminal.Usage = TerminalUsage.Optional;
             AddComponent(error_in_Terminal);
 
-            LayoutMethodCall(MethodCallSignatureChangeReason.OverloadSelected);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

@@ -13,6 +13,9 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -93,28 +96,28 @@ namespace NationalInstruments.Analysis.SourceModel
 			nodeTerminal2.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal2);
 			NodeTerminal nodeTerminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L2", new SMPoint(0f, 25f));
-			nodeTerminal3.Usage = TerminalUsage.Regular;
+			nodeTerminal3.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal3);
 			NodeTerminal nodeTerminal4 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f));
-			nodeTerminal4.Usage = TerminalUsage.Regular;
+			nodeTerminal4.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal4);
 			NodeTerminal nodeTerminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f));
-			nodeTerminal5.Usage = TerminalUsage.Regular;
+			nodeTerminal5.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal5);
 			NodeTerminal nodeTerminal6 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50f, 5f));
-			nodeTerminal6.Usage = TerminalUsage.Regular;
+			nodeTerminal6.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal6);
 			NodeTerminal nodeTerminal7 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "B0", new SMPoint(15f, 50f));
-			nodeTerminal7.Usage = TerminalUsage.Regular;
+			nodeTerminal7.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal7);
 			NodeTerminal nodeTerminal8 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
-			nodeTerminal8.Usage = TerminalUsage.Regular;
+			nodeTerminal8.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal8);
 			NodeTerminal nodeTerminal9 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
-			nodeTerminal9.Usage = TerminalUsage.Regular;
+			nodeTerminal9.Usage = TerminalUsage.Optional;
 			AddComponent(nodeTerminal9);
 			// Layout must run after all nine terminals are added.
-			LayoutMethodCall(MethodCallSignatureChangeReason.Resized);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 
 		/// <summary>

@@ -14,11 +14,14 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.FunctionTree.SourceModel;
-using NationalInstruments.Linting;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 namespace NationalInstruments.Analysis.SourceModel
 {
 	/// <summary>
@@ -65,28 +68,28 @@ namespace NationalInstruments.Analysis.SourceModel
 			AddComponent(newNodeTerminal1);
 			// Order is an Int32 terminal; any range check happens outside this class.
 			var newNodeTerminal2 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0f, 15f));
-			newNodeTerminal2.Usage = TerminalUsage.Option;
+			newNodeTerminal2.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal2);
 			var newNodeTerminal3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.AutoCorrelationMatrixMethod, "L2", new SMPoint(0f, 25f));
-			newNodeTerminal3.Usage = TerminalUsage.Option;
+			newNodeTerminal3.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal3);
 			var newNodeTerminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
-			newNodeTerminal4.Usage = TerminalUsage.Option;
+			newNodeTerminal4.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal4);
 			// Reset is placed on the top edge (y 0) rather than the left side, unlike the other
 			// inputs.
 			var newNodeTerminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f));
-			newNodeTerminal5.Usage = TerminalUsage.Option;
+			newNodeTerminal5.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal5);
 			// A 1D input yields a 2D matrix output.
 			var newNodeTerminal6 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50f, 5f));
-			newNodeTerminal6.Usage = TerminalUsage.Option;
+			newNodeTerminal6.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal6);
 			var newNodeTerminal7 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
-			newNodeTerminal7.Usage = TerminalUsage.Option;
+			newNodeTerminal7.Usage = TerminalUsage.Optional;
 			AddComponent(newNodeTerminal7);
 			// Layout only after all seven terminals exist.
-			LayoutMethodCall(MethodCallSignatureChangeReason.TerminalCreation);
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		/// <summary>
 		/// A saved terminal replaces the default one with the same identifier, so reloading never

@@ -78,7 +78,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		{
 			get
 			{
-				return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.SourceModel.Persistence.XmlConstants.VIXmlNamespace);
+				return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -87,7 +87,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo"><see cref="IElementCreateInfo"/></param>
 		/// <returns><see cref="PatternGeneratorSineWaveformNode"/> created from <paramref name="elementCreateInfo"/></returns>
-		[NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.SourceModel.Persistence.XmlConstants.VIXmlNamespace)]
+		[NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static PatternGeneratorSineWaveformNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
 		{
 			var ret = new PatternGeneratorSineWaveformNode();
@@ -110,41 +110,41 @@ namespace NationalInstruments.Analysis.SourceModel
 			var amplitude = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5));
 			// Left-edge inputs sit at x 0 and y = 5 + 10 * row. That gives L0 at 5, L1 at 15 and
 			// L2 at 25, with L4 at 45 and row 3 left empty. Outputs use the same rows at x 50.
-			amplitude.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			amplitude.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(amplitude);
 			
 			var cycles = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
-			cycles.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			cycles.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(cycles);
 			
 			var phase = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0, 25));
-			phase.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			phase.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(phase);
 			
 			var errorIn = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0, 45));
-			errorIn.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			errorIn.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(errorIn);
 			
 			var sinePattern = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-			sinePattern.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			sinePattern.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(sinePattern);
 			
 			var errorOut = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50, 45));
-			errorOut.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			errorOut.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(errorOut);
 			
 			// Bottom inputs sit at y 50 and x = 15 + 10 * index, so B0 is at 15, B1 at 25 and B2
 			// at 35.
 			var dt = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-			dt.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			dt.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(dt);
 			
 			var samples = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "B1", new SMPoint(25, 50));
-			samples.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			samples.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(samples);
 			
 			var t0 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Timestamp, "B2", new SMPoint(35, 50));
-			t0.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			t0.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(t0);
 			
 			// Layout runs only after every terminal has been added, so it sees the full set.
@@ -294,7 +294,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		{
 			get
 			{
-				return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.SourceModel.Persistence.XmlConstants.VIXmlNamespace);
+				return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -303,7 +303,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo"><see cref="IElementCreateInfo"/></param>
 		/// <returns><see cref="PatternGeneratorTriangleArrayNode"/> created from <paramref name="elementCreateInfo"/></returns>
-		[NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.SourceModel.Persistence.XmlConstants.VIXmlNamespace)]
+		[NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static PatternGeneratorTriangleArrayNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
 		{
 			var ret = new PatternGeneratorTriangleArrayNode();
@@ -326,42 +326,42 @@ namespace NationalInstruments.Analysis.SourceModel
 			var amplitude = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5));
 			// Left-edge inputs sit at x 0 and y = 5 + 10 * row, which puts L0 through L3 at 5, 15,
 			// 25 and 35 and L4 at 45.
-			amplitude.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			amplitude.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(amplitude);
 			
 			var delay = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
-			delay.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			delay.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(delay);
 			
 			var asymmetry = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0, 25));
-			asymmetry.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			asymmetry.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(asymmetry);
 			
 			var width = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L3", new SMPoint(0, 35));
-			width.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			width.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(width);
 			
 			// This variant outputs a plain double array rather than a waveform, so it has no t0
 			// terminal.
 			var trianglePattern = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-			trianglePattern.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			trianglePattern.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(trianglePattern);
 			
 			// Bottom inputs sit at y 50 and x = 15 + 10 * index, so B0 is at 15 and B1 is at 25.
 			var dt = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-			dt.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			dt.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(dt);
 			
 			var samples = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "B1", new SMPoint(25, 50));
-			samples.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			samples.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(samples);
 			
 			var errorIn = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0, 45));
-			errorIn.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			errorIn.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(errorIn);
 			
 			var errorOut = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50, 45));
-			errorOut.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			errorOut.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(errorOut);
 			
 			// Layout runs only after every terminal has been added, so it sees the full set.
@@ -439,6 +439,7 @@ namespace NationalInstruments.Analysis.SourceModel
 	using System.ComponentModel.Composition;
 	using System.Linq;
 	using System.Xml.Linq;
+	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 	
 	/// <summary>
 	/// Represents a <see cref="BaseAnalysisNode"/> for 'Generation::Triangle Pattern (Wfm)::NI::Analysis::Generation::Triangle Pattern (Wfm).gvi'.
@@ -513,7 +514,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		{
 			get
 			{
-				return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.SourceModel.Persistence.XmlConstants.VIXmlNamespace);
+				return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 		
@@ -522,7 +523,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo"><see cref="IElementCreateInfo"/></param>
 		/// <returns><see cref="PatternGeneratorTriangleWaveformNode"/> created from <paramref name="elementCreateInfo"/></returns>
-		[NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.SourceModel.Persistence.XmlConstants.VIXmlNamespace)]
+		[NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static PatternGeneratorTriangleWaveformNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
 		{
 			var ret = new PatternGeneratorTriangleWaveformNode();
@@ -543,46 +544,46 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			// Create input and output terminals.
 			var amplitude = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5));
-			amplitude.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			amplitude.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(amplitude);
 			
 			var delay = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
-			delay.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			delay.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(delay);
 			
 			var asymmetry = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0, 25));
-			asymmetry.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			asymmetry.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(asymmetry);
 			
 			var width = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L3", new SMPoint(0, 35));
-			width.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			width.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(width);
 			
 			// A waveform output goes with the timestamp input t0 on B2. The array variant has
 			// neither.
 			var trianglePattern = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-			trianglePattern.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			trianglePattern.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(trianglePattern);
 			
 			var dt = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-			dt.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			dt.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(dt);
 			
 			var samples = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "B1", new SMPoint(25, 50));
-			samples.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			samples.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(samples);
 			
 			var errorIn = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0, 45));
-			errorIn.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			errorIn.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(errorIn);
 			
 			var errorOut = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50, 45));
-			errorOut.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			errorOut.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(errorOut);
 			
 			// B2 sits at x 35, following the bottom spacing of x = 15 + 10 * index.
 			var t0 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Timestamp, "B2", new SMPoint(35, 50));
-			t0.Usage = NationalInstruments.SourceModel.TerminalUsage.Required;
+			t0.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
 			base.AddComponent(t0);
 			
 			// Layout runs only after every terminal has been added, so it sees the full set.

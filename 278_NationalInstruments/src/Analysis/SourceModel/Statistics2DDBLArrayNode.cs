@@ -1,6 +1,7 @@
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -36,14 +37,14 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // The element name is qualified with the shared VI XML namespace, so the same
                 // local name in another namespace is not treated as this node.
-                return global::System.Xml.Linq.XName.Get(ElementName, global::NationalInstruments.SourceModel.Persistence.VIXmlConstants.XmlNamespace);
+                return global::System.Xml.Linq.XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         /// <summary>
         /// Parses the XML element into a Statistics2DDBLArrayNode instance.
         /// </summary>
         /// <param name="elementCreateInfo">Contains information used to create the Statistics2DDBLArrayNode instance.</param>
-        [global::NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod("Statistics2DDBLArray", global::NationalInstruments.SourceModel.Persistence.VIXmlConstants.XmlNamespace)]
+        [global::NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod("Statistics2DDBLArray", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static global::NationalInstruments.Analysis.SourceModel.Statistics2DDBLArrayNode Create(global::NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
         {
             // The parser goes through the public constructor so that Target is set before Init
@@ -66,43 +67,43 @@ namespace NationalInstruments.Analysis.SourceModel
             var signalTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "L0", new global::NationalInstruments.Core.SMPoint(0.0f, 5.0f));
             // Only the signal input uses TunnelOrConnector; every other terminal, error in
             // included, is ControlIndicator.
-            signalTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.TunnelOrConnector;
+            signalTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(signalTerminal);
             // For a 2D input each statistic comes out as a 1D array, one value per row or column
             // of the input.
             var meanTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R0", new global::NationalInstruments.Core.SMPoint(50.0f, 5.0f));
-            meanTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.ControlIndicator;
+            meanTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(meanTerminal);
             var standardDeviationTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R1", new global::NationalInstruments.Core.SMPoint(50.0f, 15.0f));
-            standardDeviationTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.ControlIndicator;
+            standardDeviationTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(standardDeviationTerminal);
             var varianceTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R2", new global::NationalInstruments.Core.SMPoint(50.0f, 25.0f));
-            varianceTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.ControlIndicator;
+            varianceTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(varianceTerminal);
             var medianTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "T1", new global::NationalInstruments.Core.SMPoint(25.0f, 0.0f));
-            medianTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.ControlIndicator;
+            medianTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(medianTerminal);
             var rangeTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "B1", new global::NationalInstruments.Core.SMPoint(25.0f, 50.0f));
-            rangeTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.ControlIndicator;
+            rangeTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(rangeTerminal);
             var errorInTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Input, global::NationalInstruments.DataTypes.PFTypes.Error, "L4", new global::NationalInstruments.Core.SMPoint(0.0f, 45.0f));
-            errorInTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.ControlIndicator;
+            errorInTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(errorInTerminal);
             var modeTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "T2", new global::NationalInstruments.Core.SMPoint(35.0f, 0.0f));
-            modeTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.ControlIndicator;
+            modeTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(modeTerminal);
             var errorOutTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.Error, "R4", new global::NationalInstruments.Core.SMPoint(50.0f, 45.0f));
-            errorOutTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.ControlIndicator;
+            errorOutTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(errorOutTerminal);
             // IQR is the one statistic that comes out as a 2D array here, while the other
             // statistics are 1D arrays.
             var irqTerminal = new global::NationalInstruments.SourceModel.NodeTerminal(global::NationalInstruments.SourceModel.Direction.Output, global::NationalInstruments.DataTypes.PFTypes.DoubleArray2D, "B2", new global::NationalInstruments.Core.SMPoint(35.0f, 50.0f));
-            irqTerminal.Usage = global::NationalInstruments.SourceModel.TerminalUsage.ControlIndicator;
+            irqTerminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(irqTerminal);
 
             // Layout runs after all ten terminals are added so their positions are final when the
             // node is first laid out.
-            LayoutMethodCall(global::NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Load);
+            LayoutMethodCall(global::NationalInstruments.SourceModel.MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

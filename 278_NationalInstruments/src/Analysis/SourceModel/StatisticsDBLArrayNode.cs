@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -115,7 +116,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R0"
                                               , new SMPoint(50, 5))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(meanTerminal);
@@ -127,7 +128,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R1"
                                               , new SMPoint(50, 15))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(standardDeviationTerminal);
@@ -139,7 +140,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R2"
                                               , new SMPoint(50, 25))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             // Variance is a separate scalar output next to standard deviation, not derived from it
@@ -153,7 +154,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "T1"
                                               , new SMPoint(25, 0))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(medianTerminal);
@@ -165,7 +166,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "B1"
                                               , new SMPoint(25, 50))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(rangeTerminal);
@@ -177,7 +178,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "L4"
                                               , new SMPoint(0, 45))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(errorInTerminal);
@@ -189,7 +190,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "T2"
                                               , new SMPoint(35, 0))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(modeTerminal);
@@ -201,7 +202,7 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "R4"
                                               , new SMPoint(50, 45))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(errorOutTerminal);
@@ -213,13 +214,13 @@ namespace NationalInstruments.Analysis.SourceModel
                                               , "B2"
                                               , new SMPoint(35, 50))
             {
-              Usage = TerminalUsage.Default
+              Usage = TerminalUsage.Optional
             };
 
             AddComponent(iQRTerminal);
             
             // Layout runs after all ten terminals exist.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Parse);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

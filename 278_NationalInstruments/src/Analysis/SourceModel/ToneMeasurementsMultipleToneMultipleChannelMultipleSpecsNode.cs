@@ -15,6 +15,11 @@ namespace NationalInstruments.Analysis.SourceModel
     using NationalInstruments.Dfir.Plugin;
     using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
     using NationalInstruments.Restricted.Analysis.SourceModel;
+    using Direction = NationalInstruments.SourceModel.Direction;
+    using Terminal = NationalInstruments.SourceModel.Terminal;
+    using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+    using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+    using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
     /// <summary>
     /// Represents the "ToneMeasurementsMultipleToneMultipleChannelMultipleSpecs" method.
@@ -118,14 +123,14 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // The element name is qualified by the VI namespace, so the same local name under
             // another namespace does not map to this node.
-            get { return XName.Get(ElementName, VINamespace.NamespaceUri); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// Creates an instance of the ToneMeasurementsMultipleToneMultipleChannelMultipleSpecsNode class.
         /// This method is used by the VI^2 parser to create a new node when a &lt;ToneMeasurementsMultipleToneMultipleChannelMultipleSpecs&gt; element is found.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VINamespace.Namespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToneMeasurementsMultipleToneMultipleChannelMultipleSpecsNode Create(IElementCreateInfo elementCreateInfo)
         {
             // The parser creates the node through this factory instead of the public constructor
@@ -154,44 +159,44 @@ namespace NationalInstruments.Analysis.SourceModel
 
         private void AddTerminals()
         {       
-            // Only the signal input is marked Default; every other terminal is Optional.
+            // Only the signal input is marked Optional; every other terminal is Optional.
             // Identifiers such as L0 are keys shared with the alias table and with saved
             // documents, so they must stay unique and unchanged.
-            NodeTerminal signalIn = new NodeTerminal(Direction.Incoming, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Default };   
+            NodeTerminal signalIn = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(signalIn);
-            NodeTerminal thresholdIn = new NodeTerminal(Direction.Incoming, PFTypes.DoubleArray1D, "L1", new SMPoint(0f, 15f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal thresholdIn = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0f, 15f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(thresholdIn);
-            NodeTerminal maxNumberOfIn = new NodeTerminal(Direction.Incoming, PFTypes.Int32Array1D, "L2", new SMPoint(0f, 25f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal maxNumberOfIn = new NodeTerminal(Direction.Input, PFTypes.Int32Array1D, "L2", new SMPoint(0f, 25f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(maxNumberOfIn);
-            NodeTerminal sortingIn = new NodeTerminal(Direction.Incoming, TypedefsForAnalysisNodes.ToneSorting, "L3", new SMPoint(0f, 35f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal sortingIn = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ToneSorting, "L3", new SMPoint(0f, 35f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(sortingIn);
             // Despite its variable name, this terminal is Incoming: it carries the export mode
             // array into the function, as the alias table shows.
-            NodeTerminal exportOut = new NodeTerminal(Direction.Incoming, TypedefsForAnalysisNodes.ArrayOfExportMode, "T0", new SMPoint(15f, 0f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal exportOut = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfExportMode, "T0", new SMPoint(15f, 0f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(exportOut);
             // The points place terminals on the node edges: the first coordinate 0 is the left
             // edge, 50 the right edge, and the second coordinate 0 the top edge, with steps of 10
             // along an edge.
-            NodeTerminal spectrumOut = new NodeTerminal(Direction.Outgoing, TypedefsForAnalysisNodes.ArrayOfSpectrum, "T1", new SMPoint(25f, 0f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal spectrumOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfSpectrum, "T1", new SMPoint(25f, 0f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(spectrumOut);
-            NodeTerminal amplitudeOut = new NodeTerminal(Direction.Outgoing, TypedefsForAnalysisNodes.ArrayOfClusterOfAmplitude, "R0", new SMPoint(50f, 5f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal amplitudeOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfAmplitude, "R0", new SMPoint(50f, 5f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(amplitudeOut);
-            NodeTerminal frequencyOut = new NodeTerminal(Direction.Outgoing, TypedefsForAnalysisNodes.ArrayOfClusterOfFrequency, "R1", new SMPoint(50f, 15f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal frequencyOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfFrequency, "R1", new SMPoint(50f, 15f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(frequencyOut);
-            NodeTerminal phaseOut = new NodeTerminal(Direction.Outgoing, TypedefsForAnalysisNodes.ArrayOfClusterOfPhase, "R2", new SMPoint(50f, 25f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal phaseOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfClusterOfPhase, "R2", new SMPoint(50f, 25f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(phaseOut);
             // L4 is listed after the outputs, but its position at 0,45 keeps error in at the
             // bottom of the left edge, opposite error out at R4.
-            NodeTerminal errorIn = new NodeTerminal(Direction.Incoming, PFTypes.Error, "L4", new SMPoint(0f, 45f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(errorIn);
-            NodeTerminal signalOut = new NodeTerminal(Direction.Outgoing, PFTypes.DoubleAnalogWaveformArray1D, "T2", new SMPoint(35f, 0f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal signalOut = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "T2", new SMPoint(35f, 0f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(signalOut);
-            NodeTerminal errorOut = new NodeTerminal(Direction.Outgoing, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(errorOut);
             
             // Layout runs once, after all terminals exist, so positions are computed from the
             // complete signature.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <inheritdoc />

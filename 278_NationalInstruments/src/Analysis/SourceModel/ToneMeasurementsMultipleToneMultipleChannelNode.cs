@@ -9,6 +9,9 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -98,7 +101,7 @@ namespace NationalInstruments.Analysis.SourceModel
             R4.Usage = TerminalUsage.Optional;
             AddComponent(R4);
             // The layout runs after every terminal is added so the final signature is used.
-            LayoutMethodCall(MethodCallSignatureChangeReason.MethodCallCreated);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
             }
 
         /// <summary>

@@ -9,6 +9,9 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -104,7 +107,7 @@ namespace NationalInstruments.Analysis.SourceModel
             R4.Usage = TerminalUsage.Optional;
             AddComponent(R4);
             // The layout runs once, after all terminals are added, so it sees the full signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.MethodCallCreated);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
             }
 
         /// <summary>

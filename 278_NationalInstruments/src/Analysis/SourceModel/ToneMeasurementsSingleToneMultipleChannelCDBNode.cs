@@ -10,6 +10,9 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.DataTypes;
 using System.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -67,42 +70,42 @@ namespace NationalInstruments.Analysis.SourceModel
             // alike and keep wires on the same slots. Only the types differ: one-dimensional
             // arrays of waveforms, spectra and doubles.
             NodeTerminal L0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint((float)0 , (float)5 ));
-            L0.Usage = NationalInstruments.SourceModel.TerminalUsage.Mandatory;
+            L0.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
             AddComponent(L0);
             NodeTerminal center_frequency_Hz_ = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint((float)0 , (float)15 ));
-            center_frequency_Hz_.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            center_frequency_Hz_.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(center_frequency_Hz_);
             NodeTerminal frequency_width_Hz_ = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint((float)0 , (float)25 ));
-            frequency_width_Hz_.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            frequency_width_Hz_.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(frequency_width_Hz_);
             NodeTerminal T0 = new NodeTerminal(Direction.Input, NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes.ExportMode, "T0", new SMPoint((float)15 , (float)0 ));
-            T0.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            T0.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(T0);
             NodeTerminal T1 = new NodeTerminal(Direction.Output, NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes.ArrayOfSpectrum, "T1", new SMPoint((float)25 , (float)0 ));
-            T1.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            T1.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(T1);
             NodeTerminal R0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "R0", new SMPoint((float)50 , (float)5 ));
-            R0.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            R0.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(R0);
             NodeTerminal R1 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint((float)50 , (float)15 ));
-            R1.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            R1.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(R1);
             NodeTerminal R2 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R2", new SMPoint((float)50 , (float)25 ));
-            R2.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            R2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(R2);
             // Error terminals are L4 and R4 at y 45, leaving slot 3 empty, matching the
             // single-channel node.
             NodeTerminal L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint((float)0 , (float)45 ));
-            L4.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            L4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(L4);
             NodeTerminal T2 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.ComplexDoubleAnalogWaveformArray1D, "T2", new SMPoint((float)35 , (float)0 ));
-            T2.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            T2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(T2);
             NodeTerminal R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint((float)50 , (float)45 ));
-            R4.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            R4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(R4);
             // Layout runs once, after all eleven terminals are added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Creation);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.Compilation.DSProxy;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
@@ -16,8 +15,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-using NationalInstruments.Restricted.VI.MethodCallEditing;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -64,38 +66,38 @@ namespace NationalInstruments.Analysis.SourceModel
          Term0.Usage = TerminalUsage.Control;
          this.AddComponent(Term0);
          var Term1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, TerminalIdL1, new SMPoint(0, 15));
-         Term1.Usage = TerminalUsage.RecommendedWithDefault;
+         Term1.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term1);
          var Term2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, TerminalIdL2, new SMPoint(0, 25));
-         Term2.Usage = TerminalUsage.RecommendedWithDefault;
+         Term2.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term2);
          var Term3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ExportMode, TerminalIdT0, new SMPoint(15, 0));
-         Term3.Usage = TerminalUsage.RecommendedWithDefault;
+         Term3.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term3);
          // Gives an array of spectra, one per channel, where the single channel node gives a
          // single spectrum.
          var Term4 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.ArrayOfSpectrum, TerminalIdT1, new SMPoint(25, 0));
-         Term4.Usage = TerminalUsage.RecommendedWithDefault;
+         Term4.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term4);
          // The outputs are one-dimensional double arrays, the per-channel form of the single
          // channel node's scalars.
          var Term5 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, TerminalIdR0, new SMPoint(50, 5));
-         Term5.Usage = TerminalUsage.RecommendedWithDefault;
+         Term5.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term5);
          var Term6 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, TerminalIdR1, new SMPoint(50, 15));
-         Term6.Usage = TerminalUsage.RecommendedWithDefault;
+         Term6.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term6);
          var Term7 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, TerminalIdR2, new SMPoint(50, 25));
-         Term7.Usage = TerminalUsage.RecommendedWithDefault;
+         Term7.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term7);
          var Term8 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, TerminalIdL4, new SMPoint(0, 45));
-         Term8.Usage = TerminalUsage.RecommendedWithDefault;
+         Term8.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term8);
          var Term9 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveformArray1D, TerminalIdT2, new SMPoint(35, 0));
-         Term9.Usage = TerminalUsage.RecommendedWithDefault;
+         Term9.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term9);
          var Term10 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, TerminalIdR4, new SMPoint(50, 45));
-         Term10.Usage = TerminalUsage.RecommendedWithDefault;
+         Term10.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term10);
          // Layout needs the full terminal set.
          LayoutMethodCall();
@@ -157,14 +159,14 @@ namespace NationalInstruments.Analysis.SourceModel
       {
          get
          {
-                return XName.Get(ElementName, NationalInstruments.SourceModel.Persistence.SLVINamespace.Namespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
          }
       }
 
       /// <summary>
       /// Parser entry point; Init must run on the new instance before it is returned.
       /// </summary>
-      [XmlParserFactoryMethod(ElementName, NationalInstruments.SourceModel.Persistence.SLVINamespace.Namespace)]
+      [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static ToneMeasurementsSingleToneMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
       {
          var instance = new ToneMeasurementsSingleToneMultipleChannelNode();

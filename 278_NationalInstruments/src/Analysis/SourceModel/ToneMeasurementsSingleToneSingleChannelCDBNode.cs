@@ -10,6 +10,9 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.DataTypes;
 using System.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -120,45 +123,45 @@ namespace NationalInstruments.Analysis.SourceModel
             // empty, so L4 and R4 sit at 45. Only the signal input is Mandatory; every other
             // terminal is GenerateConstant.
             NodeTerminal nodeterminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint((float)0 , (float)5 ));
-            nodeterminal.Usage = NationalInstruments.SourceModel.TerminalUsage.Mandatory;
+            nodeterminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
             this.AddComponent(nodeterminal);
             NodeTerminal nodeterminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint((float)0 , (float)15 ));
-            nodeterminal2.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            nodeterminal2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(nodeterminal2);
             NodeTerminal nodeterminal3 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint((float)0 , (float)25 ));
-            nodeterminal3.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            nodeterminal3.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(nodeterminal3);
             // Top terminals run left to right at x 15, 25 and 35 as T0, T1 and T2, but T2 is added
             // last, after the error input.
             NodeTerminal nodeterminal4 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ExportMode, "T0", new SMPoint((float)15 , (float)0 ));
-            nodeterminal4.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            nodeterminal4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(nodeterminal4);
             NodeTerminal nodeterminal5 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.Spectrum, "T1", new SMPoint((float)25 , (float)0 ));
-            nodeterminal5.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            nodeterminal5.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(nodeterminal5);
             NodeTerminal nodeterminal6 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, "R0", new SMPoint((float)50 , (float)5 ));
-            nodeterminal6.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            nodeterminal6.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(nodeterminal6);
             NodeTerminal nodeterminal7 = new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint((float)50 , (float)15 ));
-            nodeterminal7.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            nodeterminal7.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(nodeterminal7);
             NodeTerminal nodeterminal8 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint((float)50 , (float)25 ));
-            nodeterminal8.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            nodeterminal8.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(nodeterminal8);
             // The error terminals are L4 and R4, not L3 and R3. Their identifiers must stay as
             // they are, because the alias table and saved files key on them.
             NodeTerminal error_in = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint((float)0 , (float)45 ));
-            error_in.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            error_in.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(error_in);
             NodeTerminal exported_signal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveform, "T2", new SMPoint((float)35 , (float)0 ));
-            exported_signal.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            exported_signal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(exported_signal);
             NodeTerminal error_out = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint((float)50 , (float)45 ));
-            error_out.Usage = NationalInstruments.SourceModel.TerminalUsage.GenerateConstant;
+            error_out.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(error_out);
             // Layout runs once, after every terminal exists, so positions are computed from the
             // full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Creation);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

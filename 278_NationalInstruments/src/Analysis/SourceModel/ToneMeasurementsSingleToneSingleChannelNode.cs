@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.Compilation.DSProxy;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
@@ -16,8 +15,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-using NationalInstruments.Restricted.VI.MethodCallEditing;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 namespace NationalInstruments.Analysis.SourceModel
@@ -125,40 +127,40 @@ namespace NationalInstruments.Analysis.SourceModel
          Term0.Usage = TerminalUsage.Control;
          this.AddComponent(Term0);
          var Term1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, TerminalIdL1, new SMPoint(0, 15));
-         Term1.Usage = TerminalUsage.RecommendedWithDefault;
+         Term1.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term1);
          var Term2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, TerminalIdL2, new SMPoint(0, 25));
-         Term2.Usage = TerminalUsage.RecommendedWithDefault;
+         Term2.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term2);
          // Top-edge terminals are T0 to T2 at x 15, 25 and 35; export mode is an input, exported
          // spectrum and signal are outputs.
          var Term3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ExportMode, TerminalIdT0, new SMPoint(15, 0));
-         Term3.Usage = TerminalUsage.RecommendedWithDefault;
+         Term3.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term3);
          var Term4 = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.Spectrum, TerminalIdT1, new SMPoint(25, 0));
-         Term4.Usage = TerminalUsage.RecommendedWithDefault;
+         Term4.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term4);
          // Amplitude, frequency and phase are scalar doubles, one value per channel, at y 5, 15
          // and 25 on the right edge.
          var Term5 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, TerminalIdR0, new SMPoint(50, 5));
-         Term5.Usage = TerminalUsage.RecommendedWithDefault;
+         Term5.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term5);
          var Term6 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, TerminalIdR1, new SMPoint(50, 15));
-         Term6.Usage = TerminalUsage.RecommendedWithDefault;
+         Term6.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term6);
          var Term7 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, TerminalIdR2, new SMPoint(50, 25));
-         Term7.Usage = TerminalUsage.RecommendedWithDefault;
+         Term7.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term7);
          // Uses L4 with no L3, matching the histogram node's error in identifier.
          var Term8 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, TerminalIdL4, new SMPoint(0, 45));
-         Term8.Usage = TerminalUsage.RecommendedWithDefault;
+         Term8.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term8);
          // Exported signal has the same waveform type as the signal input.
          var Term9 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, TerminalIdT2, new SMPoint(35, 0));
-         Term9.Usage = TerminalUsage.RecommendedWithDefault;
+         Term9.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term9);
          var Term10 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, TerminalIdR4, new SMPoint(50, 45));
-         Term10.Usage = TerminalUsage.RecommendedWithDefault;
+         Term10.Usage = TerminalUsage.Recommended;
          this.AddComponent(Term10);
          // Layout needs every terminal to be added first.
          LayoutMethodCall();
@@ -224,7 +226,7 @@ namespace NationalInstruments.Analysis.SourceModel
       {
          get
          {
-                return XName.Get(ElementName, NationalInstruments.SourceModel.Persistence.SLVINamespace.Namespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
          }
       }
 
@@ -232,7 +234,7 @@ namespace NationalInstruments.Analysis.SourceModel
       /// Parser entry point for this element name; Init must run on the new instance before it is
       /// returned.
       /// </summary>
-      [XmlParserFactoryMethod(ElementName, NationalInstruments.SourceModel.Persistence.SLVINamespace.Namespace)]
+      [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static ToneMeasurementsSingleToneSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
       {
          var instance = new ToneMeasurementsSingleToneSingleChannelNode();

@@ -11,6 +11,9 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -92,38 +95,38 @@ namespace NationalInstruments.Analysis.SourceModel
             // stable.
             var amplitudeTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(amplitudeTerminal);
 
             var frequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(frequencyTerminal);
 
             var phaseInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(phaseInTerminal);
 
             // Int32 input for the interpolation choice.
             var interpolationTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(interpolationTerminal);
 
             var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(errorInTerminal);
 
             var resetPhaseTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(resetPhaseTerminal);
 
@@ -131,7 +134,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // 0).
             var waveTableTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "T1", new SMPoint(25, 0))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(waveTableTerminal);
 
@@ -139,38 +142,38 @@ namespace NationalInstruments.Analysis.SourceModel
             // single Double.
             var arbitraryWaveTerminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(arbitraryWaveTerminal);
 
             var phaseOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(phaseOutTerminal);
 
             // Error out shares row 45 with error in on the left side.
             var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(errorOutTerminal);
 
             var sampleRateTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(sampleRateTerminal);
 
             // Int32 count input on the bottom edge. Only this array variant has it.
             var samplesTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(samplesTerminal);
 
             // Runs after all terminals exist so that the layout sees the full signature.
-            LayoutMethodCall(MethodCallSignatureChangeReason.VersionUpgrade);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

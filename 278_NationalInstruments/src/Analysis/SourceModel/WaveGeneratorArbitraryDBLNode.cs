@@ -11,6 +11,9 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -91,44 +94,44 @@ namespace NationalInstruments.Analysis.SourceModel
             // sits at (25, 0). They are persisted and used to match terminals on load.
             var amplitudeTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(amplitudeTerminal);
 
             var frequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(frequencyTerminal);
 
             var phaseInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(phaseInTerminal);
 
             var interpolationTerminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(interpolationTerminal);
 
             var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(errorInTerminal);
 
             var resetPhaseTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(resetPhaseTerminal);
 
             // Array input of table values, even though the main output below is a scalar.
             var waveTableTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "T1", new SMPoint(25, 0))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(waveTableTerminal);
 
@@ -136,19 +139,19 @@ namespace NationalInstruments.Analysis.SourceModel
             // Double array.
             var arbitraryWaveTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(arbitraryWaveTerminal);
 
             var phaseOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(phaseOutTerminal);
 
             var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(errorOutTerminal);
 
@@ -156,12 +159,12 @@ namespace NationalInstruments.Analysis.SourceModel
             // terminal.
             var sampleRateTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(sampleRateTerminal);
 
             // Lays out the terminals once the full set has been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.VersionUpgrade);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -78,75 +79,75 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Terminal IDs encode the side: L at x=0, T at y=0, R at x=50, B at y=50. Along a
 			// side, slot n sits at 5 + 10n, so L3 is at (0, 35). On top and bottom the slots are
 			// 15, 25 and 35.
-			fromAmplitude.Usage = TerminalUsage.Explicit;
+			fromAmplitude.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromAmplitude);
 			
 			// Add the L1 terminal to the node.
 			NodeTerminal fromFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-			fromFrequency.Usage = TerminalUsage.Explicit;
+			fromFrequency.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromFrequency);
 			
 			// Add the L2 terminal to the node.
 			NodeTerminal fromPhaseIn = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-			fromPhaseIn.Usage = TerminalUsage.Explicit;
+			fromPhaseIn.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromPhaseIn);
 			
 			// Add the L3 terminal to the node.
 			NodeTerminal fromSquareWaveDutyCycle = new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0, 35));
-			fromSquareWaveDutyCycle.Usage = TerminalUsage.Explicit;
+			fromSquareWaveDutyCycle.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromSquareWaveDutyCycle);
 			
 			// Add the T0 terminal to the node.
 			NodeTerminal fromResetPhase = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-			fromResetPhase.Usage = TerminalUsage.Explicit;
+			fromResetPhase.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromResetPhase);
 			
 			// Add the T1 terminal to the node.
 			NodeTerminal fromOffset = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0));
-			fromOffset.Usage = TerminalUsage.Explicit;
+			fromOffset.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromOffset);
 			
 			// Add the R0 terminal to the node.
 			NodeTerminal fromSignal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
 			// This output is a plain double array, not a waveform; the arbitrary generator's R0 is
 			// a waveform.
-			fromSignal.Usage = TerminalUsage.Explicit;
+			fromSignal.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromSignal);
 			
 			// Add the R2 terminal to the node.
 			NodeTerminal fromPhaseOut = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-			fromPhaseOut.Usage = TerminalUsage.Explicit;
+			fromPhaseOut.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromPhaseOut);
 			
 			// Add the B0 terminal to the node.
 			NodeTerminal toSampleRate = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-			toSampleRate.Usage = TerminalUsage.Explicit;
+			toSampleRate.Usage = TerminalUsage.Optional;
 			this.AddComponent(toSampleRate);
 			
 			// Add the B1 terminal to the node.
 			NodeTerminal toSamples = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-			toSamples.Usage = TerminalUsage.Explicit;
+			toSamples.Usage = TerminalUsage.Optional;
 			this.AddComponent(toSamples);
 			
 			// Add the L4 terminal to the node.
 			NodeTerminal fromErrorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
 			// Placement comes from the ID and point, not from the order of adding, so L4 still
 			// sits below L3 at (0, 45) although it is added after the bottom terminals.
-			fromErrorIn.Usage = TerminalUsage.Explicit;
+			fromErrorIn.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromErrorIn);
 			
 			// Add the T2 terminal to the node.
 			NodeTerminal fromSignalType = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WaveGeneratorSignalType, "T2", new SMPoint(35, 0));
-			fromSignalType.Usage = TerminalUsage.Explicit;
+			fromSignalType.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromSignalType);
 			
 			// Add the R4 terminal to the node.
 			NodeTerminal fromErrorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-			fromErrorOut.Usage = TerminalUsage.Explicit;
+			fromErrorOut.Usage = TerminalUsage.Optional;
 			this.AddComponent(fromErrorOut);
 			
 			// Do nice layout of method and node terminals.
-			this.LayoutMethodCall(MethodCallSignatureChangeReason.CreateNode);
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 		}
 		
 		/// <summary>

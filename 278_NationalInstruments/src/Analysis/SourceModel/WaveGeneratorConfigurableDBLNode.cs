@@ -12,6 +12,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -83,7 +87,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L0", 
                         new SMPoint((float)0	,(float)5	)
                     );
-            l0.Usage = TerminalUsage.Source;
+            l0.Usage = TerminalUsage.Optional;
             AddComponent( l0);
         
             var l1 = new NodeTerminal
@@ -93,7 +97,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L1", 
                         new SMPoint((float)0	,(float)15	)
                     );
-            l1.Usage = TerminalUsage.Source;
+            l1.Usage = TerminalUsage.Optional;
             AddComponent( l1);
         
             var l2 = new NodeTerminal
@@ -103,7 +107,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L2", 
                         new SMPoint((float)0	,(float)25	)
                     );
-            l2.Usage = TerminalUsage.Source;
+            l2.Usage = TerminalUsage.Optional;
             AddComponent( l2);
         
             var l3 = new NodeTerminal
@@ -113,7 +117,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L3", 
                         new SMPoint((float)0	,(float)35	)
                     );
-            l3.Usage = TerminalUsage.Source;
+            l3.Usage = TerminalUsage.Optional;
             AddComponent( l3);
         
             // The only Boolean input; a wire of another type to this terminal would not match.
@@ -124,7 +128,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "T0", 
                         new SMPoint((float)15	,(float)0	)
                     );
-            t0.Usage = TerminalUsage.Source;
+            t0.Usage = TerminalUsage.Optional;
             AddComponent( t0);
         
             var t1 = new NodeTerminal
@@ -134,7 +138,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "T1", 
                         new SMPoint((float)25	,(float)0	)
                     );
-            t1.Usage = TerminalUsage.Source;
+            t1.Usage = TerminalUsage.Optional;
             AddComponent( t1);
         
             var r0 = new NodeTerminal
@@ -144,7 +148,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "R0", 
                         new SMPoint((float)50	,(float)5	)
                     );
-            r0.Usage = TerminalUsage.Source;
+            r0.Usage = TerminalUsage.Optional;
             AddComponent( r0);
         
             var r2 = new NodeTerminal
@@ -154,7 +158,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "R2", 
                         new SMPoint((float)50	,(float)25	)
                     );
-            r2.Usage = TerminalUsage.Source;
+            r2.Usage = TerminalUsage.Optional;
             AddComponent( r2);
         
             var b0 = new NodeTerminal
@@ -164,7 +168,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "B0", 
                         new SMPoint((float)15	,(float)50	)
                     );
-            b0.Usage = TerminalUsage.Source;
+            b0.Usage = TerminalUsage.Optional;
             AddComponent( b0);
         
             var l4 = new NodeTerminal
@@ -174,7 +178,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L4", 
                         new SMPoint((float)0	,(float)45	)
                     );
-            l4.Usage = TerminalUsage.Source;
+            l4.Usage = TerminalUsage.Optional;
             AddComponent( l4);
         
             // The signal type uses a shared typedef instead of a primitive, so the waveform block
@@ -186,7 +190,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "T2", 
                         new SMPoint((float)35	,(float)0	)
                     );
-            t2.Usage = TerminalUsage.Source;
+            t2.Usage = TerminalUsage.Optional;
             AddComponent( t2);
         
             var r4 = new NodeTerminal
@@ -196,11 +200,11 @@ namespace NationalInstruments.Analysis.SourceModel
                         "R4", 
                         new SMPoint((float)50	,(float)45	)
                     );
-            r4.Usage = TerminalUsage.Source;
+            r4.Usage = TerminalUsage.Optional;
             AddComponent( r4);
         
             // Runs after every terminal is added, so the layout sees the full set.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

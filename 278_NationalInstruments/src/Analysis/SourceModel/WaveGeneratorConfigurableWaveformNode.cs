@@ -12,6 +12,10 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -84,7 +88,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L0", 
                         new SMPoint((float)0	,(float)5	)
                     );
-            l0.Usage = TerminalUsage.Source;
+            l0.Usage = TerminalUsage.Optional;
             AddComponent( l0);
         
             var l1 = new NodeTerminal
@@ -94,7 +98,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L1", 
                         new SMPoint((float)0	,(float)15	)
                     );
-            l1.Usage = TerminalUsage.Source;
+            l1.Usage = TerminalUsage.Optional;
             AddComponent( l1);
         
             var l2 = new NodeTerminal
@@ -104,7 +108,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L2", 
                         new SMPoint((float)0	,(float)25	)
                     );
-            l2.Usage = TerminalUsage.Source;
+            l2.Usage = TerminalUsage.Optional;
             AddComponent( l2);
         
             var l3 = new NodeTerminal
@@ -114,7 +118,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L3", 
                         new SMPoint((float)0	,(float)35	)
                     );
-            l3.Usage = TerminalUsage.Source;
+            l3.Usage = TerminalUsage.Optional;
             AddComponent( l3);
         
             var t0 = new NodeTerminal
@@ -124,7 +128,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "T0", 
                         new SMPoint((float)15	,(float)0	)
                     );
-            t0.Usage = TerminalUsage.Source;
+            t0.Usage = TerminalUsage.Optional;
             AddComponent( t0);
         
             var t1 = new NodeTerminal
@@ -134,7 +138,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "T1", 
                         new SMPoint((float)25	,(float)0	)
                     );
-            t1.Usage = TerminalUsage.Source;
+            t1.Usage = TerminalUsage.Optional;
             AddComponent( t1);
         
             // This is the only output whose type differs from the scalar block; phase out (R2) is
@@ -146,7 +150,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "R0", 
                         new SMPoint((float)50	,(float)5	)
                     );
-            r0.Usage = TerminalUsage.Source;
+            r0.Usage = TerminalUsage.Optional;
             AddComponent( r0);
         
             var r2 = new NodeTerminal
@@ -156,7 +160,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "R2", 
                         new SMPoint((float)50	,(float)25	)
                     );
-            r2.Usage = TerminalUsage.Source;
+            r2.Usage = TerminalUsage.Optional;
             AddComponent( r2);
         
             var b0 = new NodeTerminal
@@ -166,7 +170,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "B0", 
                         new SMPoint((float)15	,(float)50	)
                     );
-            b0.Usage = TerminalUsage.Source;
+            b0.Usage = TerminalUsage.Optional;
             AddComponent( b0);
         
             // Sample count as Int32, the only integer terminal; its alias is "samples".
@@ -177,7 +181,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "B1", 
                         new SMPoint((float)25	,(float)50	)
                     );
-            b1.Usage = TerminalUsage.Source;
+            b1.Usage = TerminalUsage.Optional;
             AddComponent( b1);
         
             var l4 = new NodeTerminal
@@ -187,7 +191,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "L4", 
                         new SMPoint((float)0	,(float)45	)
                     );
-            l4.Usage = TerminalUsage.Source;
+            l4.Usage = TerminalUsage.Optional;
             AddComponent( l4);
         
             var t2 = new NodeTerminal
@@ -197,7 +201,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "T2", 
                         new SMPoint((float)35	,(float)0	)
                     );
-            t2.Usage = TerminalUsage.Source;
+            t2.Usage = TerminalUsage.Optional;
             AddComponent( t2);
         
             var r4 = new NodeTerminal
@@ -207,7 +211,7 @@ namespace NationalInstruments.Analysis.SourceModel
                         "R4", 
                         new SMPoint((float)50	,(float)45	)
                     );
-            r4.Usage = TerminalUsage.Source;
+            r4.Usage = TerminalUsage.Optional;
             AddComponent( r4);
         
             // B2 is added after the error terminals, so list order does not follow side order;
@@ -219,11 +223,11 @@ namespace NationalInstruments.Analysis.SourceModel
                         "B2", 
                         new SMPoint((float)35	,(float)50	)
                     );
-            b2.Usage = TerminalUsage.Source;
+            b2.Usage = TerminalUsage.Optional;
             AddComponent( b2);
         
             // Lays out the terminal set only once it is complete, including B2.
-            LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
         
         /// <summary>

@@ -9,6 +9,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 using System.Collections.Generic;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -89,45 +91,45 @@ namespace NationalInstruments.Analysis.SourceModel
             // Each identifier must match a key in GetTerminalAliases. L2 is not used, so the
             // formula pin sits at L3. Bottom pins run B0, B1 and B2 at x 15, 25 and 35.
             var amplitude = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-            amplitude.Usage = TerminalUsage.EventRegistration;
+            amplitude.Usage = TerminalUsage.Optional;
             this.AddComponent(amplitude);
             var frequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-            frequency.Usage = TerminalUsage.EventRegistration;
+            frequency.Usage = TerminalUsage.Optional;
             this.AddComponent(frequency);
             var formula = new NodeTerminal(Direction.Input, PFTypes.String, "L3", new SMPoint(0, 35));
-            formula.Usage = TerminalUsage.EventRegistration;
+            formula.Usage = TerminalUsage.Optional;
             this.AddComponent(formula);
             var reset = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            reset.Usage = TerminalUsage.EventRegistration;
+            reset.Usage = TerminalUsage.Optional;
             this.AddComponent(reset);
             var offset = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0));
-            offset.Usage = TerminalUsage.EventRegistration;
+            offset.Usage = TerminalUsage.Optional;
             this.AddComponent(offset);
             // The output is an analog waveform of doubles, which is why this variant also takes a
             // t0 timestamp.
             var signal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-            signal.Usage = TerminalUsage.EventRegistration;
+            signal.Usage = TerminalUsage.Optional;
             this.AddComponent(signal);
             var sampleRate = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-            sampleRate.Usage = TerminalUsage.EventRegistration;
+            sampleRate.Usage = TerminalUsage.Optional;
             this.AddComponent(sampleRate);
             var samples = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-            samples.Usage = TerminalUsage.EventRegistration;
+            samples.Usage = TerminalUsage.Optional;
             this.AddComponent(samples);
             var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            errorIn.Usage = TerminalUsage.EventRegistration;
+            errorIn.Usage = TerminalUsage.Optional;
             this.AddComponent(errorIn);
             var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            errorOut.Usage = TerminalUsage.EventRegistration;
+            errorOut.Usage = TerminalUsage.Optional;
             this.AddComponent(errorOut);
             // t0 is added after the error pins but before layout. Its place in the add order
             // differs from its place on the bottom edge.
             var t0 = new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35, 50));
-            t0.Usage = TerminalUsage.EventRegistration;
+            t0.Usage = TerminalUsage.Optional;
             this.AddComponent(t0);
             // Layout runs only after all eleven terminals are added, so it sees the complete
             // signature.
-            this.LayoutMethodCall(MethodCallSignatureChangeReason.Create);
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc/>

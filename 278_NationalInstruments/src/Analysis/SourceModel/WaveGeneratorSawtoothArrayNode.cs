@@ -12,6 +12,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -65,7 +68,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Init adds the default terminals before any saved children are merged in by
         /// AddParsedComponent.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespaces.LabVisualInstrument)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveGeneratorSawtoothArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             WaveGeneratorSawtoothArrayNode node = new WaveGeneratorSawtoothArrayNode();
@@ -78,51 +81,51 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             // The error input is added right after the left-side data inputs. Add order differs
             // from the waveform nodes, but identifiers and positions are the same.
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             // The output is DoubleArray1D, so there is no t0 input: a plain array carries no
             // timing.
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             
             // Runs after all defaults are added, so the layout covers all eleven terminals.

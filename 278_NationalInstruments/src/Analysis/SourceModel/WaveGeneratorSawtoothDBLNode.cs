@@ -11,6 +11,9 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -95,51 +98,51 @@ namespace NationalInstruments.Analysis.SourceModel
             // persisted and matched on load.
             var amplitudeTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(amplitudeTerminal);
 
             var frequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(frequencyTerminal);
 
             var phaseInTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(phaseInTerminal);
 
             // The only Boolean input. It sits on the top edge next to the offset input.
             var resetPhaseTerminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(resetPhaseTerminal);
 
             var offsetTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(offsetTerminal);
 
             // The scalar Double output. It lines up with amplitude at y 5.
             var sawtoothWaveTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(sawtoothWaveTerminal);
 
             var phaseOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(phaseOutTerminal);
 
             var sampleRateTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(sampleRateTerminal);
 
@@ -147,19 +150,19 @@ namespace NationalInstruments.Analysis.SourceModel
             // across the node.
             var errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(errorInTerminal);
 
             var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.MethodCallInputDataInput
+                Usage = TerminalUsage.Optional
             };
             this.AddComponent(errorOutTerminal);
 
             // Lays out the terminals after all have been added. The version-upgrade reason marks
             // that this layout is for a signature being rebuilt.
-            LayoutMethodCall(MethodCallSignatureChangeReason.VersionUpgrade);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <summary>

@@ -12,6 +12,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -64,7 +67,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// <summary>
         /// Init adds the default terminals before saved children arrive through AddParsedComponent.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespaces.LabVisualInstrument)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveGeneratorSawtoothWaveformNode Create(IElementCreateInfo elementCreateInfo)
         {
             WaveGeneratorSawtoothWaveformNode node = new WaveGeneratorSawtoothWaveformNode();
@@ -77,53 +80,53 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             // A waveform output; the t0 timestamp on B2 goes with this.
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             // The timestamp input aliased "t0", at bottom slot (35, 50).
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35, 50))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             
             // Runs after all twelve defaults are added.

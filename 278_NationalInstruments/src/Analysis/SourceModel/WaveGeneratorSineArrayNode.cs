@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -112,7 +114,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create information</param>
         /// <returns>An instance of <see cref="WaveGeneratorSineArrayNode"/> class</returns>
-        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, XmlConstants.VINamespace)]
+        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveGeneratorSineArrayNode Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new WaveGeneratorSineArrayNode();

@@ -12,6 +12,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -44,7 +48,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, XmlConstants.VINamespace);
+				return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 
@@ -55,7 +59,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// <summary>
 		/// Create an instance of WaveGeneratorSineWaveformNode.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, XmlConstants.VINamespace)]
+		[XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveGeneratorSineWaveformNode Create(IElementCreateInfo elementCreateInfo)
 		{
 			// Create only builds the node and runs Init on it. The terminals it holds when it
@@ -72,7 +76,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		protected override void Init(IElementCreateInfo elementCreateInfo)
 		{
 			// The base initialization runs first so the terminals below are added to a fully set
-			// up node. Every terminal is marked Explicit, and the layout call at the end sees the
+			// up node. Every terminal is marked Optional, and the layout call at the end sees the
 			// complete set.
 			base.Init(elementCreateInfo);
 			NodeTerminal terminal;
@@ -81,44 +85,44 @@ namespace NationalInstruments.Analysis.SourceModel
 			// is at y 5 and L4 is at y 45. Slot 3 on the left and slot 1 on the right have no
 			// terminal on this node.
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			// Error in sits at L4 and error out at R4, so both are at y 45 on opposite edges.
 			// These identifiers must match the alias table and the persisted XML exactly.
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			// B2 is the only Timestamp input. It has an alias entry ("t0"), and the square wave
 			// array node has no such terminal.
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35, 50));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			// Layout has to run after every terminal has been added, because it works from the
 			// full terminal set.

@@ -12,6 +12,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -44,7 +48,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, XmlConstants.VINamespace);
+				return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 
@@ -55,7 +59,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// <summary>
 		/// Create an instance of WaveGeneratorSquareArrayNode.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, XmlConstants.VINamespace)]
+		[XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveGeneratorSquareArrayNode Create(IElementCreateInfo elementCreateInfo)
 		{
 			// Create only builds the node and runs Init on it. Persisted terminals are parsed
@@ -78,43 +82,43 @@ namespace NationalInstruments.Analysis.SourceModel
 			// edge of a 50 by 50 box. Here all five left slots are used: L3 at y 35 is the duty
 			// cycle input, which the sine node lacks.
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0, 35));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			// The primary output is a 1D double array, not an analog waveform as on the sine node.
 			// This matches the "Array" in the class name.
 			terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			// This node has no B2 timestamp input, so its bottom edge stops at B1, at x 25.
 			terminal = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-			terminal.Usage = TerminalUsage.Explicit;
+			terminal.Usage = TerminalUsage.Optional;
 			this.AddComponent(terminal);
 			// Layout has to run after every terminal has been added.
 			this.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);

@@ -12,6 +12,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Core.Resources;
 using CompLEX = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -203,79 +205,79 @@ namespace NationalInstruments.Analysis.SourceModel
             // Left-edge inputs are spaced 10 units apart starting at y 5; the L4 slot at y 45 is
             // kept for the error terminal so error in and error out line up on the same row.
             var l0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-            l0.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            l0.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(l0);
 
             var l1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-            l1.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            l1.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(l1);
 
             var l2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-            l2.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            l2.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(l2);
 
             var l3 = new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0, 35));
-            l3.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            l3.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(l3);
 
             // The error cluster enters on L4 and leaves on R4, both at y 45, so error wires can
             // run straight through.
             var l4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            l4.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            l4.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(l4);
 
             var t0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            t0.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            t0.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(t0);
 
             var t1 = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0));
-            t1.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            t1.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(t1);
 
             // The main output is a whole analog waveform rather than a bare array, which is why
             // the timing inputs on B0 to B2 (sample rate, samples, t0) are present.
             var r0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5));
-            r0.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            r0.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(r0);
 
             var r2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-            r2.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            r2.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(r2);
 
             var r4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            r4.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            r4.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(r4);
 
             var b0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-            b0.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            b0.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(b0);
 
             var b1 = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-            b1.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            b1.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(b1);
 
             // The bottom inputs sit at x 15, 25 and 35 along y 50, the node's bottom edge; the
             // right-edge outputs use x 50.
             var b2 = new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35, 50));
-            b2.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            b2.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(b2);
 
             // Runs once after all terminals are added, so the final layout accounts for every
             // terminal position.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ForcedResize);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

@@ -12,6 +12,8 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Core.Resources;
 using CompLEX = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -180,66 +182,66 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init (elementCreateInfo);
 
             var l0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
-            l0.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            l0.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(l0);
 
             var l1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
-            l1.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            l1.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(l1);
 
             var l2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
-            l2.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            l2.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(l2);
 
             // L4 keeps the y 45 slot even though L3 is not present, so error in lines up with
             // error out on R4 and the layout matches the square-wave node.
             var l4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
-            l4.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            l4.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(l4);
 
             var t0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
-            t0.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            t0.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(t0);
 
             var t1 = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0));
-            t1.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            t1.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(t1);
 
             // A plain one-dimensional double array, unlike the square-wave node's waveform output,
             // so the result carries no timing information.
             var r0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
-            r0.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            r0.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(r0);
 
             var r2 = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
-            r2.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            r2.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(r2);
 
             var r4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
-            r4.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            r4.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(r4);
 
             var b0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
-            b0.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            b0.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(b0);
 
             var b1 = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
-            b1.Usage = TerminalUsage.IntegratedCallNodeWithFunctionTemplate;
+            b1.Usage = TerminalUsage.Optional;
             // Add the terminal to your terminals!
             AddComponent(b1);
 
             // Laid out once, after every terminal has been added.
-            LayoutMethodCall(MethodCallSignatureChangeReason.ForcedResize);
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
         }
 
         /// <inheritdoc />

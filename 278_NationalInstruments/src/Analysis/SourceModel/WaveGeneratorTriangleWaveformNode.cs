@@ -12,6 +12,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Restricted.Analysis.SourceModel;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
+using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -68,7 +71,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// The parser calls this for each saved element. Init adds the default terminals before
         /// saved children are parsed, and AddParsedComponent relies on that order.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespaces.LabVisualInstrument)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveGeneratorTriangleWaveformNode Create(IElementCreateInfo elementCreateInfo)
         {
             WaveGeneratorTriangleWaveformNode node = new WaveGeneratorTriangleWaveformNode();
@@ -84,55 +87,55 @@ namespace NationalInstruments.Analysis.SourceModel
             // 45). Each identifier must also appear in GetTerminalAliases.
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             // The output is an analog waveform of doubles, not a plain array, which is what sets
             // this node apart from the sawtooth array node.
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             // A timestamp input, aliased "t0". It is placed at bottom slot (35, 50), beside sample
             // rate and samples.
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35, 50))
             {
-                Usage = TerminalUsage.Diagram,
+                Usage = TerminalUsage.Optional,
             });
             
             // Runs once, after every default terminal exists, so the layout sees the full set.

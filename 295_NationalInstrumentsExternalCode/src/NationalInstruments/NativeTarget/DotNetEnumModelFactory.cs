@@ -161,7 +161,7 @@ namespace NationalInstruments.NativeTarget
             Dictionary<string, object> valuesDictionary = new Dictionary<string, object>();
             foreach (var member in enumType.GetMembers())
             {
-                valuesDictionary[member.GetName()] = member.GetBoxedEnumerationValue(enumType);
+                valuesDictionary[member.GetName()] = DataServices.ConvertData(member.GetEnumerationValue<uint>(), enumType.GetDataType());
             }
 
             return valuesDictionary;

@@ -24,7 +24,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                     Reentrancy.None,
                     false,
                     false,
-                    ThreadAffinity.Unmarked,  // Will be ignored since this is not a VI
+                    ThreadAffinity.Either,  // Will be ignored since this is not a VI
                     false,  // Irrelevant; Not a VI.
                     false,  // Irrelevant; Not a VI.
                     ExecutionPriority.Normal, // Irrelevant; Not a VI.

@@ -66,15 +66,15 @@ namespace NationalInstruments.NativeTarget.Compiler
             var builtPackage =
                 new EmptyBuiltPackage(compilerSpecification,
                     this.Compiler.TargetName,
-                    targetDfir.Dependencies.Select(dependency => Dfir.DfirDependencyNameStagingUtilities.ConvertToCompileSpecificationDuringMigration(dependency.DependeeName)), CompileMetadataAttributeHelper.GetCompileMetadata(targetDfir));
+                    targetDfir.Dependencies.Select(dependency => NationalInstruments.Dfir.DfirDependencyNameStagingUtilities.ConvertToCompileSpecificationDuringMigration(dependency.DependeeName)), CompileMetadataAttributeHelper.GetCompileMetadata(targetDfir));
 
             // Caching the empty package is what lets dependents resolve this build spec even
             // though nothing is produced.
             this.Compiler.AddToBuiltPackagesCache(builtPackage);
 
             // The cache entry points at the empty package through its token, so its state is
-            // LogicalSynthesis with no real code behind it.
-            var compileCacheEntry = await this.Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.LogicalSynthesis, targetDfir, builtPackage.Token, compileThreadState);
+            // an empty built package with no real code behind it.
+            var compileCacheEntry = await this.Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.EmptyBuiltPackage, targetDfir, builtPackage.Token, compileThreadState);
             // Passing null is fine because PredictCompileSignatureCore ignores the previous
             // signature.
             var signature = PredictCompileSignatureCore(targetDfir, null);

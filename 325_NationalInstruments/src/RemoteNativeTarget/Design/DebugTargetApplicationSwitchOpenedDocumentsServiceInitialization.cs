@@ -26,6 +26,6 @@ namespace NationalInstruments.RemoteNativeTarget.Design
         /// counterpart.
         /// </summary>
         protected override bool VerifyBinding(Envoy envoy) =>
-            envoy.GetDebuggingGroupTargets().Any();
+            EnvoyDebuggingGroup.GetDebuggingGroupTargets(envoy).Any();
     }
 }

@@ -81,6 +81,9 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Gets or sets the file name the prompt offers.</summary>
         public string InitialFileName { get; set; }
+
+        /// <summary>Gets or sets whether the prompt picks a folder instead of files (313's binary loading locations editor).</summary>
+        public bool FolderSelectionMode { get; set; }
     }
 
     /// <summary>
@@ -122,6 +125,19 @@ namespace NationalInstruments.SourceModel.Envoys
             Exception error = null;
             try
             {
+                if (options.FolderSelectionMode)
+                {
+                    // A folder has no stream: the chosen path alone is handed on (none when cancelled).
+                    using (var folderDialog = new System.Windows.Forms.FolderBrowserDialog { Description = options.Title ?? string.Empty, SelectedPath = options.InitialDirectory ?? string.Empty })
+                    {
+                        chosen = folderDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK
+                            ? new[] { new FileStreamInfo(folderDialog.SelectedPath, Path.GetFileName(folderDialog.SelectedPath), null) }
+                            : Enumerable.Empty<FileStreamInfo>();
+                    }
+                    complete(chosen, null);
+                    return;
+                }
+
                 FileDialog dialog = options.PromptForOpen
                     ? new OpenFileDialog { Multiselect = options.MultiSelect }
                     : (FileDialog)new SaveFileDialog();

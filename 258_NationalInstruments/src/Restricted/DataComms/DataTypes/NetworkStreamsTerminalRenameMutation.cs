@@ -16,7 +16,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
         /// <param name="version"></param>
         /// <param name="dateAdded"></param>
         public NetworkStreamsTerminalRenameMutation(Version version, DateTime dateAdded)
-            : base(_mutationInfo, version, dateAdded, DynamicProperties.MutationAttributes.AutomaticallyApplyDuringLoad)
+            : base(_mutationInfo, version, dateAdded, DynamicProperties.MutationAttributes.ShouldApplyOnOpen)
         { }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace NationalInstruments.NativeTarget.BuildQueue.Model
         /// <param name="cancellationTokenSource">Cancellation token source for this build.</param>
         /// <param name="progressToken">Progress token for this build.</param>
         public ApplicationJob(BuildQueueJobId buildQueueJobId, string outputFilePath, Envoy componentDefinitionEnvoy, CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, ProgressToken progressToken)
-            : base(buildQueueJobId, outputFilePath, componentDefinitionEnvoy, componentDefinitionEnvoy.GetActiveComponentConfiguration().GetBuildName(), cancellationTokenSource, progressToken, LocalizedStrings.ApplicationComponentSubtype_DisplayName)
+            : base(buildQueueJobId, outputFilePath, componentDefinitionEnvoy, BuildQueueJobExtension.GetBuildName(componentDefinitionEnvoy.GetActiveComponentConfiguration()), cancellationTokenSource, progressToken, LocalizedStrings.ApplicationComponentSubtype_DisplayName)
         {
         }
 

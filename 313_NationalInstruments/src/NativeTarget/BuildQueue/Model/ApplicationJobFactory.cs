@@ -40,10 +40,10 @@ namespace NationalInstruments.NativeTarget.BuildQueue.Model
         {
             // Builds a fresh not-started job entry with zero processing time and a UTC creation
             // time, because this overload has no envoy to take the build name from.
-            var parsedJob = new ParsedJobElement(buildQueueJobId, isTransient: false, isCompleted: false,
-                                                 outputDirectory: outputPath, buildName: buildName, state: JobState.NotStarted,
-                                                 processingTime: TimeSpan.Zero, creationTime: DateTime.UtcNow,
-                                                 jobType: QualifiedName.Empty, jobSourceName: QualifiedName.Empty);
+            var parsedJob = new ParsedJobElement(buildQueueJobId, isStale: false, hasChild: false,
+                                                 outputPath: outputPath, buildName: buildName, state: JobState.NotStarted,
+                                                 totalTime: TimeSpan.Zero, startTime: DateTime.UtcNow,
+                                                 qualifiedName: QualifiedName.Empty, qualifiedNameForHintEnvoy: QualifiedName.Empty);
             // Unlike the other overload, the job gets a null envoy here.
             return new ApplicationJob(parsedJob, null, cancellationTokenSource, progressToken);
         }

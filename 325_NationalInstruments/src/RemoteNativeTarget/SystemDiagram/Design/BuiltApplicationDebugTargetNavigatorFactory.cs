@@ -26,7 +26,7 @@ namespace NationalInstruments.RemoteNativeTarget.SystemDiagram.Design
             {
                 // VerifyBinding guarantees at least one debugging group target, so First() does
                 // not throw for a bound envoy.
-                var debugTarget = AssociatedEnvoy.GetDebuggingGroupTargets().First();
+                var debugTarget = EnvoyDebuggingGroup.GetDebuggingGroupTargets(AssociatedEnvoy).First();
                 var targetNavigator = debugTarget.QueryService<ITargetNavigator>().FirstOrDefault();
                 if (targetNavigator == null)
                 {
@@ -50,7 +50,7 @@ namespace NationalInstruments.RemoteNativeTarget.SystemDiagram.Design
         /// </summary>
         protected override bool VerifyBinding(Envoy envoy)
         {
-            return envoy.GetDebuggingGroupTargets().Any();
+            return EnvoyDebuggingGroup.GetDebuggingGroupTargets(envoy).Any();
         }
     }
 
@@ -82,7 +82,7 @@ namespace NationalInstruments.RemoteNativeTarget.SystemDiagram.Design
         {
             // Debug targets show the tooltip of their original target, taken from the section that
             // would normally display it.
-            var originalTarget = target.GetDebuggingGroupTargets().FirstOrDefault();
+            var originalTarget = EnvoyDebuggingGroup.GetDebuggingGroupTargets(target).FirstOrDefault();
             if (originalTarget != null)
             {
                 // The highest export weight wins among the sections that accept the original

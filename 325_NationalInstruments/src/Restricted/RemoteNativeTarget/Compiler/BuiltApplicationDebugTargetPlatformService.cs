@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             // Associated envoy is the bottommost source, BuiltApplicationInteractor which is not very useful.
             base.OnAttached(associatedEnvoy);
             // Actually, what we want is the ExecutionEnvoy of the debugging group. 
-            var executionEnvoy = AssociatedEnvoy.GetDebuggingGroupTargets().FirstOrDefault();
+            var executionEnvoy = EnvoyDebuggingGroup.GetDebuggingGroupTargets(AssociatedEnvoy).FirstOrDefault();
             // With no execution envoy, the service keeps no inner service rather than throwing.
             if (executionEnvoy != null)
             {

@@ -81,9 +81,9 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
 		/// <param name="e">The state change event args.</param>
 		private void OnInteractiveSessionStateChanged(object sender, InteractiveSessionStateChangedEventArgs e)
 		{
-			// Aborts only on a transition into Inactive; repeated Inactive notifications are
+			// Aborts only on a transition into NoSession; repeated NoSession notifications are
 			// ignored.
-			if (e.OldState != InteractiveSessionState.Inactive && e.NewState == InteractiveSessionState.Inactive)
+			if (e.OldState != InteractiveSessionState.NoSession && e.NewState == InteractiveSessionState.NoSession)
 			{
 				try
 				{

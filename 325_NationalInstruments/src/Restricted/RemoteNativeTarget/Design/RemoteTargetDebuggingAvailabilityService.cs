@@ -148,8 +148,8 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
 			// Both the feature toggle and a stable connection are required; otherwise the command
 			// waits for execution.
 			return VIFeatureToggles.IsRTRetainWireValuesEnabled && !_tryingToReconnect
-				? DebuggingCommandsAvailability.Available
-				: DebuggingCommandsAvailability.UnavailableUntilExecution;
+				? DebuggingCommandsAvailability.Supported
+				: DebuggingCommandsAvailability.NotSupported;
 		}
 	}
 }

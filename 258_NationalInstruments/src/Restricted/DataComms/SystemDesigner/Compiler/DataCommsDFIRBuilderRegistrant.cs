@@ -24,8 +24,8 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.Compiler
 
             helper.RegisterProcessDfirBuilder(TagOwnerKind.Name, HostTargetKind.Name, ownerBuilder);
             helper.RegisterProcessDfirBuilder(TagProxyKind.Name, HostTargetKind.Name, proxyBuilder);
-            helper.RegisterProcessDfirBuilder(TagOwnerKind.Name, RemoteNativeTarget.SystemModel.RemoteNativeTargetKind.Name, ownerBuilder);
-            helper.RegisterProcessDfirBuilder(TagProxyKind.Name, RemoteNativeTarget.SystemModel.RemoteNativeTargetKind.Name, proxyBuilder);
+            helper.RegisterProcessDfirBuilder(TagOwnerKind.Name, NationalInstruments.RemoteNativeTarget.SystemModel.RemoteNativeTargetKind.Name, ownerBuilder);
+            helper.RegisterProcessDfirBuilder(TagProxyKind.Name, NationalInstruments.RemoteNativeTarget.SystemModel.RemoteNativeTargetKind.Name, proxyBuilder);
         }
     }
 }

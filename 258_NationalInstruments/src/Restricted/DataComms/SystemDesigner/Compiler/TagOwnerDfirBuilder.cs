@@ -73,7 +73,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.Compiler
         private void BuildDeployCode(DfirRoot dfirRoot, ResourceConfiguration configuration)
         {
             // First make the script for initializing, which is appended to the end of the InitializeExecution frame that we create.
-            var diagram = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.InitializeExecution).Diagram;
+            var diagram = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.Initialize).Diagram;
             // This qualified name is also used by undeploy to delete the endpoint, so both must
             // build it the same way.
             Node previousNode = DfirBuilderHelper.ScriptConfigurationAndEndpointCreation(diagram, configuration,
@@ -94,7 +94,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.Compiler
         private void BuildUndeployCode(DfirRoot dfirRoot, ResourceConfiguration configuration)
         {
             // Now build the de-initing, which is prepended to the beginning of the DisposeExecution frame.
-            var diagram = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.DisposeExecution).Diagram;
+            var diagram = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.Dispose).Diagram;
             // The endpoint is deleted by name rather than by session, so this name must match the
             // one used at creation.
             DfirBuilderHelper.ScriptDeleteStaticTagEndpointCall(diagram,

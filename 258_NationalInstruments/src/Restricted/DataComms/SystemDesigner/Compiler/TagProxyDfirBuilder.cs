@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.Dfir;
+using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.DataComms.Compiler;
 using NationalInstruments.DataComms.SystemModel;
@@ -60,7 +61,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.Compiler
         private void BuildDeployCode(DfirRoot dfirRoot, ResourceConfiguration configuration)
         {
             // First make the script for initializing, which is appended to the end of the InitializeExecution frame that we create.
-            var diagram = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.InitializeExecution).Diagram;
+            var diagram = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.Initialize).Diagram;
             Node previousNode = DfirBuilderHelper.ScriptConfigurationAndEndpointCreation(diagram, configuration,
                 new QualifiedName(new[] { configuration.ContainerName, configuration.ResourceName }).ToUserVisibleString(),
                 out Terminal endpointSession);
@@ -73,7 +74,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.Compiler
         private void BuildUndeployCode(DfirRoot dfirRoot, ResourceConfiguration configuration)
         {
             // Now build the de-initing, which is prepended to the beginning of the DisposeExecution frame.
-            var diagram = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.DisposeExecution).Diagram;
+            var diagram = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.Dispose).Diagram;
             // Deletion uses the same qualified name as creation, so the two must stay identical.
             DfirBuilderHelper.ScriptDeleteStaticTagEndpointCall(diagram,
                 new QualifiedName(new[] { configuration.ContainerName, configuration.ResourceName }).ToUserVisibleString());

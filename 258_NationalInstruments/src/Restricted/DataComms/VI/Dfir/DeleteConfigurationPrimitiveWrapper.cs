@@ -56,13 +56,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // One wire carries the reference; its branches feed both this exposed input and the
             // unregister node.
             deleteConfigurationWrapper.ReferenceInTerminal = refInWire.CreateBranch();
-            deleteConfigurationWrapper.ReferenceInTerminal.Direction = Direction.Source;
+            deleteConfigurationWrapper.ReferenceInTerminal.Direction = Direction.Input;
 
             // Wire Session as the input to delete method to pass Session to delete method.
             WiringHelpers.WireTogether(session.SessionOutTerminal, deleteMethodCall.GetTerminalInfo(deleteMethodDataType.GetParameters().ElementAt(0)).First);
 
-            var unregisterSessionNode = UdrUnregisterSessionNodeDfirPlugin.Create(diagram);
-            WiringHelpers.WireTogether(refInWire.CreateBranch(), unregisterSessionNode.RefnumInTerminal);
+            var unregisterSessionNode = UnregisterSessionNode.Create(diagram);
+            WiringHelpers.WireTogether(refInWire.CreateBranch(), unregisterSessionNode.ReferenceInTerminal);
 
             // Chaining the error makes the unregister depend on the delete call, so it runs after
             // it.

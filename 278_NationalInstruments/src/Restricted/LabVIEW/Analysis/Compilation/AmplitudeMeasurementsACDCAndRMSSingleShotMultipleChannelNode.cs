@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 using NationalInstruments;
-using NationalInstruments.Analysis.Compatibility;
 using NationalInstruments.Analysis.SourceModel;
-using NationalInstruments.ComponentModel.Discovery;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
@@ -11,6 +9,7 @@ using NationalInstruments.Restricted.LabVIEW;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

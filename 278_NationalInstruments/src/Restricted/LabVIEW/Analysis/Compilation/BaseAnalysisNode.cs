@@ -3,19 +3,13 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
    using System;
    using System.Threading.Tasks;
    using NationalInstruments;
-   using NationalInstruments.Analysis.CodeBehavior;
    using NationalInstruments.Dfir;
    using NationalInstruments.Dfir.Plugin;
-   using NationalInstruments.Net;
    using NationalInstruments.SourceModel;
    using NationalInstruments.Core;
    using NationalInstruments.Compiler;
-   using NationalInstruments.Compiler.BlockDiagramHelpers;
-   using NationalInstruments.Compiler.ConditionalCompilation;
-   using NationalInstruments.Compiler.CodeGeneration.GeneratedExpressionNodes;
    using NationalInstruments.Compiler.SemanticAnalysis;
-   using NationalInstruments.Compiler.Symbols;
-   using NationalInstruments.Compiler.SymbolBuilders;
+   using Node = NationalInstruments.Dfir.Node;
 
    /// <summary>
    /// Compiler node for the multichannel windowed bandstop filter. It is the only class in its

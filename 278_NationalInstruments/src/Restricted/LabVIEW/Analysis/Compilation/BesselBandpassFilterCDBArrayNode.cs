@@ -9,6 +9,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using Source = NationalInstruments.SourceModel.Envoys;
 using System.Threading.Tasks;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

@@ -5,7 +5,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
-using NationalInstruments.Versioning;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

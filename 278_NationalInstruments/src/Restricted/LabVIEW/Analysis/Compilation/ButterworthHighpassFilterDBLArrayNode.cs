@@ -8,6 +8,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Restricted;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

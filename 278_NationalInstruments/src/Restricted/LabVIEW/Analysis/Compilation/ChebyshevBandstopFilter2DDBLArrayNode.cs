@@ -9,6 +9,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

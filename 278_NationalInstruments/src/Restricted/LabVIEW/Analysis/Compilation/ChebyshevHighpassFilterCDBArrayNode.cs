@@ -4,9 +4,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Builders;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.LabVIEW.Compilation.Builders;
 using static NationalInstruments.Compiler.SemanticAnalysis.SemanticAnalysisTools;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation

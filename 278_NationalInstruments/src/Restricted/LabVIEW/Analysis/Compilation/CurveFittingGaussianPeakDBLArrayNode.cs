@@ -1,5 +1,4 @@
 using NationalInstruments;
-using NationalInstruments.Analysis.Compiler;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;

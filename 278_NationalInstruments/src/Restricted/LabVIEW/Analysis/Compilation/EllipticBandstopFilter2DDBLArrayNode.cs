@@ -1,6 +1,7 @@
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {
 	using System;
+	using Node = NationalInstruments.Dfir.Node;
 	using global::System.Threading.Tasks;
 	using global::NationalInstruments.Compiler;
 	using global::NationalInstruments.Compiler.SourceModel;

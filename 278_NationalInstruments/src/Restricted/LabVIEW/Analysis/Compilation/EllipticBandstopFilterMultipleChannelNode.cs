@@ -3,26 +3,15 @@ using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using STE = NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Analysis;
-using NationalInstruments.Analysis.Buffers;
-using NationalInstruments.Analysis.Compilation;
-using NationalInstruments.Analysis.DataConversion;
 using NationalInstruments.Analysis.Math;
-using NationalInstruments.Analysis.Onscreen;
 using NationalInstruments.Analysis.SignalGeneration;
-using NationalInstruments.Analysis.Source;
 using NationalInstruments.Analysis.SourceModel;
-using NationalInstruments.Analysis.SourceModel.Envoys;
-using NationalInstruments.Analysis.SourceModel.Spectral;
-using NationalInstruments.Analysis.Spec;
-using NationalInstruments.Analysis.Spectral;
-using NationalInstruments.Analysis.Statistics;
-using NationalInstruments.Analysis.Testing;
-using NationalInstruments.Analysis.Testing.Envoys;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

@@ -5,7 +5,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.Analysis.Utilities.Conversion;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation

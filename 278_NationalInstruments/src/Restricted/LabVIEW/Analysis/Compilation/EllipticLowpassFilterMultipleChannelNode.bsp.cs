@@ -1,19 +1,15 @@
 using System;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
-using NationalInstruments.VI.SemanticAnalysis;
-using NationalInstruments.Restricted.LabVIEW.NodeProxyGeneration;
-using NationalInstruments.Restricted.LabVIEW.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel.Persistence;
 using AnalysisCommonResources = NationalInstruments.Analysis.Resources.LocalizedResources;
-using NationalInstruments.Compiler.InteropServices;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Core.GraphAlgorithms;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

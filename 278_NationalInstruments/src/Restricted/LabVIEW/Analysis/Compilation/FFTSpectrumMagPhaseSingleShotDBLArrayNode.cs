@@ -7,6 +7,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using System;
 using System.Threading.Tasks;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

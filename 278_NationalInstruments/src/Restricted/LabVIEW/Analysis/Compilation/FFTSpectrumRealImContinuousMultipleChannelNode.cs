@@ -6,7 +6,6 @@ using NationalInstruments;
 using NationalInstruments.Core;
 
 using NationalInstruments.Analysis.SourceModel;
-using NationalInstruments.Analysis.SourceModel.Internal;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;

@@ -3,6 +3,7 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using System.Threading.Tasks;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

@@ -4,12 +4,11 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.Vi.Compiler;
-using NationalInstruments.Vi.SourceModel;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir.Plugin;
 using CT = NationalInstruments.Analysis.Compilation.LVAnalysisClusterTypes;
+using Node = NationalInstruments.Dfir.Node;
 
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation

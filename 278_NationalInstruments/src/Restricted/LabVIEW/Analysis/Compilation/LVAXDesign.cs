@@ -2,22 +2,16 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Analysis.SourceModel;
-using NationalInstruments.Analysis.Core;
-using NationalInstruments.Analysis.SourceModel.Primitives;
-using NationalInstruments.Analysis.SourceModel.Nodes;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.ControlDesign.DfirModel.DfirLoops;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI;
 using NationalInstruments;
-using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.Shared;
-using NationalInstruments.Restricted.LabVIEW.Analysis.Roslyn.CodeGeneration;
-using NationalInstruments.Restricted.LabVIEW.Analysis.Roslyn.SemanticAnalysis;
+using Node = NationalInstruments.Dfir.Node;
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {
 	/// <summary>

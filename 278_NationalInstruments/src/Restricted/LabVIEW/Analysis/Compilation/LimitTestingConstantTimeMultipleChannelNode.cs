@@ -5,9 +5,8 @@ using Mgt = NationalInstruments.Compiler.MGTools;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Compiler.Backend;
-using NationalInstruments.Restricted.LabVIEW.SharedModel;
 using VIA = NationalInstruments.Analysis;
+using Node = NationalInstruments.Dfir.Node;
 
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation

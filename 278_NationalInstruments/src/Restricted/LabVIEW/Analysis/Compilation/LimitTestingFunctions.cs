@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.SemanticAnalysis;
 
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation

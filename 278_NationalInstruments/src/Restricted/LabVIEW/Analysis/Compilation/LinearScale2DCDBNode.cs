@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using NationalInstruments.Analysis.SourceModel;
-using NationalInstruments.Common.Internal.Diagnostics;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
@@ -9,7 +8,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.SourceModel.Subtyping;
+using Node = NationalInstruments.Dfir.Node;
 
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation

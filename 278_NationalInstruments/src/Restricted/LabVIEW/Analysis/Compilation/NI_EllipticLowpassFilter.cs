@@ -1,18 +1,14 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.Analysis.MathServices;
-using NationalInstruments.Analysis.SignalProcessing.Filtering;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.Analysis.Compiled;
-using NationalInstruments.Restricted.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Compiler.Utilities;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

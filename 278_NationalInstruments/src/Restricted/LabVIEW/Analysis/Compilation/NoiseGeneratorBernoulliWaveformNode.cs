@@ -3,9 +3,8 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.LabVIEW.Compilation;
-using NationalInstruments.Restricted.LabVIEW.SemanticAnalysis;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

@@ -3,7 +3,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Restricted.Analysis;
-using NationalInstruments.Restricted.Analysis.Compilation;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;

@@ -2,14 +2,11 @@ using System.Threading.Tasks;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.InternalDataNode;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.MocCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.ConfigurationModel;
-using NationalInstruments.Editing;
-using NationalInstruments.Editing.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

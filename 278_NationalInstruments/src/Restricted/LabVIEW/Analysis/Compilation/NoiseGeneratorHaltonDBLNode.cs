@@ -1,6 +1,3 @@
-using NationalInstruments.Compiler.LVRuntime;
-using NationalInstruments.Compiler.Service;
-using NationalInstruments.Compiler.Utilities;
 using NationalInstruments.Dfir;
 using System;
 using NationalInstruments.Compiler.SemanticAnalysis;

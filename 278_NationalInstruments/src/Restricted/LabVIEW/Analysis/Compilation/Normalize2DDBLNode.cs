@@ -8,16 +8,12 @@ using System.Runtime.Versioning;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Compiler.SourceModel;
-using NationalInstruments.Compiler.CodeGeneration;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
-using NationalInstruments.ModelFramework.Intrinsics;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Sequencing;
-using NationalInstruments.Compiler.Services;
+using Node = NationalInstruments.Dfir.Node;
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {
     /// <summary>

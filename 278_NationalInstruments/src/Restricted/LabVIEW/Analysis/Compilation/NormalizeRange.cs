@@ -5,7 +5,6 @@ using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.VI.SemanticAnalysis.Primitives;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation

@@ -6,8 +6,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Analysis;
-using NationalInstruments.Analysis.Dfir;
-using NationalInstruments.VI.SemanticAnalysis;
 using NationalInstruments.Compiler;
 using NationalInstruments.VI.Dfir;
 

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Composition;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;

@@ -1,14 +1,10 @@
 using System;
-using NationalInstruments.Analysis.SemanticAnalysis;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.LabVIEW.Compiler.Plugin;
-using NationalInstruments.Restricted.LabVIEW.Compiler.Ssa;
-using NationalInstruments.Restricted.LabVIEW.Compiler.TypeSystem;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Restricted.CompilerUtilities;
+using Node = NationalInstruments.Dfir.Node;
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {
     #region PatternGeneratorGaussianModulatedSineWaveformNode Declaration

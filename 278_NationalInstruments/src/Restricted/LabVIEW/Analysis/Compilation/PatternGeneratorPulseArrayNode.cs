@@ -3,7 +3,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.LabVIEW.Analysis.Common;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation

@@ -9,7 +9,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.VI.Design;
 using System;
-using NationalInstruments.Analysis.BuiltIns;
 using System.Threading.Tasks;
     
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation 

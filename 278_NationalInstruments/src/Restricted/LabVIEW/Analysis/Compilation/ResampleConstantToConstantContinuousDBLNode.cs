@@ -3,10 +3,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Dfir;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Compiler;
-using NationalInstruments.Restricted.LabVIEW.DataTypeFramework;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Compiler.Types;
-using NationalInstruments.MocCommon.Types;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 

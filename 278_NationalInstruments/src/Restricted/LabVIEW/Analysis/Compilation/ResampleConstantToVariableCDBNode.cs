@@ -5,15 +5,12 @@ using Dfir = NationalInstruments.Dfir;
 using DTP = NationalInstruments.Dfir.TerminalProperties;
 using Core = NationalInstruments.Core;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Restricted.LabVIEW.Analysis.SourceModel;
 using SyntaxTree = NationalInstruments.SourceModel;
 using SimpleName = NationalInstruments.SourceModel.SimpleName;
 using ExtractOperator = NationalInstruments.CommonModel.ExtractOperator;
 using Convert = System.Convert;
 using Diag = System.Diagnostics;
-using NationalInstruments.VI.SemanticAnalysis;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Analysis.SourceModel.Envoys;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

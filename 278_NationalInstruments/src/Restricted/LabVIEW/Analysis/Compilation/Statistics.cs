@@ -7,6 +7,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
 
 #region Histogram SingleShot
 

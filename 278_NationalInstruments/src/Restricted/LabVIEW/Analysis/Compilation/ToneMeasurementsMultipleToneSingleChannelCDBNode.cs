@@ -6,9 +6,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.ExpressionEvaluation;
-using NationalInstruments.LabVIEW.Compiler;
-using NationalInstruments.LabVIEW.Compiler.Support;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

@@ -2,12 +2,9 @@ using System;
 using System.Threading.Tasks;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Analysis;
-using NationalInstruments.Compiler.Binding;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.CompilerTypes.Compiler.Compilation;
 using AnalysisSourceModel = NationalInstruments.Analysis.SourceModel;
 using DFIR = NationalInstruments.Dfir;
 

@@ -1,16 +1,15 @@
 using NationalInstruments.Analysis;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.MocAbstraction;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Dfir.SourceBinding;
 using NationalInstruments.SourceModel;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
+using Node = NationalInstruments.Dfir.Node;
 
 #nullable enable
 

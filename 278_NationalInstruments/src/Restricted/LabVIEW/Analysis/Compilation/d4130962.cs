@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.Compiler.CodeGeneration;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;

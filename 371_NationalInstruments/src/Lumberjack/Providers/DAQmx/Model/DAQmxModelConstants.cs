@@ -83,6 +83,21 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         public static readonly XNamespace MainNamespace = DAQmxModelConstants.XmlNamespace;
     }
 
+    internal static class DaqConstants
+    {
+        public const string Namespace = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class DAQmxChannelModel
+    {
+        public const string ChannelModelNamespace = DAQmxModelConstants.XmlNamespace;
+    }
+
+    internal static class LumberjackDAQmxProvider
+    {
+        public const string TaskNamespace = DAQmxModelConstants.XmlNamespace;
+    }
+
     // The input models' element names, as the file mutations name them.
     internal static class ModelElementNames
     {

@@ -22,10 +22,10 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
         /// </summary>
         public static TagPropertyMapperService CreateService()
         {
-            // The constructor is protected, so this factory is the way to get a service with Init
+            // The constructor is protected, so this factory is the way to get a service with Initialize
             // already run.
             var service = new TagPropertyMapperService();
-            service.Init();
+            service.Initialize();
             return service;
         }
 
@@ -47,11 +47,11 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
         /// <summary>
         /// Initializes the PropertyMapper.
         /// </summary>
-        protected override void Init()
+        protected override void Initialize()
         {
             // Base mappings are set first, so the mappings below can replace any that use the same
             // keys.
-            base.Init();
+            base.Initialize();
             MapUserFacingProperties();
         }
 

@@ -7,7 +7,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using ICloneContext = NationalInstruments.SourceModel.ICloneContext;
 using IElementCreateInfo = NationalInstruments.SourceModel.IElementCreateInfo;
 using ResistanceInputModel = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input.ResistanceInputModel;
 using MeasurementValueFormatter = NationalInstruments.CBSCommon.MeasurementValueFormatter;

@@ -15,7 +15,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Serialization;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input.DetailsProviders;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 

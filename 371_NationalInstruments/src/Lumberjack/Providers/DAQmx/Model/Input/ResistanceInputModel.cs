@@ -87,7 +87,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
             return new ResistanceConfigurationMediator(channel);
         }
 
-        internal sealed override void ConfigureAnalogInputChannel(DAQmxApi.IDaqTask task, string physicalChannel, string nameToAssignToChannel, string scaleName)
+        internal override void ConfigureAnalogInputChannel(DAQmxApi.IDaqTask task, string physicalChannel, string nameToAssignToChannel, string scaleName)
         {
             // Range limits are the unscaled values, in ohms, matching the units passed to the
             // driver below.

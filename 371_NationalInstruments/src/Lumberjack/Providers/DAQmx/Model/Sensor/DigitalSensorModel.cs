@@ -4,6 +4,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;

@@ -19,7 +19,6 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using DaqTask = NationalInstruments.Restricted.DaqTask;
 using ScaleType = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.ScaleType;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor

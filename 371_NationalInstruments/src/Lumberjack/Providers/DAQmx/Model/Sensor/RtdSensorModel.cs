@@ -20,7 +20,7 @@ using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using MessageSeverity = NationalInstruments.CommonModel.MessageSeverity;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 using ScaleType = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.ScaleType;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Controls;
+using NationalInstruments.Core;
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;

@@ -3,7 +3,6 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.UIModel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing
 {
