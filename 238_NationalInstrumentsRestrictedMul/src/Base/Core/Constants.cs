@@ -2,7 +2,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Constants
 {
     /// <summary>
     /// The multirate diagram document's XML namespace, as its elements' parser factories name it
-    /// (the namespace schema's and the definition caches' "http://www.ni.com/LabVIEW.DspDiagram").
+    /// (the same value as the namespace schema's, DspDiagramNamespaceSchema.Namespace, which waits on the FPGA types).
     /// </summary>
     public static class DspDiagramDocument
     {

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {
-    // Written new (declared in no file): the TEDS scan request the task controller sends to the DAQmx processing
+    // Written new (declared in no file): the TEDS scan request the task controller sends to the driver's processing
     // element. Each requester adds its physical channel; the request is the engine message `ScanForTeds` (the id
     // TaskController.ScanForTedsMessageId names) with the channels as JSON, as the calibration requests carry theirs.
     public sealed class JsonTedsScanRequestBuilder
