@@ -305,6 +305,48 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin {
             }
         }
         
+        public static string JalmeTec8521 {
+            get {
+                return ResourceManager.GetString("JalmeTec8521", resourceCulture);
+            }
+        }
+        
+        public static string JalmeTec8522 {
+            get {
+                return ResourceManager.GetString("JalmeTec8522", resourceCulture);
+            }
+        }
+        
+        public static string JalmeTec8523 {
+            get {
+                return ResourceManager.GetString("JalmeTec8523", resourceCulture);
+            }
+        }
+        
+        public static string AEPort1 {
+            get {
+                return ResourceManager.GetString("AEPort1", resourceCulture);
+            }
+        }
+        
+        public static string AEPort2 {
+            get {
+                return ResourceManager.GetString("AEPort2", resourceCulture);
+            }
+        }
+        
+        public static string AEPort3 {
+            get {
+                return ResourceManager.GetString("AEPort3", resourceCulture);
+            }
+        }
+        
+        public static string AEPort4 {
+            get {
+                return ResourceManager.GetString("AEPort4", resourceCulture);
+            }
+        }
+        
         public static string GALTAVO8501 {
             get {
                 return ResourceManager.GetString("GALTAVO8501", resourceCulture);

@@ -27,5 +27,10 @@ namespace NationalInstruments.SystemApi {
 
     // A plain value: a PXI module (embedded controller), named by 339's resource change service.
     PxiModule = 17,
+
+    // Plain values named by 406's PXI bag tests: a generic chassis connects to the root bus, a peripheral module to the computer bus.
+    Root,
+
+    ComputerBus,
   }
 }

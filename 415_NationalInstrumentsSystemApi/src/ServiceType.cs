@@ -32,5 +32,8 @@ namespace NationalInstruments.SystemApi {
 
     // The Thunderbolt service a host port offers, which 311's MXI discovery looks for (a plain value, appended).
     Thunderbolt = 0x0B,
+
+    // The first service of a module that can be a PXI system controller, named by 406's bag tests (a plain value, appended).
+    ComputerServer,
   }
 }

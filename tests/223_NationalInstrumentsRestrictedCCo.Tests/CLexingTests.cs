@@ -21,7 +21,7 @@ namespace NationalInstruments.Restricted.CCode.Tests
     public class CLexingTests
     {
         /// <summary>The C language's services as CLanguage names them (every public type of its assembly).</summary>
-        private sealed class CLanguageServices : TextCodeLanguage
+        internal sealed class CLanguageServices : TextCodeLanguage
         {
             public override string LanguageIdentifier => "NationalInstruments.C.Implementation";
             public override string LanguageName => "C";
@@ -29,7 +29,7 @@ namespace NationalInstruments.Restricted.CCode.Tests
             public override void DeclareHighlightingStyles(IStyleRegistry registry) { }
         }
 
-        private static ICompositionHost Compose(params Type[] more)
+        internal static ICompositionHost Compose(params Type[] more)
         {
             var stateLexers = typeof(Lexer).Assembly.GetTypes().Where(t => typeof(StateLexer).IsAssignableFrom(t) && !t.IsAbstract);
             return CompositionHost.InitializeNew(new TypeCatalog(stateLexers.Concat(more).Concat(new[] { typeof(CompositionHost), typeof(Lexer) })));
@@ -104,6 +104,20 @@ namespace NationalInstruments.Restricted.CCode.Tests
             var states = (Lexer)Compose().GetSharedExportedValue<IStateLexerProvider>();
             Assert.Contains(states.GetChildrenOfState(typeof(DefaultStateLexer)), s => s is StringStateLexer);
             Assert.Throws<ArgumentOutOfRangeException>(() => states[typeof(SingleLineCommentStateLexer)].StyleToken(1));
+        }
+
+        [Fact]
+        public void TheBraceMatcherPairsTheDefaultStatesDelimitersAndSkipsOthers()
+        {
+            // The editor's structure matcher asks the language for its scope finder; offsets: ( 1, ] 5, ")" 8-10, ) 11.
+            var provider = new LanguageServiceProvider(new CLanguageServices(), Compose(), null);
+            var finder = provider.GetLanguageService<IScopeBoundsFinder>();
+            var document = new CodeDocument("f(a[1], \")\") { }") { Language = new TextCodeSyntaxLanguage(provider) };
+            ScopeBoundsData At(int offset) => finder.GetOffsets(new TextCodeTokenReader(document.CurrentSnapshot.GetReader(offset)), null);
+
+            Assert.Equal(new ScopeBoundsData(true, 1, 11), At(1));
+            Assert.Equal(new ScopeBoundsData(true, 1, 11), At(11));
+            Assert.Equal(ScopeBoundsData.NoScope, At(9));
         }
     }
 }

@@ -38,6 +38,21 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
             Assert.All(device.GetValue(DAQmxSymbols.DigitalPowerUpStates), state => Assert.Equal(DigitalPowerUpStatesEnum.Tristate, state));
         }
 
+        [Fact]
+        public void ACSeriesModuleTakesItsSlotConnectorFromTheCompactDaqConnectorDefinition()
+        {
+            var facade = CreateSystemModel();
+            IProcess module;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                module = facade.Instantiate(NI9401_7165CatalogItem.Name);
+                transaction.Commit();
+            }
+
+            var connector = Assert.Single(module.Subprocesses.Where(process => process.Name == "cSeries"));
+            Assert.True(Assert.Single(connector.Ports).Kind.IsKind(CompactDAQKind.Name));
+        }
+
         private static IFacade CreateSystemModel()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(

@@ -50,12 +50,31 @@ namespace NationalInstruments.Pxi.Platform.Tests
             Assert.Equal(1, gpib.GetValue(DiscoverySymbols.SupportedSelfTestModes));
         }
 
+        [Fact]
+        public void APxie8839WindowsControllerHoldsAHostProcessAndLocksItsAliasAndNetworkPort()
+        {
+            var facade = CreateSystemModel();
+            IProcess controller;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                controller = facade.Instantiate(Pxie8839ControllerCatalogItem.Name);
+                transaction.Commit();
+            }
+
+            Assert.True(controller.GetValue(DiscoverySymbols.IsHardwareAliasReadOnly));
+            var processes = controller.SelfAndDescendantContent.OfType<IProcess>().ToList();
+            Assert.Single(processes, process => process.IsValueSet(PlatformSymbols.PlatformType) && process.GetValue(PlatformSymbols.PlatformType) == PlatformTypeConstants.HostPlatformXName);
+            Assert.Single(processes, process => process.IsValueSet(NetworkConfigurationSymbols.SupportsConfiguration)
+                && !process.GetValue(NetworkConfigurationSymbols.SupportsConfiguration));
+        }
+
         private static IFacade CreateSystemModel()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(PxiSymbols).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.HostTargetKind).Assembly)),
                 new TypeCatalog(typeof(CompositionHost))));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
             SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));

@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.CCode.Build
         private const string LinkerName = "cvilink.exe";
         private const string BuildToolName = "jam.exe";
 
-        public override PlatformTarget PlatformTarget { get { return PlatformTarget.Windows64; } }
+        public override PlatformTarget PlatformTarget { get { return PlatformTarget.Win64; } }
 
         /// <summary>
         /// The file path to the C compiler for win64.
@@ -205,7 +205,7 @@ namespace NationalInstruments.Restricted.CCode.Build
         {
             // Only Windows64 is accepted. Any other target throws before a field is set, so a
             // constructed instance always holds a Win64SpecificBuildOptions.
-            if (targetPlatform != PlatformTarget.Windows64)
+            if (targetPlatform != PlatformTarget.Win64)
             {
                 throw new PlatformNotSupportedException(
                     string.Format(CultureInfo.InvariantCulture, CNodeStrings.PlatformUnsupportedMsg, targetPlatform));

@@ -14,7 +14,7 @@ namespace NationalInstruments.Restricted.CCode.Build
         /// </summary>
         [ServiceConstructor]
         public CNodeBuildOptions()
-            : base(PlatformTarget.HostProcess, DebuggingLevel.Extended)
+            : base(PlatformTarget.Win64, DebuggingLevel.Extended)
         {
         }
 

@@ -125,10 +125,10 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         /// Closing the project disposes every live debugger and empties the map before the base
         /// handler runs.
         /// </summary>
-        protected override void OnProjectClose(Envoy associatedEnvoy)
+        protected override System.Threading.Tasks.Task OnProjectCloseAsync(Envoy associatedEnvoy)
         {
             ClearAllDebuggers();
-            base.OnProjectClose(associatedEnvoy);            
+            return base.OnProjectCloseAsync(associatedEnvoy);
         }
 
         /// <summary>

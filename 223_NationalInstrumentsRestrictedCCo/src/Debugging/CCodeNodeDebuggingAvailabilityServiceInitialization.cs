@@ -55,10 +55,10 @@ namespace NationalInstruments.Restricted.CCode.Debugging
          /// Gets a value indicating whether this instance can retain wire values across VIs in the debug targets.
          /// </summary>
          /// <returns><c>true</c> if this instance can retain wire values.</returns>
-         public bool CanRetainWireValues()
+         public DebuggingCommandsAvailability CanRetainWireValues()
          {
             // Wire values are never retained for this target.
-            return false;
+            return DebuggingCommandsAvailability.NotSupported;
          }
       }
       /// <summary>

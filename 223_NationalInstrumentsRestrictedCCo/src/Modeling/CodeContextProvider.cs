@@ -8,7 +8,6 @@ using System.Collections;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Composition;
-using NationalInstruments.Utility;
 using NationalInstruments.Restricted.CCode.Resources;
 using NationalInstruments.TextCode.CLanguageParsing;
 using NationalInstruments.TextCode.Dfir;

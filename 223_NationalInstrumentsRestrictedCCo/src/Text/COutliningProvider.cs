@@ -110,7 +110,7 @@ namespace NationalInstruments.Restricted.CCode.Text
                     // the outline.
                     if (tokenReader.IsAtSnapshotEnd && numLinesInBlockComment >= NumLinesInCommentToMakeCollapsible)
                     {
-                        TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(new TextOffsetRange(blockCommentStart, blockCommentEnd), new TextCodeOutliningNodeDefinition("LineCommentGroup", collapsedText));
+                        TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(new TextOffsetRange(blockCommentStart, blockCommentEnd), new TextCodeOutliningNodeDefinition("LineCommentGroup", collapsedText, false, false));
                         outliningNodes.Add(textCodeOutliningNode);
                     }
                 }
@@ -126,7 +126,7 @@ namespace NationalInstruments.Restricted.CCode.Text
                         // token to flush the group, so it is emitted here.
                         if (tokenReader.IsAtSnapshotEnd && numLinesInBlockComment >= NumLinesInCommentToMakeCollapsible)
                         {
-                            TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(new TextOffsetRange(blockCommentStart, blockCommentEnd), new TextCodeOutliningNodeDefinition("LineCommentGroup", collapsedText));
+                            TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(new TextOffsetRange(blockCommentStart, blockCommentEnd), new TextCodeOutliningNodeDefinition("LineCommentGroup", collapsedText, false, false));
                             outliningNodes.Add(textCodeOutliningNode);
                         }
                     }
@@ -136,7 +136,7 @@ namespace NationalInstruments.Restricted.CCode.Text
                         // start of the first comment to the end of the last.
                         if (numLinesInBlockComment >= NumLinesInCommentToMakeCollapsible)
                         {
-                            TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(new TextOffsetRange(blockCommentStart, blockCommentEnd), new TextCodeOutliningNodeDefinition("LineCommentGroup", collapsedText));
+                            TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(new TextOffsetRange(blockCommentStart, blockCommentEnd), new TextCodeOutliningNodeDefinition("LineCommentGroup", collapsedText, false, false));
                             outliningNodes.Add(textCodeOutliningNode);
                         }
 
@@ -161,7 +161,7 @@ namespace NationalInstruments.Restricted.CCode.Text
                             // ReadLine moves the buffer reader. The collapsed text is the
                             // comment's first line plus "...".
                             collapsedText = tokenReader.BufferReader.ReadLine() + " " + _ellipses;
-                            TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(new TextOffsetRange(startOffset, endOffset), new TextCodeOutliningNodeDefinition("MultilineComment", collapsedText, hasEndDelimiter: true));
+                            TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(new TextOffsetRange(startOffset, endOffset), new TextCodeOutliningNodeDefinition("MultilineComment", collapsedText, false, hasEndDelimiter: true));
                             outliningNodes.Add(textCodeOutliningNode);
                         }
                     }
@@ -195,7 +195,7 @@ namespace NationalInstruments.Restricted.CCode.Text
                             string endText = string.IsNullOrEmpty(loadedRegion.Item1) ? "region" : loadedRegion.Item1;
                             TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(
                                 new TextOffsetRange(startPosition, currentToken.EndOffset),
-                                new TextCodeOutliningNodeDefinition("Pragma", endText, hasEndDelimiter: true));
+                                new TextCodeOutliningNodeDefinition("Pragma", endText, false, hasEndDelimiter: true));
                             outliningNodes.Add(textCodeOutliningNode);
                         }
                     }

@@ -7,7 +7,6 @@ using NationalInstruments.Fgen.SystemDesign.SystemModel;
 using NationalInstruments.SoftFrontPanel.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesign.SystemModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using System;

@@ -5,7 +5,6 @@ using NationalInstruments.Fgen.SystemDesign.SystemManagement;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesign.Resources;
 using NationalInstruments.SystemManagement;
 using System.ComponentModel.Composition;
 

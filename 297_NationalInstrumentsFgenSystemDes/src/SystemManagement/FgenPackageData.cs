@@ -17,7 +17,7 @@ namespace NationalInstruments.Fgen.SystemDesign.SystemManagement
                     Resources.LocalizedStrings.StandardDriverPackageDisplayName)
                  .AsRequired(true)
                  .WithMinimumRequiredVersion("20.0")
-                 .WithSupportedPlatforms(PlatformSupportType.Windows | PlatformSupportType.LinuxRt)
+                 .WithSupportedPlatforms(PlatformSupportType.WindowsHost | PlatformSupportType.LinuxRealTime)
                  .Build();
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace NationalInstruments.Fgen.SystemDesign.SystemManagement
                     Resources.LocalizedStrings.DriverPackageWithDaqmxDisplayName)
                         .AsRequired(true)
                         .WithMinimumRequiredVersion("19.1.0")
-                        .WithSupportedPlatforms(PlatformSupportType.Windows)
+                        .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
                         .Build();
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace NationalInstruments.Fgen.SystemDesign.SystemManagement
                         Resources.LocalizedStrings.DriverPackageWithDaqmxDisplayName)
                      .AsRequired(true)
                      .WithMinimumRequiredVersion("19.1.0")
-                     .WithSupportedPlatforms(PlatformSupportType.LinuxRt)
+                     .WithSupportedPlatforms(PlatformSupportType.LinuxRealTime)
                      .Build();
 
         internal static readonly HardwareDriverPackageInfo LinuxHostDriverPackageWithDaqmx =
@@ -77,7 +77,7 @@ namespace NationalInstruments.Fgen.SystemDesign.SystemManagement
                     Resources.LocalizedStrings.DriverPackageWith5433DisplayName)
                         .AsRequired(true)
                         .WithMinimumRequiredVersion("19.1.0")
-                        .WithSupportedPlatforms(PlatformSupportType.Windows)
+                        .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
                         .Build();
     }
 }

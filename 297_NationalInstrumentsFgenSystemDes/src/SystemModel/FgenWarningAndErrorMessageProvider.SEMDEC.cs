@@ -23,7 +23,7 @@ public class FgenWarningAndErrorMessageProvider : IStringResourceProvider
     /// <summary>
     /// Hint (action to perform) if message is onboard_signal_processing_not_supported.
     /// </summary>
-    public static readonly global::NationalInstruments.CommonModel.MessageDescriptor OnboardSignalProcessingNotSupported =
+    public static readonly global::NationalInstruments.SourceModel.MessageDescriptor OnboardSignalProcessingNotSupported =
         CreateMessageDescriptor("Onboard_Signal_Processing_Not_Supported");
 
     /// <summary>

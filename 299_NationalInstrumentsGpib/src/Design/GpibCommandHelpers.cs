@@ -6,7 +6,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.Gpib.SystemModel;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.NonMeasurementDataTypes;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -480,7 +479,7 @@ namespace NationalInstruments.Gpib.Design
 
             // ENET/1000 devices are treated as having the driver regardless of the not-installed
             // flag.
-            return discoveryContentToCheck.IsKind<GpibEnet1000DeviceKind>() || !discoveryContentToCheck.IsDiscoveryContentDriverNotInstalled();
+            return discoveryContentToCheck.IsKind<GpibEnet1000DeviceKind>() || !DiagramDiscoveryUtilities.IsDiscoveryContentDriverNotInstalled(discoveryContentToCheck);
         }
 
         #region Utilities
@@ -495,7 +494,7 @@ namespace NationalInstruments.Gpib.Design
             var element = parameter.AssociatedVisual as FrameworkElement;
             if (element != null)
             {
-                element.SetupInfoTip(new CustomInfoTipProvider(string.Empty, toolTipMessage));
+                InfoTipFramework.SetupInfoTip(element, new CustomInfoTipProvider(string.Empty, toolTipMessage));
                 // Keeps the longer setting descriptions visible for 30 seconds rather than the
                 // default duration.
                 ToolTipService.SetShowDuration(element, 30000);

@@ -10,7 +10,6 @@ using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.FromUntyped;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;

@@ -30,7 +30,7 @@ namespace NationalInstruments.Gpib.Design
                 SupportsMultipleSelection = false,
                 SupportsEmptySelection = false,
                 Weight = 0.1,
-                UIType = StandardUITypes.ComboBox
+                UIType = CommandParameterKnownTypes.ComboBox
             };
 
         /// <summary>

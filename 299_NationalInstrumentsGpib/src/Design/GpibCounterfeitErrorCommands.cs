@@ -28,7 +28,7 @@ namespace NationalInstruments.Gpib.Design
                 SupportsMultipleSelection = false,
                 SupportsEmptySelection = false,
                 Weight = 0.21000000000000002,
-                UIType = StandardUITypes.TextBox,
+                UIType = CommandParameterKnownTypes.TextBox,
             };
 
         /// <summary>
@@ -54,11 +54,11 @@ namespace NationalInstruments.Gpib.Design
             var msgDescriptor = content!.GetValue<MessageDescriptor>(DiscoverySymbols.OperationalStateMessageDescriptor);
             // The full translated message goes into the tool tip, while the visible text stays
             // short.
-            var message = host.GetSharedExportedValue<IMessageDescriptorTranslator>().TranslateMessage(msgDescriptor);
+            var message = host.GetSharedExportedValue<IMessageDescriptorTranslator>().TranslateError(msgDescriptor);
 
             // The earlier info tip is cleared first so the tool tip does not stack on each
             // refresh.
-            InfoTipHelper.RemoveInfoTip(parameter.AssociatedVisual as System.Windows.FrameworkElement);
+            InfoTipFramework.RemoveInfoTip(parameter.AssociatedVisual as System.Windows.FrameworkElement);
             GpibCommandHelpers.ConfigureCommandParameterToShowToolTip(parameter, message);
             return true;
         }

@@ -38,7 +38,7 @@ namespace NationalInstruments.Gpib.Design
                 Weight = EnetHostnameWeight,
                 SupportsMultipleSelection = false,
                 SupportsEmptySelection = false,
-                UIType = StandardUITypes.TextBox
+                UIType = CommandParameterKnownTypes.TextBox
             };
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace NationalInstruments.Gpib.Design
                 Weight = EnetIpAddressWeight,
                 SupportsMultipleSelection = false,
                 SupportsEmptySelection = false,
-                UIType = StandardUITypes.TextBox
+                UIType = CommandParameterKnownTypes.TextBox
             };
 
         private static bool UpdateDisplayEnetHostname(
@@ -86,7 +86,7 @@ namespace NationalInstruments.Gpib.Design
                 {
                     // A missing IPv4 address shows as empty text, and the address is formatted
                     // with IPAddress.ToString.
-                    return x.TryGetValue(NetworkConfigurationSymbols.Ipv4Address, out IPAddress ip) ? ip.ToString() : string.Empty;
+                    return x.TryGetValue(NetworkConfigurationSymbols.IPv4Address, out IPAddress ip) ? ip.ToString() : string.Empty;
                 });
         }
     }

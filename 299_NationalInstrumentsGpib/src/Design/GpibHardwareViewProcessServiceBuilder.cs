@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Gpib.SystemManagement;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Platform;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;

@@ -31,7 +31,7 @@ namespace NationalInstruments.Gpib.Design
 
         // GpibRtSupport -- subgroup
 
-        private static readonly ICommandEx GpibRtSupportSubgroup = new ShellSelectionRelayCommand(executeHandler: null, canExecuteHandler: UpdateGpibRtSupportSubgroup)
+        private static readonly ICommandEx GpibRtSupportSubgroup = new ShellSelectionRelayCommand(execute: null, canExecute: UpdateGpibRtSupportSubgroup)
         {
             UniqueId = ContextHelpHelper.CreateCommandHelpId("DriverDetailsCommands", "GpibRtSupportSubgroup"),
             Weight = 0.01 // Near the end
@@ -61,13 +61,13 @@ namespace NationalInstruments.Gpib.Design
         /// Icon and text commands allow only a single selection, while the subgroup sets no such
         /// limit.
         /// </summary>
-        private static readonly ICommandEx GpibRtSupportIcon = new ShellSelectionRelayCommand(executeHandler: null, canExecuteHandler: UpdateGpibRtSupportIcon)
+        private static readonly ICommandEx GpibRtSupportIcon = new ShellSelectionRelayCommand(execute: null, canExecute: UpdateGpibRtSupportIcon)
         {
             UniqueId = ContextHelpHelper.CreateCommandHelpId("DriverDetailsCommands", "GpibRtSupportIcon"),
             SupportsMultipleSelection = false
         };
 
-        private static readonly ICommandEx GpibRtSupportText = new ShellSelectionRelayCommand(executeHandler: null, canExecuteHandler: UpdateGpibRtSupportText)
+        private static readonly ICommandEx GpibRtSupportText = new ShellSelectionRelayCommand(execute: null, canExecute: UpdateGpibRtSupportText)
         {
             UniqueId = ContextHelpHelper.CreateCommandHelpId("IdentityCommands", "GpibRtSupportText"),
             SupportsMultipleSelection = false

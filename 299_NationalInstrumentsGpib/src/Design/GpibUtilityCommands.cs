@@ -5,7 +5,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Gpib.Resources;
-using NationalInstruments.Gpib.SourceModel;
 using NationalInstruments.Gpib.SystemModel;
 using NationalInstruments.Linking;
 using NationalInstruments.MetaDiagram.SourceModel;
@@ -122,7 +121,7 @@ namespace NationalInstruments.Gpib.Design
             return (discoveryContent != null
                 && GpibCommandHelpers.IsDiscoveryContentDriverInstalled(discoveryContent)
                 && !discoveryContent.CheckValueIsTrue(GpibSymbols.GpibHardwareNotGenuine)
-                && discoveryContent.IsContentInSystem("localhost"));
+                && DiscoveryUtilities.IsContentInSystem(discoveryContent, "localhost"));
         }
     }
 }

@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Gpib.Resources;
 using NationalInstruments.Gpib.SystemModel;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.SystemDiagram.TypeSystem;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Gpib.Design;
 using NationalInstruments.SourceModel;
@@ -25,8 +24,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
-        Weight = 0.0,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibPciDisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }

@@ -2,15 +2,8 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner;
-using NationalInstruments.SystemDesigner.DeploymentFramework;
-using NationalInstruments.Utils;
-using NationalInstruments.Pxi.Design;
-using NationalInstruments.Pxi.Design.Landing;
-using NationalInstruments.Pxi.SourceModel;
 using NationalInstruments.Gpib.SystemModel;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.MeasurementSystem.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.Gpib.SystemDiagram
@@ -26,8 +19,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
-        Weight = 0.0001,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0001)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibPciPlusDisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }
@@ -45,8 +38,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
-        Weight = 0.0002,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0002)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibPcieDisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }
@@ -62,8 +55,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
-        Weight = 0.0003,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0003)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibPciePlusDisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }
@@ -79,8 +72,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
-        Weight = 0.0004,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0004)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibPmcDisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }
@@ -96,8 +89,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
-        Weight = 0.0005,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0005)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibPxiDisplayInfo : DisplayInfoExport<PxiGPIBPaletteCategory>
     {
     }
@@ -112,8 +105,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibmodule_24x24.xml",
-        Weight = 0.0006,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0006)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibExpressCardDisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }
@@ -129,8 +122,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibusbinterface_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibusbinterface_40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibusbinterfaceiconview_160x160.xml",
-        Weight = 0.0007,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0007)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibUsbBDisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }
@@ -146,8 +139,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibusbinterface_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibusbinterface_40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibusbinterfaceiconview_160x160.xml",
-        Weight = 0.0008,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0008)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibUsbHsDisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }
@@ -163,8 +156,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibusbinterface_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibusbinterface_40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibusbinterfaceiconview_160x160.xml",
-        Weight = 0.0009,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0009)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibUsbHsPlusDisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }
@@ -180,8 +173,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibethernet_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibethernet_40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibetherneticonview_160x160.xml",
-        Weight = 0.001,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.001)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibEnet100DisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }
@@ -196,8 +189,8 @@ namespace NationalInstruments.Gpib.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibethernet_40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibethernet_40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Gpib.Design.Plugin;component/resources/gpibetherneticonview_160x160.xml",
-        Weight = 0.0011,
-        ExampleIdentifier = "{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
+        Weight = 0.0011)]
+    [WithExampleIdentifierMetadata("{A9F16FD6-A392-4231-A865-3A9B40C32D53}")]
     public class GpibEnet1000DisplayInfo : DisplayInfoExport<DesktopGPIBPaletteCategory>
     {
     }

@@ -1,5 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.CommonModel;
+using NationalInstruments.SourceModel;
 using NationalInstruments.Gpib.Resources;
 
 namespace NationalInstruments.Gpib.SystemManagement

@@ -275,7 +275,7 @@ namespace NationalInstruments.Gpib.SystemManagement
             context.UpdateSymbolFromBag(
                 bag,
                 AttributeTag.TcpAddrIP0,
-                NationalInstruments.SystemModel.NetworkConfigurationSymbols.Ipv4Address,
+                NationalInstruments.SystemModel.NetworkConfigurationSymbols.IPv4Address,
                 content,
                 x => ParseIpAddress((string)x));
         }

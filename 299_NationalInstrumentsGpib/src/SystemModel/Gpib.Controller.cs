@@ -1,7 +1,6 @@
 using NationalInstruments.Gpib.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using System.Xml.Linq;
@@ -228,10 +227,10 @@ namespace NationalInstruments.Gpib.SystemModel
             // GPIB-specific GpibEthernetConnectorName.
             IProcess ethernetConnector = connectors.CreateInstance(EthernetConnectorCatalogItem.Name, EthernetConnectorCatalogItem.DisplayName, GpibConstants.GpibEthernetConnectorName);
 
-            // This makes the connector required and sets its direction to In, so the device is
+            // This makes the connector required and sets its direction to Upstream, so the device is
             // expected to receive a network link.
             connectors.SetRequired(ethernetConnector, true);
-            connectors.SetConnectorDirection(ethernetConnector, ConnectorDirection.In);
+            connectors.SetConnectorDirection(ethernetConnector, ConnectorDirection.Upstream);
 
             // manual config done through other dialog option (MAX), so don't let the project intent creator worry about this
             builder.SetValue(ethernetConnector, NetworkConfigurationSymbols.SupportsConfiguration, false);

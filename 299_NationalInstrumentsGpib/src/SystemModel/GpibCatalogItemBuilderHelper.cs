@@ -43,7 +43,7 @@ namespace NationalInstruments.Gpib.SystemModel
 			IGpibInterfaceHighLevelHelper gpibInterfaceHelper = builder
 				.GetHighLevelHelper<IGpibInterfaceHighLevelHelper>();
 			gpibInterfaceHelper.AddGpibInterface(gpibController,
-				GpibInterfaceCatalogItem.DisplayName, ConnectorDirection.Controller);
+				GpibInterfaceCatalogItem.DisplayName, ConnectorDirection.Downstream);
 			// The connector code below sets the same 3 and 1, so if one of these is changed,
 			// change the other as well.
 			builder.SetValue(gpibController, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, 3);
@@ -61,7 +61,7 @@ namespace NationalInstruments.Gpib.SystemModel
 				// The index suffix keeps ids unique within one call, e.g. a count of 2 gives the
 				// display name followed by "_0" and "_1"; a second call repeats the same ids.
 				string uniqueId = string.Concat(GpibConnectorCatalogItem.DisplayName, "_", i);
-				yield return CreateGpibConnector(builder, uniqueId, ConnectorDirection.Accessory);
+				yield return CreateGpibConnector(builder, uniqueId, ConnectorDirection.Downstream);
 			}
 		}
 

@@ -125,8 +125,8 @@ namespace NationalInstruments.Gpib.SystemModel
                 UsbConnectorCatalogItem.DisplayName, GpibConstants.GpibUsbConnectorName);
             // Marked required so the device is not complete until it is connected through USB.
             connectorHelper.SetRequired(peripheralPort, true);
-            // Destination direction makes this device the receiving end of the USB link.
-            connectorHelper.SetConnectorDirection(peripheralPort, ConnectorDirection.Destination);
+            // The upstream direction makes this device the receiving end of the USB link.
+            connectorHelper.SetConnectorDirection(peripheralPort, ConnectorDirection.Upstream);
             return peripheralPort;
         }
     }

@@ -9,8 +9,8 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
     /// Represents entry point compiler plugin.
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(CompilerService))]
-    [BindsToKeyword(keyword:"MatlabEntryPoint.Moc",
-                    xmlNamespace:"http://www.ni.com/Matlab")]
+    [BindsToKeyword("MatlabEntryPoint.Moc",
+                    "http://www.ni.com/Matlab")]
     [BindOnTargeted]
     public class MatlabEntryPointCompilerServiceFactory : EnvoyServiceFactory
     {

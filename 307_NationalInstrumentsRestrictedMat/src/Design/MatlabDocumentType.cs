@@ -35,7 +35,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
         "Resources/MathLibrary_32x32.png",
         "",
         true,
-        UserAddableState.AddableByUser,
+        UserAddableState.Addable,
         true,
         false,
         "Resources/MathLibrary_16x16.png",

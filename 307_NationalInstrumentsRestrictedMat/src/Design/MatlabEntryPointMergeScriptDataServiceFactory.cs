@@ -15,7 +15,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
     /// MatlabEntryPoint elements.
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(IProvideMergeScriptData))]
-    [BindsToModelDefinitionType("MatlabEntryPoint", MatlabNamespaceTypeInformation.NamespaceUri)]
+    [BindsToModelDefinitionType("MatlabEntryPoint", MatlabNamespaceSchema.ParsableNamespaceName)]
     public class MatlabEntryPointMergeScriptDataServiceFactory : EnvoyServiceFactory
     {
         protected override EnvoyService CreateService()

@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.Matlab.Interop
     public sealed class MatlabSessionManager : IDisposable
     {
         // Having multiple MLApp objects causes a lockup, so we have to residence such an object per version
-        private Dictionary<string, MLApp.MLApp> _mlApps = new Dictionary<string, MLApp.MLApp>();
+        private Dictionary<string, MLApp.DIMLApp> _mlApps = new Dictionary<string, MLApp.DIMLApp>();
 
         /// <summary>
         /// Holds a value only while a caller has exclusive access. The cancel loop polls it and
@@ -110,7 +110,7 @@ namespace NationalInstruments.Restricted.Matlab.Interop
             }        
         }
 
-        private MLApp.MLApp CreateMatlabSession(ICompositionHost host)
+        private MLApp.DIMLApp CreateMatlabSession(ICompositionHost host)
         {
             // An empty TestMatlabVersion is the key for the default ProgID.
             var app = _mlApps.ContainsKey(TestMatlabVersion) ? _mlApps[TestMatlabVersion] : null;
@@ -140,7 +140,7 @@ namespace NationalInstruments.Restricted.Matlab.Interop
                 }
                 try
                 {
-                    app = (MLApp.MLApp)Activator.CreateInstance(type);
+                    app = (MLApp.DIMLApp)Activator.CreateInstance(type);
                     // The path is embedded in a single-quoted MATLAB literal, so quotes are
                     // doubled. For example, C:\a'b becomes addpath('C:\a''b');
                     string cmd = "addpath('" + GetMFilesPath().Replace("'", "''") + "');";
@@ -159,7 +159,7 @@ namespace NationalInstruments.Restricted.Matlab.Interop
             if (_cancelOnExitTask == null)
             {
                 var shm = host.GetSharedExportedValue<IScheduledActivityManager>();
-                _cancelOnExitTask = shm.RunActivityAsync(ActivityResourceAffinities.Detached, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority, 
+                _cancelOnExitTask = shm.RunActivityAsync(ActivityResourceAffinities.ThreadConsumingBackground, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority, 
                     "CancelMatlabCallOnLabVIEWExitAsync", PlatformDispatcher.AsyncOperationAlwaysValid, CancelMatlabCallOnLabVIEWExitAsync);
             }
 
@@ -170,7 +170,7 @@ namespace NationalInstruments.Restricted.Matlab.Interop
         {
             var assemblyLocation = Assembly.GetExecutingAssembly().Location;
             // Resolves to <assembly folder>\Win64\mfiles.
-            return  Core.IO.LongPath.Combine(Core.IO.LongPath.GetDirectoryName(assemblyLocation), "Win64", "mfiles");
+            return  NationalInstruments.Core.IO.LongPath.Combine(NationalInstruments.Core.IO.LongPath.GetDirectoryName(assemblyLocation), "Win64", "mfiles");
         }
 
         private async Task CancelRunningMatlabCallAsync()

@@ -97,13 +97,13 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
         /// The first MATLABErrorDiagramParameter with an input call direction.
         /// </summary>
         public MatlabErrorDiagramParameter ErrorIn =>
-            Components.OfType<MatlabErrorDiagramParameter>().FirstOrDefault(p => p.CallDirection == ParameterCallDirection.In);
+            Components.OfType<MatlabErrorDiagramParameter>().FirstOrDefault(p => p.CallDirection == ParameterCallDirection.Input);
 
         /// <summary>
         /// The first MATLABErrorDiagramParameter with an output call direction.
         /// </summary>
         public MatlabErrorDiagramParameter ErrorOut =>
-            Components.OfType<MatlabErrorDiagramParameter>().FirstOrDefault(p => p.CallDirection == ParameterCallDirection.Out);
+            Components.OfType<MatlabErrorDiagramParameter>().FirstOrDefault(p => p.CallDirection == ParameterCallDirection.Output);
 
         /// <inheritdoc />
         protected override IDocumentation CreateDocumentation()
@@ -147,8 +147,8 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
         {
             var errorIn = MatlabErrorDiagramParameter.CreateForNew();
             var errorOut = MatlabErrorDiagramParameter.CreateForNew();
-            errorIn.CallDirection = ParameterCallDirection.In;
-            errorOut.CallDirection = ParameterCallDirection.Out;
+            errorIn.CallDirection = ParameterCallDirection.Input;
+            errorOut.CallDirection = ParameterCallDirection.Output;
             errorIn.Name = LocalizedStrings.MatlabEntryPoint_ErrorInName;
             errorOut.Name = LocalizedStrings.MatlabEntryPoint_ErrorOutName;
             AddComponent(errorIn);

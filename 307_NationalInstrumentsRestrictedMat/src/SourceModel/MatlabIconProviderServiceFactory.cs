@@ -8,7 +8,7 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
     /// Extports the ExternalLibraryIconProviderService
     /// </summary>
     [SM.Envoys.ExportEnvoyServiceFactory(typeof(SM.IIconLayerProvider))]
-    [SM.Envoys.BindsToModelDefinitionType(MatlabDefinition.DefinitionName, MatlabNamespaceSchema.ParsableNamespaceName)]
+    [SM.Envoys.BindsToModelDefinitionType(MatlabDefinition.ModelDefinitionTypeLocalName, MatlabNamespaceSchema.ParsableNamespaceName)]
     [ExcludedIfKeyword("ContentReference")]
     public class MatlabIconProviderServiceFactory : SM.Envoys.EnvoyServiceFactory
     {

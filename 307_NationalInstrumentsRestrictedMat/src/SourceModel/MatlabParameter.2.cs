@@ -124,10 +124,9 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
             }
             else
             {
-                // Parsed parameters get a default resolved data type holder; ComponentsForGenerate
+                // Parsed parameters get the base's default (numeric) data type holder; ComponentsForGenerate
                 // leaves this holder out of generated output.
-                ParameterDataType
-                    = ParameterDataTypeHelper.CreateDefault(ParameterDataTypeCategory.ResolvedDataType);
+                ParameterDataType = SharedLibraryParameterDataTypeHelper.CreateDefault(ParameterDataTypeCategory.Numeric);
             }
         }
 
@@ -348,7 +347,7 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
                         if (!IsRooted(envoy)) return;
                         if (data.IsForRename || data.IsForResolve || data.HasChangedProperty("TypeDefinitionDataType"))
                         {
-                            MocCommon.SourceModel.TypeDefinitionDependencies.OnTypeDefinitionDataTypeExportChanged(envoy, this, DataType, data,
+                            NationalInstruments.MocCommon.SourceModel.TypeDefinitionDependencies.OnTypeDefinitionDataTypeExportChanged(envoy, this, DataType, data,
                                 t => DataType = t);
                         }
                     };

@@ -28,7 +28,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, "http://schemas.example/PanelCommon");
+                return XName.Get(ElementName, PanelCommonNamespace.NamespaceName);
             }
         }
 
@@ -38,7 +38,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The <see cref="IElementCreateInfo"/> used to create the instance.</param>
         /// <returns>The <see cref="CachedTypeDefinitionDependency"/> instance.</returns>
-        [XmlParserFactoryMethod(CachedTypeDefinitionDependency.ElementName, "http://schemas.example/PanelCommon")]
+        [XmlParserFactoryMethod(CachedTypeDefinitionDependency.ElementName, PanelCommonNamespace.NamespaceName)]
         public static CachedTypeDefinitionDependency CreateCachedMethodCallDependency(IElementCreateInfo elementCreateInfo)
         {
             CachedTypeDefinitionDependency instance = new CachedTypeDefinitionDependency();
@@ -150,7 +150,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             var type = dependencyTargetExportService.Signature;
             // The hash is formatted with InvariantCulture so the token text does not depend on the
             // current culture.
-            string signature = (type == DataTypes.ValriTor.Unset) ? null : type.GetHashCode().ToString(CultureInfo.InvariantCulture);
+            string signature = (type == NationalInstruments.DataTypes.ValriTor.Unset) ? null : type.GetHashCode().ToString(CultureInfo.InvariantCulture);
             return Task.FromResult(new RevisionToken(signature));
         }
     }

@@ -45,6 +45,12 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>Gets whether the definition defines one control: its panel holds exactly one root control.</summary>
         public override bool IsValid => GetRootControls().Count() == 1;
 
+        /// <summary>
+        /// Gets or sets whether the definition's errors are checked; a scratch copy made only to build a merge script
+        /// turns it off. Nothing in the tree checks a control definition's errors yet, so no reader asks it.
+        /// </summary>
+        public bool EnableErrorChecking { get; set; } = true;
+
         /// <summary>Makes the merge script that creates the definition's root controls.</summary>
         /// <returns>The merge script.</returns>
         public override MergeScriptBuildResult CreateDefaultMergeScript()

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using QualifiedName = NationalInstruments.Core.QualifiedName;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
@@ -22,6 +23,15 @@ namespace NationalInstruments.PanelCommon.SourceModel
         public static readonly PropertySymbol IsApplicationMenuSymbol = ExposePropertySymbol<MenuModel>(nameof(IsApplicationMenu), false);
 
         /// <summary>
+        /// The name of the menu document the menu is linked to, relative to the file that holds the menu, as a property.
+        /// </summary>
+        public static readonly PropertySymbol TargetPropertySymbol = ExposeStaticProperty<MenuModel>(
+            nameof(Target), menu => menu.Target, (menu, value) => menu.Target = (QualifiedName)value,
+            PropertySerializers.QualifiedNameSerializer, QualifiedName.Empty);
+
+        private QualifiedName _target = QualifiedName.Empty;
+
+        /// <summary>
         /// Only <see cref="Create"/> makes menus.
         /// </summary>
         protected MenuModel()
@@ -38,9 +48,42 @@ namespace NationalInstruments.PanelCommon.SourceModel
         }
 
         /// <summary>
+        /// Gets or sets the name of the menu document the menu is linked to, relative to the file that holds the menu (empty:
+        /// the default menu); the menu depends on that document (<see cref="MenuDependency"/>).
+        /// </summary>
+        public QualifiedName Target
+        {
+            get => _target;
+            set
+            {
+                value = value ?? QualifiedName.Empty;
+                if (!Equals(_target, value))
+                {
+                    var oldValue = _target;
+                    _target = value;
+                    UpdateMenuDependency();
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Target), oldValue, value, (v, _) =>
+                    {
+                        _target = v;
+                        UpdateMenuDependency();
+                    });
+                }
+            }
+        }
+
+        /// <summary>
         /// Gets the dependency of the menu (what it was made from, which its panel reports as its own), or null.
         /// </summary>
         public IQualifiedDependency MenuDependency => Dependencies.FirstOrDefault(this);
+
+        private void UpdateMenuDependency()
+        {
+            Dependencies.RemoveOfType<SimpleDependency>(this);
+            if (!_target.IsEmpty)
+            {
+                Dependencies.Add(this, new SimpleDependency(this, null, true) { Target = _target });
+            }
+        }
 
         /// <inheritdoc />
         public override XName XmlElementName => XName.Get(ElementName, PanelCommonNamespace.NamespaceName);

@@ -56,7 +56,12 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             // Builds a throwaway control definition to merge into; error checking is turned off so
             // the partial content raises no errors.
-            var file = SourceFile.CreateScratchSourceFile(Host, ControlDefinition.ModelDefinitionTypeKeyword);
+            var file = SourceFile.CreateScratchSourceFile(Host);
+            using (var transaction = file.TransactionManager.BeginTransaction("Initializing dummy source file", TransactionPurpose.Model))
+            {
+                file.AddDefinition(ControlDefinition.Create(new ElementCreateInfo(Host)));
+                transaction.Commit();
+            }
             var controlDef = file.Definitions.OfType<ControlDefinition>().Single();
             controlDef.EnableErrorChecking = false;
             return controlDef.ControlPanel;
@@ -64,7 +69,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
 
         protected string CreateMergeScriptForElement(Element element, bool prohibitCookies)
         {
-            var builder = new MergeScriptBuilder(Host, prohibitCookies);
+            var builder = new MergeScriptBuilder(Host, prohibitCookies ? MergeScriptType.Transient : MergeScriptType.AddToCatalog, useWeakCookies: prohibitCookies);
             builder.AddElement(new MergeElementInfo(element));
             // Only the script string is kept; the rest of the build result is dropped.
             return builder.CreateResult(false).Script;

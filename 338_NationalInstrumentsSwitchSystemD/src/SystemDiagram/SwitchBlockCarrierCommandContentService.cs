@@ -14,12 +14,9 @@ using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigns.ResourcesSilverlight.Switch;
-using NationalInstruments.Switch.SystemDesign.Properties;
 using NationalInstruments.Switch.SystemDesign.SystemManagement;
 using NationalInstruments.Switch.SystemDesign.SystemModel;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.SystemDiagram.Design.DesignResources;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 
@@ -69,11 +66,11 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
       /// </summary>
       [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly")]
       public static readonly ICommandEx CardGroup = new ShellSelectionRelayCommand(
-         executeHandler: null,
-         canExecuteHandler: UpdateCardGroup)
+         execute: null,
+         canExecute: UpdateCardGroup)
       {
          UniqueId = ContextHelpHelper.CreateCommandHelpId(CommandDomain, "CardGroup"),
-         MultipleSelectionBehavior = MultipleSelectionSupport.All,
+         MultipleSelectionBehavior = MultipleSelectionSupport.Enabled,
       };
 
       private static bool UpdateCardGroup(
@@ -143,10 +140,10 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
       [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly")]
       public static readonly ICommandEx CardOwnedDevice = new ShellSelectionRelayCommand(
          executeHandler: OnChangeDevice,
-         canExecuteHandler: CanChangeDevice)
+         canExecute: CanChangeDevice)
       {
          UniqueId = ContextHelpHelper.CreateCommandHelpId(CommandDomain, "CardOwnedDevice"),
-         MultipleSelectionBehavior = MultipleSelectionSupport.All,
+         MultipleSelectionBehavior = MultipleSelectionSupport.Enabled,
       };
 
       internal static readonly ChoiceCommandParameterChoice CreateNewDeviceChoice = new ChoiceCommandParameterChoice(

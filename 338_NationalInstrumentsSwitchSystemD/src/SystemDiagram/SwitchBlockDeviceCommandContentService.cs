@@ -2,7 +2,6 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
 {
     using System.Collections.Generic;
     using System.Linq;
-    using NationalInstruments.Controls.Diagram;
     using NationalInstruments.Controls.Shell;
     using NationalInstruments.Core;
     using NationalInstruments.SourceModel;
@@ -13,7 +12,6 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
     using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
     using NationalInstruments.MetaDiagram.Design;
     using System.Windows.Controls;
-    using DeviceMatrix;
     using System.Collections;
     using NationalInstruments.Design;
     using System.Windows;
@@ -21,10 +19,6 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
     using NationalInstruments.Composition;
     using NationalInstruments;
     using System;
-    using NationalInstruments.Core.ComponentUtilities;
-    using NationalInstruments.SourceModel.Design;
-    using NationalInstruments.Switch.SystemDesign.SystemModel.Annunciator;
-    using NationalInstruments.Switch.SystemDesign.TopologyIO;
 
     /// <summary>
     /// Configuration pane content for a switch block device: the merged matrix topology of its

@@ -17,7 +17,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
         {
             if (parameter.AssociatedVisual is FrameworkElement fe)
             {
-                _ = InfoTipHelper.SetupInfoTip(fe, title, helpId);
+                InfoTipFramework.SetupInfoTip(fe, title, helpId);
             }
         }
 

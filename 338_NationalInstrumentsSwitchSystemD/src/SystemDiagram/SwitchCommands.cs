@@ -53,7 +53,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
         private static string GetSwitchHealthCenterArguments(ISystemModelContent discoveryContent)
         {
             var arguments = string.Empty;
-            if (discoveryContent.TryGetValue(SystemManagement.DiscoverySymbols.HardwareAlias, out string resource))
+            if (discoveryContent.TryGetValue(NationalInstruments.SystemManagement.DiscoverySymbols.HardwareAlias, out string resource))
             {
                 arguments = "/resource:" + resource;
             }
@@ -83,7 +83,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
                 LabelTitle = LocalizedStrings.NI_Switch_Executive,
                 RequiredKeywords = EnumerableHelper.ToEnumerable<BindingKeyword>(OSInformation.WindowsKeyword),
                 UIType = "button",
-                MultipleSelectionBehavior = Controls.Shell.MultipleSelectionSupport.None,
+                MultipleSelectionBehavior = Shell.MultipleSelectionSupport.Disabled,
                 Weight = 0.7,
             };
 

@@ -38,7 +38,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
             UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(SwitchPxiModuleCommandContentService), nameof(DisplayLoadChannelsCommand)),
             Weight = 0.510,
             LabelTitle = LocalizedStrings.SwitchConfigurationPane_LoadChannelsLabel,
-            MultipleSelectionBehavior = MultipleSelectionSupport.SingleSelectionRequired
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled
         };
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
             {
                 if (content.CheckValueIsTrue(SwitchSymbols.SupportsConnectivityTest) || content.CheckValueIsTrue(SwitchSymbols.SupportsResistanceTest))
                 {
-                    if (!SystemManagement.DiscoveryUtilities.IsContentInRemoteSystem(content))
+                    if (!NationalInstruments.SystemManagement.DiscoveryUtilities.IsContentInRemoteSystem(content))
                     {
                         using (context.AddGroup(TroubleshootingCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane))
                         {
@@ -97,7 +97,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
                         }
                         else
                         {
-                            context.Add(TopologyCommands.DisplayTopology, Shell.StaticTextFactory.ForConfigurationPane);
+                            context.Add(TopologyCommands.DisplayTopology, StaticTextFactory.ForConfigurationPane);
                         }
                     }
                 }

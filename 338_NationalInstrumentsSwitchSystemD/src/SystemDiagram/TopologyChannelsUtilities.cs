@@ -109,7 +109,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
             var resourceChangeTask = deploymentManager.DeployResourceChangesAsync(
                 persistentSystemId,
                 changeDescriptor,
-                ResourceDependencyMode.None);
+                ResourceDependencyMode.IgnoreDependencies);
 
             // The progress and result are shown before the outcome is read, and a restart may be
             // offered if needed.

@@ -59,7 +59,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
             UniqueId = ContextHelpHelper.CreateCommandHelpId(DomainId, nameof(DisplayTopology)),
             LabelTitle = LocalizedStrings.TopologyConfigurationCommand,
             Weight = 0.5,
-            MultipleSelectionBehavior = MultipleSelectionSupport.Reject
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled
         };
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
             LabelTitle = LocalizedStrings.TopologyConfigurationCommand,
             Weight = 0.5,
             UIType = "choice",
-            MultipleSelectionBehavior = MultipleSelectionSupport.RequireAllToHaveCommand
+            MultipleSelectionBehavior = MultipleSelectionSupport.AllEqual
         };
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemManagement
         /// </summary>
         /// <param name="carrier">The carrier to query, in diagram or discovery content.</param>
         /// <returns>A collection of device-level diagram or discovery content.</returns>
-        public static IEnumerable<ISystemModelContent> GetDevices(ISystemModelContent carrier)
+        public static IEnumerable<ISystemModelContent> GetDevices(this ISystemModelContent carrier)
         {
             // Returns an empty set when no discovery content matches; the search also includes the
             // carrier itself if it is of the device kind.
@@ -80,7 +80,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemManagement
         /// </summary>
         /// <param name="carrierOrDevice">The carrier or device to query, in diagram or discovery format.</param>
         /// <returns>A collection of card-level diagram or discovery content.</returns>
-        public static IEnumerable<ISystemModelContent> GetCards(ISystemModelContent carrierOrDevice)
+        public static IEnumerable<ISystemModelContent> GetCards(this ISystemModelContent carrierOrDevice)
         {
             return GetDiscoveryDescendantsOfKind<SwitchBlockCardKind>(carrierOrDevice);
         }

@@ -10,9 +10,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2810.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2810ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2810A", vendorId: 4243, productId: 15, subProductId: 29811)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2810A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 29811)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2810ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -33,9 +33,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2810.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2810BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2810B", vendorId: 4243, productId: 15, subProductId: 29963)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2810B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 29963)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2810BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -56,9 +56,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2811.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2811ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2811A", vendorId: 4243, productId: 15, subProductId: 29812)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2811A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 29812)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2811ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -78,9 +78,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2811.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2811BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2811B", vendorId: 4243, productId: 15, subProductId: 29965)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2811B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 29965)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2811BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -99,9 +99,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2812.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2812ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2812A", vendorId: 4243, productId: 15, subProductId: 30073)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2812A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30073)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2812ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -121,9 +121,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2812.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2812BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2812B", vendorId: 4243, productId: 15, subProductId: 30074)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2812B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30074)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2812BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -142,9 +142,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2813.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2813ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2813A", vendorId: 4243, productId: 15, subProductId: 30076)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2813A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30076)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2813ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -164,9 +164,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2813.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2813BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2813B", vendorId: 4243, productId: 15, subProductId: 30077)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2813B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30077)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2813BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -185,9 +185,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2814.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2814ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2814A", vendorId: 4243, productId: 15, subProductId: 30079)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2814A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30079)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2814ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -207,9 +207,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2814.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2814BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2814B", vendorId: 4243, productId: 15, subProductId: 30080)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2814B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30080)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2814BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -228,9 +228,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2815.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2815ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2815A", vendorId: 4243, productId: 15, subProductId: 29813)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2815A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 29813)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2815ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -250,9 +250,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2815.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2815BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2815B", vendorId: 4243, productId: 15, subProductId: 29966)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2815B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 29966)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2815BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -271,9 +271,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2816.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2816ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2816A", vendorId: 4243, productId: 15, subProductId: 29814)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2816A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 29814)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2816ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -293,9 +293,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2816.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2816BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2816B", vendorId: 4243, productId: 15, subProductId: 29967)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2816B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 29967)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2816BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -314,9 +314,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2817.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2817ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2817A", vendorId: 4243, productId: 15, subProductId: 30082)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2817A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30082)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2817ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -336,9 +336,9 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2817.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2817BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2817B", vendorId: 4243, productId: 15, subProductId: 30083)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2817B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30083)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
     public class NISWB2817BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -357,10 +357,10 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2833.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2833ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2833A", vendorId: 4243, productId: 15, subProductId: 30085)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
-    [WithModule(2)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2833A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30085)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
+    [WithModuleMetadata(2)]
     public class NISWB2833ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -381,10 +381,10 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2833.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2833BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2833B", vendorId: 4243, productId: 15, subProductId: 30086)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
-    [WithModule(2)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2833B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30086)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
+    [WithModuleMetadata(2)]
     public class NISWB2833BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -404,10 +404,10 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2834.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2834ACatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2834A", vendorId: 4243, productId: 15, subProductId: 30088)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
-    [WithModule(2)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2834A", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30088)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
+    [WithModuleMetadata(2)]
     public class NISWB2834ACatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>
@@ -428,10 +428,10 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
     /// Provides a catalog item entry for an NI SWB2834.
     /// </summary>
     [ExportItemToCatalog(typeof(NISWB2834BCatalogItem))]
-    [WithHardwareIdentifier(vendorName: "National Instruments", hardwareName: "NI 2834B", vendorId: 4243, productId: 15, subProductId: 30089)]
-    [WithHardwareDetection(HardwareDetection.NotDetectable)]
-    [WithPlatformSupport(PlatformSupportType.Native)]
-    [WithModule(2)]
+    [WithHardwareIdentifierMetadata(vendorName: "National Instruments", modelName: "NI 2834B", busType: HardwareIdentifier.SwitchBlockDeviceBusType, vendorId: 4243, productId: 30089)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotDetectable)]
+    [WithPlatformSupportMetadata(PlatformSupportType.Native)]
+    [WithModuleMetadata(2)]
     public class NISWB2834BCatalogItem : ICatalogItemExport<SwitchBlockCardKind>
     {
         /// <summary>

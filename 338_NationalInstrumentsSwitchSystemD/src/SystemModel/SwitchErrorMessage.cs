@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.Composition;
 using System.Resources;
 using NationalInstruments.CommonModel;
+using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
 
 namespace NationalInstruments.Switch.SystemDesign.SystemModel

@@ -90,6 +90,8 @@ namespace NationalInstruments.SourceModel
 		NoCatalog,
 		NoContexts,
 		// Named by the shared-library and .NET interface catalog items (295).
-		Ingress
+		Ingress,
+		// Named by the GPIB plug-in's catalog items (299).
+		Unlisted
 	}
 }

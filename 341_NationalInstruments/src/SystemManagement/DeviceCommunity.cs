@@ -533,6 +533,10 @@ namespace NationalInstruments.SystemManagement
         Masked,
         NoOpOrModify,
         SystemView,
+        // Named by 338's switch resource change service (reads them) and its channel utilities (set ReplaceAll): values of their own (nothing persists them).
+        DeploymentWithMatching,
+        DeploymentWithoutMatching,
+        ReplaceAll,
         /// <summary>The name 368's RTSI commands give <see cref="Modify"/> (a device whose sync connections a cable's removal changes).</summary>
         ModifyExisting = Modify,
         /// <summary>The name 368's RTSI commands give <see cref="Remove"/> (the cable's own removal).</summary>

@@ -117,5 +117,9 @@ namespace NationalInstruments.SystemManagement
         Dynamic,
         // Named by the accessory slot's model choice (an accessory registered as another product has no manual model choice).
         OtherProduct,
+        // Named by the GPIB plug-in's (299) and the DAQmx plug-in's catalog items.
+        CanBeAudited,
+        MonitorUsage,
+        Required,
     }
 }

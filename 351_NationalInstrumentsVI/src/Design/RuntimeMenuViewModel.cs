@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
@@ -45,7 +46,7 @@ namespace NationalInstruments.VI.Design
 	                if (options.Show)
 	                {
 		                // Switch to the Panel Editor tab in the document editors since the menu belongs to this view.
-		                EditSite.SwitchToEditor(typeof(VIPanelControl));
+		                EditSite.SwitchToEditor(EditSite.ActiveEditors.OfType<IPanelEditorInfo>().FirstOrDefault());
 
 		                // source stays null unless Show is set, so highlighting only works
 		                // together with Show.

@@ -68,6 +68,9 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
+        public string GetParameterDescription(ValriTor parameter) => parameter.IsParameter() ? parameter.GetName() : "return";
+
+        /// <inheritdoc />
         public void AddObserver(IDependencyTargetExportChanged observer, IEnumerable<string> propertyNames)
         {
             // The signature never changes, so there is nothing to tell observers.

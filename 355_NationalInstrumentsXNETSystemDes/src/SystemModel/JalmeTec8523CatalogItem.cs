@@ -1,7 +1,5 @@
 using System.Xml.Linq;
 using NationalInstruments.Pxi.SystemModel;
-using NationalInstruments.Shared.SystemData;
-using NationalInstruments.Shared.SystemDefinition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;

@@ -41,5 +41,31 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 				("XNET_Protocol", XmlNamespace).WithDefaultValue(XNET_ProtocolEnum.CAN)
 				.WithSerializer(PropertySerializers.CreateEnumSerializer<XNET_ProtocolEnum>())
 				.ToSymbol();
+
+		/// <summary>
+		/// Whether the module's Ethernet ports take more than one link speed (the PXIe-8523's catalog item sets it).
+		/// </summary>
+		public static readonly DynamicPropertySymbol<bool> XNET_EnetSupportsMultipleLinkSpeeds =
+			DynamicPropertySymbol.CreateBuilder<bool>
+				("XNET_EnetSupportsMultipleLinkSpeeds", XmlNamespace).WithDefaultValue(false)
+				.WithSerializer(PropertySerializers.BooleanSerializer).ToSymbol();
+
+		/// <summary>
+		/// The Ethernet link speed configured for the module.
+		/// </summary>
+		public static readonly DynamicPropertySymbol<XNET_EnetLinkSpeedEnum> XNET_EnetLinkSpeedConfigured =
+			DynamicPropertySymbol.CreateBuilder<XNET_EnetLinkSpeedEnum>
+				("XNET_EnetLinkSpeedConfigured", XmlNamespace).WithDefaultValue(XNET_EnetLinkSpeedEnum.LinkDown)
+				.WithSerializer(PropertySerializers.CreateEnumSerializer<XNET_EnetLinkSpeedEnum>())
+				.ToSymbol();
+
+		/// <summary>
+		/// The Ethernet link speed of the module.
+		/// </summary>
+		public static readonly DynamicPropertySymbol<XNET_EnetLinkSpeedEnum> XNET_EnetLinkSpeed =
+			DynamicPropertySymbol.CreateBuilder<XNET_EnetLinkSpeedEnum>
+				("XNET_EnetLinkSpeed", XmlNamespace).WithDefaultValue(XNET_EnetLinkSpeedEnum.LinkDown)
+				.WithSerializer(PropertySerializers.CreateEnumSerializer<XNET_EnetLinkSpeedEnum>())
+				.ToSymbol();
 	}
 }

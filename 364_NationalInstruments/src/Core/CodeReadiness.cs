@@ -133,5 +133,21 @@ namespace NationalInstruments.Core
         // Named by the text-code definition (267: a feature it offers only at this readiness): a level of its own (no declared
         // level is known to mean it), past every other, so that no readiness level the tree sets admits it.
         PluginCapable = InitializedFromDefaults + 13,
+
+        // Named by the data-communications nodes (258): the readiness levels at which their tag, message and endpoint
+        // nodes offer further terminals and behaviour. Levels of their own (no declared level is known to mean them), past
+        // every other, so that no readiness level the tree sets admits them.
+        Advanced = InitializedFromDefaults + 14,
+        Node = InitializedFromDefaults + 15,
+        MessagePluginArchitecture = InitializedFromDefaults + 16,
+        Internal_ModifiedLabVIEW = InitializedFromDefaults + 17,
+        Discouraged = InitializedFromDefaults + 18,
+        Future = InitializedFromDefaults + 19,
+        Conditionally = InitializedFromDefaults + 20,
+        StateVariables = InitializedFromDefaults + 21,
+        PreviewSafe = InitializedFromDefaults + 22,
+
+        // Named by the data-communications type provider (258): no readiness level set, the unset default (a release).
+        None = Release,
     }
 }

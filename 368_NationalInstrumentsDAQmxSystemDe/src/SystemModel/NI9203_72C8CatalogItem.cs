@@ -36,7 +36,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
             // The connector must name the CompactDAQDefinition chassis with the "cSeries" kind to
             // fit a chassis slot.
-            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", (XName)"{http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));
+            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", CompactDAQDefinitionCatalogItem.Name));
             CSeriesFpgaSdHelper cSeriesFpgaSdHelper = new CSeriesFpgaSdHelper(builder);
             // Adds FPGA content keyed "NI_9203" only when the helper's condition is met; otherwise
             // the module has no FPGA part.

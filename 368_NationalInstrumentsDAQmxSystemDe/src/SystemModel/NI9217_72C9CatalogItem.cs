@@ -37,7 +37,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
             // Connector kind and chassis XName must agree with the CompactDAQ definition for slot
             // placement.
-            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", (XName)"{http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));
+            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", CompactDAQDefinitionCatalogItem.Name));
             CSeriesFpgaSdHelper cSeriesFpgaSdHelper = new CSeriesFpgaSdHelper(builder);
             // FPGA content keyed "NI_9217" is added only when the helper's condition holds.
             cSeriesFpgaSdHelper.ConditionalAddFpgaContent(module, "NI_9217", CSeriesTemperatureInputModule);

@@ -38,7 +38,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
             // Without this connector the module has no "cSeries" slot link to the CompactDAQ
             // chassis.
-            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", (XName)"{http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));
+            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", CompactDAQDefinitionCatalogItem.Name));
             CSeriesFpgaSdHelper cSeriesFpgaSdHelper = new CSeriesFpgaSdHelper(builder);
             // FPGA content keyed "NI_9219" is added only when the helper's condition holds.
             cSeriesFpgaSdHelper.ConditionalAddFpgaContent(module, "NI_9219", CSeriesUniversalAnalogInputModule);

@@ -38,7 +38,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
             // The slot connector kind "cSeries" and the chassis XName must match the CompactDAQ
             // chassis definition, or the module cannot be placed in a slot.
-            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", (XName)"{http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));
+            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", CompactDAQDefinitionCatalogItem.Name));
             CSeriesFpgaSdHelper cSeriesFpgaSdHelper = new CSeriesFpgaSdHelper(builder);
             // FPGA content is added only when the helper's condition holds; "NI_9221" is the key
             // it uses.

@@ -36,7 +36,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
             // The "cSeries" connector to CompactDAQDefinition is what lets the module sit in a
             // chassis slot.
-            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", (XName)"{http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));
+            moduleHelper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", CompactDAQDefinitionCatalogItem.Name));
             CSeriesFpgaSdHelper cSeriesFpgaSdHelper = new CSeriesFpgaSdHelper(builder);
             // FPGA content keyed "NI_9239" is added only when the helper's condition holds.
             cSeriesFpgaSdHelper.ConditionalAddFpgaContent(module, "NI_9239", CSeriesVoltageInputModule);

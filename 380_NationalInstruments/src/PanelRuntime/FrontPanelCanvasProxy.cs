@@ -201,6 +201,33 @@ namespace NationalInstruments.PanelRuntime
             return PanelProxyHelper.ConvertBitmapSourceToImageData(bitmapSource);
         }
 
+        /// <summary>
+        /// Sets the panel busy (the native compile's set-busy node calls it): the wait cursor shows over the whole panel,
+        /// whatever its controls ask for, until <see cref="UnsetBusy"/>.
+        /// </summary>
+        public void SetBusy()
+        {
+            InvokeMethod(() =>
+            {
+                var panel = (FrontPanelCanvas)ProxiedObject;
+                panel.Cursor = System.Windows.Input.Cursors.Wait;
+                panel.ForceCursor = true;
+            });
+        }
+
+        /// <summary>
+        /// Ends what <see cref="SetBusy"/> began: the panel's cursor is its own again.
+        /// </summary>
+        public void UnsetBusy()
+        {
+            InvokeMethod(() =>
+            {
+                var panel = (FrontPanelCanvas)ProxiedObject;
+                panel.ClearValue(FrameworkElement.CursorProperty);
+                panel.ClearValue(FrameworkElement.ForceCursorProperty);
+            });
+        }
+
         #region IControlParent members
 
         /// <summary>

@@ -218,6 +218,12 @@ namespace NationalInstruments.Design
     /// </summary>
     public class FixedSizeButtonFactory : ButtonBaseFactory<FixedSizeButtonFactory>
     {
+        private static readonly Lazy<FixedSizeButtonFactory> _imageButtonForConfigurationPane = new Lazy<FixedSizeButtonFactory>(
+            () => new FixedSizeButtonFactory { CreateLabel = false, ShowContentLabel = false, ButtonWidth = 24 });
+
+        /// <summary>Gets the shared factory of the configuration pane's image buttons: the command's small image, no label.</summary>
+        public static ICommandVisualFactory ImageButtonForConfigurationPane => _imageButtonForConfigurationPane.Value;
+
         /// <summary>Initializes a new instance of the <see cref="FixedSizeButtonFactory"/> class; the button shows the
         /// command's label.</summary>
         public FixedSizeButtonFactory()

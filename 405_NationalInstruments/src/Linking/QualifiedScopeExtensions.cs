@@ -190,6 +190,12 @@ namespace NationalInstruments.Linking
             await Task.WhenAll(exports.Select(export => export.InitializeAsync(null)));
             return targets.Any();
         }
+
+        extension(IQualifiedDependency dependency)
+        {
+            /// <summary>Gets the envoy the dependency is resolved to: its first target (as <see cref="Dependency.SelectedTargetEnvoy"/>), or null.</summary>
+            public Envoy SelectedTargetEnvoy => dependency.QualifiedTargets.FirstOrDefault();
+        }
     }
 
     /// <summary>

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.Shell
@@ -48,6 +51,21 @@ namespace NationalInstruments.Shell
             {
                 return Task.FromResult(documentManager.BindDocument(lockedSourceFile.Envoy) as T);
             }
+        }
+
+        /// <summary>
+        /// Finds the files of a model definition type that stand in a definition (an envoy manager) or in the envoy managers
+        /// its envoys reference, at any depth.
+        /// </summary>
+        /// <param name="documentManager">The document manager.</param>
+        /// <param name="modelDefinitionType">The model definition type of the files.</param>
+        /// <param name="scope">The definition searched, such as a target's.</param>
+        /// <returns>The task of the search: the envoys of the files found.</returns>
+        public static async Task<IEnumerable<Envoy>> GetAvailableDocumentsAsync(this IDocumentManager documentManager, BindingKeyword modelDefinitionType, Definition scope)
+        {
+            var inScope = (scope as EnvoyManager)?.EnvoysInSourceFile.ToList() ?? new List<Envoy>();
+            var below = await inScope.Where(envoy => envoy.ReferencesEnvoyManager()).FindAllEnvoysUnderEnvoyManagersAsync().ConfigureAwait(true);
+            return inScope.Concat(below).Where(envoy => envoy.ModelDefinitionType == modelDefinitionType).Distinct().ToList();
         }
     }
 }

@@ -133,9 +133,9 @@ namespace NationalInstruments.Shell
     {
         /// <summary>Opens an envoy in the document manager of its host.</summary>
         /// <param name="envoy">The envoy.</param>
-        /// <param name="info">How.</param>
+        /// <param name="info">How, or null for the default.</param>
         /// <returns>The document, or null when the envoy's host has no document manager.</returns>
-        public static Document Edit(this Envoy envoy, EditDocumentInfo info)
+        public static Document Edit(this Envoy envoy, EditDocumentInfo info = null)
         {
             var documentManager = envoy?.Host?.GetSharedExportedValue<IDocumentManager>();
             if (documentManager == null)

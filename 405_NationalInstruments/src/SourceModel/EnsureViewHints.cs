@@ -109,6 +109,16 @@ namespace NationalInstruments.SourceModel
         AnonymousTerminals = 1L << 41,
         ConnectionChanged = 1L << 42,
         MustReflectNewObjectState = 1L << 43,
+
+        // Values 258's TCP, UDP, tag and message nodes test in EnsureView (D27: plain values; only their HasFlag tests read them).
+        UpdateTerminalMetadata = 1L << 44,
+        DataLoaded = 1L << 46,
+        WiresChanged = 1L << 47,
+        Visibility = 1L << 48,
+        TerminalList = 1L << 49,
+        OcmComponentsChanged = 1L << 50,
+        Headings = 1L << 51,
+        Geometry = 1L << 52,
     }
 }
 

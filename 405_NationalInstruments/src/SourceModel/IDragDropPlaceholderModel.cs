@@ -16,8 +16,8 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the envoy the dragged item came from, once found.</summary>
         Envoy OriginatingEnvoy { get; set; }
 
-        /// <summary>Gets the name of the envoy the dragged item came from.</summary>
-        QualifiedName OriginatingEnvoyName { get; }
+        /// <summary>Gets or sets the name of the envoy the dragged item came from.</summary>
+        QualifiedName OriginatingEnvoyName { get; set; }
 
         /// <summary>Gets or sets whether the originating envoy could not be found.</summary>
         bool ResolveFailed { get; set; }

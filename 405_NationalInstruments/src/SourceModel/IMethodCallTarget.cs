@@ -41,5 +41,11 @@ namespace NationalInstruments.SourceModel
         /// <param name="parameter">The parameter (of <see cref="Signature"/>).</param>
         /// <returns>Its side and index, or <see cref="NationalInstruments.CommonModel.SideIndex.Unknown"/>.</returns>
         NationalInstruments.CommonModel.SideIndex GetParameterSideIndex(ValriTor parameter);
+
+        /// <summary>Gets the text that describes a parameter of the target's signature (313's C library entry point names its
+        /// parameters and terminals by it).</summary>
+        /// <param name="parameter">The parameter (of <see cref="Signature"/>), or the return type.</param>
+        /// <returns>The description.</returns>
+        string GetParameterDescription(ValriTor parameter);
     }
 }

@@ -53,6 +53,17 @@ namespace NationalInstruments.SourceModel
             return info?.SideIndex ?? NationalInstruments.CommonModel.SideIndex.Unknown;
         }
 
+        /// <summary>
+        /// Describes a parameter of the signature: its name; what is no parameter (the return value) as "return", as the
+        /// other method-call targets do.
+        /// </summary>
+        /// <param name="parameter">The parameter.</param>
+        /// <returns>The description.</returns>
+        public virtual string GetParameterDescription(ValriTor parameter)
+        {
+            return parameter.IsParameter() ? parameter.GetName() : "return";
+        }
+
         /// <inheritdoc />
         public virtual void Initialize(InitializationToken token, Action<IMethodCallTarget, Exception> initializeComplete)
         {

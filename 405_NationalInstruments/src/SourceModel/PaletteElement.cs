@@ -149,8 +149,13 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the category that holds the element.</summary>
         public PaletteElementCategory Parent { get; internal set; }
 
-        /// <summary>Gets the palette of the element, or null when it is in none.</summary>
-        public Palette Palette => Parent?.Palette ?? OwningPalette;
+        /// <summary>Gets the palette of the element, or null when it is in none; a loader sets it on the category it
+        /// hands its palette.</summary>
+        public Palette Palette
+        {
+            get => Parent?.Palette ?? OwningPalette;
+            set => OwningPalette = value;
+        }
 
         internal Palette OwningPalette { get; set; }
 

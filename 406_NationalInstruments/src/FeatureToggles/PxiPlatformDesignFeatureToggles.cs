@@ -6,8 +6,8 @@ namespace NationalInstruments.FeatureToggles
     /// Provider class for Pxi.Platform feature toggles.
     /// </summary>
     [ExportFeatureToggles]
-    [ExposeFeatureToggle(PxiHardwareSupportCategory, ExpandedRTControllerSupportDescription, ExpandedRTControllerSupport, CodeReadiness.FeatureComplete)]
-    [ExposeFeatureToggle(PxiHardwareSupportCategory, Pxie1088And1092ChassisDesignSupportDescription, Pxie1088And1092ChassisDesignSupport, CodeReadiness.Planned)]
+    [ExposeFeatureToggle(PxiHardwareSupportCategory, ExpandedRTControllerSupportDescription, ExpandedRTControllerSupport, CodeReadiness.Complete)]
+    [ExposeFeatureToggle(PxiHardwareSupportCategory, Pxie1088And1092ChassisDesignSupportDescription, Pxie1088And1092ChassisDesignSupport, CodeReadiness.Future)]
     public class PxiPlatformDesignFeatureToggles : FeatureTogglesProvider<PxiPlatformDesignFeatureToggles>
     {
         /// <summary>

@@ -153,8 +153,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                     return ErrorLevel.Warning;
                 case ClangErrorLevel.Error:
                     return ErrorLevel.Error;
-                case ClangErrorLevel.Information:
-                    return ErrorLevel.Information;
+                case ClangErrorLevel.Message:
+                    return ErrorLevel.Message;
             }
             // An unmapped level is logged and then treated as a warning.
             Log.ReportError(3465855397u, "unexpected ClangErrorLevel value");

@@ -167,40 +167,40 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 // A reference to anything other than a function takes the category of the
                 // declaration it refers to. For example, a use of a parameter is classified as
                 // Variable.
-                case CursorKind.DeclRefExpr:
+                case CursorKind.DeclarationReferenceExpression:
                     // needs to look at additional cursors
-                    type = (cursor.Type.Kind == TypeKind.FunctionNoProto ||
-                            cursor.Type.Kind == TypeKind.FunctionProto)
+                    type = (cursor.Type.TypeKind == TypeKind.FunctionNoProto ||
+                            cursor.Type.TypeKind == TypeKind.FunctionProto)
                                 ? CSemanticRangeType.FunctionName
                                 : GetSemanticObjectType(cursor.ReferencedCursor); // look at the referenced kind for this decl ref
                     break;
-                case CursorKind.VarDecl:
-                case CursorKind.ParmDecl:
-                    type = CSemanticRangeType.Variable; // CursorKind.VarDecl == variable declaration
+                case CursorKind.VariableDeclaration:
+                case CursorKind.ParameterDeclaration:
+                    type = CSemanticRangeType.Variable; // CursorKind.VariableDeclaration == variable declaration
                     break;
-                case CursorKind.FunctionDecl: // CursorKind.FunctionDecl is really a function declaration.
+                case CursorKind.FunctionDeclaration: // CursorKind.FunctionDeclaration is really a function declaration.
                     type = CSemanticRangeType.FunctionName;
                     break;
-                case CursorKind.StructDecl:
-                case CursorKind.UnionDecl:
-                case CursorKind.EnumDecl:
-                case CursorKind.TypedefDecl: // CursorKind.TypedefDecl is really a typedef name
+                case CursorKind.StructDeclaration:
+                case CursorKind.UnionDeclaration:
+                case CursorKind.EnumDeclaration:
+                case CursorKind.TypedefDeclaration: // CursorKind.TypedefDeclaration is really a typedef name
                 case CursorKind.TypeRef:
                     type = CSemanticRangeType.TypeName;
                     break;
-                case CursorKind.EnumConstantDecl:
+                case CursorKind.EnumConstantDeclaration:
                     type = CSemanticRangeType.EnumValue;
                     break;
                 case CursorKind.LabelRef:
-                case CursorKind.LabelStmt:
+                case CursorKind.LabelStatement:
                     type = CSemanticRangeType.Label;
                     break;
                 case CursorKind.MacroDefinition:
                 case CursorKind.MacroExpansion:
                     type = CSemanticRangeType.Macro;
                     break;
-                case CursorKind.GCCAsmStmt:
-                case CursorKind.MSAsmStmt:
+                case CursorKind.GCCAssemblyStatement:
+                case CursorKind.MSAssemblyStatement:
                     type = CSemanticRangeType.InlineAssembly;
                     break;
             }
@@ -225,7 +225,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 ITextOffsetRange range = GetTokenRangeAt(userVisibleRange.StartOffset);
 
                 // if the range from the token reader is not empty then we should return this.
-                if (!range.IsZeroWidth)
+                if (range.StartOffset != range.EndOffset)
                 {
                     return range;
                 }
@@ -310,19 +310,19 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
         {
             switch (cursor.Kind)
             {
-                case CursorKind.StructDecl:
+                case CursorKind.StructDeclaration:
                     semanticRanges.Add(CSemanticRangeType.StructDecl, extent);
                     break;
-                case CursorKind.EnumDecl:
+                case CursorKind.EnumDeclaration:
                     semanticRanges.Add(CSemanticRangeType.EnumDecl, extent);
                     break;
-                case CursorKind.UnionDecl:
+                case CursorKind.UnionDeclaration:
                     semanticRanges.Add(CSemanticRangeType.UnionDecl, extent);
                     break;
-                case CursorKind.InitListExpr:
+                case CursorKind.InitializerListExpression:
                     semanticRanges.Add(CSemanticRangeType.InitListExpr, extent);
                     break;
-                case CursorKind.CompoundStmt:
+                case CursorKind.CompoundStatement:
                     // The character is taken from the cursor's own extent, but the range stored is
                     // the extent argument. Only compound statements that open with '{' can fold.
                     char bracket = SourceCode[cursor.Extent.StartOffset];
@@ -380,7 +380,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
             int offset = buffer.PositionToOffset(position);
             var exprExtent = TokenReader.GetExpressionRangeFromOffset(offset);
             // An invalid or zero-width expression gives an empty string rather than null.
-            return exprExtent.IsInvalid || exprExtent.IsZeroWidth
+            return exprExtent.IsInvalid || exprExtent.StartOffset == exprExtent.EndOffset
                 ? string.Empty
                 : TokenReader.BufferReader.GetSubstring(exprExtent.StartOffset, exprExtent.EndOffset - exprExtent.StartOffset);
         }

@@ -15,13 +15,14 @@ using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
     /// Represents single channel Chebyshev Lowpass Filter function in source model
     /// </summary>
-	[ExportOverloadInformation(Strings.ChebyshevLowpassFilter)]
+	[ExportOverloadInformation("NI:Analysis:Signal Processing:Chebyshev Lowpass Filter")]
     [PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
     public sealed class ChebyshevLowpassFilterSingleChannelNode : BaseAnalysisNode, IDfirBuilderNodeProvider
     {

@@ -16,12 +16,13 @@ using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
-using Eii = NationalInstruments.ExtensibilityInfrastructure;
 using Math = System.Math;
 using Restricted = NationalInstruments.Restricted.Analysis.SourceModel;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.SourceModel.Terminal;
+using Direction = NationalInstruments.SourceModel.Direction;
 #endregion
 
 namespace NationalInstruments.Analysis.SourceModel

@@ -60,7 +60,7 @@ namespace NationalInstruments.Analysis.SourceModel
         ///</summary>
         ///<param name="elementCreateInfo">The IElementCreateInfo instance to create this node from.</param>
         ///<returns>The created EquiRippleBandstopFilterCDBArrayNode</returns>
-        [XmlParserFactoryMethod (elementName: "EquiRippleBandstopFilterCDBArray", elementNamespace: "http://www.ni.com/LabVIEW.VI")]
+        [XmlParserFactoryMethod (elementName: "EquiRippleBandstopFilterCDBArray", namespaceName: "http://www.ni.com/LabVIEW.VI")]
         public static EquiRippleBandstopFilterCDBArrayNode Create (IElementCreateInfo elementCreateInfo)
         {
             EquiRippleBandstopFilterCDBArrayNode instance = new EquiRippleBandstopFilterCDBArrayNode();

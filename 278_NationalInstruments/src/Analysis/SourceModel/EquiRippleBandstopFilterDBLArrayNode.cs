@@ -60,7 +60,7 @@ namespace NationalInstruments.Analysis.SourceModel
         ///</summary>
         ///<param name="elementCreateInfo">The IElementCreateInfo instance to create this node from.</param>
         ///<returns>The created EquiRippleBandstopFilterDBLArrayNode</returns>
-        [XmlParserFactoryMethod (elementName: "EquiRippleBandstopFilterDBLArray", elementNamespace: "http://www.ni.com/LabVIEW.VI")]
+        [XmlParserFactoryMethod (elementName: "EquiRippleBandstopFilterDBLArray", namespaceName: "http://www.ni.com/LabVIEW.VI")]
         public static EquiRippleBandstopFilterDBLArrayNode Create (IElementCreateInfo elementCreateInfo)
         {
             EquiRippleBandstopFilterDBLArrayNode instance = new EquiRippleBandstopFilterDBLArrayNode();

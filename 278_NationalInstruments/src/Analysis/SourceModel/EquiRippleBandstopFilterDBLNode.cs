@@ -60,7 +60,7 @@ namespace NationalInstruments.Analysis.SourceModel
         ///</summary>
         ///<param name="elementCreateInfo">The IElementCreateInfo instance to create this node from.</param>
         ///<returns>The created EquiRippleBandstopFilterDBLNode</returns>
-        [XmlParserFactoryMethod (elementName: "EquiRippleBandstopFilterDBL", elementNamespace: "http://www.ni.com/LabVIEW.VI")]
+        [XmlParserFactoryMethod (elementName: "EquiRippleBandstopFilterDBL", namespaceName: "http://www.ni.com/LabVIEW.VI")]
         public static EquiRippleBandstopFilterDBLNode Create (IElementCreateInfo elementCreateInfo)
         {
             EquiRippleBandstopFilterDBLNode instance = new EquiRippleBandstopFilterDBLNode();

@@ -12,18 +12,16 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using Constants = NationalInstruments.Restricted.Analysis.SourceModel.Constants;
 using Environment = System.Environment;
 using System;
 using System.Linq;
 using Convert = System.Convert;
-using NIRange = NationalInstruments.Core.Range;
-using NIVersion = NationalInstruments.Core.NIVersion;
 using NationalInstruments.Analysis;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 #region Original LabVIEW SubVI Description
 

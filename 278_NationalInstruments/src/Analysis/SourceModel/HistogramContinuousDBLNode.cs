@@ -16,9 +16,9 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using NationalInstruments.Restricted.LabVIEW;
 using NationalInstruments.Restricted.LabVIEW.Analysis;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
-using TypeInfo=NationalInstruments.DataTypes.PrimitiveType;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {

@@ -21,7 +21,8 @@ namespace NationalInstruments.Analysis.SourceModel
   using NationalInstruments.Restricted.Analysis.SourceModel;
   using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
   using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
-  using DataValueReference = NationalInstruments.DataTypes.DataValueReference;
+  using Terminal = NationalInstruments.SourceModel.Terminal;
+  using Direction = NationalInstruments.SourceModel.Direction;
   
   
   /// <summary>

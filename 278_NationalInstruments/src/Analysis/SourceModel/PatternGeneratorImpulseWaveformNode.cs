@@ -15,11 +15,11 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
-using ResourceStrings = NationalInstruments.Analysis.SourceModel.SR;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using Node = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {

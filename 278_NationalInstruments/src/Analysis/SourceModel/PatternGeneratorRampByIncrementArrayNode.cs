@@ -19,7 +19,7 @@ namespace NationalInstruments.Analysis.SourceModel
     /// array. Its terminals use short identifiers such as L0 or R1, and GetTerminalAliases maps
     /// each one to its display name.
     /// </summary>
-    [ExportOverloadInformation(PluginGuids.NationalInstruments_Analysis)]
+    [ExportOverloadInformation("")]
     public sealed class PatternGeneratorRampByIncrementArrayNode :
         BaseAnalysisNode,
         IDfirBuilderNodeProvider

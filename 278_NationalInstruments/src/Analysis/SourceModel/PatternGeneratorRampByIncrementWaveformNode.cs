@@ -18,7 +18,7 @@ namespace NationalInstruments.Analysis.SourceModel
     /// Waveform variant of the ramp generator. It adds dt and t0 inputs on the bottom edge, and its
     /// pattern output is an analog waveform instead of an array.
     /// </summary>
-    [ExportOverloadInformation(PluginGuids.NationalInstruments_Analysis)]
+    [ExportOverloadInformation("")]
     public sealed class PatternGeneratorRampByIncrementWaveformNode :
         BaseAnalysisNode,
         IDfirBuilderNodeProvider

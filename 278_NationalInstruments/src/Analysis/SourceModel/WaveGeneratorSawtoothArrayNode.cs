@@ -15,6 +15,7 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -22,7 +23,7 @@ namespace NationalInstruments.Analysis.SourceModel
     /// Design-time sawtooth generator node that outputs a plain 1-D double array instead of a
     /// waveform. It has eleven terminals and no timestamp input.
     /// </summary>
-    [ExportOverloadInformation]
+    [ExportOverloadInformation("")]
     public sealed class WaveGeneratorSawtoothArrayNode : BaseAnalysisNode, IDfirBuilderNodeProvider
     {
         internal const string ElementName = "WaveGeneratorSawtoothArray";

@@ -15,6 +15,7 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -22,7 +23,7 @@ namespace NationalInstruments.Analysis.SourceModel
     /// Design-time sawtooth waveform generator. Its layout and terminals match the triangle
     /// waveform node; only the output name and target differ.
     /// </summary>
-    [ExportOverloadInformation]
+    [ExportOverloadInformation("")]
     public sealed class WaveGeneratorSawtoothWaveformNode : BaseAnalysisNode, IDfirBuilderNodeProvider
     {
         internal const string ElementName = "WaveGeneratorSawtoothWaveform";

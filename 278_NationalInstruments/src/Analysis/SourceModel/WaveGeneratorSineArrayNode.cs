@@ -12,13 +12,14 @@ using System.Linq;
 using System.Xml.Linq;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
     /// <summary>
     /// Node for NI::Analysis::Generation::Sine Wave.gvi.
     /// </summary>
-    [ExportOverloadInformation(NodeIdentifiers.WaveGeneratorSineArrayNodeList)]
+    [ExportOverloadInformation("")]
     public sealed class WaveGeneratorSineArrayNode : Restricted.Analysis.SourceModel.BaseAnalysisNode, IDfirBuilderNodeProvider
     {
         /// <summary>

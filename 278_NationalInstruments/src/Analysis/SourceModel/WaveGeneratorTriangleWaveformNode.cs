@@ -15,6 +15,7 @@ using NationalInstruments.Restricted.Analysis.SourceModel;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using BaseAnalysisNode = NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Analysis.SourceModel
 {
@@ -22,7 +23,7 @@ namespace NationalInstruments.Analysis.SourceModel
     /// Design-time triangle waveform generator node. It declares twelve diagram terminals, rebuilds
     /// them from saved documents, and hands compilation to the compiler node of the same name.
     /// </summary>
-    [ExportOverloadInformation]
+    [ExportOverloadInformation("")]
     public sealed class WaveGeneratorTriangleWaveformNode : BaseAnalysisNode, IDfirBuilderNodeProvider
     {
         internal const string ElementName = "WaveGeneratorTriangleWaveform";

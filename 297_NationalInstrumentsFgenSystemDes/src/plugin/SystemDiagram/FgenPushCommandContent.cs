@@ -10,7 +10,7 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemDiagram
     using SoftFrontPanel.Design;
     using SourceModel;
     using NationalInstruments.SystemDiagram.Design;
-    using SystemManagement;
+    using NationalInstruments.SystemManagement;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -1,11 +1,9 @@
-using NationalInstruments.ComponentModel.Composition;
 using NationalInstruments.Fgen.SystemDesign.plugin.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;
 namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemDiagram
@@ -42,8 +40,8 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemDiagram
         {
             // The DAQmx-based kinds list two required packages: NI-FGEN at 18.5 or later and the
             // NI-FGEN runtime for DAQmx-based waveform generators at 18.1 or later.
-            var fgenSpecificHardwareDriverService = new SimpleHardwareDriverService(new[] { HardwareDriverPackageInfo.CreateBuilder("ni-fgen", "NI-FGEN").AsRequired().WithMinimumRequiredVersion("18.5").Build(),
-                                                                                                 HardwareDriverPackageInfo.CreateBuilder("ni-fgen-runtime-daqmx-devices", "NI-FGEN Runtime for NI-DAQmx-Based Waveform Generators").AsRequired().WithMinimumRequiredVersion("18.1").Build()} );
+            var fgenSpecificHardwareDriverService = new SimpleHardwareDriverService(new[] { HardwareDriverPackageInfo.CreateBuilder("ni-fgen", "NI-FGEN").AsRequired(true).WithMinimumRequiredVersion("18.5").Build(),
+                                                                                                 HardwareDriverPackageInfo.CreateBuilder("ni-fgen-runtime-daqmx-devices", "NI-FGEN Runtime for NI-DAQmx-Based Waveform Generators").AsRequired(true).WithMinimumRequiredVersion("18.1").Build()} );
             // One service instance is shared by the PXI, desktop and device DAQmx kinds, so
             // editing this package list changes all three at once.
             helper.RegisterService<IHardwareDriverService, FgenPxiModuleDAQmxKind>(fgenSpecificHardwareDriverService);
@@ -53,7 +51,7 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemDiagram
             // Reassigning the local leaves the instance already registered above untouched. The
             // 5433 kinds get their own service listing only NI-FGEN 18.5, without the DAQmx
             // runtime.
-            fgenSpecificHardwareDriverService = new SimpleHardwareDriverService(new[] { HardwareDriverPackageInfo.CreateBuilder("ni-fgen", "NI-FGEN").AsRequired().WithMinimumRequiredVersion("18.5").Build() });
+            fgenSpecificHardwareDriverService = new SimpleHardwareDriverService(new[] { HardwareDriverPackageInfo.CreateBuilder("ni-fgen", "NI-FGEN").AsRequired(true).WithMinimumRequiredVersion("18.5").Build() });
             // Each 5433 kind is registered explicitly, mirroring the three DAQmx registrations
             // above.
             helper.RegisterService<IHardwareDriverService, FgenPxiModule5433Kind>(fgenSpecificHardwareDriverService);

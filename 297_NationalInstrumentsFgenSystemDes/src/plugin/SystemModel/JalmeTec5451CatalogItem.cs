@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Pxi.SystemModel;
-using NationalInstruments.Pxi.SystemModel.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;

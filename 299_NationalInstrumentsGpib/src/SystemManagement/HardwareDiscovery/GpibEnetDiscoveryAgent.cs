@@ -10,6 +10,7 @@ namespace NationalInstruments.Gpib.SystemManagement.HardwareDiscovery
    using NationalInstruments.Gpib.SystemModel;
    using NationalInstruments.SourceModel;
    using NationalInstruments.SystemManagement;
+   using NationalInstruments.SystemApi;
 
    /// <summary>
    /// Shared creation policy means the whole tool uses one agent, so every subscriber sees the same
@@ -73,7 +74,7 @@ namespace NationalInstruments.Gpib.SystemManagement.HardwareDiscovery
 
       private bool IsUndiscoveredGpibEnet(AvailableHardwareInfo info)
       {
-         return info.HardwareIdentifier.BusType == HardwareBus.LAN &&
+         return info.HardwareIdentifier.BusType == (int)AttrBusType.Lan &&
                 info.Resource.Tags.Contains("ni-488.2") &&
                 !DiscoveredHardware.Contains(info);
       }
@@ -173,7 +174,7 @@ namespace NationalInstruments.Gpib.SystemManagement.HardwareDiscovery
       {
          var descriptorBuilder = ResourceChangeDescriptor.CreateBuilder();
          foreach (var builder in hardware.Select(info => ResourceChangeDescriptor.CreateBuilder()
-                                                        .WithMode(ResourceChangeMode.AddOrUpdate)
+                                                        .WithMode(ResourceChangeMode.Create)
                                                         .WithCatalogInfo(info.CatalogItemName, _catalog)
                                                         .WithSymbolValueChange(
                                                            GpibSymbols.EnetHostname,
@@ -188,7 +189,7 @@ namespace NationalInstruments.Gpib.SystemManagement.HardwareDiscovery
          var deploymentResult = await _deploymentManager.DeployResourceChangesAsync(
                                    persistentSystemId,
                                    descriptorBuilder.Build(),
-                                   ResourceDependencyMode.TryDeployAllDependencies);
+                                   ResourceDependencyMode.IncludeDependencies);
 
          if (deploymentResult.Failed)
          {

@@ -7,6 +7,7 @@ using NationalInstruments.NativeTarget.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.NativeTarget.Design
 {
@@ -116,7 +117,7 @@ namespace NationalInstruments.NativeTarget.Design
             Initialize();
             // Content is refreshed after building the collections so the pane reflects the new
             // view models.
-            this.EditSite?.RefreshCommandContent(RefreshCommandOption.All);
+            this.EditSite?.RefreshCommandContent(RefreshCommandOption.ForceRefresh);
             base.OnInitialized();
         }
 
@@ -149,7 +150,7 @@ namespace NationalInstruments.NativeTarget.Design
             // Refreshing on detach keeps the pane from showing content for a model that is gone.
             if (this.EditSite != null)
             {
-                this.EditSite.RefreshCommandContent(RefreshCommandOption.All);
+                this.EditSite.RefreshCommandContent(RefreshCommandOption.ForceRefresh);
             }
             return base.ModelDetached(modelElement);
         }

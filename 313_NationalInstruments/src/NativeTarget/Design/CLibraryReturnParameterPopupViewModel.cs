@@ -189,7 +189,7 @@ namespace NationalInstruments.NativeTarget.Design
         private bool CanBeOutputParameter(Element parameter)
         {
             CLibraryFunctionParameter viParameter = (CLibraryFunctionParameter)parameter;
-            if (viParameter.ParameterDirection != CommonModel.Direction.In && (!(viParameter is CLibraryLengthParameter)))
+            if (viParameter.ParameterDirection != NationalInstruments.SourceModel.Direction.Input && (!(viParameter is CLibraryLengthParameter)))
             {
                 var terminalType = NativeMethodParameterType.GetTerminalTypeFromParameterType(viParameter.ParameterDatatype);
                 if (terminalType.IsNumeric() || terminalType.IsError() || terminalType.IsVoid())

@@ -137,7 +137,7 @@ namespace NationalInstruments.NativeTarget.Design
             string parameterName = viParameter.ParameterName;
             // The label follows direction: In parameters show the input label, all other
             // directions the output label.
-            parameter.LabelTitle = viParameter.ParameterDirection == CommonModel.Direction.In
+            parameter.LabelTitle = viParameter.ParameterDirection == NationalInstruments.SourceModel.Direction.Input
                 ? LocalizedStrings.CLibraryPopupVIInputNameLabel : LocalizedStrings.CLibraryPopupVIOutputNameLabel;
             TextCommandParameter.SetText(parameter, parameterName);
             return true;
@@ -186,7 +186,7 @@ namespace NationalInstruments.NativeTarget.Design
 
             // Pass-by can only be changed for In parameters; for other directions the combo box
             // shows the current mode but is disabled.
-            return scalarParameter.ParameterDirection == CommonModel.Direction.In;
+            return scalarParameter.ParameterDirection == NationalInstruments.SourceModel.Direction.Input;
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
         /// </summary>
         private static string GetTargetType(Envoy componentEnvoy)
         {
-            foreach (ISymbolTableProvider providerSymbolTable in componentEnvoy.QueryInheritedService<ISymbolTableProvider>().Where(p => p.Level == SymbolTableProviderLevel.Software))
+            foreach (ISymbolTableProvider providerSymbolTable in componentEnvoy.QueryInheritedService<ISymbolTableProvider>().Where(p => p.Level == SymbolTableProviderLevel.Target))
             {
                 if (providerSymbolTable.SymbolTableForAssociatedEnvoy.ContainsSymbol("TARGET_TYPE"))
                 {

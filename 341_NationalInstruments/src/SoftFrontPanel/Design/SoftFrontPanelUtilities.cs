@@ -58,6 +58,23 @@ namespace NationalInstruments.SoftFrontPanel.Design
         }
 
         /// <summary>
+        /// Adds SFP commands to a context menu when <paramref name="forContextMenu"/> is set (each command as a menu item);
+        /// else to the configuration pane, as the form above.
+        /// </summary>
+        public static void CreateSoftFrontPanelCommandContent(ICommandPresentationContext context, ICommandEx[] commands, bool forContextMenu)
+        {
+            if (!forContextMenu)
+            {
+                CreateSoftFrontPanelCommandContent(context, commands);
+                return;
+            }
+            foreach (var command in commands)
+            {
+                context.Add(command);
+            }
+        }
+
+        /// <summary>
         /// Adds commands to the context in the following format
         /// If <paramref name="commands"/> has exactly one
         /// command, just adds that command to the context at the specified weight. If there is more than one command,

@@ -71,8 +71,8 @@ namespace NationalInstruments.SystemModel.Envoys
         {
             // Any null along the chain (no resolved target, no owning file, no envoy) gives an
             // invalid token instead of throwing.
-            return (await ResolveAsync())?.GetSelfOwningReferencedFile()?.Envoy is { } envoy
-                ? await envoy.CalculateCacheRevisionTokenAsync()
+            return (await ResolveAsync())?.GetSelfOwningReferencedFileEnvoy() is { } envoy
+                ? await CacheRevisionTokenCalculationHelpers.CalculateCacheRevisionTokenAsync(envoy)
                 : RevisionToken.Invalid;
         }
     }

@@ -3,6 +3,7 @@ using Localized=NationalInstruments.VI.Resources.LocalizedStrings;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -343,7 +344,7 @@ namespace NationalInstruments.VI.Design
                             {
                                 // Only the first message render data is used. If there is none,
                                 // the command does nothing.
-                                var message = data.DataSource.OfType<MessageRenderData>().FirstOrDefault();
+                                var message = data.GlyphData.OfType<MessageRenderData>().FirstOrDefault();
 
                                 if (message != null)
                                     MessageWindowHelpers.ShowMessages(message.Messages, site.EditControl.Designer);
@@ -412,7 +413,7 @@ namespace NationalInstruments.VI.Design
             var documentManager = host.GetSharedExportedValue<IDocumentManager>();
             // The new menu is created in the VI's self-owning target scope. If no document is
             // created, nothing is linked.
-            var newDocumentEnvoy = await documentManager.CreateNewDocumentAsync(MenuDefinition.ModelDefinitionTypeEnvoyKeyword, site.ActiveDocument.Envoy.GetSelfOwningTargetScope().Envoy);
+            var newDocumentEnvoy = await documentManager.CreateNewDocumentAsync<Document>(MenuDefinition.ModelDefinitionTypeEnvoyKeyword, site.ActiveDocument.Envoy.GetSelfOwningTargetScope().Envoy);
 
             if (newDocumentEnvoy != null)
             {
@@ -440,8 +441,8 @@ namespace NationalInstruments.VI.Design
             if (vi.TargetEnvoy != menu.TargetEnvoy)
                 return false;
             
-            Envoy menuOwningComponentEnvoy = menu.GetEnvoyOwnedDirectlyByComponent();
-            Envoy viOwningComponentEnvoy = vi.GetEnvoyOwnedDirectlyByComponent();
+            Envoy menuOwningComponentEnvoy = menu.GetSelfOrOwningComponentMemberEnvoy();
+            Envoy viOwningComponentEnvoy = vi.GetSelfOrOwningComponentMemberEnvoy();
 
             // A menu owned directly by the project is accessible to any VI on the same target.
             if (menuOwningComponentEnvoy.EnvoyManager is Project)

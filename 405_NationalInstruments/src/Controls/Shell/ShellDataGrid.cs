@@ -8,6 +8,20 @@ namespace NationalInstruments.Controls.Shell
     public class ShellDataGrid : DataGrid
     {
         /// <summary>
+        /// Identifies the CommandParameter property.
+        /// </summary>
+        public static readonly System.Windows.DependencyProperty CommandParameterProperty = ShellCommandSourceProperties.CommandParameterProperty.AddOwner(typeof(ShellDataGrid));
+
+        /// <summary>
+        /// Gets or sets the command's parameter (338's load channel list binds its rows to it).
+        /// </summary>
+        public object CommandParameter
+        {
+            get { return GetValue(CommandParameterProperty); }
+            set { SetValue(CommandParameterProperty, value); }
+        }
+
+        /// <summary>
         /// Gets the cell of a row in a column, or null when the row or the column isn't there (a row not generated yet).
         /// </summary>
         /// <param name="row">The row's container.</param>

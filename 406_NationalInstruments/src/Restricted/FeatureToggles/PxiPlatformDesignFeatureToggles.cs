@@ -7,21 +7,21 @@ namespace NationalInstruments.Restricted.FeatureToggles
     /// </summary>
     [ExportFeatureToggles]
     [ExposeFeatureToggle(
-        category: PxiHardwareSupportCategory,
-        caption: "Enables setting the GPIB port on an RT target visible by default.",
-        featureName: DefaultRtGpibSupport)]
+        featureCategory: PxiHardwareSupportCategory,
+        featureName: "Enables setting the GPIB port on an RT target visible by default.",
+        preferenceName: DefaultRtGpibSupport)]
     [ExposeFeatureToggle(
-        category: PxiHardwareSupportCategory,
-        caption: "Enables hiding unidentified chassis on the diagram",
-        featureName: UnidentifiedChassisSupport)]
+        featureCategory: PxiHardwareSupportCategory,
+        featureName: "Enables hiding unidentified chassis on the diagram",
+        preferenceName: UnidentifiedChassisSupport)]
     [ExposeFeatureToggle(
-        category: PxiHardwareSupportCategory,
-        caption: "Enables third-party controller support through generic controllers.",
-        featureName: GenericControllerSupport)]
+        featureCategory: PxiHardwareSupportCategory,
+        featureName: "Enables third-party controller support through generic controllers.",
+        preferenceName: GenericControllerSupport)]
     [ExposeFeatureToggle(
-        category: PxiConfigurationSupportCategory,
-        caption: "Enables hiding the PXI Clock 10 Source when the source is unknown.",
-        featureName: HideUnknownClockSourceSupport)]
+        featureCategory: PxiConfigurationSupportCategory,
+        featureName: "Enables hiding the PXI Clock 10 Source when the source is unknown.",
+        preferenceName: HideUnknownClockSourceSupport)]
     public class PxiPlatformDesignFeatureToggles : FeatureTogglesProvider<PxiPlatformDesignFeatureToggles>
     {
         /// <summary>

@@ -21,6 +21,7 @@ using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using Node = NationalInstruments.SourceModel.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 
 namespace NationalInstruments.DataComms.VI.SourceModel
@@ -113,7 +114,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             // RearrangeTerminals takes precedence. When only metadata changed, just the outputs
             // are laid out again.
-            if (hints.HasFlag(EnsureViewHints.RearrangeTerminals))
+            if (hints.HasFlag(EnsureViewHints.Arrangement))
             {
                 // With no template the node shows as an icon using the fixed hotspots below; any
                 // other template uses the list layout.

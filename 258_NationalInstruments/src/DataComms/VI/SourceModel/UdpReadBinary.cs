@@ -22,6 +22,7 @@ using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 using NationalInstruments.Dfir.Plugin;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using Node = NationalInstruments.SourceModel.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -114,7 +115,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             // RearrangeTerminals takes precedence. With only UpdateTerminalMetadata, just the
             // outputs are re-laid out.
-            if (hints.HasFlag(EnsureViewHints.RearrangeTerminals))
+            if (hints.HasFlag(EnsureViewHints.Arrangement))
             {
                 // No template means the icon view with fixed hotspots; any other template uses the
                 // list layout.

@@ -24,6 +24,7 @@ using NationalInstruments.Restricted.DataComms.VI.CommonModel;
 using NationalInstruments.Dfir.Plugin;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using Node = NationalInstruments.SourceModel.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -132,7 +133,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             // RearrangeTerminals wins over UpdateTerminalMetadata. A metadata-only change re-lays
             // out just the outputs.
-            if (hints.HasFlag(EnsureViewHints.RearrangeTerminals))
+            if (hints.HasFlag(EnsureViewHints.Arrangement))
             {
                 // No template means the icon view with fixed hotspots; other templates use the
                 // list layout.

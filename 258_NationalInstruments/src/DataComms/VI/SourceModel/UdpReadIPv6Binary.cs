@@ -13,7 +13,7 @@ using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
-using Node = NationalInstruments.Dfir.Node;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -65,7 +65,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, ElementInfo.Namespace); }
+			get { return XName.Get(ElementName, NationalInstruments.Restricted.DataComms.DataTypes.DataCommsNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>
@@ -89,7 +89,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 			}
 		}
 
-		[XmlParserFactoryMethod(ElementName, ElementInfo.Namespace)]
+		[XmlParserFactoryMethod(ElementName, NationalInstruments.Restricted.DataComms.DataTypes.DataCommsNamespaceSchema.ParsableNamespaceName)]
 		public static UdpReadIPv6Binary Create(IElementCreateInfo elementCreateInfo)
 		{
 			var udpReadBinary = new UdpReadIPv6Binary();

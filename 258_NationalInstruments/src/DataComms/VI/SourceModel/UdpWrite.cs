@@ -12,7 +12,7 @@ using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
-using Node = NationalInstruments.Dfir.Node;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel
 {
@@ -58,7 +58,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ElementName, ElementInfo.Namespace); }
+			get { return XName.Get(ElementName, NationalInstruments.Restricted.DataComms.DataTypes.DataCommsNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>
@@ -80,7 +80,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 			}
 		}
 
-		[XmlParserFactoryMethod(ElementName, ElementInfo.Namespace)]
+		[XmlParserFactoryMethod(ElementName, NationalInstruments.Restricted.DataComms.DataTypes.DataCommsNamespaceSchema.ParsableNamespaceName)]
 		public static UdpWrite Create(IElementCreateInfo elementCreateInfo)
 		{
 			var udpWrite = new UdpWrite();

@@ -10,10 +10,8 @@ using NationalInstruments.Core;
 using NationalInstruments.DataManagement;
 using NationalInstruments.Design;
 using NationalInstruments.DataManagement.SourceModel;
-using NationalInstruments.ExternalEditorControl;
 using NationalInstruments.MocCommon;
 using NationalInstruments.Shell;
-using NationalInstruments.AnalysisSparse;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 using NationalInstruments.FuseControls;
 

@@ -4,13 +4,11 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Design;
-using NationalInstruments.Design.EditorOptions;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.TestPanel.Design;
 using NationalInstruments.VI.Design;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Core.EditorStorage;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.Restricted.Analysis.Design

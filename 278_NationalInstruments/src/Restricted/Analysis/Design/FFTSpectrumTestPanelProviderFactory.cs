@@ -19,7 +19,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         "NI:Analysis:Measurement:FFT Spectrum (Mag-Phase) (2D DBL).gvi")]
     public class FftSpectrumTestPanelProviderFactory : ITestPanelProviderFactory
     {
-        public NodeSupportInformation GetNodeSupportInformation(SourceModel.Node node)
+        public NodeSupportInformation GetNodeSupportInformation(NationalInstruments.SourceModel.Node node)
         {
             // Every node that reaches this factory is reported as supported, with no check on the
             // node itself.

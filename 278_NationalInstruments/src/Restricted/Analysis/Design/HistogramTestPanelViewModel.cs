@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
     internal const string MaximumTerminalName = "maximum";
 
     private AnalogWaveform<double> _inputSignal;
-    private Controls.Range<double> _inputSignalRange;
+    private NationalInstruments.Controls.Range<double> _inputSignalRange;
     private bool _isDragging;
 
     /// <summary>
@@ -298,7 +298,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
     /// <summary>
     /// Gets or sets the Y-axis range for the input signal graph to make sure the whole input signal can be seen even after histogram calculation.
     /// </summary>
-    public Controls.Range<double> InputSignalRange
+    public NationalInstruments.Controls.Range<double> InputSignalRange
     {
       get { return _inputSignalRange; }
       set

@@ -9,7 +9,6 @@ using NationalInstruments.Design;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.Constants;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 
@@ -26,7 +25,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// Gets or sets the composition host to use to get services.
         /// </summary>
         [Import]
-        public Composition.ICompositionHost Host { get; set; }
+        public NationalInstruments.Composition.ICompositionHost Host { get; set; }
 
         /// <summary>
         /// Gets the string that uniquely identifies the analysis provider.

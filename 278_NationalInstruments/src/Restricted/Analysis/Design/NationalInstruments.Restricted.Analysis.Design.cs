@@ -1,12 +1,9 @@
 using NationalInstruments.Analysis.Design;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
-using NationalInstruments.Analysis.Signals;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Annotations;
 using NationalInstruments.Composition;
-using NationalInstruments.ControlDesign;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using NationalInstruments;
 using NationalInstruments.Analysis.Math;
 using NationalInstruments.Analysis.SignalGeneration;
-using NationalInstruments.Analysis.SignalGeneration.Internal;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;

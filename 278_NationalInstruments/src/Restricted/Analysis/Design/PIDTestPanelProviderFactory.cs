@@ -1,7 +1,6 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Design;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.TestPanel.Design;

@@ -9,11 +9,9 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Core.Specialized;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataValues;
 using NationalInstruments.Design;
-using NationalInstruments.NativeInterop;
 using NationalInstruments.SourceModel;
 using NationalInstruments.TestPanel.Design;
 

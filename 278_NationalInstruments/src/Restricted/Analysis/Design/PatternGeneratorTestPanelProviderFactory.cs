@@ -1,10 +1,8 @@
-using NationalInstruments.MocDesign;
 using NationalInstruments.SourceModel;
 using NationalInstruments.TestPanel.Design;
 using NationalInstruments.Composition;
 using System.Threading.Tasks;
 using NationalInstruments.Design;
-using NationalInstruments.ExecutionFramework.DataExchange;
 using NationalInstruments.VI.Design;
 
 namespace NationalInstruments.Restricted.Analysis.Design

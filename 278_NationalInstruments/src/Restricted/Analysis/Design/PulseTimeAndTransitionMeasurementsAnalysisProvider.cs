@@ -10,7 +10,6 @@ using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.SourceModel;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
-using NationalInstruments.Analysis.Design.SafeNativeMethods;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Composition;
@@ -17,9 +16,6 @@ using NationalInstruments.TestPanel.Design;
 using Range = NationalInstruments.Controls.Range<double>;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
-using NationalInstruments.Conversion;
-using NationalInstruments.PlatformFramework.Controls;
-using NationalInstruments.Analysis.Design.TestFunctionHelpers;
 
 namespace NationalInstruments.Restricted.Analysis.Design
 {
@@ -327,7 +323,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             }
         }
 
-        public ResampleTestPanelViewModel(Core.PlatformVisual view, ICompositionHost testPanelHost)
+        public ResampleTestPanelViewModel(NationalInstruments.Core.PlatformVisual view, ICompositionHost testPanelHost)
             : base(view, testPanelHost)
         {
             // Analysis calls are delayed by 300 ms so rapid slider moves coalesce.

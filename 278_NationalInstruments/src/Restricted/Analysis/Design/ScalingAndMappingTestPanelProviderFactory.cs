@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.Composition;
-using NationalInstruments.Analysis.Design.Properties;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Analysis.Design;

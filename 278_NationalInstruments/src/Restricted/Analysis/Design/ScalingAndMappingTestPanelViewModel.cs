@@ -17,7 +17,6 @@ using System.Windows;
 using NationalInstruments.Composition;
 using System.Collections.Generic;
 using NationalInstruments.Analysis.SourceModel;
-using NationalInstruments.Analysis.Dynamics.SignalOperations;
 using NationalInstruments.Analysis;
 using NationalInstruments.Analysis.Design;
 using NationalInstruments.SourceModel;
@@ -27,7 +26,6 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments;
 using System.Globalization;
 using SR = NationalInstruments.Analysis.Design.TestPanel.Resources.ErrMsg;
-using NationalInstruments.Design.Interactivity;
 
 namespace NationalInstruments.Restricted.Analysis.Design
 {

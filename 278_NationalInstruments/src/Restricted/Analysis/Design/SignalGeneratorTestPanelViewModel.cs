@@ -12,11 +12,8 @@ using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.Design;
 using NationalInstruments.TestPanel.Design;
-using NationalInstruments.AnalysisSparse;
 using NationalInstruments.VI;
-using DataTypeUtilities = NationalInstruments.VI.DataTypeUtilities;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
-using NationalInstruments.Analysis.Language;
 
 
 namespace NationalInstruments.Restricted.Analysis.Design

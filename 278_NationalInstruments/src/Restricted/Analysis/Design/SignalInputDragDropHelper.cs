@@ -9,12 +9,10 @@ using System.Windows.Documents;
 using System;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExternalEditorControl;
 using NationalInstruments.MocCommon;
 using NationalInstruments.DataManagement;
 using NationalInstruments.Analysis.Design.Resources;
 using NationalInstruments.DataManagement.SourceModel;
-using DataTypeUtilities = NationalInstruments.VI.DataTypeUtilities;
 using IDataObject = System.Windows.IDataObject;
 
 namespace NationalInstruments.Restricted.Analysis.Design

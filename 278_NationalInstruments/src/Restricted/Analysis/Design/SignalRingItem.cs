@@ -4,10 +4,8 @@ using System.Linq;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.Design;
 using NationalInstruments.TestPanel.Design;
-using NationalInstruments.ExternalEditorControl;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataManagement;
-using DataTypeUtilities = NationalInstruments.VI.DataTypeUtilities;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 
 namespace NationalInstruments.Restricted.Analysis.Design

@@ -4,7 +4,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Windows;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Analysis.Design;
 using NationalInstruments.SourceModel;

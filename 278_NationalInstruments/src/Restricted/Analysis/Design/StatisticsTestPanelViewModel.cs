@@ -9,7 +9,6 @@ using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.DataValues;
 using System.Linq;
 using System.Collections.ObjectModel;
-using NationalInstruments.AnalysisPalette.ViewModel.DataPane;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
@@ -52,7 +51,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// SelectedFunctionIdentifier makes PreviewSourceFileName throw KeyNotFoundException, so
         /// identifiers must pass through the translation first.
         /// </summary>
-        private readonly Dictionary<string, Core.QualifiedName> _functionIdentifierToQualifiedName = new Dictionary<string, Core.QualifiedName>
+        private readonly Dictionary<string, NationalInstruments.Core.QualifiedName> _functionIdentifierToQualifiedName = new Dictionary<string, Core.QualifiedName>
         {
             {StatisticsSingleChannelFunctionIdentifier, new Core.QualifiedName("StatisticsTestPanelPreview.gvi")},
             {StatisticsDBLArrayFunctionIdentifier, new Core.QualifiedName("StatisticsTestPanelPreviewArray.gvi")}
@@ -62,7 +61,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// <summary>
         /// Statistics test panel view model constructor
         /// </summary>
-        public StatisticsTestPanelViewModel(Core.PlatformVisual view, Composition.ICompositionHost testPanelHost) : base(view, testPanelHost)
+        public StatisticsTestPanelViewModel(NationalInstruments.Core.PlatformVisual view, NationalInstruments.Composition.ICompositionHost testPanelHost) : base(view, testPanelHost)
         {
         }
         /// <inheritdoc/>
@@ -105,7 +104,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         }
 
         /// <inheritdoc/>
-        public override Core.QualifiedName PreviewSourceFileName => _functionIdentifierToQualifiedName[SelectedFunctionIdentifier];
+        public override NationalInstruments.Core.QualifiedName PreviewSourceFileName => _functionIdentifierToQualifiedName[SelectedFunctionIdentifier];
 
         /// <inheritdoc/>
         protected override void HandleRuntimeError(int errorCode)

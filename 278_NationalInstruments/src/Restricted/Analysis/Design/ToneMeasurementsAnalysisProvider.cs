@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
     public class ToneMeasurementsAnalysisProvider : IProvideAnalysis
     {
         [Import]
-        public Composition.ICompositionHost Host { get; set; }
+        public NationalInstruments.Composition.ICompositionHost Host { get; set; }
 
         public string Identifier => "ToneMeasurements";
 

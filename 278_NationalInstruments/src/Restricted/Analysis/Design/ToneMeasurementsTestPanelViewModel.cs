@@ -7,7 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Controls.Primitives;
-using NationalInstruments.Analysis.Design.SafeNativeMethods;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Composition;

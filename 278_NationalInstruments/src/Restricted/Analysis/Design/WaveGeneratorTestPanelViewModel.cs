@@ -14,7 +14,6 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Analysis.Design.SafeNativeMethods;
 using NationalInstruments.Analysis.SourceModel;
 
 namespace NationalInstruments.Restricted.Analysis.Design

@@ -16,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly XName Name = XName.Get("CompactDAQDefinition", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly XName Name = XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
         /// <summary>
         /// Create the definition of the source model elements in this plugin.
         /// </summary>
@@ -44,7 +44,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DAQDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DAQDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -56,7 +56,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.EducationalUSBDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.EducationalUSBDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.XSeriesUSBDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.XSeriesUSBDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -80,7 +80,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesUSBDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesUSBDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.LowCostUSBDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.LowCostUSBDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -104,7 +104,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOUSBDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOUSBDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -116,7 +116,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DSAUSBDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DSAUSBDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -128,7 +128,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.BSeriesUSBDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.BSeriesUSBDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -140,7 +140,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.NetworkDAQDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.NetworkDAQDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -152,7 +152,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DAQAccessory", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DAQAccessory", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -164,7 +164,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DAQPXIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DAQPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     #region DAQmx PXI modules
@@ -178,7 +178,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.AOSeriesPXIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.AOSeriesPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -190,7 +190,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.ESeriesPXIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.ESeriesPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -202,7 +202,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesPXIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -214,7 +214,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.SCSeriesPXIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.SCSeriesPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -226,7 +226,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.SSeriesPXIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.SSeriesPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -238,7 +238,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.TIOSeriesPXIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.TIOSeriesPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -250,7 +250,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DSAPXIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DSAPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -262,7 +262,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOPXIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -274,7 +274,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.AOSeriesPXIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.AOSeriesPXIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -286,7 +286,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.XSeriesPXIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.XSeriesPXIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -298,7 +298,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesPXIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesPXIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -310,7 +310,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.SCExpressPXIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.SCExpressPXIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -322,7 +322,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.SSeriesPXIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.SSeriesPXIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -334,7 +334,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.TIOSeriesPXIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.TIOSeriesPXIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -346,7 +346,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DSAPXIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DSAPXIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
     #endregion   
 
@@ -359,7 +359,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DAQDesktopModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DAQDesktopModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     #region DAQmx Desktop modules
@@ -373,7 +373,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.AOSeriesPCIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.AOSeriesPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -385,7 +385,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.BSeriesPCIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.BSeriesPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -397,7 +397,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.ESeriesPCIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.ESeriesPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -409,7 +409,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesPCIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -421,7 +421,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.SSeriesPCIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.SSeriesPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -433,7 +433,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.TIOSeriesPCIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.TIOSeriesPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -445,7 +445,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DSAPCIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DSAPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -457,7 +457,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOPCIModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -469,7 +469,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesPCIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.MSeriesPCIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -481,7 +481,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.TIOSeriesPCIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.TIOSeriesPCIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -493,7 +493,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.XSeriesPCIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.XSeriesPCIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -505,7 +505,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOPCIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOPCIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -517,7 +517,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.AOSeriesPCIeModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.AOSeriesPCIeModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
     #endregion
 
@@ -532,7 +532,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.CompactDAQModule", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.CompactDAQModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
     /// <summary>
     /// Represents an Field DAQ bank of modules.
@@ -543,7 +543,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.FieldDAQBank", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.FieldDAQBank", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     #endregion
@@ -556,7 +556,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.DAQChassis", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.DAQChassis", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
     #region Compact DAQ Chassis
 
@@ -569,7 +569,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.CompactDAQUSBChassis", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.CompactDAQUSBChassis", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     /// <summary>
@@ -581,7 +581,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.CompactDAQNetworkChassis", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.CompactDAQNetworkChassis", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     #endregion
@@ -597,7 +597,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.FieldDAQDevice", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.FieldDAQDevice", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 
     #endregion
@@ -611,7 +611,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this source model element.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("DAQmx.CompactDAQ", "http://www.vendor.example/DAQmx.SystemDesigner.Plugin/SystemModel");
+        public static readonly KindName Name = KindName.Get("DAQmx.CompactDAQ", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
     }
 }

@@ -18,8 +18,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// detection reports for this USB device.
     /// </summary>
     [ExportItemToCatalog(typeof(GALTAVO6525_71DFCatalogItem))]
-    [WithHardwareDetectionMetadata()]
-    [WithHardwareIdentifierMetadata((UInt32)2, (UInt32)14627, (UInt32)29151)]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
+    [WithHardwareIdentifierMetadata(2, 14627, 29151)]
     [PartMetadata("LicenseIdentifier", new string[]{"{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     public class GALTAVO6525_71DFCatalogItem : ICatalogItemExport<DigitalIOUSBDeviceKind>
     {

@@ -48,7 +48,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue<bool>(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
 
             //Specify the connector information for this piece of hardware
-            moduleHighHelper.AddModuleConnector(accessory, new SlotConnectorInfo(@"cSeries", (XName)@"{http://www.hwvendor.example/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));
+            moduleHighHelper.AddModuleConnector(accessory, new SlotConnectorInfo(@"cSeries", CompactDAQDefinitionCatalogItem.Name));
         }
     }
     #endregion
@@ -91,7 +91,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue<bool>(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
 
             //Specify the connector information for this piece of hardware
-            moduleHighHelper.AddModuleConnector(accessory, new SlotConnectorInfo(@"cSeries", (XName)@"{http://www.hwvendor.example/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));
+            moduleHighHelper.AddModuleConnector(accessory, new SlotConnectorInfo(@"cSeries", CompactDAQDefinitionCatalogItem.Name));
         }
     }
     #endregion

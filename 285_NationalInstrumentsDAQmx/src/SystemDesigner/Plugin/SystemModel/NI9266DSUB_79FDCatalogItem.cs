@@ -20,7 +20,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this element.
         /// </summary>
-        public static readonly XName Name = XName.Get("NI9266DSUB_79FD", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri);
+        public static readonly XName Name = XName.Get("NI9266DSUB_79FD", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
         #region ICatalogItemExport<CompactDAQModule> Members
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // The "cSeries" connector ties this module to the CompactDAQDefinition namespace name,
             // which is what lets it fit a slot whose connector uses the same name.
-            helper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri)));
+            helper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)));
         }
         #endregion
     }

@@ -7,7 +7,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.DataManagement;
-using NI9775_78A0 = NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.CatalogItemModel.NI9775_78A0;
 
 using NationalInstruments.SoftFrontPanel.SystemModel;
 
@@ -19,7 +18,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof (NI9775_78A0CatalogItem), AccessModifier = CatalogAccessModifier.Catalog)]
-    [WithModuleMetadata(typeof (CompactDAQDefinitionCatalogItem), connectorRevision: 1, systemDefinitionMinorRevision: 0)]
+    [WithModuleMetadata(typeof (CompactDAQDefinitionCatalogItem), 1, 0)]
     [WithHardwareIdentifierMetadata(9, 4243, 30880)]
     [WithHardwareDetectionMetadata(HardwareDetection.Simulatable)]
     public class NI9775_78A0CatalogItem : ICatalogItemExport<CompactDAQModuleKind>

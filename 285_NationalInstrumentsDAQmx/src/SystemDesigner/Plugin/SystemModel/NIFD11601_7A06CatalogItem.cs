@@ -20,7 +20,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this element.
         /// </summary>
-        public static readonly XName Name = XName.Get("NIFD11601_7A06", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri);
+        public static readonly XName Name = XName.Get("NIFD11601_7A06", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
         #region ICatalogItemExport<CompactDAQModule> Members
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, (int)(SupportedSelfTestMode.SimpleIdentity));
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
 
-            helper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri)));
+            helper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)));
         }
         #endregion
     }

@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this element.
         /// </summary>
-        public static readonly XName Name = XName.Get("NIFD11601_7A07", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri);
+        public static readonly XName Name = XName.Get("NIFD11601_7A07", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         #region ICatalogItemExport<FieldDAQDevice> Members
 
@@ -45,24 +45,24 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var networkInterface = ((INetworkInterfaceHighLevelHelper)networkInterfaceHelper).AddNetworkInterface(chassis);                        
             builder.SetValue(networkInterface, NetworkConfigurationSymbols.SupportsConfiguration, false);            
             var connectorInfos = new List<SlotConnectorInfo>();
-            connectorInfos.Add(new SlotConnectorInfo("Slot1Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri))));
+            connectorInfos.Add(new SlotConnectorInfo("Slot1Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName))));
             // Slot numbers 1 and 2 match the names "Slot1" and "Slot2" that the lookups below
             // search for by name.
             helper.AddSlot(chassis, "Slot1", 1, connectorInfos);
 
             // Both slots take the same NIFD11601_7A06 bank; each call builds its own instance, so
             // two distinct banks are made.
-            IProcess module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11601_7A06", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri));
+            IProcess module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11601_7A06", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName));
             IProcess slot1 = chassis.Subprocesses.First(p => (p.Name == "Slot1"));
             builder.AddSubprocess(slot1, module1);
             builder.SetValue(module1, Symbols.AliasName, LocalizedStrings.FieldDAQVoltageInputDevice);
             builder.SetValue(module1, Symbols.Immovable, true);
 
             var connectorInfos2 = new List<SlotConnectorInfo>();
-            connectorInfos2.Add(new SlotConnectorInfo("Slot2Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri))));
+            connectorInfos2.Add(new SlotConnectorInfo("Slot2Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName))));
             helper.AddSlot(chassis, "Slot2", 2, connectorInfos2);
 
-            IProcess module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11601_7A06", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri));
+            IProcess module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11601_7A06", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName));
             // First throws if "Slot2" is missing, so this lookup relies on the AddSlot call just
             // above.
             IProcess slot2 = chassis.Subprocesses.First(p => (p.Name == "Slot2"));

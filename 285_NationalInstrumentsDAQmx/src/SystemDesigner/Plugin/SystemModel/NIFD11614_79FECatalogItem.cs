@@ -20,7 +20,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this element.
         /// </summary>
-        public static readonly XName Name = XName.Get("NIFD11614_79FE", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri);
+        public static readonly XName Name = XName.Get("NIFD11614_79FE", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
         #region ICatalogItemExport<CompactDAQModule> Members
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
             // This connector name must match the connector on the device slot it is placed in; the
             // device slots use the same CompactDAQDefinition name.
-            helper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri)));
+            helper.AddModuleConnector(module, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)));
         }
         #endregion
     }

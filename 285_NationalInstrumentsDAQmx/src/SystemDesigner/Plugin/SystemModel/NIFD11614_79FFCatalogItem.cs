@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Gets the name of this element.
         /// </summary>
-        public static readonly XName Name = XName.Get("NIFD11614_79FF", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri);
+        public static readonly XName Name = XName.Get("NIFD11614_79FF", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         #region ICatalogItemExport<FieldDAQDevice> Members
 
@@ -46,14 +46,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(networkInterface, NetworkConfigurationSymbols.SupportsConfiguration, false);
 
             var connectorInfos = new List<SlotConnectorInfo>();
-            connectorInfos.Add(new SlotConnectorInfo("Slot1Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri))));
+            connectorInfos.Add(new SlotConnectorInfo("Slot1Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName))));
             // The slot must exist before the lookup below, since First throws if no subprocess is
             // named "Slot1".
             helper.AddSlot(chassis, "Slot1", 1, connectorInfos);
 
             // The bank is instantiated by its catalog name, so this string must match the Name
             // field of the bank class; a renamed bank breaks this lookup.
-            IProcess module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11614_79FE", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri));
+            IProcess module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11614_79FE", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName));
             IProcess slot1 = chassis.Subprocesses.First(p => (p.Name == "Slot1"));
             builder.AddSubprocess(slot1, module1);
             builder.SetValue(module1, Symbols.AliasName, LocalizedStrings.FieldDAQTemperatureInputDevice);
@@ -62,12 +62,12 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module1, Symbols.Immovable, true);
 
             var connectorInfos2 = new List<SlotConnectorInfo>();
-            connectorInfos2.Add(new SlotConnectorInfo("Slot2Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri))));
+            connectorInfos2.Add(new SlotConnectorInfo("Slot2Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName))));
             helper.AddSlot(chassis, "Slot2", 2, connectorInfos2);
 
             // The second slot takes a bank named NIFD11614_7A09, not the same bank as slot 1; that
             // name must match a catalog entry for the build to find it.
-            IProcess module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11614_7A09", DAQmxSystemDesignerSystemModelHelpers.DAQmxPluginNamespaceUri));
+            IProcess module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11614_7A09", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName));
             IProcess slot2 = chassis.Subprocesses.First(p => (p.Name == "Slot2"));
             builder.AddSubprocess(slot2, module2);
             // Both banks get the device's display name as alias, so they show the same name rather

@@ -7,7 +7,6 @@ using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.Xml.Linq;
-using ModuleReplacementInfo = NationalInstruments.SystemModel.ModuleReplacementInfo;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {

@@ -18,8 +18,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// care.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPCI6255_71E0CatalogItem))]
-    [WithHardwareDetectionMetadata()]
-    [WithHardwareIdentifierMetadata((UInt32)1, (UInt32)SystemManagementCanonicalData.VendorIdNI, (UInt32)29152)]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
+    [WithHardwareIdentifierMetadata(1, HardwareIdentifier.NiPciPxiVendorNumber, 29152)]
     [PartMetadata("LicenseIdentifier", new string[]{"{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     public class NIPCI6255_71E0CatalogItem : ICatalogItemExport<MSeriesPCIModuleKind>
     {

@@ -7,7 +7,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using ModuleReplacementInfo = NationalInstruments.SystemModel.ModuleReplacementInfo;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {

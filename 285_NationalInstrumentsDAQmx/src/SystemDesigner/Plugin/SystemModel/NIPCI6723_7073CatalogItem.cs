@@ -1,3 +1,4 @@
+using System.ComponentModel.Composition;
 using System.Xml.Linq;
 
 using NationalInstruments;

@@ -1,3 +1,4 @@
+using System.ComponentModel.Composition;
 using System.Xml.Linq;
 
 using NationalInstruments;
@@ -61,8 +62,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     // Is a PXI/XXX module
     [WithModuleMetadata(
         typeof(PxiHybridConnectorCatalogItem),
-        platformFormatVersion: 1,
-        platformFormatVersionForConnector: 0 // this is the platform format version used when the PXI ConfigCat was crated.
+        1,
+        0 // this is the platform format version used when the PXI ConfigCat was crated.
             )]
     public class NIPXI6120_2EE0CatalogItem : ICatalogItemExport<SSeriesPXIModuleKind>
     {

@@ -17,8 +17,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// value.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPXI6255_71E1CatalogItem))]
-    [WithHardwareDetectionMetadata()]
-    [WithHardwareIdentifierMetadata((UInt32)1, (UInt32)SystemManagementCanonicalData.VendorIdNI, (UInt32)29153)]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
+    [WithHardwareIdentifierMetadata(1, HardwareIdentifier.NiPciPxiVendorNumber, 29153)]
     [WithModuleMetadata(typeof(NationalInstruments.Pxi.SystemModel.PxiHybridConnectorCatalogItem), 1, 0)]
     [PartMetadata("LicenseIdentifier", new string[]{"{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
     public class NIPXI6255_71E1CatalogItem : ICatalogItemExport<MSeriesPXIModuleKind>

@@ -7,7 +7,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.DataManagement;
-using NISimulatedDAQDevice_7870 = NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.CatalogItemModel.NISimulatedDAQDevice_7870;
 
 using NationalInstruments.SoftFrontPanel.SystemModel;
 

@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.DMM.SystemDesign.Resources;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SoftFrontPanel.Design;
 using NationalInstruments.SourceModel;

@@ -4,7 +4,6 @@ using NationalInstruments.Dmm.SystemDesign.Resources;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SoftFrontPanel.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesign.DevFramework.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;

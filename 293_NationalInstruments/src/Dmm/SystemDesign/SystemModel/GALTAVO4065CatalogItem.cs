@@ -13,7 +13,7 @@ namespace NationalInstruments.Dmm.SystemDesign.SystemModel
     [ExportItemToCatalog(typeof(GALTAVO4065CatalogItem))]
     [WithHardwareIdentifierMetadata("National Instruments", "NI USB-4065", 0x02, 0x3923, 0x7334)]
     [WithHardwareDetectionMetadata(HardwareDetection.None)]
-    [WithPlatformSupportMetadata(PlatformSupportType.WindowsAndLinux)]
+    [WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
     public class GALTAVO4065CatalogItem : ICatalogItemExport<DmmUsbDeviceDAQmxKind>
     {
         /// <summary>

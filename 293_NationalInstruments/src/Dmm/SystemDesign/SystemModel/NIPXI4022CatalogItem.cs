@@ -14,7 +14,7 @@ namespace NationalInstruments.Dmm.SystemDesign.SystemModel
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-4022", 0x01, 0x1093, 0x71FC)]
     [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithModuleMetadata(typeof(Pxi.SystemModel.PxiHybridConnectorCatalogItem))]
-    [WithPlatformSupportMetadata(PlatformSupportType.WindowsAndLinux)]
+    [WithPlatformSupportMetadata(PlatformSupportType.DesktopHost)]
     public class NIPXI4022CatalogItem : ICatalogItemExport<DmmPxiModuleDAQmxKind>
     {
         /// <summary>

@@ -132,7 +132,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
         private MethodCall CreateSetBusyMethodCall(ValriTor panelType, Diagram diagram)
         {
             var setBusy = typeof(FrontPanelCanvasProxy).GetMethod(nameof(FrontPanelCanvasProxy.SetBusy));
-            var prototype = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetMethodInfo(setBusy, panelType, (ICompositionHost)null);
+            var prototype = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetMethodInfo(setBusy, panelType, null, (ICompositionHost)null);
             prototype = NIMethodCallTarget.AddDoesNotImplementMocCompilerAttribute(prototype);
             return MethodCall.CreateWithErrorTerminals(diagram, panelType, prototype);
         }
@@ -140,7 +140,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
         private MethodCall CreateUnsetBusyMethodCall(ValriTor panelType, Diagram diagram)
         {
             var unsetBusy = typeof(FrontPanelCanvasProxy).GetMethod(nameof(FrontPanelCanvasProxy.UnsetBusy));
-            var prototype = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetMethodInfo(unsetBusy, panelType, (ICompositionHost)null);
+            var prototype = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetMethodInfo(unsetBusy, panelType, null, (ICompositionHost)null);
             prototype = NIMethodCallTarget.AddDoesNotImplementMocCompilerAttribute(prototype);
             return MethodCall.CreateWithErrorTerminals(diagram, panelType, prototype);
         }

@@ -58,7 +58,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
         public static readonly ICommandEx VisaOptionsCommand = new ShellRelayCommand(ExecuteVisaOptions, CanExecuteVisaOptions)
         {
             LabelTitle = LocalizedStrings.ConfigureVisa,
-            UniqueId = VisaCommandDomain.CreateCommandHelpId(nameof(VisaOptionsCommand)),
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(VisaCommandDomain, nameof(VisaOptionsCommand)),
             LargeImageSource = _configureVector.LoadToImage(),
             Weight = 0.56
         };
@@ -122,7 +122,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
             new ShellRelayCommand(null)
             {
                 LabelTitle = LocalizedStrings.ThirdPartyInstrumentDriversGroup,
-                UniqueId = VisaCommandDomain.CreateCommandHelpId(nameof(ThirdPartyInstrumentDriversGroup)),
+                UniqueId = ContextHelpHelper.CreateCommandHelpId(VisaCommandDomain, nameof(ThirdPartyInstrumentDriversGroup)),
                 Weight = 0.9,
             };
 
@@ -191,7 +191,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
                 return;
             // The test panel command is added outside the configuration pane scope, as soft front
             // panel content.
-            context.CreateSoftFrontPanelCommandContent(LaunchTestPanelCommand);
+            SoftFrontPanelUtilities.CreateSoftFrontPanelCommandContent(context, LaunchTestPanelCommand);
             using (context.AddConfigurationPaneContent())
             {
                 // PXI peripheral modules keep the standard vendor and model commands; for all

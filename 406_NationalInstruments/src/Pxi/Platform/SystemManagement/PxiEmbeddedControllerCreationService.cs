@@ -11,7 +11,7 @@ using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using PxiSystemApiPropertyBagExtensions = NationalInstruments.Mxi.SystemApi.PxiSystemApiPropertyBagExtensions;
+using PxiSystemApiPropertyBagExtensions = NationalInstruments.Pxi.Platform.SystemManagement.PxiSystemApiPropertyBagExtensions;
 namespace NationalInstruments.Pxi.Platform.SystemManagement
 {/// <summary>
     /// Creation service for PXI embedded controllers.
@@ -58,7 +58,7 @@ namespace NationalInstruments.Pxi.Platform.SystemManagement
         // are looked up by model name and architecture.
         private XName GetCatalogItemNameForBag(IReadOnlyPropertyBag bag)
         {
-            if (PxiSystemApiPropertyBagExtensions.ConnectsToBusType(bag, AttrBusType.PciPxi) && PxiSystemApiPropertyBagExtensions.IsThirdParty(bag))
+            if (PxiSystemApiPropertyBagExtensions.ConnectsToBusType(bag, AttrBusType.Pxi) && PxiSystemApiPropertyBagExtensions.IsThirdParty(bag))
             {
                 return PxiGenericControllerCatalogItem.Name;
             }

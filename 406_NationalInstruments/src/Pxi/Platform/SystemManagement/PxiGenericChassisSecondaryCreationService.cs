@@ -2,13 +2,12 @@ using System.Linq;
 using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.Restricted.Pxi.Platform.SystemManagement;
-using NationalInstruments.Restricted.SystemApi.SystemManagement;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using PxiSystemApiPropertyBagExtensions = NationalInstruments.Mxi.SystemApi.PxiSystemApiPropertyBagExtensions;
+using PxiSystemApiPropertyBagExtensions = NationalInstruments.Pxi.Platform.SystemManagement.PxiSystemApiPropertyBagExtensions;
 namespace NationalInstruments.Pxi.Platform.SystemManagement
 {/// <summary>
     /// Secondary creation service for PXI generic chassis resources

@@ -7,7 +7,7 @@ using NationalInstruments.Restricted.Pxi.Platform.SystemManagement;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
-using PxiSystemApiPropertyBagExtensions = NationalInstruments.Mxi.SystemApi.PxiSystemApiPropertyBagExtensions;
+using PxiSystemApiPropertyBagExtensions = NationalInstruments.Pxi.Platform.SystemManagement.PxiSystemApiPropertyBagExtensions;
 namespace NationalInstruments.Pxi.Platform.SystemManagement
 {/// <summary>
     /// Creation service for PXI generic chassis and peripheral modules.

@@ -7,7 +7,7 @@ namespace NationalInstruments.Pxi.Platform.SystemManagement
     /// Applies only to remote systems whose device class is PXI and whose OS architecture is
     /// NI-Linux x64; both strings must match exactly.
     /// </summary>
-    [ExportRemoteSystemFilter("PXI", "NI-Linux x64")]
+    [ExportRemoteSystemFilter("PXI", new[] { "NI-Linux x64" })]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal class PxiRemoteSystemFilter : IRemoteSystemFilter
     {

@@ -41,7 +41,7 @@ namespace NationalInstruments.Pxi.Platform.SystemManagement
         {
             return HardwareDriverPackageInfo.CreateBuilder(info.PackageName, info.DisplayName)
                 .WithMinimumRequiredVersion(version)
-                .WithTargetType(info.TargetType)
+                .AsRuntimeOnly(info.TargetType == PackageTargetType.Runtime)
                 .Build();
         }
 

@@ -24,7 +24,7 @@ namespace NationalInstruments.Pxi.Platform.SystemManagement
         /// </summary>
         public static int GetSlotCount(this IReadOnlyPropertyBag bag)
         {
-            return (int)bag.GetPropertyOrDefault(AttributeTag.ProvidesNumSlots, defaultValue: 1);
+            return (int)bag.GetPropertyOrDefault(AttributeTag.ProvidesNumSlots, defValue: 1);
         }
 
         /// <summary>

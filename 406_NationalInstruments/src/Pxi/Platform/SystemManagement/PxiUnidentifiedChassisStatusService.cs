@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 
@@ -24,11 +25,11 @@ namespace NationalInstruments.Pxi.Platform.SystemManagement
 
         public override ResourceConnectionStatus GetResourceConnectionStatus(ISystemApiBackEnd backEnd, IDiscoveryResource resource)
         {
-            // Only unidentified chassis get a firm answer; every other resource stays Unknown for
+            // Only unidentified chassis get a firm answer; every other resource stays Undefined for
             // other services to decide.
             return backEnd.GetBagForResource(resource).IsUnidentifiedChassis()
-                ? ResourceConnectionStatus.Unreachable
-                : ResourceConnectionStatus.Unknown;
+                ? ResourceConnectionStatus.Disconnected
+                : ResourceConnectionStatus.Undefined;
         }
 
         public override Task RefreshResourceStatusAsync(ISystemApiBackEnd backEnd, IDiscoveryResource resource, IDiscoveryServiceContext context)

@@ -46,7 +46,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
         {
             var highLevelHelper = builder.GetHighLevelHelper<SystemModel.IChassisHighLevelHelper>();
 
-            var root = highLevelHelper.CreateRoot(this.Kind, Resources.LocalizedStrings.ChassisAliasName, catalogItemName);
+            var root = highLevelHelper.CreateRoot(this.Kind, Resources.LocalizedStrings.ChassisAliasName, catalogItemName, null);
 
             // The chassis alias is always read-only. Controllers set this flag from their
             // real-time setting instead.
@@ -104,7 +104,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
 
             var aliasName = Resources.LocalizedStrings.ControllerAliasName;
 
-            var rootProcess = chassisHighLevelHelper.CreateRoot(Pxi.SystemModel.PxiEmbeddedControllerKind.Name, aliasName, catalogItemName);
+            var rootProcess = chassisHighLevelHelper.CreateRoot(Pxi.SystemModel.PxiEmbeddedControllerKind.Name, aliasName, catalogItemName, null);
             // Only real-time controllers keep an editable hardware alias.
             builder.SetValue(rootProcess, DiscoverySymbols.IsHardwareAliasReadOnly, !IsRealTime);
             builder.SetValue(rootProcess, DiscoverySymbols.IsSystemController, true);
@@ -135,7 +135,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
             // One network interface is added per count. A count of zero or below adds none.
             for (int i = 0; i < this.EthernetPortCount; i++)
             {
-                var port = builder.GetHighLevelHelper<SystemModel.INetworkInterfaceHighLevelHelper>().AddNetworkInterface(rootProcess);
+                var port = builder.GetHighLevelHelper<SystemModel.INetworkInterfaceHighLevelHelper>().AddNetworkInterface(rootProcess, null, SystemModel.ConnectorDirection.InOut);
                 // Network ports on the Windows host cannot be configured here. Real-time ports
                 // keep their default setting.
                 if (!this.IsRealTime)
@@ -277,7 +277,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
         {
             var chassisHighLevelHelper = builder.GetHighLevelHelper<SystemModel.IModuleHighLevelHelper>();
 
-            var rootProcess = chassisHighLevelHelper.CreateRoot(this.ModuleKind, this.DisplayName, catalogItemName);
+            var rootProcess = chassisHighLevelHelper.CreateRoot(this.ModuleKind, this.DisplayName, catalogItemName, null);
             // The flag is written only when true; otherwise the kind's default applies.
             if (this.IsHardwareAliasReadonly) builder.SetValue(rootProcess, DiscoverySymbols.IsHardwareAliasReadOnly, true);
             builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, this.SupportedSelfTestModes);
@@ -298,12 +298,12 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
                 var connectorhelper = builder.GetHighLevelHelper<SystemModel.IConnectorHighLevelHelper>();
                 // Here the high-speed port is an Input, unlike the bidirectional one on
                 // controllers.
-                connectorhelper.AddConnector(rootProcess, SystemModel.ThunderboltConnectorCatalogItem.Name, SystemModel.ThunderboltConnectorCatalogItem.DisplayName, SystemModel.ConnectorDirection.Input);
+                connectorhelper.AddConnector(rootProcess, SystemModel.ThunderboltConnectorCatalogItem.Name, SystemModel.ThunderboltConnectorCatalogItem.DisplayName, SystemModel.ConnectorDirection.Upstream);
             }
 
             for (int i = 0; i < this.EthernetPortCount; i++)
             {
-                var port = builder.GetHighLevelHelper<SystemModel.INetworkInterfaceHighLevelHelper>().AddNetworkInterface(rootProcess);
+                var port = builder.GetHighLevelHelper<SystemModel.INetworkInterfaceHighLevelHelper>().AddNetworkInterface(rootProcess, null, SystemModel.ConnectorDirection.InOut);
                 // Module network ports are never configurable, whatever the module kind.
                 builder.SetValue(port, SystemModel.NetworkConfigurationSymbols.SupportsConfiguration, false);
             }

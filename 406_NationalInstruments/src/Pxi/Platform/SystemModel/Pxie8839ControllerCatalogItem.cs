@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SystemApi;
 using NationalInstruments.SystemModel;
 using NationalInstruments.MetaDiagram.SourceModel;
 using System.Xml.Linq;
@@ -49,7 +50,7 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
                 IsRealTime = false,
                 HasUsbPort = true,
                 EthernetPortCount = 1,
-                SupportedSelfTestModes = SelfTestModes.Basic
+                SupportedSelfTestModes = (int)SelfTestModes.Basic
             };
 
             // Passing LocalName keeps the built item on the same local part as the qualified Name,

@@ -198,7 +198,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
                typeIsCompatible = false;
             }
          }
-         return typeIsCompatible ? PropertyTypeCompatibility.Supported : PropertyTypeCompatibility.Unsupported;
+         return typeIsCompatible ? PropertyTypeCompatibility.Compatible : PropertyTypeCompatibility.Incompatible;
       }
       /// <summary>
       /// Follows only reference element types, so names nested in other type kinds are not found.
@@ -356,7 +356,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
          var senderViewModel = sender as ViewElementViewModel;
          if (propertyName == "DataType" || propertyName == "SelectedDataType" || propertyName == "SelectedDataOption")
          {
-            if (senderViewModel != null && (senderViewModel.Model as Content).State == ElementState.Ok)
+            if (senderViewModel != null && (senderViewModel.Model as Content).State == ElementState.Valid)
             {
                if (propertyName == "DataType")
                {

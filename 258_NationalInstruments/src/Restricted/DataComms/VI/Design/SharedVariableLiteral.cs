@@ -3,6 +3,7 @@ using NationalInstruments.Design;
 using NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon;
+using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.SourceModel;
 

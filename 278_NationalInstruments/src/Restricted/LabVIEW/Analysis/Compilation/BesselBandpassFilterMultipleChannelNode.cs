@@ -17,7 +17,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// Creates a new instance of a compilation node for the bessel bandpass filter multiple channel node.
         /// </summary>
-        public BesselBandpassFilterMultipleChannelNode(NationalInstruments.Analysis.SourceModel.BesselBandpassFilterMultipleChannelNode viMethodCall, Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) :
+        public BesselBandpassFilterMultipleChannelNode(NationalInstruments.Analysis.SourceModel.BesselBandpassFilterMultipleChannelNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) :
                     base(((NationalInstruments.SourceModel.MethodCall)viMethodCall).Target, parentNode, terminalInfo)
         {
         }

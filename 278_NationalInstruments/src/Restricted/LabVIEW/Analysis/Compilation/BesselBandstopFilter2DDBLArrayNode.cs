@@ -17,7 +17,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// Creates a new instance of a compilation node for the bessel bandstop filter 2d dbl array node.
         /// </summary>
-        public BesselBandstopFilter2DDBLArrayNode(NationalInstruments.Analysis.SourceModel.BesselBandstopFilter2DDBLArrayNode viMethodCall, Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) :
+        public BesselBandstopFilter2DDBLArrayNode(NationalInstruments.Analysis.SourceModel.BesselBandstopFilter2DDBLArrayNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) :
                     base(((NationalInstruments.SourceModel.MethodCall)viMethodCall).Target, parentNode, terminalInfo)
         {
         }

@@ -17,7 +17,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// Creates a new instance of a compilation node for the bessel bandstop filter cdb array node.
         /// </summary>
-        public BesselBandstopFilterCDBArrayNode(NationalInstruments.Analysis.SourceModel.BesselBandstopFilterCDBArrayNode viMethodCall, Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) :
+        public BesselBandstopFilterCDBArrayNode(NationalInstruments.Analysis.SourceModel.BesselBandstopFilterCDBArrayNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) :
                     base(((NationalInstruments.SourceModel.MethodCall)viMethodCall).Target, parentNode, terminalInfo)
         {
         }

@@ -17,7 +17,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// Creates a new instance of a compilation node for the bessel bandstop filter single channel node.
         /// </summary>
-        public BesselBandstopFilterSingleChannelNode(NationalInstruments.Analysis.SourceModel.BesselBandstopFilterSingleChannelNode viMethodCall, Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) :
+        public BesselBandstopFilterSingleChannelNode(NationalInstruments.Analysis.SourceModel.BesselBandstopFilterSingleChannelNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) :
                     base(((NationalInstruments.SourceModel.MethodCall)viMethodCall).Target, parentNode, terminalInfo)
         {
         }

@@ -4,20 +4,15 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 	using Node = NationalInstruments.Dfir.Node;
 	using global::System.Threading.Tasks;
 	using global::NationalInstruments.Compiler;
-	using global::NationalInstruments.Compiler.SourceModel;
 	using global::NationalInstruments.Compiler.SemanticAnalysis;
 	using global::NationalInstruments.Dfir;
 	using global::NationalInstruments.Dfir.Plugin;
 	using global::NationalInstruments.Design;
 	using global::NationalInstruments.Core;
-	using global::NationalInstruments.LVCompiler;
 	using global::NationalInstruments.SourceModel;
 	using global::NationalInstruments.MocCommon;
 	using global::NationalInstruments.MocCommon.SourceModel;
 	using global::NationalInstruments.PlatformFramework;
-	using InstrumentationDevice = global::NationalInstruments.Analysis.Management.InstrumentationDevice;
-	using CPITerminalState = global::NationalInstruments.VisaParserTester.CPITerminalState;
-	using ConstantNode = global::NationalInstruments.Dfir.DataConstantNode;
 	partial class EllipticBandstopFilterSingleChannelNode: BaseAnalysisNode, global::NationalInstruments.Dfir.IOverloadGroup
 	{
 		/// <summary>

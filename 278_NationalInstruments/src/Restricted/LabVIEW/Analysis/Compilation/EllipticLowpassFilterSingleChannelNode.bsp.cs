@@ -6,7 +6,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel.Persistence;
-using AnalysisCommonResources = NationalInstruments.Analysis.Resources.LocalizedResources;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
 using Node = NationalInstruments.Dfir.Node;

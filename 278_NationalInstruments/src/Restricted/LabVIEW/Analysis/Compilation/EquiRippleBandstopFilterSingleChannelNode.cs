@@ -7,7 +7,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir.Plugin;
-using CT = NationalInstruments.Analysis.Compilation.LVAnalysisClusterTypes;
 using Node = NationalInstruments.Dfir.Node;
 
 

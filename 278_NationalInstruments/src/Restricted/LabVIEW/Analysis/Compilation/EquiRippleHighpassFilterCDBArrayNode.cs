@@ -5,7 +5,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Analysis.SourceModel;
-using NodeCategories = NationalInstruments.Dfir.NodeCategories;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

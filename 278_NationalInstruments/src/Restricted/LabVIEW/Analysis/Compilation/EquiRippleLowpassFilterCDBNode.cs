@@ -13,7 +13,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
     /// <summary>
     /// Equi-Ripple Lowpass Filter (CDB) Node.
     /// </summary>
-    [SuppressMessage(Compiler.StyleCop.CSharp.DocumentationRules.DocumentationCategory, @"SA1649:FileHeaderFileNameDocumentationMustMatchTypeName", Justification = @"MethodInformation requires this name.")]
+    [SuppressMessage("StyleCop.CSharp.DocumentationRules", @"SA1649:FileHeaderFileNameDocumentationMustMatchTypeName", Justification = @"MethodInformation requires this name.")]
     internal class EquiRippleLowpassFilterCDBNode : BaseAnalysisNode, IOverloadGroup
     {
         /// <summary>

@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 		public override async Task DoTypePropagationAsync(
 			Node node,
 			ITypePropagationAccessor typePropagationAccessor,
-			Compiler.CompileCancellationToken cancellationToken)
+			NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			// The base type propagation pass is awaited before the wiring checks run.
 			await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);

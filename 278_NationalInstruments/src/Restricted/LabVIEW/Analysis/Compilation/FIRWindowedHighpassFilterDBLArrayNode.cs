@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 		public override async Task DoTypePropagationAsync(
 			Node node,
 			ITypePropagationAccessor typePropagationAccessor,
-			Compiler.CompileCancellationToken cancellationToken)
+			NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			// The base propagation pass finishes before the wiring checks, so the checks run
 			// against the node in its post-propagation state.

@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 		public override async Task DoTypePropagationAsync(
 			Node node,
 			ITypePropagationAccessor typePropagationAccessor,
-			Compiler.CompileCancellationToken cancellationToken)
+			NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			// Awaiting the base pass first means the wiring checks below run after the base class
 			// has finished its own type propagation for this node.

@@ -75,7 +75,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 		public override async Task DoTypePropagationAsync(
 			Node node,
 			ITypePropagationAccessor typePropagationAccessor,
-			Compiler.CompileCancellationToken cancellationToken)
+			NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			// The base pass runs first, so the terminal checks below see the node after the base
 			// class has propagated types.

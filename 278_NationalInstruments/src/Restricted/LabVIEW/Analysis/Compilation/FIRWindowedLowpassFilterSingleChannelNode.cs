@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 		public override async Task DoTypePropagationAsync(
 			Node node,
 			ITypePropagationAccessor typePropagationAccessor,
-			Compiler.CompileCancellationToken cancellationToken)
+			NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			// Terminal checks follow the base propagation pass, so they act on the node as the
 			// base class has left it.

@@ -41,7 +41,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// Base propagation is awaited before the checks. The terminal list mirrors the
         /// single-channel histogram node, so both variants warn alike.
         /// </summary>
-        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
             

@@ -41,7 +41,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// Base propagation runs first. This terminal set differs from the statistics nodes: it
         /// adds L1 to L3, R3 and B0, and leaves out R1's sibling T2 and B1.
         /// </summary>
-        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
             

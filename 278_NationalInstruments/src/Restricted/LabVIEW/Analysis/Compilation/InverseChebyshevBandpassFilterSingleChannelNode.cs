@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Analysis.SourceModel;
 using Node = NationalInstruments.Dfir.Node;
+using MethodCall = NationalInstruments.SourceModel.MethodCall;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 {

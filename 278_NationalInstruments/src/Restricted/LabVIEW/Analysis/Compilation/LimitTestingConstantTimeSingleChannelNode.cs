@@ -1,7 +1,5 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;
-using Mgb = NationalInstruments.Compiler.MGBuilder;
-using Mgt = NationalInstruments.Compiler.MGTools;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
@@ -22,7 +20,7 @@ internal class LimitTestingConstantTimeSingleChannelNode : BaseAnalysisNode, IOv
 /// Builds the node from the source model call, passing the call's target and terminal information
 /// to the base node.
 /// </summary>
-public LimitTestingConstantTimeSingleChannelNode(NationalInstruments.Analysis.SourceModel.LimitTestingConstantTimeSingleChannelNode viMethodCall, Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
+public LimitTestingConstantTimeSingleChannelNode(NationalInstruments.Analysis.SourceModel.LimitTestingConstantTimeSingleChannelNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
         base(viMethodCall.Target, parentNode, terminalInfo)
 {
 }

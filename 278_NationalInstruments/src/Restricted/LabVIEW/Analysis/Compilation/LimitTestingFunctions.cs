@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
+using MethodCall = NationalInstruments.SourceModel.MethodCall;
 
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
@@ -29,7 +30,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="terminalInfo">
         /// The dynamic terminals on this node.
         ///  </param>
-        public LimitTestingConstantFrequencyMultipleChannelNode(global::NationalInstruments.Analysis.SourceModel.LimitTestingConstantFrequencyMultipleChannelNode viMethodCall, Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
+        public LimitTestingConstantFrequencyMultipleChannelNode(global::NationalInstruments.Analysis.SourceModel.LimitTestingConstantFrequencyMultipleChannelNode viMethodCall, NationalInstruments.Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
             base(((MethodCall) viMethodCall).Target, parentNode, terminalInfo) { }
         
         /// <summary>
@@ -38,7 +39,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="parentNode">The new parent node</param>
         /// <param name="nodeToCopy">The node to copy from</param>
         /// <param name="nodeCopyInfo">Information for copying</param>
-        protected LimitTestingConstantFrequencyMultipleChannelNode(Dfir.Node parentNode, LimitTestingConstantFrequencyMultipleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
+        protected LimitTestingConstantFrequencyMultipleChannelNode(NationalInstruments.Dfir.Node parentNode, LimitTestingConstantFrequencyMultipleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
 
         /// <summary>
         /// Create a copy of this node placed under the new parent node.
@@ -46,7 +47,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="newParentNode">The new parent node</param>
         /// <param name="copyInfo">The node copy information</param>
         /// <returns>The copied node</returns>
-        protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             // Each subclass must construct its own type here, so a copy keeps this overload's
             // terminal checks and overload group instead of falling back to the base node's
@@ -60,7 +61,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="typePropagationAccessor">Type propagation accessor object</param>
         /// <param name="cancellationToken">The cancellation token</param>
         /// <returns>Unused</returns>
-        public override async Task DoTypePropagationAsync(Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // The base propagation runs to completion first, so the terminal checks below always
             // see the node as the base pass left it; moving the checks above this await would
@@ -103,7 +104,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// The original node this node was created from.  Only applies to nodes in import/export function
         /// </summary>
-        public Dfir.Node OriginalNode { get; set; }
+        public NationalInstruments.Dfir.Node OriginalNode { get; set; }
     }
     /// <summary>
     /// DFIR Node corresponding to a specific overload of NationalInstruments.Analysis.LimitTesting
@@ -122,7 +123,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="terminalInfo">
         /// The dynamic terminals on this node.
         ///  </param>
-        public LimitTestingVariableTimeSingleChannelNode(global::NationalInstruments.Analysis.SourceModel.LimitTestingVariableTimeSingleChannelNode viMethodCall, Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
+        public LimitTestingVariableTimeSingleChannelNode(global::NationalInstruments.Analysis.SourceModel.LimitTestingVariableTimeSingleChannelNode viMethodCall, NationalInstruments.Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
             base(((MethodCall) viMethodCall).Target, parentNode, terminalInfo) { }
         
         /// <summary>
@@ -131,7 +132,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="parentNode">The new parent node</param>
         /// <param name="nodeToCopy">The node to copy from</param>
         /// <param name="nodeCopyInfo">Information for copying</param>
-        protected LimitTestingVariableTimeSingleChannelNode(Dfir.Node parentNode, LimitTestingVariableTimeSingleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
+        protected LimitTestingVariableTimeSingleChannelNode(NationalInstruments.Dfir.Node parentNode, LimitTestingVariableTimeSingleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
 
         /// <summary>
         /// Create a copy of this node placed under the new parent node.
@@ -139,7 +140,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="newParentNode">The new parent node</param>
         /// <param name="copyInfo">The node copy information</param>
         /// <returns>The copied node</returns>
-        protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             // This must construct LimitTestingVariableTimeSingleChannelNode so that copies keep
             // this overload's terminal list and OverloadGroupSubId.
@@ -152,7 +153,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="typePropagationAccessor">Type propagation accessor object</param>
         /// <param name="cancellationToken">The cancellation token</param>
         /// <returns>Unused</returns>
-        public override async Task DoTypePropagationAsync(Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // The base type propagation is awaited before any connection check, so the checks run
             // only after it finishes.
@@ -194,7 +195,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// The original node this node was created from.  Only applies to nodes in import/export function
         /// </summary>
-        public Dfir.Node OriginalNode { get; set; }
+        public NationalInstruments.Dfir.Node OriginalNode { get; set; }
     }
     /// <summary>
     /// DFIR Node corresponding to a specific overload of NationalInstruments.Analysis.LimitTesting
@@ -213,7 +214,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="terminalInfo">
         /// The dynamic terminals on this node.
         ///  </param>
-        public LimitTestingVariableFrequencySingleChannelNode(global::NationalInstruments.Analysis.SourceModel.LimitTestingVariableFrequencySingleChannelNode viMethodCall, Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
+        public LimitTestingVariableFrequencySingleChannelNode(global::NationalInstruments.Analysis.SourceModel.LimitTestingVariableFrequencySingleChannelNode viMethodCall, NationalInstruments.Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
             base(((MethodCall) viMethodCall).Target, parentNode, terminalInfo) { }
         
         /// <summary>
@@ -222,7 +223,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="parentNode">The new parent node</param>
         /// <param name="nodeToCopy">The node to copy from</param>
         /// <param name="nodeCopyInfo">Information for copying</param>
-        protected LimitTestingVariableFrequencySingleChannelNode(Dfir.Node parentNode, LimitTestingVariableFrequencySingleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
+        protected LimitTestingVariableFrequencySingleChannelNode(NationalInstruments.Dfir.Node parentNode, LimitTestingVariableFrequencySingleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
 
         /// <summary>
         /// Create a copy of this node placed under the new parent node.
@@ -230,7 +231,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="newParentNode">The new parent node</param>
         /// <param name="copyInfo">The node copy information</param>
         /// <returns>The copied node</returns>
-        protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             // Returning this exact type keeps the copy in the Variable Limit Testing Frequency
             // overload group.
@@ -243,7 +244,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="typePropagationAccessor">Type propagation accessor object</param>
         /// <param name="cancellationToken">The cancellation token</param>
         /// <returns>Unused</returns>
-        public override async Task DoTypePropagationAsync(Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // The base propagation completes before the wiring checks below.
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
@@ -281,7 +282,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// The original node this node was created from.  Only applies to nodes in import/export function
         /// </summary>
-        public Dfir.Node OriginalNode { get; set; }
+        public NationalInstruments.Dfir.Node OriginalNode { get; set; }
     }
     /// <summary>
     /// DFIR Node corresponding to a specific overload of NationalInstruments.Analysis.AmplitudeMeasurementsACDCAndRMS
@@ -300,7 +301,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="terminalInfo">
         /// The dynamic terminals on this node.
         ///  </param>
-        public AmplitudeMeasurementsACDCAndRMSSingleShotScalarDBLNode(global::NationalInstruments.Analysis.SourceModel.AmplitudeMeasurementsACDCAndRMSSingleShotScalarDBLNode viMethodCall, Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
+        public AmplitudeMeasurementsACDCAndRMSSingleShotScalarDBLNode(global::NationalInstruments.Analysis.SourceModel.AmplitudeMeasurementsACDCAndRMSSingleShotScalarDBLNode viMethodCall, NationalInstruments.Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
             base(((MethodCall) viMethodCall).Target, parentNode, terminalInfo) { }
         
         /// <summary>
@@ -309,7 +310,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="parentNode">The new parent node</param>
         /// <param name="nodeToCopy">The node to copy from</param>
         /// <param name="nodeCopyInfo">Information for copying</param>
-        protected AmplitudeMeasurementsACDCAndRMSSingleShotScalarDBLNode(Dfir.Node parentNode, AmplitudeMeasurementsACDCAndRMSSingleShotScalarDBLNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
+        protected AmplitudeMeasurementsACDCAndRMSSingleShotScalarDBLNode(NationalInstruments.Dfir.Node parentNode, AmplitudeMeasurementsACDCAndRMSSingleShotScalarDBLNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
 
         /// <summary>
         /// Create a copy of this node placed under the new parent node.
@@ -317,7 +318,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="newParentNode">The new parent node</param>
         /// <param name="copyInfo">The node copy information</param>
         /// <returns>The copied node</returns>
-        protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             // Copies must stay this single-shot scalar type, since OverloadGroupSubId is derived
             // from the runtime class name.
@@ -330,7 +331,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="typePropagationAccessor">Type propagation accessor object</param>
         /// <param name="cancellationToken">The cancellation token</param>
         /// <returns>Unused</returns>
-        public override async Task DoTypePropagationAsync(Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // The base propagation is awaited first, so terminal checks never run before it has
             // completed.
@@ -368,7 +369,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// The original node this node was created from.  Only applies to nodes in import/export function
         /// </summary>
-        public Dfir.Node OriginalNode { get; set; }
+        public NationalInstruments.Dfir.Node OriginalNode { get; set; }
     }
     /// <summary>
     /// DFIR Node corresponding to a specific overload of NationalInstruments.Analysis.AmplitudeMeasurementsACDCAndRMS
@@ -387,7 +388,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="terminalInfo">
         /// The dynamic terminals on this node.
         ///  </param>
-        public AmplitudeMeasurementsACDCAndRMSContinuousSingleChannelNode(global::NationalInstruments.Analysis.SourceModel.AmplitudeMeasurementsACDCAndRMSContinuousSingleChannelNode viMethodCall, Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
+        public AmplitudeMeasurementsACDCAndRMSContinuousSingleChannelNode(global::NationalInstruments.Analysis.SourceModel.AmplitudeMeasurementsACDCAndRMSContinuousSingleChannelNode viMethodCall, NationalInstruments.Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
             base(((MethodCall) viMethodCall).Target, parentNode, terminalInfo) { }
         
         /// <summary>
@@ -396,7 +397,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="parentNode">The new parent node</param>
         /// <param name="nodeToCopy">The node to copy from</param>
         /// <param name="nodeCopyInfo">Information for copying</param>
-        protected AmplitudeMeasurementsACDCAndRMSContinuousSingleChannelNode(Dfir.Node parentNode, AmplitudeMeasurementsACDCAndRMSContinuousSingleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
+        protected AmplitudeMeasurementsACDCAndRMSContinuousSingleChannelNode(NationalInstruments.Dfir.Node parentNode, AmplitudeMeasurementsACDCAndRMSContinuousSingleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
 
         /// <summary>
         /// Create a copy of this node placed under the new parent node.
@@ -404,7 +405,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="newParentNode">The new parent node</param>
         /// <param name="copyInfo">The node copy information</param>
         /// <returns>The copied node</returns>
-        protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             // Constructing this exact type matters because the continuous multiple-channel node
             // shares the same OverloadGroup string; only the subclass, through its type name in
@@ -418,7 +419,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="typePropagationAccessor">Type propagation accessor object</param>
         /// <param name="cancellationToken">The cancellation token</param>
         /// <returns>Unused</returns>
-        public override async Task DoTypePropagationAsync(Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // The wiring checks depend on the base propagation having finished, so this await must
             // stay before them.
@@ -457,7 +458,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// The original node this node was created from.  Only applies to nodes in import/export function
         /// </summary>
-        public Dfir.Node OriginalNode { get; set; }
+        public NationalInstruments.Dfir.Node OriginalNode { get; set; }
     }
     /// <summary>
     /// DFIR Node corresponding to a specific overload of NationalInstruments.Analysis.AmplitudeMeasurementsACDCAndRMS
@@ -476,7 +477,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="terminalInfo">
         /// The dynamic terminals on this node.
         ///  </param>
-        public AmplitudeMeasurementsACDCAndRMSContinuousMultipleChannelNode(global::NationalInstruments.Analysis.SourceModel.AmplitudeMeasurementsACDCAndRMSContinuousMultipleChannelNode viMethodCall, Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
+        public AmplitudeMeasurementsACDCAndRMSContinuousMultipleChannelNode(global::NationalInstruments.Analysis.SourceModel.AmplitudeMeasurementsACDCAndRMSContinuousMultipleChannelNode viMethodCall, NationalInstruments.Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
             base(((MethodCall) viMethodCall).Target, parentNode, terminalInfo) { }
         
         /// <summary>
@@ -485,7 +486,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="parentNode">The new parent node</param>
         /// <param name="nodeToCopy">The node to copy from</param>
         /// <param name="nodeCopyInfo">Information for copying</param>
-        protected AmplitudeMeasurementsACDCAndRMSContinuousMultipleChannelNode(Dfir.Node parentNode, AmplitudeMeasurementsACDCAndRMSContinuousMultipleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
+        protected AmplitudeMeasurementsACDCAndRMSContinuousMultipleChannelNode(NationalInstruments.Dfir.Node parentNode, AmplitudeMeasurementsACDCAndRMSContinuousMultipleChannelNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
 
         /// <summary>
         /// Create a copy of this node placed under the new parent node.
@@ -493,7 +494,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="newParentNode">The new parent node</param>
         /// <param name="copyInfo">The node copy information</param>
         /// <returns>The copied node</returns>
-        protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             // This shares its OverloadGroup with the continuous single-channel node, so
             // constructing the correct type is what keeps OverloadGroupSubId distinct for the two.
@@ -506,7 +507,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <param name="typePropagationAccessor">Type propagation accessor object</param>
         /// <param name="cancellationToken">The cancellation token</param>
         /// <returns>Unused</returns>
-        public override async Task DoTypePropagationAsync(Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // The base propagation runs to completion before the connection checks.
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
@@ -545,6 +546,6 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// The original node this node was created from.  Only applies to nodes in import/export function
         /// </summary>
-        public Dfir.Node OriginalNode { get; set; }
+        public NationalInstruments.Dfir.Node OriginalNode { get; set; }
     }
 }

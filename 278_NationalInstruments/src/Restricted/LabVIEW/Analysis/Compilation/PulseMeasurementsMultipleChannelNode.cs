@@ -1,7 +1,5 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;
-using Mgb = NationalInstruments.Compiler.MGBuilder;
-using Mgt = NationalInstruments.Compiler.MGTools;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
@@ -21,7 +19,7 @@ internal class PulseMeasurementsMultipleChannelNode : BaseAnalysisNode, IOverloa
 /// <summary>
 /// Builds the node from the source model call, using its target and the plugin's terminal layout.
 /// </summary>
-public PulseMeasurementsMultipleChannelNode(NationalInstruments.Analysis.SourceModel.PulseMeasurementsMultipleChannelNode viMethodCall, Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
+public PulseMeasurementsMultipleChannelNode(NationalInstruments.Analysis.SourceModel.PulseMeasurementsMultipleChannelNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
         base(viMethodCall.Target, parentNode, terminalInfo)
 {
 }

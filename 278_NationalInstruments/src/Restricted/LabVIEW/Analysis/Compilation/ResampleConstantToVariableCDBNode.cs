@@ -2,12 +2,9 @@ using System;
 using System.Threading.Tasks;
 using Compiler = NationalInstruments.Compiler;
 using Dfir = NationalInstruments.Dfir;
-using DTP = NationalInstruments.Dfir.TerminalProperties;
 using Core = NationalInstruments.Core;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using SyntaxTree = NationalInstruments.SourceModel;
-using SimpleName = NationalInstruments.SourceModel.SimpleName;
-using ExtractOperator = NationalInstruments.CommonModel.ExtractOperator;
 using Convert = System.Convert;
 using Diag = System.Diagnostics;
 using NationalInstruments.SourceModel.Envoys;
@@ -19,13 +16,13 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 	/// It shares its group string and terminal rules with the six sibling classes in this file, and
 	/// only its type-derived sub id differs.
 	/// </summary>
-	internal class ResampleConstantToVariableCDBNode : BaseAnalysisNode, Dfir.IOverloadGroup
+	internal class ResampleConstantToVariableCDBNode : BaseAnalysisNode, NationalInstruments.Dfir.IOverloadGroup
 	{
 		/// <summary>
 		/// Only the Target of the source-model call is passed to the base constructor. Nothing else
 		/// from viMethodCall is kept on this node.
 		/// </summary>
-		public ResampleConstantToVariableCDBNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableCDBNode viMethodCall, Dfir.Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
+		public ResampleConstantToVariableCDBNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableCDBNode viMethodCall, NationalInstruments.Dfir.Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
 			: base(viMethodCall.Target, parentNode, terminalInfo)
 		{
 
@@ -35,19 +32,19 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 		/// This is the copy path used by CopyNodeInto. The base constructor copies state from
 		/// nodeToCopy under nodeCopyInfo, and this class adds no fields of its own.
 		/// </summary>
-		protected ResampleConstantToVariableCDBNode(Dfir.Node parentNode, ResampleConstantToVariableCDBNode nodeToCopy,
+		protected ResampleConstantToVariableCDBNode(NationalInstruments.Dfir.Node parentNode, ResampleConstantToVariableCDBNode nodeToCopy,
 					NationalInstruments.Dfir.NodeCopyInfo nodeCopyInfo)
 			: base(parentNode, nodeToCopy, nodeCopyInfo)
 		{ }
 
-		protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, Dfir.NodeCopyInfo copyInfo)
+		protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NationalInstruments.Dfir.NodeCopyInfo copyInfo)
 		{
 			// Copies have to be built through the protected copy constructor of this exact type.
 			// Otherwise a copied node would lose its overload identity and its terminal checks.
 			return new ResampleConstantToVariableCDBNode(newParentNode, this, copyInfo);
 		}
 
-		public override async Task DoTypePropagationAsync(Dfir.Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+		public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			// The base pass runs and finishes before any terminal is checked. The connection tests
 			// then run against terminals whose state the base type propagation has already set.
@@ -100,7 +97,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 		/// This is a plain settable property with no logic. This class never assigns it, so its
 		/// value comes from whoever uses the node as an overload group member.
 		/// </summary>
-		public Dfir.Node OriginalNode { get; set; }
+		public NationalInstruments.Dfir.Node OriginalNode { get; set; }
 		#endregion
 	}
 
@@ -108,25 +105,25 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 	/// This is the 2D DBL overload. Its terminal checks and group string must stay identical to the
 	/// other Resample Constant to Variable nodes.
 	/// </summary>
-	internal class ResampleConstantToVariable2DDBLNode : BaseAnalysisNode, Dfir.IOverloadGroup
+	internal class ResampleConstantToVariable2DDBLNode : BaseAnalysisNode, NationalInstruments.Dfir.IOverloadGroup
 	{
-		public ResampleConstantToVariable2DDBLNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariable2DDBLNode viMethodCall, Dfir.Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
+		public ResampleConstantToVariable2DDBLNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariable2DDBLNode viMethodCall, NationalInstruments.Dfir.Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
 			: base(viMethodCall.Target, parentNode, terminalInfo)
 		{
 
 		}
 
-		protected ResampleConstantToVariable2DDBLNode(Dfir.Node parentNode, ResampleConstantToVariable2DDBLNode nodeToCopy,
+		protected ResampleConstantToVariable2DDBLNode(NationalInstruments.Dfir.Node parentNode, ResampleConstantToVariable2DDBLNode nodeToCopy,
 					NationalInstruments.Dfir.NodeCopyInfo nodeCopyInfo)
 			: base(parentNode, nodeToCopy, nodeCopyInfo)
 		{ }
 
-		protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, Dfir.NodeCopyInfo copyInfo)
+		protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NationalInstruments.Dfir.NodeCopyInfo copyInfo)
 		{
 			return new ResampleConstantToVariable2DDBLNode(newParentNode, this, copyInfo);
 		}
 
-		public override async Task DoTypePropagationAsync(Dfir.Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+		public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
 
@@ -163,32 +160,32 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 			}
 		}
 
-		public Dfir.Node OriginalNode { get; set; }
+		public NationalInstruments.Dfir.Node OriginalNode { get; set; }
 		#endregion
 	}
 
 	/// <summary>
 	/// This is the 2D CDB overload. Its rules are the same as the sibling overload nodes.
 	/// </summary>
-	internal class ResampleConstantToVariable2DCDBNode : BaseAnalysisNode, Dfir.IOverloadGroup
+	internal class ResampleConstantToVariable2DCDBNode : BaseAnalysisNode, NationalInstruments.Dfir.IOverloadGroup
 	{
-		public ResampleConstantToVariable2DCDBNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariable2DCDBNode viMethodCall, Dfir.Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
+		public ResampleConstantToVariable2DCDBNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariable2DCDBNode viMethodCall, NationalInstruments.Dfir.Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
 			: base(viMethodCall.Target, parentNode, terminalInfo)
 		{
 
 		}
 
-		protected ResampleConstantToVariable2DCDBNode(Dfir.Node parentNode, ResampleConstantToVariable2DCDBNode nodeToCopy,
+		protected ResampleConstantToVariable2DCDBNode(NationalInstruments.Dfir.Node parentNode, ResampleConstantToVariable2DCDBNode nodeToCopy,
 					NationalInstruments.Dfir.NodeCopyInfo nodeCopyInfo)
 			: base(parentNode, nodeToCopy, nodeCopyInfo)
 		{ }
 
-		protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, Dfir.NodeCopyInfo copyInfo)
+		protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NationalInstruments.Dfir.NodeCopyInfo copyInfo)
 		{
 			return new ResampleConstantToVariable2DCDBNode(newParentNode, this, copyInfo);
 		}
 
-		public override async Task DoTypePropagationAsync(Dfir.Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+		public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
 
@@ -225,32 +222,32 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 			}
 		}
 
-		public Dfir.Node OriginalNode { get; set; }
+		public NationalInstruments.Dfir.Node OriginalNode { get; set; }
 		#endregion
 	}
 
 	/// <summary>
 	/// This is the single-channel overload. Its rules are the same as the sibling overload nodes.
 	/// </summary>
-	internal class ResampleConstantToVariableSingleChannelNode : BaseAnalysisNode, Dfir.IOverloadGroup
+	internal class ResampleConstantToVariableSingleChannelNode : BaseAnalysisNode, NationalInstruments.Dfir.IOverloadGroup
 	{
-		public ResampleConstantToVariableSingleChannelNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableSingleChannelNode viMethodCall, Dfir.Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
+		public ResampleConstantToVariableSingleChannelNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableSingleChannelNode viMethodCall, NationalInstruments.Dfir.Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
 			: base(viMethodCall.Target, parentNode, terminalInfo)
 		{
 
 		}
 
-		protected ResampleConstantToVariableSingleChannelNode(Dfir.Node parentNode, ResampleConstantToVariableSingleChannelNode nodeToCopy,
+		protected ResampleConstantToVariableSingleChannelNode(NationalInstruments.Dfir.Node parentNode, ResampleConstantToVariableSingleChannelNode nodeToCopy,
 					NationalInstruments.Dfir.NodeCopyInfo nodeCopyInfo)
 			: base(parentNode, nodeToCopy, nodeCopyInfo)
 		{ }
 
-		protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, Dfir.NodeCopyInfo copyInfo)
+		protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NationalInstruments.Dfir.NodeCopyInfo copyInfo)
 		{
 			return new ResampleConstantToVariableSingleChannelNode(newParentNode, this, copyInfo);
 		}
 
-		public override async Task DoTypePropagationAsync(Dfir.Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+		public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
 
@@ -287,7 +284,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 			}
 		}
 
-		public Dfir.Node OriginalNode { get; set; }
+		public NationalInstruments.Dfir.Node OriginalNode { get; set; }
 		#endregion
 	}
 
@@ -295,25 +292,25 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 	/// This is the single-channel CDB overload. Its rules are the same as the sibling overload
 	/// nodes.
 	/// </summary>
-	internal class ResampleConstantToVariableSingleChannelCDBNode : BaseAnalysisNode, Dfir.IOverloadGroup
+	internal class ResampleConstantToVariableSingleChannelCDBNode : BaseAnalysisNode, NationalInstruments.Dfir.IOverloadGroup
 	{
-		public ResampleConstantToVariableSingleChannelCDBNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableSingleChannelCDBNode viMethodCall, Dfir.Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
+		public ResampleConstantToVariableSingleChannelCDBNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableSingleChannelCDBNode viMethodCall, NationalInstruments.Dfir.Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
 			: base(viMethodCall.Target, parentNode, terminalInfo)
 		{
 
 		}
 
-		protected ResampleConstantToVariableSingleChannelCDBNode(Dfir.Node parentNode, ResampleConstantToVariableSingleChannelCDBNode nodeToCopy,
+		protected ResampleConstantToVariableSingleChannelCDBNode(NationalInstruments.Dfir.Node parentNode, ResampleConstantToVariableSingleChannelCDBNode nodeToCopy,
 					NationalInstruments.Dfir.NodeCopyInfo nodeCopyInfo)
 			: base(parentNode, nodeToCopy, nodeCopyInfo)
 		{ }
 
-		protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, Dfir.NodeCopyInfo copyInfo)
+		protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NationalInstruments.Dfir.NodeCopyInfo copyInfo)
 		{
 			return new ResampleConstantToVariableSingleChannelCDBNode(newParentNode, this, copyInfo);
 		}
 
-		public override async Task DoTypePropagationAsync(Dfir.Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+		public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
 
@@ -350,32 +347,32 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 			}
 		}
 
-		public Dfir.Node OriginalNode { get; set; }
+		public NationalInstruments.Dfir.Node OriginalNode { get; set; }
 		#endregion
 	}
 
 	/// <summary>
 	/// This is the multiple-channel overload. Its rules are the same as the sibling overload nodes.
 	/// </summary>
-	internal class ResampleConstantToVariableMultipleChannelNode : BaseAnalysisNode, Dfir.IOverloadGroup
+	internal class ResampleConstantToVariableMultipleChannelNode : BaseAnalysisNode, NationalInstruments.Dfir.IOverloadGroup
 	{
-		public ResampleConstantToVariableMultipleChannelNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableMultipleChannelNode viMethodCall, Dfir.Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
+		public ResampleConstantToVariableMultipleChannelNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableMultipleChannelNode viMethodCall, NationalInstruments.Dfir.Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
 			: base(viMethodCall.Target, parentNode, terminalInfo)
 		{
 
 		}
 
-		protected ResampleConstantToVariableMultipleChannelNode(Dfir.Node parentNode, ResampleConstantToVariableMultipleChannelNode nodeToCopy,
+		protected ResampleConstantToVariableMultipleChannelNode(NationalInstruments.Dfir.Node parentNode, ResampleConstantToVariableMultipleChannelNode nodeToCopy,
 					NationalInstruments.Dfir.NodeCopyInfo nodeCopyInfo)
 			: base(parentNode, nodeToCopy, nodeCopyInfo)
 		{ }
 
-		protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, Dfir.NodeCopyInfo copyInfo)
+		protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NationalInstruments.Dfir.NodeCopyInfo copyInfo)
 		{
 			return new ResampleConstantToVariableMultipleChannelNode(newParentNode, this, copyInfo);
 		}
 
-		public override async Task DoTypePropagationAsync(Dfir.Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+		public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
 
@@ -412,7 +409,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 			}
 		}
 
-		public Dfir.Node OriginalNode { get; set; }
+		public NationalInstruments.Dfir.Node OriginalNode { get; set; }
 		#endregion
 	}
 
@@ -420,25 +417,25 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 	/// This is the multiple-channel CDB overload. Its rules are the same as the sibling overload
 	/// nodes.
 	/// </summary>
-	internal class ResampleConstantToVariableMultipleChannelCDBNode : BaseAnalysisNode, Dfir.IOverloadGroup
+	internal class ResampleConstantToVariableMultipleChannelCDBNode : BaseAnalysisNode, NationalInstruments.Dfir.IOverloadGroup
 	{
-		public ResampleConstantToVariableMultipleChannelCDBNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableMultipleChannelCDBNode viMethodCall, Dfir.Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
+		public ResampleConstantToVariableMultipleChannelCDBNode(NationalInstruments.Analysis.SourceModel.ResampleConstantToVariableMultipleChannelCDBNode viMethodCall, NationalInstruments.Dfir.Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
 			: base(viMethodCall.Target, parentNode, terminalInfo)
 		{
 
 		}
 
-		protected ResampleConstantToVariableMultipleChannelCDBNode(Dfir.Node parentNode, ResampleConstantToVariableMultipleChannelCDBNode nodeToCopy,
+		protected ResampleConstantToVariableMultipleChannelCDBNode(NationalInstruments.Dfir.Node parentNode, ResampleConstantToVariableMultipleChannelCDBNode nodeToCopy,
 					NationalInstruments.Dfir.NodeCopyInfo nodeCopyInfo)
 			: base(parentNode, nodeToCopy, nodeCopyInfo)
 		{ }
 
-		protected override Dfir.Node CopyNodeInto(Dfir.Node newParentNode, Dfir.NodeCopyInfo copyInfo)
+		protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NationalInstruments.Dfir.NodeCopyInfo copyInfo)
 		{
 			return new ResampleConstantToVariableMultipleChannelCDBNode(newParentNode, this, copyInfo);
 		}
 
-		public override async Task DoTypePropagationAsync(Dfir.Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+		public override async Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
 		{
 			await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
 
@@ -475,7 +472,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 			}
 		}
 
-		public Dfir.Node OriginalNode { get; set; }
+		public NationalInstruments.Dfir.Node OriginalNode { get; set; }
 		#endregion
 	}
 }

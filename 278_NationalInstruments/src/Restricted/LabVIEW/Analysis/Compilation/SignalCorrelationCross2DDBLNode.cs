@@ -1,7 +1,5 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;
-using Mgb = NationalInstruments.Compiler.MGBuilder;
-using Mgt = NationalInstruments.Compiler.MGTools;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
@@ -22,7 +20,7 @@ internal class SignalCorrelationCross2DDBLNode : BaseAnalysisNode, IOverloadGrou
 /// Builds the node from the source model call, passing the call's target and the terminal layout on
 /// to the base analysis node.
 /// </summary>
-public SignalCorrelationCross2DDBLNode(NationalInstruments.Analysis.SourceModel.SignalCorrelationCross2DDBLNode viMethodCall, Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
+public SignalCorrelationCross2DDBLNode(NationalInstruments.Analysis.SourceModel.SignalCorrelationCross2DDBLNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
         base(viMethodCall.Target, parentNode, terminalInfo)
 {
 }

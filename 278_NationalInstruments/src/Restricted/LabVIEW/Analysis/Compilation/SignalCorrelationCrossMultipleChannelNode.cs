@@ -1,7 +1,5 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;
-using Mgb = NationalInstruments.Compiler.MGBuilder;
-using Mgt = NationalInstruments.Compiler.MGTools;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
@@ -22,7 +20,7 @@ internal class SignalCorrelationCrossMultipleChannelNode : BaseAnalysisNode, IOv
 /// Builds the node from the source model call, using its target and the terminal layout passed in
 /// from the plugin.
 /// </summary>
-public SignalCorrelationCrossMultipleChannelNode(NationalInstruments.Analysis.SourceModel.SignalCorrelationCrossMultipleChannelNode viMethodCall, Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
+public SignalCorrelationCrossMultipleChannelNode(NationalInstruments.Analysis.SourceModel.SignalCorrelationCrossMultipleChannelNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
         base(viMethodCall.Target, parentNode, terminalInfo)
 {
 }

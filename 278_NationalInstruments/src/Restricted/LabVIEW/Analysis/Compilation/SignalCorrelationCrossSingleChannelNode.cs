@@ -1,7 +1,5 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;
-using Mgb = NationalInstruments.Compiler.MGBuilder;
-using Mgt = NationalInstruments.Compiler.MGTools;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
@@ -22,7 +20,7 @@ internal class SignalCorrelationCrossSingleChannelNode : BaseAnalysisNode, IOver
 /// Builds the node from the source model call, handing its target and terminal layout to the base
 /// analysis node.
 /// </summary>
-public SignalCorrelationCrossSingleChannelNode(NationalInstruments.Analysis.SourceModel.SignalCorrelationCrossSingleChannelNode viMethodCall, Node parentNode, Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
+public SignalCorrelationCrossSingleChannelNode(NationalInstruments.Analysis.SourceModel.SignalCorrelationCrossSingleChannelNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo) : 
         base(viMethodCall.Target, parentNode, terminalInfo)
 {
 }

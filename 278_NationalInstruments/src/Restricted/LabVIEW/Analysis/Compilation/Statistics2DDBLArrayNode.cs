@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// The base propagation runs first, and the connection checks follow it. The checked
         /// terminal set matches the other statistics nodes.
         /// </summary>
-        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
             

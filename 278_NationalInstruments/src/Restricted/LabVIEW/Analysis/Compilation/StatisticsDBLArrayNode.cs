@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// Runs the base propagation first, so terminal types are settled before the connection
         /// checks read the terminals.
         /// </summary>
-        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
             

@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// Base propagation runs before the connection checks. The terminal list matches the other
         /// statistics nodes, so all variants report alike.
         /// </summary>
-        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+        public override async System.Threading.Tasks.Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
             

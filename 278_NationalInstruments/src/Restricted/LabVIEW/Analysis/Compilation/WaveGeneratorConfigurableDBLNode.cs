@@ -7,7 +7,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using SourceModel = NationalInstruments.Analysis.SourceModel;
-using DataModel = NationalInstruments.PlatformFramework.DataModel;
 using Microsoft.CSharp;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
@@ -19,7 +18,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
     [ComVisible(false)]
     internal class WaveGeneratorConfigurableDBLNode : BaseAnalysisNode
     {
-        public WaveGeneratorConfigurableDBLNode(SourceModel.WaveGeneratorConfigurableDBLNode viMethodCall, Node parentNode, PluginNodeTerminalInfo terminalInfo)
+        public WaveGeneratorConfigurableDBLNode(NationalInstruments.Analysis.SourceModel.WaveGeneratorConfigurableDBLNode viMethodCall, Node parentNode, PluginNodeTerminalInfo terminalInfo)
             : base(viMethodCall.Target, parentNode, terminalInfo)
         {
         }

@@ -7,7 +7,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using SourceModel = NationalInstruments.Analysis.SourceModel;
-using DataModel = NationalInstruments.PlatformFramework.DataModel;
 using Microsoft.CSharp;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
@@ -18,7 +17,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
     [ComVisible(false)]
     internal class WaveGeneratorFormulaDBLNode : BaseAnalysisNode
     {
-        public WaveGeneratorFormulaDBLNode(SourceModel.WaveGeneratorFormulaDBLNode viMethodCall, Node parentNode, PluginNodeTerminalInfo terminalInfo)
+        public WaveGeneratorFormulaDBLNode(NationalInstruments.Analysis.SourceModel.WaveGeneratorFormulaDBLNode viMethodCall, Node parentNode, PluginNodeTerminalInfo terminalInfo)
             : base(viMethodCall.Target, parentNode, terminalInfo)
         {
         }

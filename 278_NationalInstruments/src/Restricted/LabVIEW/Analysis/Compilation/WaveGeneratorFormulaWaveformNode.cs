@@ -7,7 +7,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using SourceModel = NationalInstruments.Analysis.SourceModel;
-using DataModel = NationalInstruments.PlatformFramework.DataModel;
 using Microsoft.CSharp;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
@@ -18,7 +17,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
     [ComVisible(false)]
     internal class WaveGeneratorFormulaWaveformNode : BaseAnalysisNode
     {
-        public WaveGeneratorFormulaWaveformNode(SourceModel.WaveGeneratorFormulaWaveformNode viMethodCall, Node parentNode, PluginNodeTerminalInfo terminalInfo)
+        public WaveGeneratorFormulaWaveformNode(NationalInstruments.Analysis.SourceModel.WaveGeneratorFormulaWaveformNode viMethodCall, Node parentNode, PluginNodeTerminalInfo terminalInfo)
             : base(viMethodCall.Target, parentNode, terminalInfo)
         {
         }

@@ -5,13 +5,6 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Conversion
     using System.ComponentModel.Composition;
     using System.Linq;
     using System.Threading.Tasks;
-    using NationalInstruments.Conversion.Classic;
-    using NationalInstruments.Conversion.Classic.Converters;
-    using NationalInstruments.Conversion.Classic.FileTypes.VI;
-    using NationalInstruments.Conversion.Classic.Heap;
-    using NationalInstruments.Conversion.Classic.Reporting;
-    using NationalInstruments.Conversion.Classic.Runner;
-    using NationalInstruments.Conversion.Classic.Types;
     using NationalInstruments.Core;
     using NationalInstruments.SourceModel;
     

@@ -3,7 +3,6 @@ using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using System.Windows.Controls;
-using NationalInstruments.Controls.Wpf.TestPanel;
 using NationalInstruments.Core;
 using System;
 using System.Globalization;
@@ -201,7 +200,7 @@ namespace NationalInstruments.Restricted.VI.Design.TestPanel
     }
 
     internal class ModifiedAndAppliableStateToGlyphImageConverter :
-        Controls.OmniMultiConverter<bool /*IsApplicable*/, bool /*IsModified*/, bool /*IsSettable*/, System.Windows.Media.ImageSource>
+        NationalInstruments.Controls.OmniMultiConverter<bool /*IsApplicable*/, bool /*IsModified*/, bool /*IsSettable*/, System.Windows.Media.ImageSource>
     {
         /// <summary>
         /// Both bitmaps are loaded once, when the class is first used, and are shared by every

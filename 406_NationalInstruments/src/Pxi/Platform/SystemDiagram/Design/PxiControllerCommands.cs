@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.Pxi.Platform.SystemModel;
-using NationalInstruments.Pxi.Platform.SystemModel.Discovery;
 using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
@@ -13,11 +14,11 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         /// <inheritdoc />
         protected override void CreateConfigurationPaneCommandContentCore(ICommandPresentationContext context, ISystemModelContent content)
         {
-            using (context.AddConfigurationPaneContent())
+            using (ConfigurationPaneExtensions.AddConfigurationPaneContent(context))
             {
                 // Embedded controllers only get the status button; the monitor type tells it to
                 // report controller data rather than chassis data.
-                SystemDocumentCommands.AddStatusButtonContent(context, content, Platform.SystemModel.MonitorDataTypes.Embedded);
+                SystemDocumentCommands.AddStatusButtonContent(context, content, NationalInstruments.SystemModel.MonitorDataTypes.ControllerMonitoringTypes);
             }
         }
     }

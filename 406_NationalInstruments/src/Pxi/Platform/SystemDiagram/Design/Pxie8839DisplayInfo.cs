@@ -5,7 +5,6 @@ using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.SystemDiagram;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Design;
 
 namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
 {

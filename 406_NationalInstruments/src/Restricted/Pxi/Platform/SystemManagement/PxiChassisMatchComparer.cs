@@ -56,7 +56,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemManagement
                 return false;
 
             // Any match type other than None is accepted, so a partial controller match is enough.
-            return CompareContents(controller1, controller2).MatchType != MatchType.None;
+            return CompareContents(controller1, controller2).MatchType != HardwareMatchType.None;
         }
 
         private IProcess GetSlot1Process(ISystemModelContent chassisContent)

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.Composition;
 using System.Resources;
 using NationalInstruments.CommonModel;
+using NationalInstruments.SourceModel;
 using NationalInstruments.Pxi.Platform.SystemDiagram.Compiler.Resources;
 
 namespace NationalInstruments.Restricted.Pxi.Platform.SystemDiagram.Compiler
