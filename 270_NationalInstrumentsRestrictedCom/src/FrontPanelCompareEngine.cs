@@ -4,10 +4,10 @@ using NationalInstruments.Comparison.CompareEngine;
 using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Comparison.Matching;
 using NationalInstruments.Comparison.SourceModel;
+using NationalInstruments.Restricted.Comparison.CompareEngine;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Restricted.Comparison.VICompare.WrapperFactories;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Framework;
 using NationalInstruments.VI.SourceModel;
 using System;
 

@@ -11,7 +11,6 @@ using NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers;
 using NationalInstruments.Restricted.Comparison.VICompare.ResultsGrouper;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Framework;
 using NationalInstruments.VI.SourceModel;
 using System;
 using System.Collections.Generic;

@@ -65,7 +65,7 @@ namespace NationalInstruments.Comparison
         /// <param name="needToWrap">The need to wrap.</param>
         /// <param name="isLeaf">The is leaf.</param>
         /// <returns>The element wrappers.</returns>
-        public static IDictionary<Content, NationalInstruments.Comparison.CompareEngine.ElementWrappers.ContentWrapper> BuildWrappers(Definition definition, WrapperHierarchyBuilder builder, Predicate<Element> needToWrap, Predicate<NationalInstruments.Comparison.CompareEngine.ElementWrappers.ContentWrapper> isLeaf)
+        public static IDictionary<Content, NationalInstruments.Comparison.CompareEngine.ElementWrappers.ContentWrapper> BuildWrappers(this Definition definition, WrapperHierarchyBuilder builder, Predicate<Element> needToWrap, Predicate<NationalInstruments.Comparison.CompareEngine.ElementWrappers.ContentWrapper> isLeaf)
         {
             // The definition is passed as a one-item sequence. FinishBuildingWrapperHierarchy must
             // run on the finished map, after Build has created every wrapper.

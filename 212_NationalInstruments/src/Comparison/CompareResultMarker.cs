@@ -90,7 +90,7 @@ namespace NationalInstruments.Comparison
         /// <param name="targetContent">Target id of one result</param>
         /// <param name="otherTargetContent">Target id of the other result</param>
         /// <param name="isRelated">Specifies whether the results are in same group or not</param>
-        public void MarkResultByTargetElementContent(Content targetContent, Content otherTargetContent, bool isRelated)
+        public void MarkResultByTargetElementContent(Content targetContent, Content otherTargetContent, bool isRelated = true)
         {
             this._targetIdToResults.ContainsKey(otherTargetContent);
             CompareResult sourceResult;

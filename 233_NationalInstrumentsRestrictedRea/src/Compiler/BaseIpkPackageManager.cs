@@ -256,7 +256,7 @@ namespace NationalInstruments.Restricted.RealTime.Compiler
                 // counts as a startup application only if its script name equals its package name.
                 return allStartupApplications.Contains(packageName)
                     ? BuiltApplicationTrigger.Startup
-                    : BuiltApplicationTrigger.RunAsDesigned;
+                    : BuiltApplicationTrigger.None;
             }
             catch (Exception e) when (e.ShouldExceptionBeCaught())
             {

@@ -84,7 +84,7 @@ namespace NationalInstruments.Restricted.RealTime.Compiler
             
             // Startup status comes from exact membership of the package name in the init-script
             // list.
-            var trigger = startupApplications.Contains(packageName) ? BuiltApplicationTrigger.Startup : BuiltApplicationTrigger.RunAsDesigned;
+            var trigger = startupApplications.Contains(packageName) ? BuiltApplicationTrigger.Startup : BuiltApplicationTrigger.None;
             return new BuiltApplicationPackageInfo(componentName, packageName, packageVersion, trigger);
         }
 

@@ -1,5 +1,7 @@
 using NationalInstruments.Builders.SystemModel;
 using NationalInstruments.ComponentEditor.Design;
+using NationalInstruments.MocCommon.Components.Design;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;

@@ -10,8 +10,8 @@ namespace NationalInstruments.Restricted.RealTime.DataTypes
     /// <summary>
     /// Aggregate NativeExecutionRefnumSerializer to provide refnum support for RealTime refnums.
     /// </summary>
-    [Export(typeof(IRefnumNativeExecutionJSONSerializerHelper))]
-    public sealed class RealTimeRefnumNativeExecutionJSONSerializerHelper : IRefnumNativeExecutionJSONSerializerHelper
+    [Export(typeof(IRefnumNativeExecutionJsonSerializerHelper))]
+    public sealed class RealTimeRefnumNativeExecutionJSONSerializerHelper : IRefnumNativeExecutionJsonSerializerHelper
     {
         /// <summary>
         /// Does the converter handle this refnum type?
@@ -35,7 +35,7 @@ namespace NationalInstruments.Restricted.RealTime.DataTypes
             // because any other type throws ArgumentException.
             if (refnumType.IsOrImplements(RTFIFO.RTFifoRefnum))
             {
-                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.RTFifoRefnum);
+                return RefnumNativeExecutionInformation.FormRefnumInfoForRefnum(RefnumKind.FifoRefnum);
             }
             // The message is formatted with the invariant culture and marked as not localized.
             throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, LocalizationHelpers.NotLocalized("Cannot find NativeExecutionInformation for {0} refnumType"), refnumType));

@@ -81,7 +81,7 @@ namespace NationalInstruments.Restricted.RealTime.Design
             _messageBox = new NIMessageBoxWindow();
             // Each message takes at most one queued result, when it is constructed. Results
             // therefore match dialogs in the order they are created, not the order they are shown.
-            _messageBox.DefaultResult = (NIMessageBoxResult)GetDefaultResult();
+            _messageBox.DefaultResult = GetDefaultResult();
             // The mode is copied at construction, so changing Mode later does not affect a message
             // that already exists.
             _messageBox.Mode = Mode;

@@ -1,5 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.ComponentEditor.Design;
+using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.SourceModel;

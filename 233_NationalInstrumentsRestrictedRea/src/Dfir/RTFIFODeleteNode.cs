@@ -3,13 +3,15 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 
 using NationalInstruments;
-using NationalInstruments.Collections;
 using NationalInstruments.Dfir;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.Restricted.RealTime.DataTypes;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.RealTime.Dfir
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using NationalInstruments;
-using NationalInstruments.Collections;
 using NationalInstruments.Dfir;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
@@ -12,6 +11,9 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.Restricted.RealTime.DataTypes;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.RealTime.Dfir
 {

@@ -15,5 +15,8 @@ namespace NationalInstruments.Restricted.RealTime.EventTracing
 	{
 		/// <inheritdoc />
 		public EventSource EventSource { get { return RealTimeEventSource.Log; } }
+
+		/// <inheritdoc />
+		public string EventSourceName => EventSource.Name;
 	}
 }

@@ -34,16 +34,16 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
 		}
 
 		/// <summary>
-		/// Only LINUXARM and LINUX64 map; every other CodeId throws. A new target needs its own
+		/// Only the ARM and Linux x64 code ids map; every other CodeId throws. A new target needs its own
 		/// case.
 		/// </summary>
 		private static string ArchitectureFromCodeId(CodeId codeId)
 		{
 			switch (codeId)
 			{
-				case CodeId.LINUXARM:
+				case CodeId.kArmCodeID:
 					return LinuxArm;
-				case CodeId.LINUX64:
+				case CodeId.kx86Linux64CodeID:
 					return Linux64;
 				default:
 					throw new ArgumentException(string.Format(CultureInfo.InvariantCulture,

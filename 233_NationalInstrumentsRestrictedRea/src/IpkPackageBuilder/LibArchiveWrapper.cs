@@ -276,7 +276,7 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
             {
                 IntPtr archive = destination.Ptr;
                 // Filter and format must be set before the output file is opened below.
-                if (archiveType == ArchiveType.TarGzPackage)
+                if (archiveType == ArchiveType.TarGz)
                 {
                     ArchiveWriteAddFilterGZip(archive);
                     ArchiveWriteSetFormatPaxRestricted(archive);

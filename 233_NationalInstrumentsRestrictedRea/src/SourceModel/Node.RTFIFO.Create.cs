@@ -1,6 +1,4 @@
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Designer.PluginAttributes;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
@@ -9,6 +7,8 @@ using NationalInstruments.ExecutionFramework;
 using static NationalInstruments.Restricted.RealTime.DataTypes.RTFIFO;
 using NationalInstruments.Restricted.RealTime.Dfir;
 using NationalInstruments.Restricted.RealTime.SourceModel;
+using NationalInstruments.RealTime.SystemModel;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System;
@@ -83,7 +83,7 @@ namespace NationalInstruments.Restricted.RealTime.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, RealTimeConstants.NamespaceUri); }
+            get { return XName.Get(ElementName, RealTimeConstants.RealTimeNamespace); }
         }
 
         /// <inheritdoc />
@@ -109,7 +109,7 @@ namespace NationalInstruments.Restricted.RealTime.SourceModel
         /// <summary>
         /// Factory method to create new instances of this element.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, RealTimeConstants.NamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, RealTimeConstants.RealTimeNamespace)]
         static public RTFIFOCreate Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new RTFIFOCreate();

@@ -1,6 +1,4 @@
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Designer.PluginAttributes;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
@@ -9,6 +7,8 @@ using NationalInstruments.ExecutionFramework;
 using static NationalInstruments.Restricted.RealTime.DataTypes.RTFIFO;
 using NationalInstruments.Restricted.RealTime.Dfir;
 using NationalInstruments.Restricted.RealTime.SourceModel;
+using NationalInstruments.RealTime.SystemModel;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System;
@@ -39,11 +39,11 @@ namespace NationalInstruments.Restricted.RealTime.SourceModel
         /// Exactly four terminals in a fixed order. Index 1, "force destroy?", is the only one with
         /// its own default.
         /// </summary>
-        private readonly FourItemEnumerable<NationalInstruments.SourceModel.Element> _terminals;
+        private readonly NationalInstruments.SourceModel.FourItemEnumerable<NationalInstruments.SourceModel.Element> _terminals;
 
         private RTFIFODelete()
         {
-            _terminals = new FourItemEnumerable<NationalInstruments.SourceModel.Element>
+            _terminals = new NationalInstruments.SourceModel.FourItemEnumerable<NationalInstruments.SourceModel.Element>
             {
                 Item0 = new NodeTerminal(Direction.Input, RTFifoRefnum, "rt fifo"),
                 Item1 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "force destroy?"),
@@ -67,7 +67,7 @@ namespace NationalInstruments.Restricted.RealTime.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, RealTimeConstants.NamespaceUri); }
+            get { return XName.Get(ElementName, RealTimeConstants.RealTimeNamespace); }
         }
 
         /// <inheritdoc />
@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.RealTime.SourceModel
         /// <summary>
         /// Factory method to create new instances of this element.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, RealTimeConstants.NamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, RealTimeConstants.RealTimeNamespace)]
         static public RTFIFODelete Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new RTFIFODelete();

@@ -1,6 +1,4 @@
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Designer.PluginAttributes;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
@@ -8,6 +6,8 @@ using NationalInstruments.Dfir.Plugin;
 using static NationalInstruments.Restricted.RealTime.DataTypes.RTFIFO;
 using NationalInstruments.Restricted.RealTime.Dfir;
 using NationalInstruments.Restricted.RealTime.SourceModel;
+using NationalInstruments.RealTime.SystemModel;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System;
@@ -70,7 +70,7 @@ namespace NationalInstruments.Restricted.RealTime.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, RealTimeConstants.NamespaceUri); }
+            get { return XName.Get(ElementName, RealTimeConstants.RealTimeNamespace); }
         }
 
         /// <inheritdoc />
@@ -89,7 +89,7 @@ namespace NationalInstruments.Restricted.RealTime.SourceModel
         /// <summary>
         /// Factory method to create new instances of this element.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, RealTimeConstants.NamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, RealTimeConstants.RealTimeNamespace)]
         static public RTFIFORead Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new RTFIFORead();

@@ -139,7 +139,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers
 
                 // This difference is created only when the matched items appear in a different
                 // order.
-                var difference = ItemSequencePropertySymbol.CreateDifference(compareResult, richSource, richTarget);
+                var difference = ItemSequencePropertySymbol.CreateDifference(compareResult, richSource, richTarget, DifferenceTypes);
                 compareResult.Add(difference);
             }
         }

@@ -57,8 +57,8 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers
                 {
                     // Both case sequence strings are always built before a difference is created,
                     // so neither side may be null here, unlike the default case.
-                    Verifier.VerifyArgumentIsOfType<string>(source, msg: "Argument must of type correct type");
-                    Verifier.VerifyArgumentIsOfType<string>(target, msg: "Argument must of type correct type");
+                    Verifier.VerifyArgumentIsOfType<string>(source, "Argument must of type correct type");
+                    Verifier.VerifyArgumentIsOfType<string>(target, "Argument must of type correct type");
                     return new ArtificialPropertyDifferenceDescription(
                         owner,
                         source,
@@ -79,12 +79,12 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers
                     // and only non-null values are type-checked.
                     if (source != null)
                     {
-                        Verifier.VerifyArgumentIsOfType<string>(source, msg: "Argument must of type correct type");
+                        Verifier.VerifyArgumentIsOfType<string>(source, "Argument must of type correct type");
                     }
 
                     if (target != null)
                     {
-                        Verifier.VerifyArgumentIsOfType<string>(target, msg: "Argument must of type correct type");
+                        Verifier.VerifyArgumentIsOfType<string>(target, "Argument must of type correct type");
                     }
 
                     return new ArtificialPropertyDifferenceDescription(

@@ -35,7 +35,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers
         {
             // The count is registered after the base constructor has already registered the
             // condition, if any, and the iteration.
-            BuiltInElementsContents.Add(SpecificForLoop.Count);
+            BuiltInElementsContents.Add(SpecificForLoop.LoopMax);
         }
 
         #endregion

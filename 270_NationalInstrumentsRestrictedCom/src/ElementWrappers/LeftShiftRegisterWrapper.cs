@@ -88,7 +88,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers
                 // Equal counts add nothing, so only an actual change in the count is reported.
                 if (sourceTerminalCount != targetTerminalCount)
                 {
-                    compareResult.Add(TerminalsCountPropertySymbol.CreateDifference(compareResult, sourceTerminalCount, targetTerminalCount));
+                    compareResult.Add(TerminalsCountPropertySymbol.CreateDifference(compareResult, sourceTerminalCount, targetTerminalCount, DifferenceTypes));
                 }
             }
         }

@@ -5,29 +5,29 @@ using NationalInstruments.VI.SourceModel;
 namespace NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers
 {
     /// <summary>
-    /// Defines wrapper for <see cref="LoopCount"/>
+    /// Defines wrapper for <see cref="LoopMax"/>
     /// </summary>
     public class LoopCountWrapper : TunnelWrapper
     {
         /// <summary>
-        /// Gets the underlying <see cref="LoopCount"/>
+        /// Gets the underlying <see cref="LoopMax"/>
         /// </summary>
-        public LoopCount SpecificLoopCount => (LoopCount)Content;
+        public LoopMax SpecificLoopCount => (LoopMax)Content;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="LoopCountWrapper"/> class.
         /// </summary>
         /// <param name="node">The Loop Count object</param>
         /// <param name="ownerWrapper">The owner <see cref="ContentWrapper"/></param>
-        public LoopCountWrapper(LoopCount node, ContentWrapper ownerWrapper)
+        public LoopCountWrapper(LoopMax node, ContentWrapper ownerWrapper)
             : base(node, ownerWrapper)
         {
             // The loop count is matched on its own rather than through its owner. Its match key is
-            // the type name, so every LoopCount shares the same key.
+            // the type name, so every LoopMax shares the same key.
             FollowerMatchAsStandalone = true;
 
             // Set match key
-            MatchKey = typeof(LoopCount).ToString();
+            MatchKey = typeof(LoopMax).ToString();
         }
     }
 }

@@ -47,11 +47,11 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers
             : base(loop, ownerWrapper)
         {
             // A loop without a condition skips it, while the iteration is always registered.
-            if (SpecificLoop.Condition != null)
+            if (SpecificLoop.LoopCondition != null)
             {
-                BuiltInElementsContents.Add(SpecificLoop.Condition);
+                BuiltInElementsContents.Add(SpecificLoop.LoopCondition);
             }
-            BuiltInElementsContents.Add(SpecificLoop.Iteration);
+            BuiltInElementsContents.Add(SpecificLoop.LoopIteration);
 
             // The key is built from the Loop base type, so while loops and for loops share one
             // match key and can be matched against each other.

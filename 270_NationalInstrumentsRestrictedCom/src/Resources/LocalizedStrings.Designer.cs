@@ -87,6 +87,33 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Resources {
         }
         
         /// <summary>
+        ///   Looks up the localized string CaseChanges_Blank_Template.
+        /// </summary>
+        public static string CaseChanges_Blank_Template {
+            get {
+                return ResourceManager.GetString("CaseChanges_Blank_Template", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up the localized string CaseStructure_CaseSequence_PropertyName.
+        /// </summary>
+        public static string CaseStructure_CaseSequence_PropertyName {
+            get {
+                return ResourceManager.GetString("CaseStructure_CaseSequence_PropertyName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up the localized string CaseStructure_DefaultCase_PropertyName.
+        /// </summary>
+        public static string CaseStructure_DefaultCase_PropertyName {
+            get {
+                return ResourceManager.GetString("CaseStructure_DefaultCase_PropertyName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to from (Blank).
         /// </summary>
         public static string PropertyItemChanges_Blank_Template {

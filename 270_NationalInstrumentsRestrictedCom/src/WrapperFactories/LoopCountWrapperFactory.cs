@@ -9,7 +9,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.WrapperFactories
   /// Wrapper factory for <see cref="LoopCountWrapper"/>.
   /// </summary>
   [Export(typeof(ICompareWrapperFactory))]
-  public class LoopCountWrapperFactory : GenericWrapperFactory<LoopCount, LoopCountWrapper>
+  public class LoopCountWrapperFactory : GenericWrapperFactory<LoopMax, LoopCountWrapper>
   {
   }
 }

@@ -131,6 +131,18 @@ namespace NationalInstruments.NativeTarget
             return new ActiveXEnumTypeInformation(CreateListOfEnumMemberNames(marshalableEnumInformation), GetEnumTypeNativeCode(marshalableEnumInformation), marshalableEnumInformation.NumberOfEnumMembers, GetUnderlyingEnumType(marshalableEnumInformation), GetEnumParameterValues(marshalableEnumInformation));
         }
 
+        private static IReadOnlyCollection<string> CreateListOfEnumMemberNames(MarshalableEnumInformation marshalableEnumInformation)
+        {
+            // The names are an array of NumberOfEnumMembers pointers to ANSI strings, the form in which the runtime
+            // passes every name of an ActiveX type.
+            var names = new List<string>(marshalableEnumInformation.NumberOfEnumMembers);
+            for (int i = 0; i < marshalableEnumInformation.NumberOfEnumMembers; i++)
+            {
+                names.Add(Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(marshalableEnumInformation.EnumMemberNames, i * IntPtr.Size)));
+            }
+            return names;
+        }
+
         private static ActiveXOmidInfo CreateActiveXOmidInfo(ValriTor classType, ActiveXLibraryManager libraryManager)
         {
             // FindActiveXClassForValriTor must find the class, since a null result throws here. The
@@ -165,8 +177,8 @@ namespace NationalInstruments.NativeTarget
             // by one into the object array.
             switch (enumTypeNativeCode)
             {
-                case NativeTypeCode.Int32:
-                case NativeTypeCode.UInt32:
+                case NativeTypeCode.Int32Code:
+                case NativeTypeCode.UInt32Code:
                     // UInt32 members are read through int, so 4294967295 arrives boxed as the
                     // Int32 value -1. The bit pattern is kept, not the unsigned value.
                     int[] int32Values = new int[numEnums];
@@ -174,13 +186,13 @@ namespace NationalInstruments.NativeTarget
                     Array.Copy(int32Values, enumParameterValues, numEnums);
                     break;
 
-                case NativeTypeCode.Single:
+                case NativeTypeCode.SingleCode:
                     float[] floatValues = new float[numEnums];
                     Marshal.Copy(marshalableEnumInformation.EnumMemberValues, floatValues, 0, numEnums);
                     Array.Copy(floatValues, enumParameterValues, numEnums);
                     break;
 
-                case NativeTypeCode.Double:
+                case NativeTypeCode.DoubleCode:
                     double[] doubleValues = new double[numEnums];
                     Marshal.Copy(marshalableEnumInformation.EnumMemberValues, doubleValues, 0, numEnums);
                     Array.Copy(doubleValues, enumParameterValues, numEnums);
@@ -189,7 +201,7 @@ namespace NationalInstruments.NativeTarget
                 // Entries stay null on this path. Callers going through
                 // CreateActiveXEnumInformation never see them, because GetUnderlyingEnumType
                 // throws for these codes first.
-                case NativeTypeCode.UInt64:
+                case NativeTypeCode.UInt64Code:
                 default:
                     // Not needed: ActiveX enums have no 64-bit integer members
                     break;
@@ -211,13 +223,13 @@ namespace NationalInstruments.NativeTarget
 
             switch (enumTypeCode)
             {
-                case NativeTypeCode.Int32:
+                case NativeTypeCode.Int32Code:
                     return SolvaNia.Int32;
-                case NativeTypeCode.UInt32:
+                case NativeTypeCode.UInt32Code:
                     return SolvaNia.UInt32;
-                case NativeTypeCode.Single:
+                case NativeTypeCode.SingleCode:
                     return SolvaNia.Single;
-                case NativeTypeCode.Double:
+                case NativeTypeCode.DoubleCode:
                     return SolvaNia.Double;
                 default:
                     // UInt64 and every other code end up here.

@@ -130,7 +130,7 @@ namespace NationalInstruments.NativeTarget
                 // This goes through the cache like any other type, so the interface type is built
                 // once and shared.
                 ValriTorBuilder fakeRefnumToBase = CreateRefnumBuilder(fakeInterfaceOmidInfo);
-                classBuilder.DefineImplementedInterfaceFromExisting(fakeRefnumToBase);
+                classBuilder.DefineImplementedInterfaceFromExisting((NIClassBuilder)fakeRefnumToBase);
                 retval = NativeActiveXLibrary.Instance.GetActiveXTypeInformation(fakeInterfaceOmidInfo);
             }
             else
@@ -188,7 +188,7 @@ namespace NationalInstruments.NativeTarget
                     {
                         // We need to create a new attributed builder out of the builder that is sealed.
                         returnTypeBuilder = parameterType.CreateType().DefineAttributed();
-                        ActiveXNITypeHelper.AddEnumTypeAttribute(returnTypeBuilder);
+                        ActiveXNITypeHelper.AddEnumTypeAttribute((NIAttributedBaseBuilder)returnTypeBuilder);
                     }
                     functionBuilder.SetReturnTypeBuilder(returnTypeBuilder);
                 }
@@ -215,7 +215,7 @@ namespace NationalInstruments.NativeTarget
             {
                 NIEventBuilder eventBuilder = classBuilder.DefineEvent(eventInformation.LongName);
                 RefnumAttributes.AddRefnumEventCode(eventBuilder, (uint)eventInformation.EventCode);
-                eventBuilder.AddAttribute("NI_FilterEvent", eventInformation.IsFilterEvent);
+                eventBuilder.AddAttribute("NI_FilterEvent", eventInformation.IsFilterEvent, true);
                 var parameterIndex = 0;
                 foreach (var parameter in eventInformation.ParameterInformationList)
                 {
@@ -249,7 +249,7 @@ namespace NationalInstruments.NativeTarget
         }
 
         /// <summary>
-        /// Required inputs become Required and required outputs become MustBeBound; parameters that
+        /// Required inputs and required outputs become Required; parameters that
         /// are not required are Optional on each side they use. A side the parameter does not use
         /// stays Unspecified. An unknown direction is reported, and both rules stay Unspecified.
         /// </summary>
@@ -262,7 +262,7 @@ namespace NationalInstruments.NativeTarget
             if (MarshalingHelper.IsInputOutputParameter(parameter))
             {
                 inputPassingRule = parameter.Required ? NIParameterPassingRule.Required : NIParameterPassingRule.Optional;
-                outputPassingRule = parameter.Required ? NIParameterPassingRule.MustBeBound : NIParameterPassingRule.Optional;
+                outputPassingRule = parameter.Required ? NIParameterPassingRule.Required : NIParameterPassingRule.Optional;
             }
             else if (MarshalingHelper.IsInputParameter(parameter))
             {
@@ -272,7 +272,7 @@ namespace NationalInstruments.NativeTarget
             else if (MarshalingHelper.IsOutputParameter(parameter))
             {
                 // Out parameter
-                outputPassingRule = parameter.Required ? NIParameterPassingRule.MustBeBound : NIParameterPassingRule.Optional;
+                outputPassingRule = parameter.Required ? NIParameterPassingRule.Required : NIParameterPassingRule.Optional;
             }
             else
             {
@@ -290,7 +290,7 @@ namespace NationalInstruments.NativeTarget
             try
             {
                 var nativeDataType = new NativeDataType(tdrPointer, NativeCompilerLibrary.Instance);
-                if (nativeDataType.NativeTypeCode == NativeTypeCode.Refnum && nativeDataType.RefnumFlavor == NativeDataLibrary.RefnumFlavor.AutoRefnumKind)
+                if (nativeDataType.NativeTypeCode == NativeTypeCode.refNumCode && nativeDataType.RefnumFlavor == NativeDataLibrary.RefnumFlavor.AutoRefnumKind)
                 {
                     typeBuilder = CreateRefnumBuilder(NativeActiveXLibrary.Instance.GetActiveXOmidInfoFromNativeDataType(nativeDataType));
                 }

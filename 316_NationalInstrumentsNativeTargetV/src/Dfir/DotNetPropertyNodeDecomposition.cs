@@ -11,7 +11,6 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Dfir.Transforms;
 using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon.Common;
-using NationalInstruments.Shared.LabVIEW;
 
 namespace NationalInstruments.NativeTarget.VI.Dfir
 {

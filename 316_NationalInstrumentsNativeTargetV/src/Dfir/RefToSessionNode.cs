@@ -96,7 +96,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         {
             // Always decomposes, whatever the target, so this node never reaches code generation
             // as itself.
-            return DecomposeStrategy.Decompose;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         /// <summary>
@@ -122,14 +122,14 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
                 out Terminal sessionTerminal,
                 out Terminal errorInTerminal,
                 out Terminal errorOutTerminal);    
-            terminalAssociator.AssociateTerminalByName(SessionInTermName, refnumTerminal);
-            terminalAssociator.AssociateTerminalByName(SessionOutTermName, sessionTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(SessionInTermName, refnumTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(SessionOutTermName, sessionTerminal);
 
             // Only a wired error in is forwarded. Otherwise a default no-error constant feeds the
             // primitive, so its error input is never left unwired.
             if (GetTerminalByName(ErrorInTermName).IsConnected)
             {
-                terminalAssociator.AssociateTerminalByName(ErrorInTermName, errorInTerminal);
+                terminalAssociator.AssociateTerminalByIdentifier(ErrorInTermName, errorInTerminal);
             }
             else
             {
@@ -139,7 +139,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
                 // because the constant has no model of its own.
                 WiringHelpers.WireTogether(emptyError.OutputTerminal, errorInTerminal, SourceModelIdSource.TakeFromSink);
             }
-            terminalAssociator.AssociateTerminalByName(ErrorOutTermName, errorOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTermName, errorOutTerminal);
             return AsyncHelpers.CompletedTask;
         }
 

@@ -17,6 +17,11 @@ using NationalInstruments.Linking;
 using NationalInstruments.NativeTarget.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Dfir;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using Tunnel = NationalInstruments.Dfir.Tunnel;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
 
 namespace NationalInstruments.NativeTarget.VI.Dfir
 {

@@ -1,4 +1,5 @@
 using NationalInstruments.ContextualHelp;
+using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 

@@ -6,10 +6,12 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.Persistence;
 using NationalInstruments.NativeTarget.VI.Dfir;
 using System.Xml.Linq;
+using SixItemEnumerable = NationalInstruments.SourceModel.SixItemEnumerable<NationalInstruments.SourceModel.Element>;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.NativeTarget.VI.SourceModel
 {
@@ -23,7 +25,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// <summary>Name of the XML node</summary>
         public const string ElementName = "AutomationOpen";
 
-        private readonly SixItemEnumerable<Element> _terminals;
+        private readonly SixItemEnumerable _terminals;
 
         /// <summary>
         /// Property symbol exposing the fixed node terminals of this node.
@@ -39,7 +41,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         {
             // The six terminals are always created in this order, and SetIconViewGeometry places
             // hotspots by this same index, so reordering them here moves terminals on the icon.
-            _terminals = new SixItemEnumerable<Element>();
+            _terminals = new SixItemEnumerable();
 
             // Outputs sit on the right edge of the 40x40 icon: error out at the bottom (y 35), the
             // refnum output at the top (y 5).
@@ -92,7 +94,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VINamespace.XamlFileNamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -102,7 +104,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// <param name="elementCreateInfo">A struct provided by the element factory, used to initialize a
         /// new element.</param>
         /// <returns>AutomationOpen</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespace.XamlFileNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static AutomationOpen Create(IElementCreateInfo elementCreateInfo)
         {
             var autoOpen = new AutomationOpen();

@@ -7,11 +7,12 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.Persistence;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.SourceModel;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.NativeTarget.VI.SourceModel
 {
@@ -288,7 +289,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// <param name="elementCreateInfo">A struct provided by the element factory, used to initialize a
         /// new element.</param>
         /// <returns>DotNetMethodCall</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespace.XamlFileNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static DotNetMethodCall Create(IElementCreateInfo elementCreateInfo)
         {
             var methodCall = new DotNetMethodCall();
@@ -475,7 +476,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, VINamespace.XamlFileNamespace); }
+            get { return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc/>

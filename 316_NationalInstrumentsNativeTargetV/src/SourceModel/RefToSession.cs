@@ -8,6 +8,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
 using Dfir = NationalInstruments.NativeTarget.VI.Dfir;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 
 namespace NationalInstruments.NativeTarget.VI.SourceModel

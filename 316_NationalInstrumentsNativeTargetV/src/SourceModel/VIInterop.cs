@@ -18,6 +18,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Core.IO;
+using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 
 namespace NationalInstruments.NativeTarget.VI.SourceModel
 {

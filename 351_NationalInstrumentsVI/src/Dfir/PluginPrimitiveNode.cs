@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
@@ -38,6 +39,30 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="nodeCopyInfo">Information and tools for performing the copy.</param>
         protected PluginPrimitiveNode(Node parentNode, PluginPrimitiveNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo)
         {
+        }
+
+        /// <summary>Gets the primitive's resource identifier (0 when it has none).</summary>
+        public virtual int ResourceId => 0;
+
+        /// <summary>Gets the primitive's description for the runtime (null when it has none).</summary>
+        public virtual TypeSpecificPrimitiveData TypeSpecificData => null;
+
+        /// <summary>
+        /// Builds the terminal information of a primitive described by the runtime's terminal data, in the data's order.
+        /// </summary>
+        /// <param name="terminalData">The runtime's terminal data.</param>
+        /// <returns>The terminal information, one entry a terminal.</returns>
+        protected static IReadOnlyList<CommonPluginNodeTerminalInfo> GetTerminalInfo(IEnumerable<TypeSpecificTerminalData> terminalData)
+        {
+            return terminalData.Select(data => new CommonPluginNodeTerminalInfo
+            {
+                Name = data.Name,
+                Direction = data.Input ? NationalInstruments.Dfir.Direction.Input : NationalInstruments.Dfir.Direction.Output,
+                DataType = data.DefaultDataType,
+                SideIndex = data.SideIndex,
+                Usage = data.Required ? NationalInstruments.Dfir.TerminalUsage.Required
+                    : data.Recommended ? NationalInstruments.Dfir.TerminalUsage.Recommended : NationalInstruments.Dfir.TerminalUsage.Optional
+            }).ToList();
         }
 
         /// <inheritdoc />

@@ -3,6 +3,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core.Platform;
 using NationalInstruments.Core.Resources;
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Windows;
@@ -412,6 +413,31 @@ namespace NationalInstruments.Core
         /// Gets or sets the displayed buttons.
         /// </summary>
         public NIMessageBoxButton Button { get; set; }
+
+        /// <summary>
+        /// Gets or sets the texts of the options the box offers as radio buttons (none when null).
+        /// </summary>
+        public IList<string> RadioButtonOptions
+        {
+            get { return _radioButtonOptions; }
+            set
+            {
+                _radioButtonOptions = value;
+                SelectionItemIndex = value != null && value.Count > 0 ? 0 : -1;
+            }
+        }
+
+        private IList<string> _radioButtonOptions;
+
+        /// <summary>
+        /// Gets whether the box offers radio button options.
+        /// </summary>
+        public bool HasRadioButtonOptions => _radioButtonOptions != null && _radioButtonOptions.Count > 0;
+
+        /// <summary>
+        /// Gets or sets the index of the checked radio button option (-1 when the box offers none).
+        /// </summary>
+        public int SelectionItemIndex { get; set; } = -1;
 
         /// <summary>
         /// Gets or sets the text to display in the Yes button.

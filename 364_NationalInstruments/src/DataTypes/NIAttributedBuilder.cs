@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Restricted.DataTypes;
 
 namespace NationalInstruments.DataTypes
 {
@@ -30,6 +32,15 @@ namespace NationalInstruments.DataTypes
 
         protected internal override ValriTor CreateTypeInternal()
         {
+            // A layer of attributes around an attributed type keeps those of the layer below visible: the new layer
+            // holds them too (the new ones replace those of the same name).
+            if (AttributeValues.Any() && AttributedType.TypeTableEntry is AttributedTypeTableEntry)
+            {
+                foreach (var value in AttributedType.GetAttributeValues().Where(value => TryGetAttributeValue(value.Name) == null).ToList())
+                {
+                    AddAttribute(value.Name, value.Value, value.Persisted);
+                }
+            }
             return ApplyAttributes(AttributedType);
         }
 

@@ -155,5 +155,9 @@ namespace NationalInstruments.DynamicProperties
         // Named by the web target's system model mutations (a mutation kept to the line of versions it was made on); all 32 bits
         // are taken and nothing reads it: no flag of its own.
         MutateOnThisBranchOnly = 0,
+
+        // Named by the remote target's namespace schema (attribute renames that apply across the whole file); all 32 bits are
+        // taken and nothing reads it: no flag of its own.
+        Global = 0,
     }
 }

@@ -14,7 +14,8 @@ namespace NationalInstruments.DataTypes
         private const string DependencyAssemblyInformationAttributeName = "NI_DotNetDependencyAssemblyInformation";
         private const string ClassIdAttributeName = "NI_DotNetClassId";
         private const string ClassPropertyAttributeName = "NI_DotNetClassProperty";
-        private const string MethodAttributeName = "NI_DotNetMethod";
+        // The name 357's MethodCall reads to give a .NET method call its error terminals.
+        private const string MethodAttributeName = "DotNetMethodHack";
 
         // The dependency map is persisted as text: one "assembly full name|project relative uri" line per assembly.
         private const char DependencySeparator = '\n';

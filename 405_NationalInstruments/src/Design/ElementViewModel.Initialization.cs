@@ -79,5 +79,19 @@ namespace NationalInstruments.Design
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         }
+
+        /// <summary>Sets a property's field and raises <see cref="PropertyChanged"/> for it when the value differs (313's C
+        /// library view models set their properties so).</summary>
+        /// <returns>Whether the value changed.</returns>
+        protected bool SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+            {
+                return false;
+            }
+            field = value;
+            NotifyPropertyChanged(propertyName);
+            return true;
+        }
     }
 }

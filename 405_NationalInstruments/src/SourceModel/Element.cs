@@ -1162,6 +1162,8 @@ namespace NationalInstruments.SourceModel
             (this as IQualifiedSource)?.Dependencies.Attach(services.Scope?.Linker);
             foreach (var component in Components.ToList())
             {
+                // A component of a computed list (a node's own terminals) is owned by the element that lists it.
+                component.Owner = component.Owner ?? this;
                 component.AttachTree(services);
             }
             // The first time the element and its components are attached, its initialization is complete.

@@ -133,7 +133,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             bool canSetSelectionMode = false;
 
-            var selectedModels = selection.GetSelectedModels<ListBoxSelectorModel>();
+            var selectedModels = selection.GetSelectedModels<ListBoxSelectorModel>().ToList();
             // only do something if at least one model is selected 
             var hasDirectionalityIndicators = selectedModels.Any(m => m.Directionality == Directionality.Indicator);
 

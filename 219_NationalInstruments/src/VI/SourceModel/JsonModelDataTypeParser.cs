@@ -443,8 +443,8 @@ namespace NationalInstruments.VI.SourceModel
 			switch ((string)shape)
 			{
 				case "slider":
-					// The JSON name "slider" maps to SwitchShape.Slide.
-					return SwitchShape.Slide;
+					// The JSON name "slider" maps to SwitchShape.Slider.
+					return SwitchShape.Slider;
 				case "round":
 					return SwitchShape.Round;
 				case "power":

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using NationalInstruments.Collections;
 using NationalInstruments.Composition;
 using NationalInstruments.ComponentEditor.Design;
 using NationalInstruments.Core;

@@ -12,7 +12,7 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
     /// Service builder for the real-time target
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder("http://www.ni.com/LabVIEW.RealTime")]
+    [ProcessServiceBuilder(RealTimeConstants.RealTimeNamespace)]
     public class RealTimeCommandContentServiceBuilder : IProcessServiceBuilder
     {
         /// <summary>

@@ -4,29 +4,20 @@ using System.ComponentModel.Composition;
 using System.Globalization;
 using System.Linq;
 
-using NationalInstruments.Common.Composition;
-using NationalInstruments.Common.UI;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Dataflow.Editor;
-using NationalInstruments.Dataflow.Editor.Design;
-using NationalInstruments.DataSources.Editor.Design;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.Composition;
-using NationalInstruments.ExecutionFramework.Deployment.Editor.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.RealTime.Resources;
 using NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.RemoteNativeTarget.SystemModel;
-using NationalInstruments.Settings;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
-using NationalInstruments.SystemModel.Properties;
 
 
 

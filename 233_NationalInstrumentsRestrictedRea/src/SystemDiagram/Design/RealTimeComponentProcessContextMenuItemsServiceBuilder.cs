@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
     /// Discovered for the process named by this attribute string; Shared means one builder instance
     /// serves every Build call.
     /// </summary>
-    [SourceModel.ProcessServiceBuilder("http://www.instruments.example/LabVIEW.RealTime")]
+    [NationalInstruments.SourceModel.ProcessServiceBuilder(RealTimeConstants.RealTimeNamespace)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal class RealTimeComponentProcessContextMenuItemsServiceBuilder : IProcessServiceBuilder
     #pragma warning restore 618

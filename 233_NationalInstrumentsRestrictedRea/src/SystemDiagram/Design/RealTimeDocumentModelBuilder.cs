@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using NationalInstruments.RealTime.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 
@@ -12,7 +11,7 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
     /// Document Model Builder for the Real-Time system definition.
     /// </summary>
     #pragma warning disable 618
-    [SourceModel.ProcessServiceBuilder("http://www.instruments.example/LabVIEW.RealTime")]
+    [NationalInstruments.SourceModel.ProcessServiceBuilder(RealTimeConstants.RealTimeNamespace)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal class RealTimeDocumentModelBuilder : IProcessServiceBuilder
     #pragma warning restore 618

@@ -2,6 +2,8 @@ using System.ComponentModel;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
 {
+    using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
+    using PropertyChangedEventHandler = System.ComponentModel.PropertyChangedEventHandler;
     public class EnumToDisplayStringMappingGeneric<TEnum> : INotifyPropertyChanged
     {
         private string _displayString = string.Empty;

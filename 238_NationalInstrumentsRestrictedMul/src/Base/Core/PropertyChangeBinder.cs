@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
 {
+    using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
     /// <summary>
     /// Relays PropertyChanged along chains of nested properties such as x =&gt; x.A.B. A change to
     /// any link raises the bound view model property names and runs the registered actions. It also

@@ -9,6 +9,7 @@ using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewM
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
 {
+    using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
     /// <summary>
     /// A component representing a small piece of information (ie, a single function describing an attribute of a signal).
     /// </summary>

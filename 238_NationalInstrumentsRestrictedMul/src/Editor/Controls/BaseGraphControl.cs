@@ -13,6 +13,7 @@ using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
 {
+    using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
    /// <summary>
    /// Base class for the graph controls that display plot data.
    /// </summary>

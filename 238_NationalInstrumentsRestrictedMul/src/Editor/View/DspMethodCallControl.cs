@@ -8,6 +8,7 @@ using System.Windows.Media;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
 {
+    using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
     /// <summary>
     /// A user control that represents a method call.
     /// </summary>

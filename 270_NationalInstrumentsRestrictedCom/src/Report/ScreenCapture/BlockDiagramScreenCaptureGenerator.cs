@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Composition;
 using System.Windows;
 using NationalInstruments.Comparison;
-using NationalInstruments.Comparison.Diagrams;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;

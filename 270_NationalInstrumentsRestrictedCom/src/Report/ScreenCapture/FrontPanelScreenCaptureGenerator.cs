@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Threading.Tasks;
 using System.Windows;
 using NationalInstruments.Comparison;
-using NationalInstruments.Comparison.Diagrams;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Report.ScreenCapture;
 using System.Windows;
 using System.Windows.Controls;
+using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Comparison.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;

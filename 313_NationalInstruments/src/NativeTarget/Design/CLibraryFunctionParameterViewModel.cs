@@ -126,7 +126,7 @@ namespace NationalInstruments.NativeTarget.Design
         }
 
         public bool SupportsParameterPropertiesPopup => PopupViewModel != null;
-        public ViewModelBase PopupViewModel { get; set; }
+        public ElementViewModel PopupViewModel { get; set; }
 
         public bool IsPopupOpen
         {

@@ -46,7 +46,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
             _messageBoxWindow.Caption = LocalizedStrings.BuiltApplicationDebuggingFailedDialogTitle;
             _messageBoxWindow.StandardIcon = NIMessageBoxImage.Error;
             _messageBoxWindow.MessageBoxText = LocalizedStrings.DebugFileMismatchWhenAttachingDebuggerMessage;
-            _messageBoxWindow.Button = NIMessageBoxButton.Ok;
+            _messageBoxWindow.Button = NIMessageBoxButton.OK;
 
             // Blocks until the user closes the box. The only answer is to disconnect.
             _messageBoxWindow.ShowModal(GetOwningWindow());

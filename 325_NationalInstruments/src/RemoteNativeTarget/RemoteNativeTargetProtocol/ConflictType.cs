@@ -12,6 +12,10 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
         /// <summary>
         /// Indicates the target device contains a deployable item which conflicts with a deployable item on the development machine.
         /// </summary>
-        RemoteTargetProtocolDeployableItemConflict 
+        RemoteTargetProtocolDeployableItemConflict,
+        /// <summary>
+        /// Indicates that a startup application is running on the target (named by the connection message's conflict box).
+        /// </summary>
+        StartupApplicationRunningInShipping
     }
 }

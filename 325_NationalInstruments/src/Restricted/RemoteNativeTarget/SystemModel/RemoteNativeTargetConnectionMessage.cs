@@ -168,7 +168,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.SystemModel
                         LocalizedStrings.TargetReconnectAbortStartupApplicationButton,
                         LocalizedStrings.TargetLeaveStartupApplicationRunnningButton
                     };
-                    result._messageBoxWindow.Button = NIMessageBoxButton.Ok;
+                    result._messageBoxWindow.Button = NIMessageBoxButton.OK;
                     break;
                 case ConflictType.RemoteTargetProtocolDeployableItemConflict:
                     result._messageBoxWindow.Caption = LocalizedStrings.TargetReconnectConflictingTitle;
@@ -179,7 +179,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.SystemModel
                         LocalizedStrings.TargetReconnectCleanupOption,
                         LocalizedStrings.TargetReconnectLeaveRunningOption
                     };
-                    result._messageBoxWindow.Button = NIMessageBoxButton.Ok;
+                    result._messageBoxWindow.Button = NIMessageBoxButton.OK;
                     break;
                 default:
                     Log.ReportErrorInternal(815061421, $"{nameof(ConflictType)} {conflictType} not supported!");

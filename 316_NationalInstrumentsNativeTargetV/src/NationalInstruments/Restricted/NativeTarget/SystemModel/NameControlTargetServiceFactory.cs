@@ -106,7 +106,7 @@ namespace NationalInstruments.Restricted.NativeTarget.SystemModel
                     {
                         // The first valid IP address string wins; the host name is used only when
                         // no valid address exists.
-                        remoteAddress = DiscoveryUtilities.GetValidIpAddressStrings(remoteSystem.IPAddresses).FirstOrDefault() ?? remoteSystem.HostName;
+                        remoteAddress = DiscoveryUtilities.GetValidIpAddressStrings(remoteSystem.IPAddresses).FirstOrDefault() ?? remoteSystem.Hostname;
                     }
 
                     return remoteAddress;

@@ -19,7 +19,7 @@ namespace NationalInstruments.Restricted.NativeTarget.VI.SystemDiagram.Design
         /// </summary>
         public void Build(IProcessServiceBuilderHelper helper)
         {
-            helper.RegisterEnvoyBindingKeywordService<HostTargetKind>(new EnvoyBindingKeywordService(NativeFrontPanel.PanelBindingKeywordString));
+            helper.RegisterEnvoyBindingKeywordService<HostTargetKind>(new EnvoyBindingKeywordService(NativeFrontPanelConstants.PanelBindingKeywordString));
         }
     }
 }
