@@ -19,11 +19,12 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
         }
 
         /// <summary>
-        /// The version we're mutating from
+        /// The version the mutation brings the namespace to (the schema's current version): the host runs it for files
+        /// declaring the namespace at an older version
         /// </summary>
         public Version Version
         {
-            get { return _versionBefore; }
+            get { return _versionAfter; }
         }
 
         /// <summary>
@@ -56,8 +57,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
             // A non-short-circuit | is used so both renames always run. The parsable namespace
             // declarations are updated, and every attribute value that contains the old URI is
             // rewritten as well.
-            mutated |= MutationUtility.UpdateParsableNamespaces(ref rootElement, _namespaceRenames, _versionAfter, ref addedNamespaces)
-                   | MutationUtility.ReplaceAllValueOccurrences(ref rootElement, _namespaceRenames);
+            mutated |= MutationUtility.UpdateParseableNamespaces(ref rootElement, _namespaceRenames, _versionAfter, ref addedNamespaces)
+                   | MutationUtility.ReplaceAllValueOccurences(ref rootElement, _namespaceRenames);
 
             return mutated;
         }

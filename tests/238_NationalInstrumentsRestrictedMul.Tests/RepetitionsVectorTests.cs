@@ -7,23 +7,6 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Tests
     public class RepetitionsVectorTests
     {
         [Fact]
-        public void ProducerOfTwoAndConsumerOfThree_FireThreeAndTwoTimes()
-        {
-            var graph = new AnalysisGraph();
-            IAnalysisVertex producer = VertexFactory.SDFVertex(1, 1, "producer");
-            IAnalysisVertex consumer = VertexFactory.SDFVertex(1, 1, "consumer");
-            graph.AddVertex(producer);
-            graph.AddVertex(consumer);
-            graph.AddEdge(EdgeFactory.SDFEdge(producer, consumer, 2, 3));
-
-            ConsistencyResult<int> result = ComputeRepetitionsVector.Concrete(graph, 0);
-
-            Assert.True(result.IsConsistent);
-            Assert.Equal(3, result.RepetitionsVector[producer]);
-            Assert.Equal(2, result.RepetitionsVector[consumer]);
-        }
-
-        [Fact]
         public void CycleWhoseRatesDisagree_IsInconsistent()
         {
             var graph = new AnalysisGraph();

@@ -20,19 +20,27 @@ namespace NationalInstruments.Tests.ComponentEditor
         [Fact]
         public void ANewComponentMadeThroughItsFileTypeIsAGLibraryWithItsDefaultConfiguration()
         {
-            var project = new Project(CreateHost(), null, null);
-            Envoy envoy = null;
-            project.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User, () =>
-            {
-                var target = project.AddNewScope((BindingKeyword)"ScopingEnvoy", new QualifiedName("My Computer"));
-                var buildSpecification = target.Envoy.AddNewEmbeddedDefinitionReference(BuildSpecificationDefinition.ModelDefinitionTypeKeyword, new QualifiedName("Build"));
-                envoy = ComponentExtensions.CreateComponent(buildSpecification, new QualifiedName("Library.gcomp"), GLibraryComponentSubtype.Identifier).Envoy;
-            });
+            var envoy = CreateComponent();
 
             Assert.Equal("Build", envoy.Owner is Envoy owner ? owner.Name.Last : null);
             var component = (ComponentDefinition)envoy.ReferenceDefinition;
             Assert.IsType<GLibraryComponentSubtype>(component.DefaultConfiguration.ComponentSubtype);
             Assert.Equal(ComponentType.Library, component.ComponentType);
+        }
+
+        [Fact]
+        public void AChangeOfAConfigurationsSubtypeIsReportedByTheComponentsEditNotificationService()
+        {
+            var envoy = CreateComponent();
+            var component = (ComponentDefinition)envoy.ReferenceDefinition;
+            var changed = new System.Collections.Generic.List<ComponentConfiguration>();
+            envoy.QueryService<ComponentEditNotificationService>().Single().ComponentSubtypeChanged +=
+                (sender, e) => changed.Add(e.ComponentConfiguration);
+
+            component.TransactionManager.TransactTopLevel("Change subtype", TransactionPurpose.User,
+                () => component.DefaultConfiguration.ComponentSubtypeIdentifier = SourceLibraryComponentSubtype.Identifier);
+
+            Assert.Equal(new[] { component.DefaultConfiguration }, changed);
         }
 
         [Fact]
@@ -49,6 +57,19 @@ namespace NationalInstruments.Tests.ComponentEditor
             Assert.Equal("Interactive", buildSpecification.ReferencingEnvoy.Name.Last);
             Assert.NotNull(buildSpecification.ReferencingEnvoy.GetTargetScopeService());
             Assert.Same(project.GetDefaultComponent().DefaultConfiguration, buildSpecification.TopLevelComponentConfigurationReference.Configuration);
+        }
+
+        private static Envoy CreateComponent()
+        {
+            var project = new Project(CreateHost(), null, null);
+            Envoy envoy = null;
+            project.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User, () =>
+            {
+                var target = project.AddNewScope((BindingKeyword)"ScopingEnvoy", new QualifiedName("My Computer"));
+                var buildSpecification = target.Envoy.AddNewEmbeddedDefinitionReference(BuildSpecificationDefinition.ModelDefinitionTypeKeyword, new QualifiedName("Build"));
+                envoy = ComponentExtensions.CreateComponent(buildSpecification, new QualifiedName("Library.gcomp"), GLibraryComponentSubtype.Identifier).Envoy;
+            });
+            return envoy;
         }
 
         private static ICompositionHost CreateHost()

@@ -79,7 +79,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
         }
 
         // The types that load without WPF (Mono has none), as tests/341 takes them.
-        private static Type[] LoadableTypes(System.Reflection.Assembly assembly)
+        internal static Type[] LoadableTypes(System.Reflection.Assembly assembly)
         {
             Type[] types;
             try

@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 {
@@ -88,7 +89,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 
         /// <returns>Task that is completed when the attributes have been refreshed.</returns>
         /// <inheritdoc/>
-        public override async Task RefreshResourceStatusAsync(ISystemApiBackEnd backEnd, IDiscoveryResource resource, IDiscoveryServiceContext context)
+        public override async System.Threading.Tasks.Task RefreshResourceStatusAsync(ISystemApiBackEnd backEnd, IDiscoveryResource resource, IDiscoveryServiceContext context)
         {
             var key = (string)backEnd.GetBagForResource(resource).GetProperty(AttributeTag.DriverUserAlias0);
             // Only the first refresh after an expected addition requests a reservation; the key is

@@ -7,6 +7,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     using NationalInstruments.SystemApi.SystemManagement;
     using NationalInstruments.SystemManagement;
     using System.ComponentModel.Composition;
+    using NationalInstruments.SourceModel;
 
     /// <summary> 
     /// This resource status service checks the status of a DAQ network module <see cref="IDiscoveryResource"/>. 

@@ -18,7 +18,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
     public class GALTAVO6210OEM_72EBCatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
     {
-        public static readonly XName Name = XName.Get("GALTAVO6210OEM_72EB", XmlNamespaces.DAQmxSystemModel);
+        public static readonly XName Name = XName.Get("GALTAVO6210OEM_72EB", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         public void Build(ICatalogItemBuilder builder)
         {

@@ -20,7 +20,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// XName for the Export.
         /// </summary>
-        public static readonly XName Name = XName.Get("GALTAVO6509_72FF", DigitalIOUSBDeviceKind.Namespace);
+        public static readonly XName Name = XName.Get("GALTAVO6509_72FF", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates the catalog item backed by the system model.

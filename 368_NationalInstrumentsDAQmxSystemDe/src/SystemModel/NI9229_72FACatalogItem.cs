@@ -21,7 +21,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// XName for the Export.
         /// </summary>
-        public static readonly XName Name = XName.Get("NI9229_72FA", CompactDAQModuleKind.Namespace);
+        public static readonly XName Name = XName.Get("NI9229_72FA", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates the catalog item backed by the system model.

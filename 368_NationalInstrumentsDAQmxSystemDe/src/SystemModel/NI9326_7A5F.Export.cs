@@ -23,7 +23,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Defines the name of this catalog item.
         /// </summary>
-        public static readonly XName Name = XName.Get(CatalogItemString, XmlNamespaces.SystemDesignerPluginNamespace);
+        public static readonly XName Name = XName.Get(CatalogItemString, DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Variable used to store the catalog item string.

@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// XName for the Export.
         /// </summary>
-        public static readonly XName Name = XName.Get("NIPXI4496_72F0", DSAPXIModuleKind.Namespace);
+        public static readonly XName Name = XName.Get("NIPXI4496_72F0", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates the catalog item backed by the system model.

@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// XName for the Export.
         /// </summary>
-        public static readonly XName Name = XName.Get("NIPXI4498_72EF", DSAPXIModuleKind.Namespace);
+        public static readonly XName Name = XName.Get("NIPXI4498_72EF", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates the catalog item backed by the system model.

@@ -1,6 +1,7 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.SystemManagement;
 using System.Xml.Linq;
 using Pxi=NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.Pxi.SystemModel;

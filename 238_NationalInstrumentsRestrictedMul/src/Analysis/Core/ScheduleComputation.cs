@@ -451,7 +451,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
             var staticStartTimes = new Dictionary<IAnalysisVertex, int>();
             // Ports and edges carrying initial tokens are removed, so only token-free connections
             // order the start times.
-            var filteredGraph = new QuickGraph.Predicates.FilteredBidirectionalGraph<IAnalysisVertex, IAnalysisEdge, IAnalysisGraph>(clump, v => !v.IsPort(), e => e.InitialTokenCount == 0);
+            var filteredGraph = new QuikGraph.Predicates.FilteredBidirectionalGraph<IAnalysisVertex, IAnalysisEdge, IAnalysisGraph>(clump, v => !v.IsPort(), e => e.InitialTokenCount == 0);
 
             foreach (var v in filteredGraph.SourceFirstTopologicalSort())
             {

@@ -1,4 +1,5 @@
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
+using System;
 using System.Collections.Generic;
 
 
@@ -43,6 +44,36 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
         public IDictionary<TChannel, int> Result { get; private set; }
 
         public bool IsConservative { get; private set; }
+
+        #endregion
+
+        public string Units { get; set; }
+
+        #region IStatus Members
+
+        /// <summary>
+        /// As in BufferDepthResult and ScheduleResult, the status members are not supported.
+        /// </summary>
+        public int ErrorCode
+        {
+            get { throw new NotSupportedException(); }
+            set { throw new NotSupportedException(); }
+        }
+
+        public bool HasError()
+        {
+            throw new NotSupportedException();
+        }
+
+        public Exception InternalException()
+        {
+            throw new NotSupportedException();
+        }
+
+        public string Message()
+        {
+            throw new NotSupportedException();
+        }
 
         #endregion
     }

@@ -81,25 +81,25 @@ namespace NationalInstruments.Analysis.SourceModel
             var inTerminal0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, LocalizationHelpers.NotLocalized("L0"))
             {
                Usage = TerminalUsage.Required,
-               Location = new SMPoint(0, 5),
+               Hotspot = new SMPoint(0, 5),
             };
             this.AddComponent(inTerminal0);
             var inTerminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L1"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(0, 15),
+               Hotspot = new SMPoint(0, 15),
             };
             this.AddComponent(inTerminal1);
             var inTerminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L2"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(0, 25),
+               Hotspot = new SMPoint(0, 25),
             };
             this.AddComponent(inTerminal2);
             var inTerminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, LocalizationHelpers.NotLocalized("L3"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(0, 35),
+               Hotspot = new SMPoint(0, 35),
             };
             this.AddComponent(inTerminal3);
             // T0 is added before L4 here, unlike the scalar nodes; placement comes from Location,
@@ -107,13 +107,13 @@ namespace NationalInstruments.Analysis.SourceModel
             var inTerminal4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, LocalizationHelpers.NotLocalized("T0"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(15, 0),
+               Hotspot = new SMPoint(15, 0),
             };
             this.AddComponent(inTerminal4);
             var inTerminal5 = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("L4"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(0, 45),
+               Hotspot = new SMPoint(0, 45),
             };
             this.AddComponent(inTerminal5);
 
@@ -126,13 +126,13 @@ namespace NationalInstruments.Analysis.SourceModel
             var outTerminal0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, LocalizationHelpers.NotLocalized("R0"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(50, 5),
+               Hotspot = new SMPoint(50, 5),
             };
             this.AddComponent(outTerminal0);
             var outTerminal1 = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("R4"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(50, 45),
+               Hotspot = new SMPoint(50, 45),
             };
             this.AddComponent(outTerminal1);
 
@@ -145,7 +145,7 @@ namespace NationalInstruments.Analysis.SourceModel
             var hiddenTerminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B0"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(15, 50),
+               Hotspot = new SMPoint(15, 50),
             };
             this.AddComponent(hiddenTerminal0);
          }

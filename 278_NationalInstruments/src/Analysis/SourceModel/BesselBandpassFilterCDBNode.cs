@@ -81,7 +81,7 @@ namespace NationalInstruments.Analysis.SourceModel
             var inTerminal0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble, LocalizationHelpers.NotLocalized("L0"))
             {
                Usage = TerminalUsage.Required,
-               Location = new SMPoint(0, 5),
+               Hotspot = new SMPoint(0, 5),
             };
             // Terminals go in as inputs, outputs, then hidden, and LayoutMethodCall runs only
             // after all are present.
@@ -89,25 +89,25 @@ namespace NationalInstruments.Analysis.SourceModel
             var inTerminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L1"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(0, 15),
+               Hotspot = new SMPoint(0, 15),
             };
             this.AddComponent(inTerminal1);
             var inTerminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L2"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(0, 25),
+               Hotspot = new SMPoint(0, 25),
             };
             this.AddComponent(inTerminal2);
             var inTerminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, LocalizationHelpers.NotLocalized("L3"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(0, 35),
+               Hotspot = new SMPoint(0, 35),
             };
             this.AddComponent(inTerminal3);
             var inTerminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("L4"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(0, 45),
+               Hotspot = new SMPoint(0, 45),
             };
             this.AddComponent(inTerminal4);
             // Reset is placed on the top edge at x 15; the left column keeps a step of 10 from y 5
@@ -115,7 +115,7 @@ namespace NationalInstruments.Analysis.SourceModel
             var inTerminal5 = new NodeTerminal(Direction.Input, PFTypes.Boolean, LocalizationHelpers.NotLocalized("T0"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(15, 0),
+               Hotspot = new SMPoint(15, 0),
             };
             this.AddComponent(inTerminal5);
 
@@ -128,13 +128,13 @@ namespace NationalInstruments.Analysis.SourceModel
             var outTerminal0 = new NodeTerminal(Direction.Output, PFTypes.ComplexDouble, LocalizationHelpers.NotLocalized("R0"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(50, 5),
+               Hotspot = new SMPoint(50, 5),
             };
             this.AddComponent(outTerminal0);
             var outTerminal1 = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("R4"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(50, 45),
+               Hotspot = new SMPoint(50, 45),
             };
             this.AddComponent(outTerminal1);
 
@@ -147,7 +147,7 @@ namespace NationalInstruments.Analysis.SourceModel
             var hiddenTerminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B0"))
             {
                Usage = TerminalUsage.Optional,
-               Location = new SMPoint(15, 50),
+               Hotspot = new SMPoint(15, 50),
             };
             this.AddComponent(hiddenTerminal0);
          }

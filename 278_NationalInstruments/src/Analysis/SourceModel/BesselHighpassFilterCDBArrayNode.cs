@@ -148,7 +148,7 @@ namespace NationalInstruments.Analysis.SourceModel
 				Terminal terminal = base.Terminals.FirstOrDefault((Terminal t) => t.TerminalIdentifier == nodeTerminal.TerminalIdentifier);
 				if (terminal != null)
 				{
-					((IElementContainment)this).RemoveComponent(terminal);
+					RemoveComponent(terminal);
 				}
 			}
 			// Components without a matching default pass straight through to the base class.

@@ -152,7 +152,7 @@ namespace NationalInstruments.Analysis.SourceModel
 				Terminal terminal = base.Terminals.FirstOrDefault((Terminal t) => t.TerminalIdentifier == nodeTerminal.TerminalIdentifier);
 				if (terminal != null)
 				{
-					((IElementContainment)this).RemoveComponent(terminal);
+					RemoveComponent(terminal);
 				}
 			}
 			// A parsed terminal with no matching default, or a component that is not a terminal,

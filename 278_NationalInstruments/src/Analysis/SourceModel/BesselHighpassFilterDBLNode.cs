@@ -147,7 +147,7 @@ namespace NationalInstruments.Analysis.SourceModel
 				Terminal terminal = base.Terminals.FirstOrDefault((Terminal t) => t.TerminalIdentifier == nodeTerminal.TerminalIdentifier);
 				if (terminal != null)
 				{
-					((IElementContainment)this).RemoveComponent(terminal);
+					RemoveComponent(terminal);
 				}
 			}
 			base.AddParsedComponent(component);

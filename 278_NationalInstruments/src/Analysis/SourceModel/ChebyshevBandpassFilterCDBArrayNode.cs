@@ -69,39 +69,39 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // This node uses the same layout as the DBL node; only the signal input and the output
             // types differ, both being complex double arrays.
-            var terminal_L0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0") { Location = new SMPoint(0F, 5F), Usage = TerminalUsage.Normal };
+            var terminal_L0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0") { Hotspot = new SMPoint(0F, 5F), Usage = TerminalUsage.Normal };
             this.AddComponent(terminal_L0);
             // L0: signal
-            var terminal_L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1") { Location = new SMPoint(0F, 15F), Usage = TerminalUsage.Optional };
+            var terminal_L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1") { Hotspot = new SMPoint(0F, 15F), Usage = TerminalUsage.Optional };
             this.AddComponent(terminal_L1);
             // L1: low cutoff frequency
-            var terminal_L2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2") { Location = new SMPoint(0F, 25F), Usage = TerminalUsage.Optional };
+            var terminal_L2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2") { Hotspot = new SMPoint(0F, 25F), Usage = TerminalUsage.Optional };
             this.AddComponent(terminal_L2);
             // L2: high cutoff frequency
-            var terminal_L3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3") { Location = new SMPoint(0F, 35F), Usage = TerminalUsage.Optional };
+            var terminal_L3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3") { Hotspot = new SMPoint(0F, 35F), Usage = TerminalUsage.Optional };
             this.AddComponent(terminal_L3);
             // L3: order
-            var terminal_T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0") { Location = new SMPoint(15F, 0F), Usage = TerminalUsage.Optional };
+            var terminal_T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0") { Hotspot = new SMPoint(15F, 0F), Usage = TerminalUsage.Optional };
             // Reset is on the top edge at x 15.
             this.AddComponent(terminal_T0);
             // T0: reset
-            var terminal_R0 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0") { Location = new SMPoint(50F, 5F), Usage = TerminalUsage.Optional };
+            var terminal_R0 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0") { Hotspot = new SMPoint(50F, 5F), Usage = TerminalUsage.Optional };
             // The output type matches the complex input type, so complex data stays complex
             // through the node.
             this.AddComponent(terminal_R0);
             // R0: filtered signal
-            var terminal_B0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0") { Location = new SMPoint(15F, 50F), Usage = TerminalUsage.Optional };
+            var terminal_B0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0") { Hotspot = new SMPoint(15F, 50F), Usage = TerminalUsage.Optional };
             // Sampling frequency and passband ripple sit on the bottom edge (y 50) at x 15 and 25.
             this.AddComponent(terminal_B0);
             // B0: sampling frequency
-            var terminal_B1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1") { Location = new SMPoint(25F, 50F), Usage = TerminalUsage.Optional };
+            var terminal_B1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1") { Hotspot = new SMPoint(25F, 50F), Usage = TerminalUsage.Optional };
             this.AddComponent(terminal_B1);
             // B1: passband ripple
-            var terminal_L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4") { Location = new SMPoint(0F, 45F), Usage = TerminalUsage.Optional };
+            var terminal_L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4") { Hotspot = new SMPoint(0F, 45F), Usage = TerminalUsage.Optional };
             // Error in and error out share y 45, so the error path runs straight across.
             this.AddComponent(terminal_L4);
             // L4: error in
-            var terminal_R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4") { Location = new SMPoint(50F, 45F), Usage = TerminalUsage.Optional };
+            var terminal_R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4") { Hotspot = new SMPoint(50F, 45F), Usage = TerminalUsage.Optional };
             this.AddComponent(terminal_R4);
             // R4: error out
             LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);

@@ -131,7 +131,7 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // The helper argument is not used; only this node and the terminal map are passed to
             // the compiled node.
-            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.ChebyshevBandpassFilterSingleChannelNode(this, terminalInfo: terminalInfo);
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.ChebyshevBandpassFilterSingleChannelNode(this, null, terminalInfo);
         }
 
         /// <summary>The mapping of the internal terminal names to the display names.</summary>

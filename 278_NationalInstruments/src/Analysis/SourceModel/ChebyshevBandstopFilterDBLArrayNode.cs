@@ -124,7 +124,7 @@ namespace NationalInstruments.Analysis.SourceModel
         public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {
             // The helper argument is not used in building the compiled node.
-            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.ChebyshevBandstopFilterDBLArrayNode(this, terminalInfo: terminalInfo);
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.ChebyshevBandstopFilterDBLArrayNode(this, null, terminalInfo);
         }
 
         /// <summary>The mapping of the internal terminal names to the display names.</summary>

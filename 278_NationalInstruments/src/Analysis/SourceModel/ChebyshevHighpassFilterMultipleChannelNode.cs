@@ -70,33 +70,33 @@ namespace NationalInstruments.Analysis.SourceModel
             // Only the signal input is Normal; every other terminal is Optional. Locations run
             // down the left edge in steps of 10 (5, 15, 35, 45), leaving 25 free because this node
             // has no second cutoff.
-            var terminal_L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0") { Location = new SMPoint(0F, 5F), Usage = TerminalUsage.Normal };
+            var terminal_L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0") { Hotspot = new SMPoint(0F, 5F), Usage = TerminalUsage.Normal };
             this.AddComponent(terminal_L0);
             // L0: signal
-            var terminal_L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1") { Location = new SMPoint(0F, 15F), Usage = TerminalUsage.Optional };
+            var terminal_L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1") { Hotspot = new SMPoint(0F, 15F), Usage = TerminalUsage.Optional };
             this.AddComponent(terminal_L1);
             // L1: cutoff frequency
-            var terminal_L3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3") { Location = new SMPoint(0F, 35F), Usage = TerminalUsage.Optional };
+            var terminal_L3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3") { Hotspot = new SMPoint(0F, 35F), Usage = TerminalUsage.Optional };
             this.AddComponent(terminal_L3);
             // L3: order
-            var terminal_T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0") { Location = new SMPoint(15F, 0F), Usage = TerminalUsage.Optional };
+            var terminal_T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0") { Hotspot = new SMPoint(15F, 0F), Usage = TerminalUsage.Optional };
             // Reset sits on the top edge at x 15, apart from the left-side data inputs.
             this.AddComponent(terminal_T0);
             // T0: reset
-            var terminal_R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0") { Location = new SMPoint(50F, 5F), Usage = TerminalUsage.Optional };
+            var terminal_R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0") { Hotspot = new SMPoint(50F, 5F), Usage = TerminalUsage.Optional };
             // The output has the same multi-channel waveform array type as the input, and it sits
             // at x 50 on the right edge, level with the signal input.
             this.AddComponent(terminal_R0);
             // R0: filtered signal
-            var terminal_B1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1") { Location = new SMPoint(25F, 50F), Usage = TerminalUsage.Optional };
+            var terminal_B1 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1") { Hotspot = new SMPoint(25F, 50F), Usage = TerminalUsage.Optional };
             // Passband ripple is on the bottom edge at x 25, y 50.
             this.AddComponent(terminal_B1);
             // B1: passband ripple
-            var terminal_L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4") { Location = new SMPoint(0F, 45F), Usage = TerminalUsage.Optional };
+            var terminal_L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4") { Hotspot = new SMPoint(0F, 45F), Usage = TerminalUsage.Optional };
             // Error in and error out share y 45, so the error path runs straight across the node.
             this.AddComponent(terminal_L4);
             // L4: error in
-            var terminal_R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4") { Location = new SMPoint(50F, 45F), Usage = TerminalUsage.Optional };
+            var terminal_R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4") { Hotspot = new SMPoint(50F, 45F), Usage = TerminalUsage.Optional };
             this.AddComponent(terminal_R4);
             // R4: error out
             LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);

@@ -93,7 +93,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// <inheritdoc />
 		public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LabVIEWNamespace); }
+            get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); }
         }
         
 		/// <summary>

@@ -9,6 +9,7 @@
 namespace NationalInstruments.Analysis.SourceModel
 {
 	using System;
+	using NationalInstruments.Core;
 	using System.Linq;
 	using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 

@@ -58,32 +58,32 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // The y and x inputs are RequiredDynamic, while weight and the other terminals are
             // plain Required.
-            var L0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5), TerminalUsage.Required);
+            var L0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required };
             AddComponent(L0);
-            var L1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15), TerminalUsage.Required);
+            var L1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Required };
             AddComponent(L1);
-            var L2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L2", new SMPoint(0, 25), TerminalUsage.Required);
+            var L2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Required };
             AddComponent(L2);
-            var L3 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L3", new SMPoint(0, 35), TerminalUsage.Required);
+            var L3 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "L3", new SMPoint(0, 35)) { Usage = TerminalUsage.Required };
             AddComponent(L3);
-            var L4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45), TerminalUsage.Required);
+            var L4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) { Usage = TerminalUsage.Required };
             AddComponent(L4);
-            var R0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5), TerminalUsage.Required);
+            var R0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Required };
             AddComponent(R0);
-            var R1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15), TerminalUsage.Required);
+            var R1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "R1", new SMPoint(50, 15)) { Usage = TerminalUsage.Required };
             AddComponent(R1);
-            var R2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25), TerminalUsage.Required);
+            var R2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25)) { Usage = TerminalUsage.Required };
             AddComponent(R2);
-            var R4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45), TerminalUsage.Required);
+            var R4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage = TerminalUsage.Required };
             AddComponent(R4);
             // Parameter bounds and method use analysis-specific typedefs instead of PF types.
-            var B0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.LinearFitParameterBounds, "B0", new SMPoint(15, 50), TerminalUsage.Required);
+            var B0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.LinearFitParameterBounds, "B0", new SMPoint(15, 50)) { Usage = TerminalUsage.Required };
             AddComponent(B0);
-            var B1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.FitMethod, "B1", new SMPoint(25, 50), TerminalUsage.Required);
+            var B1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.FitMethod, "B1", new SMPoint(25, 50)) { Usage = TerminalUsage.Required };
             AddComponent(B1);
             // B2, the residue, is an output even though it sits on the bottom edge with the inputs
             // B0 and B1.
-            var B2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "B2", new SMPoint(35, 50), TerminalUsage.Required);
+            var B2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.Double, "B2", new SMPoint(35, 50)) { Usage = TerminalUsage.Required };
             AddComponent(B2);
             // Runs after every terminal has been added, so the layout sees the complete set.
             LayoutMethodCall();

@@ -86,7 +86,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             #region signal
             // Signal is the only required input; every other terminal may be left unwired.
-            NodeTerminal L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, identifier: "L0", relativeLocation: new NationalInstruments.Core.SMPoint(0, 5));
+            NodeTerminal L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, terminalIdentifier: "L0", hotspot: new NationalInstruments.Core.SMPoint(0, 5));
 				   
 				    L0.Usage = TerminalUsage.Required;
                 
@@ -97,7 +97,7 @@ namespace NationalInstruments.Analysis.SourceModel
             #endregion
 
 			#region lower passband frequency
-            NodeTerminal L1 = new NodeTerminal(Direction.Input, PFTypes.Double, identifier: "L1", relativeLocation: new NationalInstruments.Core.SMPoint(0, 15));
+            NodeTerminal L1 = new NodeTerminal(Direction.Input, PFTypes.Double, terminalIdentifier: "L1", hotspot: new NationalInstruments.Core.SMPoint(0, 15));
 				   
 				    L1.Usage = TerminalUsage.Optional;
                 
@@ -108,7 +108,7 @@ namespace NationalInstruments.Analysis.SourceModel
             #endregion
 
 			#region lower stopband frequency
-            NodeTerminal L2 = new NodeTerminal(Direction.Input, PFTypes.Double, identifier: "L2", relativeLocation: new NationalInstruments.Core.SMPoint(0, 25));
+            NodeTerminal L2 = new NodeTerminal(Direction.Input, PFTypes.Double, terminalIdentifier: "L2", hotspot: new NationalInstruments.Core.SMPoint(0, 25));
 				   
 				    L2.Usage = TerminalUsage.Optional;
                 
@@ -119,7 +119,7 @@ namespace NationalInstruments.Analysis.SourceModel
             #endregion
 
 			#region number of taps
-            NodeTerminal L3 = new NodeTerminal(Direction.Input, PFTypes.Int32, identifier: "L3", relativeLocation: new NationalInstruments.Core.SMPoint(0, 35));
+            NodeTerminal L3 = new NodeTerminal(Direction.Input, PFTypes.Int32, terminalIdentifier: "L3", hotspot: new NationalInstruments.Core.SMPoint(0, 35));
 				   
 				    L3.Usage = TerminalUsage.Optional;
                 
@@ -132,7 +132,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			#region reset
             // Reset sits on the top edge at x 15, apart from the left inputs, which step down by
             // 10 from y 5 to y 45.
-            NodeTerminal T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, identifier: "T0", relativeLocation: new NationalInstruments.Core.SMPoint(15, 0));
+            NodeTerminal T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, terminalIdentifier: "T0", hotspot: new NationalInstruments.Core.SMPoint(15, 0));
 				   
 				    T0.Usage = TerminalUsage.Optional;
                 
@@ -144,7 +144,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
 			#region filtered signal
             // The output type matches the signal input, so array in gives array out.
-            NodeTerminal R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, identifier: "R0", relativeLocation: new NationalInstruments.Core.SMPoint(50, 5));
+            NodeTerminal R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, terminalIdentifier: "R0", hotspot: new NationalInstruments.Core.SMPoint(50, 5));
 				   
 				    R0.Usage = TerminalUsage.Optional;
                 
@@ -157,7 +157,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			#region sampling frequency
             // Sampling frequency and the higher band edges sit on the bottom edge at x 15, 25 and
             // 35.
-            NodeTerminal B0 = new NodeTerminal(Direction.Input, PFTypes.Double, identifier: "B0", relativeLocation: new NationalInstruments.Core.SMPoint(15, 50));
+            NodeTerminal B0 = new NodeTerminal(Direction.Input, PFTypes.Double, terminalIdentifier: "B0", hotspot: new NationalInstruments.Core.SMPoint(15, 50));
 				   
 				    B0.Usage = TerminalUsage.Optional;
                 
@@ -168,7 +168,7 @@ namespace NationalInstruments.Analysis.SourceModel
             #endregion
 
 			#region higher passband frequency
-            NodeTerminal B1 = new NodeTerminal(Direction.Input, PFTypes.Double, identifier: "B1", relativeLocation: new NationalInstruments.Core.SMPoint(25, 50));
+            NodeTerminal B1 = new NodeTerminal(Direction.Input, PFTypes.Double, terminalIdentifier: "B1", hotspot: new NationalInstruments.Core.SMPoint(25, 50));
 				   
 				    B1.Usage = TerminalUsage.Optional;
                 
@@ -181,7 +181,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			#region error in
             // Error in and error out share y 45 so the error wires line up straight across the
             // node.
-            NodeTerminal L4 = new NodeTerminal(Direction.Input, PFTypes.Error, identifier: "L4", relativeLocation: new NationalInstruments.Core.SMPoint(0, 45));
+            NodeTerminal L4 = new NodeTerminal(Direction.Input, PFTypes.Error, terminalIdentifier: "L4", hotspot: new NationalInstruments.Core.SMPoint(0, 45));
 				   
 				    L4.Usage = TerminalUsage.Optional;
                 
@@ -192,7 +192,7 @@ namespace NationalInstruments.Analysis.SourceModel
             #endregion
 
 			#region error out
-            NodeTerminal R4 = new NodeTerminal(Direction.Output, PFTypes.Error, identifier: "R4", relativeLocation: new NationalInstruments.Core.SMPoint(50, 45));
+            NodeTerminal R4 = new NodeTerminal(Direction.Output, PFTypes.Error, terminalIdentifier: "R4", hotspot: new NationalInstruments.Core.SMPoint(50, 45));
 				   
 				    R4.Usage = TerminalUsage.Optional;
                 
@@ -203,7 +203,7 @@ namespace NationalInstruments.Analysis.SourceModel
             #endregion
 
 			#region higher stopband frequency
-            NodeTerminal B2 = new NodeTerminal(Direction.Input, PFTypes.Double, identifier: "B2", relativeLocation: new NationalInstruments.Core.SMPoint(35, 50));
+            NodeTerminal B2 = new NodeTerminal(Direction.Input, PFTypes.Double, terminalIdentifier: "B2", hotspot: new NationalInstruments.Core.SMPoint(35, 50));
 				   
 				    B2.Usage = TerminalUsage.Optional;
                 

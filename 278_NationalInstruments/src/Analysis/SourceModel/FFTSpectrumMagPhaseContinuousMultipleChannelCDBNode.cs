@@ -76,7 +76,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			// The only required input, a 1D array of complex waveforms with one channel per
 			// element. "L1" is never used here, so the left-side identifiers skip from L0 to L2.
-			var signal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5));
+			var signal = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5));
 			signal.Usage = TerminalUsage.Required;
 			AddComponent(signal);
 			var view = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0, 25));

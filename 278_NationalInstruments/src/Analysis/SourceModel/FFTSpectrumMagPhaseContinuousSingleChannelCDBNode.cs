@@ -101,7 +101,7 @@ namespace NationalInstruments.Analysis.SourceModel
             NationalInstruments.SourceModel.NodeTerminal terminal = default(NationalInstruments.SourceModel.NodeTerminal);
             // The single input is one complex waveform, not an array, so the outputs below are
             // single spectra rather than arrays.
-            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0,5));
+            terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0,5));
             // As in the multi-channel node, only the signal input is Optional.
             terminal.Usage = TerminalUsage.Optional;
             this.AddComponent(terminal);

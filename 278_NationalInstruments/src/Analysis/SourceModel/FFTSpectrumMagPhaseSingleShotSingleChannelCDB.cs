@@ -84,7 +84,7 @@ namespace NationalInstruments.Analysis.SourceModel
                 // is at y 5, L2 at y 25 and L4 at y 45. Top inputs Tn sit at y 0, x = 15 + 10n, so
                 // T1 is at x 25. Right outputs Rn sit at x 50, y = 5 + 10n. The signal input is
                 // the only terminal not hidden by default.
-                NodeTerminal node = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f));
+                NodeTerminal node = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f));
                 node.Usage = TerminalUsage.Normal;
                 AddComponent(node);
             }
@@ -299,7 +299,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // Same layout as the single-channel node, but the signal is a one-dimensional
                 // array of waveforms and both spectrum outputs below are array types.
-                NodeTerminal node = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint(0.0f, 5.0f));
+                NodeTerminal node = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint(0.0f, 5.0f));
                 node.Usage = TerminalUsage.Normal;
                 AddComponent(node);
             }

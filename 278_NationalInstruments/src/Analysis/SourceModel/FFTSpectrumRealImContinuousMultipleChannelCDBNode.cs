@@ -87,7 +87,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // The identifiers given to NotLocalized ("L0", "T0", "R0"...) are what saved terminals
             // are matched by in AddParsedComponent and what the alias table is keyed by; changing
             // one orphans saved terminals and aliases.
-            NodeTerminal mcsSxSignalParam = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, LocalizationHelpers.NotLocalized("L0"), new SMPoint(0, 5));
+            NodeTerminal mcsSxSignalParam = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveformArray1D, LocalizationHelpers.NotLocalized("L0"), new SMPoint(0, 5));
             mcsSxSignalParam.Usage = TerminalUsage.Required;
             AddComponent(mcsSxSignalParam);
             // Points are placed on a 50-wide grid: x 0 is the left input edge, x 50 the right

@@ -68,7 +68,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			// The only difference from the single-channel node is the complex waveform input. The
 			// spectrum outputs keep the same types, ids and positions, so the alias table and the
 			// name constants are identical.
-			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0, 5)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Required });
+			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.ComplexDoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0, 5)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Required });
 			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, Analysis.SourceModel.TypedefsForAnalysisNodes.AveragingParameters, "L3", new NationalInstruments.Core.SMPoint(0, 35)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
 			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new NationalInstruments.Core.SMPoint(0, 45)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });
 			this.AddComponent(new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new NationalInstruments.Core.SMPoint(15, 0)) { Usage = NationalInstruments.CommonModel.TerminalUsage.Optional });

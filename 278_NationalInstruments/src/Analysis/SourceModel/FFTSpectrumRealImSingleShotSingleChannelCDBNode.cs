@@ -144,7 +144,7 @@ namespace NationalInstruments.Analysis.SourceModel
       // Terminal identifiers such as "L0" are the stable keys that saved files and
       // GetTerminalAliases use; renaming one breaks the match with terminals parsed from existing
       // files. Only "signal" is Optional, and every other terminal is Hidden.
-      NodeTerminal nodeTerminal1 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5f));
+      NodeTerminal nodeTerminal1 = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5f));
       nodeTerminal1.Usage = TerminalUsage.Optional;
       this.AddComponent(nodeTerminal1);
       NodeTerminal nodeTerminal2 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45f));

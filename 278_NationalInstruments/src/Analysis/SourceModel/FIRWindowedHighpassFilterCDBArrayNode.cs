@@ -13,11 +13,11 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using static NationalInstruments.Analysis.SourceModel.TypedefsForAnalysisNodes;
-using DataTypes = NationalInstruments.DataTypes.PFTypes;
 using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
 namespace NationalInstruments.Analysis.SourceModel
 {
+	using DataTypes = NationalInstruments.DataTypes.PFTypes;
 	/// <summary>
 	/// Class for FIR Windowed Highpass Filter (CDB).
 	///Computes an FIR windowed filter with a highpass band.

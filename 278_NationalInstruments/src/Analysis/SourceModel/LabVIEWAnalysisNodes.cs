@@ -117,7 +117,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // All the inputs and outputs of a new-created unknown VI need to be added manually.
             // Left side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
-            var signal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, @"L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Required};
+            var signal = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, @"L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Required};
             AddComponent(signal);
             var threshold = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = TerminalUsage.Optional};
             AddComponent(threshold);
@@ -147,7 +147,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(errorInTerminal);
 
             // Bottom of lower right side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
-            var exportedSignal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveform, @"T2", new SMPoint(35, 0)) {Usage = TerminalUsage.Optional};
+            var exportedSignal = new NodeTerminal(Direction.Output, SolvaNia.ComplexDoubleAnalogWaveform, @"T2", new SMPoint(35, 0)) {Usage = TerminalUsage.Optional};
             AddComponent(exportedSignal);
 
             // Right side vi.lib\addons\Analysis\FunctionsAndSubVIs\Measure\Signal Measurement\Advanced Measurements.llb\Multiple Tone Measurements 1 Chan (CDB).gvi terminals
@@ -300,7 +300,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // All the inputs and outputs of a new-created unknown VI need to be added manually.
-            var signal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Required};
+            var signal = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveformArray1D, @"L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Required};
             AddComponent(signal);
             var threshold = new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0, 15)) {Usage = TerminalUsage.Optional};
             AddComponent(threshold);
@@ -322,7 +322,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(errorInTerminal);
             // The exported signal is an array, one entry per input channel type, matching the
             // signal input type.
-            var exportedSignal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"T2", new SMPoint(35, 0)) {Usage = TerminalUsage.Optional};
+            var exportedSignal = new NodeTerminal(Direction.Output, SolvaNia.ComplexDoubleAnalogWaveformArray1D, @"T2", new SMPoint(35, 0)) {Usage = TerminalUsage.Optional};
             AddComponent(exportedSignal);
             var errorOutTerminal = new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50, 45)) {Usage = TerminalUsage.Optional};
             AddComponent(errorOutTerminal);

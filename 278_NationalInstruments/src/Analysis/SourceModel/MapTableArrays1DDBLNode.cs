@@ -56,7 +56,7 @@ namespace NationalInstruments.Analysis.SourceModel
         public static MapTableArrays1DDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new MapTableArrays1DDBLNode();
-            ((Element)ret).Init(elementCreateInfo);
+            ret.Init(elementCreateInfo);
             return ret;
         }
 

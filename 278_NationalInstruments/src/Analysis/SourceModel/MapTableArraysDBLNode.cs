@@ -57,7 +57,7 @@ namespace NationalInstruments.Analysis.SourceModel
         public static MapTableArraysDBLNode Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new MapTableArraysDBLNode();
-            ((Element)ret).Init(elementCreateInfo);
+            ret.Init(elementCreateInfo);
             return ret;
         }
 

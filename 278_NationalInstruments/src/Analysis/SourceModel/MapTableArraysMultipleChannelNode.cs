@@ -56,7 +56,7 @@ namespace NationalInstruments.Analysis.SourceModel
         public static MapTableArraysMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new MapTableArraysMultipleChannelNode();
-            ((Element)ret).Init(elementCreateInfo);
+            ret.Init(elementCreateInfo);
             return ret;
         }
 

@@ -61,7 +61,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // Construction sets the target first, and Init then adds the default terminals before
             // any parsed children arrive.
             var ret = new MapTableArraysSingleChannelNode();
-            ((Element)ret).Init(elementCreateInfo);
+            ret.Init(elementCreateInfo);
             return ret;
         }
 

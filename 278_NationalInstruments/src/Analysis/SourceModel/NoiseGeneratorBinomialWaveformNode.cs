@@ -175,7 +175,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(reset);
 
             // Layout right terminals
-            NodeTerminal binomialNoise = new NodeTerminal(Direction.Output, PFTypes.UInt32AnalogWaveform, "R0", new SMPoint(50, 5));
+            NodeTerminal binomialNoise = new NodeTerminal(Direction.Output, SolvaNia.UInt32AnalogWaveform, "R0", new SMPoint(50, 5));
             binomialNoise.Usage = TerminalUsage.Required;
             AddComponent(binomialNoise);
             NodeTerminal stateOut = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25));

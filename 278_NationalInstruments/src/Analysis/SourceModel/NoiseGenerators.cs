@@ -442,7 +442,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // The waveform form returns a UInt8 analog waveform. Its timing inputs sit on the
             // bottom edge, y = 50: sample rate (B0) at x = 15, samples (B1) at x = 25 and t0 (B2)
             // at x = 35.
-            var newTerminalR0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.UInt8AnalogWaveform, "R0", new SMPoint(50, 5));
+            var newTerminalR0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.UInt8AnalogWaveform, "R0", new SMPoint(50, 5));
             newTerminalR0.Usage = TerminalUsage.Optional;
             AddComponent(newTerminalR0);
 

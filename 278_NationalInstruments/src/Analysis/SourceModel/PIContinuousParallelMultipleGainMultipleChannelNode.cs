@@ -146,7 +146,7 @@ namespace NationalInstruments.Analysis.SourceModel
         public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node receives this node and the terminal info. The helper is not used.
-            return new Restricted.PIContinuousParallelMultipleGainMultipleChannelNode(this, null, terminalInfo);
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.PIContinuousParallelMultipleGainMultipleChannelNode(this, null, terminalInfo);
         }
         /// <summary>
         /// Retrieves the dictionary of LabVIEW Terminal names to the aliases exposed to the block diagram..

@@ -144,7 +144,7 @@ namespace NationalInstruments.Analysis.SourceModel
         public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {
             // The helper argument is not used. The second constructor argument is passed as null.
-            return new Restricted.PIContinuousParallelSingleGainMultipleChannelNode(this, null, terminalInfo);
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.PIContinuousParallelSingleGainMultipleChannelNode(this, null, terminalInfo);
         }
         /// <summary>
         /// Retrieves the dictionary of LabVIEW Terminal names to the aliases exposed to the block diagram..

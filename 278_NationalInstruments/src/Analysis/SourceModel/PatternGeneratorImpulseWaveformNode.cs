@@ -63,7 +63,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		{
 			// Must agree with ElementName and the name in the Create attribute, or saved files
 			// will not load.
-			get {return XName.Get(ElementName, NationalInstruments.VI.SourceModel.Schema.Constants.SchemaNamespace);}
+			get {return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);}
 		}
 		
 		/// <summary>Factory method used by deserialization code.</summary>

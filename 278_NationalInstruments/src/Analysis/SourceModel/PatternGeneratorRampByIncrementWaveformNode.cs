@@ -51,7 +51,7 @@ namespace NationalInstruments.Analysis.SourceModel
             Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized("NI::Analysis::Generation::Ramp Pattern by Increment Waveform.gvi"));
         }
 
-        public override XName XmlElementName { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.Namespaces.LabVIEW); } }
+        public override XName XmlElementName { get { return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName); } }
         internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized("NI:Analysis:Generation:Ramp Pattern by Increment Waveform.gvi");
 
         /// <summary>
@@ -73,25 +73,25 @@ namespace NationalInstruments.Analysis.SourceModel
         protected override void Init(IElementCreateInfo elementCreateInfo)
         {
             base.Init(elementCreateInfo);
-            var L0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5), TerminalUsage.Required);
+            var L0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required };
             AddComponent(L0);
-            var L1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15), TerminalUsage.Required);
+            var L1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Required };
             AddComponent(L1);
-            var L2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0, 25), TerminalUsage.Required);
+            var L2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Required };
             AddComponent(L2);
-            var L4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0, 45), TerminalUsage.Required);
+            var L4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0, 45)) { Usage = TerminalUsage.Required };
             AddComponent(L4);
-            var R0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5), TerminalUsage.Required);
+            var R0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Required };
             AddComponent(R0);
-            var R1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Int32, "R1", new SMPoint(50, 15), TerminalUsage.Required);
+            var R1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Int32, "R1", new SMPoint(50, 15)) { Usage = TerminalUsage.Required };
             AddComponent(R1);
-            var R4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50, 45), TerminalUsage.Required);
+            var R4 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage = TerminalUsage.Required };
             AddComponent(R4);
             // Bottom-edge terminals sit at y 50, with x 15 for dt and x 35 for the timestamp t0.
             // Identifier B1 is not used.
-            var B0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50), TerminalUsage.Required);
+            var B0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50)) { Usage = TerminalUsage.Required };
             AddComponent(B0);
-            var B2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Timestamp, "B2", new SMPoint(35, 50), TerminalUsage.Required);
+            var B2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.PFTypes.Timestamp, "B2", new SMPoint(35, 50)) { Usage = TerminalUsage.Required };
             AddComponent(B2);
             // Runs after every terminal, including the bottom ones, has been added.
             LayoutMethodCall();

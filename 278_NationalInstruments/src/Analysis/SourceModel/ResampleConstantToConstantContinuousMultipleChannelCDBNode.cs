@@ -76,14 +76,14 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // Only the waveform input is marked as data; every other terminal is a control or
             // indicator.
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Data });
+            AddComponent(new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveformArray1D, @"L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Data });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, @"L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Timestamp, @"L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResampleInterpolationMode, @"L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Error, @"L4", new SMPoint(0.0f, 45.0f)) { Usage = TerminalUsage.Optional });
             // T0 is the reset flag on this continuous node, drawn on the top edge.
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, @"T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional });
-            AddComponent(new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveformArray1D, @"R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Output, SolvaNia.ComplexDoubleAnalogWaveformArray1D, @"R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Error, @"R4", new SMPoint(50.0f, 45.0f)) { Usage = TerminalUsage.Optional });
             // The bottom-edge terminals B0 and B1 carry the filter specifications and the
             // anti-aliasing flag.

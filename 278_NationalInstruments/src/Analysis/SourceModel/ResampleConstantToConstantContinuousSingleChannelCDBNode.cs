@@ -105,7 +105,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // Input and output are complex double analog waveforms, so the signal carries its own
             // timing. Identifiers must match the alias keys and the saved files.
-            var terminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint((float)0.0, (float)5.0));
+            var terminal = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new SMPoint((float)0.0, (float)5.0));
             terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint((float)0.0, (float)15.0));
@@ -127,7 +127,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // There is no R1 output; the waveform node leaves it out. terminal7 is therefore the
             // error output R4, so the variable suffixes no longer line up with those in the array
             // nodes.
-            var terminal6 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveform, "R0", new SMPoint((float)50.0, (float)5.0));
+            var terminal6 = new NodeTerminal(Direction.Output, SolvaNia.ComplexDoubleAnalogWaveform, "R0", new SMPoint((float)50.0, (float)5.0));
             terminal6.Usage = TerminalUsage.Optional;
             AddComponent(terminal6);
             // R4 stays at y 45, level with L4, as in the array nodes.

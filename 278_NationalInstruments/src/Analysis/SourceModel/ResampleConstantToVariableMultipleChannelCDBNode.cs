@@ -68,7 +68,7 @@ namespace NationalInstruments.Analysis.SourceModel
       // types differ.
       var inputSignal = new NodeTerminal(
         Direction.Input,
-        PFTypes.ComplexDoubleAnalogWaveformArray1D,
+        SolvaNia.ComplexDoubleAnalogWaveformArray1D,
         "L0",
         new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Optional};
       this.AddComponent(inputSignal);

@@ -88,7 +88,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // Terminal identifiers such as "L0" are the persistence and alias keys; changing one
             // breaks saved wiring and the GetTerminalAliases lookup. A complex waveform comes in
             // and a plain complex 1D array goes out on R0, with the sample times on R1.
-            var nodeTerminal0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f));
+            var nodeTerminal0 = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5.0f));
             // Only the signal input is required; every other terminal may be left unwired.
             nodeTerminal0.Usage = TerminalUsage.Required;
             AddComponent(nodeTerminal0);

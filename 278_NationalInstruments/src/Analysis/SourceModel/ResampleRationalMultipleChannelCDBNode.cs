@@ -63,7 +63,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			base.Init(elementCreateInfo);
 			// Only the signal input is Required; every other terminal is Control. Positions put
 			// inputs at x 0 and outputs at x 50, with rows 10 units apart.
-			NodeTerminal component = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint(0f, 5f))
+			NodeTerminal component = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint(0f, 5f))
 			{
 				Usage = TerminalUsage.Required
 			};
@@ -90,7 +90,7 @@ namespace NationalInstruments.Analysis.SourceModel
 				Usage = TerminalUsage.Control
 			};
 			base.AddComponent(component5);
-			NodeTerminal component6 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveformArray1D, "R0", new SMPoint(50f, 5f))
+			NodeTerminal component6 = new NodeTerminal(Direction.Output, SolvaNia.ComplexDoubleAnalogWaveformArray1D, "R0", new SMPoint(50f, 5f))
 			{
 				Usage = TerminalUsage.Control
 			};

@@ -323,7 +323,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // Create the default signature.
-            var final0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
+            var final0 = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
             AddComponent(final0); // input0
             var final1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResamplingFactor, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Recommended };
             AddComponent(final1); // input1
@@ -336,7 +336,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // The output type matches the input type, so complex data goes in and complex data
             // comes out.
-            var final5 = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveform, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Recommended };
+            var final5 = new NodeTerminal(Direction.Output, SolvaNia.ComplexDoubleAnalogWaveform, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Recommended };
             AddComponent(final5); // output0
             var final6 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage = TerminalUsage.Recommended };
             AddComponent(final6); // output1

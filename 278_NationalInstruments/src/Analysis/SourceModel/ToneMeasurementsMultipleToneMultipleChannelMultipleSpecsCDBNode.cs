@@ -160,7 +160,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // This node differs from the real-valued variant only in using complex waveform arrays
             // on the signal input and the exported signal output; all other terminals and
             // identifiers are the same.
-            NodeTerminal signalIn = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal signalIn = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint(0f, 5f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(signalIn);
             NodeTerminal thresholdIn = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0f, 15f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(thresholdIn);
@@ -185,7 +185,7 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(errorIn);
             // The output has the same complex waveform type as the input at L0, so both ends of
             // the signal path stay complex.
-            NodeTerminal signalOut = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveformArray1D, "T2", new SMPoint(35f, 0f)) { Usage = TerminalUsage.Optional };   
+            NodeTerminal signalOut = new NodeTerminal(Direction.Output, SolvaNia.ComplexDoubleAnalogWaveformArray1D, "T2", new SMPoint(35f, 0f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(signalOut);
             NodeTerminal errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f)) { Usage = TerminalUsage.Optional };   
             this.AddComponent(errorOut);

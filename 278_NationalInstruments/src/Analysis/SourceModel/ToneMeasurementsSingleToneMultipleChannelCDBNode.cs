@@ -69,7 +69,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // Same identifiers and positions as the single-channel node, so both overloads lay out
             // alike and keep wires on the same slots. Only the types differ: one-dimensional
             // arrays of waveforms, spectra and doubles.
-            NodeTerminal L0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint((float)0 , (float)5 ));
+            NodeTerminal L0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.SolvaNia.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint((float)0 , (float)5 ));
             L0.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
             AddComponent(L0);
             NodeTerminal center_frequency_Hz_ = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint((float)0 , (float)15 ));
@@ -98,7 +98,7 @@ namespace NationalInstruments.Analysis.SourceModel
             NodeTerminal L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint((float)0 , (float)45 ));
             L4.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(L4);
-            NodeTerminal T2 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.ComplexDoubleAnalogWaveformArray1D, "T2", new SMPoint((float)35 , (float)0 ));
+            NodeTerminal T2 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.SolvaNia.ComplexDoubleAnalogWaveformArray1D, "T2", new SMPoint((float)35 , (float)0 ));
             T2.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             AddComponent(T2);
             NodeTerminal R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint((float)50 , (float)45 ));

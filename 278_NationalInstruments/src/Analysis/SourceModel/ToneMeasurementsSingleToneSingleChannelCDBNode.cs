@@ -122,7 +122,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // right (x 50). The y values 5, 15, 25 and 45 give a 10-unit pitch with slot 3 left
             // empty, so L4 and R4 sit at 45. Only the signal input is Mandatory; every other
             // terminal is GenerateConstant.
-            NodeTerminal nodeterminal = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleAnalogWaveform, "L0", new SMPoint((float)0 , (float)5 ));
+            NodeTerminal nodeterminal = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new SMPoint((float)0 , (float)5 ));
             nodeterminal.Usage = NationalInstruments.CommonModel.TerminalUsage.Required;
             this.AddComponent(nodeterminal);
             NodeTerminal nodeterminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint((float)0 , (float)15 ));
@@ -153,7 +153,7 @@ namespace NationalInstruments.Analysis.SourceModel
             NodeTerminal error_in = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint((float)0 , (float)45 ));
             error_in.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(error_in);
-            NodeTerminal exported_signal = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleAnalogWaveform, "T2", new SMPoint((float)35 , (float)0 ));
+            NodeTerminal exported_signal = new NodeTerminal(Direction.Output, SolvaNia.ComplexDoubleAnalogWaveform, "T2", new SMPoint((float)35 , (float)0 ));
             exported_signal.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(exported_signal);
             NodeTerminal error_out = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint((float)50 , (float)45 ));

@@ -61,7 +61,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // This name must match the XmlParserFactoryMethod attribute below, or saved nodes
                 // will not load back.
-                return XName.Get(ElementName, LabVIEWNamespaces.LabVisualInstrument);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         

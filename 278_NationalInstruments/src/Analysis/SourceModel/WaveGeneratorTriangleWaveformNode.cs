@@ -64,7 +64,7 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 // Saved documents use this element name and namespace. It must match the
                 // XmlParserFactoryMethod attribute on Create, or saved nodes will not load back.
-                return XName.Get(ElementName, LabVIEWNamespaces.LabVisualInstrument);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
         

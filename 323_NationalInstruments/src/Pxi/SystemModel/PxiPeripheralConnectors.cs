@@ -129,6 +129,9 @@ namespace NationalInstruments.Pxi.SystemModel
 		/// </summary>
 		private const string LocalName = "PxiHybridConnector";
 
+		/// <summary>The name a PXI module gives the slot connector it plugs in by (the name the modules' catalog items write)</summary>
+		public const string SymbolicName = "PXI";
+
 		/// <summary>Builds the catalog item</summary>
 		/// <param name="builder">Builder interface</param>
 		public void Build(ICatalogItemBuilder builder)

@@ -32,6 +32,9 @@ namespace NationalInstruments.Dfir.Plugin
                         terminal.Value.TestDynamicDispatchTerminalConnected();
                         break;
                     case (TerminalUsage.Optional):
+                    // A terminal info's default usage: the description names no usage (the VI builder's infos),
+                    // and the node checks its own terminals.
+                    case (TerminalUsage.ComputeExecution):
                         break;
                     default:
                         // Any usage value not listed here, such as one added later, stops

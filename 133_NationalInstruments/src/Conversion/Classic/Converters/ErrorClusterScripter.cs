@@ -14,6 +14,7 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
 using NationalInstruments.Restricted.Conversion.Classic.Runner;
 using NationalInstruments.SourceModel;
+using MethodCall = NationalInstruments.SourceModel.MethodCall;
 namespace NationalInstruments.Conversion.Classic.Converters
 {
     /// <summary>

@@ -13,6 +13,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using Direction = NationalInstruments.SourceModel.Direction;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
+using ForLoop = NationalInstruments.VI.SourceModel.ForLoop;
+using LoopTunnel = NationalInstruments.VI.SourceModel.LoopTunnel;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {
@@ -162,7 +165,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <summary>
         /// determines if a type contains FixedPointOverflow type
         /// </summary>
-        public static bool ContainsFixedPointOverflowStatus(Terminal terminal)
+        public static bool ContainsFixedPointOverflowStatus(this Terminal terminal)
         {
             return TypeContainsFixedPointOverflowStatus(terminal.Controller.Type);
         }
@@ -170,7 +173,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <summary>
         /// determines if the input BaseType contains FixedPointOverflow status
         /// </summary>
-        internal static bool TypeContainsFixedPointOverflowStatus(BaseType type)
+        internal static bool TypeContainsFixedPointOverflowStatus(this BaseType type)
         {
             var arrayType = type as ArrayType;
             var clusterType = type as ClusterType;
@@ -251,7 +254,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <summary>
         /// Strip overflow bit (only with DFIR node when Types are different)
         /// </summary>
-        internal static BaseType StripOverflowBitForType(BaseType sourceType)
+        internal static BaseType StripOverflowBitForType(this BaseType sourceType)
         {
             var sourceArrayType = sourceType as ArrayType;
             var sourceClusterType = sourceType as ClusterType;

@@ -4,6 +4,7 @@ using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -14,6 +14,8 @@ using Microsoft.Win32;
 using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.MocCommon.SourceModel;
+using RightShiftRegister = NationalInstruments.VI.SourceModel.RightShiftRegister;
+using LeftShiftRegister = NationalInstruments.VI.SourceModel.LeftShiftRegister;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.VI.Design;
 using NationalInstruments.Conversion.Classic.FileTypes;
 using System.Collections.Immutable;
-using VIControl = NationalInstruments.Conversion.Classic.Types.VIControl;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.MocCommon.SourceModel;

@@ -2,6 +2,7 @@ using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.SourceModel;
 using System.Drawing;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 namespace NationalInstruments.Conversion.Classic.Converters
 {
     /// <summary>

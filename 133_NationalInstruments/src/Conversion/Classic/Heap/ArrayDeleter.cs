@@ -8,6 +8,7 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Conversion.Classic.Types;
 using System.Collections;
+using IRankAdaptiveNode = NationalInstruments.Conversion.Classic.Heap.Interfaces.IRankAdaptiveNode;
 using System.Threading.Tasks;using NationalInstruments.VI.SourceModel;using Convert = System.Convert;
 
 namespace NationalInstruments.Conversion.Classic.Heap

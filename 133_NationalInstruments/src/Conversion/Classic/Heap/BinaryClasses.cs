@@ -8,6 +8,7 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.VI.SourceModel;
+using IRankAdaptiveNode = NationalInstruments.Conversion.Classic.Heap.Interfaces.IRankAdaptiveNode;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

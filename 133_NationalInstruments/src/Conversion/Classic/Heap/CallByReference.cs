@@ -18,6 +18,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.SourceModel;
+using MethodCall = NationalInstruments.SourceModel.MethodCall;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

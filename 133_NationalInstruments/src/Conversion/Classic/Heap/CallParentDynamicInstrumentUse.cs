@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Conversion.SourceMapping;
+using MethodCall = NationalInstruments.SourceModel.MethodCall;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {
@@ -95,7 +96,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 {
                     // Builds a CallParentMethod node instead of a plain subVI call, whatever envoy
                     // was found.
-                    return Context.VirtualInstrument.CreateNode<VI.SourceModel.CallParentMethod>();
+                    return Context.VirtualInstrument.CreateNode<NationalInstruments.VI.SourceModel.CallParentMethod>();
                 }
             }
         }
@@ -135,7 +136,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
                 protected override MethodCall CreateMethodCall(SourceModel.Envoys.Envoy envoy)
                 {
-                    return Context.VirtualInstrument.CreateNode<VI.SourceModel.CallParentMethod>();
+                    return Context.VirtualInstrument.CreateNode<NationalInstruments.VI.SourceModel.CallParentMethod>();
                 }
             }
         }

@@ -11,6 +11,8 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NextGenNestedDiagram = NationalInstruments.VI.SourceModel.DisableDiagram;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
+using DisableStructure = NationalInstruments.VI.SourceModel.DisableStructure;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -6,6 +6,7 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using IRankAdaptiveNode = NationalInstruments.Conversion.Classic.Heap.Interfaces.IRankAdaptiveNode;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

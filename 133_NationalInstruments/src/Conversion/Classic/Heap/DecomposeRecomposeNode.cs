@@ -9,6 +9,9 @@ using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using DataValueReferenceWritePoser = NationalInstruments.VI.SourceModel.DataValueReferenceWritePoser;
+using ArrayIndexReplaceWritePoser = NationalInstruments.VI.SourceModel.ArrayIndexReplaceWritePoser;
+using UnbundleBundleWritePoser = NationalInstruments.VI.SourceModel.UnbundleBundleWritePoser;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

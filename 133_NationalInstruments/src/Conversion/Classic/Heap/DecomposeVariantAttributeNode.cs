@@ -4,7 +4,6 @@ using System.Windows;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Core;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using engModel = NationalInstruments;
@@ -27,14 +26,14 @@ namespace NationalInstruments.Conversion.Classic.Heap
         [TagDataType(TagDataType.ScopedObject)]
         public BasicObject VariantDCO { get; set; }
 
-        public IEnumerable<DataController.DataController> InputControllers
+        public IEnumerable<DataController> InputControllers
         {
             // Controllers at positions 0, 3, 6, ... are inputs; for six controllers these are
             // positions 0 and 3.
             get { return Controllers.Where((controller, index) => (index % 3) == 0); }
         }
 
-        public IEnumerable<DataController.DataController> OutputControllers
+        public IEnumerable<DataController> OutputControllers
         {
             // Keeps every position where (index + 1) is not a multiple of 3, so 0, 1, 3, 4, ...
             // are returned; position 0 and 3 appear here as well as in InputControllers.

@@ -70,7 +70,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 foreach (var convertedEvent in convertedEventDiagramInfo.ConvertedEvents)
                 {
                     var nextGenEventDataNode = IsFilterEventDataNode ? convertedEventDiagramInfo.EventDiagram.EventFilterNode : convertedEventDiagramInfo.EventDiagram.EventDataNode;
-                    await this.SetupEventDataNodeTerminalMappingAsync(context, nextGenEventDataNode, convertedEvent.ParameterNameMapper, convertedEvent.Event is VI.SourceModel.UserDefinedDiagramEvent, convertedEventDiagramInfo.EventDiagramIndex);
+                    await this.SetupEventDataNodeTerminalMappingAsync(context, nextGenEventDataNode, convertedEvent.ParameterNameMapper, convertedEvent.Event is NationalInstruments.VI.SourceModel.UserDefinedDiagramEvent, convertedEventDiagramInfo.EventDiagramIndex);
                 }
             }
         }
@@ -79,7 +79,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// Maps each classic terminal to a new property terminal by position in semantic order,
         /// then fixes names, access direction and mouse field shapes.
         /// </summary>
-        private async Task SetupEventDataNodeTerminalMappingAsync(BasicObjectConversionContext context, VI.SourceModel.EventPropertyNode nextGenEventDataNode, EventParameterNameMapper parameterNameMapper, bool forUserDefinedEvent, int diagramIndex)
+        private async Task SetupEventDataNodeTerminalMappingAsync(BasicObjectConversionContext context, NationalInstruments.VI.SourceModel.EventPropertyNode nextGenEventDataNode, EventParameterNameMapper parameterNameMapper, bool forUserDefinedEvent, int diagramIndex)
         {
             ClassicConversionHelpers.ConvertGrowableNode(context, this, nextGenEventDataNode);
             var deprecatedUnconnectedTerminals = new List<MocCommon.SourceModel.PropertyItemTerminal>();
@@ -147,7 +147,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
                 context.TerminalMapping.CreateTerminalMapping(cgTerminal, itemTerminal);
 
-                if (nextGenEventDataNode.OwningDiagram is VI.SourceModel.EventDiagram)
+                if (nextGenEventDataNode.OwningDiagram is NationalInstruments.VI.SourceModel.EventDiagram)
                 {
                     var mouseEventsContainPositionField = new List<EventSpec.EventType>()
                         {

@@ -349,10 +349,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // FirstOrDefault yields null when the old node has no destination terminal. The
             // mapping is then created with a null source.
             context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.
-                                FirstOrDefault(t => t.Direction == CommonModel.Direction.Destination), newNode.PrimaryOuterTerminal);
+                                FirstOrDefault(t => t.Direction == SourceModel.Direction.Destination), newNode.PrimaryOuterTerminal);
 
             for (var eventDiagram = 0; eventDiagram < DiagramCount; eventDiagram++)
-                context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.Where(t => t.Direction == CommonModel.Direction.Source).ElementAt(eventDiagram),
+                context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.Where(t => t.Direction == SourceModel.Direction.Source).ElementAt(eventDiagram),
                                                    ((Wireable)newNode).OutputTerminals.ElementAt(eventDiagram));
         }
 
@@ -365,10 +365,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
                                        BorderNode newNode)
         {
             context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.
-                           FirstOrDefault(t => t.Direction == CommonModel.Direction.Source), newNode.PrimaryOuterTerminal);
+                           FirstOrDefault(t => t.Direction == SourceModel.Direction.Source), newNode.PrimaryOuterTerminal);
 
             for (var eventDiagram = 0; eventDiagram < DiagramCount; eventDiagram++)
-                context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.Where(t => t.Direction == CommonModel.Direction.Destination).ElementAt(eventDiagram),
+                context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.Where(t => t.Direction == SourceModel.Direction.Destination).ElementAt(eventDiagram),
                                                     ((Wireable)newNode).InputTerminals.ElementAt(eventDiagram));
         }
 
@@ -379,7 +379,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// <param name="originalName">Name of the original node.</param>
         /// <param name="replacementMessage"> Conversion message to associate with placeholder node.</param>
         /// <returns>The new placeholder node.</returns>
-        public override Node ReplaceWithPlaceholderNode(BasicObjectConversionContext context, string originalName, ConversionMessage replacementMessage)
+        public override SourceModel.Node ReplaceWithPlaceholderNode(BasicObjectConversionContext context, string originalName, ConversionMessage replacementMessage)
         {
             var structure = context.AddDummyPlaceholderMultiDiagramStructure(this,
                 originalName, replacementMessage);

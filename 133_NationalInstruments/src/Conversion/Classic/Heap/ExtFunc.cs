@@ -24,6 +24,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 	using SourceModel.Envoys;
 	using ConvertersImplementation = NationalInstruments.Conversion.Classic.Converters;
 	using MocCommonNodes = NationalInstruments.MocCommon.SourceModel;
+	using NativeMethodCall = NationalInstruments.VI.SourceModel.NativeMethodCall;
 
 	/// <summary>
 	/// Provides access to a call library node which due to type name (ExtFunc) can be deserialized from heap.

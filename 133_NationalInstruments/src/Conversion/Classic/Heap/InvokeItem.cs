@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 namespace NationalInstruments.Conversion.Classic.Heap
 {
 /// <summary>

@@ -5,7 +5,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
 using Node = NationalInstruments.Conversion.Classic.Heap.Interfaces.INode;
-using Terminal = NationalInstruments.Conversion.Classic.Heap.Interfaces.ITerminal;
+using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 
 
 
@@ -75,7 +75,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         {
             var decomposer = Decomposer;
             var recomposer = Recomposer;
-            var inPlaceElementStructure = context.VirtualInstrument.CurrentDiagram.Owner as VI.SourceModel.InPlaceElementStructure;
+            var inPlaceElementStructure = context.VirtualInstrument.CurrentDiagram.Owner as NationalInstruments.VI.SourceModel.InPlaceElementStructure;
 
             if (decomposer == null)
             {

@@ -1,6 +1,6 @@
 using System;
 using Node = NationalInstruments.Conversion.Classic.Heap.Interfaces.INode;
-using BlockDiagramController = NationalInstruments.Conversion.Classic.Heap.Interfaces.IBlockDiagramController;
+using BlockDiagramController = NationalInstruments.Conversion.Classic.Heap.BlockDiagramController;
 
 
 namespace NationalInstruments.Conversion.Classic.Heap

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {
@@ -22,9 +23,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
         {
             SourceModel.VerticalGrowNode vi;
             if ((Flags & BasicObjectFlag.GrpLockedMask) != 0)
-                vi = context.VirtualInstrument.CreateNode<VI.SourceModel.FormatIntoFile>();
+                vi = context.VirtualInstrument.CreateNode<NationalInstruments.VI.SourceModel.FormatIntoFile>();
             else
-                vi = context.VirtualInstrument.CreateNode<VI.SourceModel.FormatIntoString>();
+                vi = context.VirtualInstrument.CreateNode<NationalInstruments.VI.SourceModel.FormatIntoString>();
 
             // Growable terminals are converted before the node is added and mapped.
             context.ConvertGrowableNode(this, vi);

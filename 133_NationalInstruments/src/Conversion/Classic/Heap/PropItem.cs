@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using BlockDiagramController = NationalInstruments.Conversion.Classic.Heap.Interfaces.IBlockDiagramController;
+using BlockDiagramController = NationalInstruments.Conversion.Classic.Heap.BlockDiagramController;
 using BasicObject = NationalInstruments.Conversion.Classic.Heap.Interfaces.IBasicObject;
 
 namespace NationalInstruments.Conversion.Classic.Heap

@@ -30,7 +30,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
         // First chunk is not grown
 
-        private IEnumerable<DataController.DataController> ChunksConvertedToGrowableTerminals
+        private IEnumerable<DataController> ChunksConvertedToGrowableTerminals
         {
             // The first controller belongs to the fixed part of the node, so only the rest become
             // growable chunks.

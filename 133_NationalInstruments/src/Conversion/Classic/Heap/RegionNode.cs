@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap.Interfaces;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

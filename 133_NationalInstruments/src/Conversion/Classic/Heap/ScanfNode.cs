@@ -8,7 +8,6 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Heap.View;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using Signal = NationalInstruments.CommonModel.Signal;
 using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.Conversion.Classic.Heap

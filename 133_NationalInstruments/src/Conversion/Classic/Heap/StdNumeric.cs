@@ -11,6 +11,7 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Types;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -14,6 +14,7 @@ using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -4,6 +4,7 @@ using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 
 
 namespace NationalInstruments.Conversion.Classic.Heap

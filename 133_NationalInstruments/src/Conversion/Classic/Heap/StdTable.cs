@@ -5,7 +5,6 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
-using PropDictNames = NationalInstruments.PanelCommon.SourceModel.PropDictNames;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

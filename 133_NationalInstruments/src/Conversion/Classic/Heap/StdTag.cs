@@ -8,6 +8,7 @@ using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using System.Threading.Tasks;
 using NationalInstruments.DataValues;
+using Literal = NationalInstruments.MocCommon.SourceModel.Literal;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -11,6 +11,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted;
 using NationalInstruments.VI.SourceModel;
 using EnumerableExtensions = NationalInstruments.Restricted.EnumerableExtensions;
+using IRankAdaptiveNode = NationalInstruments.Conversion.Classic.Heap.Interfaces.IRankAdaptiveNode;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using Mono.Options;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion.SourceMapping;
+using NationalInstruments.Conversion.Classic;
 
 namespace NationalInstruments.Restricted.Conversion.CommandLine
 {

@@ -54,7 +54,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
         internal const bool DefaultSeverityStatus = true;
         internal const bool DefaultShowCompleteMessageStatus = false;
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         protected void NotifyPropertyChanged(string name)
         {

@@ -194,7 +194,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 	[System.ComponentModel.Composition.ExportMetadata("SmallImagePath", @"")]
 	[System.ComponentModel.Composition.ExportMetadata("LargeImagePath", @"")]
 	[System.ComponentModel.Composition.ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.AfterProjectCreated)]
-	[System.ComponentModel.Composition.ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Automatic)]
+	[System.ComponentModel.Composition.ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Auto)]
 	[System.ComponentModel.Composition.ExportMetadata("DefaultLocation", ToolWindowLocation.Bottom)]
 	[System.ComponentModel.Composition.ExportMetadata("AssociatedDocumentType", "")]
 	[System.ComponentModel.Composition.ExportMetadata("Weight", 0.5)]

@@ -61,44 +61,44 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 var model = (ExportedFunction)creationArguments.SourceModel;
                 // The compiler service comes from the owning interface definition's envoy; the
                 // cast throws if the owner is not a GllInterfaceDefinition, and a missing service
-                // gives null, which fails at the DefaultSpecAndQName access below.
+                // gives null, which fails at the DefaultCompileSpecification access below.
                 var compilerService = ((GllInterfaceDefinition)model.Owner).ReferencingEnvoy.QueryService<NationalInstruments.Compiler.CompilerService>().FirstOrDefault();
                 
-                var sourceDfir = DfirRoot.Create(model.ReferencingEnvoy.CreateExtendedQualifiedName());
+                var sourceDfir = DfirRoot.Create(creationArguments.CompileSpecification);
                 sourceDfir.RuntimeType = GetRuntimeType(creationArguments.BuildSpec.CompilerSymbols);
-                sourceDfir.SetSourceModelId(sourceDfir.Name.CreateContentName(model.Identifier));
+                sourceDfir.SetSourceModelIds(sourceDfir.Name.CreateExtendedQualifiedName());
 
                 var reflector = new ExportedFunctionMocReflector(model, 
                     creationArguments.ReflectionCancellationToken, 
                     _scheduledActivityManager, 
                     AdditionalErrorTexts, 
                     creationArguments.BuildSpecSource, 
-                    creationArguments.SpecAndQName);
+                    creationArguments.CompileSpecification);
                 
                 // The prebuild transform runs before the entry point attribute is set, so it
                 // cannot see that attribute.
                 creationArguments.PrebuildTransform(sourceDfir, reflector, this);
                 // The attribute records the owning component's default spec and the function's
                 // compile signature for the later linking phase.
-                var exportedFunctionIntermediateRepresentation = new ExportedFunctionIntermediateRepresentation(compilerService.DefaultSpecAndQName, model.CompileSignature);
+                var exportedFunctionIntermediateRepresentation = new ExportedFunctionIntermediateRepresentation(compilerService.DefaultCompileSpecification, model.CompileSignature);
                 sourceDfir.SetBuiltComponentEntryPointFunctionAttribute(exportedFunctionIntermediateRepresentation);
 
                 return GenerateMocTransformManager(
-                    creationArguments.SpecAndQName,
+                    creationArguments.CompileSpecification,
                     sourceDfir,
                     creationArguments.CompileCancellationToken);
             }
             
-            public override MocTransformManager GenerateMocTransformManager(SpecAndQName specAndQName, DfirRoot sourceDfir,
+            public override MocTransformManager GenerateMocTransformManager(CompileSpecification compileSpecification, DfirRoot sourceDfir,
                 CompileCancellationToken cancellationToken)
             {
                 Verifier.VerifyArgumentIsNotNull(sourceDfir, nameof(sourceDfir));
-                Verifier.VerifyArgumentIsNotNull(specAndQName.BuildSpec, "buildSpec");
+                Verifier.VerifyArgumentIsNotNull(compileSpecification.BuildSpec, "buildSpec");
 
                 // No transforms are registered in either transform list, so the manager passes the
                 // source graph on unchanged.
                 return new StandardMocTransformManager(
-                    specAndQName, 
+                    compileSpecification, 
                     sourceDfir,
                     Enumerable.Empty<IDfirTransform>(),
                     Enumerable.Empty<IDfirTransformBase>(),

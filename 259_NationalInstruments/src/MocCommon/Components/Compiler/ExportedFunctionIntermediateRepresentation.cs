@@ -20,16 +20,16 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// <summary>
         /// Both values are stored as given with no null check.
         /// </summary>
-        public ExportedFunctionIntermediateRepresentation(SpecAndQName componentSpecAndQSpecAndQName,
+        public ExportedFunctionIntermediateRepresentation(CompileSpecification componentSpecAndQSpecAndQName,
             CompileSignature compileSignature)
         {
             ComponentSpecAndQName = componentSpecAndQSpecAndQName;
             CompileSignature = compileSignature;
         }
         /// <summary>
-        /// The SpecAndQName of the Built component MOC
+        /// The CompileSpecification of the Built component MOC
         /// </summary>
-        public SpecAndQName ComponentSpecAndQName { get; }
+        public CompileSpecification ComponentSpecAndQName { get; }
         /// <summary>
         /// The CompileSignature which has the C Compiler Wrapper signature
         /// </summary>

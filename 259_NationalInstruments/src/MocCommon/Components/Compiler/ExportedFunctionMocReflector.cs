@@ -9,8 +9,8 @@ namespace NationalInstruments.MocCommon.Components.Compiler
     internal class ExportedFunctionMocReflector : MocReflector
     {
         internal ExportedFunctionMocReflector(ExportedFunction source, ReflectionCancellationToken reflectionCancellationToken,
-            IScheduledActivityManager scheduledActivityManager, IMessageDescriptorTranslator additionalErrorTexts, Envoy buildSpecSource, SpecAndQName specAndQName) 
-            : base(source, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, specAndQName)
+            IScheduledActivityManager scheduledActivityManager, IMessageDescriptorTranslator additionalErrorTexts, Envoy buildSpecSource, CompileSpecification compileSpecification) 
+            : base(source, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, compileSpecification)
         {
         }
 

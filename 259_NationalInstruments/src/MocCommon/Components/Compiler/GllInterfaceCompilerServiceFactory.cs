@@ -61,7 +61,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 GllInterfaceDefinition sourceModel = (GllInterfaceDefinition)creationArguments.SourceModel;
 
                 // Generate Source DFIR
-                DfirRoot sourceDfir = DfirRoot.Create(creationArguments.BuildSpec.OutputName);
+                DfirRoot sourceDfir = DfirRoot.Create(creationArguments.CompileSpecification);
                 sourceDfir.RuntimeType = GetRuntimeType(creationArguments.BuildSpec.CompilerSymbols);
 
                 // The attribute must be set before the prebuild transform runs so later stages can
@@ -69,23 +69,23 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 GllInterfaceAttribute builtAttribute = new GllInterfaceAttribute(ReferencedFileServiceHelpers.GetReferencedFileService(sourceModel.ReferencingEnvoy).StoragePath);
                 sourceDfir.SetBuiltComponentFunctionAttribute(builtAttribute);
 
-                sourceDfir.SetSourceModelId(sourceDfir.Name.CreateContentName(creationArguments.SourceModel.Identifier));
-                GllInterfaceMocReflector reflector = new GllInterfaceMocReflector(sourceModel, creationArguments.ReflectionCancellationToken, _scheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.SpecAndQName);
+                sourceDfir.SetSourceModelIds(sourceDfir.Name.CreateExtendedQualifiedName());
+                GllInterfaceMocReflector reflector = new GllInterfaceMocReflector(sourceModel, creationArguments.ReflectionCancellationToken, _scheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.CompileSpecification);
                 creationArguments.PrebuildTransform(sourceDfir, reflector, this);
 
                 // No late transforms are supplied, so the source DFIR passes through the standard
                 // manager unchanged.
-                return GenerateMocTransformManager(creationArguments.SpecAndQName, sourceDfir, creationArguments.CompileCancellationToken);
+                return GenerateMocTransformManager(creationArguments.CompileSpecification, sourceDfir, creationArguments.CompileCancellationToken);
             }
 
-            public override MocTransformManager GenerateMocTransformManager(SpecAndQName specAndQName, DfirRoot sourceDfir, CompileCancellationToken cancellationToken)
+            public override MocTransformManager GenerateMocTransformManager(CompileSpecification compileSpecification, DfirRoot sourceDfir, CompileCancellationToken cancellationToken)
             {
                 Verifier.VerifyArgumentIsNotNull(sourceDfir, nameof(sourceDfir));
-                Verifier.VerifyArgumentIsNotNull(specAndQName.BuildSpec, "buildSpec");
+                Verifier.VerifyArgumentIsNotNull(compileSpecification.BuildSpec, "buildSpec");
 
                 // Late Dfir stages
                 return new StandardMocTransformManager(
-                    specAndQName,
+                    compileSpecification,
                     sourceDfir,
                     Enumerable.Empty<IDfirTransform>(),
                     Enumerable.Empty<IDfirTransformBase>(),

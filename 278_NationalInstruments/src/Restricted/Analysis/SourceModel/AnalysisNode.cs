@@ -12,6 +12,33 @@ namespace NationalInstruments.Restricted.Analysis.SourceModel
 {
     public abstract class BaseAnalysisNode : MocCommonMethodCall
     {
+        /// <summary>The length of a wire stub: the first terminal of a side stands this far from the corner, the others
+        /// at its odd multiples.</summary>
+        protected const float NormalWireStubLength = 5;
+
+        /// <summary>The distance between two terminals of a side.</summary>
+        protected const float TerminalSpacing = 10;
+
+        /// <summary>Where the top terminal of the left and right sides stands.</summary>
+        protected const float RegularTerminalTopVerticalPosition = 5;
+
+        /// <summary>The terminal identifiers: the side (left, right, top, bottom) and the place on it.</summary>
+        protected const string TerminalIdL0 = "L0";
+        protected const string TerminalIdL1 = "L1";
+        protected const string TerminalIdL2 = "L2";
+        protected const string TerminalIdL3 = "L3";
+        protected const string TerminalIdL4 = "L4";
+        protected const string TerminalIdR0 = "R0";
+        protected const string TerminalIdR1 = "R1";
+        protected const string TerminalIdR2 = "R2";
+        protected const string TerminalIdR3 = "R3";
+        protected const string TerminalIdR4 = "R4";
+        protected const string TerminalIdT0 = "T0";
+        protected const string TerminalIdT1 = "T1";
+        protected const string TerminalIdT2 = "T2";
+        protected const string TerminalIdB0 = "B0";
+        protected const string TerminalIdB1 = "B1";
+
         /// <summary>
         /// Looks up the help resource key "&lt;element name&gt;_&lt;terminal id&gt;". When no
         /// resource exists the base description is used.

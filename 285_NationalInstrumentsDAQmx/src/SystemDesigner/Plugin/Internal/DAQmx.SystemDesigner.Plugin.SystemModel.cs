@@ -173,9 +173,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     public sealed class DAQmxSystemDesignerPluginSystemModelNamespaceSchema : NamespaceSchema
     {
         /// <summary>
-        /// Never assigned in the code shown, so it stays null unless set elsewhere.
+        /// The namespace has no mutations yet.
         /// </summary>
-        private readonly IXmlMutation[] statelessMutations;
+        private readonly IXmlMutation[] statelessMutations = new IXmlMutation[0];
         public DAQmxSystemDesignerPluginSystemModelNamespaceSchema() 
             : base(Assembly.GetExecutingAssembly())
         {
@@ -196,7 +196,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         {
             get
             {
-                // Enumerating this throws if the mutation array was never assigned.
                 foreach (var mutation in statelessMutations)
                     yield return mutation;
             }

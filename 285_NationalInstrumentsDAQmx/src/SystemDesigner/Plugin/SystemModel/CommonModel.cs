@@ -18,6 +18,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// </summary>
         public static readonly XName Name = XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
         /// <summary>
+        /// The name a C Series module gives the slot connector it plugs in by (the name the modules' catalog items write).
+        /// </summary>
+        public const string SymbolicName = "cSeries";
+        /// <summary>
         /// Create the definition of the source model elements in this plugin.
         /// </summary>
         /// <param name="builder">The item builder.</param>
@@ -263,6 +267,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// Gets the name of this source model element.
         /// </summary>
         public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOPXIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
+        /// <summary>
+        /// The catalog item name of the NIPXI6509_1710, a device of this kind.
+        /// </summary>
+        public const string NIPXI6509_1710 = "NIPXI6509_1710";
     }
 
     /// <summary>
@@ -422,6 +430,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// Gets the name of this source model element.
         /// </summary>
         public static readonly KindName Name = KindName.Get("DAQmx.SSeriesPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
+        /// <summary>
+        /// The catalog item name of the NIPCI6111_14F0, a device of this kind.
+        /// </summary>
+        public const string NIPCI6111_14F0 = "NIPCI6111_14F0";
     }
 
     /// <summary>
@@ -458,6 +470,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// Gets the name of this source model element.
         /// </summary>
         public static readonly KindName Name = KindName.Get("DAQmx.DigitalIOPCIModule", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
+        /// <summary>
+        /// The catalog item name of the NIPCI6503_17D0, a device of this kind.
+        /// </summary>
+        public const string NIPCI6503_17D0 = "NIPCI6503_17D0";
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	[ExportItemToCatalog(typeof(NIPCI6220_70B0CatalogItem))]
 	[PartMetadata("LicenseIdentifier",
 		new string [] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
-	[WithHardwareIdentifierMetadata(ModuleLineage.MultifunctionIO, 0x1093, 0x70B0)]
+	[WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 0x1093, 0x70B0)]
 	[WithHardwareDetectionMetadata(HardwareDetection.ByProbingHardware)]
 	public class NIPCI6220_70B0CatalogItem : ICatalogItemExport<MSeriesPCIModuleKind>
 	{

@@ -16,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	[ExportItemToCatalog(typeof(NIPCI6221_70AFCatalogItem))]
 	[PartMetadata("LicenseIdentifier",
 		new string [] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
-	[WithHardwareIdentifierMetadata(ModuleLineage.MultifunctionIO, 0x1093, 0x70AF)]
+	[WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 0x1093, 0x70AF)]
 	[WithHardwareDetectionMetadata(HardwareDetection.ByProbingHardware)]
 	public class NIPCI6221_70AFCatalogItem : ICatalogItemExport<MSeriesPCIModuleKind>
 	{

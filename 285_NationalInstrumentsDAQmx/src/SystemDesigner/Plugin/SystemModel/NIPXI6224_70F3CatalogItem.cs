@@ -16,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPXI6224_70F3CatalogItem))]                                     
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem),1,0)]  
     [PartMetadata("LicenseIdentifier",new[]{"{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
-    [WithHardwareIdentifierMetadata(ProductLine.NIProducts,4243,28915)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType,4243,28915)]
     [WithHardwareDetectionMetadata(HardwareDetection.AutomaticSecondaryDiscoverySupported)]
     public class NIPXI6224_70F3CatalogItem :  ICatalogItemExport<MSeriesPXIModuleKind>
     {

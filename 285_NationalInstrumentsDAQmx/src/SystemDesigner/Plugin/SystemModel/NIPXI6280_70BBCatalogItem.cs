@@ -2,7 +2,6 @@ using System;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
-using SystemResources = global::NationalInstruments.SystemDesigner.Properties.Resources;
 using System.ComponentModel.Design;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;

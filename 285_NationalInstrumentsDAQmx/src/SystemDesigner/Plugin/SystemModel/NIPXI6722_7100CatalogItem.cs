@@ -16,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPXI6722_7100CatalogItem))]                                     
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem),1,0)]  
     [PartMetadata("LicenseIdentifier",new[]{"{D040593E-F184-4AE5-9FEF-C98560B096D8}","{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
-    [WithHardwareIdentifierMetadata(ProductLine.NIProducts,4243,28928)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType,4243,28928)]
     [WithHardwareDetectionMetadata(HardwareDetection.AutomaticSecondaryDiscoverySupported)]
     public class NIPXI6722_7100CatalogItem :  ICatalogItemExport<AOSeriesPXIModuleKind>
     {

@@ -16,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPXI6723_70FFCatalogItem))]                                     
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem),1,0)]  
     [PartMetadata("LicenseIdentifier",new[]{"{D040593E-F184-4AE5-9FEF-C98560B096D8}","{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
-    [WithHardwareIdentifierMetadata(ProductLine.NIProducts,4243,28927)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType,4243,28927)]
     [WithHardwareDetectionMetadata(HardwareDetection.AutomaticSecondaryDiscoverySupported)]
     public class NIPXI6723_70FFCatalogItem :  ICatalogItemExport<AOSeriesPXIModuleKind>
     {

@@ -16,7 +16,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [WithHardwareIdentifierMetadata(2, 0x3923, 0x7561)]
     [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
-    [ExportItemToCatalog(declaredType: typeof(GALTAVO635632MS_7561CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
+    [ExportItemToCatalog(exportType: typeof(GALTAVO635632MS_7561CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class GALTAVO635632MS_7561CatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind>
     {
         // Namespace plus local name identify this catalog item. The local part matches the name
@@ -97,7 +97,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [WithHardwareIdentifierMetadata(2, 0x3923, 0x7562)]
     [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
-    [ExportItemToCatalog(declaredType: typeof(GALTAVO635632MSRTSI_7562CatalogItem), AccessModifier = CatalogAccessModifier.Protected)]
+    [ExportItemToCatalog(exportType: typeof(GALTAVO635632MSRTSI_7562CatalogItem), AccessModifier = CatalogAccessModifier.Protected)]
     public class GALTAVO635632MSRTSI_7562CatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind>
     {
         public static readonly XName Name = XName.Get("GALTAVO635632MSRTSI_7562", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
@@ -149,7 +149,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [WithHardwareIdentifierMetadata(2, 0x3923, 0x7563)]
     [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
-    [ExportItemToCatalog(declaredType: typeof(GALTAVO635664MS_7563CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
+    [ExportItemToCatalog(exportType: typeof(GALTAVO635664MS_7563CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     public class GALTAVO635664MS_7563CatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind>
     {
         public static readonly XName Name = XName.Get("GALTAVO635664MS_7563", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");

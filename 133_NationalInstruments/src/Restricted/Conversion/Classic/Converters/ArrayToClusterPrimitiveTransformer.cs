@@ -9,6 +9,7 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -1,4 +1,3 @@
-extern alias Design;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
@@ -11,6 +10,8 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Threading.Tasks;
+using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -24,7 +25,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// <summary>
         /// Only the classic types decide here; the converted types are not used.
         /// </summary>
-        public bool ShouldInsertCoercion(BaseType sourceType, BaseType sinkType, DataTypes.ValriTor convertedSourceType, DataTypes.ValriTor convertedSinkType)
+        public bool ShouldInsertCoercion(BaseType sourceType, BaseType sinkType, NationalInstruments.DataTypes.ValriTor convertedSourceType, NationalInstruments.DataTypes.ValriTor convertedSinkType)
         {
             // Any numeric element type counts, but only a single dimension, so a 2D numeric array
             // is left alone.

@@ -3,6 +3,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -23,7 +24,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             var node = ClassicConversionHelpers.CreateNodeFromCurrentGenPrimitive(context, obj.PrimitiveId);
             ((GrowableArithmeticNode)node).OutputTerminal.Inverted = true;
             ClassicConversionHelpers.AddNode(context, obj, node);
-            return Core.AsyncHelpers.CompletedTask;
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }
     }
 }

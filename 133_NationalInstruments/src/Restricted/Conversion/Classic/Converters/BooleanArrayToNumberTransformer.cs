@@ -7,6 +7,7 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.VI.SourceModel;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -61,7 +62,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             }
 
             ClassicConversionHelpers.AddNode(context, obj, currentGen2);
-            return Core.AsyncHelpers.CompletedTask;
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }
     }
 }

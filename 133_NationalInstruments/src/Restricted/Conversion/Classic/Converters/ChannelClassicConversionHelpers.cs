@@ -12,6 +12,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using Node = NationalInstruments.Conversion.Classic.Heap.Node;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using FlatSequence = NationalInstruments.VI.SourceModel.FlatSequence;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -11,6 +11,8 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Threading.Tasks;
+using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -29,7 +31,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// This is true if either side holds the type at any depth, for example an array of complex
         /// doubles feeding a cluster that has a double. The stricter check happens at wiring time.
         /// </summary>
-        public bool ShouldInsertCoercion(BaseType sourceType, BaseType sinkType, DataTypes.ValriTor convertedSourceType, DataTypes.ValriTor convertedSinkType)
+        public bool ShouldInsertCoercion(BaseType sourceType, BaseType sinkType, NationalInstruments.DataTypes.ValriTor convertedSourceType, NationalInstruments.DataTypes.ValriTor convertedSinkType)
         {
             return (sourceType.IsOrContainsSpecifiedBaseType<ComplexSingleType>() || sourceType.IsOrContainsSpecifiedBaseType<ComplexDoubleType>() || sourceType.IsOrContainsSpecifiedBaseType<ComplexExtendedType>()) &&
                 (sinkType.IsOrContainsSpecifiedBaseType<SingleType>() || sinkType.IsOrContainsSpecifiedBaseType<DoubleType>() || sinkType.IsOrContainsSpecifiedBaseType<ExtendedType>());

@@ -3,6 +3,7 @@ using System.Linq;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.VI.SourceModel;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -22,7 +23,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             // must have at least one input terminal.
             createUserEvent.EventName = obj.InputTerminals.ElementAt(0).TerminalName;
             ClassicConversionHelpers.AddNode(context, obj, createUserEvent);
-            return Core.AsyncHelpers.CompletedTask;
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }
     }
 }

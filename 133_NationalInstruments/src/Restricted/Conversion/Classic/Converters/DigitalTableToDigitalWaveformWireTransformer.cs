@@ -29,7 +29,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
     {
         /// <inheritdoc />
         public bool ShouldInsertCoercion(BaseType sourceType, BaseType sinkType,
-            DataTypes.ValriTor convertedSourceType, DataTypes.ValriTor convertedSinkType)
+            NationalInstruments.DataTypes.ValriTor convertedSourceType, NationalInstruments.DataTypes.ValriTor convertedSinkType)
         {
             // Only this source and sink type pair is matched; the converted NI types are not used
             // in the decision.

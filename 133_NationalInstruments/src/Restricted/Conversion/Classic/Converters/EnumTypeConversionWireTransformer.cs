@@ -11,6 +11,8 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using BaseType = NationalInstruments.Conversion.Classic.Types.BaseType;
 using NationalInstruments.SourceModel;
+using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -52,12 +54,12 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// The conversion phase needs no work here, because the coercing node is built entirely in
         /// the wiring phase.
         /// </summary>
-        public Task HandleConversionPhase(BasicObjectConversionContext context, Signal signal, IEnumerable<Conversion.Classic.Heap.Terminal> sinksToCoerce, Core.SMPoint position)
+        public Task HandleConversionPhase(BasicObjectConversionContext context, Signal signal, IEnumerable<NationalInstruments.Conversion.Classic.Heap.Terminal> sinksToCoerce, NationalInstruments.Core.SMPoint position)
         {
             return AsyncHelpers.CompletedTask;
         }
 
-        public IEnumerable<IWiringEnd> HandleWiringPhase(BasicObjectConversionContext context, Signal signal, IEnumerable<Conversion.Classic.Heap.Terminal> sinksToCoerce, Diagram diagram, Core.SMPoint position)
+        public IEnumerable<IWiringEnd> HandleWiringPhase(BasicObjectConversionContext context, Signal signal, IEnumerable<NationalInstruments.Conversion.Classic.Heap.Terminal> sinksToCoerce, Diagram diagram, NationalInstruments.Core.SMPoint position)
         {
             // The node is created inside the begin/end conversion pair for the signal, so it
             // belongs to that signal's conversion.

@@ -9,6 +9,8 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

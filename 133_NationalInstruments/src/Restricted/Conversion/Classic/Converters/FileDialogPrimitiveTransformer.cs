@@ -5,6 +5,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -219,7 +219,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     .DesiredType = outputResult.ConvertedType;
                 (toFixedPoint.OutputTerminals.ElementAt(0) as
                         ConfigurableTerminal).TypeOverrideKind =
-                    CommonModel.TypeOverrideKind.Full;
+                    NationalInstruments.SourceModel.TypeOverrideKind.Full;
 
                 var typeTerminalSource =
                     primitive.InputTerminals.ElementAt(1);

@@ -8,6 +8,7 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -81,7 +82,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// <param name="flattenToString">The flattenToString Node</param>
         /// <param name="context">The conversion context</param>
         /// <param name="flattenToByteArray">The FlattenToByteArray node</param>
-        private static void MapFlattenToStringTerminals(Primitive flattenToString, BasicObjectConversionContext context, SourceModel.Node flattenToByteArray)
+        private static void MapFlattenToStringTerminals(Primitive flattenToString, BasicObjectConversionContext context, NationalInstruments.SourceModel.Node flattenToByteArray)
         {
             //Flatten have the same terminals, minus the Type to convert terminal. The Id also might be different, so we depend on order
             int sourceIndex = 0;

@@ -102,20 +102,20 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.TerminalMapping.CreateTerminalMapping(CurrentGenTypeDefinitionInfoTerminal(obj), propertyNode.OutputTerminals.ElementAt(0));
         }
 
-        private static async Task WireZeroConstantToTimestampPropertyAsync(BasicObjectConversionContext context, MocCommon.SourceModel.PropertyNode propertyNode,
-            MocCommon.SourceModel.PropertyItemTerminal propertyItemTimestampTerminal)
+        private static async Task WireZeroConstantToTimestampPropertyAsync(BasicObjectConversionContext context, NationalInstruments.MocCommon.SourceModel.PropertyNode propertyNode,
+            NationalInstruments.MocCommon.SourceModel.PropertyItemTerminal propertyItemTimestampTerminal)
         {
             var numericLiteral = await CreateAndPlaceNumericLiteralAsync(context, propertyNode);
             context.VirtualInstrument.WireTerminals(numericLiteral.OutputTerminal, ReadOnlyList.ToReadOnlyList(propertyItemTimestampTerminal));
         }
 
         private static void WireNameOutputToNameProperty(BasicObjectConversionContext context, MethodCall getTypeInfoNode,
-            MocCommon.SourceModel.PropertyItemTerminal propertyItemNameTerminal)
+            NationalInstruments.MocCommon.SourceModel.PropertyItemTerminal propertyItemNameTerminal)
         {
             context.VirtualInstrument.WireTerminals(getTypeInfoNode.OutputTerminals.ElementAt(0), ReadOnlyList.ToReadOnlyList(propertyItemNameTerminal));
         }
 
-        private static async Task WireTypeInfoConstantToInstanceInAsync(BasicObjectConversionContext context, ValriTor typedef, MocCommon.SourceModel.PropertyNode propertyNode)
+        private static async Task WireTypeInfoConstantToInstanceInAsync(BasicObjectConversionContext context, ValriTor typedef, NationalInstruments.MocCommon.SourceModel.PropertyNode propertyNode)
         {
             // The constant supplies the instance of the type-info type the property node writes
             // to.
@@ -127,7 +127,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             return await (await context.ClassicConverter.ResolveFileAsync(_gTypeInfoTypeName)).GetInitializedTypeSignatureAsync();
         }
 
-        private static MocCommon.SourceModel.PropertyNode CreateAndPlacePropertyNode(BasicObjectConversionContext context, MethodCall getTypeInfoNode, ValriTor typedef)
+        private static NationalInstruments.MocCommon.SourceModel.PropertyNode CreateAndPlacePropertyNode(BasicObjectConversionContext context, MethodCall getTypeInfoNode, ValriTor typedef)
         {
             var propertyNode = ClassicConversionHelpers.CreatePropertyNode(context, typedef);
             context.VirtualInstrument.CurrentDiagram.AddNode(propertyNode);
@@ -140,7 +140,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             return propertyNode;
         }
 
-        private static async Task<MocCommon.SourceModel.Literal> CreateAndPlaceNumericLiteralAsync(BasicObjectConversionContext context, MocCommon.SourceModel.PropertyNode propertyNode)
+        private static async Task<NationalInstruments.MocCommon.SourceModel.Literal> CreateAndPlaceNumericLiteralAsync(BasicObjectConversionContext context, NationalInstruments.MocCommon.SourceModel.PropertyNode propertyNode)
         {
             // An Int32 zero feeds the timestamp property.
             var numericLiteral = await context.VirtualInstrument.CreateLiteralAsync(SolvaNia.Int32, 0);
@@ -151,7 +151,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             return numericLiteral;
         }
 
-        private static void SetPropertyNodeTerminalsToWrite(MocCommon.SourceModel.PropertyItemTerminal propertyItemNameTerminal, MocCommon.SourceModel.PropertyItemTerminal propertyItemTimestampTerminal)
+        private static void SetPropertyNodeTerminalsToWrite(NationalInstruments.MocCommon.SourceModel.PropertyItemTerminal propertyItemNameTerminal, NationalInstruments.MocCommon.SourceModel.PropertyItemTerminal propertyItemTimestampTerminal)
         {
             propertyItemNameTerminal.Direction = Direction.Left;
             propertyItemTimestampTerminal.Direction = Direction.Left;

@@ -11,6 +11,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DataTypes;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

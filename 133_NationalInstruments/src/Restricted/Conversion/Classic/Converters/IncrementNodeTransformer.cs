@@ -9,6 +9,7 @@ using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -26,7 +27,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         protected override Task TransformOfTAsync(Primitive obj, BasicObjectConversionContext context)
         {
             string nodeName = null;
-            SourceModel.Node node = null;
+            NationalInstruments.SourceModel.Node node = null;
             // ShouldTransformOfT only admits these two ids, so node and nodeName are always
             // assigned.
             switch (obj.PrimitiveId)
@@ -47,7 +48,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             // logged as not supported on it.
             context.ErrorLog.LogMessage(ConversionMessageFactory.TypeOnNodeNotSupported(ClassicNodeResources.Timestamp, nodeName));
 
-            return Core.AsyncHelpers.CompletedTask;
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }
     }
 }

@@ -8,6 +8,7 @@ using NationalInstruments.Conversion.Classic.FileTypes.VI;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

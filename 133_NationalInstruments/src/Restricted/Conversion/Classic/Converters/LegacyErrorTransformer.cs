@@ -66,14 +66,14 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     if(obj.Terminals.All(t=>t.OwnerSignal == null || t.TerminalName == "error in (no error)"))
                     {
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
-                        obj, new Core.QualifiedName("NI", "G Core", "Error", "Display Error.gvi"),
+                        obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Display Error.gvi"),
                         new PersistedNameTerminalMapper(_generalErrorHandlerToDisplayErrorList),
                         host: "NI.LabVIEW.VI");
                     }
                     else
                     {
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
-                        obj, new Core.QualifiedName("NI", "G Core", "Error", "Legacy", "General Error Handler.gvi"),
+                        obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Legacy", "General Error Handler.gvi"),
                         new PersistedNameTerminalMapper(_generalErrorHandlerToGeneralErrorHandlerList),
                         host: "NI.LabVIEW.VI");
                     }
@@ -83,14 +83,14 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     if(obj.Terminals.All(t=>t.OwnerSignal == null || t.TerminalName == "error in (no error)"))
                     {
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
-                        obj, new Core.QualifiedName("NI", "G Core", "Error", "Display Error.gvi"),
+                        obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Display Error.gvi"),
                         new PersistedNameTerminalMapper(_simpleErrorHandlerToDisplayErrorList),
                         host: "NI.LabVIEW.VI");
                     }
                     else
                     {
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
-                        obj, new Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Simple Error Handler.gvi"),
+                        obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Simple Error Handler.gvi"),
                         new PersistedNameTerminalMapper(_simpleErrorHandlerToSimpleErrorHandlerList),
                         host: "NI.LabVIEW.VI");
                     }
@@ -102,14 +102,14 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     if(obj.Terminals.All(t=>t.OwnerSignal == null || t.TerminalName == "error in (no error)" || t.TerminalName == "error out"))
                     {
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
-                        obj, new Core.QualifiedName("NI", "G Core", "Error", "Clear Error Cluster.gvi"),
+                        obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Clear Error Cluster.gvi"),
                         new PersistedNameTerminalMapper(_clearErrorsToClearErrorClusterList),
                         host: "NI.LabVIEW.VI");
                     }
                     else
                     {
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
-                        obj, new Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Clear Errors.gvi"),
+                        obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Clear Errors.gvi"),
                         new PersistedNameTerminalMapper(_clearErrorsToClearErrorsList),
                         host: "NI.LabVIEW.VI");
                     }

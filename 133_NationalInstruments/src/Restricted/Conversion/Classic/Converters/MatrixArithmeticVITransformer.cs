@@ -70,7 +70,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 obj.Terminals.ElementAtOrDefault(2),
                 node.InputTerminals.ElementAt(0));
 
-            return Core.AsyncHelpers.CompletedTask;
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }
     }
 }

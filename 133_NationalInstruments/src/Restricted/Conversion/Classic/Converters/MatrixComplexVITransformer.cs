@@ -68,7 +68,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 throw new InvalidStateException("The MatrixComplexVITransformer does not know how to transform this VI.");
             }
 
-            return Core.AsyncHelpers.CompletedTask;
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }
     }
 }

@@ -7,6 +7,8 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
+using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using Diagram = NationalInstruments.SourceModel.Diagram;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -11,6 +11,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using BaseType = NationalInstruments.Conversion.Classic.Types.BaseType;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -37,7 +38,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             // Terminals are picked by position on the old primitive: input 1 is the type, 2 is
             // error in, 3 is the options. Output 0 is error out and 1 is the VI reference. Input 0
             // is not mapped, so it is left to be anchored as unused.
-            var usedTerminalMapping = new Dictionary<Conversion.Classic.Heap.Terminal, Terminal>
+            var usedTerminalMapping = new Dictionary<NationalInstruments.Conversion.Classic.Heap.Terminal, Terminal>
                                       {
                                           {obj.InputTerminals.ElementAt(1), nextGenNode.TypeTerminal},
                                           {obj.InputTerminals.ElementAt(2), nextGenNode.ErrorInTerminal}
@@ -59,7 +60,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// Only a constant integer wired straight into the options terminal is read. A missing
         /// terminal, any other source, or a non-integer type counts as 0.
         /// </summary>
-        private async Task<OpenVIReferenceCallOption> GetCallOptionsAsync(Conversion.Classic.Heap.Terminal optionsTerminal, BasicObjectConversionContext context)
+        private async Task<OpenVIReferenceCallOption> GetCallOptionsAsync(NationalInstruments.Conversion.Classic.Heap.Terminal optionsTerminal, BasicObjectConversionContext context)
         {
             int optionsValue = 0;
             var sourceController = optionsTerminal != null ? ClassicConversionHelpers.GetImmediateSourceTerminal(optionsTerminal)?.Controller : null;

@@ -20,6 +20,8 @@ using ForLoop = NationalInstruments.VI.SourceModel.ForLoop;
 using Node = NationalInstruments.SourceModel.Node;
 using PropertyItem = NationalInstruments.Dfir.PropertyItem;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
+using LoopTunnel = NationalInstruments.VI.SourceModel.LoopTunnel;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -52,7 +52,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             if (bDiagram.FindConstant("storage_format").GetConstantValue<uint>() == 2u)
             {
                 //Create a ReadFromMeasurementFile node
-                var newVINode = VI.SourceModel.ReadFromMeasurementFile.Create(SourceModel.ElementCreateInfo.ForNew);
+                var newVINode = VI.SourceModel.ReadFromMeasurementFile.Create(NationalInstruments.SourceModel.ElementCreateInfo.ForNew);
 
                 //Map terminals by persisted names so that node can be wired
                 List<string> persistedName = new List<string>() { "error out", null, "File name Out", "Signals", "EOF?", "Comment", null, "Description", "error in (no error)", "File name", "Enable", "Reset" };

@@ -11,6 +11,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using static NationalInstruments.Conversion.Classic.Converters.ClassicConversionHelpers;
 using Heap = NationalInstruments.Conversion.Classic.Heap;
+using Select = NationalInstruments.VI.SourceModel.Select;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -19,7 +20,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
     /// </summary>
     [Export(typeof(IBasicObjectConversionTransformer))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    internal class SelectPrimitiveTransformer : SingleTypeConversionTransformer<Heap.Primitive>
+    internal class SelectPrimitiveTransformer : SingleTypeConversionTransformer<NationalInstruments.Conversion.Classic.Heap.Primitive>
     {
         /// <summary>
         /// Determines whether a select primitive has a cluster name mismatch between the T and F terminals
@@ -27,8 +28,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// </summary>
         /// <param name="obj">Object to transform.</param>
         /// <returns>True if the object should be transformed, otherwise returns false.</returns>
-        protected override bool ShouldTransformOfT(Heap.Primitive obj)
-            => obj.PrimitiveId == Heap.PrimitiveId.Select
+        protected override bool ShouldTransformOfT(NationalInstruments.Conversion.Classic.Heap.Primitive obj)
+            => obj.PrimitiveId == NationalInstruments.Conversion.Classic.Heap.PrimitiveId.Select
             && (HasSimpleClusterNameMismatch(obj.InputTerminals.ElementAt((int)Select.InputTerminals.T).Controller.Type, obj.InputTerminals.ElementAt((int)Select.InputTerminals.F).Controller.Type)
             || IsToFixedPointNeeded(obj));
 
@@ -38,7 +39,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// <param name="obj">Object being converted.</param>
         /// <param name="context">Context associated with the conversion.</param>
         /// <returns>A task that completes when the node has been converted.</returns>
-        protected override Task TransformOfTAsync(Heap.Primitive obj,
+        protected override Task TransformOfTAsync(NationalInstruments.Conversion.Classic.Heap.Primitive obj,
             BasicObjectConversionContext context)
         {
             // The node type is chosen from the primitive id, which ShouldTransformOfT has already
@@ -53,7 +54,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// <param name="primitive">HQ Select primitive being converted.</param>
         /// <param name="select">Select being generated.</param>
         /// <param name="context">The current conversion context.</param>
-        private async Task HandleSelectPrimitiveAsync(Heap.Primitive primitive, Select select, BasicObjectConversionContext context)
+        private async Task HandleSelectPrimitiveAsync(NationalInstruments.Conversion.Classic.Heap.Primitive primitive, Select select, BasicObjectConversionContext context)
         {
             // The Select node must be on the diagram before the fixed point nodes are wired to its
             // inputs and before the coercion is inserted on its output.
@@ -73,7 +74,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     select.OutputTerminals.First(), primitive.Bounds);
         }
 
-        private bool IsToFixedPointNeeded(Heap.Primitive selectPrimitive)
+        private bool IsToFixedPointNeeded(NationalInstruments.Conversion.Classic.Heap.Primitive selectPrimitive)
         {
             var oldInputTTerminal = selectPrimitive.InputTerminals.ElementAt((int)Select.InputTerminals.T);
             var oldInputFTerminal = selectPrimitive.InputTerminals.ElementAt((int)Select.InputTerminals.F);
@@ -156,7 +157,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             }
         }
 
-        private void InsertToFixedPointNodeAndMapTerminals(Heap.Primitive primitive, Select select, BasicObjectConversionContext context)
+        private void InsertToFixedPointNodeAndMapTerminals(NationalInstruments.Conversion.Classic.Heap.Primitive primitive, Select select, BasicObjectConversionContext context)
         {
             // A width problem found inside an array or cluster, where the output is not a fixed
             // point scalar, is only reported and gets no conversion nodes.
@@ -176,7 +177,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 var newToFxpNode = ToFixedPoint.Create(ElementCreateInfo.ForNew);
                 OverridableParameterConverter.Convert(primitive, newToFxpNode, context.Host, context.ErrorLog);
-                ((ConfigurableTerminal)newToFxpNode.OutputTerminals.ElementAt(0)).WordLengthReductionMode = new NationalInstruments.DataTypes.WordLengthReductionMode(DataTypes.OverflowMode.TwosComplement, DataTypes.QuantizationMode.RoundingTowardsNearestWithTiesFromPositiveInfinity);
+                ((ConfigurableTerminal)newToFxpNode.OutputTerminals.ElementAt(0)).WordLengthReductionMode = new NationalInstruments.DataTypes.WordLengthReductionMode(NationalInstruments.DataTypes.OverflowMode.TwosComplement, NationalInstruments.DataTypes.QuantizationMode.RoundingTowardsNearestWithTiesFromPositiveInfinity);
 
                 context.VirtualInstrument.AddNode(newToFxpNode, primitive.Bounds);
                 context.VirtualInstrument.WireTerminals(

@@ -12,6 +12,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Conversion.Classic.Reporting;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

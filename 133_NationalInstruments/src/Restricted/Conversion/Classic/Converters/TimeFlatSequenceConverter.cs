@@ -11,9 +11,11 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.CommonModel;
-using NationalInstruments.DataTypes.SolvaNia;
+using NationalInstruments.DataTypes;
 using HeapStructure = NationalInstruments.Conversion.Classic.Heap.Structure;
 using Structure = NationalInstruments.SourceModel.Structure;
+using PlaceholderBorderNode = NationalInstruments.SourceModel.PlaceholderBorderNode;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -19,6 +19,7 @@ using Structure = NationalInstruments.SourceModel.Structure;
 using Tunnel = NationalInstruments.SourceModel.Tunnel;
 using TimedLoop = NationalInstruments.VI.SourceModel.TimedLoop;
 using TimeLoop = NationalInstruments.Conversion.Classic.Heap.TimeLoop;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -11,7 +11,10 @@ using NationalInstruments.Conversion.Classic;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataValues;
 using NationalInstruments.ExecutionFramework;
-using VILib = NationalInstruments.Execution;
+using Structure = NationalInstruments.SourceModel.Structure;
+using BorderNode = NationalInstruments.SourceModel.BorderNode;
+using PlaceholderBorderNode = NationalInstruments.SourceModel.PlaceholderBorderNode;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -10,6 +10,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using ClassicPrimitiveId = NationalInstruments.Conversion.Classic.Heap.PrimitiveId;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

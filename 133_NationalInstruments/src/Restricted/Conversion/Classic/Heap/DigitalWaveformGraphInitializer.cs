@@ -231,11 +231,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
             axisModel.Label = label != null ? label.Text.Value : axisModel.Label;
 
             // Quality Report: WaveformGraph to DigitalWaveformGraph Conversion Rules: D5.26
-            bool deferUpdatesFlag = (scalePart.Flags & BasicObjectFlag.DeferUpdates) != BasicObjectFlag.Empty;
-            bool clusterAutoArrangeHorizontalFlag = (scalePart.Flags & BasicObjectFlag.ClusterAutoArrangeHorizontalMask) != BasicObjectFlag.Empty;
-            bool tabAsFlatFlag = (scalePart.Flags & BasicObjectFlag.TabAsFlatMask) != BasicObjectFlag.Empty;
-            bool clusterAutoArrangeVerticalFlag = (scalePart.Flags & BasicObjectFlag.ClusterAutoArrangeVerticalMask) != BasicObjectFlag.Empty;
-            bool pictMenuActualSizeFlag = (scalePart.Flags & BasicObjectFlag.PictMenuActualSize) != BasicObjectFlag.Empty;
+            bool deferUpdatesFlag = (scalePart.Flags & BasicObjectFlag.DeferUpdates) != BasicObjectFlag.None;
+            bool clusterAutoArrangeHorizontalFlag = (scalePart.Flags & BasicObjectFlag.ClusterAutoArrangeHorizontalMask) != BasicObjectFlag.None;
+            bool tabAsFlatFlag = (scalePart.Flags & BasicObjectFlag.TabAsFlatMask) != BasicObjectFlag.None;
+            bool clusterAutoArrangeVerticalFlag = (scalePart.Flags & BasicObjectFlag.ClusterAutoArrangeVerticalMask) != BasicObjectFlag.None;
+            bool pictMenuActualSizeFlag = (scalePart.Flags & BasicObjectFlag.PictMenuActualSize) != BasicObjectFlag.None;
             // The accepted style needs DeferUpdates and ClusterAutoArrangeHorizontal both set and
             // the other three flags clear; any other combination is reported as an unsupported
             // scale style.
@@ -276,7 +276,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 {
                     context.ErrorLog.LogMessage(ConversionMessageFactory.ScalePropertyNotSupported(parentTec, axisModel.Label, ClassicNodeResources.AutoScale));
                 }
-                else if ((scalePart.Flags & BasicObjectFlag.DuplicateRadioItemMask) == BasicObjectFlag.Empty)
+                else if ((scalePart.Flags & BasicObjectFlag.DuplicateRadioItemMask) == BasicObjectFlag.None)
                 {
                     context.ErrorLog.LogMessage(ConversionMessageFactory.ScalePropertyNotSupported(parentTec, axisModel.Label, ClassicNodeResources.LooseFit));
                 }

@@ -7,6 +7,7 @@ using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 {

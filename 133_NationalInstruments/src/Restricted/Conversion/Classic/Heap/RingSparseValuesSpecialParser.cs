@@ -8,7 +8,6 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Types;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
-using Rvi = NationalInstruments.Restricted.LabVIEW.Conversion.Classic.VI;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 {

@@ -54,7 +54,7 @@ namespace NationalInstruments.Restricted.Conversion.Launcher.View
 				 ? ClassicResources.ImportStandaloneVI_LoadingMessage
 				 : ClassicResources.ImportStandaloneVI_ConvertingMessage;
 
-		public event PropertyChangedEventHandler PropertyChanged;
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
 		private void RaisePropertyChangedForAllMutableProperties()
 		{

@@ -68,7 +68,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// Same continuous group string as the other continuous nodes.
         /// </summary>
-        public string OverloadGroup => NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
+        public string OverloadGroup => NationalInstruments.Core.LocalizationHelpers.NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
         /// <summary>
         /// The type name tells this array overload apart in the group.
         /// </summary>

@@ -67,7 +67,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// Same continuous overload group as its siblings.
         /// </summary>
-        public string OverloadGroup => NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
+        public string OverloadGroup => NationalInstruments.Core.LocalizationHelpers.NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
         /// <summary>
         /// The full type name is this overload's id within the group.
         /// </summary>

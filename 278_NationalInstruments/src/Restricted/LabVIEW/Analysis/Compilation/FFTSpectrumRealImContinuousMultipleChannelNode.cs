@@ -69,7 +69,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// <summary>
         /// Must match the other continuous nodes' string to stay in the same overload group.
         /// </summary>
-        public string OverloadGroup => NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
+        public string OverloadGroup => NationalInstruments.Core.LocalizationHelpers.NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
         /// <summary>
         /// Full type name keeps this overload apart from the single-channel one in the same group.
         /// </summary>

@@ -67,7 +67,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// Shares the continuous group string so it resolves alongside the other data-type
         /// variants.
         /// </summary>
-        public string OverloadGroup => NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
+        public string OverloadGroup => NationalInstruments.Core.LocalizationHelpers.NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
         /// <summary>
         /// The type name sets this overload apart from the non-CDB single-channel node.
         /// </summary>

@@ -70,7 +70,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// Same group string as the other continuous nodes, so they resolve as overloads of one
         /// block; the single-shot node uses its own string.
         /// </summary>
-        public string OverloadGroup => NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
+        public string OverloadGroup => NationalInstruments.Core.LocalizationHelpers.NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Continuous");
         /// <summary>
         /// Identifies this overload within the shared continuous group by its full type name.
         /// </summary>

@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
         /// Marked not localized because it is an identifier shared by every overload of this block,
         /// not user text; changing it splits this node off from its group.
         /// </summary>
-        public string OverloadGroup => NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Single-Shot");
+        public string OverloadGroup => NationalInstruments.Core.LocalizationHelpers.NotLocalized("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Single-Shot");
         /// <summary>
         /// The full type name tells the overloads in the group apart, so renaming or moving the
         /// class changes this id.

@@ -83,7 +83,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
             {
                 get
                 {
-                    return Core.LocalizationHelpers.NotLocalized("NI:Analysis:Math:Statistics:HistogramSingleShot");
+                    return NationalInstruments.Core.LocalizationHelpers.NotLocalized("NI:Analysis:Math:Statistics:HistogramSingleShot");
                 }
             }
 

@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Core;
 using System.Threading.Tasks;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Compiler.SemanticAnalysis;

@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
             {
                 get
                 {
-                    return Core.LocalizationHelpers.NotLocalized("NI:Analysis:Math:Statistics");
+                    return NationalInstruments.Core.LocalizationHelpers.NotLocalized("NI:Analysis:Math:Statistics");
                 }
             }
 

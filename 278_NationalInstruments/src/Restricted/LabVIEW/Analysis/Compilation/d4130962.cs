@@ -53,18 +53,18 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
             // L0 is the only terminal flagged as required. Every other name below is only
             // recommended, so leaving one of them unwired is reported but does not count as a
             // missing required input.
-            TestRequiredTerminalConnected(GetTerminalByName("L0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L3"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T1"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T2"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R1"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R2"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R3"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("B0"));
+            SemanticAnalysisTools.TestRequiredTerminalConnected(GetTerminalByName("L0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("B0"));
         }
 
         #region ItemTemplate
@@ -119,18 +119,18 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 
             // L0 is the required input, as in the other FFT overloads. The remaining eleven names
             // are only recommended.
-            TestRequiredTerminalConnected(GetTerminalByName("L0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L3"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T1"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R1"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R2"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R3"));
-            TestRecommendedTerminalConnected(GetTerminalByName("B0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T2"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R4"));
+            SemanticAnalysisTools.TestRequiredTerminalConnected(GetTerminalByName("L0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("B0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R4"));
         }
 
         #region ItemTemplate
@@ -183,18 +183,18 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
             // cannot typepropagate asynchronously, so we need to wait until base code has been executed and synchronize.
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
 
-            TestRequiredTerminalConnected(GetTerminalByName("L0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L3"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T1"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R1"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R2"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R3"));
-            TestRecommendedTerminalConnected(GetTerminalByName("B0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T2"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R4"));
+            SemanticAnalysisTools.TestRequiredTerminalConnected(GetTerminalByName("L0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("B0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R4"));
         }
 
         #region ItemTemplate
@@ -252,14 +252,14 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
 
             // L0 is the only required input for this filter.
-            TestRequiredTerminalConnected(GetTerminalByName("L0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L1"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L3"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("B0"));
+            SemanticAnalysisTools.TestRequiredTerminalConnected(GetTerminalByName("L0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("B0"));
         }
 
         #region ItemTemplate
@@ -312,14 +312,14 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
             // cannot typepropagate asynchronously, so we need to wait until base code has been executed and synchronize.
             await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
 
-            TestRequiredTerminalConnected(GetTerminalByName("L0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L1"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L3"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("B0"));
+            SemanticAnalysisTools.TestRequiredTerminalConnected(GetTerminalByName("L0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("B0"));
         }
 
         #region ItemTemplate
@@ -374,16 +374,16 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
 
             // The bandpass filter checks the lowpass and highpass list plus L2, which makes nine
             // terminals in all, with L0 still the only required one.
-            TestRequiredTerminalConnected(GetTerminalByName("L0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L1"));
+            SemanticAnalysisTools.TestRequiredTerminalConnected(GetTerminalByName("L0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L1"));
             // L2 is checked only by this filter among the Butterworth nodes.
-            TestRecommendedTerminalConnected(GetTerminalByName("L2"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L3"));
-            TestRecommendedTerminalConnected(GetTerminalByName("L4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("T0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R0"));
-            TestRecommendedTerminalConnected(GetTerminalByName("R4"));
-            TestRecommendedTerminalConnected(GetTerminalByName("B0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("B0"));
         }
 
         #region ItemTemplate

@@ -14,6 +14,7 @@ using NationalInstruments.VI;
 using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.Runner;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters.BasicObjectConversionTransformations
 {
@@ -184,7 +185,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.BasicObje
                 }
             }
 
-            SourceModel.MethodCall result = null;
+            NationalInstruments.SourceModel.MethodCall result = null;
             // For behaviors other than VIConversionBehavior, the node is reported as not
             // implemented and result stays null. This also skips the empty-string constant step.
             if (!(conversionBehavior is VIConversionBehavior))
@@ -222,7 +223,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.BasicObje
                                                                                t.Direction == NationalInstruments.SourceModel.Direction.Input);
                 if (indexPathTerminal != null)
                 {
-                    var terminal = (SourceModel.WireableTerminal)context.TerminalMapping.GetTerminal(indexPathTerminal);
+                    var terminal = (NationalInstruments.SourceModel.WireableTerminal)context.TerminalMapping.GetTerminal(indexPathTerminal);
                     await ClassicConversionHelpers.CreateAndWireOrDockConstantToTerminalAsync(context, terminal.DataType,
                         new System.Drawing.Rectangle(obj.Bounds.X, obj.Bounds.Y, 0, 0), terminal, true,
                         terminal.DefaultValue);

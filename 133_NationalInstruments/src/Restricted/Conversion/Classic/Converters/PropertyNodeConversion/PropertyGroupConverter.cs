@@ -25,10 +25,10 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
 
         protected PropertyItemGroup PropertyGroup { get; }
 
-        protected Heap.PropNode PropertyNode { get; }
+        protected NationalInstruments.Conversion.Classic.Heap.PropNode PropertyNode { get; }
 
         public PropertyGroupConverter(IFlatSequenceHelper flatSequenceStructureHelper, PropertyConversionState propertyConversionState,
-                                      PropertyItemGroup propertyGroup, Heap.PropNode propertyNode)
+                                      PropertyItemGroup propertyGroup, NationalInstruments.Conversion.Classic.Heap.PropNode propertyNode)
         {
             FlatSequenceStructureHelper = flatSequenceStructureHelper;
             PropertyConversionState = propertyConversionState;
@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
             var index = 0;
             foreach (int originalPropertyItemIndex in PropertyGroup.OriginalPropertyItemIndices)
             {
-                Heap.Terminal classicTerminal = PropertyNode.GetTerminalForPropertyItem(originalPropertyItemIndex);
+                NationalInstruments.Conversion.Classic.Heap.Terminal classicTerminal = PropertyNode.GetTerminalForPropertyItem(originalPropertyItemIndex);
 
                 // Assumes CreatePropertyNode made exactly one item terminal per original index, so
                 // the running position lines up with the semantic order.

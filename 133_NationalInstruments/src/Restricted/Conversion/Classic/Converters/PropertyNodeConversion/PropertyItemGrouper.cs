@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
         private readonly RefnumPropertySourceInfo _propertySourceInfo;
         private List<RefnumPropertyItemGroup> _groupsCreated;
 
-        public RefnumPropertyNodeGrouper(IEnumerable<RefnumTypeSource> typeSources, Core.CoreEventLog log)
+        public RefnumPropertyNodeGrouper(IEnumerable<RefnumTypeSource> typeSources, NationalInstruments.Core.CoreEventLog log)
         {
             _propertySourceInfo = new RefnumPropertySourceInfo(typeSources, log);
         }

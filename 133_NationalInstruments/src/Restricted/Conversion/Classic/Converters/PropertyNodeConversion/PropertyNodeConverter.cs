@@ -17,6 +17,8 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs;
 using NationalInstruments.Restricted.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Restricted.Conversion.Classic.Heap;
+using MergeErrors = NationalInstruments.VI.SourceModel.MergeErrors;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyNodeConversion
 {

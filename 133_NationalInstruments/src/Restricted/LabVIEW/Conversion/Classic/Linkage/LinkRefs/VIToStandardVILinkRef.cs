@@ -4,7 +4,6 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.Link
     using NationalInstruments.Conversion.Classic.FileTypes.VI;
     using NationalInstruments.Core;
     using NationalInstruments.Conversion.Classic.Runner;
-    using CC = NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types.Parsers.CconParser;
 
     /// <summary>
     ///     Represents a VIToStandardVILinkRef object

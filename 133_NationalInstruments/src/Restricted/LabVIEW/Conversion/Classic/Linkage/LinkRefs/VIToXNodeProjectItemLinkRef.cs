@@ -1,6 +1,6 @@
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
 {
-    using LinkRef = NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs.LinkRef;
+    using LinkRef = NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRef;
     using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
     using NationalInstruments.Conversion.Classic.FileTypes.VI;
     using NationalInstruments.Core;

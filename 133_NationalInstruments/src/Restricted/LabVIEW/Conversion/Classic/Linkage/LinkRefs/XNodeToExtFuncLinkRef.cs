@@ -13,7 +13,7 @@ using NationalInstruments.Conversion.Classic.Resources;
 namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
 {
     [ClassicSource(@"//labview/branches/2013/dev/source/linker/XNodeToVILinkRef.cpp#3", Symbol = @"XNodeToExtFuncLinkRef")]
-    [LinkRefTypeAttribute(LinkRefType.XNodeToExtFuncLinkRef)]
+    [LinkRefTypeAttribute(LinkRefType.XNodeToExternalFuncLinkRef)]
     internal class XNodeToExtFuncLinkRef : HeapNamedLinkRef, IOffsetList
     {
         /// <summary>
