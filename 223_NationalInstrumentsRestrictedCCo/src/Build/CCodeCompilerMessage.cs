@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             string messageCategory,
             MessageSeverity severity,
             string message,
-            SpecAndQName specAndQName)
+            CompileSpecification specAndQName)
             : this(messageCategory, severity, message, specAndQName, CompilePhase.Generation, reportingElement, null, PositionRange.Invalid)
         {
         }

@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             QualifiedName compiledFile,
             string locationFilePath,
             PositionRange range,
-            SpecAndQName specAndQName,
+            CompileSpecification specAndQName,
             IRedirectMessages redirector)
             :
             base(

@@ -50,8 +50,8 @@ namespace NationalInstruments.Restricted.CCode.Build
         private readonly string _buildDirectory;
         private static readonly Dictionary<PlatformTarget, string> _architectures = new Dictionary<PlatformTarget, string>
         {
-            {PlatformTarget.X86, "x86"},
-            {PlatformTarget.X64, "x64"}
+            {PlatformTarget.Win32, "x86"},
+            {PlatformTarget.Win64, "x64"}
         };
         private static readonly Regex[] _errorMessageFormats =
             {
@@ -299,7 +299,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             using (var exports = new StringWriter(CultureInfo.InvariantCulture))
             {
                 // Need to have no spaces in library name, otherwise linker fails.
-                exports.WriteLine("LIBRARY \"{0}\"", StringUtilities.RemoveSpaces(libraryName));
+                exports.WriteLine("LIBRARY \"{0}\"", StringUtilities.RemoveAllWhiteSpace(libraryName));
                 exports.WriteLine();
                 exports.WriteLine("EXPORTS");
                 foreach (var export in _exports)
@@ -494,8 +494,8 @@ set REST=%1 %2 %3 %4 %5 %6 %7 %8 %9");
 
         private CCodeParserError DecodeErrorMessage(Match message, IBuildOptions buildOptions)
         {
-            // "note", and lines with no type group, become Info.
-            var type = ErrorLevel.Info;
+            // "note", and lines with no type group, become Message.
+            var type = ErrorLevel.Message;
             switch (message.Groups["type"].Value)
             {
                 case "error":

@@ -83,7 +83,7 @@ namespace NationalInstruments.Restricted.CCode.Build
                 _scheduledActivityManager,
                 AdditionalErrorTexts,
                 creationArguments.BuildSpecSource,
-                creationArguments.SpecAndQName);
+                creationArguments.CompileSpecification);
 
             // Create the DFIR
             creationArguments.PrebuildTransform(
@@ -105,14 +105,14 @@ namespace NationalInstruments.Restricted.CCode.Build
 
             // Both entry points go through here, so they share one transform list.
             return GenerateMocTransformManager(
-                creationArguments.SpecAndQName,
+                creationArguments.CompileSpecification,
                 output,
                 creationArguments.CompileCancellationToken);
         }
 
         /// <inheritdoc />
         public override MocTransformManager GenerateMocTransformManager(
-            SpecAndQName specAndQName,
+            CompileSpecification specAndQName,
             DfirRoot sourceDfir,
             CompileCancellationToken cancellationToken)
         {

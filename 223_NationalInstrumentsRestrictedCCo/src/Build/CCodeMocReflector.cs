@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.CCode.Build
         internal CCodeMocReflector(ICompositionHost host, IReflectableModel source,
             ReflectionCancellationToken reflectionCancellationToken,
             IScheduledActivityManager scheduledActivityManager, IMessageDescriptorTranslator additionalErrorTexts, 
-            Envoy buildSpecSource, SpecAndQName specAndQName)
+            Envoy buildSpecSource, CompileSpecification specAndQName)
             : base(source, reflectionCancellationToken, scheduledActivityManager,
                 additionalErrorTexts, buildSpecSource, specAndQName)
         {

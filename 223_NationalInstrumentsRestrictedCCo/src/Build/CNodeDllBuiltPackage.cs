@@ -18,7 +18,7 @@ namespace NationalInstruments.Restricted.CCode.Build
     {
         private readonly int _stateHash;
         public CNodeDllBuiltPackage(
-            SpecAndQName builtPackageIdentity,
+            CompileSpecification builtPackageIdentity,
             QualifiedName targetIdentity,
             string targetFilePath,
             string targetFileRelativePath,

@@ -28,11 +28,11 @@ using NationalInstruments.TextCode.Text;
 using NationalInstruments.Restricted.CCode.Build;
 using NationalInstruments.Restricted.CCode.Build.Dfir;
 using NationalInstruments.Restricted.CCode.Debugging;
-using NationalInstruments.Restricted.CCode.Properties;
 using NationalInstruments.Restricted.CCode.Resources;
 using NationalInstruments.Restricted.CCode.Text.Parsing;
-using NationalInstruments.Restricted.CCode.Text.Parsing.Contexts;
 using NationalInstruments.Restricted.TextCode.Editor.UserSettings;
+using Direction = NationalInstruments.SourceModel.Direction;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.CCode.Modeling
 {

@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
 
             // The cluster's source string is handled by a separate string parameter. Includes,
             // one-time setup and one-time finalization are delegated to it.
-            _sourceFieldParameter = new CStringTerminalParameter("cnode_error_source", PFTypes.String, Direction.OutputTerminal);
+            _sourceFieldParameter = new CStringTerminalParameter("cnode_error_source", PFTypes.String, Direction.Output);
             _isDummy = dummy;
         }
 

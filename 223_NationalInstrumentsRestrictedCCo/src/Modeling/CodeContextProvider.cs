@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Composition;
 using NationalInstruments.Restricted.CCode.Resources;
+using NationalInstruments.Restricted.CCode.Text;
 using NationalInstruments.TextCode.CLanguageParsing;
 using NationalInstruments.TextCode.Dfir;
 
@@ -51,10 +52,10 @@ namespace NationalInstruments.Restricted.CCode.Modeling
             if (errorParam == null)
             {
                 errorParam = new CErrorTerminalParameter(
-                    VariableName: "error",
-                    DataType: PFTypes.Error,
-                    Direction: NationalInstruments.Dfir.Direction.Input,
-                    Required: true);
+                    name: "error",
+                    type: PFTypes.Error,
+                    direction: NationalInstruments.Dfir.Direction.Input,
+                    dummy: true);
                 // The doubled braces give a literal "{0}" in the C text. That zero-initializes the
                 // struct, and the pointer lets the rest of the generated code use the error as if
                 // the caller had passed it.
@@ -165,7 +166,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
                 "void _export {0} {1}(void *{2}",
                 CallingConventionToString(LibraryEntryPointCallingConvention),
                 LibraryEntryPointFuncName,
-                CArrayTerminalParameter.InstanceDataParameterName);
+                SourceCodeGenHelper.InstanceDataParameterName);
             TerminalParameters.SafeForEach(param => sb.Append(", " + param.ParameterTypeString + " " + param.ParameterName));
             sb.Append(")\n{");
 
@@ -189,7 +190,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
     extern DWORD                __DBG_GetExceptionInfo ({0}exception_info_t *info);
     {0}exception_info_t *{0}previous_exception_info = 0, {0}exception_info;
 ",
-                CTerminalParameter.CProtectionPrefix);
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix);
 
             // Resource tracking stays off while the wrapper allocates its own buffers. It is
             // switched on just before the user code and off again in the suffix, so only the user
@@ -202,7 +203,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
     {0}SetBreakOnFirstChanceExceptions(0);
     {0}SetEnableResourceTracking(0);
 ",
-                CTerminalParameter.CProtectionPrefix);
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix);
 
             // The fallback error variable must be declared before helper_initialize, which is
             // passed the error parameter.
@@ -218,8 +219,8 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
     if (!{0}helper_initialize({1}, {2}))
         return;
 ",
-                CTerminalParameter.CProtectionPrefix,
-                CArrayTerminalParameter.InstanceDataParameterName,
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix,
+                SourceCodeGenHelper.InstanceDataParameterName,
                 CTerminalParameter.ToParameterName(errorParam.VariableName));
 
             // The set collapses identical one-time initializations, including the empty strings
@@ -245,7 +246,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
     if ({0})
         goto {1};
 ",
-                CErrorTerminalParameter.ErrorStatusName,
+                SourceCodeGenHelper.ErrorStatusVariableName,
                 CError.ErrorLabelName);
 
             sb.AppendFormat(
@@ -253,7 +254,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
                 @"
     {0}SetEnableResourceTracking(1);
 ",
-                CTerminalParameter.CProtectionPrefix);
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix);
 
             // When setjmp returns nonzero, control has come back here by a longjmp. The call then
             // reports AbortedCNode and skips the user code. This hook is armed only when the
@@ -272,7 +273,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
         }}
     }}
 ",
-                CTerminalParameter.CProtectionPrefix,
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix,
                 CError.ErrorLabelName,
                 CError.GetCIdentifier(CErrorEnum.AbortedCNode));
 
@@ -290,7 +291,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
     }}
     {0}previous_exception_info = __DBG_SetExceptionInfo (&{0}exception_info);
 ",
-                CTerminalParameter.CProtectionPrefix,
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix,
                 CError.ErrorLabelName,
                 CError.GetCIdentifier(CErrorEnum.UnhandledExceptionOccurred));
 
@@ -299,8 +300,8 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
                 @"
     {0}on_begin_user_code({1});
 ",
-                CTerminalParameter.CProtectionPrefix,
-                CArrayTerminalParameter.InstanceDataParameterName);
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix,
+                SourceCodeGenHelper.InstanceDataParameterName);
 
             // Magic comment that the debugger uses for user code boundary detection - Do Not Remove!
             sb.AppendFormat(
@@ -328,10 +329,10 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
             if (errorParam == null)
             {
                 errorParam = new CErrorTerminalParameter(
-                    VariableName: "error",
-                    DataType: PFTypes.Error,
-                    Direction: NationalInstruments.Dfir.Direction.Input,
-                    Required: true);
+                    name: "error",
+                    type: PFTypes.Error,
+                    direction: NationalInstruments.Dfir.Direction.Input,
+                    dummy: true);
             }
             else
             {
@@ -352,8 +353,8 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
                 @"
     {0}on_end_user_code({1});
 ",
-                CTerminalParameter.CProtectionPrefix,
-                CArrayTerminalParameter.InstanceDataParameterName);
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix,
+                SourceCodeGenHelper.InstanceDataParameterName);
 
             // This restores the exception info saved in the prefix, or 0 if the jump happened
             // before it was saved.
@@ -362,14 +363,14 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
                 @"
     __DBG_SetExceptionInfo ({0}previous_exception_info);
 ",
-                CTerminalParameter.CProtectionPrefix);
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix);
 
             sb.AppendFormat(
                 CultureInfo.InvariantCulture,
                 @"
     {0}SetEnableResourceTracking(0);
 ",
-                CTerminalParameter.CProtectionPrefix);
+                SourceCodeGenHelper.CNodePrivateIdentifierPrefix);
 
             // One-time finalizations are deduplicated by the set, so identical text from several
             // parameters is emitted once. Per-parameter cleanups follow in parameter order. The
@@ -589,10 +590,10 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
         {2} = {3};
         {4} = 1;
     }}
-", VariableName, GetArray, CErrorTerminalParameter.ErrorCodeName, CError.GetCIdentifier(CErrorEnum.CouldNotAllocateMemory), CErrorTerminalParameter.ErrorStatusName);
+", VariableName, GetArray, SourceCodeGenHelper.ErrorCodeVariableName, CError.GetCIdentifier(CErrorEnum.CouldNotAllocateMemory), SourceCodeGenHelper.ErrorStatusVariableName);
                 }
                 sb.AppendFormat(CultureInfo.InvariantCulture, "    {2} {0}{1} = 0; // NOTE: Passed to cnode_size_array.\n",
-                  CStringTerminalParameter.InternalStringLengthPrefix, VariableName, ParameterTypeString); // We need to pass address and we don't want the compiler to complain
+                  SourceCodeGenHelper.CNodeStringTerminalParameterPrefix, VariableName, ParameterTypeString); // We need to pass address and we don't want the compiler to complain
                 return sb.ToString();
             }
         }
@@ -606,7 +607,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
                     @"
     {0}({1});
 ",
-                    CArrayTerminalParameter.UtilityFreeUserProtection,
+                    SourceCodeGenHelper.CNodeFreeUserProtection,
                     VariableName);
                 return base.ParameterCleanup + sb.ToString();
             }
@@ -649,7 +650,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
         /// </summary>
         internal static string GetCIdentifier(CErrorEnum error)
         {
-            return CTerminalParameter.CProtectionPrefix + "Error_" + Enum.GetName(typeof(CErrorEnum), error);
+            return SourceCodeGenHelper.CNodePrivateIdentifierPrefix + "Error_" + Enum.GetName(typeof(CErrorEnum), error);
         }
 
         #endregion
@@ -758,10 +759,10 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
         {4} = {5};
         {6} = 1;
     }}
-", VariableName, GetCStrArray, CProtectionPrefix, ParameterName, CErrorTerminalParameter.ErrorCodeName, CError.GetCIdentifier(CErrorEnum.CouldNotAllocateMemory), CErrorTerminalParameter.ErrorStatusName, CArrayTerminalParameter.InstanceDataParameterName);
+", VariableName, GetCStrArray, SourceCodeGenHelper.CNodePrivateIdentifierPrefix, ParameterName, SourceCodeGenHelper.ErrorCodeVariableName, CError.GetCIdentifier(CErrorEnum.CouldNotAllocateMemory), SourceCodeGenHelper.ErrorStatusVariableName, SourceCodeGenHelper.InstanceDataParameterName);
                 }
                 sb.AppendFormat(CultureInfo.InvariantCulture, "    LStrHandle * {0}{1} = {3}({2}({1})); // NOTE: Passed to cnode_size_array.\\n",
-                  CStringTerminalParameter.InternalStringLengthPrefix, VariableName, CArrayTerminalParameter.GetParamName, CArrayTerminalParameter.GetArrayElements); // We need to pass address and we don't want the compiler to complain
+                  SourceCodeGenHelper.CNodeStringTerminalParameterPrefix, VariableName, CArrayTerminalParameter.GetParamName, CArrayTerminalParameter.GetArrayElements); // We need to pass address and we don't want the compiler to complain
                 return sb.ToString();
             }
         }
@@ -777,7 +778,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
     // Cleanup {0}
     if ({0})
         {1}{2}({3}, {0}, {4});
-", VariableName, CProtectionPrefix, FreeCStrArray, CArrayTerminalParameter.InstanceDataParameterName, ParameterName);
+", VariableName, SourceCodeGenHelper.CNodePrivateIdentifierPrefix, FreeCStrArray, SourceCodeGenHelper.InstanceDataParameterName, ParameterName);
             }
         }
 
@@ -847,7 +848,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
 
         internal static string ToParameterName(string variableName)
         {
-            return CStringTerminalParameter.InternalStringLengthPrefix + variableName;
+            return SourceCodeGenHelper.CNodeStringTerminalParameterPrefix + variableName;
         }
 
         #endregion
@@ -874,14 +875,14 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
                     // The converted string is read from the incoming handle. A null result is
                     // treated as an allocation failure.
                     sb.AppendFormat(CultureInfo.InvariantCulture, "{0}{1}({2});",
-                        CProtectionPrefix, GetCStr, ParameterName);
+                        SourceCodeGenHelper.CNodePrivateIdentifierPrefix, GetCStr, ParameterName);
                     sb.AppendFormat(CultureInfo.InvariantCulture, @"
     if (!{0}) {{
         {1} = {2};
         {3} = 1;
     }}
-", VariableName, CErrorTerminalParameter.ErrorCodeName, CError.GetCIdentifier(CErrorEnum.CouldNotAllocateMemory),
-                        CErrorTerminalParameter.ErrorStatusName);
+", VariableName, SourceCodeGenHelper.ErrorCodeVariableName, CError.GetCIdentifier(CErrorEnum.CouldNotAllocateMemory),
+                        SourceCodeGenHelper.ErrorStatusVariableName);
                 }
                 return sb.ToString();
             }
@@ -920,7 +921,7 @@ DLLEXPORT int __cdecl __cnode_abort_callback(void *instance)
                     @"
     {0}({1});
 ",
-                    CArrayTerminalParameter.UtilityFreeUserProtection,
+                    SourceCodeGenHelper.CNodeFreeUserProtection,
                     VariableName);
                 // The base cleanup is empty, so only the converted buffer is freed.
                 return base.ParameterCleanup + sb.ToString();

@@ -41,7 +41,7 @@ using NationalInstruments.SystemModel;
             // content that is not on a remote system.
             if (!DiscoveryUtilities.IsContentInRemoteSystem(content))
             {
-                context.CreateSoftFrontPanelCommandContent(SoftFrontPanel);
+                SoftFrontPanelUtilities.CreateSoftFrontPanelCommandContent(context, SoftFrontPanel);
             }
 
             // The status, IVI configuration and device routes items are created inside this scope

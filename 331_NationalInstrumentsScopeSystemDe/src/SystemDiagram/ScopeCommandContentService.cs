@@ -6,7 +6,6 @@ using NationalInstruments.SoftFrontPanel.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.SourceModel.Appearance;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Scope.SystemDesign.SystemModel;
@@ -63,7 +62,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
             // content on a remote system.
             if (!content.IsContentInRemoteSystem())
             {
-                context.CreateSoftFrontPanelCommandContent(SoftFrontPanel);
+                SoftFrontPanelUtilities.CreateSoftFrontPanelCommandContent(context, SoftFrontPanel);
             }
 
             using (context.AddConfigurationPaneContent())
@@ -80,7 +79,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
 
                 context.AddStatusButtonContent(content, MonitorDataTypes.IviConfigurationStatus);
                 context.AddIviConfigurationContent(content, IviConfigurationUniqueId);
-                context.AddParentDeviceCommand();
+                HardwareAssociationCommands.AddParentDeviceCommand(context);
             }
         }
 

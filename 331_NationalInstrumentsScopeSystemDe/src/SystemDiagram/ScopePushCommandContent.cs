@@ -35,9 +35,9 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
         {
             UniqueId = "Scope:LaunchLaunchSoftFrontPanelCommand",
             LargeImageSource = ResourceHelpers.LoadImage(new Uri("pack://application:,,,/NationalInstruments.Scope.SystemDesign.Plugin;component/Resources/ScopeSFP_32x32.png")),
-            LabelTitle = LocalizedStrings.Launch_Soft_Front_Panel,
+            LabelTitle = LocalizedStrings.SoftFrontPanel,
             UIType = "button",
-            MultipleSelectionBehavior = MultipleSelectionSupport.PerItem
+            MultipleSelectionBehavior = MultipleSelectionSupport.AllEqual
         };
 
         /// <inheritdoc/>
@@ -64,7 +64,7 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
             // selected too.
             if (context.Selection.GetSelectedSystemModelContents().Any(IsRelevantHardwareKind))
             {
-                context.CreateSoftFrontPanelCommandContent(LaunchSoftFrontPanelCommand);
+                SoftFrontPanelUtilities.CreateSoftFrontPanelCommandContent(context, LaunchSoftFrontPanelCommand);
             }
         }
 

@@ -537,6 +537,12 @@ namespace NationalInstruments.SystemManagement
         DeploymentWithMatching,
         DeploymentWithoutMatching,
         ReplaceAll,
+        // Named by 290's DC power resource change service (the deployment modes it takes): values of their own (nothing persists them).
+        Reserve,
+        VerifyMatch,
+        // Named by 243's vision resource change service (the deployment modes it takes): values of their own (nothing persists them).
+        BringOnline,
+        BringUp,
         /// <summary>The name 368's RTSI commands give <see cref="Modify"/> (a device whose sync connections a cable's removal changes).</summary>
         ModifyExisting = Modify,
         /// <summary>The name 368's RTSI commands give <see cref="Remove"/> (the cable's own removal).</summary>
@@ -800,6 +806,12 @@ namespace NationalInstruments.SystemModel
         ControllerMonitoringTypes = 13,
         /// <summary>The source of a PXI chassis' 10 MHz clock (<see cref="NationalInstruments.SystemModel.MonitorData.Clock10SourceData"/>).</summary>
         Clock10Source = 128,
+        // The status sections the driver plug-ins' status buttons ask for. These flags stay in the process (the
+        // read-monitor-data operation maps each to the attribute tags it reads), so they take the next free bits.
+        IviConfigurationStatus = 256,
+        InterchangeabilityStatus = 512,
+        Calibration = 1024,
+        ProgramCounter = 2048,
     }
     
     /// <summary>

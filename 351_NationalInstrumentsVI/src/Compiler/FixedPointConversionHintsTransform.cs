@@ -4,6 +4,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.VI.Dfir;
 using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
+using MessageDescriptor = NationalInstruments.SourceModel.MessageDescriptor;
 
 namespace NationalInstruments.VI.Compiler
 {

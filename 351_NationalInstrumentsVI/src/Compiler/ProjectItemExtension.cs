@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Composition;

@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.Compiler
             IMessageDescriptorTranslator additionalErrorTexts,
             Envoy buildSpecSource,
             CompileSpecification compileSpecification)
-            : base(source, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, compileSpecification)
+            : base(source as IReflectableModel, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, compileSpecification)
         {
         }
 

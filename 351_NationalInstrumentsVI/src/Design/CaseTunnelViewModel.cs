@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.Design
                 return;
             }
 
-            if (propertyName == nameof(CaseSelector.IgnoreUpperLowerCase))
+            if (propertyName == nameof(NationalInstruments.VI.SourceModel.CaseStructure.IgnoreUpperLowerCase))
             {
                 // Re-render the tunnel to reflect the new state of the IgnoreCase property
                 InvalidateRender();

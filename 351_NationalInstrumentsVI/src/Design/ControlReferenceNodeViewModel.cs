@@ -150,7 +150,7 @@ namespace NationalInstruments.VI.Design
             // class.
             if (modelElement == _sourceVisualNameHolder)
             {
-                if (propertyName == "Text" || propertyName == UIModel.TransientNameName)
+                if (propertyName == "Text" || propertyName == UIModel.TransientNameSymbol.Name)
                 {
                     UpdateContent();
                 }

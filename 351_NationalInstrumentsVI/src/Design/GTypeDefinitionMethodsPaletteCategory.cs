@@ -75,7 +75,7 @@ namespace NationalInstruments.VI.Design
                         bool callerHasAccess = await DoesCallerHaveAccessAsync(_paletteKey.Envoy, memberFunction);
                         if (callerHasAccess)
                         {
-                            var mergeScriptData = memberEnvoy.GetMergeScriptData(_paletteKey.BaseName, _paletteKey.BindingKeywords);
+                            var mergeScriptData = memberEnvoy.GetMergeScriptData(_paletteKey.BaseName, _paletteKey.BindingKeywords.Select(keyword => (BindingKeyword)keyword));
                             var element = new GTypeDefinitionPaletteLeafWithDynamicImage(
                                 memberEnvoy,
                                 mergeScriptData,

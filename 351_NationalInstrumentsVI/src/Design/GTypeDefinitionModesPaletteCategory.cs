@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.Design
 
         private PaletteElement CreateMemberFunctionPaletteLeaf(Envoy memberFunctionEnvoy)
         {
-            var mergeScriptData = memberFunctionEnvoy.GetMergeScriptData(PaletteKey.BaseName, PaletteKey.BindingKeywords);
+            var mergeScriptData = memberFunctionEnvoy.GetMergeScriptData(PaletteKey.BaseName, PaletteKey.BindingKeywords.Select(keyword => (BindingKeyword)keyword));
             var element = new GTypeDefinitionPaletteLeafWithDynamicImage(
                 memberFunctionEnvoy,
                 mergeScriptData,

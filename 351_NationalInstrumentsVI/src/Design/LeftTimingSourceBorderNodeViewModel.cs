@@ -122,7 +122,7 @@ namespace NationalInstruments.VI.Design
             // name and type on every node.
             selection.GetSelectedModels<LeftTimingSourceBorderNode>().TransactOnElements
                            (description: "change timing sources",
-                            operation: (borderNode) =>
+                            change: (borderNode) =>
                             {
                                 // Name and type are set together so that a node always matches a
                                 // choice exactly, which the can-execute check relies on.

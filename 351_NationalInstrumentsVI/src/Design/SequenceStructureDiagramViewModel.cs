@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Core;
+using NationalInstruments.Restricted;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;

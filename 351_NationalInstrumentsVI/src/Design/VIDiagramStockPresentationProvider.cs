@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.VI.Design

@@ -128,7 +128,7 @@ namespace NationalInstruments.VI.SourceModel
             // literal.
             if (IsTypeDefinitionValid(typeDefinition))
             {
-                return TypeDefinitionHelpers.GetTypeDefinitionLiteralMergeScriptForPlacement(Host, typeDefinition, expandPalettePopup: true).Script;
+                return TypeDefinitionHelpers.GetTypeDefinitionLiteralMergeScriptForPlacement(Host, typeDefinition, prohibitCookies).Script;
             }
             else
             {

@@ -18,6 +18,22 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
     }
 
     /// <summary>
+    /// The details of a model that no details provider serves: none, and no property changes them.
+    /// </summary>
+    public sealed class NullDetailsProvider : IDetailsProvider
+    {
+        public static NullDetailsProvider Instance { get; } = new NullDetailsProvider();
+
+        private NullDetailsProvider()
+        {
+        }
+
+        public string GetDetails(Element model) => string.Empty;
+
+        public IReadOnlyCollection<string> GetPropertiesAffectingDetails(Element model) => Array.Empty<string>();
+    }
+
+    /// <summary>
     /// The details of a calibration mode; the details may be shown in italics (a calibration not yet applied).
     /// </summary>
     public interface ICalibrationModeDetailsProvider : IDetailsProvider

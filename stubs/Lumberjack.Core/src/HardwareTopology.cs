@@ -21,6 +21,7 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         CompactDAQ,
         Cdaq = CompactDAQ,
         CdaqChassis = CompactDAQ,
+        Cdaq_Device = CompactDAQ,
         LegacyCdaq,
         FieldDAQ,
         XSeries,
@@ -67,6 +68,8 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
     {
         private IReadOnlyList<string> _ipAddresses = Array.Empty<string>();
 
+        private IReadOnlyCollection<string> _supportedSoftFrontPanels = Array.Empty<string>();
+
         public HardwareInformation(ISystemModelContent hardware)
         {
             Hardware = hardware;
@@ -93,6 +96,9 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             Slot = other.Slot;
             ModelName = other.ModelName;
             IsSimulated = other.IsSimulated;
+            NumberOfSlots = other.NumberOfSlots;
+            SupportsPlugAndPlayAccessories = other.SupportsPlugAndPlayAccessories;
+            SupportedSoftFrontPanels = other.SupportedSoftFrontPanels;
         }
 
         public ISystemModelContent Hardware { get; }
@@ -132,6 +138,19 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         public string ModelName { get; set; }
 
         public bool IsSimulated { get; set; }
+
+        /// <summary>The number of connectors (slots) of a module, or of module slots of a chassis.</summary>
+        public uint NumberOfSlots { get; set; }
+
+        /// <summary>Whether accessories plugged into the hardware identify themselves.</summary>
+        public bool SupportsPlugAndPlayAccessories { get; set; }
+
+        /// <summary>The names of the soft front panels the hardware supports (a provider adapts channels only for its own).</summary>
+        public IReadOnlyCollection<string> SupportedSoftFrontPanels
+        {
+            get { return _supportedSoftFrontPanels; }
+            set { _supportedSoftFrontPanels = value ?? Array.Empty<string>(); }
+        }
     }
 
     /// <summary>
@@ -245,6 +264,10 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
 
         public static readonly PropertySymbol AvailableSymbol = ExposePropertySymbol<HardwareModel>(nameof(Available), false);
 
+        public static readonly PropertySymbol DeviceFamilySymbol = ExposePropertySymbol<HardwareModel>(nameof(DeviceFamily), default(DeviceFamily));
+
+        public static readonly PropertySymbol BusTypeSymbol = ExposePropertySymbol<HardwareModel>(nameof(BusType), default(BusType));
+
         public string DeviceName
         {
             get { return ImmediateValueOrDefault<string>(DeviceNameSymbol); }
@@ -280,6 +303,26 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             get { return ImmediateValueOrDefault<ulong>(ProductIdentifierSymbol); }
             set { SetOrReplaceImmediateValue(ProductIdentifierSymbol, value); }
         }
+
+        /// <summary>The hardware's family, saved with the model (the file mutations write it).</summary>
+        public DeviceFamily DeviceFamily
+        {
+            get { return ImmediateValueOrDefault<DeviceFamily>(DeviceFamilySymbol); }
+            set { SetOrReplaceImmediateValue(DeviceFamilySymbol, value); }
+        }
+
+        /// <summary>The bus the hardware is reached on, saved with the model.</summary>
+        public BusType BusType
+        {
+            get { return ImmediateValueOrDefault<BusType>(BusTypeSymbol); }
+            set { SetOrReplaceImmediateValue(BusTypeSymbol, value); }
+        }
+
+        /// <summary>What the system last told of the hardware; null before it was discovered.</summary>
+        public HardwareInformation HardwareInformation { get; private set; }
+
+        /// <summary>The icon the hardware is shown with; null for the kind's own.</summary>
+        public string IconPath { get; set; }
 
         /// <summary>
         /// Whether the hardware is present in the system (discovered and not removed since).
@@ -344,8 +387,11 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
                 return;
             }
 
+            HardwareInformation = hardwareInformation;
             DeviceName = hardwareInformation.UserAlias;
             SerialNumber = hardwareInformation.SerialNumber;
+            DeviceFamily = hardwareInformation.DeviceFamily;
+            BusType = hardwareInformation.BusType;
             ProductIdentifier = hardwareInformation.ProductIdentifier;
             IsSimulated = hardwareInformation.IsSimulated;
         }

@@ -13,41 +13,45 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// <summary>
     /// The rate of a channel's samples: a rate in hertz, the rate of the acquisition it follows, or none known yet.
     /// </summary>
+    /// <summary>
+    /// A channel's rate: the rate the hardware acquires at and the rate its data is streamed at (lower when the data
+    /// is resampled), or no valid rate.
+    /// </summary>
     public struct SampleRate : IEquatable<SampleRate>
     {
-        private SampleRate(double value, bool isAcquiredRate, bool isInvalid)
+        public SampleRate(double acquiredRate, double streamedRate)
+            : this(acquiredRate, streamedRate, false)
         {
-            Value = value;
-            IsAcquiredRate = isAcquiredRate;
+        }
+
+        private SampleRate(double acquiredRate, double streamedRate, bool isInvalid)
+        {
+            AcquiredRate = acquiredRate;
+            StreamedRate = streamedRate;
             IsInvalid = isInvalid;
         }
 
-        public static SampleRate Invalid => new SampleRate(0, false, true);
+        public static SampleRate Invalid => new SampleRate(double.NaN, double.NaN, true);
 
-        public static SampleRate AcquiredRate => new SampleRate(0, true, false);
+        public double AcquiredRate { get; }
 
-        public double Value { get; }
-
-        public bool IsAcquiredRate { get; }
+        public double StreamedRate { get; }
 
         public bool IsInvalid { get; }
 
-        public static SampleRate WithSameRate(double rate) => new SampleRate(rate, false, false);
+        public static SampleRate WithSameRate(double rate) => new SampleRate(rate, rate);
 
-        public bool Equals(SampleRate other) => Value.Equals(other.Value) && IsAcquiredRate == other.IsAcquiredRate && IsInvalid == other.IsInvalid;
+        public bool Equals(SampleRate other) => IsInvalid == other.IsInvalid && (IsInvalid || (AcquiredRate.Equals(other.AcquiredRate) && StreamedRate.Equals(other.StreamedRate)));
 
         public override bool Equals(object obj) => obj is SampleRate other && Equals(other);
 
-        public override int GetHashCode() => Value.GetHashCode() ^ (IsAcquiredRate ? 1 : 0) ^ (IsInvalid ? 2 : 0);
+        public override int GetHashCode() => IsInvalid ? 1 : AcquiredRate.GetHashCode() ^ (StreamedRate.GetHashCode() * 31);
 
         public static bool operator ==(SampleRate left, SampleRate right) => left.Equals(right);
 
         public static bool operator !=(SampleRate left, SampleRate right) => !left.Equals(right);
     }
 
-    /// <summary>
-    /// A channel of a subsystem (an element of the system document): its user alias and the hardware source it reads or writes.
-    /// </summary>
     public abstract class SubsystemChannel : UIModel, ISubsystemChannel
     {
         private static readonly PropertySymbol UserAliasSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(UserAlias), string.Empty);
@@ -57,6 +61,12 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         private static readonly PropertySymbol FullNameSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(FullName), string.Empty);
 
         private static readonly PropertySymbol DisabledSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(Disabled), false);
+
+        private static readonly PropertySymbol UnitsSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(Units), string.Empty);
+
+        private static readonly PropertySymbol ExpectedMinimumSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(ExpectedMinimum), 0d);
+
+        private static readonly PropertySymbol ExpectedMaximumSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(ExpectedMaximum), 0d);
 
         protected SubsystemChannel()
         {
@@ -98,6 +108,27 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         }
 
         /// <summary>Whether the channel is set up to run (not saved: the provider works it out).</summary>
+        /// <summary>The abbreviation of the units the channel's values are in.</summary>
+        public string Units
+        {
+            get { return ImmediateValueOrDefault<string>(UnitsSymbol); }
+            set { SetOrReplaceImmediateValue(UnitsSymbol, value); }
+        }
+
+        /// <summary>The lowest value the channel is expected to show (displays scale to the expected range).</summary>
+        public double ExpectedMinimum
+        {
+            get { return ImmediateValueOrDefault<double>(ExpectedMinimumSymbol); }
+            set { SetOrReplaceImmediateValue(ExpectedMinimumSymbol, value); }
+        }
+
+        /// <summary>The highest value the channel is expected to show.</summary>
+        public double ExpectedMaximum
+        {
+            get { return ImmediateValueOrDefault<double>(ExpectedMaximumSymbol); }
+            set { SetOrReplaceImmediateValue(ExpectedMaximumSymbol, value); }
+        }
+
         public bool Configured { get; set; }
 
         /// <summary>Whether the channel's hardware is present (not saved: discovery sets it).</summary>
@@ -133,8 +164,6 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
             Units = units;
             SampleRate = sampleRate;
         }
-
-        public string Units { get; set; }
 
         public SampleRate SampleRate { get; set; }
     }

@@ -19,6 +19,30 @@ namespace NationalInstruments.Hmi.Core.SystemReflection
     }
 
     /// <summary>
+    /// A channel whose metadata the providers' nodes add to.
+    /// </summary>
+    public interface IMetadataProviderChannel
+    {
+    }
+
+    /// <summary>
+    /// A node that adds metadata items to the channels it provides them for.
+    /// </summary>
+    public interface IMetadataProvider
+    {
+        IEnumerable<IMetadataItem> MetadataItems { get; }
+
+        IReadOnlyList<string> PropertiesCausingMetadataItemsChange { get; }
+
+        IEnumerable<IMetadataProviderChannel> ProvidesMetadataForChannels { get; }
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
+{
+    using NationalInstruments.Hmi.Core.SystemReflection;
+
+    /// <summary>
     /// A metadata value: a name, a value and its data type.
     /// </summary>
     public class MetadataItem : IMetadataItem
@@ -43,24 +67,5 @@ namespace NationalInstruments.Hmi.Core.SystemReflection
         {
             return new MetadataItem(name ?? symbol.Name, owner.GetPropertyValue(symbol), symbol.ValueType.GetValriTor());
         }
-    }
-
-    /// <summary>
-    /// A channel whose metadata the providers' nodes add to.
-    /// </summary>
-    public interface IMetadataProviderChannel
-    {
-    }
-
-    /// <summary>
-    /// A node that adds metadata items to the channels it provides them for.
-    /// </summary>
-    public interface IMetadataProvider
-    {
-        IEnumerable<IMetadataItem> MetadataItems { get; }
-
-        IReadOnlyList<string> PropertiesCausingMetadataItemsChange { get; }
-
-        IEnumerable<IMetadataProviderChannel> ProvidesMetadataForChannels { get; }
     }
 }

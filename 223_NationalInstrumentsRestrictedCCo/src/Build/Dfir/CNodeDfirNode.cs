@@ -20,6 +20,11 @@ using NationalInstruments.TextCode.CLanguageParsing;
 using NationalInstruments.TextCode.Dfir;
 using NationalInstruments.TextCode.SourceModel;
 using NationalInstruments.TextCode.Text;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Direction = NationalInstruments.Dfir.Direction;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 #endregion
 

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using NationalInstruments.TextCode.Text;
-using NationalInstruments.Common.Requests;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Restricted.CCode.Text.Parsing
@@ -322,7 +321,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 // Get the pointer variable from the text statement(e.g variableName in the statement "cnode_get_array_dims_from_handle(variableName) = 1;")
                 // diag.TextRanges.First() contains the starting offset to the complete statement(e.g "cnode_get_array_dims_from_handle(variableName) = 1;")
                 // statementRange.Length holds the text statement length (e.g length of "cnode_get_array_dims_from_handle(variableName) = 1;")
-                var variableName = Analyzer.SourceCode.Substring(statementRange.StartOffset, statementRange.Length);
+                var variableName = Analyzer.SourceCode.Substring(statementRange.StartOffset, statementRange.EndOffset - statementRange.StartOffset);
 
                 // It is found that if preceding statements are there,
                 // then it will be concatenated to the error offset range. Which means,

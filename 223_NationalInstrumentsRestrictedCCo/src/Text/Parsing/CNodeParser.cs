@@ -1,4 +1,3 @@
-using NationalInstruments.Common.Requests;
 using NationalInstruments.TextCode.Dfir;
 using NationalInstruments.TextCode.Text;
 using NationalInstruments.Core;

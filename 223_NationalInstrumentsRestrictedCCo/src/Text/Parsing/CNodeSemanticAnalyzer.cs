@@ -318,12 +318,12 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                         // its subtree skipped, so nothing inside it can clear that region.
                         if (possiblyInactiveRegions.Any(region => c.Extent.Overlaps(region.Range)))
                         {
-                            return ChildVisitResult.SKIP;
+                            return ChildVisitResult.Recurse;
                         }
                     }
 
                     // Go recursive 1 level deep inside each cursor, except in regions we already covered
-                    return ChildVisitResult.CONTINUE;
+                    return ChildVisitResult.Continue;
                 }, 0);
                 CancellationToken.ThrowIfCanceledAndNotNull();
 
@@ -335,7 +335,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 // defined outside the node.
                 tu.GetBaseCursor().VisitChildren((c, p, d) =>
                 {
-                    if (c.Kind == CursorKind.MACRO_DEFINITION)
+                    if (c.Kind == CursorKind.MacroDefinition)
                     {
                         _macros.Add(c.Spelling);
                     }
@@ -345,7 +345,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                     if (userBlockCursor.InstantiationFile == IntPtr.Zero
                         || c.InstantiationFile != userBlockCursor.InstantiationFile)
                     {
-                        return ChildVisitResult.CONTINUE;
+                        return ChildVisitResult.Continue;
                     }
 
                     // If this isn't within the user's visible range in the source code, stop
@@ -355,7 +355,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                     GetUserOffsetFromSourceOffset(sourceOffset, out insideUserCode);
                     if (!insideUserCode)
                     {
-                        return ChildVisitResult.CONTINUE;
+                        return ChildVisitResult.Continue;
                     }
 
                     // Handle these cases where the range is not
@@ -363,7 +363,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                     // type of highlighted code
                     var type = CSemanticRangeType.None;
                     ITextOffsetRange sourceRange = TextOffsetRange.Invalid;
-                    if (c.Kind == CursorKind.INCLUSION_DIRECTIVE)
+                    if (c.Kind == CursorKind.InclusionDirective)
                     {
                         // The include range runs from the directive's spelling start to the end of
                         // the token found one offset later.
@@ -371,7 +371,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                         type = CSemanticRangeType.IncludeDirective;
                         sourceRange = new TextOffsetRange(c.SourceSpellingRange.StartOffset, end_pos.EndOffset);
                     }
-                    else if (c.Kind == CursorKind.MACRO_DEFINITION)
+                    else if (c.Kind == CursorKind.MacroDefinition)
                     {
                         // Mark all macros as excluded since the semantic visitor would have found all of these
                         // if they weren't excluded.
@@ -379,7 +379,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                         type = CSemanticRangeType.Macro;
                         sourceRange = c.SourceSpellingRange;
                     }
-                    else if (c.Kind == CursorKind.MACRO_INSTANTIATION)
+                    else if (c.Kind == CursorKind.MacroExpansion)
                     {
                         // Mark all macro expansions as excluded since the semantic visitor would have found all of these
                         // if they weren't excluded.
@@ -423,7 +423,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                         ConvertAndAddOffsetRange(semanticRanges, type, sourceRange);
                     }
 
-                    return ChildVisitResult.CONTINUE;
+                    return ChildVisitResult.Continue;
                 }, 0);
                 CancellationToken.ThrowIfCanceledAndNotNull();
 
@@ -481,12 +481,12 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
             // a TerminalVariable before extern linkage is checked. The match is by name only, so a
             // user variable with a terminal's name is also classed as a terminal.
             var kind = base.GetSemanticObjectType(cursor);
-            if (cursor.Kind == CursorKind.RETURN_STMT)
+            if (cursor.Kind == CursorKind.ReturnStatement)
             {
                 return CSemanticRangeType.ReturnKeyword;
             }
             if (kind == CSemanticRangeType.FunctionName
-                && cursor.Linkage == LinkageKind.EXTERNAL)
+                && cursor.Linkage == LinkageKind.Linkage_External)
             {
                 return CSemanticRangeType.ExternFuncDecl;
             }
@@ -498,11 +498,11 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                     return CSemanticRangeType.TerminalVariable;
                 }
 
-                // Extern declarations not caught by using cursor kind CursorKind.VAR_DECL
+                // Extern declarations not caught by using cursor kind CursorKind.VariableDeclaration
                 // are caught here. Clang treats extern variable decls as function declarations,
                 // but they don't have the FunctionDecl.IsGlobal attriute.
 
-                if (cursor.Linkage == LinkageKind.EXTERNAL)
+                if (cursor.Linkage == LinkageKind.Linkage_External)
                 {
                     return CSemanticRangeType.ExternVarDecl;
                 }
@@ -543,8 +543,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
             {
                 // Some things we are storing internally as CXCompletionString_Declaration types
                 // for scheduling (e.g. DebugPrintf) that we don't want to show up in auto complete.
-                if (result.Kind == CursorKind.FUNCTION_DECL ||
-                    result.Kind == CursorKind.VAR_DECL)
+                if (result.Kind == CursorKind.FunctionDeclaration ||
+                    result.Kind == CursorKind.VariableDeclaration)
                 {
                     if (_declarationsInvalidForCompletion.Contains(result.Text))
                     {
@@ -561,7 +561,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
 
                 // Include and include_next completions that carry a header description are
                 // dropped, since include directives are reported as unsupported errors.
-                if (result.Kind == CursorKind.NOT_IMPLEMENTED &&
+                if (result.Kind == CursorKind.NotImplemented &&
                     (result.Text.Equals("include", StringComparison.Ordinal) ||
                      result.Text.Equals("include_next", StringComparison.Ordinal)) &&
                     result.Description.Contains("header") &&
@@ -659,7 +659,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 }
                 token = TokenReader.ReadToken();
             }
-            while (token.LexicalState is DefaultStateLexer && token.Id == (int)DefaultState.White);
+            while (token.LexicalState is DefaultStateLexer && token.Id == (int)DefaultStateLexer.TokenIds.Default);
             return token;
         }
 
@@ -684,7 +684,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
 
             // declaration of the resize function
             return !(TokenReader.IsAtSnapshotEnd) && token.LexicalState is DefaultStateLexer &&
-                   token.Id == (int)DefaultState.OpenBrace && token.TokenText == "(";
+                   token.Id == (int)DefaultStateLexer.TokenIds.OpenBrace && token.TokenText == "(";
         }
 
         /// <summary>
@@ -699,7 +699,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
             TokenReader.Offset = userOffset;
             var token = TokenReader.ReadToken();
             return (token.LexicalState is DefaultStateLexer) &&
-                   token.Id == (int)DefaultState.Word &&
+                   token.Id == (int)DefaultStateLexer.TokenIds.Identifier &&
                    token.TokenText.Equals("cnode_size_string", StringComparison.Ordinal);
         }
 
@@ -714,12 +714,12 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
             TokenReader.Offset = userOffsetRange.StartOffset;
             var tokenName = varName;
             if (TokenReader.Token.LexicalState is DefaultStateLexer &&
-                TokenReader.Token.Id == (int)DefaultState.Word &&
+                TokenReader.Token.Id == (int)DefaultStateLexer.TokenIds.Identifier &&
                 macros.Any(macro => CommonExtensions.OrdinalEqual(macro, TokenReader.TokenText)) &&
                 TokenReader.GoToNextToken() &&
                 TokenizeUntilTrue(TokenReader, token => CommonExtensions.OrdinalEqual(token.TokenText, tokenName)) &&
                 TokenReader.Token.LexicalState is DefaultStateLexer &&
-                TokenReader.Token.Id == (int)DefaultState.Word)
+                TokenReader.Token.Id == (int)DefaultStateLexer.TokenIds.Identifier)
             {
                 varName = TokenReader.TokenText;
                 userOffsetRange = new TextOffsetRange(TokenReader.Token.StartOffset, TokenReader.Token.EndOffset);
@@ -737,8 +737,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
         /// <returns>PositionRange</returns>
         public PositionRange GetUserPositionRangeFromUserOffsetRange(ITextOffsetRange offset)
         {
-            return new PositionRange(SourceCode.OffsetToUserPosition(FirstVisibleCharacterOffset, offset.StartOffset, surroundSourceInCDelimiters: false),
-                                     SourceCode.OffsetToUserPosition(FirstVisibleCharacterOffset, offset.EndOffset, surroundSourceInCDelimiters: false));
+            return new PositionRange(SourceCode.OffsetToUserPosition(FirstVisibleCharacterOffset, offset.StartOffset, offsetIsAbsolute: false),
+                                     SourceCode.OffsetToUserPosition(FirstVisibleCharacterOffset, offset.EndOffset, offsetIsAbsolute: false));
         }
 
         /// <summary>
@@ -774,8 +774,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
         /// <returns>PositionRange</returns>
         public PositionRange GetUserPositionRangeFromSourceOffsetRange(ITextOffsetRange offset)
         {
-            return new PositionRange(SourceCode.OffsetToUserPosition(FirstVisibleCharacterOffset, offset.StartOffset, surroundSourceInCDelimiters: true),
-                                     SourceCode.OffsetToUserPosition(FirstVisibleCharacterOffset, offset.EndOffset, surroundSourceInCDelimiters: true));
+            return new PositionRange(SourceCode.OffsetToUserPosition(FirstVisibleCharacterOffset, offset.StartOffset, offsetIsAbsolute: true),
+                                     SourceCode.OffsetToUserPosition(FirstVisibleCharacterOffset, offset.EndOffset, offsetIsAbsolute: true));
         }
 
         /// <summary>
@@ -844,7 +844,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
             // Cursors expanded from other files, such as headers, are ignored by this visitor.
             if (c.InstantiationFile != data.UserBlockCursor.InstantiationFile)
             {
-                return ChildVisitResult.SKIP;
+                return ChildVisitResult.Recurse;
             }
 
             // First, we guess the type, which is based (more or less) on
@@ -912,7 +912,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 ConvertAndAddOffsetRange(data.SemanticRanges, type, rangeToUse);
             }
 
-            return ChildVisitResult.SKIP;
+            return ChildVisitResult.Recurse;
         }
 
         /// <summary>
@@ -939,7 +939,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 // skip everything after the user's code, since its not necessary
                 if (current.Extent.StartOffset >= FirstVisibleCharacterOffset)
                 {
-                    return ChildVisitResult.BREAK;
+                    return ChildVisitResult.Break;
                 }
 
                 return GetAllDeclsInParentScope(current, parent, data, _nonUserVisibleVariableDecls);
@@ -955,7 +955,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 // skip everything prior to the user's code, since we already added that information
                 if (current.Extent.StartOffset < FirstVisibleCharacterOffset)
                 {
-                    return ChildVisitResult.CONTINUE;
+                    return ChildVisitResult.Continue;
                 }
 
                 return GetAllDeclsInParentScope(current, parent, data, _userVisibleVariableDecls);
@@ -969,7 +969,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
         /// </summary>
         private bool ConvertAndAddOffsetRange(SemanticRanges semanticRanges, CSemanticRangeType type, ITextOffsetRange range)
         {
-            if (range.IsZeroWidth)
+            if (range.StartOffset == range.EndOffset)
             {
                 return false;
             }
@@ -1051,13 +1051,13 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
 
             if (current.InstantiationFile != data.NodeSourceFile)
             {
-                return ChildVisitResult.CONTINUE;
+                return ChildVisitResult.Continue;
             }
 
             // If this line is after the line we are looking for, stop
             if (current.Extent.StartOffset > data.TargetOffset)
             {
-                return ChildVisitResult.CONTINUE;
+                return ChildVisitResult.Continue;
             }
 
             if (current.Extent.Contains(data.TargetOffset)
@@ -1065,7 +1065,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
             {
                 // Remembering the function's end lets function-block mode accept only cursors that
                 // end where the function ends.
-                if (current.Kind == CursorKind.FUNCTION_DECL)
+                if (current.Kind == CursorKind.FunctionDeclaration)
                 {
                     data.FunctionBlockEndOffset = current.Extent.EndOffset;
                 }
@@ -1077,11 +1077,11 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 // cursor whose first child is a VAR_DECL is treated as a declaration, not a scope.
                 current.VisitChildren((c, _, __) =>
                 {
-                    if (c.Kind == CursorKind.VAR_DECL)
+                    if (c.Kind == CursorKind.VariableDeclaration)
                     {
                         isVarDecl = true;
                     }
-                    return ChildVisitResult.BREAK;
+                    return ChildVisitResult.Break;
                 }, null);
 
                 // In function-block mode, the function and any cursor sharing its end offset are
@@ -1097,7 +1097,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                     }
                     else
                     {
-                        return ChildVisitResult.BREAK;
+                        return ChildVisitResult.Break;
                     }
                 }
                 else if (!data.FindFunctionBlock && !isVarDecl)
@@ -1105,11 +1105,11 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                     // Avoid this cursor since it is a declaration cursor that has been moved inside its own scope
                     data.ScopeStack.Push(current);
                 }
-                return ChildVisitResult.SKIP;
+                return ChildVisitResult.Recurse;
             }
             else
             {
-                return ChildVisitResult.CONTINUE;
+                return ChildVisitResult.Continue;
             }
         }
 
@@ -1119,18 +1119,18 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
         /// </summary>
         private static ChildVisitResult GetAllDeclsInParentScope(Cursor current, Cursor parent, object data, ICollection<VariableDeclaration> decls)
         {
-            if (current.Kind == CursorKind.VAR_DECL)
+            if (current.Kind == CursorKind.VariableDeclaration)
             {
-                decls.Add(new VariableDeclaration(current.Type.Kind, current.SourceSpellingRange, current.Spelling));
+                decls.Add(new VariableDeclaration(current.Type.TypeKind, current.SourceSpellingRange, current.Spelling));
             }
 
             // Exit early once the variable decl can't change the scope of parsing contained in <data>
-            if (current.Kind == CursorKind.DECL_STMT && ((Cursor)data).Extent == parent.Extent)
+            if (current.Kind == CursorKind.DeclarationStatement && ((Cursor)data).Extent == parent.Extent)
             {
-                return ChildVisitResult.SKIP;
+                return ChildVisitResult.Recurse;
             }
 
-            return ChildVisitResult.CONTINUE;
+            return ChildVisitResult.Continue;
         }
 
         #region Error Handling
@@ -1295,7 +1295,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
         private IEnumerable<IParserError> GetErrorsFromReservedDeclarations()
         {
             return UserVisibleVariableDeclarations
-                .Where(decl => decl.Text.IsReservedVariableName())
+                .Where(decl => SourceCodeGenHelper.IsReservedVariableName(decl.Text))
                 .Select(decl =>
                 {
                     // Public reserved names get a message naming the declaration. Any other
@@ -1392,7 +1392,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
             // check, the method returns false even when a later occurrence would pass. The match
             // must have whitespace, or the start or end of the text, on both sides. Example: in
             // "static int" it matches; in "statics" or "(static" it does not.
-            offset = this.SourceCode.IndexOf(keyword, range.StartOffset, range.Length, StringComparison.Ordinal);
+            offset = this.SourceCode.IndexOf(keyword, range.StartOffset, range.EndOffset - range.StartOffset, StringComparison.Ordinal);
             if (offset == -1)
             {
                 return false;
@@ -1410,7 +1410,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
 
             // The token-kind check rejects text such as "static" inside a string literal or
             // comment.
-            return tu.GetTokenKindAtOffset(offset, range.StartOffset, range.EndOffset) == TokenKind.KEYWORD;
+            return tu.GetTokenKindAtOffset(offset, range.StartOffset, range.EndOffset) == TokenKind.Token_Keyword;
         }
 
         /// <summary>

@@ -26,9 +26,9 @@ namespace NationalInstruments.RemoteNativeTarget.Compiler
                 TargetRuntimeConfigurationProperty.MakeStringArrayProperty(SDES.RemoteFrontPanelTcpAccessList, _allAccessList), // must be consistent with the SDES
                 TargetRuntimeConfigurationProperty.MakeStringArrayProperty(SDES.RemoteFrontPanelVIAccessList, _allAccessList), // must be consistent with the SDES
                 TargetRuntimeConfigurationProperty.MakeStringArrayProperty(SDES.RtProtocolTcpAccessList, _allAccessList), // must be consistent with the SDES
-                TargetRuntimeConfigurationProperty.MakePathProperty(SDES.BaseVirtualInstrumentPath, "home", "lvuser", "natinst", "bin"), // must be consistent with the SDES
+                TargetRuntimeConfigurationProperty.MakePathProperty(SDES.BaseVirtualInstrumentPath, new[] { "home", "lvuser", "natinst", "bin" }), // must be consistent with the SDES
                 TargetRuntimeConfigurationProperty.MakeBooleanProperty(SDES.EnableFileSharing, true), // allow to access the file support
-                TargetRuntimeConfigurationProperty.MakePathProperty( SDES.ApplicationPath, "c", "ni-rt", "startup"),
+                TargetRuntimeConfigurationProperty.MakePathProperty( SDES.ApplicationPath, new[] { "c", "ni-rt", "startup" }),
             };
     }
 }

@@ -53,7 +53,7 @@ namespace NationalInstruments.RemoteNativeTarget.Compiler
         /// <returns>The IPK package name (e.g. nilvrtapp-suffix)</returns>
         public static string MakeIpkPackageName(string editorNameOrRuntimeName)
         {
-            string lastStringIdentifier = editorNameOrRuntimeName.ParseSimpleFullyQualifiedNameWithSubscope().GetLastStringIdentifier();
+            string lastStringIdentifier = CompilableDefinitionNameExtensions.ParseSimpleFullyQualifiedNameWithSubscope(editorNameOrRuntimeName).GetLastStringIdentifier();
 
             // The extension test is case-insensitive, so "Main.GComp" and "main.gcomp" both lose
             // the ".gcomp" suffix; any other extension stays part of the name.

@@ -489,15 +489,15 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
             var message = string.Format(System.Globalization.CultureInfo.CurrentCulture, LocalizedStrings.DocumentAlertWhenBuiltApplicationWaitingForUserInput);
 
             document.AddAlert(
-               icon: warningImage,
+               image: warningImage,
                message: message,
-               buttonText: null,
-               ranking: 0.9,
+               details: null,
+               priority: 0.9,
                alertId: DialogWaitingForUserInputAlertId,
                ceipId: DialogWaitingForUserInputAlertCeipId,
                category: AlertCategory.Warning,
                closeBehavior: AlertCloseBehavior.IgnoreClosable,
-               dialogOnly: false,
+               showCloseButton: false,
                commands: new[] { StopWaitingCommand });
         }
 
@@ -509,15 +509,15 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
             var message = string.Format(System.Globalization.CultureInfo.CurrentCulture, LocalizedStrings.DocumentAlertWhenTargetDisconnectUnresponsive, deviceName);
 
             document.AddAlert(
-               icon: warningImage,
+               image: warningImage,
                message: message,
-               buttonText: null,
-               ranking: 0.9,
+               details: null,
+               priority: 0.9,
                alertId: TargetUnresponsiveAlertId,
                ceipId: TargetUnresponsiveAlertCeipId,
                category: AlertCategory.Warning,
                closeBehavior: AlertCloseBehavior.IgnoreClosable,
-               dialogOnly: false,
+               showCloseButton: false,
                commands: new[] { StopWaitingCommand });
         }
 

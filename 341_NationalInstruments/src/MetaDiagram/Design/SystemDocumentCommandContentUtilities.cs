@@ -334,12 +334,24 @@ namespace NationalInstruments.MetaDiagram.Design
       /// <summary>
       /// Adds serviceable status button for system items.
       /// </summary>
-      public static void AddStatusButtonContent(ICommandPresentationContext context, ISystemModelContent content, MonitorDataTypes dataTypes)
+      public static void AddStatusButtonContent(this ICommandPresentationContext context, ISystemModelContent content, MonitorDataTypes dataTypes)
       {
          using (context.AddGroup(DeviceDetailsCommands.Group, CategoryLayoutFactory.ForConfigurationPaneCollapsedWithoutMargin))
          using (context.AddGroup(DeviceDetailsCommands.MainSubgroup, WrapPanelLayoutFactory.ForConfigurationPaneWithoutExpander))
          {
             context.Add(DeviceDetailsCommands.StatusDialog.SetParameter(dataTypes));
+         }
+      }
+
+      /// <summary>
+      /// Adds the device routes button of a device (a driver plug-in's configuration pane) to the advanced group
+      /// (<see cref="ContextHelpHelper.GetDeviceRoutesCommand"/>: the outside device configuration program opened on the device).
+      /// </summary>
+      public static void AddDeviceRoutesButtonContent(this ICommandPresentationContext context, ISystemModelContent content, string uniqueId)
+      {
+         using (context.AddGroup(AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane))
+         {
+            context.Add(ContextHelpHelper.GetDeviceRoutesCommand(uniqueId));
          }
       }
 

@@ -23,9 +23,10 @@ namespace NationalInstruments.SystemDiagram.Design
     /// change (a service that removes the device itself gives none) and deploys it, showing progress and result.
     /// Restarting network hardware restarts the network controller of the device through the system restart prompt.
     /// Finding a device in the live system (the system explorer, its older name) shows its match on the live system
-    /// document; refreshing a device has the discovery manager read it again. Its other members (refreshing systems,
-    /// removing a remote controller, launching the configuration utility, the IVI configuration) are not written: the
-    /// tree holds neither them nor the operations they would run.
+    /// document; refreshing a device has the discovery manager read it again. Launching the configuration utility and the
+    /// IVI configuration button open the outside device configuration program on the device (<see cref="NiMaxLauncherUtilities"/>). Its other members
+    /// (refreshing systems, removing a remote controller) are not written: the tree holds neither them nor the
+    /// operations they would run.
     /// </summary>
     public static class AdvancedCommands
     {
@@ -91,6 +92,55 @@ namespace NationalInstruments.SystemDiagram.Design
             .AsDisabledWhen(content => FindNetworkController(content) == null)
             .AsDisabledWhenOperationInProgress(true)
             .WithCommandAction((content, site) => PromptRestartNetworkHardwareAsync(content, null, LocalizedStrings.SystemDiagramCommands_RestartPrompt, site).IgnoreAwait())
+            .ToCommand();
+
+        /// <summary>
+        /// Adds the IVI configuration button of a device (a driver plug-in's configuration pane) to the advanced group:
+        /// it opens the outside device configuration program on the device, and is enabled while that program is
+        /// installed and no earlier launch is pending.
+        /// </summary>
+        /// <param name="context">The configuration pane's presentation context.</param>
+        /// <param name="content">The device.</param>
+        /// <param name="uniqueId">The button's help id (each driver plug-in names its own).</param>
+        public static void AddIviConfigurationContent(this ICommandPresentationContext context, ISystemModelContent content, string uniqueId)
+        {
+            using (context.AddGroup(Group, NationalInstruments.Design.WrapPanelLayoutFactory.ForConfigurationPane))
+            {
+                context.Add(new ShellSelectionRelayCommand(
+                    (parameter, selection, host, site) => LaunchConfigurationProgramAsync(host, content).IgnoreAwait(),
+                    (parameter, selection, host, site) => NiMaxLauncherUtilities.IsInstalled && NiMaxLauncherUtilities.LastLaunch.IsCompleted)
+                {
+                    LabelTitle = LocalizedStrings.AdvancedCommands_IviConfigurationLabel,
+                    UniqueId = uniqueId,
+                    LargeImageSource = _iviConfigurationLarge.Value,
+                    RequiredKeywords = OSInformation.WindowsKeyword.ToEnumerable(),
+                    MultipleSelectionBehavior = MultipleSelectionSupport.FirstElementOnly
+                });
+            }
+        }
+
+        // The IVI configuration icon (SystemDiagramCommandImages.IviConfigurationLarge's file) rasterized for the button.
+        private static readonly MetaDiagram.Design.LazyRasterImage _iviConfigurationLarge = new MetaDiagram.Design.LazyRasterImage(
+            typeof(SystemDiagramCommandImages), SystemDiagramCommandImages.ResourceInfo.Prefix, "ConfigureIVI_32x32.xml", MetaDiagram.Design.NineGridRasterizationSize.Large);
+
+        private static async Task LaunchConfigurationProgramAsync(ICompositionHost host, ISystemModelContent content)
+        {
+            // The discovered device, where there is one, gives the program the item to open.
+            var device = content.FindMatchingDiscoveryContent() ?? content;
+            await NiMaxLauncherUtilities.LaunchApplicationAsync(await NiMaxLauncherUtilities.FormatMaxArgumentAsync(host, device).ConfigureAwait(true), 5000).ConfigureAwait(true);
+        }
+
+        /// <summary>
+        /// Opens the outside device configuration program on the selected device; disabled while that program is not
+        /// installed or an earlier launch is pending.
+        /// </summary>
+        public static readonly ICommandEx LaunchMax = new ContentActionCommandBuilder()
+            .WithUniqueId(DomainId, nameof(LaunchMax))
+            .WithLabelTitle(LocalizedStrings.AdvancedCommands_LaunchMaxLabel)
+            .WithSmallImageSource(SystemDiagramCommandImages.LaunchMaxSmall.Value)
+            .WithLargeImageSource(SystemDiagramCommandImages.LaunchMaxLarge.Value)
+            .AsDisabledWhen(content => !NiMaxLauncherUtilities.IsInstalled || !NiMaxLauncherUtilities.LastLaunch.IsCompleted)
+            .WithCommandAction((content, host, site) => LaunchConfigurationProgramAsync(host, content).IgnoreAwait())
             .ToCommand();
 
         /// <summary>

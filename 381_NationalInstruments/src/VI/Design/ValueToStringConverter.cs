@@ -4,7 +4,6 @@ using System.Windows.Data;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
-using NationalInstruments.Utilities;
 
 namespace NationalInstruments.VI.Design
 {

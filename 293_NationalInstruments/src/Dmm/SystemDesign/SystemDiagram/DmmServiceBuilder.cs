@@ -10,7 +10,7 @@ using NationalInstruments.Desktop.SystemModel;
 namespace NationalInstruments.Dmm.SystemDesign.SystemDiagram
 {
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilderAttribute("http://www.vendor.example/DMM.SystemDesign.plugin/SystemModel")]
+    [ProcessServiceBuilderAttribute("http://www.ni.com/DMM.SystemDesign.plugin/SystemModel")]
     public class DmmServiceBuilder : IProcessServiceBuilder
     {
         /// <summary>

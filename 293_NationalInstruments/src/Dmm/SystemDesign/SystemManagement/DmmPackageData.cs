@@ -16,7 +16,7 @@ namespace NationalInstruments.Dmm.SystemDesign.SystemManagement
       HardwareDriverPackageInfo.CreateBuilder("selbedor", LocalizedStrings.StandardDriverPackageDisplayName)
       .AsRequired(true)
       .WithMinimumRequiredVersion("20.0")
-      .WithSupportedPlatforms(PlatformSupportType.x64Processor | PlatformSupportType.Linux)
+      .WithSupportedPlatforms(PlatformSupportType.WindowsHost | PlatformSupportType.LinuxHost)
       .Build();
 
     /// <summary>
@@ -26,7 +26,7 @@ namespace NationalInstruments.Dmm.SystemDesign.SystemManagement
       HardwareDriverPackageInfo.CreateBuilder("selbedor-runtime-daqmx-devices", LocalizedStrings.DriverPackageWithDaqDisplayName)
       .AsRequired(true)
       .WithMinimumRequiredVersion("19.1")
-      .WithSupportedPlatforms(PlatformSupportType.x64Processor)
+      .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
       .Build();
 
     /// <summary>
@@ -36,7 +36,7 @@ namespace NationalInstruments.Dmm.SystemDesign.SystemManagement
       HardwareDriverPackageInfo.CreateBuilder("selbedor-daqmx", LocalizedStrings.DriverPackageWithDaqDisplayName)
       .AsRequired(true)
       .WithMinimumRequiredVersion("19.1")
-      .WithSupportedPlatforms(PlatformSupportType.Linux)
+      .WithSupportedPlatforms(PlatformSupportType.LinuxHost)
       .Build();
 
     /// <summary>
@@ -46,7 +46,7 @@ namespace NationalInstruments.Dmm.SystemDesign.SystemManagement
       HardwareDriverPackageInfo.CreateBuilder("selbedor-runtime-408x-devices", LocalizedStrings.DriverPackageWith408xDisplayName)
       .AsRequired(true)
       .WithMinimumRequiredVersion("19.1")
-      .WithSupportedPlatforms(PlatformSupportType.x64Processor)
+      .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
       .Build();
 
     /// <summary>
@@ -56,7 +56,7 @@ namespace NationalInstruments.Dmm.SystemDesign.SystemManagement
       HardwareDriverPackageInfo.CreateBuilder("selbedor-408x", LocalizedStrings.DriverPackageWith408xDisplayName)
       .AsRequired(true)
       .WithMinimumRequiredVersion("19.1")
-      .WithSupportedPlatforms(PlatformSupportType.LinuxRt)
+      .WithSupportedPlatforms(PlatformSupportType.LinuxRealTime)
       .Build();
   }
 }

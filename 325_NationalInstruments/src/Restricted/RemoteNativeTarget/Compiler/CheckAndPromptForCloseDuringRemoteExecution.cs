@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                 var targetScope = document.Envoy.GetOwningTrueTargetScope();
                 if (targetScope != null)
                 {
-                    var targetEnvoy = targetScope.AsIQualifiedScopeService().Envoy;
+                    var targetEnvoy = targetScope.Envoy;
                     if (SessionStateIsUnstableAndAlertShown(targetEnvoy) && IsRunningAsTopLevel(document.Envoy))
                     {
                         var targetInformation = targetEnvoy.QueryService<IRemoteNativeTargetInformationService>().First().TargetInformation;
@@ -108,7 +108,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                 // prompt enumerates PromptRequiredItems, so the target list reflects the state at
                 // the moment it is enumerated.
                 var remoteTargetWithTopLevelVIs =
-                    project.GetDescendantTargetScopes().Where(HasRemoteTopLevelRunningExecutables).Select(target => target.AsIQualifiedScopeService().Envoy);
+                    project.GetDescendantTargetScopes().Where(HasRemoteTopLevelRunningExecutables).Select(target => target.Envoy);
 
                 if (remoteTargetWithTopLevelVIs.Any())
                 {
@@ -127,8 +127,8 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             {
                 // The communication-service test comes first, so targets without one skip the
                 // hierarchy walk.
-                return target.AsIQualifiedScopeService().Envoy.QueryService<IRemoteNativeTargetCommunicationService>().Any()
-                       && target.AsIQualifiedScopeService().Envoy.GetDescendantsBreadthFirst(lockingManager, elem => true).Where(IsExecutingTopLevel).Any();
+                return target.Envoy.QueryService<IRemoteNativeTargetCommunicationService>().Any()
+                       && target.Envoy.GetDescendantsBreadthFirst(lockingManager, elem => true).Where(IsExecutingTopLevel).Any();
             }
         }
 

@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
         }
 
         /// <inheritdoc />
-        public event PropertyChangedEventHandler PropertyChanged
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
         {
             add { }
             remove { }

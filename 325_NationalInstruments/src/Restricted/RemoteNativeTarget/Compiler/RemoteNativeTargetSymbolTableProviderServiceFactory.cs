@@ -100,19 +100,19 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 				// default.
 				switch (targetCodeId)
 				{
-					case TargetCodes.X64Linux:
+					case CodeId.kx86Linux64CodeID:
 						target_cpu = "x64";
 						target_os = "Linux";
 						target_bitness = "64";
 						target_type = "RT";
 						break;
-					case TargetCodes.Arm32Linux:
+					case CodeId.kArmCodeID:
 						target_cpu = "ARM";
 						target_os = "Linux";
 						target_bitness = "32";
 						target_type = "RT";
 						break;
-					case TargetCodes.X64Win:
+					case CodeId.kx86Win64CodeID:
 						target_cpu = "x64";
 						target_os = "Win";
 						target_bitness = "64";
@@ -129,10 +129,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 			// A fresh table is built and assigned only once complete, so readers never see a
 			// half-filled table.
 			var symbolTable = SymbolTable.Create();
-			symbolTable.Add(new Symbol("CPU", target_cpu, SymbolType.String));
-			symbolTable.Add(new Symbol("OS", target_os, SymbolType.String));
-			symbolTable.Add(new Symbol("TARGET_BITNESS", target_bitness, SymbolType.String));
-			symbolTable.Add(new Symbol("TARGET_TYPE", target_type, SymbolType.String));
+			symbolTable.Add(new Symbol("CPU", target_cpu, SymbolType.ReservedConditionalDisableSymbol));
+			symbolTable.Add(new Symbol("OS", target_os, SymbolType.ReservedConditionalDisableSymbol));
+			symbolTable.Add(new Symbol("TARGET_BITNESS", target_bitness, SymbolType.ReservedConditionalDisableSymbol));
+			symbolTable.Add(new Symbol("TARGET_TYPE", target_type, SymbolType.ReservedConditionalDisableSymbol));
 
 			_symbolTable = symbolTable;
 		}

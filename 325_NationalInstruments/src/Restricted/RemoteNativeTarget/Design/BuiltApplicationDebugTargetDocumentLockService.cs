@@ -48,7 +48,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
 			public bool CanMoveLockedDocument => false;
 
 			/// <inheritdoc/>
-			public event PropertyChangedEventHandler PropertyChanged
+			public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
 			{
 				// The lock state never changes, so no change notifications are kept or raised.
 				add { }

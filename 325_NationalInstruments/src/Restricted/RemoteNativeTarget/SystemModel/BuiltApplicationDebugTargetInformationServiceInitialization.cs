@@ -85,7 +85,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.SystemModel
                             try
                             {
                                 cancellationToken.ThrowIfCanceled();
-                                IHttpServiceLocator serviceLocator = Host.GetHttpServiceLocatorForTargetAddress(ipAddress);
+                                IHttpServiceLocator serviceLocator = Host.GetHttpServiceLocator(ipAddress);
                                 // The port is only queried after the service reports itself
                                 // available on this address.
                                 await serviceLocator.WaitForRemoteDebugServiceAvailableAsync(remoteDebugServiceName, cancellationToken);

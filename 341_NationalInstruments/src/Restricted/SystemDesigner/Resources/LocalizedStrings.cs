@@ -706,6 +706,8 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string CalibrationCommands_SelfCalibrateFailureCaptionFormat => ResourceManager.GetString("CalibrationCommands_SelfCalibrateFailureCaptionFormat", Culture);
         public static string CalibrationCommands_SelfCalibrateFailureMessage => ResourceManager.GetString("CalibrationCommands_SelfCalibrateFailureMessage", Culture);
         public static string AdvancedCommands_GroupLabel => ResourceManager.GetString("AdvancedCommands_GroupLabel", Culture);
+        public static string AdvancedCommands_IviConfigurationLabel => ResourceManager.GetString("AdvancedCommands_IviConfigurationLabel", Culture);
+        public static string AdvancedCommands_LaunchMaxLabel => ResourceManager.GetString("AdvancedCommands_LaunchMaxLabel", Culture);
         public static string AdvancedCommands_RemoveHardwareLabel => ResourceManager.GetString("AdvancedCommands_RemoveHardwareLabel", Culture);
         public static string AdvancedCommands_RestartNetworkHardwareLabel => ResourceManager.GetString("AdvancedCommands_RestartNetworkHardwareLabel", Culture);
         public static string AdvancedCommands_RemoveHardwarePromptCaptionFormat => ResourceManager.GetString("AdvancedCommands_RemoveHardwarePromptCaptionFormat", Culture);

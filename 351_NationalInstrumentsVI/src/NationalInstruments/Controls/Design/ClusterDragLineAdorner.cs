@@ -130,7 +130,7 @@ namespace NationalInstruments.Controls.Design
         public void UpdatePositions(IEnumerable<ReparentingInformation> infos)
         {
             Cluster clusterControl = Cluster;
-            Rect clusterBounds = UIHelpers.GetVisualBoundingRect(clusterControl, clusterControl);
+            Rect clusterBounds = UIHelpers.GetVisualBoundingRect((FrameworkElement)clusterControl, clusterControl);
             // Only the first reparenting entry drives the line; any further dragged items are not
             // consulted.
             Point boundsTopLeft = infos.First().NewPoint.GetPosition(clusterControl);

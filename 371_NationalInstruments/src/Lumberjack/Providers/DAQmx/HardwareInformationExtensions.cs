@@ -7,6 +7,7 @@ using NationalInstruments.DAQmx.Datasheet.Internal;
 using NationalInstruments.Lumberjack.Core.HardwareTopology;
 
 
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx
 {
     internal static class HardwareInformationExtensions

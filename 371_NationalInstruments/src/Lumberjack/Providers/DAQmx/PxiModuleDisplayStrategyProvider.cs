@@ -2,6 +2,7 @@ using NationalInstruments.Lumberjack.Core.HardwareTopology;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx
 {
     // Display strategies must be singletons for ActivePattern binding to work.

@@ -71,7 +71,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                 case TargetRuntimeConfigurationPropertyValueType.StringArray:
                     // The true argument here differs from the false used by Flatten, so the size
                     // estimate may count bytes that the serialized data leaves out.
-                    var contentSizeOfStringArray = property.GetValueAsStringArray().GetConcatenatedPascalEncodedStringArrayRequiredSize(true);
+                    var contentSizeOfStringArray = SerializationHelpers.GetConcatenatedPascalEncodedStringArrayRequiredSize(property.GetValueAsStringArray(), true);
                     // A negative size signals that the content cannot be encoded in this format.
                     if (contentSizeOfStringArray < 0)
                     {
@@ -85,7 +85,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                     size += 4 + lvPath.TotalFlattenedBinarySize; // well-known bytes: (data length, ... data ... )
                     break;
                 case TargetRuntimeConfigurationPropertyValueType.String:
-                    var contentSizeOfString = property.GetValueAsString().GetPascalEncodingRequiredSize();
+                    var contentSizeOfString = SerializationHelpers.GetPascalEncodingRequiredSize(property.GetValueAsString());
                     if (contentSizeOfString < 0)
                     {
                         // UTF-8 size was too great; CG can't handle this.
@@ -119,7 +119,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                 case TargetRuntimeConfigurationPropertyValueType.StringArray:
                     {
                         var array = property.GetValueAsStringArray();
-                        var trimSize = array.GetConcatenatedPascalEncodedStringArrayRequiredSize(false);
+                        var trimSize = SerializationHelpers.GetConcatenatedPascalEncodedStringArrayRequiredSize(array, false);
                         // The outer length counts itself and the inner length; for example, 10
                         // bytes of string data gives 18 here followed by 10.
                         serializer.WriteSigned32(trimSize + 4 + 4, byteOrder);  // unsigned data length (32) include this length, the data length of the data below (32)
@@ -140,7 +140,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                 case TargetRuntimeConfigurationPropertyValueType.String:
                     {
                         var s = property.GetValueAsString();
-                        var trimSize = s.GetPascalEncodingRequiredSize();
+                        var trimSize = SerializationHelpers.GetPascalEncodingRequiredSize(s);
                         serializer.WriteSigned32(trimSize + 4 + 4, byteOrder);  // unsigned data length (32) include this length, the data length of the data below (32)
                         serializer.WriteSigned32(trimSize, byteOrder);          // unsigned data length (32)
                         // Written without byteOrder, unlike the surrounding fields.

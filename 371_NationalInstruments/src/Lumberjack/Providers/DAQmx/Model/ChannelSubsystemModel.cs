@@ -121,7 +121,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         public SampleRateLevel SampleRateLevel
         {
             // When no value is stored, the registered default applies, which is the slow level.
-            get => ImmediateValueOrDefault(SampleRateLevelSymbol);
+            get => ImmediateValueOrDefault<SampleRateLevel>(SampleRateLevelSymbol);
             private set => SetOrReplaceImmediateValue(SampleRateLevelSymbol, value);
         }
 
@@ -137,7 +137,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         public SampleRate ActualSampleRate
         {
             // Defaults to an invalid rate until a successful timing query stores a real one.
-            get => ImmediateValueOrDefault(ActualSampleRateSymbol);
+            get => ImmediateValueOrDefault<SampleRate>(ActualSampleRateSymbol);
             set => SetOrReplaceImmediateValue(ActualSampleRateSymbol, value);
         }
 
@@ -147,7 +147,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         public double ActualSampleClockTimebaseRate
         {
             // Defaults to NaN until a successful timing query stores a real one.
-            get => ImmediateValueOrDefault(ActualSampleClockTimebaseRateSymbol);
+            get => ImmediateValueOrDefault<double>(ActualSampleClockTimebaseRateSymbol);
             set => SetOrReplaceImmediateValue(ActualSampleClockTimebaseRateSymbol, value);
         }
 
@@ -157,7 +157,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         /// <value>The sample rate display units.</value>
         public Unit SampleRateDisplayUnits
         {
-            get => ImmediateValueOrDefault(SampleRateDisplayUnitsSymbol);
+            get => ImmediateValueOrDefault<Unit>(SampleRateDisplayUnitsSymbol);
             set => SetOrReplaceImmediateValue(SampleRateDisplayUnitsSymbol, value);
         }
 

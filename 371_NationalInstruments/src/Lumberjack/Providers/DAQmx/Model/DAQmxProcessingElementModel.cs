@@ -430,7 +430,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
 
             if (typeof(T) == typeof(ITimingOwner))
             {
-                using (AcquireReadLock())
+                using (AcquireModelReadLock())
                 {
                     return new QueryResult<T>(Components.OfType<ITimingOwner>().SingleOrDefault() as T, result);
                 }

@@ -45,10 +45,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
                 newNode.Add(reparentedNode);
                 // These lookups run on the channel after it has been moved, and it keeps its
                 // attributes. A value that is missing leaves its string null.
-                MutationHelpers.TryGetValueAsString(reparentedNode, "Alias", "string", out string alias);
-                MutationHelpers.TryGetValueAsString(reparentedNode, "Category", "string", out string category);
-                MutationHelpers.TryGetValueAsString(reparentedNode, "Source", "string", out string source);
-                MutationHelpers.TryGetValueAsString(reparentedNode, "Units", "string", out string units);
+                this.TryGetValueAsString(reparentedNode, "Alias", "string", out string alias);
+                this.TryGetValueAsString(reparentedNode, "Category", "string", out string category);
+                this.TryGetValueAsString(reparentedNode, "Source", "string", out string source);
+                this.TryGetValueAsString(reparentedNode, "Units", "string", out string units);
                 var outputInfoNode = CreateOutputInfoElement(alias, category, source, units);
                 newNode.Add(outputInfoNode);
                 // The adapter is appended as the last child of the former parent, so the channel's

@@ -293,7 +293,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 			var deviceModelName = hardwareInformation.ModelName;
 			return IsSupportedDevice(deviceModelName, _supportedScExpressPxiDevices)
 				   || IsSupportedDevice(deviceModelName, _supportedDsaPxiDevices)
-				   || IsSupportedDevice(deviceModelName, _supportedDigitalPxiDevices, FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDigitalPxiFamilyEnabled)
+				   || IsSupportedDevice(deviceModelName, _supportedDigitalPxiDevices, Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDigitalPxiFamilyEnabled)
 				   || IsSupportedDevice(deviceModelName, _supportedAnalogOutputPxiDevices)
 				   || IsSupportedDevice(deviceModelName, _supportedXSeriesPxiDevices)
 				   || IsSupportedDevice(deviceModelName, _supportedMSeriesPxiDevices);
@@ -303,7 +303,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 		{
 			var deviceModelName = hardwareInformation.ModelName;
 			return IsSupportedDevice(deviceModelName, _supportedXSeriesUsbDevices)
-				   || IsSupportedDevice(deviceModelName, _supportedLowCostDaqUsbDevices, FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsLowCostUsbDaqFamilyEnabled);
+				   || IsSupportedDevice(deviceModelName, _supportedLowCostDaqUsbDevices, Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsLowCostUsbDaqFamilyEnabled);
 		}
 
 		private static bool IsSupportedDevice(string deviceModelName, IEnumerable<string> devices, bool isEnabled = true)

@@ -111,7 +111,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
     {
       // Only committed, undone or redone edits flush the collected outputs; other transaction
       // states leave the set untouched so later notifications keep accumulating.
-      if (e.Reason != TransactionChangeReason.Commit && e.Reason != TransactionChangeReason.Undone &&
+      if (e.Reason != TransactionChangeReason.Committed && e.Reason != TransactionChangeReason.Undone &&
           e.Reason != TransactionChangeReason.Redone)
         return;
 

@@ -100,7 +100,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
             RemoveFilterUpdateAlert();
 
             ChannelSubsystemModel channelSubsystem;
-            using (ProcessingElementModel.AcquireReadLock())
+            using (ProcessingElementModel.AcquireModelReadLock())
                 channelSubsystem = filterModel.GetFirstAncestorOfType<ChannelSubsystemModel>();
 
             // Without a valid actual rate, timebase and earlier cutoff there is nothing to compare
@@ -141,7 +141,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 
             List<DAQmxModuleModel> allModules;
             SampleRateLevel sampleRateLevel;
-            using (ProcessingElementModel.AcquireReadLock())
+            using (ProcessingElementModel.AcquireModelReadLock())
             {
                 // The early return happens inside the read lock, and the using statement still
                 // releases it. The alert has already been removed at this point.
@@ -172,7 +172,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 
             List<DAQmxModuleModel> modules;
             SampleRateLevel newSampleRateLevel;
-            using (ProcessingElementModel.AcquireReadLock())
+            using (ProcessingElementModel.AcquireModelReadLock())
             {
                 newSampleRateLevel = channelSubsystemModel.SampleRateLevel;
                 var chassis = channelSubsystemModel.DAQmxChassisModelProxy;
@@ -206,7 +206,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
             var filterModelsWithActualCutoffFrequencyChanges = transactionItem.ParentTransaction.Transactions
                 .Select(t => t.TargetElement).OfType<LowpassFilterModel>();
             List<LowpassFilterModel> list;
-            using (ProcessingElementModel.AcquireReadLock())
+            using (ProcessingElementModel.AcquireModelReadLock())
                 list = filterModelsWithActualCutoffFrequencyChanges.Where(f =>
                     f.PreviousValidCutoffFrequency != f.CutoffFrequency).ToList();
 
@@ -266,7 +266,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
                 transactionPurpose != TransactionPurpose.UserInteraction) return;
 
             List<DAQmxModuleModel> moduleWithLowpassFilters;
-            using (ProcessingElementModel.AcquireReadLock())
+            using (ProcessingElementModel.AcquireModelReadLock())
                 moduleWithLowpassFilters = ProcessingElementModel.Modules.Where(m => ModuleHasLowpassFilters(m))
                     .ToList();
 

@@ -95,7 +95,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 
                 // The requester list is built and scanned under the model read lock, so module and
                 // channel-adapter collections are not walked while they change.
-                using (ProcessingElementModel.AcquireReadLock())
+                using (ProcessingElementModel.AcquireModelReadLock())
                 {
                     return AllTedsScanRequesters.Any(a => a.TedsScanRequested);
                 }
@@ -200,7 +200,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
             // The dialog is released only after a committed transaction tagged
             // CompleteScanForTeds, and only once no channel still requests a scan, so commits that
             // occur while a scan is running leave the dialog open.
-            if (AnyTedsScanInProgress || e.Reason != TransactionChangeReason.Commit || !e.Transactions.Any(t => t.ParentTransaction.HasTag("CompleteScanForTeds")))
+            if (AnyTedsScanInProgress || e.Reason != TransactionChangeReason.Committed || !e.Transactions.Any(t => t.ParentTransaction.HasTag("CompleteScanForTeds")))
             {
                 return;
             }

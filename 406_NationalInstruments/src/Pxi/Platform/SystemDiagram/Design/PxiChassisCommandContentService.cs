@@ -104,7 +104,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
 
         private static void AddFanControlCommands(ICommandPresentationContext context)
         {
-            using (context.AddGroup(SystemManagementCommands.Group, CategoryLayoutFactory.ForConfigurationPaneCollapsedWithoutMargin))
+            using (context.AddGroup(DeviceDetailsCommands.Group, CategoryLayoutFactory.ForConfigurationPaneCollapsedWithoutMargin))
             {
                 using (context.AddGroup(PxiChassisFanControlCommands.FanControlSubgroup))
                 {
@@ -142,7 +142,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
 
         private static void AddPowerSupplyCommands(ICommandPresentationContext context, NationalInstruments.SourceModel.ISystemModelContent discoveryContent)
         {
-            using (context.AddGroup(SystemManagementCommands.Group, CategoryLayoutFactory.ForConfigurationPaneCollapsedWithoutMargin))
+            using (context.AddGroup(DeviceDetailsCommands.Group, CategoryLayoutFactory.ForConfigurationPaneCollapsedWithoutMargin))
             {
                 using (context.AddGroup(PxiChassisPowerSupplyCommands.PowerSupplySubgroup))
                 {
@@ -208,7 +208,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
 
         private static void AddSystemDetailsCommands(ICommandPresentationContext context, NationalInstruments.SourceModel.ISystemModelContent discoveryContent)
         {
-            using (context.AddGroup(SystemDetailCommands.Group, CategoryLayoutFactory.ForConfigurationPane))
+            using (context.AddGroup(DeviceDetailsCommands.Group, CategoryLayoutFactory.ForConfigurationPane))
             {
                 // The value -1 marks a clock source or oscillator as unavailable, so the matching
                 // line is left out in that case.

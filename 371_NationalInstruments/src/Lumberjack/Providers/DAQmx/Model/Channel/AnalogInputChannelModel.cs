@@ -187,7 +187,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
                             // After a commit or an abort the request flag resets to false, so a
                             // scan request lasts only for one transaction.
                             if (reason == TransactionItemCallbackReason.Committed ||
-                                reason == TransactionItemCallbackReason.Aborted)
+                                reason == TransactionItemCallbackReason.Cancel)
                             {
                                 _tedsScanRequested = false;
                                 return;
@@ -257,7 +257,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
                         (request, reason) =>
                         {
                             if (reason == TransactionItemCallbackReason.Committed ||
-                                reason == TransactionItemCallbackReason.Aborted)
+                                reason == TransactionItemCallbackReason.Cancel)
                             {
                                 _tedsScanError = false;
                                 return;

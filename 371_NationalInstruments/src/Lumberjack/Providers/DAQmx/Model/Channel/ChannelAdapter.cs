@@ -302,7 +302,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
                     return;
                 }
 
-                TransactionManager.TransactWhenPossible("initialize channel for accessory", TransactionPurpose.NonUndoable, () =>
+                TransactionManager.TransactWhenPossible("initialize channel for accessory", TransactionPurpose.NonUser, () =>
                 {
                     ChannelService.InitializeModel(moduleProductIdentifier);
                 });
@@ -326,7 +326,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
                 return;
             }
             
-            TransactionManager.TransactWhenPossible("initialize channel for accessory", TransactionPurpose.NonUndoable, () =>
+            TransactionManager.TransactWhenPossible("initialize channel for accessory", TransactionPurpose.NonUser, () =>
             {
                 // The current configuration is copied before InitializeModel resets it, so the old
                 // settings can be compared against the new model.

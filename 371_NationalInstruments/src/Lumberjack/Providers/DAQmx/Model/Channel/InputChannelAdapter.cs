@@ -28,7 +28,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
             {
                 // SingleOrDefault throws if more than one DAQmx output exists; when there is none,
                 // a null object is returned so that callers can set properties without checking.
-                return UnscaledOutputs.SingleOrDefault(output => output.ProcessingElementType == DAQmxProcessingElementType.DAQmx) ??
+                return (ProducerSubsystemChannel)UnscaledOutputs.SingleOrDefault(output => output.ProcessingElementType == DAQmxProcessingElementType.DAQmx) ??
                     NullProcessingElementOutputInfo.Instance;
             }
         }
@@ -37,7 +37,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
         {
             get
             {
-                return UnscaledOutputs.SingleOrDefault(output => output.ProcessingElementType == DAQmxProcessingElementType.Resampler) ??
+                return (ProducerSubsystemChannel)UnscaledOutputs.SingleOrDefault(output => output.ProcessingElementType == DAQmxProcessingElementType.Resampler) ??
                     NullProcessingElementOutputInfo.Instance;
             }
         }

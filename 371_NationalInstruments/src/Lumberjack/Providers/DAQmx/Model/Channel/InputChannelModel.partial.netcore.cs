@@ -25,6 +25,7 @@ using NationalInstruments.SourceModel;
 using DataModels = NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using LocalizedStrings = NationalInstruments.Lumberjack.Providers.DAQmx.Resources.LocalizedStrings;
 
+using MeasurementValueFormatter = NationalInstruments.CBSCommon.MeasurementValueFormatter;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 
 public abstract class InputChannelModel:

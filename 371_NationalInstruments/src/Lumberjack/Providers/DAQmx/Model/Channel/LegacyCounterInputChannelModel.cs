@@ -58,7 +58,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
             // On cRIO the chassis proxy supplies one shared composite datasheet for legacy
             // counters, so the hardware identifier is not used there; every other family gets a
             // new counter input datasheet built from it.
-            if (ModuleModel.DeviceFamily == DeviceFamily.cRIO)
+            if (ModuleModel.DeviceFamily == DeviceFamily.CompactRio)
             {
                 return ModuleModel.DAQmxChassisModelProxy.CompositeCounterDatasheetForLegacyCounters;
             }

@@ -19,6 +19,8 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
+using LocalizedStrings = NationalInstruments.Lumberjack.Providers.DAQmx.Resources.LocalizedStrings;
+using NumericValueFormatter = NationalInstruments.CBSCommon.Controls.NumericValueFormatter;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
 {
     /// <summary>
@@ -104,7 +106,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
         public double DefaultSensorPowerVoltage => (double)Datasheet.DefaultSensorPowerVoltage;
 
         /// <inheritdoc />
-        public override Unit ExcitationUnits => Unit.Volt;
+        public override Unit ExcitationUnits => Unit.Volts;
 
         /// <inheritdoc />
         public SensorPowerConfiguration SensorPowerConfiguration

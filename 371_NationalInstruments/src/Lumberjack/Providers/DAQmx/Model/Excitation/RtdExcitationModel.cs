@@ -46,7 +46,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
         public override IEnumerable<double> SupportedInternalExcitationValues => Datasheet.SupportedInternalCurrentExcitationValues;
 
         /// <inheritdoc />
-        public override Unit ExcitationUnits => Unit.Ampere;
+        public override Unit ExcitationUnits => Unit.Amps;
 
         /// <inheritdoc />
         public IReadOnlyCollection<string> PropertiesThatAffectElectricalRange => new[] { ExcitationValueName };

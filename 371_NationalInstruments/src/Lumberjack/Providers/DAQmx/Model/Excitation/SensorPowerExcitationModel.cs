@@ -13,6 +13,7 @@ using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.DataTypes;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 
+using LocalizedStrings = NationalInstruments.Lumberjack.Providers.DAQmx.Resources.LocalizedStrings;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
 {
     /// <summary>
@@ -53,7 +54,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
         public override IEnumerable<double> SupportedInternalExcitationValues => Datasheet.SupportedInternalSensorPowerExcitationValues;
 
         /// <inheritdoc />
-        public override Unit ExcitationUnits => Unit.Volt;
+        public override Unit ExcitationUnits => Unit.Volts;
 
         [XmlParserFactoryMethod(LocalName, DAQmx.Model.Constants.XmlNamespace)]
         public static new ExcitationApiModel Create(IElementCreateInfo info)

@@ -41,7 +41,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
         public override IEnumerable<double> SupportedInternalExcitationValues => Datasheet.SupportedInternalVoltageExcitationValues;
 
         /// <inheritdoc />
-        public override Unit ExcitationUnits => Unit.Volt;
+        public override Unit ExcitationUnits => Unit.Volts;
 
         /// <summary>
         /// XML factory. The constructor is protected, so subclasses can reuse it.

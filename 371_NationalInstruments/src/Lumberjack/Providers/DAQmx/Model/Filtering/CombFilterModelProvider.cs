@@ -27,7 +27,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
         {
             // When the comb feature toggle is off, Comb is never offered, whatever the hardware
             // supports.
-            return FeatureToggles.FlexLoggerDAQmxFeatureToggles.AreCombFiltersEnabled && base.IsSupported(filter, datasheet, inputModel);
+            return Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.AreCombFiltersEnabled && base.IsSupported(filter, datasheet, inputModel);
         }
 
         /// <inheritdoc />

@@ -35,8 +35,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
             {
                 // The flat seconds data from the datasheet is rebuilt into ranges and then
                 // converted into the unit shown to the user.
-                var digitalFilterRangesSeconds = RangeInputModel.UnflattenRanges(((ICounterInputDatasheet)FilterModel.Datasheet).CustomDigitalFilterMinimumPulseWidthRanges, Unit.Second);
-                return ConvertRangeUnits(Unit.Second, DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits, digitalFilterRangesSeconds);
+                var digitalFilterRangesSeconds = RangeInputModel.UnflattenRanges(((ICounterInputDatasheet)FilterModel.Datasheet).CustomDigitalFilterMinimumPulseWidthRanges, Unit.Seconds);
+                return ConvertRangeUnits(Unit.Seconds, DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits, digitalFilterRangesSeconds);
             }
         }
     }

@@ -213,7 +213,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
         {
             // The unit is fixed, so every pulse width this model stores or publishes is in
             // seconds.
-            get { return Unit.Second; }
+            get { return Unit.Seconds; }
         }
 
         /// <inheritdoc />

@@ -41,8 +41,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
             {
                 // The datasheet holds the ranges flattened in seconds; they are rebuilt into range
                 // objects before being converted to the displayed unit.
-                var digitalFilterRangesSeconds = RangeInputModel.UnflattenRanges(((IDigitalInputDatasheet)FilterModel.Datasheet).CustomDigitalFilterMinimumPulseWidthRanges, Unit.Second);
-                return ConvertRangeUnits(Unit.Second, DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits, digitalFilterRangesSeconds);
+                var digitalFilterRangesSeconds = RangeInputModel.UnflattenRanges(((IDigitalInputDatasheet)FilterModel.Datasheet).CustomDigitalFilterMinimumPulseWidthRanges, Unit.Seconds);
+                return ConvertRangeUnits(Unit.Seconds, DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits, digitalFilterRangesSeconds);
             }
         }
 
@@ -59,7 +59,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
                         .Select(
                             value =>
                                 PrefixUnitConverter.Instance.Convert(
-                                    Unit.Second,
+                                    Unit.Seconds,
                                     DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits,
                                     value));
             }
@@ -98,7 +98,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
             var sourceUnit = DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits;
             // The user's value is in the displayed unit but the driver expects seconds; for
             // example, 5 in microseconds becomes 0.000005.
-            var minPulseWidthInSeconds = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Second, minPulseWidth);
+            var minPulseWidthInSeconds = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Seconds, minPulseWidth);
             task.SetDIDigFltrMinPulseWidth(channel, minPulseWidthInSeconds);
         }
     }

@@ -52,7 +52,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
 
             var sourceUnit = DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits;
             // Converts from the displayed unit to seconds, which is the unit the driver takes.
-            var secondsPulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Second, minPulseWidth);
+            var secondsPulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Seconds, minPulseWidth);
             task.SetCICountEdgesDigFltrMinPulseWidth(channel, secondsPulseWidth);
 
             if (resetCountOnPFILine)

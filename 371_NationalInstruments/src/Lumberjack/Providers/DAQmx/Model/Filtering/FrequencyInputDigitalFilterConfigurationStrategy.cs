@@ -42,7 +42,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
             var sourceUnit = DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits;
             // Despite its name, this variable holds the width already converted to seconds, the
             // unit the driver expects.
-            var sourcePulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Second, minPulseWidth);
+            var sourcePulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Seconds, minPulseWidth);
             task.SetCIFreqDigFltrMinPulseWidth(channel, sourcePulseWidth);
         }
     }

@@ -54,7 +54,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
             var sourceUnit = DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits;
             // One converted width in seconds is applied to every input so the edges on A, B and Z
             // are debounced equally.
-            var secondsPulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Second, minPulseWidth);
+            var secondsPulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Seconds, minPulseWidth);
             task.SetCIEncoderAInputDigFltrMinPulseWidth(channel, secondsPulseWidth);
             task.SetCIEncoderBInputDigFltrMinPulseWidth(channel, secondsPulseWidth);
 

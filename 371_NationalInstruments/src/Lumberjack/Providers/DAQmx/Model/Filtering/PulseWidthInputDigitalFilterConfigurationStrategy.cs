@@ -44,7 +44,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
             var sourceUnit = DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits;
             // The settings hold the width in the displayed unit; the driver property expects
             // seconds.
-            var secondsPulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Second, minPulseWidth);
+            var secondsPulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Seconds, minPulseWidth);
             task.SetCIPulseWidthDigFltrMinPulseWidth(channel, secondsPulseWidth);
         }
     }

@@ -41,7 +41,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
             var sourceUnit = DigitalFilterModel.DigitalFilterMinimumPulseWidthUnits;
             // Converted once to seconds and applied to both A and B, so the two inputs share one
             // width.
-            var secondsPulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Second, minPulseWidth);
+            var secondsPulseWidth = PrefixUnitConverter.Instance.Convert(sourceUnit, Unit.Seconds, minPulseWidth);
             task.SetCIVelocityEncoderAInputDigFltrMinPulseWidth(channel, secondsPulseWidth);
             task.SetCIVelocityEncoderBInputDigFltrMinPulseWidth(channel, secondsPulseWidth);
         }

@@ -52,7 +52,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         public override IEnumerable<ValueAndUnit<Range<double>>> SupportedElectricalRanges
         {
             // A single unbounded range in RPM, so the electrical range never clips the reading.
-            get { return new List<ValueAndUnit<Range<double>>> { new ValueAndUnit<Range<double>>(new Range<double>(double.NegativeInfinity, double.PositiveInfinity), Unit.RPM) }; }
+            get { return new List<ValueAndUnit<Range<double>>> { new ValueAndUnit<Range<double>>(new Range<double>(double.NegativeInfinity, double.PositiveInfinity), Unit.RevolutionsPerMinute) }; }
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         /// </summary>
         internal static readonly DriverValueConverter<Unit, AngularVelocityUnits> AngularVelocityDriverUnitConverter = new DriverValueConverter<Unit, AngularVelocityUnits>(new Dictionary<Unit, AngularVelocityUnits>
         {
-            {Unit.RPM, AngularVelocityUnits.RPM},
+            {Unit.RevolutionsPerMinute, AngularVelocityUnits.RPM},
             {Unit.RadiansPerSecond, AngularVelocityUnits.RadiansPerSecond},
             {Unit.DegreesPerSecond, AngularVelocityUnits.DegreesPerSecond},
             {Unit.FromCustomScale, AngularVelocityUnits.FromCustomScale},

@@ -39,7 +39,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 
         internal new IBridgeConfigurationMediator ConfigurationMediator => (IBridgeConfigurationMediator) base.ConfigurationMediator;
 
-        public override Unit DefaultElectricalUnits => Unit.Millivolt;
+        public override Unit DefaultElectricalUnits => Unit.Millivolts;
 
         public override IUnitConverter ElectricalUnitConverter => PrefixUnitConverter.Instance;
 
@@ -168,7 +168,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
             var electricalUnits = ElectricalUnits.GetBaseUnits();
             // Conversion applies only when the range is in ohms and the channel reads in volts;
             // otherwise the range is returned unchanged.
-            if (rangeUnit != Unit.Ohm || electricalUnits != Unit.Volts)
+            if (rangeUnit != Unit.Ohms || electricalUnits != Unit.Volts)
             {
                 return range;
             }

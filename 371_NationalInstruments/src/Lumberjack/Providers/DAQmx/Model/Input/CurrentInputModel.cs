@@ -70,7 +70,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         /// <inheritdoc/>
         public override Unit DefaultElectricalUnits
         {
-            get { return Unit.Amp; }
+            get { return Unit.Amps; }
         }
 
         /// <inheritdoc/>
@@ -92,14 +92,14 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
                 // If the shunt resistor is not internal, the range should be in voltage. The conversion happens in software
                 if (ShuntResistorLocation == CurrentShuntResistorLocation.Internal)
                 {
-                    defaultUnit = Unit.Amp;
+                    defaultUnit = Unit.Amps;
                     supportedRanges = RangeInputModel.UnflattenRanges(Datasheet.CurrentRanges, defaultUnit);
                 }
                 else
                 {
                     // With an external shunt the hardware measures volts; ConvertToAmpsIfNeeded
                     // divides by the shunt value later to get amps.
-                    defaultUnit = Unit.Volt;
+                    defaultUnit = Unit.Volts;
                     supportedRanges = RangeInputModel.UnflattenRanges(GetVoltageRangesForCurrentShunt(), defaultUnit);
                 }
 
@@ -221,14 +221,14 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 
             // Only a volts range on a channel configured in amps is converted; any other pairing
             // is returned unchanged.
-            if (rangeUnits != Unit.Volt || configuredUnits != Unit.Amp)
+            if (rangeUnits != Unit.Volts || configuredUnits != Unit.Amps)
             {
                 return range;
             }
 
             // The metric prefix is kept, so a millivolt range becomes a milliamp range; 5 mV over
             // 10 ohm gives 0.5 mA.
-            Unit ampsUnit = Unit.Amp | range.Unit.GetPrefix();
+            Unit ampsUnit = Unit.Amps | range.Unit.GetPrefix();
             return new ValueAndUnit<Range<double>>(
                 new Range<double>(
                     VoltsToAmps(range.Value.Minimum),

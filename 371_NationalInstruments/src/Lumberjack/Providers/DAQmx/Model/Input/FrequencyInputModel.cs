@@ -36,7 +36,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         #region Configuration
 
         /// <inheritdoc />
-        public override Unit DefaultElectricalUnits => Unit.Hz;
+        public override Unit DefaultElectricalUnits => Unit.Hertz;
 
         /// <inheritdoc />
         public override IUnitConverter ElectricalUnitConverter => PrefixUnitConverter.Instance;
@@ -49,7 +49,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
                 // The datasheet's flat frequency range is regrouped into ranges tagged with hertz;
                 // an empty datasheet range yields no supported ranges, which the provider also
                 // refuses.
-                return UnflattenRanges(Datasheet.FrequencyRange, Unit.Hz);
+                return UnflattenRanges(Datasheet.FrequencyRange, Unit.Hertz);
             }
         }
 

@@ -22,7 +22,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         #region Configuration
 
         /// <inheritdoc />
-        public override Unit DefaultElectricalUnits => Unit.Volt;
+        public override Unit DefaultElectricalUnits => Unit.Volts;
 
         /// <inheritdoc />
         public override IUnitConverter ElectricalUnitConverter => PrefixUnitConverter.Instance;
@@ -33,7 +33,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
             get
             {
                 // Ranges come from the datasheet's IEPE voltage ranges, all expressed in volts.
-                return UnflattenRanges(Datasheet.IepeVoltageRanges, Unit.Volt);
+                return UnflattenRanges(Datasheet.IepeVoltageRanges, Unit.Volts);
             }
         }
 

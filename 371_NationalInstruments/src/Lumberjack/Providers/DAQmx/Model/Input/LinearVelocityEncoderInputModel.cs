@@ -45,7 +45,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
             {
                 { Unit.InchesPerSecond, VelocityUnits.InchesPerSecond },
                 { Unit.MetersPerSecond, VelocityUnits.MetersPerSecond },
-                { Unit.CustomScaled, VelocityUnits.FromCustomScale }
+                { Unit.FromCustomScale, VelocityUnits.FromCustomScale }
             });
 
         #endregion

@@ -29,7 +29,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         {
             get
             {
-                return Unit.NoUnit;
+                return Unit.None;
             }
         }
 

@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel;
 using System;
 using System.Linq;
 
+using Units = NationalInstruments.CBSCommon.MeasurementValueFormatter.Unit;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {
     /// <summary>

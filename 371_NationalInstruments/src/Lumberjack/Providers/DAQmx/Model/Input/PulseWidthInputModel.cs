@@ -13,6 +13,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
 
+using Units = NationalInstruments.CBSCommon.MeasurementValueFormatter.Unit;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {
     /// <summary>

@@ -66,14 +66,14 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         /// </summary>
         internal readonly IDictionary<ThermocoupleType, ValueAndUnit<Range<double>>> RangeForThermocoupleType = new Dictionary<ThermocoupleType, ValueAndUnit<Range<double>>>
         {
-            [ThermocoupleType.B] = new ValueAndUnit<Range<double>>(new Range<double>(250, 1820), Unit.DegreesC),
-            [ThermocoupleType.E] = new ValueAndUnit<Range<double>>(new Range<double>(-200, 1000), Unit.DegreesC),
-            [ThermocoupleType.J] = new ValueAndUnit<Range<double>>(new Range<double>(-210, 1200), Unit.DegreesC),
-            [ThermocoupleType.K] = new ValueAndUnit<Range<double>>(new Range<double>(-200, 1372), Unit.DegreesC),
-            [ThermocoupleType.N] = new ValueAndUnit<Range<double>>(new Range<double>(-200, 1300), Unit.DegreesC),
-            [ThermocoupleType.R] = new ValueAndUnit<Range<double>>(new Range<double>(-50, 1768), Unit.DegreesC),
-            [ThermocoupleType.S] = new ValueAndUnit<Range<double>>(new Range<double>(-50, 1768), Unit.DegreesC),
-            [ThermocoupleType.T] = new ValueAndUnit<Range<double>>(new Range<double>(-200, 400), Unit.DegreesC)
+            [ThermocoupleType.B] = new ValueAndUnit<Range<double>>(new Range<double>(250, 1820), Unit.DegreesCelsius),
+            [ThermocoupleType.E] = new ValueAndUnit<Range<double>>(new Range<double>(-200, 1000), Unit.DegreesCelsius),
+            [ThermocoupleType.J] = new ValueAndUnit<Range<double>>(new Range<double>(-210, 1200), Unit.DegreesCelsius),
+            [ThermocoupleType.K] = new ValueAndUnit<Range<double>>(new Range<double>(-200, 1372), Unit.DegreesCelsius),
+            [ThermocoupleType.N] = new ValueAndUnit<Range<double>>(new Range<double>(-200, 1300), Unit.DegreesCelsius),
+            [ThermocoupleType.R] = new ValueAndUnit<Range<double>>(new Range<double>(-50, 1768), Unit.DegreesCelsius),
+            [ThermocoupleType.S] = new ValueAndUnit<Range<double>>(new Range<double>(-50, 1768), Unit.DegreesCelsius),
+            [ThermocoupleType.T] = new ValueAndUnit<Range<double>>(new Range<double>(-200, 400), Unit.DegreesCelsius)
         };
 
         #endregion Private Fields
@@ -120,9 +120,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         internal static readonly DriverValueConverter<Unit, TemperatureUnits> TemperatureDriverUnitConverter = new DriverValueConverter<Unit, TemperatureUnits>(
             new Dictionary<Unit, TemperatureUnits>
             {
-                { Unit.DegreesC, TemperatureUnits.DegreesC },
-                { Unit.DegreesF, TemperatureUnits.DegreesF },
-                { Unit.DegreesR, TemperatureUnits.DegreesR },
+                { Unit.DegreesCelsius, TemperatureUnits.DegreesC },
+                { Unit.DegreesFahrenheit, TemperatureUnits.DegreesF },
+                { Unit.DegreesRankine, TemperatureUnits.DegreesR },
                 { Unit.Kelvin, TemperatureUnits.Kelvins },
                 { Unit.DegreesCRelative, (TemperatureUnits)CustomScaleTemperatureUnits }
             });

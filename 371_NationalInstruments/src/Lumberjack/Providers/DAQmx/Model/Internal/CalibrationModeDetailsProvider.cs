@@ -3,6 +3,7 @@ using NationalInstruments.CBSCommon;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.SourceModel;
 
+using MeasurementValueFormatter = NationalInstruments.CBSCommon.MeasurementValueFormatter;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {
     internal abstract class CalibrationModeDetailsProvider : ICalibrationModeDetailsProvider

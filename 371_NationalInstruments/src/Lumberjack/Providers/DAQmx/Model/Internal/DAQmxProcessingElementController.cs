@@ -23,6 +23,7 @@ using NationalInstruments.PefSupervisor.IOPEFEngineMessages;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {
     internal class DAQmxProcessingElementController : SourceModelProcessingElementController, IDAQmxProcessingElementController

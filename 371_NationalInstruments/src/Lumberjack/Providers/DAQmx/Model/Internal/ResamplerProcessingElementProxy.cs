@@ -56,7 +56,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
     {
       // With resampling disabled the element is never bound, so ProcessingElement stays null and
       // later configuration is skipped.
-      if (!FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled)
+      if (!Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled)
       {
         return;
       }
@@ -70,7 +70,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
     /// <inheritdoc />
     public override void CollectConfiguration(IEnumerable<IChannelModel> channels, CancellationToken cancellationToken)
     {
-      if (!FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled)
+      if (!Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled)
       {
         return;
       }
@@ -153,7 +153,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
     public override ProcessingElementConfiguration GetConfiguration(string nodeAlias)
     {
       // Null tells the caller there is no resampler configuration while the feature is off.
-      if (!FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled)
+      if (!Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled)
       {
         return null;
       }

@@ -31,7 +31,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             IsDownsamplingActive = false;
             SlowModulePreventedDownsampling = false;
             // Downsampling is considered only while the resampling feature toggle is off.
-            if (!FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled)
+            if (!Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled)
             {
                 bool allAnalog = channelServices.All(service => service is AnalogInputChannelService);
                 var maxMinimimSampleRate = channelServices.Select(c => c.MinimumSampleRate).Max();

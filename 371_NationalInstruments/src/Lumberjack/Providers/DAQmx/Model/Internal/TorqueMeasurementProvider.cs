@@ -18,7 +18,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         public Unit DefaultUnits
         {
-            get { return Unit.NewtonMeters; }
+            get { return Unit.NewtonMeter; }
         }
 
         public IUnitConverter UnitConverter
@@ -39,9 +39,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             {
                 return new List<Unit>()
                     {
-                        Unit.InchOunces,
-                        Unit.NewtonMeters,
-                        Unit.FootPounds
+                        Unit.OunceInch,
+                        Unit.NewtonMeter,
+                        Unit.PoundFoot
                     };
             }
         }

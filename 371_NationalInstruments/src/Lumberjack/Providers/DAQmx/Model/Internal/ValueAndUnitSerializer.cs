@@ -6,6 +6,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.RuntimeSerialization;
 
+using DoubleConverter = NationalInstruments.RuntimeSerialization.DoubleConverter;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 {
     /// <summary>

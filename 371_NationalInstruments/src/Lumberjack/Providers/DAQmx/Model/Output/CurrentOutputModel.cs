@@ -22,7 +22,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output
         private const string LocalName = "DAQmxCurrentOutput";
 
         /// <inheritdoc />
-        public override NationalInstruments.CBSCommon.MeasurementValueFormatter.Unit Units => NationalInstruments.CBSCommon.MeasurementValueFormatter.Unit.Amperes;
+        public override NationalInstruments.CBSCommon.MeasurementValueFormatter.Unit Units => NationalInstruments.CBSCommon.MeasurementValueFormatter.Unit.Amps;
 
         /// <summary>
         /// The XML element name that identifies the element type, universal to all channel outputs.
@@ -55,7 +55,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output
             {
                 // Current ranges come from the datasheet and are always tagged as amperes; this
                 // depends on Datasheet being an analog output datasheet.
-                return RangeInputModel.UnflattenRanges(Datasheet.CurrentRanges, NationalInstruments.CBSCommon.MeasurementValueFormatter.Unit.Amperes).ToReadOnlyCollection();
+                return RangeInputModel.UnflattenRanges(Datasheet.CurrentRanges, NationalInstruments.CBSCommon.MeasurementValueFormatter.Unit.Amps).ToReadOnlyCollection();
             }
         }
 

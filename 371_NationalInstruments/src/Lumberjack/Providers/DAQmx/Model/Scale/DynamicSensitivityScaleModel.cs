@@ -30,7 +30,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
 				{ Unit.MillivoltsPerMillibar, 0.00225 },
 				{ Unit.MillivoltsPerPascal, 0.1 },
 				{ Unit.None, 1 },
-				{ Unit.Degrees, 1 }
+				{ Unit.AngleDegrees, 1 }
 			};
 
 		/// <inheritdoc />

@@ -80,11 +80,11 @@ public class PulsesPerRevolutionScalePropertyModel : PropertyModel
 
         // Example: 1/1024 revolution converted to degrees gives 360/1024, about 0.35 degree per
         // pulse.
-        var velocityPulsePerPositionPosition = AngleUnitConverter.Instance.Convert(Unit.revolution, positionUnits, baseRevolutionsPerPulse);
+        var velocityPulsePerPositionPosition = AngleUnitConverter.Instance.Convert(Unit.Revolutions, positionUnits, baseRevolutionsPerPulse);
         
         // There's a special case where we need to multiply by 60 because the convert function stopped working in the new version of CBS. 
         // Even though this case should never appear because we are not expected to call this function with position units.
-        if (physicalUnits == Unit.revolutionsPerMinute)
+        if (physicalUnits == Unit.RevolutionsPerMinute)
         {
             // For revolutionsPerMinute the result is scaled by 60 after conversion.
             velocityPulsePerPositionPosition = velocityPulsePerPositionPosition * 60;
@@ -99,12 +99,12 @@ public class PulsesPerRevolutionScalePropertyModel : PropertyModel
         // already.
         switch (unit)
         {
-            case Unit.revolutionsPerMinute:
-                return Unit.revolution;
-            case Unit.degreePerSecond:
-                return Unit.degree;
-            case Unit.radianPerSecond:
-                return Unit.radian;
+            case Unit.RevolutionsPerMinute:
+                return Unit.Revolutions;
+            case Unit.DegreesPerSecond:
+                return Unit.AngleDegrees;
+            case Unit.RadiansPerSecond:
+                return Unit.Radians;
             default:
                 return unit;
         }

@@ -62,12 +62,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
         /// <summary>
         /// The Prescaled channel units for this scaling option
         /// </summary>
-        public Unit PreScaledUnits => ConfigurationMediator?.ElectricalUnits ?? Unit.Unspecified;
+        public Unit PreScaledUnits => ConfigurationMediator?.ElectricalUnits ?? Unit.None;
 
         /// <summary>
         /// The Scaled channel units for this scaling option
         /// </summary>
-        public Unit ScaledUnits => ConfigurationMediator?.PhysicalUnits ?? Unit.Unspecified;
+        public Unit ScaledUnits => ConfigurationMediator?.PhysicalUnits ?? Unit.None;
 
         /// <summary>
         /// List of modeled properties whose values change the list of
@@ -128,7 +128,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
                     {
                         // Other callback reasons are ignored, because the original change was
                         // already notified synchronously above.
-                        if (reason == TransactionItemCallbackReason.Redone || reason == TransactionItemCallbackReason.Undone)
+                        if (reason == TransactionItemCallbackReason.Redo || reason == TransactionItemCallbackReason.Undo)
                         {
                             OnPropertyChanged(item.PropertyName);
                         }

@@ -21,6 +21,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Xml.Linq;
 
+using LocalizedStrings = NationalInstruments.Lumberjack.Providers.DAQmx.Resources.LocalizedStrings;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
 {
     /// <summary>

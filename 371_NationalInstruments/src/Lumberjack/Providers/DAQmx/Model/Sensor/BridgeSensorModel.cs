@@ -19,6 +19,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
 {
     /// <summary>
@@ -330,7 +331,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
                 TransactionRecruiter.EnlistPropertyItem(this, CalculatedShuntGainName, _calculatedShuntGain, value,
             (double gain, TransactionItemCallbackReason reason) =>
             {
-                if (reason != TransactionItemCallbackReason.Commit && reason != TransactionItemCallbackReason.Rollback)
+                if (reason != TransactionItemCallbackReason.Commit && reason != TransactionItemCallbackReason.Cancel)
                 {
                     _calculatedShuntGain = gain;
                 }
@@ -530,7 +531,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
                     originatingSource,
                     0,
                     LocalizedStrings.InvalidCalculatedShuntGain,
-                    CommonModel.MessageSeverity.Error,
+                    MessageSeverity.Error,
                     "NI.Sensor",
                     false,
                     "SetConfigurationErrorIfNeeded");

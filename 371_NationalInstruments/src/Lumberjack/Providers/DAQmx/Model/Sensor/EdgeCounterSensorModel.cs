@@ -21,6 +21,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using ScaleType = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.ScaleType;
 
+using NumericValueFormatter = NationalInstruments.CBSCommon.Controls.NumericValueFormatter;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
 {
     /// <summary>
@@ -179,7 +180,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
                     ConfigurationMediator.PhysicalUnits.ToAbbreviation(),
                     numericFormatter.FormatValue(value),
                     numericFormatter.FormatValue(ConfigurationMediator.IncrementPerPulse),
-                    ConfigurationMediator.PhysicalUnits.ToRatiometricAbbreviation(Unit.Pulse));
+                    ConfigurationMediator.PhysicalUnits.ToRatiometricAbbreviation(Unit.Pulses));
             }
 
             // Reports at error severity with a code of 0, linked to the command id so the user can

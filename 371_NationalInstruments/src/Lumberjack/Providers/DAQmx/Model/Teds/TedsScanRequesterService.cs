@@ -47,7 +47,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
             get
             {
                 // The read lock keeps Source consistent with concurrent writers while it is read.
-                using (_channel.AcquireReadLock())
+                using (_channel.AcquireModelReadLock())
                 {
                     return _channel.Source;
                 }
@@ -59,7 +59,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
         {
             get
             {
-                using (_channel.AcquireReadLock())
+                using (_channel.AcquireModelReadLock())
                 {
                     // A scan may be requested only when the channel is enabled, available and has
                     // no scan already pending, so a second request while one is outstanding is
@@ -76,7 +76,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
         {
             get
             {
-                using (_channel.AcquireReadLock())
+                using (_channel.AcquireModelReadLock())
                 {
                     return _channel.TedsScanRequested;
                 }
@@ -88,7 +88,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
         {
             get
             {
-                using (_channel.AcquireReadLock())
+                using (_channel.AcquireModelReadLock())
                 {
                     return _channel.LastTedsScanTimestamp;
                 }

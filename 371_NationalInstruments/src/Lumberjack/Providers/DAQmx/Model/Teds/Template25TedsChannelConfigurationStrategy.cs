@@ -33,7 +33,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
                 return tedsConfigurationStatus;
             }
             // Since there is no direct template for Physical measurements,  we assume that anything that is in MeterPerSecondSquared it is Acceleration and anything else Force
-            _physicalMeasurement = PhysicalUnits == Unit.MeterSecondSquared ? PhysicalMeasurement.Acceleration : PhysicalMeasurement.Force;
+            _physicalMeasurement = PhysicalUnits == Unit.MetersPerSecondSquared ? PhysicalMeasurement.Acceleration : PhysicalMeasurement.Force;
 
             return TedsConfigurationStatusFactory.ForSuccess;
         }
@@ -52,8 +52,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
                     // File format representations:     "V/(m/s^2)" =  "136 37"   = Volt/MeterSecondSquared
                     // We also recognize the "V/N" as described in earlier versions of the TEDS Spec:
                     // File format representations:         "V/N" = "136 31"      = Voltage per Newton
-                    { "v/(m/s^2)", Unit.MeterSecondSquared },
-                    { "v/n", Unit.Newton },
+                    { "v/(m/s^2)", Unit.MetersPerSecondSquared },
+                    { "v/n", Unit.Newtons },
                 });
             }
         }

@@ -21,8 +21,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
                 {
                     // TEDS Spec:                   24851_TEDSFinalDISWOImplementationSigned.pdf
                     // File format representations:     volts = 141: (Volts)
-                    { "v", Unit.Volt },
-                    { "volts", Unit.Volt },
+                    { "v", Unit.Volts },
+                    { "volts", Unit.Volts },
                 });
 			}
 		}
@@ -37,7 +37,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
 		/// </summary>
 		internal override Unit ElectricalUnitsForScaling
 		{
-			get { return Unit.Volt; }
+			get { return Unit.Volts; }
 		}
 
 		/// <inheritdoc />

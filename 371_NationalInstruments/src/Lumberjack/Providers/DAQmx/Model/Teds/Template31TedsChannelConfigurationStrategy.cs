@@ -21,8 +21,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
                 return new TedsValueConverter<Unit>(new Dictionary<string, Unit>
                 {
                     // TEDS template 31 standard (24851-1-2010) ignores electrical units in table 23, so recognize potential abbreviations for these electrical units.
-                    { "a", Unit.Ampere },
-                    { "ma", Unit.Milliampere },
+                    { "a", Unit.Amps },
+                    { "ma", Unit.MilliAmps },
                 });
             }
         }
@@ -37,7 +37,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
         /// </summary>
         internal override Unit ElectricalUnitsForScaling
         {
-            get { return Unit.Ampere; }
+            get { return Unit.Amps; }
         }
 
         /// <inheritdoc />

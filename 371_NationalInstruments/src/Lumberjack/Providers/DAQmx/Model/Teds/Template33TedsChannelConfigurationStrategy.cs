@@ -31,7 +31,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
                 {
                     // TEDS Spec:                   176-024_TEDS_Templates_v2.7.0
                     // File format representations:     v/v = 3    = :31:   or :155:   = Volts per volt
-                    { "v/v", Unit.VoltPerVolt },
+                    { "v/v", Unit.VoltsOverVolts },
                 });
             }
         }
@@ -43,7 +43,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
 
         internal override Unit ElectricalUnitsForScaling
         {
-            get { return Unit.MillivoltPerVolt; }
+            get { return Unit.MillivoltsPerVolt; }
         }
 
         /// <inheritdoc />

@@ -24,11 +24,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
         /// </summary>
         private static readonly Dictionary<Unit, SensorClass> _possiblePhysicalUnitsToSensorClassMap = new Dictionary<Unit, SensorClass>
         {
-            { Unit.Meter, SensorClass.Lvdt },
-            { Unit.Millimeter, SensorClass.Lvdt },
-            { Unit.Inch, SensorClass.Lvdt},
-            { Unit.Radian, SensorClass.Rvdt },
-            { Unit.Degree, SensorClass.Rvdt },
+            { Unit.Meters, SensorClass.Lvdt },
+            { Unit.MilliMeters, SensorClass.Lvdt },
+            { Unit.Inches, SensorClass.Lvdt},
+            { Unit.Radians, SensorClass.Rvdt },
+            { Unit.AngleDegrees, SensorClass.Rvdt },
         };
 
         private SensorClass _sensorClass;
@@ -48,11 +48,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
                 return new TedsValueConverter<Unit>(new Dictionary<string, Unit>
                 {
                     // Handle abbreviation "in" because into Teds spec there were only abbreviations.
-                    {"m", Unit.Meter},
-                    {"mm", Unit.Millimeter},
-                    {"in", Unit.Inch},
-                    {"radian", Unit.Radian},
-                    {"degrees", Unit.Degree},
+                    {"m", Unit.Meters},
+                    {"mm", Unit.MilliMeters},
+                    {"in", Unit.Inches},
+                    {"radian", Unit.Radians},
+                    {"degrees", Unit.AngleDegrees},
                 });
             }
         }
@@ -65,11 +65,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
                 // The TEDS standard does not specify supported physical units, but we allow m/mm/in and radians independent of the driver-supported scaling modes here anyway.
                 return new Dictionary<Unit, PhysicalMeasurement>
                 {
-                    { Unit.Meter, PhysicalMeasurement.LinearPosition },
-                    { Unit.Millimeter, PhysicalMeasurement.LinearPosition },
-                    { Unit.Inch, PhysicalMeasurement.LinearPosition },
-                    { Unit.Radian, PhysicalMeasurement.AngularPosition },
-                    { Unit.Degree, PhysicalMeasurement.AngularPosition },
+                    { Unit.Meters, PhysicalMeasurement.LinearPosition },
+                    { Unit.MilliMeters, PhysicalMeasurement.LinearPosition },
+                    { Unit.Inches, PhysicalMeasurement.LinearPosition },
+                    { Unit.Radians, PhysicalMeasurement.AngularPosition },
+                    { Unit.AngleDegrees, PhysicalMeasurement.AngularPosition },
                 };
             }
         }
@@ -79,7 +79,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
         {
             // Scaling is in mV/V even though the datasheet states V/V. The base scale handling
             // therefore has to convert between the two.
-            get { return Unit.MillivoltPerVolt; }
+            get { return Unit.MillivoltsPerVolt; }
         }
 
         /// <inheritdoc />
@@ -92,7 +92,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
                 return new TedsValueConverter<Unit>(new Dictionary<string, Unit>
                 {
                     // TEDS template 34 specifies V/V as the electrical unit.
-                    { "v/v", Unit.VoltPerVolt }
+                    { "v/v", Unit.VoltsOverVolts }
                 });
             }
         }

@@ -19,7 +19,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
         internal override SensorClass SensorClass { get { return SensorClass.Bridge; } }
 
         /// <inheritdoc/>
-        internal override Unit PhysicalUnits { get { return Unit.Microstrain; } }
+        internal override Unit PhysicalUnits { get { return Unit.MicroStrain; } }
 
         private TedsRangeAndUnits _physicalRangeAndUnits;
         internal TedsRangeAndUnits PhysicalRangeAndUnits { get { return _physicalRangeAndUnits; } }

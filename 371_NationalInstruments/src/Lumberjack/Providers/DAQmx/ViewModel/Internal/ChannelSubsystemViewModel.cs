@@ -264,7 +264,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 
             // With resampling turned on and only input channels configured, the rate text is not
             // updated and keeps its earlier value. An empty configured set passes All too.
-            if (FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled &&
+            if (Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled &&
                 Model.ChannelAdapters.Where(c => c.Configured).All(c => c is InputChannelAdapter))
             {
                 return;

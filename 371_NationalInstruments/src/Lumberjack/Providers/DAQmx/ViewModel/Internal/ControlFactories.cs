@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
-using NationalInstruments.VI.Design;
 using System;
 using System.Windows.Controls;
 

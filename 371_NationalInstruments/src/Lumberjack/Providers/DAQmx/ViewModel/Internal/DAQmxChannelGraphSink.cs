@@ -64,7 +64,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 
             // The raw stream is the resampled output only when the feature toggle is on and the
             // channel model supports resampling; otherwise it is the unscaled output.
-            var adapterFullName = (FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled &&
+            var adapterFullName = (Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsDataRateResamplingEnabled &&
                 ChannelAdapter.InputChannelModel.SupportsResampling) ? ChannelAdapter.ResampledOutput.FullName : ChannelAdapter.UnscaledOutput.FullName;
 
             var inputChannelFullName = ChannelAdapter.InputChannelModel.FullName;

@@ -30,7 +30,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
         /// The value is always in seconds, the same unit used to label the discrete choices.
         /// </summary>
         private SetDigitalFilterMinimumPulseWidthCommand() : base(DigitalFilterModel.DigitalFilterMinimumPulseWidthSymbol,
-                                                                  new StaticUnitBehavior(Unit.Second),
+                                                                  new StaticUnitBehavior(Unit.Seconds),
                                                                   DialogUIModelPropertySymbolDataModel.GetCreator())
         {
             UniqueId = "NI.FlexLogger.DAQmxCommands:SetDigitalFilterMinimumPulseWidthCommand";

@@ -19,7 +19,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
     {
         private SetInputTerminalHysteresisCommand() :
             base(CounterInputModel.InputTerminalHysteresisSymbol,
-                 new StaticUnitBehavior(Unit.Volt),
+                 new StaticUnitBehavior(Unit.Volts),
                  DialogUIModelPropertySymbolDataModel.GetCreator())
         {
             UniqueId = @"NI.FlexLogger.DAQmxCommands:SetInputTerminalHysteresis";

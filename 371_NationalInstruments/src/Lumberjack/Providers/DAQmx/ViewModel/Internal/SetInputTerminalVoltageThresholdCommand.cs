@@ -20,7 +20,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
     {
         private SetInputTerminalVoltageThresholdCommand() :
             base(CounterInputModel.InputTerminalVoltageThresholdSymbol,
-                 new StaticUnitBehavior(Unit.Volt),
+                 new StaticUnitBehavior(Unit.Volts),
                  DialogUIModelPropertySymbolDataModel.GetCreator())
         {
             // Keep this id stable, because anything that looks the command up by id depends on it.

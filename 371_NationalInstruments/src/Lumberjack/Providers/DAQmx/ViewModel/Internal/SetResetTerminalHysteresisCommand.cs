@@ -19,7 +19,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
     {
         private SetResetTerminalHysteresisCommand() :
             base(EdgeCounterInputModel.ResetTerminalHysteresisSymbol,
-                 new StaticUnitBehavior(Unit.Volt),
+                 new StaticUnitBehavior(Unit.Volts),
                  DialogUIModelPropertySymbolDataModel.GetCreator())
         {
             UniqueId = @"NI.FlexLogger.DAQmxCommands:SetResetTerminalHysteresis";

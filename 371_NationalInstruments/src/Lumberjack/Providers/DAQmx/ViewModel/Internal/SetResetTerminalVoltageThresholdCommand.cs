@@ -19,7 +19,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
     {
         private SetResetTerminalVoltageThresholdCommand() :
             base(EdgeCounterInputModel.ResetTerminalVoltageThresholdSymbol,
-                 new StaticUnitBehavior(Unit.Volt),
+                 new StaticUnitBehavior(Unit.Volts),
                  DialogUIModelPropertySymbolDataModel.GetCreator())
         {
             UniqueId = @"NI.FlexLogger.DAQmxCommands:SetResetTerminalVoltageThresholdValue";

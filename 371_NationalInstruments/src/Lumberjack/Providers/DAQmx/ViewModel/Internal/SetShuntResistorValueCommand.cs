@@ -20,7 +20,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 
         private SetShuntResistorValueCommand()
             : base(CurrentShuntSensorModel.ShuntResistorValueSymbol,
-                new StaticUnitBehavior(Unit.Ohm), DialogUIModelPropertySymbolDataModel.GetCreator())
+                new StaticUnitBehavior(Unit.Ohms), DialogUIModelPropertySymbolDataModel.GetCreator())
         {
             UniqueId = "NI.FlexLogger.DAQmxCommands:SetShuntResistorValue";
             LabelTitle = LocalizedStrings.ExternalShuntResistorValue;

@@ -5,6 +5,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 
+using MeasurementValueFormatter = NationalInstruments.CBSCommon.MeasurementValueFormatter;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering.DetailsProviders
 {
     internal class LowpassFilterDetailsProvider : DetailsProvider<LowpassFilterModel>

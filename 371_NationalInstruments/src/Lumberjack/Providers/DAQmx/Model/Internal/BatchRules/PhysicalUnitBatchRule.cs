@@ -33,7 +33,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
         {
             // The conversion is gated by a feature flag; with it off, a unit change leaves sensor
             // and scale values in the old unit's numbers.
-            if (!FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsValueScalingOnUnitChangeEnabled)
+            if (!Restricted.FeatureToggles.FlexLoggerDAQmxFeatureToggles.IsValueScalingOnUnitChangeEnabled)
             {
                 return;
             }

@@ -123,8 +123,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
             }
 
             if (item.PropertyName != nameof(IChannelModel.Disabled)
-                && item.PropertyName != nameof(ChannelModel.Configured)
-                && item.PropertyName != nameof(ChannelModel.Available))
+                && item.PropertyName != nameof(IChannelModel.Configured)
+                && item.PropertyName != nameof(IChannelModel.Available))
             {
                 return;
             }

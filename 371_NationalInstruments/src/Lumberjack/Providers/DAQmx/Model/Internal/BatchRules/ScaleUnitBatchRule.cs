@@ -53,8 +53,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
             // If the provided property name does not equal any of the properties we care about, return.
             if (item.PropertyName != nameof(RangeSensorModel.ScaleType)
                 && item.PropertyName != nameof(UnitModel.Units)
-                && item.PropertyName != nameof(UnitModel.CustomUnitAbbreviation)
-                && item.PropertyName != nameof(InputModel.ElectricalUnits))
+                && item.PropertyName != nameof(CustomUnitModel.CustomUnitAbbreviation)
+                && item.PropertyName != nameof(RangeInputModel.ElectricalUnits))
             {
                 return;
             }

@@ -97,7 +97,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
                 {
                     // A range change also rewrites the units so that the raw output stays in step
                     // with the hardware electrical unit.
-                    if (item.PropertyName == nameof(InputModel.ElectricalUnits)
+                    if (item.PropertyName == nameof(RangeInputModel.ElectricalUnits)
                         || item.PropertyName == nameof(RangeInputModel.ElectricalRange))
                     {
                         unscaledOutput.Units = ai.ElectricalUnits.ToAbbreviation();

@@ -44,7 +44,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
             // Both are watched because the shown abbreviation depends on the selected unit and on
             // custom text.
             if (item.PropertyName != nameof(UnitModel.Units)
-                && item.PropertyName != nameof(UnitModel.CustomUnitAbbreviation))
+                && item.PropertyName != nameof(CustomUnitModel.CustomUnitAbbreviation))
             {
                 return;
             }

@@ -5,6 +5,7 @@ using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input.DetailsProviders;
 using NationalInstruments.SourceModel;
 
+using Models = NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRules
 {
     /// <summary>
@@ -18,7 +19,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
         /// second to revolutions. A new dictionary is built on every read.
         /// </summary>
         internal IReadOnlyDictionary<Unit, Unit> VelocityToDistanceUnitsDictionary =>
-            new ReadOnlyDictionary<Unit, Unit>(new Dictionary<Unit, Unit> { { Unit.RevsPerSecond, Unit.Revs }, { Unit.RadiansPerSecond, Unit.Radians } });
+            new ReadOnlyDictionary<Unit, Unit>(new Dictionary<Unit, Unit> { { Unit.RevsPerSecond, Unit.Revolutions }, { Unit.RadiansPerSecond, Unit.Radians } });
 
         // in the sae of inertial motion sensor we need to convert the scale units derived from sensor to those with distance in their numerator
         // otherwise SourceModel would complain with the need of raising errors

@@ -23,7 +23,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Output.Intern
         {
             // Digital lines carry on or off states, not measured quantities, so their units are
             // Undefined.
-            get { return UnitsFactory.CreateMetricUnits(Unit.Undefined); }
+            get { return UnitsFactory.CreateMetricUnits(Unit.None); }
         }
 
         public override void CreatePopupLiveValueContent(ICommandPresentationContext context)

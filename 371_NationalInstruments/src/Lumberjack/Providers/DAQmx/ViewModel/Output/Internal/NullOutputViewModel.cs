@@ -32,7 +32,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Output.Intern
         public override IUnits GenerationUnits
         {
             // The null output generates nothing, so its units are Undefined.
-            get { return UnitsFactory.CreateMetricUnits(Unit.Undefined); }
+            get { return UnitsFactory.CreateMetricUnits(Unit.None); }
         }
 
         /// <summary>

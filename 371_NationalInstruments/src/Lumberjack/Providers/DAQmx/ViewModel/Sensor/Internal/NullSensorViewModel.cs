@@ -21,7 +21,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Sensor.Intern
         {
         }
 
-        public override IUnits PhysicalUnits => new MetricUnits(Unit.Undefined);
+        public override IUnits PhysicalUnits => new MetricUnits(Unit.None);
 
         /// <summary>
         /// The range is unbounded, so no value is ever out of range.
