@@ -1,3 +1,4 @@
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Xml.Linq;
@@ -24,15 +25,49 @@ namespace NationalInstruments.Tests.ComponentEditor
         [Fact]
         public void AComponentMadeOnTheDevelopmentSystemStandsInItsDefaultBuildSpecificationWithTheBuildCommand()
         {
+            var (target, component) = CreateComponentOnTheDevelopmentSystem(null);
+
+            Assert.Same(target.GetTargetScopeService().GetDefaultBuildSpecEnvoy(), component.Owner);
+            Assert.True(ComponentOperationCommandService.GetService(component).CanBuild(null));
+            // The component's initializer (IInitializeEnvoy) gave the new envoy the component MoC keyword, which binds its compiler service.
+            Assert.Single(component.QueryService<NationalInstruments.Compiler.CompilerService>());
+        }
+
+        [Fact]
+        public void TheBuildCommandRunsOnAComponentMadeOnTheDevelopmentSystem()
+        {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+            System.IO.Directory.CreateDirectory(folder);
+            var (_, component) = CreateComponentOnTheDevelopmentSystem(System.IO.Path.Combine(folder, "Project.proj"));
+
+            var build = ComponentOperationCommandService.GetService(component).BuildComponentAsync(new NationalInstruments.Compiler.ProgressToken(), null);
+
+            // The saved component passes the build's checks and gets its job in the build queue; the compile then needs the
+            // target's compiler services, whose factory (the native target's compiler) is not built yet.
+            Assert.Contains("ITargetCompilerServices", Assert.Throws<System.AggregateException>(() => build.Result).InnerException.Message);
+            Assert.Single(component.Host.GetSharedExportedValue<NationalInstruments.MocCommon.Components.BuildQueue.Model.IJobCollection>());
+        }
+
+        private static (Envoy Target, Envoy Component) CreateComponentOnTheDevelopmentSystem(string projectPath)
+        {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(SystemModelTypes(typeof(SystemDesignDefinition).Assembly)),
                 new TypeCatalog(SystemModelTypes(System.Type.GetType("NationalInstruments.Restricted.Desktop.SystemModel.DevSystemCatalogItem, NationalInstruments.Desktop.SystemDesign", true).Assembly)),
                 new TypeCatalog(SystemModelTypes(typeof(NationalInstruments.Builders.SystemModel.LibraryKind).Assembly)),
-                new TypeCatalog(ComponentModelTests.LoadableTypes(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true)),
+                new TypeCatalog(ComponentModelTests.LoadableTypes(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true
+                    || type.Namespace?.EndsWith("BuildQueue.Model") == true || type.Namespace?.EndsWith("Components.Compiler") == true)),
+                new TypeCatalog(ComponentModelTests.LoadableTypes(typeof(NationalInstruments.Compiler.CompileCancellationToken).Assembly, type => type.Namespace == "NationalInstruments.Compiler" || type.Namespace == "NationalInstruments.CommonModel")),
                 new TypeCatalog(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true)),
-                new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager),
+                new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager), 
                     typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
-            var project = new Project(host, new FileStorageManager(), null);
+            // The host's activity manager, not started: starting it hooks the WPF dispatcher, which Mono lacks.
+            var batch = new CompositionBatch();
+            var activities = new ScheduledActivityManager { Host = host };
+            batch.AddExportedValue<IScheduledActivityManager>(activities);
+            batch.AddExportedValue(activities);
+            batch.AddExportedValue<NationalInstruments.Compiler.ISourceModelLoader>(new NationalInstruments.Compiler.SourceModelLoader());
+            host.Compose(batch);
+            var project = new Project(host, new FileStorageManager(), projectPath);
             var systemFile = new SourceFileReference();
             project.TransactionManager.TransactTopLevel("New system diagram", TransactionPurpose.User, () =>
             {
@@ -49,9 +84,7 @@ namespace NationalInstruments.Tests.ComponentEditor
             Envoy component = null;
             project.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User,
                 () => component = ComponentCreator.CreateComponent(target, new QualifiedName("App.gcomp"), GLibraryComponentSubtype.Identifier).Envoy);
-
-            Assert.Same(target.GetTargetScopeService().GetDefaultBuildSpecEnvoy(), component.Owner);
-            Assert.True(ComponentOperationCommandService.GetService(component).CanBuild(null));
+            return (target, component);
         }
 
         // The system model's types that load without WPF, less its designers.

@@ -86,8 +86,9 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Tests
             var same = engine.CompareDefinitions(
                 engine.CreateFullContentInformationFromDefinition(CreateLoopWithIncrements(host, 2, true), host),
                 engine.CreateFullContentInformationFromDefinition(CreateLoopWithIncrements(host, 2, true), host));
-            // Two VIs of the same content, their increments wired: each node and wire is matched, none is listed as added or deleted.
-            Assert.DoesNotContain(same.ResultGroups.SelectMany(group => group.Changes), change => change is CompareResultAdded || change is CompareResultDeleted);
+            // Two VIs of the same content, their increments wired: each node and wire is matched and nothing is listed as changed
+            // (a node's terminals are compared as its followers, not as a property).
+            Assert.Empty(same.ResultGroups.SelectMany(group => group.Changes));
         }
     }
 }

@@ -39,6 +39,48 @@ namespace NationalInstruments.Switch.SystemDesign.Tests
             Assert.Equal(29811, identifier.ProductId);
         }
 
+        [Fact]
+        public void AModuleWhoseConfiguredTopologyIsNotOfferedIsFlaggedByTheDesignersErrorDetectors()
+        {
+            var facade = CreateSystemModel();
+            IProcess module;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                module = facade.Instantiate(NIPXI2565CatalogItem.Name);
+                transaction.Commit();
+            }
+            // The detector the plug-in's service builder registers for the module's kind (the builder itself also makes
+            // the WPF command content, which Mono can't load), run as the system diagram's compiler runs its detectors.
+            var detectors = new[] { (ErrorDetector)Activator.CreateInstance(typeof(SwitchBlockCardKind).Assembly
+                .GetType("NationalInstruments.Switch.SystemDesign.SystemDiagram.SwitchModuleErrorDetector"), nonPublic: true) };
+            var reporter = new ErrorRecorder();
+            ErrorDetector.Check(module, reporter, detectors);
+            Assert.Empty(reporter.Errors);
+
+            using (var transaction = facade.TransactionManager.BeginTransaction("Set", TransactionPurpose.User))
+            {
+                var configuredTopology = (DynamicPropertySymbol<string>)typeof(SwitchBlockCardKind).Assembly
+                    .GetType("NationalInstruments.Switch.SystemDesign.SystemModel.SwitchSymbols").GetField("ConfiguredTopology").GetValue(null);
+                ((ISystemModelContent)module).SetValue(configuredTopology, "2565/NoSuchTopology");
+                transaction.Commit();
+            }
+            ErrorDetector.Check(module, reporter, detectors);
+            Assert.Same(SwitchErrorMessage.TopologyInvalidForTerminalBlock, Assert.Single(reporter.Errors));
+        }
+
+        private sealed class ErrorRecorder : IErrorReporter
+        {
+            public System.Collections.Generic.List<MessageDescriptor> Errors { get; } = new System.Collections.Generic.List<MessageDescriptor>();
+
+            public void SetErrorOnResource(ISystemModelContent systemModelContent, MessageDescriptor messageDescriptor) => Errors.Add(messageDescriptor);
+
+            public void SetErrorOnResource(ISystemModelContent systemModelContent, MessageDescriptor messageDescriptor, string attributeName, object attributeValue) => Errors.Add(messageDescriptor);
+
+            public void SetWarningOnResource(ISystemModelContent systemModelContent, MessageDescriptor messageDescriptor) { }
+
+            public void SetWarningOnResource(ISystemModelContent systemModelContent, MessageDescriptor messageDescriptor, string attributeName, object attributeValue) { }
+        }
+
         private static IFacade CreateSystemModel()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(

@@ -12,7 +12,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.Design
 	/// <summary>
 	/// A command service to configure properties for network cameras.
 	/// </summary>
-	public class EthernetCameraCommandContentService : HardwareAliasCommandContentService
+	public class EthernetCameraCommandContentService : CommandContentService
 	{
 		/// <summary>
 		/// Creates the commands for the configuration pane, if any exist.
@@ -21,8 +21,6 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.Design
 		/// <param name="content">The device content.</param>
 		protected override void CreateConfigurationPaneCommandContentCore(ICommandPresentationContext context, ISystemModelContent content)
 		{
-			// The base call keeps the barebones alias display shared with the other camera
-			// services.
 			base.CreateConfigurationPaneCommandContentCore(context, content);
 
 			using(context.AddConfigurationPaneContent())

@@ -11,7 +11,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.Design
 	/// <summary>
 	/// A command service to configure properties for PCIe/PXIe Frame grabber.
 	/// </summary>
-	public class FrameGrabberCommandContentService : HardwareAliasCommandContentService
+	public class FrameGrabberCommandContentService : CommandContentService
 	{
 		/// <summary>
 		/// Creates the commands for the configuration pane, if any exist.
@@ -20,8 +20,6 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.Design
 		/// <param name="content">The device content.</param>
 		protected override void CreateConfigurationPaneCommandContentCore(ICommandPresentationContext context, ISystemModelContent content)
 		{
-			// The base call runs first so the alias display settings apply before the grabber
-			// fields are added.
 			base.CreateConfigurationPaneCommandContentCore(context, content);
 
 			using (context.AddConfigurationPaneContent())

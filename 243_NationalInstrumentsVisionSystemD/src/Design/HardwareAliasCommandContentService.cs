@@ -1,22 +1,24 @@
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
 
 // ReSharper disable once CheckNamespace - Vision Standard namespace
 namespace NationalInstruments.Vision.SystemDesigner.Plugin.Design
 {
     /// <summary>
-    /// A command service to configure properties for camera aliases
+    /// A display service to configure how camera and frame grabber aliases are shown
+    /// (341's hardware alias command reads it).
     /// </summary>
-    public class HardwareAliasCommandContentService : CommandContentService
+    public class HardwareAliasCommandContentService : HardwareAliasDisplayService
     {
         /// <summary>
         ///  Allows configuration of display settings when displaying the HardwareAlias
         /// </summary>
-        protected override void ConfigureHardwareAliasCommandCore(ISystemModelContent content, HardwareAliasDisplaySettings settings)
+        protected override void GetHardwareAliasDisplaySettingsCore(ISystemModelContent content, HardwareAliasDisplaySettings settings)
         {
-            // Barebones display trims the hardware alias shown for cameras and grabbers using this
-            // service.
-            settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.Barebones;
+            // The bare display (read-only static text) is shown for cameras and grabbers using
+            // this service.
+            settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.ReadOnlyTextBox;
         }
     }
 }

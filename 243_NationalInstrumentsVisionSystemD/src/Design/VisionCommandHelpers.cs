@@ -32,7 +32,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.Design
                 string textValue = getTextValue(monitorItem);
                 // An empty or null value is shown as the standard not-available text instead of a
                 // blank field.
-                parameter.SetText(string.IsNullOrEmpty(textValue) ? SystemDiagramConstants.UserValueNotAvailable : textValue);
+                TextCommandParameter.SetText(parameter, string.IsNullOrEmpty(textValue) ? SystemDiagramConstants.UserValueNotAvailable : textValue);
             }
 
             return true;

@@ -4,6 +4,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
@@ -110,7 +111,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.Design
 			System.Net.IPAddress textValue;
 			// TryGetValue can succeed with a null address when parsing failed, and then ToString
 			// would throw NullReferenceException.
-			return content.TryGetValue(NetworkConfigurationSymbols.Ipv4Address, out textValue) ? textValue.ToString() : string.Empty;
+			return content.TryGetValue(NetworkConfigurationSymbols.IPv4Address, out textValue) ? textValue.ToString() : string.Empty;
 		}
 	}
 }

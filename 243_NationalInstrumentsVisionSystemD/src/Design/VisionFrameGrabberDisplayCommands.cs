@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.MetaDiagram.Shell.Commands;
+using NationalInstruments.Shell;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;

@@ -27,7 +27,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
         public void CreateContentForResource(
             ISystemApiBackEnd backEnd,
             IDiscoveryResource resource,
-            IDiscoveryCreationHelper helper)
+            IDiscoveryCreationContext helper)
         {
             // Resources with no property bag are ignored.
             var resourceBag = backEnd.GetBagForResource(resource);

@@ -21,7 +21,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
         public void CreateContentForResource(
             ISystemApiBackEnd backEnd,
             IDiscoveryResource resource,
-            IDiscoveryCreationHelper helper)
+            IDiscoveryCreationContext helper)
         {
             // Resources with no property bag are ignored.
             var resourceBag = backEnd.GetBagForResource(resource);
@@ -79,7 +79,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
                             catalogItem = UsbCameraCatalogItem.Name;
                         }
                         break;
-                    case AttrBusType.Ethernet:
+                    case AttrBusType.Lan:
                         {
                             catalogItem = EthernetCameraCatalogItem.Name;
                         }

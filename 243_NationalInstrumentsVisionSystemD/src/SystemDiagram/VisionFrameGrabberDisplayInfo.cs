@@ -8,6 +8,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
     /// Represents the <see cref="DisplayInfoExport{TCategoryExport}"/> instance that describes how <see cref="BuiltInCameraCatalogItem"/>
     /// instances are displayed in user-interface elements.
     /// </summary>
+    [WithExampleIdentifierMetadata("{2221B481-9781-4AE8-9E69-99990CF9C4B8}")]
     [ExportDisplayInfo(
         typeof(BuiltInCameraDisplayInfo),
         typeof(BuiltInCameraCatalogItem),
@@ -16,7 +17,6 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Vision.SystemDesigner.Plugin;component/resources/simulatedcamera40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Vision.SystemDesigner.Plugin;component/resources/simulatedcamera24x24.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Vision.SystemDesigner.Plugin;component/resources/simulatedcamera40x40.xml",
-        ExampleIdentifier = "{2221B481-9781-4AE8-9E69-99990CF9C4B8}",
         Weight = 0.2
     )]
     public class BuiltInCameraDisplayInfo : DisplayInfoExport<DesktopMachineVisionPaletteCategory>
@@ -27,6 +27,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
     /// Represents the <see cref="DisplayInfoExport{TCategoryExport}"/> instance that describes how <see cref="EthernetCameraCatalogItem"/>
     /// instances are displayed in user-interface elements.
     /// </summary>
+    [WithExampleIdentifierMetadata("{2221B481-9781-4AE8-9E69-99990CF9C4B8}")]
     [ExportDisplayInfo(
         typeof(EthernetCameraDisplayInfo),
         typeof(EthernetCameraCatalogItem),
@@ -35,7 +36,6 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Vision.SystemDesigner.Plugin;component/resources/smartcameragige40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Vision.SystemDesigner.Plugin;component/resources/smartcameragige40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Vision.SystemDesigner.Plugin;component/resources/iconview_machinevisionethernet160x160.xml",
-        ExampleIdentifier = "{2221B481-9781-4AE8-9E69-99990CF9C4B8}",
         Weight = 0.0
     )]
     public class EthernetCameraDisplayInfo : DisplayInfoExport<DesktopMachineVisionPaletteCategory>
@@ -46,6 +46,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
     /// Represents the <see cref="DisplayInfoExport{TCategoryExport}"/> instance that describes how <see cref="UsbCameraCatalogItem"/>
     /// instances are displayed in user-interface elements.
     /// </summary>
+    [WithExampleIdentifierMetadata("{2221B481-9781-4AE8-9E69-99990CF9C4B8}")]
     [ExportDisplayInfo(
         typeof(UsbCameraDisplayInfo),
         typeof(UsbCameraCatalogItem),
@@ -54,7 +55,6 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Vision.SystemDesigner.Plugin;component/resources/machinevisionusb40x40.xml",
         PartsViewIconPath = "pack://application:,,,/NationalInstruments.Vision.SystemDesigner.Plugin;component/resources/machinevisionusb40x40.xml",
         IconViewIconPath = "pack://application:,,,/NationalInstruments.Vision.SystemDesigner.Plugin;component/resources/iconview_machinevisionusb160x160.xml",
-        ExampleIdentifier = "{2221B481-9781-4AE8-9E69-99990CF9C4B8}",
         Weight = 0.1
     )]
     public class UsbCameraDisplayInfo : DisplayInfoExport<DesktopMachineVisionPaletteCategory>

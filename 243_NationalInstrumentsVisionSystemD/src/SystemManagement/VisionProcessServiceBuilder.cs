@@ -5,6 +5,7 @@ using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
+using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
@@ -50,9 +51,13 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemManagement
 			helper.RegisterService<CommandContentService, EthernetCameraKind>(ethernetCameraCommandContentService);
 			helper.RegisterSystemApiResourceChangeService<EthernetCameraKind>(systemApiResourceChangeService);
 
-			var hardwareAliasCommandContentService = new HardwareAliasCommandContentService();
-			helper.RegisterService<CommandContentService, UsbCameraKind>(hardwareAliasCommandContentService);
-			helper.RegisterService<CommandContentService, BuiltInCameraKind>(hardwareAliasCommandContentService);
+			// The bare alias display serves every camera and grabber kind.
+			var hardwareAliasCommandContentService = new Design.HardwareAliasCommandContentService();
+			helper.RegisterService<HardwareAliasDisplayService, PCIeFrameGrabberModuleKind>(hardwareAliasCommandContentService);
+			helper.RegisterService<HardwareAliasDisplayService, PXIeFrameGrabberModuleKind>(hardwareAliasCommandContentService);
+			helper.RegisterService<HardwareAliasDisplayService, EthernetCameraKind>(hardwareAliasCommandContentService);
+			helper.RegisterService<HardwareAliasDisplayService, UsbCameraKind>(hardwareAliasCommandContentService);
+			helper.RegisterService<HardwareAliasDisplayService, BuiltInCameraKind>(hardwareAliasCommandContentService);
 
 			var noDocumentationCommandContentService = new NoDocumentationCommandContentService();
 			helper.RegisterService<CommandContentService, EthernetCameraKind>(noDocumentationCommandContentService);

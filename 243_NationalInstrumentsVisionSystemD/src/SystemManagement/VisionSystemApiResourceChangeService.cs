@@ -58,10 +58,10 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemManagement
         /// <param name="content">The content to be updated.</param>
         /// <param name="bag">The source of data to use.</param>
         /// <param name="helper">The collection of operations that can be performed on the content.</param>
-        protected override void UpdateContentFromBag(ISystemApiBackEnd backEnd, ISystemModelContent content, IReadOnlyPropertyBag bag, IDiscoveryModificationHelper helper)
+        protected override void UpdateContentFromBag(ISystemApiBackEnd backEnd, ISystemModelContent content, IReadOnlyPropertyBag bag, IDiscoveryModificationContext helper)
         {
             // An IP string that fails to parse is passed on as null, not thrown.
-            helper.UpdateSymbolFromBag<IPAddress>(bag, AttributeTag.TcpAddrIP0, NetworkConfigurationSymbols.Ipv4Address, content, x => ParseIpAddress((string)x));
+            helper.UpdateSymbolFromBag<IPAddress>(bag, AttributeTag.TcpAddrIP0, NetworkConfigurationSymbols.IPv4Address, content, x => ParseIpAddress((string)x));
             
 
             // The casts assume each bag value already has the mapped type; a mismatch throws
@@ -77,7 +77,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemManagement
         /// <param name="changeDescriptor">The source of the data to use.</param>
         /// <param name="bag">The bag to be modified.</param>
         /// <param name="helper">The collection of operations that can be performed on the bag.</param>
-        protected override void ApplyChangeToBag(ISystemApiBackEnd backEnd, ResourceChangeDescriptor changeDescriptor, PropertyBag bag, IResourceChangeHelper helper)
+        protected override void ApplyChangeToBag(ISystemApiBackEnd backEnd, ResourceChangeDescriptor changeDescriptor, PropertyBag bag, IResourceChangeContext helper)
         {
         }
 
@@ -104,7 +104,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemManagement
         /// <param name="mappingData">A dictionary of tags to symbols.</param>
         /// <param name="content">The content to update.</param>
         /// <param name="converter">A function that converts tags to symbols.</param>
-        private void ModifyContentForResourceHelper<T>(IDiscoveryModificationHelper helper, IReadOnlyPropertyBag bag,
+        private void ModifyContentForResourceHelper<T>(IDiscoveryModificationContext helper, IReadOnlyPropertyBag bag,
             Dictionary<AttributeTag, DynamicPropertySymbol<T>> mappingData, ISystemModelContent content,
             Func<SysProperty, T> converter)
         {

@@ -48,7 +48,7 @@ public abstract class CameraItem<T> : ICatalogItemExport<T>
         // The connector is marked required and a source, so the camera is expected to be wired to
         // something that accepts it.
         connectorHelper.SetRequired(connector, true);
-        connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Source);
+        connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
         // The connector is attached before the shared settings are applied; the overload below
         // sets only values on the root, so the order of these two steps is not significant.
         highLevelHelper.AddConnector(camera, connector);

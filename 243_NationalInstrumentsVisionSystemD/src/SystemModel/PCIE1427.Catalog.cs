@@ -40,7 +40,7 @@ public class PCIE1427CatalogItem : ICatalogItemExport<PCIeFrameGrabberModuleKind
         var connector = connectorHelper.CreateInstance(XName.Get("CameraLinkConnector", VisionSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName), LocalizedStrings.CameraLinkConnector, "CameraLinkConnector");
         // Conditional direction, unlike the camera connectors which are sources, and it is not
         // marked required.
-        connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Conditional);
+        connectorHelper.SetConnectorDirection(connector, ConnectorDirection.None);
         // Without this the connector exists but is not part of the board.
         moduleHelper.AddConnector(root, connector);
     }

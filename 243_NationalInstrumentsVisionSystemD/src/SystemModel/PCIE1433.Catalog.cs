@@ -36,7 +36,7 @@ public class PCIE1433CatalogItem : ICatalogItemExport<PCIeFrameGrabberModuleKind
         // Shares the Camera Link connector name used by the other PCIe boards.
         var connector = connectorHelper.CreateInstance(XName.Get("CameraLinkConnector", VisionSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName), LocalizedStrings.CameraLinkConnector, "CameraLinkConnector");
         // Conditional and not required, the same as the other boards.
-        connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Conditional);
+        connectorHelper.SetConnectorDirection(connector, ConnectorDirection.None);
         // Attaches the connector to the board root.
         moduleHelper.AddConnector(root, connector);
     }

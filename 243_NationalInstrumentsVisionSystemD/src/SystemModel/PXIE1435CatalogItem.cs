@@ -41,7 +41,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemModel
             builder.SetValue(process, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Camera" });
             // Reset, self-test and self-calibration are all declared unsupported, so the tool
             // offers none of these actions.
-            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)ResetModes.None);
+            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None);
             builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, 0);
             builder.SetValue(process, DiscoverySymbols.SupportsSelfCalibration, false);
 
@@ -54,7 +54,7 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemModel
             // This name must equal CameraLinkConnectorCatalogItem.Name, or the connector will not
             // resolve to its catalog item.
             var roiConnector = connectorHelper.CreateInstance("{http://www.ni.com/Vision.SystemDesigner.Plugin/SystemModel}CameraLinkConnector", LocalizedStrings.CameraLinkConnector, "CameraLinkConnector");
-            connectorHelper.SetConnectorDirection(roiConnector, ConnectorDirection.Output);
+            connectorHelper.SetConnectorDirection(roiConnector, ConnectorDirection.Downstream);
 
             // The cast assumes the module helper also implements IHardwareHighLevelHelper; if it
             // does not, this throws InvalidCastException.

@@ -5,13 +5,10 @@ using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SoftFrontPanel.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Extensibility;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using Int32 = System.Int32;
-using Basics = NationalInstruments.Core.Basics;
-using ICommand = NationalInstruments.Core.ICommand;
 using ICommandEx = NationalInstruments.Core.ICommandEx;
 using ICommandPresentationContext = NationalInstruments.Core.ICommandPresentationContext;
 using OSInformation = NationalInstruments.Core.OSInformation;
@@ -61,7 +58,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemDiagram
         {
             if (!DiscoveryUtilities.IsContentInRemoteSystem(content))
             {
-                context.CreateSoftFrontPanelCommandContent(SoftFrontPanel);
+                SoftFrontPanelUtilities.CreateSoftFrontPanelCommandContent(context, SoftFrontPanel);
             }
             // The three buttons are created inside this scope. Content added after the using block
             // ends is not part of the configuration pane.

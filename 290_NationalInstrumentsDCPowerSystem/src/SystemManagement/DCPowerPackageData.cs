@@ -24,7 +24,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemManagement
             HardwareDriverPackageInfo.CreateBuilder(StoreItemName, LocalizedStrings.StandardDriverPackageDisplayName)
                 .AsRequired(true)
                 .WithMinimumRequiredVersion(MinimumStandardVersion)
-                .WithSupportedPlatforms(PlatformSupportType.WindowsDesktop | PlatformSupportType.Linux | PlatformSupportType.LinuxRealTime)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost | PlatformSupportType.LinuxHost | PlatformSupportType.LinuxRealTime)
                 .Build();
 
         /// <summary>Driver package with NI-DAQmx devices.</summary>
@@ -32,7 +32,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemManagement
             HardwareDriverPackageInfo.CreateBuilder("ni-dcpower-runtime-daqmx-devices", LocalizedStrings.DriverPackageWithDaqDisplayName)
                 .AsRequired(true)
                 .WithMinimumRequiredVersion(MinimumStandardVersion)
-                .WithSupportedPlatforms(PlatformSupportType.WindowsDesktop)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
                 .Build();
 
         /// <summary>Supporting package for NI-DAQmx devices on Linux.</summary>
@@ -40,7 +40,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemManagement
             HardwareDriverPackageInfo.CreateBuilder("ni-dcpower-daqmx", LocalizedStrings.DriverPackageWithDaqDisplayName)
                 .AsRequired(true)
                 .WithMinimumRequiredVersion(MinimumStandardVersion)
-                .WithSupportedPlatforms(PlatformSupportType.Linux | PlatformSupportType.LinuxRealTime)
+                .WithSupportedPlatforms(PlatformSupportType.LinuxHost | PlatformSupportType.LinuxRealTime)
                 .Build();
 
         #endregion
@@ -52,7 +52,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemManagement
             HardwareDriverPackageInfo.CreateBuilder(StoreItemName, LocalizedStrings.StandardDriverPackageDisplayName)
                 .AsRequired(true)
                 .WithMinimumRequiredVersion(MinimumAtomicVersion)
-                .WithSupportedPlatforms(PlatformSupportType.WindowsDesktop | PlatformSupportType.Linux | PlatformSupportType.LinuxRealTime)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost | PlatformSupportType.LinuxHost | PlatformSupportType.LinuxRealTime)
                 .Build();
 
         /// <summary>Driver package with 416x devices.</summary>
@@ -60,7 +60,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemManagement
             HardwareDriverPackageInfo.CreateBuilder("ni-dcpower-runtime-416x-devices", LocalizedStrings.DriverPackageWith416xDisplayName)
                 .AsRequired(true)
                 .WithMinimumRequiredVersion(MinimumAtomicVersion)
-                .WithSupportedPlatforms(PlatformSupportType.WindowsDesktop)
+                .WithSupportedPlatforms(PlatformSupportType.WindowsHost)
                 .Build();
 
         /// <summary>Supporting package for 416x devices on Linux Real-Time.</summary>

@@ -21,16 +21,16 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemManagement
         /// Each tag pairs a device-configuration attribute ID with its wire type, and each type
         /// must match the symbol it maps to. Debug-session support is a Boolean.
         /// </summary>
-        internal static readonly AttributeTag IsDebugSessionSupportedTag = new AttributeTag(0x10001000, PropertyType.Boolean);
+        internal static readonly AttributeTag IsDebugSessionSupportedTag = new AttributeTag(0x10001000, PropertyType.Bool);
         /// <summary>
         /// This attribute is carried as UInt32 and maps to an enum symbol, so both directions
         /// convert through UInt32.
         /// </summary>
-        internal static readonly AttributeTag DebugSessionConfigurationTag = new AttributeTag(0x10002000, PropertyType.UInt32);
+        internal static readonly AttributeTag DebugSessionConfigurationTag = new AttributeTag(0x10002000, PropertyType.UnsignedInt);
         /// <summary>
         /// This Boolean maps to DCPowerSymbols.DebugSessionServerIsOutOfProcess.
         /// </summary>
-        internal static readonly AttributeTag DebugSessionServerIsOutOfProcessTag = new AttributeTag(0x10003000, PropertyType.Boolean);
+        internal static readonly AttributeTag DebugSessionServerIsOutOfProcessTag = new AttributeTag(0x10003000, PropertyType.Bool);
         #endregion
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Pxi.Design;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
@@ -9,6 +8,7 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments;
 using NationalInstruments.SystemModel;
+using SupportedDeviceResetModes = NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes;
 
 namespace NationalInstruments.DCPower.SystemDesign.SystemModel
 {
@@ -17,7 +17,7 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
     /// kind and a plain five-value identifier with no extra id array.
     /// </summary>
     [ExportItemToCatalog(typeof(JalmeTec4051CatalogItem))]
-    [WithHardwareDetectionMetadata(HardwareDetection.Unknown)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
     [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-4051", 1, 4243, 31434)]
     [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)] 
     public class JalmeTec4051CatalogItem : ICatalogItemExport<DCPowerPxiModuleAtomKind>
@@ -30,18 +30,17 @@ namespace NationalInstruments.DCPower.SystemDesign.SystemModel
                 LocalizedStrings.PxiElectronicLoad,
                 LocalName);
 
-            // Uses HardwareResetOptions, not the NormalHardwareResetOptions used by the other
-            // modules, so the stored integer may come from a different flag set.
+            // The same reset mode as the other modules: the hardware is reinitialized.
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedResetModes,
-                (int)(HardwareResetOptions.HardReset)
+                (int)(SupportedDeviceResetModes.ReinitializeHardware)
                 );
 
             builder.SetValue(
                 node,
                 DiscoverySymbols.SupportedSelfTestModes,
-                (int)SelfTestOptions.Basic);
+                (int)NationalInstruments.SystemApi.SelfTestModes.Basic);
 
             // Self-calibration is advertised here; the PXI-4110, PXI-4130, PXIe-4112 and PXIe-4113
             // entries leave it unset.

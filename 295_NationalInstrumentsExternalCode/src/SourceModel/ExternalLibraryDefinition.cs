@@ -37,6 +37,13 @@ namespace NationalInstruments.ExternalCode.SourceModel
 
         private DependencyCollection _dependencies;
 
+        private OwnerComponentCollection _components;
+
+        /// <summary>
+        /// The definition's components (its icon at index 0), made on first use.
+        /// </summary>
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
+
         /// <summary>
         ///     Returns the data type given the prop sym.
         /// </summary>

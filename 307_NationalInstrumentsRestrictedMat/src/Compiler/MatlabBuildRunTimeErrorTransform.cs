@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             var finalDescription = ConcatenateErrorDescription(dfirRoot.BlockDiagram, errorDescription,
                                                                node.GetTerminalByName(MatlabEntryPointMocPlugin.ErrorMessageTerminalName), additionalMsg, sourceModelId);
             // Update running VI's error_out.
-            var errorCluster = await BuildErrorClusterAsync(dfirRoot.BlockDiagram, node.ErrorOutputTerminal,
+            var errorCluster = await BuildErrorClusterAsync(dfirRoot.BlockDiagram, node.ErrorOutTerminal,
                                                             node.GetTerminalByName(MatlabEntryPointMocPlugin.ReturnTerminalName),
                                                             finalDescription, sourceModelId);
             // The accessor that used to receive the removed merge output now receives the rebuilt
@@ -74,26 +74,26 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         {
             // Create a constant of empty string to not to change the source string.
             Constant sourceString = Constant.Create(diagram, string.Empty, PFTypes.String);
-            sourceString.SetSourceModelId(id);
+            sourceString.SetSourceModelIds(id);
             var errorCluster = ErrorHelpers.BundleErrorCluster(diagram, lessThan0, errorCode, sourceString.OutputTerminal);
 
             // Call "Read Description.gvi" to read error description
             var vaQName = new QualifiedName("NI", "G Core", "Error", "Read Description.gvi");
-            var vaSymbolAndProvider = await ResolveUtilities.ResolveDependencyAsync(diagram, vaQName);
-            var vaSignature = vaSymbolAndProvider.Item1;
+            var vaSymbolAndProvider = (await ResolveUtilities.ResolveDependencyAsync(diagram, vaQName)).FirstOrDefault();
+            var vaSignature = vaSymbolAndProvider.Signature;
             // These asserts only log, and the method call is still created from whatever was
             // resolved.
             Log.AssertIsNotNull(0x22CC8786, vaSignature, "Failed to resolve 'Read Description.gvi', no signature");   
             Log.Assert(0x2D27E4F1, !vaSignature.IsUnset(), "Failed to resolve 'Read Description.gvi', signature is unset");
-            var methodCall = MethodCall.Create(diagram, vaSignature, vaSymbolAndProvider.Item2);
-            methodCall.SetSourceModelId(id);
+            var methodCall = MethodCall.Create(diagram, vaSignature, vaSymbolAndProvider.Name.AsCompilableDefinitionName);
+            methodCall.SetSourceModelIds(id);
             // Terminals are chosen by data type and the first match wins, so the signature must
             // have one error input, one Boolean input and one string output.
             var errorIn = methodCall.InputTerminals.First(t => t.DataType.IsError());
             var useExtPath = methodCall.InputTerminals.First(t => t.DataType.IsBoolean());
             var msg = methodCall.OutputTerminals.First(t => t.DataType.IsString());
             var useExtPathConst = Constant.Create(diagram, false, PFTypes.Boolean);
-            useExtPathConst.SetSourceModelId(id);
+            useExtPathConst.SetSourceModelIds(id);
 
             errorCluster.WireTogether(errorIn, id);
             useExtPathConst.OutputTerminal.WireTogether(useExtPath, id);
@@ -104,11 +104,11 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         private static Terminal RemoveNewLine(Diagram diagram, Terminal description, SourceModelIdCollection id)
         {
             var replace = SearchAndReplaceStringPrimitive.Create(diagram);
-            replace.SetSourceModelId(id);
+            replace.SetSourceModelIds(id);
             var searchString = Constant.Create(diagram, "\n", PFTypes.String);
-            searchString.SetSourceModelId(id);
+            searchString.SetSourceModelIds(id);
             var trueConst = Constant.Create(diagram, true, PFTypes.Boolean);
-            trueConst.SetSourceModelId(id);
+            trueConst.SetSourceModelIds(id);
 
             description.WireTogether(replace.InputStringTerminal, id);
             searchString.OutputTerminal.WireTogether(replace.SearchStringTerminal, id);
@@ -134,7 +134,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             var notIfTrue = NotPrimitive.Create(diagram);
             var or = OrPrimitive.Create(diagram);
             var empty = IsEmptyStringOrPathPrimitive.Create(diagram);
-            new Node[] { const1, const2, inRange, notIfTrue, or, empty}.SafeForEach(n => n.SetSourceModelId(id));
+            new Node[] { const1, const2, inRange, notIfTrue, or, empty}.SafeForEach(n => n.SetSourceModelIds(id));
 
             const1.OutputTerminal.WireTogether(inRange.LowerLimitTerminal, id);
             const2.OutputTerminal.WireTogether(inRange.UpperLimitTerminal, id);
@@ -156,7 +156,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             // Seven inputs in order: description, "\n", "\n", label, "\n", "\n", engine message.
             var concatenateAll = ConcatenateNode.Create(diagram, 7);
             var select = SelectPrimitive.Create(diagram);
-            new Node[] {fixString, newLine, concatenateAll, select}.SafeForEach(n => n.SetSourceModelId(id));
+            new Node[] {fixString, newLine, concatenateAll, select}.SafeForEach(n => n.SetSourceModelIds(id));
 
             // A true selector passes the description through unchanged, and false passes the
             // concatenated string.
@@ -178,12 +178,12 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         private static async Task<Terminal> BuildErrorClusterAsync(Diagram diagram, Terminal dllErrorOut, Terminal dllErrorCode, Terminal errorMessage, SourceModelIdCollection id)
         {
             var vaQName = new QualifiedName("NI", "G Core", "Error", "Build Error Cluster.gvi");
-            var vaSymbolAndProvider = await ResolveUtilities.ResolveDependencyAsync(diagram, vaQName);
-            var vaSignature = vaSymbolAndProvider.Item1;
+            var vaSymbolAndProvider = (await ResolveUtilities.ResolveDependencyAsync(diagram, vaQName)).FirstOrDefault();
+            var vaSignature = vaSymbolAndProvider.Signature;
             Log.AssertIsNotNull(0x50511053, vaSignature, "Failed to resolve 'Build Error Cluster.gvi', no signature");  
             Log.Assert(0x638FDDC6, !vaSignature.IsUnset(), "Failed to resolve 'Build Error Cluster.gvi', signature is unset");
-            var methodCall = MethodCall.Create(diagram, vaSignature, vaSymbolAndProvider.Item2);
-            methodCall.SetSourceModelId(id);
+            var methodCall = MethodCall.Create(diagram, vaSignature, vaSymbolAndProvider.Name.AsCompilableDefinitionName);
+            methodCall.SetSourceModelIds(id);
             var outErrorIn = methodCall.InputTerminals.First(t => t.DataType.IsError());
             // The code input is matched by exact Int32 type, while the error and message inputs
             // are matched by category. In each case the first matching terminal wins.

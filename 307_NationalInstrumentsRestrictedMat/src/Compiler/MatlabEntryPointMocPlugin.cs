@@ -9,6 +9,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
@@ -16,6 +17,12 @@ using NationalInstruments.Restricted.Matlab.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Dfir;
+using DataAccessor = NationalInstruments.Dfir.DataAccessor;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using Direction = NationalInstruments.Dfir.Direction;
+using ExtendedQualifiedNameHelper = NationalInstruments.Compiler.ExtendedQualifiedNameHelper;
 
 namespace NationalInstruments.Restricted.Matlab.Compiler
 {
@@ -38,17 +45,17 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             if (!(creationArguments.SourceModel is MatlabEntryPoint entryPoint))
                 throw new InvalidStateException("Source model is not a MatlabEntryPoint.");
 
-            var sourceDfir = DfirRoot.Create(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(entryPoint.ServiceScopingEnvoy));
-            sourceDfir.SetSourceModelId(sourceDfir.Name.CreateContentName(entryPoint.ServiceScopingEnvoy.Identifier));
+            var sourceDfir = DfirRoot.Create(entryPoint.ServiceScopingEnvoy.GetCompilableDefinitionName());
+            sourceDfir.SetSourceModelIds(sourceDfir.Name.CreateExtendedQualifiedName().CreateContentName(entryPoint.ServiceScopingEnvoy.Identifier));
 
-            var reflector = new MatlabEntryPointMocReflector(entryPoint, creationArguments.ReflectionCancellationToken, _scheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.SpecAndQName);
+            var reflector = new MatlabEntryPointMocReflector(entryPoint, creationArguments.ReflectionCancellationToken, _scheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.CompileSpecification);
             // The prebuild transform runs on the empty root before BuildDfir fills in the diagram.
             creationArguments.PrebuildTransform(sourceDfir, reflector, this);
             BuildDfir(entryPoint, sourceDfir);
-            return GenerateMocTransformManager(creationArguments.SpecAndQName, sourceDfir, creationArguments.CompileCancellationToken);
+            return GenerateMocTransformManager(creationArguments.CompileSpecification, sourceDfir, creationArguments.CompileCancellationToken);
         }
 
-        public override MocTransformManager GenerateMocTransformManager(SpecAndQName specAndQName, DfirRoot sourceDfir, CompileCancellationToken cancellationToken)
+        public override MocTransformManager GenerateMocTransformManager(CompileSpecification specAndQName, DfirRoot sourceDfir, CompileCancellationToken cancellationToken)
         {
             // Note: Using ValueAssociationsToMapPluginNodeTerminalAssociatorsTransform (eventually) calls BuildSpec.TargetFramework.CreateUnknownMapPluginNodeTerminalAssociator.
             // This makes too many assumptions about the target framework, and goes against a cleaner approach for the future.
@@ -57,7 +64,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
                 new SemanticAnalysisTransform(specAndQName.BuildSpec.TargetCompiler, null, null) { CheckTypeDefinitionSignatureDependencies = true },
                 new MatlabEntryPointSemanticAnalysisTransform(),
                 new ComputeErrorsToReflectTransform(),
-                new ReflectErrorsTransform(CompilePhase.Default),
+                new ReflectErrorsTransform(CompilePhase.SemanticAnalysis),
             };
 
             // These transforms run after errors have been reflected, so anything they report is
@@ -98,16 +105,16 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         {
             var matlabDefinition = entryPoint.MatlabDefinition;
 
-            var matlabEntryPointEQname = ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(matlabDefinition.ReferencingEnvoy);
+            var matlabEntryPointEQname = matlabDefinition.ReferencingEnvoy.GetCompilableDefinitionName();
             // The graph depends on the referenced definition's envoy existing, not on its code or
             // signature, so only an existence dependency is added.
             var existenceDependency
-                = new RunnableExistenceDependency(
-                    matlabEntryPointEQname, dfir.BuildSpec.TargetCompiler.CreateChildBuildSpec(dfir.BuildSpec, matlabEntryPointEQname));
-            dfir.AddDependencies(dfir, Enumerable.Empty<CodeDependency>(), Enumerable.Empty<SignatureDependency>(), existenceDependency.ToEnumerable());
+                = new RunnableExistenceDependency(DfirDependencyName.CreateFromCompilableDefinitionName(
+                    matlabEntryPointEQname, dfir.BuildSpec.TargetCompiler.CreateChildBuildSpec(dfir.BuildSpec, matlabEntryPointEQname)));
+            dfir.AddDependency(dfir, existenceDependency);
 
             // The generated function is neither reentrant nor inlined into callers.
-            dfir.Reentrancy = Reentrancy.NotReentrant;
+            dfir.Reentrancy = Reentrancy.None;
             dfir.InlineIntoCaller = false;
 
             // Put the data on the correct sides based on the connector pane definition
@@ -132,7 +139,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             // Create the method call to the MatlabInterop.dll
             var methodCall = CreateMethodCallToMatlabInteropDll(matlabDefinition, variableInfo, dfir.BlockDiagram, dfirIds);
             // Set Error In
-            WiringHelpers.WireTogether(errorInDataAccessor.Terminal, methodCall.ErrorInputTerminal, dfirIds);
+            WiringHelpers.WireTogether(errorInDataAccessor.Terminal, methodCall.ErrorInTerminal, dfirIds);
             // Add node to combine the call error with our own error
             MergeErrorAndWireErrorOut(dfir.BlockDiagram, errorOutDataAccessor, methodCall, dfirIds);
 
@@ -173,16 +180,16 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
                 // A one-dimensional index node with one element terminal per indicator. Element
                 // terminal i reads array element i.
                 var arrayNode = ArrayIndexNode.Create(diagram, 1, indicators.Count);
-                arrayNode.SetSourceModelId(id);
+                arrayNode.SetSourceModelIds(id);
                 WiringHelpers.WireTogether(source, arrayNode.ArrayInTerminal, id);
 
                 for (int i = 0; i < indicators.Count; ++i)
                 {
                     var varToData = VariantToDataPrimitive.Create(diagram);
-                    varToData.SetSourceModelId(id);
-                    WiringHelpers.WireTogether(arrayNode.GetElementTerminal(i), varToData.VariantTerminal, id);
+                    varToData.SetSourceModelIds(id);
+                    WiringHelpers.WireTogether(arrayNode.GetElementOutTerminal(i), varToData.VariantInTerminal, id);
                     WiringHelpers.WireTogether(typeTerminals[i], varToData.TypeTerminal, id);
-                    WiringHelpers.WireTogether(varToData.DataTerminal, indicators[i].Terminal, id);
+                    WiringHelpers.WireTogether(varToData.ValueOutTerminal, indicators[i].Terminal, id);
                 }
             }
         }
@@ -206,7 +213,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             {
                 var valriTor = indicator.Terminal.DataType;
                 var typeConst = Constant.Create(diagram, valriTor.CreateDefaultValue(), valriTor);
-                typeConst.SetSourceModelId(id);
+                typeConst.SetSourceModelIds(id);
                 typeConstants.Add(typeConst.OutputTerminal);
             }
 
@@ -224,23 +231,23 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         {
             if (sources.Any())
             {
-                var arrayNode = BuildArrayNode.Create(diagram, sources.Count);
-                arrayNode.SetSourceModelId(id);
+                var arrayNode = BuildArrayNode.Create(diagram, sources.Count, false);
+                arrayNode.SetSourceModelIds(id);
                 for (var varIndex = 0; varIndex < sources.Count; ++varIndex)
                 {
                     var temp = sources[varIndex];
                     var variant = ToVariantPrimitive.Create(diagram);
-                    variant.SetSourceModelId(id);
-                    WiringHelpers.WireTogether(temp, variant.AnythingTerminal, id);
+                    variant.SetSourceModelIds(id);
+                    WiringHelpers.WireTogether(temp, variant.InputTerminal, id);
                     // Column vectors get an attribute on their variant so the native side can tell
                     // them apart from row vectors. Other variants go straight into the array.
                     if (isColumnVector[varIndex])
                     {
-                        WiringHelpers.WireTogether(SetIsColumnAttributeOnVariant(diagram, variant.VariantTerminal, id), arrayNode.GetInputTerminal(varIndex), id);
+                        WiringHelpers.WireTogether(SetIsColumnAttributeOnVariant(diagram, variant.OutputTerminal, id), arrayNode.GetElementInTerminal(varIndex), id);
                     }
                     else
                     {
-                        WiringHelpers.WireTogether(variant.VariantTerminal, arrayNode.GetInputTerminal(varIndex), id);
+                        WiringHelpers.WireTogether(variant.OutputTerminal, arrayNode.GetElementInTerminal(varIndex), id);
                     }
                 }
 
@@ -250,8 +257,8 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             {
                 // With no sources, an empty variant array constant is wired instead, so the sink
                 // terminal is always wired.
-                var defaultArray = Constant.Create(diagram, PFTypes.VariantArray1D.CreateDefaultValue(), PFTypes.VariantArray1D);
-                defaultArray.SetSourceModelId(id);
+                var defaultArray = Constant.Create(diagram, SolvaNia.VariantArray1D.CreateDefaultValue(), SolvaNia.VariantArray1D);
+                defaultArray.SetSourceModelIds(id);
                 WiringHelpers.WireTogether(defaultArray.OutputTerminal, sink, id);
             }
         }
@@ -263,16 +270,16 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         private static Terminal SetIsColumnAttributeOnVariant(Diagram diagram, Terminal variant, SourceModelIdCollection id)
         {
             var setPrim = SetVariantAttributePrimitive.Create(diagram);
-            setPrim.SetSourceModelId(id);
-            WiringHelpers.WireTogether(variant, setPrim.VariantTerminal, id);
+            setPrim.SetSourceModelIds(id);
+            WiringHelpers.WireTogether(variant, setPrim.VariantInTerminal, id);
 
             var attributeName = Constant.Create(diagram, IsColumnVectorAttributeName, PFTypes.String);
-            attributeName.SetSourceModelId(id);
+            attributeName.SetSourceModelIds(id);
             WiringHelpers.WireTogether(attributeName.OutputTerminal, setPrim.NameTerminal, id);
 
             var value = Constant.Create(diagram, true, PFTypes.Boolean);
-            value.SetSourceModelId(id);
-            WiringHelpers.WireTogether(value.OutputTerminal, setPrim.ValueTerminal, id);
+            value.SetSourceModelIds(id);
+            WiringHelpers.WireTogether(value.OutputTerminal, setPrim.NewValueInTerminal, id);
 
             return setPrim.VariantOutTerminal;
         }
@@ -280,7 +287,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         private static void CreateStringConstantAndWire(Diagram diagram, string value, SourceModelIdCollection id, Terminal sink)
         {
             var constant = Constant.Create(diagram, value, PFTypes.String);
-            constant.SetSourceModelId(id);
+            constant.SetSourceModelIds(id);
             WiringHelpers.WireTogether(constant.OutputTerminal, sink, id);
         }
 
@@ -290,11 +297,11 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         /// </summary>
         private static void CreateLVBooleanConstantAndWire(Diagram diagram, bool value, SourceModelIdCollection id, Terminal sink)
         {
-            var boolType = ParameterBooleanType.Standard.ToValriTor();
+            var boolType = ParameterBooleanType.LVBoolean.ToValriTor();
             var convertedValue = value ? 1 : 0;
 
             var constant = Constant.Create(diagram, DataServices.ConvertData(convertedValue, boolType), boolType);
-            constant.SetSourceModelId(id);
+            constant.SetSourceModelIds(id);
             WiringHelpers.WireTogether(constant.OutputTerminal, sink, id);
         }
 
@@ -305,7 +312,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             object valuesToUse = values.Any() ? (object)values.ToArray() : PFTypes.StringArray1D.CreateDefaultValue();
 
             var constant = Constant.Create(diagram, valuesToUse, PFTypes.StringArray1D);
-            constant.SetSourceModelId(id);
+            constant.SetSourceModelIds(id);
             WiringHelpers.WireTogether(constant.OutputTerminal, sink, id);
         }
 
@@ -320,53 +327,53 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             var returnTerminal = methodCall.GetTerminalByName(ReturnTerminalName);
             // The error is explicitly generated for a return value < 0.
             var isLessThanZero = IsLessThan0Primitive.Create(diagram);
-            isLessThanZero.SetSourceModelId(id);
+            isLessThanZero.SetSourceModelIds(id);
             WiringHelpers.WireTogether(returnTerminal, isLessThanZero.XTerminal, id);
             var returnError = ErrorHelpers.BundleErrorCluster(diagram, isLessThanZero.IsXLessThan0Terminal, returnTerminal, methodCall.GetTerminalByName(ErrorMessageTerminalName));
 
             var mergeNode = MergeErrorsNode.Create(diagram, 2);
-            mergeNode.SetSourceModelId(id);
+            mergeNode.SetSourceModelIds(id);
             // Input order matters to the merge. The call node's own error comes first and the
             // error built from the return value second.
-            WiringHelpers.WireTogether(methodCall.ErrorOutputTerminal, mergeNode.InputTerminals[0], id);
+            WiringHelpers.WireTogether(methodCall.ErrorOutTerminal, mergeNode.InputTerminals[0], id);
             WiringHelpers.WireTogether(returnError, mergeNode.InputTerminals[1], id);
             WiringHelpers.WireTogether(mergeNode.OutputTerminals[0], errorOut.Terminal, id);
         }
 
         private static MethodCall CreateMethodCallToMatlabInteropDll(MatlabDefinition definition, MatlabVariablesInfo variables, Diagram diagram, SourceModelIdCollection id)
         {
-            var callInfo = new NativeMethodTypeBuilder(MatlabInteropDllPath, NativeMethodSymbol, System.Runtime.InteropServices.CallingConvention.Cdecl, false, NativeMethodThreadingRestriction.None, string.Empty, string.Empty, string.Empty, NativeMethodErrorCheckingLevel.default_settings, NativeMethodStringEncoding.default_settings);
+            var callInfo = new NativeMethodTypeBuilder(MatlabInteropDllPath, NativeMethodSymbol, System.Runtime.InteropServices.CallingConvention.Cdecl) { ThreadingRestriction = NativeMethodThreadingRestriction.None };
 
             // add return type
             callInfo.ReturnType = PFTypes.Int32;
 
             // add standard paramaers
 
-            var errorType = NativeMethodParameterType.StringHandle.CreateCallLibraryAttributedType(false);
+            var errorType = NativeMethodParameterType.CreateCallLibraryAttributedType(NativeMethodParameterType.StringHandle, false, string.Empty);
             // The error message is output only. The host allocates the string handle and the
             // native function may fill it.
-            callInfo.AddParameter(errorType, ErrorMessageTerminalName, NIParameterPassingRule.Optional, NIParameterPassingRule.Required);
-            var nativeCStringParamType = NativeMethodParameterType.CString.CreateCallLibraryAttributedType(true);
+            callInfo.AddParameter(errorType, ErrorMessageTerminalName, NIParameterPassingRule.NotAllowed, NIParameterPassingRule.Required);
+            var nativeCStringParamType = NativeMethodParameterType.CreateCallLibraryAttributedType(NativeMethodParameterType.CString, true, string.Empty);
             // Version, path and isFunction are input only.
-            callInfo.AddParameter(nativeCStringParamType, VersionTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.Optional);
-            callInfo.AddParameter(nativeCStringParamType, PathTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.Optional);
-            var boolType = ParameterBooleanType.Standard.ToValriTor().CreateCallLibraryAttributedType(true);
-            callInfo.AddParameter(boolType, IsFunctionTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.Optional);
-            var adaptToTypeOptionalAttributedType = NativeMethodParameterType.AdaptToTypeHandleByValue.CreateCallLibraryAttributedType(true);
+            callInfo.AddParameter(nativeCStringParamType, VersionTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
+            callInfo.AddParameter(nativeCStringParamType, PathTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
+            var boolType = NativeMethodParameterType.CreateCallLibraryAttributedType(ParameterBooleanType.LVBoolean.ToValriTor(), true, string.Empty);
+            callInfo.AddParameter(boolType, IsFunctionTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
+            var adaptToTypeOptionalAttributedType = NativeMethodParameterType.CreateCallLibraryAttributedType(NativeMethodParameterType.AdaptToTypeHandleByValue, true, string.Empty);
             
             // The name arrays go in by value and are not returned.
-            callInfo.AddParameter(adaptToTypeOptionalAttributedType, InOutNamesTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.Optional);
-            callInfo.AddParameter(adaptToTypeOptionalAttributedType, InNamesTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.Optional);
-            callInfo.AddParameter(adaptToTypeOptionalAttributedType, OutNamesTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.Optional);
+            callInfo.AddParameter(adaptToTypeOptionalAttributedType, InOutNamesTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
+            callInfo.AddParameter(adaptToTypeOptionalAttributedType, InNamesTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
+            callInfo.AddParameter(adaptToTypeOptionalAttributedType, OutNamesTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
             var requiredVariantArrayType =
-                NativeMethodParameterType.AdaptToTypeHandleByValue.CreateCallLibraryAttributedType(true);
+                NativeMethodParameterType.CreateCallLibraryAttributedType(NativeMethodParameterType.AdaptToTypeHandleByValue, true, string.Empty);
             var variantArrayType =
-                NativeMethodParameterType.AdaptToTypeHandleByValue.CreateCallLibraryAttributedType(false);
+                NativeMethodParameterType.CreateCallLibraryAttributedType(NativeMethodParameterType.AdaptToTypeHandleByValue, false, string.Empty);
             // Parameters that are Required on both sides get separate in and out terminals, which
             // is why the inout and out data arrays are reached through "in"/"out" terminal names.
             // inData is input only.
             callInfo.AddParameter(variantArrayType, InOutDataTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.Required);
-            callInfo.AddParameter(requiredVariantArrayType, InDataTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.Optional);
+            callInfo.AddParameter(requiredVariantArrayType, InDataTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
             callInfo.AddParameter(variantArrayType, OutDataTerminalName, NIParameterPassingRule.Required, NIParameterPassingRule.Required);
 
             
@@ -375,8 +382,8 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
 
             // create our method call node and add it to the DFIR
             var callNode = MethodCall.CreateWithErrorTerminals(diagram, callInfoType,
-                NativeMethodType.GetExtendedQualifiedName(callInfoType));
-            callNode.SetSourceModelId(id);
+                callInfoType.CreateCompilableDefinitionNameForExternalCodeMethodType());
+            callNode.SetSourceModelIds(id);
 
 
             // update the terminals of the node
@@ -387,16 +394,16 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             callNode.GetTerminalByName(ReturnTerminalName).DataType = PFTypes.Int32;
             callNode.GetTerminalByName(VersionTerminalName).DataType = PFTypes.String;
             callNode.GetTerminalByName(PathTerminalName).DataType = PFTypes.String;
-            callNode.GetTerminalByName(IsFunctionTerminalName).DataType = ParameterBooleanType.Standard.ToValriTor();
+            callNode.GetTerminalByName(IsFunctionTerminalName).DataType = ParameterBooleanType.LVBoolean.ToValriTor();
             callNode.GetTerminalByName(ErrorMessageTerminalName).DataType = PFTypes.String;
             callNode.GetTerminalByName(InOutNamesTerminalName).DataType = PFTypes.StringArray1D;
             callNode.GetTerminalByName(InNamesTerminalName).DataType = PFTypes.StringArray1D;
             callNode.GetTerminalByName(OutNamesTerminalName).DataType = PFTypes.StringArray1D;
-            callNode.GetTerminalByName(InOutDataInTerminalName).DataType = PFTypes.VariantArray1D;
-            callNode.GetTerminalByName(InOutDataOutTerminalName).DataType = PFTypes.VariantArray1D;
-            callNode.GetTerminalByName(InDataTerminalName).DataType = PFTypes.VariantArray1D;
-            callNode.GetTerminalByName(OutDataInTerminalName).DataType = PFTypes.VariantArray1D;
-            callNode.GetTerminalByName(OutDataOutTerminalName).DataType = PFTypes.VariantArray1D;
+            callNode.GetTerminalByName(InOutDataInTerminalName).DataType = SolvaNia.VariantArray1D;
+            callNode.GetTerminalByName(InOutDataOutTerminalName).DataType = SolvaNia.VariantArray1D;
+            callNode.GetTerminalByName(InDataTerminalName).DataType = SolvaNia.VariantArray1D;
+            callNode.GetTerminalByName(OutDataInTerminalName).DataType = SolvaNia.VariantArray1D;
+            callNode.GetTerminalByName(OutDataOutTerminalName).DataType = SolvaNia.VariantArray1D;
             callNode.SetTerminalAdaptingTypesAlreadySet(true);
 
             return callNode;
@@ -500,21 +507,21 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         {
             string connectorPanePosition = GetConnectorPanePositionHelper(diagramParameter);
             var type = diagramParameter.DataType;
-            var dependencies = TypeDefinitionDependencies.GetSignatureDependenciesForType(type, owner, diagram.DfirRoot);
+            var dependencies = TypeDefinitionDependencies.GetDfirDependenciesForType(type, owner, diagram.DfirRoot);
             return CreateDataAccessorHelper(diagram, diagramParameter.Name, type, connectorPaneIndex, connectorPanePosition, isInput, dependencies, id);
         }
 
         private static DataAccessor CreateDataAccessorForErrorIn([NotNull] Diagram diagram, [NotNull] MatlabErrorDiagramParameter error, int connectorPaneIndex, SourceModelIdCollection id)
         {
             string connectorPanePosition = GetConnectorPanePositionHelper(error);
-            var dependencies = SignatureDependencyHelper.CreateSignatureDependenciesForErrorType(diagram.DfirRoot);
+            var dependencies = DfirDependencyForTypeHelper.CreateDfirDependenciesForErrorType(diagram.DfirRoot);
             return CreateDataAccessorHelper(diagram, error.Name, PFTypes.Error, connectorPaneIndex, connectorPanePosition, true, dependencies, id);
         }
 
         private static DataAccessor CreateDataAccessorForErrorOut([NotNull] Diagram diagram, [NotNull] MatlabErrorDiagramParameter error, int connectorPaneIndex, SourceModelIdCollection id)
         {
             string connectorPanePosition = GetConnectorPanePositionHelper(error);
-            var dependencies = SignatureDependencyHelper.CreateSignatureDependenciesForErrorType(diagram.DfirRoot);
+            var dependencies = DfirDependencyForTypeHelper.CreateDfirDependenciesForErrorType(diagram.DfirRoot);
             return CreateDataAccessorHelper(diagram, error.Name, PFTypes.Error, connectorPaneIndex, connectorPanePosition, false, dependencies, id);
         }
 
@@ -524,7 +531,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             return parameter.EntryPoint.ConnectorPane.FindTerminalForParameter(parameter).GetSideIndex().ToString();
         }
 
-        private static DataAccessor CreateDataAccessorHelper([NotNull] Diagram diagram, string name, ValriTor type, int connectorPaneIndex, string connectorPanePosition, bool isInput, IEnumerable<SignatureDependency> dependencies, SourceModelIdCollection id)
+        private static DataAccessor CreateDataAccessorHelper([NotNull] Diagram diagram, string name, ValriTor type, int connectorPaneIndex, string connectorPanePosition, bool isInput, IEnumerable<DfirDependency> dependencies, SourceModelIdCollection id)
         {
             // The data item and its accessor use opposite rules: an input is required as data and
             // optional on the accessor, and an output is the reverse.
@@ -535,8 +542,8 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
                 false, 0, false, new DataItemBindingInfo[0], dataDirection, accessorDirection, connectorPaneIndex, 
                 connectorPanePosition, dependencies);
 
-            var accessor = DataAccessor.Create(diagram, dataItem, isInput ? Direction.Input : Direction.Output);
-            accessor.SetSourceModelId(id);
+            var accessor = DataAccessor.Create(diagram, dataItem, isInput ? Direction.Output : Direction.Input);
+            accessor.SetSourceModelIds(id);
             return accessor;
         }
     }

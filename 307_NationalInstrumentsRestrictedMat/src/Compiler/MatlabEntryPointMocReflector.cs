@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             IScheduledActivityManager scheduledActivityManager,
             IMessageDescriptorTranslator additionalErrorTexts,
             Envoy buildSpecSource,
-            SpecAndQName specAndQName)
+            CompileSpecification specAndQName)
             : base(source, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, specAndQName)
         {
         }

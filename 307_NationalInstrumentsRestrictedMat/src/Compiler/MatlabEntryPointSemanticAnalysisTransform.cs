@@ -78,8 +78,8 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         /// </summary>
         private string GetMFilePath(DfirRoot dfir)
         {
-            return (string)((Dfir.Constant)WiringHelpers.GetUltimateSourceTerminal(
-                dfir.BlockDiagram.GetAllNodes().OfType<Dfir.MethodCall>().Single().GetTerminalByName(MatlabEntryPointMocPlugin.PathTerminalName)).ParentNode).Value;
+            return (string)((NationalInstruments.Dfir.Constant)WiringHelpers.GetUltimateSourceTerminal(
+                dfir.BlockDiagram.GetAllNodes().OfType<NationalInstruments.Dfir.MethodCall>().Single().GetTerminalByName(MatlabEntryPointMocPlugin.PathTerminalName)).ParentNode).Value;
         }
 
         /// <summary>

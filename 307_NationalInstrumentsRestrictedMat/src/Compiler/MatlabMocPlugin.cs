@@ -48,10 +48,10 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             // this cast throw InvalidCastException.
             var matlabSourceModel = (MatlabDefinition)creationArguments.SourceModel;
             // The DFIR root takes its name from the referencing envoy's extended qualified name.
-            var root = DfirRoot.Create(matlabSourceModel.ReferencingEnvoy.CreateExtendedQualifiedName());
+            var root = DfirRoot.Create(matlabSourceModel.ReferencingEnvoy.CreateExtendedQualifiedName().CreateCompilableDefinitionName());
             // Links the root to the source model by combining the root's name with the model's
             // identifier.
-            root.SetSourceModelId(root.Name.CreateContentName(matlabSourceModel.Identifier));
+            root.SetSourceModelIds(root.Name.CreateExtendedQualifiedName().CreateContentName(matlabSourceModel.Identifier));
 
             // Uses the root-reflector constructor; nested reflectors are made later by copying
             // this one. The prebuild transform fills the root through it, and the runtime type is
@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
                     _scheduledActivityManager,
                     AdditionalErrorTexts,
                     creationArguments.BuildSpecSource,
-                    creationArguments.SpecAndQName);
+                    creationArguments.CompileSpecification);
 
             // Run GUI Prebuild Transforms
             creationArguments.PrebuildTransform.Invoke(root, reflector, this);
@@ -71,7 +71,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
             root.RuntimeType = GetRuntimeType(root.BuildSpec.CompilerSymbols);
 
             // Create Transform Manager
-            return GenerateMocTransformManager(creationArguments.SpecAndQName, root, creationArguments.CompileCancellationToken);
+            return GenerateMocTransformManager(creationArguments.CompileSpecification, root, creationArguments.CompileCancellationToken);
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace NationalInstruments.Restricted.Matlab.Compiler
         /// <param name="specAndQName">Holds the build spec and qualified name of the source model</param>
         /// <param name="sourceDfir">DFIR graph added by the MocReflector.</param>
         /// <param name="cancellationToken"></param>
-        public override MocTransformManager GenerateMocTransformManager(SpecAndQName specAndQName, DfirRoot sourceDfir, CompileCancellationToken cancellationToken)
+        public override MocTransformManager GenerateMocTransformManager(CompileSpecification specAndQName, DfirRoot sourceDfir, CompileCancellationToken cancellationToken)
         {
             // Both extra-transform sequences are empty, so only the standard manager's own
             // transforms run on the source DFIR.

@@ -128,7 +128,7 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
             // Used both by the XML parser and by definition creation; Init must run before the
             // object is handed out.
             var repository = new MatlabDefinition();
-            repository.Init(elementCreateInfo);
+            repository.Initialize(elementCreateInfo);
             return repository;
         }
 

@@ -56,20 +56,28 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
             get { return SharedLibraryDefinition as MatlabDefinition; }
         }
 
+        /// <summary>
+        /// Constructor: the connector pane is laid out by the script entry point's own helper.
+        /// </summary>
+        public MatlabEntryPoint()
+        {
+            ConnectorPaneAutoLayoutHelper = new MatlabEntryPointConnectorPaneAutoLayoutHelper(this);
+        }
+
         [XmlParserFactoryMethod(MatlabEntryPoint.ElementName, MatlabNamespaceSchema.ParsableNamespaceName)]
         [ExportDefinitionFactory(MatlabEntryPoint.ElementName, MatlabNamespaceSchema.ParsableNamespaceName)]
         [StaticBindingKeywords(MatlabEntryPoint.MocIdentifierLocalName, MatlabNamespaceSchema.ParsableNamespaceName)]
         public static MatlabEntryPoint Create(IElementCreateInfo elementCreateInfo)
         {
             MatlabEntryPoint repository = new MatlabEntryPoint();
-            repository.Init(elementCreateInfo);
+            repository.Initialize(elementCreateInfo);
             return repository;
         }
 
         /// <inheritdoc />
-        protected override void Init(IElementCreateInfo info)
+        protected override void Initialize(IElementCreateInfo info)
         {
-            base.Init(info);
+            base.Initialize(info);
 
             // Only new entry points are reset; parsed ones keep their saved parameters, including
             // the saved error pair.

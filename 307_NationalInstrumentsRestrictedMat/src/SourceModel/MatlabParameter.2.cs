@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
         public static MatlabParameter Create(IElementCreateInfo elementCreateInfo)
         {
             var matlabParm = new MatlabParameter();
-            matlabParm.Init(elementCreateInfo);
+            matlabParm.Initialize(elementCreateInfo);
 
             return matlabParm;
         }
@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
         public static MatlabParameter Create(string name)
         {
             MatlabParameter matlabParameter = new MatlabParameter();
-            matlabParameter.Init(ElementCreateInfo.ForNew);
+            matlabParameter.Initialize(ElementCreateInfo.ForNew);
             matlabParameter.Name = name;
             return matlabParameter;
         }
@@ -88,9 +88,9 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
         /// Initializes the specified info.
         /// </summary>
         /// <param name="info">The info.</param>
-        protected override void Init(IElementCreateInfo info)
+        protected override void Initialize(IElementCreateInfo info)
         {
-            base.Init(info);
+            base.Initialize(info);
 
             // A new parameter gets its diagram parameters rebuilt here; a parsed one gets them
             // from the XML instead, so only the data type holder is recreated.

@@ -14,6 +14,16 @@ namespace NationalInstruments.MocCommon.Design
     /// </summary>
     private static readonly string _mocCommonCommandsUniqueIdPrefix = "NI.CommonCommands:";
     /// <summary>
+    /// Written new: the configuration pane's settings group, which the data-comms settings and the URL image's
+    /// alternate text are put in; it heads the pane, before the control settings command.
+    /// </summary>
+    public static readonly ICommandEx SettingsRibbonGroupCommand = (ICommandEx) new ShellRelayCommand()
+    {
+      LabelTitle = LocalizedStrings.MocCommonCommands_ControlSettingsCommandName,
+      UniqueId = _mocCommonCommandsUniqueIdPrefix + "SettingsRibbonGroup",
+      Weight = 0.1f
+    };
+    /// <summary>
     /// Weight orders the command among its neighbours; 0.51 places settings before design at 0.6.
     /// </summary>
     public static readonly ICommandEx ControlSettingsCommand = (ICommandEx) new ShellRelayCommand()

@@ -41,7 +41,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         /// The resource id passed here matches StaticResourceId, and the counts given must stay
         /// consistent with the six entries in the terminal list.
         /// </summary>
-        private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(PrimitiveProc.VisaHdlr, 75, "Automation Open", 8000, 6, 4, 2, 4815, 15, 0, false, _terminalData, false, false, false);
+        private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(PrimitiveProc.Miscellaneous, 75, "Automation Open", 8000, 6, 4, 2, 4815, 15, 0, false, _terminalData, false, false, false);
 
         #endregion
 
@@ -116,7 +116,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             // ActiveX refnum.
             SemanticAnalysisTools.PullInputType(AutomationRefnumInputTerminal);
 
-            if (!AutomationRefnumInputTerminal.DataType.IsActiveXRefnum())
+            if (!AutomationRefnumInputTerminal.DataType.IsActiveXReference())
                 AutomationRefnumInputTerminal.DataType = ActiveXNITypeHelper.EmptyActiveXType;
             // The output refnum mirrors the input type exactly, so downstream nodes see the same
             // interface as the wired input.

@@ -47,8 +47,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         }
 
         /// <inheritdoc />
-        public override RuntimeBehaviorFlags RuntimeBehavior => RuntimeBehaviorFlags.ConstantFoldable
-                                                                    | RuntimeBehaviorFlags.Inlinable;
+        public override RuntimeBehaviorFlags RuntimeBehavior => RuntimeBehaviorFlags.None;
 
         /// <summary>
         /// CopyNodeInto
@@ -92,7 +91,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         public Terminal MachineNameTerminal => Terminals[5];
 
         /// <inheritdoc />
-        public override Task DoTypePropagationAsync(Node node, Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override Task DoTypePropagationAsync(Node node, NationalInstruments.Compiler.SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // Checks terminal usage before types are assigned.
             PluginNodeExtensions.TestTerminalUsage(this);
@@ -134,7 +133,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         {
             // Throws for an index outside the six terminal entries instead of returning a wrong
             // entry.
-            Verifier.VerifyArgumentInRange(index, _terminalData, nameof(index));
+            Verifier.Verify(index, index >= 0 && index < _terminalData.Count, ExceptionGenerator.ArgumentOutOfRangeMessage, nameof(index), "index is out of range");
             return _terminalData[index];
         }
 
@@ -154,7 +153,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         };
 
         // type specific node data
-        private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(PrimitiveProc.OpenInterop, 92, "Open Application Reference",
+        private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(PrimitiveProc.Miscellaneous, 92, "Open Application Reference",
             StaticResourceId, 6, 4, 2, 4815, 15, 0, false, _terminalData, false, true, false);
     }
 }

@@ -29,16 +29,16 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         private static readonly List<TypeSpecificTerminalData> _terminalData = new List<TypeSpecificTerminalData>
         {
             new TypeSpecificTerminalData("error out",0,4, false, true, false, false, false, false, false, PFTypes.Error),
-            new TypeSpecificTerminalData("vi reference",3,0, false, true, false, false, false, false, false, DfirTypes.VIRefnum),
+            new TypeSpecificTerminalData("vi reference",3,0, false, true, false, false, false, false, false, DfirTypes.VIReference),
             new TypeSpecificTerminalData("password (\")",6,0, true, true, false, false, false, false, false, PFTypes.String),
-            new TypeSpecificTerminalData("type specifier VI Refnum (for type only)",7,0, true, true, false, false, false, false, false, DfirTypes.VIRefnum),
+            new TypeSpecificTerminalData("type specifier VI Refnum (for type only)",7,0, true, true, false, false, false, false, false, DfirTypes.VIReference),
             new TypeSpecificTerminalData("error in (no error)",8,0, true, true, false, false, false, true, false, PFTypes.Error),
             new TypeSpecificTerminalData("options",9,0, true, false, false, false, false, false, false, PFTypes.Int32),
             new TypeSpecificTerminalData("vi path",10,0, true, false, true, false, false, false, false, PFTypes.Path),
             new TypeSpecificTerminalData("application reference",11,0, true, true, false, false, false, false, false, NativeTypes.InteropApplicationRefnum),
         };
 
-        private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(PrimitiveProc.OpenInteropVIRef, 0x5a, "Open VI Reference", OpenInteropVIReferenceNode.StaticResourceId, 8, 6, 2, 0x12cf, 15, 0, false, _terminalData, false, true, false);
+        private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(PrimitiveProc.Miscellaneous, 0x5a, "Open VI Reference", OpenInteropVIReferenceNode.StaticResourceId, 8, 6, 2, 0x12cf, 15, 0, false, _terminalData, false, true, false);
 
         /// <summary>
         /// The terminal set comes from the static terminal table, so every instance has the same
@@ -61,7 +61,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         }      
 
         /// <inheritdoc />
-        public override RuntimeBehaviorFlags RuntimeBehavior => RuntimeBehaviorFlags.Executable | RuntimeBehaviorFlags.RegenerateWhenDiagramChanges;
+        public override RuntimeBehaviorFlags RuntimeBehavior => RuntimeBehaviorFlags.Executable | RuntimeBehaviorFlags.ReliesOnDfirRootInvariantState;
         /// <inheritdoc />
         protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
         {
@@ -134,7 +134,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             // otherwise it stays Path.
             VIPathTerminal.DataType = PFTypes.Path;
             VIPathTerminal.PullInputType();
-            bool convertVIPathToString = typePropagationAccessor.Target.CanConvertTo(VIPathTerminal.DataType, PFTypes.String);
+            bool convertVIPathToString = SemanticAnalysisTools.CanConvertTo(typePropagationAccessor.Target, VIPathTerminal.DataType, PFTypes.String);
             VIPathTerminal.DataType = convertVIPathToString ? PFTypes.String : PFTypes.Path;
 
             ApplicationReferenceTerminal.DataType = NativeTypes.InteropApplicationRefnum;
@@ -145,13 +145,13 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             // A strict VI refnum on the type specifier is passed through to the output, so
             // downstream nodes see the specific type. If it is unwired or not strict, the output
             // falls back to the generic VI refnum.
-            if (TypeSpecifierVIRefnumTerminal.IsConnected && PFTypes.IsStrictVIRefnum(TypeSpecifierVIRefnumTerminal.DataType))
+            if (TypeSpecifierVIRefnumTerminal.IsConnected && TypeSpecifierVIRefnumTerminal.DataType.IsStrictVIRefnum())
             {
                 VIReferenceTerminal.DataType = TypeSpecifierVIRefnumTerminal.DataType;
             }
             else
             {
-                VIReferenceTerminal.DataType = DfirTypes.VIRefnum;
+                VIReferenceTerminal.DataType = DfirTypes.VIReference;
             }
             
             ErrorOutTerminal.DataType = PFTypes.Error;
@@ -163,7 +163,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
 
             // The password input is marked as not supported, so wiring it is reported rather than
             // passed along.
-            PasswordTerminal.Usage = TerminalUsage.NoSupport;
+            PasswordTerminal.Usage = TerminalUsage.NotAllowed;
             ErrorInTerminal.TestRecommendedTerminalConnected();
             ErrorOutTerminal.TestRecommendedTerminalConnected();
             return AsyncHelpers.CompletedTask;

@@ -1,14 +1,11 @@
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Rosaline;
-using NationalInstruments.SourceModel.Rosaline.Design;
 using NationalInstruments.Switch.SystemDesign.SystemModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.FuseControls;
 using NationalInstruments.SourceModel;
 using System.Xml.Serialization;
-using NationalInstruments.Switch.SystemDesign.Services;
 
 namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
 {

@@ -139,7 +139,7 @@ namespace NationalInstruments.Switch.SystemDesign.SystemDiagram
       /// </summary>
       [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly")]
       public static readonly ICommandEx CardOwnedDevice = new ShellSelectionRelayCommand(
-         executeHandler: OnChangeDevice,
+         execute: OnChangeDevice,
          canExecute: CanChangeDevice)
       {
          UniqueId = ContextHelpHelper.CreateCommandHelpId(CommandDomain, "CardOwnedDevice"),

@@ -543,6 +543,9 @@ namespace NationalInstruments.SystemManagement
         // Named by 243's vision resource change service (the deployment modes it takes): values of their own (nothing persists them).
         BringOnline,
         BringUp,
+        // Named by 400's power-supply resource change service (the deployment modes it takes): values of their own (nothing persists them).
+        Complete,
+        NotAdded,
         /// <summary>The name 368's RTSI commands give <see cref="Modify"/> (a device whose sync connections a cable's removal changes).</summary>
         ModifyExisting = Modify,
         /// <summary>The name 368's RTSI commands give <see cref="Remove"/> (the cable's own removal).</summary>

@@ -498,6 +498,7 @@ namespace NationalInstruments.VI.SourceModel
     {
         JavaScriptModel = 0,
         HtmlGeneration = 1,
+        GOOP,
     }
 
     //The type of Element which we will serialize to the HTML.

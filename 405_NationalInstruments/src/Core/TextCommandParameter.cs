@@ -11,6 +11,7 @@ namespace NationalInstruments.Core
     {
         private bool _italicize;
         private System.Windows.FontWeight _fontWeight = System.Windows.FontWeights.Normal;
+        private System.Windows.Media.Brush _brush;
 
         /// <summary>Initializes a new instance of the <see cref="TextCommandParameter"/> class.</summary>
         public TextCommandParameter()
@@ -49,9 +50,6 @@ namespace NationalInstruments.Core
             }
         }
 
-        /// <summary>Gets the text of a parameter that is a <see cref="TextCommandParameter"/>, else null.</summary>
-        /// <param name="parameter">The parameter.</param>
-        /// <returns>The text.</returns>
         /// <summary>Gets or sets the weight the text is shown with (normal by default).</summary>
         public System.Windows.FontWeight FontWeight
         {
@@ -70,6 +68,27 @@ namespace NationalInstruments.Core
             }
         }
 
+        /// <summary>Gets or sets the brush the text is drawn with, or null for the default one.</summary>
+        public System.Windows.Media.Brush Brush
+        {
+            get
+            {
+                return _brush;
+            }
+
+            set
+            {
+                if (_brush != value)
+                {
+                    _brush = value;
+                    OnPropertyChanged(nameof(Brush));
+                }
+            }
+        }
+
+        /// <summary>Gets the text of a parameter that is a <see cref="TextCommandParameter"/>, else null.</summary>
+        /// <param name="parameter">The parameter.</param>
+        /// <returns>The text.</returns>
         public static string GetText(ICommandParameter parameter)
         {
             return (parameter as TextCommandParameter)?.Text;

@@ -131,11 +131,20 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets whether a type definition may be browsed for.</summary>
         public bool AllowBrowseForTypeDefinition { get; set; }
 
+        /// <summary>Gets or sets whether the cluster types are offered.</summary>
+        public bool ShowClusterTypes { get; set; }
+
+        /// <summary>Gets or sets the cluster types offered.</summary>
+        public IEnumerable<ValriTor> ClusterTypes { get; set; }
+
+        /// <summary>Gets or sets whether the type definitions are offered.</summary>
+        public bool ShowTypeDefinitionTypes { get; set; }
+
         /// <summary>Gets or sets which view models of the selection the command changes (null: all).</summary>
         public Func<IViewModel, bool> SelectionFilter { get; set; }
 
         /// <summary>
-        /// Creates the options the parameter asks for, in gallery order: auto, the numeric types, fixed point, the other types.
+        /// Creates the options the parameter asks for, in gallery order: auto, the numeric types, fixed point, the other types, the cluster types.
         /// </summary>
         /// <returns>The options.</returns>
         public IList<DataTypeOption> CreateOptions()
@@ -156,6 +165,10 @@ namespace NationalInstruments.Design
             if (ShowOtherTypes)
             {
                 options.AddRange((CustomOtherTypes ?? _defaultOtherTypes).Select(type => new ValriTorDataTypeOption(type)));
+            }
+            if (ShowClusterTypes && ClusterTypes != null)
+            {
+                options.AddRange(ClusterTypes.Select(type => new ValriTorDataTypeOption(type)));
             }
             return options;
         }

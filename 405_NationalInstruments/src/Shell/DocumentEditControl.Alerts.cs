@@ -37,6 +37,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>The user may close the alert, for the rest of the session (341's system diagram alerts).</summary>
         ClosedForSession,
+
+        /// <summary>The alert stays until the root target's run completes; its owner removes it (325's alerts).</summary>
+        HideWhenRootTargetRunsToCompletion,
         // The names 259/390's alerts use: closable by the user as the alert decides, or kept until its owner removes it.
         UserCanClose = Default,
         UserMustClose = Default,

@@ -22,7 +22,7 @@ namespace NationalInstruments.Shell
         public EnvoyAndLoadResult AddEnvoyForStream(Element parent, EnvoyCreateInfo createInfo) => AddEnvoyForStreamCore(parent, createInfo);
 
         /// <inheritdoc />
-        public ILockedSourceFile AddNewEnvoy(Element parent, EnvoyCreateInfo createInfo) => AddNewEnvoyCore(parent, createInfo);
+        public ILockedSourceFile AddNewEnvoy(Element parent, EnvoyCreateInfo createInfo) => EnvoyManagerFileType.InitializeNewEnvoy(AddNewEnvoyCore(parent, createInfo));
 
         /// <summary>Adds the envoy of an existing file under the preferred parent.</summary>
         /// <param name="parent">The parent the file is added under.</param>

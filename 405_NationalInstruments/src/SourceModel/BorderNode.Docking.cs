@@ -36,14 +36,15 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Exposes the terminals of a border node type whose terminals vary (the node makes them from its settings or its
         /// structure's diagrams): the property writes them with the diagrams they face and the wire ends they are wired to,
-        /// and the read makes them again (<see cref="Persistence.BorderNodeTerminalsReferenceSerializer"/>).
+        /// and the read makes them again (<see cref="Persistence.BorderNodeTerminalsReferenceSerializer"/>). Its XML name is "Terminals", as
+        /// 307's file upgrade writes a flat sequence tunnel's terminals and as the compare engine's border-node wrapper leaves it out.
         /// </summary>
         /// <typeparam name="T">The border node type.</typeparam>
         /// <param name="serializer">The serializer (<see cref="Persistence.PropertySerializers.BorderNodeTerminalsAllVariableReferenceSerializer"/>).</param>
         /// <returns>The symbol.</returns>
         public static PropertySymbol ExposeVariableBorderNodeTerminalsProperty<T>(IElementPropertySerializer serializer) where T : BorderNode
         {
-            return ExposeStaticProperty<T>("BorderNodeTerminals", borderNode => borderNode.BorderNodeTerminals.ToList(), (borderNode, value) => { }, serializer);
+            return ExposeStaticProperty<T>(Node.NodeTerminalsPropertyName, borderNode => borderNode.BorderNodeTerminals.ToList(), (borderNode, value) => { }, serializer);
         }
 
         /// <summary>

@@ -23,6 +23,11 @@ namespace NationalInstruments.SourceModel
         {
         }
 
+        private OwnerComponentCollection _components;
+
+        /// <inheritdoc />
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
+
         /// <summary>Gets the symbols, in order.</summary>
         public IEnumerable<CompilerSymbol> CompilerSymbols => Components.OfType<CompilerSymbol>();
 

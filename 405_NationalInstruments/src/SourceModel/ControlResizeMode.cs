@@ -7,5 +7,22 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>The layout does not resize the element.</summary>
         None = 0,
+
+        // The names 219's flexible layout components use (persisted by name).
+
+        /// <summary>The layout resizes the element.</summary>
+        Resize,
+
+        /// <summary>The element keeps its size.</summary>
+        Fixed,
+
+        /// <summary>The element fills its container.</summary>
+        FillContainer,
+
+        /// <summary>The element is as wide as it may be, at most the width available.</summary>
+        ConstrainToAvailableWidth,
+
+        /// <summary>The element is resized keeping its aspect ratio.</summary>
+        MaintainAspectRatio,
     }
 }

@@ -36,6 +36,9 @@ namespace NationalInstruments.SourceModel
         DisableBindings = 1 << 7,
         ClearTransformPropertyForRotationRadius = 1 << 8,
         NoClientSideCodeSupport = 1 << 9,
+
+        /// <summary>The HTML is generated for a preview (219's flexible layout components write no resize data).</summary>
+        PreviewMode = 1 << 10,
     }
 
     /// <summary>

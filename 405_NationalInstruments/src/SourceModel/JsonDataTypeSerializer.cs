@@ -87,6 +87,12 @@ namespace NationalInstruments.SourceModel
             return result;
         }
 
+        /// <summary>Serializes a control resize mode as a JSON string (its name in lower case).</summary>
+        public static JsonValue SerializeControlResizeMode(ControlResizeMode resizeMode)
+        {
+            return SerializeString(resizeMode.ToString().ToLowerInvariant());
+        }
+
         /// <summary>Serializes a scroll bar visibility as a JSON string (its name in lower case).</summary>
         public static JsonValue SerializeScrollBarVisibility(SMScrollBarVisibility visibility)
         {

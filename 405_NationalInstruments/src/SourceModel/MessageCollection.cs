@@ -39,6 +39,10 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public sealed class MessageCollection : IMessageCollection
     {
+        /// <summary>The property name a change of an element's messages goes by beside the model's properties (this collection
+        /// reports its own changes through <see cref="CollectionChanged"/>).</summary>
+        public const string MessagesName = "Messages";
+
         private readonly object _lock = new object();
         private readonly List<KeyValuePair<Element, MessageInfo>> _entries = new List<KeyValuePair<Element, MessageInfo>>();
 

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace NationalInstruments.SourceModel
 {
     // Written new (declared in no part of this generation): the severity tests of messages that the message control's
@@ -25,5 +27,10 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets whether the message is for information only.</summary>
         public static bool IsInformationMessage(this IMessage message) => message.Severity == MessageSeverity.Information;
+
+        /// <summary>Gets whether an element has an error message (see <see cref="IsErrorMessage"/>).</summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether it has.</returns>
+        public static bool HasError(this Element element) => element.GetMessages().Any(IsErrorMessage);
     }
 }

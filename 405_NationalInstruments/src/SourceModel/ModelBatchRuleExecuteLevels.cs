@@ -47,6 +47,16 @@ namespace NationalInstruments.SourceModel
         // The name 351's loop rule returns to run with the intermediate rules.
         ExecuteIntermediates = Intermediate,
 
+        // The names 371's batch rules return: a rule that runs while the changes are made (DuringDo) or before the
+        // validation (PreValidate) runs in the intermediate pass, one that validates the model after them in the final
+        // pass; Inner | Outer (always together) runs in both.
+        DuringDo = Intermediate,
+        PreValidate = Intermediate,
+        Inner = Intermediate,
+        Outer = Final,
+        ModelValidation = Final,
+        Validate = Final,
+
         // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
         AllTransactionsDuringModelLoad = 1 << 2,
         ContentChange = 1 << 3,

@@ -11,8 +11,12 @@ namespace NationalInstruments.SourceModel
     // written through, their wiring, their label and their list view.
     public abstract partial class Node
     {
-        /// <summary>The XML name of the property a node's terminals are written through.</summary>
-        public const string NodeTerminalsPropertyName = "NodeTerminals";
+        /// <summary>
+        /// The XML name of the property a node's terminals are written through: "Terminals", as the nodes that write their
+        /// terminals themselves name it (351's NativeMethodCall and array posers) and as the compare engine's node wrappers
+        /// leave it out of a node's compared properties (terminals are compared as the node's followers).
+        /// </summary>
+        public const string NodeTerminalsPropertyName = "Terminals";
 
         /// <summary>
         /// Gets the node's shown wireable terminal whose hotspot area holds a point (341's system diagram wiring tool finds

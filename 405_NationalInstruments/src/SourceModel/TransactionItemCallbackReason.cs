@@ -15,6 +15,9 @@ namespace NationalInstruments.SourceModel
         Cancel,
 
         /// <summary>Not called back by a transaction (the value is set directly).</summary>
-        None
+        None,
+
+        /// <summary>The transaction is committed.</summary>
+        Committed
     }
 }

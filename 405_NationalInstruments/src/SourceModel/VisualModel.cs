@@ -131,7 +131,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets or sets the width.</summary>
-        public float Width
+        public virtual float Width
         {
             get => ImmediateValueOrDefault<float>(WidthSymbol);
             set => SetOrReplaceImmediateValue(WidthSymbol, value);
@@ -142,6 +142,13 @@ namespace NationalInstruments.SourceModel
         {
             get => ImmediateValueOrDefault<float>(HeightSymbol);
             set => SetOrReplaceImmediateValue(HeightSymbol, value);
+        }
+
+        /// <summary>Gets or sets how a layout resizes the element (<see cref="ControlResizeModeSymbol"/>).</summary>
+        public ControlResizeMode ControlResizeMode
+        {
+            get => ImmediateValueOrDefault<ControlResizeMode>(ControlResizeModeSymbol);
+            set => SetOrReplaceImmediateValue(ControlResizeModeSymbol, value);
         }
 
         /// <summary>Gets or sets the smallest width.</summary>

@@ -329,25 +329,25 @@ namespace NationalInstruments.HtmlControls.Design
         public override ResizeDirections ResizeDirections => ResizeDirections.XY;
 
         /// <inheritdoc/>
-        public override IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+        public override IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
         {
             // Floating-point types get only FloatingPoint and Scientific. Every other type gets
             // the four radix formats. Each call returns a new collection.
             if (type.IsFloatingPoint())
             {
-                return new Collection<DisplayFormat>()
+                return new Collection<NumericDisplayFormat>()
                 {
-                    DisplayFormat.FloatingPoint,
-                    DisplayFormat.Scientific
+                    NumericDisplayFormat.FloatingPoint,
+                    NumericDisplayFormat.Scientific
                 };
             }
 
-            return new Collection<DisplayFormat>()
+            return new Collection<NumericDisplayFormat>()
             {
-                DisplayFormat.Octal,
-                DisplayFormat.Decimal,
-                DisplayFormat.Hexdecimal,
-                DisplayFormat.Binary
+                NumericDisplayFormat.Octal,
+                NumericDisplayFormat.Decimal,
+                NumericDisplayFormat.Hexadecimal,
+                NumericDisplayFormat.Binary
             };
         }
 

@@ -389,7 +389,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         /// <summary>
         /// Resizes the panel to accomodate its children.
         /// </summary>
-        public void ResizePanelToAccomodateChildren()
+        public void ResizePanelToAccommodateChildren()
         {
             //Nothing needs to be done since Html scrolls to accomodate for overflow
         }

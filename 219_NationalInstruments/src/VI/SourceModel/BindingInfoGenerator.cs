@@ -109,11 +109,11 @@ namespace NationalInstruments.VI.SourceModel
                 // Return the appropriate access mode string
                 switch (dataItemDirection)
                 {
-                    case Direction.Out:
+                    case Direction.Output:
                         return "writeOnly";
-                    case Direction.In:
+                    case Direction.Input:
                         return "readOnly";
-                    // A single direction other than In or Out also falls through to readWrite.
+                    // A single direction other than Input or Output also falls through to readWrite.
                     default:
                         break;
                 }

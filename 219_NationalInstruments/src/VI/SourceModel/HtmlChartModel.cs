@@ -251,16 +251,16 @@ namespace NationalInstruments.VI.SourceModel
                 IsCompatibleBehaviorCore(string propertyName, PropertyBindingBehavior newBehavior)
             {
                 // The HTML Controls graph does not support waveform charts.
-                DataTypes.ValriTor type = newBehavior.DataType;
+                NationalInstruments.DataTypes.ValriTor type = newBehavior.DataType;
                 // Only arrays whose element type is an analog waveform are refused here, before
                 // the base check runs. Everything else, including a waveform that is not in an
                 // array, goes to the base rule.
                 if (type.IsArray() && type.GetElementTypeUsingEphemeral().IsAnalogWaveform())
                 {
-                    // NeverCompatible refuses the binding outright, whatever the base moderator
+                    // Incompatible refuses the binding outright, whatever the base moderator
                     // would allow.
                     return new PropertyTypeCompatibilityResult(
-                        PropertyTypeCompatibility.NeverCompatible);
+                        PropertyTypeCompatibility.Incompatible);
                 }
                 return base.IsCompatibleBehaviorCore(propertyName, newBehavior);
             }

@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Represents an HtmlCursorLegend model element in the source model.
     /// </summary>
-    public class HtmlCursorLegendModel : GraphLegendModel, IHtmlGeneratorProvider, IUpdateFromHtml, ICursorLegendModel
+    public class HtmlCursorLegendModel : GraphLegendModel, IHtmlGenerable, IUpdateFromHtml, ICursorLegendModel
     {
         /// <summary>
         /// Identifies the <see cref="Extras"/> property.
@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
         private const string ModelName = "HtmlCursorLegend";
         
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ModelName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
         
         /// <summary>
         /// XML deserialization instantiation of the model.
@@ -50,7 +50,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        HtmlGenerator IHtmlGeneratorProvider.HtmlGenerator => new HtmlCursorLegendHtmlGenerator();
+        HtmlGenerationHelper2 IHtmlGenerable.HtmlGenerationHelper => new HtmlCursorLegendHtmlGenerator();
         
         /// <summary>
         /// Gets/sets the ExtraAttributes.
@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Force the Width property symbols to flattenx so that the FP editor can access the properties
             // as model properties through a pin. Height was already forced to flatten due to the UIModel metadata
-            if (symbol.Name == WidthName)
+            if (symbol.Name == WidthPropertyName)
             {
                 // Only Width is forced here, and it counts as set even when never assigned. Height
                 // is left to the base model.

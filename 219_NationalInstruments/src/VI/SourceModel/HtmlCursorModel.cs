@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.HtmlControls.SourceModel;
+using NationalInstruments.Controls.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -210,6 +210,10 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
+        public NumericValueFormatterModel NumericValueFormatter =>
+            NumericValueFormatterParser.TryParse(ValueFormatter, out var parsed) ? parsed : this.GetDefaultValueFormatter();
+
+        /// <inheritdoc/>
         public bool CanShowRadix => false;
 
         /// <inheritdoc/>

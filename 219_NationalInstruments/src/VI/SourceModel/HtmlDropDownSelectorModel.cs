@@ -126,18 +126,18 @@ namespace NationalInstruments.VI.SourceModel
 
             protected override NationalInstruments.CommonModel.PropertyTypeCompatibilityResult IsCompatibleBehaviorCore(string propertyName, NationalInstruments.CommonModel.PropertyBindingBehavior newBehavior)
             {
-                // Every property other than Value is reported as Ignored, whatever its type.
+                // Every property other than Value is reported as Other, whatever its type.
                 if (propertyName != "Value")//we only have the value property that needs to be compatible.  the enum name is an array and doesn't need to be verified
-                    return new CommonModel.PropertyTypeCompatibilityResult(CommonModel.PropertyTypeCompatibility.Ignored); 
+                    return new NationalInstruments.CommonModel.PropertyTypeCompatibilityResult(NationalInstruments.CommonModel.PropertyTypeCompatibility.Other); 
 
                 var dataType = newBehavior.DataType;
                 // Enumerations are tested before the numeric check, so they always report
-                // CompatibleWithCoercion.
+                // Coercion.
                 if (dataType.IsEnumeration())
-                    return new CommonModel.PropertyTypeCompatibilityResult(CommonModel.PropertyTypeCompatibility.CompatibleWithCoercion);
+                    return new NationalInstruments.CommonModel.PropertyTypeCompatibilityResult(NationalInstruments.CommonModel.PropertyTypeCompatibility.Coercion);
                 // A numeric scalar such as Int32 is Compatible. An Int32 array or a string is
-                // Ignored.
-                return new CommonModel.PropertyTypeCompatibilityResult(dataType.IsNumeric() && !dataType.IsArray() ? CommonModel.PropertyTypeCompatibility.Compatible : CommonModel.PropertyTypeCompatibility.Ignored);
+                // Other.
+                return new NationalInstruments.CommonModel.PropertyTypeCompatibilityResult(dataType.IsNumeric() && !dataType.IsArray() ? NationalInstruments.CommonModel.PropertyTypeCompatibility.Compatible : NationalInstruments.CommonModel.PropertyTypeCompatibility.Other);
 
 
             }

@@ -126,11 +126,11 @@ namespace NationalInstruments.VI.SourceModel
                 // The percentage width lets components share the owner's width. max-width caps the
                 // component at its design Width, and min-width stops it going below the control's
                 // MinWidth.
-                uiElement.AddCssStyleProperty(componentModel.GetDefaultCssSelector(), "width",
+                uiElement.AddCssStyleProperty("width",
                     string.Format("{0}%", (object) num));
-                uiElement.AddCssStyleProperty(componentModel.GetDefaultCssSelector(), "max-width",
+                uiElement.AddCssStyleProperty("max-width",
                     (string) JsonDataTypeSerializer.SerializePixelValue((object) ((VisualModel) componentModel).Width));
-                uiElement.AddCssStyleProperty(componentModel.GetDefaultCssSelector(), "min-width",
+                uiElement.AddCssStyleProperty("min-width",
                     (string) JsonDataTypeSerializer.SerializePixelValue((object) model.MinWidth));
             }
 
@@ -148,7 +148,7 @@ namespace NationalInstruments.VI.SourceModel
                     .FirstOrDefault<IViewElement>(
                         (Func<IViewElement, bool>) (x => !(x is IFollowerModel)));
                 ControlResizeMode controlMode = childModel.ControlResizeMode;
-                string str = HtmlGenerator.GetHtmlRuntimeIdentifier(childModel);
+                string str = NationalInstruments.PanelCommon.SourceModel.HtmlRuntimeIdentifierHelpers.GetHtmlRuntimeIdentifier(childModel);
                 // The child's builder is found by its ni-control-id text. First throws if no
                 // builder matches, so the child's CSS must be built before this runs.
                 HtmlControlCssBuilder child = cssBuilders.First<HtmlControlCssBuilder>(

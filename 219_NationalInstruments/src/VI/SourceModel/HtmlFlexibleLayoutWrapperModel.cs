@@ -36,9 +36,9 @@ namespace NationalInstruments.VI.SourceModel
 		private const string ModelName = "HtmlFlexibleLayoutWrapper";
 		private System.Type _propertyType;
 
-		public override XName XmlElementName => XName.Get(ModelName, CustomProperties.Html.XmlNamespace);
+		public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
-		[XmlParserFactoryMethod(ModelName, CustomProperties.Html.XmlNamespace)]
+		[XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public new static HtmlFlexibleLayoutWrapperModel Create(IElementCreateInfo info)
 		{
 			var model = new HtmlFlexibleLayoutWrapperModel();

@@ -58,9 +58,9 @@ namespace NationalInstruments.VI.SourceModel
 
     private const string ModelName = "HtmlGauge";
 
-    public override XName XmlElementName => XName.Get(ModelName, CustomProperties.Html.XmlNamespace);
+    public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
-    [XmlParserFactoryMethod(ModelName, CustomProperties.Html.XmlNamespace)]
+    [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
     public new static HtmlGaugeModel Create(IElementCreateInfo info)
     {
       var model = new HtmlGaugeModel();

@@ -18,7 +18,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Web version of the LabVIEW GraphTools palette
     /// </summary>
-    public class HtmlGraphToolsModel : GraphLegendModel, IHtmlGeneratorProvider, IUpdateFromHtml
+    public class HtmlGraphToolsModel : GraphLegendModel, IHtmlGenerable, IUpdateFromHtml
     {
         /// <summary>
         /// Name of the Extras property.
@@ -53,12 +53,12 @@ namespace NationalInstruments.VI.SourceModel
             return created;
         }
 
-        #region IHtmlGeneratorProvider Members
+        #region IHtmlGenerable Members
 
         /// <summary>
         /// Get the Html generator object to create the html json for the html version of this control.
         /// </summary>
-        HtmlGenerator IHtmlGeneratorProvider.HtmlGenerator => new HtmlGraphToolsHtmlGenerator();
+        HtmlGenerationHelper2 IHtmlGenerable.HtmlGenerationHelper => new HtmlGraphToolsHtmlGenerator();
 
         /// <inheritdoc/>
         protected class HtmlGraphToolsHtmlGenerator : GraphFollowerModel.GraphFollowerHtmlGenerator
@@ -74,7 +74,7 @@ namespace NationalInstruments.VI.SourceModel
             public override string HtmlElementName => "ni-graph-tools";
         }
 
-        #endregion //IHtmlGeneratorProvider Members
+        #endregion //IHtmlGenerable Members
 
         /// <summary>
         /// Property information of extras.

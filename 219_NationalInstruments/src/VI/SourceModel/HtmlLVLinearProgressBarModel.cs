@@ -117,9 +117,9 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public Directionality Directionality
         {
-            // Always reports Right. The setter discards whatever it is given, so a direction
+            // Always reports Indicator (a progress bar only shows its value). The setter discards whatever it is given, so a direction
             // cannot be changed through this property.
-            get => Directionality.Right;
+            get => Directionality.Indicator;
             set
             {
             }

@@ -58,9 +58,9 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public Directionality Directionality
         {
-            // Always reports Right. The setter discards any assignment, so reading after a write
-            // still gives Right.
-            get => Directionality.Right;
+            // Always reports Indicator (a progress bar only shows its value). The setter discards any assignment, so reading after a write
+            // still gives Indicator.
+            get => Directionality.Indicator;
             set
             {
             }

@@ -196,7 +196,7 @@ namespace NationalInstruments.VI.SourceModel
                 // CurrentValue holds a float.
                 if (propertyName == MinFlexibleHeightName)
                 {
-                    context.AttributeLocation = HtmlAttributeLocation.StyleDefinition;
+                    context.AttributeLocation = HtmlAttributeLocation.Style;
                     context.AttributeName = "--ni-min-height";
                     context.AttributeValue = JsonModelDataTypeSerializer.SerializePositionString((float)propertyExpression.CurrentValue);
                     return true;

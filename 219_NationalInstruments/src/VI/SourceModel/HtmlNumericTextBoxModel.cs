@@ -127,7 +127,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Both generic arguments are the runtime type of ValueType. For example, a value
                 // type that maps to double yields the export name of NumericTextBase<double,
                 // double>.
-                var runtimeType = DataTypes.PFTypes.ValriTorToRuntimeType(ValueType);
+                var runtimeType = NationalInstruments.DataTypes.PFTypes.ValriTorToRuntimeType(ValueType);
                 return typeof(Controls.Primitives.NumericTextBase<,>).MakeGenericType(runtimeType, runtimeType).GetExportName();
             }
         }
@@ -171,11 +171,11 @@ namespace NationalInstruments.VI.SourceModel
             {
                 if (propertyName == "Value")
                 {
-                    // Enumerations are checked first and accepted as a value cast, before the
+                    // Enumerations are checked first and accepted as a coerced value, before the
                     // numeric test runs.
                     if (newBehavior.DataType.IsEnumeration())
                     {
-                        return new PropertyTypeCompatibilityResult(PropertyTypeCompatibility.CompatibleValueCast);
+                        return new PropertyTypeCompatibilityResult(PropertyTypeCompatibility.Coercion);
                     }
 
                     bool supportedType = NewBehaviorIsSupported(newBehavior);

@@ -34,9 +34,9 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Gets the XML element name for this type of model.
 		/// </summary>
-		public override XName XmlElementName => XName.Get(ModelName, CustomProperties.Html.XmlNamespace);
+		public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
-		[XmlParserFactoryMethod(ModelName, CustomProperties.Html.XmlNamespace)]
+		[XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public new static HtmlPathSelectorModel Create(IElementCreateInfo info)
 		{
 			var model = new HtmlPathSelectorModel();

@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Represents an HtmlPlotLegend model element in the source model.
     /// </summary>
-    public class HtmlPlotLegendModel : GraphLegendModel, IUpdateFromHtml, IHtmlGeneratorProvider, IPlotLegendModel
+    public class HtmlPlotLegendModel : GraphLegendModel, IUpdateFromHtml, IHtmlGenerable, IPlotLegendModel
     {
         /// <summary>
         /// Identifies the <see cref="Extras"/> property.
@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.SourceModel
         private const double ElementHeight = 26.0;
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ModelName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// XML deserialization instantiation of the model.
@@ -98,7 +98,7 @@ namespace NationalInstruments.VI.SourceModel
         }
         
         /// <inheritdoc />
-        HtmlGenerator IHtmlGeneratorProvider.HtmlGenerator => new HtmlPlotLegendHtmlGenerator();
+        HtmlGenerationHelper2 IHtmlGenerable.HtmlGenerationHelper => new HtmlPlotLegendHtmlGenerator();
         
         /// <inheritdoc />
         protected override void Init(IElementCreateInfo info)
@@ -140,7 +140,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Force the Width property symbols to flattenx so that the FP editor can access the properties
             // as model properties through a pin. Height was already forced to flatten due to the UIModel metadata
-            if (symbol.Name == WidthName)
+            if (symbol.Name == WidthPropertyName)
             {
                 // Only Width is forced here, and it counts as set even when never assigned. Height
                 // is left to the base model.

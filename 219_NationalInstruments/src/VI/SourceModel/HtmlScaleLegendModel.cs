@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Represents an HtmlScaleLegend model element in the source model.
     /// </summary>
-    public class HtmlScaleLegendModel : GraphLegendModel, IUpdateFromHtml, IHtmlGeneratorProvider, IScaleLegendModel
+    public class HtmlScaleLegendModel : GraphLegendModel, IUpdateFromHtml, IHtmlGenerable, IScaleLegendModel
     {
         /// <summary>
         /// Identifies the <see cref="Extras"/> property.
@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
         private const string ModelName = "HtmlScaleLegend";
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ModelName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// XML deserialization instantiation of the model.
@@ -96,7 +96,7 @@ namespace NationalInstruments.VI.SourceModel
         }
         
         /// <inheritdoc />
-        HtmlGenerator IHtmlGeneratorProvider.HtmlGenerator => new HtmlScaleLegendHtmlGenerator();
+        HtmlGenerationHelper2 IHtmlGenerable.HtmlGenerationHelper => new HtmlScaleLegendHtmlGenerator();
         
         /// <inheritdoc />
         protected override void Init(IElementCreateInfo info)
@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Force the Width property symbols to flattenx so that the FP editor can access the properties
             // as model properties through a pin. Height was already forced to flatten due to the UIModel metadata
-            if (symbol.Name == WidthName)
+            if (symbol.Name == WidthPropertyName)
             {
                 // Only Width is forced here, and it counts as set even when never assigned. Height
                 // is left to the base model.

@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
             // The element is saved under ModelName, and the factory method below is registered
             // under the same name. Changing ModelName therefore affects both writing and reading
             // saved documents.
-            get { return XName.Get(ModelName, XmlNamespace); }
+            get { return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The element name must match the name the factory method below is registered under,
             // or saved tabs will not load back.
-            get { return XName.Get(ModelName, XmlNamespace); }
+            get { return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
         
         /// <summary>

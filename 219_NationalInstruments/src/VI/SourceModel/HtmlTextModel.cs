@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The element name must match the name the factory method is registered under, or
             // saved text will not load back.
-            get { return XName.Get(ModelName, XmlNamespace); }
+            get { return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Set TransactionHints to visual to prevent the snap grid from causing a label's size to expand past its content since
             // we have no way of distinguishing a width/height change in the snap grid from a width/height change from the drag events.
-            if (identifier.Name == WidthName || identifier.Name == HeightName)
+            if (identifier.Name == WidthPropertyName || identifier.Name == HeightPropertyName)
             {
                 return TransactionHints.Visual;
             }			
@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Force the Width and Height property symbols to flatten so that the FP editor can access the properties
             // as model properties through a pin.
-            if (symbol.Name == WidthName || symbol.Name == HeightName)
+            if (symbol.Name == WidthPropertyName || symbol.Name == HeightPropertyName)
             {
                 // This returns true even when Width or Height was never assigned, so both count as
                 // set for every instance.

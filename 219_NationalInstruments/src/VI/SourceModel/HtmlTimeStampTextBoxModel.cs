@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The element name must match the name the factory method is registered under, or
             // saved time-stamp boxes will not load back.
-            get { return XName.Get(ModelName, XmlNamespace); }
+            get { return XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

@@ -30,10 +30,10 @@ namespace NationalInstruments.VI.SourceModel
 
     private const string ModelName = "HtmlUrlImage";
 
-    public override XName XmlElementName => XName.Get(ModelName, CustomProperties.Html.XmlNamespace);
+    public override XName XmlElementName => XName.Get(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName);
 
 
-    [XmlParserFactoryMethod(ModelName, CustomProperties.Html.XmlNamespace)]
+    [XmlParserFactoryMethod(ModelName, NationalInstruments.Controls.SourceModel.FrontPanelNamespaceSchema.ParsableNamespaceName)]
     public new static HtmlUrlImageModel Create(IElementCreateInfo info)
     {
       var model = new HtmlUrlImageModel();
@@ -135,8 +135,8 @@ namespace NationalInstruments.VI.SourceModel
     /// </summary>
     public static readonly PropertySymbol StretchSymbol =
       UIModel.ExposePropertySymbol<HtmlUrlImageModel>(StretchName, SMStretch.Uniform)
-        .WithService(new HtmlPropertyGenerator("stretch", HtmlPropertySerializers.StretchSerializer))
-        .WithService(new JsonPropertyGenerator("stretch", JsonPropertySerializers.StretchSerializer));
+        .WithService(new HtmlPropertyGenerator("stretch", JsonPropertySerializers.LowercaseStringSerializer))
+        .WithService(new JsonPropertyGenerator("stretch", JsonPropertySerializers.LowercaseStringSerializer));
 
     /// <summary>
     /// Controls how the image stretches inside the available space.

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.SourceModel.Envoys;
 
@@ -50,7 +52,24 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <inheritdoc />
         public ILockedSourceFile AddNewEnvoy(Element parent, EnvoyCreateInfo createInfo)
         {
-            return AddNewEnvoyCore(parent, createInfo);
+            return InitializeNewEnvoy(AddNewEnvoyCore(parent, createInfo));
+        }
+
+        /// <summary>
+        /// Runs the new definition's envoy through its initializers (<see cref="IInitializeEnvoy"/>): the keywords they add
+        /// and remove are applied to the envoy, then each finishes its initialization.
+        /// </summary>
+        /// <param name="file">The new file, locked.</param>
+        /// <returns>The file.</returns>
+        internal static ILockedSourceFile InitializeNewEnvoy(ILockedSourceFile file)
+        {
+            var initializers = file.Envoy.QueryService<IInitializeEnvoy>().ToList();
+            var addKeywords = new List<BindingKeyword>();
+            var removeKeywords = new List<BindingKeyword>();
+            initializers.ForEach(initializer => initializer.InitializeItem(file.Envoy, addKeywords, removeKeywords, true));
+            file.Envoy.UpdateBindingKeywords(addKeywords, removeKeywords);
+            initializers.ForEach(initializer => initializer.FinalizeInitialization(file.Envoy, true));
+            return file;
         }
 
         /// <summary>

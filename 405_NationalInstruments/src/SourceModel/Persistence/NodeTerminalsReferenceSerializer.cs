@@ -6,7 +6,7 @@ using NationalInstruments.DynamicProperties;
 namespace NationalInstruments.SourceModel.Persistence
 {
     /// <summary>
-    /// Writes and reads the terminals of a node (the "NodeTerminals" property of <see cref="Node.ExposeFixedNodeTerminalsProperty{T}"/>
+    /// Writes and reads the terminals of a node (the "Terminals" property of <see cref="Node.ExposeFixedNodeTerminalsProperty{T}"/>
     /// and <see cref="Node.ExposeReadOnlyVariableNodeTerminalsProperty{T}"/>): each terminal by its identifier, with the
     /// identifier of the wire's end it is wired to, "Name=Id" (a terminal that is not wired is written by its name
     /// alone), separated by ';'. The node makes its terminals itself, so a read names no new terminal: once the parse

@@ -203,7 +203,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             {
                 // Without a scope terminal, the publish step still needs a scope, so 0 is always
                 // wired.
-                WiringHelpers.WireTogether(Constant.Create(diagram, (ushort)0).OutputTerminal, decomposeNode.ScopeTerm, SourceModelIdSource.Generated);
+                WiringHelpers.WireTogether(Constant.Create(diagram, (ushort)0).OutputTerminal, decomposeNode.ScopeTerm, SourceModelIdSource.GenerateNextSourceModelId);
             }
 
             // An unwired allow-remote-writes input defaults to false.

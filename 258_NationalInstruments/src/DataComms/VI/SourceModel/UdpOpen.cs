@@ -57,7 +57,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
                 // Outputs
                 new NodeTerminal(Direction.Output, PFTypes.Error, "error out"),
                 new NodeTerminal(Direction.Output, PFTypes.UInt16, "actual port"),
-                new NodeTerminal(Direction.Output, UdpNetworkConnectionRefnum.Instance, "connection ID"),
+                new NodeTerminal(Direction.Output, UdpNetworkConnectionRefnum, "connection ID"),
 
                 // Inputs
                 new NodeTerminal(Direction.Input, PFTypes.String, "net address"),

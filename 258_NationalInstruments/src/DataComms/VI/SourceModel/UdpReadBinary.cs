@@ -56,7 +56,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
                 // Outputs
                 new NodeTerminal(Direction.Output, PFTypes.Error, "error out"),
                 new NodeTerminal(Direction.Output, PFTypes.UInt8Array1D, "data out"),
-                new NodeTerminal(Direction.Output, UdpNetworkConnectionRefnum.Instance, "connection ID out"),
+                new NodeTerminal(Direction.Output, UdpNetworkConnectionRefnum, "connection ID out"),
                 new NodeTerminal(Direction.Output, PFTypes.UInt16, "port"),
                 new NodeTerminal(Direction.Output, PFTypes.UInt32, "address"),
 
@@ -64,7 +64,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
                 new NodeTerminal(Direction.Input, PFTypes.Error, "error in"),
                 new NodeTerminal(Direction.Input, PFTypes.Int32, "timeout ms"),
                 new NodeTerminal(Direction.Input, PFTypes.Int32, "max size"),
-                new NodeTerminal(Direction.Input, UdpNetworkConnectionRefnum.Instance, "connection ID")
+                new NodeTerminal(Direction.Input, UdpNetworkConnectionRefnum, "connection ID")
             };
 
             // This runs last so that all nine terminals exist before SetIconViewGeometry indexes

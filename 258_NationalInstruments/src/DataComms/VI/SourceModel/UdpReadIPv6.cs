@@ -59,7 +59,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             // Outputs
             _terminals.Add(new NodeTerminal(Direction.Output, PFTypes.Error, "error out"));
             _terminals.Add(new NodeTerminal(Direction.Output, PFTypes.String, "data out"));
-            _terminals.Add(new NodeTerminal(Direction.Output, UdpNetworkConnectionRefnum.Instance, "connection ID out"));
+            _terminals.Add(new NodeTerminal(Direction.Output, UdpNetworkConnectionRefnum, "connection ID out"));
             _terminals.Add(new NodeTerminal(Direction.Output, PFTypes.UInt16, "port"));
             // The address is a String here, not UInt32, and this must agree with
             // AddressOutputType.String in BuildDfirNode.
@@ -69,7 +69,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
             _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Error, "error in"));
             _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Int32, "timeout ms"));
             _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Int32, "max size"));
-            _terminals.Add(new NodeTerminal(Direction.Input, UdpNetworkConnectionRefnum.Instance, "connection ID"));
+            _terminals.Add(new NodeTerminal(Direction.Input, UdpNetworkConnectionRefnum, "connection ID"));
 
             // This runs after all nine Add calls, because SetIconViewGeometry indexes terminals
             // 0-8.

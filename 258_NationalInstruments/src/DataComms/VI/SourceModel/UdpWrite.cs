@@ -12,6 +12,7 @@ using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using IPluginNodeDfirBuilderHelper = NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper;
+using Direction = NationalInstruments.SourceModel.Direction;
 using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.DataComms.VI.SourceModel

@@ -23,6 +23,7 @@ namespace NationalInstruments.Restricted.FeatureToggles
     [ExposeFeatureToggle(BreakpointsOnVireoTarget,
         BreakpointsOnVireoTargetDescription,
         DebuggingInfrastructureOnVireoTarget, category: WebVIFeatureCategory)]
+    [ExposeFeatureToggle(SplitRunButton, "Enable split run-button to allow multiple run modes.", Category = "Editor")]
     public sealed class MocCommonFeatureToggles : FeatureTogglesProvider<MocCommonFeatureToggles>
     {
         /// <summary>
@@ -91,6 +92,14 @@ namespace NationalInstruments.Restricted.FeatureToggles
         /// Each cache is created once with the class's static fields; the Is...Enabled properties
         /// read that cache rather than resolving the toggle by name.
         /// </summary>
+        /// <summary>The split run button (more than one run mode under the run button).</summary>
+        public const string SplitRunButton = FeaturePrefix + nameof(SplitRunButton);
+
+        private static readonly FeatureToggleValueCache _splitRunButton = CreateFeatureToggleValueCache(SplitRunButton);
+
+        /// <summary>Gets whether the run button is a split button offering more than one run mode.</summary>
+        public static bool IsSplitRunButtonEnabled => _splitRunButton.IsEnabled;
+
         private static readonly FeatureToggleValueCache _interfaceDocument = CreateFeatureToggleValueCache(InterfaceDocument);
         /// <summary>
         /// Indicates whether the Interface Document feature is enabled.

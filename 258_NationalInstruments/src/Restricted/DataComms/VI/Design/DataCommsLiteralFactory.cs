@@ -57,12 +57,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
         private static Literal CreatePluginRefnum(ICreateLiteralContext context)
         {
             // Unlike the other builders, this does not go through CreateIONameConstant. It builds
-            // the constant directly, attaches the plugin behaviour facade, and copies the UDR
-            // namespace and class from the requested refnum type.
+            // the constant directly, attaches the plugin behaviour facade, and takes the requested
+            // refnum type, whose UDR namespace and class the constant reports.
             var constant = IONameConstant.Create(ElementCreateInfo.ForNew);
             constant.AddLiteralFacade(PluginConstantBehavior.Create(ElementCreateInfo.ForNew));
-            constant.UdrNamespace = RefnumAttributes.GetRefnumUdrNamespace(context.Type);
-            constant.UdrClass = RefnumAttributes.GetRefnumUdrClass(context.Type);
+            constant.DataType = context.Type;
             return constant;
         }
 

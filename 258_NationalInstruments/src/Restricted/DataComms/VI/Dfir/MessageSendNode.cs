@@ -257,7 +257,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                     if (!hasSendPermision)
                     {
                         //If the MessageEndpoint generic (non send generic) isn't handled above, set error
-                        DfirMessageHelper.SetDfirMessage(node, MessageSeverity.FatalError, BuiltInMessageCategory.Semantic, DataCommsErrorMessage.MessageEndpointCannotSendMessage);
+                        DfirMessageHelper.SetDfirMessage(node, MessageSeverity.Fatal, BuiltInMessageCategory.Semantic, DataCommsErrorMessage.MessageEndpointCannotSendMessage);
                         // The reference is reset so the output still gets a known endpoint type
                         // alongside the error.
                         referenceInTerm.DataType = MessageEndpointDataType;

@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                      PFTypes.UInt16),
                  new TypeSpecificTerminalData(
                      "listener ID", 3, 0, false, true, false, false, false, false, false,
-                     TcpNetworkConnectionRefnum.DefaultValriTor),
+                     TcpNetworkConnectionRefnum),
                  new TypeSpecificTerminalData(
                      "net address", 7, 0, true, false, false, false, false, false, false,
                      PFTypes.UInt32),
@@ -56,11 +56,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
              };
 
         /// <summary>
-        /// NumTerminals from this description bounds the terminal loops and the index check, so it
+        /// NumberOfTerminals from this description bounds the terminal loops and the index check, so it
         /// must agree with the length of _terminalData.
         /// </summary>
         private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(
-            PrimitiveProc.UDP, 84, "TCP Create Listener", 1717, 8, 5, 3, 4815, 15, 0, false,
+            PrimitiveProc.Miscellaneous, 84, "TCP Create Listener", 1717, 8, 5, 3, 4815, 15, 0, false,
             _terminalData, false, true, false
             );
 
@@ -141,9 +141,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <returns>The type specific terminal data.</returns>
         public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index)
         {
-            // Indexes outside 0 to NumTerminals - 1 are rejected as out of range before the list
+            // Indexes outside 0 to NumberOfTerminals - 1 are rejected as out of range before the list
             // is read.
-            Verifier.Verify(index, index < _primitiveData.NumTerminals && index >= 0, ExceptionGenerator.ArgumentOutOfRange, nameof(index));
+            Verifier.Verify(index, index < _primitiveData.NumberOfTerminals && index >= 0, ExceptionGenerator.ArgumentOutOfRange, nameof(index));
             return _terminalData[index];
         }
 
@@ -234,7 +234,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Checks wiring against the table. Required terminals must be connected, and
             // recommended ones are checked only when they are inputs. Terminals come from the node
             // argument, so its order must match the table.
-            for (int i = 0; i < this.TypeSpecificData.NumTerminals; i++)
+            for (int i = 0; i < this.TypeSpecificData.NumberOfTerminals; i++)
             {
                 var terminal = node.Terminals[i];
                 var data = this.GetTypeSpecificTerminalData(i);
@@ -284,9 +284,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                    this.ResourceId,
                    this.TypeSpecificData.Functional,
                    this.TypeSpecificData.Async,
-                   this.TypeSpecificData.NumTerminals);
+                   this.TypeSpecificData.NumberOfTerminals);
 
-            for (int i = 0; i < this.TypeSpecificData.NumTerminals; i++)
+            for (int i = 0; i < this.TypeSpecificData.NumberOfTerminals; i++)
             {
                 var data = this.GetTypeSpecificTerminalData(i);
                 var terminal = node.Terminals[i];

@@ -217,7 +217,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
         /// <summary> Type-specific primitive data.</summary>
         private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(
-            PrimitiveProc.PluginPrimitive, // Primitive
+            PrimitiveProc.Miscellaneous, // Primitive
             82, // Debugging Method Index
             "TCP Open Connection", // Display name
             StaticResourceId, 7, 5, 2, 4815, 15, 0, false,
@@ -433,7 +433,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
         /// <summary> Type-specific primitive data.</summary>
         private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(
-            PrimitiveProc.PluginPrimitive, // Primitive
+            PrimitiveProc.Miscellaneous, // Primitive
             83, // Debugging Method Index
             "TCP Read", // Display name
             StaticResourceId, 8, 5, 3, 4815, 15, 0, false,

@@ -95,7 +95,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             new TypeSpecificTerminalData("actual port", 2, 0, false, true, false, false, false, false, false,
                                          PFTypes.UInt16),
             new TypeSpecificTerminalData("connection ID", 3, 0, false, true, false, false, false, false, false,
-                                         UdpNetworkConnectionRefnum.MakeDefaultDataType()),
+                                         UdpNetworkConnectionRefnum),
             new TypeSpecificTerminalData("net address", 7, 0, true, true, false, false, false, false, false,
                                          PFTypes.UInt32),
             new TypeSpecificTerminalData("error in", 8, 0, true, true, false, false, false, true, false,
@@ -114,21 +114,21 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// StaticResourceId.
         /// </summary>
         private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(
-            procedurality: PrimitiveProc.Routine,
-            pcId: 103,
-            resourceName: "UDP Open",
-            primitiveManagerUniqueIdentifier: 1723,
-            numTerminals: 8,
-            numParams: 5,
-            numLocalStaticVars: 3,
-            targetMask: 4815,
-            number: 15,
-            methodCode: 0,
-            preview: false,
-            terminalData: _terminalData,
-            async: false,
-            functional: true,
-            deallocates: false);
+            /* procedurality */ PrimitiveProc.Miscellaneous,
+            /* pcId */ 103,
+            /* resourceName */ "UDP Open",
+            /* primitiveManagerUniqueIdentifier */ 1723,
+            /* numTerminals */ 8,
+            /* numParams */ 5,
+            /* numLocalStaticVars */ 3,
+            /* targetMask */ 4815,
+            /* number */ 15,
+            /* methodCode */ 0,
+            /* preview */ false,
+            /* terminalData */ _terminalData,
+            /* async */ false,
+            /* functional */ true,
+            /* deallocates */ false);
 
         /// <summary>
         /// Returns the compiler's data structure containing static information about this node
@@ -149,7 +149,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             // Terminal reordering happens at the plugin node level, so always
             // return terminals in their original order.
-            NationalInstruments.Verifier.Verify(index, index < StaticTypeSpecificData.NumTerminals &&
+            NationalInstruments.Verifier.Verify(index, index < StaticTypeSpecificData.NumberOfTerminals &&
                                                        index >= 0,
                                                 ExceptionGenerator.ArgumentOutOfRange,
                                                 nameof(index));
@@ -168,8 +168,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             return GetStaticTypeSpecificTerminalData(index);
         }
 
-        private UdpOpenNode(Diagram diagram) : base(owningDiagram: diagram,
-            terminalInfo: GetTerminalInfo(_terminalData)) { }
+        private UdpOpenNode(Diagram diagram) : base(diagram,
+            GetTerminalInfo(_terminalData)) { }
 
         /// <summary>
         /// Returns terminal info for this node obtained from terminal model data.
@@ -221,7 +221,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             // Recommended checks apply only to inputs, so a recommended output never reports an
             // unwired warning.
-            for (int i = 0; i < TypeSpecificData.NumTerminals; i++)
+            for (int i = 0; i < TypeSpecificData.NumberOfTerminals; i++)
             {
                 var terminal = node.Terminals[i];
                 var td = GetTypeSpecificTerminalData(i);
@@ -288,13 +288,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             bool associateNetAddressTerminal = true)
         {
             var legacyNode = LegacyPrimitive.Create(
-                owningDiagram: diagram,
-                primitiveManagerIdentifier: TypeSpecificData.ResourceName,
-                primitiveManagerUniqueIdentifier: ResourceId,
-                functional: TypeSpecificData.Functional,
-                async: TypeSpecificData.Async,
-                numberOfTerminals: TypeSpecificData.NumTerminals);
-            for (int i = 0; i < TypeSpecificData.NumTerminals; i++)
+                diagram,
+                TypeSpecificData.ResourceName,
+                ResourceId,
+                TypeSpecificData.Functional,
+                TypeSpecificData.Async,
+                TypeSpecificData.NumberOfTerminals);
+            for (int i = 0; i < TypeSpecificData.NumberOfTerminals; i++)
             {
                 var td = GetTypeSpecificTerminalData(i);
                 var terminal = legacyNode.Terminals[i];

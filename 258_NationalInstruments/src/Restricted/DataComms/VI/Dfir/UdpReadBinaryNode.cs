@@ -48,13 +48,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             IList<CommonPluginNodeTerminalInfo> terminalInfoList = new List<CommonPluginNodeTerminalInfo>();
             terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.ErrorOutTerminalName, Direction = Direction.Output, DataType = PFTypes.Error });
             terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.DataOutTerminalName, Direction = Direction.Output, DataType = PFTypes.UInt8Array1D });
-            terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.ConnectionIdOutTerminalName, Direction = Direction.Output, DataType = UdpNetworkConnectionRefnum.RefnumType });
+            terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.ConnectionIdOutTerminalName, Direction = Direction.Output, DataType = UdpNetworkConnectionRefnum });
             terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.PortTerminalName, Direction = Direction.Output, DataType = PFTypes.UInt16 });
             terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.AddressTerminalName, Direction = Direction.Output, DataType = PFTypes.UInt32 });
             terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.ErrorInTerminalName, Direction = Direction.Input, DataType = PFTypes.Error });
             terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.TimeoutMsTerminalName, Direction = Direction.Input, DataType = PFTypes.Int32 });
             terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.MaxSizeTerminalName, Direction = Direction.Input, DataType = PFTypes.Int32 });
-            terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.ConnectionIdTerminalName, Direction = Direction.Input, DataType = UdpNetworkConnectionRefnum.RefnumType });
+            terminalInfoList.Add(new CommonPluginNodeTerminalInfo() { Name = UdpReadBinaryNode.ConnectionIdTerminalName, Direction = Direction.Input, DataType = UdpNetworkConnectionRefnum });
             PluginNodeTerminalInfo terminalInfo = new PluginNodeTerminalInfo(terminalInfoList);
 
             return new UdpReadBinaryNode(diagram, terminalInfo, outputTypeValue); ;

@@ -94,7 +94,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                                                           ITypePropagationAccessor typePropagationAccessor,
                                                           CompileCancellationToken cancellationToken)
         {
-            for (int i = 0; i < TypeSpecificData.NumTerminals; i++)
+            for (int i = 0; i < TypeSpecificData.NumberOfTerminals; i++)
             {
                 var terminal = node.Terminals[i];
                 var td = GetTypeSpecificTerminalData(i);
@@ -140,7 +140,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 PFTypes.String),
             new TypeSpecificTerminalData(
                 "connection ID out", 3, 8, false, true, false, false, false, false, false,
-                UdpNetworkConnectionRefnum.MakeDefaultDataType()),
+                UdpNetworkConnectionRefnum),
             new TypeSpecificTerminalData(
                 "port", 4, 0, false, true, false, false, false, false, false,
                 PFTypes.UInt16),
@@ -158,7 +158,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 PFTypes.Int32),
             new TypeSpecificTerminalData(
                 "connection ID", 11, 0, true, false, true, false, false, false, false,
-                UdpNetworkConnectionRefnum.MakeDefaultDataType())
+                UdpNetworkConnectionRefnum)
         };
 
         /// <summary>
@@ -166,21 +166,21 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// repeats StaticResourceId.
         /// </summary>
         private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(
-            procedurality: PrimitiveProc.Routine,
-            pcId: 104,
-            resourceName: "UDP Read",
-            primitiveManagerUniqueIdentifier: 1724,
-            numTerminals: 9,
-            numParams: 4,
-            numLocalStaticVars: 5,
-            targetMask: 4815,
-            number: 15,
-            methodCode: 0,
-            preview: false,
-            terminalData: _terminalData,
-            async: false,
-            functional: true,
-            deallocates: false);
+            /* procedurality */ PrimitiveProc.Miscellaneous,
+            /* pcId */ 104,
+            /* resourceName */ "UDP Read",
+            /* primitiveManagerUniqueIdentifier */ 1724,
+            /* numTerminals */ 9,
+            /* numParams */ 4,
+            /* numLocalStaticVars */ 5,
+            /* targetMask */ 4815,
+            /* number */ 15,
+            /* methodCode */ 0,
+            /* preview */ false,
+            /* terminalData */ _terminalData,
+            /* async */ false,
+            /* functional */ true,
+            /* deallocates */ false);
 
         /// <summary>
         /// Returns the compiler's data structure containing static information about this node
@@ -201,7 +201,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             // Terminal reordering happens at the plugin node level, so always
             // return terminals in their original order.
-            NationalInstruments.Verifier.Verify(index, index < StaticTypeSpecificData.NumTerminals &&
+            NationalInstruments.Verifier.Verify(index, index < StaticTypeSpecificData.NumberOfTerminals &&
                                                        index >= 0,
                                                 ExceptionGenerator.ArgumentOutOfRange,
                                                 nameof(index));
@@ -220,8 +220,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         }
 
 
-        private UdpReadNode(Diagram diagram, AddressOutputType outputTypeValue) : base(owningDiagram: diagram,
-            terminalInfo: GetTerminalInfo(_terminalData))
+        private UdpReadNode(Diagram diagram, AddressOutputType outputTypeValue) : base(diagram,
+            GetTerminalInfo(_terminalData))
         {
             _addressOutputType = outputTypeValue;
         }
@@ -277,13 +277,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             DecompositionTerminalAssociator terminalAssociator)
         {
             var legacyNode = LegacyPrimitive.Create(
-                owningDiagram: diagram,
-                primitiveManagerIdentifier: TypeSpecificData.ResourceName,
-                primitiveManagerUniqueIdentifier: ResourceId,
-                functional: TypeSpecificData.Functional,
-                async: TypeSpecificData.Async,
-                numberOfTerminals: TypeSpecificData.NumTerminals);
-            for (int i = 0; i < TypeSpecificData.NumTerminals; i++)
+                diagram,
+                TypeSpecificData.ResourceName,
+                ResourceId,
+                TypeSpecificData.Functional,
+                TypeSpecificData.Async,
+                TypeSpecificData.NumberOfTerminals);
+            for (int i = 0; i < TypeSpecificData.NumberOfTerminals; i++)
             {
                 var td = GetTypeSpecificTerminalData(i);
                 var terminal = legacyNode.Terminals[i];
@@ -319,7 +319,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // The first associated terminal is the primitive's UInt32 address output. It is
                 // held in outputTerminal before the list is cleared, because it must still feed
                 // the converter.
-                var outputTerminals = terminalAssociator.GetAssociatedTerminalsByName(AddressTerminal.Name);
+                var outputTerminals = terminalAssociator.GetAssociatedTerminalsByIdentifier(AddressTerminal.Name);
                 var outputTerminal = outputTerminals.First();
                 outputTerminals.Clear();
                 

@@ -80,7 +80,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 Name = ConnectionIdOutTerminalName,
                 Direction = Direction.Right,
-                DataType = UdpNetworkConnectionRefnum.DefaultValriTor
+                DataType = UdpNetworkConnectionRefnum
             });
             terminalInfo.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
@@ -116,7 +116,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 Name = ConnectionIdTerminalName,
                 Direction = Direction.Left,
-                DataType = UdpNetworkConnectionRefnum.DefaultValriTor
+                DataType = UdpNetworkConnectionRefnum
             });
 
             return new UdpWriteBinaryNode(diagram, new PluginNodeTerminalInfo(terminalInfo));

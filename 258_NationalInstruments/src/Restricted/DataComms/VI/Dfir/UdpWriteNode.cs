@@ -38,7 +38,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                     PFTypes.Error),
                 new TypeSpecificTerminalData(
                     "connection ID out", 3, 7, false, true, false, false, false, false, false,
-                    UdpNetworkConnectionRefnum.DefaultValriTor),
+                    UdpNetworkConnectionRefnum),
                 new TypeSpecificTerminalData(
                     "port or service name", 5, 0, true, false, true, false, false, false, false,
                     PFTypes.UInt16),
@@ -52,15 +52,15 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                     "data in", 10, 0, true, true, false, false, false, false, false, PFTypes.String),
                 new TypeSpecificTerminalData(
                     "connection ID", 11, 0, true, false, true, false, false, false, false,
-                    UdpNetworkConnectionRefnum.DefaultValriTor),
+                    UdpNetworkConnectionRefnum),
             };
 
         /// <summary>
-        /// Static description of the native primitive. Its NumTerminals bounds the terminal loops
+        /// Static description of the native primitive. Its NumberOfTerminals bounds the terminal loops
         /// and the index check below, so it must agree with the length of _terminalData.
         /// </summary>
         private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData(
-            PrimitiveProc.UDP, 105, "UDP Write", 1725, 8, 6, 2, 4815, 15, 0, false,
+            PrimitiveProc.Miscellaneous, 105, "UDP Write", 1725, 8, 6, 2, 4815, 15, 0, false,
             _terminalData, false, true, false);
 
         /// <summary>
@@ -141,9 +141,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         /// <returns>The type specific terminal data.</returns>
         public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index)
         {
-            // Indexes outside 0 to NumTerminals - 1 are rejected as out of range before the list
+            // Indexes outside 0 to NumberOfTerminals - 1 are rejected as out of range before the list
             // is read.
-            Verifier.Verify(index, index < _primitiveData.NumTerminals && index >= 0, ExceptionGenerator.ArgumentOutOfRange, nameof(index));
+            Verifier.Verify(index, index < _primitiveData.NumberOfTerminals && index >= 0, ExceptionGenerator.ArgumentOutOfRange, nameof(index));
             return _terminalData[index];
         }
 
@@ -238,7 +238,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Checks wiring against the table. Required terminals must be connected, and
             // recommended ones are checked only when they are inputs. Terminals come from the node
             // argument, so that node must have the same terminal order as the table.
-            for (int i = 0; i < this.TypeSpecificData.NumTerminals; i++)
+            for (int i = 0; i < this.TypeSpecificData.NumberOfTerminals; i++)
             {
                 var terminal = node.Terminals[i];
                 var data = this.GetTypeSpecificTerminalData(i);
@@ -285,9 +285,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                    this.ResourceId,
                    this.TypeSpecificData.Functional,
                    this.TypeSpecificData.Async,
-                   this.TypeSpecificData.NumTerminals);
+                   this.TypeSpecificData.NumberOfTerminals);
 
-            for (int i = 0; i < this.TypeSpecificData.NumTerminals; i++)
+            for (int i = 0; i < this.TypeSpecificData.NumberOfTerminals; i++)
             {
                 var data = this.GetTypeSpecificTerminalData(i);
                 var terminal = node.Terminals[i];

@@ -633,7 +633,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
             foreach (var source in GetSourcesFromProvider(channelAdapterProvider))
             {
                 CreateOrUpdateChannelAdapterForSource(source, channelAdapterProvider,
-                                                      () => ActivePefSystemManager(Host).GetValidAndUniqueFullName(source,
+                                                      () => Host.ActivePefSystemManager().GetValidAndUniqueFullName(source,
                                                           string.Empty));
             }
         }

@@ -69,7 +69,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 
       // Subscribe to model changes. This enables us to dynamically adjust the counter owners symbol as
       // counter channels get enabled/disabled and terminals get configured/changed by the user.
-      associatedEnvoy.ReferenceDefinition.GetModelNotificationManager().AddWatchAllObserver(this);
+      associatedEnvoy.ReferenceDefinition.GetModelNotificationManager().AddObserver(this);
 
       // Subscribe to transaction ended events, so that we can handle updating the symbols for source
       // channels once property and component change notifications have queued them up.
@@ -98,7 +98,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
     protected override void OnModelClosing(Envoy associatedEnvoy)
     {
       base.OnModelClosing(associatedEnvoy);
-      associatedEnvoy.ReferenceDefinition.GetModelNotificationManager().RemoveWatchAllObserver(this);
+      associatedEnvoy.ReferenceDefinition.GetModelNotificationManager().RemoveObserver(this);
       // Unsubscribes from the same managers subscribed to in OnModelLoaded, so a closed model
       // stops feeding this service's queue.
       WeakEventManager<ITransactionManager, TransactionEventArgs>.RemoveHandler(

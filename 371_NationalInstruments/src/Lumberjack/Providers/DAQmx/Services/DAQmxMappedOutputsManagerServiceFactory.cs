@@ -38,7 +38,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 
     protected override void Initialize()
     {
-      ProcessingElementModel.GetModelNotificationManager().AddWatchAllObserver(this);
+      ProcessingElementModel.GetModelNotificationManager().AddObserver(this);
       // The cast assumes the model's controller is always a DAQmx controller; otherwise it throws
       // here.
       _processingElementController = (DAQmxProcessingElementController)ProcessingElementModel.GetController();
@@ -46,7 +46,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 
     protected override void CleanUp()
     {
-      ProcessingElementModel.GetModelNotificationManager().RemoveWatchAllObserver(this);
+      ProcessingElementModel.GetModelNotificationManager().RemoveObserver(this);
     }
 
     public override void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)

@@ -54,13 +54,13 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
         /// <inheritdoc />
         protected override void Initialize()
         {
-            ProcessingElementModel.GetModelNotificationManager().AddWatchAllObserver(this);
+            ProcessingElementModel.GetModelNotificationManager().AddObserver(this);
         }
 
         /// <inheritdoc />
         protected override void CleanUp()
         {
-            ProcessingElementModel.GetModelNotificationManager().RemoveWatchAllObserver(this);
+            ProcessingElementModel.GetModelNotificationManager().RemoveObserver(this);
         }
 
         /// <inheritdoc />

@@ -54,7 +54,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
             _modelNotificationManager = _subsystemOwner.GetModelNotificationManager();
             // The observer is registered before existing channels are notified, so channels added
             // afterwards arrive through ComponentAdded and are not missed.
-            _modelNotificationManager.AddWatchAllObserver(this);
+            _modelNotificationManager.AddObserver(this);
 
             using (_subsystemOwner.AcquireModelReadLock())
             {
@@ -68,7 +68,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 
         protected override void OnModelClosing(Envoy associatedEnvoy)
         {
-            _modelNotificationManager?.RemoveWatchAllObserver(this);
+            _modelNotificationManager?.RemoveObserver(this);
             base.OnModelClosing(associatedEnvoy);
         }
 

@@ -152,7 +152,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
         /// </summary>
         protected override void Initialize()
         {
-            ProcessingElementModel.GetModelNotificationManager().AddWatchAllObserver(this);
+            ProcessingElementModel.GetModelNotificationManager().AddObserver(this);
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
         /// </summary>
         protected override void CleanUp()
         {
-            ProcessingElementModel.GetModelNotificationManager().RemoveWatchAllObserver(this);
+            ProcessingElementModel.GetModelNotificationManager().RemoveObserver(this);
         }
 
         /// <summary>

@@ -38,8 +38,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands
             UIType = "radioGroup",
             LabelTitle = LocalizedStrings.DimensionsCommandLabel
         }.SetParameter(new ChoiceCommandParameterChoice[]{
-                            new ChoiceCommandParameterChoice(MocCommon.Design.ElementShape.Scalar, PlatformImage.NullImage, LocalizedStrings.ScalarRadioButton),
-                            new ChoiceCommandParameterChoice(MocCommon.Design.ElementShape.Array, PlatformImage.NullImage, LocalizedStrings.ArrayRadioButton)
+                            new ChoiceCommandParameterChoice(ElementShape.Scalar, PlatformImage.NullImage, LocalizedStrings.ScalarRadioButton),
+                            new ChoiceCommandParameterChoice(ElementShape.Array, PlatformImage.NullImage, LocalizedStrings.ArrayRadioButton)
                          });
 
         /// <summary>
@@ -54,9 +54,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands
             UIType = "radioGroup",
             LabelTitle = LocalizedStrings.DimensionsCommandLabel
         }.SetParameter(new ChoiceCommandParameterChoice[]{
-                            new ChoiceCommandParameterChoice(MocCommon.Design.ElementShape.Auto, PlatformImage.NullImage, LocalizedStrings.AutoRadioButton),
-                            new ChoiceCommandParameterChoice(MocCommon.Design.ElementShape.Scalar, PlatformImage.NullImage, LocalizedStrings.ScalarRadioButton),
-                            new ChoiceCommandParameterChoice(MocCommon.Design.ElementShape.Array, PlatformImage.NullImage, LocalizedStrings.ArrayRadioButton)
+                            new ChoiceCommandParameterChoice(ElementShape.Auto, PlatformImage.NullImage, LocalizedStrings.AutoRadioButton),
+                            new ChoiceCommandParameterChoice(ElementShape.Scalar, PlatformImage.NullImage, LocalizedStrings.ScalarRadioButton),
+                            new ChoiceCommandParameterChoice(ElementShape.Array, PlatformImage.NullImage, LocalizedStrings.ArrayRadioButton)
                          });
 
         #endregion
@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands
             var elementShape = ioNameConstant.GetInstanceDataDictionaryProperty("ElementShapeFilter");
             // A missing entry means Auto. A stored value that is not a string becomes null and
             // matches no choice.
-            var elementShapeValue = elementShape != null ? elementShape as string : MocCommon.Design.ElementShape.Auto;
+            var elementShapeValue = elementShape != null ? elementShape as string : ElementShape.Auto;
 
             // If no choice matches, SelectedChoice keeps its previous value.
             foreach (var item in chosenCommand.Choices)
@@ -112,14 +112,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands
             // use it unwrapped. For a double element, Array gives a 1-D array of double and Scalar
             // gives double.
             var referenceElementTypeUsedWithShapeCommand = datatype.GetReferenceElementTypeUsedWithShapeCommand();
-            var newReferenceElementType = datatype.SpecializeReferenceType(chosenShape == MocCommon.Design.ElementShape.Array ? referenceElementTypeUsedWithShapeCommand.MakeArray(1) : referenceElementTypeUsedWithShapeCommand);
+            var newReferenceElementType = datatype.SpecializeReferenceType(chosenShape == ElementShape.Array ? referenceElementTypeUsedWithShapeCommand.MakeArray(1) : referenceElementTypeUsedWithShapeCommand);
 
             using (var transaction = viewModel.ExecuteUserTransaction("Toggle Selected Shape as Property"))
             {
                 viewModel.SetDataType(newReferenceElementType);
                 // Auto clears both the shape filter and the array size filter. Scalar or Array
                 // stores only the shape and leaves any array size filter in place.
-                if (chosenShape == MocCommon.Design.ElementShape.Auto)
+                if (chosenShape == ElementShape.Auto)
                 {
                     ioNameConstant.RemoveInstanceDataEntryModel("ElementShapeFilter");
                     ioNameConstant.RemoveInstanceDataEntryModel("ElementShapeArraySizeFilter");
@@ -155,7 +155,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands
                 {
                     // The current shape is read from the type itself rather than from stored
                     // instance data.
-                    var dataAccessorAndNameArray = referenceElementType.IsArray() ? MocCommon.Design.ElementShape.Array : MocCommon.Design.ElementShape.Scalar;
+                    var dataAccessorAndNameArray = referenceElementType.IsArray() ? ElementShape.Array : ElementShape.Scalar;
 
                     foreach (var item in chosenCommand.Choices)
                     {
@@ -184,7 +184,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands
             var referenceElementTypeUsedWithShapeCommand = datatype.GetReferenceElementTypeUsedWithShapeCommand();
             // Same shape mapping as the IO name constant command. A double element becomes a 1-D
             // array of double for Array and stays double for Scalar.
-            var newReferenceElementType = datatype.SpecializeReferenceType(chosenShape == MocCommon.Design.ElementShape.Array ? referenceElementTypeUsedWithShapeCommand.MakeArray(1) : referenceElementTypeUsedWithShapeCommand);
+            var newReferenceElementType = datatype.SpecializeReferenceType(chosenShape == ElementShape.Array ? referenceElementTypeUsedWithShapeCommand.MakeArray(1) : referenceElementTypeUsedWithShapeCommand);
 
             using (var transaction = viewModel.ExecuteUserTransaction("Change Data Type"))
             {

@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands
             GroupCommand = new ShellRelayCommand()
             {
                 LabelTitle = LocalizedStrings.InterfaceCommandLabel,
-                UniqueId = DataCommsCommandHelper.FormatUniqueId(new string[] { "MessageInterfaceChecksCommand", "MessageInterfaceGroup", "GroupCommand" }),
+                UniqueId = DataCommsCommandHelper.FormatUniqueId("MessageInterfaceChecksCommand", "MessageInterfaceGroup", "GroupCommand"),
                 Weight = 0.5
             };
 

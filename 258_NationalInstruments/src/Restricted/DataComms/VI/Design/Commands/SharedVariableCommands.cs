@@ -6,6 +6,7 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataTypes;
+using NationalInstruments.FeatureToggles;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.Restricted.DataComms.Resources;
@@ -92,7 +93,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands
                 // the choice parameter indirectly calls CanExecuteClassSelection
                 var shellSelectionChoices = new List<ChoiceCommandParameterChoice>();
                 shellSelectionChoices.AddRange(SharedVariableCommandHelper.PSPClassesChoices.Value);
-                if (FeatureToggles.DataCommsFeatureToggles.IsEnableIOVariableEnabled)
+                if (DataCommsFeatureToggles.IsEnableIOVariableEnabled)
                 {
                     shellSelectionChoices.AddRange(SharedVariableCommandHelper.IOClassesChoices.Value);
                 }

@@ -19,6 +19,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using DateTimeExtensions = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.DateTimeExtensions;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
 {

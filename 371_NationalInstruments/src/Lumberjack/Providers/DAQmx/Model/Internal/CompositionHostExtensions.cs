@@ -10,6 +10,7 @@ using Element = NationalInstruments.SourceModel.Element;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Services;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal

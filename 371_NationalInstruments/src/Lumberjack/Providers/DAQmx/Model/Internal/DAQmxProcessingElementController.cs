@@ -234,7 +234,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             }
             else
             {
-                Debug.Assert(transactionItem.ParentTransaction.State == TransactionState.Rollback);
+                Debug.Assert(transactionItem.ParentTransaction.State == TransactionState.RolledBack);
             }
             UpdatePendingChannels(reconfigureContext);
         }
@@ -986,7 +986,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
                 () =>
                 {
                     using (var transaction = Model.TransactionManager.BeginTransaction(
-                        "Complete all calibration requests", TransactionPurpose.Permanent))
+                        "Complete all calibration requests", TransactionPurpose.Persistent))
                     {
                         calibrationRequests.ForEach(request => request?.Invoke());
                         transaction.Commit();
@@ -1045,7 +1045,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
                 () =>
                 {
                     using (var transaction = Model.TransactionManager.BeginTransaction(
-                        "Complete all teds scan requests", TransactionPurpose.Permanent))
+                        "Complete all teds scan requests", TransactionPurpose.Persistent))
                     {
                         tedsScanRequests.ForEach(request => request?.Invoke());
                         transaction.Commit();

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using SystemReflection = NationalInstruments.Hmi.Core.SystemReflection;
-using UI = NationalInstruments.SourceModel.UIModel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
 {
@@ -24,7 +23,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
         /// This value is not persisted. It returns to None after each completed request and on
         /// reload.
         /// </summary>
-        internal static readonly PropertySymbol CalibrationRequestOperationSymbol = UI.ExposeNonPersistedPropertySymbol<ScaleModel>(
+        internal static readonly PropertySymbol CalibrationRequestOperationSymbol = UIModel.ExposeNonPersistedPropertySymbol<ScaleModel>(
             CalibrationRequestOperationName,
             defaultValue: CalibrationRequestOperation.None);
 
@@ -32,7 +31,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
         /// <summary>
         /// This value is not persisted and starts as Invalid until a calibration updates it.
         /// </summary>
-        public static readonly PropertySymbol CalibrationStateSymbol = UI.ExposeNonPersistedPropertySymbol<ScaleModel>(
+        public static readonly PropertySymbol CalibrationStateSymbol = UIModel.ExposeNonPersistedPropertySymbol<ScaleModel>(
             CalibrationStateName,
             defaultValue: CalibrationState.Invalid);
 

@@ -331,7 +331,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
                 TransactionRecruiter.EnlistPropertyItem(this, CalculatedShuntGainName, _calculatedShuntGain, value,
             (double gain, TransactionItemCallbackReason reason) =>
             {
-                if (reason != TransactionItemCallbackReason.Commit && reason != TransactionItemCallbackReason.Cancel)
+                if (reason != TransactionItemCallbackReason.Committed && reason != TransactionItemCallbackReason.Cancel)
                 {
                     _calculatedShuntGain = gain;
                 }

@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
         /// <summary>
         /// Gets data type from a data accessor or literal control (operates on views)
         /// </summary>
-        public static ValriTor GetDataType(IViewModel viewModel)
+        public static ValriTor GetDataType(this IViewModel viewModel)
         {
             // A model of any other kind, or a DataAccessor with no data item, yields ValriTor.Unset.
             var model = viewModel.Model;
@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
         /// <summary>
         /// Sets data type on a data accessor or literal control (operates on views)
         /// </summary>
-        public static void SetDataType(IViewModel viewModel,
+        public static void SetDataType(this IViewModel viewModel,
             ValriTor dataType)
         {
             // A model of any kind other than these three is left unchanged without error.
@@ -131,13 +131,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
         /// Callers wrap the result in using and call Commit after the edit, so the change is
         /// recorded as a single undoable user step.
         /// </summary>
-        public static IActiveTransaction ExecuteUserTransaction(IViewModel viewModel, string description)
+        public static IActiveTransaction ExecuteUserTransaction(this IViewModel viewModel, string description)
         {
             var element = (Element)viewModel.Model;
             return element.TransactionManager.BeginTransaction(description, TransactionPurpose.User);
         }
 
-        public static object GetInstanceDataDictionaryProperty(Literal nameConstant, string propertyName)
+        public static object GetInstanceDataDictionaryProperty(this Literal nameConstant, string propertyName)
 
         {
             // Only the first InstanceDataEntryModel with a matching key is read. When none
@@ -148,7 +148,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
         }
 
         //if interface present in data type remove the interface else if it not present add that interface
-        public static ValriTor GetDataTypeWithInterfaceToggleFromViewModel(IViewModel viewModel,
+        public static ValriTor GetDataTypeWithInterfaceToggleFromViewModel(this IViewModel viewModel,
             Func<ValriTor, bool> isInterface,
             Func<DataCommsTypeBuilderBase,DataCommsTypeBuilderBase> addInterfaceFunction)
         {

@@ -26,7 +26,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
             ICommandPresentationContext context)
         {
             using (context.AddConfigurationPaneContent())
-            using (context.AddGroup(LiteralCommands.SettingsRibbonGroupCommand))
+            using (context.AddGroup(MocCommonCommands.SettingsRibbonGroupCommand))
             {
                 // settings
                 context.Add(GenericParameterCommand.Command);

@@ -45,7 +45,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
             ICommandPresentationContext context)
         {
             using (context.AddConfigurationPaneContent())
-            using (context.AddGroup(LiteralCommands.SettingsRibbonGroupCommand))
+            using (context.AddGroup(MocCommonCommands.SettingsRibbonGroupCommand))
             {
                 // settings
                 context.Add(ToggleDataTypeCommand.CommandNetworkStreams, CheckBoxFactory.ForConfigurationPane);

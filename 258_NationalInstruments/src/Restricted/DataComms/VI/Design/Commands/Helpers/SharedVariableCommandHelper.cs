@@ -26,7 +26,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
       using (context.AddConfigurationPaneContent())
       {
         // Settings
-        using (context.AddGroup(LiteralCommands.SettingsRibbonGroupCommand))
+        using (context.AddGroup(MocCommonCommands.SettingsRibbonGroupCommand))
         {
           context.Add(SharedVariableClassSelectionCommand.Command, ChoiceComboBoxFactory.ForConfigurationPane);
           context.Add(CommandHelpers.SeparatorItem);

@@ -28,7 +28,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
             bool isIOConstant)
         {
             using (context.AddConfigurationPaneContent())
-            using (context.AddGroup(LiteralCommands.SettingsRibbonGroupCommand))
+            using (context.AddGroup(MocCommonCommands.SettingsRibbonGroupCommand))
             {
                 // Data type advanced settings
 
@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
                     // anything above int.MaxValue.
                     context.Add(
                         isIOConstant ? ArraySizeCommand.CommandIONameConstant : ArraySizeCommand.Command,
-                        new NumericTextBoxFactory(PFTypes.UInt32, Controls.Range.Create<uint>(1, int.MaxValue)));
+                        new NumericTextBoxFactory(PFTypes.UInt32, NationalInstruments.Controls.Range.Create<uint>(1, int.MaxValue)));
                 }
                 context.Add(CommandHelpers.SeparatorItem);
 
@@ -103,7 +103,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
         /// </summary>
         private static bool EntryIsNotDeterministicAccess(string name)
         {
-            return name != LocalizedStrings.DeterministicAccessType || FeatureToggles.DataCommsFeatureToggles.IsDeterministicAccessEnabled;
+            return name != LocalizedStrings.DeterministicAccessType || DataCommsFeatureToggles.IsDeterministicAccessEnabled;
         }
 
         public static ValriTor[] PossibleDataType => _possibleDataTypeLazy.Value;
