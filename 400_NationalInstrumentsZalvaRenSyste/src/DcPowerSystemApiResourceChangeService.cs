@@ -16,7 +16,7 @@ namespace NationalInstruments.ZalvaRen.SystemDesigner
         /// Discovery direction: copies each tagged bag value onto the matching symbol of the model
         /// content.
         /// </summary>
-        protected override void UpdateContentFromBag(ISystemApiBackEnd backEnd, SourceModel.ISystemModelContent content, IReadOnlyPropertyBag bag, IDiscoveryModificationHelper helper)
+        protected override void UpdateContentFromBag(ISystemApiBackEnd backEnd, SourceModel.ISystemModelContent content, IReadOnlyPropertyBag bag, IDiscoveryModificationContext helper)
         {
             helper.UpdateSymbolFromBag(bag, DcPowerSystemApiResourceChangeService.IsDebugSessionSupportedTag, ZalvaRenSymbols.IsDebugSessionSupported, content);
             // The configuration state needs a converter because the bag holds it as an unsigned
@@ -30,7 +30,7 @@ namespace NationalInstruments.ZalvaRen.SystemDesigner
         /// bag, using the same three tags as UpdateContentFromBag so a round trip lands on the same
         /// attributes.
         /// </summary>
-        protected override void ApplyChangeToBag(ISystemApiBackEnd backEnd, ResourceChangeDescriptor changeDescriptor, NationalInstruments.SystemApi.PropertyBag bag, IResourceChangeHelper helper)
+        protected override void ApplyChangeToBag(ISystemApiBackEnd backEnd, ResourceChangeDescriptor changeDescriptor, NationalInstruments.SystemApi.PropertyBag bag, IResourceChangeContext helper)
         {
             bag.UpdateBagFromChangeDescriptor<bool>(DcPowerSystemApiResourceChangeService.IsDebugSessionSupportedTag, ZalvaRenSymbols.IsDebugSessionSupported, changeDescriptor, new Func<bool, SysProperty>(x => (SysProperty)x));
             bag.UpdateBagFromChangeDescriptor<DebugSessionConfigurationState>(DcPowerSystemApiResourceChangeService.DebugSessionConfigurationTag, ZalvaRenSymbols.DebugSessionConfiguration, changeDescriptor, new Func<DebugSessionConfigurationState, SysProperty>(x => (SysProperty)DcPowerSystemApiResourceChangeService.ConvertLedSymbolEnumToSysApiEnum(x)));

@@ -4,7 +4,6 @@ using NationalInstruments.ConfigurationUI.FormulaAnalyzer;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
-using NationalInstruments.Text.Compiler;
 
 namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Formula
 {

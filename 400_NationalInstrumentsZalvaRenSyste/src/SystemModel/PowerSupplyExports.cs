@@ -4,6 +4,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using NationalInstruments.SystemDiagram.Design;
 using System.Xml.Linq;
 
 namespace NationalInstruments.ZalvaRen.SystemDesigner.SystemModel
@@ -66,7 +67,7 @@ namespace NationalInstruments.ZalvaRen.SystemDesigner.SystemModel
     /// one PXI hybrid slot.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPXI4110CatalogItem), AccessModifier = CatalogAccessModifier.Private)]
-    [WithHardwareIdentifierMetadata((ushort)PxiVendorId.NationalInstruments, 4243, 6816)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 4243, 6816)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
     public class NIPXI4110CatalogItem : ICatalogItemExport<PowerSupplyKind>
     {
@@ -86,8 +87,8 @@ namespace NationalInstruments.ZalvaRen.SystemDesigner.SystemModel
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels,
                 new string[] { "NationalInstruments.InstrumentFramework.Vps" });
             // Reset and self-test modes are stored as ints taken from the discovery enums.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)DiscoveryResetMode.ClearStateToRunUser);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)DiscoverySelfTestMode.RunUserSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Reports that self-calibration is not supported. Among these items only the 4132 sets
             // true.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
@@ -99,7 +100,7 @@ namespace NationalInstruments.ZalvaRen.SystemDesigner.SystemModel
     }
 
     [ExportItemToCatalog(typeof(NIPXI4130CatalogItem), AccessModifier = CatalogAccessModifier.Private)]
-    [WithHardwareIdentifierMetadata((ushort)PxiVendorId.NationalInstruments, 4243, 29454)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 4243, 29454)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
     public class NIPXI4130CatalogItem : ICatalogItemExport<PowerSupplyKind>
     {
@@ -113,8 +114,8 @@ namespace NationalInstruments.ZalvaRen.SystemDesigner.SystemModel
 
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels,
                 new string[] { "NationalInstruments.InstrumentFramework.Vps" });
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)DiscoveryResetMode.ClearStateToRunUser);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)DiscoverySelfTestMode.RunUserSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
 
             helper.AddModuleConnector(root, new SlotConnectorInfo("PXI", "{http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel}PxiHybridConnector"));
@@ -125,7 +126,7 @@ namespace NationalInstruments.ZalvaRen.SystemDesigner.SystemModel
     /// Same structure as the 4110 and 4130 items, except that Build enables self-calibration.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPXI4132CatalogItem), AccessModifier = CatalogAccessModifier.Private)]
-    [WithHardwareIdentifierMetadata((ushort)PxiVendorId.NationalInstruments, 4243, 29700)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 4243, 29700)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
     public class NIPXI4132CatalogItem : ICatalogItemExport<PowerSupplyKind>
     {
@@ -138,8 +139,8 @@ namespace NationalInstruments.ZalvaRen.SystemDesigner.SystemModel
 
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels,
                 new string[] { "NationalInstruments.InstrumentFramework.Vps" });
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)DiscoveryResetMode.ClearStateToRunUser);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)DiscoverySelfTestMode.RunUserSelfTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedDeviceSelfTestModes.Basic);
             // Enables self-calibration for this module.
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
 

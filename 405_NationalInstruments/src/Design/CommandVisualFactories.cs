@@ -242,10 +242,18 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the most characters the box takes (0: no limit; 341's document names take 64).</summary>
         public int MaxLength { get; set; }
 
+        /// <summary>Gets or sets the characters the box refuses as typed input (260's file name box: those a file name can't hold).</summary>
+        public char[] CharactersToPrevent { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
             var textBox = new ShellTextBox { IsReadOnly = IsReadOnly, Height = Height, Width = Width, MaxLength = MaxLength };
+            if (CharactersToPrevent != null && CharactersToPrevent.Length > 0)
+            {
+                char[] prevented = CharactersToPrevent;
+                textBox.PreviewTextInput += (sender, e) => e.Handled = e.Text.IndexOfAny(prevented) >= 0;
+            }
             if (Lines > 1)
             {
                 textBox.AcceptsReturn = true;
@@ -266,7 +274,8 @@ namespace NationalInstruments.Design
         {
             var factory = (TextBoxFactory)other;
             return base.CanReuse(other) && factory.IsReadOnly == IsReadOnly && factory.SelectOnFocus == SelectOnFocus && factory.Height.Equals(Height)
-                && factory.Width.Equals(Width) && factory.Lines == Lines && factory.MaxLength == MaxLength;
+                && factory.Width.Equals(Width) && factory.Lines == Lines && factory.MaxLength == MaxLength
+                && factory.CharactersToPrevent == CharactersToPrevent;
         }
     }
 

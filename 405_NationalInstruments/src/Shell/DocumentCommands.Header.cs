@@ -59,6 +59,21 @@ namespace NationalInstruments.Shell
             LabelTitle = "Edit Icon Template"
         };
 
+        /// <summary>Toggles whether the document's window title follows its file name; routed to the editors that bind it
+        /// (a subtype whose pane shows its own file name removes it, 260).</summary>
+        public static readonly ICommandEx ToggleMatchFileNameAndTitleCommand = new ShellRoutedCommand
+        {
+            UniqueId = "Document.ToggleMatchFileNameAndTitle",
+            LabelTitle = "Match File Name and Title"
+        };
+
+        /// <summary>Changes the document's window title; routed to the editors that bind it.</summary>
+        public static readonly ICommandEx ChangeDocumentTitleCommand = new ShellRoutedCommand
+        {
+            UniqueId = "Document.ChangeDocumentTitle",
+            LabelTitle = "Title"
+        };
+
         /// <summary>Undoes the last edit of the document (the parameter's, else the active one).</summary>
         public static readonly ICommandEx Undo = new ShellRelayCommand(ExecuteUndo, CanExecuteUndo)
         {

@@ -1,5 +1,6 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
+using NationalInstruments.HtmlVI.SourceModel;
 
 namespace NationalInstruments.HtmlVI.Compiler
 {

@@ -11,6 +11,9 @@ using NationalInstruments.VI.SourceModel;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.ExecutionFramework;
+using NationalInstruments.MocCommon.Components.SourceModel;
+using HtmlGenerationHelpers = NationalInstruments.HtmlVI.SourceModel.HtmlGenerationHelpers;
+using VIHttpContentProvider = NationalInstruments.VI.WebServer.VIHttpContentProvider;
 
 namespace NationalInstruments.HtmlVI.Server
 {
@@ -54,7 +57,7 @@ namespace NationalInstruments.HtmlVI.Server
 			{
 				// A null package here also covers every earlier stop in the constructor lookup,
 				// such as a missing compiler or execution service.
-				EnvoyHttpContentProvider.InternalErrorMessageResponse(
+				VIHttpContentProvider.InternalErrorMessageResponse(
 					string.Format(
 						CultureInfo.InvariantCulture,
 						"Built package not found for envoy {0}",
@@ -70,7 +73,7 @@ namespace NationalInstruments.HtmlVI.Server
 			if (fpBuiltPackage == null)
 			{
 				var envoyName = Envoy.Target.GetFullScopeDisplayName();
-				EnvoyHttpContentProvider.InternalErrorMessageResponse(
+				VIHttpContentProvider.InternalErrorMessageResponse(
 					string.Format(
 						CultureInfo.InvariantCulture,
 						"{0} target doesn't support HTML panel",
@@ -79,7 +82,7 @@ namespace NationalInstruments.HtmlVI.Server
 			}
 			else if (fpBuiltPackage.FrontPanelType != FrontPanelType.Html)
 			{
-				EnvoyHttpContentProvider.InternalErrorMessageResponse(
+				VIHttpContentProvider.InternalErrorMessageResponse(
 					string.Format(
 						CultureInfo.InvariantCulture,
 						"VI must have an HTML front panel but panel type is {0}",
@@ -91,7 +94,7 @@ namespace NationalInstruments.HtmlVI.Server
 			var vireoBuiltPackage = _builtPackage as IVireoBuiltPackage;
 			if (vireoBuiltPackage == null)
 			{
-				EnvoyHttpContentProvider.InternalErrorMessageResponse(
+				VIHttpContentProvider.InternalErrorMessageResponse(
 					string.Format(
 						CultureInfo.InvariantCulture,
 						"Built package invalid for envoy {0}",
@@ -163,7 +166,7 @@ namespace NationalInstruments.HtmlVI.Server
 			var targetCompilerServices = envoy.QueryInheritedService<ITargetCompilerServices>().FirstOrDefault();
 			if (targetCompilerServices == null)
 			{
-				EnvoyHttpContentProvider.InternalErrorMessageResponse(string.Format(
+				VIHttpContentProvider.InternalErrorMessageResponse(string.Format(
 					CultureInfo.InvariantCulture, "Target compiler services not found for envoy {0}",
 					envoy.Name.ToString()), contentResponse);
 				return;
@@ -177,7 +180,7 @@ namespace NationalInstruments.HtmlVI.Server
 			var executionService = envoy.QueryInheritedService<IExecutionService>().FirstOrDefault();
 			if (executionService == null)
 			{
-				EnvoyHttpContentProvider.InternalErrorMessageResponse(string.Format(
+				VIHttpContentProvider.InternalErrorMessageResponse(string.Format(
 					CultureInfo.InvariantCulture, "Execution service not found for envoy {0}",
 					envoy.Name.ToString()), contentResponse);
 				return;
@@ -190,7 +193,7 @@ namespace NationalInstruments.HtmlVI.Server
 			// Try to find the executable function for this envoy.
 			if (this._vireoExecutable == null)
 			{
-				EnvoyHttpContentProvider.InternalErrorMessageResponse(string.Format(
+				VIHttpContentProvider.InternalErrorMessageResponse(string.Format(
 					CultureInfo.InvariantCulture, "Executable function not found for envoy {0}",
 					envoy.Name.ToString()), contentResponse);
 				return;
@@ -201,7 +204,7 @@ namespace NationalInstruments.HtmlVI.Server
 			// Try to find the built package for this envoy.
 			if (_builtPackage == null)
 			{
-				EnvoyHttpContentProvider.InternalErrorMessageResponse(string.Format(
+				VIHttpContentProvider.InternalErrorMessageResponse(string.Format(
 					CultureInfo.InvariantCulture, "Panel built package not found for envoy {0}",
 					envoy.Name.ToString()), contentResponse);
 			}

@@ -1,3 +1,4 @@
+using System.Text;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI;
 using NationalInstruments.WebServer;
@@ -36,6 +37,14 @@ namespace NationalInstruments.HtmlVI.Server
 		/// Property to get the envoy held in the base response.
 		/// </summary>
 		protected Envoy Envoy { get; }
+
+		/// <summary>
+		/// Sets the given string as UTF-8 content of the response; the MIME type set from the request's extension stays.
+		/// </summary>
+		protected void StringResponse(string response)
+		{
+			ContentResponse.SetContent(Encoding.UTF8.GetBytes(response));
+		}
 
 		/// <summary>
 		/// Generates the content response based on the requested extension.

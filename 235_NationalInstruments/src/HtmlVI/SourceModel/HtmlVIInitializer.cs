@@ -10,7 +10,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
     /// Factory for creating a HtmlVIInitializer
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(IInitializeEnvoy))]
-    [BindsToModelDefinitionType(HtmlVirtualInstrument.TypeKeyword)]
+    [BindsToModelDefinitionType(HtmlVirtualInstrumentHelpers.HtmlVIModelDefinitionType)]
     public class HtmlVIInitializerFactory : EnvoyServiceFactory
     {
         /// <see cref="NationalInstruments.SourceModel.Envoys.EnvoyServiceFactory.CreateService"/>
@@ -36,7 +36,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             {
                 var frontPanel = HtmlFrontPanel.Create(ElementCreateInfo.ForNew);
                 vi.FrontPanel = frontPanel;
-                vi.OverridingModelDefinitionType = HtmlVirtualInstrument.TypeKeyword;
+                vi.OverridingModelDefinitionType = HtmlVirtualInstrumentHelpers.HtmlVIModelDefinitionType;
             }
         }
 

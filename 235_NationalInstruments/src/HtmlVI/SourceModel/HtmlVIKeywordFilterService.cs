@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.HtmlVI.Compiler;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
@@ -11,7 +12,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
     /// Factory for creating a HtmlVIKeywordFilterService
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(ITargetedEnvoyInitialization))]
-    [BindsToKeyword(DependencyConstants.AnyTargetKeyword)]
+    [BindsToKeyword(TargetBindingKeywords.AnyTargetKeyword)]
     public class HtmlVIKeywordFilterServiceFactory : EnvoyServiceFactory
     {
         /// <see cref="NationalInstruments.SourceModel.Envoys.EnvoyServiceFactory.CreateService"/>
@@ -32,7 +33,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         {
             // The swap needs the Html VI keyword among the keywords being filtered, not the
             // existing ones. Both iterators run lazily, and keywordsToFilter is enumerated twice.
-            var isHtmlVI = keywordsToFilter.Contains(HtmlVirtualInstrument.TypeKeyword);
+            var isHtmlVI = keywordsToFilter.Contains(HtmlVirtualInstrumentHelpers.HtmlVIModelDefinitionType);
 
             foreach (var keyword in keywordsToFilter)
             {

@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Ids;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.HtmlVI.SourceModel
@@ -15,7 +14,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
     /// Factory for creating a HtmlVIToPaletteContentService.
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(ComponentItemPaletteContentGenerator))]
-    [BindsToModelDefinitionType(HtmlVirtualInstrument.TypeKeyword)]
+    [BindsToModelDefinitionType(HtmlVirtualInstrumentHelpers.HtmlVIModelDefinitionType)]
     public class HtmlVIToPaletteContentServiceFactory : EnvoyServiceFactory
     {
         /// <see cref="EnvoyServiceFactory.CreateService"/> />
@@ -37,7 +36,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             // Palette content comes only from plain VI envoys whose overriding type is the Html VI
             // keyword. Every other model type is skipped.
             if (AssociatedEnvoy.ModelDefinitionType.Equals(VirtualInstrument.ModelDefinitionTypeKeyword))
-                return AssociatedEnvoy.OverridingModelDefinitionType.Equals(HtmlVirtualInstrument.TypeKeyword);            
+                return AssociatedEnvoy.OverridingModelDefinitionType.Equals(HtmlVirtualInstrumentHelpers.HtmlVIModelDefinitionType);            
 
             return false;
         }

@@ -1,6 +1,7 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
 

@@ -13,11 +13,11 @@ namespace NationalInstruments.Vireo.Compiler
 {
     /// <summary>
     /// Defines <see cref="WebApplicationComponentMocPluginPlugin"/> as a concrete implementation of the
-    /// <see cref="IComponentMocPluginPlugin"/> interface.
+    /// <see cref="ComponentMocPluginPlugin"/> base.
     /// </summary>
-    [Export(typeof(IComponentMocPluginPlugin))]
+    [Export(typeof(ComponentMocPluginPlugin))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    sealed class WebApplicationComponentMocPluginPlugin : ComponentMocPluginPluginBase
+    sealed class WebApplicationComponentMocPluginPlugin : ComponentMocPluginPlugin
     {
         /// <summary>
         /// The compile handler's CanHandleThis compares against this instance to claim web
@@ -32,14 +32,14 @@ namespace NationalInstruments.Vireo.Compiler
         public override DfirRootRuntimeType RuntimeType => WebApplicationRuntimeType;
 
         /// <inheritdoc/>
-        public override MocReflector CreateMocReflector(ICompilableModel source, ReflectionCancellationToken reflectionCancellationToken, Envoy buildSpecSource, SpecAndQName specAndQName)
+        public override MocReflector CreateMocReflector(ICompilableModel source, ReflectionCancellationToken reflectionCancellationToken, Envoy buildSpecSource, CompileSpecification specAndQName)
         {
             // The source must implement IReflectableModel; otherwise the cast throws.
             return new WebApplicationComponentMocReflector((IReflectableModel)source, reflectionCancellationToken, ScheduledActivityManager, AdditionalErrorTexts, buildSpecSource, specAndQName);
         }
 
         /// <inheritdoc/>
-        public override IEnumerable<IDfirTransformBase> GetSemanticTransforms(BuildSpec buildSpec)
+        public override IEnumerable<IDfirTransformBase> GetSemanticTransforms()
         {
             // Output file paths are checked before semantic analysis. ReflectErrorsTransform comes
             // last so that it transfers the errors raised by every earlier transform to the model.
@@ -58,6 +58,6 @@ namespace NationalInstruments.Vireo.Compiler
         }
 
         /// <inheritdoc/>
-        public override IComponentIRBuilder CreateIRBuilder() => new WebApplicationIRBuilder();
+        public override ComponentIRBuilder CreateIRBuilder() => new WebApplicationIRBuilder();
     }
 }

@@ -16,6 +16,8 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.LabVIEW.VireoTarget.Resources;
+using NationalInstruments.MocCommon.Components.Design;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -30,11 +32,11 @@ namespace NationalInstruments.Vireo.Compiler
     /// <summary>
     /// Component subtype for Web Application.
     /// </summary>
-    [ExportComponentSubtype(Identifier, ComponentType.Binary)]
+    [ExportComponentSubtype(Identifier, ComponentType.Application)]
     [Export(typeof(WebApplicationComponentSubtype))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     [PartMetadata("ExportIdentifier", "{F0627911-1DB7-4C78-B2F2-1F4D4417C716}")]
-    [ExposeAttachedProperties(typeof(WebApplicationComponentSubtype), VireoTargetBrowserSystemModelNamespaces.XmlNamespaceString)]
+    [ExposeAttachedProperties(typeof(WebApplicationComponentSubtype), VireoBrowserSystemModelNamespaceSchema.ParsableNamespaceName)]
     public sealed class WebApplicationComponentSubtype : BuildableComponentSubtype
     {
         /// <summary>
@@ -101,7 +103,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// </summary>
         static readonly PropertySymbol HtmlFileNamePropertySymbol =
             Element.ExposeEnlistedAttachedProperty(
-                XName.Get(HtmlFileNamePropertyName, VireoTargetBrowserSystemModelNamespaces.XmlNamespaceString),
+                XName.Get(HtmlFileNamePropertyName, VireoBrowserSystemModelNamespaceSchema.ParsableNamespaceName),
                 PropertySerializers.StringSerializer, string.Empty, typeof(string));
 
         /// <summary>
@@ -212,7 +214,7 @@ namespace NationalInstruments.Vireo.Compiler
         /// <inheritdoc/>
         public override ComponentType ComponentType
         {
-            get { return ComponentType.Binary; }
+            get { return ComponentType.Application; }
         }
 
         /// <inheritdoc/>
@@ -222,7 +224,7 @@ namespace NationalInstruments.Vireo.Compiler
         }
 
         /// <inheritdoc/>
-        public override void AddInteractiveBuildCommandsToToolBar(ICommandPresentationContext context, object parameter)
+        public void AddInteractiveBuildCommandsToToolBar(ICommandPresentationContext context, object parameter)
         {
             // The split button should only be enabled if debugging support for built applications is enabled,
             // which requires the Vireo runtime in user preferences to have the debugging flag set.
@@ -244,7 +246,7 @@ namespace NationalInstruments.Vireo.Compiler
         }
 
         /// <inheritdoc/>
-        public override void AddRightRailContent(ICommandPresentationContext context,
+        public void AddRightRailContent(ICommandPresentationContext context,
             ComponentConfiguration componentConfiguration)
         {
             // Url and HTML file name are handled as separate groups displayed above the PV preview content, which
@@ -257,11 +259,8 @@ namespace NationalInstruments.Vireo.Compiler
         }
 
         /// <inheritdoc/>
-        public override void AddRightRailContentForItem(ICommandPresentationContext context, ComponentItemProperties itemProperties, Envoy associatedEnvoy)
+        public void AddRightRailContentForItem(ICommandPresentationContext context, ComponentItemProperties itemProperties, Envoy associatedEnvoy)
         {
-            // Base content is added first; the groups below are appended after it.
-            base.AddRightRailContentForItem(context, itemProperties, associatedEnvoy);
-
             // HTML VIs get a file name box and URL, external files get only a URL, and any other
             // item adds nothing beyond the base content.
             bool canBeTopLevel = ComponentSubtypeSemanticProperties.CanBeTopLevel(associatedEnvoy.OverridingModelDefinitionType);
@@ -310,7 +309,7 @@ namespace NationalInstruments.Vireo.Compiler
 
 
         /// <inheritdoc/>
-        public override IDocumentType CustomPropertiesDocument
+        public IDocumentType CustomPropertiesDocument
         {
             get
             {   // No custom properties document is provided
@@ -326,7 +325,7 @@ namespace NationalInstruments.Vireo.Compiler
         }
 
         /// <inheritdoc/>
-        public override void Init(ComponentConfiguration componentConfiguration)
+        public override void Initialize(ComponentConfiguration componentConfiguration)
         {
         }
 
@@ -351,7 +350,7 @@ namespace NationalInstruments.Vireo.Compiler
             // path, not a file path.
             string path = GetOutputTopLevelFilePath(componentConfiguration);
 
-            symbolTable.Add(new Symbol("DiskPath", path, SymbolType.String));
+            symbolTable.Add(new Symbol("DiskPath", path, SymbolType.Value));
         }
 
         /// <inheritdoc />

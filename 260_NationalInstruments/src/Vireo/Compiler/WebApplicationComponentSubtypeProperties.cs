@@ -3,7 +3,8 @@ using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using HTMLVISourceModelConstants = NationalInstruments.LabVIEW.VI.SourceModelConstants.HtmlVirtualInstrumentDefinition;
+using NationalInstruments.MocCommon.Components.SourceModel;
+using HTMLVISourceModelConstants = NationalInstruments.HtmlVI.SourceModel.HtmlVINamespaceSchema;
 
 namespace NationalInstruments.Vireo.Compiler
 {
@@ -31,12 +32,12 @@ namespace NationalInstruments.Vireo.Compiler
         /// <summary>
         /// Defines the top level XML element name for web application output type properties.
         /// </summary>
-        public override XName XmlElementName { get { return XName.Get(XmlElementNameString, HTMLVISourceModelConstants.XmlNamespaceString); } }
+        public override XName XmlElementName { get { return XName.Get(XmlElementNameString, HTMLVISourceModelConstants.ParsableNamespaceName); } }
 
         /// <summary>
         /// Instantiate a component subtype properties from XML
         /// </summary>
-        [XmlParserFactoryMethod(XmlElementNameString, HTMLVISourceModelConstants.XmlNamespaceString)]
+        [XmlParserFactoryMethod(XmlElementNameString, HTMLVISourceModelConstants.ParsableNamespaceName)]
         public static WebApplicationComponentSubtypeProperties Create(IElementCreateInfo createInfo)
         {
             var webApplicationComponentSubtypeProperties = new WebApplicationComponentSubtypeProperties();

@@ -24,6 +24,9 @@ namespace NationalInstruments.Vireo.Compiler
         }
 
         /// <inheritdoc/>
+        public override string ComponentSubtypeIdentifier => "WebApplication";
+
+        /// <inheritdoc/>
         public override ComponentCardinality TopLevelCardinality
         {
             // Any number of HTML VIs may be top level, including none.
@@ -34,7 +37,7 @@ namespace NationalInstruments.Vireo.Compiler
         public override ComponentCardinality ExportCardinality
         {
             // Nothing is exported, consistent with CanBeExported always returning false.
-            get { return ComponentCardinality.None; }
+            get { return ComponentCardinality.Never; }
         }
 
         /// <inheritdoc/>

@@ -4,14 +4,13 @@ using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Component;
-using NationalInstruments.Dfir.Function;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Components;
 using NationalInstruments.MocCommon.Components.Compiler;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Roles;
 
 namespace NationalInstruments.Vireo.Compiler
 {
@@ -51,7 +50,7 @@ namespace NationalInstruments.Vireo.Compiler
         }
 
         /// <inheritdoc/>
-        protected override void UpdateComponentMember(ComponentMember componentMember, Envoy memberEnvoy)
+        protected override void UpdateComponentMember(ComponentMember componentMember, EnvoyInformation memberEnvoy)
         {
             // Base updates run first, then the web-application values are copied from the active
             // configuration onto the member.

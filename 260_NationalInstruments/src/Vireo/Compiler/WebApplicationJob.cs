@@ -34,8 +34,8 @@ namespace NationalInstruments.Vireo.Compiler
     /// Creates an instance of a WebApplicationJob.
     /// </summary>
     /// <param name="outputPath">The user-specified output path.</param>
-    public WebApplicationJob(BuildQueueJobId buildQueueJobId, bool hasChildJobs, string outputPath, Envoy componentDefinitionEnvoy, string buildName, JobState jobState, TimeSpan lastTotalTime, CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, ProgressToken progressToken)
-      : base(buildQueueJobId, hasChildJobs, outputPath, componentDefinitionEnvoy, buildName, jobState, lastTotalTime, cancellationTokenSource, progressToken, LocalizedStrings.WebApplicationComponentSubtype_WebApplicationComponentSubtype)
+    public WebApplicationJob(ParsedJobElement parsedJob, Envoy componentDefinitionEnvoy, CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, ProgressToken progressToken)
+      : base(parsedJob, componentDefinitionEnvoy, cancellationTokenSource, progressToken, LocalizedStrings.WebApplicationComponentSubtype_WebApplicationComponentSubtype)
     {
     }
 

@@ -4,6 +4,7 @@ using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Components.BuildQueue.Model;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.Vireo.Compiler
@@ -31,14 +32,14 @@ namespace NationalInstruments.Vireo.Compiler
         throw new ArgumentException("The active component configuration does not have the correct component subtype".NotLocalized(), nameof(envoy));
       }
 
-      var buildName = activeComponentConfiguration.GetBuildName();
+      var buildName = BuildQueueJobExtension.GetBuildName(activeComponentConfiguration);
       return new WebApplicationJob(buildQueueJobId, outputPath, envoy, buildName, cancellationTokenSource, progressToken);
     }
 
     [Obsolete("This constructor should be removed.")]
     public override IBuildQueueJob CreateJob(BuildQueueJobId buildQueueJobId, string outputPath, string buildName, CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, ProgressToken progressToken, ICompositionHost host)
     {
-      return new WebApplicationJob(buildQueueJobId, false, outputPath, null, buildName, JobState.Unknown, TimeSpan.Zero, cancellationTokenSource, progressToken);
+      return new WebApplicationJob(new ParsedJobElement(buildQueueJobId, false, false, outputPath, buildName, JobState.NotStarted, TimeSpan.Zero, DateTime.UtcNow, QualifiedName.Empty, QualifiedName.Empty), null, cancellationTokenSource, progressToken);
     }
 
     /// <summary>
@@ -46,7 +47,7 @@ namespace NationalInstruments.Vireo.Compiler
     /// </summary>
     protected override IBuildQueueJob RecoverJobCore(ParsedJobElement parsedJob, Envoy envoy)
     {
-      return new WebApplicationJob(parsedJob.BuildQueueJobId, parsedJob.HasChild, parsedJob.OutputPath, envoy, parsedJob.BuildName, parsedJob.State, parsedJob.TotalTime, null, null);
+      return new WebApplicationJob(parsedJob, envoy, null, null);
     }
   }
 }

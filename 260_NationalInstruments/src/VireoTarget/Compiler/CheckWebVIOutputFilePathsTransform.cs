@@ -9,6 +9,7 @@ using NationalInstruments.VI.WebServer;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.VireoTarget.JSLibrary.SourceModel;
+using NationalInstruments.Vireo.Compiler;
 
 namespace NationalInstruments.VireoTarget.Compiler
 {
@@ -72,7 +73,7 @@ namespace NationalInstruments.VireoTarget.Compiler
       foreach (var member in componentRoot.EnumerateTopLevelMembers())
       {
         var htmlDirectory = VIWebServerUrlHelpers.RelativePathFromQualifiedName(
-          VIWebServerUrlHelpers.GetVIRelativeQualifiedName(member.ExtendedQualifiedName, dfirRoot), true);
+          VIWebServerUrlHelpers.GetVIRelativeQualifiedName(member.Name, dfirRoot), true);
 
         var memberName = WebApplicationIRBuilder.GetTopLevelHtmlFileName(member);
         if (!HasInvalidHtmlFileNameChars(memberName))

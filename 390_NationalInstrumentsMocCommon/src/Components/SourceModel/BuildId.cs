@@ -13,7 +13,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
     {
     }
 
-    internal BuildId(String jobTypeIdentifier, String id)
+    public BuildId(String jobTypeIdentifier, String id)
     {
       this.JobTypeIdentifier = jobTypeIdentifier;
       this.Id = id;

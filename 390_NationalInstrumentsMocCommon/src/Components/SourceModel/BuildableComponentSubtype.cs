@@ -108,7 +108,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// Creates the build ID for the build completion event.
         /// </summary>
         /// <param name="componentConfiguration">The configuration of the component to build.</param>
-        public BuildId CreateBuildId(ComponentConfiguration componentConfiguration)
+        public virtual BuildId CreateBuildId(ComponentConfiguration componentConfiguration)
         {
             // The build ID depends only on the subtype identifier, so two configurations with the
             // same identifier produce equal IDs.

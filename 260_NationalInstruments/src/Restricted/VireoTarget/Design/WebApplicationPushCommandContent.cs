@@ -12,6 +12,7 @@ using NationalInstruments.VI.Design;
 using NationalInstruments.VireoTarget.SystemModel;
 using NationalInstruments.LabVIEW.VireoTarget.Resources;
 using NationalInstruments.ComponentEditor.Design;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.VireoTarget.Design
 {
@@ -52,7 +53,7 @@ namespace NationalInstruments.Restricted.VireoTarget.Design
             if (viDocument.QueryActiveRunImageState() == RunImageState.Running)
             {
                 // Null when the VI has no owning component, and the command then stays disabled.
-                var owningComponentEnvoy = viDocument.Envoy.GetOwningComponentDefinitionEnvoy();
+                var owningComponentEnvoy = viDocument.Envoy.GetSelfOrOwningComponentDefinitionEnvoy();
                 if (owningComponentEnvoy != null && ComponentSubtypeHelpers.IsBuildableOnCurrentTarget(owningComponentEnvoy))
                 {
                     var activeConfiguration = viDocument.Envoy.GetActiveComponentConfiguration();
@@ -86,7 +87,7 @@ namespace NationalInstruments.Restricted.VireoTarget.Design
         {
             // Runs with a non-cancellable token, so nothing passed here can stop the run once it
             // has started.
-            return ComponentOperationCommandService.GetService(site.ActiveDocument.Envoy.GetOwningComponentDefinitionEnvoy()).RunApplicationAsync(site, CompileCancellationToken.NonCancellableToken);
+            return ComponentOperationCommandService.GetService(site.ActiveDocument.Envoy.GetSelfOrOwningComponentDefinitionEnvoy()).RunApplicationAsync(site, CompileCancellationToken.NonCancellableToken);
         }
 
         /// <inheritdoc />
@@ -129,7 +130,7 @@ namespace NationalInstruments.Restricted.VireoTarget.Design
                 CustomInfoTipProvider infoTipProvider = new CustomInfoTipProvider(LocalizedStrings.RunInBrowser_InfoTipTitle,
                     LocalizedStrings.RunInBrowser_InfoTipDescription,
                     null);
-                InfoTipHelper.SetupInfoTip(frameworkElement, infoTipProvider);
+                InfoTipFramework.SetupInfoTip(frameworkElement, infoTipProvider);
             }
         }
 
