@@ -24,13 +24,6 @@ namespace NationalInstruments.Restricted.Matlab.Tests
     // the parameters' names and data, and the entry point's checks flag a parameter name the script language refuses.
     public sealed class MatlabEntryPointCompileTests
     {
-        private sealed class NoTranslations : IMessageDescriptorTranslator
-        {
-            public string TranslateError(MessageDescriptor descriptor) => null;
-            public string TranslateAttributeTitle(string resourceDictionaryName, string untranslatedTitle) => untranslatedTitle;
-            public string TranslateAttributeValue(string resourceDictionaryName, string untranslatedTitle, object attributeValue) => attributeValue?.ToString();
-        }
-
         // A target whose build specs the source graph is made for; nothing here compiles it further.
         private sealed class SourceOnlyTarget : TargetCompiler
         {
@@ -60,12 +53,12 @@ namespace NationalInstruments.Restricted.Matlab.Tests
         public void TheEntryPointCompilesToOneInteropCallAndABadParameterNameIsFlagged()
         {
             var targetScopes = typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory");
-            var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(AnyMocCompiler), typeof(TargetCompilerLookupServiceFactory), targetScopes));
+            var translator = typeof(AnyMocCompiler).Assembly.GetType("NationalInstruments.CommonModel.MessageDescriptorTranslator");
+            var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(AnyMocCompiler), typeof(TargetCompilerLookupServiceFactory), targetScopes, translator));
             var activities = new ScheduledActivityManager { Host = host };
             var batch = new CompositionBatch();
             batch.AddExportedValue<IScheduledActivityManager>(activities);
             batch.AddExportedValue<ISourceModelLoader>(new SourceModelLoader());
-            batch.AddExportedValue<IMessageDescriptorTranslator>(new NoTranslations());
             host.Compose(batch);
             var project = new Project(host, new FileStorageManager(), null);
             var envoy = new EmbeddedDefinitionReference();
